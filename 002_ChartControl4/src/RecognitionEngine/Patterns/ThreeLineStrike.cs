@@ -1,0 +1,32 @@
+using ObtaRia;
+using TicTacTec.TA.Library;
+
+namespace ChartControl4.RecognitionEngine.Patterns
+{
+	public class ThreeLineStrike : Pattern
+	{
+		public override int LeftCandlesShift
+		{
+			get
+			{
+				return 3;
+			}
+		}
+
+		public ThreeLineStrike()
+		{
+			base.Color = ObtaRia.Main.CurrentTheme.Pattern_BackColors[7];
+			base.Name = "ThreeLineStrike";
+		}
+
+		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
+		{
+			// The near tolerance is set before the scan, which reads it during the call.
+			this.initNear(0.1);
+			// Sized to the full input, so the output fits every reported bar.
+			int[] numArray = new int[(int)open.Length];
+			this._executionResult.Result = Core.Cdl3LineStrike(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
+			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using ObtaRia;
+using TicTacTec.TA.Library;
+
+namespace ChartControl4.RecognitionEngine.Patterns
+{
+	public class UniqueThreeRiver : Pattern
+	{
+		public override int LeftCandlesShift
+		{
+			get
+			{
+				return 2;
+			}
+		}
+
+		public UniqueThreeRiver()
+		{
+			base.Color = ObtaRia.Main.CurrentTheme.Pattern_BackColors[5];
+			base.Name = "TwoCrows";
+		}
+
+		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
+		{
+			// Long and short body tolerances are set before the scan, which reads them during the
+			// call.
+			this.initBodyLong(0.7);
+			this.initBodyShort(0.4);
+			// Sized to the full input, so the library output always fits.
+			int[] numArray = new int[(int)open.Length];
+			this._executionResult.Result = Core.CdlUnique3River(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
+			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+namespace ChartControl4.Views.Controls.CustomControls.BooleansSettings
+{
+    partial class BooleansSettingsControl
+    {
+        #region Windows Fields
+
+        private System.ComponentModel.IContainer components = null;
+
+        #endregion Windows Fields
+        #region Methods
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.Size = new System.Drawing.Size(170, 33);
+        }
+
+        #endregion Methods
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace FenvoVo.CustomControls.AutoCompleteTextBox
+{
+    /// <summary>
+    /// Values are separate bits, so 2 | 4 gives 6, with both exclusion bits set.
+    /// </summary>
+    public enum ExcludedCompanies
+    {
+        ExcludeIndexes = 0x00000002,
+        ExcludeUSANonSupportedCompanies = 0x00000004,
+        None = 0x00000008
+    }
+}

@@ -1,0 +1,9 @@
+namespace FenvoVo.CustomControls
+{
+	/// <summary>
+	/// CustomDialogBox
+	/// </summary>
+	public partial class CustomDialogBox : CustomForm
+	{
+	}
+}

@@ -1,0 +1,14 @@
+namespace FenvoVo.CustomControls.CustomGridControl
+{
+    /// <summary>
+    /// Values are single bits starting at 2, so Delayed | AccumualatedLoss gives 18.
+    /// </summary>
+    public enum GridIconType
+    {
+        Delayed = 2,
+        MarketWatchInstantDetailedQuote = 4,
+        MarketPreOpeningAndClosingAnalysis = 8,
+        AccumualatedLoss=16,
+    }
+
+}

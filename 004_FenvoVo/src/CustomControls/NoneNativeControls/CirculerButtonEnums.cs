@@ -1,0 +1,13 @@
+namespace FenvoVo.CustomControls.NoneNativeControls
+{
+    /// <summary>
+    /// Bottom is zero, the default gravity, and Circule is the default shape.
+    /// </summary>
+    public enum CirculerButtonTextGravity
+    {
+        Bottom,
+        Top
+    }
+
+    public enum CirculerButtonShape { Circule, Square }
+}

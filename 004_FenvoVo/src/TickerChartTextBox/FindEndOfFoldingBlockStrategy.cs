@@ -1,0 +1,11 @@
+namespace FenvoVo.TickerChartTextBox
+{
+    /// <summary>
+    /// Strategy1 is zero, so an unset field selects it.
+    /// </summary>
+    public enum FindEndOfFoldingBlockStrategy
+    {
+        Strategy1,
+        Strategy2
+    }
+}

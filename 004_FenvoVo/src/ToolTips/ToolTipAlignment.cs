@@ -1,0 +1,26 @@
+namespace FenvoVo.ToolTips
+{
+    public enum ToolTipAlignment
+    {
+        /// <summary>
+        /// Left starts at 1, so the values run from 1 to 16 and the default 0 matches no member.
+        /// </summary>
+        Left=1,
+        Right,
+        TopCenterParent,
+        BottomCenterParent,
+        BehindParent,
+        CertainPoint,
+        Custom,
+        ParentTop_ParentLeft,
+        ParentTop_ParentRight,
+        ParentBottom_ParentLeft,
+        ParentBottom_ParentRight,
+        ParentTop_EndsWithParentLeft,
+        ParentTop_EndsWithParentRight,
+        ParentBottom_EndsWithParentLeft,
+        ParentBottom_EndsWithParentRight,
+        CenterParent,
+    }
+
+}

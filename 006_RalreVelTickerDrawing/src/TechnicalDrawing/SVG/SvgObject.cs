@@ -1,0 +1,307 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using ObtaRia;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using Svg;
+using System.Drawing.Drawing2D;
+using Common;
+namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
+{
+	/// <summary>
+	/// Draws one SVG icon centred on its single control point, with handles to resize and rotate
+	/// it.
+	/// </summary>
+	public class SvgObject : BaseObject
+	{
+		private BrushMapper fillBrush;
+
+		private float svgWidth;
+
+		private float svgAngle;
+
+		private int maxSvgWidth;
+
+		private int minSvgWidth;
+
+		private SvgDocument svgDocument;
+
+		private float aspectRatio;
+
+		private bool resizing;
+
+		private bool rotating;
+		private RectangleF svgRect = default(RectangleF);
+		private PointF resizeHandlePoint;
+		private RectangleF resizeHandleRect = default(RectangleF);
+		private PointF rotateHandlePoint;
+		private RectangleF rotateHandleRect = default(RectangleF);
+
+		public BrushMapper Brush
+		{
+			get
+			{
+				return this.fillBrush;
+			}
+			set
+			{
+				this.fillBrush = value;
+			}
+		}
+
+		public override int ControlPointNum
+		{
+			get
+			{
+				return 1;
+			}
+		}
+
+		public override bool CanSnap
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public float SvgWidth
+		{
+			get
+			{
+				return this.svgWidth;
+			}
+			set
+			{
+				this.svgWidth = value;
+			}
+		}
+
+		public float SvgAngle
+		{
+			get
+			{
+				return this.svgAngle;
+			}
+			set
+			{
+				this.svgAngle = value;
+			}
+		}
+
+		public SvgObject()
+		{
+			this.ControlPoints = new ObjectPoint[this.ControlPointNum];
+			this.Brush = new BrushMapper(ObtaRia.Main.CurrentTheme.ChartDrawings_Color1);
+			this.Brush.Alpha = 50;
+			this.SvgWidth = 44f;
+			this.SvgAngle = 0f;
+			// Draw clamps the width into 24..5000 pixels.
+			this.minSvgWidth = 24;
+			this.maxSvgWidth = 5000;
+		}
+
+		public void InitSvg()
+		{
+			// The SVG is looked up by ObjectTag; when there is no tag or no match, svgDocument
+			// stays null and nothing is drawn.
+			Stream ms = (!string.IsNullOrEmpty(base.ObjectTag)) ? SvgManager.GetSvgByName(base.ObjectTag) : null;
+			if (ms != null)
+			{
+				this.svgDocument = SvgDocument.Open(ms);
+				// The aspect ratio is width over height, so a 200x100 source gives 2 and a 44-wide
+				// icon is 22 high.
+				this.aspectRatio = (float)this.svgDocument.Width / (float)this.svgDocument.Height;
+			}
+		}
+
+		protected internal override void CreationStarted(float X, float Y)
+		{
+			base.CreationStarted(X, Y);
+			// A one-point object is finished by the first click, so the drag ends at once.
+			this.Manager.DragObjectFinished(false);
+		}
+
+		public override bool InObject(float X, float Y)
+		{
+			// The handle rectangles are also tested so a click on them starts a resize or rotate
+			// instead of missing.
+			return this.svgRect.Contains(X, Y) || this.resizeHandleRect.Contains(X, Y) || this.rotateHandleRect.Contains(X, Y);
+		}
+
+		public override RectangleF GetMaxRect()
+		{
+			// Using the larger side, shifted and inflated, gives a square that covers the icon at
+			// any rotation, plus a 40-pixel margin.
+			float num = Math.Max(this.svgRect.Width, this.svgRect.Height);
+			RectangleF rectangleF = new RectangleF(new PointF(this.svgRect.X, this.svgRect.Y), new SizeF(num, num));
+			rectangleF.Inflate(num, num);
+			rectangleF.Offset(-num, -num);
+			rectangleF.Inflate(40f, 40f);
+			return rectangleF;
+		}
+
+		protected internal override void OnMouseDown(MouseEventArgs e)
+		{
+			this.resizing = this.resizeHandleRect.Contains((float)e.X, (float)e.Y);
+			this.rotating = this.rotateHandleRect.Contains((float)e.X, (float)e.Y);
+		}
+
+		protected internal override void OnMouseUp(MouseEventArgs e)
+		{
+			this.resizing = false;
+			this.rotating = false;
+		}
+
+		protected internal override bool OnMouseMove(MouseEventArgs e)
+		{
+			bool result = false;
+			if (this.resizing)
+			{
+				float num = (float)GraphicsUtil.Distance(this.ToPointF(this.ControlPoints[0]), new PointF((float)e.X, (float)e.Y));
+				// The mouse distance is a half-width, since the icon is centred on the control
+				// point.
+				this.SvgWidth = num * 2f;
+				result = true;
+			}
+			if (this.rotating)
+			{
+				PointF point = new PointF((float)e.X, (float)e.Y);
+				PointF point2 = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
+				// The angle is measured from the centre; subtracting 90 puts the rotate handle, at
+				// the top edge, under the cursor.
+				this.SvgAngle = (float)GraphicsUtil.CalcualteAngle(point, point2) - 90f;
+				result = true;
+			}
+			return result;
+		}
+
+		public override void Draw(Graphics g)
+		{
+			base.Draw(g);
+			if (!string.IsNullOrEmpty(base.ObjectTag))
+			{
+				if (this.svgDocument == null)
+				{
+					this.InitSvg();
+				}
+				if (this.svgDocument != null)
+				{
+					if (this.SvgWidth < (float)this.minSvgWidth)
+					{
+						this.SvgWidth = (float)this.minSvgWidth;
+					}
+					if (this.SvgWidth > (float)this.maxSvgWidth)
+					{
+						this.SvgWidth = (float)this.maxSvgWidth;
+					}
+					// Height follows from the width and aspect ratio: a width of 44 with ratio 2
+					// gives a height of 22.
+					float num = this.SvgWidth / this.aspectRatio;
+					PointF pointF = this.ToPointF(this.ControlPoints[0]);
+					this.svgRect = new RectangleF(new PointF(pointF.X - this.SvgWidth / 2f, pointF.Y - num / 2f), new SizeF(this.SvgWidth, num));
+					try
+					{
+						Matrix matrix = new Matrix();
+						// The rotation is about the control point, the icon's centre, to match how
+						// the handles are rotated below.
+						matrix.RotateAt(this.SvgAngle, pointF, MatrixOrder.Append);
+						g.Transform = matrix;
+						using (Bitmap bitmap = new Bitmap((int)this.SvgWidth, (int)num))
+						{
+							using (SvgRenderer svgRenderer = SvgRenderer.FromImage(bitmap))
+							{
+								foreach (SvgElement element in this.svgDocument.Children)
+								{
+									// Fill and stroke colours are applied to every element before
+									// each render, so a changed brush shows on the next draw.
+									CheckElement(element, this.Brush.Color, this.Brush);
+								}
+								// The document is resized to the bitmap so the SVG renders at the
+								// current width.
+								this.svgDocument.Width = (float)bitmap.Width;
+								this.svgDocument.Height = (float)bitmap.Height;
+								this.svgDocument.Draw(svgRenderer);
+							}
+							using (Bitmap bitmap2 = new Bitmap((int)this.svgRect.Width, (int)this.svgRect.Height))
+							{
+								using (Graphics graphics = Graphics.FromImage(bitmap2))
+								{
+									graphics.DrawImage(bitmap, bitmap2.Width / 2 - bitmap.Width / 2, bitmap2.Height / 2 - bitmap.Height / 2);
+								}
+								g.DrawImage(bitmap2, this.svgRect.X, this.svgRect.Y);
+							}
+						}
+						if (this.InMove || this.InHover || this == this.Manager.SelectedObject)
+						{
+							using (SolidBrush brush = new SolidBrush(Color.FromArgb(30, ObtaRia.Main.CurrentTheme.ChartDrawings_DefaultColor)))
+							{
+								g.FillRectangle(brush, this.svgRect);
+							}
+						}
+					}
+					finally
+					{
+						// The transform is reset even if rendering throws, so later drawing is not
+						// rotated.
+						g.ResetTransform();
+					}
+					if (this.InMove || this.InHover || this == this.Manager.SelectedObject)
+					{
+						// Handle positions are computed unrotated and then rotated about the
+						// centre, so the hit rectangles follow the drawn handles.
+						this.resizeHandlePoint = new PointF(this.svgRect.Right, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
+						this.resizeHandlePoint = GraphicsUtil.RotatePoint(this.resizeHandlePoint, pointF, this.SvgAngle);
+						this.resizeHandleRect = new RectangleF(new PointF(this.resizeHandlePoint.X - 4f, this.resizeHandlePoint.Y - 4f), new SizeF(8f, 8f));
+						this.rotateHandlePoint = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, this.svgRect.Top);
+						this.rotateHandlePoint = GraphicsUtil.RotatePoint(this.rotateHandlePoint, pointF, this.SvgAngle);
+						this.rotateHandleRect = new RectangleF(new PointF(this.rotateHandlePoint.X - 4f, this.rotateHandlePoint.Y - 4f), new SizeF(8f, 8f));
+						SmoothingMode smoothingMode = g.SmoothingMode;
+						g.SmoothingMode = SmoothingMode.AntiAlias;
+						using (Pen pen = new Pen(ObtaRia.Main.CurrentTheme.ChartDrawings_Color55, 2f))
+						{
+							g.DrawRectangle(pen, Rectangle.Round(this.resizeHandleRect));
+						}
+						using (Pen pen2 = new Pen(ObtaRia.Main.CurrentTheme.ChartDrawings_Color55, 2f))
+						{
+							g.DrawEllipse(pen2, Rectangle.Round(this.rotateHandleRect));
+						}
+						g.SmoothingMode = smoothingMode;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Walks the tree recursively; an Empty brush style makes fills transparent but keeps the
+		/// 2-pixel stroke.
+		/// </summary>
+		public static void CheckElement(SvgElement element, Color color, BrushMapper Brush)
+		{
+			if (element is SvgGraphicsElement)
+			{
+				if (Brush.BrushStyle == BrushMapperStyle.Empty)
+				{
+					((SvgGraphicsElement)((object)element)).FillOpacity = 0f;
+				}
+				else
+				{
+					((SvgGraphicsElement)((object)element)).Fill = new SvgColourServer(Brush.Color);
+					((SvgGraphicsElement)((object)element)).FillOpacity = (float)Brush.Alpha / 255f;
+				}
+				((SvgGraphicsElement)((object)element)).StrokeWidth = 2f;
+				((SvgGraphicsElement)((object)element)).StrokeOpacity = 1f;
+				((SvgGraphicsElement)((object)element)).Stroke = new SvgColourServer(color);
+			}
+			if (element.HasChildren())
+			{
+				foreach (SvgElement element2 in element.Children)
+				{
+					CheckElement(element2, color, Brush);
+				}
+			}
+		}
+	}
+}

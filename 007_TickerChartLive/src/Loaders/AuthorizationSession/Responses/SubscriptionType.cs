@@ -1,0 +1,10 @@
+namespace TickerChartLive.Loaders.AuthorizationSession.Responses
+{
+	public enum SubscriptionType
+	{
+		#region Properties
+		Plus,
+		Free
+		#endregion
+	}
+}

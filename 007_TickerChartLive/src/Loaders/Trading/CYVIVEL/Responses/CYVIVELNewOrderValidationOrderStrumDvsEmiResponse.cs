@@ -1,0 +1,61 @@
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
+{
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// Issue currency: code, description and decimal count.
+    /// </summary>
+    public class CYVIVELNewOrderValidationOrderStrumDvsEmiResponse
+    {
+        private string code;
+        private CYVIVELNewOrderValidationOrderStrumDvsEmiDescrizioneResponse description;
+        private int decimalNumbers;
+
+        [JsonProperty("codDvs")]
+        public string Code
+        {
+            get
+            {
+                return this.code;
+            }
+            set
+            {
+                this.code = value;
+            }
+        }
+
+        /// <summary>
+        /// This binds from "dvsEmi", the same key as the parent property, whereas the trading
+        /// currency block uses "descrizione" for the same role.
+        /// </summary>
+        [JsonProperty("dvsEmi")]
+        public CYVIVELNewOrderValidationOrderStrumDvsEmiDescrizioneResponse Description
+        {
+            get
+            {
+                return this.description;
+            }
+            set
+            {
+                this.description = value;
+            }
+        }
+
+        /// <summary>
+        /// An int binding, so a fractional or non-numeric JSON value fails deserialization. When
+        /// the key is missing it reads as 0.
+        /// </summary>
+        [JsonProperty("numDec")]
+        public int DecimalNumbers
+        {
+            get
+            {
+                return this.decimalNumbers;
+            }
+            set
+            {
+                this.decimalNumbers = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TickerChartLive.Loaders.Trading.Nordevio
+{
+	public enum JalteriaDataRequestValidationType
+	{
+		#region Properties
+		NordevioLoaderBaseResponse,
+		NotNull
+		#endregion
+	}
+}

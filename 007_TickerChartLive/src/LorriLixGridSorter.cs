@@ -1,0 +1,2 @@
+using TickerChartLive.Services.AvailableColumns;using TickerChartLive.Services.Grid;using EvteRio.Windows.iGridLib;namespace TickerChartLive.Services.Trading.LorriLix{public class LorriLixGridSorter:iGridSorter{public LorriLixGridSorter(iGrid iGr):base(iGr){}protected override ColumnValueType GetColumnValueType(string colKey){return LorriLixAvailableColumns.Instance.GetColumnValueType(colKey);}}
+}

@@ -1,0 +1,4 @@
+namespace TickerChartLive.Recorder.Uploader
+{
+	public delegate void TaskStateChangedEventHandler(object sender, TaskStateChangedEventArgs e);
+}

@@ -1,0 +1,8 @@
+namespace RestSharp.Authenticators.OAuth
+{
+	public enum OAuthParameterHandling
+	{
+		HttpAuthorizationHeader,
+		UrlOrPostParameters
+	}
+}

@@ -1,0 +1,7 @@
+namespace RestSharp.Serializers
+{
+	public interface IDeserializer
+	{
+		T Deserialize<T>(RestResponse response);
+	}
+}

@@ -1,0 +1,8 @@
+namespace RestSharp.Serializers
+{
+	public interface ISerializer
+	{
+		string ContentType { get; set; }
+		string Serialize(object obj);
+	}
+}

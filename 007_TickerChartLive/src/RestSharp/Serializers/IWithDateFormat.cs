@@ -1,0 +1,7 @@
+namespace RestSharp.Serializers
+{
+	public interface IWithDateFormat
+	{
+		string DateFormat { get; set; }
+	}
+}

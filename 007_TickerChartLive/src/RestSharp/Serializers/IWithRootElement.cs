@@ -1,0 +1,7 @@
+namespace RestSharp.Serializers
+{
+	public interface IWithRootElement
+	{
+		string RootElement { get; set; }
+	}
+}

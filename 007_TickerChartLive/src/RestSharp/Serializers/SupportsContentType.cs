@@ -1,0 +1,4 @@
+namespace RestSharp.Serializers
+{
+	public delegate bool SupportsContentType(string contentType);
+}

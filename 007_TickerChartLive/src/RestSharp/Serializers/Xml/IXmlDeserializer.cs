@@ -1,0 +1,7 @@
+namespace RestSharp.Serializers.Xml
+{
+	public interface IXmlDeserializer : IDeserializer
+	{
+		string Namespace { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace RestSharp.Serializers.Xml
+{
+	public interface IXmlSerializer : ISerializer
+	{
+		string Namespace { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace TickerChartLive.Services.AvailableColumns
+{
+	public enum ColumnColor
+	{
+		DefaultColor,
+		UpColor,
+		DownColor,
+		PriceColor
+	}
+}

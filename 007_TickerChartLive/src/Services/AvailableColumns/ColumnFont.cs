@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.AvailableColumns
+{
+	public enum ColumnFont
+	{
+		AlwaysNumberFont,
+		Default
+	}
+}

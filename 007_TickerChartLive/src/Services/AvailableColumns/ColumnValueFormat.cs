@@ -1,0 +1,12 @@
+namespace TickerChartLive.Services.AvailableColumns
+{
+	public enum ColumnValueFormat
+	{
+		IntegerValue,
+		DoubleValue,
+		Double2DecimalValue,
+		Double3DecimalValue,
+		StringValue,
+		UnsetValue
+	}
+}

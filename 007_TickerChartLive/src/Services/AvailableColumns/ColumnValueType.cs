@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.AvailableColumns
+{
+	public enum ColumnValueType
+	{
+		CheckboxValue,
+		NumberValue,
+		StringValue,
+		DatetimeValue,
+		UnsetValue
+	}
+}

@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.BackTesting
+{
+	public interface IStrategyBackTesting_Watchlist
+	{
+		void ReFillMarkets();
+	}
+}

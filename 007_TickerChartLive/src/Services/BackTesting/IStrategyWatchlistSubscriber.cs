@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.BackTesting
+{
+	public interface IStrategyWatchlistSubscriber
+	{
+		void UpdateWatchlistInfo(string watchlistID, bool setAsCurrentWatchlist);
+	}
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TickerChartLive.Services.BigTrades
+{
+	public interface IBigTradesSubscriber
+	{
+		HashSet<string> BigTradesMarkets();
+		void PushBigTradesUpdates(List<BigTradeStreamerMessageInfo> updates);
+	}
+}

@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.ChartCenter.DockedScreens
+{
+	public interface IChartCenterDockedScreen
+	{
+		void CollectProperties();
+	}
+}

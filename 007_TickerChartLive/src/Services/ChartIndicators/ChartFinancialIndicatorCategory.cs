@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.ChartIndicators
+{
+	public enum ChartFinancialIndicatorCategory
+	{
+		Income,
+		Balance,
+		CashFlow,
+		Statistics,
+		All
+	};
+}

@@ -1,0 +1,12 @@
+namespace TickerChartLive.Services.ChartIndicators
+{
+	public enum ChartIndicatorCategory
+	{
+		Favourite,
+		MyScripts,
+		Technicals,
+		Financials,
+		Comparisons,
+		None
+	}
+}

@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.ChartIndicators
+{
+	public enum ChartTechnicalIndicatorCategory
+	{
+		Bands,
+		MovingAverages,
+		HistoricalLiquidity,
+		VolumeProfile,
+		All
+	}
+}

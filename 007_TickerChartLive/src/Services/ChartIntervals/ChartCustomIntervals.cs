@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.ChartIntervals
+{
+	public enum ChartCustomIntervals
+	{
+		Minutes,
+		Hours,
+		Days,
+		Weeks,
+		Months
+	}
+}

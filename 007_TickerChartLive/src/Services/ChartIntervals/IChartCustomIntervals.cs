@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.ChartIntervals
+{
+	public interface IChartCustomIntervals
+	{
+		void CustomIntervalIsRemoved(IntervalInfo intervalInfo);
+	}
+}

@@ -1,0 +1,10 @@
+namespace TickerChartLive.Services.ChartSignature
+{
+	public enum ImageToTextLocation
+	{
+		Right,
+		Left,
+		Above,
+		Below
+	}
+}

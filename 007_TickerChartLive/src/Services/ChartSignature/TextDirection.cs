@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.ChartSignature
+{
+	public enum TextDirection
+	{
+		Vertical,
+		Horizontal
+	}
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.CloudWorkSpaces
+{
+	public enum WorkSpaceSupportedPlatforms
+	{
+		Windows,
+		Mac
+	}
+}

@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.CloudWorkSpaces
+{
+	public enum WorkSpace_AccessType
+	{
+		Private, Shared
+	}
+}

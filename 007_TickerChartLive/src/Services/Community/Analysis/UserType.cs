@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.Community.Analysis
+{
+	public enum UserType
+	{
+		Analyst,
+		User
+	}
+}

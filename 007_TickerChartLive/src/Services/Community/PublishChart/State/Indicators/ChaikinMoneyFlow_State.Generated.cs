@@ -1,0 +1,45 @@
+using FML = TickerChartInd.FML;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLib;
+
+namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
+{
+    /// <summary>
+    /// Publishes Chaikin Money Flow; only the period is carried over, with a default of 20.
+    /// </summary>
+    public class ChaikinMoneyFlow_State : IndicatorBase
+    {
+        public static string EquivalentFML { get { return typeof(FML.CMF).ToString(); } }
+        public ChaikinMoneyFlow_State(IndicatorsState indicatorsState, FormulaArea area, FormulaBase formula, FormulaPackage package, int areaIndex)
+            : base(indicatorsState, area, formula, package, areaIndex) { }
+
+        protected override string IndicatorParametersTemplate { get { return
+@"{
+    ""period"": 20
+}";
+}}
+
+        protected override Dictionary<string, FormulaData> SeriesInPackage
+        {
+            get
+            {
+                // One output line, taken from package slot 0.
+                var d = new Dictionary<string, FormulaData>();
+                d.Add("UpBand", _Package[0]);
+                return d;
+            }
+        }
+
+        protected override void UpdateIndicatorParameters(JToken formulaInputs)
+        {
+            FML.CMF specializedFormula = (FML.CMF)_Formula;
+
+            formulaInputs["period"] = specializedFormula.PERIOD;
+        }
+        /// <summary>
+        /// Web-side indicator id for Chaikin Money Flow.
+        /// </summary>
+        protected override int GetTaIndicator() { return 34; }
+    }
+}

@@ -1,0 +1,51 @@
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLib;
+using TickerChartLive;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Community.PublishChart.State.Indicators;
+using FML;
+
+namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
+{
+    /// <summary>
+    /// Publishes EhlerFisherTransform with its period and two series.
+    /// </summary>
+    public class EhlerFisherTransform_State : IndicatorBase
+    {
+        /// <summary>
+        /// Full type name of FML.EhlerFisherTransform, namespace included.
+        /// </summary>
+        public static string EquivalentFML { get { return typeof(FML.EhlerFisherTransform).ToString(); } }
+        public EhlerFisherTransform_State(IndicatorsState indicatorsState, FormulaArea area, FormulaBase formula, FormulaPackage package, int areaIndex)
+            : base(indicatorsState, area, formula, package, areaIndex) { }
+        /// <summary>
+        /// The period key must match the key written below.
+        /// </summary>
+        protected override string IndicatorParametersTemplate { get { return @"{""period"":%PERIOD%}"; } }
+        protected override Dictionary<string, FormulaData> SeriesInPackage
+        {
+            get
+            {
+                var returnValue = new Dictionary<string, FormulaData>();
+                // Index 0 maps to close and index 1 to low, so the package needs at least two
+                // series.
+                returnValue.Add("close", _Package[0]);
+                returnValue.Add("low", _Package[1]);
+                return returnValue;
+            }
+        }
+        protected override void UpdateIndicatorParameters(JToken formulaInputs)
+        {
+            // Throws if the formula is not an FML.EhlerFisherTransform.
+            FML.EhlerFisherTransform formula = (FML.EhlerFisherTransform)_Formula;
+            // The period is copied unchanged.
+            formulaInputs["period"] = formula.PERIOD;
+        }
+        protected override int GetTaIndicator()
+        {
+            // Fixed web indicator code.
+            return 70;
+        }
+    }
+}

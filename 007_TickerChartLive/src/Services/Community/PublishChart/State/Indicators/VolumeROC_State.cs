@@ -1,0 +1,67 @@
+using FML;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLib;
+
+namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
+{
+    /// <summary>
+    /// Publishes the volume rate of change with its period.
+    /// </summary>
+    public class VolumeROC_State : IndicatorBase
+    {
+        #region Member Functions
+
+        /// <summary>
+        /// Full type name of VROC.
+        /// </summary>
+        public static string EquivalentFML
+        {
+            get
+            {
+                return typeof(VROC).ToString();
+            }
+        }
+
+        public VolumeROC_State(IndicatorsState indicatorsState, FormulaArea area, FormulaBase formula, FormulaPackage package, int areaIndex) : base(indicatorsState, area, formula, package, areaIndex)
+        {
+        }
+
+        protected override string IndicatorParametersTemplate
+        {
+            get
+            {
+                // Default styling template for the rate of change line.
+                return "{\"Station.Line.Enable\": 1, \"Station.Line.LineThickness\": 2, \"Station.Line.LineType\": 1, \"Station.Line.LineColor\": 16711935, \"Station.Line.LineArrowOn\": 0, \"Station.Line.Scale\": 4, \"Station.Line.PriceScaleId\": -1, \"Station.Line.SelectedDataSeries\": 1, \"Station.Line.DataSeriesForDisplay1\": 0, \"Station.Line.DataSeriesForDisplay2\": 0, \"Station.Line.DataSeriesForDisplay3\": 0, \"Station.Line.DataSeriesForDisplay4\": 0, \"Station.Line.HistogramLowerLimit\": 0, \"Station.Line.TransparentLines\": 0, \"Station.Line.RowSize\": 0, \"Station.Line.DotVSpace\": 2, \"Station.Line.DotHSpace\": 2, \"Station.Line.Width\": 4, \"Station.Line.SplitWidth\": 2, \"Station.Line.GradientOn\": 0, \"Station.Line.LineColor2\": 33023, \"Station.Line.MinBarHeight\": 0, \"Station.Line.StudyLinesMultiplier\": 0.0, \"Station.Line.HistogramAreaType\": 1, \"Station.Line.BackGround\": 1, \"Station.Line.BackGroundColor\": 16449245, \"Station.Line.BackGroupFromTop\": 0, \"Station.Line.BackGroupFromBottom\": 0, \"Station.Line.ShowLineName\": 1, \"Station.Line.UseStudyColor\": 0, \"Station.Line.UseStudyThickness\": 0}";
+            }
+        }
+
+        protected override Dictionary<string, FormulaData> SeriesInPackage
+        {
+            get
+            {
+                // A new dictionary on each read: series 0 as "Data Series".
+                Dictionary<string, FormulaData> list = new Dictionary<string, FormulaData>();
+                list.Add("Data Series", _Package[0]);
+                return list;
+            }
+        }
+
+        protected override void UpdateIndicatorParameters(JToken formulaInputs)
+        {
+            // The cast fails for any formula other than VROC.
+            VROC formula = (VROC)_Formula;
+            // The period is copied unchanged; no source input is sent for this study.
+            formulaInputs["period"] = formula.PERIOD;
+        }
+        #endregion
+
+        /// <summary>
+        /// Web indicator number for volume rate of change.
+        /// </summary>
+        protected override int GetTaIndicator()
+        {
+            return 36;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using FML;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLib;
+
+namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
+{
+    /// <summary>
+    /// Publishes Williams accumulation/distribution. It has no inputs, only the template and
+    /// identifier.
+    /// </summary>
+    public class WilliamsAccumulationDistribution_State : IndicatorBase
+    {
+        #region Member Functions
+
+        /// <summary>
+        /// Full type name of WAD.
+        /// </summary>
+        public static string EquivalentFML
+        {
+            get
+            {
+                return typeof(WAD).ToString();
+            }
+        }
+
+        public WilliamsAccumulationDistribution_State(IndicatorsState indicatorsState, FormulaArea area, FormulaBase formula, FormulaPackage package, int areaIndex) : base(indicatorsState, area, formula, package, areaIndex)
+        {
+        }
+
+        protected override string IndicatorParametersTemplate
+        {
+            get
+            {
+                // This is the only template here with SelectedDataSeries set to 4 instead of 1, so
+                // it must not be copied from another set.
+                return "{\"Station.Line.Enable\": 1, \"Station.Line.LineThickness\": 2, \"Station.Line.LineType\": 1, \"Station.Line.LineColor\": 65535, \"Station.Line.LineArrowOn\": 0, \"Station.Line.Scale\": 6, \"Station.Line.PriceScaleId\": -1, \"Station.Line.SelectedDataSeries\": 4, \"Station.Line.DataSeriesForDisplay1\": 0, \"Station.Line.DataSeriesForDisplay2\": 0, \"Station.Line.DataSeriesForDisplay3\": 0, \"Station.Line.DataSeriesForDisplay4\": 0, \"Station.Line.HistogramLowerLimit\": 0, \"Station.Line.TransparentLines\": 0, \"Station.Line.RowSize\": 0, \"Station.Line.DotVSpace\": 2, \"Station.Line.DotHSpace\": 2, \"Station.Line.Width\": 4, \"Station.Line.SplitWidth\": 2, \"Station.Line.GradientOn\": 0, \"Station.Line.LineColor2\": 33023, \"Station.Line.MinBarHeight\": 0, \"Station.Line.StudyLinesMultiplier\": 0.0, \"Station.Line.HistogramAreaType\": 1, \"Station.Line.BackGround\": 1, \"Station.Line.BackGroundColor\": 16449245, \"Station.Line.BackGroupFromTop\": 0, \"Station.Line.BackGroupFromBottom\": 0, \"Station.Line.ShowLineName\": 1, \"Station.Line.UseStudyColor\": 0, \"Station.Line.UseStudyThickness\": 0}";
+            }
+        }
+
+        protected override Dictionary<string, FormulaData> SeriesInPackage
+        {
+            get
+            {
+                // Series 0 only, under "Data Series"; an empty package throws.
+                Dictionary<string, FormulaData> list = new Dictionary<string, FormulaData>();
+                list.Add("Data Series", _Package[0]);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// Empty because WAD has no inputs to publish.
+        /// </summary>
+        protected override void UpdateIndicatorParameters(JToken formulaInputs)
+        {
+        }
+        #endregion
+
+        /// <summary>
+        /// Web indicator number for Williams accumulation/distribution.
+        /// </summary>
+        protected override int GetTaIndicator()
+        {
+            return 9;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using FML;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLib;
+
+namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
+{
+    /// <summary>
+    /// Publishes Williams %R with its period.
+    /// </summary>
+    public class WilliamsPctR_State : IndicatorBase
+    {
+        #region Member Functions
+
+        /// <summary>
+        /// Full type name of WR.
+        /// </summary>
+        public static string EquivalentFML
+        {
+            get
+            {
+                return typeof(WR).ToString();
+            }
+        }
+
+        public WilliamsPctR_State(IndicatorsState indicatorsState, FormulaArea area, FormulaBase formula, FormulaPackage package, int areaIndex) : base(indicatorsState, area, formula, package, areaIndex)
+        {
+        }
+
+        protected override string IndicatorParametersTemplate
+        {
+            get
+            {
+                // Carries the SecondaryLine keys, set up the same way as in the ultimate
+                // oscillator template.
+                return "{\"Station.Line.Enable\": 1, \"Station.Line.LineThickness\": 2, \"Station.Line.LineType\": 1, \"Station.Line.LineColor\": 12632063, \"Station.Line.LineArrowOn\": 0, \"Station.Line.Scale\": 4, \"Station.Line.PriceScaleId\": -1, \"Station.Line.SelectedDataSeries\": 1, \"Station.Line.DataSeriesForDisplay1\": 0, \"Station.Line.DataSeriesForDisplay2\": 0, \"Station.Line.DataSeriesForDisplay3\": 0, \"Station.Line.DataSeriesForDisplay4\": 0, \"Station.Line.HistogramLowerLimit\": 0, \"Station.Line.TransparentLines\": 0, \"Station.Line.RowSize\": 0, \"Station.Line.DotVSpace\": 2, \"Station.Line.DotHSpace\": 2, \"Station.Line.Width\": 4, \"Station.Line.SplitWidth\": 2, \"Station.Line.GradientOn\": 0, \"Station.Line.LineColor2\": 33023, \"Station.Line.MinBarHeight\": 0, \"Station.Line.SecondaryLines\": 1, \"Station.Line.SecondaryLineType\": 1, \"Station.Line.SecondaryLineThickness\": 2, \"Station.Line.SecondaryLineColor\": 255, \"Station.Line.StudyLinesMultiplier\": 0.0, \"Station.Line.HistogramAreaType\": 1, \"Station.Line.BackGround\": 1, \"Station.Line.BackGroundColor\": 16449245, \"Station.Line.BackGroupFromTop\": 0, \"Station.Line.BackGroupFromBottom\": 0, \"Station.Line.ShowLineName\": 1, \"Station.Line.UseStudyColor\": 0, \"Station.Line.UseStudyThickness\": 0}";
+            }
+        }
+
+        protected override Dictionary<string, FormulaData> SeriesInPackage
+        {
+            get
+            {
+                // A new dictionary on each read with series 0 as "Data Series".
+                Dictionary<string, FormulaData> list = new Dictionary<string, FormulaData>();
+                list.Add("Data Series", _Package[0]);
+                return list;
+            }
+        }
+
+        protected override void UpdateIndicatorParameters(JToken formulaInputs)
+        {
+            // Throws InvalidCastException unless _Formula is a WR.
+            WR formula = (WR)_Formula;
+            // Only the period is sent; it is copied with no range check.
+            formulaInputs["period"] = formula.PERIOD;
+        }
+        #endregion
+
+        /// <summary>
+        /// Web indicator number for Williams %R.
+        /// </summary>
+        protected override int GetTaIndicator()
+        {
+            return 8;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TickerChartLive.Services.CompanyTrades
+{
+	public enum CompanyTradesFilterColumn
+	{
+		Price,
+		Volume,
+		Value,
+		Split
+	}
+}

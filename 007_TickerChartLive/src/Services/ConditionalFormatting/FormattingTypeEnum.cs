@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.ConditionalFormatting
+{
+	public enum FormattingTypeEnum
+	{
+		Color,
+		Text,
+		Image
+	}
+}

@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.CurrentMinuteDay
+{
+	public enum CurrentMinuteDayMode
+	{
+		Minute,
+		ExtendedMinute,
+		Day
+	}
+}

@@ -1,0 +1,13 @@
+namespace TickerChartLive.Services.CustomIndicatorStrategy
+{
+	public enum ConversionFailReasonType
+	{
+		IdentifierFailed,
+		FunctionFailed,
+		NoMainFormulaFound,
+		MoreThanOneMainFormulaFound,
+		StaticValueFormula,
+		TheOutputIsStaticData,
+        NCalcParsingFailed
+	}
+}

@@ -1,0 +1,4 @@
+namespace TickerChartLive.Services.DataStreaming.Streamers
+{
+	public delegate void StreamHubConnectionDelegate(bool Action);
+}

@@ -1,0 +1,4 @@
+namespace TickerChartLive.Services.DataStreaming.Streamers
+{
+	public delegate void StreamHubLoggingDelegate(string Status);
+}

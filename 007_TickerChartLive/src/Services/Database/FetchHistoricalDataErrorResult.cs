@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.Database
+{
+	public enum FetchHistoricalDataErrorResult
+	{
+		NewFlatFilesNeeded,
+		CorruptedDataWithReachingMaximumTrails,
+		None
+	}
+}

@@ -1,0 +1,10 @@
+namespace TickerChartLive.Services.FinancialColumn
+{
+	public enum FinancialColumnsIncludedType
+	{
+		SecuredFinancialColumns = 2,
+		NonSecuredFinancialColumns = 4,
+		DefaultFinancialColumns = 8,
+		NonDefaultFinancialColumns = 16
+	}
+}

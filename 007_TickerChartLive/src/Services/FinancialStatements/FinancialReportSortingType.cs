@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.FinancialStatements
+{
+	public enum FinancialReportSortingType
+	{
+		Descending,
+		AscendingIgnoringZeroAndLessValues
+	}
+}

@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.FinancialStatements
+{
+	public enum SelectedFinancialIndicatorPointParameterType
+	{
+		Last,
+		Historical,
+		Specific
+	}
+}

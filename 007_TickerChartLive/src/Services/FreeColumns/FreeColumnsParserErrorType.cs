@@ -1,0 +1,12 @@
+namespace TickerChartLive.Services.FreeColumns
+{
+	public enum FreeColumnsParserErrorType
+	{
+		NoFreeColumnsFound,
+		NoFreeColumnsValuseFound,
+		CompanyNotFound,
+		CompanyAlreadyBeenAdded,
+		InvalidColumnValue,
+		InvalidColumnName
+	}
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.GenericColumn
+{
+	public enum GenericColumnOperationType
+	{
+		Add,
+		Update
+	}
+}

@@ -1,0 +1,7 @@
+namespace TickerChartLive.Services.GenericColumn
+{
+	public interface IGenericColumnListener
+	{
+		void HandleGenericColumnOperationFired(GenericColumnInfo genericColumnInfo, GenericColumnOperationType operationType);
+	}
+}

@@ -1,0 +1,12 @@
+namespace TickerChartLive.Services.ImportExport
+{
+	public enum ExportedFileType
+	{
+		ConditionalFormat,
+		FreeColumn,
+		FinancialColumn,
+		TechnicalStrategy,
+		CustomColumn,
+		Filter
+	}
+}

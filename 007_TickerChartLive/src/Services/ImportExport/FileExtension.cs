@@ -1,0 +1,10 @@
+namespace TickerChartLive.Services.ImportExport
+{
+	public enum FileExtension
+	{
+		Xml,
+		Json,
+		Csv,
+		Txt
+	}
+}

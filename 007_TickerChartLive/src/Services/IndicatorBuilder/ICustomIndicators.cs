@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.IndicatorBuilder
+{
+	public interface ICustomIndicators
+	{
+		void BeforeIndicatorBuilderOpened();
+		void AfterIndicatorBuilderClosed();
+		void BeforeSavingCustomIndicatorChanges();
+		void AfterSavingCustomIndicatorChanges();
+		void ResetCustomIndicatorSettings(string indicatorName);
+	}
+}

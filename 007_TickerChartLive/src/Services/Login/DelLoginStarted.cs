@@ -1,0 +1,6 @@
+namespace TickerChartLive.Services.Login
+{
+	#region Methods
+	public delegate void DelLoginStarted();
+	#endregion
+}

@@ -1,0 +1,78 @@
+using Common;
+using Common.Market;
+using Common.ModelsRow.ChartIndicatorRow;
+using Common.ModelsRow.ChartIntervalRows;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using TickerChartLive.Properties;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.Batch;
+using TickerChartLive.Services.ChartIndicators;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Services.ConstantsService;
+using TickerChartLive.Services.Login;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.MarketStatus;
+using TickerChartLive.Services.Preferences;
+using TickerChartLive.Services.User;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Dialogs.Login;
+using TickerChartLive.Views.Dialogs.Watchlist;
+using TickerChartLive.Views.Others;
+using TickerChartLive.Views.TickerForm;
+using TickerChartLive_Properties;
+
+namespace TickerChartLive.Services.Login
+{
+    /// <summary>
+    /// Sign-in flow for registered live users.
+    /// </summary>
+    public class LiveRegisterdLogin : LoginBase
+    {
+        #region LoaderResponseLoginInfo
+        protected override Loaders.Base.LoaderResponse<JToken> GetLoaderResponseLoginInfo()
+        {
+            return LoginService.Instance.GetLiveFreemiumLoginInfo();
+        }
+        #endregion
+
+        #region HandleFlatFilesMaintenance
+        /// <summary>
+        /// Deserializes the flat file info keyed by market ID and pushes one batched update to the
+        /// markets service.
+        /// </summary>
+        protected override void HandleFlatFilesMaintenance(Loaders.Base.LoaderResponse<JToken> loaderResponseLoginInfo)
+        {
+            /// Process Flat Files Maintenance
+            Dictionary<string, FlatFileResponseInfo> dic_FlatFiles =
+                JsonConvert.DeserializeObject<Dictionary<string, FlatFileResponseInfo>>(
+                loaderResponseLoginInfo.Data[(object)"FlatFilesMaintenanceNoticationInfo"]["FilesInfo"].ToString());
+            List<MarketFlatFileUpdateObject> list_MarketFlatFileUpdateObject = new List<MarketFlatFileUpdateObject>();
+            foreach (var key in dic_FlatFiles.Keys)
+            {
+                FlatFileResponseInfo flatFilesRowInfo = dic_FlatFiles[key];
+                // The market lookup result is not null-checked; an unknown market ID with file
+                // info throws when its abbreviation is read.
+                MarketRowInfo marketInfo = MarketsInfoService.Instance.GetMarketInfoByID(key);
+                if (flatFilesRowInfo != null)
+                {
+                    list_MarketFlatFileUpdateObject.Add(
+                        new MarketFlatFileUpdateObject(marketInfo.Abrv, flatFilesRowInfo.Url, flatFilesRowInfo.Size));
+                }
+            }
+            MarketsInfoService.Instance.UpdateMarketFlatFileInfo(list_MarketFlatFileUpdateObject);
+        }
+        #endregion
+
+        #region HandleQuantStrategies
+        /// <summary>
+        /// Intentionally left empty; this flow has no quant strategies to handle.
+        /// </summary>
+        protected override void HandleQuantStrategies()
+        {
+        }
+        #endregion
+
+    }
+}

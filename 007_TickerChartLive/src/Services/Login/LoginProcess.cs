@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.Login
+{
+	public enum LoginProcess
+	{
+		Manual,
+		Auto
+	}
+}

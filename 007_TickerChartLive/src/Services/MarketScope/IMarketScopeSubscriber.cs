@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TickerChartLive.Services.MarketScope
+{
+	public interface IMarketScopeSubscriber
+	{
+		HashSet<string> MarketScopeMarkets();
+		void PushMarketScopeRealTime(List<MarketScopeStreamerMessageInfo> updates);
+	}
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Services.Markets
+{
+	public enum LoadDataType
+	{
+		LoadWithUpdateDataFile,
+		LoadWithoutUpdateDataFile
+	}
+}

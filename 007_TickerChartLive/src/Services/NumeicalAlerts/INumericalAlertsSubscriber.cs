@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace TickerChartLive.Services.NumeicalAlerts
+{
+	public interface INumericalAlertsSubscriber
+	{
+		HashSet<string> NumericalAlertsMarkets();
+		string NumericalAlertsInterval();
+		void PushNumericalAlertsUpdates(NumericalAlertsStreamerMessageInfo update);
+	}
+}

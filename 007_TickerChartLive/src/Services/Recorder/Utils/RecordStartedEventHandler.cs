@@ -1,0 +1,4 @@
+namespace TickerChartLive.Services.Recorder.Utils
+{
+	public delegate void RecordStartedEventHandler(object sender, RecordStartedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace TickerChartLive.Services.Recorder.Utils
+{
+	public delegate void RecordingFinishedEventHandler(object sender, RecordingFinishedEventArgs e);
+}

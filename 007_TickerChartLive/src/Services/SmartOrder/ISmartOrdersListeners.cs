@@ -1,0 +1,12 @@
+namespace TickerChartLive.Services.SmartOrder
+{
+	#region Methods
+	public interface ISmartOrdersListeners
+	{
+		void PopulateSmartOrders();
+		void ShowLoadingImage();
+		void HideLoadingImage();
+		void HandleSmartOrdersDisposed();
+	}
+	#endregion
+}

@@ -1,0 +1,23 @@
+using Common;
+using TickerChartLibrary.ReportBuilder;
+using TickerChartLive.Services.DynamicReport;
+using TickerChartLive.Services.TemplatesSettings;
+
+namespace TickerChartLive.Services.TechnicalStrategyReports
+{
+    //مسؤول عن تخزبن الخصائص التهي يمكن ان متتلكها العموود في التقارير 
+
+    public class clsReportColumnInfo
+    {
+        /// <summary>
+        /// Identifies the column; Caption is the displayed header and Equation its formula text.
+        /// </summary>
+        public string Key;
+        public string Caption;
+        public string Equation;
+        /// <summary>
+        /// Decides how the column's cells are evaluated, coloured and sorted.
+        /// </summary>
+        public DynamicReportInfo DynamicReportInfo;
+    }
+}

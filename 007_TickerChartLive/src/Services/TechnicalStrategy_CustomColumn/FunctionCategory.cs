@@ -1,0 +1,58 @@
+namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
+{
+	/// <summary>
+	/// Function group with an Arabic and an English display name.
+	/// </summary>
+	public class FunctionCategory
+	{
+		private string m_ArName;
+
+		private string m_EnName;
+
+		private FunctionsList m_Functions;
+
+		public string ArName
+		{
+			get
+			{
+				return this.m_ArName;
+			}
+			set
+			{
+				this.m_ArName = value;
+			}
+		}
+
+		public string EnName
+		{
+			get
+			{
+				return this.m_EnName;
+			}
+			set
+			{
+				this.m_EnName = value;
+			}
+		}
+
+		public FunctionsList Functions
+		{
+			get
+			{
+				return this.m_Functions;
+			}
+			set
+			{
+				this.m_Functions = value;
+			}
+		}
+
+		/// <summary>
+		/// Starts with an empty function list so callers can add to it without a null check.
+		/// </summary>
+		public FunctionCategory()
+		{
+			this.Functions = new FunctionsList();
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using Common;
+using Newtonsoft.Json;
+using Microsoft.VisualBasic;
+
+namespace TickerChartLive.Services.TextTranslation
+{
+    public partial class TcTextTranslation
+    {
+        /// <summary>
+        /// Keyed by language, form name and text number joined by one separator; null if the static
+        /// initializer failed, making every lookup fail and return "".
+        /// </summary>
+        internal static System.Collections.Generic.Dictionary<string, string> formsText;
+
+        static TcTextTranslation()
+        {
+            bw.ajz.adtl();
+            try
+            {
+                InitFormsText();
+            }
+            catch (Exception ex)
+            {
+                // Swallowing keeps the type usable; otherwise every later access would throw
+                // TypeInitializationException.
+                Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+            }
+        }
+
+        public static string ArabizingFormText(string frm, int textID)
+        {
+            try
+            {
+                return formsText[GlobalFlags.ApplicationLanguageString + bv.ajj.tE1kD1vbB(4378) + frm + bv.ajj.tE1kD1vbB(4378) + ConversionUtils.ToString(textID)];
+            }
+            catch (Exception ex)
+            {
+                Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+            }
+            // Missing key or unloaded table yields an empty string, never null.
+            return "";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.Trading.Nordevio
+{
+   public interface INordevioBuyAndSellScreen
+   {
+      void CloseScreen();
+      void AfterPortfolioChanged(string portfolioNumber);
+      void HandleNordevioGeneralSettingsChanged();
+   }
+}

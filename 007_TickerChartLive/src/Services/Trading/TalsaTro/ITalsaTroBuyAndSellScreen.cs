@@ -1,0 +1,9 @@
+namespace TickerChartLive.Services.Trading.TalsaTro
+{
+   public interface ITalsaTroBuyAndSellScreen
+   {
+      void CloseScreen();
+      void AfterPortfolioChanged(string portfolioNumber);
+      void HandleTalsaTroGeneralSettingsChanged();
+   }
+}

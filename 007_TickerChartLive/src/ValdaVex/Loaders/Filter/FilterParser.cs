@@ -1,0 +1,44 @@
+using Common;
+using System.Collections.Generic;
+using System.Linq;
+using ValdaVex.Loaders.Http.News;
+using ValdaVex.Loaders.Live;
+using ValdaVex.Services.DataStreaming;
+using ValdaVex.Services.SystemMessages;
+using Newtonsoft.Json.Linq;
+using ValdaVex.Services.Filter;
+
+namespace ValdaVex.Loaders.Filter
+{
+    /// <summary>
+    /// This class is responsible for parsing the response from the Filter HTTP Requests
+    /// </summary>
+    public class FilterParser
+    {
+        /// <summary>
+        /// Parses the response from the GetUserUploadedFilters
+        /// </summary>
+        /// <param name="jsonData">The Input of the Response from the Server (JSON Data)</param>
+        /// <returns>The user uploaded filters</returns>
+        public Dictionary<string, UploadedFilterInfo> ParseGetUserUploadedFiltersResponse(JToken jsonData)
+        {
+            Dictionary<string, UploadedFilterInfo> result = new Dictionary<string, UploadedFilterInfo>();
+
+            // The `as` cast gives null for anything but an array, and items.Count then throws.
+            JArray items = jsonData as JArray;
+            for(int i = 0; i < items.Count; i++)
+            {
+                // Missing fields go through ConversionUtils.ToString instead of being
+                // dereferenced.
+                string id = ConversionUtils.ToString(items[i]["id"]);
+                string title = ConversionUtils.ToString(items[i]["title"]);
+                string sortingEquation = ConversionUtils.ToString(items[i]["sortingEquation"]);
+                string equation = ConversionUtils.ToString(items[i]["equation"]);
+                // Filters are keyed by id, so a repeated id keeps the last item; sorting column
+                // fields are not read.
+                result[id] = new UploadedFilterInfo(id, equation, title, sortingEquation);
+             }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+
+
+namespace ValdaVex.Loaders.Trading.CYVIVEL
+{
+    /// <summary>
+    /// Reports the result of a login; Token is only meaningful when IsSuccess is true.
+    /// </summary>
+    public class CYVIVELEventArgs : EventArgs
+    {
+        private bool isSuccess;
+        public bool IsSuccess
+        {
+            get
+            {
+                bool returnValue = isSuccess;
+                return returnValue;
+            }
+            set
+            {
+                isSuccess = value;
+            }
+        }
+
+        private string token;
+        public string Token
+        {
+            get
+            {
+                string returnValue = token;
+                return returnValue;
+            }
+            set
+            {
+                token = value;
+            }
+        }
+    }
+
+}

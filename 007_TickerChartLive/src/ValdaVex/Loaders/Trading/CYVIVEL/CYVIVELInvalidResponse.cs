@@ -1,0 +1,8 @@
+namespace ValdaVex.Loaders.Trading.CYVIVEL
+{
+    public class CYVIVELInvalidResponse
+    {
+        public string MessageDescription;
+    }
+
+}

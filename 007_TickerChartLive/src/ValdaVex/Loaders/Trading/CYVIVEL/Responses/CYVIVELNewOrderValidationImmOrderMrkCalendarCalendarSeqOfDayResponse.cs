@@ -1,0 +1,19 @@
+using Newtonsoft.Json;
+
+namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+{
+    /// <summary>
+    /// One calendar day and how it is classed.
+    /// </summary>
+    public class CYVIVELNewOrderValidationImmOrderMrkCalendarCalendarSeqOfDayResponse
+    {
+        [JsonProperty("TypeOfDay")]
+        public CYVIVELNewOrderValidationImmOrderMrkCalendarCalendarSeqOfDayTypeOfDayResponse TypeOfDay { get; set; }
+        
+        /// <summary>
+        /// Date kept as the raw string from the answer.
+        /// </summary>
+        [JsonProperty("Day")]
+        public string Day { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using Newtonsoft.Json;
+
+namespace ValdaVex.Loaders.Trading.TradeStation.Response
+{
+	/// <summary>
+	/// Time-based activation rule of an order.
+	/// </summary>
+	public class TradeStationAccountOrdersTimeActivationRulesResponse
+	{
+		/// <summary>
+		/// Held as the raw string, so no time-zone conversion happens here.
+		/// </summary>
+		private string timeUtc;
+
+		[JsonProperty("TimeUtc")]
+		public string TimeUtc {
+			get {
+				return timeUtc;
+			}
+			set {
+				timeUtc = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using Common;
+using ValdaVex.Loaders.Base;
+using ValdaVex.Services.Watchlist;
+
+namespace ValdaVex.Loaders.WatchList
+{
+    /// <summary>
+    /// Adds a watchlist-specific error code to the common success and session-expired result.
+    /// </summary>
+    public class WatchlistResponse<T> : LoaderResponse<T>
+    {
+        public WatchlistsErrorCode ErrorCode { get; private set; }
+
+        public WatchlistResponse(bool isSuccess, bool isSessionExpired, T data, WatchlistsErrorCode errorCode) : base(isSuccess, isSessionExpired, data)
+        {
+            ErrorCode = errorCode;
+        }
+    }
+}

@@ -1,0 +1,732 @@
+using ChartControl4;
+using ChartControl4.RecognitionEngine;
+using Common;
+using Common.ServerLogger;
+using Common.SessionTradingHours;
+using global::ValdaVex.Services.ApplicationsSharedMethods;
+using global::ValdaVex.Services.Community.Analysis;
+using global::ValdaVex.Services.Trading;
+using global::ValdaVex.Views.Dialogs.Alerts;
+using global::ValdaVex.Views.Dialogs.AnalysisCenter;
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using FenvoVo;
+using FenvoVo.Menu.FlatMenu;
+using FenvoVo.Menu.Toolbar;
+using FenvoVo.Menu;
+using FenvoVo.Menu.ContextMenu;
+using ValdaVex_Properties;
+using ObtaRia;
+using CalsaNorInd;
+using CalsaNorLib;
+using CalsaNorLib.TickerForm;
+using CalsaNorLib.TickerDrawing;
+using CalsaNorLib.TickerDrawing.TechnicalDrawing;
+namespace ValdaVex.Views.Controls.ChartToolBars
+{
+    public partial class ChartCenterToolBarsAndCMControl
+    {
+        #region [Alerts]
+
+        /// <summary>
+        /// The action is logged before anything else, and it is logged once per click. Senders of
+        /// any other type open the dialog without logging.
+        /// </summary>
+        public void MBI_AlertsLog_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.ALERT_LOG_TOOLBAR_ITEM_CLICKED, string.Empty, string.Empty);
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.ALERT_LOG_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
+            }
+
+            // This dialog is modal and owned by ovz, so the chart window stays blocked until the
+            // log dialog is closed.
+            AlertsLogDialog alertsLogDialog = new AlertsLogDialog();
+            alertsLogDialog.ShowDialog(ovz);
+        }
+
+        #endregion [Alerts]
+
+        #region [AnalysisCenter]
+
+        public void MBI_AnalysisCenter_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.ANALYSIS_CENTER_TOOLBAR_ITEM_CLICKED, string.Empty, string.Empty);
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.ANALYSIS_CENTER_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
+            }
+
+            // The click is logged before this check. A user who has not accepted the conditions is
+            // still counted, but the dialog never opens for them.
+            if (!AnalysisService.IsUserApprovedToTheConditionsOfUsingTheAnalysisScreens())
+            {
+                return;
+            }
+
+            AnalysisCenterDialog analysisCenterDialog = new AnalysisCenterDialog();
+
+            // This dialog is owned by the application's main form rather than by ovz, unlike the
+            // alerts log.
+            analysisCenterDialog.ShowDialog(TcAppSharedMethods.MainForm);
+        }
+
+        #endregion [AnalysisCenter]
+
+        #region [Quant]
+
+        public void MBI_RunQuant_Click(object sender, EventArgs e)
+        {
+            // Any sender that is not a FlatMenuSubItem is logged as a toolbar click, including
+            // senders of types that the other handlers ignore.
+            if (sender is FlatMenuSubItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.QUANT_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
+            }
+            else
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.QUANT_TOOLBAR_ITEM_CLICKED, string.Empty, string.Empty);
+            }
+
+            TcAppSharedMethods.RunQuant();
+        }
+
+        #endregion [Quant]
+
+        #region [Move Chart]
+
+        /// <summary>
+        /// The log reads MoveChartToolBarButton.Checked before this handler flips it, so the logged
+        /// state is the one before the click. The log is written even when there is no active chart
+        /// and nothing is toggled.
+        /// </summary>
+        public void MBI_MoveChart_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MoveChartToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MoveChartToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The button is the source of truth here. It is flipped first and then copied into
+                // the chart, which is the reverse of the price line handler.
+                ovx.MoveChartToolBarButton.Checked = !ovx.MoveChartToolBarButton.Checked;
+                ovz.ActiveChartScreen.calsaNorControlMain.AllowChartDrag = ovx.MoveChartToolBarButton.Checked;
+                // AllowChartDrag only takes effect once the chart properties are reloaded.
+                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+
+                // Scroll mode is switched to Move so that a drag pans the chart. Any other zoom
+                // mode is left untouched.
+                if (ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode == MouseZoomMode.Scroll)
+                {
+                    ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode = MouseZoomMode.Move;
+                }
+
+                // The cursor is reset whichever way the toggle went, so no tool cursor left over
+                // from earlier stays on the chart.
+                ovz.ActiveChartScreen.calsaNorControlMain.ApplyCurrentCursor(ChartCursor.Default);
+            }
+        }
+
+        #endregion [Move Chart]
+
+        #region [Price Line]
+
+        /// <summary>
+        /// The logged state is the checkbox value from before the toggle below.
+        /// </summary>
+        public void MBI_PriceLine_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MenuItemShowPriceLine.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MenuItemShowPriceLine.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The chart's own flag is toggled first, and the menu item is then set from it.
+                // That keeps the item in step with the chart even if the two had drifted apart.
+                ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine = !ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
+                // A redraw is enough here. No property reload is needed for the price line.
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                ovx.MenuItemShowPriceLine.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
+            }
+        }
+
+        #endregion [Price Line]
+
+        #region [Session Breaks]
+
+        public void MBI_SessionBreaks_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MenuItemSessionBreaks.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MenuItemSessionBreaks.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The flag lives in ChartControlProperties, so ReloadChartProperties must run
+                // before the redraw or the change would not be drawn.
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks = !ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
+                ovx.MenuItemSessionBreaks.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
+                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+            }
+        }
+
+        #endregion [Session Breaks]
+
+        #region [Extended]
+
+        public void MBI_ExtendedSession_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MenuItemExtendedSession.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MenuItemExtendedSession.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // This flips between MainSession and ExtendedHours. Any other session type becomes
+                // MainSession on the first click.
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession ? MarketTradingSessionType.ExtendedHours : MarketTradingSessionType.MainSession;
+                // The item is checked when the session is MainSession, not when extended hours are
+                // on. Its checked state is the inverse of the name of the feature.
+                ovx.MenuItemExtendedSession.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession;
+                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                // Changing the session type refreshes the chart data rather than only redrawing,
+                // since the bars shown depend on the session.
+                ovz.ActiveChartScreen.UpdateChartData();
+            }
+        }
+
+        #endregion [Extended]
+
+        #region [Year Breaks]
+
+        public void MBI_YearBreaks_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MenuItemYearBreaks.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MenuItemYearBreaks.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // This follows the same order as session breaks: toggle the property, sync the
+                // menu item, reload, then redraw.
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks = !ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
+                ovx.MenuItemYearBreaks.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
+                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+            }
+        }
+
+        #endregion [Year Breaks]
+
+        #region [Count]
+
+        public void MBI_MeasureCandle_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.COUNT_CANDLE_TOOLBAR_ITEM_CLICKED, string.Empty, string.Empty);
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                ServerLogger.Instance.LogAction(ServerLogMessageType.COUNT_CANDLE_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
+            }
+
+            // The two null arguments are passed through unchanged to AddTechnicalDrawing, along
+            // with the count-candles drawing type and its title.
+            AddTechnicalDrawing(typeof(CountCandlesObject), L_DrawingNames.COUNT_CANDLES_TITLE, null, null);
+        }
+
+        #endregion [Count]
+
+        #region [MarketDepth]
+
+        public void MBI_ShowHideMarketDepth_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.MarketDepthToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.MarketDepthToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The flag is flipped first, then the annotation is shown or hidden to match it,
+                // and the button is set last from the resulting flag.
+                ovz.ActiveChartScreen.IsMarketDepthAnnotationShown = !ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
+
+                if (ovz.ActiveChartScreen.IsMarketDepthAnnotationShown)
+                {
+                    ovz.ActiveChartScreen.ShowMarketDepthAnnotation();
+                }
+                else
+                {
+                    ovz.ActiveChartScreen.HideMarketDepthAnnotation();
+                }
+                ovx.MarketDepthToolBarButton.Checked = ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
+            }
+        }
+        #endregion [MarketDepth]
+
+        #region [Trading Positions]
+
+        /// <summary>
+        /// The positions, orders, transactions and smart-orders toggles write no log entry and
+        /// leave the toolbar alone. Their tick marks are set when the trading settings menu opens.
+        /// </summary>
+        public void MBI_ShowHideTradingPositions_Click(object sender, EventArgs e)
+        {
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                ovz.ActiveChartScreen.IsPositionsShown = !ovz.ActiveChartScreen.IsPositionsShown;
+            }
+        }
+
+        #endregion [Trading Positions]
+
+        #region [Trading Orders]
+        public void MBI_ShowHideTradingOrders_Click(object sender, EventArgs e)
+        {
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                ovz.ActiveChartScreen.IsOrdersShown = !ovz.ActiveChartScreen.IsOrdersShown;
+            }
+        }
+        #endregion [Trading Orders]
+
+        #region [Trading Transactions]
+        public void MBI_ShowHideTradingTransactions_Click(object sender, EventArgs e)
+        {
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                ovz.ActiveChartScreen.IsTransactionShown = !ovz.ActiveChartScreen.IsTransactionShown;
+            }
+        }
+        #endregion [Trading Transactions]
+
+        #region [SmartOrders]
+        public void MBI_ShowHideSmartOrders_Click(object sender, EventArgs e)
+        {
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                ovz.ActiveChartScreen.IsSmartOrdersOnChartShown = !ovz.ActiveChartScreen.IsSmartOrdersOnChartShown;
+            }
+        }
+        #endregion [SmartOrders]
+
+        #region [Volume]
+
+        public void MBI_Volume_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.VolumeToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.VolumeToolBarButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume = !ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
+                ovx.VolumeToolBarButton.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
+            }
+        }
+
+        #endregion [Volume]
+
+        #region [Announcement]
+
+        public void MBI_ShowCompanyAnnouncement_Click(object sender, EventArgs e)
+        {
+            if (sender is FlatToolbarItem)
+            {
+                if (ovx.AnnouncementdropDownButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_TOOLBAR_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+            else if (sender is FlatContextMenuSubItem)
+            {
+                if (ovx.AnnouncementdropDownButton.Checked)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
+                }
+                else
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_CONTEXT_ITEM_UNCHECKED, string.Empty, string.Empty);
+                }
+            }
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The button is flipped first and the chart option is copied from it, as with Move
+                // Chart.
+                ovx.AnnouncementdropDownButton.Checked =
+                !ovx.AnnouncementdropDownButton.Checked;
+                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = ovx.AnnouncementdropDownButton.Checked;
+
+                if (ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
+                {
+                    // Turning announcements on starts a fetch for the active chart's symbol. The
+                    // service is handed the chart screen itself.
+                    Services.Announcements.ChartAnnouncementsService.Instance.GetCompanyAnnouncements(ovz.ActiveChartScreen.CompanySymbol, ovz.ActiveChartScreen);
+                }
+                else
+                {
+                    // Turning them off re-plots the remaining annotations and redraws, so markers
+                    // already drawn are cleared from the chart.
+                    ovz.ActiveChartScreen.calsaNorControlMain.Annotations.PlotAnnotationToChart();
+                    ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                }
+            }
+        }
+
+        #endregion [Announcement]
+
+        #region [AutoTools]
+        #region [XABCD]
+        /// <summary>
+        /// Pattern recognition items log only the context-menu message type, whatever sent the
+        /// click.
+        /// </summary>
+        public void MBI_SmartTools_XABCD_Click(object sender, EventArgs e)
+        {
+            ServerLogger.Instance.LogAction(ServerLogMessageType.XABCD_RECOGNITION_CONTEXT_ITEM_CLICKED, string.Empty, string.Empty);
+
+            AddTechnicalDrawing(typeof(XABCDDetectionObject), L_DrawingNames.XABCD_TITLE, null, null);
+        }
+
+        #endregion [XABCD]
+
+        #region [ABCD]
+        public void MBI_SmartTool_ABCD_Click(object sender, EventArgs e)
+        {
+            ServerLogger.Instance.LogAction(ServerLogMessageType.ABEQCD_RECOGNITION_CONTEXT_ITEM_CLICKED, string.Empty, string.Empty);
+
+            AddTechnicalDrawing(typeof(ABeqCDDetectionObject), L_DrawingNames.ABCD_TITLE, null, null);
+        }
+        #endregion [ABCD]
+
+        #region [Harmonics]
+        public void MBI_SmartTool_Harmonics_Click(object sender, EventArgs e)
+        {
+            ServerLogger.Instance.LogAction(ServerLogMessageType.HARMONIC_RECOGNITION_CONTEXT_ITEM_CLICKED, string.Empty, string.Empty);
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // Only one harmonics form exists at a time. A visible one is brought forward
+                // instead of being reconfigured, so it keeps the chart it was opened for.
+                if (ovv != null && !ovv.IsDisposed && ovv.Visible)
+                {
+                    ovv.BringToFront();
+                    return;
+                }
+
+                // A hidden but undisposed form is reused. A disposed one, for example after the
+                // user closed it, is replaced with a new instance.
+                if (ovv == null || ovv.IsDisposed)
+                {
+                    ovv = new CollectHarmonicsForm();
+                }
+
+                // The chart is bound before Show, so the form is already attached to the current
+                // chart when it first appears.
+                ovv.SetChart(ovz.ActiveChartScreen.calsaNorControlMain);
+                ovv.Show(ovz);
+                // The location is set after Show, which places the form 50 px from the right edge
+                // of ovz's screen and centres it vertically. For example, with screen bounds X
+                // 0..1920 and Y 0..1080 and a 400x300 form, the position is (1920-400-50,
+                // 0+540-150) = (1470, 390).
+                ovv.Location = new Point(Screen.FromControl(ovz).Bounds.Right - ovv.Width - 50, Screen.FromControl(ovz).Bounds.Y + Screen.FromControl(ovz).Bounds.Height / 2 - ovv.Height / 2);
+            }
+        }
+        #endregion [Harmonics]
+
+        #region [Patterns]
+        public void MBI_SmartTool_Patterns_Click(object sender, EventArgs e)
+        {
+            ServerLogger.Instance.LogAction(ServerLogMessageType.PATTERNS_RECOGNITION_CONTEXT_ITEM_CLICKED, string.Empty, string.Empty);
+
+            // This handler returns when there is no active chart. Unlike the harmonics handler, it
+            // does not check whether that chart is disposed.
+            if (ovz.ActiveChartScreen == null)
+            {
+                return;
+            }
+
+            // This follows the same single-instance rule as the harmonics form: a visible form is
+            // raised, and a disposed one is recreated.
+            if (ovw != null && !ovw.IsDisposed && ovw.Visible)
+            {
+                ovw.BringToFront();
+                return;
+            }
+
+            if (ovw == null || ovw.IsDisposed)
+            {
+                ovw = new SearchChartForm();
+            }
+
+            ovw.SetChart(ovz.ActiveChartScreen.calsaNorControlMain);
+            ovw.Show(ovz);
+            // The placement is the same as the harmonics form: 50 px in from the screen's right
+            // edge and vertically centred on that screen.
+            ovw.Location = new Point(Screen.FromControl(ovz).Bounds.Right - ovw.Width - 50, Screen.FromControl(ovz).Bounds.Y + Screen.FromControl(ovz).Bounds.Height / 2 - ovw.Height / 2);
+        }
+        #endregion [Patterns]
+        #endregion [AutoTools]
+
+        #region Trading Settings in TradingMenu
+        /// <summary>
+        /// The tick images are rebuilt every time the menu opens, because the toggle handlers above
+        /// do not update these items.
+        /// </summary>
+        public void MBI_Extra_TradingSettings_DropDownOpening(object sender, EventArgs e)
+        {
+            // Both images are cleared first, so a tick left over from a previously active chart is
+            // removed when there is no chart now.
+            ovx.MenuItemShowPositions.ItemImage = null;
+            ovx.MenuItemShowPositions.ItemHoverImage = null;
+            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsPositionsShown)
+            {
+                ovx.MenuItemShowPositions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                ovx.MenuItemShowPositions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+            }
+
+            ovx.MenuItemShowOrders.ItemImage = null;
+            ovx.MenuItemShowOrders.ItemHoverImage = null;
+            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsOrdersShown)
+            {
+                ovx.MenuItemShowOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                ovx.MenuItemShowOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+            }
+
+            ovx.MenuItemShowTransactions.ItemImage = null;
+            ovx.MenuItemShowTransactions.ItemHoverImage = null;
+            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsTransactionShown)
+            {
+                ovx.MenuItemShowTransactions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                ovx.MenuItemShowTransactions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+            }
+            // Visibility depends only on the broker setting, not on whether a chart is active.
+            ovx.MenuItemShowTransactions.Visible = BrokersController.ShowTransactionsOnChart();
+
+            ovx.MenuItemShowSmartOrders.ItemImage = null;
+            ovx.MenuItemShowSmartOrders.ItemHoverImage = null;
+            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsSmartOrdersOnChartShown)
+            {
+                ovx.MenuItemShowSmartOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                ovx.MenuItemShowSmartOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+            }
+            // Smart orders are visible only when the broker supports them and also has them
+            // enabled for the chart.
+            ovx.MenuItemShowSmartOrders.Visible = BrokersController.IsSmartOrderSupported() ? BrokersController.ShowSmartOrdersOnChart() : false;
+        }
+        #endregion
+
+        #region Compare With
+        public void MBI_CompareWith_DropDownOpening(object sender, EventArgs e)
+        {
+            // A new CustomPurposeImage is created on every opening, so the help icon follows the
+            // current theme.
+            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage = new CustomPurposeImage();
+            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage.InactiveImage = Main.CurrentTheme.Help_Media_Icon;
+            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage.HighlightedImage = Main.CurrentTheme.Help_Highlighted_Media_Icon;
+            // This subscription is paired with the unsubscription in DropDownClosed. Every opening
+            // must be matched by a closing, or the help handler would fire more than once per
+            // click.
+            ovx.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent += MBI_CompareWithGeneralIndex_HelpImage_Click;
+
+            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            {
+                // The items are cleared before being re-added, so opening the menu repeatedly
+                // never duplicates entries. With no active chart, the previous item list is left
+                // as it was.
+                ovx.AddComparisonChartButton.DropDownItems.Clear();
+                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithGeneralIndices);
+                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithOtherSymbols);
+                ovx.AddComparisonChartButton.AddSeparator();
+                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithStockCashIndex);
+            }
+        }
+
+        public void MBI_CompareWith_DropDownClosed(object sender, EventArgs e)
+        {
+            ovx.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent -= MBI_CompareWithGeneralIndex_HelpImage_Click;
+        }
+
+        /// <summary>
+        /// Any exception from logging or from adding the indicator is logged and swallowed, so a
+        /// failed comparison never reaches the menu's click dispatch.
+        /// </summary>
+        public void MBI_CompareWithGeneralIndex_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (sender is FlatToolbarSubItem)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPARE_WITH_GENERAL_INDICES_TOOLBAR_ITEM_CLICKED, string.Empty, string.Empty);
+                }
+                else if (sender is FlatContextMenuSubItem)
+                {
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.COMPARE_WITH_GENERAL_INDICES_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
+                }
+
+                if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+                {
+                    // The general index is added as an indicator, which then places itself on a
+                    // chart area and opens its properties window.
+                    ovz.ActiveChartScreen.calsaNorControlMain.CalsaNorControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows((int)IndTools.EIndType.GeneralIndex);
+                }
+            }
+            catch (Exception ex)
+            {
+                ServerLogger.Instance.LogError(ex);
+            }
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using ValdaVex.Services.Markets;
+using ValdaVex.Services.Trading.PaperTrading;
+using ValdaVex.Views.Dialogs.DeleteSeveral;
+using ValdaVex_Properties;
+
+namespace ValdaVex.Views.Dialogs.Trading.PaperTrading
+{
+	/// <summary>
+	/// Deletes a batch of simulated orders one at a time through the base dialog, which supplies
+	/// the localized titles and status texts below.
+	/// </summary>
+	public class PaperTradingDeleteSeveralOrdersDialog : DeleteSeveralDialog
+	{
+		private IContainer components;
+		public override string Title
+		{
+			get
+			{
+				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072448894), 0);
+			}
+		}
+
+		public override string PreparingForDeleteStatus
+		{
+			get
+			{
+				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1163703703 ^ 1163770441), 1);
+			}
+		}
+
+		public override string SuccessMessage
+		{
+			get
+			{
+				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-176059267 << 3 ^ -1408406474), 4);
+			}
+		}
+
+		public override string ErrorMessage
+		{
+			get
+			{
+				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457657374), 3);
+			}
+		}
+
+		private string accountID;
+		/// <summary>
+		/// Expects each item to be a cls_PaperTradingOrderInfo; any other type throws on the cast.
+		/// A null response counts as a failed delete, never an exception.
+		/// </summary>
+		protected override bool Delete(object obj)
+		{
+			cls_PaperTradingOrderInfo orderInfo = (cls_PaperTradingOrderInfo)obj;
+			PaperTradingResponse response = PaperTradingService.Instance.DeleteOrder(accountID, orderInfo.ID);
+			if (response != null)
+			{
+				return response.IsSuccess;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Runs once after the whole batch, whether or not it succeeded, so the account view
+		/// reflects every order that was actually removed.
+		/// </summary>
+		protected override void AfterDelete(bool isSuccess, List<object> lstToDelete)
+		{
+			PaperTradingService.Instance.RefreshAccounts(true);
+		}
+
+		protected override string GetDeletingProgressMessage(object obj)
+		{
+			cls_PaperTradingOrderInfo orderInfo = (cls_PaperTradingOrderInfo)obj;
+			// The format takes three arguments in this order: order ID, translated side, company
+			// name.
+			string format = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1522168350 ^ -1522236868), 2);
+			string side = PaperTradingService.TranslatePaperTradingOrderSide(orderInfo.Side);
+			string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.FullSymbol);
+			return string.Format(format, orderInfo.ID, side, companyName);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			components = new Container();
+			base.AutoScaleMode = AutoScaleMode.Font;
+		}
+	}
+}

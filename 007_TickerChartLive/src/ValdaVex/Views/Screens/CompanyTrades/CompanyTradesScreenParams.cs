@@ -1,0 +1,28 @@
+using ValdaVex.Services.Screens;
+using Common;
+
+namespace ValdaVex.Views.Screens.CompanyTrades
+{
+    /// <summary>
+    /// Represents the parameters of a CompanyTrades Screen.
+    /// </summary>
+    public class CompanyTradesScreenParams : CompanyDockableScreenParams
+    {
+        #region Constructors
+
+        public CompanyTradesScreenParams()
+        {
+            ScreenType        = ScreenType.CompanyTrades;
+            FeatureType       = FeatureType.CompanyTrades;
+        }
+
+        public CompanyTradesScreenParams(string companySymbol) : this()
+        {
+            // Sets the symbol after the parameterless constructor has tagged the screen type and
+            // feature, so both constructors produce a CompanyTrades screen.
+            CompanySymbol     = companySymbol;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.BidAskOval
+{
+   public enum OvalType
+   {
+      Ask,
+      Bid
+   }
+}

@@ -1,0 +1,160 @@
+using System.Drawing;
+using System.Windows.Forms;
+using TickerChartLive_Properties;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Markets;
+using FenvoVo.Menu.ContextMenu;
+using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.TextTranslation;
+using AuthorizationService = Common.AuthorizationService;
+using FeatureType = Common.FeatureType;
+using Resources = TickerChartLive.Language.Resources;
+
+namespace TickerChartLive.Views.Controls.ChartToolBars
+{
+    public partial class ChartCenterToolBarsAndCMControl
+    {
+        void HandleContextMenuTradingItemsState()
+        {
+            // The price is set before the visibility checks, so the item carries the active
+            // chart's current formatted price whether or not it ends up shown.
+            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Price
+                = this.ovz.ActiveChartScreen.FormattedPrice;
+
+            // Both items are hidden before the checks so a menu opened earlier on a tradable chart
+            // never leaves buy/sell showing for a chart that fails them.
+            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = false;
+            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = false;
+
+            // Buy/sell appears only when all four hold: the symbol resolves to company info, the
+            // user is authorized for trading, a broker is connected, and the broker allows this
+            // symbol. Any failed check leaves both items hidden.
+            if (MarketsInfoService.Instance.GetCompanyInfo(this.ovz.ActiveChartScreen.CompanySymbol) != null
+                && AuthorizationService.Instance.IsAuthorized(FeatureType.Trading)
+                && BrokersController.IsConnectedWithBroker()
+                && BrokersController.IsCompanyIsAllowedToTrade(this.ovz.ActiveChartScreen.CompanySymbol))
+            {
+                // The symbol is assigned only inside the guard, so while the item is hidden it may
+                // still hold the previous tradable symbol.
+                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Symbol
+                  = this.ovz.ActiveChartScreen.CompanySymbol;
+
+                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = true;
+                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = true;             
+            }
+
+            #region Advance Options
+            // Each overlay item shows the theme's tick image when its overlay is on and no image
+            // when it is off. Normal and hover images are set together so hovering never shows a
+            // stale tick.
+            bool isTradingPositionsShown = this.ovz.ActiveChartScreen.IsPositionsShown;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
+                .ItemImage = isTradingPositionsShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
+                .ItemHoverImage = isTradingPositionsShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+
+            bool isTradingOrdersShown = this.ovz.ActiveChartScreen.IsOrdersShown;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
+                .ItemImage = isTradingOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
+                .ItemHoverImage = isTradingOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+
+            bool isTradingTransactionShown = this.ovz.ActiveChartScreen.IsTransactionShown;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
+                .ItemImage = isTradingTransactionShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
+                .ItemHoverImage = isTradingTransactionShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+
+            bool isTradingSmartOrdersShown = this.ovz.ActiveChartScreen.IsSmartOrdersOnChartShown;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
+                .ItemImage = isTradingSmartOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
+                .ItemHoverImage = isTradingSmartOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
+            #endregion Advance Options
+        }
+
+        void HandleContextMenuMagentItemsState()
+        {
+            // Checked mirrors the magnet flag, and the normal and hover icons switch together
+            // between the very-strong and without images.
+            this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Checked
+                = this.ovx.ovq.MagnetActive;
+
+            if (this.ovx.ovq.MagnetActive)
+            {
+                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
+                    = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_VeryStrong;
+                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
+                    = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_VeryStrong;
+            }
+            else
+            {
+                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
+                    = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_Without;
+                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
+                    = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_Without;
+            }
+        }
+
+        void HandleContextMenuAlertItemsState()
+        {
+            this.ovy.ContextMenuChart._MBI_Add_Alert.ItemText =
+                TcTextTranslation.ArabizingFormText(Resources.of("Add "), 237) +
+                    Resources.of("Alert for") + " " + this.ovz.ActiveChartScreen.FormattedPrice + Resources.of("...");
+
+            // The hit test needs chart-client coordinates, so the screen mouse position is
+            // converted first.
+            Point o_PointMouse = this.ovz.ActiveChartScreen.duc.ChartWinControl1.PointToClient(this.ovz.CurrentMousePosition);
+            bool b_IsTick = false; RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject o_LastObject =
+                this.ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
+                o_PointMouse.Y, ref b_IsTick);
+
+
+            this.ovy.ContextMenuChart._MBI_Add_Alert.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.Alert);
+            // The drawing alert is hidden and its tag cleared first, so an object picked on an
+            // earlier open is never carried into this one.
+            this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Visible = false;
+            this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Tag = null;
+
+            // A drawing under the cursor that accepts alerts replaces the price alert with a
+            // drawing alert. A tick hit, an empty spot or a drawing that rejects alerts keeps the
+            // price alert, subject to authorization.
+            if (o_LastObject != null && !b_IsTick && o_LastObject.IsAllowedToHaveAlert)
+            {
+                this.ovy.ContextMenuChart._MBI_Add_Alert.Visible = false;
+                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Visible = true;
+                // The tag holds the drawing the alert item acts on when clicked.
+                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Tag = o_LastObject;
+
+                // An alert info already in the drawing's tag means it has an alert, so the item
+                // reads "Edit" instead of "Add".
+                bool IsEditMode = (o_LastObject.Tag != null) && (o_LastObject.Tag.GetType() == typeof(clsAlertInfo));
+                string TrendDrawingName = Services.Alerts.AlertsService.GetTrendDrawingName(
+                    o_LastObject.GetType().ToString(), o_LastObject.InitMethod);
+
+                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.ItemText =
+                    string.Format(TcTextTranslation.ArabizingFormText("{0} {1}...", IsEditMode ? 287 : 286), Resources.of(IsEditMode ? "Edit " : "Add "), Resources.of(TrendDrawingName + " Alert"));
+            }
+        }
+
+        void HandleContextMenuChartTemplatesItemsState()
+        {
+            // The recent list is cleared before being rebuilt so reopening the menu never
+            // duplicates entries.
+            this.ovy.ContextMenuChart._MBI_ChartTemplates_Recent.MenuItems.Clear();
+            // The last-loaded templates property is maintained before the items are added, so the
+            // rebuild reads the maintained list.
+            Views.Screens.Chart.ChartScreen.MaintainLastLoadedChartTemplatesProperty();
+            AddChartTemplatesItems(true);
+        }
+
+        void HandleContextMenuTradingSessionItemState()
+        {
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = this.ovz.ActiveChartScreen.duc.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+            // Checked shows whether the chart is in extended session, and Enabled follows
+            // IsExtendedSessionAllowed on its own, so the item can be checked yet disabled.
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.CloudWorkSpaces
+{
+   public enum ViewType
+   {
+      GridView,
+      ThumbnailView
+   }
+}

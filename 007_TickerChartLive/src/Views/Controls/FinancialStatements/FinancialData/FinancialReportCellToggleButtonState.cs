@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
+{
+   public enum FinancialReportCellToggleButtonState
+   {
+      Expand,
+      Toggle
+   }
+}

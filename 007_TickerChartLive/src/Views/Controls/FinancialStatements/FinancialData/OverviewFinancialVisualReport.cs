@@ -1,0 +1,10 @@
+namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
+{
+   public enum OverviewFinancialVisualReport
+   {
+      IncomeStatement,
+      BalanceSheet,
+      CashFlow,
+      Dividends
+   }
+}

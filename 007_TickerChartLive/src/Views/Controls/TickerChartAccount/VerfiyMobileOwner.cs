@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.TickerChartAccount
+{
+   public enum VerfiyMobileOwner
+   {
+      CreateAccount,
+      ForgetPassword
+   }
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
+{
+   public enum CYVIVELOrderDetailsType
+   {
+      New,
+      Edit
+   }
+}

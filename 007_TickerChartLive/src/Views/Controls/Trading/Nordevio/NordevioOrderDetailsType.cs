@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Controls.Trading.Nordevio
+{
+   public enum NordevioOrderDetailsType
+   {
+      New,
+      Edit
+   }
+}

@@ -1,0 +1,115 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.Trading.TradeStation;
+using TickerChartLive.Views.Controls.PropertiesControls;
+using TickerChartLive_Properties;
+
+namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Controls
+{
+    /// <summary>
+    /// Settings panel for the colours of the portfolio view columns. It edits the ColumnsSettings
+    /// of the properties object passed in.
+    /// </summary>
+    public class TradeStationMyPortfolioColumnsColorControl : UserControl
+    {
+        private TradeStationMyPortfolioProperties _property;
+        internal EditColumnsColorControl EditColumnsColorControl;
+        private IContainer components;
+
+        public TradeStationMyPortfolioColumnsColorControl(TradeStationMyPortfolioProperties Properties)
+        {
+            _property = Properties;
+            AutoScaleMode = AutoScaleMode.None;
+            InitializeComponent();
+            InitDesigner();
+            SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.UserPaint, true);
+            // Must run after InitDesigner, because it only repositions controls that are already
+            // in Controls.
+            UpdateLayout();
+        }
+
+        /// <summary>
+        /// The allowed columns come from the columns currently visible, so a column hidden in the
+        /// view gets no colour row here.
+        /// </summary>
+        private void InitDesigner()
+        {
+            var allowedColumns = AvailableColumnsService.Instance.GetColumnsInfo(_property.VisibleColumns);
+
+            EditColumnsColorControl = new EditColumnsColorControl(allowedColumns, _property.ColumnsSettings);
+
+            SuspendLayout();
+
+            Controls.Add(EditColumnsColorControl);
+
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        private void UpdateLayout()
+        {
+            // Only right-to-left layout moves anything; in left-to-right layout the positions stay
+            // as designed.
+            if (!Common.GlobalFlags.IsArabic) return;
+
+            foreach (Control c in Controls)
+            {
+                // Mirrors X across the panel width. For example, on a 506 wide panel a 300 wide
+                // child at X 20 moves to 186.
+                c.Location = new Point(Width - c.Size.Width - c.Location.X, c.Location.Y);
+                c.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the colour rows from VisibleColumns as they are now, so call it after the
+        /// visible column list changes.
+        /// </summary>
+        public void SetProperties()
+        {
+            var allowedColumns = TradeStationAvailableColumns.Instance.GetColumnsInfo(_property.VisibleColumns);
+            EditColumnsColorControl.SetProperties(allowedColumns);
+        }
+
+        /// <summary>
+        /// Writes the edited colours back to the shared properties object; nothing is saved until
+        /// this is called.
+        /// </summary>
+        public void GetProperties()
+        {
+            _property.ColumnsSettings = EditColumnsColorControl.CheckBoxesSettings;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            components = new Container();
+            SuspendLayout();
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Name = TickerChartLive.Constants.NameConstants.TradeStationMyPortfolioColumnsColorControl;
+            Size = new Size(506, 532);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace TickerChartLive.Views.Controls.Trading.TradeStation
+{
+   public enum TradeStationBuyAndSellUIOrderType
+   {
+      Market,
+      Limit,
+      Stop
+   }
+}

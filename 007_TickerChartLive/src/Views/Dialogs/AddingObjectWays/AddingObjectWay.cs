@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Dialogs.AddingObjectWays
+{
+   public enum AddingObjectWay
+   {
+      New,
+      File
+   }
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Dialogs.FreeColumns
+{
+   public enum FreeColumnExportingWay
+   {
+      CurrentFreeColumn,
+      MultipleFreeColumns
+   }
+}

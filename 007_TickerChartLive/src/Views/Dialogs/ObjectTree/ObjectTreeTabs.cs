@@ -1,0 +1,9 @@
+namespace TickerChartLive.Views.Dialogs.ObjectTree
+{
+   public enum ObjectTreeTabs
+   {
+      CompaniesTab,
+      ElementsTab,
+      AlertsTab,
+   }
+}

@@ -1,0 +1,8 @@
+namespace TickerChartLive.Views.Screens.Chart
+{
+   public enum IndicatorsSource
+   {
+      TechnicalStrategyReport,
+      SpecificColumn,
+   }
+}

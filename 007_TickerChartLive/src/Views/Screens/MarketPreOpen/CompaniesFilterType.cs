@@ -1,0 +1,10 @@
+namespace TickerChartLive.Views.Screens.MarketPreOpen
+{
+   public enum CompaniesFilterType
+   {
+      AllCompanies,
+      GainerCompanies,
+      LoserCompanies,
+      UnChangedCompanies
+   }
+}

@@ -1,0 +1,9 @@
+namespace TickerChartLive.Views.Screens.MarketWatch
+{
+   public enum LoggingOptions
+   {
+      EnterExit,
+      Enter,
+      Exit
+   }
+}

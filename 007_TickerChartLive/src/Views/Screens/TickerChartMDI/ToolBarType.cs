@@ -1,0 +1,9 @@
+namespace TickerChartLive.Views.Screens.TickerChartMDI
+{
+   public enum ToolBarType
+   {
+      TickerTape,
+      MarketSummaryTape,
+      AnnouncementsTape
+   }
+}

@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using Common;
+using Bootstrap;
+using TickerChartLive.Services.Screens;
+using TickerChartLive_Properties;
+
+namespace TickerChartLive.Views.Screens.Trading
+{
+    /// <summary>
+    /// Base for dockable broker windows; each subclass states which broker type it serves through
+    /// TraderType.
+    /// </summary>
+    public abstract class BrokerDockContent : TickerChartDockContent.TCDockContent
+    {
+        protected BrokerDockContent()
+        {
+            ModuleInitializer.Initialize();
+        }
+
+        public abstract Trader TraderType { get; }
+    }
+}

@@ -1,0 +1,23 @@
+using Common;
+using EvteRio.Windows.iGridLib;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Views.Screens.TPlus.MyOrders;
+
+namespace TickerChartLive.Views.Screens.Trading.TalsaTro
+{
+    /// <summary>
+    /// Settings for the TalsaTro order-list screen; it is unlocked by its own licensed feature and
+    /// needs an internet connection.
+    /// </summary>
+    public class TalsaTroMyOrdersScreenParams : ScreenParamsBase
+    {
+        public TalsaTroMyOrdersScreenParams()
+        {
+            ScreenType = ScreenType.TalsaTroMyOrders;
+            FeatureType = FeatureType.TalsaTroMyOrdersFeature;
+            // Marks that this screen cannot be used offline.
+            NeedToBeConnectedToInternet = true;
+        }
+    }
+}

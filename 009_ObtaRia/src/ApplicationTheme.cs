@@ -1,0 +1,14 @@
+namespace ObtaRia
+{
+	/// <summary>
+	/// Members have default values starting at 0, so inserting or reordering members changes any
+	/// stored numeric value.
+	/// </summary>
+	public enum ApplicationTheme
+	{
+		DarkTheme,
+		LightTheme,
+		LightBlueTheme,
+		WhiteTheme
+	}
+}

@@ -1,0 +1,12 @@
+namespace Common
+{
+	/// <summary>
+	/// Unset is zero, so an uninitialised field reads as no language chosen.
+	/// </summary>
+	public enum ApplicationLanguage
+	{
+		Unset,
+		ARABIC,
+		ENGLISH
+	}
+}

@@ -1,0 +1,32 @@
+using System.Globalization;
+using System.IO;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using IOPath = System.IO.Path;
+
+namespace Common
+{
+    /// <summary>
+    /// Hands out one shared culture for culture-independent formatting and parsing.
+    /// </summary>
+    public class CultureUtils
+    {
+        /// <summary>
+        /// Always returns CultureInfo.InvariantCulture. It is cached on first read, and every
+        /// caller gets the same read-only instance.
+        /// </summary>
+        public static CultureInfo AppInvariantCulture
+        {
+            get
+            {
+                if (dt == null)
+                {
+                    dt = CultureInfo.InvariantCulture;
+                }
+                return dt;
+            }
+        }
+
+        static CultureInfo dt;
+    }
+}

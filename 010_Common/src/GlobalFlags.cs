@@ -1,0 +1,168 @@
+#region Imports
+
+using System.Diagnostics;
+
+#endregion
+
+namespace Common
+{
+    public class GlobalFlags
+    {
+        private static AppLoginType _LoginType;
+        private static ApplicationLanguage _ApplicationLanguage;
+        public static bool? _IsMac;
+
+        public static AppLoginType LoginType
+        {
+            get { return _LoginType; }
+            set { _LoginType = value; }
+        }
+
+        public static string ApplicationLanguageString
+        {
+            get { return ApplicationLanguage.ToString(); }
+        }
+
+        public static ApplicationLanguage ApplicationLanguage
+        {
+            // The getter is private, so callers read the language through IsArabic or
+            // ApplicationLanguageString.
+            private get { return _ApplicationLanguage; }
+            set { _ApplicationLanguage = value; }
+        }
+
+        public static bool IsArabic
+        {
+            get { return ApplicationLanguage == ApplicationLanguage.ARABIC; }
+        }
+
+        public static int StandardFunctionExecutionLimit
+        {
+            get
+            {
+                return 4;
+            }
+        }
+        public static int StandardScrollingLimit
+        {
+            get
+            {
+                return 2;
+            }
+        }
+
+        public static bool IsMac
+        {
+            [DebuggerHidden]
+            get
+            {
+                // The check runs once and its result is cached in _IsMac. _IsMac is public, so
+                // code elsewhere can set it and skip the check.
+                if (!_IsMac.HasValue)
+                {
+                    // The value is set to false before the call, so any exception, for example
+                    // when the export is missing outside Wine, leaves the answer as false.
+                    _IsMac = false;
+
+                    try
+                    {
+                        // A non-empty version string from wine_get_version means the process is
+                        // running under Wine.
+                        if (!string.IsNullOrEmpty(Win32Functions.wine_get_version()))
+                            _IsMac = true;
+                    }
+                    catch
+                    { }
+                }
+                return _IsMac.Value;
+            }
+        }
+
+        public static bool SlowDownUserInteraction
+        {
+            get
+            {
+                // Slowing down user interaction follows the Wine detection exactly.
+                return IsMac;
+            }
+        }
+        
+
+        /// <summary>
+        /// The app type defaults to Live until SetAppType is called.
+        /// </summary>
+        private static AppType _AppType = AppType.Live;
+        public static bool inVisualStudio()
+        {
+            return Debugger.IsAttached;
+        }
+        public static bool SecureMW()
+        {
+
+            // The result of this call is discarded, so SecureMW always returns true.
+            inVisualStudio();
+
+            return true;
+        }
+
+
+        public static AppType AppType
+        {
+            get { return _AppType; }
+        }
+
+        public static void SetAppType(AppType appType)
+        {
+            _AppType = appType;
+        }
+
+        public static bool IsTrendPlus
+        {
+            get
+            {
+                // Both the real-time and the delayed Trend editions count as Trend Plus.
+                return _AppType == AppType.TrendRealTime || _AppType == AppType.TrendDelayed;
+            }
+        }
+
+        public static bool IsQuant
+        {
+            get
+            {
+                return _AppType == AppType.Quant;
+            }
+        }
+
+        public static bool IsLive
+        {
+            get
+            {
+                return _AppType == AppType.Live;
+            }
+        }
+
+        public static bool IsTrendPlusRealTime
+        {
+            get
+            {
+                return _AppType == AppType.TrendRealTime;
+            }
+        }
+
+        public static bool UseTestingResponses
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public static bool UseRealTestingResponses
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Market
+{
+	public enum AnnotationType
+	{
+        /// <summary>
+        /// Only value defined, so zero and other values have no name here.
+        /// </summary>
+        Delayed = 2 // Company has annotation however it's market is delayed and the user doesn't have delayed access
+	}
+}

@@ -1,0 +1,11 @@
+namespace Common.MarketDepth
+{
+	/// <summary>
+	/// Whether depth is grouped by price level or listed per order.
+	/// </summary>
+	public enum MarketDepthType
+	{
+		ByPrice,
+		ByOrders
+	}
+}

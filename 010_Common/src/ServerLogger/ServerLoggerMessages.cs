@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace Common.ServerLogger
+{
+    public partial class ServerLoggerMessages
+    {
+        /// <summary>
+        /// Pairs each message type with its text.
+        /// </summary>
+        private Dictionary<ServerLogMessageType, string> li;
+
+        public ServerLoggerMessages()
+        {
+            li = new Dictionary<ServerLogMessageType, string>();
+            // Fill the table after creating it, since the dictionary must exist first.
+            InitHashURL();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace Common.SessionTradingHours
+{
+    /// <summary>
+    /// Kinds of trading session a market can be in; None means no session applies.
+    /// </summary>
+    public enum MarketTradingSessionType
+    {
+        Regular,
+        Extended,
+        None,
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+namespace Common
+{
+	/// <summary>
+	/// None is last, so it is not the default zero value; LoggedVisitor is.
+	/// </summary>
+	public enum UnAuthorizedFeatureReason
+	{
+		LoggedVisitor,
+		LoggedRegistered,
+		FeatureIsNotSupportedWithinDelayedMarket,
+		FeatureIsNotSupportedWithinApplication,
+		None
+	}
+}
