@@ -43,7 +43,7 @@ namespace TickerChartUpdater
 		private clsUtilities() : base()
 		{
 			this.m_Sys32Path = System.Environment.SystemDirectory;
-			this.m_WinPath = Strings.Mid(System.Environment.SystemDirectory, 1, System.Environment.SystemDirectory.Length - 9);
+			this.m_WinPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows);
 			this.errorsFile = "tickerchartupdater.log";
 			if (System.IO.File.Exists(this.errorsFile))
 				System.IO.File.Delete(this.errorsFile);
