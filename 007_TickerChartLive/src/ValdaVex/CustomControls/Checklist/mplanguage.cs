@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ValdaVex.CustomControls.Checklist
+namespace TickerChartLive.CustomControls.Checklist
 {
 	/// <summary>
 	/// Holds the built-in user-interface texts and looks them up by language, form name and text

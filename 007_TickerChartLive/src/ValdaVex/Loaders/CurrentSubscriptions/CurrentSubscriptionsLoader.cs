@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using ValdaVex.Loaders.Base;
+using TickerChartLive.Loaders.Base;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ValdaVex.Loaders.CurrentSubscriptions.Responses;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.CurrentSubscriptions;
+using TickerChartLive.Loaders.CurrentSubscriptions.Responses;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.CurrentSubscriptions;
 
-namespace ValdaVex.Loaders.CurrentSubscriptions
+namespace TickerChartLive.Loaders.CurrentSubscriptions
 {
     public class CurrentSubscriptionsLoader
     {

@@ -4,11 +4,11 @@ using System.Linq;
 using Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ValdaVex.Loaders.CurrentSubscriptions.Responses;
-using ValdaVex.Services.CurrentSubscriptions;
-using ValdaVex.Loaders.Base;
+using TickerChartLive.Loaders.CurrentSubscriptions.Responses;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Loaders.Base;
 
-namespace ValdaVex.Loaders.CurrentSubscriptions
+namespace TickerChartLive.Loaders.CurrentSubscriptions
 {
     public class CurrentSubscriptionsParser
     {

@@ -2,15 +2,15 @@ using System;
 using Common;
 using System.Collections.Generic;
 using System.Net;
-using ValdaVex.Loaders.Http;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.DataStreaming;
-using ValdaVex.Services.SystemMessages;
+using TickerChartLive.Loaders.Http;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.SystemMessages;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.Filter
+namespace TickerChartLive.Loaders.Filter
 {
     /// <summary>
     /// This class is responsible for the HTTP Requests Communications with the Server

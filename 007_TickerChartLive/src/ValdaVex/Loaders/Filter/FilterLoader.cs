@@ -1,13 +1,13 @@
 using System;
 using Common;
 using System.Collections.Generic;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.DataStreaming;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.DataStreaming;
 using Newtonsoft.Json.Linq;
-using ValdaVex.Services.Filter;
+using TickerChartLive.Services.Filter;
 
-namespace ValdaVex.Loaders.Filter
+namespace TickerChartLive.Loaders.Filter
 {
     /// <summary>
     /// This class is responsible for making the loading operation for the Filters

@@ -1,14 +1,14 @@
 using Common;
 using System.Collections.Generic;
 using System.Linq;
-using ValdaVex.Loaders.Http.News;
-using ValdaVex.Loaders.Live;
-using ValdaVex.Services.DataStreaming;
-using ValdaVex.Services.SystemMessages;
+using TickerChartLive.Loaders.Http.News;
+using TickerChartLive.Loaders.Live;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.SystemMessages;
 using Newtonsoft.Json.Linq;
-using ValdaVex.Services.Filter;
+using TickerChartLive.Services.Filter;
 
-namespace ValdaVex.Loaders.Filter
+namespace TickerChartLive.Loaders.Filter
 {
     /// <summary>
     /// This class is responsible for parsing the response from the Filter HTTP Requests

@@ -1,9 +1,9 @@
 using Common;
 using System.Collections.Generic;
-using ValdaVex.Loaders.Http;
+using TickerChartLive.Loaders.Http;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.OpenLinkInBrowser
+namespace TickerChartLive.Loaders.OpenLinkInBrowser
 {
     /// <summary>
     /// This class is responsible for the HTTP Requests Communications with the Server

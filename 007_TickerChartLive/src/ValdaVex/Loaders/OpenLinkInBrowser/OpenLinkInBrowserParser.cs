@@ -2,7 +2,7 @@ using Common;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.OpenLinkInBrowser
+namespace TickerChartLive.Loaders.OpenLinkInBrowser
 {
     /// <summary>
     /// This class is responsible for parsing the response from the Open Link in Browser HTTP Requests

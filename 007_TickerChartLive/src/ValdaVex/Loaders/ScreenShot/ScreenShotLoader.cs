@@ -1,10 +1,10 @@
 using Common;
 using System;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.AuthorizationSession;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.AuthorizationSession;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.ScreenShot
+namespace TickerChartLive.Loaders.ScreenShot
 {
     /// <summary>
     /// This class is responsible for making the loading operation for the Screen Shots

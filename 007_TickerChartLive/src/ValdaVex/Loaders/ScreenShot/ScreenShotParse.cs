@@ -2,7 +2,7 @@ using Common;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.ScreenShot
+namespace TickerChartLive.Loaders.ScreenShot
 {
     /// <summary>
     /// This class is responsible for parsing the response from the Screen Shot HTTP Requests

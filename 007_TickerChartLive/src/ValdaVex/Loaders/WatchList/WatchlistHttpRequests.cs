@@ -2,9 +2,9 @@ using Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using ValdaVex.Loaders.Http;
+using TickerChartLive.Loaders.Http;
 
-namespace ValdaVex.Loaders.WatchList
+namespace TickerChartLive.Loaders.WatchList
 {
     /// <summary>
     /// Each method returns null when its configured link is empty or the reply body is empty, so

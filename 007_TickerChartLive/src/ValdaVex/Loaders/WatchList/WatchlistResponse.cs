@@ -1,8 +1,8 @@
 using Common;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.Watchlist;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.Watchlist;
 
-namespace ValdaVex.Loaders.WatchList
+namespace TickerChartLive.Loaders.WatchList
 {
     /// <summary>
     /// Adds a watchlist-specific error code to the common success and session-expired result.

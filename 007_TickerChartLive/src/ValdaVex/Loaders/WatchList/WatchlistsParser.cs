@@ -1,9 +1,9 @@
 using Common;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using ValdaVex.Services.Watchlist;
+using TickerChartLive.Services.Watchlist;
 
-namespace ValdaVex.Loaders.WatchList
+namespace TickerChartLive.Loaders.WatchList
 {
     public class WatchlistsParser
     {

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
-using ValdaVex.Loaders.Http;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.ApplicationProperties;
+using TickerChartLive.Loaders.Http;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.ApplicationProperties;
 using System.Text.RegularExpressions;
 
-namespace ValdaVex.Recorder.Uploader
+namespace TickerChartLive.Recorder.Uploader
 {
     /// <summary>
     /// Wraps a WebClient. Before each upload it sleeps long enough to keep the average rate of the
@@ -229,7 +229,7 @@ namespace ValdaVex.Recorder.Uploader
 
             toScramble = toScramble.Remove(0, toScramble.IndexOf("TCServer.aspx"));
 
-            string scrambled = Common.CryptographyUtils.ComputeMD5(ApplicationStateService.Instance.CalsaNorLoader_SName +
+            string scrambled = Common.CryptographyUtils.ComputeMD5(ApplicationStateService.Instance.TickerChartLoader_SName +
                 toScramble).ToLower();
 
             return new clsHttpRequestParamsInfo("secured_code", scrambled);

@@ -6,13 +6,13 @@ using System.Threading;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using Common.ServerLogger;
-using ValdaVex.Loaders;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.DisableConfuserRenaming;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.DisableConfuserRenaming;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Recorder.Uploader
+namespace TickerChartLive.Recorder.Uploader
 {
     /// <summary>
     /// Singleton queue of Video tasks, saved as XML in Queue.ld. One background thread works only

@@ -9,45 +9,45 @@ using Common.AsyncWorker;
 using Common.ServerLogger;
 using Common.Market;
 using Common.SessionTradingHours;
-using ValdaVex.Loaders.Alerts;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.TickerForm;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.SmartOrder;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.Filter;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.ChartIntervals;
-using ValdaVex.Services.ChartPeriods;
-using ValdaVex.Services.Trading.PaperTrading;
-using ValdaVex.Services.Trading;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Views.Dialogs.Alerts;
-using ValdaVex.Views.Screens;
-using ValdaVex.Views.Screens.SC_FormHandler_Abstract;
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex.Views.Screens.ChartCenter;
-using ValdaVex.Views.Screens.CalsaNorDockContent;
-using ValdaVex.Views.Screens.TickerFormDockContent;
-using ValdaVex.Views.Controls.Alerts;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders.Alerts;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.TickerForm;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.SmartOrder;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.Filter;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Services.ChartPeriods;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Dialogs.Alerts;
+using TickerChartLive.Views.Screens;
+using TickerChartLive.Views.Screens.SC_FormHandler_Abstract;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive.Views.Screens.ChartCenter;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
+using TickerChartLive.Views.Screens.TickerFormDockContent;
+using TickerChartLive.Views.Controls.Alerts;
+using TickerChartLive_Properties;
 using FenvoVo.Forms.MessageBox.Service;
-using CalsaNorLib;
-using CalsaNorLib.TickerDrawing;
-using CalsaNorLib.TickerDrawing.GraphicsUtil;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Lines;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Tickers;
-using CalsaNorCalc.Futures;
-using CalsaNorDocking.Docking;
+using TickerChartLib;
+using TickerChartLib.TickerDrawing;
+using TickerChartLib.TickerDrawing.GraphicsUtil;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Lines;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Tickers;
+using TickerChartCalc.Futures;
+using TickerChartDocking.Docking;
 
-namespace ValdaVex.Services.Alerts
+namespace TickerChartLive.Services.Alerts
 {
     /// <summary>
     /// Singleton that owns the cached alerts and alert history, keeps one alerts-on-chart manager
@@ -852,8 +852,8 @@ namespace ValdaVex.Services.Alerts
                 // values through the drawing's area.
                 Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
-                ObjectPoint op1 = chartScreen.duc.CalsaNorControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
-                ObjectPoint op2 = chartScreen.duc.CalsaNorControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
+                ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
+                ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
                 date1 = DateTime.FromOADate(op1.X);
                 // Prices are rounded to the symbol's tick size only on the main price area.
                 // Indicator panes keep the raw value because tick size does not apply there.
@@ -1052,8 +1052,8 @@ namespace ValdaVex.Services.Alerts
                 HeadShoulderObject HSLine = (HeadShoulderObject)baseObject;
                 Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
-                ObjectPoint op1 = chartScreen.duc.CalsaNorControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
-                ObjectPoint op2 = chartScreen.duc.CalsaNorControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
+                ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
+                ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
                 time1 = op1.X;
                 price1 = !area.IsMain() ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
                 time2 = op2.X;
@@ -2281,7 +2281,7 @@ namespace ValdaVex.Services.Alerts
                 }
 
                 chartScreen.FocusSingleInstanceWindow();
-                chartScreen.duc.CalsaNorControl_Zoom.ResetZoom();
+                chartScreen.duc.TickerChartControl_Zoom.ResetZoom();
                 chartScreen.UpdateChartData();
 
                 return true;

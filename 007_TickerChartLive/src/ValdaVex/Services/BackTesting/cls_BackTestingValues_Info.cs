@@ -1,7 +1,7 @@
 using System;
-using ValdaVex.Services.Markets;
+using TickerChartLive.Services.Markets;
 
-namespace ValdaVex.Services.BackTesting
+namespace TickerChartLive.Services.BackTesting
 {
     /// <summary>
     /// Result row for one strategy on one symbol. It compares against a bare double rather than
@@ -324,9 +324,9 @@ namespace ValdaVex.Services.BackTesting
     /// <summary>
     /// Result for one period. Unlike the symbol row, it sorts in ascending period order.
     /// </summary>
-    public class cls_BackTestingValues_Info_Result : IComparable<ValdaVex_Properties.EnumPeriods>
+    public class cls_BackTestingValues_Info_Result : IComparable<TickerChartLive_Properties.EnumPeriods>
     {
-        private ValdaVex_Properties.EnumPeriods _resultPeriod;
+        private TickerChartLive_Properties.EnumPeriods _resultPeriod;
         private int _totalTransactions;
         private double _indexPerformance;
         private int _lossTransactions;
@@ -334,7 +334,7 @@ namespace ValdaVex.Services.BackTesting
         private double _absolutePerformance;
         private double _strategyToMarketPerformance;
 
-        public ValdaVex_Properties.EnumPeriods ResultPeriod
+        public TickerChartLive_Properties.EnumPeriods ResultPeriod
         {
             get
             {
@@ -423,7 +423,7 @@ namespace ValdaVex.Services.BackTesting
         /// declares its members, not their names. For example, a member declared first sorts before
         /// later ones.
         /// </summary>
-        public int CompareTo(ValdaVex_Properties.EnumPeriods newResultPeriod)
+        public int CompareTo(TickerChartLive_Properties.EnumPeriods newResultPeriod)
         {
             if (ResultPeriod == newResultPeriod)
             {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using CalsaNorDocking.Docking;
+using TickerChartDocking.Docking;
 
-namespace ValdaVex.Services.BackTesting
+namespace TickerChartLive.Services.BackTesting
 {
     /// <summary>
     /// Full strategy definition. Clone produces an independent copy of the stop list, so edits to a

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ValdaVex.Services.BackTesting
+namespace TickerChartLive.Services.BackTesting
 {
     /// <summary>
     /// Shape for a newly created strategy. Member names are lower-case with underscores, unlike the

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.BackTesting
+namespace TickerChartLive.Services.BackTesting
 {
     /// <summary>
     /// Access record pairing a secured strategy with a user name.

@@ -1,47 +1,47 @@
-using ValdaVex.Loaders.CalsaNorAccount;
-using ValdaVex.Loaders.CalsaNorAccount.Response;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders.TickerChartAccount;
+using TickerChartLive.Loaders.TickerChartAccount.Response;
+using TickerChartLive_Properties;
 using System;
 using System.Windows.Forms;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 using Common;
 using FenvoVo.Forms.MessageBox.Service;
 
-namespace ValdaVex.Services.CalsaNorAccount
+namespace TickerChartLive.Services.TickerChartAccount
 {
     
-    public class CalsaNorAccountService
+    public class TickerChartAccountService
     {
 
         #region Private Member
 
         
-        private static CalsaNorAccountService m_CalsaNorAccountService = null;
+        private static TickerChartAccountService m_CalsaNorAccountService = null;
         
-        private CalsaNorAccountLoader m_CalsaNorAccountLoader;
+        private TickerChartAccountLoader m_CalsaNorAccountLoader;
 
         #endregion
 
         #region Public Member
         
-        public static CalsaNorAccountService Instance
+        public static TickerChartAccountService Instance
         {
             get {
                 // Lazy creation with no lock: two threads reaching this check together can each
                 // build an instance, and the constructor then runs twice.
                 if (m_CalsaNorAccountService == null)
-                    m_CalsaNorAccountService = new CalsaNorAccountService();
+                    m_CalsaNorAccountService = new TickerChartAccountService();
                 
                 return m_CalsaNorAccountService;
             }
         }
         
-        private CalsaNorAccountService ()
+        private TickerChartAccountService ()
         {
             // Runs once, before the loader is created, because construction only happens through
             // Instance.
             Arabic.Tawqeet.Implementation.Initialize();
-            m_CalsaNorAccountLoader = new CalsaNorAccountLoader();
+            m_CalsaNorAccountLoader = new TickerChartAccountLoader();
         }
         
         public string TimeStampInSeconds
@@ -74,7 +74,7 @@ namespace ValdaVex.Services.CalsaNorAccount
         /// Returns true only on success; a message box is shown over the given form only when
         /// showFeedBackMessage is set.
         /// </summary>
-        public bool ValidateResponse (CalsaNorAccountRespone response, IWin32Window form, bool showFeedBackMessage)
+        public bool ValidateResponse (TickerChartAccountRespone response, IWin32Window form, bool showFeedBackMessage)
         {
             if (response.IsSuccess)
                 return true;
@@ -92,7 +92,7 @@ namespace ValdaVex.Services.CalsaNorAccount
                     {
                         if (showFeedBackMessage)
                             MessageBoxService.ShowMessageBox (new ErrorMessageBoxParams (TcTextTranslation.ArabizingFormText ("error", 0), string.Empty,
-                                                                                         ((CalsaNorAccountInvalidResponse)response.Data).Message), form, false);
+                                                                                         ((TickerChartAccountInvalidResponse)response.Data).Message), form, false);
                     }
                     break;
             }
@@ -104,42 +104,42 @@ namespace ValdaVex.Services.CalsaNorAccount
         /// The OnCurrentThread calls run the loader on the caller's thread and return its response
         /// unchanged, so callers on the UI thread wait for the server.
         /// </summary>
-        public CalsaNorAccountRespone CheckUserNameIfAlreadyUsedOnCurrentThread(string userName)
+        public TickerChartAccountRespone CheckUserNameIfAlreadyUsedOnCurrentThread(string userName)
         {
             return m_CalsaNorAccountLoader.IsUserNameIsAlreadyExist(userName);
         }
         
-        public CalsaNorAccountRespone CheckEmailIfAlreadyUsedOnCurrentThread(string email)
+        public TickerChartAccountRespone CheckEmailIfAlreadyUsedOnCurrentThread(string email)
         {
             return m_CalsaNorAccountLoader.IsEmailIsAlreadyExist(email);
         }
         
-        public CalsaNorAccountRespone CheckMobileIfAlreadyUsedOnCurrentThread(string mobile)
+        public TickerChartAccountRespone CheckMobileIfAlreadyUsedOnCurrentThread(string mobile)
         {
             return m_CalsaNorAccountLoader.IsMobileAlreadyExist(mobile);
         }
         
-        public CalsaNorAccountRespone CreateAccoundSendOTPOnCurrentThread(bool isResend, string mobile, string mobileHash, string timeStamp)
+        public TickerChartAccountRespone CreateAccoundSendOTPOnCurrentThread(bool isResend, string mobile, string mobileHash, string timeStamp)
         {
             return m_CalsaNorAccountLoader.CreateAccountSendOTP(isResend, mobile, mobileHash, timeStamp);
         }
         
-        public CalsaNorAccountRespone CreateAccoundVerifyOTPOnCurrentThread(string code)
+        public TickerChartAccountRespone CreateAccoundVerifyOTPOnCurrentThread(string code)
         {
             return m_CalsaNorAccountLoader.CreateAccountVerifyOTP(code);
         }
         
-        public CalsaNorAccountRespone AddUserOnCurrentThread(string userName, string password, string email, string fullName, string country, string mobile)
+        public TickerChartAccountRespone AddUserOnCurrentThread(string userName, string password, string email, string fullName, string country, string mobile)
         {
             return m_CalsaNorAccountLoader.AddUser(userName, password, email, fullName, country, mobile);
         }
         
-        public CalsaNorAccountRespone ForgetPasswordSendOTPOnCurrentThread (bool isResend, string mobile, string mobileHash, string timeStamp)
+        public TickerChartAccountRespone ForgetPasswordSendOTPOnCurrentThread (bool isResend, string mobile, string mobileHash, string timeStamp)
         {
             return m_CalsaNorAccountLoader.ForgetPasswordSendOTP(isResend, mobile, mobileHash, timeStamp);
         }
         
-        public CalsaNorAccountRespone ForgetPasswordVerifyOTPOnCurrentThread(string code)
+        public TickerChartAccountRespone ForgetPasswordVerifyOTPOnCurrentThread(string code)
         {
             return m_CalsaNorAccountLoader.ForgetPasswordVerifyOTP(code);
         }
@@ -148,7 +148,7 @@ namespace ValdaVex.Services.CalsaNorAccount
         /// Passes only the new password, so the loader has to keep the user from the earlier
         /// forgot-password OTP steps.
         /// </summary>
-        public CalsaNorAccountRespone ChangeAccountPassword(string newPassword)
+        public TickerChartAccountRespone ChangeAccountPassword(string newPassword)
         {
             return m_CalsaNorAccountLoader.ChangePassword(newPassword);
         }

@@ -1,6 +1,6 @@
 using System;
 
-namespace ValdaVex.Services.ChartIndicators
+namespace TickerChartLive.Services.ChartIndicators
 {
     /// <summary>
     /// انتشار دهنده رویداد‌های کلیک اندیکاتور های نمودار 

@@ -1,9 +1,9 @@
 using System;
-using ValdaVex.Services.ChartPeriods;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.ChartPeriods;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Services.ChartIntervals
+namespace TickerChartLive.Services.ChartIntervals
 {
     /// <summary>
     /// نگاشت دوره و بازه و دوره سفارشی به متن مناسب 

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 
-namespace ValdaVex.Services.CustomIndicatorStrategy
+namespace TickerChartLive.Services.CustomIndicatorStrategy
 {
     /// <summary>
     /// Represents the whole indicator information and Parameters that are created or added or edited by user

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Text;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Services.CustomIndicatorStrategy
+namespace TickerChartLive.Services.CustomIndicatorStrategy
 {
     /// <summary>
     /// Result of validating, converting or uploading a custom indicator formula: a VALID/INVALID

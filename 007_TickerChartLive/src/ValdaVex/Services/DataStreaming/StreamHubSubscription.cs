@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ValdaVex.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ApplicationsSharedMethods;
 
-namespace ValdaVex.Services.DataStreaming
+namespace TickerChartLive.Services.DataStreaming
 {
     /// <summary>
     /// Serialises subscribe and unsubscribe requests onto one background thread, so hub calls keep

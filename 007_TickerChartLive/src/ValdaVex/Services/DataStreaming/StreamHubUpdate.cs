@@ -1,13 +1,13 @@
 using System;
 using Common;
 using ChartControl4;
-using ValdaVex.Services.DataStreaming;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Views.Screens.ChartCenter;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Views.Screens.ChartCenter;
 using Common.ServerLogger;
 
-namespace ValdaVex.Services.DataStreaming
+namespace TickerChartLive.Services.DataStreaming
 {
     /// <summary>
     /// Connects the LiveConnectionManager callbacks to the main window's status bar and the

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.DataStreaming
+namespace TickerChartLive.Services.DataStreaming
 {
     /// <summary>
     /// Pairs a symbol with its mode and the topic service it came from.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using Common.ServerLogger;
 
-namespace ValdaVex.Services.DataStreaming
+namespace TickerChartLive.Services.DataStreaming
 {
     /// <summary>
     /// Singleton that tracks, per market abbreviation, the distinct topics subscribed and logs the

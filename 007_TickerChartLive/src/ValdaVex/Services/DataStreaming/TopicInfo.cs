@@ -1,7 +1,7 @@
 using System;
 using Common;
 
-namespace ValdaVex.Services.DataStreaming
+namespace TickerChartLive.Services.DataStreaming
 {
     /// <summary>
     /// Splits a dotted topic into mode, subject and abbreviation.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Services.Database
+namespace TickerChartLive.Services.Database
 {
     /// <summary>
     /// Parallel per-field arrays for chart history, where index i of each array describes the same

@@ -1,6 +1,6 @@
 using Common.Market;
 
-namespace ValdaVex.Services.Database
+namespace TickerChartLive.Services.Database
 {
     /// <summary>
     /// Copy of a parsed bar that is handed on to monitors. It leaves out the text DateTime and

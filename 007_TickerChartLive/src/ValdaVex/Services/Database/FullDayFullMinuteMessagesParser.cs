@@ -2,7 +2,7 @@ using Common;
 using System;
 using System.Collections.Generic;
 
-namespace ValdaVex.Services.Database
+namespace TickerChartLive.Services.Database
 {
     /// <summary>
     /// Turns one pushed stream message into bar records. Each field value is a ';'-separated list,
@@ -56,7 +56,7 @@ namespace ValdaVex.Services.Database
 
                 // Companies the market service does not know are skipped, so the result can hold
                 // fewer records than the input lists.
-                var companyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(companyIds[i]);
+                var companyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(companyIds[i]);
 
                 if (companyInfo == null)
                     continue;
@@ -119,7 +119,7 @@ namespace ValdaVex.Services.Database
                 if (string.IsNullOrEmpty(companyIds[i]))
                     continue;
 
-                var companyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(companyIds[i]);
+                var companyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(companyIds[i]);
 
                 if (companyInfo == null)
                     continue;

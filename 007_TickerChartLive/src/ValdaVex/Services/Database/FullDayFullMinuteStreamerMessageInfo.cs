@@ -1,7 +1,7 @@
 using Common.Market;
 using System;
 
-namespace ValdaVex.Services.Database
+namespace TickerChartLive.Services.Database
 {
     /// <summary>
     /// One parsed bar for one company. DateTime holds the OA date as text, and OADate holds it as a

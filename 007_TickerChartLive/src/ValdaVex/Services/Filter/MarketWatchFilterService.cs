@@ -10,32 +10,32 @@ using System.Collections.Specialized;
 using System.Xml;
 using Newtonsoft.Json.Linq;
 
-using ValdaVex.Loaders.Filter;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.FinancialColumn;
-using ValdaVex.Services.NameValidator;
-using ValdaVex.Services.MarketWatchGridColumn;
-using ValdaVex.Services.TechnicalStrategyIndicator;
-using ValdaVex.Services.CalsaNorFiles;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.Filter;
-using ValdaVex.Services.FinancialColumn;
-using ValdaVex.Services.GenericColumn;
-using ValdaVex.Services.ImportExport;
-using ValdaVex.Services.MarketWatch;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Resources;
-using ValdaVex.Views.Screens.MarketWatch;
-using ValdaVex.Views.Dialogs.Filter;
-using ValdaVex.Services.ApplicationsSharedMethods;
+using TickerChartLive.Loaders.Filter;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.NameValidator;
+using TickerChartLive.Services.MarketWatchGridColumn;
+using TickerChartLive.Services.TechnicalStrategyIndicator;
+using TickerChartLive.Services.TickerChartFiles;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.Filter;
+using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.GenericColumn;
+using TickerChartLive.Services.ImportExport;
+using TickerChartLive.Services.MarketWatch;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Resources;
+using TickerChartLive.Views.Screens.MarketWatch;
+using TickerChartLive.Views.Dialogs.Filter;
+using TickerChartLive.Services.ApplicationsSharedMethods;
 
 using System.Windows.Forms;
 
 using ChartDatabase;
 #endregion
 
-namespace ValdaVex.Services.Filter
+namespace TickerChartLive.Services.Filter
 {
     public class MarketWatchFilterService : INameValidator, IGenericColumnListener
     {
@@ -1037,7 +1037,7 @@ namespace ValdaVex.Services.Filter
             try
             {
                 string fileContent = File.ReadAllText(securedFileInfo.FullName);
-                if (!CalsaNorFilesService.IsValidEncryptedFile(fileContent, out fileContent))
+                if (!TickerChartFilesService.IsValidEncryptedFile(fileContent, out fileContent))
                     return new List<CustomFilterInfo>();
 
                 if ( securedFileInfo.Extension.Equals( string.Format(".{0}", FilesPaths.LIVE_JSON_SECURED_CONDITION_EXTENSION)) )

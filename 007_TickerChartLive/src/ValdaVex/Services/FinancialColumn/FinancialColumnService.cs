@@ -8,20 +8,20 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Services.DataStreaming;
-using ValdaVex.Services.CalsaNorFiles;
-using ValdaVex.Services.NameValidator;
-using ValdaVex.Services.ImportExport;
-using ValdaVex.Views.Controls.FinancialColumn;
-using ValdaVex.Views.Dialogs.FinancialColumn;
-using ValdaVex.Views.Controls.OutputGrid;
-using ValdaVex.Views.Screens.MarketWatch;
-using ValdaVex.Services.Filter;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.Historical;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.TickerChartFiles;
+using TickerChartLive.Services.NameValidator;
+using TickerChartLive.Services.ImportExport;
+using TickerChartLive.Views.Controls.FinancialColumn;
+using TickerChartLive.Views.Dialogs.FinancialColumn;
+using TickerChartLive.Views.Controls.OutputGrid;
+using TickerChartLive.Views.Screens.MarketWatch;
+using TickerChartLive.Services.Filter;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.Historical;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Services.FinancialColumn
+namespace TickerChartLive.Services.FinancialColumn
 {
     public class FinancialColumnService : INameValidator
     {
@@ -430,7 +430,7 @@ namespace ValdaVex.Services.FinancialColumn
                         {
                             // TryAdd does nothing if another thread added the key first. The read
                             // that follows then returns that entry, not the one built here.
-                            fullSnapshot.TryAdd(key, ValdaVex.Services.DataStreaming.Utils.GetFormattedField(key, Common.ConversionUtils.ToString(evaluatedVal), symbol));
+                            fullSnapshot.TryAdd(key, TickerChartLive.Services.DataStreaming.Utils.GetFormattedField(key, Common.ConversionUtils.ToString(evaluatedVal), symbol));
                             return fullSnapshot[key];
                         }
                     }
@@ -684,7 +684,7 @@ namespace ValdaVex.Services.FinancialColumn
             {
                 string fileContent = File.ReadAllText(securedFileInfo.FullName);
                 string newFileContent;
-                if (!CalsaNorFilesService.IsValidEncryptedFile(fileContent, out newFileContent))
+                if (!TickerChartFilesService.IsValidEncryptedFile(fileContent, out newFileContent))
                     return new List<FinancialColumnInfo>();
                 fileContent = newFileContent;
 

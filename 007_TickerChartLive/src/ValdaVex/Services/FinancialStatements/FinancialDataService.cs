@@ -8,15 +8,15 @@ using Common.ServerLogger;
 using Common.Utils;
 using FinancialOverview.Controls.FinancialVisualControls;
 using Newtonsoft.Json;
-using ValdaVex.Loaders.FinancialStatements;
-using ValdaVex.Loaders.FinancialStatements.Responses;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.FinancialStatements.FinancialData;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders.FinancialStatements;
+using TickerChartLive.Loaders.FinancialStatements.Responses;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.FinancialStatements.FinancialData;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Services.FinancialStatements
+namespace TickerChartLive.Services.FinancialStatements
 {
     public class FinancialDataService
     {

@@ -2,11 +2,11 @@ using System;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using ValdaVex.Loaders.GUID;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.Login;
+using TickerChartLive.Loaders.GUID;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.Login;
 
-namespace ValdaVex.Services.GUID
+namespace TickerChartLive.Services.GUID
 {
     /// <summary>
     /// Singleton that reports a session identifier to the server on a WinForms timer and logs the

@@ -4,16 +4,16 @@ using System.Reflection;
 using Common;
 using Common.ServerLogger;
 using Newtonsoft.Json;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.ConditionalFormatting;
-using ValdaVex.Services.Filter;
-using ValdaVex.Services.FinancialColumn;
-using ValdaVex.Services.FreeColumns;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Views.Dialogs.ImportExport;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Services.Filter;
+using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.FreeColumns;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Views.Dialogs.ImportExport;
 
-namespace ValdaVex.Services.ImportExport
+namespace TickerChartLive.Services.ImportExport
 {
     /// <summary>
     /// Supports all import and export operations

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Page
+namespace TickerChartLive.Services.Page
 {
     using Common;
     using Common.Market;
@@ -13,22 +13,22 @@ namespace ValdaVex.Services.Page
     using bv;
     using FenvoVo.Forms.MessageBox.Service;
     using FenvoVo.Menu.ApplicationMenu;
-    using CalsaNorDocking.Docking;
-    using ValdaVex.Services.ApplicationProperties;
-    using ValdaVex.Services.ApplicationsSharedMethods;
-    using ValdaVex.Services.AutoSave;
-    using ValdaVex.Services.ChartPeriods;
-    using ValdaVex.Services.DockContentCreator;
-    using ValdaVex.Services.Markets;
-    using ValdaVex.Services.Screens;
-    using ValdaVex.Services.TextTranslation;
-    using ValdaVex.Services.Watchlist;
-    using ValdaVex.Views.Screens.Chart;
-    using ValdaVex.Views.Screens.DetailedQuote;
-    using ValdaVex.Views.Screens.MarketWatch;
-    using ValdaVex.Views.Screens.CalsaNorDockContent;
-    using ValdaVex.Views.Screens.CalsaNorMDI;
-    using ValdaVex_Properties;
+    using TickerChartDocking.Docking;
+    using TickerChartLive.Services.ApplicationProperties;
+    using TickerChartLive.Services.ApplicationsSharedMethods;
+    using TickerChartLive.Services.AutoSave;
+    using TickerChartLive.Services.ChartPeriods;
+    using TickerChartLive.Services.DockContentCreator;
+    using TickerChartLive.Services.Markets;
+    using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Services.Watchlist;
+    using TickerChartLive.Views.Screens.Chart;
+    using TickerChartLive.Views.Screens.DetailedQuote;
+    using TickerChartLive.Views.Screens.MarketWatch;
+    using TickerChartLive.Views.Screens.TickerChartDockContent;
+    using TickerChartLive.Views.Screens.TickerChartMDI;
+    using TickerChartLive_Properties;
 
     public class clsPage
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using Common;
 using Common.ServerLogger;
-using ValdaVex.Services.BackTesting;
-namespace ValdaVex.Services.TechnicalStrategy_CustomColumn
+using TickerChartLive.Services.BackTesting;
+namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
     /// <summary>
     /// Singleton registry of back-testing fields, kept in insertion order. It is empty until Init

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Resources;
-using ValdaVex.Repositories;
+using TickerChartLive.Repositories;
 
-namespace ValdaVex.Services.TechnicalStrategy_CustomColumn
+namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
     [Serializable]
     public class FunctionInfo

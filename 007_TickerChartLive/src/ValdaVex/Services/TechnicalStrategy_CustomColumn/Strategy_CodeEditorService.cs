@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Common.ServerLogger;
-using ValdaVex.Views.Dailogs.TechnicalStrategy;
-using ValdaVex.Views.Controls.WrappedControls;
-using ValdaVex.Services.FreeColumns;
-using CalsaNorInd.Properties;
+using TickerChartLive.Views.Dailogs.TechnicalStrategy;
+using TickerChartLive.Views.Controls.WrappedControls;
+using TickerChartLive.Services.FreeColumns;
+using TickerChartInd.Properties;
 using Resources;
-using ValdaVex.Services.CustomIndicatorStrategy;
-using ValdaVex.Services.IndicatorBuilder;
-using CalsaNorInd.FormulaCreator;
-namespace ValdaVex.Services.TechnicalStrategy_CustomColumn
+using TickerChartLive.Services.CustomIndicatorStrategy;
+using TickerChartLive.Services.IndicatorBuilder;
+using TickerChartInd.FormulaCreator;
+namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
     /// <summary>
     /// Singleton editor service that validates, lists and translates formula tokens. Fields and

@@ -4,41 +4,41 @@ using System.Windows.Forms;
 
 using FenvoVo.Forms.MessageBox.Service;
 
-using ValdaVex.Loaders.Trading.Common;
-using ValdaVex.Loaders.Trading.Common.Responses;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.CurrentSubscriptions;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Trading.LorriLix;
-using ValdaVex.Services.Trading.Nordevio;
-using ValdaVex.Services.Trading.CYVIVEL;
-using ValdaVex.Services.Trading.PaperTrading;
-using ValdaVex.Services.Trading.TalsaTro;
-using ValdaVex.Services.Trading.TradeStation;
-using ValdaVex.Services.Trading.SeldaBex;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Views.Dialogs.Trading;
-using ValdaVex.Views.Dialogs.Trading.LorriLix;
-using ValdaVex.Views.Dialogs.Trading.Nordevio;
-using ValdaVex.Views.Dialogs.Trading.CYVIVEL;
-using ValdaVex.Views.Dialogs.Trading.PaperTrading;
-using ValdaVex.Views.Dialogs.Trading.TalsaTro;
-using ValdaVex.Views.Dialogs.Trading.TradeStation;
-using ValdaVex.Views.Dialogs.Trading.SeldaBex;
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex.Views.Screens.ChartCenter;
-using ValdaVex.Views.Screens.Trading;
-using ValdaVex.Views.Screens.CalsaNorDockContent;
+using TickerChartLive.Loaders.Trading.Common;
+using TickerChartLive.Loaders.Trading.Common.Responses;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Trading.LorriLix;
+using TickerChartLive.Services.Trading.Nordevio;
+using TickerChartLive.Services.Trading.CYVIVEL;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive.Services.Trading.TradeStation;
+using TickerChartLive.Services.Trading.SeldaBex;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Dialogs.Trading;
+using TickerChartLive.Views.Dialogs.Trading.LorriLix;
+using TickerChartLive.Views.Dialogs.Trading.Nordevio;
+using TickerChartLive.Views.Dialogs.Trading.CYVIVEL;
+using TickerChartLive.Views.Dialogs.Trading.PaperTrading;
+using TickerChartLive.Views.Dialogs.Trading.TalsaTro;
+using TickerChartLive.Views.Dialogs.Trading.TradeStation;
+using TickerChartLive.Views.Dialogs.Trading.SeldaBex;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive.Views.Screens.ChartCenter;
+using TickerChartLive.Views.Screens.Trading;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
 
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
 using Common;
 using Common.ServerLogger;
 
-namespace ValdaVex.Services.Trading
+namespace TickerChartLive.Services.Trading
 {
 	/*********************************************************************************/
 	public class BrokersController

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// A user watchlist as stored on the server. IsDeleted marks removal instead of dropping the

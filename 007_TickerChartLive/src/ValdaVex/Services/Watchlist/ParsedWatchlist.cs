@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using Common.Market;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// Holds the rows read from an imported watchlist file and checks the chosen company column

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// Outcome of a watchlist validation. Error is null exactly when IsSuccess is true.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Common;
 using Newtonsoft.Json;
 
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// Describes a watchlist supplied by the server, with its names and descriptions in both

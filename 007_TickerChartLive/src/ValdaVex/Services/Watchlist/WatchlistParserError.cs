@@ -1,7 +1,7 @@
 using Common.Market;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// Base for watchlist import errors. Each subclass sets its ErrorType and builds a localized

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Common;
 using Newtonsoft.Json;
 
-namespace ValdaVex.Services.Watchlist
+namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
     /// A named group of companies inside a predefined watchlist.

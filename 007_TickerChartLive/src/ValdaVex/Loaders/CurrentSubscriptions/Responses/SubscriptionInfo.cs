@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ValdaVex.Loaders.CurrentSubscriptions.Responses
+namespace TickerChartLive.Loaders.CurrentSubscriptions.Responses
 {
     /// <summary>
     /// Holds categories and companies as plain lists; either may be null until assigned.

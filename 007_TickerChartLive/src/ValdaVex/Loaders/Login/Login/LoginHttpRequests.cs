@@ -1,9 +1,9 @@
 using Common;
 using System.Collections.Generic;
-using ValdaVex.Loaders.Http;
+using TickerChartLive.Loaders.Http;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.Login.Login
+namespace TickerChartLive.Loaders.Login.Login
 {
     /// <summary>
     /// This class is responsible for the HTTP Requests Communications with the Server

@@ -1,11 +1,11 @@
 using Common;
 using System;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Loaders.PersistentLoaders.Login;
-using ValdaVex.Services.AuthorizationSession;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Loaders.PersistentLoaders.Login;
+using TickerChartLive.Services.AuthorizationSession;
 using Newtonsoft.Json.Linq;
 
-namespace ValdaVex.Loaders.Login.Login
+namespace TickerChartLive.Loaders.Login.Login
 {
     /// <summary>
     /// This class is responsible for making the loading operation for the Login

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL
+namespace TickerChartLive.Loaders.Trading.CYVIVEL
 {
     /// <summary>
     /// Reports the result of a login; Token is only meaningful when IsSuccess is true.

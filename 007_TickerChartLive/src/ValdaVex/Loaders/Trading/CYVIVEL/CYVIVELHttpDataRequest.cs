@@ -4,13 +4,13 @@ using Common;
 using Common.ServerLogger;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ValdaVex.Loaders.Trading.CYVIVEL.Responses;
-using ValdaVex.Services.Trading.CYVIVEL;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders.Trading.CYVIVEL.Responses;
+using TickerChartLive.Services.Trading.CYVIVEL;
+using TickerChartLive_Properties;
 using static bv;
 
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL
+namespace TickerChartLive.Loaders.Trading.CYVIVEL
 {
     /// <summary>
     /// Wraps one call to the trading web service: MethodName is invoked with Parameters, and the

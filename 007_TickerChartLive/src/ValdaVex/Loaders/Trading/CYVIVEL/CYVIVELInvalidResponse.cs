@@ -1,4 +1,4 @@
-namespace ValdaVex.Loaders.Trading.CYVIVEL
+namespace TickerChartLive.Loaders.Trading.CYVIVEL
 {
     public class CYVIVELInvalidResponse
     {

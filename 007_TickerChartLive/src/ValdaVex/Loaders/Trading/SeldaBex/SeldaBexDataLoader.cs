@@ -6,14 +6,14 @@ using System.Collections.Generic;
 using Common;
 using Common.ServerLogger;
 
-using ValdaVex.Loaders.Http;
-using ValdaVex_Properties;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.AuthorizationSession;
+using TickerChartLive.Loaders.Http;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.AuthorizationSession;
 
 #endregion
 
-namespace ValdaVex.Loaders.Trading.SeldaBex
+namespace TickerChartLive.Loaders.Trading.SeldaBex
 {
     /// <summary>
     /// Static wrappers around the brokerage web service. Each call returns the raw response text,

@@ -2,23 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 using Common;
-using ValdaVex;
+using TickerChartLive;
 
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex_Properties;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive_Properties;
 
-using CalsaNorLib;
+using TickerChartLib;
 
-using CalsaNorLib.TickerDrawing;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
-using CalsaNorLib.TickerDrawing.HarmonicsDetector;
+using TickerChartLib.TickerDrawing;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
+using TickerChartLib.TickerDrawing.HarmonicsDetector;
 
 using FML;
 
-namespace ValdaVex.Services.Community.PublishChart
+namespace TickerChartLive.Services.Community.PublishChart
 {
     /// <summary>
     /// Builds the suggested tag list for sharing a chart. Tags are drawn from the market depth
@@ -425,7 +425,7 @@ namespace ValdaVex.Services.Community.PublishChart
         /// custom color branches instead fall through, so those indicators also receive their
         /// display-name tag at the end.
         /// </summary>
-        private void SetIndicatorPredefinedTag(CalsaNorLib.FormulaBase formulaBase)
+        private void SetIndicatorPredefinedTag(TickerChartLib.FormulaBase formulaBase)
         {
             var type = formulaBase.GetType();
             var typeName = type.Name;
@@ -650,7 +650,7 @@ namespace ValdaVex.Services.Community.PublishChart
         /// </summary>
         private void GetChartDrawingsPredefinedTags()
         {
-            foreach (BaseObject baseObject in chartScreen.duc.CalsaNorControl_TechnicalDrawings.ObjectManager.Objects)
+            foreach (BaseObject baseObject in chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
             {
                 SetDrawingPredefinedTag(baseObject);
             }

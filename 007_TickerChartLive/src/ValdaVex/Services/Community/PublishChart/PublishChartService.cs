@@ -18,21 +18,21 @@ using Newtonsoft.Json.Linq;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
 
-using CalsaNorLib;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
 
-using ValdaVex.Loaders.Base;
-using ValdaVex.Loaders.Community.PublishChart;
-using ValdaVex.Properties;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.Community.Analysis;
-using ValdaVex.Services.Community.PublishChart.State;
-using ValdaVex.Services.Community.PublishChart.State.Drawings;
-using ValdaVex.Services.Community.PublishChart.State.Indicators;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Screens.Chart;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Loaders.Community.PublishChart;
+using TickerChartLive.Properties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.Community.Analysis;
+using TickerChartLive.Services.Community.PublishChart.State;
+using TickerChartLive.Services.Community.PublishChart.State.Drawings;
+using TickerChartLive.Services.Community.PublishChart.State.Indicators;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Screens.Chart;
 #endregion
-namespace ValdaVex.Services.Community.PublishChart
+namespace TickerChartLive.Services.Community.PublishChart
 {
     public class PublishChartService
     {
@@ -43,7 +43,7 @@ namespace ValdaVex.Services.Community.PublishChart
         private List<Type> _supportedDrawingTypes;
 
         public readonly List<int> LstAllowedIntradayIntervalRepeatForPublishChart;
-        public readonly List<ValdaVex_Properties.EnumPeriods> LstAllowedPeriodsForPublishChart;
+        public readonly List<TickerChartLive_Properties.EnumPeriods> LstAllowedPeriodsForPublishChart;
 
         private readonly PublishChartLoader _publishChartLoader;
 
@@ -280,18 +280,18 @@ namespace ValdaVex.Services.Community.PublishChart
             }
         }
 
-        public string ConvertLineStyleToWebFormat(ValdaVex_Properties.LineStyle lineStyle)
+        public string ConvertLineStyleToWebFormat(TickerChartLive_Properties.LineStyle lineStyle)
         {
             switch (lineStyle)
             {
-                case ValdaVex_Properties.LineStyle.Solid:
+                case TickerChartLive_Properties.LineStyle.Solid:
                     return "solid";
-                case ValdaVex_Properties.LineStyle.Dash:
+                case TickerChartLive_Properties.LineStyle.Dash:
                     return "dashed";
-                case ValdaVex_Properties.LineStyle.Dot:
+                case TickerChartLive_Properties.LineStyle.Dot:
                     return "dotted";
-                case ValdaVex_Properties.LineStyle.DashDot:
-                case ValdaVex_Properties.LineStyle.DashDotDot:
+                case TickerChartLive_Properties.LineStyle.DashDot:
+                case TickerChartLive_Properties.LineStyle.DashDotDot:
                     return "dotteddashed";
                 default:
                     return "solid";
@@ -423,7 +423,7 @@ namespace ValdaVex.Services.Community.PublishChart
 
             // The image is written as PNG to the same temporary path that the publish call sends.
             // Any earlier file there is removed first.
-            var charBitmap = chartScreen.ChartContainer.CalsaNorChartControlPrint.GetChartBitmap(false, true);
+            var charBitmap = chartScreen.ChartContainer.TickerChartChartControlPrint.GetChartBitmap(false, true);
 
             using (var ms = new MemoryStream())
             {
@@ -526,24 +526,24 @@ namespace ValdaVex.Services.Community.PublishChart
         private PublishChartService()
         {
             LstAllowedIntradayIntervalRepeatForPublishChart = new List<int> { 1, 5, 10, 15, 30, 60 };
-            LstAllowedPeriodsForPublishChart = new List<ValdaVex_Properties.EnumPeriods> {
-                ValdaVex_Properties.EnumPeriods.Intraday,
-                ValdaVex_Properties.EnumPeriods.Daily,
-                ValdaVex_Properties.EnumPeriods.Weekly,
-                ValdaVex_Properties.EnumPeriods.Monthly,
-                ValdaVex_Properties.EnumPeriods.Quarterly,
-                ValdaVex_Properties.EnumPeriods.Semi,
-                ValdaVex_Properties.EnumPeriods.Annual,
+            LstAllowedPeriodsForPublishChart = new List<TickerChartLive_Properties.EnumPeriods> {
+                TickerChartLive_Properties.EnumPeriods.Intraday,
+                TickerChartLive_Properties.EnumPeriods.Daily,
+                TickerChartLive_Properties.EnumPeriods.Weekly,
+                TickerChartLive_Properties.EnumPeriods.Monthly,
+                TickerChartLive_Properties.EnumPeriods.Quarterly,
+                TickerChartLive_Properties.EnumPeriods.Semi,
+                TickerChartLive_Properties.EnumPeriods.Annual,
 
-                ValdaVex_Properties.EnumPeriods.Manual,
-                ValdaVex_Properties.EnumPeriods.DayToDay,
-                ValdaVex_Properties.EnumPeriods._5_Day,
-                ValdaVex_Properties.EnumPeriods._1_Month,
-                ValdaVex_Properties.EnumPeriods._3_Month,
-                ValdaVex_Properties.EnumPeriods._YTD,
-                ValdaVex_Properties.EnumPeriods._6_Month,
-                ValdaVex_Properties.EnumPeriods._9_Month,
-                ValdaVex_Properties.EnumPeriods.AllData,
+                TickerChartLive_Properties.EnumPeriods.Manual,
+                TickerChartLive_Properties.EnumPeriods.DayToDay,
+                TickerChartLive_Properties.EnumPeriods._5_Day,
+                TickerChartLive_Properties.EnumPeriods._1_Month,
+                TickerChartLive_Properties.EnumPeriods._3_Month,
+                TickerChartLive_Properties.EnumPeriods._YTD,
+                TickerChartLive_Properties.EnumPeriods._6_Month,
+                TickerChartLive_Properties.EnumPeriods._9_Month,
+                TickerChartLive_Properties.EnumPeriods.AllData,
             };
 
             _publishChartLoader = new PublishChartLoader();
@@ -615,8 +615,8 @@ namespace ValdaVex.Services.Community.PublishChart
             File.WriteAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath, JsonConvert.SerializeObject(chartStateJObject, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii }));
 
             //Prepare persistor file
-            var persistor = new ValdaVex_Properties.ICHRFile();
-            var clsChartProperties = (ValdaVex_Properties.clsChartProperties)chartScreen.Properties;
+            var persistor = new TickerChartLive_Properties.ICHRFile();
+            var clsChartProperties = (TickerChartLive_Properties.clsChartProperties)chartScreen.Properties;
 
             persistor.Symbol = clsChartProperties.Symbol;
             persistor.Period = clsChartProperties.Period;
@@ -626,10 +626,10 @@ namespace ValdaVex.Services.Community.PublishChart
             persistor.IntervalRepeat = clsChartProperties.IntervalRepeat;
             persistor.ExtendRatio = clsChartProperties.ExtendRatio;
 
-            persistor.ChartPersistor = new ValdaVex_Properties.clsChartPersistor();
+            persistor.ChartPersistor = new TickerChartLive_Properties.clsChartPersistor();
             persistor.ChartPersistor.ChartControlProperties = clsChartProperties.ChartPersistor.ChartControlProperties;
             persistor.ChartPersistor.Areas = clsChartProperties.ChartPersistor.Areas;
-            persistor.ChartPersistor.TechnicalDrawings = new SerializableDictionary<string, ValdaVex_Properties.clsChartTechnicalDrawing>();
+            persistor.ChartPersistor.TechnicalDrawings = new SerializableDictionary<string, TickerChartLive_Properties.clsChartTechnicalDrawing>();
 
             // Only the drawings saved for the current symbol are copied, so drawings on other
             // symbols are not published.
@@ -638,8 +638,8 @@ namespace ValdaVex.Services.Community.PublishChart
                 persistor.ChartPersistor.TechnicalDrawings.Add(clsChartProperties.Symbol, clsChartProperties.ChartPersistor.TechnicalDrawings[clsChartProperties.Symbol]);
             }
 
-            ValdaVex_Properties.clsProperties clsProperties = persistor;
-            ValdaVex_Properties.clsPropertiesReadWrite.WriteProperties(ref clsProperties, FilesPaths.PATH_TMP_PUBLISH_CHART_ChartPersistorXMLFilePath);
+            TickerChartLive_Properties.clsProperties clsProperties = persistor;
+            TickerChartLive_Properties.clsPropertiesReadWrite.WriteProperties(ref clsProperties, FilesPaths.PATH_TMP_PUBLISH_CHART_ChartPersistorXMLFilePath);
 
             //Prepare ChartGraph
             PrepareChartBitmap(chartScreen);

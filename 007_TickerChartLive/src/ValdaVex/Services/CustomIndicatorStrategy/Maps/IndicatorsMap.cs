@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using NCalc;
 using NCalc.Domain;
 
-namespace ValdaVex.Services.CustomIndicatorStrategy.Maps
+namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
 {
    /// <summary>
    /// Maps formula function calls onto this engine's names and expressions. It works by editing the

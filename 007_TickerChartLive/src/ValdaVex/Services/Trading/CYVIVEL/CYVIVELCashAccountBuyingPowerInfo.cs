@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// Plain holder for one cash account's figures; nothing here computes or checks them, so

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// Partial update for one portfolio: each value travels with an Update flag, and a value counts

@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// RSA public key parts kept as strings, exactly as received; nothing here parses or checks

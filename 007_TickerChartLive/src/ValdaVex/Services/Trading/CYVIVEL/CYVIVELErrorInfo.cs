@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// Error reply. It can also bring a new encryption key, which may be null.

@@ -1,8 +1,8 @@
 using System;
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
 	/// <summary>
 	/// Inputs for asking how many units can be ordered, shaped like an order entry.

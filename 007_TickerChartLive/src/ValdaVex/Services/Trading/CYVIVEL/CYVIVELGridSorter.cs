@@ -1,9 +1,9 @@
 using EvteRio.Windows.iGridLib;
 
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.Grid;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.Grid;
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// iGrid sorter that takes each column's value type from CYVIVELAvailableColumns, so columns

@@ -1,4 +1,4 @@
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// Keep-alive reply; Status is stored as a raw int.

@@ -1,6 +1,6 @@
 using System;
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// Refresh request for one portfolio or, using the second constructor, with PortfolioId null.

@@ -1,8 +1,8 @@
 using System;
 
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// One order as the broker reports it. Quantity fields and flags are stored as sent; nothing

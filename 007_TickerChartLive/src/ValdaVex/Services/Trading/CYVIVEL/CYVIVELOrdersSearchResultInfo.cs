@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ValdaVex.Services.Trading.CYVIVEL
+namespace TickerChartLive.Services.Trading.CYVIVEL
 {
     /// <summary>
     /// One page of an order search.

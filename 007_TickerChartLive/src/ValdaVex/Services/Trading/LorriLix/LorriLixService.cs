@@ -7,36 +7,36 @@ using Common.Market;
 using FenvoVo.Forms.FloatMessage;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu;
-using CalsaNorDocking.Docking;
-using ValdaVex;
-using ValdaVex.Loaders.Trading.LorriLix;
-using ValdaVex.Loaders.Trading.Common.Responses;
-using ValdaVex.Services;
-using ValdaVex.Services.Alerts;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.Login;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Views.Controls.Trading.LorriLix;
-using ValdaVex.Views.Dialogs.Trading.LorriLix;
-using ValdaVex.Views.Screens;
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex.Views.Screens.ChartCenter;
-using ValdaVex.Views.Screens.CalsaNorDockContent;
-using ValdaVex.Views.Screens.CalsaNorMDI;
-using ValdaVex.Views.Screens.Trading;
-using ValdaVex.Views.Screens.Trading.LorriLix;
-using ValdaVex_Properties;
+using TickerChartDocking.Docking;
+using TickerChartLive;
+using TickerChartLive.Loaders.Trading.LorriLix;
+using TickerChartLive.Loaders.Trading.Common.Responses;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.Login;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Controls.Trading.LorriLix;
+using TickerChartLive.Views.Dialogs.Trading.LorriLix;
+using TickerChartLive.Views.Screens;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive.Views.Screens.ChartCenter;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
+using TickerChartLive.Views.Screens.TickerChartMDI;
+using TickerChartLive.Views.Screens.Trading;
+using TickerChartLive.Views.Screens.Trading.LorriLix;
+using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;
 using Button = FenvoVo.Forms.MessageBox.Button;
-using LorriLixPosition = ValdaVex_Properties.LorriLixPosition;
+using LorriLixPosition = TickerChartLive_Properties.LorriLixPosition;
 
-namespace ValdaVex.Services.Trading.LorriLix
+namespace TickerChartLive.Services.Trading.LorriLix
 {
     /// <summary>
     /// Broker adapter for LorriLix: tracks the login state, owns the loader and the portfolio
@@ -58,9 +58,9 @@ namespace ValdaVex.Services.Trading.LorriLix
         private static LorriLixService _instance = null;
         private System.Windows.Forms.Timer m_refreshSessionTimer;
 
-        public ValdaVex_Properties.Trader Type
+        public TickerChartLive_Properties.Trader Type
         {
-            get { return ValdaVex_Properties.Trader.LorriLix; }
+            get { return TickerChartLive_Properties.Trader.LorriLix; }
         }
 
         public string AuthorizedMarketAbrv

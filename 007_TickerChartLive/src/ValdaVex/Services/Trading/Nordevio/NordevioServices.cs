@@ -2,9 +2,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;
 
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Services.Trading.Nordevio
+namespace TickerChartLive.Services.Trading.Nordevio
 {
     /// <summary>
     /// One order notification read from JSON; each property's JsonProperty name must match the

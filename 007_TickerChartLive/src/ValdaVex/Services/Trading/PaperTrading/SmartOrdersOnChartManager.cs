@@ -9,21 +9,21 @@ using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.ToolTips;
-using CalsaNorLib;
-using ValdaVex;
-using ValdaVex.Services.Alerts;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.SmartOrder;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.Trading.PaperTrading;
-using ValdaVex.Views.Dialogs.Mutual;
-using ValdaVex.Views.Dialogs.Trading;
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex.Views.ToolTips.Trading;
-using ValdaVex_Properties;
+using TickerChartLib;
+using TickerChartLive;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.SmartOrder;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.Trading.PaperTrading;
+using TickerChartLive.Views.Dialogs.Mutual;
+using TickerChartLive.Views.Dialogs.Trading;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive.Views.ToolTips.Trading;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Services.Trading.PaperTrading
+namespace TickerChartLive.Services.Trading.PaperTrading
 {
     public class SmartOrdersOnChartManager
     {
@@ -48,7 +48,7 @@ namespace ValdaVex.Services.Trading.PaperTrading
         private DeleteSmartOrderClickEventHandler _deleteSmartOrderClick;
 
         private ChartScreen _chartScreen;
-        private CalsaNorChartControl _calsaNorChartControl;
+        private TickerChartChartControl _calsaNorChartControl;
         private List<SmartOrderOnChart> _alertsOnChart;
 
         private SmartOrderOnChart _mouseMoveOrder;
@@ -108,7 +108,7 @@ namespace ValdaVex.Services.Trading.PaperTrading
             _mouseDownLocation = Point.Empty;
 
             _chartScreen = chartScreen;
-            _calsaNorChartControl = chartScreen.CalsaNorChartControl;
+            _calsaNorChartControl = chartScreen.TickerChartChartControl;
             _calsaNorChartControl.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
             _calsaNorChartControl.ChartWinControl1.MouseUp += ChartWinControl1_MouseUp;
             _calsaNorChartControl.ChartWinControl1.MouseMove += ChartWinControl1_MouseMove;
@@ -153,7 +153,7 @@ namespace ValdaVex.Services.Trading.PaperTrading
 
             _alertsOnChart.Clear();
 
-            _chartScreen.CalsaNorChartControl.ChartWinControl1.NeedRedraw();
+            _chartScreen.TickerChartChartControl.ChartWinControl1.NeedRedraw();
         }
 
         private void SmartOrdersOnChartScreenPropertiesChanged(ChartScreen chartScreen,
@@ -353,7 +353,7 @@ namespace ValdaVex.Services.Trading.PaperTrading
                     double price = _mouseClickOrder.Area.AxisY.GetValueFromY(pixelsPerLocation);
 
                     if (_mouseClickOrder.Area == _calsaNorChartControl.ChartWinControl1.Chart.MainArea)
-                        price = _chartScreen.CalsaNorChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(price);
+                        price = _chartScreen.TickerChartChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(price);
 
                     // The axis value is scaled by the area's MultiplyFactor before it is stored as
                     // the order price. In the main area the value has already been rounded to the
@@ -726,10 +726,10 @@ namespace ValdaVex.Services.Trading.PaperTrading
         {
             // The series properties dialog needs a selected area, so the main area is used when
             // none is selected.
-            if (_chartScreen.CalsaNorChartControl.ChartWinControl1.Chart.SelectedArea == null)
-                _chartScreen.CalsaNorChartControl.ChartWinControl1.Chart.SelectedArea = _chartScreen.CalsaNorChartControl.ChartWinControl1.Chart.MainArea;
+            if (_chartScreen.TickerChartChartControl.ChartWinControl1.Chart.SelectedArea == null)
+                _chartScreen.TickerChartChartControl.ChartWinControl1.Chart.SelectedArea = _chartScreen.TickerChartChartControl.ChartWinControl1.Chart.MainArea;
 
-            _calsaNorChartControl.CalsaNorControl_Indicators.ShowSeriesProperties();
+            _calsaNorChartControl.TickerChartControl_Indicators.ShowSeriesProperties();
         }
 
         private void ShowContextMenu(Point location)

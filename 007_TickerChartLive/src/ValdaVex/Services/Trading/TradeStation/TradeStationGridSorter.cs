@@ -1,7 +1,7 @@
-using ValdaVex.Services.Grid;
-using ValdaVex.Services.AvailableColumns;
+using TickerChartLive.Services.Grid;
+using TickerChartLive.Services.AvailableColumns;
 
-namespace ValdaVex.Services.Trading.TradeStation
+namespace TickerChartLive.Services.Trading.TradeStation
 {
     /// <summary>
     /// Sorts a broker order grid by asking the broker's column catalogue for each column's value

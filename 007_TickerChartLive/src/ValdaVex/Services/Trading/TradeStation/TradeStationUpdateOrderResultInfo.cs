@@ -1,6 +1,6 @@
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Services.Trading.TradeStation
+namespace TickerChartLive.Services.Trading.TradeStation
 {
     /// <summary>
     /// Outcome of an order update: the order it concerns, its status and any message text.

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Specialized;
 using Common;
-using ValdaVex_Properties;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 
-namespace ValdaVex.Views.Controls.Alerts
+namespace TickerChartLive.Views.Controls.Alerts
 {
 	public class ChartAlertFunctionReactive
 	{
@@ -215,7 +215,7 @@ namespace ValdaVex.Views.Controls.Alerts
 									// Order matters: the price entry goes first, then the default
 									// indicator is moved in front of it, giving the list default,
 									// price, then the remaining indicators.
-									functionParamInfoFromDic.Indicators.Insert(0, ValdaVex.Properties.Resources.IndicatorAlertName_Price);
+									functionParamInfoFromDic.Indicators.Insert(0, TickerChartLive.Properties.Resources.IndicatorAlertName_Price);
 									functionParamInfoFromDic.Indicators.Remove(this.m_AlertParams.ChartIndicators.DefaultIndicatorName);
 									functionParamInfoFromDic.Indicators.Insert(0, this.m_AlertParams.ChartIndicators.DefaultIndicatorName);
 
@@ -231,14 +231,14 @@ namespace ValdaVex.Views.Controls.Alerts
 									// are offered just indicators that still have a free series,
 									// given what earlier parameters already took in this pass.
 									functionParamInfoFromDic.Indicators = this.GetNotFullyUsedIndicatorsNames(dicUsedIndicators);
-									functionParamInfoFromDic.Indicators.Insert(0, ValdaVex.Properties.Resources.IndicatorAlertName_Value);
-									functionParamInfoFromDic.IsIndicatorValueUsed = previousIndicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Value;
+									functionParamInfoFromDic.Indicators.Insert(0, TickerChartLive.Properties.Resources.IndicatorAlertName_Value);
+									functionParamInfoFromDic.IsIndicatorValueUsed = previousIndicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Value;
 
 									this.SetIndicatorValues(functionParamInfoFromDic, dicUsedIndicators, previousIndicatorName, previousSeriesName, previousIndicatorValue);
 									// Recomputed after the selection because SetIndicatorValues
 									// may fall back to the first list entry, which is the
 									// fixed-value entry inserted above.
-									functionParamInfoFromDic.IsIndicatorValueUsed = functionParamInfoFromDic.IndicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Value;
+									functionParamInfoFromDic.IsIndicatorValueUsed = functionParamInfoFromDic.IndicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Value;
 								}
 							}
 							break;
@@ -274,11 +274,11 @@ namespace ValdaVex.Views.Controls.Alerts
 
 			// Price needs no series, and a fixed value needs no series either; neither is recorded
 			// as used by UpdateUsedIndicatorAndSerieses.
-			if (functionParameterInfo.IndicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Price)
+			if (functionParameterInfo.IndicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Price)
 			{
 				functionParameterInfo.Series.Clear();
 			}
-			else if (functionParameterInfo.IndicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Value)
+			else if (functionParameterInfo.IndicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Value)
 			{
 				// Zero counts as no previous value, so the current chart price becomes the
 				// starting fixed value.
@@ -339,7 +339,7 @@ namespace ValdaVex.Views.Controls.Alerts
 		{
 			// Price and fixed value are pseudo-entries and can be picked by any number of
 			// parameters.
-			if (indicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Value || indicatorName == ValdaVex.Properties.Resources.IndicatorAlertName_Price)
+			if (indicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Value || indicatorName == TickerChartLive.Properties.Resources.IndicatorAlertName_Price)
 				return;
 
 			Dictionary<string, string> dicUsedSerieses;
@@ -475,7 +475,7 @@ namespace ValdaVex.Views.Controls.Alerts
 		{
 			// A new state starts with the resource's default function name and no parameters; the
 			// constructor then builds parameters for it.
-			this.FunctionName = ValdaVex.Properties.Resources.IndicatorAlerts_IndicatorAlertName;
+			this.FunctionName = TickerChartLive.Properties.Resources.IndicatorAlerts_IndicatorAlertName;
 			this.DicParams = new OrderedDictionary();
 
 		}

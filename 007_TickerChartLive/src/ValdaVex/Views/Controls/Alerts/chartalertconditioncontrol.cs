@@ -1,13 +1,13 @@
-namespace ValdaVex.Views.Controls.Alerts
+namespace TickerChartLive.Views.Controls.Alerts
 {
     using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
     using Common;
-    using ValdaVex_Properties;
-    using global::ValdaVex.Services.Markets;
-    using global::ValdaVex.Services.TextTranslation;
+    using TickerChartLive_Properties;
+    using global::TickerChartLive.Services.Markets;
+    using global::TickerChartLive.Services.TextTranslation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.AutoCompleteTextBox;
 

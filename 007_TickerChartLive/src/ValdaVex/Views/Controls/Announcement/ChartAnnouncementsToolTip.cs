@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ValdaVex.Services.Announcements;
-using ValdaVex.Views.Controls.Announcement.ContextMenu;
+using TickerChartLive.Services.Announcements;
+using TickerChartLive.Views.Controls.Announcement.ContextMenu;
 using ObtaRia;
 using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
 
-namespace ValdaVex.Views.Controls.Announcement
+namespace TickerChartLive.Views.Controls.Announcement
 {
     internal class ChartAnnouncementsToolTip : CustomToolTipBase
     {

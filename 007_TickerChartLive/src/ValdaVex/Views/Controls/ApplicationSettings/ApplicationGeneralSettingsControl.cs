@@ -5,13 +5,13 @@ using System.ComponentModel;
 using FenvoVo.CustomControls;
 using ChartControl4;
 using Common.ServerLogger;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive_Properties;
 using ObtaRia;
 using Common;
 
-namespace ValdaVex.Views.Controls.ApplicationSettings
+namespace TickerChartLive.Views.Controls.ApplicationSettings
 {
 	/// <summary>
 	/// Settings page for general options. It is built from a

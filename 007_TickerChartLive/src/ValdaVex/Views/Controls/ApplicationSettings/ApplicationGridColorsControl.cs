@@ -6,11 +6,11 @@ using ObtaRia;
 using ChartControl4;
 using FenvoVo.CustomControls;
 using Common.ServerLogger;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 using Common;
 
-namespace ValdaVex.Views.Controls.ApplicationSettings
+namespace TickerChartLive.Views.Controls.ApplicationSettings
 {
 	/// <summary>
 	/// Settings page for grid colours. A list of categories on the left selects which colour editor

@@ -9,21 +9,21 @@ using FenvoVo.Menu.Toolbar;
 using FenvoVo.MovableToolbar;
 using ObtaRia;
 using Common;
-using ValdaVex;
-using ValdaVex.Services;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
-using ValdaVex.Views.Dialogs;
-using ValdaVex.Views.Dialogs.BackTesting;
-using ValdaVex.Views.Controls.Watchlist;
-using ValdaVex.Views.Controls.FlatToolbarItems;
+using TickerChartLive;
+using TickerChartLive.Services;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
+using TickerChartLive.Views.Dialogs;
+using TickerChartLive.Views.Dialogs.BackTesting;
+using TickerChartLive.Views.Controls.Watchlist;
+using TickerChartLive.Views.Controls.FlatToolbarItems;
 using Common.ServerLogger;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Services.BackTesting;
-using ValdaVex.Services.DisableConfuserRenaming;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Services.BackTesting;
+using TickerChartLive.Services.DisableConfuserRenaming;
 
-namespace ValdaVex.Views.Controls.BackTesting
+namespace TickerChartLive.Views.Controls.BackTesting
 {
     public class BackTestingDockPanelToolBarControl : CustomToolbar
     {

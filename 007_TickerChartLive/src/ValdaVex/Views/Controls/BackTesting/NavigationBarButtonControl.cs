@@ -7,7 +7,7 @@ using Common;
 using Common.Animation;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.BackTesting
+namespace TickerChartLive.Views.Controls.BackTesting
 {
     /// <summary>
     /// Owner-drawn tab button for the navigation bar. It paints a vertical two-colour gradient and,

@@ -5,10 +5,10 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Views.Controls.BackTesting
+namespace TickerChartLive.Views.Controls.BackTesting
 {
     /// <summary>
     /// Panel that edits the companies grid settings: row mode, row height and the header colours.

@@ -1,11 +1,11 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Views.Controls.PropertiesControls;
-using ValdaVex_Properties;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Views.Controls.PropertiesControls;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Views.Controls.BackTesting
+namespace TickerChartLive.Views.Controls.BackTesting
 {
     /// <summary>
     /// Panel that hosts EditColumnsColorControl to edit colours for the visible columns of the

@@ -12,14 +12,14 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomImagesCombo;
 using FenvoVo.Menu.Controls.ImageCombo;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Views.Dialogs.ChartProperties;
-using ValdaVex_Properties;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Dialogs.ChartProperties;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.ChartProperties
+namespace TickerChartLive.Views.Controls.ChartProperties
 {
     public class ChartPropertiesSessionSettingsControl : UserControl
     {
@@ -45,7 +45,7 @@ namespace ValdaVex.Views.Controls.ChartProperties
         /// The page reads and writes the owner dialog's ChartControlProperties directly, so every
         /// change lands in the dialog's settings object at once.
         /// </summary>
-        private ValdaVex.Views.Dialogs.ChartProperties.ChartPropertiesDialog ownerDialog;
+        private TickerChartLive.Views.Dialogs.ChartProperties.ChartPropertiesDialog ownerDialog;
         private ChartControl4.cntrl_PanleEx mainPanel;
         private CustomLabel lblChartSession;
         private PictureBox picSessionLock;
@@ -75,12 +75,12 @@ namespace ValdaVex.Views.Controls.ChartProperties
         /// This returns the dialog's live settings object, not a copy. Handlers write into it
         /// before asking the dialog to apply.
         /// </summary>
-        private ValdaVex_Properties.clsChartControlProperties GetChartControlProperties()
+        private TickerChartLive_Properties.clsChartControlProperties GetChartControlProperties()
         {
             return this.ownerDialog.ChartControlProperties;
         }
 
-        public ChartPropertiesSessionSettingsControl(ValdaVex.Views.Dialogs.ChartProperties.ChartPropertiesDialog owner, System.Drawing.Size size)
+        public ChartPropertiesSessionSettingsControl(TickerChartLive.Views.Dialogs.ChartProperties.ChartPropertiesDialog owner, System.Drawing.Size size)
         {
             this.ownerDialog = owner;
             // isInitializing stays true through SetProperties. Loading stored values into the

@@ -3,11 +3,11 @@ using ChartControl4.RecognitionEngine;
 using Common;
 using Common.ServerLogger;
 using Common.SessionTradingHours;
-using global::ValdaVex.Services.ApplicationsSharedMethods;
-using global::ValdaVex.Services.Community.Analysis;
-using global::ValdaVex.Services.Trading;
-using global::ValdaVex.Views.Dialogs.Alerts;
-using global::ValdaVex.Views.Dialogs.AnalysisCenter;
+using global::TickerChartLive.Services.ApplicationsSharedMethods;
+using global::TickerChartLive.Services.Community.Analysis;
+using global::TickerChartLive.Services.Trading;
+using global::TickerChartLive.Views.Dialogs.Alerts;
+using global::TickerChartLive.Views.Dialogs.AnalysisCenter;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -16,14 +16,14 @@ using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 using ObtaRia;
-using CalsaNorInd;
-using CalsaNorLib;
-using CalsaNorLib.TickerForm;
-using CalsaNorLib.TickerDrawing;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing;
-namespace ValdaVex.Views.Controls.ChartToolBars
+using TickerChartInd;
+using TickerChartLib;
+using TickerChartLib.TickerForm;
+using TickerChartLib.TickerDrawing;
+using TickerChartLib.TickerDrawing.TechnicalDrawing;
+namespace TickerChartLive.Views.Controls.ChartToolBars
 {
     public partial class ChartCenterToolBarsAndCMControl
     {
@@ -718,7 +718,7 @@ namespace ValdaVex.Views.Controls.ChartToolBars
                 {
                     // The general index is added as an indicator, which then places itself on a
                     // chart area and opens its properties window.
-                    ovz.ActiveChartScreen.calsaNorControlMain.CalsaNorControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows((int)IndTools.EIndType.GeneralIndex);
+                    ovz.ActiveChartScreen.calsaNorControlMain.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows((int)IndTools.EIndType.GeneralIndex);
                 }
             }
             catch (Exception ex)

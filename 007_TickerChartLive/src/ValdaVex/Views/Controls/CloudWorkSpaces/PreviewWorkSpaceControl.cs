@@ -5,14 +5,14 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo;
 using FenvoVo.CustomControls;
-using ValdaVex.Services.CloudWorkSpaces;
+using TickerChartLive.Services.CloudWorkSpaces;
 using ObtaRia;
 using Common.ServerLogger;
 using FenvoVo.ToolTips;
-using ValdaVex.Views.ToolTips.CloudWorkSpace;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Views.ToolTips.CloudWorkSpace;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Views.Controls.CloudWorkSpaces
+namespace TickerChartLive.Views.Controls.CloudWorkSpaces
 {
     public class PreviewWorkSpaceControl : UserControl
     {
@@ -99,14 +99,14 @@ namespace ValdaVex.Views.Controls.CloudWorkSpaces
                 if (!string.IsNullOrEmpty(mWorkSpaceInfo.OwnerNickName))
                     author += " (" + mWorkSpaceInfo.OwnerNickName + ")";
             }
-            this.lnkAuthor.Text = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, string.Format(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Author, 15), author));
-            this.lblDownloadCount.Text = string.Format(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_DownloadCount, 16), ConversionUtils.ToString(mWorkSpaceInfo.DownloadCount, TextTranslationConstants.CloudWorkSpaces_LongNumber_Language_Format));
+            this.lnkAuthor.Text = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, string.Format(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Author, 15), author));
+            this.lblDownloadCount.Text = string.Format(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_DownloadCount, 16), ConversionUtils.ToString(mWorkSpaceInfo.DownloadCount, TextTranslationConstants.CloudWorkSpaces_LongNumber_Language_Format));
 
             // Set the Description.
             if (!string.IsNullOrEmpty(mWorkSpaceInfo.Description))
                 mDescription = mWorkSpaceInfo.Description;
             else
-                mDescription = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_NoDescription, 22);
+                mDescription = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_NoDescription, 22);
 
             // If the label is already disposed, no graphics can be created, and the label keeps
             // its initial text.
@@ -330,7 +330,7 @@ namespace ValdaVex.Views.Controls.CloudWorkSpaces
             this.btnOpen.ButtonForeColor = ObtaRia.Main.CurrentTheme.LabelsForeColor;
             this.btnOpen.ButtonImage = ObtaRia.Main.CurrentTheme.CloudWorkSpaces_Open;
             this.btnOpen.ButtonImageHover = ObtaRia.Main.CurrentTheme.CloudWorkSpaces_Open;
-            this.btnOpen.ButtonText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Open, 11);
+            this.btnOpen.ButtonText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Open, 11);
             this.btnOpen.ButtonClicked += this.btnOpen_ButtonClick;
 
             this.btnOpen.MouseEnter += _MouseEnter;
@@ -355,7 +355,7 @@ namespace ValdaVex.Views.Controls.CloudWorkSpaces
             this.btnShare.Visible = !this.mWorkSpaceInfo.IsSharedToMe;
             this.btnShare.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.LabelForeColor;
             this.btnShare.ButtonForeColor = ObtaRia.Main.CurrentTheme.LabelsForeColor;
-            this.btnShare.ButtonText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Share, 12);
+            this.btnShare.ButtonText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Share, 12);
             this.btnShare.ButtonImage = ObtaRia.Main.CurrentTheme.CloudWorkSpaces_Share;
             this.btnShare.ButtonImageHover = ObtaRia.Main.CurrentTheme.CloudWorkSpaces_Share;
             this.btnShare.ButtonClicked += this.btnShare_ButtonClick;
@@ -380,7 +380,7 @@ namespace ValdaVex.Views.Controls.CloudWorkSpaces
             this.btnEdit.Visible = !this.mWorkSpaceInfo.IsSharedToMe;
             this.btnEdit.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.LabelForeColor;
             this.btnEdit.ButtonForeColor = ObtaRia.Main.CurrentTheme.LabelsForeColor;
-            this.btnEdit.ButtonText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Edit, 13);
+            this.btnEdit.ButtonText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Edit, 13);
             this.btnEdit.ButtonImage = ObtaRia.Main.CurrentTheme.EditImage;
             this.btnEdit.ButtonImageHover = ObtaRia.Main.CurrentTheme.EditImage;
             this.btnEdit.ButtonClicked += this.btnEdit_ButtonClick;
@@ -405,7 +405,7 @@ namespace ValdaVex.Views.Controls.CloudWorkSpaces
             this.btnDelete.Visible = !this.mWorkSpaceInfo.IsSharedToMe;
             this.btnDelete.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.LabelForeColor;
             this.btnDelete.ButtonForeColor = ObtaRia.Main.CurrentTheme.LabelsForeColor;
-            this.btnDelete.ButtonText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Delete, 14);
+            this.btnDelete.ButtonText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(TextTranslationConstants.CloudWorkSpaces_WorkSpace_Delete, 14);
             this.btnDelete.ButtonImage = ObtaRia.Main.CurrentTheme.DeleteImage;
             this.btnDelete.ButtonImageHover = ObtaRia.Main.CurrentTheme.DeleteImage;
             this.btnDelete.ButtonClicked += this.BtnDelete_ButtonClick;

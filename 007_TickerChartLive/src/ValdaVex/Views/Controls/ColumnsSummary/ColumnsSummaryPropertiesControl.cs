@@ -10,18 +10,18 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.ColumnsSummary;
-using ValdaVex.Services.ConditionalFormatting;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Dialogs.ConditionalFormatting;
-using ValdaVex_Properties;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.ColumnsSummary;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Dialogs.ConditionalFormatting;
+using TickerChartLive_Properties;
 using ObtaRia;
 
 #endregion
 
-namespace ValdaVex.Views.Controls.ColumnsSummary
+namespace TickerChartLive.Views.Controls.ColumnsSummary
 {
     /// <summary>
     /// Settings panel for the summary rows under a grid. It edits a clsColumnsSummaryProperties in

@@ -8,19 +8,19 @@ using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
 using SharedResources;
-using ValdaVex.Properties;
+using TickerChartLive.Properties;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using ValdaVex.Services.ConditionalFormatting;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.WrappedControls;
-using ValdaVex.Views.Dialogs.ConditionalFormatting;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.WrappedControls;
+using TickerChartLive.Views.Dialogs.ConditionalFormatting;
 
 #endregion
 
-namespace ValdaVex.Views.Controls.CustomColumn
+namespace TickerChartLive.Views.Controls.CustomColumn
 {
     /// <summary>
     /// Custom Control for custom column editing/creation

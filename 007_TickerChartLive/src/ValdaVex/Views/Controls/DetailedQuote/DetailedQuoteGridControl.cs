@@ -12,17 +12,17 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
 using ObtaRia;
-using ValdaVex_Properties;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.DataStreaming;
-using ValdaVex.Services.Highlight;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Quotes;
-using ValdaVex.Services.SymbolMigration;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.Highlight;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.SymbolMigration;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Views.Controls.DetailedQuote
+namespace TickerChartLive.Views.Controls.DetailedQuote
 {
     /// <summary>
     /// Shows a quote's fields as caption and value pairs. There is one column pair, or two when

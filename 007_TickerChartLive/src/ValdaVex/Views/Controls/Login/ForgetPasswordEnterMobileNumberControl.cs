@@ -6,14 +6,14 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Loaders.CalsaNorAccount.Response;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.CalsaNorAccount;
-using ValdaVex.Views.Controls.CountryCodeAndMobileNumber;
+using TickerChartLive.Loaders.TickerChartAccount.Response;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.TickerChartAccount;
+using TickerChartLive.Views.Controls.CountryCodeAndMobileNumber;
 
 
-namespace ValdaVex.Views.Controls.Login
+namespace TickerChartLive.Views.Controls.Login
 {
     public class ForgetPasswordEnterMobileNumberControl : UserControl
     {
@@ -158,15 +158,15 @@ namespace ValdaVex.Views.Controls.Login
             // Country code, number, hash and timestamp are all read on the UI thread before the
             // worker starts, so the worker never touches controls and later edits to the fields do
             // not change the request in flight.
-            String server_mobileInfo = CalsaNorAccountService.Instance.GetServerFormattedMobile(countryCode, mobileNumber);
+            String server_mobileInfo = TickerChartAccountService.Instance.GetServerFormattedMobile(countryCode, mobileNumber);
             String mobileMd5 = CryptographyUtils.ComputeMD5(server_mobileInfo);
-            String timestamp = CalsaNorAccountService.Instance.TimeStampInSeconds;
+            String timestamp = TickerChartAccountService.Instance.TimeStampInSeconds;
             //
             this._CustomLoadingPanel.ShowLoadingImage();
             //
             MethodInvoker threadMethod = delegate ()
             {
-                CalsaNorAccountRespone respone = CalsaNorAccountService.Instance.ForgetPasswordSendOTPOnCurrentThread(false, server_mobileInfo, mobileMd5, timestamp);
+                TickerChartAccountRespone respone = TickerChartAccountService.Instance.ForgetPasswordSendOTPOnCurrentThread(false, server_mobileInfo, mobileMd5, timestamp);
                 //
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate ()
                 {
@@ -174,7 +174,7 @@ namespace ValdaVex.Views.Controls.Login
                     // errors, leaves the form usable.
                     this._CustomLoadingPanel.HideLoadingImage();
                     //
-                    if (CalsaNorAccountService.Instance.ValidateResponse(respone, this, true) == false)
+                    if (TickerChartAccountService.Instance.ValidateResponse(respone, this, true) == false)
                     {
                         // An expired session ends this step through the cancel path, so the host
                         // returns to its start; any other failed response only returns here after
@@ -210,19 +210,19 @@ namespace ValdaVex.Views.Controls.Login
                 return;
             }
             String countryCode = this._MobileNumberControl.CountryCode;
-            String mobileInfo = CalsaNorAccountService.Instance.GetServerFormattedMobile(countryCode, this._MobileNumberControl.MobileNumber);
+            String mobileInfo = TickerChartAccountService.Instance.GetServerFormattedMobile(countryCode, this._MobileNumberControl.MobileNumber);
             //
             this._CustomLoadingPanel.ShowLoadingImage();
             //
             MethodInvoker checkExistingMobileInvoker = delegate ()
             {
-                CalsaNorAccountRespone respone = CalsaNorAccountService.Instance.CheckMobileIfAlreadyUsedOnCurrentThread(mobileInfo);
+                TickerChartAccountRespone respone = TickerChartAccountService.Instance.CheckMobileIfAlreadyUsedOnCurrentThread(mobileInfo);
                 //
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate ()
                 {
                     this._CustomLoadingPanel.HideLoadingImage();
                     //
-                    if (CalsaNorAccountService.Instance.ValidateResponse(respone, this, true) == false)
+                    if (TickerChartAccountService.Instance.ValidateResponse(respone, this, true) == false)
                     {
                         if (respone.IsSessionExpired && this.CancelRequested != null)
                             this.CancelRequested.Invoke();

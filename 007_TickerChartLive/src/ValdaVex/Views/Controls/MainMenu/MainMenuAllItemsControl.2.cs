@@ -11,22 +11,22 @@ using FenvoVo.Menu.FlatMenu;
 using Common;
 using Common.Market;
 using Common.ServerLogger;
-using ValdaVex.Services;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.AutoSave;
-using ValdaVex.Services.CloudWorkSpaces;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Services.WorkSpace;
-using ValdaVex.Views.Dialogs.Watchlist;
-using ValdaVex.Views.Screens.ChartCenter;
-using ValdaVex.Views.Screens.CalsaNorMDI;
+using TickerChartLive.Services;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.AutoSave;
+using TickerChartLive.Services.CloudWorkSpaces;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Services.WorkSpace;
+using TickerChartLive.Views.Dialogs.Watchlist;
+using TickerChartLive.Views.Screens.ChartCenter;
+using TickerChartLive.Views.Screens.TickerChartMDI;
 
 #endregion
 
-namespace ValdaVex.Views.Controls.MainMenu
+namespace TickerChartLive.Views.Controls.MainMenu
 {
   public abstract partial class MainMenuAllItemsControl : FlatMenu
   {

@@ -1,11 +1,11 @@
 using System.Windows.Forms;
 using Common;
 using FenvoVo.Menu.FlatMenu;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.TextTranslation;
 
 #region Division :File
-namespace ValdaVex.Views.Controls.MainMenu
+namespace TickerChartLive.Views.Controls.MainMenu
 {
     #region Division :Class
     public abstract partial class MainMenuAllItemsControl : FlatMenu

@@ -13,7 +13,7 @@ using CalsaNor_TickerForm.v450_TickerForms.itc4_WorkspaceForms.Export;
 using CalsaNor_TickerForm_v450;
 using CalsaNor_TickerForm_v450.v450_TickerForms.itc4_Trading;
 using CalsaNor_ViewsControls.Menu;
-using CalsaNorLib;
+using TickerChartLib;
 using MiveDex;
 using TickerForm4._5.v450_TickerForms.Trading.WS_TradingToolbarAccountSummaryForms;
 using TickerForm4._5.v450_TickerForms.Trading.WS_Trading_Forms;
@@ -25,7 +25,7 @@ using TickerForm4._5.Views.V5._0.Trading.WS_TradingTicketFormPopUp;
 using TickerForm5._0.Views.Trading.WS_TradingTicketForm;
 using WorkspaceManager;
 
-namespace ValdaVex.Views.Controls.MainMenu
+namespace TickerChartLive.Views.Controls.MainMenu
 {
     /// <summary>
     /// Fills the menus defined in MainMenuAllItemsControl for the live app. Each override picks

@@ -5,13 +5,13 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing;
 using FenvoVo.CustomControls;
-using ValdaVex.Services.MarketScope;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.MarketScope;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 using ObtaRia;
 
 
-namespace ValdaVex.Views.Controls.MarketScope
+namespace TickerChartLive.Views.Controls.MarketScope
 {
     [Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public class MarketScopeActionsColorControl : UserControl
@@ -158,9 +158,9 @@ namespace ValdaVex.Views.Controls.MarketScope
         private void SetControlsText()
         {
 
-            this.lblAvailableActions.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-640206263 ^ -640190715), 25);
-            this.lblCurActionProperties.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457576080), 26);
-            this.lblMarketScopeActionColor.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200467226), 27);
+            this.lblAvailableActions.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-640206263 ^ -640190715), 25);
+            this.lblCurActionProperties.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457576080), 26);
+            this.lblMarketScopeActionColor.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200467226), 27);
         }
 
         private void setControlsProperties()
@@ -225,7 +225,7 @@ namespace ValdaVex.Views.Controls.MarketScope
                 if (item != null)
                 {
                     var actionName = item.Name;
-                    this.lblCurActionProperties.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-640206263 ^ -640190715), 26) + bv.ajj.tE1kD1vbB(unchecked(-811404927 - -1184974598) ^ 373565911) + AvailableActions.Instance.GetActionCaption(actionName);
+                    this.lblCurActionProperties.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-640206263 ^ -640190715), 26) + bv.ajj.tE1kD1vbB(unchecked(-811404927 - -1184974598) ^ 373565911) + AvailableActions.Instance.GetActionCaption(actionName);
                     this.clrMarketScopeActionColor.Color = marketScopeProperties.ActionsColor.GetColor(actionName);
                 }
             }

@@ -3,22 +3,22 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using FenvoVo.CustomControls;
-using ValdaVex.Services.AvailableColumns;
+using TickerChartLive.Services.AvailableColumns;
 
-namespace ValdaVex.Views.Controls.MarketScope
+namespace TickerChartLive.Views.Controls.MarketScope
 {
     /// <summary>
     /// Panel hosting the column-colour editor for the market-scope properties.
     /// </summary>
     public class MarketScopeColumnsColorControl : System.Windows.Forms.UserControl
     {
-        private ValdaVex_Properties.clsMarketScopeProperties marketScopeProperties;
+        private TickerChartLive_Properties.clsMarketScopeProperties marketScopeProperties;
 
         internal PropertiesControls.EditColumnsColorControl editColumnsColorControl;
         //Required by the Windows Form Designer
         private System.ComponentModel.Container components;
 
-        public MarketScopeColumnsColorControl(ValdaVex_Properties.clsMarketScopeProperties properties)
+        public MarketScopeColumnsColorControl(TickerChartLive_Properties.clsMarketScopeProperties properties)
         {
             bw.ajz.adtl();
             // The properties must be assigned before InitDesigner, which reads VisibleColumns and

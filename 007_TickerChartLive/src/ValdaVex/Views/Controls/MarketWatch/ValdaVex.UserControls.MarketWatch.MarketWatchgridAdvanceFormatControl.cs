@@ -10,11 +10,11 @@ using Microsoft.VisualBasic.CompilerServices;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.MarketWatch
+namespace TickerChartLive.Views.Controls.MarketWatch
 {
     [DesignerGenerated()]
     public class MarketWatchGridAdvanceFormatControl : UserControl

@@ -1,4 +1,4 @@
-namespace ValdaVex.Views.Controls.TechnicalSignals
+namespace TickerChartLive.Views.Controls.TechnicalSignals
 {
     /// <summary>
     /// Settings panel that edits one flag of the technical-signals properties. Its layout is
@@ -6,7 +6,7 @@ namespace ValdaVex.Views.Controls.TechnicalSignals
     /// </summary>
     public class TechnicalSignalsGeneralSettingsControl : System.Windows.Forms.UserControl
     {
-        private ValdaVex_Properties.clsMarketScopeTechnicalSignalsProperties signalsProperties;
+        private TickerChartLive_Properties.clsMarketScopeTechnicalSignalsProperties signalsProperties;
         private FenvoVo.CustomControls.CustomCheckBox chkColorWholeLine;
         private System.ComponentModel.IContainer components;
 
@@ -14,7 +14,7 @@ namespace ValdaVex.Views.Controls.TechnicalSignals
         /// The steps run in order. The child controls and the form size must exist before
         /// direction, text and mirroring are applied.
         /// </summary>
-        public TechnicalSignalsGeneralSettingsControl(ValdaVex_Properties.clsMarketScopeTechnicalSignalsProperties Properties)
+        public TechnicalSignalsGeneralSettingsControl(TickerChartLive_Properties.clsMarketScopeTechnicalSignalsProperties Properties)
         {
             bw.ajz.adtl();
             InitializeComponent();
@@ -56,7 +56,7 @@ namespace ValdaVex.Views.Controls.TechnicalSignals
 
         private void SetControlsText()
         {
-            this.chkColorWholeLine.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17764618), 43);
+            this.chkColorWholeLine.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17764618), 43);
         }
 
         private void SetControlsProperties()

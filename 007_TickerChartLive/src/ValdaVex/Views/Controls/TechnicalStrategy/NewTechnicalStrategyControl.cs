@@ -7,14 +7,14 @@ using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using ObtaRia;
-using ValdaVex_Properties.Properties;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.ConditionalFormatting;
-using ValdaVex.Views.Dialogs.ConditionalFormatting;
-using ValdaVex.Views.Controls.WrappedControls;
+using TickerChartLive_Properties.Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Views.Dialogs.ConditionalFormatting;
+using TickerChartLive.Views.Controls.WrappedControls;
 using Common.ServerLogger;
 
-namespace ValdaVex.Views.Controls.TechnicalStrategy
+namespace TickerChartLive.Views.Controls.TechnicalStrategy
 {
     /// <summary>
     /// Panel for creating a technical strategy: a strategy name, the equation conditions, an
@@ -27,7 +27,7 @@ namespace ValdaVex.Views.Controls.TechnicalStrategy
         internal CustomLabel lblTitle;
         internal CustomTextBox txtStrategyName;
         internal CustomHelpButton btnHelp;
-        internal ValdaVex.Views.Controls.WrappedControls.CustomEquationAndOperationsStrategyControl equationControl;
+        internal TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsStrategyControl equationControl;
         internal System.Windows.Forms.Panel pnlConditionalFormat;
         internal CustomLabel lblName;
         internal CustomTextBox txtName;
@@ -68,7 +68,7 @@ namespace ValdaVex.Views.Controls.TechnicalStrategy
                 this.lblTitle = new FenvoVo.CustomControls.CustomLabel();
                 this.txtStrategyName = new FenvoVo.CustomControls.CustomTextBox();
                 this.btnHelp = new FenvoVo.CustomControls.CustomHelpButton(Common.VideoTutorialID.Strategies);
-                this.equationControl = new ValdaVex.Views.Controls.WrappedControls.CustomEquationAndOperationsStrategyControl();
+                this.equationControl = new TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsStrategyControl();
                 this.pnlConditionalFormat = new System.Windows.Forms.Panel();
                 this.lblName = new FenvoVo.CustomControls.CustomLabel();
                 this.txtName = new FenvoVo.CustomControls.CustomTextBox();

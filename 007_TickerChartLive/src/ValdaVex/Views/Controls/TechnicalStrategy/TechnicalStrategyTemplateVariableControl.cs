@@ -8,15 +8,15 @@ using Common.ServerLogger;
 using SharedResources;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
-using ValdaVex.Constants;
-using ValdaVex.Properties;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.TechnicalStrategyTemplate;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Constants;
+using TickerChartLive.Properties;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.TechnicalStrategyTemplate;
+using TickerChartLive.Services.TextTranslation;
 
 #endregion
 
-namespace ValdaVex.Views.Controls.TechnicalStrategy
+namespace TickerChartLive.Views.Controls.TechnicalStrategy
 {
     /// <summary>
     /// Editor for a single technical strategy template variable.

@@ -8,16 +8,16 @@ using FenvoVo;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.InstantLiquidity;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.ColumnsSummary;
-using ValdaVex.Views.Controls.InstantLiquidity;
-using ValdaVex.Views.Dialogs.RestoreScreenPropertiesToDefault;
-using ValdaVex_Properties;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.InstantLiquidity;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.ColumnsSummary;
+using TickerChartLive.Views.Controls.InstantLiquidity;
+using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Views.Dailogs.InstantLiquidity {
+namespace TickerChartLive.Views.Dailogs.InstantLiquidity {
 
 public class InstantLiquidityPropertiesDialog : CustomDialogBox {
 

@@ -2,13 +2,13 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using ValdaVex.Dailogs;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn.Validators;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Dailogs;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn.Validators;
+using TickerChartLive.Services.TextTranslation;
 using Common;
 
-namespace ValdaVex.Views.Dailogs.TechnicalStrategy
+namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 {
     public partial class AddTechnicalIndicatorDialog : AddIndicatorBaseDialog
     {

@@ -7,13 +7,13 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Loaders.CloudWorkSpace;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.CloudWorkSpaces;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.CountryCodeAndMobileNumber;
+using TickerChartLive.Loaders.CloudWorkSpace;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.CloudWorkSpaces;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.CountryCodeAndMobileNumber;
 
-namespace ValdaVex.Views.Dialogs.CloudWorkSpaces
+namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 {
     /// <summary>
     /// Modal dialog for editing the signed-in user's cloud workspace author profile. It loads the

@@ -5,10 +5,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Common;
 using Microsoft.VisualBasic;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 
-namespace ValdaVex.Views.Dialogs.DeleteSeveral
+namespace TickerChartLive.Views.Dialogs.DeleteSeveral
 {
     /// <summary>
     /// Base dialog that deletes a list of items one by one in the background, shows progress, and

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.DatePicker;
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
 using ObtaRia;
-using ValdaVex.Services.AuthorizationSession;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.TextTranslation;
 using Common;
 using Common.ServerLogger;
 
@@ -17,7 +17,7 @@ using FenvoVo.Forms.MessageBox.Service;
 
 
 
-namespace ValdaVex.Views.Dialogs.HistoricalLiquidity
+namespace TickerChartLive.Views.Dialogs.HistoricalLiquidity
 {
     /// <summary>
     /// Dialog that picks the start date for historical liquidity data. How far back the date may go

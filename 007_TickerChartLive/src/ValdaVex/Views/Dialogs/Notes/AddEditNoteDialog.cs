@@ -13,14 +13,14 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Notes;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Notes;
+using TickerChartLive.Services.TextTranslation;
 using ObtaRia.Main;
 
 #endregion
 
-namespace ValdaVex.Views.Dialogs.Notes
+namespace TickerChartLive.Views.Dialogs.Notes
 {
     [DesignerGenerated()]
     public class AddEditNoteDialog : CustomDialogBox

@@ -6,17 +6,17 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
 using FenvoVo.Properties;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
-using ValdaVex;
-using ValdaVex.Controls.ObjectTree;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.Alerts;
-using ValdaVex.Views.Controls.ObjectTree;
-using ValdaVex.Views.Screens.Chart;
-using ValdaVex_Properties;
+using TickerChartLib.TickerDrawing.TechnicalDrawing;
+using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLive;
+using TickerChartLive.Controls.ObjectTree;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.Alerts;
+using TickerChartLive.Views.Controls.ObjectTree;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive_Properties;
 using ObtaRia;
-namespace ValdaVex.Views.Dialogs.ObjectTree
+namespace TickerChartLive.Views.Dialogs.ObjectTree
 {
     /// <summary>
     /// Borderless dialog that shows a chart's drawings, companies and alerts in three tabs. Set

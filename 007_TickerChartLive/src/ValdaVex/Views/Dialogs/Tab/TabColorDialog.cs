@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using ObtaRia;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Forms.MessageBox.Service;
 using Common;
 using Common.ServerLogger;
 
-namespace ValdaVex.Views.Dialogs.Tab
+namespace TickerChartLive.Views.Dialogs.Tab
 {
     /// <summary>
     /// Dialog that picks a chart tab's background and font colours. The caller reads TabBackColor

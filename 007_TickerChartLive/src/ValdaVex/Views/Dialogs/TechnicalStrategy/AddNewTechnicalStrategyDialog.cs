@@ -6,10 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using ValdaVex.Services.TechnicalStrategy_CustomColumn;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.TechnicalStrategy;
-namespace ValdaVex.Views.Dialogs.TechnicalStrategy
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.TechnicalStrategy;
+namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 {
 	/// <summary>
 	/// Dialog that saves a new technical strategy under a freshly issued id and exposes that id to

@@ -6,8 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using ValdaVex.Services.TextTranslation;
-namespace ValdaVex.Views.Dialogs.TechnicalStrategy
+using TickerChartLive.Services.TextTranslation;
+namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 {
 	/// <summary>
 	/// Asks whether to start from a ready template or from a blank strategy. Both buttons close

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Services.TechnicalStrategyTemplate;
-using ValdaVex.Services.TextTranslation;
-namespace ValdaVex.Views.Dialogs.TechnicalStrategy
+using TickerChartLive.Services.TechnicalStrategyTemplate;
+using TickerChartLive.Services.TextTranslation;
+namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 {
 	/// <summary>
 	/// Prompts for a template category name. Names that already exist are rejected, and the dialog

@@ -4,12 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
-using ValdaVex.Services.OpenLinkInBrowser;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.OpenLinkInBrowser;
+using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
-using static ValdaVex.Services.ApplicationProperties.ApplicationStateService;
+using static TickerChartLive.Services.ApplicationProperties.ApplicationStateService;
 
-namespace ValdaVex.Views.Dialogs.TechnicalSupport
+namespace TickerChartLive.Views.Dialogs.TechnicalSupport
 {
     /// <summary>
     /// Fixed-layout support dialog. Shows the support name, working days and hours, and a WhatsApp
@@ -231,23 +231,23 @@ namespace ValdaVex.Views.Dialogs.TechnicalSupport
         {
             TitleText = TcTextTranslation.ArabizingFormText("wFbcyc025SqxOYp9tww", 0);
             lblTechnicalSupportDetailsTitle.Text = TcTextTranslation.ArabizingFormText("dhCFM3WUAOKCa2P2ue9N", 24);
-            lblSupportName.Text = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.Name;
+            lblSupportName.Text = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.Name;
             lblContactUsBelow.Text = TcTextTranslation.ArabizingFormText("5KuVPwEZu6l3diiiYFg", 14);
             lblWorkingDateTitle.Text = TcTextTranslation.ArabizingFormText("yIFqRWF2Cg9zq9N3Xss", 15);
 
-            string workingDayStartDayStr = Common.GlobalFlags.IsArabic ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartDayInArabic : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartDayInEnglish;
-            string workingDayEndDayStr = Common.GlobalFlags.IsArabic ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndDayInArabic : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndDayInEnglish;
+            string workingDayStartDayStr = Common.GlobalFlags.IsArabic ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartDayInArabic : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartDayInEnglish;
+            string workingDayEndDayStr = Common.GlobalFlags.IsArabic ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndDayInArabic : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndDayInEnglish;
             // Builds the working-days line from the start and end day in the current language.
             lblWorkingDaysFrom_To.Text = string.Format("IbeojkU75x63HQkzZxSNdA==", workingDayStartDayStr, workingDayEndDayStr);
 
-            string workingDayStartTimeStr = Common.GlobalFlags.IsArabic ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartTimeInArabic : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartTimeInEnglish;
-            string workingDayEndTimeStr = Common.GlobalFlags.IsArabic ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndTimeInArabic : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndTimeInEnglish;
+            string workingDayStartTimeStr = Common.GlobalFlags.IsArabic ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartTimeInArabic : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysStartTimeInEnglish;
+            string workingDayEndTimeStr = Common.GlobalFlags.IsArabic ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndTimeInArabic : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WorkingDaysEndTimeInEnglish;
             // Builds the working-hours line from the start and end time in the current language.
             lblWorkingTimeFrom_To.Text = string.Format("Y8SpBbbT/iv4IbbiDivVcA==", workingDayStartTimeStr, workingDayEndTimeStr);
 
             lblOnlineThroughWhatsAppTitle.Text = TcTextTranslation.ArabizingFormText("KvDS63GNkkY9OhOwC4nUgxbx", 18);
             lblWhatsAppPhoneNumberTitle.Text = TcTextTranslation.ArabizingFormText("rGc/NzLBK9S/rCeI1wgDhQ==", 27);
-            lnkWhatsAppPhoneNumber.Text = Common.GlobalFlags.IsArabic ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInArabic : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInEnglish;
+            lnkWhatsAppPhoneNumber.Text = Common.GlobalFlags.IsArabic ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInArabic : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInEnglish;
 
             lblSendEmailTitle.Text = TcTextTranslation.ArabizingFormText("4l0PVrhJIs0V/MQCmCkDOQ==", 22);
 
@@ -290,7 +290,7 @@ namespace ValdaVex.Views.Dialogs.TechnicalSupport
         {
             // The chat link is always built from the English form of the number, whichever
             // language is shown. The Arabic form is only for display.
-            var phoneNumberText = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInEnglish.Trim();
+            var phoneNumberText = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TechnicalSupport.WhatsAppPhoneInEnglish.Trim();
 
             // Spaces and dashes are stripped so the link receives digits only. For example, " 00
             // 12-345 " becomes "0012345" here and "12345" after the prefix step.

@@ -9,13 +9,13 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using Common;
 using Common.ServerLogger;
-using ValdaVex.Loaders.Base;
-using ValdaVex.Services.WorkSpace;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.TextTranslation;
-using WorkSpaceService = ValdaVex.Services.WorkSpace.WorkSpaceService;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.WorkSpace;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.TextTranslation;
+using WorkSpaceService = TickerChartLive.Services.WorkSpace.WorkSpaceService;
 
-namespace ValdaVex.Views.Dialogs.WorkSpace
+namespace TickerChartLive.Views.Dialogs.WorkSpace
 {
 	/// <summary>
 	/// Description of WorkSpaceSecuringDialog.

@@ -1,7 +1,7 @@
-using ValdaVex.Services.Screens;
+using TickerChartLive.Services.Screens;
 using Common;
 
-namespace ValdaVex.Views.Screens.CompanyTrades
+namespace TickerChartLive.Views.Screens.CompanyTrades
 {
     /// <summary>
     /// Represents the parameters of a CompanyTrades Screen.

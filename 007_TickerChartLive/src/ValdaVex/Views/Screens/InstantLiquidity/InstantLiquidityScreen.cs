@@ -6,10 +6,10 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
-using ValdaVex.Services.InstantLiquidity;
-namespace ValdaVex.Views.Screens.InstantLiquidity
+using TickerChartLive.Services.InstantLiquidity;
+namespace TickerChartLive.Views.Screens.InstantLiquidity
 {
-    public partial class InstantLiquidityScreen : ValdaVex.Views.Screens.CalsaNorDockContent.TCDockContent, ValdaVex.Services.Screens.IScreen, ValdaVex.Views.Controls.ContextMenu.IContextMenuInfo, ValdaVex.Services.TimeAndSale.ITimeAndSaleSubscriber
+    public partial class InstantLiquidityScreen : TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent, TickerChartLive.Services.Screens.IScreen, TickerChartLive.Views.Controls.ContextMenu.IContextMenuInfo, TickerChartLive.Services.TimeAndSale.ITimeAndSaleSubscriber
     {
 
         private const string ColumnsSummaryTabName = "ColumnsSummary";
@@ -30,15 +30,15 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             this.printManager = new EvteRio.Windows.iGridLib.Printing.iGPrintManager();
             this.InitializeComponent();
             this.InitDesigner();
-            this.screenProperties = (ValdaVex_Properties.clsInstantLiquidityProperties)ValdaVex_Properties.clsPropertiesReadWrite.ReadDefaultProperties(typeof(ValdaVex_Properties.clsInstantLiquidityProperties));
+            this.screenProperties = (TickerChartLive_Properties.clsInstantLiquidityProperties)TickerChartLive_Properties.clsPropertiesReadWrite.ReadDefaultProperties(typeof(TickerChartLive_Properties.clsInstantLiquidityProperties));
             this.SetControlsDirection();
             this.SetControlsText();
             this.SetControlsProperties();
             this.InitFlatToolbar();
             base.Toolbar = this.autoHideToolbar;
-            this.gridSorter = new ValdaVex.Services.Grid.iGridSorter(this.CustomIGrid1);
+            this.gridSorter = new TickerChartLive.Services.Grid.iGridSorter(this.CustomIGrid1);
             this.BuildContextMenuSymbol();
-            ValdaVex.Services.TimeAndSale.TimeAndSaleTopicService.Instance.RegisterSubscriber(this);
+            TickerChartLive.Services.TimeAndSale.TimeAndSaleTopicService.Instance.RegisterSubscriber(this);
         }
 
         private void InitializeComponent()
@@ -56,12 +56,12 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         private void InitDesigner()
         {
             this.warningMessage = new WarningMessageControl(WarningMessageType.WarningMessageType_Failure);
-            this.barChart = new ValdaVex.Views.Controls.ChartControl.BarChart.BarChartControl();
+            this.barChart = new TickerChartLive.Views.Controls.ChartControl.BarChart.BarChartControl();
             this.splitContainerHorizontal = new System.Windows.Forms.SplitContainer();
             this.autoHideToolbar = new FenvoVo.AutoHideToolbar.CustomAutoHideToolbar();
             this.loadingLabel = new FenvoVo.CustomControls.CustomLabel();
-            this.gridContainer = new ValdaVex.Views.Controls.CustomGridContainer.CustomGridContainerControl();
-            this.companySummaryBar = new ValdaVex.Views.Controls.CompanySummary.CompanySummaryBarControl(base.Width);
+            this.gridContainer = new TickerChartLive.Views.Controls.CustomGridContainer.CustomGridContainerControl();
+            this.companySummaryBar = new TickerChartLive.Views.Controls.CompanySummary.CompanySummaryBarControl(base.Width);
             ((System.ComponentModel.ISupportInitialize)(this.barChart)).BeginInit();
             this.splitContainerHorizontal.Panel1.SuspendLayout();
             this.splitContainerHorizontal.Panel2.SuspendLayout();
@@ -114,7 +114,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             // 
             this.warningMessage.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
             this.warningMessage.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.warningMessage.Message = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
+            this.warningMessage.Message = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
             // 
             // CustomBarChart1
             // 
@@ -180,9 +180,9 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         }
 
         #region " Operations"
-        public override ValdaVex.Services.Screens.ScreenType Type
+        public override TickerChartLive.Services.Screens.ScreenType Type
         {
-            get { return ValdaVex.Services.Screens.ScreenType.InstantLiquidity; }
+            get { return TickerChartLive.Services.Screens.ScreenType.InstantLiquidity; }
         }
 
         public override Size DefaultSize
@@ -208,7 +208,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                     return false;
                 }
 
-                if ((ValdaVex.Services.Screens.DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type)))
+                if ((TickerChartLive.Services.Screens.DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type)))
                 {
                     return false;
                 }
@@ -231,7 +231,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
         }
 
-        public ValdaVex_Properties.InstantLiquidity_Interval InstantLiquidityInterval
+        public TickerChartLive_Properties.InstantLiquidity_Interval InstantLiquidityInterval
         {
             get { return this.screenProperties.InstantLiquidityInterval; }
             set
@@ -241,7 +241,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
         }
 
-        public ValdaVex_Properties.InstantLiquidity_Type InstantLiquidityType
+        public TickerChartLive_Properties.InstantLiquidity_Type InstantLiquidityType
         {
             get { return this.screenProperties.InstantLiquidityType; }
             set
@@ -256,31 +256,31 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             return GetType().ToString() + "," + WindowGUID;
         }
 
-        public override CalsaNorDocking.Docking.IWindowTitleInfo GetWindowTitleInfo()
+        public override TickerChartDocking.Docking.IWindowTitleInfo GetWindowTitleInfo()
         {
-            ValdaVex.Views.Screens.CalsaNorDockContent.CompanyWindowTitleInfo windowTitleInfo = new ValdaVex.Views.Screens.CalsaNorDockContent.CompanyWindowTitleInfo();
-            windowTitleInfo.Title = new CalsaNorDocking.Docking.WindowTitleTextItem(base.CustomTitle);
+            TickerChartLive.Views.Screens.TickerChartDockContent.CompanyWindowTitleInfo windowTitleInfo = new TickerChartLive.Views.Screens.TickerChartDockContent.CompanyWindowTitleInfo();
+            windowTitleInfo.Title = new TickerChartDocking.Docking.WindowTitleTextItem(base.CustomTitle);
 
             if (string.IsNullOrEmpty(windowTitleInfo.Title.Text))
             {
-                windowTitleInfo.CompanyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(CompanySymbol);
-                windowTitleInfo.TitleEndExtraParams.Add(new CalsaNorDocking.Docking.WindowTitleTextItem(string.Format("- {0} - {1}: {2}", ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Show", 1), ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 11), typeToolbarItem.ItemText)));
+                windowTitleInfo.CompanyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(CompanySymbol);
+                windowTitleInfo.TitleEndExtraParams.Add(new TickerChartDocking.Docking.WindowTitleTextItem(string.Format("- {0} - {1}: {2}", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Show", 1), TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 11), typeToolbarItem.ItemText)));
             }
 
             return windowTitleInfo;
         }
 
-        public ValdaVex_Properties.clsProperties Properties
+        public TickerChartLive_Properties.clsProperties Properties
         {
             get { return this.GetProperties(); }
-            set { this.SetProperties((ValdaVex_Properties.clsInstantLiquidityProperties)value); }
+            set { this.SetProperties((TickerChartLive_Properties.clsInstantLiquidityProperties)value); }
         }
 
         /// <summary>
         /// Syncs the live screen state into screenProperties and returns that same object, not a
         /// copy.
         /// </summary>
-        private ValdaVex_Properties.clsInstantLiquidityProperties GetProperties()
+        private TickerChartLive_Properties.clsInstantLiquidityProperties GetProperties()
         {
             this.screenProperties.WindowGUID = WindowGUID;
             this.screenProperties.Title = CustomTitle;
@@ -303,7 +303,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         /// then reloads the data through ResetScreen. The grid layout is applied after LoadReport
         /// so InitGrid does not replace the restored column layout.
         /// </summary>
-        private void SetProperties(ValdaVex_Properties.clsInstantLiquidityProperties properties)
+        private void SetProperties(TickerChartLive_Properties.clsInstantLiquidityProperties properties)
         {
             this.screenProperties = properties;
 
@@ -332,16 +332,16 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private System.ComponentModel.Container components;
         private string companySymbol;
-        private ValdaVex_Properties.clsInstantLiquidityProperties screenProperties;
-        private ValdaVex.Services.Grid.RealtimeSorter gridSorter;
+        private TickerChartLive_Properties.clsInstantLiquidityProperties screenProperties;
+        private TickerChartLive.Services.Grid.RealtimeSorter gridSorter;
 
         private WarningMessageControl warningMessage;
-        private ValdaVex.Views.Controls.ChartControl.BarChart.BarChartControl barChart;
+        private TickerChartLive.Views.Controls.ChartControl.BarChart.BarChartControl barChart;
         private System.Windows.Forms.SplitContainer splitContainerHorizontal;
         private FenvoVo.AutoHideToolbar.CustomAutoHideToolbar autoHideToolbar;
-        private ValdaVex.Views.Controls.CustomGridContainer.CustomGridContainerControl gridContainer;
+        private TickerChartLive.Views.Controls.CustomGridContainer.CustomGridContainerControl gridContainer;
         private FenvoVo.CustomControls.CustomLabel loadingLabel;
-        private ValdaVex.Views.Controls.CompanySummary.CompanySummaryBarControl companySummaryBar;
+        private TickerChartLive.Views.Controls.CompanySummary.CompanySummaryBarControl companySummaryBar;
         private FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem typeToolbarItem;
         private FenvoVo.AutoHideToolbar.FlatAutoHideToolbarSeprator typeSeparator;
         private FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem intervalToolbarItem;
@@ -357,7 +357,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         private int lastHistoricalRecordId;
         private EvteRio.Windows.iGridLib.Printing.iGPrintManager printManager;
 
-        private ValdaVex.Views.Controls.ContextMenu.ContextMenuSymbolControl contextMenuSymbol;
+        private TickerChartLive.Views.Controls.ContextMenu.ContextMenuSymbolControl contextMenuSymbol;
         private FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem printPreviewMenuItem;
         private FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem printMenuItem;
 
@@ -397,8 +397,8 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private void SetControlsText()
         {
-            this.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 11);
-            this.loadingLabel.Text = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Loading Data ...", 7);
+            this.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 11);
+            this.loadingLabel.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Loading Data ...", 7);
         }
 
         protected void SetControlsProperties()
@@ -443,8 +443,8 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             this.autoHideToolbar.Controls.Add(this.typeToolbarItem);
 
-            this.typeToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("In Trades", 12), ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades, this.InstantLiquidityType_MBI_SelectedValueChanged, null);
-            this.typeToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Out Trades", 13), ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades, this.InstantLiquidityType_MBI_SelectedValueChanged, null);
+            this.typeToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("In Trades", 12), TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades, this.InstantLiquidityType_MBI_SelectedValueChanged, null);
+            this.typeToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Out Trades", 13), TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades, this.InstantLiquidityType_MBI_SelectedValueChanged, null);
 
             this.autoHideToolbar.Controls.Add(this.typeSeparator);
 
@@ -460,13 +460,13 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             this.autoHideToolbar.Controls.Add(this.intervalToolbarItem);
 
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("1 Minute", 14), ValdaVex_Properties.InstantLiquidity_Interval.OneMinute, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("3 Minutes", 15), ValdaVex_Properties.InstantLiquidity_Interval.ThreeMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("5 Minutes", 16), ValdaVex_Properties.InstantLiquidity_Interval.FiveMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("10 Minutes", 17), ValdaVex_Properties.InstantLiquidity_Interval.TenMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("15 Minutes", 18), ValdaVex_Properties.InstantLiquidity_Interval.FifteenMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("30 Minutes", 19), ValdaVex_Properties.InstantLiquidity_Interval.ThirtyMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
-            this.intervalToolbarItem.AddSubItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Hour", 20), ValdaVex_Properties.InstantLiquidity_Interval.OneHour, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("1 Minute", 14), TickerChartLive_Properties.InstantLiquidity_Interval.OneMinute, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("3 Minutes", 15), TickerChartLive_Properties.InstantLiquidity_Interval.ThreeMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("5 Minutes", 16), TickerChartLive_Properties.InstantLiquidity_Interval.FiveMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("10 Minutes", 17), TickerChartLive_Properties.InstantLiquidity_Interval.TenMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("15 Minutes", 18), TickerChartLive_Properties.InstantLiquidity_Interval.FifteenMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("30 Minutes", 19), TickerChartLive_Properties.InstantLiquidity_Interval.ThirtyMinutes, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
+            this.intervalToolbarItem.AddSubItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Hour", 20), TickerChartLive_Properties.InstantLiquidity_Interval.OneHour, this.InstantLiquidityInterval_MBI_SelectedValueChanged, null);
 
             this.autoHideToolbar.Controls.Add(this.SepratorAutoComplete);
 
@@ -476,7 +476,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             if (Common.GlobalFlags.IsArabic) { this.AutoCompleteTextBox.RightToLeft = RightToLeft.Yes; }
 
             this.AutoCompleteTextBox.Width = 290;
-            this.AutoCompleteTextBox.DefaultText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Symbol", 46);
+            this.AutoCompleteTextBox.DefaultText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Symbol", 46);
             this.AutoCompleteTextBox.ItemSelected += TBI_Item_selected;
 
             this.autoHideToolbar.Controls.Add(this.AutoCompleteTextBox);
@@ -484,7 +484,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private void InstantLiquidityType_MBI_SelectedValueChanged(object sender, EventArgs e)
         {
-            ValdaVex_Properties.InstantLiquidity_Type selectedVal = (ValdaVex_Properties.InstantLiquidity_Type)((FenvoVo.Menu.Toolbar.FlatToolbarSubItem)sender).Tag;
+            TickerChartLive_Properties.InstantLiquidity_Type selectedVal = (TickerChartLive_Properties.InstantLiquidity_Type)((FenvoVo.Menu.Toolbar.FlatToolbarSubItem)sender).Tag;
             if (selectedVal.ToString() == "InstantLiquidity_InTrades")
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.Screen_InstantLiquidity_Type_InTrades_Selected, "", "");
             else if (selectedVal.ToString() == "InstantLiquidity_OutTrades")
@@ -495,7 +495,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private void InstantLiquidityInterval_MBI_SelectedValueChanged(object sender, EventArgs e)
         {
-            ValdaVex_Properties.InstantLiquidity_Interval selectedVal = (ValdaVex_Properties.InstantLiquidity_Interval)((FenvoVo.Menu.Toolbar.FlatToolbarSubItem)sender).Tag;
+            TickerChartLive_Properties.InstantLiquidity_Interval selectedVal = (TickerChartLive_Properties.InstantLiquidity_Interval)((FenvoVo.Menu.Toolbar.FlatToolbarSubItem)sender).Tag;
             Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.Screen_InstantLiquidity_Interval_Selected, selectedVal.ToString(), "");
             InstantLiquidityInterval = selectedVal;
         }
@@ -519,7 +519,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         public void MDI_Child_InstantLiquidity_Disposed(object sender, EventArgs e)
         {
-            ValdaVex.Services.TimeAndSale.TimeAndSaleTopicService.Instance.UnRegisterSubscriber(this);
+            TickerChartLive.Services.TimeAndSale.TimeAndSaleTopicService.Instance.UnRegisterSubscriber(this);
         }
 
         private void CustomIGrid1_CellDynamicFormatting(object sender, EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventArgs e)
@@ -534,37 +534,37 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
 
             int RowIndex = e.RowIndex;
-            e.BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
-            e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
+            e.BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
+            e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
 
             //in case user removed a column in columns summary & this colum has entry in grid
-            ValdaVex_Properties.clsMarketWatchColumnColor userSelectedColor = this.screenProperties.ColumnsSettings.ColumnDefaults(cell.ColKey);
+            TickerChartLive_Properties.clsMarketWatchColumnColor userSelectedColor = this.screenProperties.ColumnsSettings.ColumnDefaults(cell.ColKey);
             // When no user colour is stored for the column, fall back to the column's theme colour
             // category. An unlisted category leaves the colour null and only the defaults above
             // apply.
             if ((userSelectedColor == null))
             {
-                ValdaVex.Services.AvailableColumns.ColumnColor themeColor = ValdaVex.Services.AvailableColumns.AvailableColumnsService.Instance.GetColumnInfo(cell.ColKey, true).ThemeColor;
+                TickerChartLive.Services.AvailableColumns.ColumnColor themeColor = TickerChartLive.Services.AvailableColumns.AvailableColumnsService.Instance.GetColumnInfo(cell.ColKey, true).ThemeColor;
                 switch (themeColor)
                 {
-                    case ValdaVex.Services.AvailableColumns.ColumnColor.DefaultColor:
+                    case TickerChartLive.Services.AvailableColumns.ColumnColor.DefaultColor:
                         {
-                            userSelectedColor = new ValdaVex_Properties.clsMarketWatchColumnColor(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+                            userSelectedColor = new TickerChartLive_Properties.clsMarketWatchColumnColor(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
                             break;
                         }
-                    case ValdaVex.Services.AvailableColumns.ColumnColor.UpColor:
+                    case TickerChartLive.Services.AvailableColumns.ColumnColor.UpColor:
                         {
-                            userSelectedColor = new ValdaVex_Properties.clsMarketWatchColumnColor(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnFontColor, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnFontColor);
+                            userSelectedColor = new TickerChartLive_Properties.clsMarketWatchColumnColor(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnFontColor, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UpColumnFontColor);
                             break;
                         }
-                    case ValdaVex.Services.AvailableColumns.ColumnColor.DownColor:
+                    case TickerChartLive.Services.AvailableColumns.ColumnColor.DownColor:
                         {
-                            userSelectedColor = new ValdaVex_Properties.clsMarketWatchColumnColor(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnFontColor, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnFontColor);
+                            userSelectedColor = new TickerChartLive_Properties.clsMarketWatchColumnColor(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnFontColor, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DownColumnFontColor);
                             break;
                         }
-                    case ValdaVex.Services.AvailableColumns.ColumnColor.PriceColor:
+                    case TickerChartLive.Services.AvailableColumns.ColumnColor.PriceColor:
                         {
-                            userSelectedColor = new ValdaVex_Properties.clsMarketWatchColumnColor(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnFontColor, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnFontColor);
+                            userSelectedColor = new TickerChartLive_Properties.clsMarketWatchColumnColor(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnFontColor, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceColumnFontColor);
                             break;
                         }
                 }
@@ -587,11 +587,11 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
                 if ((num > 0))
                 {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                 }
                 else if ((num < 0))
                 {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                 }
             }
         }
@@ -665,7 +665,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             for (int i = 0; i <= visibleColumnsNames.Length - 1; i++)
             {
                 string columnName = visibleColumnsNames[i];
-                var colInfo = ValdaVex.Services.AvailableColumns.AvailableColumnsService.Instance.GetColumnInfo(columnName, true);
+                var colInfo = TickerChartLive.Services.AvailableColumns.AvailableColumnsService.Instance.GetColumnInfo(columnName, true);
                 if (!this.CustomIGrid1.Cols.KeyExists(colInfo.Name))
                 {
                     EvteRio.Windows.iGridLib.Collections.iGCol col = this.CustomIGrid1.AddDefaultColumn(columnName, colInfo.Caption, colInfo.Width, colInfo.NeedNumbersFont, false, false);
@@ -708,17 +708,17 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                 }
             }
 
-            this.CustomIGrid1.ShowVerticalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
-            this.CustomIGrid1.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            this.CustomIGrid1.ShowVerticalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
+            this.CustomIGrid1.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
 
-            this.CustomIGrid1.ShowHorizontalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
-            this.CustomIGrid1.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            this.CustomIGrid1.ShowHorizontalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
+            this.CustomIGrid1.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
 
-            this.CustomIGrid1.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            this.CustomIGrid1.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
 
-            this.CustomIGrid1.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            this.CustomIGrid1.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            this.CustomIGrid1.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            this.CustomIGrid1.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            this.CustomIGrid1.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            this.CustomIGrid1.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
         }
 
         /// <summary>
@@ -768,39 +768,39 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             switch (this.screenProperties.InstantLiquidityInterval)
             {
-                case ValdaVex_Properties.InstantLiquidity_Interval.OneMinute:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.OneMinute:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Minute", 14);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Minute", 14);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.ThreeMinutes:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.ThreeMinutes:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Three Minutes", 15);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Three Minutes", 15);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.FiveMinutes:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.FiveMinutes:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Five Minutes", 16);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Five Minutes", 16);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.TenMinutes:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.TenMinutes:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ten Minutes", 17);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ten Minutes", 17);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.FifteenMinutes:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.FifteenMinutes:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Fifteen Minutes", 18);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Fifteen Minutes", 18);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.ThirtyMinutes:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.ThirtyMinutes:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Thirty Minutes", 19);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Thirty Minutes", 19);
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Interval.OneHour:
+                case TickerChartLive_Properties.InstantLiquidity_Interval.OneHour:
                     {
-                        return ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Hour", 20);
+                        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("One Hour", 20);
                     }
             }
 
@@ -819,12 +819,12 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             {
                 this.warningMessage.Visible = false;
 
-                Common.Market.CompanyRowInfo curCompRoW = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(newSymbol);
+                Common.Market.CompanyRowInfo curCompRoW = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(newSymbol);
 
                 if (curCompRoW == null)
                 {
                     this.warningMessage.Visible = true;
-                    this.warningMessage.Message = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
+                    this.warningMessage.Message = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
                     return;
                 }
 
@@ -838,14 +838,14 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                 this.isHistoricalDataLoaded = false;
                 // Called after companySymbol is set because TimeAndSaleSymbols reads CompanySymbol
                 // to build the topic set.
-                ValdaVex.Services.TimeAndSale.TimeAndSaleTopicService.Instance.SubscribedTopicsUpdated(this);
+                TickerChartLive.Services.TimeAndSale.TimeAndSaleTopicService.Instance.SubscribedTopicsUpdated(this);
 
                 // Indices and the "IND" and "Funds" markets get the warning instead of a history
                 // load, while the subscription above stays in place.
-                if (ValdaVex.Services.Markets.MarketsInfoService.Instance.IsIndex(newSymbol) || curCompRoW.Market.Abrv == "IND" || curCompRoW.Market.Abrv == "Funds")
+                if (TickerChartLive.Services.Markets.MarketsInfoService.Instance.IsIndex(newSymbol) || curCompRoW.Market.Abrv == "IND" || curCompRoW.Market.Abrv == "Funds")
                 {
                     this.warningMessage.Visible = true;
-                    this.warningMessage.Message = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
+                    this.warningMessage.Message = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Not Found Symbol", 22);
                     return;
                 }
                 else
@@ -876,7 +876,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         /// decides the sort column, the chart x-axis kind and whether the interval picker is shown.
         /// ResetScreen then reloads the data for the current symbol.
         /// </summary>
-        private void LoadReport(ValdaVex_Properties.clsInstantLiquidityProperties properties)
+        private void LoadReport(TickerChartLive_Properties.clsInstantLiquidityProperties properties)
         {
             this.screenProperties.ColumnsSettings = properties.ColumnsSettings;
             this.screenProperties.ShowCompanySummaryBar = properties.ShowCompanySummaryBar;
@@ -893,31 +893,31 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             switch (this.screenProperties.InstantLiquidityType)
             {
-                case ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades:
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades:
                     {
                         this.gridSorter.SortGrid.SortObject.Add("Date");
                         this.gridSorter.SortGrid.SortObject[0].SortOrder = EvteRio.Windows.iGridLib.iGSortOrder.Descending;
 
-                        this.barChart.InitChart(ValdaVex_Properties.X_AxisValueType.X_AxisValueType_Time, LegendStyle.Row, Docking.Top);
-                        this.typeToolbarItem.ItemText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("In Trades", 12);
+                        this.barChart.InitChart(TickerChartLive_Properties.X_AxisValueType.X_AxisValueType_Time, LegendStyle.Row, Docking.Top);
+                        this.typeToolbarItem.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("In Trades", 12);
                         this.intervalToolbarItem.Visible = true;
                         this.typeSeparator.Visible = true;
-                        seriesTitle = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 8) + " - " + this.intervalToolbarItem.ItemText;
-                        this.barChart.AddSeries("Diff", seriesTitle, Color.Transparent, ValdaVex_Properties.X_AxisValueType.X_AxisValueType_Time);
+                        seriesTitle = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 8) + " - " + this.intervalToolbarItem.ItemText;
+                        this.barChart.AddSeries("Diff", seriesTitle, Color.Transparent, TickerChartLive_Properties.X_AxisValueType.X_AxisValueType_Time);
                         break;
                     }
 
-                case ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades:
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades:
                     {
                         this.gridSorter.SortGrid.SortObject.Add("Key");
                         this.gridSorter.SortGrid.SortObject[0].SortOrder = EvteRio.Windows.iGridLib.iGSortOrder.Descending;
 
-                        this.barChart.InitChart(ValdaVex_Properties.X_AxisValueType.X_AxisValueType_Number, LegendStyle.Row, Docking.Top);
-                        this.typeToolbarItem.ItemText = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Out Trades", 13);
+                        this.barChart.InitChart(TickerChartLive_Properties.X_AxisValueType.X_AxisValueType_Number, LegendStyle.Row, Docking.Top);
+                        this.typeToolbarItem.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Out Trades", 13);
                         this.intervalToolbarItem.Visible = false;
                         this.typeSeparator.Visible = false;
-                        seriesTitle = ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 8) + " - " + this.typeToolbarItem.ItemText;
-                        this.barChart.AddSeries("Diff", seriesTitle, Color.Transparent, ValdaVex_Properties.X_AxisValueType.X_AxisValueType_Number);
+                        seriesTitle = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Instant Liquidity", 8) + " - " + this.typeToolbarItem.ItemText;
+                        this.barChart.AddSeries("Diff", seriesTitle, Color.Transparent, TickerChartLive_Properties.X_AxisValueType.X_AxisValueType_Number);
                         break;
                     }
             }
@@ -933,10 +933,10 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private void OpenInstantLiquidityPropertiesScreen(string currentTab = null, int columnsSummaryCurrentRow = 0, string columnsSummaryCurrentColumn = null)
         {
-            ValdaVex.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog PropertiesForm = null;
+            TickerChartLive.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog PropertiesForm = null;
 
             // The dialog edits a clone, so cancelling leaves the live properties untouched.
-            PropertiesForm = (new ValdaVex.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog((ValdaVex_Properties.clsInstantLiquidityProperties)ValdaVex_Properties.clsPropertiesReadWrite.CloneProperties((ValdaVex_Properties.clsProperties)this.screenProperties)));
+            PropertiesForm = (new TickerChartLive.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog((TickerChartLive_Properties.clsInstantLiquidityProperties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties((TickerChartLive_Properties.clsProperties)this.screenProperties)));
 
             if ((currentTab != null))
             {
@@ -950,12 +950,12 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
             if ((PropertiesForm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK))
             {
-                ValdaVex_Properties.clsInstantLiquidityProperties w_Properties = PropertiesForm.Properties;
+                TickerChartLive_Properties.clsInstantLiquidityProperties w_Properties = PropertiesForm.Properties;
                 this.LoadReport(w_Properties);
-                if ((PropertiesForm.ApplyProperties == ValdaVex_Properties.ApplyPropertiesTo.ApplyPropertiesTo_Default))
+                if ((PropertiesForm.ApplyProperties == TickerChartLive_Properties.ApplyPropertiesTo.ApplyPropertiesTo_Default))
                 {
-                    ValdaVex_Properties.clsProperties defaultProperties = ((ValdaVex_Properties.clsProperties)w_Properties);
-                    ValdaVex_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref defaultProperties);
+                    TickerChartLive_Properties.clsProperties defaultProperties = ((TickerChartLive_Properties.clsProperties)w_Properties);
+                    TickerChartLive_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref defaultProperties);
                 }
             }            
         }
@@ -973,7 +973,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             return topics;
         }
 
-        public ValdaVex.Services.TimeAndSale.TimeAndSaleFilterInfo TimeAndSaleAppliedFilterDetails()
+        public TickerChartLive.Services.TimeAndSale.TimeAndSaleFilterInfo TimeAndSaleAppliedFilterDetails()
         {
             return null;
         }
@@ -983,7 +983,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         /// pendingRecords. After that they are added directly and deduplicated against the history
         /// by Id in AddRecord.
         /// </summary>
-        public void PushTimeAndSaleUpdates(List<ValdaVex.Services.TimeAndSale.TimeAndSaleStreamerMessageInfo> updates)
+        public void PushTimeAndSaleUpdates(List<TickerChartLive.Services.TimeAndSale.TimeAndSaleStreamerMessageInfo> updates)
         {
             if ((this.IsDisposed || !this.IsHandleCreated))
             {
@@ -1035,11 +1035,11 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             bool recordIsTimeFormat = Common.ConversionUtils.TryParseExactDateTime(record.Key, "HH:mm", ref dt);
 
-            if (!recordIsTimeFormat && this.screenProperties.InstantLiquidityType == ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades)
+            if (!recordIsTimeFormat && this.screenProperties.InstantLiquidityType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades)
             {
                 return false;
             }
-            if (recordIsTimeFormat && this.screenProperties.InstantLiquidityType == ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades)
+            if (recordIsTimeFormat && this.screenProperties.InstantLiquidityType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades)
             {
                 return false;
             }
@@ -1068,7 +1068,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                 return;
             }
 
-            var companyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            var companyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (companyInfo == null)
             {
                 return;
@@ -1176,12 +1176,12 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                 // The sort column differs by mode: "Date" holds the time key for In Trades, "Key"
                 // holds the group key for Out Trades. This must match the sort set up in
                 // LoadReport.
-                if ((this.screenProperties.InstantLiquidityType == ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades))
+                if ((this.screenProperties.InstantLiquidityType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades))
                 {
                     row.Cells["Date"].Value = recordInfo.Key;
                     this.gridSorter.CellValueChanged(row.Cells["Date"], null);
                 }
-                if ((this.screenProperties.InstantLiquidityType == ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades))
+                if ((this.screenProperties.InstantLiquidityType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades))
                 {
                     row.Cells["Key"].Value = recordInfo.Key;
                     this.gridSorter.CellValueChanged(row.Cells["Key"], null);
@@ -1276,7 +1276,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         /// </summary>
         private void UpdatePriceHighlightColor(string rowKey, string colKey, bool isUpTrade)
         {
-            if (!ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.IsHighlightEnabled)
+            if (!TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.IsHighlightEnabled)
             {
                 return;
             }
@@ -1289,16 +1289,16 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
 
 
-            var bkColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_BackColor;
-            var fontColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_FontColor;
+            var bkColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_BackColor;
+            var fontColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_FontColor;
             if (!isUpTrade)
             {
-                bkColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_BackColor;
-                fontColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_FontColor;
+                bkColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_BackColor;
+                fontColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_FontColor;
             }
 
             this.OnFadeCell(rowKey, colKey, bkColor, fontColor);
-            ValdaVex.Services.Highlight.HighlightService.GetInstance.Highlight(Common.ConversionUtils.ToString(this.CustomIGrid1.GetHashCode()), rowKey, colKey, this.OnFinishFadeCell);
+            TickerChartLive.Services.Highlight.HighlightService.GetInstance.Highlight(Common.ConversionUtils.ToString(this.CustomIGrid1.GetHashCode()), rowKey, colKey, this.OnFinishFadeCell);
         }
 
         private void OnFadeCell(string rowKey, string colKey, Color backColor, Color foreColor)
@@ -1315,7 +1315,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             }
         }
 
-        public void OnFinishFadeCell(List<ValdaVex.Services.Highlight.HighlightInfo> highlights)
+        public void OnFinishFadeCell(List<TickerChartLive.Services.Highlight.HighlightInfo> highlights)
         {
             foreach (var highlight in highlights)
             {
@@ -1336,7 +1336,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             // In Trades keys are "HH:mm" times plotted as OLE dates. Out Trades keys are parsed as
             // numbers. A key in the wrong format for the mode would break this parse, which is why
             // PublishHistoricalData filters records through IsRecordInCorrectFormat.
-            if (this.screenProperties.InstantLiquidityType != ValdaVex_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades)
+            if (this.screenProperties.InstantLiquidityType != TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades)
             {
                 x_Val = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(xValue);
             }
@@ -1345,21 +1345,21 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
                 System.DateTime dt = Common.ConversionUtils.ParseExactToDateTime(xValue, "HH:mm");
                 x_Val = dt.ToOADate();
             }
-            point = this.barChart.AddPoint(colKey, x_Val, y_Val, true, ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Delta", 21));
+            point = this.barChart.AddPoint(colKey, x_Val, y_Val, true, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Delta", 21));
 
             // Zero counts as up, the same as positive.
-            point.Color = y_Val >= 0 ? ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor : ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+            point.Color = y_Val >= 0 ? TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor : TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 
             var series = this.barChart.Series[colKey];
             if (series.XValueType == ChartValueType.DateTime)
             {
-                point.ToolTip = string.Format("{0} {1} {2}:{3}", ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Delta", 21),
+                point.ToolTip = string.Format("{0} {1} {2}:{3}", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Delta", 21),
                                               Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(x_Val), "HH:mm"),
                                               series.LegendText, yValue);
             }
             else
             {
-                point.ToolTip = string.Format("{0} {1} {2}:{3}", ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Time", 1),
+                point.ToolTip = string.Format("{0} {1} {2}:{3}", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Time", 1),
                                                x_Val, series.LegendText, yValue);
             }
         }
@@ -1368,7 +1368,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         #region " Printing Operations"
 
-        void ValdaVex.Services.Screens.IScreen.PrintPreviewScreen()
+        void TickerChartLive.Services.Screens.IScreen.PrintPreviewScreen()
         {
             this.PrintPreviewWindow();
         }
@@ -1379,7 +1379,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             this.printManager.PrintPreview(this.CustomIGrid1);
         }
 
-        void ValdaVex.Services.Screens.IScreen.PrintScreen()
+        void TickerChartLive.Services.Screens.IScreen.PrintScreen()
         {
             this.PrintWindow();
         }
@@ -1390,7 +1390,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             this.printManager.Print(this.CustomIGrid1);
         }
 
-        void ValdaVex.Services.Screens.IScreen.Reset()
+        void TickerChartLive.Services.Screens.IScreen.Reset()
         {
             this.gridContainer.Reset();
             this.ResetScreen();
@@ -1400,14 +1400,14 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
         /// Clears the accumulated rows only when the reset market is this symbol's market.
         /// isHistoricalDataLoaded is not reset, so new trades are added directly.
         /// </summary>
-        void ValdaVex.Services.Screens.IScreen.OnMarketOpenReset(string marketAbrv)
+        void TickerChartLive.Services.Screens.IScreen.OnMarketOpenReset(string marketAbrv)
         {
             if (String.IsNullOrEmpty(CompanySymbol))
             {
                 return;
             }
 
-            var companyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(CompanySymbol);
+            var companyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(CompanySymbol);
             if (companyInfo == null)
             {
                 return;
@@ -1444,7 +1444,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             return this.companySymbol;
         }
 
-        public CalsaNorDocking.Docking.AutoLinkColor GetAutoLinkColor()
+        public TickerChartDocking.Docking.AutoLinkColor GetAutoLinkColor()
         {
             return AutoLink;
         }
@@ -1494,7 +1494,7 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
         private void BuildContextMenuSymbol()
         {
-            this.contextMenuSymbol = new ValdaVex.Views.Controls.ContextMenu.ContextMenuSymbolControl(175, this);
+            this.contextMenuSymbol = new TickerChartLive.Views.Controls.ContextMenu.ContextMenuSymbolControl(175, this);
             this.contextMenuSymbol.Opening += ContextMenuSymbol_Opening;
             this.CustomIGrid1.ContextMenuStrip = this.contextMenuSymbol;
             this.contextMenuSymbol.AddItem_CompanyNameItem();
@@ -1502,26 +1502,26 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
 
             this.contextMenuSymbol.AddItem_BrokerBuyAndSellItem();
 
-            this.printPreviewMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Print Preview", 22), ObtaRia.Main.CurrentTheme.DockPanel_OptionsMenu_PrintPreviewWindow, null, this.ContextMenuSymbol_BarChart_PrintPreview_Click);
-            this.printMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Print", 23), ObtaRia.Main.CurrentTheme.DockPanel_OptionsMenu_PrintWindow, null, this.ContextMenuSymbol_BarChart_Print_Click);
+            this.printPreviewMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Print Preview", 22), ObtaRia.Main.CurrentTheme.DockPanel_OptionsMenu_PrintPreviewWindow, null, this.ContextMenuSymbol_BarChart_PrintPreview_Click);
+            this.printMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Print", 23), ObtaRia.Main.CurrentTheme.DockPanel_OptionsMenu_PrintWindow, null, this.ContextMenuSymbol_BarChart_Print_Click);
 
             this.contextMenuSymbol.AddSeparator();
 
             this.contextMenuSymbol.AddItem_ExportTo(false, true);
 
-            this.companySummaryBarMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Company Summary Bar", 69), ObtaRia.Main.CurrentTheme.ColumnAutoFill, null, this.ContextMenuSymbol_CompanySummaryBar_Click);
+            this.companySummaryBarMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Company Summary Bar", 69), ObtaRia.Main.CurrentTheme.ColumnAutoFill, null, this.ContextMenuSymbol_CompanySummaryBar_Click);
 
             this.contextMenuSymbol.AddSeparator();
 
-            this.columnsSummaryMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Columns Summary", 0), ObtaRia.Main.CurrentTheme.Columns_Summary_Icon, null, this.ContextMenuSymbol_ColumnsSummary_Click);
+            this.columnsSummaryMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Columns Summary", 0), ObtaRia.Main.CurrentTheme.Columns_Summary_Icon, null, this.ContextMenuSymbol_ColumnsSummary_Click);
 
             this.contextMenuSymbol.AddSeparator();
 
-            this.columnsAutoFillMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Columns Autofill", 67), ObtaRia.Main.CurrentTheme.ColumnAutoFill, null, this.ContextMenuSymbol_ColumnsAutoFill_Click);
+            this.columnsAutoFillMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Columns Autofill", 67), ObtaRia.Main.CurrentTheme.ColumnAutoFill, null, this.ContextMenuSymbol_ColumnsAutoFill_Click);
 
             this.contextMenuSymbol.AddSeparator();
 
-            this.propertiesMenuItem = this.contextMenuSymbol.AddMenuItem(ValdaVex.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Properties", 12), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_PropertiesImage, null, this.ContextMenuSymbol_Properties_Click);
+            this.propertiesMenuItem = this.contextMenuSymbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Properties", 12), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_PropertiesImage, null, this.ContextMenuSymbol_Properties_Click);
         }
 
         private void ContextMenuSymbol_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -1598,22 +1598,22 @@ namespace ValdaVex.Views.Screens.InstantLiquidity
             Common.UnAuthorizedFeatureReason reason = default(Common.UnAuthorizedFeatureReason);
             if ((!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.InstantLiquidity, ref reason)))
             {
-                ValdaVex.Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.InstantLiquidity, this, reason);
+                TickerChartLive.Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.InstantLiquidity, this, reason);
                 return;
             }
 
-            if ((!ValdaVex.Services.Screens.DockableScreensService.Instance.IsAllowToOpenScreen(this.Type)))
+            if ((!TickerChartLive.Services.Screens.DockableScreensService.Instance.IsAllowToOpenScreen(this.Type)))
             {
                 return;
             }
 
-            ValdaVex_Properties.clsInstantLiquidityProperties clonedProperties = (ValdaVex_Properties.clsInstantLiquidityProperties)ValdaVex_Properties.clsPropertiesReadWrite.CloneProperties(this.Properties);
+            TickerChartLive_Properties.clsInstantLiquidityProperties clonedProperties = (TickerChartLive_Properties.clsInstantLiquidityProperties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties(this.Properties);
 
             var clonedWindow = new InstantLiquidityScreen();
-            clonedWindow.AutoLink = CalsaNorDocking.Docking.AutoLinkColor.NoColor;
+            clonedWindow.AutoLink = TickerChartDocking.Docking.AutoLinkColor.NoColor;
 
             clonedWindow.Properties = clonedProperties;
-            OpenDockableWindow(clonedWindow, CalsaNorDocking.Docking.DockState.Float);
+            OpenDockableWindow(clonedWindow, TickerChartDocking.Docking.DockState.Float);
         }
 
         #endregion

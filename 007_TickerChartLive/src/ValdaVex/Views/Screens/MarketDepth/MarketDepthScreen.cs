@@ -1,4 +1,4 @@
-namespace ValdaVex.Views.Screens.MarketDepth
+namespace TickerChartLive.Views.Screens.MarketDepth
 {
     using System;
     using System.ComponentModel;
@@ -17,19 +17,19 @@ namespace ValdaVex.Views.Screens.MarketDepth
     using EvteRio.Windows.iGridLib;
     using EvteRio.Windows.iGridLib.Collections;
     using EvteRio.Windows.iGridLib.Printing;
-    using ValdaVex.Views.Controls.CompanySummary;
-    using ValdaVex.Views.Controls.ContextMenu;
-    using ValdaVex.Views.Controls.CustomGridContainer;
-    using ValdaVex.Views.Screens.CalsaNorDockContent;
+    using TickerChartLive.Views.Controls.CompanySummary;
+    using TickerChartLive.Views.Controls.ContextMenu;
+    using TickerChartLive.Views.Controls.CustomGridContainer;
+    using TickerChartLive.Views.Screens.TickerChartDockContent;
     using FenvoVo.AutoHideToolbar;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.AutoCompleteTextBox;
     using FenvoVo.Menu;
     using FenvoVo.Menu.ContextMenu;
     using FenvoVo.Menu.Toolbar;
-    using CalsaNorDocking.Docking;
-    using ValdaVex.Services.ApplicationProperties.HelperClasses;
-    using ValdaVex_Properties;
+    using TickerChartDocking.Docking;
+    using TickerChartLive.Services.ApplicationProperties.HelperClasses;
+    using TickerChartLive_Properties;
     using FeedClient_Properties = Common.Properties.FeedClient_Properties;
 
     public abstract class MarketDepthScreen : TCDockContent, IScreen, IContextMenuInfo, IMarketDepthSubscriber
@@ -38,7 +38,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
 
         #region Abstract Members
 
-        public abstract ValdaVex_Properties.clsProperties Properties { get; set; }
+        public abstract TickerChartLive_Properties.clsProperties Properties { get; set; }
         protected abstract void CustomIGrid1_ExportedCellInfoRequested(iGExportCellDataEventArgs e);
         protected abstract void ColumnsSummaryCellSettings_Click(int rowIndex, string colKey);
         protected abstract void CustomIGrid1_CellDoubleClick(object sender, iGCellDoubleClickEventArgs e);
@@ -93,7 +93,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
         #region Members
 
         private MarketDepthInfo _Data;
-        protected ValdaVex_Properties.clsMarketDepthProperties _Properties;
+        protected TickerChartLive_Properties.clsMarketDepthProperties _Properties;
 
         private Color background1Color = ObtaRia.Main.CurrentTheme.MarketDepth_Bid_Bar_BackColor;
         private Color background2Color = ObtaRia.Main.CurrentTheme.MarketDepth_Ask_Bar_BackColor;
@@ -126,7 +126,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
         private string ResAsk = TcTextTranslation.ArabizingFormText(TextNameIDs.MarketDepth_Ask, 6);
         private Font tFont = ObtaRia.Main.CurrentTheme.NormalFont.Font;
         private Font tNumberFont = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;
-        private Color tForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
+        private Color tForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
 
         #endregion
 
@@ -504,7 +504,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                     ResAskBounds = new Rectangle(this.CustomIGrid1.Cols.FromOrder(AskColumnOrder).X, 0, AskColumnsWidth - 10, this.PanelTotalsText.Height);
                 }
 
-                using (Pen separatorPen = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                using (Pen separatorPen = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                 {
                     g.DrawLine(separatorPen, new PointF(paintX, 0), new PointF(paintX, this.PanelTotalsText.Height));
                 }
@@ -547,7 +547,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X + 1, 0),
                                                      new Point(col.X + 1, this.PanelTotalsText.Height));
@@ -581,7 +581,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X - 1, 0),
                                                      new Point(col.X - 1, this.PanelTotalsText.Height));
@@ -661,7 +661,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X + 1, 0),
                                                      new Point(col.X + 1, this.PanelTotalsValue.Height));
@@ -701,7 +701,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X - 1, 0),
                                                      new Point(col.X - 1, this.PanelTotalsValue.Height));
@@ -772,7 +772,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X + 1, 0),
                                                      new Point(col.X + 1, this.PanelTotalsValue.Height));
@@ -806,14 +806,14 @@ namespace ValdaVex.Views.Screens.MarketDepth
                             continue;
                         }
 
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X - 1, 0),
                                                      new Point(col.X - 1, this.PanelTotalsValue.Height));
                         }
 
                         // The separator line is drawn twice at the same position.
-                        using (Pen colSeparator = new Pen(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
+                        using (Pen colSeparator = new Pen(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor))
                         {
                             g.DrawLine(colSeparator, new Point(col.X - 1, 0),
                                                      new Point(col.X - 1, this.PanelTotalsValue.Height));
@@ -945,11 +945,11 @@ namespace ValdaVex.Views.Screens.MarketDepth
             {
                 if (e.RowIndex % 2 == 0)
                 {
-                    cell_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
+                    cell_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
                 }
                 else
                 {
-                    cell_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2;
+                    cell_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2;
                 }
             }
 
@@ -1215,10 +1215,10 @@ namespace ValdaVex.Views.Screens.MarketDepth
         protected void InitMainGrid()
         {
             this.CustomIGrid1.RowHeader.Visible = false;
-            this.CustomIGrid1.ShowVerticalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
-            this.CustomIGrid1.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
-            this.CustomIGrid1.ShowHorizontalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
-            this.CustomIGrid1.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            this.CustomIGrid1.ShowVerticalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
+            this.CustomIGrid1.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            this.CustomIGrid1.ShowHorizontalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
+            this.CustomIGrid1.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
             this.CustomIGrid1.HScrollBar.Visibility = EvteRio.Windows.iGridLib.ScrollBar.iGScrollBarVisibility.Never;
             // The second header row holds the bid and ask group headings that
             // PnlTotalsText_Grid_Paint lines up with.
@@ -1417,7 +1417,7 @@ namespace ValdaVex.Views.Screens.MarketDepth
             {
                 prefHeight += this.PanelTotalsValue.Height;
             }
-            if (ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.AutoHideToolbar_Visibility != ToolbarVisibleState.AlwaysHide)
+            if (TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.AutoHideToolbar_Visibility != ToolbarVisibleState.AlwaysHide)
             {
                 prefHeight += this.CustomAutoHideToolbar2.Height;
             }

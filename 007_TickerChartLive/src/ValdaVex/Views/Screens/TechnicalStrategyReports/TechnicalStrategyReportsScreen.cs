@@ -19,27 +19,27 @@ using FenvoVo;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls.CustomGridControl;
 
-using CalsaNorDocking.Docking;
+using TickerChartDocking.Docking;
 
-using ValdaVex.Services;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.Export;
-using ValdaVex.Services.Grid;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.NumericalReport;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Views.Controls.CustomGridContainer;
-using ValdaVex.Views.Screens.CalsaNorDockContent;
+using TickerChartLive.Services;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.Export;
+using TickerChartLive.Services.Grid;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.NumericalReport;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Controls.CustomGridContainer;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
 
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 
 using ObtaRia;
 
 using RealTime;
 
-namespace ValdaVex.Views.Screens.TechnicalStrategyReports
+namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 {
 	/// <summary>
 	/// Dockable screen that lists the symbols of one watchlist and receives live numerical report
@@ -110,7 +110,7 @@ namespace ValdaVex.Views.Screens.TechnicalStrategyReports
 			}
 		}
 
-		public override CalsaNorDocking.Docking.IWindowTitleInfo GetWindowTitleInfo()
+		public override TickerChartDocking.Docking.IWindowTitleInfo GetWindowTitleInfo()
 		{
 			WindowTitleInfo info = new WindowTitleInfo();
             info.Title = new WindowTitleTextItem(CustomTitle);
@@ -308,7 +308,7 @@ namespace ValdaVex.Views.Screens.TechnicalStrategyReports
         private void InitDesigner()
         {
             panelToolbar = new FenvoVo.AutoHideToolbar.CustomAutoHideToolbar();
-            CustomIGrid1ContainerControl_ = new ValdaVex.Views.Controls.CustomGridContainer.CustomGridContainerControl();
+            CustomIGrid1ContainerControl_ = new TickerChartLive.Views.Controls.CustomGridContainer.CustomGridContainerControl();
             ((System.ComponentModel.ISupportInitialize)(this.CustomIGrid1)).BeginInit();
             this.SuspendLayout();
             this.panelToolbar.Dock = System.Windows.Forms.DockStyle.Top;
@@ -341,14 +341,14 @@ namespace ValdaVex.Views.Screens.TechnicalStrategyReports
 
             // The application grid color settings override the hard-coded gridline values set just
             // above.
-            CustomIGrid1.ShowVerticalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
-            CustomIGrid1.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
-            CustomIGrid1.ShowHorizontalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
-            CustomIGrid1.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
-            CustomIGrid1.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
-            CustomIGrid1.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            CustomIGrid1.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            CustomIGrid1.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            CustomIGrid1.ShowVerticalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
+            CustomIGrid1.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            CustomIGrid1.ShowHorizontalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
+            CustomIGrid1.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            CustomIGrid1.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            CustomIGrid1.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            CustomIGrid1.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            CustomIGrid1.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
 
 
             this.CustomIGrid1.ColDividerDoubleClick += new EvteRio.Windows.iGridLib.iGColDividerDoubleClickEventHandler(this.TechnicalStrategyReports_Grid.CustomIGrid1_ColDividerDoubleClick);
@@ -511,7 +511,7 @@ namespace ValdaVex.Views.Screens.TechnicalStrategyReports
 			if (String.IsNullOrEmpty(watchlistID))
 				return;
 
-			List<string> symbols = ValdaVex.Services.Watchlist.WatchlistsCompaniesExtensions.ToSymbols(WatchlistsService.Instance.GetWatchlist(watchlistID));
+			List<string> symbols = TickerChartLive.Services.Watchlist.WatchlistsCompaniesExtensions.ToSymbols(WatchlistsService.Instance.GetWatchlist(watchlistID));
 			TechnicalStrategyReports_AutoHide.AutoHideToolBar_WatchList.UpdateWatchlistText(watchlistID);
 			// With no symbols, the "NewRow" add-company row is not added either.
 			if (symbols.Count < 1)

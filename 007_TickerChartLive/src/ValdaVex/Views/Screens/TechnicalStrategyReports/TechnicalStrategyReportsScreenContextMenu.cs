@@ -5,22 +5,22 @@ using System.Drawing;
 using Common.ServerLogger;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
-using CalsaNorDocking.Docking;
-using ValdaVex.Properties;
-using ValdaVex.Services.Localization;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.Symbols;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.ContextMenu;
-using ValdaVex.Views.Screens.CompanyStrategyReport;
-using ValdaVex.Views.Screens.Generic;
+using TickerChartDocking.Docking;
+using TickerChartLive.Properties;
+using TickerChartLive.Services.Localization;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.Symbols;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.ContextMenu;
+using TickerChartLive.Views.Screens.CompanyStrategyReport;
+using TickerChartLive.Views.Screens.Generic;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using ObtaRia;
 
-namespace ValdaVex.Views.Screens.TechnicalStrategyReports
+namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 {
 	public class TechnicalStrategyReportsScreenContextMenu : IContextMenuInfo
 	{

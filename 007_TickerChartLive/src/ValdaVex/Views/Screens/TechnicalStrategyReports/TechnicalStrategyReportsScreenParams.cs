@@ -1,9 +1,9 @@
 using Common;
-using ValdaVex.Services.Screens;
-using ValdaVex_Properties;
+using TickerChartLive.Services.Screens;
+using TickerChartLive_Properties;
 
 
-namespace ValdaVex.Views.Screens.TechnicalStrategyReports
+namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 {
 	/// <summary>
 	/// Launch parameters for this screen; it opens as a numerical analyzer gated by the numerical

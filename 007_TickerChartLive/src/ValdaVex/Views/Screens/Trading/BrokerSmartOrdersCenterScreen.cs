@@ -9,8 +9,8 @@ using Microsoft.VisualBasic;
 using Common;
 using Common.ServerLogger;
 using Common.Market;
-using ValdaVex.Views.Screens.CalsaNorDockContent;
-using CalsaNorDocking.Docking;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
+using TickerChartDocking.Docking;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
@@ -18,26 +18,26 @@ using FenvoVo.Forms;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.Menu.Toolbar;
-using ValdaVex.Services.Alerts;
-using ValdaVex.Services.SmartOrder;
-using ValdaVex.Services.Trading;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.Grid;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
-using ValdaVex.Views.Controls.ContextMenu;
-using ValdaVex.Views.Controls.CustomGridContainer;
-using ValdaVex.Views.Dialogs.Trading;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.SmartOrder;
+using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.Grid;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
+using TickerChartLive.Views.Controls.ContextMenu;
+using TickerChartLive.Views.Controls.CustomGridContainer;
+using TickerChartLive.Views.Dialogs.Trading;
 using ObtaRia;
 using EvteRio.Windows.iGridLib;
-using ValdaVex.Services.AuthorizedFeatures;
+using TickerChartLive.Services.AuthorizedFeatures;
 
-namespace ValdaVex.Views.Screens.Trading {
+namespace TickerChartLive.Views.Screens.Trading {
 
     public class BrokerSmartOrdersCenterScreen : BrokerDockContent,
-            ValdaVex.Views.Controls.ContextMenu.IContextMenuInfo, ValdaVex.Services.Screens.IScreen, ValdaVex.Services.SmartOrder.ISmartOrdersListeners {
+            TickerChartLive.Views.Controls.ContextMenu.IContextMenuInfo, TickerChartLive.Services.Screens.IScreen, TickerChartLive.Services.SmartOrder.ISmartOrdersListeners {
 
         public clsSmartOrdersCenterProperties _Properties;
         private bool blnLockCurrentSortChange;
@@ -65,9 +65,9 @@ namespace ValdaVex.Views.Screens.Trading {
         private FlatContextMenuSubItem ContextMenuColumn_ColumnsAutoFillItem;
         private System.ComponentModel.IContainer components;
 
-        public override ValdaVex.Services.Screens.ScreenType Type {
+        public override TickerChartLive.Services.Screens.ScreenType Type {
             get {
-                return ValdaVex.Services.Screens.ScreenType.BrokerSmartOrdersCenter;
+                return TickerChartLive.Services.Screens.ScreenType.BrokerSmartOrdersCenter;
             }
         }
 
@@ -89,7 +89,7 @@ namespace ValdaVex.Views.Screens.Trading {
 
         public override Trader TraderType {
             get {
-                return ValdaVex.Services.Trading.BrokersController.GetCurrentTraderType();
+                return TickerChartLive.Services.Trading.BrokersController.GetCurrentTraderType();
             }
         }
 
@@ -105,7 +105,7 @@ namespace ValdaVex.Views.Screens.Trading {
                 }
 
                 //Multiple instance
-                if (ValdaVex.Services.Screens.DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type)) {
+                if (TickerChartLive.Services.Screens.DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type)) {
                     return false;
                 }
 
@@ -212,16 +212,16 @@ namespace ValdaVex.Views.Screens.Trading {
                 // A parsed status outside these four cases leaves the label as it was.
                 switch (SmartOrderStatus) {
                     case SmartOrderStatus.PENDING:
-                        Toolbar_FilterItem.ItemText = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.PENDING);
+                        Toolbar_FilterItem.ItemText = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.PENDING);
                         return;
                     case SmartOrderStatus.ACQUIRED:
-                        Toolbar_FilterItem.ItemText = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.ACQUIRED);
+                        Toolbar_FilterItem.ItemText = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.ACQUIRED);
                         return;
                     case SmartOrderStatus.REJECTED:
-                        Toolbar_FilterItem.ItemText = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.REJECTED);
+                        Toolbar_FilterItem.ItemText = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.REJECTED);
                         return;
                     case SmartOrderStatus.TERMINATED:
-                        Toolbar_FilterItem.ItemText = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.TERMINATED);
+                        Toolbar_FilterItem.ItemText = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.TERMINATED);
                         return;
                 }
             }
@@ -252,7 +252,7 @@ namespace ValdaVex.Views.Screens.Trading {
                 // The red auto-link colour is only set on windows created through this path.
                 // InternalInstance and DialogInstance leave the default.
                 WatchListWindow.AutoLink = AutoLinkColor.Red;
-                ValdaVex.Views.Screens.CalsaNorDockContent.TCDockContent.OpenDockableWindow(WatchListWindow, dockSituation);
+                TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent.OpenDockableWindow(WatchListWindow, dockSituation);
                 _Instance = WatchListWindow;
             }
             _Instance.ClearFilter();
@@ -290,7 +290,7 @@ namespace ValdaVex.Views.Screens.Trading {
             // The screen registers as a smart-order listener for its whole life. The matching
             // unregister is in the Disposed handler, so a screen that is never disposed stays
             // registered.
-            ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.RegisterSmartOrdersListenerScreen(this);
+            TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.RegisterSmartOrdersListenerScreen(this);
 
             SetControlsDirection();
 
@@ -311,7 +311,7 @@ namespace ValdaVex.Views.Screens.Trading {
 
             Toolbar = toolbarInfo;
             //Create _SortGrid
-            _SortGrid = new ValdaVex.Services.Grid.NoRealTimeSort(CustomGrid1);
+            _SortGrid = new TickerChartLive.Services.Grid.NoRealTimeSort(CustomGrid1);
 
             //Load Default Wanted Mode
             LoadDefault();
@@ -327,7 +327,7 @@ namespace ValdaVex.Views.Screens.Trading {
         private void InitDesigner() {
 
             //contrls
-            CustomGridContainer2 = new ValdaVex.Views.Controls.CustomGridContainer.CustomGridContainerControl();
+            CustomGridContainer2 = new TickerChartLive.Views.Controls.CustomGridContainer.CustomGridContainerControl();
             CustomLoadingPanel1 = new FenvoVo.CustomControls.CustomLoadingPanel();
             noteFilter = new FenvoVo.CustomControls.NoteBarControl();
             noteFilter.PerformAction += new System.EventHandler(this.noteFilter_PerformAction);
@@ -449,20 +449,20 @@ namespace ValdaVex.Views.Screens.Trading {
         }
 
         private void BrokerSmartOrdersCenterScreen_Disposed(object sender, System.EventArgs e) {
-            ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.UnRegisterSmartOrdersListenerScreen(this);
+            TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.UnRegisterSmartOrdersListenerScreen(this);
         }
 
         private void IGrid1_CellDynamicFormatting(object sender, EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventArgs e) {
             EvteRio.Windows.iGridLib.Collections.iGCell iGCell = CustomGrid1.Cells[e.RowIndex, e.ColIndex];
 
             int i = e.RowIndex;
-            e.BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
-            e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
+            e.BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
+            e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
 
-            var DefaultColumnColorObj = new clsMarketWatchColumnColor(ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1,
-                                                                              ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
-                                                                              ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2,
-                                                                              ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+            var DefaultColumnColorObj = new clsMarketWatchColumnColor(TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1,
+                                                                              TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
+                                                                              TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2,
+                                                                              TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 
             // Odd and even rows alternate between the two default colour pairs. Row 0 is even and
             // gets DefaultColumnColor1, and row 1 gets DefaultColumnColor2, assuming the Even
@@ -474,9 +474,9 @@ namespace ValdaVex.Views.Screens.Trading {
             // it works in every language. The type check skips cells whose AuxValue was never set.
             if (iGCell.ColKey == "Side" && iGCell.AuxValue != null && iGCell.AuxValue.GetType() == typeof(SmartOrderSide)) {
                 if ((SmartOrderSide)iGCell.AuxValue == SmartOrderSide.BUY) {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                 } else {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                 }
             }
 
@@ -484,10 +484,10 @@ namespace ValdaVex.Views.Screens.Trading {
             // alternating row colour.
             if (iGCell.ColKey == "Status" && iGCell.AuxValue != null && iGCell.AuxValue.GetType() == typeof(SmartOrderStatus)) {
                 if ((SmartOrderStatus)iGCell.AuxValue == SmartOrderStatus.ACQUIRED) {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
 
                 } else if ((SmartOrderStatus)iGCell.AuxValue == SmartOrderStatus.REJECTED) {
-                    e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+                    e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 
                 } else if ((SmartOrderStatus)iGCell.AuxValue == SmartOrderStatus.PENDING) {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.SmartOrder_PendingStatus_ForeColor;
@@ -501,7 +501,7 @@ namespace ValdaVex.Views.Screens.Trading {
 
             // The alert is looked up for every custom-drawn cell. The Type branch below uses it
             // without a null check, so it relies on each row's alert still being present.
-            var AlertCompreInfoObj = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(RowKey);
+            var AlertCompreInfoObj = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(RowKey);
             string Txt = Common.ConversionUtils.ToString(iGCell.Value);
 
             // The button column is drawn entirely by hand. Rows without an entry in GridButtons
@@ -596,7 +596,7 @@ namespace ValdaVex.Views.Screens.Trading {
                 return;
             }
 
-            var alert = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(alertId);
+            var alert = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(alertId);
             if (alert == null || alert.IsDeleted || alert.IsPaused) {
                 return;
             }
@@ -734,22 +734,22 @@ namespace ValdaVex.Views.Screens.Trading {
         #region Grid Events
 
         private void DeleteSmartOrder(string rowKey) {
-            if (ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
+            if (TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
                 //Error message
                 MessageBoxParams MessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete Smart Order", 0), "", TcTextTranslation.ArabizingFormText("Please check your connection to the internet", 130));
                 MessageBoxService.ShowMessageBox(MessageInfo, this);
                 return;
             }
 
-            if (ValdaVex.Services.Trading.BrokersController.IsLoggedIn() == false) {
+            if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete Smart Order", 0), "", ValdaVex.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
 
             if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Orders Center", 0), "", TcTextTranslation.ArabizingFormText("Do you want to delete this smart order?", 3)), this) == DialogResult.Yes) {
-                var alert = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(rowKey);
+                var alert = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(rowKey);
                 if (alert == null) {
                     return;
                 }
@@ -758,9 +758,9 @@ namespace ValdaVex.Views.Screens.Trading {
                 // alert in the background. For other alert types only the smart order is removed,
                 // and the alert stays.
                 if (alert.AlertType == AlertType.SmartOrder) {
-                    ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.DeleteSmartOrderWithAlertInNewThread(alert);
+                    TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.DeleteSmartOrderWithAlertInNewThread(alert);
                 } else {
-                    var smartOrderInfo = ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(rowKey);
+                    var smartOrderInfo = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(rowKey);
                     if (smartOrderInfo == null) {
                         return;
                     }
@@ -768,14 +768,14 @@ namespace ValdaVex.Views.Screens.Trading {
                     // The loading panel is shown here but not hidden. HideLoadingImage is public
                     // so the deletion result can clear it.
                     ShowLoadingImage();
-                    ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.DeleteSmartOrder(smartOrderInfo.ID);
+                    TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.DeleteSmartOrder(smartOrderInfo.ID);
                 }
             }
         }
 
         private void EditSmartOrder(string rowKey) {
 
-            if (ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
+            if (TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
                 //Error message
                 MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Edit Smart Order", 0), "", TcTextTranslation.ArabizingFormText("Please check your connection to the internet", 130));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
@@ -788,14 +788,14 @@ namespace ValdaVex.Views.Screens.Trading {
                 return;
             }
 
-            if (ValdaVex.Services.Trading.BrokersController.IsLoggedIn() == false) {
+            if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Edit Smart Order", 0), "", ValdaVex.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Edit Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
 
-            var alert = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(rowKey);
+            var alert = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(rowKey);
 
             if (alert == null) {
                 return;
@@ -805,9 +805,9 @@ namespace ValdaVex.Views.Screens.Trading {
                 // The alert is cloned before editing, so changes made in the dialog do not reach
                 // the cached alert unless the edit is saved.
                 var chedkAlert = (clsAlertInfo)Common.ObjectUtils.CloneObject(alert);
-                ValdaVex.Services.Trading.BrokersController.EditSmartOrderWithAlert(this, chedkAlert);
+                TickerChartLive.Services.Trading.BrokersController.EditSmartOrderWithAlert(this, chedkAlert);
             } else {
-                ValdaVex.Services.Trading.BrokersController.OpenSmartOrderScreen(this, alert);
+                TickerChartLive.Services.Trading.BrokersController.OpenSmartOrderScreen(this, alert);
             }
         }
 
@@ -832,7 +832,7 @@ namespace ValdaVex.Views.Screens.Trading {
                 // itself. This line assumes every alert reaching here has a smart order.
                 // PopulateSmartOrders guarantees that, because it starts from the smart-order
                 // list.
-                var smartOrderInfo = ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(tmpAlertInfo.ID);
+                var smartOrderInfo = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(tmpAlertInfo.ID);
                 if (SmartOrderStatus != smartOrderInfo.OrderStatus) {
                     return false;
                 }
@@ -850,9 +850,9 @@ namespace ValdaVex.Views.Screens.Trading {
 
             ValidateNoteVisibility();
 
-            var allSmartOrderInfo = ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.GetAllSmartOrders();
+            var allSmartOrderInfo = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetAllSmartOrders();
             foreach (var item in allSmartOrderInfo) {
-                var alert = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(item.AlertId);
+                var alert = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(item.AlertId);
 
                 // Smart orders whose alert is no longer known to AlertsService are skipped
                 // silently.
@@ -864,7 +864,7 @@ namespace ValdaVex.Views.Screens.Trading {
                     continue;
                 }
 
-                var tmpCompanyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(alert.Symbols[0]);
+                var tmpCompanyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(alert.Symbols[0]);
                 // A row is only added when the symbol resolves to company info. Orders on unknown
                 // symbols never appear, even with no filter.
                 if (tmpCompanyInfo != null) {
@@ -875,28 +875,28 @@ namespace ValdaVex.Views.Screens.Trading {
                     iGRow.Tag = alert;
 
                     //Symbol
-                    iGRow.Cells["Symbol"].Value = ValdaVex.Services.Grid.CustomGridSharedMethods.CreateCellWithIconInfo(tmpCompanyInfo, tmpCompanyInfo.SymbolWithoutAbrv, GridIconType.RelatedMarket);
+                    iGRow.Cells["Symbol"].Value = TickerChartLive.Services.Grid.CustomGridSharedMethods.CreateCellWithIconInfo(tmpCompanyInfo, tmpCompanyInfo.SymbolWithoutAbrv, GridIconType.RelatedMarket);
                     // The raw symbol is kept in AuxValue because Value holds the icon cell object.
                     // GetActiveSymbol reads the symbol from here.
                     iGRow.Cells["Symbol"].AuxValue = alert.Symbols[0];
 
                     //Company
-                    iGRow.Cells["Company"].Value = ValdaVex.Services.Grid.CustomGridSharedMethods.CreateCellWithIconInfo(tmpCompanyInfo, tmpCompanyInfo.Name, GridIconType.RelatedMarket);
+                    iGRow.Cells["Company"].Value = TickerChartLive.Services.Grid.CustomGridSharedMethods.CreateCellWithIconInfo(tmpCompanyInfo, tmpCompanyInfo.Name, GridIconType.RelatedMarket);
 
                     //Condition
-                    iGRow.Cells["Alert_Condition"].Value = ValdaVex.Services.Alerts.AlertsService.GetAlertEquation(alert);
+                    iGRow.Cells["Alert_Condition"].Value = TickerChartLive.Services.Alerts.AlertsService.GetAlertEquation(alert);
 
                     //Condition
-                    iGRow.Cells["SmartOrder_Condition"].Value = ValdaVex.Services.SmartOrder.SmartOrdersService.GetSmartOrderEquation(item);
+                    iGRow.Cells["SmartOrder_Condition"].Value = TickerChartLive.Services.SmartOrder.SmartOrdersService.GetSmartOrderEquation(item);
 
                     //Side
-                    iGRow.Cells["Side"].Value = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderSide(item.OrderSide);
+                    iGRow.Cells["Side"].Value = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderSide(item.OrderSide);
                     // The enum is stored beside the translated text so colouring does not depend
                     // on the display language.
                     iGRow.Cells["Side"].AuxValue = item.OrderSide;
 
                     //Status
-                    iGRow.Cells["Status"].Value = ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(item.OrderStatus);
+                    iGRow.Cells["Status"].Value = TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(item.OrderStatus);
                     iGRow.Cells["Status"].AuxValue = item.OrderStatus;
 
                     //Button
@@ -962,14 +962,14 @@ namespace ValdaVex.Views.Screens.Trading {
             CustomGrid1.RowHeader.Visible = false;
             CustomGrid1.RowSelectionInCellMode = EvteRio.Windows.iGridLib.iGRowSelectionInCellModeTypes.RowHeaderOnly;
             CustomGrid1.HighlightSelCells = true;
-            CustomGrid1.ShowVerticalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
-            CustomGrid1.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
-            CustomGrid1.ShowHorizontalGridlines = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
-            CustomGrid1.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
-            CustomGrid1.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
-            CustomGrid1.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            CustomGrid1.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            CustomGrid1.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            CustomGrid1.ShowVerticalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
+            CustomGrid1.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            CustomGrid1.ShowHorizontalGridlines = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowHorizontalGridlines;
+            CustomGrid1.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            CustomGrid1.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            CustomGrid1.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            CustomGrid1.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            CustomGrid1.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
             CustomGrid1.Refresh();
         }
 
@@ -1071,10 +1071,10 @@ namespace ValdaVex.Views.Screens.Trading {
 
             Toolbar_FilterItem.AddSubItem(TcTextTranslation.ArabizingFormText("All", 18), "ALL", new System.EventHandler(Toolbar_SmartOrderStatus_Click));
             Toolbar_FilterItem.AddSeparator();
-            Toolbar_FilterItem.AddSubItem(ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.PENDING), SmartOrderStatus.PENDING.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
-            Toolbar_FilterItem.AddSubItem(ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.ACQUIRED), SmartOrderStatus.ACQUIRED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
-            Toolbar_FilterItem.AddSubItem(ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.REJECTED), SmartOrderStatus.REJECTED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
-            Toolbar_FilterItem.AddSubItem(ValdaVex.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.TERMINATED), SmartOrderStatus.TERMINATED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
+            Toolbar_FilterItem.AddSubItem(TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.PENDING), SmartOrderStatus.PENDING.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
+            Toolbar_FilterItem.AddSubItem(TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.ACQUIRED), SmartOrderStatus.ACQUIRED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
+            Toolbar_FilterItem.AddSubItem(TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.REJECTED), SmartOrderStatus.REJECTED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
+            Toolbar_FilterItem.AddSubItem(TickerChartLive.Services.SmartOrder.SmartOrdersService.TranslateSmartOrderStatus(SmartOrderStatus.TERMINATED), SmartOrderStatus.TERMINATED.ToString(), new System.EventHandler(Toolbar_SmartOrderStatus_Click));
 
             toolbarInfo.Controls.Add(new FlatAutoHideToolbarSeprator());
             //Toolbar Clear expired
@@ -1113,19 +1113,19 @@ namespace ValdaVex.Views.Screens.Trading {
 
         private void Toolbar_AddSmartOrder_Click(object sender, System.EventArgs e) {
             UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.CreateSmartOrderLink, ValdaVex.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv, ref Reason) == false) {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CreateSmartOrderLink, this, Reason, ValdaVex.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv);
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.CreateSmartOrderLink, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv, ref Reason) == false) {
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CreateSmartOrderLink, this, Reason, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
-            if (ValdaVex.Services.Trading.BrokersController.IsLoggedIn() == false) {
+            if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Add Smart Order", 0), "", ValdaVex.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Add Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
 
-            ValdaVex.Services.Trading.BrokersController.AddSmartOrderWithAlert(this, null, double.NaN);
+            TickerChartLive.Services.Trading.BrokersController.AddSmartOrderWithAlert(this, null, double.NaN);
         }
 
         private void ToolbarAutoComplete_ClearRequested() {
@@ -1146,22 +1146,22 @@ namespace ValdaVex.Views.Screens.Trading {
         private void Toolbar_Refresh_Click(object sender, System.EventArgs e) {
             ServerLogger.Instance.LogAction(ServerLogMessageType.TraderHeatMap_Calculate_Start, "", "");
 
-            if (ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
+            if (TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
                 return;
             }
 
             // The refresh result arrives asynchronously, so the loading panel stays up until the
             // listener hides it. When offline, the click returns without any message.
             ShowLoadingImage();
-            ValdaVex.Services.Alerts.AlertsService.Instance.RefreshAlerts(true);
+            TickerChartLive.Services.Alerts.AlertsService.Instance.RefreshAlerts(true);
         }
 
         private void Toolbar_DeleteAllExpiredSmartOrders_Click(object sender, System.EventArgs e) {
 
             try {
-                if (ValdaVex.Services.Trading.BrokersController.IsLoggedIn() == false) {
+                if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                     //Error message
-                    MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Clear Expired Smart Orders", 0), "", ValdaVex.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                    MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Clear Expired Smart Orders", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
                     MessageBoxService.ShowMessageBox(lMessageInfo, this);
                     return;
                 }
@@ -1172,7 +1172,7 @@ namespace ValdaVex.Views.Screens.Trading {
                     return;
                 }
 
-                var alertIds = ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.GetAllExpiredSmartOrders();
+                var alertIds = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetAllExpiredSmartOrders();
                 // A null or empty list both mean there is nothing to clear, and the user is told
                 // rather than shown an empty dialog.
                 if (alertIds == null || alertIds.Count == 0) {
@@ -1274,7 +1274,7 @@ namespace ValdaVex.Views.Screens.Trading {
             }
 
             var alertId = CustomGrid1.Rows[CustomGrid1.CurRowIndex].Key;
-            var alert = ValdaVex.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(alertId);
+            var alert = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAlertInfoById(alertId);
 
             // Archived and paused orders can still show Details, deleted or missing alerts show
             // nothing row-specific, and none of them can be edited or deleted.
@@ -1312,26 +1312,26 @@ namespace ValdaVex.Views.Screens.Trading {
         }
 
         private void OpenSmartOrderDetailsScreen(string rowKey) {
-            if (ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
+            if (TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet == false) {
                 //Error message
                 MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Order Details", 0), "", TcTextTranslation.ArabizingFormText("Please check your connection to the internet", 130));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
 
-            if (ValdaVex.Services.Trading.BrokersController.IsLoggedIn() == false) {
+            if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Order Details", 0), "", ValdaVex.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Order Details", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
 
-            var smartOrder = ValdaVex.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(rowKey);
+            var smartOrder = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(rowKey);
             if (smartOrder == null) {
                 return;
             }
 
-            ValdaVex.Services.Trading.BrokersController.OpenSmartOrderDetailsScreen(this, smartOrder);
+            TickerChartLive.Services.Trading.BrokersController.OpenSmartOrderDetailsScreen(this, smartOrder);
         }
 
         private void ContextMenuSymbol_Edit_Click(object sender, System.EventArgs e) {

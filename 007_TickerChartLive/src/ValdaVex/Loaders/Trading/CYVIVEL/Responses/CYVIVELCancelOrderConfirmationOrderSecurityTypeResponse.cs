@@ -1,4 +1,4 @@
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Label in "str" and numeric code in "val", held as double.

@@ -1,4 +1,4 @@
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Code and description are both strings, so a numeric code keeps any leading zeros.

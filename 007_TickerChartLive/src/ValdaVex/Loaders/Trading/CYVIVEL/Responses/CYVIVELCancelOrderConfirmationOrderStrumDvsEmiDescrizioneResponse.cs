@@ -1,4 +1,4 @@
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Text and its alternative form, both taken as given.

@@ -1,4 +1,4 @@
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Currency of the issue. DecimalNumbers is an int, so a fractional value fails

@@ -1,6 +1,6 @@
 using System;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Instrument block of a cancel-order confirmation, filled by Newtonsoft.Json by the JSON names

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// One calendar with its list of days.

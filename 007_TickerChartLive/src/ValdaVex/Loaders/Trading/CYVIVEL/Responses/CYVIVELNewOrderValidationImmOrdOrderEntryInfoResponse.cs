@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Allowed range and lot size for an order; Min and Max are separate from MinVSD and MaxVSD.

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Root of the immediate order check answer; any nested object is null when its key is missing.

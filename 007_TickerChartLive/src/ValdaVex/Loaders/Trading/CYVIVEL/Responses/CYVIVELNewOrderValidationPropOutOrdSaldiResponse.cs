@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Balance figures for one cash account, read from the broker's answer when a new order is

@@ -2,7 +2,7 @@ using System;
 
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.CYVIVEL.Responses
+namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
     /// Security details from the broker's order check.

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.TradeStation.Response
+namespace TickerChartLive.Loaders.Trading.TradeStation.Response
 {
 	/// <summary>
 	/// One leg of an order from an account-orders reply. A multi-leg order gives one of these per

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.TradeStation.Response
+namespace TickerChartLive.Loaders.Trading.TradeStation.Response
 {
 	/// <summary>
 	/// Time-based activation rule of an order.

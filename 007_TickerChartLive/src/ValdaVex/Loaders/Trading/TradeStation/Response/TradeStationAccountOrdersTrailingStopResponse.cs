@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.TradeStation.Response
+namespace TickerChartLive.Loaders.Trading.TradeStation.Response
 {
 	/// <summary>
 	/// Trailing-stop settings of an order. Both values stay strings, so parsing them is left to the

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.TradeStation.Response
+namespace TickerChartLive.Loaders.Trading.TradeStation.Response
 {
 	/// <summary>
 	/// One closed position's profit from a closed-positions reply, tied to its symbol and currency.

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace ValdaVex.Loaders.Trading.TradeStation.Response
+namespace TickerChartLive.Loaders.Trading.TradeStation.Response
 {
 	/// <summary>
 	/// One currency's balances from a currency-details reply, filled by Newtonsoft.Json through the

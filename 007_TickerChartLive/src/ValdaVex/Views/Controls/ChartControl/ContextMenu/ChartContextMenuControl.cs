@@ -12,29 +12,29 @@ using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using ObtaRia;
 
-using ValdaVex_Properties;
-using ValdaVex.Services.Authentication;
-using ValdaVex.Services.ChartIndicators;
-using ValdaVex.Services.ChartSymbol;
-using ValdaVex.Services.ChartIntervals;
-using ValdaVex.Services.ChartPeriods;
-using ValdaVex.Services.TechnicalDrawings;
-using ValdaVex.Services.ChartTemplate;
-using ValdaVex.Services.Trading;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.Controls.TechnicalDrawing;
-using ValdaVex.Views.Controls.Trading.ContextMenu;
-using ValdaVex.Views.ParentsWindows;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.Authentication;
+using TickerChartLive.Services.ChartIndicators;
+using TickerChartLive.Services.ChartSymbol;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Services.ChartPeriods;
+using TickerChartLive.Services.TechnicalDrawings;
+using TickerChartLive.Services.ChartTemplate;
+using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.TechnicalDrawing;
+using TickerChartLive.Views.Controls.Trading.ContextMenu;
+using TickerChartLive.Views.ParentsWindows;
 
 using ChartControl4.TechnicalDrawings;
 
 using Common;
 using Common.ServerLogger;
 
-using CalsaNorLib;
+using TickerChartLib;
 
 
-namespace ValdaVex.Views.Controls.ChartControl.ContextMenu
+namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 {
     public class ChartContextMenuControl : InternalFlatContextMenu
     {
@@ -863,16 +863,16 @@ namespace ValdaVex.Views.Controls.ChartControl.ContextMenu
                 // When no broker is connected, the trading settings item is hidden whatever the
                 // broker's own show setting says. When one is connected, the broker's setting
                 // decides.
-                _MBI_AdvanceOptions_TradingSettings.Visible = ValdaVex.Services.Trading.BrokersController.IsConnectedWithBroker() ?
-                    ValdaVex.Services.Trading.BrokersController.ShowPositionsAndOrdersOnChart() : false;
+                _MBI_AdvanceOptions_TradingSettings.Visible = TickerChartLive.Services.Trading.BrokersController.IsConnectedWithBroker() ?
+                    TickerChartLive.Services.Trading.BrokersController.ShowPositionsAndOrdersOnChart() : false;
                 // Transactions follow the same rule, with their own show setting.
-                _MBI_AdvanceOptions_ShowHideTradingTransactions.Visible = ValdaVex.Services.Trading.BrokersController.IsConnectedWithBroker() ?
-                                                                         ValdaVex.Services.Trading.BrokersController.ShowTransactionsOnChart() : false;
+                _MBI_AdvanceOptions_ShowHideTradingTransactions.Visible = TickerChartLive.Services.Trading.BrokersController.IsConnectedWithBroker() ?
+                                                                         TickerChartLive.Services.Trading.BrokersController.ShowTransactionsOnChart() : false;
                 // Smart orders need both a connected broker and smart order support. If either is
                 // missing, the item is hidden.
-                _MBI_AdvanceOptions_ShowHideSmartOrders.Visible = ValdaVex.Services.Trading.BrokersController.IsConnectedWithBroker() &&
-                                                        ValdaVex.Services.Trading.BrokersController.IsSmartOrderSupported() ?
-                                                        ValdaVex.Services.Trading.BrokersController.ShowSmartOrdersOnChart() : false;
+                _MBI_AdvanceOptions_ShowHideSmartOrders.Visible = TickerChartLive.Services.Trading.BrokersController.IsConnectedWithBroker() &&
+                                                        TickerChartLive.Services.Trading.BrokersController.IsSmartOrderSupported() ?
+                                                        TickerChartLive.Services.Trading.BrokersController.ShowSmartOrdersOnChart() : false;
 
             }
             // Both lists are cleared and rebuilt on each opening, so the items are never

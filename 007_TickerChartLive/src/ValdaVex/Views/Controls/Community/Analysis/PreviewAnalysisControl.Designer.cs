@@ -5,7 +5,7 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 
-namespace ValdaVex.Views.Controls.Community.Analysis
+namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     public partial class PreviewAnalysisControl
     {

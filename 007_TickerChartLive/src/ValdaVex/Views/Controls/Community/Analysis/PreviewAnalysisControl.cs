@@ -8,13 +8,13 @@ using Common.TimeUtilites;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.ToolTips;
-using ValdaVex.Services;
-using ValdaVex.Services.Community.Analysis;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Views.ToolTips.Community.Analysis;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Community.Analysis;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.ToolTips.Community.Analysis;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.Community.Analysis
+namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     public partial class PreviewAnalysisControl : UserControl
     {

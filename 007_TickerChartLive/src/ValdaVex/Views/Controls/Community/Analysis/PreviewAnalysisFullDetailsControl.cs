@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace ValdaVex.Views.Controls.Community.Analysis
+namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     /// <summary>
     /// The Community Analysis (Ideas, Setups, Topics) full details control, 
@@ -21,7 +21,7 @@ namespace ValdaVex.Views.Controls.Community.Analysis
         /// <summary>
         /// The analysis info.
         /// </summary>
-        private ValdaVex.Services.Community.Analysis.AnalysisInfo analysisInfo;
+        private TickerChartLive.Services.Community.Analysis.AnalysisInfo analysisInfo;
 
         /// <summary>
         /// The author avatar image.
@@ -100,7 +100,7 @@ namespace ValdaVex.Views.Controls.Community.Analysis
         /// </summary>
         /// <param name="curAnalysisInfo">Current analysis info.</param>
         /// <param name="isChartCenter">If the chart center.</param>
-        public PreviewAnalysisFullDetailsControl(ValdaVex.Services.Community.Analysis.AnalysisInfo curAnalysisInfo, bool isChartCenter)
+        public PreviewAnalysisFullDetailsControl(TickerChartLive.Services.Community.Analysis.AnalysisInfo curAnalysisInfo, bool isChartCenter)
         {
             // Set the analysis info.
             this.analysisInfo = curAnalysisInfo;
@@ -358,10 +358,10 @@ namespace ValdaVex.Views.Controls.Community.Analysis
             // a fallback text, and other result types leave the label empty.
             switch (analysisReqsultType)
             {
-                case ValdaVex.Services.Community.Analysis.AnalysisResultType.Idea:
+                case TickerChartLive.Services.Community.Analysis.AnalysisResultType.Idea:
                     drawnLabelMultilineIdeaDescription.Text = !string.IsNullOrEmpty(analysisInfo.Description) ? analysisInfo.Description : Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(886195031 ^ 886207937), 2);
                     break;
-                case ValdaVex.Services.Community.Analysis.AnalysisResultType.IdeaUpdates:
+                case TickerChartLive.Services.Community.Analysis.AnalysisResultType.IdeaUpdates:
                     drawnLabelMultilineIdeaDescription.Text = !string.IsNullOrEmpty(analysisInfo.UpdateText) ? analysisInfo.UpdateText : Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(834744009 ^ 834738271), 2);
                     break;
             }
@@ -383,7 +383,7 @@ namespace ValdaVex.Views.Controls.Community.Analysis
         private void DownloadImage(Action<Image> callBack, string id)
         {
             Image image = null;
-            image = ValdaVex.Loaders.TcDataLoader.GetImage(id);
+            image = TickerChartLive.Loaders.TcDataLoader.GetImage(id);
 
             // DownloadImage runs on a thread-pool thread. Control.BeginInvoke needs a live window
             // handle, so results for a disposed or never-shown control are dropped here.
@@ -450,8 +450,8 @@ namespace ValdaVex.Views.Controls.Community.Analysis
                 Invalidate();
 
                 // The tooltip is a shared instance, so its author must be set before each show.
-                ValdaVex.Views.ToolTips.Community.Analysis.PublishedIdeaAuthorToolTip.Instance.AuthorIdentifier = analysisInfo.AuthorNickName;
-                FenvoVo.ToolTips.ToolTipService.Instance.Show(ValdaVex.Views.ToolTips.Community.Analysis.PublishedIdeaAuthorToolTip.Instance, this, RectangleToScreen(drawnLabelAuthorName.Rect));
+                TickerChartLive.Views.ToolTips.Community.Analysis.PublishedIdeaAuthorToolTip.Instance.AuthorIdentifier = analysisInfo.AuthorNickName;
+                FenvoVo.ToolTips.ToolTipService.Instance.Show(TickerChartLive.Views.ToolTips.Community.Analysis.PublishedIdeaAuthorToolTip.Instance, this, RectangleToScreen(drawnLabelAuthorName.Rect));
             }
             else if (drawnLabelAuthorName.IsMouseHover && !drawnLabelAuthorName.Rect.Contains(e.Location))
             {
@@ -619,7 +619,7 @@ namespace ValdaVex.Views.Controls.Community.Analysis
         /// Updates analysis info.
         /// </summary>
         /// <param name="analysisFeedInfo">The new analaysis info.</param>
-        public void UpdateAnalysisInfo(ValdaVex.Services.Community.Analysis.AnalysisInfo analysisFeedInfo)
+        public void UpdateAnalysisInfo(TickerChartLive.Services.Community.Analysis.AnalysisInfo analysisFeedInfo)
         {
             this.analysisInfo = analysisFeedInfo;
             // The social control keeps its own copy of the info, so it must be updated along with

@@ -6,12 +6,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
 using ObtaRia;
-using ValdaVex;
+using TickerChartLive;
 
-namespace ValdaVex.Views.Controls.Community.Analysis
+namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     /// <summary>
     /// Toggle between date and popularity sorting. The two 32-pixel pictures sit side by side in a

@@ -1,13 +1,13 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using ValdaVex.Views.Controls.ChartControl.BarChart;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Views.Controls.ChartControl.BarChart;
+using TickerChartLive.Services.TextTranslation;
 using System.Windows.Forms.DataVisualization.Charting;
-using ValdaVex_Properties;
+using TickerChartLive_Properties;
 using System.Drawing;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.FinancialStatements.FinancialData
+namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {
 	public class CompanyFinancialReportBarChartControl : UserControl
 	{

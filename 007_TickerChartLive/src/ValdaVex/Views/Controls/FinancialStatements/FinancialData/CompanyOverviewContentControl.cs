@@ -5,13 +5,13 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using Common;
-using ValdaVex.Loaders.FinancialStatements.Responses;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.Quotes;
-using ValdaVex_Properties;
+using TickerChartLive.Loaders.FinancialStatements.Responses;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive_Properties;
 using ObtaRia;
 
-namespace ValdaVex.Views.Controls.FinancialStatements.FinancialData
+namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {
 	public class CompanyOverviewContentControl : UserControl
 	{

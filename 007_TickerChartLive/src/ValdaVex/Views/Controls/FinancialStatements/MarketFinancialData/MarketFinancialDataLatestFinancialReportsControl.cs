@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Linq;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
-using CalsaNorDocking.Docking;
+using TickerChartDocking.Docking;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomGridControl;
@@ -18,24 +18,24 @@ using Common;
 using Common.Market;
 using ObtaRia;
 using ObtaRia.Fonts;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Watchlist;
-using ValdaVex.Services.Grid;
-using ValdaVex.Services.LocalSettings;
-using ValdaVex.Services.Screens;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.Properties;
-using ValdaVex.Services.Linking;
-using ValdaVex.Services.OpenCloseTime;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Loaders.FinancialStatements.Responses;
-using ValdaVex.Services.FinancialStatements;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Services.Grid;
+using TickerChartLive.Services.LocalSettings;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.Properties;
+using TickerChartLive.Services.Linking;
+using TickerChartLive.Services.OpenCloseTime;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Loaders.FinancialStatements.Responses;
+using TickerChartLive.Services.FinancialStatements;
 using Common.ServerLogger;
-using ValdaVex.Views.Controls.ContextMenu;
-using ValdaVex.Views.Screens.FinancialStatements.FinancialData;
-using ValdaVex.Views.ToolTips.FinancialStatements.MarketFinancialData;
-namespace ValdaVex.Views.Controls.FinancialStatements.MarketFinancialData {
+using TickerChartLive.Views.Controls.ContextMenu;
+using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;
+using TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData;
+namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData {
 	public partial class MarketFinancialDataLatestFinancialReportsControl : UserControl , IContextMenuInfo {
 		private string DragColInfo;
 		private int _selectedYear;
@@ -369,13 +369,13 @@ namespace ValdaVex.Views.Controls.FinancialStatements.MarketFinancialData {
 				e.DoDefault = false;
 			}
 		}
-		private ValdaVex_Properties.CompanyFinancialStatementRange GetNeededRange(iGCell curCell) {
+		private TickerChartLive_Properties.CompanyFinancialStatementRange GetNeededRange(iGCell curCell) {
 			// Only the full-year column maps to the whole-year range; every other report column
 			// counts as quarterly.
 			if (curCell.ColKey == "XSCAxOTk4MTM5MDU0XDFcQ29sRm9yQU5ORQ==") {
-				return ValdaVex_Properties.CompanyFinancialStatementRange.WholeYear;
+				return TickerChartLive_Properties.CompanyFinancialStatementRange.WholeYear;
 			}
-			return ValdaVex_Properties.CompanyFinancialStatementRange.Quarterly;
+			return TickerChartLive_Properties.CompanyFinancialStatementRange.Quarterly;
 		}
 		private int GetNeededQuarter(iGCell curCell) {
 			if (curCell.ColKey.StartsWith("XSCAxOTk0MzI5NjkwXDFcQ29sRm9yUTE=")) {

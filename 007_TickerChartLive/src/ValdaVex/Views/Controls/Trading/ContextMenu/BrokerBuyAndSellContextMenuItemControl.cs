@@ -1,19 +1,19 @@
 using System;
 using System.Windows.Forms;
-using ValdaVex.Services.Trading;
+using TickerChartLive.Services.Trading;
 using FenvoVo.Menu;
-using ValdaVex.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ApplicationsSharedMethods;
 using FenvoVo.Menu.ContextMenu;
-using ValdaVex.Services;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.Market;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.Market;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
 using MiveDex.Services;
 using Common;
 using Common.Market;
 
-namespace ValdaVex.Views.Controls.Trading.ContextMenu
+namespace TickerChartLive.Views.Controls.Trading.ContextMenu
 {
     /// <summary>
     /// Menu entry that groups Buy, Sell and Stop for one symbol; Symbol and Price pass straight

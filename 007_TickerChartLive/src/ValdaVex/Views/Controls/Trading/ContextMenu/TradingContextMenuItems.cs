@@ -1,18 +1,18 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ValdaVex.Services.Trading;
+using TickerChartLive.Services.Trading;
 using FenvoVo.Menu;
-using ValdaVex.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ApplicationsSharedMethods;
 using FenvoVo.Menu.ContextMenu;
-using ValdaVex.Services.AuthorizedFeatures;
-using ValdaVex.Services.Market;
-using ValdaVex.Services.Markets;
+using TickerChartLive.Services.AuthorizedFeatures;
+using TickerChartLive.Services.Market;
+using TickerChartLive.Services.Markets;
 using MiveDex.Services;
 using Common;
 using Common.Market;
 
-namespace ValdaVex.Views.Controls.Trading.ContextMenu
+namespace TickerChartLive.Views.Controls.Trading.ContextMenu
 {
     /// <summary>
     /// Builds the Buy, Sell and Stop sub-items for a symbol, and on each showing rounds the price
@@ -138,7 +138,7 @@ namespace ValdaVex.Views.Controls.Trading.ContextMenu
 
                 // Price is overwritten with the rounded, market-formatted text, so the order
                 // screens receive the rounded value.
-                Price = ValdaVex.Services.Values.TcValuesService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, dPrice, "0");
+                Price = TickerChartLive.Services.Values.TcValuesService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, dPrice, "0");
                 
                 // Each text reads as action, company name and price, joined with " - ".
                 BuyItem.ItemText = string.Format("{0} {1} - {2}", BuyItemText, companyInfo.Name, Price);

@@ -6,12 +6,12 @@ using System.Windows.Forms.Design;
 
 using System.Drawing.Drawing2D;
 
-using ValdaVex.Loaders.Trading.LorriLix;
-using ValdaVex.Services.Trading.LorriLix;
+using TickerChartLive.Loaders.Trading.LorriLix;
+using TickerChartLive.Services.Trading.LorriLix;
 using Common;
-using ValdaVex.Services.OpenLinkInBrowser;
+using TickerChartLive.Services.OpenLinkInBrowser;
 
-namespace ValdaVex.Views.Dialogs.Trading.LorriLix
+namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
     public class LorriLixLoginDialog : FenvoVo.CustomControls.CustomForm
     {
@@ -313,7 +313,7 @@ namespace ValdaVex.Views.Dialogs.Trading.LorriLix
         {
             // Cancel reports a failed response with no error code and showToUser false. The
             // trading service is still told that the login ended.
-            HandleResponse_CallBack(new LorriLixResponse(false, null, ValdaVex_Properties.LorriLixErrorCode.NoErrorCode), false);
+            HandleResponse_CallBack(new LorriLixResponse(false, null, TickerChartLive_Properties.LorriLixErrorCode.NoErrorCode), false);
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
             Close();
         }
@@ -340,7 +340,7 @@ namespace ValdaVex.Views.Dialogs.Trading.LorriLix
             // MainForm.BeginInvoke, because controls may only be touched on the UI thread.
             var response = LorriLixService.Instance.LoginOnThisThread(username, password);
 
-            ValdaVex.Services.ApplicationsSharedMethods.TcAppSharedMethods
+            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods
                 .MainForm.BeginInvoke((MethodInvoker)delegate()
                 {
                     Login_CallBack(response);

@@ -10,15 +10,15 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomControls.CustomPopUp;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.Trading.UserIDValidation;
-using ValdaVex.Services.Trading.Nordevio;
-using ValdaVex_Properties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.Trading.UserIDValidation;
+using TickerChartLive.Services.Trading.Nordevio;
+using TickerChartLive_Properties;
 using ObtaRia;
 using Common.ServerLogger;
 
-namespace ValdaVex.Views.Dialogs.Trading.Nordevio
+namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
   public class NordevioOrderDetailsDialog : CustomDialogBox
   {
@@ -78,7 +78,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
 
         // Replaces the plain caption set in InitDesigner with the same text followed by the order
         // id.
-        lblOrderDetails.Text = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(37)
+        lblOrderDetails.Text = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(37)
           + _OrderInfo.Id;
 
         // Loading starts on Shown rather than in the constructor, so the window and its loading
@@ -130,7 +130,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
         this.lblOrderDetails.Name = "lblOrderDetails";
         this.lblOrderDetails.Size = new System.Drawing.Size(this.Width - 45, 35);
         this.lblOrderDetails.TabIndex = 26;
-        this.lblOrderDetails.Text = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(37) ;
+        this.lblOrderDetails.Text = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(37) ;
         this.lblOrderDetails.NonResizableFont = true;
         this.lblOrderDetails.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         this.lblOrderDetails.TextAlign = ContentAlignment.MiddleCenter;
@@ -155,7 +155,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
         this.lblExecutedOrderSummary.Name = "lblExecutedOrderSummary";
         this.lblExecutedOrderSummary.Size = new System.Drawing.Size(this.Width - 45, 35);
         this.lblExecutedOrderSummary.TabIndex = 26;
-        this.lblExecutedOrderSummary.Text = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(38);
+        this.lblExecutedOrderSummary.Text = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(38);
         this.lblExecutedOrderSummary.NonResizableFont = true;
         this.lblExecutedOrderSummary.TextAlign = ContentAlignment.MiddleCenter;
         this.lblExecutedOrderSummary.LabelForeColor = ObtaRia.Main.CurrentTheme.Nordevio_OrderDetails_Label_ForeColor;
@@ -178,7 +178,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
         this.lblTradeDetails.Name = "lblTradeDetails";
         this.lblTradeDetails.Size = new System.Drawing.Size(this.Width - 45, 35);
         this.lblTradeDetails.TabIndex = 26;
-        this.lblTradeDetails.Text = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(39);
+        this.lblTradeDetails.Text = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(39);
         this.lblTradeDetails.NonResizableFont = true;
         this.lblTradeDetails.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         this.lblTradeDetails.TextAlign = ContentAlignment.MiddleCenter;
@@ -290,8 +290,8 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
     {
       try
       {
-        this.TitleText = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(0);
-        this.btnOK.Text = ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(1);
+        this.TitleText = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(0);
+        this.btnOK.Text = TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(1);
       }
       catch (Exception ex)
       {
@@ -467,16 +467,16 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
       this.gridTradeDetails.Header.AllowPress = false;
 
       AddColumnToGrid(this.gridTradeDetails, "colNo", "", 25, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colActionType", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(27), 80, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colValidTill", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(28), 90, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colQty", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(29), 80, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colPrice", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(30), 85, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colFees", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(31), 85, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colVat", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(58), 85, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colNet", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(32), 90, false, false);
-      AddColumnToGrid(this.gridTradeDetails, "colEffectiveDate", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(33), 90, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colActionType", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(27), 80, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colValidTill", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(28), 90, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colQty", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(29), 80, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colPrice", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(30), 85, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colFees", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(31), 85, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colVat", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(58), 85, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colNet", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(32), 90, false, false);
+      AddColumnToGrid(this.gridTradeDetails, "colEffectiveDate", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(33), 90, false, false);
       // The remark column is the widest, because rejected remarks carry a suffix.
-      AddColumnToGrid(this.gridTradeDetails, "colRemark", ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(34), 143, false, false).MinWidth = 100;
+      AddColumnToGrid(this.gridTradeDetails, "colRemark", TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(34), 143, false, false).MinWidth = 100;
 
       gridTradeDetails.ShowVerticalGridlines = true;
       gridTradeDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -574,7 +574,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
             // Market actions show text 24 instead of a price. Reject actions always show the
             // numeric price, even for market orders.
             grid.Cells["colPrice"].Value = d.OrderExecutionType == NordevioOrderExecutionType.Market && d.ActionType != NordevioOrderDetailsActionTypeType.Reject
-              ? ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(24)
+              ? TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(24)
               : MarketConfiguration.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, d.Price);
             grid.Cells["colFees"].Value = MarketConfiguration.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, d.Fees);
             grid.Cells["colVat"].Value = MarketConfiguration.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, d.VatEqu);
@@ -590,7 +590,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
               {
                 // The cell shows the status with a suffix in parentheses. The rejection code does
                 // not appear in the cell; it goes only into the tooltip text built next.
-                grid.Cells["colRemark"].Value = string.Format("{0}({1})", remark, ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(57));
+                grid.Cells["colRemark"].Value = string.Format("{0}({1})", remark, TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(57));
                 remark += "\r\n" + d.RejectionCode;
                 // AuxValue holds the tooltip text that gridTradeDetails_RequestCellToolTipText
                 // reads. Only rejected rows set it, so only they get a tooltip.
@@ -964,7 +964,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
       SolidBrush brush2 = new SolidBrush(lblNote1.ForeColor);
       try
       {
-        TextUtils.DrawString(e.Graphics, ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(35), this.lblNote1.Font,
+        TextUtils.DrawString(e.Graphics, TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(35), this.lblNote1.Font,
                               brush2, rectanglePriceInfo, stringFormattingSymbol, false);
       }
       finally
@@ -1004,7 +1004,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
       SolidBrush brush2 = new SolidBrush(lblNote2.ForeColor);
       try
       {
-        TextUtils.DrawString(e.Graphics, ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(36), this.lblNote2.Font,
+        TextUtils.DrawString(e.Graphics, TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(36), this.lblNote2.Font,
                 brush2, rectanglePriceInfo, stringFormattingSymbol, false);
       }
       finally
@@ -1044,7 +1044,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
       Rectangle rectanglePriceInfo = new Rectangle(width, 0, (objClient.Width - width), objClient.Height);
       rectanglePriceInfo = DrawingUtils.rtl(GlobalFlags.IsArabic, rectanglePriceInfo, objClient);
       // Text 59 must contain a {0} placeholder to receive the VAT id.
-      string strText = string.Format(ValdaVex.GeneratedLanguages.s_TLTL().ArabizingFormText(59), this._strVatId);
+      string strText = string.Format(TickerChartLive.GeneratedLanguages.s_TLTL().ArabizingFormText(59), this._strVatId);
 
       SolidBrush brush2 = new SolidBrush(lblNote3.ForeColor);
       try
@@ -1100,7 +1100,7 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
       // The reply is marshalled back through the main form's message loop, because
       // PublishOrderDetails and FillData write to grids and labels, which Windows Forms only
       // allows from the UI thread.
-      ValdaVex.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate()
+      TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate()
         { this.PublishOrderDetails(serviceResponse); }));
     }
 
@@ -1108,13 +1108,13 @@ namespace ValdaVex.Views.Dialogs.Trading.Nordevio
     /// Runs on the UI thread. An invalid reply closes the dialog with Cancel; a valid reply's
     /// Result is expected to be a NordevioOrderDetailsInfo and fills the grids.
     /// </summary>
-    private void PublishOrderDetails(ValdaVex.Services.Trading.Nordevio.NordevioServiceResponse serviceResponse)
+    private void PublishOrderDetails(TickerChartLive.Services.Trading.Nordevio.NordevioServiceResponse serviceResponse)
     {
       try
       {
         // The second argument is passed as true. This branch ends the dialog, so the loading panel
         // stays up until the window closes.
-        if (!ValdaVex.Services.Trading.Nordevio.NordevioService.Instance.ValidateResponse(serviceResponse, true))
+        if (!TickerChartLive.Services.Trading.Nordevio.NordevioService.Instance.ValidateResponse(serviceResponse, true))
         {
           this.DialogResult = DialogResult.Cancel;
           this.Close();

@@ -6,13 +6,13 @@ using System.Windows.Forms;
 using Common.ServerLogger;
 using System.Drawing;
 using FenvoVo.CustomControls;
-using ValdaVex.Services.Trading.PaperTrading;
-using ValdaVex_Properties;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive_Properties;
 using static Common.GlobalFlags;
 
 #endregion
 
-namespace ValdaVex.Views.Dialogs.Trading.PaperTrading
+namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
     public class HandleUpdatingAccountsDialog : CustomDialogBox
     {

@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
-using CalsaNorDocking.Docking;
-using ValdaVex.Views.Screens.Trading.PaperTrading;
-using ValdaVex_Properties;
+using TickerChartDocking.Docking;
+using TickerChartLive.Views.Screens.Trading.PaperTrading;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Views.Dialogs.Trading.PaperTrading
+namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
 	/// <summary>
 	/// Borderless host for the order entry screen; it closes with OK when an order is submitted and

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Trading.PaperTrading;
-using ValdaVex.Views.Dialogs.DeleteSeveral;
-using ValdaVex_Properties;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive_Properties;
 
-namespace ValdaVex.Views.Dialogs.Trading.PaperTrading
+namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
 	/// <summary>
 	/// Deletes a batch of simulated orders one at a time through the base dialog, which supplies

@@ -1,4 +1,4 @@
-namespace ValdaVex.Views.Dialogs.Trading.SeldaBex
+namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
     using Common;
     using Common.Market;
@@ -10,14 +10,14 @@ namespace ValdaVex.Views.Dialogs.Trading.SeldaBex
     using System.Windows.Forms;
     using System.Drawing;
     using System.Runtime.InteropServices;
-    using ValdaVex.Services;
-    using ValdaVex.Services.ApplicationProperties;
-    using ValdaVex.Services.Quotes;
-    using ValdaVex.Services.Highlight;
-    using ValdaVex.Services.Trading.SeldaBex;
-    using ValdaVex.Services.Markets;
-    using ValdaVex.Services.ApplicationsSharedMethods;
-    using ValdaVex_Properties;
+    using TickerChartLive.Services;
+    using TickerChartLive.Services.ApplicationProperties;
+    using TickerChartLive.Services.Quotes;
+    using TickerChartLive.Services.Highlight;
+    using TickerChartLive.Services.Trading.SeldaBex;
+    using TickerChartLive.Services.Markets;
+    using TickerChartLive.Services.ApplicationsSharedMethods;
+    using TickerChartLive_Properties;
     
     /// <summary>
     /// Floating always-on-top strip showing the active symbol with its buy and sell cells; one

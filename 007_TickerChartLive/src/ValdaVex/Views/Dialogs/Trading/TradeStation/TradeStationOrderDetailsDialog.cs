@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ValdaVex.Views.Dialogs.Trading.TradeStation
+namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
     /// <summary>
     /// Modal dialog that shows one order. The layout is built by hand in InitDesigner and sized
@@ -16,7 +16,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         /// The order passed to the constructor. It is held until the Shown event so the grids are
         /// filled only after the dialog is on screen.
         /// </summary>
-        private ValdaVex.Services.Trading.TradeStation.TradeStationMyOrderInfo orderInfo;
+        private TickerChartLive.Services.Trading.TradeStation.TradeStationMyOrderInfo orderInfo;
         internal FenvoVo.CustomControls.ChartDrawingProperty.CustomPanel pnlContainer;
         internal FenvoVo.CustomControls.CustomLabel lblOrderTitle;
         internal FenvoVo.CustomControls.CustomGridControl.CustomGrid gridOrderInformation;
@@ -33,7 +33,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         /// their columns before any cell is addressed by key. The title is written last because it
         /// replaces the placeholder text set in InitDesigner.
         /// </summary>
-        public TradeStationOrderDetailsDialog(ValdaVex.Services.Trading.TradeStation.TradeStationMyOrderInfo orderInfo)
+        public TradeStationOrderDetailsDialog(TickerChartLive.Services.Trading.TradeStation.TradeStationMyOrderInfo orderInfo)
             : base()
         {
             bw.ajz.adtl();
@@ -331,13 +331,13 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
             // Gridline and selection colours come from the application grid settings, so this
             // dialog follows the user's grid colour choices, not the theme.
             this.gridOrderInformation.ShowVerticalGridlines = true;
-            this.gridOrderInformation.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            this.gridOrderInformation.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
             this.gridOrderInformation.ShowHorizontalGridlines = true;
-            this.gridOrderInformation.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
-            this.gridOrderInformation.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
-            this.gridOrderInformation.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            this.gridOrderInformation.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            this.gridOrderInformation.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            this.gridOrderInformation.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            this.gridOrderInformation.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            this.gridOrderInformation.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            this.gridOrderInformation.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            this.gridOrderInformation.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
         }
         /// <summary>
         /// Adds a fixed, non-movable, non-resizable column with left-aligned, non-selectable cells.
@@ -415,13 +415,13 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
 
 
             this.gridOrderActions.ShowVerticalGridlines = true;
-            this.gridOrderActions.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            this.gridOrderActions.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
             this.gridOrderActions.ShowHorizontalGridlines = true;
-            this.gridOrderActions.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
-            this.gridOrderActions.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
-            this.gridOrderActions.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            this.gridOrderActions.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            this.gridOrderActions.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            this.gridOrderActions.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            this.gridOrderActions.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            this.gridOrderActions.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            this.gridOrderActions.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            this.gridOrderActions.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
         }
         /// <summary>
         /// A single-column grid with a header. It holds at most one row, containing the reject
@@ -456,13 +456,13 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
             this.gridRejectReason.Header_ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Label_ForeColor;
 
             this.gridRejectReason.ShowVerticalGridlines = true;
-            this.gridRejectReason.VerticalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
+            this.gridRejectReason.VerticalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
             this.gridRejectReason.ShowHorizontalGridlines = true;
-            this.gridRejectReason.HorizontalGridlinesColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
-            this.gridRejectReason.UseSelectionCustomSettings = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
-            this.gridRejectReason.Grid_Selection_BackColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
-            this.gridRejectReason.Grid_Selection_ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
-            this.gridRejectReason.Grid_Selection_BorderColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
+            this.gridRejectReason.HorizontalGridlinesColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.HorizontalGridlinesColor;
+            this.gridRejectReason.UseSelectionCustomSettings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.UseGridSelectionCutomSettings;
+            this.gridRejectReason.Grid_Selection_BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BackColor;
+            this.gridRejectReason.Grid_Selection_ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_FontColor;
+            this.gridRejectReason.Grid_Selection_BorderColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.SelectedRow_BorderColor;
         }
         /// <summary>
         /// Paints alternating row colours, then lets a cell's AuxValue override the text colour.
@@ -473,9 +473,9 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         {
             // A new colour set is built on every formatting call, so changes to the application
             // grid colours apply the next time the grid paints.
-            ValdaVex_Properties.clsMarketWatchColumnColor theme = new ValdaVex_Properties.clsMarketWatchColumnColor(
-            ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
-            ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+            TickerChartLive_Properties.clsMarketWatchColumnColor theme = new TickerChartLive_Properties.clsMarketWatchColumnColor(
+            TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
+            TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 
             // Even row indexes use the odd background. Row 0 therefore gets DefaultColumnColor1,
             // then the colours alternate. Both foreground entries come from
@@ -485,54 +485,54 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
 
             EvteRio.Windows.iGridLib.Collections.iGCell cell = ((FenvoVo.CustomControls.CustomGridControl.CustomGrid)sender).Cells[e.RowIndex, e.ColIndex];
             // Order type cells are always drawn in the theme's blue.
-            if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(ValdaVex_Properties.TradeStationOrderType))
+            if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(TickerChartLive_Properties.TradeStationOrderType))
             {
                 e.ForeColor = ObtaRia.Main.CurrentTheme.Blue_Color;
                 return;
             }
-            else if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(ValdaVex_Properties.TradeStationOrderStatus))
+            else if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(TickerChartLive_Properties.TradeStationOrderStatus))
             {
-                ValdaVex_Properties.TradeStationOrderStatus status = (ValdaVex_Properties.TradeStationOrderStatus)cell.AuxValue;
+                TickerChartLive_Properties.TradeStationOrderStatus status = (TickerChartLive_Properties.TradeStationOrderStatus)cell.AuxValue;
 
                 // The status checks run in order and the first one that matches wins. A status
                 // that matches none of them keeps the normal row text colour.
-                if (ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsActiveOrder(status))
+                if (TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsActiveOrder(status))
                 {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_MyOrders_Status_Received_ForeColor;
                     return;
                 }
-                else if (ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsInactiveOrder(status))
+                else if (TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsInactiveOrder(status))
                 {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_MyOrders_Status_Expired_ForeColor;
                     return;
                 }
-                else if (ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsFilledOrder(status))
+                else if (TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsFilledOrder(status))
                 {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_MyOrders_Status_Filled_ForeColor;
                     return;
                 }
-                else if (ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsCancelledOrder(status))
+                else if (TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsCancelledOrder(status))
                 {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_MyOrders_Status_Cancelled_ForeColor;
                     return;
                 }
-                else if (ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsRejectedOrder(status))
+                else if (TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.IsRejectedOrder(status))
                 {
                     e.ForeColor = ObtaRia.Main.CurrentTheme.TradeStation_MyOrders_Status_Rejected_ForeColor;
                     return;
                 }
             }
-            else if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(ValdaVex_Properties.TradeStationOrderAction))
+            else if (cell.AuxValue != null && cell.AuxValue.GetType() == typeof(TickerChartLive_Properties.TradeStationOrderAction))
             {
                 // Buy is drawn in the price-up colour. Every other action value, not only sell, is
                 // drawn in the price-down colour.
-                if ((ValdaVex_Properties.TradeStationOrderAction)cell.AuxValue == ValdaVex_Properties.TradeStationOrderAction.Buy)
+                if ((TickerChartLive_Properties.TradeStationOrderAction)cell.AuxValue == TickerChartLive_Properties.TradeStationOrderAction.Buy)
                 {
-					e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor; 
+					e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor; 
                 }
                 else
                 {
-					e.ForeColor = ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor; 
+					e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor; 
                 }
                 return;
             }
@@ -544,9 +544,9 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         /// </summary>
         private void Grids_CellDynamicFormatting(object sender, EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventArgs e)
         {
-            ValdaVex_Properties.clsMarketWatchColumnColor theme = new ValdaVex_Properties.clsMarketWatchColumnColor(
-            ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
-            ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ValdaVex.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+            TickerChartLive_Properties.clsMarketWatchColumnColor theme = new TickerChartLive_Properties.clsMarketWatchColumnColor(
+            TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor,
+            TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 
             e.BackColor = (e.RowIndex % 2 == 1 ? theme.Even_BackColor : theme.Odd_BackColor);
             e.ForeColor = (e.RowIndex % 2 == 1 ? theme.Odd_ForeColor : theme.Even_ForeColor);
@@ -565,13 +565,13 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         /// the market service has no company info for its symbol. The loading image is hidden in
         /// every case.
         /// </summary>
-        private void FillData(ValdaVex.Services.Trading.TradeStation.TradeStationMyOrderInfo orderDetailsInfo)
+        private void FillData(TickerChartLive.Services.Trading.TradeStation.TradeStationMyOrderInfo orderDetailsInfo)
         {
             try
             {
                 if (orderDetailsInfo != null)
                 {
-                    Common.Market.CompanyRowInfo companyInfo = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(orderDetailsInfo.Symbol);
+                    Common.Market.CompanyRowInfo companyInfo = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(orderDetailsInfo.Symbol);
                     if (companyInfo != null)
                     {
                         // In the Arabic layout, the date-time format and the date-only format are
@@ -581,15 +581,15 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
                         string sDateFormat = bv.ajj.tE1kD1vbB(-618471139 ^ -618487089);
                         if (Common.GlobalFlags.IsArabic) sDateFormat = bv.ajj.tE1kD1vbB(-235736382 ^ -235673210);
 
-                        this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549708748)].Value = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetCompanyName(orderDetailsInfo.Symbol);
-                        this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-301293704 + -381425173 ^ -682648653)].Value = ValdaVex.Services.Markets.MarketsInfoService.Instance.GetMarketShortName(companyInfo.Market.Abrv);
+                        this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549708748)].Value = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyName(orderDetailsInfo.Symbol);
+                        this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-301293704 + -381425173 ^ -682648653)].Value = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetMarketShortName(companyInfo.Market.Abrv);
 
                         // The translated text goes into the cell's Value, and the raw enum goes
                         // into AuxValue. The formatter uses AuxValue for colouring, so both must
                         // be written to the same cell.
-                        this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-2119370360 ^ -2119409492)].Value = ValdaVex.Services.Trading.TradeStation.TradeStationService.TranslateOrderAction(orderDetailsInfo.Action);
+                        this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-2119370360 ^ -2119409492)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateOrderAction(orderDetailsInfo.Action);
                         this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-2063618334 ^ -2063648826)].AuxValue = orderDetailsInfo.Action;
-                        this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-390272926 ^ -390202702)].Value = ValdaVex.Services.Trading.TradeStation.TradeStationService.TranslateOrderType(orderDetailsInfo.Type);
+                        this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-390272926 ^ -390202702)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateOrderType(orderDetailsInfo.Type);
                         this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(1190242219 ^ 1190180219)].AuxValue = orderDetailsInfo.Type;
 
                         this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(1970562279 ^ 1970601411)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.Quantity, bv.ajj.tE1kD1vbB(unchecked(1899725736 - -630254132) ^ -1764992202));
@@ -601,18 +601,18 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
                         this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(unchecked(-1179424211 - 1439942225) ^ 1675574008)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.CommissionFee, bv.ajj.tE1kD1vbB(2055481476 - 60918629 ^ 1994622531));
                         this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(1190242219 ^ 1190180219)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.UnbundledRouteFee, bv.ajj.tE1kD1vbB(-2063618334 ^ -2063682114));
 
-                        this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(1415024523 ^ 1414993583)].Value = ValdaVex.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.GetAvailableExchangeName(orderDetailsInfo.Routing);
+                        this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(1415024523 ^ 1414993583)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.GetAvailableExchangeName(orderDetailsInfo.Routing);
                         this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102874944)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.TriggeredBy);
 
-                        this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(1958162270 >> 1 ^ 979046027)].Value = ValdaVex.Services.Trading.TradeStation.TradeStationService.TranslateTrailingStop(orderDetailsInfo.TrailingStopType);
+                        this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(1958162270 >> 1 ^ 979046027)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateTrailingStop(orderDetailsInfo.TrailingStopType);
                         // Only the Amount and Percentage trailing-stop types fill in a value. For
                         // any other type, row 6 keeps only the translated type name.
                         switch (orderDetailsInfo.TrailingStopType)
                         {
-                            case ValdaVex_Properties.TradeStationTrailingStop.Amount:
+                            case TickerChartLive_Properties.TradeStationTrailingStop.Amount:
                                 this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(-1409005705 ^ -1408936537)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.TrailingStop.Amount);
                                 break;
-                            case ValdaVex_Properties.TradeStationTrailingStop.Percentage:
+                            case TickerChartLive_Properties.TradeStationTrailingStop.Percentage:
                                 // For a percentage stop, two cells are written: a caption, then
                                 // the percent value.
                                 this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765408110)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-618471139 ^ -618399491), 22);
@@ -622,7 +622,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
 
                         this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(unchecked(1903431640 + 1395131897) ^ -996373259)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.TimeStamp, tsStringDateTimeFormat);
 
-                        string duration = ValdaVex.Services.Trading.TradeStation.TradeStationService.TranslateDuration(orderDetailsInfo.DurationType);
+                        string duration = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateDuration(orderDetailsInfo.DurationType);
 
                         // A GoodTillDate equal to default(DateTime) is treated as unset, and only
                         // the duration name is shown. Otherwise the date is appended to the
@@ -634,7 +634,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
 
                         this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(1714229692 ^ 1714160492)].Value = duration;
 
-                        this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549708748)].Value = ValdaVex.Services.Trading.TradeStation.TradeStationService.TranslateOrderStatus(orderDetailsInfo.Status);
+                        this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549708748)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateOrderStatus(orderDetailsInfo.Status);
                         this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(102178807 ^ 102205139)].AuxValue = orderDetailsInfo.Status;
 
                         this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1173338027 + 2086338492 ^ 912939713)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.FilledPrice, bv.ajj.tE1kD1vbB(unchecked(1099869542 + 1906971231) ^ -1288159935));
@@ -646,7 +646,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
                         // read in UpdateScreenAccordingToActions. Each leg is inserted at row 0,
                         // so the grid lists the legs in reverse order: the last leg in the array
                         // appears first.
-                        foreach (ValdaVex.Services.Trading.TradeStation.TradeStationMyOrderLegInfo info in orderDetailsInfo.Legs)
+                        foreach (TickerChartLive.Services.Trading.TradeStation.TradeStationMyOrderLegInfo info in orderDetailsInfo.Legs)
                         {
                             EvteRio.Windows.iGridLib.iGRow newRow = this.gridOrderActions.Rows.Insert(0);
                             newRow.Cells[bv.ajj.tE1kD1vbB(2107136034 ^ 2107196040)].Value = Common.ConversionUtils.ToString(info.LegNumber);
@@ -691,7 +691,7 @@ namespace ValdaVex.Views.Dialogs.Trading.TradeStation
         /// narrows all three grids if the panel now scrolls vertically. Drawing is suspended for
         /// the whole update and resumed in the finally block.
         /// </summary>
-        private void UpdateScreenAccordingToActions(ValdaVex.Services.Trading.TradeStation.TradeStationMyOrderInfo orderDetailsInfo)
+        private void UpdateScreenAccordingToActions(TickerChartLive.Services.Trading.TradeStation.TradeStationMyOrderInfo orderDetailsInfo)
         {
             try
             {

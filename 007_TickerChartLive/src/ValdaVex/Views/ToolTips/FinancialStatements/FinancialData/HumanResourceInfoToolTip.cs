@@ -8,14 +8,14 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
-using ValdaVex.Loaders.FinancialStatements.Responses;
-using ValdaVex.Services;
-using ValdaVex.Services.ApplicationProperties;
-using ValdaVex.Services.ApplicationsSharedMethods;
-using ValdaVex.Services.FinancialStatements;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Loaders.FinancialStatements.Responses;
+using TickerChartLive.Services;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.FinancialStatements;
+using TickerChartLive.Services.TextTranslation;
 
-namespace ValdaVex.Views.ToolTips.FinancialStatements.FinancialData
+namespace TickerChartLive.Views.ToolTips.FinancialStatements.FinancialData
 {
     public class HumanResourceInfoToolTip : CustomToolTipBase
     {

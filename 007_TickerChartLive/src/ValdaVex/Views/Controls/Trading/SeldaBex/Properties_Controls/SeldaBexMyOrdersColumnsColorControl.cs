@@ -1,16 +1,16 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using ValdaVex.Properties;
-using ValdaVex.Services;
+using TickerChartLive.Properties;
+using TickerChartLive.Services;
 using FenvoVo.DataGridView.Column;
-using ValdaVex.Views.Controls.PropertiesControls;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex_Properties;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.Trading.SeldaBex;
+using TickerChartLive.Views.Controls.PropertiesControls;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.Trading.SeldaBex;
 
-namespace ValdaVex.Views.Controls.Trading.SeldaBex.Properties_Controls
+namespace TickerChartLive.Views.Controls.Trading.SeldaBex.Properties_Controls
 {
     /// <summary>
     /// Settings panel that edits the colour settings of the order grid's visible columns and writes

@@ -1,13 +1,13 @@
 using System.Drawing;
 using System.Windows.Forms;
-using ValdaVex.Views.Controls.PropertiesControls;
-using ValdaVex_Properties;
-using ValdaVex.Services;
-using ValdaVex.Services.AvailableColumns;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Trading.SeldaBex;
+using TickerChartLive.Views.Controls.PropertiesControls;
+using TickerChartLive_Properties;
+using TickerChartLive.Services;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Trading.SeldaBex;
 
-namespace ValdaVex.Views.Controls.Trading.SeldaBex.Properties_Controls
+namespace TickerChartLive.Views.Controls.Trading.SeldaBex.Properties_Controls
 {
     /// <summary>
     /// Settings panel for choosing which portfolio grid columns are visible; it edits the shared

@@ -7,18 +7,18 @@ using Common;
 using Common.AsyncWorker;
 using Common.Market;
 using FenvoVo.ToolTips;
-using ValdaVex_Properties;
-using ValdaVex.Services.Markets;
-using ValdaVex.Services.Trading.TradeStation;
-using ValdaVex.Views.Controls.Trading.Common.ContextMenu;
-using ValdaVex.Views.Controls.Trading.PaperTrading.CustomControl;
-using ValdaVex.Views.ToolTips.Trading;
-using ValdaVex.Views.Screens.Chart;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Trading.TradeStation;
+using TickerChartLive.Views.Controls.Trading.Common.ContextMenu;
+using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
+using TickerChartLive.Views.ToolTips.Trading;
+using TickerChartLive.Views.Screens.Chart;
 using ObtaRia;
-using CalsaNorLib;
+using TickerChartLib;
 using ChartControl4;
 
-namespace ValdaVex.Views.Controls.Trading.TradeStation.CustomControl
+namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 {
     public class PositionsAndOrdersOnChartControl
     {
@@ -55,7 +55,7 @@ namespace ValdaVex.Views.Controls.Trading.TradeStation.CustomControl
         private bool inUpdateOrderMode;
 
         private ChartScreen m_ChartScreen;
-        private CalsaNorChartControl m_ChartControl;
+        private TickerChartChartControl m_ChartControl;
 
         /// <summary>
         /// The <see cref="OrderContextMenu"/> which is used with all orders on chart.
@@ -673,7 +673,7 @@ namespace ValdaVex.Views.Controls.Trading.TradeStation.CustomControl
 
                 // Without a last price the drop cannot be judged, so the dragged order is dropped
                 // and the list rebuilt from the service, which puts it back at its stored price.
-                if (!this.m_ChartControl.CalsaNorControl_Drawings.TryGetLastPrice(ref lastPrice))
+                if (!this.m_ChartControl.TickerChartControl_Drawings.TryGetLastPrice(ref lastPrice))
                 {
                     // No Last Price found
                     this.BuildOrders();

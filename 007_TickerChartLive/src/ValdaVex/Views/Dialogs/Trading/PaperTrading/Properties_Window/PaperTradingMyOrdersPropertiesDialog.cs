@@ -7,15 +7,15 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
-using ValdaVex.Services.Trading.PaperTrading;
-using ValdaVex.Views.Controls.ColumnsSummary;
-using ValdaVex.Views.Controls.ColumnsSummary.ColumnInfo;
-using ValdaVex.Views.Controls.Trading.PaperTrading.Properties_Controls;
-using ValdaVex_Properties;
-using ValdaVex.Services.TextTranslation;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Views.Controls.ColumnsSummary;
+using TickerChartLive.Views.Controls.ColumnsSummary.ColumnInfo;
+using TickerChartLive.Views.Controls.Trading.PaperTrading.Properties_Controls;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 using Common.Enumerators;
 
-namespace ValdaVex.Views.Dialogs.Trading.PaperTrading.Properties_Window
+namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
 {
     /// <summary>
     /// Modal properties dialog for the paper-trading order list. Each settings tab is a child

@@ -4,12 +4,12 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.ComboBox;
-using ValdaVex_Properties;
-using ValdaVex.Services.TextTranslation;
-using ValdaVex.Services.Trading.TalsaTro;
-using ValdaVex.Views.Dialogs.RestoreScreenPropertiesToDefault;
+using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;
 
-namespace ValdaVex.Views.Dialogs.Trading.TalsaTro.Properties_Window
+namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
 {
     public class TalsaTroBuySellPropertiesDialog : CustomDialogBox
     {
