@@ -1,0 +1,38 @@
+using System;
+
+namespace TickerChartLib.DataProvider
+{
+    /// <summary>
+    /// One real-time bar of a symbol: date, prices and volume.
+    /// </summary>
+    public class DataPacket
+    {
+        public string Symbol;
+        public DateTime Date;
+        public double Open;
+        public double High;
+        public double Low;
+        public double Close;
+        public double Volume;
+        public double Amount;
+        public double AdjClose;
+
+        public DataPacket(string Symbol, DateTime Date, double Open, double High, double Low, double Close, double Volume, double Amount, double AdjClose)
+        {
+            this.Symbol = Symbol;
+            this.Date = Date;
+            this.Open = Open;
+            this.High = High;
+            this.Low = Low;
+            this.Close = Close;
+            this.Volume = Volume;
+            this.Amount = Amount;
+            this.AdjClose = AdjClose;
+        }
+
+        public double DoubleDate
+        {
+            get { return Date.ToOADate(); }
+        }
+    }
+}

@@ -1,0 +1,216 @@
+namespace TickerChartLib
+{
+    /// <summary>
+    /// How a formula parameter is entered. Numeric kinds are parsed as numbers; the others keep
+    /// their text (a source name, a method picked from a list ...).
+    /// </summary>
+    public enum FormulaParamType
+    {
+        Double,
+        INT,
+        NUMBER,
+        Numeric,
+        FPT_NUMERIC,
+        ShortText,
+        LONGTIME,
+        String,
+        STRING,
+        STRLIST,
+        LIST,
+        CMBX,
+        ComboBox,
+        Combo,
+        FPT_COMBOBOX,
+        RadioButtonList,
+        STDINPUT,
+        STDMA,
+        ComboBoxBKTestRes,
+        SymbolWithVariables,
+        FormulaData,
+    }
+
+    /// <summary>
+    /// What a FormulaData holds: a series computed by a formula, a constant, the price bars ...
+    /// </summary>
+    public enum FormulaType
+    {
+        Array,
+        Const,
+        Constant = Const,
+        Formula,
+        Price,
+        LineColorSet,
+        Settings,
+        SubFormulaSeries,
+        UserDefined,
+    }
+
+    public enum ConstFormulaFillRegion
+    {
+        None,
+        Above,
+        Below,
+        AboveIndicator,
+        BelowIndicator,
+        _ABOVE = Above,
+    }
+
+    public enum PriceSource
+    {
+        Close,
+        Open,
+        HighLow,
+        OHLC,
+        kClosing = Close,
+    }
+
+    public enum STD_MA_Method
+    {
+        SIMPLE,
+        EXPONENTIAL,
+        TRIANGULAR,
+        WEIGHTED,
+        VARIABLE,
+    }
+
+    public enum ZenraNix_MA_Method
+    {
+        SIMPLE,
+        EXPONENTIAL,
+        TRIANGULAR,
+        WEIGHTED,
+        VARIABLE,
+        VOLUME_ADJUSTED,
+        TIMESERIES,
+    }
+
+    public enum Formula_MA_Method
+    {
+        Simple,
+        Exponential,
+        Triangular,
+        Weighted,
+        Variable,
+        VolumeAdjusted,
+    }
+
+    /// <summary>
+    /// Whether a difference is taken in points or in percent.
+    /// </summary>
+    public enum STD_Diff_Method
+    {
+        POINTS,
+        PERCENT,
+    }
+
+    /// <summary>
+    /// What a linear regression over a window returns.
+    /// </summary>
+    public enum REG_METHOD
+    {
+        SLOPE,
+        INTERCEPT,
+        R_SQUARED,
+        FORECAST,
+        REG_METHOD_SLOPE = SLOPE,
+        REG_METHOD_INTERCEPT = INTERCEPT,
+        REG_METHOD_RSQUARED = R_SQUARED,
+        REG_METHOD_FORECAST = FORECAST,
+    }
+
+    public enum IF_STATEMENT_CONDITION
+    {
+        EQUAL,
+        GREATER_THEN,
+        GREATER_THEN_OR_EQUAL,
+        LESS_THEN,
+        LESS_THEN_OR_EQUAL,
+        LOGICAL_AND,
+        LOGICAL_OR,
+    }
+
+    /// <summary>
+    /// How a FormulaData is drawn. SetAttrs picks it from the attribute words.
+    /// </summary>
+    public enum FormulaRenderType
+    {
+        Line,
+        Point,
+        Area,
+        Area_Gradient_TimeLine,
+        Candle,
+        Clouds,
+        Colored_Histogram,
+        Colored_Line,
+        Conditional_Format_Line,
+        Currancy_Bars,
+        Currancy_Candles,
+        Dashed_Line,
+        Dots,
+        FormattedLine,
+        HighLowRange,
+        Histogram,
+        HistogramTwoColors,
+        Histograms,
+        HollowCandle,
+        HollowCircle,
+        Line2,
+        Line2P,
+        LineSlice2,
+        LineSolid,
+        LineSolid2,
+        LineStep,
+        LineStepEx,
+        None,
+        Points,
+        Profile,
+        StepArea,
+        StepLine,
+        StepLineOuterDiamond,
+        Stock,
+        SymmetricalClouds,
+        TEXT,
+        Tools,
+        Volume,
+        Icon,
+        AxisY,
+    }
+
+    /// <summary>
+    /// The point mark drawn at each value.
+    /// </summary>
+    public enum FormulaDot
+    {
+        None,
+        Dot,
+        Dotted,
+        DottedLine,
+        EmptyDot,
+        Null,
+        RoundDot,
+        Area,
+        SolidArea,
+    }
+
+    /// <summary>
+    /// The names of the data provider's fields.
+    /// </summary>
+    public static class XConstants
+    {
+        public const string DATAPROVIDER_OPEN = "Open";
+        public const string DATAPROVIDER_HIGH = "High";
+        public const string DATAPROVIDER_LOW = "Low";
+        public const string DATAPROVIDER_CLOSE = "Close";
+        public const string DATAPROVIDER_VOLUME = "Volume";
+        public const string DATAPROVIDER_DATE = "DateTime";
+        public const string PARAM_INDICATOR_COMPARISON = "Compare_Symbol";
+    }
+
+    /// <summary>
+    /// Marks a member of a formula class that the formula builder does not list.
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.All)]
+    public class IgnoreZenraNixBuilderAttribute : System.Attribute
+    {
+    }
+}

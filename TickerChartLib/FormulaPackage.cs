@@ -1,0 +1,53 @@
+using System.Collections;
+
+namespace TickerChartLib
+{
+    /// <summary>
+    /// The lines that one run of a formula gives, in order, found by index or by name.
+    /// </summary>
+    public class FormulaPackage : CollectionBase
+    {
+        public string Name = "";
+
+        public FormulaPackage()
+        {
+        }
+
+        public FormulaPackage(FormulaData[] fds)
+            : this(fds, "")
+        {
+        }
+
+        public FormulaPackage(FormulaData[] fds, string Name)
+        {
+            this.Name = Name;
+            foreach (FormulaData fd in fds)
+                List.Add(fd);
+        }
+
+        public void Add(FormulaData fd)
+        {
+            List.Add(fd);
+        }
+
+        public FormulaData this[int Index]
+        {
+            get { return (FormulaData)List[Index]; }
+            set { List[Index] = value; }
+        }
+
+        /// <summary>
+        /// The line of that name (in any case), or null.
+        /// </summary>
+        public FormulaData this[string Name]
+        {
+            get
+            {
+                foreach (FormulaData fd in List)
+                    if (string.Equals(fd.Name, Name, System.StringComparison.OrdinalIgnoreCase))
+                        return fd;
+                return null;
+            }
+        }
+    }
+}
