@@ -71,6 +71,18 @@ namespace TickerChartLib
         TRIANGULAR,
         WEIGHTED,
         VARIABLE,
+        DEMA,
+        TEMA,
+        HMA,
+        Hull,
+        KAMA,
+        KaufmanAMA,
+        AMA,
+        FEMA,
+        SSMA,
+        TSF,
+        SMA = SIMPLE,
+        EMA = EXPONENTIAL,
     }
 
     public enum ZenraNix_MA_Method
@@ -212,5 +224,44 @@ namespace TickerChartLib
     [System.AttributeUsage(System.AttributeTargets.All)]
     public class IgnoreZenraNixBuilderAttribute : System.Attribute
     {
+    }
+}
+
+namespace TickerChartLib
+{
+    /// <summary>
+    /// A difference taken as points (arithmetic) or as percent.
+    /// </summary>
+    public enum CHOOSE_Diff_Method
+    {
+        Arithmetic,
+        Percent,
+    }
+
+    /// <summary>
+    /// Where a volume-weighted average starts again: each session (day), week, month, quarter
+    /// or year.
+    /// </summary>
+    public enum VWAP_ANCHOR
+    {
+        SESSION,
+        WEEK,
+        MONTH,
+        QUARTER,
+        YEAR,
+    }
+
+    /// <summary>
+    /// How the sticks of a histogram series are drawn.
+    /// </summary>
+    public enum StickRenderType
+    {
+        Column,
+        Barchart,
+        CandlestickAmerican,
+        Candlestick,
+        Filled,
+        Hollow,
+        DoubleHollow,
     }
 }

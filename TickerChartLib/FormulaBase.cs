@@ -234,9 +234,14 @@ namespace TickerChartLib
             SetParam(fp, DefaultValue);
         }
 
-        public void AddParam(string ParamName, double DefaultValue, double MinValue, double MaxValue)
+        public void AddParam(string ParamName, string DefaultValue, string MinValue, string MaxValue, string Description)
         {
-            AddParam(ParamName, DefaultValue.ToString(CultureInfo.InvariantCulture), MinValue.ToString(CultureInfo.InvariantCulture), MaxValue.ToString(CultureInfo.InvariantCulture), "", FormulaParamType.Double);
+            AddParam(ParamName, DefaultValue, MinValue, MaxValue, Description, FormulaParamType.Double);
+        }
+
+        public void AddParam(string ParamName, string DefaultValue, string MinValue, string MaxValue)
+        {
+            AddParam(ParamName, DefaultValue, MinValue, MaxValue, "", FormulaParamType.Double);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -37,8 +38,12 @@ namespace TickerChartLib
         public string Text = "";
         public string[] Texts;
         public string[] Icons;
-        public FormulaData SubData;
         public FormulaData OtherData;
+        public Font TextFont;
+        public double AxisMarkFrom;
+        public double AxisMarkTo;
+        public bool IsVolumeProfileSeries;
+        public bool IsFinancialIndicatorSeries;
 
         public FormulaData()
             : this(0)
@@ -90,6 +95,34 @@ namespace TickerChartLib
             get { return Data.Length == 0 ? double.NaN : Data[Data.Length - 1]; }
         }
 
+        /// <summary>
+        /// The last value that is not NaN.
+        /// </summary>
+        public double LASTVALUE
+        {
+            get
+            {
+                for (int i = Data.Length - 1; i >= 0; i--)
+                    if (!double.IsNaN(Data[i]))
+                        return Data[i];
+                return double.NaN;
+            }
+        }
+
+        /// <summary>
+        /// The first value that is not NaN.
+        /// </summary>
+        public double FIRST
+        {
+            get
+            {
+                for (int i = 0; i < Data.Length; i++)
+                    if (!double.IsNaN(Data[i]))
+                        return Data[i];
+                return double.NaN;
+            }
+        }
+
         public double ConstValue
         {
             get { return Data.Length == 0 ? double.NaN : Data[0]; }
@@ -109,13 +142,15 @@ namespace TickerChartLib
         /// </summary>
         public void SetAttrs(string Attrs)
         {
-            foreach (string attr in Attrs.Split(','))
+            foreach (string attr in SplitAttrs(Attrs))
             {
                 string a = attr.Trim();
                 string u = a.ToUpper();
                 if (u.Length == 0)
                     continue;
-                if (u.StartsWith("UPCOLOR"))
+                if (u.StartsWith("FONT(") && u.EndsWith(")"))
+                    TextFont = ParseFont(a.Substring(5, a.Length - 6));
+                else if (u.StartsWith("UPCOLOR"))
                     FormulaUpColor = ParseColor(a.Substring(7));
                 else if (u.StartsWith("DOWNCOLOR"))
                     FormulaDownColor = ParseColor(a.Substring(9));
@@ -185,6 +220,48 @@ namespace TickerChartLib
             }
         }
 
+        private static List<string> SplitAttrs(string Attrs)
+        {
+            List<string> attrs = new List<string>();
+            int depth = 0, start = 0;
+            for (int i = 0; i <= Attrs.Length; i++)
+            {
+                if (i == Attrs.Length || (Attrs[i] == ',' && depth == 0))
+                {
+                    attrs.Add(Attrs.Substring(start, i - start));
+                    start = i + 1;
+                }
+                else if (Attrs[i] == '(')
+                    depth++;
+                else if (Attrs[i] == ')')
+                    depth--;
+            }
+            return attrs;
+        }
+
+        /// <summary>
+        /// "Verdana, 10pt, style=Bold, Italic" as a font.
+        /// </summary>
+        private static Font ParseFont(string s)
+        {
+            string[] parts = s.Split(',');
+            float size = 8;
+            FontStyle style = FontStyle.Regular;
+            for (int i = 1; i < parts.Length; i++)
+            {
+                string p = parts[i].Trim();
+                if (p.EndsWith("pt"))
+                    float.TryParse(p.Substring(0, p.Length - 2), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out size);
+                else
+                {
+                    FontStyle fs;
+                    if (Enum.TryParse(p.Replace("style=", "").Trim(), true, out fs))
+                        style |= fs;
+                }
+            }
+            return new Font(parts[0].Trim(), size, style);
+        }
+
         private static int ParseInt(string s, int defaultValue)
         {
             int i;
@@ -245,6 +322,11 @@ namespace TickerChartLib
         }
 
         public static implicit operator FormulaData(double d)
+        {
+            return new FormulaData(d);
+        }
+
+        public static implicit operator FormulaData(double[] d)
         {
             return new FormulaData(d);
         }

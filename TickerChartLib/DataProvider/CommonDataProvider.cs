@@ -24,6 +24,7 @@ namespace TickerChartLib.DataProvider
         private DataCycle dataCycle = DataCycle.Day;
 
         public bool Adjusted = true;
+        public string Symbol = "";
         public double BoxSize;
 
         public CommonDataProvider()
@@ -110,6 +111,7 @@ namespace TickerChartLib.DataProvider
         /// </summary>
         public void Merge(DataPacket dp)
         {
+            Symbol = dp.Symbol;
             double[] dates = data[Date];
             int last = dates.Length - 1;
             if (last >= 0 && DataCycle.BarStart(DateTime.FromOADate(dates[last])) == DataCycle.BarStart(dp.Date))

@@ -10,5 +10,20 @@ namespace TickerChartLib.DataProvider
         int Count { get; }
         DataCycle DataCycle { get; set; }
         IDataProvider BaseDataProvider { get; set; }
+
+        /// <summary>
+        /// A company's financial figure over the bars (for the financial indicators).
+        /// </summary>
+        FormulaData GetCompanyFinancialIndicatorData(FormulaBase formula);
+
+        /// <summary>
+        /// The liquidity flowing in, out, and net, in value and in volume, one value per bar.
+        /// </summary>
+        double[] GetHistoricalLiquidityInflowValue();
+        double[] GetHistoricalLiquidityOutflowValue();
+        double[] GetHistoricalLiquidityNetValue();
+        double[] GetHistoricalLiquidityInflowVolume();
+        double[] GetHistoricalLiquidityOutflowVolume();
+        double[] GetHistoricalLiquidityNetVolume();
     }
 }

@@ -39,6 +39,14 @@ namespace TickerChartInd
 
             
         }
+
+        // The same lookup by a text key ("r_annual"), giving the English text passed in where the
+        // table has no entry.
+        internal static string ArabizingFormText(string frm, string textKey, string defaultText)
+        {
+            string text;
+            return htFormsText.TryGetValue(GlobalFlags.ApplicationLanguageString + "_" + frm + "_" + textKey, out text) ? text : defaultText;
+        }
         /// <summary>
         /// Runs once, before the class is first used, so the table is filled before any lookup.
         /// </summary>
