@@ -43,6 +43,18 @@ namespace TickerChartLib
         public double AxisMarkFrom;
         public double AxisMarkTo;
         public bool IsVolumeProfileSeries;
+        public Color VolumeProfile_UpVolumeColor;
+        public Color VolumeProfile_DownVolumeColor;
+        public Color VolumeProfile_ValueAreaUpColor;
+        public Color VolumeProfile_ValueAreaDownColor;
+        public Color VolumeProfile_HistogramBoxColor;
+        public int VolumeProfile_WidthPercentageOfTheBox;
+        public Services.VolumeProfileTypes.VolumeProfilePlacement VolumeProfile_Placement;
+        public bool VolumeProfile_ShowVolumeProfileBars;
+        public bool VolumeProfile_VolumeProfileLine_Show;
+        public int VolumeProfile_VolumeProfileLine_Width;
+        public DashStyle VolumeProfile_VolumeProfileLine_DashStyle;
+        public Color VolumeProfile_VolumeProfileLine_Color;
         public bool IsFinancialIndicatorSeries;
 
         public FormulaData()
@@ -302,6 +314,29 @@ namespace TickerChartLib
             return Name;
         }
 
+        /// <summary>
+        /// Brings two series to the same length: a constant is spread over every bar, and the
+        /// shorter series gets NaN after its last bar.
+        /// </summary>
+        public static void MakeSameLength(FormulaData f1, FormulaData f2)
+        {
+            int n = Math.Max(f1.Length, f2.Length);
+            Stretch(f1, n);
+            Stretch(f2, n);
+        }
+
+        private static void Stretch(FormulaData f, int n)
+        {
+            if (f.Length == n)
+                return;
+            double[] data = new double[n];
+            for (int i = 0; i < n; i++)
+                data[i] = f.IsConst ? f[0] : i < f.Length ? f.Data[i] : double.NaN;
+            f.Data = data;
+            if (f.IsConst)
+                f.FormulaType = FormulaType.Array;
+        }
+
         #region Operators
         private static FormulaData Combine(FormulaData f1, FormulaData f2, Func<double, double, double> op)
         {
@@ -368,6 +403,11 @@ namespace TickerChartLib
         public static FormulaData operator /(FormulaData f1, FormulaData f2)
         {
             return Combine(f1, f2, (a, b) => b == 0 ? double.NaN : a / b);
+        }
+
+        public static FormulaData operator %(FormulaData f1, FormulaData f2)
+        {
+            return Combine(f1, f2, (a, b) => b == 0 ? double.NaN : a % b);
         }
 
         public static FormulaData operator -(FormulaData f)

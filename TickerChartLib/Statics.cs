@@ -1,0 +1,22 @@
+namespace TickerChartLib
+{
+    /// <summary>
+    /// Helpers on series that are not tied to one formula.
+    /// </summary>
+    public static class Statics
+    {
+        /// <summary>
+        /// f laid over the bars of Stock so that their last bars meet: a shorter f is moved right
+        /// (NaN before it), a longer one loses its first values.
+        /// </summary>
+        public static FormulaData ShiftAndExtendFormula(FormulaData f, FormulaData Stock)
+        {
+            FormulaData result = new FormulaData(Stock.Length);
+            int shift = Stock.Length - f.Length;
+            for (int i = 0; i < result.Length; i++)
+                result.Data[i] = f[i - shift];
+            result.Name = f.Name;
+            return result;
+        }
+    }
+}
