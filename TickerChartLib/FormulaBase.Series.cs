@@ -12,6 +12,9 @@ namespace TickerChartLib
         [ThreadStatic]
         private static Dictionary<string, FormulaData> fmlSources;
 
+        [ThreadStatic]
+        private static int fmlDepth;
+
         #region Price series
         /// <summary>
         /// The provider's field of that name ("Close", "Volume", "DateTime" ...) as a series.
@@ -193,6 +196,7 @@ namespace TickerChartLib
         {
             IDataProvider saved = DataProvider;
             DataProvider = DP;
+            fmlDepth++;
             try
             {
                 Code = Code.Trim();
@@ -215,6 +219,9 @@ namespace TickerChartLib
             finally
             {
                 DataProvider = saved;
+                // The sources handed over by name are dropped once the outermost FML is done.
+                if (--fmlDepth == 0 && fmlSources != null)
+                    fmlSources.Clear();
             }
         }
 

@@ -210,6 +210,15 @@ namespace TickerChartLib
             }
         }
 
+        /// <summary>
+        /// The parameter values in brackets, "(CLOSE,10)", as written after the name ("" with no
+        /// parameters).
+        /// </summary>
+        public string GetParamString()
+        {
+            return Params.Count == 0 ? "" : "(" + GetFormattedParameters() + ")";
+        }
+
         public string DisplayNameWithParams
         {
             get { return Params.Count == 0 ? DisplayName : DisplayName + "(" + GetFormattedParameters() + ")"; }

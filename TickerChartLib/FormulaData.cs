@@ -21,6 +21,8 @@ namespace TickerChartLib
         public Color FormulaUpColor = Color.Empty;
         public Color FormulaDownColor = Color.Empty;
         public bool SameColor;
+        public bool IsVisible = true;
+        public StickRenderType StickType = StickRenderType.Column;
         public bool OneColor;
         public int LineWidth = 1;
         public DashStyle DashStyle = DashStyle.Solid;

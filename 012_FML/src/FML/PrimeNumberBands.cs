@@ -7,8 +7,8 @@ namespace FML {
         }
         public override TickerChartLib.FormulaPackage Run(IDataProvider DP) {
             this.DataProvider = DP;
-            // FILLNAN fills NaN entries of the band from C, so bars without a band value show the
-            // close instead of a gap. The bottom band is handled the same way.
+            // FILLNAN blanks the band (NaN) on the bars where C is NaN, so the empty bars after the
+            // last real one show no band. The bottom band is handled the same way.
             TickerChartLib.FormulaData d = FILLNAN(PrimeNumberBands_Top(),  C);
             d.Name = "Top";
             d.SetAttrs("UpColorRed,DownColorRed,Width2,StyleSolid,Normal");

@@ -8,13 +8,13 @@ namespace FML
     public override TickerChartLib.FormulaPackage Run(TickerChartLib.DataProvider.IDataProvider DP)
     {
       DataProvider = DP;
-      // Each expression is evaluated on daily bars through "#DAY". High and low come from RefIndi
+      // Each expression is evaluated on daily bars through "#DAY". High and low come from REF
       // with shift 1, while the close comes from REFC.
-      TickerChartLib.FormulaData H = FML(DP, "RefIndi(H,1)#DAY");
+      TickerChartLib.FormulaData H = FML(DP, "REF(H,1)#DAY");
       H.SetAttrs("StyleDash,NoValueLabel,Horizontal,Width2");
       TickerChartLib.FormulaData C = FML(DP, "RefC#DAY");
       C.SetAttrs("StyleDash,NoValueLabel,Horizontal,Width2");
-      TickerChartLib.FormulaData L = FML(DP, "RefIndi(L,1)#DAY");
+      TickerChartLib.FormulaData L = FML(DP, "REF(L,1)#DAY");
       L.SetAttrs("StyleDash,NoValueLabel,Horizontal,Width2");
       SETTEXTVISIBLE(false);
       // The output order is high, close, low, so the close line sits between the other two.

@@ -19,9 +19,9 @@ namespace FML {
         public override TickerChartLib.FormulaPackage Run(IDataProvider DP) {
             this.DataProvider = DP;
             TickerChartLib.FormulaData src = FML(SOURCE);
-            // The arguments are period, short cycle, long cycle, then MA kind. FILLNAN fills NaN
-            // bars of the result from the source, so those bars show source values instead of a
-            // gap.
+            // The arguments are period, short cycle, long cycle, then MA kind. FILLNAN blanks the
+            // result (NaN) on the bars where the source is NaN, such as the empty bars added after
+            // the last real one.
             TickerChartLib.FormulaData val = FILLNAN(RALMEFEN(src, PERIOD, SHORTCYCLE, LONGCYCLE, ParseSTDMA(MA_TYPE)), src);
             val.Name = "RALMEFEN";
             val.SetAttrs("UpColorBlue,DownColorBlue,Width2,StyleSolid,Normal");

@@ -707,8 +707,8 @@ namespace FML
         {
             DataProvider = DP;
 
-            // FILLNAN is given H as its second argument, so any NaN left in the summed series is
-            // replaced from the H series.
+            // FILLNAN is given H as its second argument, so the summed series is blanked (NaN) on
+            // the bars where H is NaN.
             FormulaData WAD1 = FILLNAN(SUM(IF((CLOSE > Ref(CLOSE, -1)), CLOSE - MIN(Ref(CLOSE, -1), LOW), IF((CLOSE < Ref(CLOSE, -1)), CLOSE - MAX(Ref(CLOSE, -1), HIGH), 0)), 0), H);
             WAD1.SetAttrs("UpColorBlue,DownColorBlue,Width2,StyleSolid,Normal");
 

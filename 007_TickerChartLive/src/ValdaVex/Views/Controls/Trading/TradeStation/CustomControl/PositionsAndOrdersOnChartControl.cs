@@ -939,7 +939,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
         /// Handles the NativePaint event of the chartWin1 control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
-        /// <param name="e">The <see cref="CalsaNorLib.NativePaintArgs"/> instance containing the event data.</param>
+        /// <param name="e">The <see cref="TickerChartLib.NativePaintArgs"/> instance containing the event data.</param>
         private void ChartWinControl1_NativePaint(object sender, NativePaintArgs e)
         {
             if (this.m_ChartControl.ChartWinControl1.InReplayingMode)
