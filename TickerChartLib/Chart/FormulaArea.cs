@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using TickerChartLib.DataProvider;
+
+namespace TickerChartLib
+{
+    /// <summary>Colours of the gradient drawn under a FormulaRenderType.Area_Gradient_TimeLine series.</summary>
+    public class GradientAreaSettings
+    {
+        public Color Color1 = Color.SteelBlue;
+        public Color Color2 = Color.White;
+        public int Alpha = 128;
+        public Color LineColor = Color.SteelBlue;
+        public int LineWidth = 1;
+    }
+
+    /// <summary>
+    /// One pane of the chart: its formulas, their results (Packages, and FormulaDataArray with
+    /// every series of them), a value axis, a date axis, and the rectangle it is laid out in.
+    /// </summary>
+    public class FormulaArea
+    {
+        public FormulaChart Parent;
+        public string AreaID = "";
+        public string Name = "";
+        /// <summary>The share of the chart's height, relative to the other areas' shares.</summary>
+        public double HeightPercent = 1;
+        public Rectangle Rect;
+        public FormulaCanvas Canvas;
+        public bool Visible = true;
+        public bool Selectable = true;
+        public bool ShowAreaAxisLabel = true;
+        public FormulaBack Back = new FormulaBack();
+        public GradientAreaSettings GradientAreaSettings = new GradientAreaSettings();
+        public List<FormulaAxisY> AxisYs = new List<FormulaAxisY>();
+        public List<FormulaAxisX> AxisXs = new List<FormulaAxisX>();
+        public List<FormulaBase> Formulas = new List<FormulaBase>();
+        public List<FormulaPackage> Packages = new List<FormulaPackage>();
+        public List<FormulaData> FormulaDataArray = new List<FormulaData>();
+        public FormulaData SelectedData;
+        public FormulaBase SelectedFormula;
+        public int SelectedFormulaIndex = -1;
+        /// <summary>The x position of the cursor in this area, or -1.</summary>
+        public int CursorX = -1;
+
+        public FormulaArea(FormulaChart parent)
+        {
+            Parent = parent;
+            Canvas = new FormulaCanvas(parent);
+            AxisYs.Add(new FormulaAxisY());
+            AxisXs.Add(new FormulaAxisX());
+        }
+
+        public FormulaAxisY AxisY
+        {
+            get { return AxisYs[0]; }
+        }
+
+        public FormulaAxisX AxisX
+        {
+            get { return AxisXs[0]; }
+        }
+
+        public bool IsMain
+        {
+            get { return Parent != null && Parent.Areas.Count > 0 && Parent.Areas[0] == this; }
+        }
+
+        public CommonDataProvider DataProvider
+        {
+            get { return Parent == null ? null : Parent.DataProvider; }
+        }
+
+        public void AddFormula(FormulaBase formula)
+        {
+            Formulas.Add(formula);
+        }
+
+        public void AddFormula(string formulaName)
+        {
+            FormulaBase formula = FormulaBase.GetFormulaByName(formulaName);
+            if (formula != null)
+                AddFormula(formula);
+        }
+
+        public void RemoveFormula(FormulaBase formula)
+        {
+            Formulas.Remove(formula);
+        }
+
+        /// <summary>Runs every formula of the area over the chart's data.</summary>
+        public void Bind()
+        {
+            Packages.Clear();
+            if (DataProvider != null)
+                foreach (FormulaBase formula in Formulas)
+                {
+                    FormulaPackage package = formula.Run(DataProvider);
+                    foreach (FormulaData data in package)
+                        if (data.ParentFormula == null)
+                            data.ParentFormula = formula;
+                    Packages.Add(package);
+                }
+            ReBuildFormulaDataArray();
+        }
+
+        /// <summary>Runs one formula again (by index), or every formula when index is null.</summary>
+        public void BindFormula(int? index, bool rebuild = true)
+        {
+            if (index == null || DataProvider == null)
+            {
+                Bind();
+                return;
+            }
+            int i = index.Value;
+            if (i < 0 || i >= Formulas.Count)
+                return;
+            FormulaPackage package = Formulas[i].Run(DataProvider);
+            foreach (FormulaData data in package)
+                if (data.ParentFormula == null)
+                    data.ParentFormula = Formulas[i];
+            if (i < Packages.Count)
+                Packages[i] = package;
+            else
+                Packages.Add(package);
+            if (rebuild)
+                ReBuildFormulaDataArray();
+        }
+
+        public void ReBuildFormulaDataArray()
+        {
+            FormulaDataArray.Clear();
+            foreach (FormulaPackage package in Packages)
+                foreach (FormulaData data in package)
+                    FormulaDataArray.Add(data);
+            if ((object)SelectedData != null && !FormulaDataArray.Contains(SelectedData))
+                SelectedData = null;
+        }
+
+        public void SetSelectedData(FormulaData data)
+        {
+            SelectedData = data;
+            SelectedFormula = (object)data == null ? null : data.ParentFormula;
+            SelectedFormulaIndex = SelectedFormula == null ? -1 : Formulas.IndexOf(SelectedFormula);
+        }
+
+        private static bool IsStock(FormulaData data)
+        {
+            return data.RenderType == FormulaRenderType.Stock || data.RenderType == FormulaRenderType.Candle
+                   || data.RenderType == FormulaRenderType.HollowCandle;
+        }
+
+        /// <summary>Sets MinY and MaxY of the value axes to the range of the visible bars.</summary>
+        public void RecalculateAxesScale()
+        {
+            if (Parent == null)
+                return;
+            double min = double.MaxValue, max = double.MinValue;
+            int start = Math.Max(0, Parent.StartBar);
+            foreach (FormulaData data in FormulaDataArray)
+            {
+                if (data.RenderType == FormulaRenderType.None || data.RenderType == FormulaRenderType.TEXT)
+                    continue;
+                if (IsStock(data) && DataProvider != null)
+                {
+                    double[] high = DataProvider["High"], low = DataProvider["Low"];
+                    int stockEnd = Math.Min(Parent.EndBar, high.Length - 1);
+                    for (int i = start; i <= stockEnd; i++)
+                        Include(low[i], high[i], ref min, ref max);
+                    continue;
+                }
+                if (data.Data == null)
+                    continue;
+                if (data.IsConst)
+                {
+                    Include(data.ConstValue, data.ConstValue, ref min, ref max);
+                    continue;
+                }
+                int end = Math.Min(Parent.EndBar, data.Length - 1);
+                for (int i = start; i <= end; i++)
+                    Include(data[i], data[i], ref min, ref max);
+                if (IsColumn(data))
+                    Include(0, 0, ref min, ref max);
+            }
+            if (min > max)
+            {
+                min = 0;
+                max = 1;
+            }
+            else if (min == max)
+            {
+                min -= 1;
+                max += 1;
+            }
+            double pad = (max - min) * 0.05;
+            foreach (FormulaAxisY axis in AxisYs)
+                if (axis.AutoScale)
+                {
+                    bool columnsOnly = min >= 0 && FormulaDataArray.TrueForAll(IsColumn);
+                    axis.MinY = columnsOnly ? 0 : min - pad;
+                    axis.MaxY = max + pad;
+                }
+        }
+
+        private static void Include(double low, double high, ref double min, ref double max)
+        {
+            if (double.IsNaN(low) || double.IsNaN(high) || double.IsInfinity(low) || double.IsInfinity(high))
+                return;
+            if (low < min) min = low;
+            if (high > max) max = high;
+        }
+
+        private static bool IsColumn(FormulaData data)
+        {
+            return data.RenderType == FormulaRenderType.Histogram || data.RenderType == FormulaRenderType.Volume
+                   || data.RenderType == FormulaRenderType.Colored_Histogram || data.RenderType == FormulaRenderType.Histograms
+                   || data.RenderType == FormulaRenderType.HistogramTwoColors;
+        }
+
+        /// <summary>Places the canvas and the axes inside Rect.</summary>
+        public void Layout(bool showXAxis)
+        {
+            int axisWidth = AxisY.Visible ? AxisY.Width : 0;
+            int axisHeight = showXAxis && AxisX.Visible ? Math.Max(AxisX.Height, AxisX.StaticHeight) : 0;
+            Rectangle canvas = new Rectangle(Rect.Left, Rect.Top, Rect.Width - axisWidth, Rect.Height - axisHeight);
+            if (AxisY.AxisPos != AxisPos.Right)
+                canvas.X += axisWidth;
+            Canvas.Rect = canvas;
+            Canvas.ClipRect = canvas;
+            foreach (FormulaAxisY axis in AxisYs)
+            {
+                axis.CanvasRect = new Rectangle(canvas.Left, canvas.Top + 4, canvas.Width, Math.Max(1, canvas.Height - 8));
+                axis.Rect = axis.AxisPos == AxisPos.Right
+                    ? new Rectangle(canvas.Right, Rect.Top, axisWidth, canvas.Height)
+                    : new Rectangle(Rect.Left, Rect.Top, axisWidth, canvas.Height);
+            }
+            AxisX.Rect = new Rectangle(canvas.Left, canvas.Bottom, canvas.Width, axisHeight);
+        }
+
+        public void Render(Graphics g, bool showXAxis)
+        {
+            if (!Visible)
+                return;
+            Layout(showXAxis);
+            Canvas.Graphics = g;
+            RecalculateAxesScale();
+            Back.Render(g, Canvas.Rect);
+            AxisY.LabelValues = AxisY.CalculateLabelValues();
+            if (Parent.ShowHorizontalGrid && AxisY.MajorGrid.Visible)
+                foreach (double value in AxisY.LabelValues)
+                {
+                    float y = AxisY.CalcY(value);
+                    g.DrawLine(AxisY.MajorGrid.LinePen, Canvas.Rect.Left, y, Canvas.Rect.Right, y);
+                }
+            if (Parent.ShowVerticalGrid && AxisX.MajorGrid.Visible)
+                foreach (int bar in AxisX.LabelBars(Parent))
+                {
+                    float x = Parent.IndexToX(bar);
+                    g.DrawLine(AxisX.MajorGrid.LinePen, x, Canvas.Rect.Top, x, Canvas.Rect.Bottom);
+                }
+
+            GraphicsState state = g.Save();
+            g.SetClip(Canvas.Rect);
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            foreach (FormulaData data in FormulaDataArray)
+                FormulaRenderer.DrawSeries(g, this, data);
+            g.Restore(state);
+
+            foreach (FormulaAxisY axis in AxisYs)
+                axis.Render(g, Canvas.Rect);
+            if (showXAxis)
+                AxisX.Render(g, Parent);
+            if (ShowAreaAxisLabel)
+                DrawTitle(g);
+        }
+
+        /// <summary>The area's title: each series' name and its value at the cursor (or last) bar.</summary>
+        public string[] TitleTexts()
+        {
+            List<string> texts = new List<string>();
+            int bar = Parent.CursorPos >= 0 ? Parent.CursorPos : Parent.EndBar;
+            foreach (FormulaData data in FormulaDataArray)
+            {
+                if (!data.TextVisible || data.RenderType == FormulaRenderType.None)
+                    continue;
+                string name = string.IsNullOrEmpty(data.Name) && data.ParentFormula != null ? data.ParentFormula.Name : data.Name;
+                double value = double.NaN;
+                if (IsStock(data) && DataProvider != null && bar >= 0 && bar < DataProvider.Count)
+                    value = DataProvider["Close"][bar];
+                else if (data.Data != null && bar >= 0 && bar < data.Length)
+                    value = data[bar];
+                texts.Add(double.IsNaN(value) ? name : name + " " + AxisY.FormatValue(value));
+            }
+            return texts.ToArray();
+        }
+
+        private void DrawTitle(Graphics g)
+        {
+            float x = Canvas.Rect.Left + 4;
+            int index = 0;
+            string[] texts = TitleTexts();
+            foreach (FormulaData data in FormulaDataArray)
+            {
+                if (!data.TextVisible || data.RenderType == FormulaRenderType.None)
+                    continue;
+                string text = texts[index++];
+                Color color = data.FormulaUpColor.IsEmpty ? AxisY.LabelStyle.ForeColor : data.FormulaUpColor;
+                using (Brush brush = new SolidBrush(color))
+                    g.DrawString(text, AxisY.LabelFont, brush, x, Canvas.Rect.Top + 2);
+                x += g.MeasureString(text, AxisY.LabelFont).Width + 6;
+            }
+        }
+
+        public override string ToString()
+        {
+            return AreaID;
+        }
+    }
+}

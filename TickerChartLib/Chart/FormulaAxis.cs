@@ -1,0 +1,179 @@
+using System;
+using System.Drawing;
+
+namespace TickerChartLib
+{
+    /// <summary>
+    /// The value axis of an area: it maps values to the area's canvas height between MinY and
+    /// MaxY, and draws its labels at the side given by AxisPos.
+    /// </summary>
+    public class FormulaAxisY
+    {
+        /// <summary>Width of the "+" sign drawn at the cursor's value in the axis.</summary>
+        public static int PlusSignWidth = 14;
+
+        public double MinY;
+        public double MaxY;
+        public Rectangle Rect;
+        public int Width = 60;
+        public bool Visible = true;
+        public bool AutoScale = true;
+        public bool InvertScale;
+        public bool ShowCursor = true;
+        public AxisPos AxisPos = AxisPos.Right;
+        public Font LabelFont = new Font("Tahoma", 8f);
+        public Brush LabelBrush = Brushes.Black;
+        public Color TitleForeColor = Color.Black;
+        public Color LineColor = Color.Gray;
+        public double MultiplyFactor = 1;
+        public int Decimals = 2;
+        public FormulaBack Back = new FormulaBack();
+        public AxisLine MajorGrid = new AxisLine { LinePen = new Pen(Color.FromArgb(225, 225, 225), 1) };
+        public AxisLine MajorTick = new AxisLine();
+        public AxisLine MinorTick = new AxisLine { Visible = false };
+        public AxisLabelStyle LabelStyle = new AxisLabelStyle();
+        /// <summary>The values labelled at the last render.</summary>
+        public double[] LabelValues = new double[0];
+
+        /// <summary>The canvas rectangle that values are mapped into; set when the area lays out.</summary>
+        public Rectangle CanvasRect;
+
+        public float CalcY(double value)
+        {
+            if (MaxY == MinY)
+                return CanvasRect.Top + CanvasRect.Height / 2f;
+            float share = (float)((value - MinY) / (MaxY - MinY));
+            if (InvertScale)
+                return CanvasRect.Top + share * CanvasRect.Height;
+            return CanvasRect.Bottom - share * CanvasRect.Height;
+        }
+
+        public double GetValueFromY(float y)
+        {
+            if (CanvasRect.Height == 0)
+                return MinY;
+            double share = InvertScale ? (y - CanvasRect.Top) / (double)CanvasRect.Height
+                                       : (CanvasRect.Bottom - y) / (double)CanvasRect.Height;
+            return MinY + share * (MaxY - MinY);
+        }
+
+        /// <summary>Values for about one label per 40 pixels, on a 1-2-5 step.</summary>
+        public double[] CalculateLabelValues()
+        {
+            if (!(MaxY > MinY) || CanvasRect.Height <= 0)
+                return new double[0];
+            int count = Math.Max(2, CanvasRect.Height / 40);
+            double rawStep = (MaxY - MinY) / count;
+            double magnitude = Math.Pow(10, Math.Floor(Math.Log10(rawStep)));
+            double step = magnitude;
+            foreach (double multiple in new[] { 1.0, 2.0, 5.0, 10.0 })
+            {
+                step = multiple * magnitude;
+                if (step >= rawStep)
+                    break;
+            }
+            double first = Math.Ceiling(MinY / step) * step;
+            int n = (int)Math.Floor((MaxY - first) / step) + 1;
+            double[] values = new double[Math.Max(0, n)];
+            for (int i = 0; i < values.Length; i++)
+                values[i] = first + i * step;
+            return values;
+        }
+
+        public void Render(Graphics g, Rectangle canvasRect)
+        {
+            LabelValues = CalculateLabelValues();
+            if (!Visible || Rect.Width <= 0)
+                return;
+            Back.Render(g, Rect);
+            using (Brush brush = new SolidBrush(LabelStyle.ForeColor))
+            {
+                foreach (double value in LabelValues)
+                {
+                    float y = CalcY(value);
+                    if (MajorTick.Visible && MajorTick.ShowLine)
+                    {
+                        float x = AxisPos == AxisPos.Right ? Rect.Left : Rect.Right - 4;
+                        g.DrawLine(MajorTick.LinePen, x, y, x + 4, y);
+                    }
+                    if (MajorTick.ShowText)
+                    {
+                        string text = FormatValue(value);
+                        SizeF size = g.MeasureString(text, LabelFont);
+                        float textX = AxisPos == AxisPos.Right ? Rect.Left + 5 : Rect.Right - 5 - size.Width;
+                        g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, textX, y - size.Height / 2);
+                    }
+                }
+            }
+        }
+
+        public string FormatValue(double value)
+        {
+            value /= MultiplyFactor == 0 ? 1 : MultiplyFactor;
+            if (!string.IsNullOrEmpty(LabelStyle.Format))
+                return value.ToString(LabelStyle.Format);
+            return value.ToString("F" + Decimals);
+        }
+    }
+
+    /// <summary>The date axis: it labels the visible bars with their dates.</summary>
+    public class FormulaAxisX
+    {
+        public Rectangle Rect;
+        public int Height = 20;
+        public int StaticHeight;
+        public bool Visible = true;
+        public bool AutoScale = true;
+        public bool IsLabelAutoFit = true;
+        public Font LabelFont = new Font("Tahoma", 8f);
+        public Brush LabelBrush = Brushes.Black;
+        public Color TitleForeColor = Color.Black;
+        public Color LineColor = Color.Gray;
+        public string CursorFormat = "dd/MM/yyyy";
+        public FormulaBack Back = new FormulaBack();
+        public AxisLine MajorGrid = new AxisLine { LinePen = new Pen(Color.FromArgb(225, 225, 225), 1) };
+        public AxisLine MajorTick = new AxisLine();
+        public AxisLine MinorTick = new AxisLine { Visible = false };
+        public AxisLabelStyle LabelStyle = new AxisLabelStyle();
+
+        /// <summary>The bars that get a label: about one per 80 pixels.</summary>
+        public int[] LabelBars(FormulaChart chart)
+        {
+            int visible = chart.EndBar - chart.StartBar + 1;
+            if (visible <= 0 || chart.ColumnWidth <= 0)
+                return new int[0];
+            int every = Math.Max(1, (int)Math.Ceiling(80 / chart.ColumnWidth));
+            int first = chart.StartBar + (every - chart.StartBar % every) % every;
+            int count = Math.Max(0, (chart.EndBar - first) / every + 1);
+            int[] bars = new int[count];
+            for (int i = 0; i < count; i++)
+                bars[i] = first + i * every;
+            return bars;
+        }
+
+        public void Render(Graphics g, FormulaChart chart)
+        {
+            if (!Visible || Rect.Height <= 0)
+                return;
+            Back.Render(g, Rect);
+            int total = chart.GetTotalBars();
+            using (Brush brush = new SolidBrush(LabelStyle.ForeColor))
+            {
+                foreach (int bar in LabelBars(chart))
+                {
+                    if (bar >= total)
+                        break;
+                    float x = chart.IndexToX(bar);
+                    if (MajorTick.Visible && MajorTick.ShowLine)
+                        g.DrawLine(MajorTick.LinePen, x, Rect.Top, x, Rect.Top + 4);
+                    if (MajorTick.ShowText)
+                    {
+                        string text = chart.IndexToDate(bar).ToString(string.IsNullOrEmpty(LabelStyle.Format) ? "dd/MM/yy" : LabelStyle.Format);
+                        SizeF size = g.MeasureString(text, LabelFont);
+                        g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, x - size.Width / 2, Rect.Top + 4);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Drawing;
+
+namespace TickerChartLib
+{
+    /// <summary>The background and frame of an area or an axis.</summary>
+    public class FormulaBack
+    {
+        public SolidBrush BackGround = new SolidBrush(Color.White);
+        public Color FrameColor = Color.Gray;
+        public int FrameWidth = 1;
+        public Pen TopPen;
+        public Pen LeftPen;
+        public Pen RightPen;
+        public Pen BottomPen;
+        /// <summary>When set, only the frame's bottom line is drawn.</summary>
+        public bool MinimumBorders;
+
+        public void Render(Graphics g, Rectangle rect)
+        {
+            g.FillRectangle(BackGround, rect);
+            if (FrameWidth <= 0)
+                return;
+            using (Pen framePen = new Pen(FrameColor, FrameWidth))
+            {
+                g.DrawLine(BottomPen ?? framePen, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
+                if (MinimumBorders)
+                    return;
+                g.DrawLine(TopPen ?? framePen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+                g.DrawLine(LeftPen ?? framePen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+                g.DrawLine(RightPen ?? framePen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
+            }
+        }
+    }
+
+    /// <summary>A grid line or a tick of an axis.</summary>
+    public class AxisLine
+    {
+        public bool Visible = true;
+        public bool ShowLine = true;
+        public bool ShowText = true;
+        public Pen LinePen = new Pen(Color.Gray, 1);
+        public Color LineColor
+        {
+            get { return LinePen.Color; }
+            set { LinePen.Color = value; }
+        }
+        public float LineWidth
+        {
+            get { return LinePen.Width; }
+            set { LinePen.Width = value; }
+        }
+    }
+
+    /// <summary>How an axis writes its labels.</summary>
+    public class AxisLabelStyle
+    {
+        public bool Enabled = true;
+        public Color ForeColor = Color.Black;
+        public Font Font = new Font("Tahoma", 8f);
+        public string Format = "";
+    }
+
+    /// <summary>The area's drawing surface: the rectangle inside the axes that series are drawn in.</summary>
+    public class FormulaCanvas
+    {
+        public FormulaChart Chart;
+        public Rectangle Rect;
+        public Rectangle ClipRect;
+        public Graphics Graphics;
+
+        public FormulaCanvas(FormulaChart chart)
+        {
+            Chart = chart;
+        }
+    }
+
+    /// <summary>The answer of FormulaChart.GetHitInfo.</summary>
+    public class FormulaHitInfo
+    {
+        public FormulaHitType HitType = FormulaHitType.ChartBody;
+        public FormulaArea Area;
+        public FormulaBase Formula;
+        public FormulaData Data;
+        /// <summary>The bar under the point.</summary>
+        public int CursorPos = -1;
+        public float X;
+        public float Y;
+        public double Value = double.NaN;
+    }
+}

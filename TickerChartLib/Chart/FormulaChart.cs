@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TickerChartLib.DataProvider;
+
+namespace TickerChartLib
+{
+    /// <summary>The areas of a chart, indexed by position or by AreaID.</summary>
+    public class FormulaAreaCollection : List<FormulaArea>
+    {
+        public FormulaArea this[string areaId]
+        {
+            get { return Find(area => area.AreaID == areaId); }
+        }
+    }
+
+    /// <summary>
+    /// The chart: the data it draws, its areas stacked top to bottom by their height shares, the
+    /// visible bar range (StartBar..EndBar) with the column width that follows from it, and the
+    /// mapping between bars, dates and x positions.
+    /// </summary>
+    public class FormulaChart
+    {
+        public FormulaAreaCollection Areas = new FormulaAreaCollection();
+        public CommonDataProvider DataProvider;
+        public Rectangle Rect;
+        /// <summary>Empty space kept at the chart's left and right edges.</summary>
+        public int MarginWidth = 2;
+        public int StartBar;
+        public int EndBar = -1;
+        /// <summary>Empty bars shown after the last bar.</summary>
+        public int AfterBars;
+        public double ColumnWidth = 7;
+        public double MaxColumnWidth = 50;
+        public bool ExpandDate;
+        public bool ShowXAxis = true;
+        public bool ShowXAxisInLastArea = true;
+        public bool ShowHorizontalGrid = true;
+        public bool ShowVerticalGrid = true;
+        public StockRenderType StockRenderType = StockRenderType.Candle;
+        /// <summary>The bar under the mouse, or -1.</summary>
+        public int CursorPos = -1;
+        public Pen CursorPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
+        public Color CrossColor = Color.Gray;
+        public string XCursorFormat = "dd/MM/yyyy";
+        public FormulaArea SelectedArea;
+        /// <summary>Raised by GetHitInfo with the answer, before it is returned.</summary>
+        public event GetHitInfoHandler GetHitInfoEvent;
+
+        public FormulaArea MainArea
+        {
+            get { return Areas.Count > 0 ? Areas[0] : null; }
+        }
+
+        public int GetTotalBars()
+        {
+            return DataProvider == null ? 0 : DataProvider.Count;
+        }
+
+        /// <summary>Adds an area holding the formulas named (space separated, e.g. "MAIN MA(14)").</summary>
+        public FormulaArea AddArea(string formulas, double heightPercent = 1)
+        {
+            FormulaArea area = new FormulaArea(this) { AreaID = NewAreaId(formulas), Name = formulas, HeightPercent = heightPercent };
+            if (!string.IsNullOrEmpty(formulas))
+                foreach (string name in formulas.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    area.AddFormula(name);
+            Areas.Add(area);
+            if (DataProvider != null)
+                area.Bind();
+            return area;
+        }
+
+        private string NewAreaId(string name)
+        {
+            string id = string.IsNullOrEmpty(name) ? "Area" : name;
+            string candidate = id;
+            for (int n = 1; Areas[candidate] != null; n++)
+                candidate = id + n;
+            return candidate;
+        }
+
+        public void RemoveArea(string areaId)
+        {
+            FormulaArea area = Areas[areaId];
+            if (area == null)
+                return;
+            Areas.Remove(area);
+            if (SelectedArea == area)
+                SelectedArea = null;
+        }
+
+        /// <summary>The height share a new area would get: the mean share of the areas below the main one.</summary>
+        public double GetNewAreaHeightPercent()
+        {
+            if (Areas.Count <= 1)
+                return 1;
+            double sum = 0;
+            for (int i = 1; i < Areas.Count; i++)
+                sum += Areas[i].HeightPercent;
+            return sum / (Areas.Count - 1);
+        }
+
+        public void Bind()
+        {
+            foreach (FormulaArea area in Areas)
+                area.Bind();
+        }
+
+        /// <summary>Keeps the visible range inside the data (plus AfterBars) and works out the column width.</summary>
+        public void AdjustVisibleBars(int canvasWidth)
+        {
+            int total = GetTotalBars();
+            int last = Math.Max(0, total - 1 + AfterBars);
+            if (EndBar < 0 || EndBar > last)
+                EndBar = last;
+            if (StartBar > EndBar)
+                StartBar = EndBar;
+            if (StartBar < 0)
+                StartBar = 0;
+            int visible = EndBar - StartBar + 1;
+            ColumnWidth = visible > 0 ? Math.Max(0.1, (canvasWidth - 2 * MarginWidth) / (double)visible) : 1;
+            if (ColumnWidth > MaxColumnWidth)
+                ColumnWidth = MaxColumnWidth;
+        }
+
+        private Rectangle CanvasBounds
+        {
+            get
+            {
+                FormulaArea area = MainArea;
+                return area != null && area.Canvas.Rect.Width > 0 ? area.Canvas.Rect : Rect;
+            }
+        }
+
+        public float IndexToX(int index)
+        {
+            Rectangle canvas = CanvasBounds;
+            return (float)(canvas.Left + MarginWidth + (index - StartBar + 0.5) * ColumnWidth);
+        }
+
+        public int XToIndex(float x)
+        {
+            Rectangle canvas = CanvasBounds;
+            return StartBar + (int)Math.Floor((x - canvas.Left - MarginWidth) / ColumnWidth);
+        }
+
+        public DateTime IndexToDate(int index)
+        {
+            double[] dates = DataProvider == null ? null : DataProvider["DateTime"];
+            if (dates == null || dates.Length == 0)
+                return DateTime.MinValue;
+            if (index < 0)
+                index = 0;
+            if (index < dates.Length)
+                return DateTime.FromOADate(dates[index]);
+            // Bars after the last one are spaced like the last two bars.
+            double step = dates.Length > 1 ? dates[dates.Length - 1] - dates[dates.Length - 2] : 1;
+            return DateTime.FromOADate(dates[dates.Length - 1] + step * (index - dates.Length + 1));
+        }
+
+        /// <summary>The bar of a date (an OLE automation date): the last bar at or before it.</summary>
+        public int DateToIndex(double oaDate)
+        {
+            double[] dates = DataProvider == null ? null : DataProvider["DateTime"];
+            if (dates == null || dates.Length == 0)
+                return 0;
+            int index = Array.BinarySearch(dates, oaDate);
+            if (index >= 0)
+                return index;
+            index = ~index;
+            if (index >= dates.Length)
+            {
+                double step = dates.Length > 1 ? dates[dates.Length - 1] - dates[dates.Length - 2] : 1;
+                return dates.Length - 1 + (step > 0 ? (int)Math.Round((oaDate - dates[dates.Length - 1]) / step) : 0);
+            }
+            return Math.Max(0, index - 1);
+        }
+
+        public int DateToIndex(DateTime date)
+        {
+            return DateToIndex(date.ToOADate());
+        }
+
+        /// <summary>Lays the areas out inside Rect, top to bottom by their height shares.</summary>
+        public void LayoutAreas()
+        {
+            double shares = 0;
+            foreach (FormulaArea area in Areas)
+                if (area.Visible)
+                    shares += area.HeightPercent;
+            int top = Rect.Top;
+            FormulaArea lastVisible = Areas.FindLast(area => area.Visible);
+            foreach (FormulaArea area in Areas)
+            {
+                if (!area.Visible)
+                    continue;
+                int height = area == lastVisible ? Rect.Bottom - top : (int)(Rect.Height * area.HeightPercent / shares);
+                area.Rect = new Rectangle(Rect.Left, top, Rect.Width, height);
+                area.Layout(ShowsXAxis(area));
+                top += height;
+            }
+        }
+
+        private bool ShowsXAxis(FormulaArea area)
+        {
+            return ShowXAxis && (!ShowXAxisInLastArea || area == Areas.FindLast(a => a.Visible));
+        }
+
+        public void Render(Graphics g)
+        {
+            LayoutAreas();
+            AdjustVisibleBars(MainArea == null ? Rect.Width : MainArea.Canvas.Rect.Width);
+            foreach (FormulaArea area in Areas)
+                area.Render(g, ShowsXAxis(area));
+        }
+
+        /// <summary>What lies under (x, y): the area, the series near the point, the bar under it.</summary>
+        public FormulaHitInfo GetHitInfo(float x, float y)
+        {
+            FormulaHitInfo info = new FormulaHitInfo { X = x, Y = y, HitType = FormulaHitType.ChartBody };
+            foreach (FormulaArea area in Areas)
+            {
+                if (!area.Visible || !area.Rect.Contains((int)x, (int)y))
+                    continue;
+                info.Area = area;
+                info.CursorPos = XToIndex(x);
+                if (Math.Abs(y - area.Rect.Top) <= 2 && area != MainArea)
+                {
+                    info.HitType = FormulaHitType.Border;
+                    break;
+                }
+                if (!area.Canvas.Rect.Contains((int)x, (int)y))
+                    break;
+                info.HitType = FormulaHitType.AreaBack;
+                info.Value = area.AxisY.GetValueFromY(y);
+                if (area.ShowAreaAxisLabel && y < area.Canvas.Rect.Top + 16)
+                {
+                    info.HitType = FormulaHitType.AreaTitle;
+                    break;
+                }
+                HitSeries(area, info);
+                break;
+            }
+            if (GetHitInfoEvent != null)
+            {
+                GetHitInfoArgs args = new GetHitInfoArgs { HitInfo = info };
+                GetHitInfoEvent(this, args);
+                info = args.HitInfo;
+            }
+            return info;
+        }
+
+        private void HitSeries(FormulaArea area, FormulaHitInfo info)
+        {
+            int bar = info.CursorPos;
+            const float tolerance = 4;
+            foreach (FormulaData data in area.FormulaDataArray)
+            {
+                if (data.RenderType == FormulaRenderType.Stock || data.RenderType == FormulaRenderType.Candle
+                    || data.RenderType == FormulaRenderType.HollowCandle)
+                {
+                    if (DataProvider == null || bar < 0 || bar >= DataProvider.Count)
+                        continue;
+                    float top = area.AxisY.CalcY(DataProvider["High"][bar]) - tolerance;
+                    float bottom = area.AxisY.CalcY(DataProvider["Low"][bar]) + tolerance;
+                    if (info.Y >= top && info.Y <= bottom)
+                    {
+                        SetHit(info, FormulaHitType.htStock, data);
+                        return;
+                    }
+                    continue;
+                }
+                if (data.Data == null || data.RenderType == FormulaRenderType.None)
+                    continue;
+                double value = data.IsConst ? data.ConstValue : bar >= 0 && bar < data.Length ? data[bar] : double.NaN;
+                if (double.IsNaN(value))
+                    continue;
+                if (Math.Abs(area.AxisY.CalcY(value) - info.Y) <= tolerance)
+                {
+                    SetHit(info, FormulaHitType.htData, data);
+                    return;
+                }
+            }
+        }
+
+        private static void SetHit(FormulaHitInfo info, FormulaHitType hitType, FormulaData data)
+        {
+            info.HitType = hitType;
+            info.Data = data;
+            info.Formula = data.ParentFormula;
+        }
+
+        /// <summary>Selects the series of a hit in its area, within the package it is known to come from.</summary>
+        public void SetSelectedDataWhereFormulaPackageIsKnown(FormulaHitInfo info, FormulaPackage package)
+        {
+            if (info == null || info.Area == null)
+                return;
+            SelectedArea = info.Area;
+            FormulaData data = info.Data;
+            if (package != null && ((object)data == null || !Contains(package, data)))
+                data = package.Count > 0 ? package[0] : null;
+            info.Area.SetSelectedData(data);
+        }
+
+        private static bool Contains(FormulaPackage package, FormulaData data)
+        {
+            foreach (FormulaData item in package)
+                if ((object)item == data)
+                    return true;
+            return false;
+        }
+
+        /// <summary>The areas' formulas, one line per area, as AddArea takes them.</summary>
+        public string[] AreaToStrings()
+        {
+            string[] lines = new string[Areas.Count];
+            for (int i = 0; i < Areas.Count; i++)
+            {
+                List<string> names = new List<string>();
+                foreach (FormulaBase formula in Areas[i].Formulas)
+                    names.Add(formula.Name);
+                lines[i] = string.Join(" ", names.ToArray());
+            }
+            return lines;
+        }
+
+        /// <summary>The chart drawn into a new bitmap of its size.</summary>
+        public Bitmap GetMemBitmap()
+        {
+            Bitmap bitmap = new Bitmap(Math.Max(1, Rect.Width), Math.Max(1, Rect.Height));
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                Render(g);
+            }
+            return bitmap;
+        }
+    }
+}
