@@ -280,7 +280,7 @@ namespace TickerChartLib
         public string[] TitleTexts()
         {
             List<string> texts = new List<string>();
-            int bar = Parent.CursorPos >= 0 ? Parent.CursorPos : Parent.EndBar;
+            int bar = Parent.CursorPos >= 0 ? Parent.CursorPos : Math.Min(Parent.EndBar, Parent.GetTotalBars() - 1);
             foreach (FormulaData data in FormulaDataArray)
             {
                 if (!data.TextVisible || data.RenderType == FormulaRenderType.None)

@@ -126,10 +126,17 @@ namespace TicTacTec.TA.Library
                     value = Range(type, i);
                 else
                 {
-                    double sum = 0;
-                    for (int k = i - setting.AvgPeriod; k < i; k++)
-                        sum += Range(type, k);
-                    value = sum / setting.AvgPeriod;
+                    // At the start of the series the mean is taken over the bars there are.
+                    int first = Math.Max(0, i - setting.AvgPeriod);
+                    if (first == i)
+                        value = Range(type, i);
+                    else
+                    {
+                        double sum = 0;
+                        for (int k = first; k < i; k++)
+                            sum += Range(type, k);
+                        value = sum / (i - first);
+                    }
                 }
                 return setting.Factor * value / (setting.RangeType == RangeType.Shadows ? 2.0 : 1.0);
             }
@@ -144,16 +151,8 @@ namespace TicTacTec.TA.Library
             public double Equal(int i) { return Average(CandleSettingType.Equal, i); }
         }
 
-        private static int MaxAvgPeriod()
-        {
-            int max = 0;
-            foreach (CandleSetting setting in _CandleSettings)
-                max = Math.Max(max, setting.AvgPeriod);
-            return max;
-        }
-
         /// <summary>Runs one pattern test over [startIdx, endIdx], from the first candle that has
-        /// the candles and the averaging history the pattern needs.</summary>
+        /// the candles before it that the pattern needs.</summary>
         private static RetCode Scan(int startIdx, int endIdx, double[] inOpen, double[] inHigh, double[] inLow, double[] inClose,
             int candles, Func<Bars, int, int> test, out int outBegIdx, out int outNBElement, int[] outInteger)
         {
@@ -166,7 +165,7 @@ namespace TicTacTec.TA.Library
             if (inOpen == null || inHigh == null || inLow == null || inClose == null || outInteger == null)
                 return RetCode.BadParam;
 
-            int lookback = candles - 1 + MaxAvgPeriod();
+            int lookback = candles - 1;
             if (startIdx < lookback)
                 startIdx = lookback;
             if (startIdx > endIdx)
