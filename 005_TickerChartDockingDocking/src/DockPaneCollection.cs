@@ -1,9 +1,14 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace TickerChartDocking.Docking
 {
 	public class DockPaneCollection : ReadOnlyCollection<DockPane>
 	{
+		internal DockPaneCollection() : base(new List<DockPane>())
+		{
+		}
+
 		/// <summary>
 		/// Adding a pane that is already present changes nothing and returns its existing index.
 		/// </summary>
