@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Common;
 using System.Linq;
 using FenvoVo.CustomMenu;
-using FenvoVo.CustomMenu.Utilities;
+using static FenvoVo.CustomMenu.Utilities;
 using FenvoVo.Menu.FlatMenu;
 using ObtaRia;
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.ServerLogger.ServerLogger;
+using Common.ServerLogger;
 
 namespace FenvoVo.MovableToolbar
 {

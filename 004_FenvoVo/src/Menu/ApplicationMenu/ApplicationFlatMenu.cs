@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using FenvoVo.Menu.FlatMenu;
 using System.Drawing;
 using System.ComponentModel;
-using FenvoVo.CustomMenu.Utilities;
+using static FenvoVo.CustomMenu.Utilities;
 using Common;
 using FenvoVo.CustomMenu;
 using FenvoVo.Menu.ApplicationMenu;

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.CustomMenu.Utilities;
+using static FenvoVo.CustomMenu.Utilities;
 
 namespace FenvoVo.Menu.ApplicationMenu
 {

@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomMenu;
-using FenvoVo.CustomMenu.Utilities;
+using static FenvoVo.CustomMenu.Utilities;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Symbology;
 using ObtaRia;

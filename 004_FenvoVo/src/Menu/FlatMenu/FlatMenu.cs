@@ -1,0 +1,78 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Common;
+using ObtaRia;
+
+namespace FenvoVo.Menu.FlatMenu
+{
+    /// <summary>
+    /// The flat menu bar: a MenuStrip filled with the theme's menu colour, with a line in the
+    /// border colour under it; its FlatMenuItems paint themselves and open their sub-items below.
+    /// </summary>
+    public class FlatMenu : MenuStrip, IPainter
+    {
+        #region Declaration
+
+        private Color _BorderColor;
+
+        #endregion
+
+        #region Constructor
+
+        public FlatMenu()
+        {
+            _BorderColor = Main.CurrentTheme.Menu_BorderColor;
+            this.BackColor = Main.CurrentTheme.Menu_BackColor;
+            this.Padding = new Padding(0);
+            this.GripStyle = ToolStripGripStyle.Hidden;
+            this.RenderMode = ToolStripRenderMode.System;
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+        }
+
+        #endregion
+
+        #region Properties
+
+        public ToolStripItemCollection MenuItems
+        {
+            get { return this.Items; }
+        }
+
+        public Color BorderColor
+        {
+            get { return _BorderColor; }
+            set { _BorderColor = value; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        public FlatMenuStripSeparator AddSeparator()
+        {
+            FlatMenuStripSeparator separator = new FlatMenuStripSeparator();
+            this.Items.Add(separator);
+            return separator;
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            DoPaintMe(e);
+        }
+
+        public virtual void DoPaintMe(PaintEventArgs e)
+        {
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRectangle(brush, this.ClientRectangle);
+            }
+
+            using (Pen pen = new Pen(_BorderColor))
+            {
+                e.Graphics.DrawLine(pen, 0, this.Height - 1, this.Width, this.Height - 1);
+            }
+        }
+
+        #endregion
+    }
+}
