@@ -527,7 +527,7 @@ public partial class iGPrintManager : Component
 	{
 		// A full page count is a complete layout pass. It is paid for only when some band's text
 		// needs the total page count.
-		bool calcpages = DocumentHeader.RequiresPageCount() || DocumentFooter.RequiresPageCount() || PageHeader.RequiresPageCount() || PageFooter.RequiresPageCount();
+		bool calcpages = DocumentHeader.HasPageToken() || DocumentFooter.HasPageToken() || PageHeader.HasPageToken() || PageFooter.HasPageToken();
 		if (calcpages)
 			CalcPageCountInternal();
 	}
@@ -1331,7 +1331,7 @@ public partial class iGPrintManager : Component
 						} else if (WillVeryFirstRowBePrinted()) {
 							cellsAndRowHdrAreaBounds = DrawGroupBoxRTL(null, cellsAndRowHdrAreaBounds);
 						}
-					} else if (printGroupBox == iGPrintGroupBox.Always) {
+					} else if (printGroupBox == iGPrintGroupBox.OnEachPage) {
 						cellsAndRowHdrAreaBounds = DrawGroupBoxRTL(g, cellsAndRowHdrAreaBounds);
 					}
 				}
