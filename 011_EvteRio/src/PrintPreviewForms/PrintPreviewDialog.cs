@@ -577,6 +577,9 @@ namespace PrintPreviewForms
 			this.panelPageNumber.Location = new Point(
 				this.panel1.Width - this.panelPageNumber.Width - this.panelPageNumber.Top,
 				this.panelPageNumber.Location.Y);
+
+			// Mono's preview control raises no Paint event, so the document is attached from here too.
+			fPrintPreviewControl_Paint(this.previewControl, null);
 		}
 		#endregion iGPrintPreviewDialog_Load
 
@@ -588,9 +591,9 @@ namespace PrintPreviewForms
 
 			// Chooses which of the two image variants is used for the zoom and close buttons.
 			if (UseNewOSStyle())
-				subFolderName = "New\\";
+				subFolderName = "New.";
 			else
-				subFolderName = "Old\\";
+				subFolderName = "Old.";
 
 			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "Print.bmp"));
 			// Each button takes the index of the image just added, so an add and its assignment
@@ -600,11 +603,11 @@ namespace PrintPreviewForms
 			this.buttonSetupPrinter.ImageIndex = this.imageListMain.Images.Count - 1;
 			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "Setup.bmp"));
 			this.buttonPageSetup.ImageIndex = this.imageListMain.Images.Count - 1;
-			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "ZoomOut.bmp" + subFolderName));
+			this.imageListMain.Images.Add(new Bitmap(this.GetType(), subFolderName + "ZoomOut.bmp"));
 			this.buttonZoomOut.ImageIndex = this.imageListMain.Images.Count - 1;
-			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "Zoom.bmp" + subFolderName));
+			this.imageListMain.Images.Add(new Bitmap(this.GetType(), subFolderName + "Zoom.bmp"));
 			this.buttonZoomAuto.ImageIndex = this.imageListMain.Images.Count - 1;
-			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "ZoomIn.bmp" + subFolderName));
+			this.imageListMain.Images.Add(new Bitmap(this.GetType(), subFolderName + "ZoomIn.bmp"));
 			this.buttonZoomIn.ImageIndex = this.imageListMain.Images.Count - 1;
 			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "OnePage.bmp"));
 			this.toolBarButtonOnePage.ImageIndex = this.imageListMain.Images.Count - 1;
@@ -616,7 +619,7 @@ namespace PrintPreviewForms
 			this.toolBarButtonFourPages.ImageIndex = this.imageListMain.Images.Count - 1;
 			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "SixPages.bmp"));
 			this.toolBarButtonSixPages.ImageIndex = this.imageListMain.Images.Count - 1;
-			this.imageListMain.Images.Add(new Bitmap(this.GetType(), "Close.bmp" + subFolderName));
+			this.imageListMain.Images.Add(new Bitmap(this.GetType(), subFolderName + "Close.bmp"));
 			this.toolBarButtonClose.ImageIndex = this.imageListMain.Images.Count - 1;
 		}
 		#endregion AssignImagesToButtons
