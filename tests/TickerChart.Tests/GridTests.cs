@@ -1,0 +1,119 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Printing;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The grid of stubs/iGrid and its printing through part 011 (iGPrintManager).
+    public class GridTests
+    {
+        // A grid whose mouse can be pressed and released at a point, as a user's click does.
+        class ClickableGrid : iGrid
+        {
+            public void Press(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+
+            public void Release(int x, int y)
+            {
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+        }
+
+        static ClickableGrid NewGrid()
+        {
+            ClickableGrid grid = new ClickableGrid { Size = new Size(400, 200) };
+            grid.Cols.Add("Symbol", "Symbol", 100);
+            grid.Cols.Add("Price", "Price", 80);
+            object[][] data = { new object[] { "A", 9.5 }, new object[] { "B", 10.25 }, new object[] { "C", 1.0 } };
+            foreach (object[] values in data)
+            {
+                iGRow row = grid.Rows.Add();
+                row.Cells[0].Value = values[0];
+                row.Cells[1].Value = values[1];
+            }
+            return grid;
+        }
+
+        static string Symbols(iGrid grid)
+        {
+            string symbols = "";
+            foreach (iGRow row in grid.Rows)
+                symbols += row.Cells[0].Value;
+            return symbols;
+        }
+
+        [Fact]
+        public void HeaderClickSortsByValueThenReverses()
+        {
+            ClickableGrid grid = NewGrid();
+            int priceHeaderX = grid.Cols[1].X + 20;
+            int clickedCol = -1;
+            grid.ColHdrClick += (sender, e) => clickedCol = e.ColIndex;
+
+            grid.Release(priceHeaderX, 5);
+            Assert.Equal(1, clickedCol);
+            Assert.Equal("CAB", Symbols(grid));   // 1.0, 9.5, 10.25: by number, not by text
+            grid.Release(priceHeaderX, 5);
+            Assert.Equal("BAC", Symbols(grid));
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { grid.Rows[0].Index, grid.Rows[1].Index, grid.Rows[2].Index });
+        }
+
+        [Fact]
+        public void CellEventsCarryTheCellAndFormatItsDrawing()
+        {
+            ClickableGrid grid = NewGrid();
+            int downRow = -1, downCol = -1;
+            grid.CellMouseDown += (sender, e) => { downRow = e.RowIndex; downCol = e.ColIndex; };
+            grid.CellDynamicFormatting += (sender, e) =>
+            {
+                if (e.RowIndex == 1 && e.ColIndex == 1) e.BackColor = Color.Red;
+            };
+
+            Rectangle bounds = grid.Cells[1, 1].Bounds;
+            grid.Press(bounds.X + 5, bounds.Y + 5);
+            Assert.Equal(1, downRow);
+            Assert.Equal(1, downCol);
+            Assert.True(grid.Cells[1, 1].Selected);
+
+            using (Bitmap bitmap = new Bitmap(100, 30))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                grid.DrawCellContents(g, 1, 1, 0, 0, 80, 20, true, 0, 80, 20, true, false, false, false, false, iGTreeBranchState.Undefined, false, true, true);
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(2, 2).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void PrintManagerBreaksPagesWhereAsked()
+        {
+            ClickableGrid grid = NewGrid();
+            grid.CellDynamicFormatting += (sender, e) =>
+            {
+                if (e.RowIndex == 0 && e.ColIndex == 1) e.BackColor = Color.Red;
+            };
+            iGPrintManager manager = new iGPrintManager { Grid = grid, PrintingStyle = iGPrintingStyle.ScreenView };
+            manager.RequestPageBreak += (sender, e) => e.PrintRowOnNextPage = e.RowIndex == 2;
+
+            Assert.Equal(2, manager.CalcPageCount());
+            PreviewPrintController controller = new PreviewPrintController();
+            manager.Document.PrintController = controller;
+            manager.Print();
+            PreviewPageInfo[] pages = controller.GetPreviewPageInfo();
+            Assert.Equal(2, pages.Length);
+            using (Bitmap page = new Bitmap(pages[0].Image))
+            {
+                bool red = false;
+                for (int x = 0; x < page.Width && !red; x += 2)
+                    for (int y = 0; y < page.Height / 2 && !red; y += 2)
+                        red = page.GetPixel(x, y).ToArgb() == Color.Red.ToArgb();
+                Assert.True(red);
+            }
+        }
+    }
+}
