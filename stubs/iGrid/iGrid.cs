@@ -33,6 +33,9 @@ namespace EvteRio.Windows.iGridLib
         iGCell curCell;
         iGCell hotCell;
         iGCol resizingCol;
+        iGRow resizingRow;
+        iGCell selectingCell;
+        bool toolTipShown;
         int resizingStartX;
         int resizingStartWidth;
         int updateCount;
@@ -68,6 +71,11 @@ namespace EvteRio.Windows.iGridLib
         public bool ProcessTab;
         public bool SingleClickEdit;
         public ImageList ImageList;
+        public bool UseGridCustomSelectionSettings;
+        public Color SelCellsBorderColor = Color.Empty;
+        public Color BorderColor = SystemColors.ControlDark;
+        /// <summary>How many rows the grid makes room for at a time; rows beyond it are still added.</summary>
+        public int PageCapacity;
 
         public event iGCellDynamicFormattingEventHandler CellDynamicFormatting;
         public event iGCustomDrawCellEventHandler CustomDrawCellBackground;
@@ -90,6 +98,22 @@ namespace EvteRio.Windows.iGridLib
         public event EventHandler SelectionChanged;
         public event EventHandler CurCellChanged;
         public event EventHandler HScrollBarValueChanged;
+        public event iGCellBeforeMouseEventHandler CellBeforeMouseDown;
+        public event iGCellBeforeMouseEventHandler CellBeforeMouseUp;
+        public event iGCellBeforeMouseEventHandler CellBeforeMouseMove;
+        public event iGSelectionStartEndChangeEventHandler SelectionStartChange;
+        public event iGSelectionStartEndChangeEventHandler SelectionEndChange;
+        public event iGRowHdrMouseDownEventHandler RowHdrMouseDown;
+        public event iGShowToolTip ShowToolTip;
+        public event iGShowToolTip HideToolTip;
+        public event iGCellDynamicContentsEventHandler CellDynamicContents;
+        public event iGCellDrawnImageEventHandler CellDrawnImage;
+        public event iGRowHeightEventHandler RowHeightChanging;
+        public event iGColRemovedEventHandler ColumRemoved;
+        public event iGColVisibleChangedEventHandler ColumnVisibleChanged;
+        public event iGColOrderChangedEventHandler ColOrderChanged;
+        public event iGColHdrMouseUpEventHandler ColHdrMouseUp;
+        public event iGCellDataUpdatedEventHandler CellDataUpdated;
 
         public iGrid()
         {
@@ -140,7 +164,19 @@ namespace EvteRio.Windows.iGridLib
             }
         }
 
-        int BorderWidthInPixels { get { return borderStyle == iGBorderStyle.None ? 0 : 1; } }
+        int borderWidth = 1;
+
+        public int BorderWidth
+        {
+            get { return borderWidth; }
+            set
+            {
+                borderWidth = value;
+                UpdateScrollBars();
+            }
+        }
+
+        int BorderWidthInPixels { get { return borderStyle == iGBorderStyle.None ? 0 : borderWidth; } }
 
         internal int HeaderTop { get { return BorderWidthInPixels; } }
 
@@ -177,10 +213,6 @@ namespace EvteRio.Windows.iGridLib
             get { return curCell == null ? null : curCell.Row; }
             set { CurCell = value == null ? null : value.Cells[cols.Count > 0 ? 0 : -1]; }
         }
-
-        public int CurRowIndex { get { return curCell == null ? -1 : curCell.RowIndex; } }
-
-        public int CurColIndex { get { return curCell == null ? -1 : curCell.ColIndex; } }
 
         public IList<iGRow> SelectedRows { get { return selectedRows.AsReadOnly(); } }
 
@@ -226,8 +258,8 @@ namespace EvteRio.Windows.iGridLib
             Invalidate();
         }
 
-        /// <summary>Selects the clicked cell, or its row in row mode, as the selection mode allows.</summary>
-        void SelectOnClick(iGCell cell)
+        /// <summary>Selects the clicked cell, or its whole row, as the selection mode allows.</summary>
+        void SelectOnClick(iGCell cell, bool wholeRow)
         {
             if (SelectionMode == iGSelectionMode.None)
             {
@@ -244,7 +276,7 @@ namespace EvteRio.Windows.iGridLib
                 selectedCells.Clear();
                 for (int i = from; i <= to; i++)
                 {
-                    if (RowMode) selectedRows.Add(rows[i]);
+                    if (wholeRow) selectedRows.Add(rows[i]);
                     else selectedCells.Add(rows[i].Cells[cell.ColIndex]);
                 }
                 OnSelectionChanged();
@@ -255,7 +287,7 @@ namespace EvteRio.Windows.iGridLib
                 selectedRows.Clear();
                 selectedCells.Clear();
             }
-            if (RowMode) SelectRow(cell.Row, !(extend && selectedRows.Contains(cell.Row)));
+            if (wholeRow) SelectRow(cell.Row, !(extend && selectedRows.Contains(cell.Row)));
             else SelectCell(cell, !(extend && selectedCells.Contains(cell)));
             CurCell = cell;
             OnSelectionChanged();
@@ -332,6 +364,32 @@ namespace EvteRio.Windows.iGridLib
         {
             if (curCell != null && !rows.Contains(curCell.Row)) curCell = null;
             UpdateScrollBars();
+            Invalidate();
+        }
+
+        internal void OnCellDataUpdated(iGCell cell, object oldValue)
+        {
+            if (CellDataUpdated != null) CellDataUpdated(this, new iGCellDataUpdatedEventArgs(cell.RowIndex, cell.ColIndex, oldValue, cell.Value));
+            Invalidate();
+        }
+
+        internal void OnColRemoved(int colIndex, string colKey)
+        {
+            if (curCell != null && !cols.items.Contains(curCell.Col)) curCell = null;
+            selectedCells.RemoveAll(cell => !cols.items.Contains(cell.Col));
+            if (ColumRemoved != null) ColumRemoved(this, new iGColRemoveEventArgs(colIndex, colKey));
+            UpdateScrollBars();
+        }
+
+        internal void OnColVisibleChanged(iGCol col)
+        {
+            if (ColumnVisibleChanged != null) ColumnVisibleChanged(this, new iGColVisibleChangedEventArgs(col.Index, col.Key, col.Visible));
+            UpdateScrollBars();
+        }
+
+        internal void OnColOrderChanged(iGCol col)
+        {
+            if (ColOrderChanged != null) ColOrderChanged(this, new iGColOrderChangedEventArgs(col.Index));
             Invalidate();
         }
 
@@ -604,8 +662,9 @@ namespace EvteRio.Windows.iGridLib
                 even = !even;
             }
             g.ResetClip();
-            if (borderStyle != iGBorderStyle.None)
-                System.Windows.Forms.ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            if (BorderWidthInPixels > 0)
+                using (Pen pen = new Pen(BorderColor, borderWidth) { Alignment = System.Drawing.Drawing2D.PenAlignment.Inset })
+                    g.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
             base.OnPaint(e);
         }
 
@@ -651,13 +710,24 @@ namespace EvteRio.Windows.iGridLib
                 CustomDrawCellForeground(this, new iGCustomDrawCellEventArgs(g, bounds, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor));
                 return;
             }
+            if (!isPrinting && UseGridCustomSelectionSettings && !SelCellsBorderColor.IsEmpty && IsCellSelected(cell))
+                using (Pen pen = new Pen(SelCellsBorderColor))
+                    g.DrawRectangle(pen, background.X, background.Y, background.Width - 1, background.Height - 1);
             Rectangle textBounds = Rectangle.Inflate(bounds, -2, 0);
-            ImageList images = FirstSet(cell, style => style.ImageList, null) ?? ImageList;
-            if (cell.ImageIndex >= 0 && images != null && cell.ImageIndex < images.Images.Count)
+            iGCellDynamicContentsEventArgs contents = new iGCellDynamicContentsEventArgs(rowIndex, colIndex, cell.Text, cell.ImageIndex);
+            if (CellDynamicContents != null) CellDynamicContents(this, contents);
+            if (contents.ImageIndex >= 0)
             {
-                Size size = images.ImageSize;
-                g.DrawImage(images.Images[cell.ImageIndex], textBounds.X, y + (height - size.Height) / 2, size.Width, size.Height);
-                textBounds = Rectangle.FromLTRB(textBounds.X + size.Width + 2, textBounds.Y, textBounds.Right, textBounds.Bottom);
+                iGCellDrawnImageEventArgs drawnImage = new iGCellDrawnImageEventArgs(rowIndex, colIndex, contents.ImageIndex);
+                if (CellDrawnImage != null) CellDrawnImage(this, drawnImage);
+                ImageList images = FirstSet(cell, style => style.ImageList, null) ?? ImageList;
+                Image image = drawnImage.DrawnImage ?? (images != null && contents.ImageIndex < images.Images.Count ? images.Images[contents.ImageIndex] : null);
+                if (image != null)
+                {
+                    Size size = images != null ? images.ImageSize : image.Size;
+                    g.DrawImage(image, textBounds.X, y + (height - size.Height) / 2, size.Width, size.Height);
+                    textBounds = Rectangle.FromLTRB(textBounds.X + size.Width + 2, textBounds.Y, textBounds.Right, textBounds.Bottom);
+                }
             }
             if (FirstSet(cell, style => style.Type, iGCellType.NotSet) == iGCellType.Check)
             {
@@ -665,8 +735,8 @@ namespace EvteRio.Windows.iGridLib
                 System.Windows.Forms.ControlPaint.DrawCheckBox(g, box, (cell.Value is bool && (bool)cell.Value ? ButtonState.Checked : ButtonState.Normal) | (flatCheckBox ? ButtonState.Flat : ButtonState.Normal));
                 return;
             }
-            string text = cell.Text;
-            if (text.Length == 0 || textBounds.Width <= 0) return;
+            string text = contents.Text;
+            if (string.IsNullOrEmpty(text) || textBounds.Width <= 0) return;
             using (StringFormat format = CreateStringFormat(GetEffectiveTextAlign(cell), FirstSet(cell, style => style.TextTrimming, iGStringTrimming.NotSet)))
             using (Brush brush = new SolidBrush(formatting.ForeColor))
                 g.DrawString(text, formatting.Font ?? Font, brush, textBounds, format);
@@ -722,14 +792,13 @@ namespace EvteRio.Windows.iGridLib
         public void DrawRowHdrContents(Graphics g, int rowIndex, int x, int y, int width, int height, bool fillBackground, bool drawSystem, bool isPrinting)
         {
             Rectangle bounds = new Rectangle(x, y, width, height);
-            if (fillBackground)
-            {
+            iGCustomDrawRowHdrBackgroundEventArgs args = new iGCustomDrawRowHdrBackgroundEventArgs(g, bounds, rowIndex);
+            if (fillBackground && !isPrinting)
+                OnCustomDrawRowHdrBackground(args);
+            if (fillBackground && args.DoDefault)
                 using (Brush brush = new SolidBrush(rowHeader.BackColor.IsEmpty ? SystemColors.Control : rowHeader.BackColor))
                     g.FillRectangle(brush, bounds);
-                if (!isPrinting)
-                    OnCustomDrawRowHdrBackground(new iGCustomDrawRowHdrBackgroundEventArgs(g, bounds, rowIndex));
-            }
-            if (drawSystem)
+            if (drawSystem && args.DoDefault)
                 System.Windows.Forms.ControlPaint.DrawBorder3D(g, bounds, Border3DStyle.Etched, Border3DSide.Right | Border3DSide.Bottom);
             if (!isPrinting && curCell != null && curCell.RowIndex == rowIndex)
                 using (Brush brush = new SolidBrush(SystemColors.ControlText))
@@ -808,23 +877,52 @@ namespace EvteRio.Windows.iGridLib
             return null;
         }
 
+        /// <summary>The row whose bottom edge is at the point in the row header, if rows may be resized there.</summary>
+        iGRow RowDividerAt(Point point)
+        {
+            if (!rowHeader.Visible || point.X >= CellsLeft || point.Y < CellsTop) return null;
+            int bottom = CellsTop - vScrollBar.Value;
+            foreach (iGRow row in rows.items)
+            {
+                if (!row.Visible) continue;
+                bottom += row.Height;
+                if (Math.Abs(point.Y - bottom) <= DividerHitWidth) return row;
+            }
+            return null;
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             Focus();
             resizingCol = e.Button == MouseButtons.Left ? HeaderDividerAt(e.Location) : null;
-            if (resizingCol != null)
+            resizingRow = e.Button == MouseButtons.Left && resizingCol == null ? RowDividerAt(e.Location) : null;
+            if (resizingCol != null || resizingRow != null)
             {
-                resizingStartX = e.X;
-                resizingStartWidth = resizingCol.Width;
+                resizingStartX = resizingCol != null ? e.X : e.Y;
+                resizingStartWidth = resizingCol != null ? resizingCol.Width : resizingRow.Height;
+                return;
+            }
+            if (rowHeader.Visible && e.X < CellsLeft && e.Y >= CellsTop)
+            {
+                iGRow headerRow = rows.FromY(e.Y);
+                if (headerRow == null) return;
+                iGRowHdrMouseDownEventArgs rowArgs = new iGRowHdrMouseDownEventArgs(headerRow.Index, e.Button);
+                if (RowHdrMouseDown != null) RowHdrMouseDown(this, rowArgs);
+                if (rowArgs.DoDefault && cols.Count > 0) SelectOnClick(headerRow.Cells[0], true);
                 return;
             }
             iGCell cell = cells.FromPoint(e.X, e.Y);
             if (cell == null) return;
+            if (CellBeforeMouseDown != null) CellBeforeMouseDown(this, e.Button);
             iGCellMouseDownEventArgs args = new iGCellMouseDownEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, e.Location, e.Button);
             if (CellMouseDown != null) CellMouseDown(this, args);
-            if (args.DoDefault && FirstSet(cell, style => style.Selectable, iGBool.NotSet) != iGBool.False)
-                SelectOnClick(cell);
+            if (!args.DoDefault || FirstSet(cell, style => style.Selectable, iGBool.NotSet) == iGBool.False) return;
+            iGSelectionStartEndChangeEventArgs start = new iGSelectionStartEndChangeEventArgs(cell.RowIndex, cell.ColIndex);
+            if (SelectionStartChange != null) SelectionStartChange(this, start);
+            if (!start.DoDefault) return;
+            SelectOnClick(cell, RowMode);
+            selectingCell = cell;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -838,45 +936,91 @@ namespace EvteRio.Windows.iGridLib
                 UpdateScrollBars();
                 return;
             }
-            Cursor = HeaderDividerAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
+            if (resizingRow != null)
+            {
+                iGRowHeightEventArgs args = new iGRowHeightEventArgs(resizingRow.Index, Math.Max(1, resizingStartWidth + e.Y - resizingStartX));
+                if (RowHeightChanging != null) RowHeightChanging(this, args);
+                resizingRow.Height = args.Height;
+                return;
+            }
+            Cursor = HeaderDividerAt(e.Location) != null ? Cursors.VSplit : RowDividerAt(e.Location) != null ? Cursors.HSplit : Cursors.Default;
             iGCell cell = cells.FromPoint(e.X, e.Y);
             if (cell != hotCell)
             {
-                if (hotCell != null && CellMouseLeave != null && rows.Contains(hotCell.Row))
-                    CellMouseLeave(this, new iGCellMouseEnterLeaveEventArgs(hotCell.RowIndex, hotCell.ColIndex, hotCell.Bounds));
+                LeaveHotCell();
                 hotCell = cell;
-                if (cell != null && CellMouseEnter != null)
-                    CellMouseEnter(this, new iGCellMouseEnterLeaveEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds));
+                if (cell != null)
+                {
+                    if (CellMouseEnter != null)
+                        CellMouseEnter(this, new iGCellMouseEnterLeaveEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds));
+                    iGRequestCellToolTipTextEventArgs tip = new iGRequestCellToolTipTextEventArgs(cell.RowIndex, cell.ColIndex);
+                    if (RequestCellToolTipText != null) RequestCellToolTipText(this, tip);
+                    if (!string.IsNullOrEmpty(tip.Text) && ShowToolTip != null)
+                    {
+                        toolTipShown = true;
+                        ShowToolTip(this, new iGToolTip(tip.Text, e.X, e.Y + 16));
+                    }
+                }
             }
-            if (cell != null && CellMouseMove != null)
+            if (cell == null) return;
+            if (CellBeforeMouseMove != null) CellBeforeMouseMove(this, e.Button);
+            if (CellMouseMove != null)
                 CellMouseMove(this, new iGCellMouseMoveEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, e.Location, e.Button));
+        }
+
+        /// <summary>Raises CellMouseLeave for the cell the mouse was over and hides its tooltip.</summary>
+        void LeaveHotCell()
+        {
+            if (hotCell != null && CellMouseLeave != null && rows.Contains(hotCell.Row) && cols.items.Contains(hotCell.Col))
+                CellMouseLeave(this, new iGCellMouseEnterLeaveEventArgs(hotCell.RowIndex, hotCell.ColIndex, hotCell.Bounds));
+            if (toolTipShown && HideToolTip != null)
+                HideToolTip(this, new iGToolTip(null, 0, 0));
+            toolTipShown = false;
+            hotCell = null;
+        }
+
+        /// <summary>Forgets the cell under the mouse and any column resize in progress.</summary>
+        public void EmptyMouse()
+        {
+            hotCell = null;
+            resizingCol = null;
+            resizingRow = null;
+            selectingCell = null;
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
-            if (hotCell != null && CellMouseLeave != null && rows.Contains(hotCell.Row))
-                CellMouseLeave(this, new iGCellMouseEnterLeaveEventArgs(hotCell.RowIndex, hotCell.ColIndex, hotCell.Bounds));
-            hotCell = null;
+            LeaveHotCell();
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (resizingCol != null)
+            if (resizingCol != null || resizingRow != null)
             {
                 resizingCol = null;
+                resizingRow = null;
                 return;
+            }
+            if (selectingCell != null)
+            {
+                iGCell started = selectingCell;
+                selectingCell = null;
+                if (SelectionEndChange != null && rows.Contains(started.Row))
+                    SelectionEndChange(this, new iGSelectionStartEndChangeEventArgs(started.RowIndex, started.ColIndex));
             }
             iGColHdr hdr = header.Cells.FromPoint(e.X, e.Y);
             if (hdr != null)
             {
+                if (ColHdrMouseUp != null) ColHdrMouseUp(this, new iGColHdrMouseUpEventArgs(hdr.RowIndex, hdr.ColIndex, e.Location, e.Button));
                 iGColHdrClickEventArgs args = new iGColHdrClickEventArgs(hdr.RowIndex, hdr.ColIndex, e.Location, e.Button);
                 if (ColHdrClick != null) ColHdrClick(this, args);
                 if (args.DoDefault && e.Button == MouseButtons.Left) SortByHeaderClick(cols[hdr.ColIndex]);
                 return;
             }
             iGCell cell = cells.FromPoint(e.X, e.Y);
+            if (cell != null && CellBeforeMouseUp != null) CellBeforeMouseUp(this, e.Button);
             if (cell != null && CellMouseUp != null)
                 CellMouseUp(this, new iGCellMouseUpEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, e.Location, e.Button));
         }
@@ -884,6 +1028,12 @@ namespace EvteRio.Windows.iGridLib
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
+            iGRow rowDivider = RowDividerAt(e.Location);
+            if (rowDivider != null)
+            {
+                if (RowDividerDoubleClick != null) RowDividerDoubleClick(this, new iGRowDividerDoubleClickEventArgs(rowDivider.Index));
+                return;
+            }
             iGCol divider = HeaderDividerAt(e.Location);
             if (divider != null)
             {
@@ -943,7 +1093,7 @@ namespace EvteRio.Windows.iGridLib
             row = Math.Max(0, Math.Min(rows.Count - 1, row));
             col = Math.Max(0, Math.Min(cols.Count - 1, col));
             iGCell cell = rows[row].Cells[col];
-            if (SelectionMode != iGSelectionMode.None) SelectOnClick(cell);
+            if (SelectionMode != iGSelectionMode.None) SelectOnClick(cell, RowMode);
             else CurCell = cell;
             rows[row].EnsureVisible();
             e.Handled = true;

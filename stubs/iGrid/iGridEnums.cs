@@ -43,7 +43,7 @@ namespace EvteRio.Windows.iGridLib
     public enum iGActions
     {
         ClearSelectedCells_CurrentCell, DeselectAllRows, SelectAllRows, SelectAllCells, ClearSelection,
-        Escape, GoFirst, GoRight, GoLastRow, SelectAll,
+        Escape, GoFirst, GoRight, GoLastRow, SelectAll, SelectText, ExitEditMode,
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly }

@@ -235,6 +235,7 @@ namespace EvteRio.Windows.iGridLib
         public readonly Graphics Graphics;
         public readonly Rectangle Bounds;
         public readonly int RowIndex;
+        public bool DoDefault = true;
 
         public iGCustomDrawRowHdrBackgroundEventArgs(Graphics graphics, Rectangle bounds, int rowIndex)
         {
@@ -244,6 +245,176 @@ namespace EvteRio.Windows.iGridLib
         }
     }
 
+    /// <summary>A selection made with the mouse starts or ends at a cell.</summary>
+    public class iGSelectionStartEndChangeEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public bool DoDefault = true;
+
+        public iGSelectionStartEndChangeEventArgs(int rowIndex, int colIndex)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+        }
+    }
+
+    /// <summary>A mouse button went down on a row's header.</summary>
+    public class iGRowHdrMouseDownEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly MouseButtons Button;
+        public bool DoDefault = true;
+
+        public iGRowHdrMouseDownEventArgs(int rowIndex, MouseButtons button)
+        {
+            RowIndex = rowIndex;
+            Button = button;
+        }
+    }
+
+    /// <summary>A tooltip the grid shows or hides, with its text and its place in client coordinates.</summary>
+    public class iGToolTip : EventArgs
+    {
+        public readonly string ToolTipText;
+        public readonly int X;
+        public readonly int Y;
+
+        public iGToolTip(string toolTipText, int x, int y)
+        {
+            ToolTipText = toolTipText;
+            X = x;
+            Y = y;
+        }
+    }
+
+    /// <summary>Asks for the text and image a cell shows, just before it is drawn.</summary>
+    public class iGCellDynamicContentsEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public string Text;
+        public int ImageIndex;
+
+        public iGCellDynamicContentsEventArgs(int rowIndex, int colIndex, string text, int imageIndex)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            Text = text;
+            ImageIndex = imageIndex;
+        }
+    }
+
+    /// <summary>Asks for the image to draw for a cell's image index; without one the grid's image list is used.</summary>
+    public class iGCellDrawnImageEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public readonly int ImageIndex;
+        public Image DrawnImage;
+
+        public iGCellDrawnImageEventArgs(int rowIndex, int colIndex, int imageIndex)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            ImageIndex = imageIndex;
+        }
+    }
+
+    /// <summary>A row's height is changing under the mouse; Height is the new height, which a handler may change.</summary>
+    public class iGRowHeightEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public int Height;
+
+        public iGRowHeightEventArgs(int rowIndex, int height)
+        {
+            RowIndex = rowIndex;
+            Height = height;
+        }
+    }
+
+    public class iGColRemoveEventArgs : EventArgs
+    {
+        public readonly int ColIndex;
+        public readonly string Colkey;
+
+        public iGColRemoveEventArgs(int colIndex, string colKey)
+        {
+            ColIndex = colIndex;
+            Colkey = colKey;
+        }
+    }
+
+    public class iGColVisibleChangedEventArgs : EventArgs
+    {
+        public readonly int ColIndex;
+        public readonly string ColKey;
+        public readonly bool Visible;
+
+        public iGColVisibleChangedEventArgs(int colIndex, string colKey, bool visible)
+        {
+            ColIndex = colIndex;
+            ColKey = colKey;
+            Visible = visible;
+        }
+    }
+
+    public class iGColOrderChangedEventArgs : EventArgs
+    {
+        public readonly int ColIndex;
+
+        public iGColOrderChangedEventArgs(int colIndex)
+        {
+            ColIndex = colIndex;
+        }
+    }
+
+    public class iGColHdrMouseUpEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public readonly Point MousePos;
+        public readonly MouseButtons Button;
+
+        public iGColHdrMouseUpEventArgs(int rowIndex, int colIndex, Point mousePos, MouseButtons button)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            MousePos = mousePos;
+            Button = button;
+        }
+    }
+
+    /// <summary>A cell's value was set.</summary>
+    public class iGCellDataUpdatedEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public readonly object OldValue;
+        public readonly object NewValue;
+
+        public iGCellDataUpdatedEventArgs(int rowIndex, int colIndex, object oldValue, object newValue)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+    }
+
+    public delegate void iGCellDynamicContentsEventHandler(object sender, iGCellDynamicContentsEventArgs e);
+    public delegate void iGCellDrawnImageEventHandler(object sender, iGCellDrawnImageEventArgs e);
+    public delegate void iGRowHeightEventHandler(object sender, iGRowHeightEventArgs e);
+    public delegate void iGColRemovedEventHandler(object sender, iGColRemoveEventArgs e);
+    public delegate void iGColVisibleChangedEventHandler(object sender, iGColVisibleChangedEventArgs e);
+    public delegate void iGColOrderChangedEventHandler(object sender, iGColOrderChangedEventArgs e);
+    public delegate void iGColHdrMouseUpEventHandler(object sender, iGColHdrMouseUpEventArgs e);
+    public delegate void iGCellDataUpdatedEventHandler(object sender, iGCellDataUpdatedEventArgs e);
+    public delegate void iGCellBeforeMouseEventHandler(object sender, MouseButtons button);
+    public delegate void iGSelectionStartEndChangeEventHandler(object sender, iGSelectionStartEndChangeEventArgs e);
+    public delegate void iGRowHdrMouseDownEventHandler(object sender, iGRowHdrMouseDownEventArgs e);
+    public delegate void iGShowToolTip(object sender, iGToolTip e);
     public delegate void iGCellDynamicFormattingEventHandler(object sender, iGCellDynamicFormattingEventArgs e);
     public delegate void iGCustomDrawCellEventHandler(object sender, iGCustomDrawCellEventArgs e);
     public delegate void iGCustomDrawCellGetWidthEventHandler(object sender, iGCustomDrawCellGetWidthEventArgs e);

@@ -32,7 +32,23 @@ namespace EvteRio.Windows.iGridLib.Collections
 
         public int Index { get { return index; } }
 
-        public int Order { get { return order; } }
+        /// <summary>The display position; setting it moves the column there and shifts the ones between.</summary>
+        public int Order
+        {
+            get { return order; }
+            set
+            {
+                int target = Math.Max(0, Math.Min(Grid.Cols.Count - 1, value));
+                if (target == order) return;
+                foreach (iGCol other in Grid.Cols.items)
+                {
+                    if (order < target && other.order > order && other.order <= target) other.order--;
+                    else if (order > target && other.order >= target && other.order < order) other.order++;
+                }
+                order = target;
+                Grid.OnColOrderChanged(this);
+            }
+        }
 
         public string Text
         {
@@ -55,8 +71,9 @@ namespace EvteRio.Windows.iGridLib.Collections
             get { return visible; }
             set
             {
+                if (visible == value) return;
                 visible = value;
-                if (Grid != null) Grid.Invalidate();
+                if (Grid != null) Grid.OnColVisibleChanged(this);
             }
         }
 
@@ -162,7 +179,7 @@ namespace EvteRio.Windows.iGridLib.Collections
             grid.Header.RemoveCol(col);
             grid.SortObject.RemoveCol(index);
             Reindex();
-            grid.Invalidate();
+            grid.OnColRemoved(index, col.Key);
         }
 
         public void Clear()
@@ -227,6 +244,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         object value;
 
         public object AuxValue;
+        public object AuxValue2;
         public int ImageIndex = -1;
         public iGCellStyle Style;
         public Color BackColor = Color.Empty;
@@ -259,8 +277,9 @@ namespace EvteRio.Windows.iGridLib.Collections
             get { return value; }
             set
             {
+                object oldValue = this.value;
                 this.value = value;
-                if (row.Grid != null) row.Grid.Invalidate();
+                if (row.Grid != null) row.Grid.OnCellDataUpdated(this, oldValue);
             }
         }
 
@@ -323,7 +342,7 @@ namespace EvteRio.Windows.iGridLib.Collections
     }
 
     /// <summary>All cells of the grid, by row and column.</summary>
-    public class iGCellCollection
+    public class iGCellCollection : IEnumerable
     {
         readonly iGrid grid;
 
@@ -344,6 +363,15 @@ namespace EvteRio.Windows.iGridLib.Collections
             iGRow row = grid.Rows.FromY(y);
             iGCol col = grid.Cols.FromX(x);
             return row == null || col == null ? null : row.Cells[col.Index];
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            List<iGCell> all = new List<iGCell>();
+            foreach (iGRow row in grid.Rows)
+                foreach (iGCell cell in row.Cells)
+                    all.Add(cell);
+            return all.GetEnumerator();
         }
     }
 
