@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {

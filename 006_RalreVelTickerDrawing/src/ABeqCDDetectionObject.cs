@@ -7,6 +7,8 @@ using TickerChartLib.BaseDrawingObject;
 using TickerChartLib.Plots.XAxisRenderers;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {

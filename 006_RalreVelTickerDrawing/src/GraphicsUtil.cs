@@ -5,10 +5,9 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-using StockChartX.Localization;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerPrimitive;
 using Common;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing
 {

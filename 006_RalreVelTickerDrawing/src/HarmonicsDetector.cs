@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common;
 using System.Drawing;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing
 {

@@ -4,6 +4,8 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel.Design;
 
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {

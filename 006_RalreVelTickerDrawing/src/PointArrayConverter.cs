@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Drawing.Design;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing
 {

@@ -3,6 +3,8 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 namespace RalreVel.TickerDrawing
 {
     /// <summary>

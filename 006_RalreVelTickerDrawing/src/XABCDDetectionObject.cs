@@ -10,6 +10,8 @@ using TickerChartLib.Plots.PlotObjects;
 using TickerChartLib.Plots.XAxisRenderers;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using Common;
 using TickerChartLib.DataProvider;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing
 {
@@ -22,7 +23,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
         private Color backColor;
         private Color borderColor;
         private Color fontColor;
-        private FontMapper font;
+        private Common.FontMapper font;
         private bool isRightToLeft;
 
         #endregion Class Members

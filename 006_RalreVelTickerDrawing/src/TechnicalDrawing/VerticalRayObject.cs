@@ -8,6 +8,7 @@ using RalreVel.TickerDrawing.TickerFormulas.Packages;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using RalreVel.TickerDrawing.TickerForm.ChartCanvas;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using RalreVel.TickerDrawing.Objects;
 using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using TickerChartLib.TickerForm;
 using TickerChartLib.TickerForm.Drawing;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

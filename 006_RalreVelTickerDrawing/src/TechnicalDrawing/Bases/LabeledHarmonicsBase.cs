@@ -1,5 +1,4 @@
 using System.Drawing;
-using RalreVel.TickerDrawing.Objects;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

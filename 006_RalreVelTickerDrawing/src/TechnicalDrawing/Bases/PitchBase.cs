@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

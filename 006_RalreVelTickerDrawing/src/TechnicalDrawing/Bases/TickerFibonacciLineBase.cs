@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Common;
-using GraphicsUtil;
+using static RalreVel.TickerDrawing.GraphicsUtil;
 using TickerChartLib.TickerForm;
 using TickerChartLive_Properties;
 using Color = System.Drawing.Color;

@@ -7,6 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Common;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

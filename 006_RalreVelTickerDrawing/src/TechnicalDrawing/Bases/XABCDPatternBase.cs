@@ -1,5 +1,5 @@
 using System.Drawing;
-using RalreVel.TickerDrawing.Objects;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 {

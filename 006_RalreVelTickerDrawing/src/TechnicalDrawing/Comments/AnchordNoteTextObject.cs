@@ -2,6 +2,7 @@ using System.Drawing;
 using Common;
 using TickerChartLib.Services;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments
 {

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments
 {

@@ -1,4 +1,5 @@
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 {

@@ -1,8 +1,8 @@
 using System.Drawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using RalreVel.TickerDrawing.TechnicalDrawing.Bases.Attributes;
 using ObtaRia;
 using System.Drawing.Drawing2D;
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 {
 	#region Class DisjointLineObject

@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using Common;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 {

@@ -8,6 +8,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Svg;
 using System.Drawing.Drawing2D;
 using Common;
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 {
 	/// <summary>

@@ -7,6 +7,7 @@ using Common;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using System.Runtime.CompilerServices;
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 {
 	/// <summary>

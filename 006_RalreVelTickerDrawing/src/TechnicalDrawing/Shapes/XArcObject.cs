@@ -8,6 +8,7 @@ using TickerMaster;
 using RalreVel.TickerDrawing.Extensions;
 using ObtaRia;
 using Common.Mappers;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 {

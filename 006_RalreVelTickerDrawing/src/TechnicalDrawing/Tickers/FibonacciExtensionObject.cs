@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Common;
 using System.Drawing.Drawing2D;
-using CalsaNorInd;
+using TickerChartInd;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Tickers

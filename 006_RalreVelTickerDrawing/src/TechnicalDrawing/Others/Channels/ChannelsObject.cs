@@ -1,3 +1,4 @@
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
 {
     using System.Collections.Generic;

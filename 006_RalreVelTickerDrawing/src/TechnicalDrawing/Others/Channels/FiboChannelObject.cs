@@ -3,6 +3,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
     using System.Collections.Generic;
     using System.Drawing;
     using Common;
+    using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
     using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 
     /// <summary>

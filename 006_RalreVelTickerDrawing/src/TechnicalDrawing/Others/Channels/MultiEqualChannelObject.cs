@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Xml.Serialization;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
 {

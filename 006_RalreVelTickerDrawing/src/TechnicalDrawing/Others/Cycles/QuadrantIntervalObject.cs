@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Cycles
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using TickerChartLib;
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Cycles
 {
     public class TimeCyclesObject : RalreVel.TickerDrawing.TechnicalDrawing.Bases.FillPolygonObject

@@ -6,8 +6,8 @@ using System.Drawing.Imaging;
 using System.Linq;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
-using ArcF = GraphicsUtil.ArcF;
-using Line = GraphicsUtil.Line;
+using ArcF = RalreVel.TickerDrawing.GraphicsUtil.ArcF;
+using Line = RalreVel.TickerDrawing.GraphicsUtil.Line;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
 {

@@ -1,4 +1,5 @@
 using System.Drawing;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
 {

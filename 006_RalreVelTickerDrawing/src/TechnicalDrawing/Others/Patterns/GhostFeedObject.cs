@@ -6,6 +6,7 @@ using System.Linq;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLiveProperties;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
 {

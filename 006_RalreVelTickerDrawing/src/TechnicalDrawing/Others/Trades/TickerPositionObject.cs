@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 using Common;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades
 {

@@ -7,6 +7,7 @@ using TickerChartLib.Services.VolumeProfileTypes;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLib.TickerForm.TickerControl.ChartsScaling;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
 {

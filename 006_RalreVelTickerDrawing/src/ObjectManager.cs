@@ -1,0 +1,508 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+using Common;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using TickerChartLib.TickerForm;
+
+namespace RalreVel.TickerDrawing
+{
+	/// <summary>
+	/// The drawings of one chart. It draws them over the chart, lets the user create, select and
+	/// drag them with the mouse, maps between screen points and chart points, and saves and loads
+	/// them as XML.
+	/// </summary>
+	public class ObjectManager
+	{
+		#region Member Variables
+		private const string RootElementName = "Objects";
+
+		private ChartWinControl canvas;
+		private List<BaseObject> objects;
+		private BaseObject selectedObject;
+		private ObjectInit objectType;
+		private ObjectDragInfo dragInfo;
+		private int placedPoints;
+		#endregion
+
+		#region Events
+		public event ObjectEventHandler AfterCreateFinished;
+		#endregion
+
+		#region Constructors
+		public ObjectManager()
+		{
+			objects = new List<BaseObject>();
+		}
+
+		/// <summary>
+		/// A manager for the drawings of the given chart window: it paints them after the chart
+		/// and follows the window's mouse.
+		/// </summary>
+		public ObjectManager(ChartWinControl canvas) : this()
+		{
+			this.canvas = canvas;
+			canvas.Paint += Canvas_Paint;
+			canvas.MouseDown += Canvas_MouseDown;
+			canvas.MouseMove += Canvas_MouseMove;
+			canvas.MouseUp += Canvas_MouseUp;
+		}
+		#endregion
+
+		#region Properties
+		public ChartWinControl Canvas
+		{
+			get { return canvas; }
+		}
+
+		public List<BaseObject> Objects
+		{
+			get { return objects; }
+		}
+
+		public BaseObject SelectedObject
+		{
+			get { return selectedObject; }
+			set { selectedObject = value; }
+		}
+
+		/// <summary>
+		/// The kind of drawing the next mouse press creates; null when the mouse selects and drags.
+		/// </summary>
+		public ObjectInit ObjectType
+		{
+			get { return objectType; }
+			set { objectType = value; }
+		}
+
+		/// <summary>
+		/// The drawing being dragged, the control point dragged (-1 for the whole drawing) and the
+		/// control points as they were when the drag began; null when nothing is dragged.
+		/// </summary>
+		public ObjectDragInfo DragInfo
+		{
+			get { return dragInfo; }
+		}
+		#endregion
+
+		#region Coordinates
+		/// <summary>
+		/// The screen point of a chart point in an area: the date's bar on the X axis, the price on
+		/// the area's Y axis.
+		/// </summary>
+		public static PointF ToPointF(FormulaArea area, ObjectPoint point)
+		{
+			FormulaChart chart = area.Parent;
+			return new PointF(chart.IndexToX(chart.DateToIndex(point.X)), area.AxisY.CalcY(point.Y));
+		}
+
+		/// <summary>
+		/// The chart point under a screen point of an area: the date of the bar under x, the price
+		/// at y.
+		/// </summary>
+		public static ObjectPoint ToObjectPoint(FormulaArea area, float x, float y)
+		{
+			FormulaChart chart = area.Parent;
+			return new ObjectPoint(chart.IndexToDate(chart.XToIndex(x)).ToOADate(), area.AxisY.GetValueFromY(y));
+		}
+
+		/// <summary>
+		/// The chart point under a screen point of the chart; area is set to the area under the
+		/// point, or kept when the point is over none.
+		/// </summary>
+		public ObjectPoint GetValueFromPos(float x, float y, ref FormulaArea area)
+		{
+			FormulaHitInfo hitInfo = canvas.Chart.GetHitInfo(x, y);
+			if (hitInfo != null && hitInfo.Area != null)
+			{
+				area = hitInfo.Area;
+			}
+			return ToObjectPoint(area, x, y);
+		}
+		#endregion
+
+		#region Formatting
+		/// <summary>
+		/// The value formatted for a label: format is a .NET numeric format ("N0", "G10") or a
+		/// composite one ("{0:0.00}").
+		/// </summary>
+		public string FormatDouble(string format, double value)
+		{
+			if (format != null && format.Contains("{"))
+			{
+				return string.Format(format, value);
+			}
+			return value.ToString(format);
+		}
+
+		/// <summary>
+		/// A price formatted for a label: rounded to the market's price step.
+		/// </summary>
+		public string FormatDouble(double value)
+		{
+			return RoundAccordingToTickSize(value).ToString();
+		}
+
+		/// <summary>
+		/// A value of an area formatted for a label: a price on the main area, an indicator's
+		/// value to two decimals elsewhere.
+		/// </summary>
+		public string FormatDouble(FormulaArea area, double value)
+		{
+			return area.IsMain ? FormatDouble(value) : value.ToString("0.##");
+		}
+
+		/// <summary>
+		/// The price step of the chart's market at the given price.
+		/// </summary>
+		public double GetTickSize(double price)
+		{
+			return canvas.Chart.DataProvider.GetTickSize(price);
+		}
+
+		/// <summary>
+		/// The value rounded to the chart market's price step.
+		/// </summary>
+		public double RoundAccordingToTickSize(double value)
+		{
+			return canvas.Chart.DataProvider.RoundAccordingToTickSize(value);
+		}
+
+		public double RoundAccordingToTickSize(double tickSize, double value)
+		{
+			return canvas.Chart.DataProvider.RoundAccordingToTickSize(tickSize, value);
+		}
+
+		public double RoundAccordingToMarket(double value, int preferredDecimalPlaces)
+		{
+			return canvas.Chart.DataProvider.RoundAccordingToMarket(value, preferredDecimalPlaces);
+		}
+
+		public void ShowError(Exception ex)
+		{
+			MessageBox.Show(ex.Message);
+		}
+		#endregion
+
+		#region Objects
+		public void AddObject(BaseObject baseObject)
+		{
+			baseObject.SetObjectManager(this);
+			objects.Add(baseObject);
+		}
+
+		/// <summary>
+		/// Removes the selected drawing.
+		/// </summary>
+		public void Delete()
+		{
+			if (selectedObject != null)
+			{
+				objects.Remove(selectedObject);
+				selectedObject = null;
+				Invalidate();
+			}
+		}
+
+		public void Clear()
+		{
+			objects.Clear();
+			selectedObject = null;
+			dragInfo = null;
+		}
+
+		/// <summary>
+		/// The top-most visible drawing at a screen point, or null.
+		/// </summary>
+		public BaseObject GetObjectAt(float x, float y)
+		{
+			for (int i = objects.Count - 1; i >= 0; i--)
+			{
+				BaseObject baseObject = objects[i];
+				if (baseObject.Visible && baseObject.Area != null && baseObject.InObject(x, y))
+				{
+					return baseObject;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Ends a drag: the drawing stays where it was dropped, or, when cancelled, goes back to
+		/// where the drag began.
+		/// </summary>
+		public void DragObjectFinished(bool cancel)
+		{
+			if (dragInfo == null)
+			{
+				return;
+			}
+			if (cancel)
+			{
+				dragInfo.Object.ControlPoints = dragInfo.ControlPoints;
+			}
+			dragInfo.Object.InMove = false;
+			dragInfo = null;
+			Invalidate();
+		}
+		#endregion
+
+		#region Drawing
+		/// <summary>
+		/// Draws every visible drawing that stands in an area, and the control points of the
+		/// selected one.
+		/// </summary>
+		public void DrawObjects(Graphics g)
+		{
+			foreach (BaseObject baseObject in objects.ToArray())
+			{
+				if (!baseObject.Visible || baseObject.Area == null)
+				{
+					continue;
+				}
+				baseObject.Draw(g);
+			}
+			if (selectedObject != null && selectedObject.Area != null)
+			{
+				foreach (PointF point in selectedObject.ToPoints(selectedObject.ControlPoints))
+				{
+					g.FillRectangle(Brushes.White, point.X - 3, point.Y - 3, 6, 6);
+					g.DrawRectangle(Pens.Black, point.X - 3, point.Y - 3, 6, 6);
+				}
+			}
+		}
+
+		private void Invalidate()
+		{
+			if (canvas != null)
+			{
+				canvas.Invalidate();
+			}
+		}
+
+		private void Canvas_Paint(object sender, PaintEventArgs e)
+		{
+			DrawObjects(e.Graphics);
+		}
+		#endregion
+
+		#region Mouse
+		private void Canvas_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left)
+			{
+				return;
+			}
+			if (objectType != null)
+			{
+				PlacePoint(e.X, e.Y);
+				return;
+			}
+			selectedObject = GetObjectAt(e.X, e.Y);
+			if (selectedObject != null && !selectedObject.IsLocked)
+			{
+				BeginDrag(selectedObject, selectedObject.Resizeable ? selectedObject.GetControlPoint(e.Location) : -1, e.X, e.Y);
+			}
+			Invalidate();
+		}
+
+		private void Canvas_MouseMove(object sender, MouseEventArgs e)
+		{
+			if (dragInfo == null)
+			{
+				return;
+			}
+			BaseObject baseObject = dragInfo.Object;
+			if (dragInfo.ControlPointIndex >= 0)
+			{
+				baseObject.MoveControlPoint(dragInfo.ControlPointIndex, e.X, e.Y);
+				// While the points are being placed, the ones not placed yet follow the mouse.
+				if (baseObject.InSetup)
+				{
+					for (int i = dragInfo.ControlPointIndex + 1; i < baseObject.InitNum; i++)
+					{
+						baseObject.ControlPoints[i] = baseObject.ControlPoints[dragInfo.ControlPointIndex];
+					}
+				}
+			}
+			else
+			{
+				baseObject.ControlPoints = (ObjectPoint[])dragInfo.ControlPoints.Clone();
+				baseObject.Move(e.X - dragInfo.StartPoint.X, e.Y - dragInfo.StartPoint.Y);
+			}
+			Invalidate();
+		}
+
+		private void Canvas_MouseUp(object sender, MouseEventArgs e)
+		{
+			if (dragInfo == null)
+			{
+				return;
+			}
+			if (dragInfo.Object.InSetup)
+			{
+				// A press and release on one spot places a point and waits for the next press.
+				if (placedPoints < dragInfo.Object.InitNum)
+				{
+					return;
+				}
+				FinishCreation(dragInfo.Object);
+			}
+			DragObjectFinished(false);
+		}
+
+		private void BeginDrag(BaseObject baseObject, int controlPointIndex, float x, float y)
+		{
+			dragInfo = new ObjectDragInfo(baseObject, controlPointIndex, (ObjectPoint[])baseObject.ControlPoints.Clone(), new PointF(x, y));
+			baseObject.InMove = true;
+		}
+
+		/// <summary>
+		/// The first press creates a drawing of ObjectType with all its points there; each press
+		/// after places the next point, until InitNum points are placed.
+		/// </summary>
+		private void PlacePoint(float x, float y)
+		{
+			BaseObject baseObject = dragInfo != null ? dragInfo.Object : null;
+			if (baseObject == null)
+			{
+				FormulaHitInfo hitInfo = canvas.Chart.GetHitInfo(x, y);
+				if (hitInfo == null || hitInfo.Area == null)
+				{
+					return;
+				}
+				baseObject = objectType.Invoke();
+				baseObject.Area = hitInfo.Area;
+				baseObject.InSetup = true;
+				AddObject(baseObject);
+				ObjectPoint point = baseObject.ToObjectPoint(new PointF(x, y));
+				for (int i = 0; i < baseObject.ControlPoints.Length; i++)
+				{
+					baseObject.ControlPoints[i] = point;
+				}
+				selectedObject = baseObject;
+				placedPoints = 1;
+				if (baseObject.InitNum == 1)
+				{
+					BeginDrag(baseObject, 0, x, y);
+					return;
+				}
+			}
+			else
+			{
+				placedPoints++;
+			}
+			BeginDrag(baseObject, Math.Min(placedPoints, baseObject.InitNum - 1), x, y);
+		}
+
+		/// <summary>
+		/// Sets the points past InitNum from InitPoints and ends the creation.
+		/// </summary>
+		private void FinishCreation(BaseObject baseObject)
+		{
+			PointF[] initPoints = baseObject.InitPoints;
+			for (int i = baseObject.InitNum, j = 0; i < baseObject.ControlPoints.Length && j < initPoints.Length; i++, j++)
+			{
+				baseObject.ControlPoints[i] = new ObjectPoint(baseObject.ControlPoints[(int)initPoints[j].X].X, baseObject.ControlPoints[(int)initPoints[j].Y].Y);
+			}
+			baseObject.InSetup = false;
+			objectType = null;
+			placedPoints = 0;
+			if (AfterCreateFinished != null)
+			{
+				AfterCreateFinished(this, baseObject);
+			}
+		}
+		#endregion
+
+		#region Saving
+		/// <summary>
+		/// Writes every drawing as an element named by its XML type name.
+		/// </summary>
+		public void WriteXml(TextWriter writer)
+		{
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Indent = true;
+			XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
+			namespaces.Add(string.Empty, string.Empty);
+			using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
+			{
+				xmlWriter.WriteStartElement(RootElementName);
+				foreach (BaseObject baseObject in objects)
+				{
+					new XmlSerializer(baseObject.GetType()).Serialize(xmlWriter, baseObject, namespaces);
+				}
+				xmlWriter.WriteEndElement();
+			}
+		}
+
+		/// <summary>
+		/// Reads drawings written by WriteXml and adds them; with clear, the present ones are
+		/// removed first. Each drawing is put in the chart's area of its AreaID when the manager
+		/// has a chart.
+		/// </summary>
+		public void ReadXml(TextReader reader, bool clear)
+		{
+			if (clear)
+			{
+				Clear();
+			}
+			using (XmlReader xmlReader = XmlReader.Create(reader))
+			{
+				xmlReader.MoveToContent();
+				if (xmlReader.IsEmptyElement)
+				{
+					return;
+				}
+				xmlReader.ReadStartElement(RootElementName);
+				xmlReader.MoveToContent();
+				while (xmlReader.NodeType == XmlNodeType.Element)
+				{
+					Type type = TypeOfElement(xmlReader.LocalName);
+					if (type == null)
+					{
+						xmlReader.Skip();
+					}
+					else
+					{
+						BaseObject baseObject = (BaseObject)new XmlSerializer(type).Deserialize(xmlReader);
+						if (canvas != null)
+						{
+							baseObject.Area = canvas.Chart.Areas.Find(area => area.AreaID == baseObject.AreaID);
+						}
+						AddObject(baseObject);
+					}
+					xmlReader.MoveToContent();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The drawing type saved under an element name: the name its XmlType gives it, or its
+		/// class name.
+		/// </summary>
+		private static Type TypeOfElement(string elementName)
+		{
+			foreach (Type type in typeof(BaseObject).Assembly.GetTypes())
+			{
+				if (!typeof(BaseObject).IsAssignableFrom(type) || type.IsAbstract)
+				{
+					continue;
+				}
+				XmlTypeAttribute xmlType = (XmlTypeAttribute)Attribute.GetCustomAttribute(type, typeof(XmlTypeAttribute), false);
+				string name = xmlType != null && !string.IsNullOrEmpty(xmlType.TypeName) ? xmlType.TypeName : type.Name;
+				if (name == elementName)
+				{
+					return type;
+				}
+			}
+			return null;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Xml.Serialization;
+
+namespace RalreVel.TickerDrawing.TechnicalDrawing
+{
+	/// <summary>
+	/// The settings of a drawing's pen, kept apart from a GDI+ Pen so that they can be saved with
+	/// the drawing and edited in its dialogs. GetPen builds a new Pen from them on each call.
+	/// </summary>
+	[Serializable]
+	public class PenMapper
+	{
+		#region Member Variables
+		private Color color;
+		private int width;
+		private DashStyle dashStyle;
+		private float[] dashPattern;
+		private byte alpha;
+		private bool hidePen;
+		private LineCap? endCap;
+		private DashCap dashCap;
+		#endregion
+
+		#region Constructors
+		public PenMapper() : this(Color.Black, 1)
+		{
+		}
+
+		public PenMapper(Color color) : this(color, 1)
+		{
+		}
+
+		public PenMapper(Color color, int width)
+		{
+			this.color = color;
+			this.width = width;
+			dashStyle = DashStyle.Solid;
+			alpha = byte.MaxValue;
+		}
+		#endregion
+
+		#region Properties
+		[XmlIgnore]
+		public Color Color
+		{
+			get { return color; }
+			set { color = value; }
+		}
+
+		/// <summary>
+		/// The colour as saved: its ARGB value.
+		/// </summary>
+		[XmlAttribute("Color")]
+		public int ColorArgb
+		{
+			get { return color.ToArgb(); }
+			set { color = Color.FromArgb(value); }
+		}
+
+		[XmlAttribute]
+		public int Width
+		{
+			get { return width; }
+			set { width = value; }
+		}
+
+		[XmlAttribute]
+		public DashStyle DashStyle
+		{
+			get { return dashStyle; }
+			set { dashStyle = value; }
+		}
+
+		public float[] DashPattern
+		{
+			get { return dashPattern; }
+			set { dashPattern = value; }
+		}
+
+		/// <summary>
+		/// The opacity the pen draws with, over the colour's own.
+		/// </summary>
+		[XmlAttribute]
+		public byte Alpha
+		{
+			get { return alpha; }
+			set { alpha = value; }
+		}
+
+		[XmlAttribute]
+		public bool HidePen
+		{
+			get { return hidePen; }
+			set { hidePen = value; }
+		}
+
+		/// <summary>
+		/// The shape of the ends of the dashes.
+		/// </summary>
+		[XmlAttribute]
+		public DashCap DashCap
+		{
+			get { return dashCap; }
+			set { dashCap = value; }
+		}
+
+		/// <summary>
+		/// Set for a line that ends in an arrow; null for a plain line.
+		/// </summary>
+		public LineCap? EndCap
+		{
+			get { return endCap; }
+			set { endCap = value; }
+		}
+		#endregion
+
+		#region Methods
+		/// <summary>
+		/// A new Pen for these settings; the caller owns it. A hidden pen draws fully transparent.
+		/// </summary>
+		public Pen GetPen()
+		{
+			Pen pen = new Pen(Color.FromArgb(hidePen ? 0 : alpha * color.A / byte.MaxValue, color), width);
+			pen.DashStyle = dashStyle;
+			pen.DashCap = dashCap;
+			if (dashPattern != null && dashPattern.Length > 0 && dashStyle != DashStyle.Solid)
+			{
+				pen.DashPattern = dashPattern;
+			}
+			if (endCap.HasValue)
+			{
+				pen.EndCap = endCap.Value;
+			}
+			return pen;
+		}
+
+		public PenMapper Clone()
+		{
+			PenMapper clone = (PenMapper)MemberwiseClone();
+			if (dashPattern != null)
+			{
+				clone.dashPattern = (float[])dashPattern.Clone();
+			}
+			return clone;
+		}
+		#endregion
+	}
+}
