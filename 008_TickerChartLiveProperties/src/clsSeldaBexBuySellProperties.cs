@@ -105,7 +105,7 @@ namespace TickerChartLive_Properties
     /// Saved state of the order list window: columns, filters, grid layout and theme colours.
     /// </summary>
     [Serializable()]	
-    public class clsSeldaBexMyOrdersProperties : clsTabProperties, ObtaRia.IThemeProperties
+    public class clsSeldaBexMyOrdersProperties : clsTabProperties, IThemeProperties
     {
         private string guid;
         public override string WindowGUID

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common.Interfaces;
 using Common.ServerLogger;
-using Win32Functions;
+using static Common.Win32Functions;
 
 namespace Common.Shortcut
 {
