@@ -8,6 +8,7 @@ namespace Common
 		Live = 2,
 		Quant = 4,
 		TrendDelayed = 8,
-		TrendRealTime = 16
+		TrendRealTime = 16,
+		TickerChartCommunity = 32
 	}
 }

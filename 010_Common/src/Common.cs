@@ -193,7 +193,7 @@ namespace Common
 
 		public static SvgDocument CreateDocument(Stream stream)
 		{
-			return SvgDocument.Open(stream);
+			return SvgDocument.Open<SvgDocument>(stream);
 		}
 
 		public static SvgDocument CreateDocument(byte[] data)
@@ -214,7 +214,7 @@ namespace Common
 
 		public static Bitmap CreateBitmap(Stream stream, Size size, System.Drawing.Color borderColor, System.Drawing.Color backColor)
 		{
-			var svgDocument = SvgDocument.Open(stream);
+			var svgDocument = SvgDocument.Open<SvgDocument>(stream);
 
 			var bitmap = new Bitmap(size.Width, size.Height);
 			var graphics = SvgRenderer.FromImage(bitmap);
@@ -287,19 +287,19 @@ namespace Common
 			// deeper children.
 			if (index == count) return;
 			index += 1;
-			if (element is SvgGraphicsElement)
+			if (element is SvgVisualElement)
 			{
 				// An empty or transparent back colour hides the fill instead of painting it. Any
 				// other colour keeps its own alpha: A = 128 gives a fill opacity of 128 / 255 ≈
 				// 0.50.
 				if (brush.Equals(System.Drawing.Color.Empty) || brush.Equals(System.Drawing.Color.Transparent))
 				{
-					(element as SvgGraphicsElement).FillOpacity = 0;
+					(element as SvgVisualElement).FillOpacity = 0;
 				}
 				else
 				{
-					(element as SvgGraphicsElement).Fill = new SvgColourServer(brush);
-					(element as SvgGraphicsElement).FillOpacity = (float)brush.A / 255;
+					(element as SvgVisualElement).Fill = new SvgColourServer(brush);
+					(element as SvgVisualElement).FillOpacity = (float)brush.A / 255;
 				}
 				// The stroke is always set, but its width drops to 0 when the border colour is
 				// empty or transparent, which hides the outline. Stroke opacity stays at 1 either
@@ -309,9 +309,9 @@ namespace Common
 				{
 					width = 0;
 				}
-				(element as SvgGraphicsElement).StrokeWidth = width;
-				(element as SvgGraphicsElement).StrokeOpacity = 1;
-				(element as SvgGraphicsElement).Stroke = new SvgColourServer(color);
+				(element as SvgVisualElement).StrokeWidth = width;
+				(element as SvgVisualElement).StrokeOpacity = 1;
+				(element as SvgVisualElement).Stroke = new SvgColourServer(color);
 			}
 			// Children are recoloured after their parent, in document order, and each one counts
 			// toward the same limit.
@@ -619,7 +619,7 @@ namespace Common
 			get
 			{
 				var result = GetProperty("FrmNewConditionWidth",
-				                         Common.Constants.Constants.DEFAULT_FRM_NEW_CONDITION_WIDTH.ToString());
+				                         Constants.DEFAULT_FRM_NEW_CONDITION_WIDTH.ToString());
 				// A stored value that is empty or not numeric falls back to 885, even if the
 				// default constant has a different value.
 				if (string.IsNullOrEmpty(result) || !ConversionUtils.IsNumeric(result))
@@ -633,7 +633,7 @@ namespace Common
 			get
 			{
 				var result = GetProperty("FrmNewConditionHeight",
-				                         Common.Constants.Constants.DEFAULT_FRM_NEW_CONDITION_HIGHT.ToString());
+				                         Constants.DEFAULT_FRM_NEW_CONDITION_HIGHT.ToString());
 				// A stored value that is empty or not numeric falls back to 485.
 				if (string.IsNullOrEmpty(result) || !ConversionUtils.IsNumeric(result))
 					return 485;

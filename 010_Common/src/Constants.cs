@@ -5,6 +5,9 @@ namespace Common {
     /// </summary>
     public static class Constants {
 
+        public const int DEFAULT_FRM_NEW_CONDITION_WIDTH = 885;
+        public const int DEFAULT_FRM_NEW_CONDITION_HIGHT = 485;
+
         // Amman Stock Exchange
         public const string AMMAN_MARKET_ABRV = "ASE";
         public const string AMMAN_MARKET_CURRENCY_ENGLISH_SHORT_NAME = "JOR";

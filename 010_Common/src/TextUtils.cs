@@ -15,6 +15,9 @@ namespace Common
     {
         public enum ElipsisType { None, ThreeDots };
 
+        public const string EMPTY_TEXT = "";
+        public const string COMMAS_FILTER_FORMAT = "#,##0";
+
         /// <summary>
         /// Digit substitution uses this culture's LCID, so the overloads that take a StringFormat
         /// draw digits in Arabic-Indic form, and the overloads without one keep Latin digits.

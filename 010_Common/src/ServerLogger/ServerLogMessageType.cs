@@ -118,7 +118,7 @@ namespace Common.ServerLogger
         tools_menu_filters,
         tools_menu_announcement_center,
         tools_menu_analysis_center,
-        tools_menu_follow_calsanor_community,
+        tools_menu_follow_tickerchart_community,
         tools_menu_my_analysis,
         tools_menu_technical_signals,
         tools_menu_shareholders,
@@ -301,7 +301,7 @@ namespace Common.ServerLogger
         toolbar_tools_alerts_log,
         toolbar_tools_announcements_center,
         toolbar_tools_analysis_center,
-        toolbar_tools_follow_calsanor_community,
+        toolbar_tools_follow_tickerchart_community,
         toolbar_tools_technical_signals,
         toolbar_tickertape_click,
         toolbar_newstape_click,
@@ -1459,7 +1459,7 @@ namespace Common.ServerLogger
         /// <summary>
         /// These kinds identify the session rather than an action.
         /// </summary>
-        calsanor_streamer_guid,
+        tickerchart_streamer_guid,
         user_login_type,
         /// <summary>
         /// This is the last member, so its number is the highest in the enum. The next kind
