@@ -1,6 +1,7 @@
 using System;
 using Common;
 using Microsoft.VisualBasic;
+using q;
 
 namespace CsvRecords;
 

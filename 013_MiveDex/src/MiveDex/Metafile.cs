@@ -6,13 +6,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using a;
-using c;
-using d;
-using e;
-using g;
-using h;
-using j;
+using q;
 using CsvRecords;
 namespace MiveDex
 {
