@@ -72,6 +72,8 @@ namespace EvteRio.Windows.iGridLib
         public bool SingleClickEdit;
         public ImageList ImageList;
         public bool UseGridCustomSelectionSettings;
+        /// <summary>Whether a dotted rectangle marks the current cell while the grid has the focus.</summary>
+        public bool FocusRect = true;
         public Color SelCellsBorderColor = Color.Empty;
         public Color BorderColor = SystemColors.ControlDark;
         /// <summary>How many rows the grid makes room for at a time; rows beyond it are still added.</summary>
@@ -536,6 +538,18 @@ namespace EvteRio.Windows.iGridLib
                 if (rows[i].Visible) y += rows[i].Height;
             return new Rectangle(CellsLeft - hScrollBar.Value + cols[colIndex].X, y, cols[colIndex].Width, rows[rowIndex].Height);
         }
+
+        /// <summary>Sets a cell's value by row index and column store index, which is the column index plus one.</summary>
+        public void SetCellValueCore(int rowIndex, int colStoreIndex, object value)
+        {
+            rows[rowIndex].Cells[colStoreIndex - 1].Value = value;
+        }
+
+        /// <summary>Sets a cell's auxiliary value by row index and column store index, which is the column index plus one.</summary>
+        public void SetCellAuxValueInternal(int rowIndex, int colStoreIndex, object value)
+        {
+            rows[rowIndex].Cells[colStoreIndex - 1].AuxValue = value;
+        }
         #endregion
 
         #region Sorting
@@ -661,6 +675,8 @@ namespace EvteRio.Windows.iGridLib
                 y += row.Height;
                 even = !even;
             }
+            if (FocusRect && Focused && curCell != null && rows.Contains(curCell.Row) && cols.items.Contains(curCell.Col))
+                System.Windows.Forms.ControlPaint.DrawFocusRectangle(g, curCell.Bounds);
             g.ResetClip();
             if (BorderWidthInPixels > 0)
                 using (Pen pen = new Pen(BorderColor, borderWidth) { Alignment = System.Drawing.Drawing2D.PenAlignment.Inset })
@@ -716,7 +732,9 @@ namespace EvteRio.Windows.iGridLib
             Rectangle textBounds = Rectangle.Inflate(bounds, -2, 0);
             iGCellDynamicContentsEventArgs contents = new iGCellDynamicContentsEventArgs(rowIndex, colIndex, cell.Text, cell.ImageIndex);
             if (CellDynamicContents != null) CellDynamicContents(this, contents);
-            if (contents.ImageIndex >= 0)
+            iGCellFlags parts = FirstSet(cell, style => style.Flags, iGCellFlags.None);
+            if (parts == iGCellFlags.None) parts = iGCellFlags.DisplayText | iGCellFlags.DisplayImage;
+            if (contents.ImageIndex >= 0 && (parts & iGCellFlags.DisplayImage) != 0)
             {
                 iGCellDrawnImageEventArgs drawnImage = new iGCellDrawnImageEventArgs(rowIndex, colIndex, contents.ImageIndex);
                 if (CellDrawnImage != null) CellDrawnImage(this, drawnImage);
@@ -736,9 +754,11 @@ namespace EvteRio.Windows.iGridLib
                 return;
             }
             string text = contents.Text;
-            if (string.IsNullOrEmpty(text) || textBounds.Width <= 0) return;
+            if (string.IsNullOrEmpty(text) || textBounds.Width <= 0 || (parts & iGCellFlags.DisplayText) == 0) return;
+            iGBool enabled = cell.Enabled != iGBool.NotSet ? cell.Enabled : FirstSet(cell, style => style.Enabled, iGBool.NotSet);
+            Color textColor = enabled == iGBool.False ? SystemColors.GrayText : formatting.ForeColor;
             using (StringFormat format = CreateStringFormat(GetEffectiveTextAlign(cell), FirstSet(cell, style => style.TextTrimming, iGStringTrimming.NotSet)))
-            using (Brush brush = new SolidBrush(formatting.ForeColor))
+            using (Brush brush = new SolidBrush(textColor))
                 g.DrawString(text, formatting.Font ?? Font, brush, textBounds, format);
         }
 
@@ -766,7 +786,7 @@ namespace EvteRio.Windows.iGridLib
                 }
             Rectangle textBounds = Rectangle.Inflate(bounds, -3, 0);
             int position = sortObject.IndexOf(colIndex);
-            if (drawSortInfo && position >= 0 && textBounds.Width > 12)
+            if (drawSortInfo && hdr.SortInfoVisible && position >= 0 && textBounds.Width > 12)
             {
                 iGSortOrder order = sortObject[position].SortOrder;
                 int cx = textBounds.Right - 5, cy = y + height / 2;
@@ -778,9 +798,9 @@ namespace EvteRio.Windows.iGridLib
                 textBounds.Width -= 12;
             }
             iGColHdrStyle style = hdr.Style ?? col.ColHdrStyle;
-            Color fore = !style.ForeColor.IsEmpty ? style.ForeColor : !header.ForeColor.IsEmpty ? header.ForeColor : SystemColors.ControlText;
+            Color fore = !hdr.ForeColor.IsEmpty ? hdr.ForeColor : !style.ForeColor.IsEmpty ? style.ForeColor : !header.ForeColor.IsEmpty ? header.ForeColor : SystemColors.ControlText;
             Font font = style.Font ?? header.Font ?? GetCellFontFromStyles(-1, colIndex, null, null, style, true);
-            iGContentAlignment align = style.TextAlign == iGContentAlignment.NotSet ? iGContentAlignment.MiddleLeft : style.TextAlign;
+            iGContentAlignment align = hdr.TextAlign != iGContentAlignment.NotSet ? hdr.TextAlign : style.TextAlign == iGContentAlignment.NotSet ? iGContentAlignment.MiddleLeft : style.TextAlign;
             string text = Convert.ToString(hdr.Value);
             if (string.IsNullOrEmpty(text) || textBounds.Width <= 0) return;
             using (StringFormat format = CreateStringFormat(align, style.TextTrimming))

@@ -87,6 +87,15 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
+        /// <summary>Moves the column to the given display position.</summary>
+        public void Move(int order)
+        {
+            Order = order;
+        }
+
+        /// <summary>The cells of the column, by row index or key.</summary>
+        public iGColCellCollection Cells { get { return new iGColCellCollection(this); } }
+
         /// <summary>Left edge of the column in the grid's cell area, before scrolling.</summary>
         public int X
         {
@@ -245,6 +254,7 @@ namespace EvteRio.Windows.iGridLib.Collections
 
         public object AuxValue;
         public object AuxValue2;
+        public iGBool Enabled = iGBool.NotSet;
         public int ImageIndex = -1;
         public iGCellStyle Style;
         public Color BackColor = Color.Empty;
@@ -341,6 +351,31 @@ namespace EvteRio.Windows.iGridLib.Collections
         }
     }
 
+    /// <summary>The cells of one column, by row index or key.</summary>
+    public class iGColCellCollection : IEnumerable
+    {
+        readonly iGCol col;
+
+        internal iGColCellCollection(iGCol col)
+        {
+            this.col = col;
+        }
+
+        public int Count { get { return col.Grid.Rows.Count; } }
+
+        public iGCell this[int rowIndex] { get { return col.Grid.Rows[rowIndex].GetCell(col); } }
+
+        public iGCell this[string rowKey] { get { return col.Grid.Rows[rowKey].GetCell(col); } }
+
+        public IEnumerator GetEnumerator()
+        {
+            List<iGCell> cells = new List<iGCell>();
+            foreach (iGRow row in col.Grid.Rows)
+                cells.Add(row.GetCell(col));
+            return cells.GetEnumerator();
+        }
+    }
+
     /// <summary>All cells of the grid, by row and column.</summary>
     public class iGCellCollection : IEnumerable
     {
@@ -387,6 +422,10 @@ namespace EvteRio.Windows.iGridLib.Collections
         public int SpanRows = 1;
         public int SpanCols = 1;
         public bool SortInfoVisible = true;
+        public iGContentAlignment TextAlign = iGContentAlignment.NotSet;
+        public Color ForeColor = Color.Empty;
+
+        public iGCol Col { get { return col; } }
 
         public int RowIndex { get { return rowIndex; } }
 
@@ -510,6 +549,45 @@ namespace EvteRio.Windows.iGridLib
             set { Grid.SelectRow(this, value); }
         }
 
+        /// <summary>The colors of the row's cells, read from and written to the row's cell style.</summary>
+        public Color ForeColor
+        {
+            get { return CellStyle.ForeColor; }
+            set
+            {
+                CellStyle.ForeColor = value;
+                Grid.Invalidate();
+            }
+        }
+
+        public Color BackColor
+        {
+            get { return CellStyle.BackColor; }
+            set
+            {
+                CellStyle.BackColor = value;
+                Grid.Invalidate();
+            }
+        }
+
+        /// <summary>Top of the row in the rows' area, counting the visible rows above it.</summary>
+        public int Y
+        {
+            get
+            {
+                int y = 0;
+                for (int i = 0; i < index; i++)
+                    if (Grid.Rows[i].Visible) y += Grid.Rows[i].Height;
+                return y;
+            }
+        }
+
+        /// <summary>Moves the row in front of the row now at the given index (the end when it is the row count).</summary>
+        public void Move(int index)
+        {
+            Grid.Rows.Move(this, index);
+        }
+
         /// <summary>Scrolls the grid so that the row shows.</summary>
         public void EnsureVisible()
         {
@@ -563,6 +641,16 @@ namespace EvteRio.Windows.iGridLib
             Reindex();
             grid.OnRowsChanged();
             return row;
+        }
+
+        internal void Move(iGRow row, int index)
+        {
+            iGRow before = index >= 0 && index < items.Count ? items[index] : null;
+            if (before == row) return;
+            items.Remove(row);
+            items.Insert(before == null ? items.Count : items.IndexOf(before), row);
+            Reindex();
+            grid.Invalidate();
         }
 
         public void RemoveAt(int index)
@@ -853,6 +941,26 @@ namespace EvteRio.Windows.iGridLib
         public int IndexOf(int colIndex)
         {
             return items.FindIndex(item => item.ColIndex == colIndex);
+        }
+
+        public int IndexOf(string colKey)
+        {
+            return grid.Cols.KeyExists(colKey) ? IndexOf(grid.Cols[colKey].Index) : -1;
+        }
+
+        public bool Contains(int colIndex)
+        {
+            return IndexOf(colIndex) >= 0;
+        }
+
+        public bool Contains(string colKey)
+        {
+            return IndexOf(colKey) >= 0;
+        }
+
+        public void RemoveAt(int index)
+        {
+            items.RemoveAt(index);
         }
 
         internal void RemoveCol(int colIndex)

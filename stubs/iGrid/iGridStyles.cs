@@ -27,6 +27,8 @@ namespace EvteRio.Windows.iGridLib
         public iGBool AlwaysRenderTextLeftToRight = iGBool.NotSet;
         public iGCustomDrawFlags CustomDrawFlags = iGCustomDrawFlags.None;
         public iGStringTrimming TextTrimming = iGStringTrimming.NotSet;
+        public iGBool Enabled = iGBool.NotSet;
+        public iGCellFlags Flags = iGCellFlags.None;
         public ImageList ImageList;
     }
 
