@@ -63,7 +63,7 @@ namespace EvteRio.Windows.iGridLib
     }
 
     /// <summary>Gaps on the four sides of a printed band, in hundredths of an inch.</summary>
-    public struct iGIndent
+    public partial struct iGIndent
     {
         public int Left;
         public int Top;
