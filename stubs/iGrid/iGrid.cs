@@ -295,6 +295,7 @@ namespace EvteRio.Windows.iGridLib
             OnSelectionChanged();
         }
 
+        /// <summary>Does a keyboard or menu action; the grid has no cell editor, so the edit actions leave it as it is.</summary>
         public void PerformAction(iGActions action)
         {
             switch (action)
@@ -311,6 +312,14 @@ namespace EvteRio.Windows.iGridLib
                         foreach (iGCell cell in row.Cells)
                             selectedCells.Add(cell);
                     OnSelectionChanged();
+                    break;
+                case iGActions.ClearSelectedCells:
+                    selectedCells.Clear();
+                    OnSelectionChanged();
+                    break;
+                case iGActions.FocusCurrentCell:
+                    Focus();
+                    if (curCell != null) curCell.EnsureVisible();
                     break;
                 case iGActions.DeselectAllRows:
                     selectedRows.Clear();
@@ -549,6 +558,12 @@ namespace EvteRio.Windows.iGridLib
         public void SetCellAuxValueInternal(int rowIndex, int colStoreIndex, object value)
         {
             rows[rowIndex].Cells[colStoreIndex - 1].AuxValue = value;
+        }
+
+        /// <summary>Sets a cell's second auxiliary value by row index and column store index, which is the column index plus one.</summary>
+        public void SetCellAuxValue2Internal(int rowIndex, int colStoreIndex, object value)
+        {
+            rows[rowIndex].Cells[colStoreIndex - 1].AuxValue2 = value;
         }
         #endregion
 

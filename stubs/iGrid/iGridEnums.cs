@@ -43,7 +43,8 @@ namespace EvteRio.Windows.iGridLib
     public enum iGActions
     {
         ClearSelectedCells_CurrentCell, DeselectAllRows, SelectAllRows, SelectAllCells, ClearSelection,
-        Escape, GoFirst, GoRight, GoLastRow, SelectAll, SelectText, ExitEditMode,
+        Escape, GoFirst, GoRight, GoLastRow, SelectAll, SelectText, ExitEditMode, ExitCurrentMode,
+        ClearSelectedCells, FocusCurrentCell,
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly }
