@@ -47,7 +47,7 @@ namespace EvteRio.Windows.iGridLib
         public readonly iGGroupBox GroupBox = new iGGroupBox();
         public readonly iGDefaultRow DefaultRow = new iGDefaultRow();
         public readonly iGScrollBarSettings ScrollBarSettings = new iGScrollBarSettings();
-        public readonly iGLayout LayoutObject = new iGLayout();
+        public readonly iGLayout LayoutObject;
 
         public iGSelectionMode SelectionMode = iGSelectionMode.One;
         public bool RowMode;
@@ -127,6 +127,7 @@ namespace EvteRio.Windows.iGridLib
             rowHeader = new iGRowHeader(this);
             sortObject = new iGSortObject(this);
             groupObject = new iGSortObject(this);
+            LayoutObject = new iGLayout(this);
             vScrollBar = new iGScrollBar(this, new System.Windows.Forms.VScrollBar());
             hScrollBar = new iGScrollBar(this, new System.Windows.Forms.HScrollBar());
             hScrollBar.ValueChanged += delegate (object sender, EventArgs e)

@@ -976,10 +976,62 @@ namespace EvteRio.Windows.iGridLib
         }
     }
 
-    /// <summary>The layout of the grid saved as text.</summary>
+    /// <summary>
+    /// The layout of the grid's columns as text, to save and restore: for each column in display
+    /// order its key, width and visibility, then the sort. Restoring applies it to the columns whose
+    /// keys exist and leaves the others as they are.
+    /// </summary>
     public class iGLayout
     {
+        readonly iGrid grid;
+
         public iGLayoutFlags Flags = iGLayoutFlags.Default;
-        public string Text;
+
+        internal iGLayout(iGrid grid)
+        {
+            this.grid = grid;
+        }
+
+        public string Text
+        {
+            get
+            {
+                List<string> cols = new List<string>();
+                for (int order = 0; order < grid.Cols.Count; order++)
+                {
+                    iGCol col = grid.Cols.FromOrder(order);
+                    cols.Add(Uri.EscapeDataString(col.Key ?? "") + "," + col.Width + "," + (col.Visible ? 1 : 0));
+                }
+                List<string> sort = new List<string>();
+                foreach (iGSortItem item in grid.SortObject)
+                    sort.Add(Uri.EscapeDataString(grid.Cols[item.ColIndex].Key ?? "") + "," + (int)item.SortOrder);
+                return string.Join(";", cols.ToArray()) + "|" + string.Join(";", sort.ToArray());
+            }
+            set
+            {
+                if (string.IsNullOrEmpty(value)) return;
+                string[] parts = value.Split('|');
+                int order = 0;
+                foreach (string entry in parts[0].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] fields = entry.Split(',');
+                    string key = Uri.UnescapeDataString(fields[0]);
+                    if (fields.Length < 3 || !grid.Cols.KeyExists(key)) continue;
+                    iGCol col = grid.Cols[key];
+                    col.Order = order++;
+                    col.Width = int.Parse(fields[1]);
+                    col.Visible = fields[2] == "1";
+                }
+                if (parts.Length < 2) return;
+                grid.SortObject.Clear();
+                foreach (string entry in parts[1].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] fields = entry.Split(',');
+                    string key = Uri.UnescapeDataString(fields[0]);
+                    if (fields.Length == 2 && grid.Cols.KeyExists(key))
+                        grid.SortObject.Add(grid.Cols[key].Index, (iGSortOrder)int.Parse(fields[1]));
+                }
+            }
+        }
     }
 }
