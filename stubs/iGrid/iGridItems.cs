@@ -444,11 +444,31 @@ namespace EvteRio.Windows.iGridLib.Collections
 
     public class iGHdrRowCollection : IEnumerable
     {
+        readonly iGrid grid;
         internal readonly List<iGHdrRow> items = new List<iGHdrRow>();
+
+        internal iGHdrRowCollection(iGrid grid)
+        {
+            this.grid = grid;
+        }
 
         public int Count { get { return items.Count; } }
 
         public iGHdrRow this[int index] { get { return items[index]; } }
+
+        /// <summary>The header row under the given y in client coordinates, or null.</summary>
+        public iGHdrRow FromY(int y)
+        {
+            if (!grid.Header.Visible) return null;
+            int top = grid.HeaderTop;
+            foreach (iGHdrRow row in items)
+            {
+                if (!row.Visible) continue;
+                if (y >= top && y < top + row.Height) return row;
+                top += row.Height;
+            }
+            return null;
+        }
 
         public IEnumerator GetEnumerator()
         {
@@ -715,7 +735,7 @@ namespace EvteRio.Windows.iGridLib
     {
         internal readonly iGrid Grid;
         readonly Dictionary<iGCol, iGColHdr> cells = new Dictionary<iGCol, iGColHdr>();
-        readonly iGHdrRowCollection rows = new iGHdrRowCollection();
+        readonly iGHdrRowCollection rows;
         bool visible = true;
 
         public bool DrawSystem = true;
@@ -733,6 +753,7 @@ namespace EvteRio.Windows.iGridLib
         internal iGHeader(iGrid grid)
         {
             Grid = grid;
+            rows = new iGHdrRowCollection(grid);
             rows.items.Add(new iGHdrRow { Height = 20 });
         }
 
