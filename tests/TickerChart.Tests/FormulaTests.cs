@@ -1,0 +1,158 @@
+using System;
+using TickerChartLib;
+using TickerChartLib.DataProvider;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // Runs the indicators of part 012 (namespace FML) through the formula engine of TickerChartLib
+    // on short series of bars made for each test, against values worked out by hand.
+    public class FormulaTests
+    {
+        static FormulaTests()
+        {
+            TickerChartInd.Main.LoadFormulas();
+        }
+
+        // Daily bars with the given closes; open = close - 0.5, high = close + 1, low = close - 1.
+        static CommonDataProvider Bars(params double[] close)
+        {
+            return Bars(new DateTime(2026, 1, 5), TimeSpan.FromDays(1), close);
+        }
+
+        static CommonDataProvider Bars(DateTime first, TimeSpan step, double[] close)
+        {
+            int n = close.Length;
+            double[] open = new double[n], high = new double[n], low = new double[n], volume = new double[n], date = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                open[i] = close[i] - 0.5;
+                high[i] = close[i] + 1;
+                low[i] = close[i] - 1;
+                volume[i] = 100 * (i + 1);
+                date[i] = (first + TimeSpan.FromTicks(step.Ticks * i)).ToOADate();
+            }
+            CommonDataProvider dp = new CommonDataProvider();
+            dp.LoadBinary(new[] { open, high, low, close, volume, date, close });
+            return dp;
+        }
+
+        static FormulaPackage Run(string formula, IDataProvider dp)
+        {
+            return FormulaBase.GetFormulaByName(formula).Run(dp);
+        }
+
+        static void Equal(double[] expected, FormulaData actual)
+        {
+            Assert.Equal(expected.Length, actual.Length);
+            for (int i = 0; i < expected.Length; i++)
+            {
+                if (double.IsNaN(expected[i]))
+                    Assert.True(double.IsNaN(actual[i]), "bar " + i + ": " + actual[i]);
+                else
+                    Assert.Equal(expected[i], actual[i], 4);
+            }
+        }
+
+        const double NaN = double.NaN;
+
+        // Averages: MA is the plain mean of the last 3 closes; EMA weighs the new close 2/(3+1).
+        [Fact]
+        public void MovingAverages()
+        {
+            CommonDataProvider dp = Bars(10, 12, 11, 13);
+            Equal(new[] { NaN, NaN, 11, 12 }, Run("MA(CLOSE,3)", dp)[0]);
+            Equal(new double[] { 10, 11, 11, 12 }, Run("EMA(CLOSE,3)", dp)[0]);
+        }
+
+        // Bollinger: MID is the 3 bar mean, the bands 2 population standard deviations off it.
+        // Closes 10 12 11: mean 11, deviation sqrt(2/3) = 0.8165, so 11 +- 1.6330.
+        [Fact]
+        public void BollingerBands()
+        {
+            FormulaPackage bb = Run("BB(CLOSE,3,MA,2)", Bars(10, 12, 11, 13, 15));
+            Equal(new[] { NaN, NaN, 11, 12, 13 }, bb["MID"]);
+            Equal(new[] { NaN, NaN, 12.6330, 13.6330, 16.2660 }, bb["UPPER"]);
+            Equal(new[] { NaN, NaN, 9.3670, 10.3670, 9.7340 }, bb["LOWER"]);
+        }
+
+        // References and highest values: REFC is the close N bars back, the highest high the
+        // largest high of the last N bars.
+        [Fact]
+        public void ReferenceAndHighestHigh()
+        {
+            CommonDataProvider dp = Bars(10, 12, 11, 13);
+            Equal(new[] { NaN, NaN, 10, 12 }, Run("REFC(2)", dp)[0]);
+            Equal(new[] { NaN, 13, 13, 14 }, Run("HighestHighValue(2)", dp)[0]);
+        }
+
+        // Conditions and sums: SRMI divides a fall by the older close and a rise by the newer one;
+        // SOBV adds the volume of up bars (close above open) and takes off that of down bars.
+        [Fact]
+        public void ConditionsAndRunningSum()
+        {
+            Equal(new[] { NaN, 25.0 / 125, -25.0 / 125, 0 }, Run("SRMI(1)", Bars(100, 125, 100, 100))[0]);
+
+            CommonDataProvider dp = Bars(10, 12, 11);
+            dp["Open"][1] = 13;
+            Equal(new double[] { 100, 100 - 200, 100 - 200 + 300 }, Run("SOBV", dp)[0]);
+        }
+
+        // FML runs another formula by name: a line picked by [LINE], and bars of another cycle by
+        // #DAY (PriorClose: each hourly bar gets the previous day's last close).
+        [Fact]
+        public void FormulaByNameLineAndCycle()
+        {
+            FormulaBase fb = new FormulaBase();
+            fb.DataProvider = Bars(10, 12, 11, 13, 15);
+            Equal(new[] { NaN, NaN, 12.6330, 13.6330, 16.2660 }, fb.FML("BB(CLOSE,3,MA,2)[UPPER]"));
+
+            CommonDataProvider hourly = Bars(new DateTime(2026, 1, 5, 21, 0, 0), TimeSpan.FromHours(1), new double[] { 10, 11, 12, 13, 14, 15 });
+            Equal(new[] { NaN, NaN, NaN, 12, 12, 12 }, Run("PriorClose", hourly)[0]);
+        }
+
+        // Regression over the last 3 bars of closes rising by 2 a bar: slope 2, R squared 1.
+        [Fact]
+        public void Regression()
+        {
+            CommonDataProvider dp = Bars(10, 12, 14, 16);
+            Equal(new[] { NaN, NaN, 2, 2 }, Run("REGRESSION(CLOSE,3,Slope)", dp)[0]);
+            Equal(new[] { NaN, NaN, 1, 1 }, Run("REGRESSION(CLOSE,3,RSquared)", dp)[0]);
+        }
+
+        // Zig-zag: with 6 percent turns, closes 10 12 11 13 15 14 16 peak at bars 1 and 4 (12 to
+        // 11 is 8.3 percent down, 15 to 14 is 6.7 percent); ZigIcon puts its icon at those highs.
+        [Fact]
+        public void ZigZagPeaks()
+        {
+            FormulaData icons = Run("ZigIcon(6)", Bars(10, 12, 11, 13, 15, 14, 16))[0];
+            Equal(new[] { NaN, 13, NaN, NaN, 16, NaN, NaN }, icons);
+            Assert.Equal("dn.gif", icons.Text);
+        }
+
+        // Parameters: the values in brackets land in the fields, and CreateName gives them back.
+        [Fact]
+        public void ParametersFromName()
+        {
+            FML.BB bb = (FML.BB)FormulaBase.GetFormulaByName("BB(HIGH,5,EMA,3)");
+            Assert.Equal("HIGH", bb.SOURCE);
+            Assert.Equal(5, bb.PERIOD);
+            Assert.Equal(3, bb.STANDARD_DEV);
+            Assert.Equal(STD_MA_Method.EXPONENTIAL, FormulaBase.ParseSTDMA(bb.MA_TYPE));
+            Assert.Equal("BB(HIGH,5,EMA,3)", bb.CreateName);
+        }
+
+        // Empty bars after the last real one (NaN prices) stay empty: a running product is
+        // blanked there by FILLNAN in PVI, and a division by a zero close gives NaN, not infinity.
+        [Fact]
+        public void EmptyBarsAndZeroDivisorGiveNaN()
+        {
+            CommonDataProvider dp = Bars(100, 110, 121, NaN);
+            dp["Volume"][3] = NaN;
+            Equal(new[] { NaN, 1.1, 1.21, NaN }, Run("PVI(CLOSE)", dp)[0]);
+            CommonDataProvider noVolume = Bars(10, 11);
+            noVolume["Volume"][0] = 0;
+            Equal(new[] { NaN, 2.0 / 200 }, Run("MarketFacilitationIndex", noVolume)[0]);
+        }
+    }
+}
