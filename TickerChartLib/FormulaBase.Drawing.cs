@@ -427,13 +427,13 @@ namespace TickerChartLib
         public FormulaData ZIGSR_PEAK(FormulaData Points, double N)
         {
             int at = NthLastValue(Points, N);
-            return EmptySeries(Points.Length) + (at < 0 ? double.NaN : Points[at]);
+            return Constant(Points.Length, at < 0 ? double.NaN : Points[at]);
         }
 
         public FormulaData ZIGSR_PEAKBARS(FormulaData Points, double N)
         {
             int at = NthLastValue(Points, N);
-            return EmptySeries(Points.Length) * 0 + (at < 0 ? double.NaN : at);
+            return Constant(Points.Length, at < 0 ? double.NaN : at);
         }
 
         public FormulaData ZIGSR_TROUGH(FormulaData Points, double N)
@@ -444,6 +444,14 @@ namespace TickerChartLib
         public FormulaData ZIGSR_TROUGHBARS(FormulaData Points, double N)
         {
             return ZIGSR_PEAKBARS(Points, N);
+        }
+
+        private static FormulaData Constant(int N, double Value)
+        {
+            FormulaData result = new FormulaData(N);
+            for (int i = 0; i < N; i++)
+                result.Data[i] = Value;
+            return result;
         }
 
         private static int NthLastValue(FormulaData f, double N)

@@ -122,10 +122,16 @@ namespace TickerChartLib
 
         /// <summary>
         /// The market breadth of the bars: advancing and declining issues (fields "Advance" and
-        /// "Decline" of an index's data).
+        /// "Decline" of an index's data); empty (NaN) where the bars have no such field.
         /// </summary>
-        public FormulaData ADVANCE { get { return ORGDATA("Advance"); } }
-        public FormulaData DECLINE { get { return ORGDATA("Decline"); } }
+        public FormulaData ADVANCE { get { return Breadth("Advance"); } }
+        public FormulaData DECLINE { get { return Breadth("Decline"); } }
+
+        private FormulaData Breadth(string Name)
+        {
+            CommonDataProvider cdp = DataProvider as CommonDataProvider;
+            return cdp != null && !cdp.HasField(Name) ? EmptySeries(DataProvider.Count) : ORGDATA(Name);
+        }
 
         /// <summary>
         /// The price bars themselves (the close, drawn as bars or candles).
@@ -185,7 +191,8 @@ namespace TickerChartLib
         /// <summary>
         /// The series that a formula text names: a price field (C, CLOSE, H, HL/2 ...), or a
         /// formula "NAME(p1,...)" with its line picked by "[LINE]" (else its first line), run on
-        /// this formula's bars, or on bars of another cycle when "#DAY", "#WEEK" ... follows.
+        /// this formula's bars, or on bars of another cycle when "#DAY", "#WEEK" ... follows. An
+        /// argument may name one of this formula's parameters.
         /// </summary>
         public FormulaData FML(string Code)
         {
@@ -212,6 +219,14 @@ namespace TickerChartLib
                 FormulaBase fb = GetFormulaByName(Code);
                 if (fb == null)
                     throw new ArgumentException("Unknown formula " + Code);
+                // An argument that names a parameter of this formula ("SI(Limit_Move)") stands for
+                // that parameter's value.
+                for (int i = 0; i < args.Length && i < fb.Params.Count; i++)
+                {
+                    FormulaParam own = FindParam(args[i]);
+                    if (own != null)
+                        fb.SetParam(fb.Params[i], own.Value);
+                }
                 if (cycle.Length == 0)
                     return PickLine(fb.Run(DP), lineName);
                 return RunOnCycle(fb, DP, lineName, DataCycle.Parse(cycle));

@@ -61,6 +61,11 @@ namespace TickerChartLib.DataProvider
             }
         }
 
+        public bool HasField(string Name)
+        {
+            return data.ContainsKey(Name);
+        }
+
         public int Count
         {
             get { return data[Close].Length; }
