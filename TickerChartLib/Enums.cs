@@ -222,7 +222,7 @@ namespace TickerChartLib
     /// Marks a member of a formula class that the formula builder does not list.
     /// </summary>
     [System.AttributeUsage(System.AttributeTargets.All)]
-    public class IgnoreZenraNixBuilderAttribute : System.Attribute
+    public class IgnoreZenraNixBuilder : System.Attribute
     {
     }
 }

@@ -224,9 +224,15 @@ namespace TickerChartLib
             get { return Params.Count == 0 ? DisplayName : DisplayName + "(" + GetFormattedParameters() + ")"; }
         }
 
+        private string legendName;
+
+        /// <summary>
+        /// The name shown in the chart's legend; CreateName unless one is set.
+        /// </summary>
         public string LegendName
         {
-            get { return CreateName; }
+            get { return string.IsNullOrEmpty(legendName) ? CreateName : legendName; }
+            set { legendName = value; }
         }
 
         public override string ToString()

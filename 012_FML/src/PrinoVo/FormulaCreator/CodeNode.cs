@@ -1,6 +1,6 @@
 using System;
 
-namespace PrinoVo.FormulaCreator
+namespace TickerChartInd.FormulaCreator
 {
     /// <summary>
     /// Node kinds of a parsed formula; each holds its parent, the formula text and the start and

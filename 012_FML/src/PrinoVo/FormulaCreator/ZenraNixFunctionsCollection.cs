@@ -5,7 +5,7 @@ using Common;
 using System.Xml;
 using System.IO;
 
-namespace PrinoVo.FormulaCreator
+namespace TickerChartInd.FormulaCreator
 {
     /// <summary>
     /// Holds functions twice: in insertion order in a flat list, and grouped by category; Add and
