@@ -85,14 +85,25 @@ namespace TickerChartLib
         EMA = EXPONENTIAL,
     }
 
+    /// <summary>
+    /// The moving-average method of a script's function; a script may write the method by name
+    /// or by its short form (the description): S, E, T, W, VAR, VOL, TSF.
+    /// </summary>
     public enum ZenraNix_MA_Method
     {
+        [System.ComponentModel.Description("S")]
         SIMPLE,
+        [System.ComponentModel.Description("E")]
         EXPONENTIAL,
+        [System.ComponentModel.Description("T")]
         TRIANGULAR,
+        [System.ComponentModel.Description("W")]
         WEIGHTED,
+        [System.ComponentModel.Description("VAR")]
         VARIABLE,
+        [System.ComponentModel.Description("VOL")]
         VOLUME_ADJUSTED,
+        [System.ComponentModel.Description("TSF")]
         TIMESERIES,
     }
 
