@@ -1,4 +1,7 @@
 using System;
+using System.CodeDom.Compiler;
+using Microsoft.CSharp;
+using TickerChartInd.FormulaCreator;
 using TickerChartLib;
 using TickerChartLib.DataProvider;
 using Xunit;
@@ -153,6 +156,27 @@ namespace TickerChart.Tests
             CommonDataProvider noVolume = Bars(10, 11);
             noVolume["Volume"][0] = 0;
             Equal(new[] { NaN, 2.0 / 200 }, Run("MarketFacilitationIndex", noVolume)[0]);
+        }
+
+        // The formula builder: a user's script with an input is parsed, turned into a formula
+        // class, compiled, and run; Input gives a parameter "k" (default 2) that MA reads.
+        [Fact]
+        public void UserScriptThroughFormulaBuilder()
+        {
+            ZenraNixFormula formula = new ZenraNixFormula("Test", "", "UserScriptTest");
+            ParserResult parsed = formula.ReadMetaCode("k := Input(\"Periods\", 1, 10, 2); Mov(C, k, E); MA(C, k);");
+            Assert.False(parsed.HasErrors);
+            Assert.Equal("2", parsed.Parameters["k"].DefaultValue);
+
+            string source = "using System.Drawing; using System.Drawing.Drawing2D; using TickerChartLib; using TickerChartLib.DataProvider; using TickerChartInd;\n" + formula.ToCode();
+            CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Drawing.dll", typeof(FormulaBase).Assembly.Location }) { GenerateInMemory = true };
+            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, source);
+            Assert.False(compiled.Errors.HasErrors, source);
+
+            FormulaBase user = (FormulaBase)Activator.CreateInstance(compiled.CompiledAssembly.GetType("UserScriptTest"));
+            FormulaPackage lines = user.Run(Bars(10, 12, 11, 13));
+            Equal(new double[] { 10, 34.0 / 3, 11.1111, 12.3704 }, lines[0]);
+            Equal(new[] { NaN, 11, 11.5, 12 }, lines[1]);
         }
     }
 }
