@@ -193,6 +193,26 @@ namespace TickerChartLib.DataProvider
         public virtual double[] GetHistoricalLiquidityOutflowVolume() { return new double[] { }; }
         public virtual double[] GetHistoricalLiquidityNetVolume() { return new double[] { }; }
 
+        public virtual List<Services.VolumeProfileTypes.VolumeProfilerData> GetVolumeProfileData_FixedRange(string callerUniqueID, DateTime fromDate, DateTime toDate, int valueAreaVolume, Services.VolumeProfileTypes.VolumeProfilRowsLayout rowsLayout, int rowSize)
+        {
+            return new List<Services.VolumeProfileTypes.VolumeProfilerData>();
+        }
+
+        public virtual List<Services.VolumeProfileTypes.VolumeProfilerData> GetVolumeProfileData_VisibleRange(string callerUniqueID, int valueAreaVolume, Services.VolumeProfileTypes.VolumeProfilRowsLayout rowsLayout, int rowSize)
+        {
+            return new List<Services.VolumeProfileTypes.VolumeProfilerData>();
+        }
+
+        public virtual List<Services.VolumeProfileTypes.VolumeProfilerData> GetVolumeProfileData_IntradaySession(string callerUniqueID, int valueAreaVolume, Services.VolumeProfileTypes.VolumeProfilRowsLayout rowsLayout, int rowSize)
+        {
+            return new List<Services.VolumeProfileTypes.VolumeProfilerData>();
+        }
+
+        public virtual Common.Market.CompanyRowInfo GetChartCompany()
+        {
+            return null;
+        }
+
         public virtual bool IsAuthorizedAlert()
         {
             return false;

@@ -18,3 +18,91 @@ namespace TickerChartLib.Services.VolumeProfileTypes
         EqualRows,
     }
 }
+
+namespace TickerChartLib.Services.VolumeProfileTypes
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Which bars a volume profile is built over.
+    /// </summary>
+    public enum VolumeProfilerType
+    {
+        FixedRange,
+        VisibleRange,
+        IntradaySession,
+        Session,
+    }
+
+    /// <summary>
+    /// A request for a volume profile: its kind, the dates, the value area share (percent) and
+    /// the rows.
+    /// </summary>
+    public class clsVolumeProfileRequestInfo
+    {
+        public VolumeProfilerType Type { get; set; }
+        public DateTime FromDate { get; set; }
+        public DateTime ToDate { get; set; }
+        public int ValueAreaVolume { get; set; }
+        public VolumeProfilRowsLayout RowsLayout { get; set; }
+        public int RowSize { get; set; }
+
+        /// <summary>
+        /// The request as text; equal requests give equal text, so it serves as a cache key.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Join("|", Type, FromDate.ToOADate(), ToDate.ToOADate(), ValueAreaVolume, RowsLayout, RowSize);
+        }
+    }
+
+    /// <summary>
+    /// One bar (candle) a volume profile is built from; Date is an OLE automation date.
+    /// </summary>
+    public class CandleData
+    {
+        public double Date { get; set; }
+        public double Open { get; set; }
+        public double High { get; set; }
+        public double Low { get; set; }
+        public double Close { get; set; }
+        public double Volume { get; set; }
+
+        public CandleData(double date, double open, double high, double low, double close, double volume)
+        {
+            Date = date;
+            Open = open;
+            High = high;
+            Low = low;
+            Close = close;
+            Volume = volume;
+        }
+    }
+
+    /// <summary>
+    /// One price row of a volume profile: its price span and the volume traded in it on rising
+    /// (green) and falling (red) bars.
+    /// </summary>
+    public class VolumeProfilerDataBar
+    {
+        public double FromPrice { get; set; }
+        public double ToPrice { get; set; }
+        public double GreenVolume { get; set; }
+        public double RedVolume { get; set; }
+        public double TotalVolume { get; set; }
+        public bool ValueArea { get; set; }
+    }
+
+    /// <summary>
+    /// The volume profile of one stretch of bars (dates as OLE automation dates).
+    /// </summary>
+    public class VolumeProfilerData
+    {
+        public List<VolumeProfilerDataBar> Bars { get; set; }
+        public VolumeProfilerDataBar PointOfControlBar { get; set; }
+        public double PointOfControl { get; set; }
+        public double FromDate { get; set; }
+        public double ToDate { get; set; }
+    }
+}
