@@ -42,8 +42,6 @@ namespace TickerChartDocking.Docking
 
 		public event EventHandler DockStateChanged;
 
-		public event EventHandler AutoLinkChanged;
-
 		#region IDockContent
 
 		[Browsable(false)]
@@ -180,8 +178,6 @@ namespace TickerChartDocking.Docking
 
 		public bool AllowEndUserDocking { get; set; }
 
-		public bool HideOnClose { get; set; }
-
 		/// <summary>
 		/// The menu shown on a right click of the content's tab or caption.
 		/// </summary>
@@ -238,16 +234,22 @@ namespace TickerChartDocking.Docking
 		}
 
 		/// <summary>
-		/// Shows the content in a pane, placed before another content of it or last.
+		/// Docks the content into a pane: Fill puts it among the pane's tabs at the given index; a
+		/// side puts it in a new pane on that side of the pane, taking half of its room.
 		/// </summary>
-		public void Show(DockPane pane, IDockContent beforeContent)
+		public void DockTo(DockPane pane, DockStyle dockStyle, int contentIndex)
 		{
 			if (pane == null)
 				throw new ArgumentNullException("pane");
-			Pane = pane;
-			if (beforeContent != null && pane.Contents.Contains(beforeContent))
-				pane.SetContentIndex(this, pane.Contents.IndexOf(beforeContent));
-			Activate();
+			if (dockStyle == DockStyle.Fill)
+			{
+				Pane = pane;
+				pane.SetContentIndex(this, contentIndex);
+				Activate();
+				return;
+			}
+			DockAlignment alignment = dockStyle == DockStyle.Left ? DockAlignment.Left : dockStyle == DockStyle.Right ? DockAlignment.Right : dockStyle == DockStyle.Top ? DockAlignment.Top : DockAlignment.Bottom;
+			Show(pane, alignment, 0.5);
 		}
 
 		public new void Show()
@@ -293,7 +295,7 @@ namespace TickerChartDocking.Docking
 
 		/// <summary>
 		/// Closes the content: the closing handlers may cancel; otherwise it leaves its pane and
-		/// panel and is disposed, or only hidden when HideOnClose is set.
+		/// panel and is disposed.
 		/// </summary>
 		public new void Close()
 		{
@@ -312,12 +314,6 @@ namespace TickerChartDocking.Docking
 				OnFormClosing(closingArgs);
 				if (closingArgs.Cancel)
 					return;
-
-				if (HideOnClose)
-				{
-					DockState = DockState.Hidden;
-					return;
-				}
 
 				DockPanel dockPanel = m_dockPanel;
 				Pane = null;
@@ -361,7 +357,7 @@ namespace TickerChartDocking.Docking
 			}
 		}
 
-		public string TabText
+		internal string TabText
 		{
 			get { return TitleInfo != null ? TitleInfo.FullTitleText : Text; }
 		}
@@ -435,7 +431,6 @@ namespace TickerChartDocking.Docking
 				m_autoLink = value;
 				if (m_pane != null)
 					m_pane.RefreshChanges();
-				AutoLinkChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 

@@ -65,7 +65,6 @@ namespace TickerChartDocking.Docking
 	/// </summary>
 	public enum DockPanelType
 	{
-		Normal,
 		ChartCenter,
 		DockingWindow,
 		NoDockingWindow

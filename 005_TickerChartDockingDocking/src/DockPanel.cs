@@ -28,9 +28,8 @@ namespace TickerChartDocking.Docking
 		private DockPane m_activeDocumentPane;
 		private IDockContent m_activeAutoHideContent;
 		private int m_layoutSuspended;
-		private bool m_tabMaximized;
 
-		public DockPanel() : this(DockPanelType.Normal)
+		public DockPanel() : this(DockPanelType.DockingWindow)
 		{
 		}
 
@@ -519,11 +518,21 @@ namespace TickerChartDocking.Docking
 		}
 
 		/// <summary>
+		/// Closes every content of the panel; floating windows close with their last content.
+		/// </summary>
+		public void ClearContents()
+		{
+			foreach (IDockContent content in new List<IDockContent>(m_contents))
+				content.DockHandler.Close();
+		}
+
+		/// <summary>
 		/// Whether the documents' tabs are shown maximized over the whole panel.
 		/// </summary>
 		public bool IsTabMaximizeToggled()
 		{
-			return m_tabMaximized;
+			// This panel never maximizes a document tab.
+			return false;
 		}
 
 		#endregion
