@@ -5,8 +5,8 @@ namespace TickerChartDocking.Docking
 	/// </summary>
 	public static class DockContentsHelper
 	{
-		public const string COLLAPSE_SCREEN = "Collapse";
-		public const string Expand = "Expand";
+		public const string COLLAPSE_SCREEN = "CollapseScreen";
+		public const string Expand = "ExpandScreen";
 		public const string DETACH = "Detach";
 		public const string CHANGE_TITLE = "ChangeTitle";
 		public const string CHANGE_TAB_COLOR = "ChangeTabColor";
