@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.ToolTips;
-using CalsaNorLive.Views.Controls.CustomGridContainer;
+using TickerChartLive.Views.Controls.CustomGridContainer;
 using ObtaRia;
 
 namespace FenvoVo.CustomControls.CustomGridControl

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.CustomControls.CanvasNew;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.Common;
 using System.Drawing.Drawing2D;
 
 namespace FenvoVo.CustomControls.DrawnControls

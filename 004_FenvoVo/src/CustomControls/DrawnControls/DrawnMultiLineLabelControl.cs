@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using FenvoVo.Common;
 using System.Windows.Forms;
 
 namespace FenvoVo.CustomControls.DrawnControls

@@ -326,7 +326,7 @@ namespace FenvoVo.CustomControls.Forms
                 if (titleButton.IsMouseHover && !String.IsNullOrEmpty(titleButton.ToolTipText))
                 {
                     CustomTextToolTip.Instance.ToolTipText = titleButton.ToolTipText;
-                    CustomTextToolTip.Instance.Alignment = GlobalFlags.IsArabic ? ToolTipAlignment.BottomRight : ToolTipAlignment.BottomLeft;
+                    CustomTextToolTip.Instance.Alignment = GlobalFlags.IsArabic ? ToolTipAlignment.ParentBottom_EndsWithParentLeft : ToolTipAlignment.ParentBottom_EndsWithParentRight;
                     Rectangle adjustedRect = titleButton.Rect;
                     // Lifts the tooltip anchor by 2 pixels relative to the button rectangle before
                     // converting to screen coordinates.

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Common;
 using ObtaRia;
-using FenvoVo.CustomControls.CanvasNew;
 
 namespace FenvoVo.CustomControls.RightLeftSelector
 {

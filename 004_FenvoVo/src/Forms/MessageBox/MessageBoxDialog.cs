@@ -15,7 +15,7 @@ namespace FenvoVo.Forms.MessageBox
         private LabelWithLineHeightControl _messageTextLabel;
         private PictureBox _messagePicture;
         private CustomCheckBox _doNotShowAgainCheckBox;
-        private MessageBoxFooterControl _footerControl;
+        private MessageControl _footerControl;
 
         /// <summary>
         /// Layout is calculated from the initial 600 by 160 designer size, so InitializeComponent
@@ -46,7 +46,7 @@ namespace FenvoVo.Forms.MessageBox
             _messageTextLabel = new LabelWithLineHeightControl();
             _messagePicture = new PictureBox();
             _doNotShowAgainCheckBox = new CustomCheckBox();
-            _footerControl = new MessageBoxFooterControl(_messageBoxParams);
+            _footerControl = new MessageControl(_messageBoxParams);
 
             // When there is no title, the message begins 20 pixels lower to make up for the
             // missing title block.
@@ -126,10 +126,10 @@ namespace FenvoVo.Forms.MessageBox
 
             _footerControl.Size = new Size(Width, 30);
             _footerControl.Location = new Point(0, top);
-            _footerControl.YesClicked += MessageBoxFooterControl_YesClicked;
-            _footerControl.NoClicked += MessageBoxFooterControl_NoClicked;
-            _footerControl.CloseClicked += MessageBoxFooterControl_CloseClicked;
-            _footerControl.CancelClicked += MessageBoxFooterControl_CancelClicked;
+            _footerControl.BtnYesClicked += MessageBoxFooterControl_YesClicked;
+            _footerControl.BtnNoClicked += MessageBoxFooterControl_NoClicked;
+            _footerControl.BtnCloseClicked += MessageBoxFooterControl_CloseClicked;
+            _footerControl.BtnCancelClicked += MessageBoxFooterControl_CancelClicked;
 
             // The form height is set by the footer's bottom edge, so a longer message makes the
             // dialog taller.

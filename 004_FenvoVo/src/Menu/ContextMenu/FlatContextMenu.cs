@@ -124,6 +124,22 @@ namespace FenvoVo.Menu.ContextMenu
             base.OnOpening(e);
         }
 
+        /// <summary>
+        /// Measures the items and sizes the menu before it is first shown.
+        /// </summary>
+        public void ComputeInitialWidth(Graphics g)
+        {
+            ComputeSize(g);
+        }
+
+        /// <summary>
+        /// Measures the items and sizes the menu again now, as for a menu about to open.
+        /// </summary>
+        public void EnforecComputeSize()
+        {
+            ComputeSize();
+        }
+
         public void ComputeSize()
         {
             using (Graphics g = this.CreateGraphics())

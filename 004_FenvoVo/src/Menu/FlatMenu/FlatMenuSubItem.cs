@@ -11,6 +11,14 @@ namespace FenvoVo.Menu.FlatMenu
     /// </summary>
     public class FlatMenuSubItem : GenericMenuItem
     {
+        #region Declaration
+
+        protected Color _MenuSubItem_MouseHover_BackColor1;
+        protected Color _MenuSubItem_MouseHover_BackColor2;
+        protected Color _MenuSubItem_MouseHover_BorderColor;
+
+        #endregion
+
         #region Constructor
 
         public FlatMenuSubItem()
@@ -25,6 +33,9 @@ namespace FenvoVo.Menu.FlatMenu
             this.ForeColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             TextFont = Main.CurrentTheme.NormalFont;
+            _MenuSubItem_MouseHover_BackColor1 = Main.CurrentTheme.Menu_SubItem_MouseHover_BackColor1;
+            _MenuSubItem_MouseHover_BackColor2 = Main.CurrentTheme.Menu_SubItem_MouseHover_BackColor2;
+            _MenuSubItem_MouseHover_BorderColor = Main.CurrentTheme.Menu_SubItem_MouseHover_BorderColor;
         }
 
         public FlatMenuSubItem(string text)
@@ -50,17 +61,17 @@ namespace FenvoVo.Menu.FlatMenu
 
         protected override Color MouseHoverBackColor1
         {
-            get { return Main.CurrentTheme.Menu_SubItem_MouseHover_BackColor1; }
+            get { return _MenuSubItem_MouseHover_BackColor1; }
         }
 
         protected override Color MouseHoverBackColor2
         {
-            get { return Main.CurrentTheme.Menu_SubItem_MouseHover_BackColor2; }
+            get { return _MenuSubItem_MouseHover_BackColor2; }
         }
 
         protected override Color MouseHoverBorderColor
         {
-            get { return Main.CurrentTheme.Menu_SubItem_MouseHover_BorderColor; }
+            get { return _MenuSubItem_MouseHover_BorderColor; }
         }
 
         #endregion

@@ -6,9 +6,7 @@ using Common;
 using FenvoVo.CustomMenu;
 using static FenvoVo.CustomMenu.Utilities;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Symbology;
 using ObtaRia;
-using ObtaRia.Themes;
 
 namespace FenvoVo.Menu.Toolbar
 {

@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using ObtaRia;
 using Common;
 using System.Windows.Forms;
-using FenvoVo.CustomControls.TreeView.MenuViewsEventArgs;
 
 namespace FenvoVo.CustomControls.TreeView.Controls
 {

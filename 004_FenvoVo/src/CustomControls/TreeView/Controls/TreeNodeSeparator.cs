@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.ComponentModel.Design;
 using ObtaRia;
 using System.Drawing.Drawing2D;
-using FenvoVo.CustomControls.TreeView.MenuViewsEventArgs;
 
 namespace FenvoVo.CustomControls.TreeView.Controls
 {

@@ -22,13 +22,13 @@ namespace FenvoVo.Forms.MessageBox.Service
 
         public ErrorMessageBoxParams(string title, string note, string message)
         {
-            Type = MessageBoxType.Error;
+            TypeOfMessageBox = MessageBoxType.Error;
             // The image is read from the theme that is current at construction. A later theme
             // switch does not change a params object that already exists.
             Image = Main.CurrentTheme.MessageBox_ErrorImage;
-            Title = title;
-            Note = note;
-            Message = message;
+            MessageBoxTitle = title;
+            MessageTitle = note;
+            MessageText = message;
             ShowImage = true;
             ShowDoNotShowMessageAgainOption = false;
         }
@@ -67,13 +67,13 @@ namespace FenvoVo.Forms.MessageBox.Service
 
         public SuccessMessageBoxParams(string title, string note, string message)
         {
-            Type = MessageBoxType.Success;
+            TypeOfMessageBox = MessageBoxType.Success;
             // Like the other types, the image comes from the theme that is current when this
             // object is built.
             Image = Main.CurrentTheme.MessageBox_SuccessImage;
-            Title = title;
-            Note = note;
-            Message = message;
+            MessageBoxTitle = title;
+            MessageTitle = note;
+            MessageText = message;
             ShowImage = true;
             ShowDoNotShowMessageAgainOption = false;
         }
@@ -110,11 +110,11 @@ namespace FenvoVo.Forms.MessageBox.Service
 
         public WarningMessageBoxParams(string title, string note, string message)
         {
-            Type = MessageBoxType.Warning;
+            TypeOfMessageBox = MessageBoxType.Warning;
             Image = Main.CurrentTheme.MessageBox_WarningImage;
-            Title = title;
-            Note = note;
-            Message = message;
+            MessageBoxTitle = title;
+            MessageTitle = note;
+            MessageText = message;
             ShowImage = true;
             ShowDoNotShowMessageAgainOption = false;
         }
@@ -147,12 +147,12 @@ namespace FenvoVo.Forms.MessageBox.Service
 
         public QuestionMessageBoxParams(string title, string note, string message)
         {
-            Title = title;
-            Note = note;
-            Message = message;
+            MessageBoxTitle = title;
+            MessageTitle = note;
+            MessageText = message;
             ShowImage = true;
             ShowDoNotShowMessageAgainOption = false;
-            Type = MessageBoxType.Question;
+            TypeOfMessageBox = MessageBoxType.Question;
             Image = Main.CurrentTheme.MessageBox_QuestionImage;
         }
 
@@ -201,11 +201,11 @@ namespace FenvoVo.Forms.MessageBox.Service
         /// </summary>
         public YesNoQuestionMessageBoxParams(string title, string note, string message)
         {
-            Title = title;
-            Note = note;
-            Message = message;
+            MessageBoxTitle = title;
+            MessageTitle = note;
+            MessageText = message;
             ShowImage = true;
-            Type = MessageBoxType.YesNoQuestion;
+            TypeOfMessageBox = MessageBoxType.YesNoQuestion;
             Image = Main.CurrentTheme.MessageBox_QuestionImage;
         }
 

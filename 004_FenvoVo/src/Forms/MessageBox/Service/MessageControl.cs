@@ -3,14 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Lib;
 using FenvoVo.CustomControls.CustomFlatButton;
 using ObtaRia;
 
 namespace FenvoVo.Forms.MessageBox.Service
 {
     /// <summary>
-    /// Button bar of the dialog. Which buttons show depends on MessageBoxParams.Type. Each button
+    /// Button bar of the dialog. Which buttons show depends on MessageBoxParams.TypeOfMessageBox. Each button
     /// raises its own event, and the subscriber decides how to close.
     /// </summary>
     internal class MessageControl : UserControl
@@ -133,7 +132,7 @@ namespace FenvoVo.Forms.MessageBox.Service
 
             // Each cast relies on the params class matching its Type, and a mismatch throws
             // InvalidCastException. Any other Type value leaves all four buttons hidden.
-            switch (_mMessageBoxParams.Type)
+            switch (_mMessageBoxParams.TypeOfMessageBox)
             {
                 case MessageBoxType.YesNoQuestion:
                     _mBtnYes.Visible = _mBtnNo.Visible = true;
@@ -206,8 +205,8 @@ namespace FenvoVo.Forms.MessageBox.Service
 
                 // This runs on every pass, so after the last pass Yes and No share the larger
                 // width.
-                if (_mMessageBoxParams.Type == MessageBoxType.YesNoQuestion ||
-                    _mMessageBoxParams.Type == MessageBoxType.Question)
+                if (_mMessageBoxParams.TypeOfMessageBox == MessageBoxType.YesNoQuestion ||
+                    _mMessageBoxParams.TypeOfMessageBox == MessageBoxType.Question)
                 {
                     _mBtnYes.Width = Math.Max(_mBtnYes.Width, _mBtnNo.Width);
                     _mBtnNo.Width = _mBtnYes.Width;
@@ -225,7 +224,7 @@ namespace FenvoVo.Forms.MessageBox.Service
 
             // Only the three-button question is laid out as one centred group. For other types,
             // totalBtnWidth stays 0.
-            if (_mMessageBoxParams.Type == MessageBoxType.Question)
+            if (_mMessageBoxParams.TypeOfMessageBox == MessageBoxType.Question)
                 totalBtnWidth = _mBtnYes.Width + space + _mBtnNo.Width + space + _mBtnCancel.Width;
 
             _mBtnClose.Location = new Point(Width / 2 - _mBtnClose.Width / 2, btnY);
@@ -236,7 +235,7 @@ namespace FenvoVo.Forms.MessageBox.Service
 
             // In the two-button case, No starts space / 2 = 12 px right of centre. Yes then ends
             // 25 px before No, so the pair straddles the centre.
-            btnNoX = _mMessageBoxParams.Type == MessageBoxType.Question ? _mBtnCancel.Location.X - _mBtnNo.Width - space : Width / 2 - _mBtnNo.Width / 2 + _mBtnNo.Width / 2 + (space / 2);
+            btnNoX = _mMessageBoxParams.TypeOfMessageBox == MessageBoxType.Question ? _mBtnCancel.Location.X - _mBtnNo.Width - space : Width / 2 - _mBtnNo.Width / 2 + _mBtnNo.Width / 2 + (space / 2);
             _mBtnNo.Location = new Point(btnNoX, btnY);
             _mBtnYes.Location = new Point(_mBtnNo.Location.X - _mBtnYes.Width - space, btnY);
             // Mirroring works from the positions computed above, so it must stay after all
@@ -271,7 +270,7 @@ namespace FenvoVo.Forms.MessageBox.Service
         /// </summary>
         public void SetFoucsState()
         {
-            switch (_mMessageBoxParams.Type)
+            switch (_mMessageBoxParams.TypeOfMessageBox)
             {
                 case MessageBoxType.Error:
                 case MessageBoxType.Warning:

@@ -8,7 +8,7 @@ using FenvoVo.CustomControls.CustomGridControl;
 using Common;
 using Common.ServerLogger;
 
-namespace ValdaVex.Views.Controls.CustomGridContainer
+namespace TickerChartLive.Views.Controls.CustomGridContainer
 {
     /// <summary>
     /// Attaches to one CustomGrid and draws cells whose value is a GridColumnWithIconsCellInfo as
