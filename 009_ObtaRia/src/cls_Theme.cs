@@ -1,3 +1,4 @@
+using e = App.Resources;
 using System.Drawing;
 using System.Collections.Concurrent;
 

@@ -1,5 +1,3 @@
-using TickerTrader;
-using Common.Entities.Symbol;
 using System.Drawing;
 
 namespace ObtaRia

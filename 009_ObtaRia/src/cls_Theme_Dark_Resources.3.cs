@@ -1,3 +1,4 @@
+using App.Resources;
 namespace ObtaRia {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.

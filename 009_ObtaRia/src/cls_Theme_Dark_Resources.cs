@@ -1,3 +1,4 @@
+using App.Resources;
 using System.Drawing;
 using System.Resources;
 using ObtaRia;

@@ -1,6 +1,4 @@
 using System.Drawing;
-using Console_Application.eqn_Chart;
-using Console_Application.Charting_Library;
 
 namespace ObtaRia
 {

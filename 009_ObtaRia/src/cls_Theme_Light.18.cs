@@ -1,5 +1,4 @@
 using Common;
-using Common.Common_Objects;
 using System.Drawing;
 
 namespace ObtaRia

@@ -1,7 +1,6 @@
 using System.Drawing;
 
 #region "references"
-using tickerchart.general;
 #endregion
 
 namespace ObtaRia

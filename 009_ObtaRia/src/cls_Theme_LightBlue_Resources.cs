@@ -4,6 +4,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using e = App.Resources;
 using System.Globalization;
 using System.Resources;
 

@@ -1,3 +1,4 @@
+using App.Resources;
 #pragma warning disable 1591
 
 namespace ObtaRia {

@@ -1,3 +1,4 @@
+using App.Resources;
 namespace ObtaRia {
     internal partial class cls_Theme_Light_Resources {
         
