@@ -1,12 +1,39 @@
 using System.Drawing;
+using System.Drawing.Text;
 
 namespace Common
 {
     public static class StringFormatUtil
     {
+        /// <summary>
+        /// The kinds of text layout the controls ask for. GenericTypographic starts from the
+        /// typographic format; every other kind starts from the default format and adds the
+        /// flags its name tells (no wrap, no clip, no hot-key prefix, an ellipsis).
+        /// </summary>
         public enum StringFormatType
         {
-            GenericTypographic
+            GenericTypographic,
+            Generic,
+            DEFAULT,
+            DefaultText,
+            StringFormat,
+            NoFormat,
+            Simple,
+            Term,
+            ArabicText,
+            DatePicker,
+            ctrl_CommonButton,
+            MultiLine,
+            MultiLineCenterCenter,
+            ReadyForRichTextBox,
+            NoClip,
+            NoWrap,
+            NO_WRAP,
+            NoWrapNoClip,
+            NoClip_NoWrap,
+            Singleline_NoClip_NoWrap,
+            NoClip_NoPrefix,
+            TRIMMING_ELLIPSIS_CHAR
         }
 
         /// <summary>
@@ -15,11 +42,51 @@ namespace Common
         /// </summary>
         public static StringFormat GetStringFormat(StringFormatType type, StringAlignment alignment, StringAlignment lineAlignment, StringFormatFlags flags)
         {
+            if (type != StringFormatType.GenericTypographic)
+            {
+                StringFormat kind = (StringFormat)StringFormat.GenericDefault.Clone();
+                kind.Alignment = alignment;
+                kind.LineAlignment = lineAlignment;
+                kind.FormatFlags = GetTypeFlags(type) | flags;
+                if (type == StringFormatType.NoClip_NoPrefix)
+                    kind.HotkeyPrefix = HotkeyPrefix.None;
+                if (type == StringFormatType.TRIMMING_ELLIPSIS_CHAR)
+                    kind.Trimming = StringTrimming.EllipsisCharacter;
+                return kind;
+            }
+
             StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone();
             format.Alignment = alignment;
             format.LineAlignment = lineAlignment;
             format.FormatFlags = flags;
             return format;
+        }
+
+        public static StringFormat GetStringFormat(StringFormatType type, StringAlignment alignment, StringAlignment lineAlignment)
+        {
+            return GetStringFormat(type, alignment, lineAlignment, 0);
+        }
+
+        private static StringFormatFlags GetTypeFlags(StringFormatType type)
+        {
+            switch (type)
+            {
+                case StringFormatType.NoClip:
+                case StringFormatType.NoClip_NoPrefix:
+                    return StringFormatFlags.NoClip;
+                case StringFormatType.NoWrap:
+                case StringFormatType.NO_WRAP:
+                case StringFormatType.DatePicker:
+                case StringFormatType.ctrl_CommonButton:
+                case StringFormatType.TRIMMING_ELLIPSIS_CHAR:
+                    return StringFormatFlags.NoWrap;
+                case StringFormatType.NoWrapNoClip:
+                case StringFormatType.NoClip_NoWrap:
+                case StringFormatType.Singleline_NoClip_NoWrap:
+                    return StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
+                default:
+                    return 0;
+            }
         }
     }
 }
