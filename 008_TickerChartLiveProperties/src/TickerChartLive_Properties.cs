@@ -205,7 +205,7 @@ namespace TickerChartLive_Properties
         private bool mblnKeepWindowOpenedAfterSendingOrder;
         private bool mblnShowDetailedCompanySummary;
         private bool mblnShowMarketDepth;
-        private MarketDepth.MarketDepthType mMarketDepthType;
+        private Common.MarketDepth.MarketDepthType mMarketDepthType;
         private string mstr_AccountID;
 
         public override string WindowGUID
@@ -249,7 +249,7 @@ namespace TickerChartLive_Properties
             get { return mblnShowMarketDepth; }
             set { mblnShowMarketDepth = value; }
         }
-        public MarketDepth.MarketDepthType MarketDepthType
+        public Common.MarketDepth.MarketDepthType MarketDepthType
         {
             get { return mMarketDepthType; }
             set { mMarketDepthType = value; }
@@ -269,7 +269,7 @@ namespace TickerChartLive_Properties
             KeepWindowOpenedAfterSendingOrder = false;
             ShowDetailedCompanySummary = false;
             ShowMarketDepth = false;
-            MarketDepthType = MarketDepth.MarketDepthType.New;
+            MarketDepthType = Common.MarketDepth.MarketDepthType.ByPrice;
             // A new order-info object is created for each instance, so instances never share one.
             OrderInfo = new cls_PaperTradingOrderInfo();
         }

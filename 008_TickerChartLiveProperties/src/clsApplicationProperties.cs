@@ -533,9 +533,9 @@ namespace TickerChartLive_Properties
             // An empty string rather than null lets callers compare or pass the family without a
             // null check. Readers should still treat empty as "no family chosen".
             this.__FontFamily = String.Empty;
-            // M_10 is the starting size when no saved size exists. The style, adjustment and type
+            // NORMAL is the starting size when no saved size exists. The style, adjustment and type
             // fields keep their zero values.
-            CurrentFontSize = Common.clsFontController.FontSizeType.M_10;
+            CurrentFontSize = Common.clsFontController.FontSizeType.NORMAL;
         }
         #endregion
     }

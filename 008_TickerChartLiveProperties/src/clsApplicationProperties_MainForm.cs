@@ -58,7 +58,7 @@ namespace TickerChartLive_Properties
 
         public clsApplicationProperties_MainForm()
         {
-            this.ApplicationLanguage = ApplicationLanguage.English;
+            this.ApplicationLanguage = ApplicationLanguage.ENGLISH;
             // Page and workspace lists start empty so an install with no stored state opens with
             // nothing to restore.
             this.LastLoadedPages = new ArrayList();

@@ -3,7 +3,6 @@ namespace TickerChartLive_Properties
     using System;
     using System.Drawing;
     using TickerChartDocking.Docking;
-    using TickerChart_Lib.PublicClasses;
     using System.Xml.Serialization;
 
     using System.Drawing.Design;

@@ -1,9 +1,6 @@
 using System;
 using TickerChartDocking.Docking; 
-using TickerChartLive_Attributes;
 using System.Drawing;
-using TickerChartLive_Properties.SnapShot;
-using DataLibrary;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive_Properties
@@ -619,7 +616,7 @@ namespace TickerChartLive_Properties
             Y_Axis_Invert_Scale = false;
             // By default only regular hours are used, so extended pre- and post-session regions
             // are not shown.
-            TradingSessionType = Common.SessionTradingHours.MarketTradingSessionType.RegularDayHoursOnly;
+            TradingSessionType = Common.SessionTradingHours.MarketTradingSessionType.Regular;
             // DrawingsInfo and AlertsOnChartInfo are created here, so they are never null on a new
             // instance. Loaded settings can still set them to null.
             DrawingsInfo = new clsApplicationProperties_PaperTrading_DrawingsInfo();

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TickerChartDocking.Docking;
 using System.Xml.Serialization;
 using System.Xml;
-using WIN;
 using ObtaRia;
 using Common;
 using TickerChartLib;

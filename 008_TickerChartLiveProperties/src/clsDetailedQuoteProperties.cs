@@ -202,10 +202,10 @@ namespace TickerChartLive_Properties
         /// <summary>
         /// Not set in the constructor, so it starts at the enum's zero value.
         /// </summary>
-        private MarketDepth.MarketDepthType marketDepthType;
+        private Common.MarketDepth.MarketDepthType marketDepthType;
 
 
-        public MarketDepth.MarketDepthType MarketDepthType
+        public Common.MarketDepth.MarketDepthType MarketDepthType
         {
             get { return marketDepthType; }
             set { marketDepthType = value; }

@@ -97,7 +97,7 @@ namespace TickerChartLive_Properties
             WindowGUID = "";
             ShowDetailedCompanySummary = false;
             ShowMarketDepth = false;
-            MarketDepthType = MarketDepthType.TypeA;
+            MarketDepthType = MarketDepthType.ByPrice;
             // OrderInfo always starts as a new object, so code reading the defaults never gets
             // null here.
             OrderInfo = new LorriLixOrderRequestInfo();

@@ -52,8 +52,8 @@ namespace TickerChartLive_Properties
             {
                 //read default object
                 obj = (clsProperties)Activator.CreateInstance(objType);
-                ((clsApplicationProperties)obj).MainFormSettings.ApplicationLanguage = ApplicationLanguage.English;
-                Main.SetTheme(ApplicationTheme.Blue);
+                ((clsApplicationProperties)obj).MainFormSettings.ApplicationLanguage = ApplicationLanguage.ENGLISH;
+                Main.SetTheme(ApplicationTheme.LightBlueTheme);
                 ((clsApplicationProperties)obj).SetThemeColors();
             }
             return (clsApplicationProperties)obj;

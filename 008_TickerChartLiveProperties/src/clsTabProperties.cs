@@ -21,6 +21,11 @@ namespace TickerChartLive_Properties
 		//Non-Serializable
 		private ApplicationTheme _ScreenTheme;
 
+		/// <summary>
+		/// The interval that a new technical report starts on.
+		/// </summary>
+		protected const string UserConfigWindow_Default_Technical_Interval = "1D";
+
 		#region Serialize Default Properties Functions
 		[XmlElementAttribute(Type = typeof(clsXMLColor))]
 		public Color TabBackColor

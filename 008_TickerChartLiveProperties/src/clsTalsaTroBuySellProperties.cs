@@ -15,7 +15,7 @@ namespace TickerChartLive_Properties
             ShowMarketDepth = false;
             // Market depth starts in the compact layout but stays hidden until ShowMarketDepth is
             // set.
-            MarketDepthType = MarketDepthType.Compact;
+            MarketDepthType = MarketDepthType.ByPrice;
             // The field is set directly, so a new order request object is created on every
             // construction.
             _OrderInfo = new TalsaTroOrderRequestInfo();
