@@ -1,0 +1,23 @@
+namespace TickerChartLib
+{
+    /// <summary>
+    /// Filter values of the LorriLix broker windows.
+    /// </summary>
+    public static class LorriLix
+    {
+        /// <summary>
+        /// The analysis list of every analyst (no analyst chosen).
+        /// </summary>
+        public const string AllAnalyst = "";
+
+        /// <summary>
+        /// The orders of the portfolio chosen in the window; none is chosen at first.
+        /// </summary>
+        public const string OnlySlectedPortfolioFilter = "";
+
+        /// <summary>
+        /// The positions of all portfolios together ("-1", shown as the total), at average cost.
+        /// </summary>
+        public const string AverageCostsAllPortfoliosAndWithoutEmptySymbols = "-1";
+    }
+}
