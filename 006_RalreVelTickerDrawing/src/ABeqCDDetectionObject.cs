@@ -3,8 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 using Common;
 using m;
-using TickerChartLib.BaseDrawingObject;
-using TickerChartLib.Plots.XAxisRenderers;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
 using TickerChartLib;

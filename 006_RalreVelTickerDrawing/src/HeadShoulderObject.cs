@@ -53,7 +53,7 @@ namespace RalreVel.TickerDrawing
 			{
 				if (!this.Manager.Canvas.Chart.DataProvider.IsAuthorizedAlert())
 					return false;
-				if ((this.Area == null) || (!this.Area.IsMain()))
+				if ((this.Area == null) || (!this.Area.IsMain))
 					return false;
 				return true;
 			}

@@ -51,9 +51,10 @@ namespace RalreVel.TickerDrawing
 
 		#region Methods
 		/// <summary>
-		/// A new drawing of the type, set up by the public method the init method names where the
-		/// type has one taking no arguments (e.g. "InitArrow"; a name without the "Init" prefix is
-		/// tried with it too).
+		/// A new drawing of the type, set up by its init method: the public method that
+		/// InitMethod names, where the type has one taking no arguments; otherwise the drawing's
+		/// own public Init method (InitFibo, InitFork, InitArrow ...), the one declared nearest to
+		/// its type. InitMethod then only tells apart the tools that make one type.
 		/// </summary>
 		public BaseObject Invoke()
 		{
@@ -63,16 +64,32 @@ namespace RalreVel.TickerDrawing
 			{
 				baseObject.ControlPoints = new ObjectPoint[baseObject.ControlPointNum];
 			}
-			if (!string.IsNullOrEmpty(initMethod))
+			MethodInfo method = string.IsNullOrEmpty(initMethod) ? null : baseType.GetMethod(initMethod, Type.EmptyTypes);
+			if (method == null)
 			{
-				MethodInfo method = baseType.GetMethod(initMethod, Type.EmptyTypes) ?? baseType.GetMethod("Init" + initMethod, Type.EmptyTypes);
-				if (method != null)
-				{
-					method.Invoke(baseObject, null);
-				}
+				method = OwnInitMethod(baseType);
+			}
+			if (method != null)
+			{
+				method.Invoke(baseObject, null);
 			}
 			baseObject.ObjectType = this;
 			return baseObject;
+		}
+
+		private static MethodInfo OwnInitMethod(Type type)
+		{
+			for (; type != null && type != typeof(BaseObject); type = type.BaseType)
+			{
+				foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				{
+					if (method.Name.StartsWith("Init") && method.GetParameters().Length == 0 && method.ReturnType == typeof(void))
+					{
+						return method;
+					}
+				}
+			}
+			return null;
 		}
 		#endregion
 	}

@@ -129,11 +129,15 @@ namespace RalreVel.TickerDrawing
 		#region Formatting
 		/// <summary>
 		/// The value formatted for a label: format is a .NET numeric format ("N0", "G10") or a
-		/// composite one ("{0:0.00}").
+		/// composite one ("{0:0.00}"); an empty one gives two decimals at most.
 		/// </summary>
 		public string FormatDouble(string format, double value)
 		{
-			if (format != null && format.Contains("{"))
+			if (string.IsNullOrEmpty(format))
+			{
+				return value.ToString("0.##");
+			}
+			if (format.Contains("{"))
 			{
 				return string.Format(format, value);
 			}

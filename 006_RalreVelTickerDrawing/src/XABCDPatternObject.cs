@@ -1,6 +1,5 @@
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using System.Drawing;
-using TickerChartLib.TickerForm.ChartCanvas;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing

@@ -1,13 +1,9 @@
 using System;
 using System.Drawing;
 using Common;
-using TickerChartLib.TickerForm.ChartCanvas;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using RalreVel.TickerDrawing.TickerFormulas.Bases;
-using RalreVel.TickerDrawing.TickerFormulas.Packages;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
-using RalreVel.TickerDrawing.TickerForm.ChartCanvas;
 using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing
@@ -158,7 +154,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
                 // In the main area the candle formula gets a heading row followed by date, time
                 // and OHLCV rows. Every other formula is read through the package at the same
                 // index i, so Packages must line up index for index with Formulas.
-                if (area.IsMain() &&
+                if (area.IsMain &&
                     string.Equals(curFormula.FormulaName, "@CANDLE", StringComparison.InvariantCultureIgnoreCase))
                 {
                     VerticalRayObjectSeriesIndicatorData mainSeriesIndicatorData =

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerForm.Drawing;
 using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases

@@ -230,20 +230,20 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
         /// </summary>
         public void FixControlPoints()
         {
-            Point mousePoint = Manager.Canvas.DesignerControl.PointToClient(Control.MousePosition);
+            Point mousePoint = Manager.Canvas.PointToClient(Control.MousePosition);
             int controlPoint = GetControlPoint(mousePoint);
             if (controlPoint < 0)
                 return;
 
-            if (ControlPoints[controlPoint].X > Manager.Canvas.Chart.EndTime.ToOADate())
+            if (ControlPoints[controlPoint].X > Manager.Canvas.EndTime.ToOADate())
             {
-                ControlPoints[controlPoint] = new ObjectPoint(Manager.Canvas.Chart.EndTime.ToOADate(), ControlPoints[controlPoint].Y);
+                ControlPoints[controlPoint] = new ObjectPoint(Manager.Canvas.EndTime.ToOADate(), ControlPoints[controlPoint].Y);
                 return;
             }
 
-            if (ControlPoints[controlPoint].X < Manager.Canvas.Chart.StartTime.ToOADate())
+            if (ControlPoints[controlPoint].X < Manager.Canvas.StartTime.ToOADate())
             {
-                ControlPoints[controlPoint] = new ObjectPoint(Manager.Canvas.Chart.StartTime.ToOADate(), ControlPoints[controlPoint].Y);
+                ControlPoints[controlPoint] = new ObjectPoint(Manager.Canvas.StartTime.ToOADate(), ControlPoints[controlPoint].Y);
                 return;
             }
         }

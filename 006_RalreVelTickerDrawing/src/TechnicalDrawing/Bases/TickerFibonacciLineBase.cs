@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Common;
+using TickerChartLib;
 using static RalreVel.TickerDrawing.GraphicsUtil;
 using TickerChartLib.TickerForm;
 using TickerChartLive_Properties;
@@ -40,7 +41,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             {
                 if (!Manager.Canvas.Chart.DataProvider.IsAuthorizedAlert())
                     return false;
-                if (Area == null || !Area.IsMain())
+                if (Area == null || !Area.IsMain)
                     return false;
                 return true;
             }
@@ -102,7 +103,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             // price.
             if (controlPoint0.Y == controlPoint1.Y)
             {
-                if (Area.IsMain())
+                if (Area.IsMain)
                     return Manager.RoundAccordingToTickSize(ControlPoints[0].Y);
 
                 return ControlPoints[0].Y;
@@ -125,7 +126,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             split *= sign;
             double max = Math.Abs(p2 - p1);
             double price = p + max * split;
-            if (Area.IsMain())
+            if (Area.IsMain)
                 price = Manager.RoundAccordingToTickSize(price);
             return price;
         }
@@ -172,7 +173,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             {
                 splits[i] = Split[i] * sign;
             }
-            bool isMain = Area.IsMain();
+            bool isMain = Area.IsMain;
             for (int i = 0; i < splits.Length; i++)
             {
                 if (Pens[i].Width > 0)

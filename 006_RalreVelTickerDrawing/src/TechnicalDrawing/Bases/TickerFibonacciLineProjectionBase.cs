@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Common;
+using TickerChartLib;
 using static RalreVel.TickerDrawing.GraphicsUtil;
 using TickerChartLive_Properties;
 using Color = System.Drawing.Color;
@@ -32,7 +33,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             {
                 if (!Manager.Canvas.Chart.DataProvider.IsAuthorizedAlert())
                     return false;
-                if (Area == null || !Area.IsMain())
+                if (Area == null || !Area.IsMain)
                     return false;
                 return true;
             }
@@ -91,7 +92,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             PointF p3 = ToPointF(ControlPoints[2]);
             if (Math.Abs(p1.Y - p2.Y) <= 0)
             {
-                if (Area.IsMain())
+                if (Area.IsMain)
                     return Manager.RoundAccordingToTickSize(ControlPoints[0].Y);
 
                 return ControlPoints[0].Y;
@@ -100,7 +101,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             // falls back to point 0's price.
             if (p1.Equals(p3))
             {
-                if (Area.IsMain())
+                if (Area.IsMain)
                     return Manager.RoundAccordingToTickSize(ControlPoints[0].Y);
 
                 return ControlPoints[0].Y;
@@ -110,7 +111,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             if (ControlPoints[1].Y < ControlPoints[0].Y)
                 split *= -1;
             double price = ControlPoints[2].Y + max * split;
-            if (Area.IsMain())
+            if (Area.IsMain)
                 price = Manager.RoundAccordingToTickSize(price);
             return price;
         }
@@ -142,7 +143,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             else
                 splits = Split;
 
-            bool isMain = Area.IsMain();
+            bool isMain = Area.IsMain;
             for (int i = 0; i < splits.Length; i++)
             {
                 if (Pens[i].Width > 0)

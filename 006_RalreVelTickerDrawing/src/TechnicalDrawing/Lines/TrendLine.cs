@@ -132,7 +132,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 			int index = Manager.Objects.IndexOf(this);
 			Manager.Objects.RemoveAt(index);
 			Manager.Objects.Insert(index, arrowLineObject);
-			Manager.Canvas.DesignerControl.Refresh();
+			Manager.Canvas.Refresh();
 		}
 
 		/// <summary>

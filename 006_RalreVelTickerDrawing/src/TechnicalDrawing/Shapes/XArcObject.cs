@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using RalreVel.TickerDrawing.TechnicalDrawing.Interfaces;
-using TickerMaster;
-using RalreVel.TickerDrawing.Extensions;
 using ObtaRia;
-using Common.Mappers;
 using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes

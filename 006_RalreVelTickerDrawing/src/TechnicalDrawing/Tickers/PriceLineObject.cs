@@ -59,7 +59,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Tickers
 			double pct = this.PriceDiffBetweenPoints / this.ControlPoints[0].Y * 100;
 			string ptm = this.Manager.FormatDouble("{0:0.00}", pct) + "%";
 
-			if (this.Area.IsMain())
+			if (this.Area.IsMain)
 			{
 				// On the main price area, the tick size comes from the lower of the two prices and
 				// the difference is rounded to it.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Common;
-using Formating;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
 

@@ -2,9 +2,6 @@ using Common;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using TickerChartLib.TickerForm.ChartAreas.ChartCanvass.ToolStripMenus;
-using Formating;
-using RalreVel.TickerDrawing.ManagerClasses;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLiveProperties;
+using TickerChartLive_Properties;
 using ObtaRia;
 using TickerChartLib;
 

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using Common;
 using TickerChartLib.Services.VolumeProfileTypes;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLib.TickerForm.TickerControl.ChartsScaling;
 using ObtaRia;
 using TickerChartLib;
 
@@ -136,7 +135,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         this.FixedRangeGuid = Guid.NewGuid().ToString();
       base.Draw(g);
       // The profile is drawn only in the main chart area.
-      if (!this.Area.IsMain())
+      if (!this.Area.IsMain)
         return;
       ObjectPoint controlPoint1 = new ObjectPoint(this.ControlPoints[0].X, this.ControlPoints[0].Y);
       ObjectPoint controlPoint2 = new ObjectPoint(this.ControlPoints[1].X, this.ControlPoints[1].Y);
