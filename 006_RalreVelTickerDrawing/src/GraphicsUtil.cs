@@ -872,7 +872,7 @@ namespace RalreVel.TickerDrawing
             RectangleF returnRectangle;
             using (GraphicsPath path = new GraphicsPath())
             {
-                StringFormat stringFormat = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Near);
+                StringFormat stringFormat = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Near, StringFormat.GenericTypographic.FormatFlags);
 
                 // The font style enum is passed as an int, because AddString takes the style as an
                 // int.

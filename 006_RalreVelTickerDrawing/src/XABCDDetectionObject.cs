@@ -269,7 +269,7 @@ namespace RalreVel.TickerDrawing
 				patternPoints = val.Points;
 				Draw(g, val.Points, val9, fillBrush);
 			}
-			StringFormat stringFormat = StringFormatUtil.GetStringFormat((StringFormatUtil.StringFormatType)1, StringAlignment.Center, StringAlignment.Center);
+			StringFormat stringFormat = StringFormatUtil.GetStringFormat((StringFormatUtil.StringFormatType)1, StringAlignment.Center, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
 			foreach (string item in dictionary.Keys)
 			{
 				using (SolidBrush brush = new SolidBrush(Main.CurrentTheme.TextForeColor))

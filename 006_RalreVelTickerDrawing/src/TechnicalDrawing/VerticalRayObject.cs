@@ -410,7 +410,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
                 if (indicator.IsSmallRect)
                     curX += xPadding;
 
-                StringFormat sfCommon = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Center);
+                StringFormat sfCommon = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
 
                 DrawRowRectContent(g, indicator, curX, xPadding, maxTextWidth, maxValueWidth, paddingBetweenTextAndValue, rowRect, seriesColorRectWidth, sfCommon);
             }

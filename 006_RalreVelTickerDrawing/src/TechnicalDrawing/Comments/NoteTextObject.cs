@@ -37,7 +37,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments
             // The icon is parsed once per object from the theme's bytes; Draw renders it to a
             // fresh bitmap each time.
             MemoryStream ms = new MemoryStream(ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Annotations_AnchordNote_OnChartIcon);
-            onChartIcon = SvgDocument.Open(ms);
+            onChartIcon = SvgDocument.Open<SvgDocument>(ms);
             ms.Close();
 
             LinePen.Width = 1;
@@ -202,7 +202,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments
             // The bitmap is 3 pixels taller than the SVG.
             svgIcon = new Bitmap((int)onChartIcon.Width, (int)onChartIcon.Height + 3);
 
-            SvgRenderer srenderer = SvgRenderer.FromImage(svgIcon);
+            ISvgRenderer srenderer = SvgRenderer.FromImage(svgIcon);
             foreach (SvgElement child in onChartIcon.Children)
                 SvgObject.CheckElement(child, LinePen.Color, Brush);
             onChartIcon.Draw(srenderer);

@@ -111,7 +111,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 			Stream ms = (!string.IsNullOrEmpty(base.ObjectTag)) ? SvgManager.GetSvgByName(base.ObjectTag) : null;
 			if (ms != null)
 			{
-				this.svgDocument = SvgDocument.Open(ms);
+				this.svgDocument = SvgDocument.Open<SvgDocument>(ms);
 				// The aspect ratio is width over height, so a 200x100 source gives 2 and a 44-wide
 				// icon is 22 high.
 				this.aspectRatio = (float)this.svgDocument.Width / (float)this.svgDocument.Height;
@@ -212,7 +212,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 						g.Transform = matrix;
 						using (Bitmap bitmap = new Bitmap((int)this.SvgWidth, (int)num))
 						{
-							using (SvgRenderer svgRenderer = SvgRenderer.FromImage(bitmap))
+							using (ISvgRenderer svgRenderer = SvgRenderer.FromImage(bitmap))
 							{
 								foreach (SvgElement element in this.svgDocument.Children)
 								{
@@ -281,20 +281,20 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 		/// </summary>
 		public static void CheckElement(SvgElement element, Color color, BrushMapper Brush)
 		{
-			if (element is SvgGraphicsElement)
+			if (element is SvgVisualElement)
 			{
 				if (Brush.BrushStyle == BrushMapperStyle.Empty)
 				{
-					((SvgGraphicsElement)((object)element)).FillOpacity = 0f;
+					((SvgVisualElement)((object)element)).FillOpacity = 0f;
 				}
 				else
 				{
-					((SvgGraphicsElement)((object)element)).Fill = new SvgColourServer(Brush.Color);
-					((SvgGraphicsElement)((object)element)).FillOpacity = (float)Brush.Alpha / 255f;
+					((SvgVisualElement)((object)element)).Fill = new SvgColourServer(Brush.Color);
+					((SvgVisualElement)((object)element)).FillOpacity = (float)Brush.Alpha / 255f;
 				}
-				((SvgGraphicsElement)((object)element)).StrokeWidth = 2f;
-				((SvgGraphicsElement)((object)element)).StrokeOpacity = 1f;
-				((SvgGraphicsElement)((object)element)).Stroke = new SvgColourServer(color);
+				((SvgVisualElement)((object)element)).StrokeWidth = 2f;
+				((SvgVisualElement)((object)element)).StrokeOpacity = 1f;
+				((SvgVisualElement)((object)element)).Stroke = new SvgColourServer(color);
 			}
 			if (element.HasChildren())
 			{

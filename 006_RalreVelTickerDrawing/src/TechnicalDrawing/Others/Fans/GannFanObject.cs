@@ -7,6 +7,7 @@ using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
 using Common;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
 {
