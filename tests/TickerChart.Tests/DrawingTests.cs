@@ -1,0 +1,127 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Lines;
+using RalreVel.TickerDrawing.TechnicalDrawing.Tickers;
+using TickerChartLib;
+using TickerChartLib.DataProvider;
+using TickerChartLib.TickerForm;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    public class DrawingTests
+    {
+        // A chart window laid out over twenty bars, one a day from 1 January 2026, each closing
+        // one higher than the last from 100.
+        static ChartWinControl Chart()
+        {
+            UseLightThemeWithoutItsFonts();
+            FormulaBase.RegType(typeof(ChartTestPrice));
+            int n = 20;
+            double[] open = new double[n], high = new double[n], low = new double[n], close = new double[n], volume = new double[n], date = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                open[i] = 99 + i;
+                close[i] = 100 + i;
+                high[i] = close[i] + 1;
+                low[i] = open[i] - 1;
+                volume[i] = 1000;
+                date[i] = new DateTime(2026, 1, 1).AddDays(i).ToOADate();
+            }
+            CommonDataProvider provider = new CommonDataProvider();
+            provider.LoadBinary(new[] { open, high, low, close, volume, date });
+            ChartWinControl chart = new ChartWinControl { Size = new Size(400, 300) };
+            chart.Chart.AddArea("ChartTestPrice");
+            chart.DataProvider = provider;
+            chart.BindData();
+            chart.GetBitmap().Dispose();
+            return chart;
+        }
+
+        // The drawings take their default pens and fonts from the current theme. A theme's own
+        // constructor loads the program's Droid Sans font, which cannot be loaded here, so the light
+        // theme is made without running it: its colours read as empty, and its small font is set to
+        // one of Arial.
+        static void UseLightThemeWithoutItsFonts()
+        {
+            ObtaRia.cls_Theme theme = (ObtaRia.cls_Theme)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ObtaRia.cls_Theme_Light));
+            Common.FontInfo arial = new Common.FontInfo("Arial", 11, FontStyle.Regular);
+            theme.SmallFont = new Common.FontMapper(arial, arial);
+            typeof(ObtaRia.Main).GetField("currentTheme", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, theme);
+        }
+
+        static double Day(int bar)
+        {
+            return new DateTime(2026, 1, 1).AddDays(bar).ToOADate();
+        }
+
+        // A trend line from bar 5 at 105 to bar 10 at 110.
+        static BaseObject TrendLine(ChartWinControl chart)
+        {
+            BaseObject line = new ObjectInit("Line", typeof(LineObject), "").Invoke();
+            line.Area = chart.Chart.MainArea;
+            line.ControlPoints[0] = new ObjectPoint(Day(5), 105);
+            line.ControlPoints[1] = new ObjectPoint(Day(10), 110);
+            return line;
+        }
+
+        static PointF Screen(ChartWinControl chart, int bar, double price)
+        {
+            return new PointF(chart.Chart.IndexToX(bar), chart.Chart.MainArea.AxisY.CalcY(price));
+        }
+
+        [Fact]
+        public void ATrendLineIsHitOnItsSegmentAndPastItsEndOnlyWhenThatEndIsOpen()
+        {
+            ChartWinControl chart = Chart();
+            LineObject line = (LineObject)TrendLine(chart);
+            PointF middle = Screen(chart, 7, 107);
+            Assert.True(line.InObject(middle.X, middle.Y + 2));
+            Assert.False(line.InObject(middle.X, middle.Y + 30));
+
+            // Bar 14 at 114 lies on the line's extension past its second point.
+            PointF beyond = Screen(chart, 14, 114);
+            Assert.False(line.InObject(beyond.X, beyond.Y));
+            line.OpenEnd = true;
+            Assert.True(line.InObject(beyond.X, beyond.Y));
+        }
+
+        [Fact]
+        public void DrawingsSavedAsXmlLoadBackWithTheirPointsPensAndArea()
+        {
+            ChartWinControl chart = Chart();
+            ObjectManager manager = new ObjectManager(chart);
+            BaseObject line = TrendLine(chart);
+            ((LineObject)line).LinePen.Color = Color.FromArgb(255, 10, 20, 30);
+            ((LineObject)line).OpenStart = true;
+            manager.AddObject(line);
+            BaseObject fibonacci = new ObjectInit("", typeof(FibonacciRetracementObject), "FIBONACCIRETRACEMENT").Invoke();
+            fibonacci.Area = chart.Chart.MainArea;
+            fibonacci.ControlPoints[0] = new ObjectPoint(Day(2), 120);
+            fibonacci.ControlPoints[1] = new ObjectPoint(Day(12), 100);
+            manager.AddObject(fibonacci);
+
+            StringWriter writer = new StringWriter();
+            manager.WriteXml(writer);
+            ObjectManager loaded = new ObjectManager(chart);
+            loaded.ReadXml(new StringReader(writer.ToString()), true);
+
+            Assert.Equal(2, loaded.Objects.Count);
+            LineObject loadedLine = Assert.IsType<LineObject>(loaded.Objects[0]);
+            Assert.Equal(line.ControlPoints, loadedLine.ControlPoints);
+            Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), loadedLine.LinePen.Color.ToArgb());
+            Assert.True(loadedLine.OpenStart);
+            Assert.Same(chart.Chart.MainArea, loadedLine.Area);
+            Assert.Same(loaded, loadedLine.Manager);
+
+            FibonacciRetracementObject loadedFibonacci = Assert.IsType<FibonacciRetracementObject>(loaded.Objects[1]);
+            Assert.Equal(fibonacci.ControlPoints, loadedFibonacci.ControlPoints);
+            Assert.Equal(((FibonacciRetracementObject)fibonacci).Split, loadedFibonacci.Split);
+            Assert.Equal(8, loadedFibonacci.Pens.Length);
+        }
+    }
+}
