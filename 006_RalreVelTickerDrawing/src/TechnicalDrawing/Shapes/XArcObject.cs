@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
+using TickerMaster;
 using ObtaRia;
 using TickerChartLib;
 
