@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.Language;
 using FenvoVo.CustomControls.CustomIntervalsEditor;
 using FenvoVo.CustomControls;

@@ -10,11 +10,11 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using CalsaNorLib.TickerForm;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
+using RalreVel.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
 using CalsaNorLib;
 using Common;
 
