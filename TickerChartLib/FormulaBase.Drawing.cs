@@ -278,44 +278,71 @@ namespace TickerChartLib
         }
 
         /// <summary>
-        /// The turning points of f where it turns by at least N percent: each is the highest
-        /// (or lowest) value between two reversals of that size. Points are 1 for a peak, -1 for
-        /// a trough, 0 elsewhere.
+        /// The turning points where the series turns by at least N percent: each peak is the
+        /// highest value of High, each trough the lowest value of Low, between two reversals of
+        /// that size. Points are 1 for a peak, -1 for a trough, 0 elsewhere.
         /// </summary>
-        private static int[] TurningPoints(FormulaData f, double N)
+        private static int[] TurningPoints(FormulaData Low, FormulaData High, double N)
         {
-            int[] points = new int[f.Length];
+            int[] points = new int[High.Length];
             int start = 0;
-            while (start < f.Length && double.IsNaN(f[start]))
+            while (start < High.Length && (double.IsNaN(High[start]) || double.IsNaN(Low[start])))
                 start++;
-            if (start >= f.Length)
+            if (start >= High.Length)
                 return points;
+            // direction 1: rising from a trough, the highest high is tracked; -1: falling from a
+            // peak, the lowest low is tracked; 0: not known yet, both are tracked.
             int direction = 0;
-            int extreme = start;
-            for (int i = start + 1; i < f.Length; i++)
+            int highest = start, lowest = start;
+            for (int i = start + 1; i < High.Length; i++)
             {
-                double x = f[i];
-                if (double.IsNaN(x))
+                if (double.IsNaN(High[i]) || double.IsNaN(Low[i]))
                     continue;
-                double e = f[extreme];
-                if (direction >= 0 && x >= e || direction <= 0 && x <= e)
+                bool newHigh = High[i] >= High[highest], newLow = Low[i] <= Low[lowest];
+                if (direction >= 0 && newHigh)
+                    highest = i;
+                if (direction <= 0 && newLow)
+                    lowest = i;
+                bool fell = highest < i && (High[highest] - Low[i]) / Math.Abs(High[highest]) * 100 >= N;
+                bool rose = lowest < i && (High[i] - Low[lowest]) / Math.Abs(Low[lowest]) * 100 >= N;
+                if (direction >= 0 && !newHigh && fell)
                 {
-                    if (direction == 0 && x != e)
-                        direction = x > e ? 1 : -1;
-                    extreme = i;
-                    continue;
+                    points[highest] = 1;
+                    direction = -1;
+                    lowest = i;
                 }
-                double change = Math.Abs(x - e) / Math.Abs(e) * 100;
-                if (direction == 0)
-                    direction = x > e ? 1 : -1;
-                else if (change >= N)
+                else if (direction <= 0 && !newLow && rose)
                 {
-                    points[extreme] = direction;
-                    direction = -direction;
-                    extreme = i;
+                    points[lowest] = -1;
+                    direction = 1;
+                    highest = i;
                 }
             }
             return points;
+        }
+
+        private static int[] TurningPoints(FormulaData f, double N)
+        {
+            return TurningPoints(f, f, N);
+        }
+
+        /// <summary>
+        /// The zig-zag turns of N percent between the lows (fMin) and highs (fMax): the low at
+        /// each trough, the high at each peak, and the first and last values; NaN elsewhere.
+        /// </summary>
+        public FormulaData OrgZig(FormulaData fMin, FormulaData fMax, double N)
+        {
+            int[] points = TurningPoints(fMin, fMax, N);
+            FormulaData result = EmptySeries(fMax.Length);
+            for (int i = 0; i < result.Length; i++)
+                if (points[i] != 0)
+                    result.Data[i] = points[i] > 0 ? fMax[i] : fMin[i];
+            if (result.Length > 0)
+            {
+                result.Data[0] = fMin[0];
+                result.Data[result.Length - 1] = fMin[result.Length - 1];
+            }
+            return result;
         }
 
         /// <summary>

@@ -142,6 +142,14 @@ namespace TickerChartLib
             get { return Data.Length == 0 ? double.NaN : Data[0]; }
         }
 
+        /// <summary>
+        /// Whether this is the price bars themselves (STOCK) rather than a line computed from them.
+        /// </summary>
+        public bool IsStock
+        {
+            get { return FormulaType == FormulaType.Price; }
+        }
+
         public bool IsConst
         {
             get { return FormulaType == FormulaType.Const; }

@@ -18,5 +18,20 @@ namespace TickerChartLib
             result.Name = f.Name;
             return result;
         }
+    
+        /// <summary>
+        /// f without the NaN bars at its end (the empty bars added after the last real one).
+        /// </summary>
+        public static FormulaData TrimFormula(FormulaData f)
+        {
+            int n = f.Length;
+            while (n > 0 && double.IsNaN(f.Data[n - 1]))
+                n--;
+            double[] data = new double[n];
+            System.Array.Copy(f.Data, data, n);
+            FormulaData result = new FormulaData(data);
+            result.Name = f.Name;
+            return result;
+        }
     }
 }
