@@ -421,30 +421,41 @@ namespace TickerChartLib
 
         private static FormulaData LocalTurns(FormulaData f, int kind)
         {
+            return LocalTurns(f, kind, false);
+        }
+
+        /// <summary>
+        /// 1 where f turns (a peak for kind 1, a trough for -1); the last value counts too unless
+        /// confirmed turns are asked for.
+        /// </summary>
+        private static FormulaData LocalTurns(FormulaData f, int kind, bool confirmed)
+        {
             FormulaData result = new FormulaData(f.Length);
             for (int i = 0; i < f.Length; i++)
             {
                 double previous = f[i - 1], x = f[i], next = f[i + 1];
                 if (double.IsNaN(x) || double.IsNaN(previous))
                     continue;
-                bool peak = x > previous && (double.IsNaN(next) || x >= next);
-                bool trough = x < previous && (double.IsNaN(next) || x <= next);
+                bool open = double.IsNaN(next) && !confirmed;
+                bool peak = x > previous && (open || x >= next);
+                bool trough = x < previous && (open || x <= next);
                 result.Data[i] = (kind == 1 ? peak : trough) ? 1 : 0;
             }
             return result;
         }
 
         /// <summary>
-        /// The values of a zig-zag at its peaks (ZIG_PEAK) or troughs (ZIG_TROUGH), NaN elsewhere.
+        /// The values of a zig-zag at its confirmed peaks (ZIG_PEAK) or troughs (ZIG_TROUGH), NaN
+        /// elsewhere; the end of its last leg is no turn yet.
         /// </summary>
         public FormulaData ZIG_PEAK(FormulaData Zig)
         {
-            return Where(LocalTurns(Zig, 1), Zig);
+            return Where(LocalTurns(Zig, 1, true), Zig);
         }
 
         public FormulaData ZIG_TROUGH(FormulaData Zig)
         {
-            return Where(LocalTurns(Zig, -1), Zig);
+            return Where(LocalTurns(Zig, -1, true), Zig);
         }
 
         /// <summary>

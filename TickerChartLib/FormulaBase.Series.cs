@@ -115,7 +115,7 @@ namespace TickerChartLib
         }
 
         /// <summary>
-        /// 1 where the bar closes above its open, and 1 where it closes below.
+        /// 1 where the bar closes above its open (ISUP) or below it (ISDOWN), else 0.
         /// </summary>
         public FormulaData ISUP { get { return CLOSE > OPEN; } }
         public FormulaData ISDOWN { get { return CLOSE < OPEN; } }
