@@ -1,8 +1,8 @@
 namespace My.Resources
 {
-	// The rest of this class (its ResourceManager and Culture) stands in 002_ChartControl4's
+	// The rest of this class (its ResourceManager and Culture) stands in 007_TickerChartLive's
 	// My/Resources/Resources.Designer.cs; both parts build into one assembly.
-	internal partial class Resources {
+	partial class Resources {
 
 		internal static byte[] DroidArabicKufi_Bold {
 			get {
