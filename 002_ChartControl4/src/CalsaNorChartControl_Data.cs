@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CalsaNorLib;
-using CalsaNorLib.DataProvider;
+using TickerChartLib;
+using TickerChartLib.DataProvider;
 using ChartControl4.DataProvider;
-using CalsaNorLib.FlashProtocol.EasyChartStockTools;
-using CalsaNorLib.TickerFileData;
+using TickerChartLib.FlashProtocol.EasyChartStockTools;
+using TickerChartLib.TickerFileData;
 using Common;
 using Common.Market;
-using CalsaNorLib.Formula;
-using CalsaNorLive_Properties;
-using CalsaNorLiveProperties;
+using TickerChartLib.Formula;
+using TickerChartLive_Properties;
+using TickerChartLiveProperties;
 
 namespace ChartControl4
 {
-    public class CalsaNorChartControl_Data 
+    public class TickerChartChartControl_Data 
     {
         public object Chart_PriceStyle_Type
         {
@@ -30,7 +30,7 @@ namespace ChartControl4
         }
         private object _chartPriceStyleType;
         private IChartDataSource _dataSourceManager;
-        private CalsaNorChartControl _calsaNorChartControl;
+        private TickerChartChartControl _tickerChartChartControl;
 
         private double[] _adArrDateTime;
         private double[] _adArrOpen;
@@ -38,12 +38,12 @@ namespace ChartControl4
         private double[] _adArrLow;
         private double[] _adArrClose;
         private double[] _adArrVolumeValue;
-        public CalsaNorLib.DataProvider.IDataProvider IDataProvider 
+        public TickerChartLib.DataProvider.IDataProvider IDataProvider 
         {
             get 
             {
-                CalsaNorChartControl.ChartWinControl1.Chart.MainArea.DataProvider.DataCycle = _calsaNorChartControl.ChartWinControl1.CurrentDataCycle;
-                return CalsaNorChartControl.ChartWinControl1.Chart.MainArea.DataProvider;
+                TickerChartChartControl.ChartWinControl1.Chart.MainArea.DataProvider.DataCycle = _tickerChartChartControl.ChartWinControl1.CurrentDataCycle;
+                return TickerChartChartControl.ChartWinControl1.Chart.MainArea.DataProvider;
             }
         }
         public IChartDataSource DataSourceManager 
@@ -57,12 +57,12 @@ namespace ChartControl4
                 _dataSourceManager = value;
             }
         }
-        public CalsaNorChartControl CalsaNorChartControl { get { return _calsaNorChartControl; } }
+        public TickerChartChartControl TickerChartChartControl { get { return _tickerChartChartControl; } }
         private int _minimumFutureBars;
-        public CalsaNorChartControl_Data(CalsaNorChartControl calsaNorChartControl)
+        public TickerChartChartControl_Data(TickerChartChartControl tickerChartChartControl)
         {
             _minimumFutureBars = 4;
-            _calsaNorChartControl = calsaNorChartControl;
+            _tickerChartChartControl = tickerChartChartControl;
         }
 
         /// <summary>
@@ -74,23 +74,23 @@ namespace ChartControl4
             DateTime startDate, DateTime endDate, double[] arrDateTime, double[] arrOpen, double[] arrHigh, double[] arrLow, double[] arrClose, double[] arrVolumeValue, SortedList<double,SplitInfo> rowSplit = null)
         {
             if (Chart_PriceStyle_Type != null)
-                CalsaNorChartControl.ChartControlProperties.Chart_PriceStyle_Type =
-                    (CalsaNorLib.StockRenderType) Chart_PriceStyle_Type;
+                TickerChartChartControl.ChartControlProperties.Chart_PriceStyle_Type =
+                    (TickerChartLib.StockRenderType) Chart_PriceStyle_Type;
 
-            CalsaNorChartControl.ChartWinControl1.StockRenderType =
-                    CalsaNorChartControl.ChartControlProperties.Chart_PriceStyle_Type;
+            TickerChartChartControl.ChartWinControl1.StockRenderType =
+                    TickerChartChartControl.ChartControlProperties.Chart_PriceStyle_Type;
 
-            CalsaNorChartControl.CalsaNorControl_TechnicalDrawings.UpdateTechnicalDrawings(
-                CalsaNorChartControl.CompanySymbol);
-            CalsaNorChartControl.CalsaNorControl_TechnicalDrawings.ObjectManager.Clear();
-            CalsaNorChartControl.CompanySymbol = symbol;
-            CalsaNorChartControl.CompanyInterval = interval;
-            CalsaNorChartControl.CompanyIntervalRepeat = intervalRepeat;
-            CalsaNorChartControl.CompanyPeriod = period;
-            CalsaNorChartControl.CustomPeriodStartDate = startDate;
-            CalsaNorChartControl.CustomPeriodEndDate = endDate;
-            CalsaNorChartControl.ChartWinControl1.TradingSessionType =
-                CalsaNorChartControl.ChartControlProperties.TradingSessionType;
+            TickerChartChartControl.TickerChartControl_TechnicalDrawings.UpdateTechnicalDrawings(
+                TickerChartChartControl.CompanySymbol);
+            TickerChartChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Clear();
+            TickerChartChartControl.CompanySymbol = symbol;
+            TickerChartChartControl.CompanyInterval = interval;
+            TickerChartChartControl.CompanyIntervalRepeat = intervalRepeat;
+            TickerChartChartControl.CompanyPeriod = period;
+            TickerChartChartControl.CustomPeriodStartDate = startDate;
+            TickerChartChartControl.CustomPeriodEndDate = endDate;
+            TickerChartChartControl.ChartWinControl1.TradingSessionType =
+                TickerChartChartControl.ChartControlProperties.TradingSessionType;
 
             _adArrDateTime = arrDateTime;
             _adArrOpen = arrOpen;
@@ -106,23 +106,23 @@ namespace ChartControl4
 
             // Cleared again because LoadFutureData's LoadData call rebinds the chart, and objects
             // created during that bind must not mix with the drawings restored below.
-            CalsaNorChartControl.CalsaNorControl_TechnicalDrawings.ObjectManager.Clear();
+            TickerChartChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Clear();
 
             UpdateDataDateFormat();
             UpdateAfterBars();
-            CalsaNorChartControl.ReloadDataProviderProperties();
-            CalsaNorChartControl.CalsaNorControl_Zoom.LoadCompanyZoom();
+            TickerChartChartControl.ReloadDataProviderProperties();
+            TickerChartChartControl.TickerChartControl_Zoom.LoadCompanyZoom();
             
-            CalsaNorChartControl.CalsaNorControl_TechnicalDrawings.PutTechnicalDrawings();
+            TickerChartChartControl.TickerChartControl_TechnicalDrawings.PutTechnicalDrawings();
 
 
-            CalsaNorChartControl.Annotations.AddBulkSplit(rowSplit);
+            TickerChartChartControl.Annotations.AddBulkSplit(rowSplit);
 
-            CalsaNorChartControl.CalsaNorControl_Zoom.Rescale_YAxis();
+            TickerChartChartControl.TickerChartControl_Zoom.Rescale_YAxis();
 
             //save the state of the chart
-            CalsaNorChartControl.UndoRedoManager.ClearAllStates();
-            CalsaNorChartControl.CreateUndoRedoState();
+            TickerChartChartControl.UndoRedoManager.ClearAllStates();
+            TickerChartChartControl.CreateUndoRedoState();
 
             // The pending price style is used once. Later loads keep whatever render type is
             // already in ChartControlProperties.
@@ -168,31 +168,31 @@ namespace ChartControl4
         {
             // A new provider is built on every load. The close array is passed twice, in the same
             // seven-array layout that GroupData is given elsewhere in this class.
-            ChartDataProvider tickerDataProvider = ChartDataProvider.CreateDataProvider(CalsaNorChartControl.ChartWinControl1.StockRenderType, this);
+            ChartDataProvider tickerDataProvider = ChartDataProvider.CreateDataProvider(TickerChartChartControl.ChartWinControl1.StockRenderType, this);
 
             tickerDataProvider.LoadBinary(new[] { arrOpen, arrHigh, arrLow, arrClose, arrVolumeValue, arrDateTime, arrClose });
-            CalsaNorChartControl.ChartWinControl1.DataProvider = tickerDataProvider;
+            TickerChartChartControl.ChartWinControl1.DataProvider = tickerDataProvider;
 
-            CalsaNorChartControl.ChartWinControl1.BindData();
+            TickerChartChartControl.ChartWinControl1.BindData();
         }
 
         //UPDATE CHART STATUS
         public void UpdateChartStatus()
         {
-            CalsaNorChartControl.UpdateChartStateRequested(this, new EventArgs());
+            TickerChartChartControl.UpdateChartStateRequested(this, new EventArgs());
         }
 
         //UPDATE CHART PEIOD INFO
         public void UpdateChartPeriodInfo()
         {
-            if (CalsaNorChartControl.UpdateChartPeriodInfoRequested != null)
-                CalsaNorChartControl.UpdateChartPeriodInfoRequested(this, new EventArgs());
+            if (TickerChartChartControl.UpdateChartPeriodInfoRequested != null)
+                TickerChartChartControl.UpdateChartPeriodInfoRequested(this, new EventArgs());
         }
 
         //LOAD FUTURE DATA
         public void LoadFutureData(bool doLoadingZoom = true, DataPacket newPacket = null)
         {            
-            if (_adArrDateTime==null||string.IsNullOrEmpty(_calsaNorChartControl.CompanySymbol))
+            if (_adArrDateTime==null||string.IsNullOrEmpty(_tickerChartChartControl.CompanySymbol))
                 return;
             try
             {
@@ -242,7 +242,7 @@ namespace ChartControl4
                 // added, and a positive ExtendRatio would then divide by zero in the loop below.
                 int daysInInterval = 0;
 
-                switch (_calsaNorChartControl.CompanyInterval)
+                switch (_tickerChartChartControl.CompanyInterval)
                 {
                     case EnumIntervals.Minute:
                         daysInInterval = 1;
@@ -285,19 +285,19 @@ namespace ChartControl4
                 // For a custom period that ends past the last bar, one extra bar is added per
                 // calendar day of the gap, so the empty area reaches the requested end date. With
                 // a 10 day gap and the default 4, that makes 14.
-                if (_calsaNorChartControl.CompanyPeriod == EnumPeriods.CustomPeriod && _calsaNorChartControl.CustomPeriodEndDate > GetLastBarDate(false))
+                if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.CustomPeriod && _tickerChartChartControl.CustomPeriodEndDate > GetLastBarDate(false))
                 {
-                    int daysDifference = (_calsaNorChartControl.CustomPeriodEndDate - GetLastBarDate(false)).Days;
+                    int daysDifference = (_tickerChartChartControl.CustomPeriodEndDate - GetLastBarDate(false)).Days;
                     minimumFutureBars += daysDifference;
                 }
-                if(_calsaNorChartControl.ExtendRatio>0)
+                if(_tickerChartChartControl.ExtendRatio>0)
                 {
                     int extendBarsCount = 0;                  
                     // Adds about a tenth of the visible span for each step of ExtendRatio, growing
                     // with each step. For example, with 50 visible daily bars and ExtendRatio 2:
                     // 50*1/1/10 = 5 plus 50*2/1/10 = 10, so 15 more bars. Integer division
                     // truncates, so short spans add nothing.
-                    for (int i = 1; i <= _calsaNorChartControl.ExtendRatio;i++ )
+                    for (int i = 1; i <= _tickerChartChartControl.ExtendRatio;i++ )
                     {
                         extendBarsCount += (actualIntervalNumber * i) / daysInInterval / 10;
                     }
@@ -338,7 +338,7 @@ namespace ChartControl4
 
                 for (int i = cropedLength; i <= (newArrDateTime.Length - 1); i++)
                 {
-                    switch (_calsaNorChartControl.CompanyInterval)
+                    switch (_tickerChartChartControl.CompanyInterval)
                     {
                         case EnumIntervals.Minute:
                             nextDate = GetNextCandleOADate(nextDate);
@@ -385,7 +385,7 @@ namespace ChartControl4
 
                 if (doLoadingZoom)
                 {
-                    _calsaNorChartControl.CalsaNorControl_Zoom.LoadCompanyZoom();
+                    _tickerChartChartControl.TickerChartControl_Zoom.LoadCompanyZoom();
                 }
             }
         }
@@ -393,23 +393,23 @@ namespace ChartControl4
         //GET NEXT CANDLE OA DATE
         public double GetNextCandleOADate(double date)
         {
-            string marketCode = StringSearchUtil.GetMarketAbrvFromSymbol(_calsaNorChartControl.CompanySymbol);
+            string marketCode = StringSearchUtil.GetMarketAbrvFromSymbol(_tickerChartChartControl.CompanySymbol);
 
             MarketRowInfo mRow = DataSourceManager.MarketsInfo.GetMarketInfoByAbrv(marketCode);
 
             DateTime currentDate = ConversionUtils.ParseOADate(date);
 
-            if (_calsaNorChartControl.CompanyInterval == EnumIntervals.Minute)
+            if (_tickerChartChartControl.CompanyInterval == EnumIntervals.Minute)
             {
                 if (marketCode == AppEasyChartLiveIds.Crypto)
                 {
-                    currentDate = currentDate.AddMinutes(_calsaNorChartControl.CompanyIntervalRepeat);
+                    currentDate = currentDate.AddMinutes(_tickerChartChartControl.CompanyIntervalRepeat);
                 }
                 else
                 {
                     DateTime sessionStartTime =new DateTime();
                     DateTime sessionEndTime=new DateTime();
-                    switch (_calsaNorChartControl.ChartWinControl1.TradingSessionType)
+                    switch (_tickerChartChartControl.ChartWinControl1.TradingSessionType)
                     {
                         case SessionTradingHours.MarketTradingSessionType.RegularSession:
                         case SessionTradingHours.MarketTradingSessionType.ExtSessionNoVolumeData:
@@ -417,7 +417,7 @@ namespace ChartControl4
                             sessionEndTime = mRow.TradingSessions.RegularSessionEndTime;
                             break;
                         case SessionTradingHours.MarketTradingSessionType.ExtSessionWithVolumeData:
-                            if (!_calsaNorChartControl.ChartWinControl1.HasExtendedTradingSession)
+                            if (!_tickerChartChartControl.ChartWinControl1.HasExtendedTradingSession)
                             {
                                 sessionStartTime = mRow.TradingSessions.RegularSessionStartTime;
                                 sessionEndTime = mRow.TradingSessions.RegularSessionEndTime;
@@ -433,9 +433,9 @@ namespace ChartControl4
                     // The session end is pushed back by repeat-1 minutes, so a partial last bar
                     // that starts before the close is still allowed. With 5-minute bars and a
                     // 16:00 end, the cutoff is 16:04.
-                    sessionEndTime = sessionEndTime.AddMinutes(_calsaNorChartControl.CompanyIntervalRepeat - 1);
+                    sessionEndTime = sessionEndTime.AddMinutes(_tickerChartChartControl.CompanyIntervalRepeat - 1);
 
-                    currentDate = currentDate.AddMinutes(_calsaNorChartControl.CompanyIntervalRepeat);
+                    currentDate = currentDate.AddMinutes(_tickerChartChartControl.CompanyIntervalRepeat);
 
                     if (currentDate.TimeOfDay > sessionEndTime.TimeOfDay)
                     {
@@ -444,7 +444,7 @@ namespace ChartControl4
                         // date is built from the already advanced currentDate, so a step that
                         // crosses midnight would move two days.
                         currentDate = new DateTime(currentDate.Year, currentDate.Month, currentDate.Day, sessionStartTime.Hour, sessionStartTime.Minute, sessionStartTime.Second);
-                        currentDate = currentDate.AddMinutes(_calsaNorChartControl.CompanyIntervalRepeat);
+                        currentDate = currentDate.AddMinutes(_tickerChartChartControl.CompanyIntervalRepeat);
                         currentDate = currentDate.AddDays(1);//pana aici candla este incomplet deci trebuie adaugata o zi
                     }
                 }
@@ -453,7 +453,7 @@ namespace ChartControl4
             {
                 // Daily and longer intervals advance by repeat calendar days for every interval
                 // kind, including week, month, quarter and year.
-                currentDate = currentDate.AddDays(_calsaNorChartControl.CompanyIntervalRepeat);
+                currentDate = currentDate.AddDays(_tickerChartChartControl.CompanyIntervalRepeat);
             }
 
 
@@ -470,7 +470,7 @@ namespace ChartControl4
         //GET SHIFTED CANDLE TIME
         public int GetShiftedCandleTime(DateTime candleDateTime)
         {
-            string marketCode = StringSearchUtil.GetMarketAbrvFromSymbol(_calsaNorChartControl.CompanySymbol);
+            string marketCode = StringSearchUtil.GetMarketAbrvFromSymbol(_tickerChartChartControl.CompanySymbol);
 
             return DataSourceManager.MarketsInfo.GetMarketInfoByAbrv(marketCode).TradingSessions.GetShiftTime(candleDateTime);
         }
@@ -492,13 +492,13 @@ namespace ChartControl4
         {
             try
             {
-                if (_calsaNorChartControl.CompanyInterval == EnumIntervals.Minute)
+                if (_tickerChartChartControl.CompanyInterval == EnumIntervals.Minute)
                 {
-                    CalsaNorChartControl.ChartWinControl1.Chart.XCursorFormat = "yyyy-MM-dd HH:mm";
+                    TickerChartChartControl.ChartWinControl1.Chart.XCursorFormat = "yyyy-MM-dd HH:mm";
                 }
                 else
                 {
-                    CalsaNorChartControl.ChartWinControl1.Chart.XCursorFormat = "yyyy-MM-dd";
+                    TickerChartChartControl.ChartWinControl1.Chart.XCursorFormat = "yyyy-MM-dd";
                 }
             }
             catch (Exception ex)
@@ -512,30 +512,30 @@ namespace ChartControl4
         {
             try
             {
-                switch (_calsaNorChartControl.CompanyInterval)
+                switch (_tickerChartChartControl.CompanyInterval)
                 {
                     case EnumIntervals.Minute:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Minute;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Minute;
                         break;
                     case EnumIntervals.Day:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Day;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Day;
                         break;
                     case EnumIntervals.Week:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Week;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Week;
                         break;
                     case EnumIntervals.Month:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Month;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Month;
                         break;
                     case EnumIntervals.Quarter:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Quarter;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Quarter;
                         break;
                     case EnumIntervals.Year:
-                        CalsaNorChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Year;
+                        TickerChartChartControl.ChartWinControl1.CurrentDataCycle = DataCycle.Year;
                         break;
                     default:
                         break;
                 }
-                CalsaNorChartControl.ChartWinControl1.CurrentDataCycle.Repeat = _calsaNorChartControl.CompanyIntervalRepeat;
+                TickerChartChartControl.ChartWinControl1.CurrentDataCycle.Repeat = _tickerChartChartControl.CompanyIntervalRepeat;
             }
             catch (Exception ex)
             {
@@ -548,25 +548,25 @@ namespace ChartControl4
         {
             try
             {
-                switch (_calsaNorChartControl.CompanyInterval)
+                switch (_tickerChartChartControl.CompanyInterval)
                 {
                     case EnumIntervals.Minute:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 20;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 20;
                         break;
                     case EnumIntervals.Day:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 20;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 20;
                         break;
                     case EnumIntervals.Week:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 4;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 4;
                         break;
                     case EnumIntervals.Month:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 1;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 1;
                         break;
                     case EnumIntervals.Quarter:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 1;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 1;
                         break;
                     case EnumIntervals.Year:
-                        CalsaNorChartControl.ChartWinControl1.AfterBars = 1;
+                        TickerChartChartControl.ChartWinControl1.AfterBars = 1;
                         break;
                     default:
                         break;
@@ -582,7 +582,7 @@ namespace ChartControl4
         public void UpdateMinimumFutureBars()
         {
             // Replay mode keeps no empty space on the right, so padding is left as it is.
-            if (_calsaNorChartControl.ChartWinControl1.InReplayingMode)//Eliminam spatiu dreapta daca suntem in Mod ReplayingMode
+            if (_tickerChartChartControl.ChartWinControl1.InReplayingMode)//Eliminam spatiu dreapta daca suntem in Mod ReplayingMode
                 return;
 
             int maximumLRShiftedIndicatorBarsNumber = 4;
@@ -599,9 +599,9 @@ namespace ChartControl4
         {            
             int maxHorizontalShift = 0;
 
-            foreach (CalsaNorLib.FormulaArea formulaArea in CalsaNorChartControl.ChartWinControl1.Chart.Areas)
+            foreach (TickerChartLib.FormulaArea formulaArea in TickerChartChartControl.ChartWinControl1.Chart.Areas)
             {
-                foreach (CalsaNorLib.FormulaBase formula in formulaArea.Formulas)
+                foreach (TickerChartLib.FormulaBase formula in formulaArea.Formulas)
                 {
                     int horizontalShift = formula.GetHorizontalShift();
                     maxHorizontalShift = Math.Max(maxHorizontalShift, horizontalShift);
@@ -616,17 +616,17 @@ namespace ChartControl4
         {
             try
             {
-                foreach (CalsaNorLib.FormulaArea formulaArea in CalsaNorChartControl.ChartWinControl1.Chart.Areas)
+                foreach (TickerChartLib.FormulaArea formulaArea in TickerChartChartControl.ChartWinControl1.Chart.Areas)
                 {
                     if (formulaArea.Name == XIndicatorNames.Breadth_Market)
                     {
-                        DataSourceManager.GetActualGeneralDataForADLineIndicator(CalsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE],
+                        DataSourceManager.GetActualGeneralDataForADLineIndicator(TickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE],
                             formulaArea);
                     }
                     else
                         if (formulaArea.Name == XIndicatorNames.Breadth_Sector)
                         {
-                            DataSourceManager.GetActualSectorDataForADLineIndicator(CalsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE],
+                            DataSourceManager.GetActualSectorDataForADLineIndicator(TickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE],
                                 formulaArea);
                         }
                 }
@@ -638,7 +638,7 @@ namespace ChartControl4
         }
 
         //SET AD LINE DATA
-        public void SetADLineData(double[][] arrResult, CalsaNorLib.FormulaArea formulaArea)
+        public void SetADLineData(double[][] arrResult, TickerChartLib.FormulaArea formulaArea)
         {
             try
             {
@@ -649,7 +649,7 @@ namespace ChartControl4
 
                 formulaArea.FormulaDataArray[0].Data = arrResult[1];
 
-                CalsaNorChartControl.ChartWinControl1.NeedRedraw(formulaArea);
+                TickerChartChartControl.ChartWinControl1.NeedRedraw(formulaArea);
             }
             catch (Exception ex)
             {
@@ -662,7 +662,7 @@ namespace ChartControl4
         {
             try
             {
-                foreach (FormulaArea area in CalsaNorChartControl.ChartWinControl1.Chart.Areas)
+                foreach (FormulaArea area in TickerChartChartControl.ChartWinControl1.Chart.Areas)
                     foreach (FormulaPackage package in area.Packages)
                     {
                         FormulaData data = package[0];
@@ -682,9 +682,9 @@ namespace ChartControl4
                                     if (gipwa == null)
                                         continue;
 
-                                    data.Data = CalsaNorChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
+                                    data.Data = TickerChartChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
                                         AdjustDateTime(gipwa[1], gipwa[0]);
-                                    data = FormulaBase.FILLNAN(data, CalsaNorChartControl.ChartWinControl1.Chart.
+                                    data = FormulaBase.FILLNAN(data, TickerChartChartControl.ChartWinControl1.Chart.
                                         MainArea.FormulaDataArray[0]);
                                     break;
                                 }
@@ -696,9 +696,9 @@ namespace ChartControl4
                                     if (sipwa == null)
                                         continue;
 
-                                    data.Data = CalsaNorChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
+                                    data.Data = TickerChartChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
                                         AdjustDateTime(sipwa[1], sipwa[0]);
-                                    data = FormulaBase.FILLNAN(data, CalsaNorChartControl.ChartWinControl1.Chart.
+                                    data = FormulaBase.FILLNAN(data, TickerChartChartControl.ChartWinControl1.Chart.
                                         MainArea.FormulaDataArray[0]);
 
                                     break;
@@ -714,9 +714,9 @@ namespace ChartControl4
                                         continue;
 
 
-                                    data.Data = CalsaNorChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
+                                    data.Data = TickerChartChartControl.ChartWinControl1.Chart.MainArea.Formulas[0].
                                         AdjustDateTime(comp[1], comp[0]);
-                                    data = FormulaBase.FILLNAN(data, CalsaNorChartControl.ChartWinControl1.Chart.
+                                    data = FormulaBase.FILLNAN(data, TickerChartChartControl.ChartWinControl1.Chart.
                                         MainArea.FormulaDataArray[0]);
 
                                     break;
@@ -735,23 +735,23 @@ namespace ChartControl4
         {
             try
             {
-                if (string.IsNullOrEmpty(_calsaNorChartControl.CompanySymbol))
+                if (string.IsNullOrEmpty(_tickerChartChartControl.CompanySymbol))
                     return new double[][] { new double[0], new double[0] };
 
-                double[][] arrData = DataSourceManager.GetCompanySectorData(_calsaNorChartControl.CompanySymbol);
+                double[][] arrData = DataSourceManager.GetCompanySectorData(_tickerChartChartControl.CompanySymbol);
 
                 if (arrData.Length == 0)
                     return null;
 
                 Dictionary<string, double[]> groupedData = ChartDataProvider.GroupData(
                     new[] { arrData[0], arrData[1], arrData[2], arrData[3], arrData[4], arrData[5], arrData[3] },
-                    _calsaNorChartControl.ChartWinControl1.CurrentDataCycle);
+                    _tickerChartChartControl.ChartWinControl1.CurrentDataCycle);
 
-                double[] _sectClose = groupedData[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE];
-                double[] _sectDate = groupedData[CalsaNorLib.XConstants.DATAPROVIDER_DATE];
-                double[] companyDate = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
+                double[] _sectClose = groupedData[TickerChartLib.XConstants.DATAPROVIDER_CLOSE];
+                double[] _sectDate = groupedData[TickerChartLib.XConstants.DATAPROVIDER_DATE];
+                double[] companyDate = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
 
-                double[] companyClose = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
+                double[] companyClose = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
                     DATAPROVIDER_CLOSE];
 
                 if (_sectClose == null || _sectClose.Length == 0 || _sectDate == null || _sectDate.Length == 0 ||
@@ -777,24 +777,24 @@ namespace ChartControl4
         {
             try
             {
-                if (string.IsNullOrEmpty(_calsaNorChartControl.CompanySymbol))
+                if (string.IsNullOrEmpty(_tickerChartChartControl.CompanySymbol))
                     return new double[][] { new double[0], new double[0] };
 
-                double[][] arrData = DataSourceManager.GetCompanyGeneralIndexData(_calsaNorChartControl.CompanySymbol);
+                double[][] arrData = DataSourceManager.GetCompanyGeneralIndexData(_tickerChartChartControl.CompanySymbol);
 
                 if (arrData.Length == 0)
                     return null;
 
                 Dictionary<string, double[]> groupedData = ChartDataProvider.GroupData(
                     new[] { arrData[0], arrData[1], arrData[2], arrData[3], arrData[4], arrData[5], arrData[3] },
-                    _calsaNorChartControl.ChartWinControl1.CurrentDataCycle);
+                    _tickerChartChartControl.ChartWinControl1.CurrentDataCycle);
 
-                double[] _indexClose = groupedData[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE];
-                double[] _indexDate = groupedData[CalsaNorLib.XConstants.DATAPROVIDER_DATE];
+                double[] _indexClose = groupedData[TickerChartLib.XConstants.DATAPROVIDER_CLOSE];
+                double[] _indexDate = groupedData[TickerChartLib.XConstants.DATAPROVIDER_DATE];
 
-                double[] companyDate = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
+                double[] companyDate = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
 
-                double[] companyClose = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
+                double[] companyClose = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
                     DATAPROVIDER_CLOSE];
 
                 if (_indexClose == null || _indexClose.Length == 0 || _indexDate == null || _indexDate.Length == 0 ||
@@ -892,17 +892,17 @@ namespace ChartControl4
                 double[][] arrData = DataSourceManager.GetCompanyData(symbol);
                 Dictionary<string, double[]> groupedData = ChartDataProvider.GroupData(
                     new[] { arrData[0], arrData[1], arrData[2], arrData[3], arrData[4], arrData[5], arrData[3] },
-                    _calsaNorChartControl.ChartWinControl1.CurrentDataCycle);
-                double[] companyDate = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
-                double[] companyClose = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
+                    _tickerChartChartControl.ChartWinControl1.CurrentDataCycle);
+                double[] companyDate = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.DATAPROVIDER_DATE];
+                double[] companyClose = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[XConstants.
                     DATAPROVIDER_CLOSE];
 
-                if (groupedData[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE] == null || groupedData[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE].Length == 0 ||
-                    groupedData[CalsaNorLib.XConstants.DATAPROVIDER_DATE] == null || groupedData[CalsaNorLib.XConstants.DATAPROVIDER_DATE].Length == 0 ||
+                if (groupedData[TickerChartLib.XConstants.DATAPROVIDER_CLOSE] == null || groupedData[TickerChartLib.XConstants.DATAPROVIDER_CLOSE].Length == 0 ||
+                    groupedData[TickerChartLib.XConstants.DATAPROVIDER_DATE] == null || groupedData[TickerChartLib.XConstants.DATAPROVIDER_DATE].Length == 0 ||
                     companyClose == null || companyClose.Length == 0 || companyDate == null || companyDate.Length == 0)
                     return new double[][] { new double[0], new double[0] };
 
-                double[] normalizedClose = GetNormalizedData(companyDate, companyClose, groupedData[CalsaNorLib.XConstants.DATAPROVIDER_DATE], groupedData[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE], changeNormalizedDataValues);
+                double[] normalizedClose = GetNormalizedData(companyDate, companyClose, groupedData[TickerChartLib.XConstants.DATAPROVIDER_DATE], groupedData[TickerChartLib.XConstants.DATAPROVIDER_CLOSE], changeNormalizedDataValues);
 
                 if (normalizedClose==null)
                     return new double[][] { new double[0], new double[0] };
@@ -920,14 +920,14 @@ namespace ChartControl4
         //GET CURRENT PERIOD LAST BAR DATE
         public DateTime GetCurrentPeriodLastBarDate(bool needLastRealDate)
         {
-            if (CalsaNorChartControl.ChartWinControl1.Chart == null)
+            if (TickerChartChartControl.ChartWinControl1.Chart == null)
                 return DateTime.Now;
 
-            if (CalsaNorChartControl.ChartWinControl1.Chart.DataProvider == null)
+            if (TickerChartChartControl.ChartWinControl1.Chart.DataProvider == null)
                 return DateTime.Now;
 
-            if (_calsaNorChartControl.CompanyPeriod == EnumPeriods.CustomPeriod)
-                return CalsaNorChartControl.CustomPeriodEndDate;
+            if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.CustomPeriod)
+                return TickerChartChartControl.CustomPeriodEndDate;
 
             return GetLastBarDate(needLastRealDate);
         }
@@ -935,8 +935,8 @@ namespace ChartControl4
         //GET LAST BAR DATE
         public DateTime GetLastBarDate(bool needLastRealDate)
         {
-            double[] arrDateTime = CalsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_DATE];
-            double[] arrVolume = CalsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_VOLUME];
+            double[] arrDateTime = TickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_DATE];
+            double[] arrVolume = TickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_VOLUME];
 
             int lastRealDateIndex = arrVolume.Length - 1;
 
@@ -961,7 +961,7 @@ namespace ChartControl4
             // Moves short periods to one month when the last trading date falls on days where the
             // short window would hold too few bars. GetStartBarDate then moves the start forward
             // again, which makes up the difference.
-            DateTime lastTradingDate = ConversionUtils.ParseOADate(DataSourceManager.GetMarketLastTradingDate(_calsaNorChartControl.CompanySymbol));
+            DateTime lastTradingDate = ConversionUtils.ParseOADate(DataSourceManager.GetMarketLastTradingDate(_tickerChartChartControl.CompanySymbol));
             switch (period)
             {
                 case EnumPeriods.OneWeek:
@@ -986,24 +986,24 @@ namespace ChartControl4
         {
             try
             {
-                if (CalsaNorChartControl.ChartWinControl1.Chart == null)
+                if (TickerChartChartControl.ChartWinControl1.Chart == null)
                     return new DateTime();
 
-                if (CalsaNorChartControl.ChartWinControl1.Chart.DataProvider == null)
+                if (TickerChartChartControl.ChartWinControl1.Chart.DataProvider == null)
                     return new DateTime();
 
-                if (_calsaNorChartControl.CompanyPeriod == EnumPeriods.CustomPeriod)
-                    return CalsaNorChartControl.CustomPeriodStartDate;
+                if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.CustomPeriod)
+                    return TickerChartChartControl.CustomPeriodStartDate;
 
                 DateTime startDate = new DateTime();
                 // Floor drops the time part, so every period is measured from the start of the
                 // last trading day.
-                DateTime lastTradingDate = ConversionUtils.ParseOADate(Math.Floor(DataSourceManager.GetMarketLastTradingDate(_calsaNorChartControl.CompanySymbol)));
-                EnumPeriods period = _calsaNorChartControl.CompanyPeriod;
+                DateTime lastTradingDate = ConversionUtils.ParseOADate(Math.Floor(DataSourceManager.GetMarketLastTradingDate(_tickerChartChartControl.CompanySymbol)));
+                EnumPeriods period = _tickerChartChartControl.CompanyPeriod;
 
                 if (isPeriodChanged)
                 {
-                    period = FixPeriodForNotTradingDays(_calsaNorChartControl.CompanyPeriod);
+                    period = FixPeriodForNotTradingDays(_tickerChartChartControl.CompanyPeriod);
                 }
 
                 switch (period)
@@ -1068,13 +1068,13 @@ namespace ChartControl4
 
                 // When FixPeriodForNotTradingDays changed the period, the one-month start of -7
                 // days becomes -3 for OneWeek and -4 for TwoWeeks.
-                if (period != _calsaNorChartControl.CompanyPeriod)
+                if (period != _tickerChartChartControl.CompanyPeriod)
                 {
-                    if (_calsaNorChartControl.CompanyPeriod == EnumPeriods.OneWeek)
+                    if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.OneWeek)
                     {
                         startDate = startDate.AddDays(4);
                     }
-                    else if (_calsaNorChartControl.CompanyPeriod == EnumPeriods.TwoWeeks)
+                    else if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.TwoWeeks)
                     {
                         startDate = startDate.AddDays(3);
                     }
@@ -1094,13 +1094,13 @@ namespace ChartControl4
         //INVERT SCALE
         public void InvertScale()
         {
-            CalsaNorChartControl.ChartWinControl1.Chart.MainArea.AxisY.InvertScale = !CalsaNorChartControl.ChartWinControl1.Chart.MainArea.AxisY.InvertScale;
+            TickerChartChartControl.ChartWinControl1.Chart.MainArea.AxisY.InvertScale = !TickerChartChartControl.ChartWinControl1.Chart.MainArea.AxisY.InvertScale;
         }
 
         //REPLAY BARS CROPED DATA
         public void ReplayBarsCroppedData(int arrayLength, int futureBarsCount)
         {
-            CalsaNorLib.FormulaChart chart = CalsaNorChartControl.ChartWinControl1.Chart;
+            TickerChartLib.FormulaChart chart = TickerChartChartControl.ChartWinControl1.Chart;
 
             // Blanks every bar from arrayLength on, so replay shows only the bars revealed so far.
             // Dates stay in place, so the axis keeps its full length.
@@ -1133,8 +1133,8 @@ namespace ChartControl4
                 newStartTimeIndex = 0;
             }
 
-            CalsaNorChartControl.ChartWinControl1.StartTime = chart.IndexToDate(newStartTimeIndex);
-            CalsaNorChartControl.ChartWinControl1.EndTime = chart.IndexToDate(maximumEndTimeIndex);
+            TickerChartChartControl.ChartWinControl1.StartTime = chart.IndexToDate(newStartTimeIndex);
+            TickerChartChartControl.ChartWinControl1.EndTime = chart.IndexToDate(maximumEndTimeIndex);
 
             LoadData(_adArrOpen, _adArrHigh, _adArrLow, _adArrClose, _adArrVolumeValue, _adArrDateTime);
 
@@ -1165,9 +1165,9 @@ namespace ChartControl4
             LoadData(_adArrOpen, _adArrHigh, _adArrLow, _adArrClose, _adArrVolumeValue, _adArrDateTime);
             // Scrolls one block when the revealed bar plus its future margin passes the visible
             // right edge.
-            if (CalsaNorChartControl.ChartWinControl1.Chart.IndexToDate(index + futureBarsCount) > CalsaNorChartControl.ChartWinControl1.EndTime)
+            if (TickerChartChartControl.ChartWinControl1.Chart.IndexToDate(index + futureBarsCount) > TickerChartChartControl.ChartWinControl1.EndTime)
             {
-                CalsaNorChartControl.CalsaNorControl_Zoom.ScrollOnCandle(AppEasyChartReplayCommonConst.ACT_SHIFTBLOCK);
+                TickerChartChartControl.TickerChartControl_Zoom.ScrollOnCandle(AppEasyChartReplayCommonConst.ACT_SHIFTBLOCK);
             }
         }
 
@@ -1176,12 +1176,12 @@ namespace ChartControl4
         {
             // Takes the provider's grouped arrays as the working series, so later updates and
             // padding work on the grouped bars.
-            _adArrDateTime = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_DATE];
-            _adArrOpen = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_OPEN];
-            _adArrHigh = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_HIGH];
-            _adArrLow = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_LOW];
-            _adArrClose = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_CLOSE];
-            _adArrVolumeValue = _calsaNorChartControl.ChartWinControl1.Chart.DataProvider[CalsaNorLib.XConstants.DATAPROVIDER_VOLUME];
+            _adArrDateTime = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_DATE];
+            _adArrOpen = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_OPEN];
+            _adArrHigh = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_HIGH];
+            _adArrLow = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_LOW];
+            _adArrClose = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_CLOSE];
+            _adArrVolumeValue = _tickerChartChartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.XConstants.DATAPROVIDER_VOLUME];
 
             LoadData(_adArrOpen, _adArrHigh, _adArrLow, _adArrClose, _adArrVolumeValue, _adArrDateTime);
         }

@@ -38,11 +38,43 @@ namespace TickerChartLib
         /// <summary>The canvas rectangle that values are mapped into; set when the area lays out.</summary>
         public Rectangle CanvasRect;
 
+        public ScaleType ScaleType = ScaleType.Linear;
+
+        /// <summary>A value as the axis spaces it: its logarithm or square root on those scales.</summary>
+        private double Scaled(double value)
+        {
+            switch (ScaleType)
+            {
+                case ScaleType.Log:
+                case ScaleType.Logarithmic:
+                    return Math.Log(Math.Max(value, 1e-9));
+                case ScaleType.SquareRoot:
+                    return Math.Sqrt(Math.Max(value, 0));
+                default:
+                    return value;
+            }
+        }
+
+        private double Unscaled(double scaled)
+        {
+            switch (ScaleType)
+            {
+                case ScaleType.Log:
+                case ScaleType.Logarithmic:
+                    return Math.Exp(scaled);
+                case ScaleType.SquareRoot:
+                    return scaled * scaled;
+                default:
+                    return scaled;
+            }
+        }
+
         public float CalcY(double value)
         {
-            if (MaxY == MinY)
+            double min = Scaled(MinY), max = Scaled(MaxY);
+            if (max == min)
                 return CanvasRect.Top + CanvasRect.Height / 2f;
-            float share = (float)((value - MinY) / (MaxY - MinY));
+            float share = (float)((Scaled(value) - min) / (max - min));
             if (InvertScale)
                 return CanvasRect.Top + share * CanvasRect.Height;
             return CanvasRect.Bottom - share * CanvasRect.Height;
@@ -54,7 +86,8 @@ namespace TickerChartLib
                 return MinY;
             double share = InvertScale ? (y - CanvasRect.Top) / (double)CanvasRect.Height
                                        : (CanvasRect.Bottom - y) / (double)CanvasRect.Height;
-            return MinY + share * (MaxY - MinY);
+            double min = Scaled(MinY), max = Scaled(MaxY);
+            return Unscaled(min + share * (max - min));
         }
 
         /// <summary>Values for about one label per 40 pixels, on a 1-2-5 step.</summary>

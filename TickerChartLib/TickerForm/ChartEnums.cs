@@ -51,3 +51,14 @@ namespace TickerChartLib.TickerForm
         HorizontalScrollBar
     }
 }
+
+namespace TickerChartLib.TickerForm
+{
+    /// <summary>Which last value the value axis of the main area marks.</summary>
+    public enum LatestValueType
+    {
+        None,
+        Close,
+        LastClose
+    }
+}

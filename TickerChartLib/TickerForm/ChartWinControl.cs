@@ -51,6 +51,10 @@ namespace TickerChartLib.TickerForm
         public Color ExtendedSessionPostRegionBackColor = Color.Empty;
         /// <summary>The hit test at the last mouse press.</summary>
         public FormulaHitInfo MouseDownInfo;
+        public ExchangeIntraday IntradayInfo = new ExchangeIntraday();
+        public Common.SessionTradingHours.MarketTradingSessionType TradingSessionType;
+        /// <summary>Marks the last close of the main area on its value axis.</summary>
+        public LatestValueType LatestValueType = LatestValueType.None;
 
         public event EventHandler AfterBindData;
         /// <summary>Raised with the bitmap the chart was just drawn into, before it is shown.</summary>
@@ -92,6 +96,18 @@ namespace TickerChartLib.TickerForm
         {
             get { return Chart.MaxColumnWidth; }
             set { Chart.MaxColumnWidth = value; }
+        }
+
+        /// <summary>The scale of every area's value axis.</summary>
+        public ScaleType ScaleType
+        {
+            get { return Chart.MainArea == null ? ScaleType.Linear : Chart.MainArea.AxisY.ScaleType; }
+            set
+            {
+                foreach (FormulaArea area in Chart.Areas)
+                    foreach (FormulaAxisY axis in area.AxisYs)
+                        axis.ScaleType = value;
+            }
         }
 
         public ShowLineMode ShowHorizontalGrid
@@ -247,11 +263,28 @@ namespace TickerChartLib.TickerForm
                 }
                 e.Graphics.DrawImageUnscaled(bitmap, 0, 0);
             }
+            if (LatestValueType != LatestValueType.None)
+                DrawLatestValue(e.Graphics);
             if (ShowCrossCursor && _MousePosition.X >= 0)
                 DrawCrossCursor(e.Graphics);
             if (ExtraPaint != null)
                 ExtraPaint(this, new NativePaintArgs(e.Graphics, null, Chart.Rect));
             base.OnPaint(e);
+        }
+
+        private void DrawLatestValue(Graphics g)
+        {
+            FormulaArea main = Chart.MainArea;
+            int count = Chart.GetTotalBars();
+            if (main == null || count == 0 || !main.AxisY.Visible)
+                return;
+            double[] close = DataProvider["Close"];
+            bool up = count < 2 || close[count - 1] >= close[count - 2];
+            float y = main.AxisY.CalcY(close[count - 1]);
+            RectangleF label = new RectangleF(main.AxisY.Rect.Left, y - 8, main.AxisY.Rect.Width, 16);
+            using (Brush brush = new SolidBrush(up ? FormulaRenderer.UpColor : FormulaRenderer.DownColor))
+                g.FillRectangle(brush, label);
+            g.DrawString(main.AxisY.FormatValue(close[count - 1]), main.AxisY.LabelFont, Brushes.White, label.Left + 4, label.Top + 1);
         }
 
         private void DrawCrossCursor(Graphics g)

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.Language;
 using FenvoVo.CustomControls.CustomIntervalsEditor;
 using FenvoVo.CustomControls;
-using CalsaNorLib;
+using TickerChartLib;
 using Common;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 

@@ -10,12 +10,12 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.Bases;
-using CalsaNorLib.TickerForm;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib.TickerForm;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
-using CalsaNorLib.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
-using CalsaNorLib;
+using RalreVel.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
+using TickerChartLib;
 using Common;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings

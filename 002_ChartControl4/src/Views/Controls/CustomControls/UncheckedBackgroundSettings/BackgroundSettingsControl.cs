@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common.Language;
 using ChartControl4.Views.Controls.CustomControls.CustomPreviewColorSettingsControl;
-using CalsaNorLib;
+using TickerChartLib;
 using Common;
 
 namespace ChartControl4.Views.Controls.CustomControls.UncheckedBackgroundSettings
