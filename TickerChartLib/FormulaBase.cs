@@ -210,14 +210,29 @@ namespace TickerChartLib
             }
         }
 
+        /// <summary>
+        /// The parameter values in brackets, "(CLOSE,10)", as written after the name ("" with no
+        /// parameters).
+        /// </summary>
+        public string GetParamString()
+        {
+            return Params.Count == 0 ? "" : "(" + GetFormattedParameters() + ")";
+        }
+
         public string DisplayNameWithParams
         {
             get { return Params.Count == 0 ? DisplayName : DisplayName + "(" + GetFormattedParameters() + ")"; }
         }
 
+        private string legendName;
+
+        /// <summary>
+        /// The name shown in the chart's legend; CreateName unless one is set.
+        /// </summary>
         public string LegendName
         {
-            get { return CreateName; }
+            get { return string.IsNullOrEmpty(legendName) ? CreateName : legendName; }
+            set { legendName = value; }
         }
 
         public override string ToString()

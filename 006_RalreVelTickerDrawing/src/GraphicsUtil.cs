@@ -5,10 +5,9 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-using StockChartX.Localization;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerPrimitive;
 using Common;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing
 {
@@ -873,7 +872,7 @@ namespace RalreVel.TickerDrawing
             RectangleF returnRectangle;
             using (GraphicsPath path = new GraphicsPath())
             {
-                StringFormat stringFormat = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Near);
+                StringFormat stringFormat = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.GenericTypographic, StringAlignment.Near, StringAlignment.Near, StringFormat.GenericTypographic.FormatFlags);
 
                 // The font style enum is passed as an int, because AddString takes the style as an
                 // int.

@@ -4,6 +4,8 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel.Design;
 
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {
@@ -51,7 +53,7 @@ namespace RalreVel.TickerDrawing
 			{
 				if (!this.Manager.Canvas.Chart.DataProvider.IsAuthorizedAlert())
 					return false;
-				if ((this.Area == null) || (!this.Area.IsMain()))
+				if ((this.Area == null) || (!this.Area.IsMain))
 					return false;
 				return true;
 			}

@@ -5,11 +5,10 @@ using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 using Common;
 using m;
-using TickerChartLib.BaseDrawingObject;
-using TickerChartLib.Plots.PlotObjects;
-using TickerChartLib.Plots.XAxisRenderers;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace RalreVel.TickerDrawing
 {
@@ -270,7 +269,7 @@ namespace RalreVel.TickerDrawing
 				patternPoints = val.Points;
 				Draw(g, val.Points, val9, fillBrush);
 			}
-			StringFormat stringFormat = StringFormatUtil.GetStringFormat((StringFormatUtil.StringFormatType)1, StringAlignment.Center, StringAlignment.Center);
+			StringFormat stringFormat = StringFormatUtil.GetStringFormat((StringFormatUtil.StringFormatType)1, StringAlignment.Center, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
 			foreach (string item in dictionary.Keys)
 			{
 				using (SolidBrush brush = new SolidBrush(Main.CurrentTheme.TextForeColor))

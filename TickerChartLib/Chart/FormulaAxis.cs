@@ -45,7 +45,6 @@ namespace TickerChartLib
         {
             switch (ScaleType)
             {
-                case ScaleType.Log:
                 case ScaleType.Logarithmic:
                     return Math.Log(Math.Max(value, 1e-9));
                 case ScaleType.SquareRoot:
@@ -59,7 +58,6 @@ namespace TickerChartLib
         {
             switch (ScaleType)
             {
-                case ScaleType.Log:
                 case ScaleType.Logarithmic:
                     return Math.Exp(scaled);
                 case ScaleType.SquareRoot:

@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using Common;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 {
@@ -131,7 +132,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 			int index = Manager.Objects.IndexOf(this);
 			Manager.Objects.RemoveAt(index);
 			Manager.Objects.Insert(index, arrowLineObject);
-			Manager.Canvas.DesignerControl.Refresh();
+			Manager.Canvas.Refresh();
 		}
 
 		/// <summary>

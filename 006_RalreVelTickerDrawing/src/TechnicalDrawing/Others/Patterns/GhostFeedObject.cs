@@ -4,8 +4,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLiveProperties;
+using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLib;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
 {
