@@ -1,7 +1,5 @@
 using System.Drawing;
 using TickerChartLib;
-using TickerChartLib.ChartControl;
-using TickerChartLib.Services.ChartControl;
 using Tokens;
 
 namespace ChartControl4

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing.Text;
 using System.Runtime.CompilerServices;
-using TickerChartLib.Drawing.Components;
-using TickerChartLib.Services.ChartControl.CommandCursor;
 
 
 namespace ChartControl4

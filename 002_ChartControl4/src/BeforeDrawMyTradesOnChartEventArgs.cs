@@ -1,7 +1,5 @@
 using System.Drawing.Text;
 using System.Runtime.CompilerServices;
-using TickerChartLib.Drawing.Components;
-using TickerChartLib.Services.ChartControl.CommandCursor;
 
 
 namespace ChartControl4

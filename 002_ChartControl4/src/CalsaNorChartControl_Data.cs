@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using TickerChartLib;
 using TickerChartLib.DataProvider;
 using ChartControl4.DataProvider;
-using TickerChartLib.FlashProtocol.EasyChartStockTools;
-using TickerChartLib.TickerFileData;
 using Common;
 using Common.Market;
-using TickerChartLib.Formula;
 using TickerChartLive_Properties;
 using TickerChartLiveProperties;
 

@@ -1,7 +1,6 @@
 using TickerChartLib.DataProvider;
 using System.Drawing.Text;
 using TickerChartLive.Services.DrawingService.GuiInteraction;
-using TickerChartLib.Services.ChartControl.CommandCursor;
 using FormulaDrawingParameters = Common.FormulaDrawingParameters;
 using TA_Lib_Core;
 

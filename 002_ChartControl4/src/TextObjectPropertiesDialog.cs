@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Common;
 using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using FontMapper = TickerChartLib.FontMapper;
+using FontMapper = Common.FontMapper;
 
 namespace ChartControl4{
 /// <include file='IntellisenceXMLDoc/TextObjectPropertiesDialog.xml' path='IntellisenceXMLDoc/TextObjectPropertiesDialog[@name="class"]/*' />

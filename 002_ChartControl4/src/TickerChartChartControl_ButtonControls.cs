@@ -1,8 +1,6 @@
 using System.Drawing;
-using ChartControl4.Properties;
 using Common;
 using TickerChartLib;
-using TickerChartLib.AlgorithmService;
 using TickerChartLib.TickerForm;
 using ObtaRia;
 

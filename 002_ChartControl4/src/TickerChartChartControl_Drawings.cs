@@ -10,7 +10,6 @@ using System.IO;
 using System.Windows.Forms;
 using Common.ServerLogger;
 using TickerChartLib;
-using TickerChartLib.Utils;
 using TickerChartLive_Properties;
 
 

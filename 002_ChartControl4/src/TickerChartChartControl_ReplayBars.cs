@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ChartControl4.Properties;
 using ChartControl4.GaldaTix.CustomControls;
 using ChartControl4.Views.Controls.CustomControls.ReplayBars;
 using Common;

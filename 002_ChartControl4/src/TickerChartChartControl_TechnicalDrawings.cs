@@ -6,7 +6,6 @@ using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ChartControl4.GaldaTix.TechnicalDrawing.Bases;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
 using ObtaRia;

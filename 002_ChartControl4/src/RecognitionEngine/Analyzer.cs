@@ -10,7 +10,6 @@ using Chartcontrol4.GaldaTix;
 using Common;
 using System.IO;
 using Common.ServerLogger;
-using ChartDevControl;
 using ChartControl4.RecognitionEngine.Animation;
 using Common.DataStructures;
 using ChartControl4.GaldaTix;

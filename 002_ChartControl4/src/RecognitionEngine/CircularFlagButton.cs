@@ -4,14 +4,11 @@ using System.Windows.Forms;
 
 using Common;
 using ChartControl4.RecognitionEngine;
-using ChartControl4.Properties;
 using ChartControl4.Syncroizer;
 using ChartControl4.TechnicalDrawings;
 using ChartControl4.GaldaTix;
 using TickerChartLib;
-using TickerChartLib.Drawing;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerObject;
 
 namespace ChartControl4.RecognitionEngine
 {

@@ -4,11 +4,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using ChartControl4.Properties;
 using TickerChartLib;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLib.FramesDrawings;
 
 namespace ChartControl4.TechnicalDrawings
 {

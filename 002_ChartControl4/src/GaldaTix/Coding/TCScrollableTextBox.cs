@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Common;
-using ChartControl4.GaldaTix.Coding.Editing;
 
 using FenvoVo.TickerChartTextBox;
 

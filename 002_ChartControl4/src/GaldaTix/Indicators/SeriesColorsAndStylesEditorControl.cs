@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ChartControl4.GaldaTix.CustomControls.DesignerBasedControls;
-using ChartControl4.GaldaTix.Dialogs;
 using Common;
 using FenvoVo.CustomControls.CustomImagesCombo;
 using FenvoVo.CustomControls.ChartDrawingProperty;

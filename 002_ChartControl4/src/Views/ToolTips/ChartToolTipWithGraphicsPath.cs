@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using ChartControl4.Annotations;
 using ObtaRia;
 using TickerChartLib.TickerForm;
-using TickerChartLib.user;
 namespace ChartControl4.Views.ToolTips
 {
 	/// <summary>

@@ -3,7 +3,6 @@ using TickerChartLib.DataProvider;
 using System.Drawing.Text;
 using Common.MarketDepth;
 using TickerChartLive.Services.DrawingService.GuiInteraction;
-using TickerChartLib.Services.ChartControl.CommandCursor;
 using FormulaDrawingParameters = Common.FormulaDrawingParameters;
 
 namespace TickerChartLive.Services.MarketDepthAnnotation

@@ -1,10 +1,6 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using TickerChartLib;
-using TickerChartLib.Clients;
-using TickerChartLib.Formatters;
-using TickerChartLib.Formatters.TickerFormatters;
-using TickerChartLib.MouseHandler;
 using ObtaRia;
 using ChartControl4;
 

@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Windows.Forms;
-using ChartControl4.Common.PropertyUtils;
-using ChartControl4.Tabs;
 using ChartControl4.Views.Controls.CustomControls.CheckedBackgroundSettings;
 using ChartControl4.Views.Controls.CustomControls.CheckedTransparentSettings;
 using ChartControl4.Views.Controls.CustomControls.LineSettings;

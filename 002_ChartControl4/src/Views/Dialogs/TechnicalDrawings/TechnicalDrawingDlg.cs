@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using ChartControl4.Views.Controls.TechnicalDrawings;
-using TickerChartLib.Formatters.TickerFormatters;
-using ChartControl4.MarketDepth.Annotations;
-using TickerChartLib.Formatters;
 using ObtaRia;
 using TickerChartInd;
 

@@ -6,7 +6,6 @@ using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls;
 using ObtaRia;
-using ChartControl4.Localization;
 using ChartControl4.Indicators;
 using Common;
 using TickerChartLib;
