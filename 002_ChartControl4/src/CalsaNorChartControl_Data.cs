@@ -8,7 +8,6 @@ using ChartControl4.DataProvider;
 using Common;
 using Common.Market;
 using TickerChartLive_Properties;
-using TickerChartLiveProperties;
 
 namespace ChartControl4
 {

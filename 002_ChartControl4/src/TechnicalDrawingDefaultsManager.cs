@@ -9,6 +9,7 @@ using System.Reflection;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.ServerLogger;
 using ChartControl4.TechnicalDrawings;
+using XmlDictionary = ChartControl4.TechnicalDrawings.XmlDictionary;
 
 namespace ChartControl4
 {

@@ -6,22 +6,19 @@ using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Chartcontrol4.GaldaTix;
+using ChartControl4.GaldaTix;
 using Common;
 using System.IO;
 using Common.ServerLogger;
 using ChartControl4.RecognitionEngine.Animation;
-using Common.DataStructures;
 using ChartControl4.GaldaTix;
 using ChartControl4.RecognitionEngine.Patterns;
 using TickerChartLib.DataProvider;
 using TicTacTec.TA.Library;
-using TickerChartInstantFormula.ScriptStructure;
 using ObtaRia;
 using TickerChartLib;
-using Common.ClassExtentions;
 using RalreVel.TickerDrawing;
-using CircularButton = Chartcontrol4.GaldaTix.CircularButton;
+using CircularButton = ChartControl4.GaldaTix.CircularButton;
 
 namespace ChartControl4.RecognitionEngine
 {

@@ -69,7 +69,7 @@ namespace ChartControl4.GaldaTix.CustomControls.DesignerBasedControls.HLineIndic
 
 
         #region props
-        public Indicators.cls_IndicatorsHorizantelLines[] Lines
+        public ChartControl4.Indicators.cls_IndicatorsHorizantelLines[] Lines
         {
             get
             {
