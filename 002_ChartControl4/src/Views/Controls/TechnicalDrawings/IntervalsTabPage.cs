@@ -9,7 +9,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.Language;
 using FenvoVo.CustomControls.CustomIntervalsEditor;
 using FenvoVo.CustomControls;
-using CalsaNorLib;
+using TickerChartLib;
 using Common;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 

@@ -11,11 +11,11 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using CalsaNorLib.TickerForm;
+using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 using RalreVel.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
-using CalsaNorLib;
+using TickerChartLib;
 using Common;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
