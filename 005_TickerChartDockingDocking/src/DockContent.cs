@@ -214,6 +214,9 @@ namespace TickerChartDocking.Docking
 				throw new ArgumentNullException("dockPanel");
 			if (dockState == DockState.Unknown || dockState == DockState.Hidden)
 				dockState = DockState.Document;
+			// A state the content does not accept gives way to the documents, or else to floating.
+			if (!DockHelper.IsDockStateValid(dockState, DockAreas))
+				dockState = DockHelper.IsDockStateValid(DockState.Document, DockAreas) ? DockState.Document : DockState.Float;
 			DockPanel = dockPanel;
 			DockState = dockState;
 			Activate();

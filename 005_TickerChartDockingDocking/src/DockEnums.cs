@@ -5,7 +5,8 @@ namespace TickerChartDocking.Docking
 {
 	/// <summary>
 	/// Where a content or a pane is shown: floating, auto-hidden on a side, as a document, docked
-	/// to a side, or hidden.
+	/// to a side, or hidden. The names after Hidden are the ones other versions of the program use
+	/// for floating.
 	/// </summary>
 	public enum DockState
 	{
@@ -20,11 +21,14 @@ namespace TickerChartDocking.Docking
 		DockLeft = 8,
 		DockBottom = 9,
 		DockRight = 10,
-		Hidden = 11
+		Hidden = 11,
+		[XmlIgnore] FLOAT = Float,
+		[XmlIgnore] DockBar = Float
 	}
 
 	/// <summary>
-	/// The dock states a content accepts.
+	/// The dock states a content accepts. The names after Document are the ones other versions of
+	/// the program use for the documents' area.
 	/// </summary>
 	[Flags]
 	public enum DockAreas
@@ -34,7 +38,9 @@ namespace TickerChartDocking.Docking
 		DockRight = 4,
 		DockTop = 8,
 		DockBottom = 16,
-		Document = 32
+		Document = 32,
+		[XmlIgnore] Tabbed = Document,
+		[XmlIgnore] ChartCenterDocumentBlock = Document
 	}
 
 	/// <summary>

@@ -53,7 +53,7 @@ namespace TickerChartDocking.Docking
 				DockPane pane = panes[i];
 				XElement paneElement = new XElement("Pane",
 					new XAttribute("ID", i),
-					new XAttribute("DockState", pane.DockState),
+					new XAttribute("DockState", (int)pane.DockState),
 					new XAttribute("ActiveContent", contents.IndexOf(pane.ActiveContent)));
 				foreach (IDockContent content in pane.Contents)
 					paneElement.Add(new XElement("Content", new XAttribute("RefID", contents.IndexOf(content))));
@@ -64,7 +64,7 @@ namespace TickerChartDocking.Docking
 			XElement windowsElement = new XElement("DockWindows");
 			foreach (DockWindow window in m_dockWindows.Values)
 			{
-				XElement windowElement = new XElement("DockWindow", new XAttribute("DockState", window.DockState));
+				XElement windowElement = new XElement("DockWindow", new XAttribute("DockState", (int)window.DockState));
 				AddNestedPanes(windowElement, window.NestedPanes, panes);
 				windowsElement.Add(windowElement);
 			}

@@ -32,9 +32,12 @@ namespace TickerChartDocking.Docking
 			MenuItems.Add(Item("ChangeTabColor", DockContentsHelper.CHANGE_TAB_COLOR, "Edit tab colour", Main.CurrentTheme.DockPanel_OptionsMenu_EditTabColor));
 
 			m_autoLinkItem = Item("AutoLink", null, "Link colour", AutoLinkContextMenu.GetAutoLinkImage(AutoLinkColor.NoLink));
-			foreach (AutoLinkColor autoLink in new[] { AutoLinkColor.NoLink, AutoLinkColor.Green, AutoLinkColor.Red, AutoLinkColor.Blue, AutoLinkColor.Brown, AutoLinkColor.Yellow })
+			AutoLinkColor[] autoLinks = { AutoLinkColor.NoLink, AutoLinkColor.Green, AutoLinkColor.Red, AutoLinkColor.Blue, AutoLinkColor.Brown, AutoLinkColor.Yellow };
+			string[] autoLinkTexts = { "No link", "Green", "Red", "Blue", "Brown", "Yellow" };
+			for (int i = 0; i < autoLinks.Length; i++)
 			{
-				FlatMenuSubItem linkItem = Item(autoLink.ToString(), null, autoLink == AutoLinkColor.NoLink ? "No link" : autoLink.ToString(), AutoLinkContextMenu.GetAutoLinkImage(autoLink));
+				AutoLinkColor autoLink = autoLinks[i];
+				FlatMenuSubItem linkItem = Item(autoLinkTexts[i], null, autoLinkTexts[i], AutoLinkContextMenu.GetAutoLinkImage(autoLink));
 				linkItem.Tag = autoLink;
 				linkItem.Click += AutoLinkItem_Click;
 				m_autoLinkItem.DropDownItems.Add(linkItem);
