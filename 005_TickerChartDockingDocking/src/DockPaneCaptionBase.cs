@@ -350,7 +350,7 @@ namespace TickerChartDocking.Docking
 			// A drag starts only with the left button, on a non-auto-hide pane with active
 			// content, when panel, pane and content all allow docking and the user is authorised
 			// to detach.
-			if (e.Button == MouseButtons.Left && (DockPane.DockPanel.AllowEndUserDocking) && DockPane.AllowDockDragAndDrop && !DockHelper.IsDockStateAutoHide(DockPane.DockState) && DockPane.ActiveContent != null && DockPane.DockPanel.AllowEndUserDocking && DockPane.AllowDockDragAndDrop && DockPane.ActiveContent.DockHandler.AllowEndUserDocking && AuthorizationService.Instance.IsAuthorized(FeatureType.Detach))
+			if (e.Button == MouseButtons.Left && (DockPane.DockPanel.AllowEndUserDocking) && DockPane.AllowDockDragAndDrop && !DockHelper.IsDockStateAutoHide(DockPane.DockState) && DockPane.ActiveContent != null && DockPane.DockPanel.AllowEndUserDocking && DockPane.AllowDockDragAndDrop && DockPane.ActiveContent.DockHandler.AllowEndUserDocking && AuthorizationService.Instance.IsAuthorized(FeatureType.DeattachingDockableWindow))
 				DockPane.DockPanel.BeginDrag(DockPane.ActiveContent.DockHandler);
 		}
 

@@ -16,6 +16,9 @@ namespace TickerChartDocking.Docking
 		partial void LoadLook()
 		{
 			cls_Theme theme = Main.CurrentTheme;
+			// A panel made before any theme is set keeps the plain look.
+			if (theme == null)
+				return;
 			DockPanelFont = theme.NormalFont;
 
 			DockPanel_InactiveClose = theme.DockPanel_InactiveClose;

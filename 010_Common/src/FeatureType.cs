@@ -223,6 +223,10 @@ namespace Common
 		/// <summary>
 		/// New features go after this member so existing numeric values stay unchanged.
 		/// </summary>
-		TradingCashTransferFromPortfolio
+		TradingCashTransferFromPortfolio,
+		/// <summary>
+		/// Detaching a docked window into a floating one.
+		/// </summary>
+		DeattachingDockableWindow
 	}
 }

@@ -33,7 +33,8 @@ namespace Common
             NoClip_NoWrap,
             Singleline_NoClip_NoWrap,
             NoClip_NoPrefix,
-            TRIMMING_ELLIPSIS_CHAR
+            TRIMMING_ELLIPSIS_CHAR,
+            Both
         }
 
         /// <summary>
@@ -83,6 +84,7 @@ namespace Common
                 case StringFormatType.NoWrapNoClip:
                 case StringFormatType.NoClip_NoWrap:
                 case StringFormatType.Singleline_NoClip_NoWrap:
+                case StringFormatType.Both:
                     return StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
                 default:
                     return 0;

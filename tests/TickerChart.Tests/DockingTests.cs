@@ -23,6 +23,7 @@ namespace TickerChart.Tests
 
         static DockPanel NewPanel(out Form form)
         {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
             form = new Form { Size = new Size(900, 600), ShowInTaskbar = false };
             var panel = new DockPanel { Dock = DockStyle.Fill };
             form.Controls.Add(panel);

@@ -1466,7 +1466,9 @@ namespace Common.ServerLogger
         /// appended after it takes that number plus one, which leaves every existing value
         /// unchanged.
         /// </summary>
-        offline_Mode
+        offline_Mode,
+        ChartPadAutoLinkSetToNoLinking,
+        ChartPadAutoLinkSetToGroup
 
     }
 }
