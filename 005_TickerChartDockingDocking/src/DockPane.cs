@@ -102,7 +102,11 @@ namespace TickerChartDocking.Docking
 		[Browsable(false)]
 		public FloatWindow FloatWindow
 		{
-			get { return NestedDockingStatus.NestedPanes == null ? null : NestedDockingStatus.NestedPanes.FloatWindow; }
+			get
+			{
+				NestedPaneCollection nestedPanes = NestedDockingStatus.NestedPanes;
+				return nestedPanes != null && nestedPanes.Contains(this) ? nestedPanes.FloatWindow : null;
+			}
 		}
 
 		[Browsable(false)]
@@ -278,6 +282,8 @@ namespace TickerChartDocking.Docking
 				return;
 			RefreshCaption();
 			m_tabStrip.Invalidate();
+			if (FloatWindow != null)
+				FloatWindow.RefreshTitle();
 		}
 
 		partial void RefreshCaption();

@@ -324,6 +324,8 @@ namespace TickerChartDocking.Docking
 				pane.Parent.Controls.Remove(pane);
 			if (m_autoHideWindow.Pane == pane)
 				m_autoHideWindow.ShowContent(null);
+			if (m_activeAutoHideContent != null && m_activeAutoHideContent.DockHandler.Pane == pane)
+				m_activeAutoHideContent = null;
 			RefreshAutoHideStrip();
 		}
 

@@ -101,8 +101,13 @@ namespace TickerChartDocking.Docking
 			Text = content == null ? "" : content.DockHandler.TabText;
 		}
 
+		/// <summary>
+		/// Closes the window once its last pane has left, unless it is already closing.
+		/// </summary>
 		internal void CloseEmpty()
 		{
+			if (m_closingEmpty)
+				return;
 			m_closingEmpty = true;
 			Close();
 		}
@@ -132,6 +137,7 @@ namespace TickerChartDocking.Docking
 			base.OnFormClosing(e);
 			if (e.Cancel || m_closingEmpty)
 				return;
+			m_closingEmpty = true;
 			foreach (DockPane pane in new List<DockPane>(NestedPanes))
 			{
 				foreach (IDockContent content in new List<IDockContent>(pane.Contents))
@@ -139,6 +145,7 @@ namespace TickerChartDocking.Docking
 					content.DockHandler.Close();
 					if (!content.DockHandler.IsDisposed && content.DockHandler.Pane == pane)
 					{
+						m_closingEmpty = false;
 						e.Cancel = true;
 						return;
 					}
