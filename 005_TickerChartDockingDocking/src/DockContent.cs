@@ -50,14 +50,14 @@ namespace TickerChartDocking.Docking
 			get { return this; }
 		}
 
-		public new void OnActivated(EventArgs e)
+		void IDockContent.OnActivated(EventArgs e)
 		{
-			base.OnActivated(e);
+			OnActivated(e);
 		}
 
-		public void OnDeactivate(EventArgs e)
+		void IDockContent.OnDeactivate(EventArgs e)
 		{
-			base.OnDeactivate(e);
+			OnDeactivate(e);
 		}
 
 		#endregion

@@ -475,7 +475,7 @@ namespace TickerChartDocking.Docking
 			if (pane != null)
 				pane.RefreshChanges();
 			if (content != null)
-				content.OnActivated(EventArgs.Empty);
+				((IDockContent)content).OnActivated(EventArgs.Empty);
 
 			if (previousPane != pane)
 				ActivePaneChanged?.Invoke(this, EventArgs.Empty);
