@@ -24,9 +24,6 @@ namespace TickerChartDocking.Docking
 
 		public DockContent()
 		{
-			TopLevel = false;
-			FormBorderStyle = FormBorderStyle.None;
-			ShowInTaskbar = false;
 			AllowEndUserDocking = true;
 			CloseButtonVisible = true;
 			OptionsButtonVisible = true;
