@@ -322,6 +322,7 @@ namespace TickerChartDocking.Docking
 			}
 			if (pane.Parent != null)
 				pane.Parent.Controls.Remove(pane);
+			pane.Dock = DockStyle.None;
 			if (m_autoHideWindow.Pane == pane)
 				m_autoHideWindow.ShowContent(null);
 			if (m_activeAutoHideContent != null && m_activeAutoHideContent.DockHandler.Pane == pane)
