@@ -123,6 +123,17 @@ namespace FenvoVo.Menu.FlatMenu
             this.DropDownDirection = IsRightToLeft ? ToolStripDropDownDirection.Left : ToolStripDropDownDirection.Right;
         }
 
+        /// <summary>
+        /// In a flat context menu the menu measures its items and gives them all its width, so
+        /// the item does not size itself again when it paints.
+        /// </summary>
+        protected override bool ShouldCalculateSize()
+        {
+            if (this.Owner is FenvoVo.Menu.ContextMenu.FlatContextMenu)
+                return false;
+            return base.ShouldCalculateSize();
+        }
+
         protected override int getDropDownMinWidth()
         {
             return _MinWidth;
