@@ -317,9 +317,9 @@ namespace TickerChartLive_Properties
             // columns.
             this.VisibleColumns = new string[] { Constants.MSW_COLS_SYMBOL, Constants.MSW_COLS_LASTTRDPRICE, Constants.MSW_COLS_NETRADE, Constants.MSW_COLS_NETCHANGE, Constants.MSW_COLS_NETCHANGEPERC, Constants.MSW_COLS_LASTTRDDATETIME };
             this.WatchlistID = "";
-            // The interval is stored as the enum member name text, so it must be parsed back by
-            // name, with "DAILY" as the default.
-            this.Interval = TimeFrame.DAILY.ToString();
+            // The interval is stored as the interval's name, which the signals window compares
+            // with the names of TechnicalStrategyInterval, with one day as the default.
+            this.Interval = Properties.TechnicalStrategyInterval.Instance.OneDay.Name;
             this.SectorID = Constants.MSW_FILTER_ALLCOMPANIES;
             // Only the SMA and EMA titles have their spaces removed. The other indicators keep
             // their titles as they are, and some entries are constants used directly rather than

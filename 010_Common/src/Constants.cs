@@ -8,6 +8,91 @@ namespace Common {
         public const int DEFAULT_FRM_NEW_CONDITION_WIDTH = 885;
         public const int DEFAULT_FRM_NEW_CONDITION_HIGHT = 485;
 
+        // Market scope window: the keys of its grid columns and of its action columns, its
+        // "all companies" filter, and the separator of its saved double-click map.
+        public const string MSW_COLS_SYMBOL = "SYMBOL";
+        public const string MSW_COLS_LASTTRDPRICE = "LASTTRDPRICE";
+        public const string MSW_COLS_NETRADE = "NETRADE";
+        public const string MSW_COLS_BUYORDERBYORDPRC = "BUYORDERBYORDPRC";
+        public const string MSW_COLS_SELLORDERBYORDPRC = "SELLORDERBYORDPRC";
+        public const string MSW_COLS_BUYTRADEBYPRC = "BUYTRADEBYPRC";
+        public const string MSW_COLS_SELLTRADEBYPRC = "SELLTRADEBYPRC";
+        public const string MSW_COLS_NETORDERBYPRC = "NETORDERBYPRC";
+        public const string MSW_COLS_NETTRADEBYPRC = "NETTRADEBYPRC";
+        public const string MSW_COLS_NETTRADEPERC = "NETTRADEPERC";
+        public const string MSW_COLS_NETCHANGE = "NETCHANGE";
+        public const string MSW_COLS_NETCHANGEPERC = "NETCHANGEPERC";
+        public const string MSW_COLS_CHANGE = "CHANGE";
+        public const string MSW_COLS_CHANGEPERCENT = "CHANGEPERCENT";
+        public const string MSW_COLS_LASTTRDDATETIME = "LASTTRDDATETIME";
+        public const string MSW_ACTIONS_SYMBOL = "SYMBOL";
+        public const string MSW_ACTIONS_LASTTRDDATETIME = "LASTTRDDATETIME";
+        public const string MSW_ACTIONS_LASTTRDPRICE = "LASTTRDPRICE";
+        public const string MSW_ACTIONS_CHANGE = "CHANGE";
+        public const string MSW_ACTIONS_CHANGEPERCENT = "CHANGEPERCENT";
+        public const string MSW_ACTIONS_TRADE = "TRADE";
+        public const string MSW_ACTIONS_TRADEPERC = "TRADEPERC";
+        public const string MSW_ACTIONS_VOLUME = "VOLUME";
+        public const string MSW_ACTIONS_ACTION = "ACTION";
+        public const string MSW_ACTIONS_ACTIONDATETIME = "ACTIONDATETIME";
+        public const string MSW_ACTIONS_ACTIONSRC = "ACTIONSRC";
+        public const string MSW_ACTIONS_OPEN = "OPEN";
+        public const string MSW_ACTIONS_OPENCHANGE = "OPENCHANGE";
+        public const string MSW_ACTIONS_OPENCHANGEPERCENT = "OPENCHANGEPERCENT";
+        public const string MSW_ACTIONS_CLOSE = "CLOSE";
+        public const string MSW_ACTIONS_CLOSECHANGE = "CLOSECHANGE";
+        public const string MSW_ACTIONS_CLOSECHANGEPERCENT = "CLOSECHANGEPERCENT";
+        public const string MSW_ACTIONS_SYMBOL_HTML = "SYMBOL_HTML";
+        public const string MSW_ACTIONS_SYMBOL_NO_HTML = "SYMBOL_NO_HTML";
+        public const string MSW_ACTIONS_ACTION_HTML = "ACTION_HTML";
+        public const string MSW_ACTIONS_ACTION_NO_HTML = "ACTION_NO_HTML";
+        public const string MSW_ACTIONS_HIGH = "HIGH";
+        public const string MSW_ACTIONS_LOW = "LOW";
+        public const string MSW_FILTER_ALLCOMPANIES = "-1";
+        public const string SEP2 = ";";
+
+        // Technical signals that the market scope shows, by indicator name.
+        public sealed class IndicatorTitle
+        {
+            public IndicatorTitle(string title)
+            {
+                Title = title;
+            }
+
+            public string Title { get; private set; }
+        }
+
+        public static readonly IndicatorTitle IND_SMA = new IndicatorTitle("Simple Moving Average");
+        public static readonly IndicatorTitle IND_EMA = new IndicatorTitle("Exponential Moving Average");
+        public static readonly IndicatorTitle IND_MACD = new IndicatorTitle("MACD");
+        public static readonly IndicatorTitle IND_BOLLINGER_BANDS = new IndicatorTitle("Bollinger Bands");
+        public static readonly IndicatorTitle IND_ENVELOPE = new IndicatorTitle("Envelope");
+        public static readonly IndicatorTitle IND_PSAR = new IndicatorTitle("Parabolic SAR");
+        public static readonly IndicatorTitle IND_RSI = new IndicatorTitle("RSI");
+        public static readonly IndicatorTitle IND_STOCHASTICS = new IndicatorTitle("Stochastics");
+        public static readonly IndicatorTitle IND_STOCHASTIC_RSI = new IndicatorTitle("Stochastic RSI");
+        public static readonly IndicatorTitle IND_ACC_DIST = new IndicatorTitle("Accumulation Distribution");
+        public const string IND_ALLIGATOR = "Alligator";
+        public const string IND_ACCELERATOR_OSCILLATOR = "Accelerator Oscillator";
+        public const string IND_AWESOME_OSCILLATOR = "Awesome Oscillator";
+        public const string IND_BS_LONG_SHORT = "Buy Sell Long Short";
+        public const string IND_BROKEHIGH_LOW = "Broke High Low";
+        public const string IND_CCI = "CCI";
+        public const string IND_CHAIKIN_OSCIL = "Chaikin Oscillator";
+        public const string IND_DONCHAIN_CH = "Donchian Channel";
+        public const string IND_GATOR_OSCIL = "Gator Oscillator";
+        public const string IND_GUPPY_MULTIPLE = "Guppy Multiple";
+        public const string IND_ICHIMOKU = "Ichimoku";
+        public const string IND_MONEY_FLOW = "Money Flow";
+        public const string IND_MOM = "Momentum";
+        public const string IND_ON_BALANCE_VOLUME = "On Balance Volume";
+        public const string IND_PRICE_OSCIL = "Price Oscillator";
+        public const string IND_ROC = "ROC";
+        public const string IND_TRIX = "TRIX";
+        public const string IND_ULTIMATE_OSCIL = "Ultimate Oscillator";
+        public const string IND_VOLUME = "Volume";
+        public const string IND_WAF_AVG_PRICE = "Weighted Average Price";
+
         // Amman Stock Exchange
         public const string AMMAN_MARKET_ABRV = "ASE";
         public const string AMMAN_MARKET_CURRENCY_ENGLISH_SHORT_NAME = "JOR";

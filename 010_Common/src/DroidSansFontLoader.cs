@@ -37,8 +37,8 @@ namespace Common
 				uint num = 0u;
 				privateFontCollection.AddMemoryFont(intPtr, buffer.Length);
 				// Also registers the bytes with GDI so GDI text rendering can use the font, not
-				// only GDI+.
-				DroidSansFontLoader.AddFontMemResourceEx(intPtr, (uint)buffer.Length, IntPtr.Zero, ref num);
+				// only GDI+. Where there is no GDI (Mono) the font serves GDI+ alone.
+				try { DroidSansFontLoader.AddFontMemResourceEx(intPtr, (uint)buffer.Length, IntPtr.Zero, ref num); } catch (EntryPointNotFoundException) { }
 				// The memory is freed right after registration while the collection keeps being
 				// used.
 				Marshal.FreeCoTaskMem(intPtr);
