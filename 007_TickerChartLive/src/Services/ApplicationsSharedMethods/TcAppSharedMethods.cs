@@ -278,7 +278,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 {
                     // The first-run dialog uses the Dark theme, or DarkArabic for Arabic, until
                     // the user chooses.
-                    ApplicationTheme theme = ApplicationTheme.Dark;
+                    ApplicationTheme theme = ApplicationTheme.DarkTheme;
 
                     if (GlobalFlags.IsArabic)
                     {
@@ -324,22 +324,22 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
 
                             case "Dark":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Dark);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Dark;
+                                    Main.SetTheme(ApplicationTheme.DarkTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.DarkTheme;
                                     break;
                                 }
 
                             case "Blue":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Blue);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Blue;
+                                    Main.SetTheme(ApplicationTheme.LightBlueTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.LightBlueTheme;
                                     break;
                                 }
 
                             case "Light":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Light);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Light;
+                                    Main.SetTheme(ApplicationTheme.LightTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.LightTheme;
                                     break;
                                 }
                         }
@@ -1926,15 +1926,15 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ClassicTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Dark)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.DarkTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_DarkTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Blue)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.LightBlueTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_BlueTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Light)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.LightTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_LightTheme, "", "");
             }

@@ -219,10 +219,10 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
         {
             try
             {
-                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.Dark.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1367462090 ^ 1367435120), 12)));
-                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.Light.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(596274364)) ^ -596302594), 13)));
-                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.Blue.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1736209910 + 1990835607) ^ -567901129), 95)));
-                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.White.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508526363), 96)));
+                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.DarkTheme.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1367462090 ^ 1367435120), 12)));
+                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.LightTheme.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(596274364)) ^ -596302594), 13)));
+                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.LightBlueTheme.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1736209910 + 1990835607) ^ -567901129), 95)));
+                CmboTheme.Items.Add(new Common.ExtendedComboBoxItem(ApplicationTheme.WhiteTheme.ToString(), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508526363), 96)));
                 CmboTheme.SelectedIndex = 0; // show dark theme as initial selection
                 PicThemeImage.Image = DarkTheme.Application_Settings_Image_ThemeSettings_CurrentTheme; // Initialize with DarkTheme
             }

@@ -19,7 +19,6 @@ using TickerChartLive.Services.OpenLinkInBrowser;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.MainForms.ApplicationForms;
 using TickerChartMedia;
-using ObtaRia = TickerChartLive.Services.ObtaRia;
 using TickerChartToolTip = TickerChartLive.Controls.Communications.TickerChartToolTip;
 
 namespace TickerChartLive.Views.Controls.ScreenShot

@@ -9,7 +9,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.WindowsControl;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia = TickerChartLive.Services.ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ScreenShot
 {

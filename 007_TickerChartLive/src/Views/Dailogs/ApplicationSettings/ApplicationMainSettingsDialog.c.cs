@@ -1054,7 +1054,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 				rdoContrast.Checked = false;
 				rdoLightGray.Checked = false;
 				rdoLightBlue.Checked = false;
-				ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlue);
+				ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
 				m_clsApplicationMainSettings.FormTheme = BlueTheme;
 				ApplicationMainSettingsDialog.Instance(null);
 			}
@@ -1079,7 +1079,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 				rdoContrast.Checked = false;
 				rdoLightGray.Checked = false;
 				rdoLightBlue.Checked = false;
-				ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.White);
+				ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.WhiteTheme);
 				m_clsApplicationMainSettings.FormTheme = WhiteTheme;
 				ApplicationMainSettingsDialog.Instance(null);
 			}

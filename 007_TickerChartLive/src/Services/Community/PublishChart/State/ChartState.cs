@@ -67,7 +67,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
             // The pane source follows the application theme. The scale block further down follows
             // how dark the chart's back colour is, so the two can disagree when a user sets a
             // custom background.
-            context["source"] = Main.CurrentThemeName == ApplicationTheme.Dark
+            context["source"] = Main.CurrentThemeName == ApplicationTheme.DarkTheme
                 ? "tickerchart1"
                 : "tickerchart0";
 

@@ -337,7 +337,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 this.btnCancel.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Buy_ButtonCancel_HoverBackColor;
                 // Cancel border colours are set only for the blue theme. Other themes keep the
                 // button's default border.
-                if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.BlueTheme)
+                if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                 {
                     this.btnCancel.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Buy_ButtonCancel_BackColor;
                     this.btnCancel.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Buy_ButtonCancel_HoverBackColor;
@@ -356,7 +356,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 this.btnCancel.Button_ForeColor_Idle = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Buy_Buttons_ForeColor;
                 this.btnCancel.Button_ForeColor_Hover = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Buy_Buttons_ForeColor;
                 this.btnCancel.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Sell_ButtonCancel_HoverBackColor;
-                if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.BlueTheme)
+                if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                 {
                     this.btnCancel.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Sell_ButtonCancel_BackColor;
                     this.btnCancel.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.CYVIVEL_BuyAndSell_Sell_ButtonCancel_HoverBackColor;

@@ -326,7 +326,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                 this.btnCancel.Button_Pressed_BackColor = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Buy_ButtonCancel_HoverBackColor;
                 // Cancel border colours are set only for the Light theme. Other themes keep the
                 // button's default border.
-                if (Main.CurrentThemeName == ApplicationTheme.Light)
+                if (Main.CurrentThemeName == ApplicationTheme.LightTheme)
                 {
                     this.btnCancel.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Buy_ButtonCancel_BackColor;
                     this.btnCancel.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Buy_ButtonCancel_HoverBackColor;
@@ -347,7 +347,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                 this.btnCancel.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Sell_ButtonCancel_BackColor;
                 this.btnCancel.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Sell_ButtonCancel_HoverBackColor;
                 this.btnCancel.Button_Pressed_BackColor = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Sell_ButtonCancel_HoverBackColor;
-                if (Main.CurrentThemeName == ApplicationTheme.Light)
+                if (Main.CurrentThemeName == ApplicationTheme.LightTheme)
                 {
                     this.btnCancel.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Sell_ButtonCancel_BackColor;
                     this.btnCancel.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.TradeStation_BuyAndSell_Sell_ButtonCancel_HoverBackColor;

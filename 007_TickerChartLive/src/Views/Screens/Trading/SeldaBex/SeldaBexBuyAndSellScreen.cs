@@ -540,7 +540,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     this.btnSend.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.Button_BorderColor;
                     this.btnSend.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.Button_BorderColor_MouseHover;
 
-                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.Blue)
+                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                     {
                         btnContinue.Button_BorderColor_Idle = _Buy_ButtonContinue_BackColor;
                         btnContinue.Button_BorderColor_Hover = _Buy_ButtonContinue_HoverBackColor;
@@ -582,7 +582,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     this.btnEdit.Button_BackColor_Hover = _Sell_ButtonEdit_HoverBackColor;
                     this.btnEdit.Button_Pressed_BackColor = _Sell_ButtonEdit_HoverBackColor;
 
-                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.Blue)
+                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                     {
                         btnContinue.Button_BorderColor_Idle = _Sell_ButtonContinue_BackColor;
                         btnContinue.Button_BorderColor_Hover = _Sell_ButtonContinue_HoverBackColor;
