@@ -10,6 +10,8 @@ namespace Common
 	public class DroidSansFontLoader
 	{
 		private static FontFamily _fontFamily;
+		// The collection and the font's memory are kept for as long as the family is used.
+		private static PrivateFontCollection _fontCollection;
 
 		[DllImport("gdi32.dll")]
 		private static extern IntPtr AddFontMemResourceEx(IntPtr pbFont, uint cbFont, IntPtr pdv, [In] ref uint pcFonts);
@@ -31,7 +33,7 @@ namespace Common
 		{
 			try
 			{
-				PrivateFontCollection privateFontCollection = new PrivateFontCollection();
+				PrivateFontCollection privateFontCollection = _fontCollection = new PrivateFontCollection();
 				IntPtr intPtr = Marshal.AllocCoTaskMem(buffer.Length);
 				Marshal.Copy(buffer, 0, intPtr, buffer.Length);
 				uint num = 0u;
@@ -39,9 +41,6 @@ namespace Common
 				// Also registers the bytes with GDI so GDI text rendering can use the font, not
 				// only GDI+. Where there is no GDI (Mono) the font serves GDI+ alone.
 				try { DroidSansFontLoader.AddFontMemResourceEx(intPtr, (uint)buffer.Length, IntPtr.Zero, ref num); } catch (EntryPointNotFoundException) { }
-				// The memory is freed right after registration while the collection keeps being
-				// used.
-				Marshal.FreeCoTaskMem(intPtr);
 				return privateFontCollection.Families[0];
 			}
 			catch (Exception ex)

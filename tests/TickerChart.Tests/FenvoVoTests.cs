@@ -1,0 +1,118 @@
+using System.Drawing;
+using System.Windows.Forms;
+using FenvoVo.Menu.ContextMenu;
+using FenvoVo.Menu.FlatMenu;
+using FenvoVo.MovableToolbar;
+using ObtaRia;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // Part 004's flat menus and movable toolbars.
+    public class FenvoVoTests
+    {
+        public FenvoVoTests()
+        {
+            Main.SetTheme(ApplicationTheme.DarkTheme);
+        }
+
+        [Fact]
+        public void SubItemOpensInTheFlatDropDownOfItsItemAndItsClickRunsItsHandler()
+        {
+            InternalFlatContextMenu menu = new InternalFlatContextMenu(150);
+            FlatContextMenuSubItem export = new FlatContextMenuSubItem("Export");
+            FlatContextMenuSubItem csv = new FlatContextMenuSubItem("To CSV file");
+            string clicked = null;
+            csv.Click += (sender, e) => clicked = ((FlatContextMenuSubItem)sender).ItemText;
+
+            export.MenuItems.Add(csv);
+            menu.MenuItems.Add(export);
+
+            FlatMenuItemDropDown dropDown = Assert.IsType<FlatMenuItemDropDown>(export.DropDown);
+            Assert.Same(export, dropDown.Owner);
+            Assert.Same(dropDown, csv.Owner);
+            csv.PerformClick();
+            Assert.Equal("To CSV file", clicked);
+        }
+
+        [Fact]
+        public void MenuTakesItsWidestItemAndGivesEveryItemThatWidth()
+        {
+            InternalFlatContextMenu menu = new InternalFlatContextMenu(100);
+            menu.MenuItems.Add(new FlatContextMenuSubItem("Open"));
+            FlatMenuStripSeparator separator = menu.AddSeparator();
+            FlatContextMenuSubItem wide = new FlatContextMenuSubItem("Add the company to a new watchlist");
+            menu.MenuItems.Add(wide);
+
+            // Opening the menu measures its items.
+            menu.Show(new Point(100, 100));
+            try
+            {
+                Assert.True(wide.Width > 150);
+                Assert.Equal(wide.Width, menu.MenuItems[0].Width);
+                Assert.Equal(wide.Width, separator.Width);
+                Assert.True(menu.Width >= wide.Width + menu.Padding.Horizontal);
+            }
+            finally
+            {
+                menu.Close();
+            }
+        }
+
+        static ToolBarDockHolder Dock(ToolBarManager manager, DockStyle dock, LineHolder line)
+        {
+            CustomToolbar bar = new CustomToolbar();
+            bar.AddMenuItem("Zoom", "Zoom", null, null, null);
+            ToolBarDockHolder holder = manager.AddControl(bar, dock);
+            holder.LineHolder = line;
+            holder.ColumnHolder = new ColumnHolder(0, holder, 0);
+            holder.Control.BarSize = holder.Control.ActualSize.Width;
+            line.AddColumn(holder.ColumnHolder);
+            return holder;
+        }
+
+        [Fact]
+        public void HolderDocksOnItsLineInTheAreaItWasAddedTo()
+        {
+            Form form = new Form { ClientSize = new Size(600, 400) };
+            ToolBarManager manager = new ToolBarManager(form, form, RightToLeft.No);
+            ToolBarDockHolder first = Dock(manager, DockStyle.Bottom, new LineHolder(0));
+            ToolBarDockHolder second = Dock(manager, DockStyle.Bottom, new LineHolder(1));
+            // Only holders that are shown take a place.
+            form.Show();
+
+            manager.InvalidateDockAreas();
+
+            ToolBarDockArea bottom = manager.GetDockArea(DockStyle.Bottom);
+            Assert.Same(bottom, first.Parent);
+            Assert.Equal(HolderDockStyle.Bottom, first.DockStyle);
+            Assert.Equal(DockStyle.Bottom, first.Control.ParentDocking);
+            Assert.Equal(60, bottom.Height);
+            Assert.Equal(new Rectangle(0, 0, bottom.Width, 30), first.Bounds);
+            Assert.Equal(new Rectangle(0, 30, bottom.Width, 30), second.Bounds);
+            Assert.Equal(0, manager.GetDockArea(DockStyle.Top).Height);
+            form.Close();
+        }
+
+        [Fact]
+        public void LayoutTextPutsAHolderBackInTheAreaItNames()
+        {
+            Form form = new Form { ClientSize = new Size(600, 400) };
+            ToolBarManager manager = new ToolBarManager(form, form, RightToLeft.No);
+            ToolBarDockHolder holder = Dock(manager, DockStyle.Top, new LineHolder(0));
+            holder.Tag = "Drawings";
+            form.Show();
+            manager.InvalidateDockAreas();
+
+            manager.ToolBarsLayout = "Drawings," + (int)DockStyle.Left + ",0,0,1;";
+
+            ToolBarDockArea left = manager.GetDockArea(DockStyle.Left);
+            Assert.Same(left, holder.Parent);
+            Assert.False(holder.Control.IsHorizontal);
+            Assert.Equal(0, manager.GetDockArea(DockStyle.Top).Height);
+            Assert.Equal(holder.Control.LineSize, left.Width);
+            Assert.StartsWith("Drawings," + (int)DockStyle.Left + ",0,", manager.ToolBarsLayout);
+            form.Close();
+        }
+    }
+}
