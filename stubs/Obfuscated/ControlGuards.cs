@@ -1,0 +1,31 @@
+// Stand-in for protection calls of the program that are not in the first commit and that some of
+// part 004's controls make first in their constructors: TickerChart_SecurityModule.VMProtected
+// .Begin(), TickerToolsBox.ttb.Load_Controls() and PaintingPatch.INITIALIZER.init(). They do
+// nothing.
+public static class TickerChart_SecurityModule
+{
+    public static class VMProtected
+    {
+        public static void Begin()
+        {
+        }
+    }
+}
+
+public class TickerToolsBox
+{
+    public static readonly TickerToolsBox ttb = new TickerToolsBox();
+
+    public void Load_Controls()
+    {
+    }
+}
+
+public class PaintingPatch
+{
+    public static readonly PaintingPatch INITIALIZER = new PaintingPatch();
+
+    public void init()
+    {
+    }
+}
