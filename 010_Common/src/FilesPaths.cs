@@ -153,7 +153,7 @@ namespace Common
             // The default data folder ends with a directory separator. Properties such as
             // PATH_ROOT_WORKSPACES_FOLDER and PATH_BACKUP append a folder name with no separator
             // of their own, so any replacement value must keep that trailing separator.
-            _UserLocalAppDataPath = string.Format("{0}{1}" + @"CalsaNor.com{1}", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.DirectorySeparatorChar);
+            _UserLocalAppDataPath = string.Format("{0}{1}" + @"TickerChart.com{1}", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.DirectorySeparatorChar);
 
             TRADING_STRATEGY_FILE_EXTENSION = ".itrdstg";
 
@@ -336,11 +336,11 @@ namespace Common
 
         public static string PATH_ACTIONS_FILE => $@"{PATH_NEW_UPDATERS_FOLDER}{Path.DirectorySeparatorChar}Actions.zip";
 
-        public static string PATH_CALSANOR_UPDATER =>
-        $@"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}CalsaNor.NewUpdater.exe";
+        public static string PATH_TICKERCHART_UPDATER =>
+        $@"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}TickerChartUpdater.exe";
 
-        public static string PATH_CALSANOR_WinRosEXE =>
-        $@"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}CalsaNor.exe";
+        public static string PATH_TICKERCHART_WinRosEXE =>
+        $@"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}TickerChart.exe";
 
         /// <summary>
         /// The support program and the WebView2 bootstrapper are kept in the user data folder, not
@@ -384,7 +384,7 @@ namespace Common
 
         public static string LorriLix_PATH_OLD_LOG_FILE => $"{UserLocalAppDataPath}{Path.DirectorySeparatorChar}Aljazilog.json";
 
-        public static string PATH_CALSANOR_LOG => $"{UserLocalAppDataPath}{Path.DirectorySeparatorChar}CalsaNorLog.json";
+        public static string PATH_CALSANOR_LOG => $"{UserLocalAppDataPath}{Path.DirectorySeparatorChar}TickerChartLog.json";
 
         /// <summary>
         /// These rely on the trailing separator of UserLocalAppDataPath and end with one
