@@ -27,6 +27,8 @@ namespace EvteRio.Windows.iGridLib
         public iGBool AlwaysRenderTextLeftToRight = iGBool.NotSet;
         public iGCustomDrawFlags CustomDrawFlags = iGCustomDrawFlags.None;
         public iGStringTrimming TextTrimming = iGStringTrimming.NotSet;
+        public iGBool Enabled = iGBool.NotSet;
+        public iGCellFlags Flags = iGCellFlags.None;
         public ImageList ImageList;
     }
 
@@ -61,7 +63,7 @@ namespace EvteRio.Windows.iGridLib
     }
 
     /// <summary>Gaps on the four sides of a printed band, in hundredths of an inch.</summary>
-    public struct iGIndent
+    public partial struct iGIndent
     {
         public int Left;
         public int Top;
