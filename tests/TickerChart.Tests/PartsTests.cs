@@ -36,6 +36,33 @@ namespace TickerChart.Tests
             Assert.Equal(962, read.CountryCode);
         }
 
+        // 008: a window's settings are written and read back; a settings file that no longer reads
+        // is replaced by the copy kept at the last good read.
+        [Fact]
+        public void WindowSettingsAreReadBackAndABrokenFileFromItsLastGoodCopy()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            var settings = new clsMarketPreOpenMarketWatch { ShowColumnsSummary = true };
+            settings.ColumnsSummaryProperties.RowsCount = 2;
+            settings.ColumnsSummaryProperties.SummaryCells.Add(new ColumnsSummaryCellSettings { ColName = "VOLUME", UsedFunction = AggregationFunctions.Sum, RowIndex = 1 });
+            string file = Path.Combine(Path.GetTempPath(), "tcset-" + Guid.NewGuid().ToString("N"), "clsMarketPreOpenMarketWatch.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            clsProperties written = settings;
+            clsPropertiesReadWrite.WriteProperties(ref written, file);
+
+            clsProperties read;
+            Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsMarketPreOpenMarketWatch), file, out read));
+            var back = (clsMarketPreOpenMarketWatch)read;
+            Assert.True(back.ShowColumnsSummary);
+            Assert.Equal(2, back.ColumnsSummaryProperties.RowsCount);
+            Assert.Equal("VOLUME", back.ColumnsSummaryProperties.SummaryCells[0].ColName);
+            Assert.Equal(AggregationFunctions.Sum, back.ColumnsSummaryProperties.SummaryCells[0].UsedFunction);
+
+            File.WriteAllText(file, "<clsMarketPreOpenMarketWatch><ShowColumnsSummary>");
+            Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsMarketPreOpenMarketWatch), file, out read));
+            Assert.Equal(2, ((clsMarketPreOpenMarketWatch)read).ColumnsSummaryProperties.RowsCount);
+        }
+
         // 010: a link is read from the shared settings; a missing one takes its default and the
         // default is stored, while a stored value wins even when empty.
         [Fact]
