@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Common;
 using Common.ServerLogger;
 
-using TickerChartLive.Runtime;
 
 namespace TickerChartLive {
     internal partial class FormTexts {

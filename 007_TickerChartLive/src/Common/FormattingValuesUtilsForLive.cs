@@ -1,4 +1,3 @@
-using Common.Market.Codes;
 using System;
 using System.Linq;
 using TickerChartLive.Services.AvailableColumns;

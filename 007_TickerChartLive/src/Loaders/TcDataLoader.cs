@@ -5,15 +5,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Common;
-using Common.AppConstants;
 using Common.ServerLogger;
-using Common.ServerLogger.Messages;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Recorder.Uploader;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.Objects.Send;
 using TickerChartLive.Services.DisableConfuserRenaming;
 
 namespace TickerChartLive.Loaders

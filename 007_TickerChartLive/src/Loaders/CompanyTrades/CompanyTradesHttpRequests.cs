@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using TickerChartLive.Services.Logger;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.WatchlistsInfo;
 using TickerChartLive.Loaders.Http;
 
 namespace TickerChartLive.Loaders.CompanyTrades

@@ -1,5 +1,4 @@
 using Common;
-using Common.GlobalResources;
 using System;
 using System.Collections.Generic;
 using TickerChartLive.Loaders.Base;

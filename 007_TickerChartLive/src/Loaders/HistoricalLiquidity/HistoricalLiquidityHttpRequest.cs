@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using Common;
 using Common.Market;
 using Common.ServerLogger;
-using Common.Model.Portfolio;
 using TickerChartLive.Loaders.Http;
 using Newtonsoft.Json.Linq;
 using TickerChartLive.Services.HistoricalLiquidity;
-using Common.Model;
 using TickerChartLive.Loaders.Base;
 
 namespace TickerChartLive.Loaders.HistoricalLiquidity

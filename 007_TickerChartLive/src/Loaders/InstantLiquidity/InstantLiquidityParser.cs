@@ -4,7 +4,6 @@ using Microsoft.VisualBasic;
 using Common;
 using TickerChartLive.Services.InstantLiquidity;
 using TickerChartLive_Properties;
-using TickerChartLive.Services.DataFormating;
 
 namespace TickerChartLive.Loaders.InstantLiquidity
 {

@@ -1,5 +1,4 @@
 using Common;
-using Common.GlobalResources;
 using System;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.CurrentSubscriptions.Responses;

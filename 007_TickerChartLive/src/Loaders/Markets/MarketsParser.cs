@@ -1,5 +1,4 @@
 using Common;
-using Common.GlobalResources;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using TickerChartLive.Loaders.CurrentSubscriptions.Responses;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using TickerChartAudio.Wave;
 
 namespace TickerChartLive.Recorder.VideoPlayer
 {

@@ -79,23 +79,14 @@ using TickerChartLive.Views.Dialogs.Watchlist;
 using TickerChartLive.Views.Dialogs.WhatsNew;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;
-using TickerChartLive.Views.Screens.CloudWorkSpaces;
-using TickerChartLive.Views.Screens.CompanyAnalysisReport;
 using TickerChartLive.Views.Screens.CompanyStrategyReport;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Views.Screens.ShareHolders;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive_Properties;
-using TickerChartLive.Views.Dialogs.CurrentCorporateActions;
-using TickerChartLive.Loaders.Http.ResponseCurabilities;
-using TickerChartLive.Services.TechnicalStrategy_CustomColumn.Utils;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Views.Dialogs.CloudWorkSpaces;
-using TickerChartLive.Services.Community.WatchlistRecommended;
-using TickerChartLive.Views.Screens.WatchlistRecommended;
-using TickerChartLive.Services.Holidays;
-using TickerChartMedia;
 using ObtaRia;
 
 #pragma warning disable SA1300

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Common.HttpWebRequestHandler;
 using Common.Market;
 using Common.ServerLogger;
 using Newtonsoft.Json;
 using TickerChartLive.Loaders.BigTrades;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;

@@ -15,7 +15,6 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
-using TickerChartLive_Properties.ApplicationProperties;
 using FML = TickerChartInd.Formula;
 
 

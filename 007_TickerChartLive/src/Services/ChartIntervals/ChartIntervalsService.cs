@@ -6,7 +6,6 @@ using System.Xml;
 using Common;
 using Common.ServerLogger;
 using TickerChartDocking.Docking;
-using TickerChartLive.Helpers;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;

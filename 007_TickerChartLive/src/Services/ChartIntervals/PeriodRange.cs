@@ -1,4 +1,3 @@
-using TickerChartLive.Helpers;
 
 namespace TickerChartLive.Services.ChartIntervals
 {

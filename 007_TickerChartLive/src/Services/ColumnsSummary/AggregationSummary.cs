@@ -1,18 +1,10 @@
 using System;
 using EvteRio.Windows.iGridLib;
 using Common;
-using Common.IND;
-using Common.CurrentStockData;
-using Common.ProjectDictionaryList;
-using Loader.Inqueries;
 using EvteRio.Windows.iGridLib.Collections;
-using ChartControl;
 using Ch = ChartControl;
 using E = ChartControl.Enums;
 using EvteRio.Windows.iGridLib.Renderer;
-using TickerDrawing;
-using WatchList;
-using AddIndicatorSupport;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.FreeColumns;
 using LanguageCulture = Common.Culture_And_Languages.Culture;

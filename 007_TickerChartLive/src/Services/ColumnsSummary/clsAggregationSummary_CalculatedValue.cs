@@ -1,9 +1,6 @@
 using System;
 using EvteRio.Windows.iGridLib;
 using Common;
-using Common.IND;
-using Common.CurrentStockData;
-using Common.ProjectDictionaryList;
 using EvteRio.Windows.iGridLib.Collections;
 using LanguageCulture = Common.Culture_And_Languages.Culture;
 using FenvoVo.CustomControls.CustomGridControl;

@@ -8,8 +8,6 @@ using System.Runtime.CompilerServices;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive.Services.SnapshotServices;
-using TickerChartLive.Services.Utilities;
 using System.Windows.Forms;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 

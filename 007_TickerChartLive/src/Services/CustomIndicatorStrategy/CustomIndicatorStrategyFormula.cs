@@ -3,7 +3,6 @@ using TickerChartLive.Loaders.CustomIndicatorStrategy;
 using TickerChartInd.FormulaCreator;
 
 using Common;
-using TickerChartLive.Services.Base;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 
 

@@ -2,7 +2,6 @@ using Common;
 
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 
-using TickerChartLive.Services.Base;
 using System;
 using System.Collections.Generic;
 

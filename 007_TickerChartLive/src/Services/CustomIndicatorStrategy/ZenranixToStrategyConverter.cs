@@ -3,7 +3,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 
-using TickerChartLive.Services.Base;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 
 

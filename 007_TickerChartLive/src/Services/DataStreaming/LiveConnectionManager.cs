@@ -12,7 +12,6 @@ using TickerChartLive.Loaders.DataStreaming.Responses;
 using TickerChartLive.Services.Markets;
 using Common;
 using Common.ServerLogger;
-using Common.AsyncUtils;
 
 namespace TickerChartLive.Services.DataStreaming
 {

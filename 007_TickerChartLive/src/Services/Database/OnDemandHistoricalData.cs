@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Common;
-using Common.LangResources;
 using Common.Market;
 using Common.SessionTradingHours;
 using TickerChartLive.Loaders.Http;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using TickerChartLive.LangResources;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Database.FlatFiles;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel.Design.Serialization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using TickerChartLive.Settings;
 using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;

@@ -1,8 +1,6 @@
 using Common;
 using System.Collections.Generic;
 using System.Drawing;
-using TickerChartLive.Collections;
-using TickerChartLive.Comparers;
 using TickerChartLive.Services.ConditionalFormatting;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.TextTranslation;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TickerChartLive.TickerFreeColumns;
 using TickerChartLive.Services.GenericColumn;
 using TickerChartLive.Services.FreeColumns;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TickerChartCalc;
 using TickerChartLive.Services.NameValidator;
 using TickerChartLive.Services.TextTranslation;
 

@@ -17,7 +17,6 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.TickerChartFiles;
 using TickerChartLive.Views.Dialogs.FreeColumns;
 using TickerChartLive.Views.Screens.MarketWatch;
-using TickerChartLive.Presentation.Free_Columns;
 using TickerChartLive.Loaders.Base;
 
 namespace TickerChartLive.Services.FreeColumns

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using TickerChartLive.Services.FreeColumns;
-using TickerChartLive.Services.InnerMessaging;
 using TickerChartLive.Services.Quotes;
 
 namespace TickerChartLive.Services.GenericColumn

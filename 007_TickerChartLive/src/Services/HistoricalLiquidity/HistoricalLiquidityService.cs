@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Common;
-using Common.Indicators;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.HistoricalLiquidity;
 

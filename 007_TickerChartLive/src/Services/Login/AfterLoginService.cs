@@ -37,8 +37,6 @@ using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ConditionalFormatting;
 using TickerChartLive.Services.CustomIndicatorStrategy;
-using TickerChartLive.Services.Preferences;
-using TickerChartLive.Services.Overlays;
 using TickerChartLive_Properties;
 using TickerChartLive.Views.Screens;
 using TickerChartLive.Views.Screens.TickerChartDockContent;

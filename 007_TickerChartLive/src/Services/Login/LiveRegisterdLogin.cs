@@ -1,26 +1,16 @@
 using Common;
 using Common.Market;
-using Common.ModelsRow.ChartIndicatorRow;
-using Common.ModelsRow.ChartIntervalRows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.Batch;
 using TickerChartLive.Services.ChartIndicators;
 using TickerChartLive.Services.ChartIntervals;
-using TickerChartLive.Services.ConstantsService;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Services.MarketStatus;
-using TickerChartLive.Services.Preferences;
-using TickerChartLive.Services.User;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Dialogs.Login;
 using TickerChartLive.Views.Dialogs.Watchlist;
-using TickerChartLive.Views.Others;
-using TickerChartLive.Views.TickerForm;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Services.Login

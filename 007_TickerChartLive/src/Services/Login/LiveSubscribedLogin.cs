@@ -3,10 +3,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using TickerChartLive.Config;
 using TickerChartLive.Loaders.Base;
-using TickerChartLive.Services.LiveDataLoader;
-using TickerChartLive.Services.Overview.LoginInfo;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.Markets;
 

@@ -5,14 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common;
-using Common.AsyncUtils;
 using Common.Market;
 using Common.ServerLogger;
-using Common.ServerLogger.Logging.ServerLogMessageProcessor;
 using Newtonsoft.Json.Linq;
-using TickerChartLive.DataServer.Service;
 using TickerChartLive.Loaders;
-using TickerChartLive.Loaders.Context;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
@@ -23,7 +19,6 @@ using TickerChartLive.Services.Filter;
 using TickerChartLive.Services.GUID;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Proxy;
-using TickerChartLive.Services.User;
 using TickerChartLive.Services.WorkSpace;
 
 #endregion

@@ -1,6 +1,5 @@
 using Common;
 using Common.MarketDepth;
-using Common.Resources;
 using System;
 
 namespace TickerChartLive.Services.MarketDepth

@@ -10,7 +10,6 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive_MetaStreamer;
 
 namespace TickerChartLive.Services.MarketDepth
 {

@@ -4,11 +4,8 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive.Loaders;
 using TickerChartLive.Loaders.Base;
-using TickerChartLive.Loaders.TickerLib;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.UserPrferences;
-using TickerChartLive.Services.UserPrferences.UserData;
 
 namespace TickerChartLive.Services.MarketScope
 {

@@ -6,7 +6,6 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using Common.ServerLogger;
-using Common.Configuration_and_Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Common;
-using Common.Streaming;
 
 using TickerChartLib.Attributes;
 
 using TickerChartLive.Views.Dialogs.FinancialColumn;
 using TickerChartLive.Views.Dialogs.CustomColumn;
-using TickerChartLive.Controls.ObjectsExplorer;
 using TickerChartLive.Controls;
-using TickerChartLive.Controls.ObjectsExplorer.Objects;
 
-using TickerChartLive.Views.Dialogs.ExchangeDescription;
 using TickerChartLive.Views.Dialogs.Watchlist;
 using TickerChartLive.Views.Dialogs.FreeColumns;
 using TickerChartLive.Views.Dialogs.IndicatorBuilder;
@@ -23,19 +19,11 @@ using TickerChartLive.Views.Dialogs.ConditionalFormatting;
 
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.TickerChartTabs;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Watchlist;
-using TickerChartLive.Services.Language;
-using TickerChartLive.Services.OpenedTickerCharts;
-using TickerChartLive.Services.Localization;
 using TickerChartLive.Services.TickerChartFiles;
-using TickerChartLive.Services.TickerChartWorkspaces;
-using TickerChartLive.Services.AddingChartItem;
 
-using TickerChartLive.Models.Watchlists;
-using TickerChartLive.Models.TechnicalStrategies;
 
 namespace TickerChartLive.Services.PendingTasks
 {

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Common;
 using TickerChartLive.Services.DataStreaming;
-using TickerChartLive.Services.Globalization;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using MiveDex.Data.TechnicalStrategy_CustomColumn;

@@ -6,15 +6,10 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using Microsoft.VisualBasic;
-using TickerChartAudio.Wave;
-using TickerChartCalc;
 using TickerChartLive.Services.Recorder;
 using TickerChartLive.Services.Recorder.Utils;
-using TickerChartMedia;
-using TickerChartMedia.Video;
 using ObtaRia;
 using Common;
-using TickerChartFFmpeg.Video;
 using VideoPlayer = TickerChartLive.Recorder.VideoPlayer;
 
 namespace TickerChartLive.Services.Recorder

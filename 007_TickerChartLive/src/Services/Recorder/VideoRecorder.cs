@@ -6,10 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using TickerChartAudio.Wave;
-using TickerChartFFmpeg.Video;
 using TickerChartLive.Services.Recorder.Utils;
-using TickerChartMedia.Video;
 
 namespace TickerChartLive.Services.Recorder
 {

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 using Common;
-using Common.ClientInstaller;
-using Common.ExceptionHandler.Delegates;
-using Common.ExceptionHandler.EventArges;
 using Common.ServerLogger;
 using TickerChartLive.Loaders;
 using TickerChartLive.Services.AuthorizationSession;
@@ -14,7 +11,6 @@ using TickerChartLive.Services.DisableConfuserRenaming;
 using TickerChartLive.Views.Screens.ShareHolders;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive_Properties;
-using TickerForm;
 
 namespace TickerChartLive.Services.ShareHolders
 {

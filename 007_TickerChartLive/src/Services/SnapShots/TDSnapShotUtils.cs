@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using RalreVel.TickerDrawing;
-using TickerChartMedia;
 using ChartControl4;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing;

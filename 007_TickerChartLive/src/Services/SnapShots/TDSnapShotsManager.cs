@@ -12,15 +12,11 @@ using FenvoVo;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLive.DuChartDock;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.ChartLiveProperties;
 using TickerChartLive.Services.ChartPeriods;
-using TickerChartLive.Services.IntervalEngine;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
-using TickerChartMedia;
 using ObtaRia;
 
 namespace TickerChartLive.Services.SnapShots

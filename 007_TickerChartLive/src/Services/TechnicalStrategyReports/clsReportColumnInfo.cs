@@ -1,7 +1,5 @@
 using Common;
-using TickerChartLibrary.ReportBuilder;
 using TickerChartLive.Services.DynamicReport;
-using TickerChartLive.Services.TemplatesSettings;
 
 namespace TickerChartLive.Services.TechnicalStrategyReports
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Drawing;
-using TickerChartLive.Services.TechnicalStrategyTemplateService;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using Common.ServerLogger;
 

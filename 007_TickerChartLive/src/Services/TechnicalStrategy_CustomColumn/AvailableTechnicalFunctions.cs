@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using System.Xml.Serialization;
-using TickerChartLive.Services.TechnicalStrategy;
 
 namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {

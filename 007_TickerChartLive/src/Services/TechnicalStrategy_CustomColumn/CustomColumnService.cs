@@ -7,8 +7,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using FenvoVo.Forms.MessageBox.Service;
-using TickerChartLive.CurrentUser;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.DataStreaming;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TickerChartLive.Controls;
-using TickerChartLive.General;
 using TickerChartLive.Services.AvailableColumns;
-using TickerChartLive.Services.Base;
 using TickerChartLive.Views.Controls.WrappedControls;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Views.Screens.CustomColumn;

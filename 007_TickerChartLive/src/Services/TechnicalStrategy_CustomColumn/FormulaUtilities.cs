@@ -12,7 +12,6 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLib;
 using TickerChartLive.Services.AvailableColumns;
-using TickerChartLive.Services.Columns;
 using TickerChartInd;
 
 namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn

@@ -13,7 +13,6 @@ using FenvoVo.Theme;
 using FenvoVo.Forms;
 using TickerChartLive.Loaders.WorkSpace;
 using TickerChartLive.Services.Alerts;
-using TickerChartLive.Services.Animations;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizationSession;
@@ -38,7 +37,6 @@ using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.Notes;
 using TickerChartLive.Services.FreeColumns;
-using TickerChartLive.Views.Screens.ChartCenter.ScanAnalyticsDashboard.DataSource;
 using TickerChartLive.Services.FinancialColumn;
 using TickerChartLive.Services.UploadFilterEquation;
 

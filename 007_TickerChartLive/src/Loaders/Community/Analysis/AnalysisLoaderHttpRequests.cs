@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
-using TickerChartLive.Loaders.Cache;
 using TickerChartLive.Loaders.Http;
 using Common;
 

@@ -5,7 +5,6 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 
     using Newtonsoft.Json;
     using TickerChartLive.Loaders.Http;
-    using TickerChartLive.Loaders.Trading.Nordevio.Requests;
     using TickerChartLive.Loaders.Trading.Nordevio.Responses;
     using TickerChartLive.Services.ApplicationProperties;
     using TickerChartLive.Services.Trading.Nordevio;

@@ -1,7 +1,5 @@
 namespace TickerChartLive.Loaders.Trading.TradeStation {
 	using Common;
-	using Contract;
-	using Model;
 	using Newtonsoft.Json;
 	using Response;
 

@@ -6,7 +6,6 @@ using StreamHub;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Community.Analysis;
-using TickerChartLive.Services.DataStreaming.TopicsManagement;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.BackTesting;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using TickerChartMedia.Video;
 
 namespace TickerChartLive.Services.Recorder.Utils
 {

@@ -38,7 +38,6 @@ using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive.Views.Screens.Trading.CYVIVEL;
 using ObtaRia;
-using Trading.Models.Login.Requests;
 
 namespace TickerChartLive.Services.Trading.CYVIVEL
 {

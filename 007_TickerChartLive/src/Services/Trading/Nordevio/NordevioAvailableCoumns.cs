@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TickerChartLive.Services.AvailableColumns;
-using TickerChartLive.Services.GridColumn;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
 

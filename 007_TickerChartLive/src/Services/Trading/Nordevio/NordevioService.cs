@@ -15,9 +15,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
     using TickerChartLive;
     using TickerChartLive.Loaders.Http;
     using TickerChartLive.Loaders.Trading.Nordevio;
-    using TickerChartLive.Loaders.Trading.Nordevio.Requests;
     using TickerChartLive.Loaders.Trading.Nordevio.Responses;
-    using TickerChartLive.Presentation.Auxiliary.Applications;
     using TickerChartLive.Properties;
     using TickerChartLive.Services;
     using TickerChartLive.Services.Alerts;
@@ -26,7 +24,6 @@ namespace TickerChartLive.Services.Trading.Nordevio
     using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.DataStreaming;
     using TickerChartLive.Services.DataStreaming.Streamers;
-    using TickerChartLive.Services.DockPanelUserPreferences;
     using TickerChartLive.Services.Markets;
     using TickerChartLive.Services.Quotes;
     using TickerChartLive.Services.Screens;

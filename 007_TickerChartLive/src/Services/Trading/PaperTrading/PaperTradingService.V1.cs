@@ -28,7 +28,6 @@ using TickerChartLive.Views.Screens.Trading.PaperTrading;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Screens.Trading;
 using ObtaRia;
-using StreamHubClient;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive.Services.SmartOrder;

@@ -25,7 +25,6 @@ using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive.Views.Screens.Trading.PaperTrading;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
-using StreamHubClient;
 using TickerChartLive.Services.Screens;
 using Newtonsoft.Json.Linq;
 using TickerChartLive_Properties;

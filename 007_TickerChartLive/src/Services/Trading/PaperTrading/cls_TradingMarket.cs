@@ -1,5 +1,3 @@
-using WindowsFormsApp1.Resources.Managers;
-using TickerChartLiveProperties;
 
 namespace TickerChartLive.Services.Trading.PaperTrading
 {

@@ -10,8 +10,6 @@ using Common.Market;
 using Newtonsoft.Json.Linq;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartDocking.Docking;
-using TickerChartLibStrings;
-using TickerChartLive.Helpers;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Loaders.Trading.SeldaBex;
 using TickerChartLive.Services.Alerts;
@@ -29,7 +27,6 @@ using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive.Views.Screens.Trading.SeldaBex;
-using TickerChartLiveProperties.ClsProperties;
 using ObtaRia;
 using ServerLogger = Common.ServerLogger;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive_Properties;
-using TickerChartLive.Services.ReceiveData;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Services.Trading.TalsaTro

@@ -4,11 +4,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 	using System.Collections.Generic;
 	using System.Windows.Forms;
 	using Common;
-	using Common.CSharp;
 	using Common.Market;
 	using FenvoVo.Forms.FloatMessage;
 	using FenvoVo.Forms.MessageBox.Service;
-	using TickerChartCalc.ComAddIn;
 	using TickerChartDocking.Docking;
 	using TickerChartLive.Loaders.Trading.Common.Responses;
 	using TickerChartLive.Loaders.Trading.TalsaTro;

@@ -6,7 +6,6 @@ using TickerChartLive.Loaders.Http;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.DataStreaming;
-using TickerChartLive.Services.SystemMessages;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

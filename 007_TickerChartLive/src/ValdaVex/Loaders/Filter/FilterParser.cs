@@ -1,10 +1,7 @@
 using Common;
 using System.Collections.Generic;
 using System.Linq;
-using TickerChartLive.Loaders.Http.News;
-using TickerChartLive.Loaders.Live;
 using TickerChartLive.Services.DataStreaming;
-using TickerChartLive.Services.SystemMessages;
 using Newtonsoft.Json.Linq;
 using TickerChartLive.Services.Filter;
 

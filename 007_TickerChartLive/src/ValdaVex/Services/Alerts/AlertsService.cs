@@ -14,7 +14,6 @@ using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.TickerForm;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Services.Screens;
@@ -30,11 +29,9 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Screens;
-using TickerChartLive.Views.Screens.SC_FormHandler_Abstract;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using TickerChartLive.Views.Screens.TickerFormDockContent;
 using TickerChartLive.Views.Controls.Alerts;
 using TickerChartLive_Properties;
 using FenvoVo.Forms.MessageBox.Service;
@@ -44,7 +41,6 @@ using TickerChartLib.TickerDrawing.GraphicsUtil;
 using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLib.TickerDrawing.TechnicalDrawing.Lines;
 using TickerChartLib.TickerDrawing.TechnicalDrawing.Tickers;
-using TickerChartCalc.Futures;
 using TickerChartDocking.Docking;
 
 namespace TickerChartLive.Services.Alerts

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using Common;
 using Common.ServerLogger;
-using Common.CalsaNorMsgBox;
 using System.Collections.Specialized;
 using System.Xml;
 using Newtonsoft.Json.Linq;
@@ -15,8 +14,6 @@ using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.FinancialColumn;
 using TickerChartLive.Services.NameValidator;
-using TickerChartLive.Services.MarketWatchGridColumn;
-using TickerChartLive.Services.TechnicalStrategyIndicator;
 using TickerChartLive.Services.TickerChartFiles;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.Filter;
@@ -25,14 +22,12 @@ using TickerChartLive.Services.GenericColumn;
 using TickerChartLive.Services.ImportExport;
 using TickerChartLive.Services.MarketWatch;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Resources;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Views.Dialogs.Filter;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 
 using System.Windows.Forms;
 
-using ChartDatabase;
 #endregion
 
 namespace TickerChartLive.Services.Filter

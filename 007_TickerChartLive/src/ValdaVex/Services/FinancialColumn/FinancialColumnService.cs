@@ -14,11 +14,9 @@ using TickerChartLive.Services.NameValidator;
 using TickerChartLive.Services.ImportExport;
 using TickerChartLive.Views.Controls.FinancialColumn;
 using TickerChartLive.Views.Dialogs.FinancialColumn;
-using TickerChartLive.Views.Controls.OutputGrid;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Services.Filter;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
-using TickerChartLive.Services.Historical;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Services.FinancialColumn

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ChartControl.Elements;
-using ChartControl.Utilities;
 using Common;
 using Common.ServerLogger;
-using Common.Utils;
-using FinancialOverview.Controls.FinancialVisualControls;
 using Newtonsoft.Json;
 using TickerChartLive.Loaders.FinancialStatements;
 using TickerChartLive.Loaders.FinancialStatements.Responses;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Resources;
-using TickerChartLive.Repositories;
 
 namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {

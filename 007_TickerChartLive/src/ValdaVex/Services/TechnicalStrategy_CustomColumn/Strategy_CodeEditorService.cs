@@ -7,7 +7,6 @@ using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Views.Controls.WrappedControls;
 using TickerChartLive.Services.FreeColumns;
 using TickerChartInd.Properties;
-using Resources;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartInd.FormulaCreator;

@@ -7,7 +7,6 @@ using Common.ServerLogger;
 using FenvoVo.CustomControls.TreeView;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.Markets;

@@ -8,7 +8,6 @@ using TickerChartLive_Properties;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Services.TextTranslation;
 
-using TickerChartLive.Properties;
 
 namespace TickerChartLive.Views.Controls.Alerts
 {

@@ -8,7 +8,6 @@ using Common.Animation;
 using Common.ServerLogger;
 using Common.TimeUtilites;
 using FenvoVo.CustomControls.DrawnControls;
-using TickerChartComponents.CustomControls.DrawingLineTool;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
@@ -16,7 +15,6 @@ using TickerChartLive.Views.ToolTips.Announcements;
 using TickerChartLive_Properties;
 using Rectangle = System.Drawing.Rectangle;
 using System.Linq;
-using TickerChartLive.Views.Controls.Common;
 using FenvoVo.ToolTips;
 
 namespace TickerChartLive.Views.Controls.Announcement

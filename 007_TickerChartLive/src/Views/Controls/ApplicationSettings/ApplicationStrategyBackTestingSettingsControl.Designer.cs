@@ -8,7 +8,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.Forms;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.ExtendedToolStrip;
-using StreamHubClient.Entities.Responses;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 

@@ -9,7 +9,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.Forms;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.ExtendedToolStrip;
-using StreamHubClient.Entities.Responses;
 using TickerChartLive_Properties;
 namespace TickerChartLive.Views.Controls.ApplicationSettings
 {

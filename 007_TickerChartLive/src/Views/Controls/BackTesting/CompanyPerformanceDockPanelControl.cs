@@ -9,12 +9,8 @@ using Common.ServerLogger;
 using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.BackTesting;
-using TickerChartLive.Services.Companies.CompaniesByMarket;
 using TickerChartLive.Services.DockContentCreator;
-using TickerChartLive.Services.Indicators;
-using TickerChartLive.Services.Other;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Screens.ScreenActivation;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Views.Dialogs.BackTesting;
@@ -26,7 +22,6 @@ using FenvoVo.Menu;
 using FenvoVo.CustomControls;
 using TickerChartLive_Properties;
 using TickerChartDocking.Docking;
-using TickerChartLive.Services.ServerTime;
 namespace TickerChartLive.Views.Controls.BackTesting
 {
 	public class CompanyPerformanceDockPanelControl : DockPanel, IStrategyBackTesting_Watchlist, IStrategyWatchlistSubscriber

@@ -1,26 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TickerChartLive.Services.Screens.BackTesting;
 using TickerChartLive_Properties;
 using Common.Market;
 using Common.ServerLogger;
 using TickerChartLive.Services;
-using TickerChartLive.Services.ScreenManager;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using TickerChartLive.Views.Screens.StrategyBackTesting;
 using System.Windows.Forms;
 using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartDocking.Docking;
-using BackTesting;
 using TickerChartLive.Services.ApplicationProperties;
 using Common;
 using TickerChartLive.Services.BackTesting;
 using FenvoVo.CustomControls;
 using FenvoVo.Menu.Toolbar;
 using TickerChartLive.Services.DockContentCreator;
-using TickerChartLive.Services.Flags;
 
 namespace TickerChartLive.Views.Controls.BackTesting
 {

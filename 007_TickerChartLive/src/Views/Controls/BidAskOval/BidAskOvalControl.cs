@@ -9,7 +9,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLiveProperties.Config_Main;
 using ObtaRia;
 namespace TickerChartLive.Views.Controls.BidAskOval
 {

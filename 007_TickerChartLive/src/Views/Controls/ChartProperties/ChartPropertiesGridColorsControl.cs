@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using FenvoVo.CustomForms;
 using TickerChartLive_Properties;
-using TickerChartLive.Tools;
-using TickerChartLive.Controllers;
-using TickerChartLive.Views.Forms;
 namespace TickerChartLive.Views.Controls.ChartProperties
 {
     /// <summary>

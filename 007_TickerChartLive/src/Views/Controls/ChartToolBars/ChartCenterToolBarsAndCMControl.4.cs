@@ -13,8 +13,6 @@ using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.Toolbar;
-using TickerChartControl.TickerChart.TickerChartControls.Indicators;
-using TickerChartControl.TickerChart.TickerChartControls.Indicators.Enums;
 using TickerChartDocking.Docking;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AuthorizedFeatures;

@@ -15,7 +15,6 @@ using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.ChartPeriods;
-using TickerChartLive.Services.Formulas;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Common;
-using Common.Collections;
 using Common.ServerLogger;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomGridControl;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Forms.MessageBox.Service;
 using Common.ServerLogger;
-using Common.Interface.Chart;
 
 namespace TickerChartLive.Views.Controls.ConditionalFormatting
 {

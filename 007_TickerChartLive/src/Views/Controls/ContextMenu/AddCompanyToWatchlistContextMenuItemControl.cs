@@ -7,14 +7,10 @@ using Common.ServerLogger;
 using FenvoVo.Menu.ContextMenu;
 using TickerChartLive.Services.AuthorizedFeatures;
 using FenvoVo.Forms.MessageBox.Service;
-using TickerChartLive.Services.Chart;
-using TickerChartLive.Services.ChartSetting;
-using TickerChartLive.Services.Notifications;
 using ObtaRia;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.WatchListColumns;
 using EvteRio.Windows.iGridLib;
 
 namespace TickerChartLive.Views.Controls.ContextMenu

@@ -6,13 +6,8 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
-using TickerChartLive.Services.Application.ANALYTICS;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Services.Markets.MD_WatchList.PortfolioWatchlists;
-using TickerChartLive.Services.SharedGridsManager;
-using TickerChartLive.Services.SharedGridsManager.SharedGridDataManagers;
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Views.ControlsProperties;
 using TickerChartLive.Views.Controls.Trading.ContextMenu;
 
 namespace TickerChartLive.Views.Controls.ContextMenu

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Properties;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive.Services.ApplicationProperties;

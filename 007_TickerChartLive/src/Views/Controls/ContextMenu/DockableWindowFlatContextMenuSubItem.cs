@@ -3,24 +3,17 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Properties;
 using FenvoVo.CustomControls.CustomBorderPanel;
 using FenvoVo.Menu.ContextMenu;
 using ObtaRia;
 using TickerChartLive.Services.AuthorizedFeatures;
 using FenvoVo.Forms.MessageBox.Service;
-using TickerChartLive.Services.Chart;
-using TickerChartLive.Services.Notifications;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using TickerChartLive.Views.Forms;
 using FenvoVo.Menu;
-using TickerChartLive.ExternalReports;
-using TickerChartLive.Services.InputOutputs;
 using FenvoVo.Keyboard;
-using TickerChartLive.Services.FormServices;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.ContextMenu

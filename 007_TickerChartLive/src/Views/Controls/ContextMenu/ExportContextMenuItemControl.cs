@@ -1,6 +1,5 @@
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Properties;
 using FenvoVo.Menu.ContextMenu;
 using System;
 using TickerChartLive.Services.AuthorizedFeatures;

@@ -11,16 +11,11 @@ using FenvoVo.CustomControls.Panel;
 using FenvoVo.CustomControls.ScrollPanel;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.Controls.CustomColumns;
-using TickerChartLive.Views.Controls.Markets;
 using TickerChartLive.Views.Controls.PropertiesControls;
-using TickerChartLive.Views.Controls.UserControls;
 using TickerChartLive.Views.Screens.DetailedQuote;
 using TickerChartLive_Properties;
 using static Common.Constants;
 using NativeScreens = TickerChartLive.Views.Screens;
-using TickerChartLive.Services.Operands;
-using TickerChartLive.Views.Controls.Charting;
 using ObtaRia;
 using DetailedQuoteProperties =  TickerChartLive.Views.Screens.DetailedQuote.DetailedQuoteScreen;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.ComboDropDown;
 using TickerChartLive.Views.Controls.FinancialStatements.FinancialData;
-using TickerChartLive.Views.Controls.FinancialStatements.Others;
 using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Loaders.FinancialStatements.Responses;
 using TickerChartLive.Services.ApplicationsSharedMethods;

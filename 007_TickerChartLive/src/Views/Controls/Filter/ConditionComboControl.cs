@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Services.History;
 using MiveDex;
 using MiveDex.Domain.ScreenerDomain;
 using TickerChartLive.Services.TextTranslation;

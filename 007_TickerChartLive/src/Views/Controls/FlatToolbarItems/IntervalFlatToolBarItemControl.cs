@@ -4,10 +4,8 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.MovableToolbar;
-using TickerChartLive.Events;
 using TickerChartLive.Services.BackTesting;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.FormAlert;
 
 namespace TickerChartLive.Views.Controls.FlatToolbarItems
 {

@@ -10,10 +10,8 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomImagesCombo;
 using FenvoVo.CustomControls.CustomToolTip;
 using FenvoVo.Menu.Controls.ImageCombo;
-using TickerChartLive.Properties;
 using TickerChartInd.FormulaCreator;
 using TickerChartLib;
-using TickerChartLive.Services.StaticFunctions;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 

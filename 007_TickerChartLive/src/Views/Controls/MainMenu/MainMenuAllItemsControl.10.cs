@@ -26,10 +26,7 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Login;
 using ChartControl4.RealTime;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.CustomColumns;
 using TickerChartLive.Services.FreeColumns;
-using TickerChartLive.Services.TechnicalStrategy;
-using TickerChartLive.Services.DataSources;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

@@ -8,7 +8,6 @@ using FenvoVo.Menu.Market_Watch;
 using ObtaRia;
 using ObtaRia.ImagesPaths;
 using static Common.FeatureUtils;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.MainMenu {

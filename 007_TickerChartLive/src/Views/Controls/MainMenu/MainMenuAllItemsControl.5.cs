@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.Menu;
 using FenvoVo.Menu.FlatMenu;
-using TickerChartLive.Services.LanguageServices;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using ObtaRia;

@@ -6,7 +6,6 @@ using FenvoVo.Menu.FlatMenu;
 
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Views.Controls.FormControls.Menus;
 
 using ObtaRia;
 using ObtaRia.Controls.Border;

@@ -6,19 +6,12 @@ namespace TickerChartLive.Views.Controls.MainMenu
     using FenvoVo.Menu.FlatMenu;
     using FenvoVo.Windows;
     using Common;
-    using TickerChartCalc;
     using RalreVel.TickerDrawing.Objects.Drawings.SupportResist;
     using TickerChartDocking.Docking;
     using TickerChartLib.TickerForm;
-    using TickerChartLiveProperties.Objects;
     using TickerChartLive.Services;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.TextTranslation;
-    using TickerChartLive.Services.TcObjects.General;
-    using TickerChartLive.Services.TcObjects.PortfolioManager;
-    using TickerChartLive.Views.Forms;
-    using TickerChartLive.Views.ViewWindows;
-    using TickerChartLive.Views.Windows;
     using ObtaRia;
 
     public abstract partial class MainMenuAllItemsControl : FlatMenu

@@ -10,48 +10,7 @@ using FenvoVo.Textbox.TextboxAuto;
 using TickerChartLib.Common.Resource;
 using TickerChartLib.TickerForm;
 
-using TickerChartLive.Net;
-using TickerChartLive.App.Manager;
-using TickerChartLive.Net.HttpNonStreaming.Common;
-using TickerChartLive.MarketConfig;
-using TickerChartLive.Util;
-using TickerChartLive.Views.Windows;
-using TickerChartLive.Views.Dialog;
-using TickerChartLive.Views.Windows.CustomColumn;
-using TickerChartLive.Windows;
-using TickerChartLive.Views.Windows.Sherkah;
-using TickerChartLive.Views.Windows.FinancialColumn;
-using TickerChartLive.Views.Windows.StrategyColumn;
-using TickerChartLive.Views.Windows.StrategyAlert;
-using TickerChartLive.Views.Windows.StrategyWatchlist;
-using TickerChartLive.Views.Windows.Alert;
-using TickerChartLive.Views.Windows.Asset;
-using TickerChartLive.Views.Windows.LiveScan;
-using TickerChartLive.Views.Windows.AccountInfo;
-using TickerChartLive.Views.Windows.TradiingStrategy;
-using TickerChartLive.Views.Windows.MarketWatchFilter;
-using TickerChartLive.Views.Windows.Debuging;
-using TickerChartLive.Views.Windows.DownloadFlatFiles;
-using TickerChartLive.Views.Windows.VideoLibrary;
-using TickerChartLive.Views.Windows.ConditionalFormating;
-using TickerChartLive.Views.Windows.BackTestingAlert;
-using TickerChartLive.Views.Controls.TimeSales;
-using TickerChartLive.Views.Windows.DetailedQuote;
-using TickerChartLive.Views.Windows.FinancialReports;
-using TickerChartLive.Views.Windows.CompanyAnnouncements;
-using TickerChartLive.Views.Windows.CompanyAnalysis;
-using TickerChartLive.Views.Dialog.AskingDialog;
-using TickerChartLive.Views.Dialog.ExportImportDataSource;
-using TickerChartLive.Views.Dialog.FolderDesigner_New;
-using TickerChartLive.Views.Dialog.ThemeDesigner;
-using TickerChartLive.Views.Controls.Chart.Dialogs;
-using TickerChartLive.Views.Windows.UserInfo.About;
-using TickerChartLive.Views.Windows.UserInfo.ContactUs;
-using TickerChartLive.Views.Dialog.ImportDialogs;
-using TickerChartLive.Views.Windows.SiteAnalytics;
-using TickerChartLive.Views.Controls.Hotkeys;
 
-using TickerChart_Docking.Docking;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

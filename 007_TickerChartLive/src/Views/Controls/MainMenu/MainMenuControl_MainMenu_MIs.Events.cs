@@ -18,27 +18,13 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 
-using TickerChartLive.Views.Dialogs.Fund;
-using TickerChartLive.Views.Dialogs.Alert;
-using TickerChartLive.Views.Screens.Reports;
-using TickerChartLive.Views.Dialogs.Members;
-using TickerChartLive.Views.Dialogs.TickerAlert;
-using TickerChartLive.Views.Dialogs.RegistrationService;
 using TickerChartLive.Views.Dialogs.Filter;
 
-using TickerChartDataStructures;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Watchlist;
-using TickerChartLive.Services.DatabaseSynch;
-using TickerChartLive.Services.Authentication;
-using TickerChartLive.Services.Offline.OfflineData;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Services.CurrentSubscriptions;
-using TickerChartLive.Services.HighlightTextManager;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.ClassificationIndustries;
-using TickerChartLive.Views.Controls.Lists.NewsAndAlerts;
-using TickerChartLive.Views.Dialogs.News.Filter;
 namespace TickerChartLive.Views.Controls.MainMenu
 {
     public abstract partial class MainMenuAllItemsControl : FlatMenu

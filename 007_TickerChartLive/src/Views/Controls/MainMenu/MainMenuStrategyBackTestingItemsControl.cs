@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.MainMenu;
-using TickerChartLive.Views.Controls.Tadawul;
-using TickerChartLive.Views.Wizard.TradingStrategy;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

@@ -4,7 +4,6 @@ using Common;
 using FenvoVo.Menu.ApplicationMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.MainMenu;
-using TickerChartLive.Views.Controls.Tadawul;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

@@ -7,7 +7,6 @@ using ChartControl4.Views.ToolTips;
 using Common;
 using Common.MarketDepth;
 using Common.ServerLogger;
-using SharedResources;
 using FenvoVo.ToolTips;
 using TickerChartLib;
 using TickerChartLive.Services.MarketDepth;

@@ -1,6 +1,5 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using GarraVex.TickerChart;
 using Common;
 using Common.ServerLogger;
 using System;

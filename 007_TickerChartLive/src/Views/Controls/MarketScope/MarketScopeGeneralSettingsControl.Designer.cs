@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using GarraVex.TickerChart;
 using Common;
 using System.Drawing;
 using System.Windows.Forms;

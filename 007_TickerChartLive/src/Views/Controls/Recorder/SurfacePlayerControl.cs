@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using System.Windows.Forms;
-using TickerChartAudio.Wave;
 using Common;
 using TickerChartLive.Recorder.VideoPlayer;
-using TickerChartMedia.Video;
 using ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.Recorder

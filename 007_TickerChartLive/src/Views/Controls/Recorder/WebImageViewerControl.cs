@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common;
-using TickerChartMedia.Video;
 using ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.Recorder

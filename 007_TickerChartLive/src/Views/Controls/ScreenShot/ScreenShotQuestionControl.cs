@@ -9,7 +9,6 @@ using FenvoVo.CustomControls.WindowsControl;
 using TickerChartLive.Services.ScreenShot;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.ScreenShot;
-using TickerChartLive.Views.MainForms.ApplicationForms;
 using ObtaRia = TickerChartLive.Services.ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ScreenShot

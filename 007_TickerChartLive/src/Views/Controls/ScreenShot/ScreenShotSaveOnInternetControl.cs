@@ -17,8 +17,6 @@ using FenvoVo.Html.Elements;
 using FenvoVo.Html.Stylesheet;
 using TickerChartLive.Services.OpenLinkInBrowser;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.MainForms.ApplicationForms;
-using TickerChartMedia;
 using ObtaRia = TickerChartLive.Services.ObtaRia;
 using TickerChartToolTip = TickerChartLive.Controls.Communications.TickerChartToolTip;
 

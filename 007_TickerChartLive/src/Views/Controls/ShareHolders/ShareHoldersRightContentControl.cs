@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using FenvoVo.CustomControls.CustomGridControl;
-using TickerChartLive.Views.Controls.ControlsThemeManager;
 using TickerChartLive.Views.Screens.ShareHolders;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartMeta.Models;
 using TickerChartLive.Services.DisableConfuserRenaming;
 using TickerChartLive.Services.ApplicationProperties;
 

@@ -7,7 +7,6 @@ using FenvoVo.CustomControls.DrawnControls;
 using ObtaRia;
 using ObtaRia.Main;
 using System.Drawing.Drawing2D;
-using StreamHubClient.Classes;
 using Common.ServerLogger;
 using Common;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Chart_Forms.FormStyleAndResource;
 using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;

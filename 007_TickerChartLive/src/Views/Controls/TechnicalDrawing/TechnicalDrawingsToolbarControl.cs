@@ -14,7 +14,6 @@ using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.MovableToolbar;
-using TickerChartLive.Models.Instruments;
 using TickerChartLive.Services;
 using TickerChartLive.Services.TechnicalDrawings;
 using TickerChartLive.Services.TextTranslation;

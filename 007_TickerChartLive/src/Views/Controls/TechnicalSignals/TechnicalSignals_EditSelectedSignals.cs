@@ -5,7 +5,6 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
-using TickerChartCalc.Indicators;
 using TickerChartLive.Services.MarketScope;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;

@@ -3,21 +3,15 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.Animation;
-using Common.DataTypes;
 using Common.Interfaces;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.ToolTips;
-using TickerChartLive.DataModels.ToolsToolBar.Account;
 using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.DockPanelServices;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.ToolBarTools;
-using TickerChartLive.Views.Forms;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ViewModels.TickerForms;
 
 namespace TickerChartLive.Views.Controls.ToolsToolBar
 {

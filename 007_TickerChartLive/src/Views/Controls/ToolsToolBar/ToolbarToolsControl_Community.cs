@@ -6,7 +6,6 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.CompanyAnalysis;
 using TickerChartLive.Views.Screens.CompanyAnnouncements;
-using TickerChartLive.Views.Screens.CompanyFinancials;
 using TickerChartLive.Views.Screens.CompanyStrategyReport;
 using TickerChartLive.Views.Screens.CompanyTradeSummary;
 using TickerChartLive.Views.Screens.CompanyTrades;

@@ -6,8 +6,6 @@ using TickerChartDocking.Docking;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Watchlist;
-using TickerChartLive.Views.Licensing;
-using TickerChartLive.Views.Screens.AlgorithmicTrading;
 using TickerChartLive.Views.Screens.Alerts;
 using TickerChartLive.Views.Screens.AnalysisCenter;
 using TickerChartLive.Views.Screens.AnnouncementsCenter;

@@ -10,7 +10,6 @@ using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.LiveWatchlistService;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Dialogs.CustomColumn;

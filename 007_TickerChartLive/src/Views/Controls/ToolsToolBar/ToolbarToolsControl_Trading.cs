@@ -7,7 +7,6 @@ using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Views.Dialogs.Trading.FloatingBuySell;
 using ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ToolsToolBar

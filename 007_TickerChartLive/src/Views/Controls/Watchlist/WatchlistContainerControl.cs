@@ -9,7 +9,6 @@ using Common.Market;
 
 using TickerChartLive.Views.Dialogs.Watchlist;
 
-using TickerChartLive.Properties;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.ApplicationProperties;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TickerChartLive.Views.Controls.Parts;
 using MiveDex;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
@@ -19,7 +18,6 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Services.FreeColumns;
 using TickerChartLive.Services.FinancialColumn;
-using TickerChartLive.Services.CustomIndicator;
 using Common;
 using Common.ServerLogger;
 

@@ -15,7 +15,6 @@ using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Views.Dialogs.FinancialColumn;
-using TickerChartLiveProperties.Config_Main;
 namespace TickerChartLive.Views.Controls.WrappedControls
 {
 	/// <summary>

@@ -17,7 +17,6 @@ using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.ChartSignature;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive.Services.Style;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
 using ObtaRia;

@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using TickerChartLive.HelperClass;
 using TickerChartLive.Services.AvailableColumns;
-using TickerChartLive.Services.PropertiesAccess;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.CompanyTrades;
-using TickerChartLive.Views.Interfaces;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.DisableConfuserRenaming;
 

@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Common;
-using Common.EntityInfo;
-using Common.Serialization;
 using FenvoVo.CustomControls.CustomComboBox;
 using FenvoVo.CustomControls.CustomListBox;
-using TickerChartLive.Controller.Events;
-using TickerChartLive.Controller;
-using TickerChartLive.Core;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
@@ -22,12 +17,7 @@ using FenvoVo.Dialogs;
 using FenvoVo.Dialogs.ColorPicker;
 using FenvoVo.Dialogs.DialogsUtil;
 using FenvoVo.LoadedUserControl.SelectColors;
-using TickerChartLive.Services.Titles;
 using FenvoVo.ComboDropDown;
-using TickerChartLive.Services.DataFields;
-using Common.Services.Tickers;
-using Common.Dialogs;
-using Common.Dialogs.FileSelectionControl;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 {

@@ -7,9 +7,7 @@ using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.Slider;
 using Common;
-using SharedResources;
 
-using TickerChartLive.Models.TickerChart.FormObjects;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy

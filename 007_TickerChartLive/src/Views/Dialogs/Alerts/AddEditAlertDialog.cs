@@ -8,7 +8,6 @@ using TickerChartLive.Views.Controls.Alerts;
 using FenvoVo.Forms.Base;
 using FenvoVo.Models;
 using TickerChartLive.Loaders.Base;
-using TickerChartLive.Style;
 using System.Drawing;
 using TickerChartLive.Services.Alerts;
 using Common;

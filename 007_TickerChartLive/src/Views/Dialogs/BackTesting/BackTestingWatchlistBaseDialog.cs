@@ -5,20 +5,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using ObtaRia;
-using TickerChartLive.Services.Markets.MarketDepth;
-using SharedResources;
-using TickerChartLive.Model;
-using TickerChartLive.Services.ApplicationProperties.ApplicationFeatures;
 using TickerChartLive.Services.ApplicationProperties;
 using FenvoVo.CustomControls.CustomGridControl;
-using TickerChartLive.Views.Dialogs.BackTesting.ControlsInterfaces;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Model.Interfaces;
-using TickerChartLive.TickerDrawingTools.CompareCharts;
 using MiveDex;
-using TickerChartLive.Services.Markets.SymbolsCategories;
-using StreamHubClient;
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {
     public abstract class BackTestingWatchlistBaseDialog : TCDockContent

@@ -15,7 +15,6 @@ using TickerChartDocking.Docking;
 
 using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.AppShortcutsOperations;
 using TickerChartLive.Services.BackTesting;
 using TickerChartLive.Services.NameValidator;
 using TextTranslation = TickerChartLive.Services.TextTranslation;

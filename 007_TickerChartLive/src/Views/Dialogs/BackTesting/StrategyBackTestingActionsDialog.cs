@@ -3,7 +3,6 @@ using Common;
 using Common.ServerLogger;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using TickerChartLive.Utils;
 using TickerChartLive.Views.Screens.StrategyBackTesting;
 using TickerChartLive.Services.BackTesting;
 using TickerChartLib.TickerForm;

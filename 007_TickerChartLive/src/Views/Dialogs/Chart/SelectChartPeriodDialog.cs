@@ -9,9 +9,6 @@ using TickerChartLive.Services;
 using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.ChartPeriods;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.Dialogs.MessageBox;
-using TickerChartLive.Views.Tickers;
-using TickerChartLive.Views.Main;
 using TickerChartLive_Properties;
 using ObtaRia;
 

@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using System.Net.Http;
 using ObtaRia;
 using TickerChartLive.Loaders.CloudWorkSpace;
-using TickerChartLive.Loaders.CloudWorkSpace.Entities;
 using TickerChartLive.Services.CloudWorkSpaces;
 using System.Threading;
 using TickerChartLive.Services.TextTranslation;

@@ -11,7 +11,6 @@ using System.Net.Http;
 using ObtaRia;
 using TickerChartLive.Loaders.CloudWorkSpace;
 using TickerChartLive.Services.CloudWorkSpaces;
-using TickerChartLive.Loaders.CloudWorkSpace.Entities;
 using System.Threading;
 using TickerChartLive.Services.TextTranslation;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.TreeView;
-using TickerChartLive.Views.Base;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.FreeColumns

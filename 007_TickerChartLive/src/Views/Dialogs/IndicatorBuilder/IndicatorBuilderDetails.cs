@@ -1,4 +1,3 @@
-using TickerChartLive.Services.SettingsProperties;
 
 namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
 {

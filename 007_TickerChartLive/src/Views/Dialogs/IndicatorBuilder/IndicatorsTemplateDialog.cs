@@ -10,7 +10,6 @@ using FenvoVo.TickerChartTextBox;
 using ObtaRia;
 using TickerChartInd.FormulaCreator;
 using ChartControl4.GaldaTix.Coding;
-using TickerChartLive.Services.Customization.VersionCustomizationService;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartLive.Services.NameValidator;

@@ -6,8 +6,6 @@ using FenvoVo.CustomApp;
 using FenvoVo.CustomControls.Forms;
 using FenvoVo.CustomControls.Helper;
 using FenvoVo.CustomControls.TwoLevelsFlow.BaseUi;
-using TickerChartLive.Services.ResourecsManager;
-using TickerChartLive.Services.StartUp;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Login;
 using TickerChartLive.Views.Controls.TickerChartAccount;

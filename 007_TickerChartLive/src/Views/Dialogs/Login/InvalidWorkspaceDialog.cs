@@ -1,10 +1,8 @@
 namespace TickerChartLive.Views.Dialogs.Login
 {
     using Common;
-    using Common.Helpers.Forms;
     using Services.ApplicationProperties;
     using Services.TextTranslation;
-    using Services.WatchListsServices;
     using Services.WorkSpace;
     using System;
     using System.ComponentModel;

@@ -14,19 +14,13 @@ using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
 
 using TickerChartLive.Properties;
-using TickerChartLive.Loaders.Logout;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Services;
-using TickerChartLive.Services.FTPClients;
-using TickerChartLive.Services.WebPagesLinks;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.SettingsProperties;
-using TickerChartLive.Services.DataUserAttributesOperations;
 using TickerChartLive.Services.OpenLinkInBrowser;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Interfaces;
 
 using FenvoVo.CustomControls.Forms;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;

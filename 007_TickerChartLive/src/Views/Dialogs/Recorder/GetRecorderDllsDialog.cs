@@ -4,14 +4,12 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Common;
-using Common.DesignPatterns;
 using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.DownloadFiles;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.UserActions;
 
 
 namespace TickerChartLive.Views.Dialogs.Recorder

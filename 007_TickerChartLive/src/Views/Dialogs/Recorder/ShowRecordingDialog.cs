@@ -19,7 +19,6 @@ using TickerChartLive.Services.Recorder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Recorder;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;
-using TickerChartMedia;
 using ObtaRia;
 
 namespace TickerChartLive.Views.Dialogs.Recorder

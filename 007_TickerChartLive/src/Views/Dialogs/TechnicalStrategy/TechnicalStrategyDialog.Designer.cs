@@ -12,7 +12,6 @@ using TickerChartLive.Services.ImportExport;
 using TickerChartLive.Services.GenericColumn;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Views.Screens;
-using TickerChartLive.Properties;
 using System.ComponentModel;
 using FenvoVo.CustomControls;
 

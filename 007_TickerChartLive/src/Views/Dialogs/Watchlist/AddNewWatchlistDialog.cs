@@ -10,17 +10,10 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomDialog;
 using FenvoVo.CustomControls;
 
-using TickerChartLive.Services.User;
 using TickerChartLive.Loaders.WatchList;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Watchlist;
-using TickerChartLive.Services.Miscellaneous;
-using TickerChartLive.Services.Preferences;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.Controls.Preferences;
-using TickerChartLive.Services.Watchlist.Symbols;
-using TickerChartLive.Views.Controls.CustomControls;
-using TickerChartLive.Services.Watchlist.Symbols.StockSymbols;
 
 namespace TickerChartLive.Views.Dialogs.Watchlist
 {

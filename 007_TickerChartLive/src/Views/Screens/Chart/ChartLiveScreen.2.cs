@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Common.Serializer.CompanyCustomization;
 
 namespace TickerChartLive.Views.Screens.Chart
 

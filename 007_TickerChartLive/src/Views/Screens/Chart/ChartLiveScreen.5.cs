@@ -8,14 +8,12 @@ using ChartControl4;
 using ChartControl4.Library;
 
 using Common;
-using Common.License;
 using Common.Market;
 using Common.ServerLogger;
 using Common.SessionTradingHours;
 
 using Microsoft.VisualBasic.CompilerServices;
 
-using StreamHubClient.Models.Message.Enums;
 
 using TickerChart;
 using FenvoVo;
@@ -26,53 +24,32 @@ using FenvoVo.Watch_List;
 using FenvoVo.Watch_List.Domain;
 using FenvoVo.Watch_List.Service;
 
-using TickerChartAudio;
-using TickerChartAudio.Enums;
 
-using TickerChartCalc;
 
-using TickerChartCustomControl.ValuesListControl;
 
 using TickerChartInd;
 
 using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 
-using TickerChartLive._All.CustomControls.Search;
-using TickerChartLive.Controller.Chart;
-using TickerChartLive.Controller.Chart.AnnotationMarks;
-using TickerChartLive.Controller.Chart.AnnotationMarks.Tooltip;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.ChartIntervals;
-using TickerChartLive.Services.ChartLoaders;
-using TickerChartLive.Services.Symbols;
-using TickerChartLive.Services.TeeChart;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.TradingApiService.TradingModels;
-using TickerChartLive.Services.Watchlist.DragAndDrop;
-using TickerChartLive.Views.Controls.Chart;
 using TickerChartLive.Views.Controls.TechnicalDrawing;
 using TickerChartLive.Views.Dialogs.ObjectTree;
-using TickerChartLive.Views.Dialogs.SmartOrders;
 
 using TickerChartLive_Properties;
 
-using TickerChartMedia;
 
 using MiveDex;
 using MiveDex.TickerService;
 
-using TickerChartProperties;
 
-using TickerForm;
 
 using Newtonsoft.Json;
 
 using NDde.Client;
-using counter;
-using TickerChartMedia.ChartButtonsHandling;
-using TickerChartLive._All.CustomControls.Annotation;
 #endregion
 
 namespace TickerChartLive.Views.Screens.Chart

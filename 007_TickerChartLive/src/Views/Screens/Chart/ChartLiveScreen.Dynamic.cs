@@ -14,7 +14,6 @@ using TickerChartLive.Services.TextTranslation;
 using Common;
 using TickerChartLive.Services.ChartPeriods;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Presenters.Chart;
 using TickerChartLive_Properties;
 using TickerChartLib;
 

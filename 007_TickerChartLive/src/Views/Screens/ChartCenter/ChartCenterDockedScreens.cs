@@ -13,17 +13,10 @@ using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Panels;
 using TickerChartDocking.Docking;
-using TickerChartLive.Controller;
-using TickerChartLive.Global;
-using TickerChartLive.Global.FonstManager;
-using TickerChartLive.Services.Global.GlobalCashe;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Screens.ScreenWatchlistsManager;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.ChartCenter;
-using TickerChartLive.Views.Controls.CompanyQuickViewControl;
 using TickerChartLive.Views.Controls.ContextMenu;
-using TickerChartLive.Views.Controls.Markets.Grid;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using ObtaRia;
 

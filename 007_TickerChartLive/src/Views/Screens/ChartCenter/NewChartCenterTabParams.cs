@@ -1,5 +1,4 @@
 using FenvoVo.CustomControls.CustomGridControl;
-using TickerChartLive.Controller;
 using TickerChartLive.Services.ChartPeriods;
 using TickerChartLive_Properties;
 using Newtonsoft.Json;

@@ -5,13 +5,6 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
     using TickerChartLive.Services.Screens;
 
     using Common.ServerLogger;
-    using ChartControlComponents;
-    using ChartControlComponents.ChartComponents;
-    using ChartControlComponents.ChartComponents.Enums_and_Structs;
-    using ChartControlComponents.ChartComponents.Interfaces;
-    using ChartControlComponents.ChartComponents.Plots;
-    using ChartControlComponents.ChartComponents.Plots.Enums;
-    using ChartControlComponents.ChartComponents.Plots.Interfaces;
     using System.Windows.Forms;
     using FenvoVo.CustomControls.CustomGridControl;
     using System.Web;
@@ -19,8 +12,6 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
 
     using FenvoVo.CustomControls;
 
-    using TickerChartLive.UI.Controls.CustomControls;
-    using TickerChartLive.Services.CompanyFilter;
     using TickerChartLive_Properties;
 
     

@@ -8,13 +8,9 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
     using TickerChartLive.Services.DataStreaming;
     using System.Windows.Forms;
     using FenvoVo.CustomControls;
-    using TickerChartLive.UI.Controls.CustomControls.TickerChartGrid;
-    using TickerChartLive.Services.UserPreferences;
-    using TickerChartLive.UI.Controls.CustomControls;
     using Common;
     using TickerChartLive.Services.DynamicReport;
     using Common.ServerLogger;
-    using TickerChartLive.Services.DomainModel;
     using EvteRio.Windows.iGridLib;
     using EvteRio.Windows.iGridLib.Collections;
     using TickerChartLive.Services.TechnicalStrategyReports;

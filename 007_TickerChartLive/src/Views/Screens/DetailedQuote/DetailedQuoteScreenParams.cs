@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Screens.DetailedQuote
 {
-    using TickerChartLive.Properties;
     using TickerChartLive.Services.Screens;
 
     using Common;

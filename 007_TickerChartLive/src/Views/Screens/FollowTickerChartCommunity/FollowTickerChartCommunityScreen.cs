@@ -8,11 +8,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms;
 
 using ObtaRia;
-using TickerChartLive.Views.Forms;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.Sender;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using TickerChartLive.Services.Streamer;
 using TickerChartLive.Views.Controls.Community.Analysis;
 
 using FenvoVo.OwnerDrawAndPaintForm;

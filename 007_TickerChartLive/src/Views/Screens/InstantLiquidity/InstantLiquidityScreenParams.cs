@@ -1,5 +1,4 @@
 using Common;
-using StreamHubClient;
 using TickerChartLib;
 using TickerChartLive.Services.Screens;
 using TickerChartLive_Properties;

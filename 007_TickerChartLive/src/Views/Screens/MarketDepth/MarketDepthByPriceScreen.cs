@@ -12,7 +12,6 @@ using TickerChartLive.Services;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Services.ThemeManager;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Dailogs.MarketDepth;
 using TickerChartLive.Views.Screens.TickerChartDockContent;

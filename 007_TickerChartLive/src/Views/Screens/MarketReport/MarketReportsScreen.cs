@@ -23,10 +23,8 @@ using TickerChartLive_Properties.Properties;
 using TickerChartLive.Services.Grid;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
-using TickerChartLive.Services.Static;
 using TickerChartLive.Views.Controls.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
-using TickerChartLive.Views.Dialogs.Import_Export;
 using EvteRio.Windows.iGridLib.Printing;
 using ObtaRia;
 using TickerChartLive.Views.Dialogs.MarketReports;
@@ -34,19 +32,15 @@ using TickerChartLive.Views.Controls.CustomGridContainer;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Database;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Services.Static.Extensions;
 using FenvoVo.Menu.PopUp;
 using TickerChartLive.Services;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.ConversionColumn;
 using TickerChartLive.Services.DataStreaming;
-using TickerChartLive.Services.Quotes.Handlers;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.MarketSummary;
 using TickerChartLive.Services.TextTranslation;
-using SharedResources;
 
 namespace TickerChartLive.Views.Screens.MarketReport
 {

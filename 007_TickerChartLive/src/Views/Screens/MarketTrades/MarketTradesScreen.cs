@@ -28,7 +28,6 @@ using TickerChartLive.Views.Controls.ContextMenu;
 using Common.Market;
 using Common.ServerLogger;
 using TickerChartLive.Services.Grid;
-using TickerChartLive.Services.ModelMutexes;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Dialogs.MarketTrades;
 using ObtaRia;

@@ -1,6 +1,4 @@
-using TickerChartLive.Services.Resource;
 using TickerChartLive.Services.Screens;
-using StreamHubClient;
 using TickerChartLive.Services;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;

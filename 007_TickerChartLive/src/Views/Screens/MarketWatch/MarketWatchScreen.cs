@@ -30,14 +30,12 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.Installations;
 using TickerChartLive.Services.MarketWatch;
 using TickerChartLive.Views.Controls;
 using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Dialogs.MarketWatch;
 using TickerChartLive.Views.Screens.Alerts;
-using TickerChartLive.Views.Screens.Indicators;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartDocking.Docking;
@@ -45,11 +43,9 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.Forms.MessageBox;
 using FenvoVo.Menu;
-using TickerChartLive.Services.ServerLogger;
 using TickerChartLive.Services.SmartOrder;
 using MiveDex.Screens;
 using Common.ServerLogger;
-using LangResources;
 using FenvoVo.Types;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Filter;
@@ -57,11 +53,8 @@ using TickerChartLive.Views.Controls.CustomGridContainer;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.PopupMessage;
-using TickerChartLive.Views.Screens.TickerChartDockContent.CompanyDocking.CompanyIndicators.CompanySummary;
 using TickerChartLive.Services.GenericColumn;
-using TickerChartLive.Views.Controls.DataFeeds;
 using TickerChartLive_Properties;
-using TickerChartMDIControl;
 
 
 namespace TickerChartLive.Views.Screens.MarketWatch

@@ -16,7 +16,6 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.ApplicationSpace.Treeview;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Notes;
 using TickerChartLive.Services.Quotes;
@@ -36,11 +35,9 @@ using System.Linq;
 using System.Collections.Concurrent;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
-using Common.Extensions;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLib.TickerForm.Controllers;
 using System.Drawing;
-using TickerChartLive.Services.Arabization;
 
 namespace TickerChartLive.Views.Screens.MarketWatch
 {

@@ -6,7 +6,6 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.Draw;
 using TickerChartLive.Services.Filter;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;

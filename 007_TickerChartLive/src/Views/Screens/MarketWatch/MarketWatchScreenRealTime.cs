@@ -10,7 +10,6 @@ using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.MarketScope;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive.Views.Guiders;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive_Properties;
 using Common.ServerLogger;

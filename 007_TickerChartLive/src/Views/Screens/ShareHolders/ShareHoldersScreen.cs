@@ -14,8 +14,6 @@ using TickerChartLive.Views.Controls.ShareHolders;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using Common.Market;
 using TickerChartDocking.Docking;
-using TickerChartLive.Views.Controls.MarqueeControls;
-using TickerChartLive.Services.MarqueeTickerSettings;
 
 
 namespace TickerChartLive.Views.Screens.ShareHolders

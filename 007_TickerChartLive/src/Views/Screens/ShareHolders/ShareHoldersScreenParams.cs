@@ -1,11 +1,5 @@
 using Common;
-using TickerChartLive.Properties;
-using TickerChartLive.Services.Analysis;
-using TickerChartLive.Services.Companies;
-using TickerChartLive.Services.Indicators;
-using TickerChartLive.Services.Periodicities;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Signals;
 using System.Windows.Forms;
 
 

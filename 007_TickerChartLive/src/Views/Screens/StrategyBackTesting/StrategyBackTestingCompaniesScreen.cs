@@ -10,7 +10,6 @@ using EvteRio.Windows.iGridLib.Collections;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Services.Popups;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services;

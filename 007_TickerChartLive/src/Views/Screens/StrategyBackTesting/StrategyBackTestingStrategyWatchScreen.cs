@@ -10,7 +10,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 	using Common;
 	using Common.AsyncWorker;
 	using Common.ServerLogger;
-	using Common.Serializable;
 	using Common.Market;
 	using global::EvteRio.Windows.iGridLib;
 	using global::EvteRio.Windows.iGridLib.Collections;

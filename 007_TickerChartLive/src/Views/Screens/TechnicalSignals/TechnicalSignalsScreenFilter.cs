@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.MarketScope;
 using TickerChartLive.Services.TechnicalSignals;
 

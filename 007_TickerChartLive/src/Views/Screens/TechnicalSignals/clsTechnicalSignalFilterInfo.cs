@@ -1,5 +1,4 @@
 using Common;
-using TickerChartLive.Properties;
 using System;
 
 namespace TickerChartLive.Views.Screens.TechnicalSignals

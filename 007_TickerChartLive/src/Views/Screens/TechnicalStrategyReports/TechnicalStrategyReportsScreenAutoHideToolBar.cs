@@ -6,14 +6,11 @@ using FenvoVo.Forms.MessageBox;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.Common.Events;
 using FenvoVo.Menu.Toolbar;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.ScreensProperties.Charts;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Watchlist;
-using TickerChartLive.Views.Screens.Charts;
 using TickerChartLive.Views.Screens.MarketWatch;
 
 namespace TickerChartLive.Views.Screens.TechnicalStrategyReports

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.Menu.ContextMenu;
-using TickerChartCalc.ChartObject;
 using TickerChartDocking.Docking;
 using Common;
 using Common.ServerLogger;
@@ -15,7 +14,6 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Dialogs.Tab;
 using MiveDex.Chart;
-using TickerChartLive.Services.Records;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Screens.TickerChartDockContent

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Common;
-using Bootstrap;
 using TickerChartLive.Services.Screens;
 using TickerChartLive_Properties;
 

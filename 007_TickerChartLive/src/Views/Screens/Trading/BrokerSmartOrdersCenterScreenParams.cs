@@ -1,5 +1,4 @@
 using Common;
-using Bootstrap;
 using TickerChartLive.Services.Screens;
 
 namespace TickerChartLive.Views.Screens.Trading

@@ -1,6 +1,5 @@
 using System;
 using Common;
-using Bootstrap;
 using TickerChartLive.Services.ChartCenter.DockedScreens;
 
 namespace TickerChartLive.Views.Screens.Trading

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows;
 using Common;
-using StreamHubClient.Models;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;

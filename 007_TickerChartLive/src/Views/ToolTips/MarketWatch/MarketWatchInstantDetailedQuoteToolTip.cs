@@ -10,7 +10,6 @@ using Common;
 using Common.ServerLogger;
 using Common.StringFormatUtil;
 using Common.Market;
-using Common.ClientLogger;
 
 using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
@@ -19,7 +18,6 @@ using ObtaRia;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Views.Screens.MarketWatch;
-using TickerChartLive.Services.Preferences;
 using TickerChartLive.Views.Controls.InstantDetailedQuote;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Views.ToolTips.Annotations;

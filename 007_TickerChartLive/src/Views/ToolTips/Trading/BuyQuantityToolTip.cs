@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
 using FenvoVo.ToolTips;
-using TickerChartLive.Views.Controls.DetailViews.Market.CompanyDetails.NewOrder;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using ObtaRia.Main;
 using Common;

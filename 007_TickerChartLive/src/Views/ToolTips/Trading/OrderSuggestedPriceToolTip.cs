@@ -8,15 +8,12 @@ using Common;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive.Views.Controls.MarketTickMap;
 using TickerChartLive.Views.Controls.Trading.Common;
 using FenvoVo.CustomControls.NumericPlusMinusControl;
 using ObtaRia;
 using ObtaRia.Models;
-using TickerChartLive.ViewModels.LiveWindow;
 namespace TickerChartLive.Views.ToolTips.Trading
 {
     public class OrderSuggestedPriceToolTip : CustomToolTipBase

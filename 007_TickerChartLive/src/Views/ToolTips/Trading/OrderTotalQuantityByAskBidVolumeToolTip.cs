@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Localization;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;

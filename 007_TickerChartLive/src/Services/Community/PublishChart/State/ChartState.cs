@@ -5,7 +5,6 @@ using Common.Market;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TickerChartLib;
-using TickerChartLive.Services.Community.PublishChart.Enums;
 using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Views.Screens.Chart;

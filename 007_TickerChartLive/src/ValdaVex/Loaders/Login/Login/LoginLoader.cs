@@ -1,7 +1,6 @@
 using Common;
 using System;
 using TickerChartLive.Loaders.Base;
-using TickerChartLive.Loaders.PersistentLoaders.Login;
 using TickerChartLive.Services.AuthorizationSession;
 using Newtonsoft.Json.Linq;
 

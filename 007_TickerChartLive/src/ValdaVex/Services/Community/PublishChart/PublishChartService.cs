@@ -23,7 +23,6 @@ using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
 
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.Community.PublishChart;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.Community.PublishChart.State;

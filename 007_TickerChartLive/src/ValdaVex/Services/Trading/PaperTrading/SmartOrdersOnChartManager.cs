@@ -16,7 +16,6 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
-using TickerChartLive.Views.Dialogs.Mutual;
 using TickerChartLive.Views.Dialogs.Trading;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.ToolTips.Trading;

@@ -12,7 +12,6 @@ using FenvoVo.Menu.FlatMenu;
 using TickerChartDocking.Docking;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Screens.NewScreensLogic;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.TickerTape;
 using TickerChartLive.Views.Screens.Chart;

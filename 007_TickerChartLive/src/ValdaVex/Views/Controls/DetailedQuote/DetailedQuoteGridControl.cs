@@ -19,7 +19,6 @@ using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
-using TickerChartLive.Services.SymbolMigration;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.DetailedQuote

@@ -1,29 +1,10 @@
-using Settings;
 using System.Windows;
 using System.Windows.Forms;
-using CalsaNor_ChartExplorer;
 using FenvoVo.FormElements;
 using FenvoVo.Menu;
 using FenvoVo.Toolbar;
-using CalsaNor_HelperCore;
-using CalsaNor_StreamHubClient;
-using CalsaNor_TickerForm;
-using CalsaNor_TickerForm_v450.v450_TickerForms.itc4_CompanyStrategies;
-using CalsaNor_TickerForm.v450_TickerForms.itc4_WorkspaceForms.Export;
-using CalsaNor_TickerForm_v450;
-using CalsaNor_TickerForm_v450.v450_TickerForms.itc4_Trading;
-using CalsaNor_ViewsControls.Menu;
 using TickerChartLib;
 using MiveDex;
-using TickerForm4._5.v450_TickerForms.Trading.WS_TradingToolbarAccountSummaryForms;
-using TickerForm4._5.v450_TickerForms.Trading.WS_Trading_Forms;
-using TickerForm4._5.Views.SharedForms;
-using TickerForm4._5.Views.TickerForm_CompanyFormShareholders;
-using TickerForm4._5.Views.Trading.Form.PositionForm.PositionForm;
-using TickerForm4._5.Views.v450_TickerForms.itc4_Trading.WS_TradingTicketFormOrderList;
-using TickerForm4._5.Views.V5._0.Trading.WS_TradingTicketFormPopUp;
-using TickerForm5._0.Views.Trading.WS_TradingTicketForm;
-using WorkspaceManager;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

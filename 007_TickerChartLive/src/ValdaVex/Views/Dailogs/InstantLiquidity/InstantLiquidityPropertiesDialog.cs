@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.Localization;
 using FenvoVo;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;

@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using TickerChartLive.Dailogs;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
-using TickerChartLive.Services.TechnicalStrategy_CustomColumn.Validators;
 using TickerChartLive.Services.TextTranslation;
 using Common;
 

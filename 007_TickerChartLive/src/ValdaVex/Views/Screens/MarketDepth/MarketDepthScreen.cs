@@ -4,9 +4,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using Common.ExportService.Base;
     using Common.Market;
-    using Common.Market.FeedUpdatesDataTypes;
     using Common.MarketDepth;
     using Common.ServerLogger;
     using Services.ApplicationProperties;
@@ -28,7 +26,6 @@ namespace TickerChartLive.Views.Screens.MarketDepth
     using FenvoVo.Menu.ContextMenu;
     using FenvoVo.Menu.Toolbar;
     using TickerChartDocking.Docking;
-    using TickerChartLive.Services.ApplicationProperties.HelperClasses;
     using TickerChartLive_Properties;
     using FeedClient_Properties = Common.Properties.FeedClient_Properties;
 

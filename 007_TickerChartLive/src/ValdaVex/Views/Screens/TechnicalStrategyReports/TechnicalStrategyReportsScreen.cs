@@ -2,7 +2,6 @@ using Common;
 
 using Newtonsoft.Json;
 
-using StreamHubClient;
 
 using System;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using NDde.Server;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Printing;
 
-using ChartManager;
 
 using FenvoVo;
 using FenvoVo.AutoHideToolbar;
@@ -23,7 +21,6 @@ using TickerChartDocking.Docking;
 
 using TickerChartLive.Services;
 using TickerChartLive.Services.AuthorizedFeatures;
-using TickerChartLive.Services.Export;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.NumericalReport;
@@ -37,7 +34,6 @@ using TickerChartLive_Properties;
 
 using ObtaRia;
 
-using RealTime;
 
 namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 {

@@ -15,7 +15,6 @@ using TickerChartLib.DataProvider;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using TickerChartLive.Services.BackTesting;
-using TickerChartLive.Services.Parsing;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using ObtaRia;

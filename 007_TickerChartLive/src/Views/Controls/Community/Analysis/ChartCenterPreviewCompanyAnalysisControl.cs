@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.DrawnControls;
 using TickerChartLive.Loaders;
-using TickerChartLive.Services.Chart.MouseActions;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.ToolTips.Community.Analysis;

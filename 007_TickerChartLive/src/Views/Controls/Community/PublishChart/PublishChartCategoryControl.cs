@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
-using TickerChartLive.Services.Community.Models;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 

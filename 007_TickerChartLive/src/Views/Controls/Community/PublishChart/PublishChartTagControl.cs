@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Common;
 
 using FenvoVo.CustomControls;
-using TickerChartLive.Services.Community.Models;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 

@@ -11,9 +11,6 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomControls.FloatingControl;
 
 using TickerChartLive.Loaders.FinancialStatements.Responses;
-using TickerChartLive.UI.Localization;
-using TickerChartLive.Views.Controls.Indicator;
-using TickerChartLive.Views.Controls.PropertiesGrid;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.FinancialStatements;
@@ -22,14 +19,6 @@ using TickerChartLive_Properties;
 using EvteRio.Windows.iGridLib;
 
 using System.Windows.Forms.DataVisualization.Charting;
-using TickerChartLive.Views.Controls.Import_Export_Data.ZenraNix;
-using TickerChartLive.Base;
-using TickerChartLive.Services.WatchLists;
-using TickerChartLive.Loaders.WatchLists.Responses;
-using TickerChartLive.Loaders.Companies.Responses;
-using TickerChartLive.Services.SymbolChanged;
-using TickerChartLive.Services.CompanyPrices;
-using TickerChartLive.Loaders.Companies.Structs;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {

@@ -7,7 +7,6 @@ using TickerChartLive.Loaders.FinancialStatements.Responses;
 using TickerChartLive.Services.FinancialStatements;
 using Common;
 using Common.Market;
-using Common.Threading;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.ApplicationsSharedMethods;

@@ -24,7 +24,6 @@ using Microsoft.VisualBasic;
 
 using TickerChartLive;
 using TickerChartLive.Views.Controls.FinancialStatements.FinancialData;
-using TickerChartLive.DataManagers;
 using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services;
 using TickerChartLive.Loaders.FinancialStatements.Responses;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using TickerChartLive.Loaders.FinancialStatements.Responses;
-using TickerChartLive.Loaders.Theme;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {

@@ -28,7 +28,6 @@ using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;
 using TickerChartLive_Properties;
-using TickerChartLive.Formatting;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {

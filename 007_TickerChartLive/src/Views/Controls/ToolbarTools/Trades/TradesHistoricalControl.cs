@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 
 using TickerChartLive.Services.TextTranslation;
-using StreamHubClient;
 using ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ToolbarTools.Trades

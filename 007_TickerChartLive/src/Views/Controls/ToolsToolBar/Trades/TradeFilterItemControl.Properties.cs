@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using Common;
-using Common.DataTypes;
 using Common.Interfaces;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
-using TickerChartLive.Properties;
 using TickerChartLive_Properties;
 using ObtaRia;
 using TickerChartLive.Services.TextTranslation;

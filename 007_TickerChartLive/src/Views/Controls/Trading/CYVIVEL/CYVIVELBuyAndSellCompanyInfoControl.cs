@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using TickerChartLibColors;
 using ObtaRia;
 using TickerChartLive.Services.Trading;
 

@@ -7,7 +7,6 @@ using Properties = TickerChartLive_Properties.Properties;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Markets;
 using ObtaRia;
-using TickerChartLive.Properties;
 
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL

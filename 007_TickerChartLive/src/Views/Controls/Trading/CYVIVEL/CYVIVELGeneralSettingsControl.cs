@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
-using TickerChartLive.Properties;
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
-using TickerChartLive.Services.Localization;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Controls.Trading.Common;

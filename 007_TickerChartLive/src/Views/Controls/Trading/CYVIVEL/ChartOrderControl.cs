@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ChartControl4;
 using Common;
 using Common.ServerLogger;
-using TickerChartLibProperties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive_Properties;
 using ObtaRia;

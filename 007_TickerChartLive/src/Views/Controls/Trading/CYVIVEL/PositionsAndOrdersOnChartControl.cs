@@ -6,7 +6,6 @@ using ChartControl4;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.ToolTips;
 using TickerChartLib;
-using TickerChartLive.Localization;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Trading.CYVIVEL;

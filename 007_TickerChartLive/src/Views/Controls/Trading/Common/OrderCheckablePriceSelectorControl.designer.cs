@@ -6,7 +6,6 @@ using Common.Animation;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.NumericPlusMinusControl;
 using FenvoVo.CustomControls.ValueChangedEventArg;
-using TickerChartLive.Properties;
 
 namespace TickerChartLive.Views.Controls.Trading.Common
 {

@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Controls.Trading.Common
 {
-    using TickerChartLive.Globalization;
     using FenvoVo.CustomControls;
     using ObtaRia;
     using System.ComponentModel;

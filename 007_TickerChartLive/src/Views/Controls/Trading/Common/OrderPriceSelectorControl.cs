@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Controls.Trading.Common
 {
-    using TickerChartLive.Globalization;
     using global::Common.Animation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.NumericPlusMinusControl;

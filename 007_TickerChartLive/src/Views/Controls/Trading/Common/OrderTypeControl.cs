@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Controls.Trading.Common
 {
-    using TickerChartLive.Globalization;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.RightLeftSelector;
     using FenvoVo.Menu.ContextMenu;

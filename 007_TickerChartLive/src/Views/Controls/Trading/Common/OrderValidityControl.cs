@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using IQLanguageService.Common.Arabic;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.FlatDatePicker;
 using FenvoVo.CustomControls.RightLeftSelector;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Common;
 using Common.ServerLogger;
-using TickerChartLive.Views.Helpers;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix

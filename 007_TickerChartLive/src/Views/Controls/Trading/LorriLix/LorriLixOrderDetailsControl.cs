@@ -14,8 +14,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ButtonTypes;
 using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
-using TickerChartCalc.dataEntryUtils;
-using TickerChartSession;
 using ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix

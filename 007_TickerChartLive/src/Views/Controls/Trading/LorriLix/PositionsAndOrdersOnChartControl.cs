@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ChartControl4;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.ToolTips;
-using TickerChartLive.Languages;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Trading.LorriLix;

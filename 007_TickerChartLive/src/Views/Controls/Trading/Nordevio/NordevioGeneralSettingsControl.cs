@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SydaNex;
-using SydaNex.MetaSkins;
 using Common;
 using FenvoVo.CustomControls;
 using ObtaRia;

@@ -3,16 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SydaNex;
-using SydaNex.Calendar;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive_Properties;
 using ObtaRia;
 using ObtaRia.Main;
 using System.Drawing.Drawing2D;
-using StreamHubClient.StreamHubMessages;
-using TickerChartLive_Common;
 using TickerChartLive;
 
 

@@ -8,7 +8,6 @@ using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
 using FenvoVo.Forms.MessageBox.Service;
-using StringTables;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {

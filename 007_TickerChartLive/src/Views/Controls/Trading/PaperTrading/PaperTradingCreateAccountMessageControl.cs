@@ -7,7 +7,6 @@ using Common;
 using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
-using StringTables;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {

@@ -7,7 +7,6 @@ using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
 using FenvoVo.Forms.MessageBox.Service;
-using StringTables;
 
 
 

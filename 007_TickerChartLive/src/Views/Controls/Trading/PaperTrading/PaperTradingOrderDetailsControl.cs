@@ -10,7 +10,6 @@ using Common;
 using TickerChartLive;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Trading.PaperTrading;
-using TickerChartLive.Services.Translation;
 using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive.Views.Screens.Trading.PaperTrading;
 using TickerChartLive_Properties;

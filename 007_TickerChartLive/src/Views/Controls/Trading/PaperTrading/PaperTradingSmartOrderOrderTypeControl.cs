@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using HelperLib.Constants;
 using TickerChartLib;
 using TickerChartLive_Properties;
 using ObtaRia;

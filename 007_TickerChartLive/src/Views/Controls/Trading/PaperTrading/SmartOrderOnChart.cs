@@ -14,7 +14,6 @@ using Common.ServerLogger;
 using Common;
 using TickerChartLive_Properties;
 
-using StreamHubClient;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {

@@ -8,7 +8,6 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
 using ObtaRia;
 using CustomTheme = ObtaRia;
-using TickerChartLive.Properties;
 using TickerChartLive_Properties;
 using Common;
 using TickerChartLive.Services.Trading.SeldaBex;

@@ -8,7 +8,6 @@ using System.Globalization;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Trading.TalsaTro;
-using TickerChartLive.Properties;
 
 #endregion
 

@@ -10,7 +10,6 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.TalsaTro;
-using TickerChartLive.Properties;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using Common.Utilities;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;

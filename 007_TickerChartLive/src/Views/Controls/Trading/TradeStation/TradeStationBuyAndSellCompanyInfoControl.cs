@@ -9,7 +9,6 @@ using Common.ServerLogger;
 using ObtaRia;
 
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Services.News;
 using TickerChartLive.Services.Markets;
 
 

@@ -7,7 +7,6 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo;
 using TickerChartLive.Services.Trading.TradeStation;
-using TickerChartLive_Custom_Controls.CustomControls;
 using TickerChartLive_Properties;
 using ObtaRia;
 using FenvoVo.CustomControls.ChartDrawingProperty;

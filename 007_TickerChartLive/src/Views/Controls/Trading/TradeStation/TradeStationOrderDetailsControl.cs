@@ -22,7 +22,6 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
     using ObtaRia;
 
-    using TickerForm_Lib.TickerFormLangService;
 
     #endregion
 

@@ -9,7 +9,6 @@ using FenvoVo.Forms.SelectionDialogCTRLF;
 using TickerChartLive.Loaders.Community.PublishChart;
 using TickerChartLive.Services.Community.PublishChart;
 using TickerChartLive.Views.Controls.Community.PublishChart;
-using Common.Launcher;
 using TickerChartLive.Services.TextTranslation;
 
 

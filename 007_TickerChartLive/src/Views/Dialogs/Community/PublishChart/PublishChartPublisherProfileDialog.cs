@@ -16,12 +16,9 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox;
 
-using Utilities.BaseApi.Services.Results;
 
 using TickerChartLive.Services;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Loaders.LoadingObjects;
-using TickerChartLive.Loaders.LoadingParams;
 
 using TickerChartLive.Services.Community.PublishChart;
 using System.Text.RegularExpressions;

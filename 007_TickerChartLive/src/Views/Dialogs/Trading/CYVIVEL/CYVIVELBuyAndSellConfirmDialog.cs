@@ -11,7 +11,6 @@ using EvteRio.Windows.iGridLib.Collections;
 
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.Languages;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {

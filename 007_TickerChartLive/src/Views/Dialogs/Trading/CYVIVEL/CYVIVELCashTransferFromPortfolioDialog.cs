@@ -4,16 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.Ini;
-using Common.Settings;
-using STD.BusinessLogic;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
-using TickerChartLive.Loaders.Saxo;
 using TickerChartLive.Loaders.Trading.CYVIVEL;
-using TickerChartLive.Services.Settings;
 using TickerChartLive.Services.Trading.CYVIVEL;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common;
-using STD.BusinessLogic;
 using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;

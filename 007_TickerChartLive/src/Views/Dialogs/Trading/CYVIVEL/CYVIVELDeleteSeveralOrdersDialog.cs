@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using Common;
-using STD.BusinessLogic;
 using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;

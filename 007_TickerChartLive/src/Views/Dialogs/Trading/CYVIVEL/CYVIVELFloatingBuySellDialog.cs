@@ -1,8 +1,6 @@
 #region
 
 using Common;
-using Common.Formula;
-using Common.Logging;
 using Common.ServerLogger;
 using System;
 using System.Collections.Generic;
@@ -17,7 +15,6 @@ using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Settings;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Screens.ChartCenter;

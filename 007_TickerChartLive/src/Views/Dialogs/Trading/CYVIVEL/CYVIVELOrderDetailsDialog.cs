@@ -12,7 +12,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     using TickerChartLive.Services.ApplicationProperties;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.Markets;
-    using TickerChartLive.Services.Trading.Helpers;
     using TickerChartLive.Services.Trading.CYVIVEL;
     using ObtaRia;
     using EvteRio.Windows.iGridLib;

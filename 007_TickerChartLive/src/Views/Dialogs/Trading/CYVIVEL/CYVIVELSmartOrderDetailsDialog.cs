@@ -17,7 +17,6 @@ using Common;
 using Common.Market;
 using TickerChartLive.Services.Markets;
 using FenvoVo.CustomControls.ChartDrawingProperty;
-using TickerChartLive.Services.SettingsService;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.SmartOrder;
 using Common.ServerLogger;

@@ -7,7 +7,6 @@ using Common;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartDocking.Docking;
 using TickerChartLive;
-using TickerChartLive.Properties;
 using TickerChartLive.Views.Screens.Trading.LorriLix;
 using TickerChartLive_Properties;
 

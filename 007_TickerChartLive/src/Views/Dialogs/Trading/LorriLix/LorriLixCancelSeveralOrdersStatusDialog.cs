@@ -14,8 +14,6 @@ using TickerChartLive.Loaders.Trading.LorriLix;
 using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Trading.LorriLix;
-using TickerChartLive.Utils;
-using TickerChartLive.Utils.Trading;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {

@@ -5,14 +5,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using SharedResources;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.Trading.LorriLix;
 using TickerChartLive.Services.Trading.LorriLix;
-using TickerChartLive.Services.Trading.LorriLix.Models;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Trading.LorriLix;
 

@@ -16,8 +16,6 @@ using TickerChartLive.Services.Markets;
 using Common.Market;
 using TickerChartLive.Services.SmartOrder;
 using Common;
-using TickerChartLive.Charting;
-using TickerChartLive.Localization;
 using Common.ServerLogger;
 using TickerChartLive.Services.ApplicationProperties;
 

@@ -13,7 +13,6 @@ using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Tools;
 using FenvoVo.ToolTips;
 using TickerChartLive.Loaders.Base;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Market;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TickerChartLive.Services.Trading.RequestInfo;
 using TickerChartLive.Services.Trading.PaperTrading;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.Markets;

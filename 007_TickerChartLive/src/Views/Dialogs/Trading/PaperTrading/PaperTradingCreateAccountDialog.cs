@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.LanguageSupport;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using TickerChartLive_Properties;

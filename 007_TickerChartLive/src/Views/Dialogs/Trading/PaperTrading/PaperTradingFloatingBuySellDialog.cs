@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Common;
 using Common.Market;
 using Common.ServerLogger;
-using Common.Translations;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;

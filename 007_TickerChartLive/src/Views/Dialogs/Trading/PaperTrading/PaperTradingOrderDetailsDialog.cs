@@ -18,7 +18,6 @@ using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive_Properties;
 using ObtaRia;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.ApplicationProperties.ManagersStatesStoreManager;
 
 #endregion
 

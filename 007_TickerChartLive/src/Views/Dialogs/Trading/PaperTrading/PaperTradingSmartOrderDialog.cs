@@ -19,7 +19,6 @@ using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.PaperTrading;
-using TickerChartLive.Services.Trading.PaperTrading.Event.Args;
 using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
 using TickerChartLive.Views.ToolTips.Trading;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.Market;
-using Common.MobileServices.DataStreaming;
 using My.Resources;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Market;

@@ -6,7 +6,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Trading.SeldaBex;
-using TickerChartLive.Data;
 using ObtaRia;
 using Common.ServerLogger;
 using Common;

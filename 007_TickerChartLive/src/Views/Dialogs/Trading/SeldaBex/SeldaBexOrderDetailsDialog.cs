@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.DefaultFont;
 using Common.ServerLogger;
 using FenvoVo;
 using EvteRio.Windows.iGridLib;

@@ -19,11 +19,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
     using FenvoVo.CustomControls.CustomButton;
     using FenvoVo.CustomControls.CustomGridControl;
 
-    using TickerChartLive.Localization;
     using TickerChartLive.Loaders.Trading.TalsaTro;
     using TickerChartLive.Services.ApplicationProperties;
     using TickerChartLive.Services.ApplicationsSharedMethods;
-    using TickerChartLive.Services.MarketData;
     using TickerChartLive.Services.Markets;
     using TickerChartLive.Services.Trading.TalsaTro;
 

@@ -7,7 +7,6 @@ using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Properties;
-using TickerChartLive.Services.Localize;
 using TickerChartLive.Services.Trading.SeldaBex;
 using ObtaRia;
 

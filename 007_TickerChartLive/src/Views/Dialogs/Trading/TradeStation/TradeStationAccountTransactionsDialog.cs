@@ -8,7 +8,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 	using FenvoVo.CustomControls.ToolTip;
 	using Common;
 	using Common.Market;
-	using ceColors;
 	using TickerChartLive.Services.ApplicationProperties;
 	using TickerChartLive.Services.ApplicationsSharedMethods;
 	using TickerChartLive.Services.AvailableColumns;
@@ -16,7 +15,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 	using TickerChartLive.Services.Markets;
 	using TickerChartLive.Services.Trading.TradeStation;
 	using TickerChartLive.Views.Controls.CustomGridContainer;
-	using TickerChartLiveProperties;
 	using TickerChartLive_Properties;
 	using EvteRio.Windows.iGridLib;
 	using System;

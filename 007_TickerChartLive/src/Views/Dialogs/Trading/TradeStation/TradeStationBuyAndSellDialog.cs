@@ -5,8 +5,6 @@ using FenvoVo.CustomControls;
 using TickerChartDocking.Docking;
 using TickerChartLive_Properties;
 using TickerChartLive.Views.Screens.Trading.TradeStation;
-using ResourcesLib;
-using TickerChartLive.Controller;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TickerChartLive.Services.Localize;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;

@@ -1,4 +1,3 @@
-using ResourcesLib;
 using System;
 using System.Collections.Generic;
 using TickerChartLive.Services.Markets;

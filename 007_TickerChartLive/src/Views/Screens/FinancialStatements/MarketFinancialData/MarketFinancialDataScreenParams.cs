@@ -1,25 +1,15 @@
 using System.Net.Cache;
 using System.Windows.Forms;
 
-using Common.Enums;
 using TCMarket = Common.Enums.Market;
 using Common.ServerLogger;
 
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Services.Companies;
 
-using TickerChartLive.Services.Controls.Finance;
-using TickerChartLive.Services.Streamer;
-using TickerChartLive.Services.Sender;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 
 using ObtaRia;
 using FenvoVo.OwnerDrawAndPaintForm;
-using TickerChartLive.Services.Controls.Finance.FinancialIndicators;
-using TickerChartLive.Views.Controls.Financial;
-using TickerChartLive.Services.Finance.FinancialIndicators;
-using TickerChartLive.Services.Finance.FinancialStatements;
-using TickerChartLive.Services.Controls.Finance.FinancialStatements;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData

@@ -43,7 +43,6 @@ using TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl
 using TickerChartLive.Views.Dialogs.Trading.LorriLix;
 using TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window;
 using TickerChartLive.Views.Screens.ChartCenter;
-using TickerChartLive.Views.Screens.Trading.Common;
 using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using TickerChartLive_Properties;

@@ -34,12 +34,8 @@ using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.LorriLix;
-using TickerChartLive.Services.ChartService_Live.ChartService_Services;
-using TickerChartLive.Services.ChartService_Live.ChartService_Messages;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.Trading.Connections;
-using TickerChartLive.Views.Controls.SymbolHistory;
 
 using TickerChartLive.Views.Controls.CustomGridContainer;
 using TickerChartLive.Views.Controls.ColumnsSummary;
@@ -48,10 +44,7 @@ using TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using ObtaRia;
-using TickerChartLive.Views.Screens.Market_Watch.Common_Sections;
 using System.ComponentModel.Design;
-using Common.CompaniesRealTimeData;
-using TickerChartLive.Services.CommandsService;
 
 namespace TickerChartLive.Views.Screens.Trading.LorriLix
 {

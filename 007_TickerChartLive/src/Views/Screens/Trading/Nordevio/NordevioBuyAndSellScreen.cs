@@ -15,7 +15,6 @@ using FenvoVo.Menu.ContextMenu;
 using FenvoVo.ToolTips;
 using TickerChartDocking.Docking;
 using TickerChartLive.Loaders.Trading.Nordevio.Responses;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;

@@ -8,7 +8,6 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
     using System.Windows.Forms;
 
     using Common;
-    using Common.Amq;
     using Common.AsyncWorker;
     using Common.Market;
     using Common.ServerLogger;
@@ -27,20 +26,15 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 
     using TickerChartDocking.Docking;
 
-    using TickerChartLive.Common;
     using TickerChartLive.Services.ApplicationProperties;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.AvailableColumns;
     using TickerChartLive.Services.Grid;
     using TickerChartLive.Services.Highlight;
-    using TickerChartLive.Services.Local.Communications;
-    using TickerChartLive.Services.Local.Communications.Arguments;
     using TickerChartLive.Services.Markets;
-    using TickerChartLive.Services.Portfolio;
     using TickerChartLive.Services.Quotes;
     using TickerChartLive.Services.Screens;
-    using TickerChartLive.Services.Theme;
     using TickerChartLive.Services.TextTranslation;
     using TickerChartLive.Services.Trading;
     using TickerChartLive.Services.Trading.Nordevio;

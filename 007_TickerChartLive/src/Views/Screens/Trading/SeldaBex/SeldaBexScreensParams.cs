@@ -1,5 +1,4 @@
 using Common;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.Screens;
 
 namespace TickerChartLive.Views.Screens.Trading.SeldaBex

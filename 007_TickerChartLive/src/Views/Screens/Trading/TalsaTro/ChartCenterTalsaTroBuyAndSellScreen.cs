@@ -7,12 +7,9 @@ using TickerChartDocking.Docking;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
-using TickerChartLive.Services.Managers;
-using TickerChartLive.GlobalResources;
 using RalreVel.TickerDrawing;
 using TickerChartLib;
 using System.Drawing;
-using TickerChartLive.Services.Utils;
 
 namespace TickerChartLive.Views.Screens.Trading.TalsaTro {
     public class ChartCenterTalsaTroBuyAndSellScreen: ChartCenterBuyAndSellScreen {

@@ -14,7 +14,6 @@ using TickerChartDocking.Docking;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Highlight;
-using TickerChartLive.Services.Localization;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Screens;

@@ -2,7 +2,6 @@ using Common;
 using EvteRio.Windows.iGridLib;
 using TickerChartLive.Services;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Views.Screens.TPlus.MyOrders;
 
 namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 {

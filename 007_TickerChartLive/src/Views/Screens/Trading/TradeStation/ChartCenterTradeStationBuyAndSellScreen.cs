@@ -1,18 +1,11 @@
 using Common;
 using TickerChartLive.Services.Screens;
-using TickerChartLive.Views.Docking;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using TickerChartDocking.Docking;
-using TickerChartLive.Models;
 using TickerChartLive.Services;
-using TickerChartLive.Services.ApplicationPackets;
-using TickerChartLive.Views.Models;
-using TickerChartLive.Views.Ribbon;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using TickerChartLive.WebServices;
-using TickerChartLive.WebServices.ApplicationPackets.Responses;
 using WinFormsControlResource = Properties.Resource;
 using TickerChartLive_Properties;
 namespace TickerChartLive.Views.Screens.Trading.TradeStation

@@ -1,6 +1,5 @@
 using Common;
 using System.Xml.Serialization;
-using TickerChartLive.Services.ConnectionPointInformation;
 using TickerChartLive.Services.Screens;
 
 namespace TickerChartLive.Views.Screens.Trading.TradeStation

@@ -17,7 +17,6 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Services.SoundAlerts;
 using TickerChartLive.Views.Controls.PopupMessage;
 using TickerChartLive.Views.Controls.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.Trading.TradeStation;

@@ -1,6 +1,4 @@
 namespace TickerChartLive.Services.Community.PublishChart.State.Indicators {
-    using global::TickerChartLive.Services.Community.ChartArea.PriceChart.Indicators;
-    using global::TickerChartLive.Services.Community.ChartArea.PriceChart.Indicators.CommonIndicatorElements;
     using global::Newtonsoft.Json.Linq;
     using global::System.Collections.Generic;
     using global::TickerChartLib;

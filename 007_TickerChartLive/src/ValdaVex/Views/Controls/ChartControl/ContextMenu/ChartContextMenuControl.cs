@@ -13,18 +13,14 @@ using FenvoVo.Menu.FlatMenu;
 using ObtaRia;
 
 using TickerChartLive_Properties;
-using TickerChartLive.Services.Authentication;
 using TickerChartLive.Services.ChartIndicators;
-using TickerChartLive.Services.ChartSymbol;
 using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.ChartPeriods;
 using TickerChartLive.Services.TechnicalDrawings;
-using TickerChartLive.Services.ChartTemplate;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.TechnicalDrawing;
 using TickerChartLive.Views.Controls.Trading.ContextMenu;
-using TickerChartLive.Views.ParentsWindows;
 
 using ChartControl4.TechnicalDrawings;
 

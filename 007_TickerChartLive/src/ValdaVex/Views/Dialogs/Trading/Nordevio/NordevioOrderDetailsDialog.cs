@@ -12,7 +12,6 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomControls.CustomPopUp;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ApplicationProperties;
-using TickerChartLive.Services.Trading.UserIDValidation;
 using TickerChartLive.Services.Trading.Nordevio;
 using TickerChartLive_Properties;
 using ObtaRia;

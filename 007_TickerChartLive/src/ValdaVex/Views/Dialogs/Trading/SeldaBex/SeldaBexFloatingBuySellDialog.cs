@@ -3,7 +3,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
     using Common;
     using Common.Market;
     using Common.ServerLogger;
-    using Common.TickerUtils;
     using System;
     using System.ComponentModel;
     using System.Collections.Generic;

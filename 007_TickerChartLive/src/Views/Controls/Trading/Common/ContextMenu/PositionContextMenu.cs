@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Common.ServerLogger;
-using Common.WaitAnimationAndCursors;
 using FenvoVo.Menu.ContextMenu;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Screens.Chart;

@@ -1,5 +1,4 @@
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl.TradingCompanySummarySeriesControl;
 
 namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl
 {
@@ -11,7 +10,6 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
 
     using global::Common.MarketDepth;
 
-    using TickerChartLibrary.PlatformSpecific.Forms.Headers;
 
     using TickerChartLive.Services.TextTranslation;
 

@@ -5,14 +5,9 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 
 using Common;
-using Common.Wait;
-using Common.Models;
-using Common.Extensions;
 using Common.ServerLogger;
 using FenvoVo.ToolTips;
 using TickerChartLive.Services.Trading;
-using TickerChartLive.Views.Controls.Trading.CompanyControl;
-using TickerChartLive.Services.Trading.CompanyColumns.TradingCompanyNormalColumn;
 
 namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl
 {

@@ -10,11 +10,9 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartLive.Views.Controls.Common.TickerChartCommonControl;
 using TickerChartLive.Views.ToolTips.Trading;
 using ObtaRia;
 

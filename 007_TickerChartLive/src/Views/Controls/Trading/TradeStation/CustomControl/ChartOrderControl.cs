@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using FenvoVo;
 using TickerChartLib;
-using TickerChartLibrary.Licensing.Trusting;
 using TickerChartLive.Services;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Trading;

@@ -3,17 +3,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Common;
-using Common.Forms;
-using Common.Forms.CustomControls;
-using TickerChartCalc;
 using FenvoVo;
 using TickerChartDocking.Docking;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
-using TickerChartLive.Controllers;
 
 using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
-using TickerChartLive.Views.Forms;
 using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;

@@ -5,7 +5,6 @@ using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Controls.PropertiesControls;
 using TickerChartLive_Properties;
 using Common;
-using Common.Classes.Formating;
 using ObtaRia;
 using EvteRio.Windows.iGridLib;
 using TickerChartLive.Services.AvailableColumns;

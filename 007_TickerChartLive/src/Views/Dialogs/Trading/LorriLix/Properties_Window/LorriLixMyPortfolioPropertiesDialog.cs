@@ -9,8 +9,6 @@ using TickerChartLive.Services.Trading.LorriLix;
 using ObtaRia;
 using TickerChartLive_Properties;
 using TickerChartLive.Services;
-using TickerChartLive.Services.Data.LorriLix.InformationProvider;
-using TickerChartLive.Services.Trading.LorriLix.Providers;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Forms.MessageBox.Service;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using FenvoVo.CustomControls.ComboBox;
 using System.ComponentModel;
-using TickerChartLive.Properties;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 
 using ObtaRia;
 using TickerChartLive_Properties;
-using TickerChartLive.Enums;
 using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.Trading.PaperTrading.Properties_Controls;
-using ChartCalculations.CalculatorManager;
 using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;

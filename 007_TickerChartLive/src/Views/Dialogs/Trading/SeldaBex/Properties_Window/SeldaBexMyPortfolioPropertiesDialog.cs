@@ -7,7 +7,6 @@ using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.ComboDropDown;
 using TickerChartLive.Properties;
-using TickerChartLive.Services.Languages.ControlsTransLanguages;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.SeldaBex;
 using TickerChartLive.Views.Controls.Trading.SeldaBex.Properties_Controls;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using TickerChartLive.Properties;
 using TickerChartLive.Services;
 using FenvoVo.DataGridView.Column;
 using TickerChartLive.Views.Controls.PropertiesControls;

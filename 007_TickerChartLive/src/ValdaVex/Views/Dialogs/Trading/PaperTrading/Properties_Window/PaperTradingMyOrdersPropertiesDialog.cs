@@ -9,11 +9,9 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views.Controls.ColumnsSummary;
-using TickerChartLive.Views.Controls.ColumnsSummary.ColumnInfo;
 using TickerChartLive.Views.Controls.Trading.PaperTrading.Properties_Controls;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.TextTranslation;
-using Common.Enumerators;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
 {
