@@ -13,19 +13,6 @@ namespace TickerChartLive.Services.AvailableColumns
     public partial class AvailableColumnsService
     {
         /// <summary>
-        /// Built-in columns, keyed by column key, each mapped to an AvailableColumnInfo. Every
-        /// lookup below checks this first, so a built-in key wins over any custom, strategy,
-        /// financial or free column with the same key.
-        /// </summary>
-        protected OrderedDictionary _AvailableColumns;
-
-        /// <summary>
-        /// Shared single instance. Callers go through Instance rather than creating their own
-        /// service.
-        /// </summary>
-        public static AvailableColumnsService Instance { get; } = new AvailableColumnsService();
-
-        /// <summary>
         /// Returns the columns the market-watch grid may sort by: every built-in market-watch
         /// column plus every optional category, except the three names filtered out below. On any
         /// failure it logs the error and returns an empty array, never null.

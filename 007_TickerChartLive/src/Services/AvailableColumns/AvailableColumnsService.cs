@@ -28,5 +28,13 @@ namespace TickerChartLive.Services.AvailableColumns
 			this._AvailableColumns = new OrderedDictionary();
 			this.InitAvailableColumns();
 		}
+
+		/// <summary>
+		/// Fills _AvailableColumns with the built-in columns. Each broker's service overrides it with
+		/// its own; the first commit holds no list for this base, so it adds none.
+		/// </summary>
+		protected virtual void InitAvailableColumns()
+		{
+		}
 	}
 }

@@ -13,7 +13,7 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.ChartPeriods;
 using TickerChartLive.Services.Database.FlatFiles;
-using TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils;
+using static TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.ZenraNix;
 using TickerChartLive.Services.TextTranslation;

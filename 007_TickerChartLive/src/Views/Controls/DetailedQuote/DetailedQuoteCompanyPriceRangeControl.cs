@@ -57,7 +57,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         {
             pnlMain = new DoubleBufferPanel();
 
-            rangeBarDayly = new RangeBarControl(RangeBarType.Day);
+            rangeBarDayly = new RangeBarControl(RangeBarType.DayPriceRange);
             rangeBar52W = new RangeBarControl(RangeBarType.W52);
 
             pnlMain.SuspendLayout();

@@ -11,7 +11,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
 
     using Common;
     using Common.Animation;
-    using Common.Win32Functions;
+    using static Common.Win32Functions;
 
     using TickerChartLive.Views.Controls;
 

@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 using TickerChartLive.Loaders.Trading.CYVIVEL.Responses;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive_Properties;
-using static bv;
+using bv;
 
 
 namespace TickerChartLive.Loaders.Trading.CYVIVEL

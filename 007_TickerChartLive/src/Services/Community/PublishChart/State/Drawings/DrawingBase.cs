@@ -76,7 +76,9 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// Fill the options object with current drawing specific params
         /// </summary>
         /// <param name="jsonData">The options-object</param>
-        protected abstract void FillObjectSpecificParams(JToken jsonData);
+        protected virtual void FillObjectSpecificParams(JToken jsonData)
+        {
+        }
 
         /// <summary>
         /// Return this object class name
@@ -111,7 +113,10 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// Return the theme object for this drawing object
         /// </summary>
         /// <returns>Theme-Object</returns>
-        public abstract JToken GetTheme();
+        public virtual JToken GetTheme()
+        {
+            return JToken.Parse(ThemeTemplate);
+        }
 
         /// <summary>
         /// Gets The drawing creation point behaviour
