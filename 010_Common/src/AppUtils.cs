@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Common
 {
-    public static class AppUtils
+    public static partial class AppUtils
     {
         /// <summary>
         /// The program's version: the first line of the hash file that ships beside the program

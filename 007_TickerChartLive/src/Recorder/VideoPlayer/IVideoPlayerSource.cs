@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 
+using NAudio.Wave;
 namespace TickerChartLive.Recorder.VideoPlayer
 {
 	public interface IVideoPlayerSource : IDisposable

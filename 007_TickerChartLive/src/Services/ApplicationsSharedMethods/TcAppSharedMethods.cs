@@ -90,6 +90,7 @@ using TickerChartLive.Views.Dialogs.CloudWorkSpaces;
 using ObtaRia;
 
 #pragma warning disable SA1300
+using TickerChartMedia;
 namespace TickerChartLive.Services.ApplicationsSharedMethods
 {
     /// <summary>

@@ -12,6 +12,10 @@ using ObtaRia;
 using Common;
 using VideoPlayer = TickerChartLive.Recorder.VideoPlayer;
 
+using NAudio.Wave;
+using TickerChartMedia;
+using TickerChartMedia.Video;
+using TickerChartFFmpeg.Video;
 namespace TickerChartLive.Services.Recorder
 {
     //The user must call the static Create method in order to get an instance.

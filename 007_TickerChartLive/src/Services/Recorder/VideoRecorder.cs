@@ -8,6 +8,9 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using TickerChartLive.Services.Recorder.Utils;
 
+using NAudio.Wave;
+using TickerChartFFmpeg.Video;
+using TickerChartMedia.Video;
 namespace TickerChartLive.Services.Recorder
 {
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 
+using TickerChartMedia.Video;
 namespace TickerChartLive.Services.Recorder.Utils
 {
 	/// <summary>

@@ -7,6 +7,8 @@ using Common;
 using TickerChartLive.Recorder.VideoPlayer;
 using ObtaRia.Main;
 
+using NAudio.Wave;
+using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

@@ -8,6 +8,7 @@ using FenvoVo.CustomControls;
 using Common;
 using ObtaRia.Main;
 
+using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

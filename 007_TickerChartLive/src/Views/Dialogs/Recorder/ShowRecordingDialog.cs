@@ -21,6 +21,7 @@ using TickerChartLive.Views.Controls.Recorder;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;
 using ObtaRia;
 
+using TickerChartMedia;
 namespace TickerChartLive.Views.Dialogs.Recorder
 {
     /// <summary>

@@ -1,4 +1,4 @@
-using FML = TickerChartInd.FML;
+using FML = global::FML;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using TickerChartLib;
