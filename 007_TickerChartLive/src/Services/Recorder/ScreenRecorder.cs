@@ -6,17 +6,16 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using Microsoft.VisualBasic;
-using TickerChartAudio.Wave;
-using TickerChartCalc;
 using TickerChartLive.Services.Recorder;
 using TickerChartLive.Services.Recorder.Utils;
-using TickerChartMedia;
-using TickerChartMedia.Video;
 using ObtaRia;
 using Common;
-using TickerChartFFmpeg.Video;
 using VideoPlayer = TickerChartLive.Recorder.VideoPlayer;
 
+using NAudio.Wave;
+using TickerChartMedia;
+using TickerChartMedia.Video;
+using TickerChartFFmpeg.Video;
 namespace TickerChartLive.Services.Recorder
 {
     //The user must call the static Create method in order to get an instance.
