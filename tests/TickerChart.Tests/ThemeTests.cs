@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
@@ -7,25 +6,17 @@ using System.Resources;
 using ObtaRia;
 using Xunit;
 
+// Text is measured and fonts are made through libgdiplus and fontconfig under Mono, which do not
+// stand being called from several test classes at once (a run now and then aborts in fontconfig
+// or measures wrong): the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TickerChart.Tests
 {
     // The themes of part 009 (cls_Theme_Dark, cls_Theme_Light and its light-blue variant), their
     // resources, and the switch between them (ObtaRia.Main.SetTheme).
     public class ThemeTests
     {
-        static ThemeTests()
-        {
-            // Every theme takes its fonts from Common's font controller, whose Droid fonts are
-            // embedded resources that the first commit does not hold, loaded through a GDI call
-            // that only Windows has: the two loaders are handed an installed family instead.
-            foreach (string loader in new[] { "Common.DroidSansFontLoader", "Common.KofiBoldFontLoader" })
-            {
-                typeof(Main).Assembly.GetType(loader)
-                    .GetField("_fontFamily", BindingFlags.Static | BindingFlags.NonPublic)
-                    .SetValue(null, FontFamily.GenericSansSerif);
-            }
-        }
-
         [Fact]
         public void EachThemeGivesItsColourFontAndImage()
         {
