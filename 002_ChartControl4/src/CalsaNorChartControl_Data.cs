@@ -664,7 +664,7 @@ namespace ChartControl4
                         FormulaData data = package[0];
                         // Only series on the main area's primary Y axis are rescaled to the price
                         // level. Elsewhere the raw index values are kept.
-                        bool isChartNormalized = area.IsMain() && data.AxisYIndex == 0;
+                        bool isChartNormalized = area.IsMain && data.AxisYIndex == 0;
 
                         switch (package[0].ParentFormula.Name)
                         {

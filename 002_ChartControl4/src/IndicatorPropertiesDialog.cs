@@ -589,7 +589,7 @@ namespace ChartControl4
             CreateHorizontlLinesTab();
             // The main area never shows alert levels. The tab is still built, because BindFormula
             // and CreateDefault read the level panel.
-            if (_FormulaArea.IsMain())
+            if (_FormulaArea.IsMain)
             {
                 m_pnl_Tabs.RemoveTabPage(m_tab_HorizentalLines);
             }
@@ -1385,7 +1385,7 @@ namespace ChartControl4
 
                 // A non-main area left with no packages is removed from the chart. The main area
                 // is always kept, even when it is empty.
-                if (!_FormulaArea.IsMain() && (_FormulaArea.Packages.Count == 0))
+                if (!_FormulaArea.IsMain && (_FormulaArea.Packages.Count == 0))
                     _Chart.ChartWinControl1.Chart.Areas.Remove(_FormulaArea);
 
                 // A null Area means the first combo item was chosen, which is the "new panel"

@@ -1972,7 +1972,7 @@ namespace ChartControl4
             foreach (FormulaArea curArea in ChartWinControl1.Chart.Areas)
             {
                 var curAreaTBRDr = curArea.AreaToolBarDrawer;
-                curAreaTBRDr.IsCloseDisabled = curArea.IsMain();
+                curAreaTBRDr.IsCloseDisabled = curArea.IsMain;
                 var areaIndex = ChartWinControl1.Chart.Areas.IndexOf(curArea);
                 curAreaTBRDr.IsAllowedToMoveUp = areaIndex != 0 && !curAreaTBRDr.IsMaximized;
                 curAreaTBRDr.IsAllowedToMoveDown = areaIndex + 1 < ChartWinControl1.Chart.Areas.Count && !curAreaTBRDr.IsMaximized;
@@ -2132,7 +2132,7 @@ namespace ChartControl4
             foreach (FormulaArea curArea in ChartWinControl1.Chart.Areas)
             {
                 var curAreaTBRDr = curArea.AreaToolBarDrawer;
-                curAreaTBRDr.IsCloseDisabled = curArea.IsMain();
+                curAreaTBRDr.IsCloseDisabled = curArea.IsMain;
                 var areaIndex = ChartWinControl1.Chart.Areas.IndexOf(curArea);
                 curAreaTBRDr.IsAllowedToMoveUp = areaIndex != 0 && !curAreaTBRDr.IsMaximized;
                 curAreaTBRDr.IsAllowedToMoveDown = areaIndex + 1 < ChartWinControl1.Chart.Areas.Count && !curAreaTBRDr.IsMaximized;
@@ -2787,7 +2787,7 @@ namespace ChartControl4
                         ((FormulaArea)curArea).StockColoringStyle = ChartControlProperties.Chart_StockColoring_Type;
                         // Only the main area has its close button disabled and its pen widths
                         // fixed at 1.
-                        if (((FormulaArea)curArea).IsMain())
+                        if (((FormulaArea)curArea).IsMain)
                         {
                             ((FormulaArea)curArea).AreaToolBarDrawer.IsCloseDisabled = true;
                             ((FormulaArea)curArea).LinePen.Width = 1f;

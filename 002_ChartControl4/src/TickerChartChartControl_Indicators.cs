@@ -390,7 +390,7 @@ namespace ChartControl4
             }
             // On the main area the whole formula is removed and never the area, because
             // RemoveSelectedArea refuses to remove the main area.
-            if (this.tickerChartChartControl.ChartWinControl1.Chart.SelectedArea.IsMain())
+            if (this.tickerChartChartControl.ChartWinControl1.Chart.SelectedArea.IsMain)
             {
                 this.RemoveFormula("", -1);
                 return;
@@ -498,7 +498,7 @@ namespace ChartControl4
                 }
                 // The non-short-circuit '|' evaluates all three conditions. Main-area or price
                 // hits raise the double-click event instead of opening a dialog.
-                if ((selectedArea.IsMain() | (getHitInfo.HitType == FormulaHitType.htData)) | (getHitInfo.HitType == FormulaHitType.htStock))
+                if ((selectedArea.IsMain | (getHitInfo.HitType == FormulaHitType.htData)) | (getHitInfo.HitType == FormulaHitType.htStock))
                 {
                     if (this.tickerChartChartControl.MainSeriesDoubleClicked != null)
                     {
@@ -532,7 +532,7 @@ namespace ChartControl4
                 {
                     return;
                 }
-                if (this.tickerChartChartControl.ChartWinControl1.Chart.SelectedArea.IsMain())
+                if (this.tickerChartChartControl.ChartWinControl1.Chart.SelectedArea.IsMain)
                 {
                     return;
                 }
@@ -770,7 +770,7 @@ namespace ChartControl4
             formulaAxisYIndex = 0;
             // On the main area, indicators not meant for it use the second Y axis (index 1) so
             // they do not rescale price. Moving into another pane puts a formula back on axis 0.
-            if (newFormulaArea.IsMain())
+            if (newFormulaArea.IsMain)
             {
                 if (!FormulaBase.IsMainTheDefaultArea(formulaName))
                 {
@@ -1254,7 +1254,7 @@ namespace ChartControl4
                         // Random colours are used only for a single-series indicator on the main
                         // area. Every other case maps each series' own colours through the colour
                         // mapper.
-                        bool useRandomColor = this.tickerChartChartControl.ChartWinControl1.Chart.Areas[areaId].IsMain() && (package.Count < 2);
+                        bool useRandomColor = this.tickerChartChartControl.ChartWinControl1.Chart.Areas[areaId].IsMain && (package.Count < 2);
                         foreach (FormulaData seriesData in (IEnumerable)package)
                         {
                             Color color = this.RandomColor();
@@ -1508,7 +1508,7 @@ namespace ChartControl4
                     // On the main area, series 0 of package 0 is the price series. Saved styles
                     // are never applied to it, so the main area's own price settings stay in
                     // charge.
-                    if (!formulaArea.IsMain() || ((i != 0) || (j != 0)))
+                    if (!formulaArea.IsMain || ((i != 0) || (j != 0)))
                     {
                         FormulaPackage formulaPackage = formulaArea.Packages[i];
                         TickerChartLive_Properties.cls_FormulaSeries formulaSeriesInfo = formulaAreaInfo.Formulas[i].FormulaSeries[j];
@@ -1642,7 +1642,7 @@ namespace ChartControl4
             for (int i = 0; i <= lastIndex; i++)
             {
                 int count = this.tickerChartChartControl.ChartWinControl1.Chart.Areas[i].Packages.Count;
-                if (this.tickerChartChartControl.ChartWinControl1.Chart.Areas[i].IsMain())
+                if (this.tickerChartChartControl.ChartWinControl1.Chart.Areas[i].IsMain)
                 {
                     count--;
                 }

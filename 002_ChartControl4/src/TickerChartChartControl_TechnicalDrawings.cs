@@ -832,7 +832,7 @@ namespace ChartControl4
 
                 // Only drawings in the main area, other than count-candles, raise the
                 // create-finished event.
-                if (obj.Area.IsMain() && obj.GetType() != typeof(CountCandlesObject))
+                if (obj.Area.IsMain && obj.GetType() != typeof(CountCandlesObject))
                     if (TickerChart_Object_Manager_AfterCreateFinished != null)
                         TickerChart_Object_Manager_AfterCreateFinished(sender, obj);
             }

@@ -16,6 +16,23 @@ namespace TickerChartLib
         public int LineWidth = 1;
     }
 
+    /// <summary>The colours of rising or falling price bars: body, border and wick.</summary>
+    public class BarSettings
+    {
+        public Color BrushColor;
+        public Color BorderColor;
+        public Color StickColor;
+
+        public BarSettings(Color color)
+        {
+            BrushColor = color;
+            BorderColor = color;
+            StickColor = color;
+        }
+    }
+
+    public delegate void CustomDrawChartWaterMarkHandler(Graphics g, Rectangle bounds);
+
     /// <summary>
     /// One pane of the chart: its formulas, their results (Packages, and FormulaDataArray with
     /// every series of them), a value axis, a date axis, and the rectangle it is laid out in.
@@ -42,6 +59,22 @@ namespace TickerChartLib
         public FormulaData SelectedData;
         public FormulaBase SelectedFormula;
         public int SelectedFormulaIndex = -1;
+        public BarSettings UpBarSettings = new BarSettings(FormulaRenderer.UpColor);
+        public BarSettings DownBarSettings = new BarSettings(FormulaRenderer.DownColor);
+        public StockColoringStyle StockColoringStyle = StockColoringStyle.Filled;
+        /// <summary>Draws the wicks in the body's colour instead of the wick colour.</summary>
+        public bool ColorWickAsCandle = true;
+        /// <summary>Vertical lines where a new day starts (on intraday data).</summary>
+        public bool ShowSessionBreaksLines;
+        public Pen SessionBreaks_LinePen = new Pen(Color.LightGray) { DashStyle = DashStyle.Dash };
+        /// <summary>Vertical lines where a new year starts, with the year written by it when ShowYearText is set.</summary>
+        public bool ShowYearBreaksLines;
+        public bool ShowYearText;
+        public Pen YearBreaks_LinePen = new Pen(Color.Silver) { DashStyle = DashStyle.Dash };
+        /// <summary>Where the series' names and last values are written, at the area's top.</summary>
+        public Rectangle LastValuesRect;
+        /// <summary>Draws a watermark on the area's background, under the series.</summary>
+        public event CustomDrawChartWaterMarkHandler CustomDrawChartWaterMark;
         /// <summary>The x position of the cursor in this area, or -1.</summary>
         public int CursorX = -1;
 
@@ -61,6 +94,12 @@ namespace TickerChartLib
         public FormulaAxisX AxisX
         {
             get { return AxisXs[0]; }
+        }
+
+        /// <summary>The area's first series (the price on the main area).</summary>
+        public FormulaData MainFormula
+        {
+            get { return FormulaDataArray.Count > 0 ? FormulaDataArray[0] : null; }
         }
 
         public bool IsMain
@@ -261,6 +300,11 @@ namespace TickerChartLib
                     g.DrawLine(AxisX.MajorGrid.LinePen, x, Canvas.Rect.Top, x, Canvas.Rect.Bottom);
                 }
 
+            if (CustomDrawChartWaterMark != null)
+                CustomDrawChartWaterMark(g, Canvas.Rect);
+            if (ShowSessionBreaksLines || ShowYearBreaksLines)
+                DrawBreaks(g);
+
             GraphicsState state = g.Save();
             g.SetClip(Canvas.Rect);
             g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -274,6 +318,26 @@ namespace TickerChartLib
                 AxisX.Render(g, Parent);
             if (ShowAreaAxisLabel)
                 DrawTitle(g);
+        }
+
+        /// <summary>Vertical lines before the first bar of each day (session breaks) and of each year.</summary>
+        private void DrawBreaks(Graphics g)
+        {
+            int start = Math.Max(1, Parent.StartBar), end = Math.Min(Parent.EndBar, Parent.GetTotalBars() - 1);
+            for (int i = start; i <= end; i++)
+            {
+                DateTime previous = Parent.IndexToDate(i - 1), current = Parent.IndexToDate(i);
+                float x = Parent.IndexToX(i) - (float)Parent.ColumnWidth / 2;
+                if (ShowYearBreaksLines && current.Year != previous.Year)
+                {
+                    g.DrawLine(YearBreaks_LinePen, x, Canvas.Rect.Top, x, Canvas.Rect.Bottom);
+                    if (ShowYearText)
+                        using (Brush brush = new SolidBrush(YearBreaks_LinePen.Color))
+                            g.DrawString(current.Year.ToString(), AxisY.LabelFont, brush, x + 2, Canvas.Rect.Bottom - 16);
+                }
+                else if (ShowSessionBreaksLines && current.Date != previous.Date)
+                    g.DrawLine(SessionBreaks_LinePen, x, Canvas.Rect.Top, x, Canvas.Rect.Bottom);
+            }
         }
 
         /// <summary>The area's title: each series' name and its value at the cursor (or last) bar.</summary>
@@ -299,6 +363,7 @@ namespace TickerChartLib
         private void DrawTitle(Graphics g)
         {
             float x = Canvas.Rect.Left + 4;
+            LastValuesRect = new Rectangle(Canvas.Rect.Left, Canvas.Rect.Top, 0, (int)Math.Ceiling(AxisY.LabelFont.GetHeight(g)) + 2);
             int index = 0;
             string[] texts = TitleTexts();
             foreach (FormulaData data in FormulaDataArray)
@@ -311,6 +376,7 @@ namespace TickerChartLib
                     g.DrawString(text, AxisY.LabelFont, brush, x, Canvas.Rect.Top + 2);
                 x += g.MeasureString(text, AxisY.LabelFont).Width + 6;
             }
+            LastValuesRect.Width = (int)(x - Canvas.Rect.Left);
         }
 
         public override string ToString()

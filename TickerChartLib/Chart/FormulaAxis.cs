@@ -28,6 +28,8 @@ namespace TickerChartLib
         public double MultiplyFactor = 1;
         public int Decimals = 2;
         public FormulaBack Back = new FormulaBack();
+        /// <summary>The background of the multiply factor's label (e.g. "x1000").</summary>
+        public FormulaBack MultiplyBack = new FormulaBack();
         public AxisLine MajorGrid = new AxisLine { LinePen = new Pen(Color.FromArgb(225, 225, 225), 1) };
         public AxisLine MajorTick = new AxisLine();
         public AxisLine MinorTick = new AxisLine { Visible = false };
@@ -134,6 +136,14 @@ namespace TickerChartLib
                         float textX = AxisPos == AxisPos.Right ? Rect.Left + 5 : Rect.Right - 5 - size.Width;
                         g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, textX, y - size.Height / 2);
                     }
+                }
+                if (MultiplyFactor != 1 && MultiplyFactor != 0)
+                {
+                    string factor = "x" + MultiplyFactor;
+                    SizeF size = g.MeasureString(factor, LabelFont);
+                    Rectangle box = new Rectangle(Rect.Left + 2, Rect.Bottom - (int)size.Height - 4, (int)size.Width + 4, (int)size.Height + 2);
+                    MultiplyBack.Render(g, box);
+                    g.DrawString(factor, LabelFont, brush, box.Left + 2, box.Top + 1);
                 }
             }
         }

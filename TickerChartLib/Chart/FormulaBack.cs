@@ -74,6 +74,23 @@ namespace TickerChartLib
         }
     }
 
+    /// <summary>A label drawn on an axis at the cursor: a box with a border and its text.</summary>
+    public class FormulaLabel
+    {
+        public Color BGColor = Color.DimGray;
+        public Color BorderColor = Color.DimGray;
+        public Brush TextBrush = Brushes.White;
+
+        public void Draw(Graphics g, string text, Font font, RectangleF rect)
+        {
+            using (Brush back = new SolidBrush(BGColor))
+                g.FillRectangle(back, rect);
+            using (Pen border = new Pen(BorderColor))
+                g.DrawRectangle(border, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+            g.DrawString(text, font, TextBrush, rect.Left + 3, rect.Top + 1);
+        }
+    }
+
     /// <summary>The answer of FormulaChart.GetHitInfo.</summary>
     public class FormulaHitInfo
     {

@@ -31,6 +31,14 @@ namespace TickerChartLib
         /// <summary>Empty bars shown after the last bar.</summary>
         public int AfterBars;
         public double ColumnWidth = 7;
+        /// <summary>The share of a column that a bar's body takes.</summary>
+        public double ColumnPercent = 0.7;
+        /// <summary>Set by callers that want the extras (drawings, marks) drawn again with the chart.</summary>
+        public bool ExtraNeedRedraw;
+        public FormulaLabel CursorXAxisLabel = new FormulaLabel();
+        public FormulaLabel CursorYAxisLabel = new FormulaLabel();
+        /// <summary>The point (OLE automation date, value) the cross cursor was last drawn at.</summary>
+        public ObjectPoint CrossHairLastDrawnObjectPoint;
         public double MaxColumnWidth = 50;
         public bool ExpandDate;
         public bool ShowXAxis = true;
@@ -179,6 +187,19 @@ namespace TickerChartLib
         public int DateToIndex(DateTime date)
         {
             return DateToIndex(date.ToOADate());
+        }
+
+        /// <summary>The position of a date and a value of the main area.</summary>
+        public PointF GetPointAt(DateTime date, double value)
+        {
+            FormulaArea area = MainArea;
+            return new PointF(IndexToX(DateToIndex(date)), area == null ? 0 : area.AxisY.CalcY(value));
+        }
+
+        /// <summary>The date of this chart's bar that holds a date of a chart of another data cycle.</summary>
+        public double GetMappedCandleDate(double oaDate, string fromDataCycle)
+        {
+            return IndexToDate(DateToIndex(oaDate)).ToOADate();
         }
 
         /// <summary>Lays the areas out inside Rect, top to bottom by their height shares.</summary>

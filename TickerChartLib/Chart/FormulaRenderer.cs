@@ -228,7 +228,7 @@ namespace TickerChartLib
         private static void DrawColumns(Graphics g, FormulaArea area, FormulaAxisY axis, FormulaData data, int start, int end, Color upColor, Color downColor)
         {
             FormulaChart chart = area.Parent;
-            float width = Math.Max(1f, (float)chart.ColumnWidth * 0.7f);
+            float width = Math.Max(1f, (float)(chart.ColumnWidth * chart.ColumnPercent));
             float baseY = axis.CalcY(Math.Max(axis.MinY, Math.Min(0, axis.MaxY)));
             CommonDataProvider provider = area.DataProvider;
             double[] open = provider != null && data.RenderType == FormulaRenderType.Volume ? provider["Open"] : null;
@@ -259,11 +259,12 @@ namespace TickerChartLib
             double[] open = provider["Open"], high = provider["High"], low = provider["Low"], close = provider["Close"];
             FormulaAxisY axis = area.AxisY;
             int start = Math.Max(0, chart.StartBar), end = Math.Min(chart.EndBar, provider.Count - 1);
-            Color upColor = (object)data != null && !data.FormulaUpColor.IsEmpty ? data.FormulaUpColor : UpColor;
-            Color downColor = (object)data != null && !data.FormulaDownColor.IsEmpty ? data.FormulaDownColor : DownColor;
-            float width = Math.Max(1f, (float)chart.ColumnWidth * 0.7f);
+            Color upColor = (object)data != null && !data.FormulaUpColor.IsEmpty ? data.FormulaUpColor : area.UpBarSettings.BrushColor;
+            Color downColor = (object)data != null && !data.FormulaDownColor.IsEmpty ? data.FormulaDownColor : area.DownBarSettings.BrushColor;
+            float width = Math.Max(1f, (float)(chart.ColumnWidth * chart.ColumnPercent));
             StockLook look = LookOf(chart.StockRenderType);
-            if ((object)data != null && data.RenderType == FormulaRenderType.HollowCandle)
+            if (((object)data != null && data.RenderType == FormulaRenderType.HollowCandle)
+                || (look == StockLook.Candle && area.StockColoringStyle == StockColoringStyle.Hollow))
                 look = StockLook.HollowCandle;
 
             if (look == StockLook.Line || look == StockLook.Area || look == StockLook.Kagi)
@@ -296,6 +297,8 @@ namespace TickerChartLib
 
             using (Pen upPen = new Pen(upColor))
             using (Pen downPen = new Pen(downColor))
+            using (Pen upWickPen = new Pen(area.ColorWickAsCandle ? upColor : area.UpBarSettings.StickColor))
+            using (Pen downWickPen = new Pen(area.ColorWickAsCandle ? downColor : area.DownBarSettings.StickColor))
             using (Brush upBrush = new SolidBrush(upColor))
             using (Brush downBrush = new SolidBrush(downColor))
                 for (int i = start; i <= end; i++)
@@ -312,7 +315,7 @@ namespace TickerChartLib
                     {
                         case StockLook.Candle:
                         case StockLook.HollowCandle:
-                            g.DrawLine(pen, x, yHigh, x, yLow);
+                            g.DrawLine(up ? upWickPen : downWickPen, x, yHigh, x, yLow);
                             if (look == StockLook.HollowCandle && up)
                             {
                                 g.FillRectangle(area.Back.BackGround, x - width / 2, top, width, bodyHeight);

@@ -65,6 +65,9 @@ namespace TickerChartLib.TickerForm
         public event PlusSignHandler PlusSignClicked;
         public event MethodInvoker PrePostLabelClicked;
         public delegate void MouseMoveOnEmptyDataAreaHandler(Point mouseLocation);
+        public delegate void CrossHairPositionChangedHandler(ObjectPoint point, FormulaHitInfo hitInfo);
+        /// <summary>Raised when the cross cursor moves, with its date (OLE automation) and value.</summary>
+        public event CrossHairPositionChangedHandler CrossHairPositionChanged;
         public event MouseMoveOnEmptyDataAreaHandler MouseMoveOnEmptyDataArea;
 
         public ChartWinControl()
@@ -301,11 +304,26 @@ namespace TickerChartLib.TickerForm
                     if (ShowCursorLabel && area.AxisY.Visible)
                     {
                         string text = area.AxisY.FormatValue(area.AxisY.GetValueFromY(_MousePosition.Y));
-                        RectangleF label = new RectangleF(area.AxisY.Rect.Left, _MousePosition.Y - 8, area.AxisY.Rect.Width, 16);
-                        g.FillRectangle(Brushes.DimGray, label);
-                        g.DrawString(text, area.AxisY.LabelFont, Brushes.White, label.Left + 4, label.Top + 1);
+                        Chart.CursorYAxisLabel.Draw(g, text, area.AxisY.LabelFont,
+                            new RectangleF(area.AxisY.Rect.Left, _MousePosition.Y - 8, area.AxisY.Rect.Width, 16));
                     }
                 }
+            FormulaArea last = Chart.Areas.FindLast(a => a.Visible);
+            if (ShowCursorLabel && last != null && last.AxisX.Visible && last.AxisX.Rect.Height > 0 && Chart.GetTotalBars() > 0)
+            {
+                string date = Chart.IndexToDate(Chart.CursorPos).ToString(Chart.XCursorFormat);
+                SizeF size = g.MeasureString(date, last.AxisX.LabelFont);
+                Chart.CursorXAxisLabel.Draw(g, date, last.AxisX.LabelFont,
+                    new RectangleF(x - size.Width / 2 - 3, last.AxisX.Rect.Top, size.Width + 6, last.AxisX.Rect.Height));
+            }
+        }
+
+        /// <summary>Shows the cross cursor at a position, as a mouse move there would (for charts that follow another one).</summary>
+        public void MouseCrossCursor(FormulaHitInfo hitInfo, PointF position)
+        {
+            _MousePosition = Point.Round(position);
+            Chart.CursorPos = Chart.XToIndex(position.X);
+            NeedRedraw();
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -342,6 +360,12 @@ namespace TickerChartLib.TickerForm
             {
                 int bars = (int)Math.Round((_DragStart.X - e.X) / Chart.ColumnWidth);
                 SetView(_DragStartBar + bars, _DragEndBar + bars);
+            }
+            if (CrossHairPositionChanged != null)
+            {
+                FormulaHitInfo hitInfo = Chart.GetHitInfo(e.X, e.Y);
+                double value = hitInfo.Area == null ? double.NaN : hitInfo.Area.AxisY.GetValueFromY(e.Y);
+                CrossHairPositionChanged(new ObjectPoint(Chart.IndexToDate(Chart.CursorPos).ToOADate(), value), hitInfo);
             }
             if (MouseMoveOnEmptyDataArea != null && (Chart.CursorPos < 0 || Chart.CursorPos >= Chart.GetTotalBars()))
                 MouseMoveOnEmptyDataArea(e.Location);

@@ -76,7 +76,7 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
                 var price = point.Y;
                 // Prices are rounded to the tick size only for drawings in the main area; other
                 // areas show the raw Y value.
-                if (_localSelectedObject.Area.IsMain())
+                if (_localSelectedObject.Area.IsMain)
                     price = _chartWinControl.Chart.DataProvider.RoundAccordingToTickSize(price);
 
                 // Price text is formatted with the data provider's decimal-place rules, using the
