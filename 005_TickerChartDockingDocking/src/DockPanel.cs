@@ -322,8 +322,11 @@ namespace TickerChartDocking.Docking
 			}
 			if (pane.Parent != null)
 				pane.Parent.Controls.Remove(pane);
+			pane.Dock = DockStyle.None;
 			if (m_autoHideWindow.Pane == pane)
 				m_autoHideWindow.ShowContent(null);
+			if (m_activeAutoHideContent != null && m_activeAutoHideContent.DockHandler.Pane == pane)
+				m_activeAutoHideContent = null;
 			RefreshAutoHideStrip();
 		}
 
@@ -473,7 +476,7 @@ namespace TickerChartDocking.Docking
 			if (pane != null)
 				pane.RefreshChanges();
 			if (content != null)
-				content.OnActivated(EventArgs.Empty);
+				((IDockContent)content).OnActivated(EventArgs.Empty);
 
 			if (previousPane != pane)
 				ActivePaneChanged?.Invoke(this, EventArgs.Empty);

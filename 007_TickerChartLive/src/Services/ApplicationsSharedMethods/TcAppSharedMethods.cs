@@ -79,26 +79,18 @@ using TickerChartLive.Views.Dialogs.Watchlist;
 using TickerChartLive.Views.Dialogs.WhatsNew;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;
-using TickerChartLive.Views.Screens.CloudWorkSpaces;
-using TickerChartLive.Views.Screens.CompanyAnalysisReport;
 using TickerChartLive.Views.Screens.CompanyStrategyReport;
 using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Views.Screens.ShareHolders;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive_Properties;
-using TickerChartLive.Views.Dialogs.CurrentCorporateActions;
-using TickerChartLive.Loaders.Http.ResponseCurabilities;
-using TickerChartLive.Services.TechnicalStrategy_CustomColumn.Utils;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Views.Dialogs.CloudWorkSpaces;
-using TickerChartLive.Services.Community.WatchlistRecommended;
-using TickerChartLive.Views.Screens.WatchlistRecommended;
-using TickerChartLive.Services.Holidays;
-using TickerChartMedia;
 using ObtaRia;
 
 #pragma warning disable SA1300
+using TickerChartMedia;
 namespace TickerChartLive.Services.ApplicationsSharedMethods
 {
     /// <summary>
@@ -278,7 +270,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 {
                     // The first-run dialog uses the Dark theme, or DarkArabic for Arabic, until
                     // the user chooses.
-                    ApplicationTheme theme = ApplicationTheme.Dark;
+                    ApplicationTheme theme = ApplicationTheme.DarkTheme;
 
                     if (GlobalFlags.IsArabic)
                     {
@@ -324,22 +316,22 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
 
                             case "Dark":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Dark);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Dark;
+                                    Main.SetTheme(ApplicationTheme.DarkTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.DarkTheme;
                                     break;
                                 }
 
                             case "Blue":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Blue);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Blue;
+                                    Main.SetTheme(ApplicationTheme.LightBlueTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.LightBlueTheme;
                                     break;
                                 }
 
                             case "Light":
                                 {
-                                    Main.SetTheme(ApplicationTheme.Light);
-                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.Light;
+                                    Main.SetTheme(ApplicationTheme.LightTheme);
+                                    ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme = ApplicationTheme.LightTheme;
                                     break;
                                 }
                         }
@@ -1926,15 +1918,15 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ClassicTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Dark)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.DarkTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_DarkTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Blue)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.LightBlueTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_BlueTheme, "", "");
             }
-            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.Light)
+            else if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme == ApplicationTheme.LightTheme)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_LightTheme, "", "");
             }

@@ -6,11 +6,11 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using TickerChartAudio.Wave;
-using TickerChartFFmpeg.Video;
 using TickerChartLive.Services.Recorder.Utils;
-using TickerChartMedia.Video;
 
+using NAudio.Wave;
+using TickerChartFFmpeg.Video;
+using TickerChartMedia.Video;
 namespace TickerChartLive.Services.Recorder
 {
 	/// <summary>

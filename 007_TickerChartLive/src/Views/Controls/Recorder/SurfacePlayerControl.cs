@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using System.Windows.Forms;
-using TickerChartAudio.Wave;
 using Common;
 using TickerChartLive.Recorder.VideoPlayer;
-using TickerChartMedia.Video;
 using ObtaRia.Main;
 
+using NAudio.Wave;
+using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

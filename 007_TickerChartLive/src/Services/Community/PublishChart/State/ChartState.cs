@@ -5,7 +5,6 @@ using Common.Market;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TickerChartLib;
-using TickerChartLive.Services.Community.PublishChart.Enums;
 using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Views.Screens.Chart;
@@ -67,7 +66,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
             // The pane source follows the application theme. The scale block further down follows
             // how dark the chart's back colour is, so the two can disagree when a user sets a
             // custom background.
-            context["source"] = Main.CurrentThemeName == ApplicationTheme.Dark
+            context["source"] = Main.CurrentThemeName == ApplicationTheme.DarkTheme
                 ? "tickerchart1"
                 : "tickerchart0";
 

@@ -2,7 +2,6 @@ using Common;
 using Common.Market;
 using com.selvovan.nordevio.Desktop.Controls.Trading.Trading_BuyAndSell_Buttons;
 using com.selvovan.nordevio.Languages;
-using StreamHubClient.Utils;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.Controls.NumericUpDown;
 using FenvoVo.CustomControls;
@@ -17,10 +16,6 @@ using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Rotating_Image;
 using TickerChartLive.Services.ApplicationsSharedMethods;
-using TickerChartLive.Services.Authorization;
-using TickerChartLive.Services.Hotkeys.ShortcutHotkeys.ClassicChartHotKey;
-using TickerChartLive.Services.Hotkeys.ShortcutHotkeys.ClassicWatchlistHotKey;
-using TickerChartLive.Services.LocalTranslation;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
@@ -28,8 +23,6 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.SeldaBex;
-using TickerChartLive.Types;
-using TickerChartLive.Types.Companies;
 using TickerChartLive.Views.Controls.Trading.SeldaBex;
 using TickerChartLive.Views.Dialogs.Trading.SeldaBex;
 using TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window;
@@ -43,15 +36,12 @@ using System.Windows.Forms;
 using FenvoVo.Forms.MessageBox.Services;
 using TickerChartLive.Services.ApplicationProperties;
 using com.selvovan.nordevio.Desktop.Resources;
-using TickerChartLive.Views.Activities.Stocks.Trading;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using FenvoVo.Controls.PurchasePower;
-using TickerChartLive.Services.Language;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.Internal;
 using TickerChartDocking.Docking;
-using TickerChartLive.Services.Screens.Activities;
 using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive_Properties;
 
@@ -540,7 +530,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     this.btnSend.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.Button_BorderColor;
                     this.btnSend.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.Button_BorderColor_MouseHover;
 
-                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.Blue)
+                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                     {
                         btnContinue.Button_BorderColor_Idle = _Buy_ButtonContinue_BackColor;
                         btnContinue.Button_BorderColor_Hover = _Buy_ButtonContinue_HoverBackColor;
@@ -582,7 +572,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     this.btnEdit.Button_BackColor_Hover = _Sell_ButtonEdit_HoverBackColor;
                     this.btnEdit.Button_Pressed_BackColor = _Sell_ButtonEdit_HoverBackColor;
 
-                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.Blue)
+                    if (ObtaRia.Main.CurrentThemeName == ObtaRia.ApplicationTheme.LightBlueTheme)
                     {
                         btnContinue.Button_BorderColor_Idle = _Sell_ButtonContinue_BackColor;
                         btnContinue.Button_BorderColor_Hover = _Sell_ButtonContinue_HoverBackColor;
