@@ -120,7 +120,7 @@ namespace TickerChartDocking.Docking
 		/// puts it back.
 		/// </summary>
 		[Browsable(false)]
-		public DockState PanelDockState { get; private set; } = DockState.Document;
+		internal DockState PanelDockState { get; private set; } = DockState.Document;
 
 		internal void SetDockState(DockState value)
 		{
@@ -149,8 +149,7 @@ namespace TickerChartDocking.Docking
 			}
 		}
 
-		[Browsable(false)]
-		public bool IsHidden
+		internal bool IsHidden
 		{
 			get { return m_dockState == DockState.Hidden || m_dockState == DockState.Unknown; }
 		}

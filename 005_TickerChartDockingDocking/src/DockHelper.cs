@@ -11,12 +11,6 @@ namespace TickerChartDocking.Docking
 				dockState == DockState.DockTopAutoHide || dockState == DockState.DockBottomAutoHide;
 		}
 
-		public static bool IsDockStateDocked(DockState dockState)
-		{
-			return dockState == DockState.DockLeft || dockState == DockState.DockRight ||
-				dockState == DockState.DockTop || dockState == DockState.DockBottom;
-		}
-
 		public static bool IsDockStateValid(DockState dockState, DockAreas dockableAreas)
 		{
 			switch (dockState)

@@ -134,8 +134,7 @@ namespace TickerChartDocking.Docking
 			get { return DockPanel.ActivePane == this; }
 		}
 
-		[Browsable(false)]
-		public bool IsActiveDocumentPane
+		internal bool IsActiveDocumentPane
 		{
 			get { return DockPanel.ActiveDocumentPane == this; }
 		}

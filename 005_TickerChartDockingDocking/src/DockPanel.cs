@@ -87,12 +87,6 @@ namespace TickerChartDocking.Docking
 
 		public event EventHandler ActiveDocumentChanged;
 
-		public event EventHandler ActivePaneChanged;
-
-		public event EventHandler<DockContentEventArgs> ContentAdded;
-
-		public event EventHandler<DockContentEventArgs> ContentRemoved;
-
 		#endregion
 
 		#region Properties
@@ -113,9 +107,9 @@ namespace TickerChartDocking.Docking
 
 		public double DockRightPortion { get; set; }
 
-		public double DockTopPortion { get; set; }
+		internal double DockTopPortion { get; set; }
 
-		public double DockBottomPortion { get; set; }
+		internal double DockBottomPortion { get; set; }
 
 		public int DockPaddingLeft { get; set; }
 
@@ -178,18 +172,6 @@ namespace TickerChartDocking.Docking
 		}
 
 		[Browsable(false)]
-		public int DocumentsCount
-		{
-			get
-			{
-				int count = 0;
-				foreach (IDockContent content in Documents)
-					count++;
-				return count;
-			}
-		}
-
-		[Browsable(false)]
 		public IDockContent ActiveContent
 		{
 			get { return m_activeContent; }
@@ -241,7 +223,6 @@ namespace TickerChartDocking.Docking
 			if (m_contents.Contains(content))
 				return;
 			m_contents.Add(content);
-			ContentAdded?.Invoke(this, new DockContentEventArgs(content));
 		}
 
 		internal void RemoveContent(DockContent content)
@@ -253,7 +234,6 @@ namespace TickerChartDocking.Docking
 				ActiveAutoHideContent = null;
 			if (m_activeContent == content || m_activeDocument == content)
 				ActivateNextContent(content);
-			ContentRemoved?.Invoke(this, new DockContentEventArgs(content));
 		}
 
 		internal void AddPaneToList(DockPane pane)
@@ -478,8 +458,6 @@ namespace TickerChartDocking.Docking
 			if (content != null)
 				((IDockContent)content).OnActivated(EventArgs.Empty);
 
-			if (previousPane != pane)
-				ActivePaneChanged?.Invoke(this, EventArgs.Empty);
 			OnActiveContentChanged(EventArgs.Empty);
 			if (documentChanged)
 				ActiveDocumentChanged?.Invoke(this, EventArgs.Empty);
@@ -757,15 +735,5 @@ namespace TickerChartDocking.Docking
 			}
 			base.Dispose(disposing);
 		}
-	}
-
-	public class DockContentEventArgs : EventArgs
-	{
-		public DockContentEventArgs(IDockContent content)
-		{
-			Content = content;
-		}
-
-		public IDockContent Content { get; }
 	}
 }
