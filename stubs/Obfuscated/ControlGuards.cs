@@ -29,3 +29,19 @@ public class PaintingPatch
     {
     }
 }
+
+namespace Common
+{
+    // Stand-in for the protection call Common.KeyCheckUtils.PermissionCheckingUtils
+    // .EstimatePermmison() that some of part 004's controls make when they are used; its body is not
+    // in the first commit, and no caller reads a result from it. It does nothing.
+    public static class KeyCheckUtils
+    {
+        public static class PermissionCheckingUtils
+        {
+            public static void EstimatePermmison()
+            {
+            }
+        }
+    }
+}

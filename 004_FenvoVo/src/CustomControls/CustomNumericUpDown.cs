@@ -1,5 +1,6 @@
 using Common;
 using Common.Controls;
+using Common.ServerLogger;
 
 using System;
 using System.ComponentModel;

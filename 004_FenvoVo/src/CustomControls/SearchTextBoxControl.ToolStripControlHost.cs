@@ -16,6 +16,11 @@ namespace FenvoVo.CustomControls
 
         private SearchTextBoxControl cntrl { get { return (SearchTextBoxControl)Control; } }
 
+        public CustomSearchTextBox()
+            : base(new SearchTextBoxControl())
+        {
+        }
+
         /// <summary>
         /// Reads and writes the inner text box directly, so the value can be the placeholder text
         /// when the box is empty and unfocused.

@@ -135,7 +135,7 @@ namespace FenvoVo.CustomControls
                 // Get the correct color.
                 using (SolidBrush brush = new SolidBrush(MessageColor))
                 {
-                    TextUtils.DrawString(e.Graphics, Message, TextFont, brush, _MessageRectangle, format , isArabic : false);
+                    TextUtils.DrawString(e.Graphics, Message, TextFont, brush, _MessageRectangle, format);
                 }
             }
             catch (Exception ex)

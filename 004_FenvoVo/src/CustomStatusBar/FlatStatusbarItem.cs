@@ -24,7 +24,7 @@ namespace FenvoVo.CustomStatusBar
             get {
                 // An unset gravity follows the reading direction: right for right-to-left,
                 // otherwise left.
-                if (gravity == Gravity.None)
+                if (gravity == Gravity.Inherited)
                 {
                     if (IsRightToLeft)
                         return Gravity.Right;

@@ -31,7 +31,7 @@ namespace FenvoVo.CustomStatusBar
         {
             get
             {
-                if (gravity == Gravity.None)
+                if (gravity == Gravity.Inherited)
                 {
                     if (IsRightToLeft)
                         return Gravity.Right;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Common;
 using System.Drawing.Drawing2D;
 
 namespace FenvoVo.CustomControls.DrawnControls

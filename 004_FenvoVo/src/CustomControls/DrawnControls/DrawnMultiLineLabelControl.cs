@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Common;
 
 namespace FenvoVo.CustomControls.DrawnControls
 {

@@ -677,7 +677,7 @@ namespace FenvoVo.CustomControls.NoneNativeControls
                                 y + ((ClientRect.Y + ClientRect.Height - (y)) / 2f) - imageSz.Height / 2f,                               
                                 imageSz.Width, imageSz.Height);
                             break;
-                        case CirculerButtonTextGravity.Buttom:
+                        case CirculerButtonTextGravity.Bottom:
 
                             _imageRect = new RectangleF(ClientRect.X + (ClientRect.Width / 2f) - imageSz.Width / 2f, ClientRect.Y + Padding,
                                 imageSz.Width, imageSz.Height);
