@@ -219,7 +219,7 @@ namespace FenvoVo.CustomControls
             }
             catch (System.Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                ServerLogger.Instance.LogError(ex);
             }
         }
         #endregion
@@ -375,7 +375,7 @@ namespace FenvoVo.CustomControls
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                ServerLogger.Instance.LogError(ex);
             }
         }
 

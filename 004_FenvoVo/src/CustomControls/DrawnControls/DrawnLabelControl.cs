@@ -282,7 +282,7 @@ namespace FenvoVo.CustomControls.DrawnControls
 			
 			// Text is cut to fit TextRect with an ellipsis at the end before drawing.
 			string text = TextUtils.TrimTextToASpecificSize(g,
-				this.Text, this.Font, this.TextRect.Size, 1, TextUtils.ElipsisType.End);
+				this.Text, this.Font, this.TextRect.Size, 1, TextUtils.ElipsisType.ThreeDots);
 
 			StringFormat format = null;
 			if (Common.GlobalFlags.IsArabic)

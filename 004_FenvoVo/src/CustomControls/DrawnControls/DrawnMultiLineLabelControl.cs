@@ -85,7 +85,7 @@ namespace FenvoVo.CustomControls.DrawnControls
 			do
 			{
 				string line = TextUtils.TrimTextToASpecificSizeWithoutCutTheWord(
-                    this.parentControl, text, this.Font, maxWidth, ref size);
+                    this.parentControl, text, this.Font, maxWidth, out size);
 				DrawnLabelControl lblControl = new DrawnLabelControl();
 				lblControl.Font = this.Font;
 				lblControl.HoverForeColor = this.HoverForeColor;
