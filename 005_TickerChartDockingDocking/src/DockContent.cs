@@ -24,9 +24,6 @@ namespace TickerChartDocking.Docking
 
 		public DockContent()
 		{
-			TopLevel = false;
-			FormBorderStyle = FormBorderStyle.None;
-			ShowInTaskbar = false;
 			AllowEndUserDocking = true;
 			CloseButtonVisible = true;
 			OptionsButtonVisible = true;
@@ -50,14 +47,14 @@ namespace TickerChartDocking.Docking
 			get { return this; }
 		}
 
-		public new void OnActivated(EventArgs e)
+		void IDockContent.OnActivated(EventArgs e)
 		{
-			base.OnActivated(e);
+			OnActivated(e);
 		}
 
-		public void OnDeactivate(EventArgs e)
+		void IDockContent.OnDeactivate(EventArgs e)
 		{
-			base.OnDeactivate(e);
+			OnDeactivate(e);
 		}
 
 		#endregion
@@ -214,6 +211,9 @@ namespace TickerChartDocking.Docking
 				throw new ArgumentNullException("dockPanel");
 			if (dockState == DockState.Unknown || dockState == DockState.Hidden)
 				dockState = DockState.Document;
+			// A state the content does not accept gives way to the documents, or else to floating.
+			if (!DockHelper.IsDockStateValid(dockState, DockAreas))
+				dockState = DockHelper.IsDockStateValid(DockState.Document, DockAreas) ? DockState.Document : DockState.Float;
 			DockPanel = dockPanel;
 			DockState = dockState;
 			Activate();

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
-using TickerChartAudio.Wave;
 
+using NAudio.Wave;
 namespace TickerChartLive.Recorder.VideoPlayer
 {
 	public interface IVideoPlayerSource : IDisposable

@@ -1,9 +1,9 @@
 namespace My.Resources
 {
-	// The rest of this class (its ResourceManager and Culture) stands in 002_ChartControl4's
+	// The rest of this class (its ResourceManager and Culture) stands in 007_TickerChartLive's
 	// My/Resources/Resources.Designer.cs; both parts build into one assembly. This part's
 	// resources keep their own resource set, Common.Properties.Resources.
-	internal partial class Resources {
+	partial class Resources {
 
 		private static global::System.Resources.ResourceManager commonResourceMan;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
-using TickerChartMedia.Video;
 
+using TickerChartMedia.Video;
 namespace TickerChartLive.Services.Recorder.Utils
 {
 	/// <summary>

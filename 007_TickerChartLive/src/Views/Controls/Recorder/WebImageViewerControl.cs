@@ -6,9 +6,9 @@ using System.Threading;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common;
-using TickerChartMedia.Video;
 using ObtaRia.Main;
 
+using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

@@ -19,9 +19,9 @@ using TickerChartLive.Services.Recorder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Recorder;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;
-using TickerChartMedia;
 using ObtaRia;
 
+using TickerChartMedia;
 namespace TickerChartLive.Views.Dialogs.Recorder
 {
     /// <summary>
