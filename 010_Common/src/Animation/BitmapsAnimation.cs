@@ -53,6 +53,23 @@ namespace Common.Animation
             _timer.Start();
         }
 
+        /// <summary>
+        /// Stops a running animation and frees its timer and its two bitmaps.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+                _timer = null;
+            }
+            if (FirstBitmap != null)
+                FirstBitmap.Dispose();
+            if (SecondBitmap != null)
+                SecondBitmap.Dispose();
+        }
+
         private void OnTimerTick(object sender, EventArgs e)
         {
             _curTick += _timer.Interval;
