@@ -4,7 +4,7 @@ using System.Drawing;
 using TickerChartLive.Services.ConditionalFormatting;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Services.DynamicReport
 {

@@ -14,7 +14,7 @@ using TickerChartLive.Views.Screens.MarketWatch;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Services.Notes
 {

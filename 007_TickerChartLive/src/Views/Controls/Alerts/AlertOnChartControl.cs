@@ -7,7 +7,7 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLib;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 

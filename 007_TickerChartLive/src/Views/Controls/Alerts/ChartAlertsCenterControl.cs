@@ -15,7 +15,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.Alerts
 {

@@ -11,7 +11,7 @@ using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.ApplicationSettings
 {

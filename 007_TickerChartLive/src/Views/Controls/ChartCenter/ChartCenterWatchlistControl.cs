@@ -10,7 +10,7 @@ using TickerChartLive.Views.Screens.ChartCenter;
 using Common;
 using Common.Market;
 using Common.ServerLogger;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Markets;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Common.ServerLogger;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using FenvoVo.CustomControls.DrawnControls;
 
 #endregion

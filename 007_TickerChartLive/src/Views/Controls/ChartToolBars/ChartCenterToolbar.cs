@@ -22,7 +22,7 @@ using TickerChartLive.Views.Dialogs.Chart;
 using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.ChartToolBars
 {

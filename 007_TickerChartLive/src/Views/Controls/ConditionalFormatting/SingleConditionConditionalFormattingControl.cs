@@ -14,7 +14,7 @@ using TickerChartLive.Services.ConditionalFormatting;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.TechnicalDrawing;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.ConditionalFormatting
 {

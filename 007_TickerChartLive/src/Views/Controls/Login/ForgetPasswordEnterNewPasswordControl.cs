@@ -5,7 +5,7 @@ using TickerChartLive.Properties;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.TickerChartAccount.Response;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Services.TickerChartAccount;
 using Common;
 using FenvoVo.CustomControls;

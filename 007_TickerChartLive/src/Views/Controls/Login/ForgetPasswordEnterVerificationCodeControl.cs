@@ -5,7 +5,7 @@ using TickerChartLive.Properties;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TickerChartAccount;
 using TickerChartLive.Loaders.TickerChartAccount.Response;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationsSharedMethods;

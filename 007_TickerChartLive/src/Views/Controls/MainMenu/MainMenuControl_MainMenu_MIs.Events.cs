@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using FenvoVo.Menu;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.FlatMenu;

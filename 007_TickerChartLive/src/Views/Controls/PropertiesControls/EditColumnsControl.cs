@@ -10,7 +10,7 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.PropertiesControls
 {

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Common;
 using TickerChartLive.Recorder.VideoPlayer;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 using NAudio.Wave;
 using TickerChartMedia.Video;

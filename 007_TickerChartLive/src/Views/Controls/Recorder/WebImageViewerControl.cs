@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder

@@ -5,7 +5,7 @@ using System.Drawing;
 using FenvoVo;
 using FenvoVo.CustomControls.DrawnControls;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using System.Drawing.Drawing2D;
 using Common.ServerLogger;
 using Common;

@@ -5,7 +5,7 @@ using Common;
 using FenvoVo.ToolTips;
 using FenvoVo;
 using FenvoVo.CustomControls;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using CustomToolTipBase = FenvoVo.ToolTips.CustomToolTipBase;
 using ToolTipService = FenvoVo.ToolTips.ToolTipService;
 

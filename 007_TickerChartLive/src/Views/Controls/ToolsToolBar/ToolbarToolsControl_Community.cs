@@ -18,7 +18,7 @@ using TickerChartLive.Views.Screens.InstantLiquidity;
 using TickerChartLive.Views.Screens.MarketDepth;
 using TickerChartLive.Views.Screens.MyScreen;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using static TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods;
 using AppConfiguration = Common.AppConfiguration;
 using FeatureType = Common.FeatureType;

@@ -14,7 +14,7 @@ using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.MarketDepth;
 using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dailogs.MarketDepth
 {

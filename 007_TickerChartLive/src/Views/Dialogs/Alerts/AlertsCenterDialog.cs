@@ -41,7 +41,7 @@ using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Controls.CustomGridContainer;
 using TickerChartLive.Views.Dialogs.Trading;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartDocking.Docking;
 
 #endregion

@@ -6,7 +6,7 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.BackTesting;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {

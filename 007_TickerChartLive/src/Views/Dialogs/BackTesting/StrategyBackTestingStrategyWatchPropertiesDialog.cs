@@ -8,7 +8,7 @@ using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.BackTesting;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {

@@ -32,7 +32,7 @@ using ObtaRia;
 using ObtaRia._Base;
 using ObtaRia._Enums;
 using ObtaRia._Formatting;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using Common;
 using Common.ServerLogger;
 

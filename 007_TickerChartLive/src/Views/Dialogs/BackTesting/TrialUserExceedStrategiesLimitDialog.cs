@@ -7,7 +7,7 @@ using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {

@@ -13,7 +13,7 @@ using TickerChartLive.Loaders.CloudWorkSpace;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 {
     public class AddEditWorkSpaceSubscribersFromSubscribersListDialog : CustomDialogBox

@@ -7,7 +7,7 @@ using FenvoVo.CustomControls;
 using TickerChartLive.Loaders.CloudWorkSpace;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.WorkSpace;
 using TickerChartLive.Services;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 {

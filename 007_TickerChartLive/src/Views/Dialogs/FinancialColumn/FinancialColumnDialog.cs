@@ -22,7 +22,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
     using TickerChartLive.Views.Screens;
     using TickerChartLive.Views.Screens.DetailedQuote;
     using TickerChartLive.Views.Screens.MarketWatch;
-    using ObtaRia.Main;
+    using static ObtaRia.Main;
 
     public class FinancialColumnDialog : CustomDialogBox
     {

@@ -17,7 +17,7 @@ using TickerChartInd.FormulaCreator;
 using TickerChartLib;
 using TickerChartLive.Views.Dialogs.AddingObjectWays;
 using TickerChartLive.Views.Dialogs.ConditionalFormatting;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Services;
 using TickerChartLive.Services.ChartIndicators;
 using TickerChartLive.Services.CustomIndicatorStrategy;

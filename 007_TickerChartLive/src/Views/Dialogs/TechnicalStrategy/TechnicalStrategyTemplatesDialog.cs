@@ -13,7 +13,7 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TechnicalStrategyTemplate;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Views.Controls.TechnicalStrategy;
 using TickerChartLive.Views.Dailogs.NameValidator;
 using TickerChartLive.Services.NameValidator;

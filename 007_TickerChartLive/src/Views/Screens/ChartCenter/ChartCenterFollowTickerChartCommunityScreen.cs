@@ -11,7 +11,7 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Community.Analysis;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Screens.ChartCenter
 {

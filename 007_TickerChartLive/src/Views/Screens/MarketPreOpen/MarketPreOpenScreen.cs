@@ -36,7 +36,7 @@ using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive_Properties;
 using FenvoVo;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Screens.MarketPreOpen
 {

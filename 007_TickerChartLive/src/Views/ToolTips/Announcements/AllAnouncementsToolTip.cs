@@ -7,7 +7,7 @@ using FenvoVo.ToolTips;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Views.Controls.Announcement;
 using TickerChartLive.Views.Controls.Announcement.ContextMenu;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.ToolTips.Announcements
 {

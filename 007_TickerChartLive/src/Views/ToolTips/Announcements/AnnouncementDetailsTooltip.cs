@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.ToolTips;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.ToolTips.Announcements
 {

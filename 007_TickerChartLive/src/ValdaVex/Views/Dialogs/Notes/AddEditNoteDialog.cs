@@ -16,7 +16,7 @@ using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Notes;
 using TickerChartLive.Services.TextTranslation;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 #endregion
 

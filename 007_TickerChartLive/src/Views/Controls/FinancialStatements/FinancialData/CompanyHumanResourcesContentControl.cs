@@ -11,7 +11,7 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.ToolTips.FinancialStatements.FinancialData;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 

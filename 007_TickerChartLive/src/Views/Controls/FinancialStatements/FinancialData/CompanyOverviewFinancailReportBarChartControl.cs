@@ -28,7 +28,7 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services;
 using TickerChartLive.Loaders.FinancialStatements.Responses;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Utils;
 using Common;

@@ -29,7 +29,7 @@ using TickerChartLive.Views.Dialogs.FinancialStatements.MarketFinancialData;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData
 {
