@@ -1,0 +1,17 @@
+namespace Common
+{
+    /// <summary>
+    /// The common base of the value formatters (FenvoVo's FormattingValuesUtils and the live
+    /// program's FormattingValuesUtilsForLive).
+    /// </summary>
+    public abstract class FormattingValuesUtilsBase
+    {
+        /// <summary>
+        /// The value in the number format that the caller chose for the symbol's market.
+        /// </summary>
+        public string ToStringFormattedAccordingToMarket(string symbol, double value, string format)
+        {
+            return ConversionUtils.ToString(value, format);
+        }
+    }
+}
