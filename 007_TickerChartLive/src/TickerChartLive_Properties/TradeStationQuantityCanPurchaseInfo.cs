@@ -1,4 +1,3 @@
-using TickerChartLib.Classes;
 using System;
 
 namespace TickerChartLive_Properties

@@ -43,6 +43,15 @@ namespace Common.ServerLogger
         public bool Application_EnableUsageLogs { get; set; }
         public bool Application_IsConnectToInternet { get; set; }
 
+        /// <summary>
+        /// The kind of a line that a broker's own log writes.
+        /// </summary>
+        public enum ConsoleMessageType
+        {
+            Error,
+            Info
+        }
+
         public void LogError(Exception ex, params object[] details)
         {
             if (ex is LoggedAsLocalInfoException)

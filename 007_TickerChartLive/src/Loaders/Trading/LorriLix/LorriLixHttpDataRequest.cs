@@ -3,7 +3,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
     using Http;
     using Services.Trading.LorriLix;
     using System;
-    using Common.ServerLogger;
+    using global::Common.ServerLogger;
     using System.Collections.Generic;
     using Responses;
 

@@ -10,8 +10,8 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
     using TickerChartLive.Services.Trading.Nordevio;
     using TickerChartLive_Properties;
 
-    using Common;
-    using Common.ServerLogger;
+    using global::Common;
+    using global::Common.ServerLogger;
 
     public class NordevioDataLoader
     {

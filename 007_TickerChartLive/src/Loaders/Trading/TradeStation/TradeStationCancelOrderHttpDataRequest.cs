@@ -1,5 +1,5 @@
 namespace TickerChartLive.Loaders.Trading.TradeStation {
-	using Common;
+	using global::Common;
 	using Newtonsoft.Json;
 	using Response;
 

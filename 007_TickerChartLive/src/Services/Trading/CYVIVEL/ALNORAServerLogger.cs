@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.Devices;
 using Common;
+using Common.ServerLogger;
 using System.Net;
 using Newtonsoft.Json;
 using System.Text;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Common;
+using Common.ServerLogger;
 
 namespace TickerChartLive.Services.Trading.LorriLix
 {
@@ -87,7 +88,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         /// <param name="errorMessage">The error message.</param>
         public void LogErrorMessage(string errorMessage)
         {
-            errorMessage = this.PrepareLogMessage(ServerLogger.ConsoleMessageType.error, errorMessage);
+            errorMessage = this.PrepareLogMessage(ServerLogger.ConsoleMessageType.Error, errorMessage);
 
             this.LogMessageToConsole(errorMessage);
             this.LogMessageToFile(errorMessage);
@@ -99,7 +100,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         /// <param name="message">The message.</param>
         public void LogInfoLocally(string message)
         {
-            message = this.PrepareLogMessage(ServerLogger.ConsoleMessageType.info, message);
+            message = this.PrepareLogMessage(ServerLogger.ConsoleMessageType.Info, message);
 
             this.LogMessageToConsole(message);
             this.LogMessageToFile(message);
@@ -114,7 +115,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         {
             // The type is checked before the timestamp is added, so the timestamp stays first.
             // This gives "timestamp ERROR:\ttext".
-            if (type == ServerLogger.ConsoleMessageType.error)
+            if (type == ServerLogger.ConsoleMessageType.Error)
             {
                 errorMessage = "ERROR:\t" + errorMessage;
             }

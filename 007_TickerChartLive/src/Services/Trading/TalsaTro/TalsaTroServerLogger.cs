@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Microsoft.VisualBasic.Devices;
 using Common;
+using Common.ServerLogger;
 using System.Net;
 using Newtonsoft.Json;
 using System.Text;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
 using FenvoVo.ToolTips;
 using TickerChartLive.Views.ToolTips.Trading.Common;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using Common;
 
 namespace TickerChartLive.Views.ToolTips.Trading

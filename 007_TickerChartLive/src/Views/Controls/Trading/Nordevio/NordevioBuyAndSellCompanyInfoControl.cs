@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Common;
 using TickerChartLive.Services.Trading;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 
 namespace TickerChartLive.Views.Controls.Trading.Nordevio

@@ -7,7 +7,7 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using System.Drawing.Drawing2D;
 using TickerChartLive;
 

@@ -6,7 +6,7 @@ using FenvoVo.CustomControls;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading;
 using ObtaRia;
-using CurrentTheme = ObtaRia.Main.CurrentTheme;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {

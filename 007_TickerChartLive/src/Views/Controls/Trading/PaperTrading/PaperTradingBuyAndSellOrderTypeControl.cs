@@ -6,7 +6,7 @@ using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using TickerChartLive_Properties;
 using ObtaRia;
-using CurrentTheme = ObtaRia.Main.CurrentTheme;
+using static ObtaRia.Main;
 
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading

@@ -9,7 +9,7 @@ using Common.ServerLogger;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {

@@ -9,7 +9,7 @@ using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive_Properties;
 using ObtaRia;
-using CurrentTheme = ObtaRia.Main.CurrentTheme;
+using static ObtaRia.Main;
 using Timer = System.Windows.Forms.Timer;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading

@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     using TickerChartLive.Loaders.Trading.CYVIVEL;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.Trading.CYVIVEL;
-    using ObtaRia.Main;
+    using static ObtaRia.Main;
     using TickerChartLive.Services.TextTranslation;
 
     public class CYVIVELVerifyLoginDialog : CustomForm

@@ -22,7 +22,7 @@ using FenvoVo.ToolTips;
 using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 
-using ObtaRia.Main;
+using static ObtaRia.Main;
 using Common;
 #region Namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio

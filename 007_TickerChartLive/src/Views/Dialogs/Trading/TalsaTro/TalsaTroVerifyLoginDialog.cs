@@ -12,7 +12,7 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive_Properties;
-using ObtaRia.Main;
+using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 {
