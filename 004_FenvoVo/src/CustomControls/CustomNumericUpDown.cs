@@ -1,5 +1,6 @@
 using Common;
 using Common.Controls;
+using Common.ServerLogger;
 
 using System;
 using System.ComponentModel;
@@ -218,7 +219,7 @@ namespace FenvoVo.CustomControls
             }
             catch (System.Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                ServerLogger.Instance.LogError(ex);
             }
         }
         #endregion
@@ -374,7 +375,7 @@ namespace FenvoVo.CustomControls
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                ServerLogger.Instance.LogError(ex);
             }
         }
 
