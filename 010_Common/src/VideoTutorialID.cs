@@ -174,6 +174,9 @@ namespace Common
         /// the implicit numbers.
         /// </summary>
         [Description("line-alert")]
-        line_alert
+        line_alert,
+
+        [Description("expert-mode")]
+        ExpertMode
     }
 }

@@ -1468,7 +1468,10 @@ namespace Common.ServerLogger
         /// </summary>
         offline_Mode,
         ChartPadAutoLinkSetToNoLinking,
-        ChartPadAutoLinkSetToGroup
+        ChartPadAutoLinkSetToGroup,
+        MaximizeScreen,
+        RestoreScreen,
+        MinimizeScreen
 
     }
 }
