@@ -227,6 +227,8 @@ namespace Common
 		/// <summary>
 		/// Detaching a docked window into a floating one.
 		/// </summary>
-		DeattachingDockableWindow
+		DeattachingDockableWindow,
+		ExportDataFromGrid,
+		NewInAppBrowser
 	}
 }

@@ -736,10 +736,10 @@ namespace EvteRio.Windows.iGridLib
                     g.FillRectangle(brush, background);
             iGCustomDrawFlags flags = FirstSet(cell, style => style.CustomDrawFlags, iGCustomDrawFlags.None);
             if ((flags & iGCustomDrawFlags.Background) != 0 && CustomDrawCellBackground != null)
-                CustomDrawCellBackground(this, new iGCustomDrawCellEventArgs(g, background, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor));
+                CustomDrawCellBackground(this, new iGCustomDrawCellEventArgs(g, background, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor, formatting.Font));
             if ((flags & iGCustomDrawFlags.Foreground) != 0 && CustomDrawCellForeground != null)
             {
-                CustomDrawCellForeground(this, new iGCustomDrawCellEventArgs(g, bounds, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor));
+                CustomDrawCellForeground(this, new iGCustomDrawCellEventArgs(g, bounds, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor, formatting.Font));
                 return;
             }
             if (!isPrinting && UseGridCustomSelectionSettings && !SelCellsBorderColor.IsEmpty && IsCellSelected(cell))

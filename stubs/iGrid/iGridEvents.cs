@@ -35,9 +35,11 @@ namespace EvteRio.Windows.iGridLib
         public readonly int ColIndex;
         public readonly Color BackColor;
         public readonly Color ForeColor;
+        public readonly Font Font;
 
-        public iGCustomDrawCellEventArgs(Graphics graphics, Rectangle bounds, int rowIndex, int colIndex, Color backColor, Color foreColor)
+        public iGCustomDrawCellEventArgs(Graphics graphics, Rectangle bounds, int rowIndex, int colIndex, Color backColor, Color foreColor, Font font)
         {
+            Font = font;
             Graphics = graphics;
             Bounds = bounds;
             RowIndex = rowIndex;

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.ToolTips;
 using TickerChartLive.Views.Controls.CustomGridContainer;
 using ObtaRia;

@@ -261,7 +261,7 @@ namespace TickerChartLive.Views.Controls.CustomGridContainer
                 GridIconInfo iconInfo = curCellInfo.Icons[i];
 
                 //take into consideration the far icons
-                if (iconInfo.Alignment == GridIconAlignment.Far && IsIconShouldBeDrawn(columnKey, iconInfo))
+                if (iconInfo.Alignment == GridIconAlignment.FarCellTextAtCenter && IsIconShouldBeDrawn(columnKey, iconInfo))
                 {
                     // The start point comes from the first visible far icon; every later one
                     // shares its Y and steps left by its own width.
@@ -294,7 +294,7 @@ namespace TickerChartLive.Views.Controls.CustomGridContainer
             {
                 GridIconInfo iconInfo = curCellInfo.Icons[i];
 
-                if (iconInfo.Alignment != GridIconAlignment.Far && IsIconShouldBeDrawn(columnKey, iconInfo))
+                if (iconInfo.Alignment != GridIconAlignment.FarCellTextAtCenter && IsIconShouldBeDrawn(columnKey, iconInfo))
                 {
                     // The gap depends on the icon's list index, not on whether an earlier near
                     // icon was actually drawn.
@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Controls.CustomGridContainer
                 GridIconInfo iconInfo = curCellInfo.Icons[i];
 
                 //take into consideration only near cell text icon icons
-                if (iconInfo.Alignment != GridIconAlignment.Far && IsIconShouldBeDrawn(columnKey, iconInfo))
+                if (iconInfo.Alignment != GridIconAlignment.FarCellTextAtCenter && IsIconShouldBeDrawn(columnKey, iconInfo))
                 {
                     // NearCellTextAtAbove icons line up with the top of the text, but at least 2
                     // pixels below the cell top; other near icons are centred vertically in the
