@@ -45,3 +45,34 @@ namespace Common
         }
     }
 }
+
+namespace FenvoVo
+{
+    // Stand-ins for the protection calls FenvoVo.AssemblyHelper.Load(), Helpers.RequiredClasses
+    // .load() and Utils.ValidateWindow() that more of part 004's controls make first in their
+    // constructors; their bodies are not in the first commit and no caller reads a result. They do
+    // nothing.
+    public static class AssemblyHelper
+    {
+        public static void Load()
+        {
+        }
+    }
+
+    public static class Helpers
+    {
+        public static class RequiredClasses
+        {
+            public static void load()
+            {
+            }
+        }
+    }
+
+    public static class Utils
+    {
+        public static void ValidateWindow()
+        {
+        }
+    }
+}

@@ -8,6 +8,7 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.Forms
 {
@@ -403,14 +404,14 @@ namespace FenvoVo.Forms
 		{
 			// The second argument differs on each call and goes to Arabization along with the
 			// resource key.
-			TitleText = Arabization.ArabizingFormText("IDS_SELECTFONT", 0);
-			FontFamilyLabelText = Arabization.ArabizingFormText("IDS_FONTFAMILY", 1);
-			FontStyleLabelText = Arabization.ArabizingFormText("IDS_FONTSTYLE", 2);
-			SampleLabelText = Arabization.ArabizingFormText("IDS_SAMPLE", 3);
-			OkButtonText = Arabization.ArabizingFormText("IDSM_OK", 4);
-			CancelButtonText = Arabization.ArabizingFormText("IDSM_CANCEL", 5);
-			SampleText = Arabization.ArabizingFormText("IDSM_FONTSAMPLE", 6);
-			FontBaseSizeText = Arabization.ArabizingFormText("IDS_FONTSIZEADJUSTMENT", 7);
+			TitleText = TcTextTranslation.ArabizingFormText("IDS_SELECTFONT", 0);
+			FontFamilyLabelText = TcTextTranslation.ArabizingFormText("IDS_FONTFAMILY", 1);
+			FontStyleLabelText = TcTextTranslation.ArabizingFormText("IDS_FONTSTYLE", 2);
+			SampleLabelText = TcTextTranslation.ArabizingFormText("IDS_SAMPLE", 3);
+			OkButtonText = TcTextTranslation.ArabizingFormText("IDSM_OK", 4);
+			CancelButtonText = TcTextTranslation.ArabizingFormText("IDSM_CANCEL", 5);
+			SampleText = TcTextTranslation.ArabizingFormText("IDSM_FONTSAMPLE", 6);
+			FontBaseSizeText = TcTextTranslation.ArabizingFormText("IDS_FONTSIZEADJUSTMENT", 7);
 		}
 		private bool ShowFontFamilyControls
 		{

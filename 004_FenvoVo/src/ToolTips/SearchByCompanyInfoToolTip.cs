@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.ToolTips
 {
@@ -228,7 +229,7 @@ namespace FenvoVo.ToolTips
         }
         private void SetContolsText()
         {
-            this.Text = lngResourcesMgr.ArabizingFormText("CompaniesSearchAndSettingText", 2);
+            this.Text = TcTextTranslation.ArabizingFormText("CompaniesSearchAndSettingText", 2);
             _TxtSearch_TextBox.DefaultText = "";
         }
         private void UpdateLayout()

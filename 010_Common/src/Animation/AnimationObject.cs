@@ -72,6 +72,14 @@ namespace Common.Animation
         /// <summary>
         /// Linear position at tick: start at tick 0, start + change at duration and after.
         /// </summary>
+        /// <summary>
+        /// Stops the animation; the animation service drops it on its next tick.
+        /// </summary>
+        public void Dispose()
+        {
+            StopAnimation();
+        }
+
         protected double GetCurrentValue(int tick, int start, int change, int duration)
         {
             if (duration <= 0 || tick >= duration)

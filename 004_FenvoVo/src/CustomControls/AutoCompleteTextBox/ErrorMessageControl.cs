@@ -4,6 +4,7 @@ using System.Drawing;
 using Common.ServerLogger;
 using ObtaRia;
 using Common;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.CustomControls.AutoCompleteTextBox
 {
@@ -87,12 +88,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
             _lblIs.AutoSize = true;
             _lblIs.SetFont(ObtaRia.Main.CurrentTheme.Header2Font.NonResizableFont);
             _lblIs.NonResizableFont = true;
-            _lblIs.Text = StringUtils.ArabizingFormText("is", 6);
+            _lblIs.Text = TcTextTranslation.ArabizingFormText("is", 6);
             
             _lblIsNotListed.BackColor = System.Drawing.Color.Transparent;
             _lblIsNotListed.AutoSize = true;
             _lblIsNotListed.SetFont(ObtaRia.Main.CurrentTheme.LargeFont.NonResizableFont);
-            _lblIsNotListed.Text = StringUtils.ArabizingFormText("is not listed!!!!", 7);
+            _lblIsNotListed.Text = TcTextTranslation.ArabizingFormText("is not listed!!!!", 7);
             _lblIsNotListed.NonResizableFont = true;
       
             // 

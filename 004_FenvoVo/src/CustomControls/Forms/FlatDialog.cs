@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.ToolTips;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.CustomControls.Forms
 {
@@ -178,7 +179,7 @@ namespace FenvoVo.CustomControls.Forms
             TitleFont = Main.CurrentTheme.NormalFont.NonResizableFont;
 
             titleButtons = new List<TitleButton>();
-            TitleCloseButton = new TitleButton(Main.CurrentTheme.Close_IdleImage, Main.CurrentTheme.Close_HoverImage, FormTextHelper.ArabizingFormText("Close", 3), CloseClicked);
+            TitleCloseButton = new TitleButton(Main.CurrentTheme.Close_IdleImage, Main.CurrentTheme.Close_HoverImage, TcTextTranslation.ArabizingFormText("Close", 3), CloseClicked);
             // The close button must be added first: ArrangeTitleButtons and ShowCloseButton treat
             // index 0 as the close button.
             AddTitleButton(TitleCloseButton);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.Forms;
 using FenvoVo.Forms.MessageBox.Service;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.Forms.MessageBox
 {
@@ -115,7 +116,7 @@ namespace FenvoVo.Forms.MessageBox
             _doNotShowAgainCheckBox.Size = new Size(_messageTextLabel.Width, 22);
             _doNotShowAgainCheckBox.Location = new Point(_messageTextLabel.Left, _messageTextLabel.Bottom + 10);
             _doNotShowAgainCheckBox.NonResizableFont = true;
-            _doNotShowAgainCheckBox.Text = Arabization.ArabizingFormText("IDS_DONOTSHOWAGAIN", 4);
+            _doNotShowAgainCheckBox.Text = TcTextTranslation.ArabizingFormText("IDS_DONOTSHOWAGAIN", 4);
             _doNotShowAgainCheckBox.Visible = _messageBoxParams.ShowDoNotShowMessageAgainOption;
             if (_messageBoxParams.ShowDoNotShowMessageAgainOption)
             {

@@ -8,5 +8,13 @@ namespace TickerChartLive.Services.TextTranslation
         public TcTextTranslation()
         {
         }
+
+        /// <summary>
+        /// The table is the one that FormTextResource, this class under the other version's name, builds.
+        /// </summary>
+        private static void InitFormsText()
+        {
+            formsText = FormTextResource.FormsText;
+        }
     }
 }
