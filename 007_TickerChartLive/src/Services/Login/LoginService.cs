@@ -8,7 +8,6 @@ using TickerChartLive.Loaders.AuthorizationSession.Responses;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.Http.TCRestSharp;
 using TickerChartLive.Loaders.Login.Login;
-using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizationSession;

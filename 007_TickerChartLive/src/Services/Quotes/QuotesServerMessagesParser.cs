@@ -5,7 +5,6 @@ using Common;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
-using MiveDex.Data.TechnicalStrategy_CustomColumn;
 using ObtaRia;
 
 namespace TickerChartLive.Services.Quotes

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using FenvoVo.Forms.MessageBox.Document;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.FlatMenu;
 using Common;
@@ -20,11 +19,9 @@ using System.Net;
 using TickerChartLive.Services.BackTesting;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using TickerChartLive.Services.Community.Analysis;
-using ChartControl4.ShareHolders;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Login;
-using ChartControl4.RealTime;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.FreeColumns;
 

@@ -3,14 +3,9 @@ using System.Windows.Forms;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.Menu.FlatMenu;
 using TickerChartInd;
-using TickerChartInd.AccumulativeSwing;
-using TickerChartInd.MarketDepth;
-using TickerChartInd.RadarScreens;
-using TickerChartInd.SuperTransactions.OldSuperTransactions;
 using TickerChartLive.Services;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
-using static TickerChartLive.Views.Chart.TickerLiveChart;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

@@ -4,10 +4,7 @@ using FenvoVo;
 using FenvoVo.Analysis;
 using FenvoVo.Menu;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Menu.Market_Watch;
 using ObtaRia;
-using ObtaRia.ImagesPaths;
-using static Common.FeatureUtils;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.MainMenu {

@@ -8,7 +8,6 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 
 using ObtaRia;
-using ObtaRia.Controls.Border;
 namespace TickerChartLive.Views.Controls.MainMenu
 {
     public abstract partial class MainMenuAllItemsControl : FlatMenu

@@ -1,12 +1,9 @@
 namespace TickerChartLive.Views.Controls.MainMenu
 {
     using System;
-    using FenvoVo.Main;
     using FenvoVo.Menu;
     using FenvoVo.Menu.FlatMenu;
-    using FenvoVo.Windows;
     using Common;
-    using RalreVel.TickerDrawing.Objects.Drawings.SupportResist;
     using TickerChartDocking.Docking;
     using TickerChartLib.TickerForm;
     using TickerChartLive.Services;

@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 
 using FenvoVo;
-using FenvoVo.Common;
 using FenvoVo.Menu.ApplicationMenu;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Textbox.TextboxAuto;
 
-using TickerChartLib.Common.Resource;
 using TickerChartLib.TickerForm;
 
 
@@ -130,19 +127,6 @@ namespace TickerChartLive.Views.Controls.MainMenu
         protected FlatMenuSubItem _MainMenuViewItem_MarketScope_TechnicalSignals = null;
 
         protected FlatMenuSubItem _MainMenuViewItem_Alerts_Log = null;
-
-        protected FlatMenuItem _MainMenuToolsItem = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_BackTestingStrategyAlerts = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_Alerts = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_CustomColumn = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_TechnicalStrategy = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_FinancialColumn = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_FreeColumn = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_AddEdit_StrategyBackTestingStrategies = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_ConditionalFormatting = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_Watchlist = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_StrategyWatchlist = null;
-        protected FlatMenuSubItem _MainMenuToolsItem_MarketWatchFilter = null;
 
         protected FlatMenuItem _MainMenuTadawul = null;
         protected FlatMenuSubItem _MainMenuTadawul_ConnectWithBroker = null;
@@ -338,7 +322,6 @@ namespace TickerChartLive.Views.Controls.MainMenu
         protected abstract void AddNeeded_FileItemMenuItems();
         protected abstract void AddNeeded_AddItemMenuItems();
         protected abstract void AddNeeded_ViewMenuItems();
-        protected abstract void AddNeeded_ToolsMenuItems();
         protected abstract void AddNeeded_TadawulMenuItems();
         protected abstract void AddNeeded_ConnectionMenuItems();
         protected abstract void AddNeeded_MyAccountMenuItems();

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Menu.MainMenu;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

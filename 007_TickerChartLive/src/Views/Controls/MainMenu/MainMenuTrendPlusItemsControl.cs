@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.Menu.ApplicationMenu;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Menu.MainMenu;
 
 namespace TickerChartLive.Views.Controls.MainMenu
 {

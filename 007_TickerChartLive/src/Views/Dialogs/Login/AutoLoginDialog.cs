@@ -13,9 +13,7 @@ using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.Forms;
-using FenvoVo.CustomControls.MouseHoverSelection;
 using TickerChartLive.Loaders.Http;
-using FenvoVo.CustomControls.PanelsCustomDesign;
 
 namespace TickerChartLive.Views.Dialogs.Login
 {

@@ -13,7 +13,6 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
 
-using TickerChartLive.Properties;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Services;
 using TickerChartLive.Services.Login;

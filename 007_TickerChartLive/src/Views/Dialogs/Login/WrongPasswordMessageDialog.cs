@@ -2,11 +2,9 @@ using Common;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.CustomApp;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls.Forms;
-using FenvoVo.CustomControls.Helper;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
-using FenvoVo.FormElements;
 using FenvoVo.Menu;
-using FenvoVo.Toolbar;
 using TickerChartLib;
 using MiveDex;
 
