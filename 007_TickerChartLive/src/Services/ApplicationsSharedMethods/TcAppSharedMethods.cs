@@ -1,6 +1,6 @@
 using Common;
 using Common.ServerLogger;
-using Common.Win32Functions;
+using static Common.Win32Functions;
 using Microsoft.VisualBasic.ApplicationServices;
 using StreamHub;
 using System;
@@ -19,7 +19,7 @@ using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.CustomControls.CustomMainForm;
+using static FenvoVo.CustomControls.CustomMainForm;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ApplicationMenu;
