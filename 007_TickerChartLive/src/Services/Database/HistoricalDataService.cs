@@ -368,7 +368,7 @@ namespace TickerChartLive.Services.Database
         }
 
         public ChartHistoricalData GetHistoricalData(object sourceForm, string symbol, EnumIntervals interval, int intervalRepeat, PeriodInfo periodInfo,
-            bool isAdjusted, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.RegularSession)
+            bool isAdjusted, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.Regular)
         {
             try
             {
@@ -465,7 +465,7 @@ namespace TickerChartLive.Services.Database
                 return HistoricalDataSource.Server;
             }
 
-            if (tradingSessionType == MarketTradingSessionType.ExtendedSession)
+            if (tradingSessionType == MarketTradingSessionType.Extended)
             {
                 return HistoricalDataSource.Server;
             }
@@ -648,7 +648,7 @@ namespace TickerChartLive.Services.Database
         /// regular or extended session open. Non-minute intervals and 1-minute bars come back
         /// unchanged.
         /// </summary>
-        public static double CorrectDateCycle(string marketAbrv, double dDate, EnumIntervals interval, int intervalRepeat, bool needExtraMilliseconds, TradingSessionInfo curMarketTradingSession, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.RegularSession)
+        public static double CorrectDateCycle(string marketAbrv, double dDate, EnumIntervals interval, int intervalRepeat, bool needExtraMilliseconds, TradingSessionInfo curMarketTradingSession, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.Regular)
         {
             DateTime cDate = ConversionUtils.ParseOADate(dDate);
             if (interval == EnumIntervals.Minute)
@@ -663,7 +663,7 @@ namespace TickerChartLive.Services.Database
                 // 10:05 becomes 10:04 and lands in the bucket ending at 10:05.
                 cDate = cDate.AddMinutes(-1);
 
-                DateTime baseMarketSessionMarketOpenTime = tradingSessionType == MarketTradingSessionType.ExtendedSession
+                DateTime baseMarketSessionMarketOpenTime = tradingSessionType == MarketTradingSessionType.Extended
                     ? curMarketTradingSession.ExtendedSessionStartTime
                     : curMarketTradingSession.RegularSessionStartTime;
 

@@ -43,7 +43,7 @@ namespace TickerChartLive.Services.Database
             /// data link, or the server sends nothing. Callers get an empty result rather than
             /// null.
             /// </summary>
-            public static ChartHistoricalData GetHistoricalDataFromServer(string symbol, EnumIntervals interval, int intervalRepeat, PeriodInfo periodInfo, bool adjustData, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.AllDayTrading)
+            public static ChartHistoricalData GetHistoricalDataFromServer(string symbol, EnumIntervals interval, int intervalRepeat, PeriodInfo periodInfo, bool adjustData, MarketTradingSessionType tradingSessionType = MarketTradingSessionType.None)
             {
                 CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
                 if (companyInfo == null) return new ChartHistoricalData();
@@ -241,7 +241,7 @@ namespace TickerChartLive.Services.Database
 
 
                 // Extended-session intraday data for the US market comes from a separate link.
-                if (tradingSessionType == MarketTradingSessionType.ExtendedTrading && interval == EnumIntervals.Intraday && companyInfo.Market.Abrv == "US")
+                if (tradingSessionType == MarketTradingSessionType.Extended && interval == EnumIntervals.Intraday && companyInfo.Market.Abrv == "US")
                     return AppConfiguration.GetInstance.Links.Link_USAExtendedData;
 
                 return AppConfiguration.GetInstance.Links.ht_Links_HistoricalPrices.ContainsKey(companyInfo.Market.Abrv) ? 

@@ -1604,6 +1604,11 @@ namespace TickerChartLive.Views.Screens.Alerts
             return ContextMenuSymbol_CompanySymbol;
         }
 
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
+        }
+
         public AutoLinkColor GetAutoLinkColor()
         {
             return AutoLink;

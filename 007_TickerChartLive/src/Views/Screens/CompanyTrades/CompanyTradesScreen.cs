@@ -1370,6 +1370,11 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			return currentSymbol;
 		}
 
+		public List<string> GetSelectedSymbols()
+		{
+			return new List<string> { GetCompanySymbol() };
+		}
+
 		public AutoLinkColor GetAutoLinkColor()
 		{
 			return base.AutoLink;

@@ -1842,6 +1842,11 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             return this.m_CompanySymbol;
         }
 
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanyPrice()
         {
             return null;

@@ -1740,6 +1740,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
+        }
+
         public string GetWatchListID()
         {
             return this.WatchListId;

@@ -2860,6 +2860,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanyPrice()
         {
             return null;

@@ -1903,6 +1903,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             return this._CompanySymbol;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public AutoLinkColor GetAutoLinkColor()
         {
             return this.AutoLink;
