@@ -20,7 +20,6 @@ using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Screens.Chart
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class ChartLiveScreen : ChartScreen, IChartCustomIntervals
     {
 

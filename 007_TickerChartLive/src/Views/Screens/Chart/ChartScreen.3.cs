@@ -32,7 +32,7 @@ using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;
 using ObtaRia.TradingSessions;
-using static Common.SessionTradingHours;
+using Common.SessionTradingHours;
 using TickerChartLive.Services.Screens;
 using RalreVel.TickerDrawing;
 using FenvoVo.Forms.MessageBox.Service;

@@ -747,7 +747,7 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
             dic_CellsByStrategyId.Add(grid.Name + "_" + "_summeryCell", row_bottom.Cells[3]);
         }
 
-        private void AddRowsAccordingToReportType(CustomGridControl.CustomGrid grid, TechnicalReportType reportType, TechnicalReport_MA_TYPE maType = TechnicalReport_MA_TYPE.Simple)
+        private void AddRowsAccordingToReportType(CustomGridControl.CustomGrid grid, TechnicalReportType reportType, TechnicalReport_MA_TYPE maType = TechnicalReport_MA_TYPE.Simple_MA)
         {
             try
             {
