@@ -901,6 +901,16 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
             return false;
         }
 
+        public void OpenAddStopScreen(Form parent, string symbol, string price)
+        {
+            throw new NotSupportedException();
+        }
+
+        public decimal CalculateCommissionPct(string AccountID)
+        {
+            throw new NotSupportedException();
+        }
+
         public bool ShowPositionsAndOrdersOnChart()
         {
             return true;

@@ -15,7 +15,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     using global::TickerChartLive_Properties;
     using global::TickerChartLive.Services.TextTranslation;
     using global::ObtaRia;
-    using global::ObtaRia.Main;
+    using static global::ObtaRia.Main;
     using global::FenvoVo.CustomControls.RightLeftSelector;
     using global::Common;
     using global::TickerChartLive.Loaders.Base;
