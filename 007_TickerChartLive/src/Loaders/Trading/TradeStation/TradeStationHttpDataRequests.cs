@@ -201,6 +201,13 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
     public class TradeStationHttpRequests
     {
+        public const string TOKEN_KEY = HttpContentsConstants.AccessToken;
+        public const string USER_ID_KEY = "userID";
+        public const string ACCOUNTS_PARM_KEY = HttpContentsConstants.AccountoIDKey;
+        public const string JSON_OBJECT_KEY = HttpContentsConstants.PostData;
+        public const string ORDER_ID_KEY = HttpContentsConstants.OrderID;
+        public const string GET_ORDERS_DAYS_BACK_ROOTYPE_KEY = "since";
+
         public TradeStationHttpRequests()
         {
         }

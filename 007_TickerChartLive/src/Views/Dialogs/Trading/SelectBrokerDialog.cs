@@ -20,6 +20,7 @@ using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Services.Watchlist;
+using TickerChartLive_Properties;
 using TickerChartLive.Views.Controls.Trading.Common;
 
 namespace TickerChartLive.Views.Dialogs.Trading
