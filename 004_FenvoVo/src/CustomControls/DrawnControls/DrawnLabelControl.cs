@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Common;
 using System.Drawing.Drawing2D;
 
 namespace FenvoVo.CustomControls.DrawnControls
@@ -281,7 +282,7 @@ namespace FenvoVo.CustomControls.DrawnControls
 			
 			// Text is cut to fit TextRect with an ellipsis at the end before drawing.
 			string text = TextUtils.TrimTextToASpecificSize(g,
-				this.Text, this.Font, this.TextRect.Size, 1, TextUtils.ElipsisType.End);
+				this.Text, this.Font, this.TextRect.Size, 1, TextUtils.ElipsisType.ThreeDots);
 
 			StringFormat format = null;
 			if (Common.GlobalFlags.IsArabic)
