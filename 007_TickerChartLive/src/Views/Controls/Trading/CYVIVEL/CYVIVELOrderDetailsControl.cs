@@ -148,7 +148,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 
 		private System.Drawing.Color buyBackColor;
 		private System.Drawing.Color sellBackColor;
-		private CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType detailsType ;
+		private CYVIVELOrderDetailsType detailsType ;
 		private CYVIVELBuyAndSellScreen parentScreen;
 
 		private OrderPortfolioControl orderPortfolioControl;
@@ -176,7 +176,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 		{
 			// Edit mode always shows the advanced rows and hides both toggle buttons; Create mode
 			// follows ShowAdvancedOptions.
-			CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType modeToSet = parentForm.InEditMode ? CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Edit : CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create;
+			CYVIVELOrderDetailsType modeToSet = parentForm.InEditMode ? CYVIVELOrderDetailsType.Edit : CYVIVELOrderDetailsType.New;
 			detailsType = modeToSet;
 			parentScreen = parentForm;
 
@@ -469,14 +469,14 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 			txtOrderValue.Top = yLocation;
 			yLocation += txtOrderValue.Height + 10;
 
-			if (detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create && !buySellProperties.ShowAdvancedOptions)
+			if (detailsType == CYVIVELOrderDetailsType.New && !buySellProperties.ShowAdvancedOptions)
 			{
 				btnShowAdvancedOptions.Top = yLocation;
 				yLocation += btnShowAdvancedOptions.Height + 10;
 			}
 			// In Edit mode the validity block is always laid out; in Create mode only when
 			// advanced options are on.
-			if (detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create ? buySellProperties.ShowAdvancedOptions :true)
+			if (detailsType == CYVIVELOrderDetailsType.New ? buySellProperties.ShowAdvancedOptions :true)
 			{
 				orderValidityControl.Top = yLocation;
 				yLocation += orderValidityControl.Height + 1;
@@ -492,7 +492,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 
 				yLocation += 10;
 			}
-			if (detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create && buySellProperties.ShowAdvancedOptions)
+			if (detailsType == CYVIVELOrderDetailsType.New && buySellProperties.ShowAdvancedOptions)
 			{
 				btnHideAdvancedOptions.Top = yLocation;
 				// Uses Bottom rather than adding Height, which gives the same result because Top
@@ -517,9 +517,9 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 			lblAvailableQuantity.Visible = !isBuyOrder;
 			orderPriceSelectorControl.Visible = !isMarketOrder;
 			orderMarketPriceControl.Visible = isMarketOrder;
-			btnShowAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create ? !buySellProperties.ShowAdvancedOptions : false;
-			btnHideAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create ? buySellProperties.ShowAdvancedOptions : false;
-			bool advancedVisible = detailsType == CYVIVELOrderDetailsControl.CYVIVELOrderDetailsType.Create ? buySellProperties.ShowAdvancedOptions : true;
+			btnShowAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New ? !buySellProperties.ShowAdvancedOptions : false;
+			btnHideAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New ? buySellProperties.ShowAdvancedOptions : false;
+			bool advancedVisible = detailsType == CYVIVELOrderDetailsType.New ? buySellProperties.ShowAdvancedOptions : true;
 			orderValidityControl.Visible = advancedVisible;
 			// Disclosed quantity is hidden for Market orders even when advanced options are shown.
 			orderDisclosedQuantityControl.Visible = advancedVisible && !isMarketOrder;

@@ -116,7 +116,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             bw.ajz.adtl();
             // Edit mode is fixed at construction. Changing InEditMode later does not switch the
             // layout type, although UpdateUI does re-read it to enable or disable controls.
-            orderDetailsType = ((parentForm.InEditMode) ? NordevioOrderDetailsType.OrderEdit : NordevioOrderDetailsType.InitialOrder);
+            orderDetailsType = ((parentForm.InEditMode) ? NordevioOrderDetailsType.Edit : NordevioOrderDetailsType.New);
             parentScreen = parentForm;
 
             PurchaseOrder_Buy_BackColor = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_PriceVolume_BuyNotSelected_BackColor;
@@ -426,7 +426,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
             // This layout must follow the same conditions as UpdateControlsVisibility. Otherwise
             // hidden controls keep space, or visible ones overlap.
-            if (orderDetailsType == NordevioOrderDetailsType.InitialOrder && !_orderInfo.ShowAdvancedOptions)
+            if (orderDetailsType == NordevioOrderDetailsType.New && !_orderInfo.ShowAdvancedOptions)
             {
                 btnShowDetails.Top = top;
                 top += (btnShowDetails.Height + 10);
@@ -434,7 +434,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
             // Edit mode always shows the advanced options and has neither the show nor the hide
             // button.
-            bool showAdvancedOptions = orderDetailsType == NordevioOrderDetailsType.OrderEdit || _orderInfo.ShowAdvancedOptions;
+            bool showAdvancedOptions = orderDetailsType == NordevioOrderDetailsType.Edit || _orderInfo.ShowAdvancedOptions;
             if (showAdvancedOptions)
             {
                 orderValidityControl.Top = top;
@@ -452,7 +452,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 top += 10;
             }
 
-            if (orderDetailsType == NordevioOrderDetailsType.InitialOrder && _orderInfo.ShowAdvancedOptions)
+            if (orderDetailsType == NordevioOrderDetailsType.New && _orderInfo.ShowAdvancedOptions)
             {
                 btnHideDetails.Top = top;
                 top = btnHideDetails.Bottom + 10;
@@ -481,10 +481,10 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             priceSelector.Visible = !isMarketPrice;
             marketPrice.Visible = isMarketPrice;
 
-            btnShowDetails.Visible = (orderDetailsType == NordevioOrderDetailsType.InitialOrder && !_orderInfo.ShowAdvancedOptions);
-            btnHideDetails.Visible = (orderDetailsType == NordevioOrderDetailsType.InitialOrder && _orderInfo.ShowAdvancedOptions);
+            btnShowDetails.Visible = (orderDetailsType == NordevioOrderDetailsType.New && !_orderInfo.ShowAdvancedOptions);
+            btnHideDetails.Visible = (orderDetailsType == NordevioOrderDetailsType.New && _orderInfo.ShowAdvancedOptions);
 
-            bool showAdvancedOptions = orderDetailsType == NordevioOrderDetailsType.OrderEdit || _orderInfo.ShowAdvancedOptions;
+            bool showAdvancedOptions = orderDetailsType == NordevioOrderDetailsType.Edit || _orderInfo.ShowAdvancedOptions;
 
             orderValidityControl.Visible = showAdvancedOptions;
             // Disclosed quantity applies only to non-market orders, even when the advanced options
