@@ -8,7 +8,6 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 	using System.Drawing;
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
-	using FenvoVo.ComboDropDown;
 	using FenvoVo.CustomControls;
 	using FenvoVo.CustomControls.ComboBox;
 	using TickerChartDocking.Docking;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ChartControl4;
-using FenvoVo.Classes;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ChartIntervals;

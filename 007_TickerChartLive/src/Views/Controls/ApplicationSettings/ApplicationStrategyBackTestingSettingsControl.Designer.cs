@@ -7,7 +7,6 @@ using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.ExtendedToolStrip;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 

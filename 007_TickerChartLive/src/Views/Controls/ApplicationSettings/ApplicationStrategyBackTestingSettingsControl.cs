@@ -8,7 +8,6 @@ using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.ExtendedToolStrip;
 using TickerChartLive_Properties;
 namespace TickerChartLive.Views.Controls.ApplicationSettings
 {

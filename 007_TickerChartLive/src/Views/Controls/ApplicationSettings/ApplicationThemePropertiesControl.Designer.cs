@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ChartControl4;
 using Common.ServerLogger;
 using FenvoVo;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.TextTranslation;

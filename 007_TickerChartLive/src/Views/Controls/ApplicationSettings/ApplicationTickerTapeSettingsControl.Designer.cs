@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ChartControl4;
 using Microsoft.VisualBasic.CompilerServices;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.TextTranslation;

@@ -5,8 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using ChartControl4.IndicatorBuilder;
-using ChartControl4.Shared;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;

@@ -5,7 +5,6 @@ using Common.ServerLogger;
 using static Common.ServerLogger.ServerLogger;
 using static TickerChartLive.Services.TextTranslation.TcTextTranslation;
 using FenvoVo;
-using FenvoVo.Attributes;
 using FenvoVo.Forms;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive_Properties;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using FenvoVo.CustomForms;
 using TickerChartLive_Properties;
 namespace TickerChartLive.Views.Controls.ChartProperties
 {

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using Common.ServerLogger;
 using TickerChartLib;
-using FenvoVo.Menu.Menu;
-using FenvoVo.Menu.Menu.MenuParts;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.Menu.ContextMenu;
-using FenvoVo.Recources;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views;
 using TickerChartLive.Views.Controls;
@@ -17,7 +14,6 @@ using TickerChartLive.Views.Dialogs.ObjectTree;
 using TickerChartLive.Views.Screens;
 using TickerChartLive.Views.Screens.ChartCenter;
 using FenvoVo;
-using MiveDex.Third_Party_Integration;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.ChartToolBars

@@ -9,7 +9,6 @@ using FenvoVo.Menu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.MovableToolbar;
-using FenvoVo.Properties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ChartIndicators;
 using TickerChartLive.Services.ChartIntervals;

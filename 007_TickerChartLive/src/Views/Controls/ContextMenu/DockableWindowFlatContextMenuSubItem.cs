@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using FenvoVo.CustomControls.CustomBorderPanel;
 using FenvoVo.Menu.ContextMenu;
 using ObtaRia;
 using TickerChartLive.Services.AuthorizedFeatures;
@@ -13,7 +12,6 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using FenvoVo.Menu;
-using FenvoVo.Keyboard;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.ContextMenu

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using FenvoVo.CustomControls.ComboBox;
-using FenvoVo.ComboDropDown;
 using TickerChartLive.Views.Controls.FinancialStatements.FinancialData;
 using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Loaders.FinancialStatements.Responses;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
 using MiveDex;
-using MiveDex.Domain.ScreenerDomain;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Filter

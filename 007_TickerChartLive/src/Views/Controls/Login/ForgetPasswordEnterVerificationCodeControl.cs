@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Common;
-using TickerChartLive.Properties;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TickerChartAccount;
 using TickerChartLive.Loaders.TickerChartAccount.Response;

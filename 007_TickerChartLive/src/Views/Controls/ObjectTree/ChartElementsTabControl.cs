@@ -16,7 +16,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomTabControl;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.TreeView;
-using FenvoVo.CustomControls.TreeView.Bases;
 using FenvoVo.CustomControls.TreeView.Renderers;
 
 using TickerChartLib;

@@ -6,7 +6,6 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.ComboDropDown;
 using TickerChartLive.Services;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.ConditionalFormatting;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common.Animation;
 using FenvoVo.ToolTips;
-using FenvoVo.ToolTips.TextTooltips;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;

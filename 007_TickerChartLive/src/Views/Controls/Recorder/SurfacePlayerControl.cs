@@ -8,7 +8,6 @@ using TickerChartLive.Recorder.VideoPlayer;
 using static ObtaRia.Main;
 
 using NAudio.Wave;
-using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

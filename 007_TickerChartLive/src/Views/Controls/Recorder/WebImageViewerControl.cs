@@ -8,7 +8,6 @@ using FenvoVo.CustomControls;
 using Common;
 using static ObtaRia.Main;
 
-using TickerChartMedia.Video;
 namespace TickerChartLive.Views.Controls.Recorder
 {
     /// <summary>

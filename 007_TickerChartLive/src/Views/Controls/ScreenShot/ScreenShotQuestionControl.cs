@@ -5,7 +5,6 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.WindowsControl;
 using TickerChartLive.Services.ScreenShot;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.ScreenShot;

@@ -7,7 +7,6 @@ using ChartControl4;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.WindowsControl;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.ScreenShot

@@ -27,25 +27,25 @@ namespace TickerChartLive.Views.Controls.Watchlist
 {
     public partial class WatchlistContainerControl : UserControl
     {
-        private CustomControls.CustomGroupBox mGroupBoxWatchlist = null;
+        private FenvoVo.CustomControls.CustomGroupBox mGroupBoxWatchlist = null;
 
-        private CustomControls.CustomLabel mLabelName = null;
-        internal CustomControls.CustomTextBox mTextBoxWatchlistName = null;
-        private CustomControls.CustomHelpButton mButtonNameHelp = null;
+        private FenvoVo.CustomControls.CustomLabel mLabelName = null;
+        internal FenvoVo.CustomControls.CustomTextBox mTextBoxWatchlistName = null;
+        private FenvoVo.CustomControls.CustomHelpButton mButtonNameHelp = null;
 
-        private CustomControls.CustomLabel mLabelCompanies = null;
-        private CustomControls.CustomHorizentalSeparator mSeparatorCompanySelection = null;
+        private FenvoVo.CustomControls.CustomLabel mLabelCompanies = null;
+        private FenvoVo.CustomControls.CustomHorizentalSeparator mSeparatorCompanySelection = null;
 
         private Panel mAvailableCompaniesContainer = null;
-        private CustomControls.CustomGridControl.CustomGrid mGridAvailableCompanies = null;
+        private FenvoVo.CustomControls.CustomGridControl.CustomGrid mGridAvailableCompanies = null;
 
-        private CustomControls.CustomLabel mLabelSelectedCompaniesCount = null;
-        private CustomControls.CustomTextButton mButtonMoveCompanyDown = null;
-        private CustomControls.CustomTextButton mButtonMoveCompanyUp = null;
-        private CustomControls.CustomTextButton mButtonAdd = null;
-        private CustomControls.CustomTextButton mButtonRemove = null;
+        private FenvoVo.CustomControls.CustomLabel mLabelSelectedCompaniesCount = null;
+        private FenvoVo.CustomControls.CustomTextButton mButtonMoveCompanyDown = null;
+        private FenvoVo.CustomControls.CustomTextButton mButtonMoveCompanyUp = null;
+        private FenvoVo.CustomControls.CustomTextButton mButtonAdd = null;
+        private FenvoVo.CustomControls.CustomTextButton mButtonRemove = null;
 
-        private CustomControls.CustomLoadingPanel mLoadingPanel = null;
+        private FenvoVo.CustomControls.CustomLoadingPanel mLoadingPanel = null;
 
         private List<CompanyRowInfo> mSelectedCompaniesInfosList = null;
 
@@ -626,9 +626,9 @@ namespace TickerChartLive.Views.Controls.Watchlist
             // The buttons and the count label sit in one row, 8 pixels below the companies panel.
             int currentButtonsTopPoint = mAvailableCompaniesContainer.Bottom + 8;
 
-            CustomControls.CustomTextButton[] compannyButtons = { mButtonRemove, mButtonAdd, mButtonMoveCompanyUp, mButtonMoveCompanyDown };
+            FenvoVo.CustomControls.CustomTextButton[] compannyButtons = { mButtonRemove, mButtonAdd, mButtonMoveCompanyUp, mButtonMoveCompanyDown };
 
-            foreach (CustomControls.CustomTextButton button in compannyButtons)
+            foreach (FenvoVo.CustomControls.CustomTextButton button in compannyButtons)
             {
                 button.Top = currentButtonsTopPoint;
             }

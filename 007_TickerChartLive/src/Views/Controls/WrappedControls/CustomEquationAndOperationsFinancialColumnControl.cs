@@ -6,7 +6,6 @@ using ChartControl4.FormulaBuilder;
 using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.Formula_Builder_Controls_V2;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.FinancialColumn;

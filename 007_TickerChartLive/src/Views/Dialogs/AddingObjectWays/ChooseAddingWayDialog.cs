@@ -7,7 +7,6 @@ namespace TickerChartLive.Views.Dialogs.AddingObjectWays
     using System.Windows.Forms;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.CustomButton;
-    using FenvoVo.CustomControls.Interfaces;
 
     /// <summary>
     /// This Dialog will appear to allow the User to choose either adding a new object or adding it from a file

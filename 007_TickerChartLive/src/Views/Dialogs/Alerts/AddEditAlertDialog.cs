@@ -5,8 +5,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Views.Controls.Alerts;
-using FenvoVo.Forms.Base;
-using FenvoVo.Models;
 using TickerChartLive.Loaders.Base;
 using System.Drawing;
 using TickerChartLive.Services.Alerts;

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Common;
 using Common.ServerLogger;
-using Common.MediaLibrary;
 using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Common;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.TextTranslation;
-using FenvoVo.CustomControls.CustomProgressBar;
 
 namespace TickerChartLive.Views.Dialogs.Alerts
 {

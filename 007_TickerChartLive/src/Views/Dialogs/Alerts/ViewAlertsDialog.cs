@@ -6,7 +6,6 @@ using TickerChartLib;
 using Common;
 using Common.ServerLogger;
 using System.Drawing;
-using TickerChartLib.Classes.Cls_Parameters.PreAlerts;
 using TickerChartLive_Properties;
 using TickerChartLive.Views.Controls.Alerts;
 

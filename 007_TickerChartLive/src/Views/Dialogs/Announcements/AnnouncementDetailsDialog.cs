@@ -7,10 +7,6 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomButton.enums;
-using FenvoVo.CustomControls.CustomCaption.enums;
-using FenvoVo.CustomControls.CustomCaption;
-using FenvoVo.CustomControls.CustomPanel;
 
 namespace TickerChartLive.Views.Dialogs.Announcements
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomEventArgs;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.ApplicationSettings;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
 using Microsoft.VisualBasic.CompilerServices;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Common;
 using FenvoVo.AutoHideToolbar;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;

@@ -6,7 +6,6 @@ using System.Runtime.Remoting;
 using System.Windows.Forms;
 
 using FenvoVo.AutoHideToolbar;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.Forms.MessageBox.Service;

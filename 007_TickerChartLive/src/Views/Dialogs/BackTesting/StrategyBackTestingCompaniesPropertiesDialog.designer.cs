@@ -5,7 +5,6 @@ using TickerChartLive_Properties;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.ComboDropDown;
 using TickerChartLive.Views.Controls.BackTesting;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting

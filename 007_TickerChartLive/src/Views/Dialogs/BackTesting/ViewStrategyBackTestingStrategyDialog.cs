@@ -5,13 +5,9 @@ using System;
 using System.Windows.Forms;
 
 using ServerLogger = Common.ServerLogger.ServerLogger;
-using TickerChartLib.TickerCalculation;
 using GlobalFuncs = TickerChartLive.Services.GlobalSettings.GlobalFuncs;
 using static TickerChartLive.Services.TextTranslation.TcTextTranslation;
-using FenvoVo.CustomControls.CustomColorPickerBox;
 using FenvoVo.TickerChartTextBox;
-using FenvoVo.CustomControls.CustomCheckBox;
-using FenvoVo.TickerChartNumeric;
 using TickerChartDocking.Docking;
 using ObtaRia;
 using TickerChartLive.Services.BackTesting;

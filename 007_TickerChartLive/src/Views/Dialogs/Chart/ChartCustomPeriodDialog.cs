@@ -4,7 +4,6 @@ namespace TickerChartLive.Views.Dialogs.Chart
     using System.ComponentModel;
     using System.Windows.Forms;
     using Common;
-    using Services.ChartPeriods;
     using Services.TextTranslation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.CustomButton;

@@ -10,10 +10,7 @@ using TickerChartLive.Services.ChartIntervals;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 using Common;
-using FenvoVo.CustomButton;
 using TickerChartLive_Properties;
-using ObtaRia.CustomControls.Forms;
-using ObtaRia.CustomControls.UserControls;
 
 namespace TickerChartLive.Views.Dialogs.Chart
 {

@@ -7,7 +7,6 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.DatePicker;
-using FenvoVo.CustomControls.PhoneNumberControl;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.CloudWorkSpace;
 using TickerChartLive.Services.AuthorizationSession;

@@ -9,7 +9,6 @@ using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
-using FenvoVo.CustomControls.ControlsHeader;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomGridControl;
 using FenvoVo.Forms.MessageBox.Service;

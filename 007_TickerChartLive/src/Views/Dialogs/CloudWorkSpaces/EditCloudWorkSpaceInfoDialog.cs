@@ -13,6 +13,7 @@ using TickerChartLive.Services.WorkSpace;
 using TickerChartLive.Services;
 using System.Collections.Generic;
 using Common;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 {

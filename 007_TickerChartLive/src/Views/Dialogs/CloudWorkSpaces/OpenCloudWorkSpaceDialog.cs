@@ -11,6 +11,7 @@ using TickerChartLive.Services;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.WorkSpace;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 {

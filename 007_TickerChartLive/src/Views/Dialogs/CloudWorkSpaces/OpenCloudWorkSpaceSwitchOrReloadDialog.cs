@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.CloudWorkSpaces;
 using TickerChartLive.Services.TextTranslation;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 using static ObtaRia.Main;
 
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces

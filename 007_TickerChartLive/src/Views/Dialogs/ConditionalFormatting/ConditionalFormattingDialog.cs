@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.ColorPicker;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.ConditionalFormatting;

@@ -13,7 +13,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomGridControl;
-using FenvoVo.Grid.Types;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Filter;
 using TickerChartLive.Services.TextTranslation;

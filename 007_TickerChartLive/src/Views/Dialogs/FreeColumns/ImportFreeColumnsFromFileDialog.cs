@@ -19,6 +19,7 @@ using TickerChartLive.Services.FreeColumns;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.FreeColumns;
 using ObtaRia;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.FreeColumns
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomThins;
-using FenvoVo.CustomControls.CustomToolTip;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.TickerChartTextBox;
 using ObtaRia;

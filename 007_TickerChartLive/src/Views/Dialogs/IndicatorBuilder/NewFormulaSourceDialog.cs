@@ -7,6 +7,7 @@ using FenvoVo.CustomControls;
 using TickerChartInd.FormulaCreator;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartLive.Services.TextTranslation;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomListBox;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.MyScreen;
 using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;

@@ -7,8 +7,6 @@ using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
-using FenvoVo.CustomControls.ColumnHeader;
-using FenvoVo.CustomControls.CustomTreeView;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;

@@ -21,7 +21,6 @@ using TickerChartLive.Views.Controls.Recorder;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;
 using ObtaRia;
 
-using TickerChartMedia;
 namespace TickerChartLive.Views.Dialogs.Recorder
 {
     /// <summary>

@@ -23,14 +23,14 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 		private string _selectedID = null;
 		private int oldIndex = -1;
 
-		internal CustomControls.CustomTextButton btnDeleteTechnicalStrategy;
-		internal CustomControls.CustomTextButton btnAddTechnicalStrategy;
-		internal CustomControls.CustomListBox lstTechnicalStrategy;
-		internal CustomControls.CustomTextButton btnMoveDown;
-		internal CustomControls.CustomTextButton btnMoveUp;
-		internal CustomControls.CustomButton.CustomButton btnExport;
+		internal FenvoVo.CustomControls.CustomTextButton btnDeleteTechnicalStrategy;
+		internal FenvoVo.CustomControls.CustomTextButton btnAddTechnicalStrategy;
+		internal FenvoVo.CustomControls.CustomListBox lstTechnicalStrategy;
+		internal FenvoVo.CustomControls.CustomTextButton btnMoveDown;
+		internal FenvoVo.CustomControls.CustomTextButton btnMoveUp;
+		internal FenvoVo.CustomControls.CustomButton.CustomButton btnExport;
 		internal NewTechnicalStrategyControl tcTechnicalStrategy;
-		internal CustomControls.CustomButton.CustomButton btnClose;
+		internal FenvoVo.CustomControls.CustomButton.CustomButton btnClose;
 
 		private System.ComponentModel.Container components = null;
 		#endregion
@@ -76,14 +76,14 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 
 		private void InitDesigner()
 		{
-			this.btnDeleteTechnicalStrategy = new CustomControls.CustomTextButton();
-			this.btnAddTechnicalStrategy = new CustomControls.CustomTextButton();
-			this.lstTechnicalStrategy = new CustomControls.CustomListBox();
-			this.btnMoveDown = new CustomControls.CustomTextButton();
-			this.btnMoveUp = new CustomControls.CustomTextButton();
-			this.btnExport = new CustomControls.CustomButton.CustomButton();
+			this.btnDeleteTechnicalStrategy = new FenvoVo.CustomControls.CustomTextButton();
+			this.btnAddTechnicalStrategy = new FenvoVo.CustomControls.CustomTextButton();
+			this.lstTechnicalStrategy = new FenvoVo.CustomControls.CustomListBox();
+			this.btnMoveDown = new FenvoVo.CustomControls.CustomTextButton();
+			this.btnMoveUp = new FenvoVo.CustomControls.CustomTextButton();
+			this.btnExport = new FenvoVo.CustomControls.CustomButton.CustomButton();
             this.tcTechnicalStrategy = new NewTechnicalStrategyControl();
-			this.btnClose = new CustomControls.CustomButton.CustomButton();
+			this.btnClose = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
 			this.SuspendLayout();
 			// btnDeleteTechnicalStrategy
@@ -133,7 +133,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				 ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom |
 				   System.Windows.Forms.AnchorStyles.Right)));
 			this.lstTechnicalStrategy.ItemSelected +=
-				new CustomControls.CustomListBox.ItemActionEventHandler(LstTechnicalStrategyItemSelected);
+				new FenvoVo.CustomControls.CustomListBox.ItemActionEventHandler(LstTechnicalStrategyItemSelected);
 			// 
 			// btnMoveUp
 			// 
@@ -149,7 +149,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				 ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnMoveUp.Enabled = false;
 			this.btnMoveDown.ButtonMouseDown +=
-				new CustomControls.CustomTextButton.ButtonMouseDownEventHandler(BtnMoveDown_MouseDown);
+				new FenvoVo.CustomControls.CustomTextButton.ButtonMouseDownEventHandler(BtnMoveDown_MouseDown);
 			// 
 			// btnMoveDown
 			// 
@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				 ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnMoveDown.Enabled = false;
 			this.btnMoveUp.ButtonMouseDown +=
-				new CustomControls.CustomTextButton.ButtonMouseDownEventHandler(BtnMoveUp_MouseDown);
+				new FenvoVo.CustomControls.CustomTextButton.ButtonMouseDownEventHandler(BtnMoveUp_MouseDown);
 			// 
 			// btnExport
 			// 
@@ -260,7 +260,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 
 			foreach (TechnicalStrategyInfo technicalStrategyInfo in usersTechicalStrategies)
 			{
-				CustomControls.CustomListBoxItem item = new CustomControls.CustomListBoxItem(technicalStrategyInfo.Caption, technicalStrategyInfo.Id);
+				FenvoVo.CustomControls.CustomListBoxItem item = new FenvoVo.CustomControls.CustomListBoxItem(technicalStrategyInfo.Caption, technicalStrategyInfo.Id);
 				this.lstTechnicalStrategy.Items.Add(item);
 			}
 
@@ -279,7 +279,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			if (!TechnicalStrategyService.Instance.SaveStrategy(technicalStrategyInfo, this.tcTechnicalStrategy, ref isNew, ref isUpdated))
 				return false;
 
-			foreach (CustomControls.CustomListBoxItem item in lstTechnicalStrategy.Items)
+			foreach (FenvoVo.CustomControls.CustomListBoxItem item in lstTechnicalStrategy.Items)
 				if (ConversionUtils.ToString(item.Tag) == technicalStrategyInfo.Id)
 				{
 					item.Text = technicalStrategyInfo.Caption;
@@ -408,7 +408,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				strategyName = createNewNameDialog.NewName;
 			}
 
-			CustomControls.CustomListBoxItem customLBItem = new CustomControls.CustomListBoxItem(strategyName, TechnicalStrategyService.Instance.GetStrategy_NewID());
+			FenvoVo.CustomControls.CustomListBoxItem customLBItem = new FenvoVo.CustomControls.CustomListBoxItem(strategyName, TechnicalStrategyService.Instance.GetStrategy_NewID());
 
 			this.lstTechnicalStrategy.Items.Add(customLBItem);
 			this.SelectedID = ConversionUtils.ToString(customLBItem.Tag);
@@ -426,7 +426,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 
 		private void HandleImportedTechnicalStrategy(TechnicalStrategyInfo technicalStrategy)
 		{
-			CustomControls.CustomListBoxItem customLBItem = new CustomControls.CustomListBoxItem(
+			FenvoVo.CustomControls.CustomListBoxItem customLBItem = new FenvoVo.CustomControls.CustomListBoxItem(
 					technicalStrategy.Caption, technicalStrategy.Id);
 			this.lstTechnicalStrategy.Items.Add(customLBItem);
 			this.lstTechnicalStrategy.SelectedItemWithoutEvents = customLBItem;
@@ -535,7 +535,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				BtnAddTechnicalStrategy_Click(null, null);
 		}
 
-		private void LstTechnicalStrategyItemSelected(object sender, CustomControls.CustomListBox.ItemActionEventArgs e)
+		private void LstTechnicalStrategyItemSelected(object sender, FenvoVo.CustomControls.CustomListBox.ItemActionEventArgs e)
 		{
 			try
 			{

@@ -1,7 +1,6 @@
 namespace TickerChartLive.Views.Dialogs.TickerChartAccount
 {
     using Common;
-    using Services.TickerChartAccount;
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
@@ -10,7 +9,6 @@ namespace TickerChartLive.Views.Dialogs.TickerChartAccount
     using TickerChartLive;
     using TickerChartLive.Services.TextTranslation;
     using TickerChartLive.Views.Controls.TickerChartAccount;
-    using FenvoVo.CustomControls.Interfaces;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.ApplicationProperties;
 

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Common;
-using FenvoVo.IconsResources;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomDialog;
 using FenvoVo.CustomControls;
 
 using TickerChartLive.Loaders.WatchList;

@@ -1569,6 +1569,11 @@ namespace TickerChartLive.Views.Screens.Alerts
             return tmpAlertInfo.Symbol;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             // With more than one row selected, no single symbol applies.

@@ -17,7 +17,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.CustomControls.Enum;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using TickerChartDocking.Docking;

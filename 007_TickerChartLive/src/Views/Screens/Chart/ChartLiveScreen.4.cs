@@ -9,8 +9,6 @@ using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.Toolbar;
 using TickerChartInd;
-using TickerChartInd.GeneralManager.Common;
-using TickerChartInd.GeneralManager.Models;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 using TickerChartLive.Services;

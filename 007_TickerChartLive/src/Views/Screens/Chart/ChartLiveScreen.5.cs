@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ChartControl4;
-using ChartControl4.Library;
 
 using Common;
 using Common.Market;
@@ -17,12 +16,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using TickerChart;
 using FenvoVo;
-using FenvoVo.General;
-using FenvoVo.General.MessageBoxWin32;
 using FenvoVo.Menu.ContextMenu;
-using FenvoVo.Watch_List;
-using FenvoVo.Watch_List.Domain;
-using FenvoVo.Watch_List.Service;
 
 
 
@@ -43,7 +37,6 @@ using TickerChartLive_Properties;
 
 
 using MiveDex;
-using MiveDex.TickerService;
 
 
 

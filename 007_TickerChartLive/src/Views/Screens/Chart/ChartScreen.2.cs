@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ChartControl4;
 using ChartControl4.Annotations;
-using ChartControl4.Flags;
 using ChartControl4.Views.ToolTips;
 using Common;
 using Common.Market;
@@ -13,12 +12,9 @@ using FenvoVo.ToolTips;
 using TickerChartDocking.Docking;
 using TickerChartInd;
 using TickerChartLib;
-using TickerChartLib.ChartObjects;
-using TickerChartLib.ChartObjects.FundamentalData;
 using RalreVel.TickerDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using RalreVel.TickerDrawing.TechnicalDrawing.LineAndChannel;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.Announcements;
@@ -45,11 +41,6 @@ using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using MiveDex;
-using MiveDex.PubSubHubClient;
-using MiveDex.PubSubHubClient.Files;
-using MiveDex.SignalrClient.SignalMessages.Notifications;
-using MiveDex.SignalrFilesClient.SignalMessages.Notifications;
-using MiveDex.StreamHubClient.Files;
 
 namespace TickerChartLive.Views.Screens.Chart
 {

@@ -11,7 +11,6 @@ using Common.SessionTradingHours;
 using Microsoft.VisualBasic.CompilerServices;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
-using FenvoVo.Timers;
 using TickerChartLib.DataProvider;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.AuthorizationSession;

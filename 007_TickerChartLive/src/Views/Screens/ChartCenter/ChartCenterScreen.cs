@@ -49,7 +49,6 @@ using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ObtaRia.Theme;
 
 namespace TickerChartLive.Views.Screens.ChartCenter
 {

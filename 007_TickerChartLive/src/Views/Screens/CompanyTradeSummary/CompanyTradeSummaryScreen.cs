@@ -40,6 +40,7 @@ using TickerChartLive.Views.Dailogs.CompanyTradesSummary;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using ObtaRia;
+using CustomLabel = FenvoVo.CustomControls.CustomLabel;
 
 namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 {
@@ -1506,6 +1507,11 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		public string GetActiveSymbol()
 		{
 			return this.GetCompanySymbol();
+		}
+
+		public System.Collections.Generic.List<string> GetSelectedSymbols()
+		{
+			return new System.Collections.Generic.List<string> { GetCompanySymbol() };
 		}
 
 		public string GetCompanySymbol()

@@ -1365,6 +1365,11 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			UpdateChartData(CompanySymbol);
 		}
 
+		public System.Collections.Generic.List<string> GetSelectedSymbols()
+		{
+			return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+		}
+
 		public string GetCompanySymbol()
 		{
 			return currentSymbol;

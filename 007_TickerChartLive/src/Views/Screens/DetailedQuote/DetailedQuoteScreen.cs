@@ -15,7 +15,6 @@ using Common.ServerLogger;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.ChartDrawingProperty;
-using FenvoVo.FlatStyle;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
@@ -1454,6 +1453,11 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
         #endregion IGenericColumnListener Implementation
 
         #region IContextMenuInfo Implementation
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return _companySymbol;

@@ -12,7 +12,6 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.Controls.Community.Analysis;
 
-using FenvoVo.OwnerDrawAndPaintForm;
 using FenvoVo.AutoHideToolbar;
 
 using TickerChartDocking.Docking;

@@ -43,6 +43,7 @@ using TickerChartLib;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 using EvteRio.Windows.iGridLib.Printing;
+using CustomLabel = FenvoVo.CustomControls.CustomLabel;
 
 namespace TickerChartLive.Views.Screens.HistoricalLiquidity
 {
@@ -1837,6 +1838,11 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
         #endregion
 
         #region "IContextMenuInfo"
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return this.m_CompanySymbol;

@@ -13,7 +13,6 @@ using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
-using FenvoVo.TickerChartInterfaces;
 using TickerChartDocking.Docking;
 using EvteRio.Windows.iGridLib;
 using TickerChartLive.Services;

@@ -32,7 +32,6 @@ using TickerChartLive.Views.Controls.CustomGridContainer;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Database;
 using TickerChartLive.Services.Markets;
-using FenvoVo.Menu.PopUp;
 using TickerChartLive.Services;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Views.Controls.Watchlist;

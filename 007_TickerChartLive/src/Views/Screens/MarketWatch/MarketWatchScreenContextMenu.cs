@@ -36,7 +36,6 @@ using System.Collections.Concurrent;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.Forms.MessageBox.Service;
-using TickerChartLib.TickerForm.Controllers;
 using System.Drawing;
 
 namespace TickerChartLive.Views.Screens.MarketWatch

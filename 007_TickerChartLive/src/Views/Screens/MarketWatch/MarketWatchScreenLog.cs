@@ -841,6 +841,11 @@ namespace TickerChartLive.Views.Screens.MarketWatch
         /// Returns null for placeholder and settings-change rows, so linked screens only ever
         /// receive real symbols.
         /// </summary>
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             // This assumes CurRowIndex is valid. With no current row, the indexer may throw.

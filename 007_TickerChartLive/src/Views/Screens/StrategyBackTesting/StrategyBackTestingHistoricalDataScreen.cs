@@ -1068,6 +1068,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return null;

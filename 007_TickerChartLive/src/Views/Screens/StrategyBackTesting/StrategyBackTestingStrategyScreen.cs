@@ -2855,6 +2855,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return AutoLinkColor.None;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return null;

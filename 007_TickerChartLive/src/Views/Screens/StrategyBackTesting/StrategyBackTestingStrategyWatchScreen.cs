@@ -22,7 +22,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 	using global::FenvoVo.Forms.MessageBox.Service;
 	using global::FenvoVo.Menu.ContextMenu;
 	using Services.ApplicationProperties;
-	using Services.ApplicationsSharedMethods;
 	using Services.Login;
 	using Services.Screens;
 	using Services.BackTesting;
@@ -30,7 +29,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 	using Services.AvailableColumns;
 	using Services.Markets;
 	using Services.TextTranslation;
-	using Services.AuthorizationSession;
 	using Services.Watchlist;
 	using Views.Controls.ContextMenu;
 	using Views.Dialogs.BackTesting;

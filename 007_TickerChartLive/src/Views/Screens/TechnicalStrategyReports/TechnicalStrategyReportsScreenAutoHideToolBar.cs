@@ -4,7 +4,6 @@ using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.Forms.MessageBox;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Menu.Common.Events;
 using FenvoVo.Menu.Toolbar;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Screens;

@@ -16,7 +16,6 @@ using FenvoVo.ToolTips;
 
 using TickerChartLive.Services.Markets;
 
-using TickerChartLive.Properties;
 
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;

@@ -13,7 +13,6 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Dialogs.Tab;
-using MiveDex.Chart;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Screens.TickerChartDockContent

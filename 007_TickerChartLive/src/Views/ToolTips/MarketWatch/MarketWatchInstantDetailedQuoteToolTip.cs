@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Common;
 using Common.ServerLogger;
-using Common.StringFormatUtil;
 using Common.Market;
 
 using FenvoVo.CustomControls;

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomImagesCombo;

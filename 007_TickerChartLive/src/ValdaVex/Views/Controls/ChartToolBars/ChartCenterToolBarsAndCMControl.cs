@@ -21,8 +21,6 @@ using ObtaRia;
 using TickerChartInd;
 using TickerChartLib;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerDrawing;
-using TickerChartLib.TickerDrawing.TechnicalDrawing;
 namespace TickerChartLive.Views.Controls.ChartToolBars
 {
     public partial class ChartCenterToolBarsAndCMControl

@@ -18,6 +18,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.ConditionalFormatting;
 using TickerChartLive_Properties;
 using ObtaRia;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 #endregion
 

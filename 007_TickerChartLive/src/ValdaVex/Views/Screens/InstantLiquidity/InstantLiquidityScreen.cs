@@ -1439,6 +1439,11 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             return this.GetCompanySymbol();
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return this.companySymbol;

@@ -1898,6 +1898,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                                                                           this.ContextMenuSymbol_Properties_Click);
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return this._CompanySymbol;

@@ -8,7 +8,6 @@ using ChartControl4.Views.ToolTips;
 using Common;
 using Common.ServerLogger;
 using FenvoVo.ToolTips;
-using FenvoVo.Window;
 using TickerChartDocking.Docking;
 using TickerChartLib;
 using TickerChartLib.DataProvider;

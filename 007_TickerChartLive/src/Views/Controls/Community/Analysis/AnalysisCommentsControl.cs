@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
-using FenvoVo.CustomControls.TableLayoutControl;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.TextTranslation;
 using Common;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Common.AsyncWorker;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
-using FenvoVo.CustomControls.ChartProperties;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Views.Controls.Community.Analysis.ContextMenu;
 

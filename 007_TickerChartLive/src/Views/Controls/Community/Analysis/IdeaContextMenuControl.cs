@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
-using FenvoVo.Forms.BorderAndSizeableForms;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using TickerChartDocking.Docking;

@@ -6,7 +6,6 @@ using Common;
 using Common.ServerLogger;
 using Newtonsoft.Json;
 using FenvoVo.CustomControls;
-using FenvoVo.Picture;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Community.Analysis;
 

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 using Common;
 using Common.ServerLogger;
-using FenvoVo.CustomControls.ColorRangeColumn;
 using FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.CustomControls.FloatingControl;
 
 using TickerChartLive.Loaders.FinancialStatements.Responses;
 using TickerChartLive.Views.Controls.ContextMenu;

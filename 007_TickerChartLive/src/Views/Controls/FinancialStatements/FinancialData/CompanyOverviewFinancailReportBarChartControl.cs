@@ -10,12 +10,6 @@ using System.Web;
 using System.Resources;
 
 using ChartControl4;
-using ChartControl4.Objects;
-using ChartControl4.Objects.Design;
-using ChartControl4.CustomIndicatorsSupport;
-using ChartControl4.CustomObjectsSupport;
-using ChartControl4.Tools;
-using ChartControl4.Calcs;
 
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
@@ -30,7 +24,6 @@ using TickerChartLive.Loaders.FinancialStatements.Responses;
 using ObtaRia;
 using static ObtaRia.Main;
 using TickerChartLive.Services.TextTranslation;
-using FenvoVo.Utils;
 using Common;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData

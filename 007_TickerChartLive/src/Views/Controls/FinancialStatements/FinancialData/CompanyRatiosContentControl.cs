@@ -25,6 +25,7 @@ using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 using static TickerChartLive.Services.ApplicationProperties.ApplicationStateService;
 using TickerChartLive.Services.ApplicationProperties;
+using CustomLabel = FenvoVo.CustomControls.CustomLabel;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {

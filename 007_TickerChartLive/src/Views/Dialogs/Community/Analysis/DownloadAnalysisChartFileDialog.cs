@@ -6,7 +6,6 @@ namespace TickerChartLive.Views.Dialogs.Community.Analysis
     using System.Windows.Forms;
     using Common;
     using Services.Community.Analysis;
-    using Services.DownloadFiles;
     using Services.TextTranslation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.CustomButton;

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Common.ServerLogger;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Forms.SelectionDialogCTRLF;
 using TickerChartLive.Loaders.Community.PublishChart;
 using TickerChartLive.Services.Community.PublishChart;
 using TickerChartLive.Views.Controls.Community.PublishChart;

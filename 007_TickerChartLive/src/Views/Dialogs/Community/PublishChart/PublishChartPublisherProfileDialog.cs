@@ -5,11 +5,6 @@ using System.Windows.Forms;
 
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomCheckBox;
-using FenvoVo.CustomControls.CustomDateTimePicker;
-using FenvoVo.CustomControls.CustomPanel;
-using FenvoVo.CustomControls.CustomRadioButton;
-using FenvoVo.CustomControls.CustomScrollBar;
 using FenvoVo.Forms.MessageBox.Service;
 
 using Common;

@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Dialogs.FinancialStatements.FinancialData
 {
-    using TickerChartLive.Properties;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -12,7 +11,6 @@ namespace TickerChartLive.Views.Dialogs.FinancialStatements.FinancialData
     
     using TickerChartLive.Views.Dialogs;
 
-    using MiveDex.FinancialStatementsWM.Enums;
     using Common;
 
     /// <summary>

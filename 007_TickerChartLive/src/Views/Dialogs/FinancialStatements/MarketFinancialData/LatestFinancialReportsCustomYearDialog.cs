@@ -1,6 +1,5 @@
 namespace TickerChartLive.Views.Dialogs.FinancialStatements.MarketFinancialData
 {
-    using TickerChartLive.Properties;
     using Common;
     using System;
     using System.ComponentModel;

@@ -8,7 +8,6 @@ using Common;
 using TickerChartLive_Properties;
 
 using FenvoVo.AutoHideToolbar;
-using FenvoVo.Controls.Chart;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.Menu;
 using FenvoVo.Menu.Toolbar;

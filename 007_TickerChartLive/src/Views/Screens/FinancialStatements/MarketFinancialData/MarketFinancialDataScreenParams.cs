@@ -9,7 +9,6 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 
 using ObtaRia;
-using FenvoVo.OwnerDrawAndPaintForm;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData

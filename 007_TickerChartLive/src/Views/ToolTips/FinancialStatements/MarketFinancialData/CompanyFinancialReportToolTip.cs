@@ -13,7 +13,6 @@ using ObtaRia;
 using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData;
-using FenvoVo.Company;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Loaders.FinancialStatements.Responses;
 using FenvoVo.ToolTips;

@@ -17,7 +17,6 @@ using Common.AsyncWorker;
 using Common;
 using Common.Market;
 using ObtaRia;
-using ObtaRia.Fonts;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Watchlist;
