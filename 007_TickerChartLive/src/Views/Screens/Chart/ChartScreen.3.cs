@@ -9,7 +9,6 @@ using Common;
 using TickerChartLib;
 using TickerChartLib.Services.VolumeProfileTypes;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLib.TickerSessionInfo;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Services.ApplicationProperties;
@@ -31,20 +30,17 @@ using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;
+<<<<<<< HEAD
 using ObtaRia.TradingSessions;
+=======
+>>>>>>> screens007
 using Common.SessionTradingHours;
 using TickerChartLive.Services.Screens;
 using RalreVel.TickerDrawing;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TextTranslation;
-using static ChartControl4.TickerChartChartControl_AlertsLines;
 using TickerChartDocking.Docking;
-using ChartControl4.Logic;
-using ChartControl4.Logic.ChartDragOperationLogic.ChartDragOperationHandlerSubClasses;
 using ChartControl4.Views;
-using static ChartControl4.Logic.ChartDragOperationLogic.ChartDragOperationHandlerSubClasses.ChartHistoricalLiquidityOperationHandler;
-using static ChartControl4.Logic.ChartDragOperationLogic.ChartDragOperationHandlerSubClasses.ChartZigCybenixOperationHandler;
-using TickerChartLib.ZigCybenixUpDown;
 using TickerChartLive.Services.ChartCenter;
 using ChartControl4.Views.ToolTips;
 using static TickerChartLive.Services.Alerts.AlertsService;
