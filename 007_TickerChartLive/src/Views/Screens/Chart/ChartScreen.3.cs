@@ -30,10 +30,6 @@ using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;
-<<<<<<< HEAD
-using ObtaRia.TradingSessions;
-=======
->>>>>>> screens007
 using Common.SessionTradingHours;
 using TickerChartLive.Services.Screens;
 using RalreVel.TickerDrawing;
