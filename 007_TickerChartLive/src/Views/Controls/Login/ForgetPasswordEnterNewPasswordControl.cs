@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.TickerChartAccount.Response;

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Common;
+using TickerChartLive.Properties;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TickerChartAccount;
 using TickerChartLive.Loaders.TickerChartAccount.Response;

@@ -5,7 +5,6 @@ using FenvoVo.CustomControls.CustomButton;
 
 using ServerLogger = Common.ServerLogger.ServerLogger;
 using TickerChartLive.Views.Controls.BackTesting;
-using GlobalFuncs = TickerChartLive.Services.GlobalSettings.GlobalFuncs;
 using TickerChartLive.Services.BackTesting;
 using Common;
 

@@ -5,7 +5,6 @@ using System;
 using System.Windows.Forms;
 
 using ServerLogger = Common.ServerLogger.ServerLogger;
-using GlobalFuncs = TickerChartLive.Services.GlobalSettings.GlobalFuncs;
 using static TickerChartLive.Services.TextTranslation.TcTextTranslation;
 using FenvoVo.TickerChartTextBox;
 using TickerChartDocking.Docking;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.Filter;
 using TickerChartLive.Services.ImportExport;
 using TickerChartLive.Services.TextTranslation;

@@ -7,6 +7,7 @@ using Common;
 using Common.Market;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.Database;
 using TickerChartLive.Services.Database.FlatFiles;
 using TickerChartLive.Services.TextTranslation;

@@ -18,6 +18,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
     using FenvoVo.CustomControls.CustomButton;
     using FenvoVo.CustomControls.TreeView;
     using TickerChartLive.Loaders;
+    using TickerChartLive.Properties;
     using TickerChartLive.Recorder.Uploader;
     using TickerChartLive.Services.Recorder;
     using TickerChartLive.Services.ApplicationProperties;

@@ -15,6 +15,7 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
 
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Properties;
 
 
 using EvteRio.Windows.iGridLib;

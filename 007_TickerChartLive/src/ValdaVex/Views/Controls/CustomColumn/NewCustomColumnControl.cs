@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
+using TickerChartLive.Properties;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;

@@ -7,6 +7,7 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TechnicalStrategyTemplate;
 using TickerChartLive.Services.TextTranslation;

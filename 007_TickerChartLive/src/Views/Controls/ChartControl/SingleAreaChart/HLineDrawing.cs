@@ -3,6 +3,7 @@ using TickerChartLib;
 using System.Drawing;
 using System.Windows.Forms;
 using TickerChartLib.TickerForm;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
 {

@@ -6,6 +6,7 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
 using TickerChartDocking.Docking;
 using TickerChartLive.Loaders.FinancialStatements.Responses;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Views.Controls.ContextMenu;

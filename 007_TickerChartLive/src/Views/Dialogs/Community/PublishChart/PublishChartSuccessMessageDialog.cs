@@ -5,6 +5,7 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.TextTranslation;
 

@@ -11,6 +11,7 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders;
+using TickerChartLive.Properties;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 

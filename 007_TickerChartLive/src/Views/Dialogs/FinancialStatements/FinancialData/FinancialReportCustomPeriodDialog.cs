@@ -1,5 +1,6 @@
 namespace TickerChartLive.Views.Dialogs.FinancialStatements.FinancialData
 {
+    using TickerChartLive.Properties;
     using System;
     using System.ComponentModel;
     using System.Drawing;

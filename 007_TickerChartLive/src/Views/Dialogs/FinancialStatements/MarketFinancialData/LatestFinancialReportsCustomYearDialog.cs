@@ -1,5 +1,6 @@
 namespace TickerChartLive.Views.Dialogs.FinancialStatements.MarketFinancialData
 {
+    using TickerChartLive.Properties;
     using Common;
     using System;
     using System.ComponentModel;
