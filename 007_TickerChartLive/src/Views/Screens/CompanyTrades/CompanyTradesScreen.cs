@@ -1365,9 +1365,19 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			UpdateChartData(CompanySymbol);
 		}
 
+		public System.Collections.Generic.List<string> GetSelectedSymbols()
+		{
+			return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+		}
+
 		public string GetCompanySymbol()
 		{
 			return currentSymbol;
+		}
+
+		public List<string> GetSelectedSymbols()
+		{
+			return new List<string> { GetCompanySymbol() };
 		}
 
 		public AutoLinkColor GetAutoLinkColor()

@@ -1735,9 +1735,19 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return null;
+        }
+
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
         }
 
         public string GetWatchListID()

@@ -15,8 +15,8 @@ using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
 
 using TickerChartLive.Services.Markets;
-
 using TickerChartLive.Properties;
+
 
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
