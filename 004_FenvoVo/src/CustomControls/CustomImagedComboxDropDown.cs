@@ -21,7 +21,7 @@ namespace FenvoVo.CustomControls
 
             foreach (System.Windows.Forms.ToolStripItem item in this.Items)
             {
-                if (item is FlatMenu.FlatMenuStripSeparator)
+                if (item is FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator)
                     continue;
 
                 item.Width = this.Width - item.Padding.Right - item.Padding.Left;

@@ -118,7 +118,7 @@ namespace FenvoVo.CustomControls.CustomLineSizeControl
 
         private void InitDesigner()
         {
-            Size = new Size(225, 33);
+            Size = new System.Drawing.Size(225, 33);
             BackColor = Color.Transparent;
             LineSize = 2;
 

@@ -111,7 +111,7 @@ namespace FenvoVo.CustomControls.DatePicker
       this.btnPerviousMonth.Click += new EventHandler(this.btnPerviousMonth_Click);
       this.btnNextMonth = new FenvoVo.CustomControls.CustomFlatButton.CustomFlatButton();
       this.btnNextMonth.Click += new EventHandler(this.btnNextMonth_Click);
-      this.lblTitle = new FenvoVo.CustomControls.DatePicker.CustomLabel();
+      this.lblTitle = new FenvoVo.CustomControls.CustomLabel();
       this.DateViewArea1 = new FenvoVo.CustomControls.DatePicker.DateViewArea();
       this.DateViewArea1.DateChanged += new EventHandler(this.DateViewArea1_DateChanged);
       this.DateViewArea1.ViewDateChanged += new EventHandler(this.DateViewArea1_ViewDateChanged);

@@ -213,7 +213,7 @@ namespace FenvoVo.CustomControls.FlatDatePicker
             // when the set of the current month ends (closes) we should get into it again
             // instead of hiding the drop down 
 
-            if (dropDown.bys.ViewMode != DatePickerDropDown.ViewModes.MonthsOfYear)
+            if (dropDown.DateViewArea1.ViewMode != DatePickerViewMode.ViewMonths)
             {
                 // Clicks inside the calendar while it is not in month-of-year view keep the
                 // drop-down open, so moving between views does not close it.
