@@ -10,6 +10,7 @@ using FenvoVo.CustomMenu;
 using FenvoVo.Menu.ApplicationMenu;
 using ObtaRia;
 using System.Drawing.Drawing2D;
+using My.Resources;
 
 namespace FenvoVo.Menu.ApplicationMenu
 {
