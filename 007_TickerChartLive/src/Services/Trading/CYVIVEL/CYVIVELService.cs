@@ -2188,7 +2188,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
 
         public CYVIVELResponse RegisterALNORACapitalUser(string username)
         {
-            return m_Loader.RegisterALNORACaptialUser(username);
+            return m_Loader.RegisterFentaFenUser(username);
         }
 
         #endregion

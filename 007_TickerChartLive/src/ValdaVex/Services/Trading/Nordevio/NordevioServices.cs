@@ -249,7 +249,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
     {
         private string calsanorSymbol;
         private string nordevioSymbol;
-        public string CalsanorSymbol
+        public string TickerchartSymbol
         {
             get { return calsanorSymbol; }
             set { calsanorSymbol = value; }

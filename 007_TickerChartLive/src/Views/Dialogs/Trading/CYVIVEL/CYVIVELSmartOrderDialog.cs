@@ -159,7 +159,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             _pnlSmartOrderDetails.ctrlPriceSelector.ValueChanged += CtrlPriceSelector_OnValueChanged;
             _pnlSmartOrderDetails.ctrlPriceSelector.PriceToolTipRequested += CtrlPriceSelector_PriceToolTipRequested;
             _pnlSmartOrderDetails.ctrlOrderQuantity.CalculatorClicked += CtrlOrderQuantity_CalculatorClicked;
-            _pnlSmartOrderDetails.pnlOrderType.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
+            _pnlSmartOrderDetails.ctrlOrderType.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
             _lblMarketDeepInfo = new CustomLabel();
             _textBoxCompleteWatchListControl = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.None);
             _separator = new CustomHorizentalSeparator();
@@ -328,7 +328,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             // Limit shows the editable price selector. Market shows the fixed market-price control
             // instead.
-            switch (_pnlSmartOrderDetails.pnlOrderType.OrderType)
+            switch (_pnlSmartOrderDetails.ctrlOrderType.OrderType)
             {
                 case SmartOrderType.Limit:
                     _pnlSmartOrderDetails.ctrlPriceSelector.Visible = true;
@@ -421,10 +421,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 _pnlSmartOrderDetails.ctrlOrderQuantity.NumValue = order.Quantity;
                 // Any side other than Buy maps to Sell.
                 _pnlBuyAndSell.OrderSignType = order.OrderSide == SmartOrderSide.Buy ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
-                _pnlSmartOrderDetails.pnlOrderType.OrderType = order.OrderType;
+                _pnlSmartOrderDetails.ctrlOrderType.OrderType = order.OrderType;
                 // Only limit orders carry a meaningful price. Market orders are stored with price
                 // 0, which must not overwrite the suggested price.
-                if (_pnlSmartOrderDetails.pnlOrderType.OrderType == SmartOrderType.Limit)
+                if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit)
                     _pnlSmartOrderDetails.ctrlPriceSelector.NumValue = (decimal)order.OrderPrice;
             }
         }
@@ -578,7 +578,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 SymbolWithoutAbrv = company.SymbolWithoutAbrv,
                 Symbol = company.Symbol,
                 OrderSign = _pnlBuyAndSell.OrderSignType,
-                OrderPriceType = _pnlSmartOrderDetails.pnlOrderType.OrderType != SmartOrderType.Limit ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit,
+                OrderPriceType = _pnlSmartOrderDetails.ctrlOrderType.OrderType != SmartOrderType.Limit ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit,
                 LimitPrice = (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue,
                 Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue,
                 TimeParameterType = CYVIVELTimeParameterType.GoodTillDate,
@@ -652,7 +652,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 return;
             }
 
-            if (_pnlSmartOrderDetails.pnlOrderType.OrderType == SmartOrderType.Limit)
+            if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit)
             {
                 // Price checks apply only to limit orders. Market orders skip them and are saved
                 // with price 0.
@@ -684,11 +684,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 order.OrderSide = _pnlBuyAndSell.OrderSignType != CYVIVELOrderSign.Buy
                                     ? SmartOrderSide.Sell
                                     : SmartOrderSide.Buy;
-                order.OrderType = _pnlSmartOrderDetails.pnlOrderType.OrderType;
+                order.OrderType = _pnlSmartOrderDetails.ctrlOrderType.OrderType;
                 // The cast truncates any fraction of the quantity control's decimal value.
                 order.Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue;
                 // Market orders store a price of 0, and the price selector is ignored.
-                order.OrderPrice = _pnlSmartOrderDetails.pnlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
+                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
                 order.AlertId = _alertInfo.ID;
                 EnterLoadingState();
                 SmartOrdersService.Instance.AddSmartOrder(order, HandleAddUpdateSmartOrder);
@@ -700,9 +700,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 order.OrderSide = _pnlBuyAndSell.OrderSignType != CYVIVELOrderSign.Buy
                                     ? SmartOrderSide.Sell
                                     : SmartOrderSide.Buy;
-                order.OrderType = _pnlSmartOrderDetails.pnlOrderType.OrderType;
+                order.OrderType = _pnlSmartOrderDetails.ctrlOrderType.OrderType;
                 order.Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue;
-                order.OrderPrice = _pnlSmartOrderDetails.pnlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
+                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
                 EnterLoadingState();
                 SmartOrdersService.Instance.UpdateSmartOrder(order, HandleAddUpdateSmartOrder);
             }

@@ -86,7 +86,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             m_ctrlPnlBuyAndSell.ctrlPriceSelector.PriceToolTipRequested += CtrlPriceSelector_PriceToolTipRequested;
             m_ctrlPnlBuyAndSell.ctrlOrderQuantity.CalculatorClicked += CtrlOrderQuantity_CalculatorClicked;
             m_ctrlPnlBuyAndSell.ctrlOrderQuantity.QuantityChanged += CtrlOrderQuantity_ValueChanged;
-            m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
+            m_ctrlPnlBuyAndSell.ctrlOrderType.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
 
             m_btnOk = new CustomFlatButton();
             m_btnOk.Click += btnOk_Click;
@@ -148,7 +148,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         /// </summary>
         private void BuildUI()
         {
-            switch (m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType)
+            switch (m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType)
             {
                 case SmartOrderType.Price:
                     m_ctrlPnlBuyAndSell.ctrlPriceSelector.Visible = true;
@@ -199,8 +199,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 SelectedPortfolio = SmartOrderInfo.AccountId;
                 m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue = SmartOrderInfo.Quantity;
                 m_PnlPriceVolume.OrderSignType = SmartOrderInfo.OrderSide == SmartOrderSide.Buy ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
-                m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType = SmartOrderInfo.OrderType;
-                if (m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType == SmartOrderType.Price)
+                m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
+                if (m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType == SmartOrderType.Price)
                 {
                     m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue = (decimal)SmartOrderInfo.OrderPrice;
                 }
@@ -325,7 +325,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             newOrderRequestInfo.OrderSign = m_PnlPriceVolume.OrderSignType;
             // Any order type other than Price is sent as a market order. The limit price is still
             // filled from the selector either way.
-            newOrderRequestInfo.OrderPriceType = m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType != SmartOrderType.Price ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit;
+            newOrderRequestInfo.OrderPriceType = m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType != SmartOrderType.Price ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit;
             newOrderRequestInfo.LimitPrice = (double)m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue;
             newOrderRequestInfo.Quantity = (int)m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue;
             newOrderRequestInfo.TimeParameterType = CYVIVELTimeParameterType.GoodTillDate;
@@ -402,7 +402,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 return;
             }
 
-            if (m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType == SmartOrderType.Price)
+            if (m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType == SmartOrderType.Price)
             {
                 if (m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue <= 0)
                 {
@@ -429,11 +429,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
             SmartOrderInfo.AccountId = SelectedPortfolio;
             SmartOrderInfo.OrderSide = m_PnlPriceVolume.OrderSignType == CYVIVELOrderSign.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-            SmartOrderInfo.OrderType = m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType;
+            SmartOrderInfo.OrderType = m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.DTR;
             SmartOrderInfo.Quantity = (int)m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue;
             // Market orders always store a price of 0.
-            SmartOrderInfo.OrderPrice = m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType != SmartOrderType.Price ? 0 : (double)m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue;
+            SmartOrderInfo.OrderPrice = m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType != SmartOrderType.Price ? 0 : (double)m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue;
 
             DialogResult = DialogResult.OK;
             Close();
@@ -463,7 +463,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             string symbolType = CYVIVELService.TranslateOrderSignType(m_PnlPriceVolume.OrderSignType);
             string quantity = ConversionUtils.ToString((int)m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue, "N0");
-            string price = m_ctrlPnlBuyAndSell.m_OrderTypeSelector.OrderType != SmartOrderType.Price ? m_ctrlPnlBuyAndSell.ctrlPriceMarket.Text : ConversionUtils.ToString((double)m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue);
+            string price = m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType != SmartOrderType.Price ? m_ctrlPnlBuyAndSell.ctrlPriceMarket.Text : ConversionUtils.ToString((double)m_ctrlPnlBuyAndSell.ctrlPriceSelector.NumValue);
             m_btnOk.Text = SmartOrdersService.GetSmartOrderEquation(symbolType, quantity, price);
 
             if (m_PnlPriceVolume.OrderSignType == CYVIVELOrderSign.Buy)

@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             _pnlOrderDetails.ctrlPriceSelector.PriceToolTipRequested += CtrlPriceSelector_PriceToolTipRequested;
             _pnlOrderDetails.ctrlOrderQuantity.CalculatorClicked += CtrlOrderQuantity_CalculatorClicked;
 
-            _pnlOrderDetails.qqu.OrderTypeChanged +=
+            _pnlOrderDetails.orderTypeSelector.OrderTypeChanged +=
                 PnlOrderTypeOrderTypeChanged;
 
             _lblCompanyInfo = new CustomLabel();
@@ -348,7 +348,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         /// </summary>
         private void BuildUI()
         {
-            switch (_pnlOrderDetails.qqu.OrderType)
+            switch (_pnlOrderDetails.orderTypeSelector.OrderType)
             {
                 case SmartOrderType.Limit:
                     _pnlOrderDetails.ctrlPriceSelector.Visible = true;
@@ -460,10 +460,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 _pnlBuySell.OrderType = smartOrderInfo.OrderSide == SmartOrderSide.Buy
                     ? NordevioOrderType.Buy
                     : NordevioOrderType.Sell;
-                _pnlOrderDetails.qqu.OrderType = smartOrderInfo.OrderType;
+                _pnlOrderDetails.orderTypeSelector.OrderType = smartOrderInfo.OrderType;
                 // A saved price is restored only for limit orders. Otherwise the last-trade price
                 // set by FillPriceSelector stays.
-                if (_pnlOrderDetails.qqu.OrderType == SmartOrderType.Limit)
+                if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit)
                     _pnlOrderDetails.ctrlPriceSelector.NumValue = (decimal)smartOrderInfo.OrderPrice;
             }
         }
@@ -590,7 +590,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             cls_NordevioOrderInfo orderRequestParam = new cls_NordevioOrderInfo
             {
                 Symbol = companyInfo.SymbolWithoutAbrv,
-                ExecutionType = _pnlOrderDetails.qqu.OrderType == SmartOrderType.Limit
+                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit
                     ? NordevioOrderExecutionType.LIMIT
                     : NordevioOrderExecutionType.MARKET,
                 Price = (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
@@ -671,7 +671,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             cls_NordevioOrderInfo orderRequestParam = new cls_NordevioOrderInfo
             {
                 Symbol = companyInfo.SymbolWithoutAbrv,
-                ExecutionType = _pnlOrderDetails.qqu.OrderType == SmartOrderType.Limit
+                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit
                     ? NordevioOrderExecutionType.LIMIT
                     : NordevioOrderExecutionType.MARKET,
                 Price = (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
@@ -744,7 +744,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
 
             // Price checks apply only to limit orders; market orders are saved with price 0.
-            if (_pnlOrderDetails.qqu.OrderType == SmartOrderType.Limit)
+            if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit)
             {
                 if (_pnlOrderDetails.ctrlPriceSelector.NumValue <= 0)
                 {
@@ -776,9 +776,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                     OrderSide = _pnlBuySell.OrderType == NordevioOrderType.Buy
                         ? SmartOrderSide.Buy
                         : SmartOrderSide.Sell,
-                    OrderType = _pnlOrderDetails.qqu.OrderType,
+                    OrderType = _pnlOrderDetails.orderTypeSelector.OrderType,
                     Quantity = (int)_pnlOrderDetails.ctrlOrderQuantity.NumValue,
-                    OrderPrice = _pnlOrderDetails.qqu.OrderType != SmartOrderType.Limit
+                    OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.Limit
                         ? 0
                         : (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
                     AlertId = _alertInfo.ID
@@ -794,9 +794,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 smartOrderInfo.OrderSide = _pnlBuySell.OrderType == NordevioOrderType.Buy
                     ? SmartOrderSide.Buy
                     : SmartOrderSide.Sell;
-                smartOrderInfo.OrderType = _pnlOrderDetails.qqu.OrderType;
+                smartOrderInfo.OrderType = _pnlOrderDetails.orderTypeSelector.OrderType;
                 smartOrderInfo.Quantity = (int)_pnlOrderDetails.ctrlOrderQuantity.NumValue;
-                smartOrderInfo.OrderPrice = _pnlOrderDetails.qqu.OrderType != SmartOrderType.Limit
+                smartOrderInfo.OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.Limit
                     ? 0
                     : (double)_pnlOrderDetails.ctrlPriceSelector.NumValue;
                 EnterLoadingState();

@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             _pnlSmartOrderDetail.ctrlPriceSelector.PriceToolTipRequested += CtrlPriceSelector_PriceToolTipRequested;
             _pnlSmartOrderDetail.ctrlOrderQuantity.CalculatorClicked += CtrlOrderQuantity_CalculatorClicked;
             _pnlSmartOrderDetail.ctrlOrderQuantity.QuantityChanged += CtrlOrderQuantity_ValueChanged;
-            _pnlSmartOrderDetail.ctrlOrderType.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
+            _pnlSmartOrderDetail.orderTypeSelector.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
 
             
             _loadingPanel = new CustomLoadingPanel();
@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         {
             // Only Price and Market change which price control is visible. Any other type keeps
             // the current visibility.
-            switch (_pnlSmartOrderDetail.ctrlOrderType.OrderType)
+            switch (_pnlSmartOrderDetail.orderTypeSelector.OrderType)
             {
                 case SmartOrderType.Price:
                     _pnlSmartOrderDetail.ctrlPriceSelector.Visible = true;
@@ -206,9 +206,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 _ctrlBuyAndSell.OrderType = (SmartOrderInfo.OrderSide == SmartOrderSide.Buy
                                                  ? NordevioOrderType.Buy
                                                  : NordevioOrderType.Sell);
-                _pnlSmartOrderDetail.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
+                _pnlSmartOrderDetail.orderTypeSelector.OrderType = SmartOrderInfo.OrderType;
                 //تتغير الواجهة حسب الباراميتر للأمر
-                if (_pnlSmartOrderDetail.ctrlOrderType.OrderType == SmartOrderType.Price)
+                if (_pnlSmartOrderDetail.orderTypeSelector.OrderType == SmartOrderType.Price)
                 {
                     // The stored price is loaded only for Price orders. Market orders keep the
                     // snapshot price in the hidden selector.
@@ -256,7 +256,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             var orderInfo = new cls_NordevioOrderInfo()
                    {
                        Symbol = marketInfo.SymbolWithoutAbrv,
-                       ExecutionType = _pnlSmartOrderDetail.ctrlOrderType.OrderType != SmartOrderType.Price ? NordevioOrderExecutionType.MarketOrderBuy: NordevioOrderExecutionType.NormalOrderBuy,
+                       ExecutionType = _pnlSmartOrderDetail.orderTypeSelector.OrderType != SmartOrderType.Price ? NordevioOrderExecutionType.MarketOrderBuy: NordevioOrderExecutionType.NormalOrderBuy,
                        Price = (double)_pnlSmartOrderDetail.ctrlPriceSelector.NumValue,
                        Type = _ctrlBuyAndSell.OrderType,
                        PortfolioNumber = SelectedPortfolio,
@@ -329,7 +329,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             var orderInfo = new cls_NordevioOrderInfo()
             {
                 Symbol = marketInfo.SymbolWithoutAbrv,
-                ExecutionType = _pnlSmartOrderDetail.ctrlOrderType.OrderType != SmartOrderType.Price ? NordevioOrderExecutionType.MarketOrderBuy : NordevioOrderExecutionType.NormalOrderBuy,
+                ExecutionType = _pnlSmartOrderDetail.orderTypeSelector.OrderType != SmartOrderType.Price ? NordevioOrderExecutionType.MarketOrderBuy : NordevioOrderExecutionType.NormalOrderBuy,
                 Price = (double)_pnlSmartOrderDetail.ctrlPriceSelector.NumValue,
                 Type = _ctrlBuyAndSell.OrderType,
                 PortfolioNumber = SelectedPortfolio,
@@ -447,7 +447,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
 
             //Validate on the order price if the order type is price.  
-            if (_pnlSmartOrderDetail.ctrlOrderType.OrderType == SmartOrderType.Price)
+            if (_pnlSmartOrderDetail.orderTypeSelector.OrderType == SmartOrderType.Price)
             {
                 // A Price order needs a price above zero. Market orders skip both checks, and
                 // their price is saved as 0.
@@ -477,11 +477,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
             SmartOrderInfo.AccountId = SelectedPortfolio;
             SmartOrderInfo.OrderSide = _ctrlBuyAndSell.OrderType == NordevioOrderType.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-            SmartOrderInfo.OrderType = _pnlSmartOrderDetail.ctrlOrderType.OrderType;
+            SmartOrderInfo.OrderType = _pnlSmartOrderDetail.orderTypeSelector.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.Nordevio;
 
             SmartOrderInfo.Quantity = (int)_pnlSmartOrderDetail.ctrlOrderQuantity.NumValue;
-            SmartOrderInfo.OrderPrice = _pnlSmartOrderDetail.ctrlOrderType.OrderType != SmartOrderType.Price
+            SmartOrderInfo.OrderPrice = _pnlSmartOrderDetail.orderTypeSelector.OrderType != SmartOrderType.Price
                                            ? 0
                                            : (double) _pnlSmartOrderDetail.ctrlPriceSelector.NumValue;
 
@@ -515,7 +515,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             var action = NordevioService.TranslateNordevioOrderType(_ctrlBuyAndSell.OrderType);
             string quantity = ConversionUtils.ToString((int)_pnlSmartOrderDetail.ctrlOrderQuantity.NumValue, "#,0");
             // Market orders show the market control's text in place of a number.
-            string price = _pnlSmartOrderDetail.ctrlOrderType.OrderType != SmartOrderType.Price
+            string price = _pnlSmartOrderDetail.orderTypeSelector.OrderType != SmartOrderType.Price
                                ? _pnlSmartOrderDetail.ctrlPriceMarket.Text
                                : ConversionUtils.ToString((double)_pnlSmartOrderDetail.ctrlPriceSelector.NumValue);
             // The button caption sums up the order, for example the action, the quantity formatted

@@ -209,7 +209,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             pnlOrderControl.ctrlPriceSelector.ValueChanged += CtrlPriceSelector_OnValueChanged;
             pnlOrderControl.ctrlPriceSelector.PriceToolTipRequested += CtrlPriceSelector_ArrowDownClicked;
             pnlOrderControl.ctrlOrderQuantity.CalculatorClicked += imgQytCalc_Click;
-            pnlOrderControl.rpu.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
+            pnlOrderControl.ctrlOrderType.OrderTypeChanged += PnlOrderTypeOrderTypeChanged;
 
             //----Horizontal Line---
             pnlHorizentalLine = new CustomHorizentalSeparator();
@@ -467,8 +467,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 pnlOrderControl.ctrlOrderQuantity.NumValue = smartOrderInfo.Quantity;
                 // Any stored side other than Buy becomes Sell.
                 pnlBuyAndSellControl.OrderSide = (smartOrderInfo.OrderSide == SmartOrderSide.Buy) ? PaperTradingOrderSide.Buy : PaperTradingOrderSide.Sell;
-                pnlOrderControl.rpu.OrderType = smartOrderInfo.OrderType;
-                if (pnlOrderControl.rpu.OrderType == SmartOrderType.FixedPrice)
+                pnlOrderControl.ctrlOrderType.OrderType = smartOrderInfo.OrderType;
+                if (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice)
                 {
                     pnlOrderControl.ctrlPriceSelector.NumValue = (decimal)smartOrderInfo.OrderPrice;
                 }
@@ -670,7 +670,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams("SMART_ORDER_DIALOG_UPDATE_ERROR".ArabizingFormText(), "", "ERROR_SMART_ORDER_DIALOG_QUANTITY_INPUT".ArabizingFormText()), this);
                 return;
             }
-            if (pnlOrderControl.rpu.OrderType == SmartOrderType.FixedPrice)
+            if (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice)
             {
                 if (pnlOrderControl.ctrlPriceSelector.NumValue <= decimal.Zero)
                 {
@@ -695,10 +695,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 smartOrderInfo.AccountId = PaperTradingService.Instance.LastUsedAccountID;
                 smartOrderInfo.TraderType = SmartOrderTraderType.TradingRobot;
                 smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.Buy) ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-                smartOrderInfo.OrderType = pnlOrderControl.rpu.OrderType;
+                smartOrderInfo.OrderType = pnlOrderControl.ctrlOrderType.OrderType;
                 smartOrderInfo.Quantity = (int)pnlOrderControl.ctrlOrderQuantity.NumValue;
                 // Market orders are sent with a price of 0.
-                smartOrderInfo.OrderPrice = (pnlOrderControl.rpu.OrderType == SmartOrderType.FixedPrice) ? (double)pnlOrderControl.ctrlPriceSelector.NumValue : 0;
+                smartOrderInfo.OrderPrice = (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice) ? (double)pnlOrderControl.ctrlPriceSelector.NumValue : 0;
                 smartOrderInfo.AlertId = alertInfo.ID;
                 // Input is locked before the request, so a second click cannot send a duplicate
                 // order.
@@ -710,9 +710,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 //Set new cahnges
                 smartOrderInfo.TraderType = SmartOrderTraderType.TradingRobot;
                 smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.Buy) ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-                smartOrderInfo.OrderType = pnlOrderControl.rpu.OrderType;
+                smartOrderInfo.OrderType = pnlOrderControl.ctrlOrderType.OrderType;
                 smartOrderInfo.Quantity = (int)pnlOrderControl.ctrlOrderQuantity.NumValue;
-                smartOrderInfo.OrderPrice = (pnlOrderControl.rpu.OrderType == SmartOrderType.FixedPrice) ? (double)pnlOrderControl.ctrlPriceSelector.NumValue : 0;
+                smartOrderInfo.OrderPrice = (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice) ? (double)pnlOrderControl.ctrlPriceSelector.NumValue : 0;
                 //Send Order To Server
                 EnterLoadingState();
                 SmartOrdersService.Instance.UpdateSmartOrder(smartOrderInfo, HandleAddUpdateSmartOrder);

@@ -110,7 +110,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             pnlOrderDetails.ctrlOrderQuantity.CalculatorClicked += imgQytCalc_Click;
             pnlOrderDetails.ctrlOrderQuantity.QuantityChanged += CtrlOrderQuantity_ValueChanged;
 
-            pnlOrderDetails.rpu.OrderTypeChanged += PnlOrderType_OrderTypeChanged;
+            pnlOrderDetails.ctrlOrderType.OrderTypeChanged += PnlOrderType_OrderTypeChanged;
 
             // OK button
             btnOk = new CustomFlatButton();
@@ -188,8 +188,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 pnlOrderDetails.ctrlOrderQuantity.NumValue = (decimal)SmartOrderInfo.Quantity;
                 pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.Buy ? PaperTradingOrderSide.Buy : PaperTradingOrderSide.Sell;
-                pnlOrderDetails.rpu.OrderType = SmartOrderInfo.OrderType;
-                if (pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market)
+                pnlOrderDetails.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
+                if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)
                 {
                     pnlOrderDetails.ctrlPriceSelector.NumValue = (decimal)SmartOrderInfo.OrderPrice;
                 }
@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 return;
             }
 
-            if (pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market)
+            if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)
             {
                 if (pnlOrderDetails.ctrlPriceSelector.NumValue <= 0)
                 {
@@ -401,13 +401,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             SmartOrderInfo.AccountId = PaperTradingService.Instance.LastUsedAccountID;
             SmartOrderInfo.OrderSide = pnlBuySell.OrderSide == PaperTradingOrderSide.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-            SmartOrderInfo.OrderType = pnlOrderDetails.rpu.OrderType;
+            SmartOrderInfo.OrderType = pnlOrderDetails.ctrlOrderType.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.PaperTrading;
             // Quantity is truncated to an int, so fractional input is dropped. The check above
             // already ensures it is at least 1.
             SmartOrderInfo.Quantity = (int)pnlOrderDetails.ctrlOrderQuantity.NumValue;
             // Non-All_Market orders always store price 0.
-            SmartOrderInfo.OrderPrice = pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market ? (double)pnlOrderDetails.ctrlPriceSelector.NumValue : 0;
+            SmartOrderInfo.OrderPrice = pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market ? (double)pnlOrderDetails.ctrlPriceSelector.NumValue : 0;
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -437,7 +437,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         {
             string orderSideString = PaperTradingService.TranslatePaperTradingOrderSide(pnlBuySell.OrderSide);
             string orderQtyString = ConversionUtils.ToString((int)pnlOrderDetails.ctrlOrderQuantity.NumValue, "#,###");
-            string orderPriceString = pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market ? ConversionUtils.ToString((double)pnlOrderDetails.ctrlPriceSelector.NumValue) : "";
+            string orderPriceString = pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market ? ConversionUtils.ToString((double)pnlOrderDetails.ctrlPriceSelector.NumValue) : "";
             btnOk.Text = SmartOrdersService.GetSmartOrderEquation(orderSideString, orderQtyString, orderPriceString);
 
             if (pnlBuySell.OrderSide == PaperTradingOrderSide.Buy)
