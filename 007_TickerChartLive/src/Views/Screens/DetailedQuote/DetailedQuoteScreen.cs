@@ -15,7 +15,6 @@ using Common.ServerLogger;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.ChartDrawingProperty;
-using FenvoVo.FlatStyle;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
@@ -1454,9 +1453,19 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
         #endregion IGenericColumnListener Implementation
 
         #region IContextMenuInfo Implementation
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return _companySymbol;
+        }
+
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
         }
 
         public AutoLinkColor GetAutoLinkColor()

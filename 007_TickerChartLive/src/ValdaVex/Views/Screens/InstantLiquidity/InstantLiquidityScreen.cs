@@ -1439,9 +1439,19 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             return this.GetCompanySymbol();
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return this.companySymbol;
+        }
+
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
         }
 
         public TickerChartDocking.Docking.AutoLinkColor GetAutoLinkColor()

@@ -1898,9 +1898,19 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                                                                           this.ContextMenuSymbol_Properties_Click);
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return this._CompanySymbol;
+        }
+
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
         }
 
         public AutoLinkColor GetAutoLinkColor()

@@ -12,7 +12,6 @@ namespace TickerChartLive.Views.Dialogs.FinancialStatements.FinancialData
     
     using TickerChartLive.Views.Dialogs;
 
-    using MiveDex.FinancialStatementsWM.Enums;
     using Common;
 
     /// <summary>
