@@ -211,6 +211,18 @@ namespace TickerChartLive.Views.Controls.Trading.Common
             if (this.OrderTypeChanged != null)
                 this.OrderTypeChanged(this, e);
         }
+        /// <summary>
+        /// The entry of the selected order type shows checked when the menu opens.
+        /// </summary>
+        private void ContextMenu_Opening(object sender, CancelEventArgs e)
+        {
+            for (int i = 0; i < this.contextMenu.MenuItems.Count; i++)
+            {
+                FlatContextMenuSubItem subItem = this.contextMenu.MenuItems[i] as FlatContextMenuSubItem;
+                if (subItem != null)
+                    subItem.Checked = subItem.Tag == this.rightLeftSelector.SelectedItem;
+            }
+        }
         private void ContextMenuItem_Clicked(object sender, EventArgs e)
         {
             // The tag is the item passed to AddItem, so this cast matches what was stored.
