@@ -16,6 +16,12 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
         public const string ClientSecret = "";
         public const string ProxyApiKey = "";
 
+        /// <summary>
+        /// The order status of an accepted order, in lower case as the replies' statuses are
+        /// compared.
+        /// </summary>
+        public const string Success = "ok";
+
         public const string TokenResponseKey = "access_token";
         public const string RefreshToeknResponseKey = "refresh_token";
         public const string UserIDResponseKey = "userid";

@@ -166,10 +166,10 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
             foreach (var item in response)
             {
-                // The status is compared after ToLower, so TradeStationConstants.Success must be
+                // The status is compared after ToLower, so TradeStationConsts.Success must be
                 // all lowercase. A null OrderStatus throws here, and because this runs inside the
                 // finally block, that exception escapes Perform.
-                if (item.OrderStatus.ToLower() != TradeStationConstants.Success)
+                if (item.OrderStatus.ToLower() != TradeStationConsts.Success)
                 {
                     return false;
                 }
@@ -190,7 +190,7 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
             // A null OrderStatus throws here as well, and the exception escapes Perform from the
             // finally block.
-            if (response.OrderStatus.ToLower() != TradeStationConstants.Success)
+            if (response.OrderStatus.ToLower() != TradeStationConsts.Success)
             {
                 return false;
             }
