@@ -134,7 +134,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 this.EncryptionKey = this.parser.ParseEncryptionKeyResponse(responseObject.EnablePasswordEncryption, responseObject.RSA_PublicKeyExponent, responseObject.RSA_PublicKeyModulus);
 
                 // Return response
-                return new CYVIVELResponse(true, null, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, null, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -198,7 +198,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 this.MobileNumber = responseObject.MobileNumber;
                 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseLoginResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseLoginResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -273,7 +273,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 this.OTPResendTimeout = (int)ConversionUtils.ToDouble(responseObject.PagLoginOK.OTPResendTimeout);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseVerifyResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseVerifyResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -313,7 +313,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 return new CYVIVELResponse(false, null, CYVIVELErrorCode.RequestError);
 
             // Return true
-            return new CYVIVELResponse(true, true, CYVIVELErrorCode.None);
+            return new CYVIVELResponse(true, true, CYVIVELErrorCode.NONE);
         }
 
         #endregion
@@ -356,7 +356,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELGetPortfoliosResponse responseObject = ParseResponseToObject<CYVIVELGetPortfoliosResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseGetPortfoliosResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseGetPortfoliosResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -414,7 +414,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELGetPortfolioHoldingsResponse responseObject = ParseResponseToObject<CYVIVELGetPortfolioHoldingsResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseGetPortfolioHoldingsResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseGetPortfolioHoldingsResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -465,7 +465,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELCashAccountBuyingPowerResponse responseObject = ParseResponseToObject<CYVIVELCashAccountBuyingPowerResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseCashAccountBuyingPowerResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseCashAccountBuyingPowerResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -612,7 +612,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELOrderSearchInquiryResponse responseObject = ParseResponseToObject<CYVIVELOrderSearchInquiryResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseOrderSearchInquiryResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseOrderSearchInquiryResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -671,7 +671,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELOrderSearchInquiryResponse responseObject = ParseResponseToObject<CYVIVELOrderSearchInquiryResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseOpenOrdersResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseOpenOrdersResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -733,7 +733,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 if (orderDetailsInfo == null)
                     return new CYVIVELResponse(false, null, CYVIVELErrorCode.FailToParse);
 
-                return new CYVIVELResponse(true, orderDetailsInfo, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, orderDetailsInfo, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -874,7 +874,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELNewOrderValidationResponse responseObject = ParseResponseToObject<CYVIVELNewOrderValidationResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseNewOrderValidationResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseNewOrderValidationResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -939,7 +939,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELNewOrderValidationResponse responseObject = ParseResponseToObject<CYVIVELNewOrderValidationResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseNewOrderConfrimationResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseNewOrderConfrimationResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1080,7 +1080,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELEvaluatingMaximumQuantityResponse responseObject = ParseResponseToObject<CYVIVELEvaluatingMaximumQuantityResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseEvaluatingMaximumQuantityResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseEvaluatingMaximumQuantityResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1143,7 +1143,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 if (modifyOrderInfo == null)
                     return new CYVIVELResponse(false, null, CYVIVELErrorCode.FailToParse);
 
-                return new CYVIVELResponse(true, modifyOrderInfo, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, modifyOrderInfo, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1316,7 +1316,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 if (modifyOrderInfo == null)
                     return new CYVIVELResponse(false, null, CYVIVELErrorCode.FailToParse);
 
-                return new CYVIVELResponse(true, modifyOrderInfo, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, modifyOrderInfo, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1376,7 +1376,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELCancelOrderConfirmationResponse responseObject = ParseResponseToObject<CYVIVELCancelOrderConfirmationResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseCancelOrderConfirmationResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseCancelOrderConfirmationResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1427,7 +1427,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 CYVIVELKeepAliveResponse responseObject = ParseResponseToObject<CYVIVELKeepAliveResponse>(response);
 
                 // Return response
-                return new CYVIVELResponse(true, this.parser.ParseKeepAliveResponse(responseObject), CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, this.parser.ParseKeepAliveResponse(responseObject), CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1493,7 +1493,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 }
 
                 // Return response
-                return new CYVIVELResponse(true, true, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, true, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1568,7 +1568,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 }
 
                 // Return response
-                return new CYVIVELResponse(true, true, CYVIVELErrorCode.None);
+                return new CYVIVELResponse(true, true, CYVIVELErrorCode.NONE);
             }
             catch (Exception ex)
             {
@@ -1596,7 +1596,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 {
                     CurrentSubscriptionsService.Instance.FentaFenUser = username;
 
-                    return new CYVIVELResponse(registerResponse.IsSuccess, registerResponse, CYVIVELErrorCode.None);
+                    return new CYVIVELResponse(registerResponse.IsSuccess, registerResponse, CYVIVELErrorCode.NONE);
                 }
                 else
                     return new CYVIVELResponse(registerResponse.IsSuccess, registerResponse, CYVIVELErrorCode.UsernameRegisteredInAnotherService);

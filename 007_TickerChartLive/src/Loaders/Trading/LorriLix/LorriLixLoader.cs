@@ -692,7 +692,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
 
                 // A price is sent only for Limit orders. For any other price type the Price field
                 // of the request info is ignored.
-                if (orderRequestInfo.PriceType == LorriLixOrderPriceType.Limit)
+                if (orderRequestInfo.PriceType == LorriLixOrderPriceType.LIMIT)
                 {
                     dataRequest.Parameters.Add("Price", orderRequestInfo.Price);
                 }
@@ -769,7 +769,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 dataRequest.Parameters.Add("TimeInForce", ConversionUtils.ToString((int)orderInfo.TimeParameterType));
                 dataRequest.Parameters.Add("OrderQty", orderInfo.Quantity);
 
-                if (orderInfo.PriceType == LorriLixOrderPriceType.Limit)
+                if (orderInfo.PriceType == LorriLixOrderPriceType.LIMIT)
                 {
                     dataRequest.Parameters.Add("Price", orderInfo.Price);
                 }
@@ -912,7 +912,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 // format.
                 dataRequest.Parameters.Add("Status", targetParser.OrderStatusToServerFormat(editOrderRequestInfo.Status));
 
-                if (editOrderRequestInfo.PriceType == LorriLixOrderPriceType.Limit)
+                if (editOrderRequestInfo.PriceType == LorriLixOrderPriceType.LIMIT)
                 {
                     dataRequest.Parameters.Add("Price", editOrderRequestInfo.Price);
                 }

@@ -275,7 +275,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
             ordInfo.ExecutionInst = response.Execinst;
             // Price is read only for limit orders. Market orders keep the default price whatever
             // the server sends.
-            if (ordInfo.PriceType == LorriLixOrderPriceType.Limit)
+            if (ordInfo.PriceType == LorriLixOrderPriceType.LIMIT)
             {
                 ordInfo.Price = ConversionUtils.ToDouble(response.Price);
             }
@@ -444,11 +444,11 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
         {
             if (orderSide == "1")
             {
-                return LorriLixOrderSide.Buy;
+                return LorriLixOrderSide.BUY;
             }
             else
             {
-                return LorriLixOrderSide.Sell;
+                return LorriLixOrderSide.SELL;
             }
         }
 
@@ -459,11 +459,11 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
         {
             if (priceType == "1")
             {
-                return LorriLixOrderPriceType.Limit; //Limit
+                return LorriLixOrderPriceType.LIMIT; //Limit
             }
             else
             {
-                return LorriLixOrderPriceType.Market; //Market
+                return LorriLixOrderPriceType.MARKET; //Market
             }
         }
 
@@ -476,7 +476,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
             switch (timeParameterType)
             {
                 case "0":
-                    return LorriLixTimeParameterType.Day;
+                    return LorriLixTimeParameterType.DAY;
                 case "1":
                     return LorriLixTimeParameterType.GoodTillCancel;
                 case "2":
@@ -488,7 +488,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 case "6":
                     return LorriLixTimeParameterType.GoodTillDate;
                 default:
-                    return LorriLixTimeParameterType.Day;
+                    return LorriLixTimeParameterType.DAY;
             }
         }
 

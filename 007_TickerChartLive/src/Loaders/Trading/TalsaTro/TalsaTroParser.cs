@@ -451,7 +451,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case "CN":
                     return TalsaTroOrderStatus.CANCELED;
                 case "PA":
-                    return TalsaTroOrderStatus.PARTIALLY_FILLED;
+                    return TalsaTroOrderStatus.PartiallyFilled;
                 case "RP":
                     return TalsaTroOrderStatus.REPLACED;
                 case "ST":
@@ -459,7 +459,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case "RJ":
                     return TalsaTroOrderStatus.REJECTED;
                 case "SU":
-                    return TalsaTroOrderStatus.SUSPENDED;
+                    return TalsaTroOrderStatus.Suspended;
                 case "PD":
                     return TalsaTroOrderStatus.PENDING_CANCELED;
                 case "OH":
@@ -467,7 +467,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case "WA":
                     return TalsaTroOrderStatus.VALIDATED_WAITING_FOR_APPROVAL;
                 case "EX":
-                    return TalsaTroOrderStatus.EXPIRED;
+                    return TalsaTroOrderStatus.Expired;
                 default:
                     return TalsaTroOrderStatus.UNKNOWN;
             }
@@ -485,7 +485,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                     return "IN";
                 case TalsaTroOrderStatus.CANCELED:
                     return "CN";
-                case TalsaTroOrderStatus.PARTIALLY_FILLED:
+                case TalsaTroOrderStatus.PartiallyFilled:
                     return "PA";
                 case TalsaTroOrderStatus.REPLACED:
                     return "RC";
@@ -493,7 +493,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                     return "ST";
                 case TalsaTroOrderStatus.REJECTED:
                     return "RJ";
-                case TalsaTroOrderStatus.SUSPENDED:
+                case TalsaTroOrderStatus.Suspended:
                     return "SU";
                 case TalsaTroOrderStatus.PENDING_CANCELED:
                     return "PD";
@@ -501,9 +501,9 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                     return "OH";
                 case TalsaTroOrderStatus.VALIDATED_WAITING_FOR_APPROVAL:
                     return "WA";
-                case TalsaTroOrderStatus.EXPIRED:
+                case TalsaTroOrderStatus.Expired:
                     return "EX";
-                case TalsaTroOrderStatus.FILLED:
+                case TalsaTroOrderStatus.Filled:
                     return "FILLED";
                 // UNKNOWN and any other unlisted value give an empty string.
                 default:

@@ -755,7 +755,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                 // that is missing or 0 the last price is used. If no snapshot value exists the
                 // price stays 0, and a buy then passes any buying-power check.
                 ConcurrentDictionary<string, FieldInfo> companySnapshot = QuotesTopicService.Instance.GetCompanySnapshot(symbol);
-                if (smartOrder.OrderSide == SmartOrderSide.Sell)
+                if (smartOrder.OrderSide == SmartOrderSide.SELL)
                 {
                     if (companySnapshot != null && companySnapshot.ContainsKey("CurrentPrice"))
                     {
@@ -779,7 +779,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                 }
             }
 
-            CYVIVELOrderSign orderSign = smartOrder.OrderSide != SmartOrderSide.Sell ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
+            CYVIVELOrderSign orderSign = smartOrder.OrderSide != SmartOrderSide.SELL ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
             CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (companyInfo == null)
             {
@@ -818,7 +818,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                     PortfolioId = portfolio.PortfolioId,
                     SymbolWithoutAbrv = companyInfo.SymbolWithoutAbrv,
                     Symbol = companyInfo.Symbol,
-                    OrderSign = smartOrder.OrderSide != SmartOrderSide.Buy ? CYVIVELOrderSign.Sell : CYVIVELOrderSign.Buy,
+                    OrderSign = smartOrder.OrderSide != SmartOrderSide.BUY ? CYVIVELOrderSign.Sell : CYVIVELOrderSign.Buy,
                     OrderPriceType = smartOrder.OrderType != SmartOrderType.Price ? CYVIVELOrderPriceType.AtMarketPrice : CYVIVELOrderPriceType.LimitedPrice,
                     LimitPrice = orderPrice,
                     Quantity = smartOrder.Quantity,
@@ -1894,7 +1894,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                     return CYVIVELText.Closing;
                 case CYVIVELTimeParameterType.AUCTION:
                     return CYVIVELText.Auction;
-                case CYVIVELTimeParameterType.FILL_OR_KILL:
+                case CYVIVELTimeParameterType.FillOrKill:
                     return CYVIVELText.FillOrKill;
                 case CYVIVELTimeParameterType.IMMDIATE_OR_CANCEL:
                     return CYVIVELText.ImmediateOrCancel;

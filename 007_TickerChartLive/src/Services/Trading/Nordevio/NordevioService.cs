@@ -1348,7 +1348,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             else
             {
                 var snapshot = QuotesTopicService.Instance.GetCompanySnapshot(symbol);
-                if (smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.Sell)
+                if (smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.SELL)
                 {
                     if (snapshot != null && snapshot.ContainsKey("BESTBID1"))
                     {
@@ -1373,7 +1373,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 }
             }
             int type;
-            if (smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.Sell)
+            if (smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.SELL)
             {
                 type = 2;
             }
@@ -1430,7 +1430,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             order.PortfolioNumber = portfolioInfo.PortfolioNumber;
             order.ExchangeCode = exchnageCode;
             order.Symbol = nordevioSymbol;
-            order.Type = smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.Buy ? TickerChartLive_Properties.NordevioOrderType.Buy : TickerChartLive_Properties.NordevioOrderType.Sell;
+            order.Type = smartOrder.OrderSide == TickerChartLive_Properties.SmartOrderSide.BUY ? TickerChartLive_Properties.NordevioOrderType.Buy : TickerChartLive_Properties.NordevioOrderType.Sell;
             order.ExecutionType = smartOrder.OrderType == TickerChartLive_Properties.SmartOrderType.Fixed ? TickerChartLive_Properties.NordevioOrderExecutionType.Limit : TickerChartLive_Properties.NordevioOrderExecutionType.Market;
             order.Quantity = smartOrder.Quantity;
             order.Price = orderPrice;

@@ -142,7 +142,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                         }
                         continue;
 
-                    case AlertMethodType.Email:
+                    case AlertMethodType.EMAIL:
                         alertMethods.Email_Method = new clsAlertMethodParam_EMAIL();
 
                         alertMethods.Email_Method.Email = paramData;
@@ -160,7 +160,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                         continue;
 
                     // The Mobile method carries no parameters, so its param value is not read.
-                    case AlertMethodType.Mobile:
+                    case AlertMethodType.MOBILE:
                         alertMethods.Mobile_Method = new clsAlertMethodParam_MOBILE();
                         continue;
 
@@ -491,7 +491,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             {
                 foreach (cls_PaperTradingOrderInfo order in new List<cls_PaperTradingOrderInfo>(_sortedOrders[accountID]))
                 {
-                    if (order.Status == PaperTradingOrderStatus.Active && order.FullSymbol == symbol)
+                    if (order.Status == PaperTradingOrderStatus.ACTIVE && order.FullSymbol == symbol)
                         activeOrders.Add(order);
                 }
                 return activeOrders;

@@ -420,7 +420,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         /// </summary>
         public decimal GetOrderTotalValue(PaperTradingOrderSide side, decimal orderValue, decimal commissionValue)
         {
-            if (side == PaperTradingOrderSide.Buy)
+            if (side == PaperTradingOrderSide.BUY)
             {
                 return orderValue + commissionValue;
             }

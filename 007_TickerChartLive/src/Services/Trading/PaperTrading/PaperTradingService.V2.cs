@@ -572,7 +572,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         public cls_PaperTradingOrderInfo CreateNewOrderFromPosition(cls_PaperTradingPositionInfo position)
         {
             cls_PaperTradingOrderInfo orderInfo = new cls_PaperTradingOrderInfo();
-            orderInfo.Side = PaperTradingOrderSide.Sell;
+            orderInfo.Side = PaperTradingOrderSide.SELL;
             orderInfo.Symbol = position.Symbol;
             orderInfo.MarketAbrv = position.MarketAbrv;
             orderInfo.Quantity = position.Quantity;
@@ -623,14 +623,14 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 }
                 // Stop-loss and take-profit legs are sent only for buy orders and only when
                 // positive. A zero price means "no leg".
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.StopPrice > 0)
                     {
                         request.Parameters.Add("StopPrice", Common.ConversionUtils.ToString(orderInfo.StopPrice));
                     }
                 }
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.TakeProfitPrice > 0)
                     {
@@ -641,14 +641,14 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             else if (orderInfo.Type == PaperTradingOrderType.MarketPrice)
             {
                 request.Parameters.Add("Quantity", Common.ConversionUtils.ToString(orderInfo.Quantity));
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.StopPrice > 0)
                     {
                         request.Parameters.Add("StopPrice", Common.ConversionUtils.ToString(orderInfo.StopPrice));
                     }
                 }
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.TakeProfitPrice > 0)
                     {
@@ -685,14 +685,14 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 {
                     request.Parameters.Add("ExpirationDate", Common.ConversionUtils.ToString(orderInfo.ExpirationDate.Value, "dd/MM/yyyy HH:mm:ss"));
                 }
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.StopPrice > 0)
                     {
                         request.Parameters.Add("StopPrice", Common.ConversionUtils.ToString(orderInfo.StopPrice));
                     }
                 }
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.TakeProfitPrice > 0)
                     {
@@ -703,14 +703,14 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             else if (orderInfo.Type == PaperTradingOrderType.MarketPrice)
             {
                 request.Parameters.Add("Quantity", Common.ConversionUtils.ToString(orderInfo.Quantity));
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.StopPrice > 0)
                     {
                         request.Parameters.Add("StopPrice", Common.ConversionUtils.ToString(orderInfo.StopPrice));
                     }
                 }
-                if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                if (orderInfo.Side == PaperTradingOrderSide.BUY)
                 {
                     if (orderInfo.TakeProfitPrice > 0)
                     {
@@ -1277,11 +1277,11 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             // opening another one.
             if (dockPanel.ActiveContent is PaperTradingBuyAndSellScreen && !((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).IsDisposed)
             {
-                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.Buy, false, quantity);
+                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.BUY, false, quantity);
             }
             else
             {
-                cls_PaperTradingOrderInfo orderInfo = CreateNewOrder(PaperTradingOrderSide.Buy, symbol, quantity);
+                cls_PaperTradingOrderInfo orderInfo = CreateNewOrder(PaperTradingOrderSide.BUY, symbol, quantity);
                 OpenBuySellScreen(parent, null, orderInfo, price);
             }
         }
@@ -1300,11 +1300,11 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             }
             if (dockPanel.ActiveContent is PaperTradingBuyAndSellScreen)
             {
-                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.Sell, false, quantity);
+                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.SELL, false, quantity);
             }
             else
             {
-                cls_PaperTradingOrderInfo orderInfo = CreateNewOrder(PaperTradingOrderSide.Sell, symbol, quantity);
+                cls_PaperTradingOrderInfo orderInfo = CreateNewOrder(PaperTradingOrderSide.SELL, symbol, quantity);
                 OpenBuySellScreen(parent, null, orderInfo, price);
             }
         }
@@ -1349,7 +1349,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 ConcurrentDictionary<string, FieldInfo> quoteInfo = QuotesTopicService.Instance.GetCompanySnapshot(symbol);
                 // Market-type orders price sells at the bid and buys at the ask. They fall back to
                 // the last price when that quote is missing, NaN or zero.
-                if (smartOrder.OrderSide == SmartOrderSide.Sell)
+                if (smartOrder.OrderSide == SmartOrderSide.SELL)
                 {
                     if (quoteInfo != null && quoteInfo.ContainsKey("BidPrice"))
                     {
@@ -1373,8 +1373,8 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             }
 
 
-            PaperTradingOrderSide orderSide = smartOrder.OrderSide == SmartOrderSide.Sell ? PaperTradingOrderSide.Sell : PaperTradingOrderSide.Buy;
-            if (orderSide == PaperTradingOrderSide.Sell)
+            PaperTradingOrderSide orderSide = smartOrder.OrderSide == SmartOrderSide.SELL ? PaperTradingOrderSide.SELL : PaperTradingOrderSide.BUY;
+            if (orderSide == PaperTradingOrderSide.SELL)
             {
                 // A sell needs enough free (uncommitted) quantity of the symbol in the account.
                 if (Accounts.GetFreeQuantity(accountInfo.ID, symbol) < smartOrder.Quantity)
@@ -1489,7 +1489,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             }
             if (dockPanel.ActiveContent is PaperTradingBuyAndSellScreen)
             {
-                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.Sell, true, 0);
+                ((PaperTradingBuyAndSellScreen)dockPanel.ActiveContent).ChangeOrderSide(PaperTradingOrderSide.SELL, true, 0);
             }
             else
             {
@@ -1501,7 +1501,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 cls_PaperTradingPositionInfo position = Instance.Accounts.GetPositionInfoBySymbol(LastUsedAccountID, symbol);
                 cls_PaperTradingOrderInfo orderInfo = new cls_PaperTradingOrderInfo
                 {
-                    Side = PaperTradingOrderSide.Sell,
+                    Side = PaperTradingOrderSide.SELL,
                     Symbol = companyInfo.SymbolWithoutAbrv,
                     MarketAbrv = companyInfo.Market.Abrv,
                     Quantity = position != null ? position.Quantity : 0,
@@ -1572,9 +1572,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                     return TextTranslation.TcTextTranslation.ArabizingFormText("Achieved", 39);
                 case PaperTradingOrderStatus.PartlyFilled:
                     return TextTranslation.TcTextTranslation.ArabizingFormText("Partly filled", 40);
-                case PaperTradingOrderStatus.Rejected:
+                case PaperTradingOrderStatus.REJECTED:
                     return TextTranslation.TcTextTranslation.ArabizingFormText("Rejected", 43);
-                case PaperTradingOrderStatus.Expired:
+                case PaperTradingOrderStatus.EXPIRED:
                     return TextTranslation.TcTextTranslation.ArabizingFormText("Expired", 41);
                 case PaperTradingOrderStatus.InQueue:
                     return TextTranslation.TcTextTranslation.ArabizingFormText("InQueue", 79);
@@ -1583,11 +1583,11 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         }
         public static string TranslatePaperTradingOrderSide(PaperTradingOrderSide side)
         {
-            if (side == PaperTradingOrderSide.Buy)
+            if (side == PaperTradingOrderSide.BUY)
             {
                 return TextTranslation.TcTextTranslation.ArabizingFormText("Expired", 14);
             }
-            if (side == PaperTradingOrderSide.Sell)
+            if (side == PaperTradingOrderSide.SELL)
             {
                 return TextTranslation.TcTextTranslation.ArabizingFormText("Bought", 13);
             }

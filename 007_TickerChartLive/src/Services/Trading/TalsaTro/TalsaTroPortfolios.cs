@@ -619,7 +619,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
                     {
                         // Only an expired session is handled here; other failures end the cycle
                         // quietly, and the finally block still restarts the timer.
-                        if (resultOrders.ErrorCode == TalsaTroErrorCode.SESSION_EXPIRED)
+                        if (resultOrders.ErrorCode == TalsaTroErrorCode.SessionExpired)
                         {
                             TcAppSharedMethods.MainForm.BeginInvoke((MethodInvoker)delegate ()
                             {

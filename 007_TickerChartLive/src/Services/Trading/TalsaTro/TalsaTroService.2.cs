@@ -464,11 +464,11 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			// side instead of opening another one.
 			if (activeDockPanel.ActiveContent is TalsaTroBuyAndSellScreen && !((TalsaTroBuyAndSellScreen)activeDockPanel.ActiveContent).IsDisposed)
 			{
-				((TalsaTroBuyAndSellScreen)activeDockPanel.ActiveContent).ChangeOrderSide(TickerChartLive_Properties.TalsaTroOrderSide.Buy, quantity);
+				((TalsaTroBuyAndSellScreen)activeDockPanel.ActiveContent).ChangeOrderSide(TickerChartLive_Properties.TalsaTroOrderSide.BUY, quantity);
 			}
 			else
 			{
-				TickerChartLive_Properties.TalsaTroOrderRequestInfo orderInfo = CreateNewOrder(TickerChartLive_Properties.TalsaTroOrderSide.Buy, symbol, quantity);
+				TickerChartLive_Properties.TalsaTroOrderRequestInfo orderInfo = CreateNewOrder(TickerChartLive_Properties.TalsaTroOrderSide.BUY, symbol, quantity);
 				OpenBuySellScreen(parent, null, orderInfo, price);
 			}
 		}
@@ -485,11 +485,11 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			}
 			if (activeDockPanel.ActiveContent is TalsaTroBuyAndSellScreen)
 			{
-				((TalsaTroBuyAndSellScreen)activeDockPanel.ActiveContent).ChangeOrderSide(TickerChartLive_Properties.TalsaTroOrderSide.Sell, quantity);
+				((TalsaTroBuyAndSellScreen)activeDockPanel.ActiveContent).ChangeOrderSide(TickerChartLive_Properties.TalsaTroOrderSide.SELL, quantity);
 			}
 			else
 			{
-				TickerChartLive_Properties.TalsaTroOrderRequestInfo orderInfo = CreateNewOrder(TickerChartLive_Properties.TalsaTroOrderSide.Sell, symbol, quantity);
+				TickerChartLive_Properties.TalsaTroOrderRequestInfo orderInfo = CreateNewOrder(TickerChartLive_Properties.TalsaTroOrderSide.SELL, symbol, quantity);
 				OpenBuySellScreen(parent, null, orderInfo, price);
 			}
 		}
@@ -501,7 +501,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		{
 			// Only a new buy with no account given gets a portfolio filled in: the last one chosen
 			// for buying, else the first loaded portfolio, which may be null when none are loaded.
-			if (string.IsNullOrEmpty(securityAccountCode) && orderInfo != null && orderInfo.Side == TickerChartLive_Properties.TalsaTroOrderSide.Buy)
+			if (string.IsNullOrEmpty(securityAccountCode) && orderInfo != null && orderInfo.Side == TickerChartLive_Properties.TalsaTroOrderSide.BUY)
 			{
 				//try get the previously buy portfolio from configuration
 				string previousBuyPortfolio = ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.SelectedPortfolioForBuy;
@@ -742,7 +742,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			// The price starts at zero so the screen can fill it from the suggested or real-time
 			// price.
 			order.Price = (double)0;
-			order.TimeParameterType = TickerChartLive_Properties.TalsaTroTimeParameterType.Day;
+			order.TimeParameterType = TickerChartLive_Properties.TalsaTroTimeParameterType.DAY;
 			return order;
 		}
 
@@ -761,11 +761,11 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			TickerChartLive_Properties.TalsaTroOrderRequestInfo order = new TickerChartLive_Properties.TalsaTroOrderRequestInfo();
 			// Closing a position is always a sell of the full held quantity at a limit price,
 			// valid for the day.
-			order.Side = TickerChartLive_Properties.TalsaTroOrderSide.Sell;
+			order.Side = TickerChartLive_Properties.TalsaTroOrderSide.SELL;
 			order.Symbol = comInfo.Symbol;
 			order.PriceType = TickerChartLive_Properties.TalsaTroOrderPriceType.Limited;
 			order.Quantity = position.Quantity;
-			order.TimeParameterType = TickerChartLive_Properties.TalsaTroTimeParameterType.Day;
+			order.TimeParameterType = TickerChartLive_Properties.TalsaTroTimeParameterType.DAY;
 			order.PortfolioNumber = position.PortfolioNumber;
 			return order;
 		}
@@ -1593,11 +1593,11 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		/// <returns></returns>
 		public static string TranslateOrderSide(TickerChartLive_Properties.TalsaTroOrderSide orderSide)
 		{
-			if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.Sell)
+			if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.SELL)
 			{
 				return MarketFilterService.ArabizingFormText("بيع", 4);
 			}
-			else if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.Buy)
+			else if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.BUY)
 			{
 				return MarketFilterService.ArabizingFormText("شراء", 5);
 			}
@@ -1629,7 +1629,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		{
 			switch (timeParameterType)
 			{
-				case TickerChartLive_Properties.TalsaTroTimeParameterType.Day:
+				case TickerChartLive_Properties.TalsaTroTimeParameterType.DAY:
 					return MarketFilterService.ArabizingFormText("سوق", 8);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.Week:
 					return MarketFilterService.ArabizingFormText("إسبوع", 11);
@@ -1866,11 +1866,11 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			// the other side.
 			switch (orderInfo.Side)
 			{
-				case TickerChartLive_Properties.TalsaTroOrderSide.Sell:
+				case TickerChartLive_Properties.TalsaTroOrderSide.SELL:
 					priceString = realTime.BidPrice;
 					break;
 
-				case TickerChartLive_Properties.TalsaTroOrderSide.Buy:
+				case TickerChartLive_Properties.TalsaTroOrderSide.BUY:
 					priceString = realTime.AskPrice;
 					break;
 			}

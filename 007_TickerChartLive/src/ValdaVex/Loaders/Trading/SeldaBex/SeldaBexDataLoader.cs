@@ -216,7 +216,7 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
 
                 // With ALL no date parameters are sent at all; every other value sends both a
                 // start date and an end date taken from the server date, not the local clock.
-                if (fromDate != SeldaBexOrderFromDate.ALL)
+                if (fromDate != SeldaBexOrderFromDate.All)
                 {
                     // Only the date part of the server time is used, so the window is counted in
                     // whole calendar days. Example: server date 10 March gives TODAY a start of 9
@@ -229,12 +229,12 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
                                 date = date.AddDays(-1.0);
                                 break;
                             }
-                        case SeldaBexOrderFromDate.WEEK:
+                        case SeldaBexOrderFromDate.Week:
                             {
                                 date = date.AddDays(-7.0);
                                 break;
                             }
-                        case SeldaBexOrderFromDate.MONTH:
+                        case SeldaBexOrderFromDate.Month:
                             {
                                 date = date.AddDays(-31.0);
                                 break;
@@ -255,12 +255,12 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
                 // Each flag below is true for every flag when statusType is ALL; otherwise exactly
                 // one flag is true, chosen by the pairing written here, and the rest are sent as
                 // false.
-                bool shouldIncludeAll = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.PARTIALLY_EXECUTED);
-                bool shouldIncludeActive = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.EXECUTED);
-                bool shouldIncludeConditionalPending = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.EXPIRED);
-                bool shouldIncludeDone = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.DELETED);
-                bool shouldIncludePending = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.PENDING);
-                bool shouldIncludeWaitingAsynchronize = (statusType == SeldaBexOrderStatusType.ALL || statusType == SeldaBexOrderStatusType.DONE);
+                bool shouldIncludeAll = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.PARTIALLY_EXECUTED);
+                bool shouldIncludeActive = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.EXECUTED);
+                bool shouldIncludeConditionalPending = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.Expired);
+                bool shouldIncludeDone = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.DELETED);
+                bool shouldIncludePending = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.Pending);
+                bool shouldIncludeWaitingAsynchronize = (statusType == SeldaBexOrderStatusType.All || statusType == SeldaBexOrderStatusType.DONE);
 
 
                 // Booleans become "true" or "false" because bool.ToString gives "True" or "False"
@@ -361,7 +361,7 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
                 dicParams.Add("execution", ConversionUtils.ToString((int)order.ExecutionType));
                 // For market orders the price is sent as "0" whatever order.Price holds; every
                 // other execution type sends the stored price.
-                dicParams.Add("price", (order.ExecutionType == SeldaBexOrderExecutionType.MARKET ? "0" : ConversionUtils.ToString(order.Price)));
+                dicParams.Add("price", (order.ExecutionType == SeldaBexOrderExecutionType.Market ? "0" : ConversionUtils.ToString(order.Price)));
                 dicParams.Add("UNKNOWN_FIELD_1", "UNKNOWN_VALUE_1");
                 dicParams.Add("number-of-actions", ConversionUtils.ToString(order.OverallQuantity));
                 dicParams.Add("UNKNOWN_FIELD_2", "0.0");
@@ -402,7 +402,7 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
                 request.Params.Add(new clsHttpRequestParamsInfo("execution", ConversionUtils.ToString((int)order.ExecutionType)));
                 // The same price rule applies as when adding an order: market orders always send
                 // "0".
-                request.Params.Add(new clsHttpRequestParamsInfo("price", (order.ExecutionType == SeldaBexOrderExecutionType.MARKET ? "0" : ConversionUtils.ToString(order.Price))));
+                request.Params.Add(new clsHttpRequestParamsInfo("price", (order.ExecutionType == SeldaBexOrderExecutionType.Market ? "0" : ConversionUtils.ToString(order.Price))));
                 request.Params.Add(new clsHttpRequestParamsInfo("number-of-actions", ConversionUtils.ToString(order.OverallQuantity)));
                 request.Params.Add(new clsHttpRequestParamsInfo("discretionary", "0.0"));
                 request.Params.Add(new clsHttpRequestParamsInfo("expiration", ConversionUtils.ToString((int)order.ExpirationType)));

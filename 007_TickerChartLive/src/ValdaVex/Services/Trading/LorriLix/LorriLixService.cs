@@ -1336,7 +1336,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
                     }
                     else
                     {
-                        if (serviceResponse.ErrorCode == LorriLixErrorCode.SESSION_EXPIRED)
+                        if (serviceResponse.ErrorCode == LorriLixErrorCode.SessionExpired)
                         {
                             OnSessionExpired();
                         }
@@ -1377,7 +1377,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
                     return string.Format("LorriLix Error Message : {0}".ArabizingFormText(3), errorInfo.ErrorMessage);
                 case LorriLixErrorCode.INVALID_SESSION:
                     return "Session is expired. Please log in.".ArabizingFormText(2);
-                case LorriLixErrorCode.SESSION_EXPIRED:
+                case LorriLixErrorCode.SessionExpired:
                 case LorriLixErrorCode.NONE:
                 default:
                     return null;
@@ -1613,16 +1613,16 @@ namespace TickerChartLive.Services.Trading.LorriLix
             {
                 case LorriLixOrderStatus.CANCELLED:
                 case LorriLixOrderStatus.TraderSuspended:
-                case LorriLixOrderStatus.PENDING_REPLACE:
+                case LorriLixOrderStatus.PendingReplace:
                 case LorriLixOrderStatus.EXECUTED:
                 case LorriLixOrderStatus.INVALID:
                     return LorriLixMyOrderStatus.NEW;
-                case LorriLixOrderStatus.PENDING_NEW:
+                case LorriLixOrderStatus.PendingNew:
                     return LorriLixMyOrderStatus.Unknown;
-                case LorriLixOrderStatus.NEW:
+                case LorriLixOrderStatus.New:
                     return LorriLixMyOrderStatus.Cancelled;
-                case LorriLixOrderStatus.REJECTED:
-                case LorriLixOrderStatus.EXPIRED:
+                case LorriLixOrderStatus.Rejected:
+                case LorriLixOrderStatus.Expired:
                 case LorriLixOrderStatus.QUOTE_NOT_AVAILABLE:
                 case LorriLixOrderStatus.RE_REJECTED:
                     return LorriLixMyOrderStatus.Suspended;
@@ -1660,17 +1660,17 @@ namespace TickerChartLive.Services.Trading.LorriLix
             {
                 case LorriLixOrderStatus.CANCELLED:
                     return "CANCELLED".ArabizingFormText(44);
-                case LorriLixOrderStatus.PENDING_NEW:
+                case LorriLixOrderStatus.PendingNew:
                     return "PENDING NEW".ArabizingFormText(28);
-                case LorriLixOrderStatus.NEW:
+                case LorriLixOrderStatus.New:
                     return "NEW".ArabizingFormText(26);
-                case LorriLixOrderStatus.REJECTED:
+                case LorriLixOrderStatus.Rejected:
                     return "REJECTED".ArabizingFormText(27);
                 case LorriLixOrderStatus.TraderSuspended:
                     return "SUSPENDED".ArabizingFormText(57);
-                case LorriLixOrderStatus.PENDING_REPLACE:
+                case LorriLixOrderStatus.PendingReplace:
                     return "PENDING REPLACE".ArabizingFormText(58);
-                case LorriLixOrderStatus.EXPIRED:
+                case LorriLixOrderStatus.Expired:
                     return "EXPIRED".ArabizingFormText(33);
                 case LorriLixOrderStatus.QUOTE_NOT_AVAILABLE:
                     return "QUOTE NOT AVAILABLE".ArabizingFormText(59);

@@ -526,10 +526,10 @@ namespace TickerChartLive.Views.Screens.Trading {
                     case AlertType.Chart_Ralated:
                         Image = ObtaRia.Main.CurrentTheme.ChartAlert_12;
                         break;
-                    case AlertType.Normal:
+                    case AlertType.NORMAL:
                         Image = ObtaRia.Main.CurrentTheme.NormalAlert_12;
                         break;
-                    case AlertType.Trend:
+                    case AlertType.TREND:
                         Image = ObtaRia.Main.CurrentTheme.TrendAlert_12;
                         break;
                     case AlertType.Manual:

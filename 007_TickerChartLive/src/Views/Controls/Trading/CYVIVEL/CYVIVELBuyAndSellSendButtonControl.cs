@@ -182,15 +182,15 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 // Focus alone gives the hover background, but the border switches to hover colours
                 // only while the mouse is over the control.
                 if (Focused == false && _mIsMouseOver == false)
-                    bgColor = _mOrderSignType != CYVIVELOrderSign.BUY ? _mBackColorSell : _mBackColorBuy;
+                    bgColor = _mOrderSignType != CYVIVELOrderSign.Buy ? _mBackColorSell : _mBackColorBuy;
                 else
-                    bgColor = _mOrderSignType != CYVIVELOrderSign.BUY ? _mBackColorSellHover : _mBackColorBuyHover;
+                    bgColor = _mOrderSignType != CYVIVELOrderSign.Buy ? _mBackColorSellHover : _mBackColorBuyHover;
 
                 Color borderColor;
                 if (_mIsMouseOver == false)
-                    borderColor = _mOrderSignType != CYVIVELOrderSign.BUY ? _mBorderColorSell : _mBorderColorBuy;
+                    borderColor = _mOrderSignType != CYVIVELOrderSign.Buy ? _mBorderColorSell : _mBorderColorBuy;
                 else
-                    borderColor = _mOrderSignType != CYVIVELOrderSign.BUY ? _mBorderColorSellHover : _mBorderColorBuyHover;
+                    borderColor = _mOrderSignType != CYVIVELOrderSign.Buy ? _mBorderColorSellHover : _mBorderColorBuyHover;
 
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -212,9 +212,9 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 // Stays empty for a sign that is neither BUY nor SELL, so the text then starts
                 // with an empty slot.
                 string orderSignString = "";
-                if (_mOrderSignType == CYVIVELOrderSign.BUY)
+                if (_mOrderSignType == CYVIVELOrderSign.Buy)
                     orderSignString = !WithNoConfirmation ? Language.ArabizingFormText(NCBCSR.BuyOrder, 3) : Language.ArabizingFormText(NCBCSR.BuyOrder, 1);
-                if (_mOrderSignType == CYVIVELOrderSign.SELL)
+                if (_mOrderSignType == CYVIVELOrderSign.Sell)
                     orderSignString = !WithNoConfirmation ? Language.ArabizingFormText(NCBCSR.SellOrder, 2) : Language.ArabizingFormText(NCBCSR.SellOrder, 0);
 
                 string company = MarketsInfoService.Instance.GetCompanyName(_mSymbol);

@@ -297,14 +297,14 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 {
                     // Market-price orders have no limit price to draw, so they are skipped. Every
                     // other order must have a LimitPrice value, or .Value throws.
-                    if (orderInfo.PriceType != CYVIVELOrderPriceType.MARKET_PRICE)
+                    if (orderInfo.PriceType != CYVIVELOrderPriceType.MarketPrice)
                     {
                         var isMoveable = orderInfo.PriceCanBeModified;
                         var showX = true;
-                        var isPartiallyExecuted = orderInfo.OrderStatus == CYVIVELOrderStatus.PARTIALLY_EXECUTED;
-                        var isPartiallyKilled = orderInfo.OrderStatus == CYVIVELOrderStatus.PARTIALLY_KILLED;
+                        var isPartiallyExecuted = orderInfo.OrderStatus == CYVIVELOrderStatus.PartiallyExecuted;
+                        var isPartiallyKilled = orderInfo.OrderStatus == CYVIVELOrderStatus.PartiallyKilled;
 
-                        if (orderInfo.OrderSignType == CYVIVELOrderSign.SELL)
+                        if (orderInfo.OrderSignType == CYVIVELOrderSign.Sell)
                         {
                             var chartOrderControl = CreateChartOrder(orderInfo, ChartOrderType.Order,
                                                            orderInfo.LimitPrice.Value, orderInfo.Quantity,

@@ -16,7 +16,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 		/// Buy is the default side. Setting this property only stores the value and repaints;
 		/// nothing in this control reads it while drawing.
 		/// </summary>
-		private LorriLixOrderSide _orderSide = LorriLixOrderSide.Buy;
+		private LorriLixOrderSide _orderSide = LorriLixOrderSide.BUY;
 		public LorriLixOrderSide OrderSide
 		{
 			get { return _orderSide; }
@@ -28,7 +28,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 				Refresh();
 			}
 		}
-		private LorriLixOrderPriceType _executionType = LorriLixOrderPriceType.Limit;
+		private LorriLixOrderPriceType _executionType = LorriLixOrderPriceType.LIMIT;
 		public LorriLixOrderPriceType ExecutionType
 		{
 			get { return _executionType; }
@@ -110,18 +110,18 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 			{
 				// The event is raised only when the value actually changes, so clicking the half
 				// that is already selected stays silent.
-				if (ExecutionType != LorriLixOrderPriceType.Market)
+				if (ExecutionType != LorriLixOrderPriceType.MARKET)
 				{
-					ExecutionType = LorriLixOrderPriceType.Market;
+					ExecutionType = LorriLixOrderPriceType.MARKET;
 					if (ExecutionTypeChanged != null)
 						ExecutionTypeChanged(sender, e);
 				}
 			}
 			else if (_rightRect.Contains(e.Location))
 			{
-				if (ExecutionType != LorriLixOrderPriceType.Limit)
+				if (ExecutionType != LorriLixOrderPriceType.LIMIT)
 				{
-					ExecutionType = LorriLixOrderPriceType.Limit;
+					ExecutionType = LorriLixOrderPriceType.LIMIT;
 					if (ExecutionTypeChanged != null)
 						ExecutionTypeChanged(sender, e);
 				}
@@ -133,8 +133,8 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 		{
 			try
 			{
-				string marketText = LorriLixService.TranslateOrderPriceType(LorriLixOrderPriceType.Market);
-				string limitText = LorriLixService.TranslateOrderPriceType(LorriLixOrderPriceType.Limit);
+				string marketText = LorriLixService.TranslateOrderPriceType(LorriLixOrderPriceType.MARKET);
+				string limitText = LorriLixService.TranslateOrderPriceType(LorriLixOrderPriceType.LIMIT);
 
 				// For odd widths the right half gets the extra pixel. For example, a width of 201
 				// gives a left half of 100 and a right half of 101.
@@ -154,10 +154,10 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 				Color colorToUse;
 				// A label uses the selected colour when its type is active or when the pointer is
 				// over its half; otherwise it uses the muted colour.
-				colorToUse = ((ExecutionType != LorriLixOrderPriceType.Market) && (_hoveredRect.IsEmpty || _hoveredRect != _leftRect)) ? _notSelectedColor : _selectedColor;
+				colorToUse = ((ExecutionType != LorriLixOrderPriceType.MARKET) && (_hoveredRect.IsEmpty || _hoveredRect != _leftRect)) ? _notSelectedColor : _selectedColor;
 
 				Color limitColorToUse;
-				limitColorToUse = ((ExecutionType != LorriLixOrderPriceType.Limit) && (_hoveredRect.IsEmpty || _hoveredRect != _rightRect)) ? _notSelectedColor : _selectedColor;
+				limitColorToUse = ((ExecutionType != LorriLixOrderPriceType.LIMIT) && (_hoveredRect.IsEmpty || _hoveredRect != _rightRect)) ? _notSelectedColor : _selectedColor;
 
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.ListEllipsis, StringAlignment.Center, StringAlignment.Near, StringFormatFlags.NoWrap);
 
@@ -174,11 +174,11 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 				float x = 0;
 				switch (ExecutionType)
 				{
-					case LorriLixOrderPriceType.Market:
+					case LorriLixOrderPriceType.MARKET:
 						x = _leftRect.X;
 						width = _leftRect.Width;
 						break;
-					case LorriLixOrderPriceType.Limit:
+					case LorriLixOrderPriceType.LIMIT:
 						x = _rightRect.X;
 						width = _rightRect.Width;
 						break;

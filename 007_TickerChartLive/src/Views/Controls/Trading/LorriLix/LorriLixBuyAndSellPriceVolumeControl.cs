@@ -77,7 +77,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 			// This must come after the theme colours are loaded, because UpdateColors copies those
 			// colours into the drawing fields.
-			OrderSide = LorriLixOrderSide.Buy;
+			OrderSide = LorriLixOrderSide.BUY;
 
 			Paint += OnPaint;
 			MouseClick += OnMouseClick;
@@ -96,7 +96,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 		{
 			// Buy keeps the buy half at its selected colours and tints the sell half. Sell
 			// reverses this, and both font colours are muted with an alpha of 150 out of 255.
-			if (_orderSide == LorriLixOrderSide.Buy)
+			if (_orderSide == LorriLixOrderSide.BUY)
 			{
 				_selectedFontColor = _selectedColor;
 				_selectedBackColor = _selectedBuyBackColor;
@@ -162,9 +162,9 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 			if (leftRect.Contains(e.X, e.Y))
 			{
-				if (OrderSide != LorriLixOrderSide.Buy)
+				if (OrderSide != LorriLixOrderSide.BUY)
 				{
-					OrderSide = LorriLixOrderSide.Buy;
+					OrderSide = LorriLixOrderSide.BUY;
 					// The event is raised only on a real change of side, never on a click on the
 					// side already selected.
 					if (OrderTypeChanged != null)
@@ -173,9 +173,9 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 			}
 			else if (rightRect.Contains(e.X, e.Y))
 			{
-				if (OrderSide != LorriLixOrderSide.Sell)
+				if (OrderSide != LorriLixOrderSide.SELL)
 				{
-					OrderSide = LorriLixOrderSide.Sell;
+					OrderSide = LorriLixOrderSide.SELL;
 					if (OrderTypeChanged != null)
 						OrderTypeChanged(sender, e);
 				}
@@ -258,8 +258,8 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 		private void DrawDrawSellBuyInfoCompacted(Graphics g)
 		{
-			string sellTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.Sell);
-			string buyTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.Buy);
+			string sellTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.SELL);
+			string buyTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.BUY);
 
 			Rectangle sellRect = new Rectangle(rightRect.X, rightRect.Y, rightRect.Width, Height);
 			Rectangle buyRect = new Rectangle(leftRect.X, leftRect.Y, leftRect.Width, Height);
@@ -277,8 +277,8 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 		private void DrawSellBuyInfo(Graphics g)
 		{
-			string sellTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.Sell);
-			string buyTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.Buy);
+			string sellTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.SELL);
+			string buyTitle = LorriLixService.TranslateOrderSide(LorriLixOrderSide.BUY);
 
 			Rectangle sellRect = new Rectangle(rightRect.X, rightRect.Y, rightRect.Width, Height);
 			Rectangle buyRect = new Rectangle(leftRect.X, leftRect.Y, leftRect.Width, Height);

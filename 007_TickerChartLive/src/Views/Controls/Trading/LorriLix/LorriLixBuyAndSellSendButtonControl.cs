@@ -51,7 +51,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 		#region Properties
 
-		LorriLixOrderSide _OrderSide = LorriLixOrderSide.Buy;
+		LorriLixOrderSide _OrderSide = LorriLixOrderSide.BUY;
 
 		String _Symbol = string.Empty;
 
@@ -179,11 +179,11 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 			{
 				// The back colour uses the hover shade while the control has focus or the mouse is
 				// over it. Otherwise the plain buy or sell shade is used.
-				Color back = this.Focused || _IsMouseHover ? OrderSide == LorriLixOrderSide.Buy ? buyHoverBackColor : sellHoverBackColor : OrderSide == LorriLixOrderSide.Buy ? buyBackColor : sellBackColor;
+				Color back = this.Focused || _IsMouseHover ? OrderSide == LorriLixOrderSide.BUY ? buyHoverBackColor : sellHoverBackColor : OrderSide == LorriLixOrderSide.BUY ? buyBackColor : sellBackColor;
 
 				// Unlike the back colour, the border only switches to its hover colour on mouse
 				// hover and ignores keyboard focus.
-				Color border = !_IsMouseHover ? OrderSide == LorriLixOrderSide.Buy ? buyBorderColor : sellBorderColor : OrderSide == LorriLixOrderSide.Buy ? buyHoverBorderColor : sellHoverBorderColor;
+				Color border = !_IsMouseHover ? OrderSide == LorriLixOrderSide.BUY ? buyBorderColor : sellBorderColor : OrderSide == LorriLixOrderSide.BUY ? buyHoverBorderColor : sellHoverBorderColor;
 
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -219,12 +219,12 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
 				String actionText = "";
 
-				if (OrderSide == LorriLixOrderSide.Buy)
+				if (OrderSide == LorriLixOrderSide.BUY)
 				{
 					actionText = !WithNoConfirmation ? "ShowConfirm_OrderActionText_Buy".ArabizingFormText(3) : "OrderActionText_ByNoConfirm".ArabizingFormText(1);
 				}
 
-				if (OrderSide == LorriLixOrderSide.Sell)
+				if (OrderSide == LorriLixOrderSide.SELL)
 				{
 					actionText = !WithNoConfirmation ? "ShowConfirm_OrderActionText_Sell".ArabizingFormText(2) : "OrderActionText_SellNoConfirm".ArabizingFormText(0);
 				}

@@ -279,8 +279,8 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             ucOrderPriceSelector.Visible = !isMarketPriceType;
             ucOrderMarketPrice.Visible = isMarketPriceType;
 
-            lblPurchasePower.Visible = (properties.OrderInfo.Side == LorriLixOrderSide.Buy);
-            lblQuantityPower.Visible = (properties.OrderInfo.Side == LorriLixOrderSide.Sell);
+            lblPurchasePower.Visible = (properties.OrderInfo.Side == LorriLixOrderSide.BUY);
+            lblQuantityPower.Visible = (properties.OrderInfo.Side == LorriLixOrderSide.SELL);
 
             btnShowAdvancedOptions.Visible = !properties.ShowAdvancedOptions;
             btnHideAdvancedOptions.Visible = properties.ShowAdvancedOptions;
@@ -312,7 +312,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             var marketStatus = MarketSummaryTopicService.Instance.GetMarketStatus(LorriLixService.Instance.AuthorizedMarketAbrv);
 
             ucOrderValidity.AddItem(
-                CreateValidityItem(LorriLixTimeParameterType.Day)
+                CreateValidityItem(LorriLixTimeParameterType.DAY)
             );
 
             ucOrderValidity.AddItem(
@@ -419,7 +419,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
             if (string.IsNullOrEmpty(portfolioId))
             {
-                if (properties.OrderInfo.Side == LorriLixOrderSide.Buy)
+                if (properties.OrderInfo.Side == LorriLixOrderSide.BUY)
                     portfolioId = ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.SelectedPortfolioForBuy;
                 else
                     portfolioId = LorriLixService.Instance.GetFirstPortfolioIdThatContainSymbol(properties.OrderInfo.Symbol);
@@ -565,12 +565,12 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
             switch (orderside)
             {
-                case LorriLixOrderSide.Buy:
+                case LorriLixOrderSide.BUY:
                     {
                         color = _buyBackColor;
                         break;
                     }
-                case LorriLixOrderSide.Sell:
+                case LorriLixOrderSide.SELL:
                     {
                         color = _sellBackColor;
                         break;
@@ -598,7 +598,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             if (ucOrderType == null)
                 return;
 
-            ucOrderQuantity.CalculatorOptionVisible = (orderside == LorriLixOrderSide.Buy);
+            ucOrderQuantity.CalculatorOptionVisible = (orderside == LorriLixOrderSide.BUY);
         }
 
         /// <summary>

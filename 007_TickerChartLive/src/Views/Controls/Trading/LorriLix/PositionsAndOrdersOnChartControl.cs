@@ -281,13 +281,13 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                 {
                     // Market orders have no limit price to place on the axis, so they are not
                     // drawn.
-                    if (queryInfo.PriceType != LorriLixOrderPriceType.Market)
+                    if (queryInfo.PriceType != LorriLixOrderPriceType.MARKET)
                     {
                         // Only orders the service marks as changeable can be dragged.
                         bool isChangeAllowed = queryInfo.IsChangeAllowed;
                         bool showX = true;
                         bool isPartiallyExecuted = queryInfo.Status == LorriLixOrderStatus.PartialExecuted;
-                        if (queryInfo.Side == LorriLixOrderSide.Sell)
+                        if (queryInfo.Side == LorriLixOrderSide.SELL)
                         {
                             ChartOrderControl chartOrder = CreateChartOrder(queryInfo, ChartOrderType.Order, queryInfo.Price, queryInfo.Quantity, LanguageManager.Instance.ArabizingFormText("Sell", 3), false, isChangeAllowed, showX, isPartiallyExecuted, _sellOrderBackColor, _sellOrderBorderColor, _sellOrderTextColor, _sellOrderQuantityBackColor, _sellOrderQuantityTextColor);
                             _chartOrders.Add(chartOrder);

@@ -109,7 +109,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 ObtaRia.Main.CurrentTheme.NordevioBuyAndSell_SendButton_Sell_HoverBorderColor;
             // Symbol and price start empty rather than null, so formatting and the company lookup
             // get a string before any value is set.
-            _orderType = NordevioOrderType.BUY;
+            _orderType = NordevioOrderType.Buy;
             _symbol = string.Empty;
             _price = string.Empty;
 
@@ -165,7 +165,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 // other than BUY takes the sell colours.
                 if (!Focused && !_isMouseHover)
                 {
-                    if (_orderType != NordevioOrderType.BUY)                    
+                    if (_orderType != NordevioOrderType.Buy)                    
                         backGroundcolor = _sell_backColor;                    
                     else
                         backGroundcolor = _buy_backColor;
@@ -173,7 +173,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 }
                 else
                 {
-                    if (_orderType != NordevioOrderType.BUY)
+                    if (_orderType != NordevioOrderType.Buy)
                         backGroundcolor = _sell_hoverBackColor;
                     else
                         backGroundcolor = _buy_hoverBackColor;
@@ -183,14 +183,14 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
                 if (!_isMouseHover)
                 {
-                    if (_orderType != NordevioOrderType.BUY)
+                    if (_orderType != NordevioOrderType.Buy)
                         borderColor = _sell_borderColor;
                     else
                         borderColor = _buy_borderColor;                   
                 }
                 else
                 {
-                    if (_orderType != NordevioOrderType.BUY)                    
+                    if (_orderType != NordevioOrderType.Buy)                    
                         borderColor = _sell_hoverBorderColor;
                     else
                         borderColor = _buy_hoverBorderColor;                    
@@ -218,14 +218,14 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 // The label stays empty for order types other than BUY and SELL, while the colours
                 // treat them as sell.
                 string orderLabel = "";
-                if (_orderType == NordevioOrderType.BUY)
+                if (_orderType == NordevioOrderType.Buy)
                 {
                     if (!WithNoConfirmation)
                         orderLabel = Properties.Resources.acceptOrder.ArabizingFormText(14);
                     else
                         orderLabel = Properties.Resources.placeOrderNoConfirmation.ArabizingFormText(50);
                 }
-                if (_orderType == NordevioOrderType.SELL)
+                if (_orderType == NordevioOrderType.Sell)
                 {
                     if (!WithNoConfirmation)
                         orderLabel = Properties.Resources.acceptSell.ArabizingFormText(13);

@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 top = top + (this.orderTypeSelector.Height + 1);
                 this.ctrlPriceSelector.Top = top;
                 this.ctrlPriceMarket.Top = top;
-                bool flag = this.orderTypeSelector.OrderType == SmartOrderType.Market;
+                bool flag = this.orderTypeSelector.OrderType == SmartOrderType.MARKET;
                 // The panel height ends at the bottom of the price row; with portfolios shown that
                 // is 99 + 32 = 131.
                 base.Height = this.ctrlPriceSelector.Bottom;
@@ -179,11 +179,11 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
         private void FillText()
         {
-            this.orderTypeSelector.AddItem(new RightLeftSelectorItem<SmartOrderType>(SmartOrdersService.TranslateSmartOrderType(SmartOrderType.Market), SmartOrderType.Market));
-            this.orderTypeSelector.AddItem(new RightLeftSelectorItem<SmartOrderType>(SmartOrdersService.TranslateSmartOrderType(SmartOrderType.Limit), SmartOrderType.Limit));
+            this.orderTypeSelector.AddItem(new RightLeftSelectorItem<SmartOrderType>(SmartOrdersService.TranslateSmartOrderType(SmartOrderType.MARKET), SmartOrderType.MARKET));
+            this.orderTypeSelector.AddItem(new RightLeftSelectorItem<SmartOrderType>(SmartOrdersService.TranslateSmartOrderType(SmartOrderType.LIMIT), SmartOrderType.LIMIT));
             // Limit is selected by default, so the price selector is the price row that shows
             // first.
-            this.orderTypeSelector.OrderType = SmartOrderType.Limit;
+            this.orderTypeSelector.OrderType = SmartOrderType.LIMIT;
         }
 
         private void Set_XLocation_Width(System.Windows.Forms.Control cntrl, int left, int width)

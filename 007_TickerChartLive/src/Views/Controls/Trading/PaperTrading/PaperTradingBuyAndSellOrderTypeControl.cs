@@ -37,8 +37,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                 orderSide_ = value;
 
                 // Take profit orders are only supported for selling
-                if (orderSide_ == PaperTradingOrderSide.Buy && orderType_ == PaperTradingOrderType.TakeProfit)
-                    orderType_ = PaperTradingOrderType.Limit;
+                if (orderSide_ == PaperTradingOrderSide.BUY && orderType_ == PaperTradingOrderType.TakeProfit)
+                    orderType_ = PaperTradingOrderType.LIMIT;
 
                 Refresh();
             }
@@ -65,7 +65,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             // Defaults to Limit. The side starts as the enum's default value until OrderSide is
             // set.
-            orderType_ = PaperTradingOrderType.Limit;
+            orderType_ = PaperTradingOrderType.LIMIT;
             rectFocused_ = Rectangle.Empty;
             rectMarket = Rectangle.Empty;
             rectLimit = Rectangle.Empty;
@@ -119,7 +119,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                 rectFocused_ = rectMarket;
             else if (rectLimit.Contains(e.Location))
                 rectFocused_ = rectLimit;
-            else if (OrderSide != PaperTradingOrderSide.Buy
+            else if (OrderSide != PaperTradingOrderSide.BUY
                 && rectStop.Contains(e.Location))
                 rectFocused_ = rectStop;
 
@@ -143,14 +143,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
             }
             else if (rectLimit.Contains(e.Location))
             {
-                if (OrderType != PaperTradingOrderType.Limit)
+                if (OrderType != PaperTradingOrderType.LIMIT)
                 {
-                    OrderType = PaperTradingOrderType.Limit;
+                    OrderType = PaperTradingOrderType.LIMIT;
                     if (OrderTypeChanged != null)
                         OrderTypeChanged(sender, e);
                 }
             }
-            else if (OrderSide != PaperTradingOrderSide.Buy
+            else if (OrderSide != PaperTradingOrderSide.BUY
                 && rectStop.Contains(e.Location))
             {
                 if (OrderType != PaperTradingOrderType.TakeProfit)
@@ -174,14 +174,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                 
                 var stopOrderTypeText = Util.ArabizingFormText("Take Profit", 2);
                 // buy orders have no take profit option
-                rectMarket = new Rectangle(0, 0, ((OrderSide == PaperTradingOrderSide.Buy) ? (Width / 2) : (Width / 3)), Height);
-                rectLimit = new Rectangle(rectMarket.Right, rectMarket.Top, ((OrderSide == PaperTradingOrderSide.Buy) ? (Width - rectMarket.Width) : rectMarket.Width), rectMarket.Height);
-                rectStop = (OrderSide == PaperTradingOrderSide.Buy) ? Rectangle.Empty : new Rectangle(rectLimit.Right, rectMarket.Top, (Width - rectMarket.Width - rectLimit.Width), rectMarket.Height);
+                rectMarket = new Rectangle(0, 0, ((OrderSide == PaperTradingOrderSide.BUY) ? (Width / 2) : (Width / 3)), Height);
+                rectLimit = new Rectangle(rectMarket.Right, rectMarket.Top, ((OrderSide == PaperTradingOrderSide.BUY) ? (Width - rectMarket.Width) : rectMarket.Width), rectMarket.Height);
+                rectStop = (OrderSide == PaperTradingOrderSide.BUY) ? Rectangle.Empty : new Rectangle(rectLimit.Right, rectMarket.Top, (Width - rectMarket.Width - rectLimit.Width), rectMarket.Height);
                 // inverse the rect
                 if (GlobalFlags.IsArabic)
                 {
                     var tmpRect = rectMarket;
-                    if (OrderSide != PaperTradingOrderSide.Buy)
+                    if (OrderSide != PaperTradingOrderSide.BUY)
                     {
                         rectMarket = rectStop;
                         rectStop = tmpRect;
@@ -202,7 +202,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                 else
                     colorMarket = ForeColor;
 
-                if (orderType_ != PaperTradingOrderType.Limit
+                if (orderType_ != PaperTradingOrderType.LIMIT
                     && (rectFocused_.IsEmpty || rectFocused_ != rectLimit))
                     colorLimit = ForeColorDisabled;
                 else
@@ -220,7 +220,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                     TextUtils.DrawString(e.Graphics, marketOrderTypeTitle, CurrentTheme.SmallBoldFont.NonResizableFont, br, rectMarket, sf, false);
                 using (var br = new SolidBrush(colorLimit))
                     TextUtils.DrawString(e.Graphics, limitOrderTypeText, CurrentTheme.SmallBoldFont.NonResizableFont, br, rectLimit, sf, false);
-                if (OrderSide != PaperTradingOrderSide.Buy)
+                if (OrderSide != PaperTradingOrderSide.BUY)
                 {
                     using (var br = new SolidBrush(colorStop))
                         TextUtils.DrawString(e.Graphics, stopOrderTypeText, CurrentTheme.SmallBoldFont.NonResizableFont, br, rectStop, sf, false);
@@ -234,7 +234,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                         lt =  rectMarket.X;
                         l = rectMarket.Width;
                         break;
-                    case PaperTradingOrderType.Limit:
+                    case PaperTradingOrderType.LIMIT:
                         lt = rectLimit.X;
                         l = rectLimit.Width;
                         break;

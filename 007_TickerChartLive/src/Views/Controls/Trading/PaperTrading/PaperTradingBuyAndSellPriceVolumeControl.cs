@@ -115,7 +115,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 
 			// Runs after InitializeComponent so the initial colours are set before any paint, and
 			// the event is not raised.
-			OrderSide = PaperTradingOrderSide.Buy;
+			OrderSide = PaperTradingOrderSide.BUY;
 
 			Paint += OnPaint;
 			MouseClick += OnMouseClick;
@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		/// </summary>
 		private void UpdateColors()
 		{
-			if (orderSide == PaperTradingOrderSide.Buy)
+			if (orderSide == PaperTradingOrderSide.BUY)
 			{
 				foreColourCurrent = mainColor;
 				backColourCurrent = foreColor;
@@ -205,18 +205,18 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 
 			if (buyPanelRect.Contains(e.X, e.Y))
 			{
-				if (OrderSide != PaperTradingOrderSide.Buy)
+				if (OrderSide != PaperTradingOrderSide.BUY)
 				{
-					OrderSide = PaperTradingOrderSide.Buy;
+					OrderSide = PaperTradingOrderSide.BUY;
 					if (OrderSideChanged != null)
 					{
 						OrderSideChanged(sender, e);
 					}
 				}
 			}
-			else if (sellPanelRect.Contains(e.X, e.Y) && OrderSide != PaperTradingOrderSide.Sell)
+			else if (sellPanelRect.Contains(e.X, e.Y) && OrderSide != PaperTradingOrderSide.SELL)
 			{
-				OrderSide = PaperTradingOrderSide.Sell;
+				OrderSide = PaperTradingOrderSide.SELL;
 				if (OrderSideChanged != null)
 				{
 					OrderSideChanged(sender, e);

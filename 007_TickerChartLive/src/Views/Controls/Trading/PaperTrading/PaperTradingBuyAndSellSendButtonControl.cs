@@ -171,17 +171,17 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				// the mouse.
 				if (!Focused && !isMouseOver)
 				{
-					backColor = orderSide == PaperTradingOrderSide.Buy ? buy_backColor : sell_backColor;
+					backColor = orderSide == PaperTradingOrderSide.BUY ? buy_backColor : sell_backColor;
 				}
 				else
 				{
-					backColor = orderSide == PaperTradingOrderSide.Buy
+					backColor = orderSide == PaperTradingOrderSide.BUY
 						? buy_mouseOverbackColor
 						: sell_mouseOverbackColor;
 				}
 
-				Color borderColor = !isMouseOver ? orderSide == PaperTradingOrderSide.Buy ? buy_borderColor : sell_borderColor :
-					orderSide == PaperTradingOrderSide.Buy ? buy_mouseOverborderColor : sell_mouseOverborderColor;
+				Color borderColor = !isMouseOver ? orderSide == PaperTradingOrderSide.BUY ? buy_borderColor : sell_borderColor :
+					orderSide == PaperTradingOrderSide.BUY ? buy_mouseOverborderColor : sell_mouseOverborderColor;
 
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 

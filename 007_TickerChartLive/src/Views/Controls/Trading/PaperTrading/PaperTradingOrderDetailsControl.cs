@@ -209,7 +209,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			// Must come after InitDesigner, because it fills the order-type selector and recolours
 			// child controls that InitDesigner creates. The starting type is Limit whatever the
 			// side.
-			this.SetOrderSideChanges(this._parentForm.eOnRequest.OrderSide, PaperTradingOrderType.Limit);
+			this.SetOrderSideChanges(this._parentForm.eOnRequest.OrderSide, PaperTradingOrderType.LIMIT);
 			this.Resize += this.PaperTradingOrderDetailsControl_Resize;
 		}
 
@@ -432,8 +432,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			// StopLimit is only offered on the Sell side (see SetOrderTypeItems), so flag being
 			// true in practice means a Sell order.
 			bool flag = properties.OrderInfo.Type == PaperTradingOrderType.StopLimit;
-			bool flag2 = properties.OrderInfo.Side == PaperTradingOrderSide.Buy;
-			bool flag3 = properties.OrderInfo.Type == PaperTradingOrderType.Market;
+			bool flag2 = properties.OrderInfo.Side == PaperTradingOrderSide.BUY;
+			bool flag3 = properties.OrderInfo.Type == PaperTradingOrderType.MARKET;
 			if (flag)
 			{
 				this.ordertypeSelectorControl.Top = this.lblFreeQuantity.Bottom + 1;
@@ -525,13 +525,13 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.ordertypeSelectorControl.Clear();
 			switch (side)
 			{
-			case PaperTradingOrderSide.Buy:
-				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.Market), PaperTradingOrderType.Market));
-				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.Limit), PaperTradingOrderType.Limit));
+			case PaperTradingOrderSide.BUY:
+				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.MARKET), PaperTradingOrderType.MARKET));
+				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.LIMIT), PaperTradingOrderType.LIMIT));
 				break;
-			case PaperTradingOrderSide.Sell:
-				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.Market), PaperTradingOrderType.Market));
-				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.Limit), PaperTradingOrderType.Limit));
+			case PaperTradingOrderSide.SELL:
+				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.MARKET), PaperTradingOrderType.MARKET));
+				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.LIMIT), PaperTradingOrderType.LIMIT));
 				this.ordertypeSelectorControl.AddItem(new RightLeftSelectorItem<PaperTradingOrderType>(PaperTradingService.TranslatePaperTradingOrderType(PaperTradingOrderType.StopLimit), PaperTradingOrderType.StopLimit));
 				break;
 			}
@@ -554,7 +554,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			{
 				return;
 			}
-			this.orderQuantitySelectorControl.CalculatorOptionVisible = (side == PaperTradingOrderSide.Buy);
+			this.orderQuantitySelectorControl.CalculatorOptionVisible = (side == PaperTradingOrderSide.BUY);
 		}
 
 		/// <summary>
@@ -579,10 +579,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			Color backColor = this.lblPurchasePower.BackColor;
 			switch (orderside)
 			{
-			case PaperTradingOrderSide.Buy:
+			case PaperTradingOrderSide.BUY:
 				backColor = this.backColorSelectedBuy;
 				break;
-			case PaperTradingOrderSide.Sell:
+			case PaperTradingOrderSide.SELL:
 				backColor = this.backColorSelectedSell;
 				break;
 			}

@@ -129,7 +129,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			graphics.MeasureString(this.Caption, this.TextFont);
 			Color color;
 			// Any side other than Buy uses the sell colour.
-			if (this.OrderSide != PaperTradingOrderSide.Buy)
+			if (this.OrderSide != PaperTradingOrderSide.BUY)
 			{
 				color = this.TextSellColor;
 			}

@@ -158,7 +158,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                 return;
 
             // The quantity calculator is offered for buy orders only.
-            ctrlOrderQuantity.CalculatorOptionVisible = side == PaperTradingOrderSide.Buy;
+            ctrlOrderQuantity.CalculatorOptionVisible = side == PaperTradingOrderSide.BUY;
         }
 
         /// <summary>
@@ -194,10 +194,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
             Color c = BackColor;
             switch (orderside)
             {
-                case PaperTradingOrderSide.Buy:
+                case PaperTradingOrderSide.BUY:
                     c = orderSideBackColor;
                     break;
-                case PaperTradingOrderSide.Sell:
+                case PaperTradingOrderSide.SELL:
                     c = orderSideSellBackColor;
                     break;
             }

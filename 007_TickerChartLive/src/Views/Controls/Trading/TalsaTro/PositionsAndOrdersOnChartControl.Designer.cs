@@ -253,13 +253,13 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                         // Orders
                         foreach (TalsaTroOrderInfo talsaTroOrderInfo in openOrders)
                         {
-                            if (talsaTroOrderInfo.PriceType != TalsaTroOrderPriceType.Market)
+                            if (talsaTroOrderInfo.PriceType != TalsaTroOrderPriceType.MARKET)
                             {
                                 bool isMoevable = talsaTroOrderInfo.IsChangeAllowed;
                                 bool showX = true;
                                 bool isPartiallyExecuted = (talsaTroOrderInfo.Status == TalsaTroOrderStatus.PartciallyFilled);
 
-                                if (talsaTroOrderInfo.Side == TalsaTroOrderSide.Buy)
+                                if (talsaTroOrderInfo.Side == TalsaTroOrderSide.BUY)
                                 {
                                     ChartOrderControl chartOrderControl = CreateChartOrder(talsaTroOrderInfo, ChartOrderType.Order,
                                         talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, ArabicTextFormatter.ArabizingFormText("شراء", 3), false, isMoevable, showX, isPartiallyExecuted,

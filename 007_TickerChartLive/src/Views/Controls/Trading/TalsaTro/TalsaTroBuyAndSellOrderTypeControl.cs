@@ -46,8 +46,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             }
         }
 
-        private TalsaTroOrderSide _orderSide = TalsaTroOrderSide.Buy;
-        private TalsaTroOrderPriceType _executionType = TalsaTroOrderPriceType.Limit;
+        private TalsaTroOrderSide _orderSide = TalsaTroOrderSide.BUY;
+        private TalsaTroOrderPriceType _executionType = TalsaTroOrderPriceType.LIMIT;
 
         /// <summary>
         /// Holds the label rectangle under the mouse, or Empty when the mouse is over neither
@@ -123,18 +123,18 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             _pHoverType = Rectangle.Empty;
             if (_marketRectangle.Contains(e.Location))
             {
-                if (ExecutionType != TalsaTroOrderPriceType.Market)
+                if (ExecutionType != TalsaTroOrderPriceType.MARKET)
                 {
-                    ExecutionType = TalsaTroOrderPriceType.Market;
+                    ExecutionType = TalsaTroOrderPriceType.MARKET;
                     // The sender and mouse args are passed on unchanged to subscribers.
                     ExecutionTypeChanged?.Invoke(sender, e);
                 }
             }
             else if (_limitRectangle.Contains(e.Location))
             {
-                if (ExecutionType != TalsaTroOrderPriceType.Limit)
+                if (ExecutionType != TalsaTroOrderPriceType.LIMIT)
                 {
-                    ExecutionType = TalsaTroOrderPriceType.Limit;
+                    ExecutionType = TalsaTroOrderPriceType.LIMIT;
                     ExecutionTypeChanged?.Invoke(sender, e);
                 }
             }
@@ -146,8 +146,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         {
             try 
             {
-                string orderTypeMarketString = TalsaTroService.TranslateOrderPriceType( TalsaTroOrderPriceType.Market).ToString(CultureInfo.InvariantCulture);
-                string orderTypeLimitString = TalsaTroService.TranslateOrderPriceType( TalsaTroOrderPriceType.Limit).ToString(CultureInfo.InvariantCulture);
+                string orderTypeMarketString = TalsaTroService.TranslateOrderPriceType( TalsaTroOrderPriceType.MARKET).ToString(CultureInfo.InvariantCulture);
+                string orderTypeLimitString = TalsaTroService.TranslateOrderPriceType( TalsaTroOrderPriceType.LIMIT).ToString(CultureInfo.InvariantCulture);
 
                 // The control splits into two halves. With an odd width the limit half gets the
                 // extra pixel: for a width of 101, market is 50 wide and limit is 51.
@@ -165,12 +165,12 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
                 // A label is deselected only when it is neither the chosen type nor hovered. Hover
                 // therefore previews the selected color.
-                Color marketDescriptionColor = ExecutionType != TalsaTroOrderPriceType.Market
+                Color marketDescriptionColor = ExecutionType != TalsaTroOrderPriceType.MARKET
                                                                   && (_pHoverType.IsEmpty || _pHoverType != _marketRectangle)
                     ? _pDeselectedColor
                     : _pSelectedColor;
                 
-                Color limitDescriptionColor = ExecutionType != TalsaTroOrderPriceType.Limit
+                Color limitDescriptionColor = ExecutionType != TalsaTroOrderPriceType.LIMIT
                                                           && (_pHoverType.IsEmpty || _pHoverType != _limitRectangle)
                     ? _pDeselectedColor
                     : _pSelectedColor;
@@ -193,11 +193,11 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
                 switch (ExecutionType)
                 {
-                    case TalsaTroOrderPriceType.Market:
+                    case TalsaTroOrderPriceType.MARKET:
                         x = _marketRectangle.X;
                         w = _marketRectangle.Width;
                         break;
-                    case TalsaTroOrderPriceType.Limit:
+                    case TalsaTroOrderPriceType.LIMIT:
                         x = _limitRectangle.X;
                         w = _limitRectangle.Width;
                         break;

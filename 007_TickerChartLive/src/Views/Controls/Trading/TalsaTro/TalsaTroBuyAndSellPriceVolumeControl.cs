@@ -70,7 +70,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.UserPaint, true);
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-            OrderSide = TalsaTroOrderSide.Buy;
+            OrderSide = TalsaTroOrderSide.BUY;
             Paint += OnPaint;
             MouseClick += OnMouseClick;
             MouseMove += OnMouseMove;
@@ -89,7 +89,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         /// </summary>
         private void UpdateColors()
         {
-            if (OrderSide == TalsaTroOrderSide.Buy)
+            if (OrderSide == TalsaTroOrderSide.BUY)
             {
                 _fBuyPriceCaptionColor = selectedFontColor;
                 _fBuyPriceBackground = buySelectedBackColor;
@@ -151,17 +151,17 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
             if (_buyPriceArea.Contains(e.X, e.Y))
             {
-                if (OrderSide != TalsaTroOrderSide.Buy)
+                if (OrderSide != TalsaTroOrderSide.BUY)
                 {
-                    OrderSide = TalsaTroOrderSide.Buy;
+                    OrderSide = TalsaTroOrderSide.BUY;
                     OrderTypeChanged?.Invoke(sender, e);
                 }
             }
             else if (_sellPriceArea.Contains(e.X, e.Y))
             {
-                if (OrderSide != TalsaTroOrderSide.Sell)
+                if (OrderSide != TalsaTroOrderSide.SELL)
                 {
-                    OrderSide = TalsaTroOrderSide.Sell;
+                    OrderSide = TalsaTroOrderSide.SELL;
                     OrderTypeChanged?.Invoke(sender, e);
                 }
             }
@@ -240,8 +240,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
         private void DrawDrawSellBuyInfoCompacted(Graphics g)
         {
-            string sellString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.Sell).ToString(CultureInfo.InvariantCulture);
-            string buyString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.Buy).ToString(CultureInfo.InvariantCulture);
+            string sellString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.SELL).ToString(CultureInfo.InvariantCulture);
+            string buyString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.BUY).ToString(CultureInfo.InvariantCulture);
 
             // Height is taken from the control itself rather than the area. Today the two are
             // equal.
@@ -264,8 +264,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
         private void DrawSellBuyInfo(Graphics g)
         {
-            string sellString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.Sell).ToString(CultureInfo.InvariantCulture);
-            string buyString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.Buy).ToString(CultureInfo.InvariantCulture);
+            string sellString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.SELL).ToString(CultureInfo.InvariantCulture);
+            string buyString = TalsaTroService.TranslateOrderSide( TalsaTroOrderSide.BUY).ToString(CultureInfo.InvariantCulture);
 
             var sellPriceArea = new Rectangle(_sellPriceArea.X, _sellPriceArea.Y, _sellPriceArea.Width, Height);
             var buyPriceArea = new Rectangle(_buyPriceArea.X, _buyPriceArea.Y, _buyPriceArea.Width, Height);

@@ -44,7 +44,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
         private Color _sellBorderColorHover =
             ObtaRia.Main.CurrentTheme.TalsaTroBuyAndSell_SendButton_Sell_HoverBorderColor;
-        private TalsaTroOrderSide _orderSide = TalsaTroOrderSide.buy;
+        private TalsaTroOrderSide _orderSide = TalsaTroOrderSide.BUY;
         private string _symbol = string.Empty;
         private string _price = string.Empty;
         private decimal _quantity;
@@ -185,13 +185,13 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 // so a focused button keeps its highlighted fill after the mouse leaves.
                 if (this.Focused || this._mouseOver)
                 {
-                    buttonBackColor = this._orderSide != TalsaTroOrderSide.buy
+                    buttonBackColor = this._orderSide != TalsaTroOrderSide.BUY
                         ? this._sellBackColorHover
                         : this._buyBackColorHover;
                 }
                 else
                 {
-                    buttonBackColor = this._orderSide != TalsaTroOrderSide.buy
+                    buttonBackColor = this._orderSide != TalsaTroOrderSide.BUY
                         ? this._sellBackColor
                         : this._buyBackColor;
                 }
@@ -201,13 +201,13 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 // normal border colour.
                 if (!this._mouseOver)
                 {
-                    buttonBorderColor = this._orderSide != TalsaTroOrderSide.buy
+                    buttonBorderColor = this._orderSide != TalsaTroOrderSide.BUY
                         ? this._sellBorderColor
                         : this._buyBorderColor;
                 }
                 else
                 {
-                    buttonBorderColor = this._orderSide != TalsaTroOrderSide.buy
+                    buttonBorderColor = this._orderSide != TalsaTroOrderSide.BUY
                         ? this._sellBorderColorHover
                         : this._buyBorderColorHover;
                 }
@@ -236,14 +236,14 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
                 var operationName = string.Empty;
 
-                if (this._orderSide == TalsaTroOrderSide.sell)
+                if (this._orderSide == TalsaTroOrderSide.SELL)
                 {
                     operationName = this.WithNoConfirmation
                         ? "WEB_TRADING_SELL".ArabizingFormText(UITranslationType.NameText)
                         : "WEB_TRADING_SELLNOCONFIRMATION".ArabizingFormText(UITranslationType.NameText);
                 }
 
-                if (this._orderSide == TalsaTroOrderSide.buy)
+                if (this._orderSide == TalsaTroOrderSide.BUY)
                 {
                     operationName = this.WithNoConfirmation
                         ? "WEB_TRADING_BUY".ArabizingFormText(UITranslationType.NameText)

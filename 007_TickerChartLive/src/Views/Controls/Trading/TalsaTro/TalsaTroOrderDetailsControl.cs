@@ -465,15 +465,15 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             UpdateControlsBackColor(properties.OrderInfo.Side);
             ShowHideCalculatorButton(properties.OrderInfo.Side);
 
-            bool isOrderMarket = properties.OrderInfo.PriceType == TalsaTroOrderPriceType.Market;
+            bool isOrderMarket = properties.OrderInfo.PriceType == TalsaTroOrderPriceType.MARKET;
             // A single portfolio hides the selector, since there is nothing to choose.
             bool isMoreThanOnePortfolioAvailable = TalsaTroService.Instance.GetPortfoliosCount() > 1;
 
             portfoliosComboBox.Visible = isMoreThanOnePortfolioAvailable;
             txtPrice.Visible = !isOrderMarket;
             this.txtMarketOrderPrice.Visible = isOrderMarket;
-            lblPurchasePower.Visible = properties.OrderInfo.Side == TalsaTroOrderSide.Buy;
-            lblQuantityPower.Visible = properties.OrderInfo.Side == TalsaTroOrderSide.Sell;
+            lblPurchasePower.Visible = properties.OrderInfo.Side == TalsaTroOrderSide.BUY;
+            lblQuantityPower.Visible = properties.OrderInfo.Side == TalsaTroOrderSide.SELL;
 
             btnShowAdvancedOptions.Visible = !properties.ShowAdvancedOptions;
             btnHideAdvancedOptions.Visible = properties.ShowAdvancedOptions;
@@ -553,8 +553,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         private void SetOrderTypeItems(TalsaTroOrderPriceType priceType)
         {
             orderAvailableTypes.Clear();
-            orderAvailableTypes.AddItem(new RightLeftSelectorItem<TalsaTroOrderPriceType>(TalsaTroService.TranslateOrderPriceType(TalsaTroOrderPriceType.Market), TalsaTroOrderPriceType.Market));
-            orderAvailableTypes.AddItem(new RightLeftSelectorItem<TalsaTroOrderPriceType>(TalsaTroService.TranslateOrderPriceType(TalsaTroOrderPriceType.Limit), TalsaTroOrderPriceType.Limit));
+            orderAvailableTypes.AddItem(new RightLeftSelectorItem<TalsaTroOrderPriceType>(TalsaTroService.TranslateOrderPriceType(TalsaTroOrderPriceType.MARKET), TalsaTroOrderPriceType.MARKET));
+            orderAvailableTypes.AddItem(new RightLeftSelectorItem<TalsaTroOrderPriceType>(TalsaTroService.TranslateOrderPriceType(TalsaTroOrderPriceType.LIMIT), TalsaTroOrderPriceType.LIMIT));
             orderAvailableTypes.OrderType = priceType;
         }
 
@@ -573,7 +573,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
             if (string.IsNullOrEmpty(portfolioId))
             {
-                if (properties.OrderInfo.Side == TalsaTroOrderSide.Buy)
+                if (properties.OrderInfo.Side == TalsaTroOrderSide.BUY)
                 {
                     portfolioId = ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.SelectedPortfolioForBuy;
                 }
@@ -609,7 +609,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             orderAvailableTypes.Top = curTop;
             curTop = orderAvailableTypes.Bottom + spacing;
 
-            bool isOrderMarket = properties.OrderInfo.PriceType == TalsaTroOrderPriceType.Market;
+            bool isOrderMarket = properties.OrderInfo.PriceType == TalsaTroOrderPriceType.MARKET;
             if (!isOrderMarket)
             {
                 txtPrice.Top = curTop;
@@ -724,11 +724,11 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
             switch (orderside)
             {
-                case TalsaTroOrderSide.Buy:
+                case TalsaTroOrderSide.BUY:
                     backColor = _BuyOrderDetailsBackColor;
                     break;
 
-                case TalsaTroOrderSide.Sell:
+                case TalsaTroOrderSide.SELL:
                     backColor = _SellOrderDetailsBackColor;
                     break;
             }
@@ -761,7 +761,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             }
 
             // The quantity calculator is shown only for buy orders.
-            bool showButton = orderside == TalsaTroOrderSide.Buy;
+            bool showButton = orderside == TalsaTroOrderSide.BUY;
             txtQuantity.CalculatorOptionVisible = showButton;
         }
 

@@ -1135,8 +1135,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 this.sepAdvancedOptions.Top = this.txtOrderValue.Bottom + 10;
             }
 
-            bool isBuy = orderInfo.TradeAction == TradeStationOrderAction.BUY;
-            bool isSellShort = orderInfo.TradeAction == TradeStationOrderAction.SELLSHORT;
+            bool isBuy = orderInfo.TradeAction == TradeStationOrderAction.Buy;
+            bool isSellShort = orderInfo.TradeAction == TradeStationOrderAction.SellShort;
             bool isStopLimit = orderInfo.OrderType == TradeStationOrderType.StopLimit;
             bool isStopMarket = orderInfo.OrderType == TradeStationOrderType.StopMarket;
             bool isStop = isStopLimit || isStopMarket;

@@ -537,7 +537,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.BUY, mActiveSymbol);
+                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Buy, mActiveSymbol);
 
                 // A null order from the service means no order can be built, and the click does
                 // nothing.
@@ -566,7 +566,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.SELL, mActiveSymbol);
+                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Sell, mActiveSymbol);
 
                 if (orderInfo == null)
                     return;

@@ -270,7 +270,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             InitGridSettings(this.gridAlertDetails);
 
-            bool isFailedDueToTimeout = _SmartOrderInfo.OrderStatus == SmartOrderStatus.Failed && _SmartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Timeout;
+            bool isFailedDueToTimeout = _SmartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _SmartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Timeout;
             // The row count must equal the number of rowIndex increments below: 4 normally, 5 with
             // the Message row.
             this.gridAlertDetails.Rows.Count = !isFailedDueToTimeout ? 4 : 5;
@@ -426,7 +426,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                     {
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                     }
-                    else if (_SmartOrderInfo.OrderStatus == SmartOrderStatus.Failed)
+                    else if (_SmartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
                     {
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                     }
@@ -439,7 +439,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 //row message
                 else if (e.RowIndex == 1 && e.ColIndex == 1)
                 {
-                    bool isFailedDueToTimeout = _SmartOrderInfo.OrderStatus == SmartOrderStatus.Failed && _SmartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Timeout;
+                    bool isFailedDueToTimeout = _SmartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _SmartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Timeout;
                     if (isFailedDueToTimeout)
                     {
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;

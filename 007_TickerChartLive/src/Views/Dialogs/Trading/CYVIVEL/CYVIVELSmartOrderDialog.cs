@@ -330,11 +330,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // instead.
             switch (_pnlSmartOrderDetails.ctrlOrderType.OrderType)
             {
-                case SmartOrderType.Limit:
+                case SmartOrderType.LIMIT:
                     _pnlSmartOrderDetails.ctrlPriceSelector.Visible = true;
                     _pnlSmartOrderDetails.ctrlPriceMarket.Visible = false;
                     break;
-                case SmartOrderType.Market:
+                case SmartOrderType.MARKET:
                     _pnlSmartOrderDetails.ctrlPriceSelector.Visible = false;
                     _pnlSmartOrderDetails.ctrlPriceMarket.Visible = true;
                     break;
@@ -420,11 +420,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             {
                 _pnlSmartOrderDetails.ctrlOrderQuantity.NumValue = order.Quantity;
                 // Any side other than Buy maps to Sell.
-                _pnlBuyAndSell.OrderSignType = order.OrderSide == SmartOrderSide.Buy ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
+                _pnlBuyAndSell.OrderSignType = order.OrderSide == SmartOrderSide.BUY ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
                 _pnlSmartOrderDetails.ctrlOrderType.OrderType = order.OrderType;
                 // Only limit orders carry a meaningful price. Market orders are stored with price
                 // 0, which must not overwrite the suggested price.
-                if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit)
+                if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.LIMIT)
                     _pnlSmartOrderDetails.ctrlPriceSelector.NumValue = (decimal)order.OrderPrice;
             }
         }
@@ -578,7 +578,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 SymbolWithoutAbrv = company.SymbolWithoutAbrv,
                 Symbol = company.Symbol,
                 OrderSign = _pnlBuyAndSell.OrderSignType,
-                OrderPriceType = _pnlSmartOrderDetails.ctrlOrderType.OrderType != SmartOrderType.Limit ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit,
+                OrderPriceType = _pnlSmartOrderDetails.ctrlOrderType.OrderType != SmartOrderType.LIMIT ? CYVIVELOrderPriceType.Market : CYVIVELOrderPriceType.Limit,
                 LimitPrice = (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue,
                 Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue,
                 TimeParameterType = CYVIVELTimeParameterType.GoodTillDate,
@@ -652,7 +652,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 return;
             }
 
-            if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit)
+            if (_pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.LIMIT)
             {
                 // Price checks apply only to limit orders. Market orders skip them and are saved
                 // with price 0.
@@ -680,15 +680,15 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             {
                 order = new clsSmartOrderInfo();
                 order.AccountId = SelectedPortfolio;
-                order.TraderType = SmartOrderTraderType.Cyvivel;
+                order.TraderType = SmartOrderTraderType.CYVIVEL;
                 order.OrderSide = _pnlBuyAndSell.OrderSignType != CYVIVELOrderSign.Buy
-                                    ? SmartOrderSide.Sell
-                                    : SmartOrderSide.Buy;
+                                    ? SmartOrderSide.SELL
+                                    : SmartOrderSide.BUY;
                 order.OrderType = _pnlSmartOrderDetails.ctrlOrderType.OrderType;
                 // The cast truncates any fraction of the quantity control's decimal value.
                 order.Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue;
                 // Market orders store a price of 0, and the price selector is ignored.
-                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
+                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.LIMIT ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
                 order.AlertId = _alertInfo.ID;
                 EnterLoadingState();
                 SmartOrdersService.Instance.AddSmartOrder(order, HandleAddUpdateSmartOrder);
@@ -696,13 +696,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             else
             {
                 order.AccountId = SelectedPortfolio;
-                order.TraderType = SmartOrderTraderType.Cyvivel;
+                order.TraderType = SmartOrderTraderType.CYVIVEL;
                 order.OrderSide = _pnlBuyAndSell.OrderSignType != CYVIVELOrderSign.Buy
-                                    ? SmartOrderSide.Sell
-                                    : SmartOrderSide.Buy;
+                                    ? SmartOrderSide.SELL
+                                    : SmartOrderSide.BUY;
                 order.OrderType = _pnlSmartOrderDetails.ctrlOrderType.OrderType;
                 order.Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue;
-                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.Limit ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
+                order.OrderPrice = _pnlSmartOrderDetails.ctrlOrderType.OrderType == SmartOrderType.LIMIT ? (double)_pnlSmartOrderDetails.ctrlPriceSelector.NumValue : 0;
                 EnterLoadingState();
                 SmartOrdersService.Instance.UpdateSmartOrder(order, HandleAddUpdateSmartOrder);
             }

@@ -154,7 +154,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                     m_ctrlPnlBuyAndSell.ctrlPriceSelector.Visible = true;
                     m_ctrlPnlBuyAndSell.ctrlPriceMarket.Visible = false;
                     break;
-                case SmartOrderType.Market:
+                case SmartOrderType.MARKET:
                     m_ctrlPnlBuyAndSell.ctrlPriceSelector.Visible = false;
                     m_ctrlPnlBuyAndSell.ctrlPriceMarket.Visible = true;
                     break;
@@ -198,7 +198,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             {
                 SelectedPortfolio = SmartOrderInfo.AccountId;
                 m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue = SmartOrderInfo.Quantity;
-                m_PnlPriceVolume.OrderSignType = SmartOrderInfo.OrderSide == SmartOrderSide.Buy ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
+                m_PnlPriceVolume.OrderSignType = SmartOrderInfo.OrderSide == SmartOrderSide.BUY ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell;
                 m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
                 if (m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType == SmartOrderType.Price)
                 {
@@ -428,7 +428,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             }
 
             SmartOrderInfo.AccountId = SelectedPortfolio;
-            SmartOrderInfo.OrderSide = m_PnlPriceVolume.OrderSignType == CYVIVELOrderSign.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
+            SmartOrderInfo.OrderSide = m_PnlPriceVolume.OrderSignType == CYVIVELOrderSign.Buy ? SmartOrderSide.BUY : SmartOrderSide.SELL;
             SmartOrderInfo.OrderType = m_ctrlPnlBuyAndSell.ctrlOrderType.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.DTR;
             SmartOrderInfo.Quantity = (int)m_ctrlPnlBuyAndSell.ctrlOrderQuantity.NumValue;

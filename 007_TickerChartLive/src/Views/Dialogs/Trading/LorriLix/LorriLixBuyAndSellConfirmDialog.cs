@@ -289,7 +289,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       // A market order has no fixed price, so the price cell shows a translated text instead of a
       // formatted number.
       row.Cells["col_Price"].Value
-        = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.Market
+        = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.MARKET
         ? price : ArabizingTools.ArabizingFormText("ԃ");
 
       // The header row height is set again after the data row is added, matching the value used
@@ -302,7 +302,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       _lblValuesDetailsTitle.Text = ArabizingTools.ArabizingFormText("lblValuesDetailsTitle Text");
       // For a market order there is no order price to use, so the price per share comes from the
       // service default, which is computed from the real-time data.
-      decimal pricePerShare = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.Market
+      decimal pricePerShare = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.MARKET
         ? (decimal)this._BuySellProperties.OrderInfo.Price
         : (decimal)LorriLixService.Instance.GetOrderDefaultPrice
           (this._BuySellProperties.OrderInfo, this._realTimeData);
@@ -327,10 +327,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       // without commission.
       switch (this._BuySellProperties.OrderInfo.Side)
       {
-        case LorriLixOrderSide.Buy:
+        case LorriLixOrderSide.BUY:
           totalSharesPrice += tmpCommission;
           break;
-        case LorriLixOrderSide.Sell:
+        case LorriLixOrderSide.SELL:
           totalSharesPrice -= tmpCommission;
           break;
       }
@@ -352,7 +352,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       #endregion
 
       #region Wheteher BUY or SELL we must fill the form in the proper way
-      if (this._BuySellProperties.OrderInfo.Side == LorriLixOrderSide.Buy)
+      if (this._BuySellProperties.OrderInfo.Side == LorriLixOrderSide.BUY)
       {
         this._btnSend.Button_BackColor_Idle = buySendButtonBackColor;
         this._btnSend.Button_ForeColor_Idle = defaultSendButtonForeColor;

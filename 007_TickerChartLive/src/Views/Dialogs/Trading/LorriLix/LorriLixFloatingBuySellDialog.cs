@@ -647,7 +647,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 }
                 if (string.IsNullOrEmpty(_symbol))
                     return;
-                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide._Buy, _symbol);
+                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.BUY, _symbol);
                 LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo);
             }
             catch (Exception ex)
@@ -671,7 +671,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 if (string.IsNullOrEmpty(_symbol))
                     return;
 
-                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide._Sell, _symbol);
+                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.SELL, _symbol);
 
                 LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo);
             }

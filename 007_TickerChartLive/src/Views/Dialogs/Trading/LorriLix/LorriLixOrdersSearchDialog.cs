@@ -514,8 +514,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             cmbOrderType.Items.Clear();
 
             cmbOrderType.Items.Add(CreateOrderTypeItem(LorriLixOrderSide.All));
-            cmbOrderType.Items.Add(CreateOrderTypeItem(LorriLixOrderSide.Buy));
-            cmbOrderType.Items.Add(CreateOrderTypeItem(LorriLixOrderSide.Sell));
+            cmbOrderType.Items.Add(CreateOrderTypeItem(LorriLixOrderSide.BUY));
+            cmbOrderType.Items.Add(CreateOrderTypeItem(LorriLixOrderSide.SELL));
             cmbOrderType.SelectedIndex = 0;
         }
 
@@ -693,7 +693,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
                     // Market orders show a translated label instead of a price. Other prices are
                     // formatted according to the company's market.
-                    if (order.PriceType == LorriLixOrderPriceType.Market)
+                    if (order.PriceType == LorriLixOrderPriceType.MARKET)
                     {
                         priceToString = ArabizingFormText("سوق", 16);
                     }
@@ -970,7 +970,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             {
                 if ((cell.AuxValue != null) && (cell.AuxValue.GetType() == typeof(LorriLixOrderSide)))
                 {
-                    if ((LorriLixOrderSide) cell.AuxValue == LorriLixOrderSide.Buy)
+                    if ((LorriLixOrderSide) cell.AuxValue == LorriLixOrderSide.BUY)
                     {
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                     }

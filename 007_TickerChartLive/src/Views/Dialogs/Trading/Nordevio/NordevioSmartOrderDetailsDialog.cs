@@ -261,7 +261,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // grid has 5 rows instead of 4; this test must match the one below and the one in
             // gridAlertDetails_CellDynamicFormatting, or rows go unfilled or the index runs past
             // the row count.
-            grdAlertDetails.Rows.Count = _smartOrderInfo.OrderStatus == SmartOrderStatus.Failed && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom ? 5 : 4;
+            grdAlertDetails.Rows.Count = _smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom ? 5 : 4;
 
             // Rows after Status are placed through a running index rather than fixed numbers
             // because the optional failure row shifts them. For example, Achieved Date is row 1
@@ -271,7 +271,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             grdAlertDetails.Rows[index].Cells["Value"].Value = SmartOrdersService.GetSmartOrderStatusWithDetails(_smartOrderInfo);
             index++;
 
-            if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Failed && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom)
+            if (_smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom)
             {
                 grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Failed message", 8);
                 grdAlertDetails.Rows[index].Cells["Value"].Value = _smartOrderInfo.FailedReasonCustomMessage;
@@ -393,14 +393,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 {
                     if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Acheived)
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
-                    else if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Failed)
+                    else if (_smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
-                    else if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Pending)
+                    else if (_smartOrderInfo.OrderStatus == SmartOrderStatus.PENDING)
                         e.ForeColor = Main.CurrentTheme.SmartOrder_PendingStatus_ForeColor;
                 }
                 else if(e.RowIndex == 1 && e.ColIndex == 1)
                 {
-                    if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Failed && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom)
+                    if (_smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom)
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                 }
                 

@@ -350,11 +350,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         {
             switch (_pnlOrderDetails.orderTypeSelector.OrderType)
             {
-                case SmartOrderType.Limit:
+                case SmartOrderType.LIMIT:
                     _pnlOrderDetails.ctrlPriceSelector.Visible = true;
                     _pnlOrderDetails.ctrlPriceMarket.Visible = false;
                     break;
-                case SmartOrderType.Market:
+                case SmartOrderType.MARKET:
                     _pnlOrderDetails.ctrlPriceSelector.Visible = false;
                     _pnlOrderDetails.ctrlPriceMarket.Visible = true;
                     break;
@@ -457,13 +457,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             if (smartOrderInfo != null)
             {
                 _pnlOrderDetails.ctrlOrderQuantity.NumValue = smartOrderInfo.Quantity;
-                _pnlBuySell.OrderType = smartOrderInfo.OrderSide == SmartOrderSide.Buy
+                _pnlBuySell.OrderType = smartOrderInfo.OrderSide == SmartOrderSide.BUY
                     ? NordevioOrderType.Buy
                     : NordevioOrderType.Sell;
                 _pnlOrderDetails.orderTypeSelector.OrderType = smartOrderInfo.OrderType;
                 // A saved price is restored only for limit orders. Otherwise the last-trade price
                 // set by FillPriceSelector stays.
-                if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit)
+                if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.LIMIT)
                     _pnlOrderDetails.ctrlPriceSelector.NumValue = (decimal)smartOrderInfo.OrderPrice;
             }
         }
@@ -590,9 +590,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             cls_NordevioOrderInfo orderRequestParam = new cls_NordevioOrderInfo
             {
                 Symbol = companyInfo.SymbolWithoutAbrv,
-                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit
-                    ? NordevioOrderExecutionType.LIMIT
-                    : NordevioOrderExecutionType.MARKET,
+                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.LIMIT
+                    ? NordevioOrderExecutionType.Limit
+                    : NordevioOrderExecutionType.Market,
                 Price = (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
                 Type = _pnlBuySell.OrderType,
                 PortfolioNumber = SelectedPortfolio,
@@ -671,9 +671,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             cls_NordevioOrderInfo orderRequestParam = new cls_NordevioOrderInfo
             {
                 Symbol = companyInfo.SymbolWithoutAbrv,
-                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit
-                    ? NordevioOrderExecutionType.LIMIT
-                    : NordevioOrderExecutionType.MARKET,
+                ExecutionType = _pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.LIMIT
+                    ? NordevioOrderExecutionType.Limit
+                    : NordevioOrderExecutionType.Market,
                 Price = (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
                 Type = _pnlBuySell.OrderType,
                 PortfolioNumber = SelectedPortfolio,
@@ -744,7 +744,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
 
             // Price checks apply only to limit orders; market orders are saved with price 0.
-            if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.Limit)
+            if (_pnlOrderDetails.orderTypeSelector.OrderType == SmartOrderType.LIMIT)
             {
                 if (_pnlOrderDetails.ctrlPriceSelector.NumValue <= 0)
                 {
@@ -774,11 +774,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                     AccountId = SelectedPortfolio,
                     TraderType = SmartOrderTraderType.NORDEVIO_ACCOUNT,
                     OrderSide = _pnlBuySell.OrderType == NordevioOrderType.Buy
-                        ? SmartOrderSide.Buy
-                        : SmartOrderSide.Sell,
+                        ? SmartOrderSide.BUY
+                        : SmartOrderSide.SELL,
                     OrderType = _pnlOrderDetails.orderTypeSelector.OrderType,
                     Quantity = (int)_pnlOrderDetails.ctrlOrderQuantity.NumValue,
-                    OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.Limit
+                    OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.LIMIT
                         ? 0
                         : (double)_pnlOrderDetails.ctrlPriceSelector.NumValue,
                     AlertId = _alertInfo.ID
@@ -792,11 +792,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 smartOrderInfo.AccountId = SelectedPortfolio;
                 smartOrderInfo.TraderType = SmartOrderTraderType.NORDEVIO_ACCOUNT;
                 smartOrderInfo.OrderSide = _pnlBuySell.OrderType == NordevioOrderType.Buy
-                    ? SmartOrderSide.Buy
-                    : SmartOrderSide.Sell;
+                    ? SmartOrderSide.BUY
+                    : SmartOrderSide.SELL;
                 smartOrderInfo.OrderType = _pnlOrderDetails.orderTypeSelector.OrderType;
                 smartOrderInfo.Quantity = (int)_pnlOrderDetails.ctrlOrderQuantity.NumValue;
-                smartOrderInfo.OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.Limit
+                smartOrderInfo.OrderPrice = _pnlOrderDetails.orderTypeSelector.OrderType != SmartOrderType.LIMIT
                     ? 0
                     : (double)_pnlOrderDetails.ctrlPriceSelector.NumValue;
                 EnterLoadingState();

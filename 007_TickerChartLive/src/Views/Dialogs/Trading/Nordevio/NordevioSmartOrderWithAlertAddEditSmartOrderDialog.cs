@@ -172,7 +172,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                     _pnlSmartOrderDetail.ctrlPriceSelector.Visible = true;
                     _pnlSmartOrderDetail.ctrlPriceMarket.Visible = false;
                     break;
-                case SmartOrderType.Market:
+                case SmartOrderType.MARKET:
                     _pnlSmartOrderDetail.ctrlPriceSelector.Visible = false;
                     _pnlSmartOrderDetail.ctrlPriceMarket.Visible = true;
                     break;
@@ -203,7 +203,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 SelectedPortfolio = SmartOrderInfo.AccountId;
                 
                 _pnlSmartOrderDetail.ctrlOrderQuantity.NumValue = SmartOrderInfo.Quantity;
-                _ctrlBuyAndSell.OrderType = (SmartOrderInfo.OrderSide == SmartOrderSide.Buy
+                _ctrlBuyAndSell.OrderType = (SmartOrderInfo.OrderSide == SmartOrderSide.BUY
                                                  ? NordevioOrderType.Buy
                                                  : NordevioOrderType.Sell);
                 _pnlSmartOrderDetail.orderTypeSelector.OrderType = SmartOrderInfo.OrderType;
@@ -476,7 +476,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 SmartOrderInfo = new clsSmartOrderInfo();
             }
             SmartOrderInfo.AccountId = SelectedPortfolio;
-            SmartOrderInfo.OrderSide = _ctrlBuyAndSell.OrderType == NordevioOrderType.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
+            SmartOrderInfo.OrderSide = _ctrlBuyAndSell.OrderType == NordevioOrderType.Buy ? SmartOrderSide.BUY : SmartOrderSide.SELL;
             SmartOrderInfo.OrderType = _pnlSmartOrderDetail.orderTypeSelector.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.Nordevio;
 

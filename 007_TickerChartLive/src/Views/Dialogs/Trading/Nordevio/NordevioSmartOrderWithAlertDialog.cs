@@ -693,7 +693,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             {
                 cmbOk.Text = string.Format(SmartOrderWithAlertTextTranslation.ArabizingFormText("SendSmartOrdersmarket{0}", 11), SmartOrdersService.TranslateSmartOrderSide(currentSmartOrderInfo.OrderSide));
                 cmbOk.Enabled = true;
-                if (currentSmartOrderInfo.OrderSide == TickerChartLive_Properties.SmartOrderSide.Buy)
+                if (currentSmartOrderInfo.OrderSide == TickerChartLive_Properties.SmartOrderSide.BUY)
                 {
                     cmbOk.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.NordevioBuyAndSell_SendButton_Buy_BackColor;
                     cmbOk.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.NordevioBuyAndSell_SendButton_Buy_HoverBackColor;

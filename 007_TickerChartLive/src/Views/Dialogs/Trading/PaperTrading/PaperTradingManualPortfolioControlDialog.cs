@@ -657,8 +657,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				orderInfo.AccountID = accountId;
 				orderInfo.MarketAbrv = company.Market.Abrv;
 				orderInfo.Symbol = company.SymbolWithoutAbrv;
-				orderInfo.Type = PaperTradingOrderType.Market;
-				orderInfo.Side = (operationType == OperationType.Sell ? PaperTradingOrderSide.Sell : PaperTradingOrderSide.Buy);
+				orderInfo.Type = PaperTradingOrderType.MARKET;
+				orderInfo.Side = (operationType == OperationType.Sell ? PaperTradingOrderSide.SELL : PaperTradingOrderSide.BUY);
 				orderInfo.Price = (double)this._NumPrice.NumValue;
 				// The quantity has no decimal places and is capped at 100000, so the cast to int
 				// keeps the value.

@@ -246,7 +246,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			// price condition; other failure reasons show no extra row.
 			// gridAlertDetails_CellDynamicFormatting repeats this test to colour row 1, so the two
 			// must stay in step.
-			bool showFailedReason = this.smartOrderInfo.OrderStatus == SmartOrderStatus.Failed && this.smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.PriceConditionNotMeet;
+			bool showFailedReason = this.smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && this.smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.PriceConditionNotMeet;
 			this.InitGridSettings(this.gridAlertDetails);
 			// Four rows normally, five with the failure reason. rowIndex below always ends equal
 			// to this count.
@@ -417,16 +417,16 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 					{
 						e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
 					}
-					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.Failed)
+					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
 					{
 						e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 					}
-					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.Pending)
+					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.PENDING)
 					{
 						e.ForeColor = Main.CurrentTheme.SmartOrder_PendingStatus_ForeColor;
 					}
 				}
-				else if (e.RowIndex == 1 && e.ColIndex == 1 && this.smartOrderInfo.OrderStatus == SmartOrderStatus.Failed && this.smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.PriceConditionNotMeet)
+				else if (e.RowIndex == 1 && e.ColIndex == 1 && this.smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && this.smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.PriceConditionNotMeet)
 				{
 					e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 				}

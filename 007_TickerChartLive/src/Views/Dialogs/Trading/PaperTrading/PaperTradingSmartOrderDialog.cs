@@ -371,7 +371,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         {
             switch (pnlBuyAndSellControl.OrderSide)
             {
-                case PaperTradingOrderSide.Buy:
+                case PaperTradingOrderSide.BUY:
                     {
                         btnOk.Button_BackColor_Idle = Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_BackColor;
                         btnOk.Button_BackColor_Hover = Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_HoverBackColor;
@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                         btnOk.Button_Pressed_BackColor = Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_HoverBackColor;
                         break;
                     }
-                case PaperTradingOrderSide.Sell:
+                case PaperTradingOrderSide.SELL:
                     {
                         btnOk.Button_BackColor_Idle = Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Sell_BackColor;
                         btnOk.Button_BackColor_Hover = Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Sell_HoverBackColor;
@@ -393,8 +393,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             // Any side other than Buy is shown as Sell, both in the alert caption and on the
             // button.
-            lblAlertInformation.Text = string.Format("SMART_ORDER_DIALOG_ALERT_TYPE".ArabizingFormText(), (pnlBuyAndSellControl.OrderSide != PaperTradingOrderSide.Buy) ? "TRADING_PAPER_SELL".ArabizingFormText() : "TRADING_PAPER_BUY".ArabizingFormText());
-            btnOk.Text = (pnlBuyAndSellControl.OrderSide != PaperTradingOrderSide.Buy) ? "TRADING_PAPER_SELL_BUTTON".ArabizingFormText() : "TRADING_PAPER_BUY_BUTTON".ArabizingFormText();
+            lblAlertInformation.Text = string.Format("SMART_ORDER_DIALOG_ALERT_TYPE".ArabizingFormText(), (pnlBuyAndSellControl.OrderSide != PaperTradingOrderSide.BUY) ? "TRADING_PAPER_SELL".ArabizingFormText() : "TRADING_PAPER_BUY".ArabizingFormText());
+            btnOk.Text = (pnlBuyAndSellControl.OrderSide != PaperTradingOrderSide.BUY) ? "TRADING_PAPER_SELL_BUTTON".ArabizingFormText() : "TRADING_PAPER_BUY_BUTTON".ArabizingFormText();
             // The details control is refreshed after the side colours are applied, so its layout
             // matches the new state.
             pnlOrderControl.UpdateUI();
@@ -466,7 +466,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 pnlOrderControl.ctrlOrderQuantity.NumValue = smartOrderInfo.Quantity;
                 // Any stored side other than Buy becomes Sell.
-                pnlBuyAndSellControl.OrderSide = (smartOrderInfo.OrderSide == SmartOrderSide.Buy) ? PaperTradingOrderSide.Buy : PaperTradingOrderSide.Sell;
+                pnlBuyAndSellControl.OrderSide = (smartOrderInfo.OrderSide == SmartOrderSide.BUY) ? PaperTradingOrderSide.BUY : PaperTradingOrderSide.SELL;
                 pnlOrderControl.ctrlOrderType.OrderType = smartOrderInfo.OrderType;
                 if (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice)
                 {
@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             string selectedAccountId = PaperTradingService.Instance.LastUsedAccountID;
             decimal priceAmount = pnlOrderControl.ctrlPriceSelector.NumValue;
             decimal purchasePower = (decimal)PaperTradingService.Instance.Accounts.GetPurchasePower(selectedAccountId);
-            if (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.Buy)
+            if (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.BUY)
             {
                 var toolTip = BuyQuantityToolTip.Instance;
                 toolTip.MaxValue = purchasePower;
@@ -694,7 +694,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 smartOrderInfo = new clsSmartOrderInfo();
                 smartOrderInfo.AccountId = PaperTradingService.Instance.LastUsedAccountID;
                 smartOrderInfo.TraderType = SmartOrderTraderType.TradingRobot;
-                smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.Buy) ? SmartOrderSide.Buy : SmartOrderSide.Sell;
+                smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.BUY) ? SmartOrderSide.BUY : SmartOrderSide.SELL;
                 smartOrderInfo.OrderType = pnlOrderControl.ctrlOrderType.OrderType;
                 smartOrderInfo.Quantity = (int)pnlOrderControl.ctrlOrderQuantity.NumValue;
                 // Market orders are sent with a price of 0.
@@ -709,7 +709,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 //Set new cahnges
                 smartOrderInfo.TraderType = SmartOrderTraderType.TradingRobot;
-                smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.Buy) ? SmartOrderSide.Buy : SmartOrderSide.Sell;
+                smartOrderInfo.OrderSide = (pnlBuyAndSellControl.OrderSide == PaperTradingOrderSide.BUY) ? SmartOrderSide.BUY : SmartOrderSide.SELL;
                 smartOrderInfo.OrderType = pnlOrderControl.ctrlOrderType.OrderType;
                 smartOrderInfo.Quantity = (int)pnlOrderControl.ctrlOrderQuantity.NumValue;
                 smartOrderInfo.OrderPrice = (pnlOrderControl.ctrlOrderType.OrderType == SmartOrderType.FixedPrice) ? (double)pnlOrderControl.ctrlPriceSelector.NumValue : 0;

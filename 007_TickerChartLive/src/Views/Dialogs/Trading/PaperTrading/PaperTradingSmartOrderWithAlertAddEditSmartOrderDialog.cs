@@ -187,7 +187,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             if (SmartOrderInfo != null)
             {
                 pnlOrderDetails.ctrlOrderQuantity.NumValue = (decimal)SmartOrderInfo.Quantity;
-                pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.Buy ? PaperTradingOrderSide.Buy : PaperTradingOrderSide.Sell;
+                pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.BUY ? PaperTradingOrderSide.BUY : PaperTradingOrderSide.SELL;
                 pnlOrderDetails.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
                 if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)
                 {
@@ -222,7 +222,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             decimal price = pnlOrderDetails.ctrlPriceSelector.NumValue;
             decimal purchasePower = (decimal)PaperTradingService.Instance.Accounts.GetPurchasePower(accountID);
 
-            if (pnlBuySell.OrderSide == PaperTradingOrderSide.Buy)
+            if (pnlBuySell.OrderSide == PaperTradingOrderSide.BUY)
             {
                 BuyQuantityToolTip buyQtyTooltip = BuyQuantityToolTip.Instance;
 
@@ -400,7 +400,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 SmartOrderInfo = new clsSmartOrderInfo();
 
             SmartOrderInfo.AccountId = PaperTradingService.Instance.LastUsedAccountID;
-            SmartOrderInfo.OrderSide = pnlBuySell.OrderSide == PaperTradingOrderSide.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
+            SmartOrderInfo.OrderSide = pnlBuySell.OrderSide == PaperTradingOrderSide.BUY ? SmartOrderSide.BUY : SmartOrderSide.SELL;
             SmartOrderInfo.OrderType = pnlOrderDetails.ctrlOrderType.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.PaperTrading;
             // Quantity is truncated to an int, so fractional input is dropped. The check above
@@ -440,7 +440,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             string orderPriceString = pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market ? ConversionUtils.ToString((double)pnlOrderDetails.ctrlPriceSelector.NumValue) : "";
             btnOk.Text = SmartOrdersService.GetSmartOrderEquation(orderSideString, orderQtyString, orderPriceString);
 
-            if (pnlBuySell.OrderSide == PaperTradingOrderSide.Buy)
+            if (pnlBuySell.OrderSide == PaperTradingOrderSide.BUY)
             {
                 btnOk.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_BackColor;
                 btnOk.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_HoverBackColor;

@@ -209,7 +209,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             row.Cells["quantity"].Value = quantity;
             row.Cells["symbolDescription"].Value = symbolDescription;
             // Market orders show a "MARKET" label instead of a price in the price column.
-            row.Cells["currencyCode"].Value = _properties.OrderInfo.PriceType == TalsaTroOrderPriceType.market ? ArabizingUtils.ArabizingFormText("MARKET", 16) : price;
+            row.Cells["currencyCode"].Value = _properties.OrderInfo.PriceType == TalsaTroOrderPriceType.MARKET ? ArabizingUtils.ArabizingFormText("MARKET", 16) : price;
             gridOrderDetails.Header.Rows[0].Height = 25;
 
             lblPrice.Text = ArabizingUtils.ArabizingFormText("Value", 36);
@@ -217,7 +217,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             // own, so the value uses the service's default price for the order and the live data
             // passed into the constructor.
             decimal tempOrderValue;
-            if (_properties.OrderInfo.PriceType != TalsaTroOrderPriceType.market)
+            if (_properties.OrderInfo.PriceType != TalsaTroOrderPriceType.MARKET)
                 tempOrderValue = (decimal)_properties.OrderInfo.Price;
             else
                 tempOrderValue = (decimal)TalsaTroService.Instance.GetOrderDefaultPrice(_properties.OrderInfo, _realTimeData);
@@ -229,7 +229,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             row2.Cells["value"].Value = MarketPriceFormatService.Instance.ToStringFormattedAccordingToMarket(symbol, value, "#0.00");
             gridValueDetails.Header.Rows[0].Height = 25;
 
-            if (_properties.OrderInfo.Side == TalsaTroOrderSide.buy)
+            if (_properties.OrderInfo.Side == TalsaTroOrderSide.BUY)
             {
                 btnSend.Button_BackColor_Idle = this._buyAndSellBuyBackColorIdle;
                 btnSend.Button_ForeColor_Idle = this._buyAndSellSendForeColor;

@@ -464,7 +464,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
                 // Market orders show a localized word instead of a number. All other price types
                 // are formatted with the symbol's market precision.
-                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.Market ? MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : ArabizingForm.ArabizingFormText("Market", 16);
+                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.MARKET ? MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : ArabizingForm.ArabizingFormText("Market", 16);
 
                 // "0.###" keeps up to three decimals and drops trailing zeros, so 10 shows as "10"
                 // and 1500.25 shows as "1500.25".
@@ -519,7 +519,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
                     // side it is added. With value 1000 and commission 5, a buy shows 995 and a
                     // sell shows 1005.
                     double actionNetValue;
-                    if (orderDetailsInfo.Side == TalsaTroOrderSide.Buy)
+                    if (orderDetailsInfo.Side == TalsaTroOrderSide.BUY)
                         actionNetValue = action.Value - action.Commission;
                     else
                         actionNetValue = action.Value + action.Commission;

@@ -761,7 +761,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
             _properties.OrderInfo.PortfolioNumber = _properties.PortfolioId;
 
-            if (_properties.OrderInfo.Side == LorriLixOrderSide.Buy)
+            if (_properties.OrderInfo.Side == LorriLixOrderSide.BUY)
             {
                 BuyQuantityToolTip instance = BuyQuantityToolTip.Instance;
                 instance.MaxValue = ucrlOrderDetails.PowerValue;
@@ -872,7 +872,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         /// </summary>
         private void pnlOrderType_TypeChanged(object sender, EventArgs eventArgs)
         {
-            _properties.OrderInfo.PriceType = LorriLixOrderPriceType.Limit;
+            _properties.OrderInfo.PriceType = LorriLixOrderPriceType.LIMIT;
             ChangeOrderSide((((LorriLixBuyAndSellPriceVolumeControl)sender).OrderSide));
         }
 
@@ -1192,7 +1192,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     _properties.OrderInfo.TimeParameterType = LorriLixTimeParameterType.GoodTillCancel;
                 }
             }
-            else if (_properties.OrderInfo.TimeParameterType == LorriLixTimeParameterType.Day)
+            else if (_properties.OrderInfo.TimeParameterType == LorriLixTimeParameterType.DAY)
             {
                 _properties.OrderInfo.TimeParameterType = LorriLixTimeParameterType.GoodTillCancel;
             }
@@ -1522,7 +1522,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
                     string companyString = string.Format("{0} - {1}", company.SymbolWithoutAbrv, company.Name);
                     string message = string.Empty;
-                    if (order.Side == LorriLixOrderSide.Sell)
+                    if (order.Side == LorriLixOrderSide.SELL)
                     {
                         message = string.Format(TextHandler.ArabizingFormText("Selling {0} Is Confirmed", 47),
                             companyString);
@@ -1558,7 +1558,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
                     // Remembers the portfolio of the last buy for later use, which is shared
                     // application state.
-                    if (order.Side == LorriLixOrderSide.Buy)
+                    if (order.Side == LorriLixOrderSide.BUY)
                     {
                         ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.
                             SelectedPortfolioForBuy = order.PortfolioNumber;
@@ -1676,7 +1676,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     LorriLixService.Instance.GetOrderDefaultPrice
                         (_properties.OrderInfo, _realTimeData);
 
-            if (ucrlOrderDetails.OrderType == LorriLixOrderPriceType.Limit)
+            if (ucrlOrderDetails.OrderType == LorriLixOrderPriceType.LIMIT)
             {
                 price = ucrlOrderDetails.OrderPrice;
             }
@@ -1901,7 +1901,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 ? ucrlOrderDetails.OrderExpirationDate
                 : DateTime.Now;
             _properties.OrderInfo.DisclosedQuantity = _properties.OrderInfo.PriceType ==
-                                                      LorriLixOrderPriceType.Limit
+                                                      LorriLixOrderPriceType.LIMIT
                 ? ucrlOrderDetails.SelectedDisclosedQuantity
                 : 0;
 
@@ -1933,7 +1933,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 // A disclosed quantity of zero is allowed. Any other value must be at least 5% of
                 // the total quantity. Example: with 100000 shares, a disclosed quantity below 5000
                 // is rejected.
-                if ((_properties.OrderInfo.PriceType == LorriLixOrderPriceType.Limit) &&
+                if ((_properties.OrderInfo.PriceType == LorriLixOrderPriceType.LIMIT) &&
                     (ucrlOrderDetails.SelectedDisclosedQuantity != 0) &&
                     (ucrlOrderDetails.SelectedDisclosedQuantity <
                      (ucrlOrderDetails.SelectedQuantity * (decimal)0.05)))
@@ -1944,7 +1944,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     return false;
                 }
 
-                if (ucrlOrderDetails.OrderType == LorriLixOrderPriceType.Limit)
+                if (ucrlOrderDetails.OrderType == LorriLixOrderPriceType.LIMIT)
                 {
                     if (ucrlOrderDetails.OrderPrice <= 0)
                     {

@@ -986,7 +986,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			decimal price = (decimal)GetOrderDefaultPrice();
 			switch (_Header_PaperTradingBuyAndSellOrderDetails.OrderType)
 			{
-				case PaperTradingOrderType.Limit:
+				case PaperTradingOrderType.LIMIT:
 				case PaperTradingOrderType.Oco:
 					price = _Header_PaperTradingBuyAndSellOrderDetails.OrderPrice;
 					break;
@@ -1008,10 +1008,10 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			switch (_Properties.OrderInfo.Side)
 			{
-				case PaperTradingOrderSide.Buy:
+				case PaperTradingOrderSide.BUY:
 					ratePrice = _TradingRealTimeData.AskPrice;
 					break;
-				case PaperTradingOrderSide.Sell:
+				case PaperTradingOrderSide.SELL:
 					ratePrice = _TradingRealTimeData.BidPrice;
 					break;
 			}
@@ -1208,7 +1208,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 					return false;
 				}
 
-				if (_Header_PaperTradingBuyAndSellOrderDetails.OrderType == PaperTradingOrderType.Limit)
+				if (_Header_PaperTradingBuyAndSellOrderDetails.OrderType == PaperTradingOrderType.LIMIT)
 				{
 					if (_Header_PaperTradingBuyAndSellOrderDetails.OrderPrice <= 0)
 					{
@@ -1225,7 +1225,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 					}
 				}
 
-				if (_Properties.OrderInfo.Side == PaperTradingOrderSide.Buy)
+				if (_Properties.OrderInfo.Side == PaperTradingOrderSide.BUY)
 				{
 					// Buying needs total value, including commission, at or below buying power. In
 					// edit mode, buying power already includes the value of the order being
@@ -1284,7 +1284,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 				}
 
 
-				if (_Header_PaperTradingBuyAndSellOrderDetails.OrderType == PaperTradingOrderType.Limit)
+				if (_Header_PaperTradingBuyAndSellOrderDetails.OrderType == PaperTradingOrderType.LIMIT)
 				{
 					TimeSpan diff = _Header_PaperTradingBuyAndSellOrderDetails.OrderExpirationDate - DateTime.Now;
 					// Only whole days are counted, so an expiration earlier today still passes. A
@@ -1575,7 +1575,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			decimal orderPrice = GetPrice();
 			_Properties.OrderInfo.AccountID = _Properties.AccountID;
-			if (_Properties.OrderInfo.Side == PaperTradingOrderSide.Buy)
+			if (_Properties.OrderInfo.Side == PaperTradingOrderSide.BUY)
 			{
 				BuyQuantityToolTip ctrlBuyCalulator = BuyQuantityToolTip.Instance;
 				ctrlBuyCalulator.MaxValue = _Header_PaperTradingBuyAndSellOrderDetails.PowerValue;
@@ -1649,7 +1649,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			BuildUI(true);
 
 			// Focus goes to the field the new order type needs first.
-			if (_Properties.OrderInfo.Type == PaperTradingOrderType.Limit)
+			if (_Properties.OrderInfo.Type == PaperTradingOrderType.LIMIT)
 				_Header_PaperTradingBuyAndSellOrderDetails.FoucsOrderPrice();
 			else
 				_Header_PaperTradingBuyAndSellOrderDetails.FoucsOrderQuantity();
@@ -1672,9 +1672,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			bool ocoOrderTypeChanged = false;
 			// Oco is offered only for sells. Switching to buy turns it into a limit order, and the
 			// rest of the side change still runs even if the side itself is unchanged.
-			if (side == PaperTradingOrderSide.Buy && _Properties.OrderInfo.Type == PaperTradingOrderType.Oco)
+			if (side == PaperTradingOrderSide.BUY && _Properties.OrderInfo.Type == PaperTradingOrderType.Oco)
 			{
-				_Properties.OrderInfo.Type = PaperTradingOrderType.Limit;
+				_Properties.OrderInfo.Type = PaperTradingOrderType.LIMIT;
 				ocoOrderTypeChanged = true;
 			}
 

@@ -651,7 +651,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             decimal price = GetPrice();
             properties.OrderInfo.PortfolioNumber = properties.PortfolioId;
 
-            if (properties.OrderInfo.Side == TalsaTroOrderSide.Buy)
+            if (properties.OrderInfo.Side == TalsaTroOrderSide.BUY)
             {
                 TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip buyQuantityToolTip = TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance;
                 buyQuantityToolTip.MaxValue = pnlOrderDetails.PowerValue;
@@ -730,7 +730,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private void pnlOrderType_TypeChanged(object sender, System.EventArgs eventArgs)
         {
-            properties.OrderInfo.PriceType = TalsaTroOrderPriceType.Limit;
+            properties.OrderInfo.PriceType = TalsaTroOrderPriceType.LIMIT;
             ChangeOrderSide(((TalsaTroBuyAndSellPriceVolumeControl)sender).OrderSide);
         }
 
@@ -1019,14 +1019,14 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 if ((properties.OrderInfo.TimeParameterType == TalsaTroTimeParameterType.UntilMarketClose) ||
                     (properties.OrderInfo.TimeParameterType == TalsaTroTimeParameterType.UntilMarketOpen))
                 {
-                    properties.OrderInfo.TimeParameterType = TalsaTroTimeParameterType.Day;
+                    properties.OrderInfo.TimeParameterType = TalsaTroTimeParameterType.DAY;
                 }
             }
             else
             {
                 if (properties.OrderInfo.TimeParameterType == TalsaTroTimeParameterType.AtTheOpening)
                 {
-                    properties.OrderInfo.TimeParameterType = TalsaTroTimeParameterType.Day;
+                    properties.OrderInfo.TimeParameterType = TalsaTroTimeParameterType.DAY;
                 }
             }
 
@@ -1338,7 +1338,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                                                      }
                                                      // Remember the portfolio used for the last buy, so
                                                      // it can be preferred the next time.
-                                                     if (order.Side == TalsaTroOrderSide.Buy)
+                                                     if (order.Side == TalsaTroOrderSide.BUY)
                                                      {
                                                          TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.SelectedPortfolioForBuy = order.PortfolioNumber;
                                                      }
@@ -1422,7 +1422,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             // Only limit orders use the typed price. Other price types use the service's default
             // price taken from live data.
-            if (pnlOrderDetails.OrderType == TalsaTroOrderPriceType.Limit)
+            if (pnlOrderDetails.OrderType == TalsaTroOrderPriceType.LIMIT)
             {
                 rPrice = pnlOrderDetails.OrderPrice;
             }
@@ -1607,7 +1607,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             properties.OrderInfo.ExpiryDate = properties.OrderInfo.TimeParameterType == TalsaTroTimeParameterType.UntilToDate ? pnlOrderDetails.OrderExpirationDate : DateTime.Now;
             // Disclosed quantity applies only to limit orders and is sent as zero for any other
             // price type.
-            properties.OrderInfo.DisclosedQuantity = (properties.OrderInfo.PriceType != TalsaTroOrderPriceType.Limit) ? 0 : pnlOrderDetails.SelectedDisclosedQuantity;
+            properties.OrderInfo.DisclosedQuantity = (properties.OrderInfo.PriceType != TalsaTroOrderPriceType.LIMIT) ? 0 : pnlOrderDetails.SelectedDisclosedQuantity;
         }
 
         private bool IsValidOrderInfo()
@@ -1636,14 +1636,14 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 // A sell order is blocked only when a positive free quantity is known and it is
                 // smaller than the order. A free quantity of zero, meaning no position was found,
                 // does not block the order.
-                if ((properties.OrderInfo.Side == TalsaTroOrderSide.Sell) && (pnlOrderDetails.FreeQuantity < pnlOrderDetails.SelectedQuantity) && (pnlOrderDetails.FreeQuantity > decimal.Zero))
+                if ((properties.OrderInfo.Side == TalsaTroOrderSide.SELL) && (pnlOrderDetails.FreeQuantity < pnlOrderDetails.SelectedQuantity) && (pnlOrderDetails.FreeQuantity > decimal.Zero))
                 {
                     ShowMessageBox(FormMessageConstants.FreeQuantityMessageValidation.ArabizingFormText(27));
                     pnlOrderDetails.FoucsOrderQuantity();
                     return false;
                 }
 
-                if (properties.OrderInfo.PriceType == TalsaTroOrderPriceType.Limit)
+                if (properties.OrderInfo.PriceType == TalsaTroOrderPriceType.LIMIT)
                 {
                     // For limit orders, a disclosed quantity that is not zero must be at least 5%
                     // of the order quantity. Example: quantity 2000 needs a disclosed quantity of
@@ -1656,7 +1656,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                     }
                 }
 
-                if (pnlOrderDetails.OrderType == TalsaTroOrderPriceType.Limit)
+                if (pnlOrderDetails.OrderType == TalsaTroOrderPriceType.LIMIT)
                 {
                     if (pnlOrderDetails.OrderPrice <= decimal.Zero)
                     {

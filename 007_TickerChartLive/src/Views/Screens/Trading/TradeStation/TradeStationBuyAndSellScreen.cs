@@ -721,8 +721,8 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 					xtop = this.cmb_Portfolio.Bottom + 5;
 
 				bool ShowOrderDetails = false;
-				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopMarket ||
-					this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopLimit)
+				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopMarket ||
+					this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopLimit)
 					ShowOrderDetails = true;
 
 				bool ShowPurchasePower = false;
@@ -867,24 +867,24 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			if (action == TradeStationOrderAction.Sell ||
 				action == TradeStationOrderAction.SellShort)
 			{
-				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopMarket ||
-					this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopLimit)
+				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopMarket ||
+					this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopLimit)
 				{
 					if (isStop == false)
 						this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType.Limit;
 				}
 
-				if ((this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType._StopMarket) &&
-					(this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType._StopLimit) &&
+				if ((this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType.StopMarket) &&
+					(this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType.StopLimit) &&
 					isStop == true)
 				{
-					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType._StopMarket;
+					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType.StopMarket;
 				}
 			}
 			else if (action == TradeStationOrderAction.Buy)
 			{
-				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopMarket ||
-					this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType._StopLimit)
+				if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopMarket ||
+					this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType.StopLimit)
 				{
 					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType.Limit;
 				}
@@ -1215,7 +1215,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 					return false;
 				}
 			}
-			else if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopMarket)
+			else if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopMarket)
 			{
 				// A stop market order is either a plain stop, which needs a stop price, or a
 				// trailing stop, which needs an amount or a percent instead.
@@ -1247,7 +1247,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 					}
 				}
 			}
-			else if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopLimit)
+			else if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopLimit)
 			{
 				if (this.m_tsBuySellProperties.OrderInfo.StopPrice <= 0)
 				{
@@ -1758,7 +1758,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 					break;
 
 				case ChartOrderType.Stop:
-					if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType._StopMarket)
+					if (this.m_tsBuySellProperties.OrderInfo.OrderType == TradeStationOrderType.StopMarket)
 						this.tsBuyAndSellOrderDetails.FocusOnTrailingStop(this.m_tsBuySellProperties.OrderInfo.OrderType, this.m_tsBuySellProperties.OrderInfo.TrailingStopType);
 					else
 						this.tsBuyAndSellOrderDetails.FocusOnStop(this.m_tsBuySellProperties.OrderInfo.OrderType);
@@ -2271,7 +2271,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				case TradeStationTrailingStop.Amount:
 				case TradeStationTrailingStop.Percentage:
-					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType._StopMarket;
+					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType.StopMarket;
 					break;
 			}
 			this.BuildUI(true);

@@ -238,11 +238,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
                 case ChartOrderType.PendingOrder:
                     {
                         TickerChartLive_Properties.cls_PaperTradingOrderInfo orderInfo = ((TickerChartLive_Properties.cls_PaperTradingOrderInfo)tag);
-                        if (orderInfo.Side == PaperTradingOrderSide.Buy)
+                        if (orderInfo.Side == PaperTradingOrderSide.BUY)
                         {
                             this.InitBuyOrder(orderInfo);
                         }
-                        else if (orderInfo.Side == PaperTradingOrderSide.Sell)
+                        else if (orderInfo.Side == PaperTradingOrderSide.SELL)
                         {
                             this.InitSellOrder(orderInfo);
                         }

@@ -51,10 +51,10 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             // leaves them at their defaults.
             switch (chartSubOrder)
             {
-                case ChartOrderType.TAKE_PROFIT:
+                case ChartOrderType.TakeProfit:
                     InitTakeProfit();
                     break;
-                case ChartOrderType.STOP_LOSS:
+                case ChartOrderType.StopLoss:
                     InitStopLoss();
                     break;
             }
@@ -62,7 +62,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 
         private void InitStopLoss()
         {
-            ChartOrderType = ChartOrderType.STOP_LOSS;
+            ChartOrderType = ChartOrderType.StopLoss;
             Text = ArabicTextUtil.ArabizingFormText("زیان احتمالی", 12);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossBackColor;
@@ -73,7 +73,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 
         private void InitTakeProfit()
         {
-            ChartOrderType = ChartOrderType.TAKE_PROFIT;
+            ChartOrderType = ChartOrderType.TakeProfit;
             Text = ArabicTextUtil.ArabizingFormText("سود احتمالی", 11);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitBackColor;
