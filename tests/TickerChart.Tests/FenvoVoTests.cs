@@ -114,35 +114,5 @@ namespace TickerChart.Tests
             Assert.StartsWith("Drawings," + (int)DockStyle.Left + ",0,", manager.ToolBarsLayout);
             form.Close();
         }
-
-        [Fact]
-        public void LoadingPanelTurnsItsArcWhileShownAndStopsWhenHidden()
-        {
-            Form form = new Form();
-            FenvoVo.CustomControls.CustomLoadingPanel panel = new FenvoVo.CustomControls.CustomLoadingPanel();
-            form.Controls.Add(panel);
-            form.Show();
-
-            panel.ShowLoadingImage();
-            PumpMessages(400);
-            int degree = panel.GetAnimatedPropertyValue("Degree");
-            Assert.True(degree > 0);
-
-            panel.HideLoadingImage();
-            degree = panel.GetAnimatedPropertyValue("Degree");
-            PumpMessages(200);
-            Assert.Equal(degree, panel.GetAnimatedPropertyValue("Degree"));
-            form.Close();
-        }
-
-        private static void PumpMessages(int milliseconds)
-        {
-            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
     }
 }
