@@ -15,7 +15,6 @@ using ChartControl4.GaldaTix;
 using ChartControl4.GaldaTix.CustomControls;
 using ChartControl4.Views.ToolTips;
 using Common;
-using Common.CultureManager;
 using Common.ServerLogger;
 using Common.SessionTradingHours;
 using Microsoft.VisualBasic;
@@ -26,8 +25,6 @@ using TickerChartLib;
 using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.SVG;
-using RalreVel.TickerDrawing.TechnicalDrawing.Web;
-using FenvoVo.ComponentFactory.Krypton.Toolkit;
 
 #endregion
 
