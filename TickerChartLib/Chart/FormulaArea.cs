@@ -344,7 +344,8 @@ namespace TickerChartLib
         public string[] TitleTexts()
         {
             List<string> texts = new List<string>();
-            int bar = Parent.CursorPos >= 0 ? Parent.CursorPos : Math.Min(Parent.EndBar, Parent.GetTotalBars() - 1);
+            int last = Math.Min(Parent.EndBar, Parent.GetTotalBars() - 1);
+            int bar = Parent.CursorPos >= 0 && Parent.CursorPos <= last ? Parent.CursorPos : last;
             foreach (FormulaData data in FormulaDataArray)
             {
                 if (!data.TextVisible || data.RenderType == FormulaRenderType.None)
