@@ -166,10 +166,10 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
             foreach (var item in response)
             {
-                // The status is compared after ToLower, so TradeStationConstants.Success must be
+                // The status is compared after ToLower, so TradeStationConsts.Success must be
                 // all lowercase. A null OrderStatus throws here, and because this runs inside the
                 // finally block, that exception escapes Perform.
-                if (item.OrderStatus.ToLower() != TradeStationConstants.Success)
+                if (item.OrderStatus.ToLower() != TradeStationConsts.Success)
                 {
                     return false;
                 }
@@ -190,7 +190,7 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
             // A null OrderStatus throws here as well, and the exception escapes Perform from the
             // finally block.
-            if (response.OrderStatus.ToLower() != TradeStationConstants.Success)
+            if (response.OrderStatus.ToLower() != TradeStationConsts.Success)
             {
                 return false;
             }
@@ -201,6 +201,13 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
     public class TradeStationHttpRequests
     {
+        public const string TOKEN_KEY = HttpContentsConstants.AccessToken;
+        public const string USER_ID_KEY = "userID";
+        public const string ACCOUNTS_PARM_KEY = HttpContentsConstants.AccountoIDKey;
+        public const string JSON_OBJECT_KEY = HttpContentsConstants.PostData;
+        public const string ORDER_ID_KEY = HttpContentsConstants.OrderID;
+        public const string GET_ORDERS_DAYS_BACK_ROOTYPE_KEY = "since";
+
         public TradeStationHttpRequests()
         {
         }

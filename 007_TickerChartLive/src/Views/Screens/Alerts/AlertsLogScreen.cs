@@ -1569,6 +1569,11 @@ namespace TickerChartLive.Views.Screens.Alerts
             return tmpAlertInfo.Symbol;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             // With more than one row selected, no single symbol applies.
@@ -1602,6 +1607,11 @@ namespace TickerChartLive.Views.Screens.Alerts
             ContextMenuSymbol_CompanySymbol =
                 ((clsAlertHistoryInfo) CustomGrid1.Rows[tmpCell.RowIndex].Tag).Symbol;
             return ContextMenuSymbol_CompanySymbol;
+        }
+
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
         }
 
         public AutoLinkColor GetAutoLinkColor()

@@ -40,6 +40,7 @@ using TickerChartLive.Views.Dailogs.CompanyTradesSummary;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using ObtaRia;
+using CustomLabel = FenvoVo.CustomControls.CustomLabel;
 
 namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 {
@@ -1508,9 +1509,19 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			return this.GetCompanySymbol();
 		}
 
+		public System.Collections.Generic.List<string> GetSelectedSymbols()
+		{
+			return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+		}
+
 		public string GetCompanySymbol()
 		{
 			return this.companySymbol;
+		}
+
+		public List<string> GetSelectedSymbols()
+		{
+			return new List<string> { GetCompanySymbol() };
 		}
 
 		public AutoLinkColor GetAutoLinkColor()

@@ -2855,9 +2855,19 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return AutoLinkColor.None;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
+        }
+
         public string GetCompanySymbol()
         {
             return null;
+        }
+
+        public List<string> GetSelectedSymbols()
+        {
+            return new List<string> { GetCompanySymbol() };
         }
 
         public string GetCompanyPrice()
