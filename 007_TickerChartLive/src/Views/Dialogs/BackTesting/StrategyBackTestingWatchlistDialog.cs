@@ -532,7 +532,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             return WatchlistID;
         }
-        public CustomGridControl.CustomGrid GetGrid()
+        public FenvoVo.CustomControls.CustomGridControl.CustomGrid GetGrid()
         {
             return iGrid_CompaniesList;
         }

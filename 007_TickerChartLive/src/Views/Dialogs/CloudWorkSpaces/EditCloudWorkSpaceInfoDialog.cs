@@ -30,8 +30,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
         private CustomTextBox txtWorkSpaceName;
         private CustomLabel lblWorkSpaceDesc;
         private CustomTextBox txtWorkSpaceDesc;
-        private CustomButton.CustomButton btnOk;
-        private CustomButton.CustomButton btnCancel;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnOk;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnCancel;
         private IContainer components;
 
         #endregion Fields

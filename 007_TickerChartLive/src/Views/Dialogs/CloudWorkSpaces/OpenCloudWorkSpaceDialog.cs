@@ -27,7 +27,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 
         internal CustomLabel workSpaceStatus;
         internal CustomProgressBar workSpaceDownloadProgressBar;
-        internal CustomButton.CustomButton btnOk;
+        internal FenvoVo.CustomControls.CustomButton.CustomButton btnOk;
         private IContainer components;
         /// <summary>
         /// Result the button will return; it stays Cancel until the workspace has been downloaded

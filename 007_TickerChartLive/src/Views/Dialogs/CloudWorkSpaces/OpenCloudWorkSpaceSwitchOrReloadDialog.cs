@@ -22,8 +22,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
         private CloudWorkSpaceInfo _workSpaceInfo;
         internal PictureBox pictureBox1;
         internal CustomLabel lblMessage;
-        internal CustomButton.CustomButton btnReload;
-        internal CustomButton.CustomButton btnSwitch;
+        internal FenvoVo.CustomControls.CustomButton.CustomButton btnReload;
+        internal FenvoVo.CustomControls.CustomButton.CustomButton btnSwitch;
         private IContainer components;
 
         #endregion fields

@@ -47,8 +47,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         private CustomLabel lblPreview;
         private CustomGrid grdPreviewFreeColumns;
         private Panel pnlAdvancedOptions;
-        private CustomButton.CustomButton btnImportFile;
-        private CustomButton.CustomButton btnPasteDataClipboard;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnImportFile;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnPasteDataClipboard;
         private FreeColumnTypeControl columnTypeControl;
 
         private CustomCheckBox chkFirstRowContainsColumnsNames;
@@ -60,10 +60,10 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         private CustomLabel lblNoData;
         private DoubleBufferPanel pnlParserStatusMessage;
 
-        private CustomButton.CustomButton btnEditColumns;
-        private CustomButton.CustomButton btnContinue;
-        private CustomButton.CustomButton btnAdd;
-        private CustomButton.CustomButton btnCancel;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnEditColumns;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnContinue;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnAdd;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnCancel;
 
         private ParsedFreeColumns mParsedFreeColumns;
         /// <summary>
@@ -125,8 +125,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             lblDescription = new CustomLabel();
             pnlImport = new Panel();
             pnlAdvancedOptions = new Panel();
-            btnImportFile = new CustomButton.CustomButton();
-            btnPasteDataClipboard = new CustomButton.CustomButton();
+            btnImportFile = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnPasteDataClipboard = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
             columnTypeControl = new FreeColumnTypeControl(25);
             chkFirstRowContainsColumnsNames = new CustomCheckBox();
@@ -142,10 +142,10 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             lblNoData = new CustomLabel();
             pnlParserStatusMessage = new DoubleBufferPanel();
 
-            btnEditColumns = new CustomButton.CustomButton();
-            btnContinue = new CustomButton.CustomButton();
-            btnAdd = new CustomButton.CustomButton();
-            btnCancel = new CustomButton.CustomButton();
+            btnEditColumns = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnContinue = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnAdd = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnCancel = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
             SuspendLayout();
 

@@ -18,8 +18,8 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
 	{
 		private string chosenFormulaName;
 		private ZenraNixFormula chosenFormulaEquation;
-		internal CustomButton.CustomButton btnFromTemplate;
-		internal CustomButton.CustomButton btnNewFormula;
+		internal FenvoVo.CustomControls.CustomButton.CustomButton btnFromTemplate;
+		internal FenvoVo.CustomControls.CustomButton.CustomButton btnNewFormula;
 		internal CustomLabel childFormTitleBar1;
 		public string ChosenFormulaName
 		{
@@ -59,9 +59,9 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
 		private void InitDesigner()
 		{
 			this.childFormTitleBar1 = new CustomLabel();
-			this.btnFromTemplate = new CustomButton.CustomButton();
+			this.btnFromTemplate = new FenvoVo.CustomControls.CustomButton.CustomButton();
 			this.btnFromTemplate.Click += new EventHandler(this.btnFromTemplate_Click);
-			this.btnNewFormula = new CustomButton.CustomButton();
+			this.btnNewFormula = new FenvoVo.CustomControls.CustomButton.CustomButton();
 			this.btnNewFormula.Click += new EventHandler(this.btnNewFormula_Click);
 			// The controls are laid out in pixels for a 6x13 font base, and AutoScale rescales
 			// them from that.

@@ -24,7 +24,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
 {
     public partial class MarketWatchPropertiesDialog : CustomDialogBox
     {
-        private Container components;
+        private System.ComponentModel.Container components;
 
         protected override void Dispose(bool disposing)
         {

@@ -66,8 +66,8 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
         private CustomColorPicker clrCellBackColor2;
         private CustomLabel lblAvailableFormatting;
         private CustomComboBox cmbAvailableFormatting;
-        private CustomButton.CustomButton btnAddCustomCellFormatting;
-        private CustomButton.CustomButton btnEditCustomCellFormatting;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnAddCustomCellFormatting;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnEditCustomCellFormatting;
         /// <summary>
         /// Display names for row indexes 0 to 4. They are built once on first fill, so RowsCount
         /// must stay within 1 to 5 or the row combo fill fails on a missing key.
@@ -215,9 +215,9 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
             // 
             cmbAvailableFormatting = new CustomComboBox(null);
             cmbAvailableFormatting.ComboBox_SelectedIndexChanged += OnAvailableFormattingSelectionChanged;
-            btnAddCustomCellFormatting = new CustomButton.CustomButton();
+            btnAddCustomCellFormatting = new FenvoVo.CustomControls.CustomButton.CustomButton();
             btnAddCustomCellFormatting.Click += OnBtnAddCustomCellFormatting_Click;
-            btnEditCustomCellFormatting = new CustomButton.CustomButton();
+            btnEditCustomCellFormatting = new FenvoVo.CustomControls.CustomButton.CustomButton();
             btnEditCustomCellFormatting.Click += OnBtnEditCustomCellFormatting_Click;
             SuspendLayout();
             // 

@@ -62,7 +62,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         internal CustomLabel lblMessage;
         internal CustomProgressBar progressChange;
-        internal CustomButton.CustomButton btnOk;
+        internal FenvoVo.CustomControls.CustomButton.CustomButton btnOk;
         #endregion
 
         private void InitDesigner()
@@ -71,7 +71,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 this.lblMessage = new CustomLabel();
                 this.progressChange = new CustomProgressBar();
-                this.btnOk = new CustomButton.CustomButton();
+                this.btnOk = new FenvoVo.CustomControls.CustomButton.CustomButton();
                 this.btnOk.Click += new EventHandler(this.btnOk_Click);
                 base.SuspendLayout();
                 this.lblMessage.BackColor = Color.Transparent;
