@@ -15,7 +15,6 @@ using Common.SessionTradingHours;
 using Microsoft.VisualBasic.CompilerServices;
 
 
-using TickerChart;
 using FenvoVo;
 using FenvoVo.General;
 using FenvoVo.General.MessageBoxWin32;
