@@ -36,11 +36,10 @@ using TickerChartLive.Views.Controls.Alerts;
 using TickerChartLive_Properties;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLib;
-using TickerChartLib.TickerDrawing;
-using TickerChartLib.TickerDrawing.GraphicsUtil;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Lines;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Tickers;
+using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Lines;
+using RalreVel.TickerDrawing.TechnicalDrawing.Tickers;
 using TickerChartDocking.Docking;
 
 namespace TickerChartLive.Services.Alerts

@@ -11,10 +11,9 @@ using TickerChartLive_Properties;
 
 using TickerChartLib;
 
-using TickerChartLib.TickerDrawing;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
-using TickerChartLib.TickerDrawing.HarmonicsDetector;
+using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 
 using FML;
 

@@ -19,7 +19,7 @@ using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
 
 using TickerChartLib;
-using TickerChartLib.TickerDrawing.TechnicalDrawing.Bases;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.Community.PublishChart;

@@ -21,8 +21,8 @@ using ObtaRia;
 using TickerChartInd;
 using TickerChartLib;
 using TickerChartLib.TickerForm;
-using TickerChartLib.TickerDrawing;
-using TickerChartLib.TickerDrawing.TechnicalDrawing;
+using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 namespace TickerChartLive.Views.Controls.ChartToolBars
 {
     public partial class ChartCenterToolBarsAndCMControl
