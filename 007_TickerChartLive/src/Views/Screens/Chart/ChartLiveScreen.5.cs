@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ChartControl4;
-using ChartControl4.Library;
 
 using Common;
 using Common.Market;
@@ -16,12 +15,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 
 using FenvoVo;
-using FenvoVo.General;
-using FenvoVo.General.MessageBoxWin32;
 using FenvoVo.Menu.ContextMenu;
-using FenvoVo.Watch_List;
-using FenvoVo.Watch_List.Domain;
-using FenvoVo.Watch_List.Service;
 
 
 
@@ -42,7 +36,6 @@ using TickerChartLive_Properties;
 
 
 using MiveDex;
-using MiveDex.TickerService;
 
 
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
-using FenvoVo.Properties;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLive;
