@@ -1609,11 +1609,6 @@ namespace TickerChartLive.Views.Screens.Alerts
             return ContextMenuSymbol_CompanySymbol;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public AutoLinkColor GetAutoLinkColor()
         {
             return AutoLink;

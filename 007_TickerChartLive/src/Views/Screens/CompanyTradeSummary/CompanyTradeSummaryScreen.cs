@@ -1519,11 +1519,6 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			return this.companySymbol;
 		}
 
-		public List<string> GetSelectedSymbols()
-		{
-			return new List<string> { GetCompanySymbol() };
-		}
-
 		public AutoLinkColor GetAutoLinkColor()
 		{
 			return base.AutoLink;

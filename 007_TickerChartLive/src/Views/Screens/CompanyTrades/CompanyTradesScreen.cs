@@ -1375,11 +1375,6 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			return currentSymbol;
 		}
 
-		public List<string> GetSelectedSymbols()
-		{
-			return new List<string> { GetCompanySymbol() };
-		}
-
 		public AutoLinkColor GetAutoLinkColor()
 		{
 			return base.AutoLink;

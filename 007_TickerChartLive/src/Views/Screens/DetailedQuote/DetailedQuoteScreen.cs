@@ -1463,11 +1463,6 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
             return _companySymbol;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public AutoLinkColor GetAutoLinkColor()
         {
             return AutoLink;

@@ -1848,11 +1848,6 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             return this.m_CompanySymbol;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public string GetCompanyPrice()
         {
             return null;

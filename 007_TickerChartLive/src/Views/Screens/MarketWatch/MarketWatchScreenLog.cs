@@ -860,11 +860,6 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             }
         }
 
-        public System.Collections.Generic.List<string> GetSelectedSymbols()
-        {
-            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
-        }
-
 
         public AutoLinkColor GetAutoLinkColor()
         {

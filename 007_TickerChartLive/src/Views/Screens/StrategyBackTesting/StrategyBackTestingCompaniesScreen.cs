@@ -1745,11 +1745,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public string GetWatchListID()
         {
             return this.WatchListId;

@@ -2865,11 +2865,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             return null;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public string GetCompanyPrice()
         {
             return null;

@@ -1449,11 +1449,6 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             return this.companySymbol;
         }
 
-        public List<string> GetSelectedSymbols()
-        {
-            return new List<string> { GetCompanySymbol() };
-        }
-
         public TickerChartDocking.Docking.AutoLinkColor GetAutoLinkColor()
         {
             return AutoLink;

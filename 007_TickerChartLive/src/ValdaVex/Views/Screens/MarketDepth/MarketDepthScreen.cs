@@ -1908,11 +1908,6 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             return this._CompanySymbol;
         }
 
-        public System.Collections.Generic.List<string> GetSelectedSymbols()
-        {
-            return new System.Collections.Generic.List<string> { GetCompanySymbol() };
-        }
-
         public AutoLinkColor GetAutoLinkColor()
         {
             return this.AutoLink;
