@@ -23,11 +23,8 @@ using ObtaRia;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.ExportToImagControls;
-using FenvoVo.CustomControls.CustomScrollBar;
 using FenvoVo.CustomControls;
 using Common.ServerLogger;
-using FenvoVo.ThemeControls;
 
 namespace TickerChartLive.Views.Dailogs.Chart
 {

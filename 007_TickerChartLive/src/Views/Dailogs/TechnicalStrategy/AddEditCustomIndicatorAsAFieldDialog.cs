@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Common;
-using FenvoVo.CustomControls.CustomComboBox;
-using FenvoVo.CustomControls.CustomListBox;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
@@ -12,12 +10,6 @@ using FenvoVo.CustomControls.CustomButton;
 using System.Drawing;
 using TickerChartLive.Services;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.CustomCheckBox;
-using FenvoVo.Dialogs;
-using FenvoVo.Dialogs.ColorPicker;
-using FenvoVo.Dialogs.DialogsUtil;
-using FenvoVo.LoadedUserControl.SelectColors;
-using FenvoVo.ComboDropDown;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 {

@@ -5,7 +5,6 @@ using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.Slider;
 using Common;
 
 using TickerChartLive.Services.TextTranslation;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using Common;
-using FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;

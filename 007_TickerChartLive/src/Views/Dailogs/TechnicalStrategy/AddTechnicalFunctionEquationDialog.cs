@@ -6,19 +6,12 @@ using Common.Animation;
 using TickerChartDocking.Docking;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.CustomListBox;
-using FenvoVo.LoadedUserControl;
-using FenvoVo.LoadedUserControl.LoadedUserControlView;
 using TickerChartLive.Views;
 using TickerChartLive.Services;
 using System.Drawing;
-using FenvoVo.CustomControls.CustomComboBox;
-using FenvoVo.Dialogs.Dialogs;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
-using FenvoVo.Dialogs.ColorPicker;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.IndicatorBuilder;
-using FenvoVo.Dialogs;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
