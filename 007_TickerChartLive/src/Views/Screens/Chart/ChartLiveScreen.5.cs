@@ -14,7 +14,6 @@ using Common.SessionTradingHours;
 using Microsoft.VisualBasic.CompilerServices;
 
 
-using TickerChart;
 using FenvoVo;
 using FenvoVo.Menu.ContextMenu;
 

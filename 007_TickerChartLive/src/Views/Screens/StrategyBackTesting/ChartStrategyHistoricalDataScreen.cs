@@ -16,8 +16,6 @@ using TickerChartLib;
 using TickerChartLib.DataProvider;
 using MiveDex;
 using ObtaRia;
-using Ribbon = Common.UI.Forms.Panels.Ribbon;
-using RibbonButton = Common.UI.Forms.Panels.RibbonButton;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Views.Screens.StrategyBackTesting
