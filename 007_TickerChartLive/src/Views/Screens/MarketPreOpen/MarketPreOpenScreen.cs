@@ -15,6 +15,7 @@ using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
 using TickerChartDocking.Docking;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 using TickerChartLive.Services;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.AvailableColumns;

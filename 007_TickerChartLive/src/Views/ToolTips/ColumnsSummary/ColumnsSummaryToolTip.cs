@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows;
 using Common;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;

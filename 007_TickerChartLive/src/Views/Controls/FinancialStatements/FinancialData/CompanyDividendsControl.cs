@@ -15,6 +15,7 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartDocking.Docking;
 using TickerChartLive_Properties;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 
 using System.Windows.Forms.DataVisualization.Charting;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Common;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
