@@ -110,7 +110,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             pnlOrderDetails.ctrlOrderQuantity.CalculatorClicked += imgQytCalc_Click;
             pnlOrderDetails.ctrlOrderQuantity.QuantityChanged += CtrlOrderQuantity_ValueChanged;
 
-            pnlOrderDetails.rpu.OrderTypeChanged += PnlOrderType_OrderTypeChanged;
+            pnlOrderDetails.ctrlOrderType.OrderTypeChanged += PnlOrderType_OrderTypeChanged;
 
             // OK button
             btnOk = new CustomFlatButton();
@@ -187,9 +187,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             if (SmartOrderInfo != null)
             {
                 pnlOrderDetails.ctrlOrderQuantity.NumValue = (decimal)SmartOrderInfo.Quantity;
-                pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.Buy ? PaperTradingOrderSide.Buy : PaperTradingOrderSide.Sell;
-                pnlOrderDetails.rpu.OrderType = SmartOrderInfo.OrderType;
-                if (pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market)
+                pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.BUY ? PaperTradingOrderSide.BUY : PaperTradingOrderSide.SELL;
+                pnlOrderDetails.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
+                if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)
                 {
                     pnlOrderDetails.ctrlPriceSelector.NumValue = (decimal)SmartOrderInfo.OrderPrice;
                 }
@@ -222,7 +222,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             decimal price = pnlOrderDetails.ctrlPriceSelector.NumValue;
             decimal purchasePower = (decimal)PaperTradingService.Instance.Accounts.GetPurchasePower(accountID);
 
-            if (pnlBuySell.OrderSide == PaperTradingOrderSide.Buy)
+            if (pnlBuySell.OrderSide == PaperTradingOrderSide.BUY)
             {
                 BuyQuantityToolTip buyQtyTooltip = BuyQuantityToolTip.Instance;
 
@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 return;
             }
 
-            if (pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market)
+            if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)
             {
                 if (pnlOrderDetails.ctrlPriceSelector.NumValue <= 0)
                 {
@@ -400,14 +400,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 SmartOrderInfo = new clsSmartOrderInfo();
 
             SmartOrderInfo.AccountId = PaperTradingService.Instance.LastUsedAccountID;
-            SmartOrderInfo.OrderSide = pnlBuySell.OrderSide == PaperTradingOrderSide.Buy ? SmartOrderSide.Buy : SmartOrderSide.Sell;
-            SmartOrderInfo.OrderType = pnlOrderDetails.rpu.OrderType;
+            SmartOrderInfo.OrderSide = pnlBuySell.OrderSide == PaperTradingOrderSide.BUY ? SmartOrderSide.BUY : SmartOrderSide.SELL;
+            SmartOrderInfo.OrderType = pnlOrderDetails.ctrlOrderType.OrderType;
             SmartOrderInfo.TraderType = SmartOrderTraderType.PaperTrading;
             // Quantity is truncated to an int, so fractional input is dropped. The check above
             // already ensures it is at least 1.
             SmartOrderInfo.Quantity = (int)pnlOrderDetails.ctrlOrderQuantity.NumValue;
             // Non-All_Market orders always store price 0.
-            SmartOrderInfo.OrderPrice = pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market ? (double)pnlOrderDetails.ctrlPriceSelector.NumValue : 0;
+            SmartOrderInfo.OrderPrice = pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market ? (double)pnlOrderDetails.ctrlPriceSelector.NumValue : 0;
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -437,10 +437,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         {
             string orderSideString = PaperTradingService.TranslatePaperTradingOrderSide(pnlBuySell.OrderSide);
             string orderQtyString = ConversionUtils.ToString((int)pnlOrderDetails.ctrlOrderQuantity.NumValue, "#,###");
-            string orderPriceString = pnlOrderDetails.rpu.OrderType == SmartOrderType.All_Market ? ConversionUtils.ToString((double)pnlOrderDetails.ctrlPriceSelector.NumValue) : "";
+            string orderPriceString = pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market ? ConversionUtils.ToString((double)pnlOrderDetails.ctrlPriceSelector.NumValue) : "";
             btnOk.Text = SmartOrdersService.GetSmartOrderEquation(orderSideString, orderQtyString, orderPriceString);
 
-            if (pnlBuySell.OrderSide == PaperTradingOrderSide.Buy)
+            if (pnlBuySell.OrderSide == PaperTradingOrderSide.BUY)
             {
                 btnOk.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_BackColor;
                 btnOk.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_SendButton_Buy_HoverBackColor;
