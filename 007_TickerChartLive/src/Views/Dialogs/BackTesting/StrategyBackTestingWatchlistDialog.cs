@@ -19,6 +19,7 @@ using TickerChartLive.Views.Dialogs.BackTesting;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.CustomControls;
+using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {

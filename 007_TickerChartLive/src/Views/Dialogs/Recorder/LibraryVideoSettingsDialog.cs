@@ -57,7 +57,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
         /// Shows a Video for viewing only: the sharing box is cleared and disabled, and Save
         /// ignores this object.
         /// </summary>
-        public void SetInfo(DisableConfuserRenaming.Video video)
+        public void SetInfo(Services.DisableConfuserRenaming.Video video)
         {
             _settignsObj = video;
             this.txtVideoName.Text = video.Description;

@@ -42,7 +42,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
 		#region Variables
 
 		public clsMarketScopeProperties _Properties;
-        private Helper _helper;
+        private MarketScopeCommonFilter _helper;
         private CustomAutoHideToolbar _autoHideToolbar;
         private CustomGridContainerControl _gridContainer;
         private CustomLabel _labelLoadingData;
@@ -254,7 +254,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             _Properties = ((clsMarketScopeProperties)clsPropertiesReadWrite.ReadDefaultProperties(typeof(clsMarketScopeProperties)));
             TickerChartLive.Services.Watchlist.WatchlistsService.Instance.RegisterSubscriber((IWatchlistSubscriber)this);
             MarketScopeTopicService.Instance.RegisterSubscriber((IMarketScopeSubscriber)this);
-            _helper = new Helper(this);
+            _helper = new MarketScopeCommonFilter(this);
 
             SetControlsDirection();
             SetControlsText();
