@@ -14,13 +14,45 @@ namespace TickerChartLive_Properties
 		TechnicalSignals_Report = 3,
 		OverBought_OverSold_Report = 4,
 		IndicatorStatus_Report = 5,
-		MA_Support_Resistance_Report = 6
+		MA_Support_Resistance_Report = 6,
+		All,
+		AnalysisCenterRSIOver50CrossOver,
+		Classic,
+		Correlation,
+		Favorite,
+		Float,
+		Full,
+		HigherHigh,
+		Ichimoku_90_Report,
+		Instant,
+		LowerLow,
+		Mafter_Rsi35_65,
+		MaxOutside,
+		MinOutside,
+		Moving_Average_90_Report,
+		One_counter,
+		OverBought_OverSell,
+		Over_Bought_And_Over_Sold_Report,
+		ST,
+		Sig_multi,
+		Sig_simple,
+		Signals,
+		SmartPick,
+		Special,
+		Technical,
+		Technical_Signals_For_User_Added_Indicators,
+		Ichemoko = Ichemoko_Report,
+		IndicatorStatus = IndicatorStatus_Report,
+		MA = MA_Report,
+		TechnicalSignals = TechnicalSignals_Report
 	}
 
 	public enum TechnicalReport_MA_TYPE
 	{
 		Simple_MA = 1,
-		Exponential_MA = 2
+		Exponential_MA = 2,
+		Exponential = Exponential_MA,
+		Simple = Simple_MA
 	}
 
 	/// <summary>
@@ -35,13 +67,37 @@ namespace TickerChartLive_Properties
 		CYVIVELTrader,
 		TalsaTroTrader,
 		LorriLixTrader,
-		None
+		None,
+		CYVIVELDirect,
+		Cybenix,
+		Default,
+		IB,
+		Invalid,
+		NETVISION,
+		NillTrading,
+		QuataLin,
+		RData,
+		SeldaBex,
+		TD,
+		TICKER_SIGNAL,
+		TORTALIX,
+		CYVIVEL = CYVIVELTrader,
+		LorriLix = LorriLixTrader,
+		Nordevio = NordevioTrader,
+		Paper = VirtualTrader,
+		PaperTrader = VirtualTrader,
+		PaperTrading = VirtualTrader,
+		TALSATRO = TalsaTroTrader,
+		TalsaTro = TalsaTroTrader,
+		TradeStation = TradeStationTrader
 	}
 
 	public enum CYVIVELOrderSign
 	{
 		Buy,
-		Sell
+		Sell,
+		CYVIVEL_Buy = Buy,
+		CYVIVEL_Sell = Sell
 	}
 
 	public enum CYVIVELTimeParameterType
@@ -53,7 +109,34 @@ namespace TickerChartLive_Properties
 		GoodTillMonth,
 		GoodTillCancellation,
 		FillAndKill,
-		FillOrKill
+		FillOrKill,
+		AUCTION,
+		AllOrNone,
+		AutomaticMatch,
+		AxessOpeningAuction1,
+		AxessOpeningAuction2,
+		BB,
+		CLOSE,
+		CloseOrder,
+		ClosingAuction,
+		ClosingSession,
+		DAY,
+		Day,
+		DayOrder,
+		ExecuteAndCancel,
+		ExpirationOrder,
+		FAK,
+		FOK,
+		GOODTILLCANCELED,
+		GTC,
+		GTD,
+		GoodThroughMonth,
+		GoodTillCancel,
+		IMMDIATE_OR_CANCEL,
+		OPEN,
+		PovOrder,
+		GOODTILLDATE = GoodTillDateOrder,
+		GoodTillDate = GoodTillDateOrder
 	}
 
 	public enum CYVIVELOrderStatus
@@ -71,13 +154,44 @@ namespace TickerChartLive_Properties
 		Killed,
 		Suspended,
 		PartiallyKilled,
-		All
+		All,
+		Accepted,
+		CancelPending,
+		Canceled,
+		Cancelled,
+		ChangePending,
+		Completed,
+		EMIGInProgress,
+		Error,
+		Executed,
+		FailedPriceCalculation,
+		FailureBecauseOfLackOfFunds,
+		Filled,
+		FilledPendingTranscationConfirmation,
+		NotFound,
+		Open,
+		PartialCancellation,
+		PartialExecution,
+		PartiallyFilled,
+		Pending,
+		Queued,
+		Received,
+		Rejected
 	}
 
 	public enum CYVIVELOrderPriceType
 	{
 		LimitPrice,
-		MarketPrice
+		MarketPrice,
+		AtMarketPrice,
+		CYVIVEL_Limit,
+		CYVIVEL_Market,
+		LimitedPrice,
+		OpenningPrice,
+		Specific,
+		Limit = LimitPrice,
+		MARKET = MarketPrice,
+		Market = MarketPrice
 	}
 
 	public enum CYVIVELSecurityAccountStatus
@@ -86,7 +200,9 @@ namespace TickerChartLive_Properties
 		Blocked,
 		Disabled,
 		Cancelled,
-		Inserted
+		Inserted,
+		Closed,
+		Suspended
 	}
 
 	public enum CYVIVELHttpDataRequestValidationType
@@ -94,7 +210,14 @@ namespace TickerChartLive_Properties
 		ErrorResponseScript,
 		ResponseCodeEqualsZero,
 		ContainsEnablePasswordEncryption,
-		ResponseContainspagLoginOk
+		ResponseContainspagLoginOk,
+		ErrorFieldValidation,
+		Full,
+		LastRequestTimeStamp,
+		LoginOnly,
+		ResponseContainsEnablePasswordEncryptionValidation,
+		ResponseCodeEqualsZeroValidation = ResponseCodeEqualsZero,
+		ResponseContainspagLoginOkValidation = ResponseContainspagLoginOk
 	}
 
 	public enum CYVIVELErrorCode
@@ -105,7 +228,18 @@ namespace TickerChartLive_Properties
 		InvalidResponse,
 		ParsingNotSupported,
 		TILAExpired,
-		RegisteringALNORAUserFailed
+		RegisteringALNORAUserFailed,
+		AuthenticationError,
+		EmptyResult,
+		FailToParse,
+		GeneralError,
+		GenericError,
+		InvalidLogin,
+		InvalidRequest,
+		RegisterALNORAUserError,
+		RequestError,
+		Unknown,
+		UsernameRegisteredInAnotherService
 	}
 
 	public enum CYVIVELOrderCancellationModificationType
@@ -118,13 +252,19 @@ namespace TickerChartLive_Properties
 	public enum CYVIVELGoodTillDateOrderType
 	{
 		ExpiryType,
-		ExpiryDays
+		ExpiryDays,
+		Day,
+		GTX,
+		GTY
 	}
 
 	public enum TradeStationSelectAccountType
 	{
 		Live,
-		Demo
+		Demo,
+		Cash,
+		Margin,
+		Production
 	}
 
 	public enum TradeStationAccountOptionApprovalLevel
@@ -134,7 +274,13 @@ namespace TickerChartLive_Properties
 		Level2,
 		Level3,
 		Level4,
-		Level5
+		Level5,
+		Covered,
+		Disabled,
+		Naked,
+		OptionBuyingWithCollateral,
+		OptionSpread,
+		Unassigned
 	}
 
 	/// <summary>
@@ -144,7 +290,8 @@ namespace TickerChartLive_Properties
 	public enum TradeStationAccountType
 	{
 		Cash = 67,
-		Margin = 77
+		Margin = 77,
+		Normal
 	}
 
 	/// <summary>
@@ -160,7 +307,16 @@ namespace TickerChartLive_Properties
 		Inactive = 73,
 		LiquidatingTransactionsOnly = 76,
 		Restricted = 82,
-		NintyDayRestrictionClosingTransactionOnly = 68
+		NintyDayRestrictionClosingTransactionOnly = 68,
+		Cancelled = 89,
+		CloseOnly = 90,
+		Deleted = 91,
+		Disabled = 92,
+		Frozen = 93,
+		ILiquidating = 94,
+		MustSell = 95,
+		PendingClose = 96,
+		Suspended = 97
 	}
 
 	public enum TradeStationLongShort
@@ -174,7 +330,10 @@ namespace TickerChartLive_Properties
 		Buy,
 		Sell,
 		BuyToCover,
-		SellShort
+		SellShort,
+		BuyToOpen,
+		SellToClose,
+		SellToOpen
 	}
 
 	public enum TradeStationOrderStatus
@@ -192,7 +351,49 @@ namespace TickerChartLive_Properties
 		BRO,
 		CAN,
 		LAT,
-		DON
+		DON,
+		AlreadyExerczicedOutofTheMoneyEndTheJourney,
+		BrokerRejectedCancelRequest,
+		BrokerRejectedFill,
+		BrokerRejectedOrder,
+		BrokerRejectedReplaceRequest,
+		CancelRequestReceived,
+		Canceled,
+		CanceledChangedToAfterHours,
+		ChangeScheduled,
+		ClosedTriggedByTrader,
+		Conditional,
+		MebeTodayPartlyFilled,
+		ModuleRecalculatingAssignments,
+		NewOrder,
+		Ordered,
+		PartialFillComplete,
+		Pending,
+		ReceivedIsWorkingOnIt,
+		RejectedByMarketAdvisorFeeSchedule,
+		RejectedCancelRequest,
+		RejectedFillWithDrawn,
+		RejectedReplaceRequest,
+		Replaced,
+		StatusChanging,
+		SuspendedWaitingForPlatformUpdare,
+		Unkown,
+		WaitTriggerOrder,
+		Accepted = ACK,
+		CanceledByBroker = TSC,
+		Cancelled = CAN,
+		Expired = Exp,
+		Filled = FLL,
+		FilledCompleted = FLL,
+		FilledPartially = FLP,
+		PartiallyFilled = FPR,
+		PendingCancel = UCN,
+		Placed = OPN,
+		Queued = DON,
+		ReceivedPartialExecution = FPR,
+		Rejected = REJ,
+		TooLateToChange = LAT,
+		UROUT = OUT
 	}
 
 	public enum TradeStationOrderStatusFilter
@@ -202,7 +403,10 @@ namespace TickerChartLive_Properties
 		Filled,
 		Cancelled,
 		Rejected,
-		All
+		All,
+		Active,
+		Closed,
+		Received
 	}
 
 	public enum TradeStationOrderType
@@ -210,7 +414,19 @@ namespace TickerChartLive_Properties
 		Market,
 		Limit,
 		StopMarket,
-		StopLimit
+		StopLimit,
+		BRK,
+		MarketOnClose,
+		OCO,
+		OTO,
+		Order_Stop,
+		Stop,
+		StopLoss,
+		MarketOrder = Market,
+		Order_Limit = Limit,
+		Order_Market = Market,
+		Order_StopLimit = StopLimit,
+		StopMarketOrder = StopMarket
 	}
 
 	public enum TradeStationAddOrderDuration
@@ -227,13 +443,42 @@ namespace TickerChartLive_Properties
 		FOK,
 		OneOrOnrMin,
 		ThreeOrThreeMin,
-		FiveOrFiveMin
+		FiveOrFiveMin,
+		ATC,
+		ATO,
+		Bracket,
+		CloseTheMarket,
+		DTE,
+		DYE,
+		DayCanceled,
+		GCV,
+		GCX,
+		GD,
+		GDX,
+		GNR,
+		GTCPostMarket,
+		GTCPreMarket,
+		GTC_EXT,
+		GTDWithDate,
+		GoodAfterTime_PostMarket,
+		GoodAfterTime_PreMarket,
+		GoodThroughClose,
+		GoodThroughTime,
+		GoodTillDate_DAY,
+		GoodTillDate_GTC,
+		IOE,
+		OneCancelsTheOther,
+		StandardOrder,
+		ThroughGTC,
+		DayOrder = DAY
 	}
 
 	public enum TradeStationOrderResultStatus
 	{
 		Ok,
-		Failed
+		Failed,
+		Error,
+		Success
 	}
 
 	public enum TradeStationCurrencyType
@@ -257,7 +502,13 @@ namespace TickerChartLive_Properties
 	{
 		None,
 		Amount,
-		Percent
+		Percent,
+		AmountHigh,
+		ConstantValuewithNoTrailing,
+		Percentage,
+		Price,
+		TrailingAmount = Amount,
+		TrailingPercent = Percent
 	}
 
 	public enum SeldaBexOrderExecutionType
@@ -277,7 +528,14 @@ namespace TickerChartLive_Properties
 		AtTheOpening,
 		ImmediateOrCancel,
 		FillOrKill,
-		GoodTillDate = 6
+		GoodTillDate = 6,
+		Calendar,
+		Date,
+		EndOfHalfYear,
+		EndOfMonth,
+		EndOfQuarter,
+		EndOfYear,
+		SpecificDate
 	}
 
 	public enum SeldaBexOrderFromDate
@@ -286,7 +544,13 @@ namespace TickerChartLive_Properties
 		OneDay,
 		TwoDays,
 		Week,
-		Month
+		Month,
+		CurrentYear,
+		Last3Months,
+		LastMonth,
+		LastWeek,
+		TODAY,
+		Today
 	}
 
 	public enum SeldaBexOrderStatusType
@@ -298,7 +562,14 @@ namespace TickerChartLive_Properties
 		Rejected,
 		Cancelled,
 		Suspended,
-		Pending
+		Pending,
+		DELETED,
+		DONE,
+		EXECUTED,
+		Executed,
+		Open,
+		PARTIALLY_EXECUTED,
+		PartiallyExecuted
 	}
 
 	/// <summary>
@@ -308,7 +579,8 @@ namespace TickerChartLive_Properties
 	public enum SeldaBexOrderType
 	{
 		Buy = 1,
-		Sell = -1
+		Sell = -1,
+		BuyNew = 2
 	}
 
 	public enum FunctionParamterType
@@ -317,7 +589,17 @@ namespace TickerChartLive_Properties
 		Operand2_Indicator,
 		Operand2_Value_Double,
 		Operand2_Value_Integer,
-		ReadOnly
+		ReadOnly,
+		Constant,
+		IndSerEnum,
+		IndSerNumEnum,
+		IndicatorName,
+		IndicatorNameOrValue,
+		IntEnum,
+		NumEnum,
+		NumberDouble,
+		NumberInt,
+		StringEnum
 	}
 
 	public enum AggregationFunctions
@@ -328,7 +610,22 @@ namespace TickerChartLive_Properties
 		Average,
 		STD,
 		MinValue,
-		MaxValue
+		MaxValue,
+		AVG,
+		AVG2,
+		AVG3,
+		CellAverage,
+		CellMax,
+		CellMin,
+		CellMode,
+		CellSum,
+		Delete_Analysis,
+		MAX,
+		MIN,
+		Max,
+		Min,
+		RowsCount,
+		UsedCounterForColumn
 	}
 
 	public enum AlertType
@@ -337,7 +634,41 @@ namespace TickerChartLive_Properties
 		FILTER,
 		TREND,
 		NORMAL,
-		ORDER
+		ORDER,
+		CORE,
+		Chart,
+		Chart_Ralated,
+		EQUATION,
+		Equation,
+		Exception,
+		ExchangeTradeAlert,
+		Filtering,
+		FollowUpDeep,
+		Future,
+		Manual,
+		Market,
+		MarketAlert,
+		MarketTrendAlert,
+		NEWSLINE,
+		P_SIMPLE,
+		Portfolio,
+		Price,
+		PriceAlert,
+		SmartOrder,
+		SmartOrderAlert,
+		StockPriceAlert,
+		SymbolAlert,
+		Symbol_Alert,
+		TechnicalChart,
+		TimerAlert,
+		TrendLine,
+		ValueInYourHands,
+		WATCHLIST,
+		WATCHLISTTICKER,
+		Watch_List,
+		Watchlist,
+		FilterAlert = FILTER,
+		TrendAlert = TREND
 	}
 
 	public enum AlertStatus
@@ -345,7 +676,8 @@ namespace TickerChartLive_Properties
 		Active,
 		Achieved,
 		Suspended,
-		Expired
+		Expired,
+		Paused
 	}
 
 	public enum AlertMethodType
@@ -353,7 +685,8 @@ namespace TickerChartLive_Properties
 		APP,
 		EMAIL,
 		SMS,
-		MOBILE
+		MOBILE,
+		Application
 	}
 
 	/// <summary>
@@ -363,7 +696,8 @@ namespace TickerChartLive_Properties
 	{
 		BUY = 1,
 		SELL,
-		All = 0
+		All = 0,
+		None = 3
 	}
 
 	public enum LorriLixOrderStatus
@@ -379,13 +713,34 @@ namespace TickerChartLive_Properties
 		PendingNew,
 		Expired,
 		PendingReplace,
-		All
+		All,
+		Active,
+		CANCELLED,
+		CanceledOrModified,
+		Cancelled,
+		EXECUTED,
+		Executed,
+		Failed,
+		GetConfirm,
+		Hidden,
+		INVALID,
+		MMQReceived,
+		PartialExecuted,
+		PartiallyExecuted,
+		QUOTE_NOT_AVAILABLE,
+		Quote,
+		RE_REJECTED,
+		ReplaceExecuted,
+		ReplaceRejected,
+		TraderSuspended
 	}
 
 	public enum LorriLixOrderPriceType
 	{
 		MARKET = 1,
-		LIMIT
+		LIMIT,
+		LimitOrder = LIMIT,
+		MarketPrice = MARKET
 	}
 
 	/// <summary>
@@ -399,7 +754,25 @@ namespace TickerChartLive_Properties
 		FAK,
 		FOK,
 		GTD = 6,
-		GTC = 1
+		GTC = 1,
+		AtClose = 7,
+		AtOpen = 8,
+		Date = 9,
+		FLOOR_OR_CANCEL = 10,
+		FillAndKill = 11,
+		FillOrKill = 12,
+		GOOD_TILL_CANCEL = 13,
+		GOOD_TILL_DATE = 14,
+		GoodTillCancel = 15,
+		GoodTillCrossing = 16,
+		GoodTillDate = 17,
+		IMMEDIATE_EXECUTE_OR_CANCEL = 18,
+		ImmediateOrCancel = 19,
+		MINIMUM_EXECUTE_OR_CANCEL = 20,
+		RETAIL = 21,
+		TillCancel = 22,
+		TillDate = 23,
+		ValidateAtOpening = 24
 	}
 
 	public enum LorriLixSecurityAccountStatus
@@ -436,13 +809,21 @@ namespace TickerChartLive_Properties
 		Active = 2,
 		Filled = 4,
 		Cancelled = 8,
-		All = 16
+		All = 16,
+		NEW,
+		REJECTED,
+		Suspended,
+		Unknown
 	}
 
 	public enum CorporateActionType
 	{
 		Dividend,
-		Split
+		Split,
+		Dividends,
+		FinancialStatement,
+		SpecialCorporateActions,
+		Splits
 	}
 
 	public enum LorriLixErrorCode
@@ -451,7 +832,18 @@ namespace TickerChartLive_Properties
 		NoInternet,
 		ErrorResponse,
 		SessionExpired,
-		InvalidDataReceived
+		InvalidDataReceived,
+		AccountIsLocked,
+		Default,
+		Error,
+		INVALID_SESSION,
+		LorriLix_ERROR,
+		NoErrorCode,
+		TRADING_SERVICE_UNAVAILABLE,
+		InvalidXMLContent = InvalidDataReceived,
+		ServerError = ErrorResponse,
+		ServerSessionExpired = SessionExpired,
+		Sucessful = NONE
 	}
 
 	/// <summary>
@@ -480,13 +872,35 @@ namespace TickerChartLive_Properties
 		NewCreated,
 		NewApproved,
 		Waiting,
-		All
+		All,
+		CANCELED,
+		Deleted,
+		FullExecution,
+		IN_QUEU,
+		ON_HOLD,
+		PENDING_CANCELED,
+		PartciallyFilled,
+		PartialExecution,
+		PartialExecutionWaitingForCancelation,
+		Pending,
+		REJECTED,
+		REPLACED,
+		Rejected,
+		STOPPED,
+		UNKNOWN,
+		Unknown,
+		VALIDATED_WAITING_FOR_APPROVAL,
+		WaitingForCancelation,
+		WaitingForPreTrade,
+		WaitingForRoutingStatus
 	}
 
 	public enum TalsaTroOrderPriceType
 	{
 		MARKET = 1,
-		LIMIT
+		LIMIT,
+		Limited,
+		LimitOrder = LIMIT
 	}
 
 	/// <summary>
@@ -500,7 +914,24 @@ namespace TickerChartLive_Properties
 		FAK,
 		FOK,
 		GTD = 6,
-		GTC = 1
+		GTC = 1,
+		AtOpening = 7,
+		AtTheClose = 8,
+		AtTheOpening = 9,
+		GOOD_TIL_CANCELLED = 10,
+		GOOD_TIL_DATE = 11,
+		GTT = 12,
+		GoodTillCancel = 13,
+		IOC = 14,
+		Month = 15,
+		OPENING = 16,
+		Specific = 17,
+		UNTIL_FULL_FILLED = 18,
+		UNTIL_NEXT_AUCTION = 19,
+		UntilMarketClose = 20,
+		UntilMarketOpen = 21,
+		UntilToDate = 22,
+		Week = 23
 	}
 
 	public enum TalsaTroSecurityAccountStatus
@@ -517,7 +948,10 @@ namespace TickerChartLive_Properties
 		Today,
 		SevenDays,
 		FourteenDays,
-		ThirteenDays
+		ThirteenDays,
+		All,
+		ThisMonth,
+		ThisWeek
 	}
 
 	public enum TalsaTroHttpDataRequestValidationType
@@ -533,7 +967,9 @@ namespace TickerChartLive_Properties
 		Active,
 		Filled,
 		Cancelled,
-		All
+		All,
+		History,
+		Unknown
 	}
 
 	public enum MyOrderStatus
@@ -541,7 +977,11 @@ namespace TickerChartLive_Properties
 		Active,
 		Filled,
 		Cancelled,
-		All
+		All,
+		Canceled,
+		Executed,
+		Open,
+		Unknown
 	}
 
 	public enum TalsaTroErrorCode
@@ -550,7 +990,17 @@ namespace TickerChartLive_Properties
 		NoInternet,
 		ErrorResponse,
 		SessionExpired,
-		InvalidDataReceived
+		InvalidDataReceived,
+		APIError,
+		APIFailure,
+		MobileNumberIsBlocked,
+		Unauthorized,
+		Undefined,
+		VideoTradingUnexpectedError,
+		VideoTradingErrorCodeNone = NONE,
+		VideoTradingErrorTradingServer = ErrorResponse,
+		VideoTradingParsingError = InvalidDataReceived,
+		VideoTradingSandSessionExpired = SessionExpired
 	}
 
 	public enum OperationType
@@ -558,7 +1008,11 @@ namespace TickerChartLive_Properties
 		BuyStocks,
 		SellStocks,
 		Credit,
-		Debit
+		Debit,
+		Buy,
+		Deposit,
+		Paybank,
+		Sell
 	}
 
 	public enum SmartOrderTraderType
@@ -567,19 +1021,48 @@ namespace TickerChartLive_Properties
 		Nordevio,
 		PaperTrading,
 		TradeStation,
-		CYVIVEL
+		CYVIVEL,
+		BOSA_SMART_ORDERS,
+		ChartVolumeProBrokerage,
+		DEMO,
+		DTR,
+		FulkTradeOnline,
+		IB,
+		NETVISION,
+		NORDEVIO_ACCOUNT,
+		RalbevanOnline,
+		SaudiRalmefenOnline,
+		TD,
+		TradeArabyOnline,
+		TradingRobot
 	}
 
 	public enum SmartOrderSide
 	{
 		BUY,
-		SELL
+		SELL,
+		Bid,
+		SoSideBuy
 	}
 
 	public enum SmartOrderType
 	{
 		LIMIT,
-		MARKET
+		MARKET,
+		All_Market,
+		Buy,
+		Conditional,
+		Fixed,
+		FixedPrice,
+		Limited,
+		Local,
+		Price,
+		Sell,
+		SpecificPrice,
+		StockBroker,
+		StopLoss,
+		TrailingStop,
+		MarketPrice = MARKET
 	}
 
 	public enum SmartOrderStatus
@@ -587,7 +1070,15 @@ namespace TickerChartLive_Properties
 		PENDING,
 		SUCCESS,
 		FAILED,
-		EXPIRED
+		EXPIRED,
+		ACQUIRED,
+		Acheived,
+		Achieved,
+		Monitoring,
+		OnWaiting,
+		OrderCreatedSuccessfully,
+		REJECTED,
+		TERMINATED
 	}
 
 	public enum SmartOrderFailedReasonType
@@ -597,7 +1088,30 @@ namespace TickerChartLive_Properties
 		QuantityExceedsTheAvailable,
 		ValueExceedsPurchasePower,
 		SessionExpired,
-		BrokerRejectedIt
+		BrokerRejectedIt,
+		AddSmartOrderFailed,
+		ApplyingOrderFailesBrokerSessionExpired,
+		ApplyingOrderFailesGeneralError,
+		ApplyingOrderFailesNotEnouphCash,
+		ApplyingOrderFailesNotEnouphPositions,
+		ApplyingOrderFailesPortfoloioNotFound,
+		Custom,
+		FailedCreatingAnOrder,
+		FailedDueToAnExpiredSession,
+		FailedDueToInvalidPriceAmount,
+		FailedDueToInvalidQuantityAmount,
+		FailedDueToInvalidSymbol,
+		FailedDueToLessBuyingPower,
+		InsufficientPurchasingPower,
+		InvalidAcount,
+		NONE,
+		NotEnoughMoney,
+		NotEnoughStockQuantity,
+		PriceConditionNotMeet,
+		QuantityNotAvailable,
+		SpecificMessage,
+		ThirdPartyAccountDoesnotExist,
+		Timeout
 	}
 
 	/// <summary>
@@ -610,7 +1124,13 @@ namespace TickerChartLive_Properties
 		New = 1,
 		Modify = 2,
 		Cancel = 4,
-		Execution = 6
+		Execution = 6,
+		Cancelled,
+		Executed,
+		Modified,
+		PartiallyExecuted,
+		Queued,
+		Reject
 	}
 
 	/// <summary>
@@ -619,7 +1139,12 @@ namespace TickerChartLive_Properties
 	public enum NordevioOrderExecutionType
 	{
 		Limit = 5,
-		Market = 7
+		Market = 7,
+		FullfillOrKill,
+		MarketAtBestPrice,
+		MarketOrderBuy,
+		MarketToLimit,
+		NormalOrderBuy
 	}
 
 	public enum NordevioOrderExpirationType
@@ -628,14 +1153,28 @@ namespace TickerChartLive_Properties
 		FillOrKill,
 		FillAndKill,
 		CallOnly,
-		GoodTillDate = 6
+		GoodTillDate = 6,
+		Date,
+		Immediate,
+		Month,
+		Specific,
+		TillDate,
+		Today,
+		ValidUntilFilled,
+		ValidUntilSpecificDate,
+		Week,
+		Year,
+		tillCanceled,
+		tillDate
 	}
 
 	public enum NordevioOrderFillType
 	{
 		Normal = 1,
 		MinimumFill,
-		AllOrNone
+		AllOrNone,
+		Full,
+		Partial
 	}
 
 	/// <summary>
@@ -656,7 +1195,12 @@ namespace TickerChartLive_Properties
 		[EnumMember(Value = "R")]
 		Rejected,
 		[EnumMember(Value = "V")]
-		Void
+		Void,
+		Accepted,
+		Executed,
+		SentError,
+		SentSuccessfully,
+		Waiting
 	}
 
 	public enum NordevioOrderStatusGroups
@@ -664,7 +1208,10 @@ namespace TickerChartLive_Properties
 		All,
 		OutStanding,
 		Executed,
-		Closed
+		Closed,
+		Active,
+		Fulfilled,
+		NonFulfilled
 	}
 
 	/// <summary>
@@ -694,7 +1241,35 @@ namespace TickerChartLive_Properties
 		PartiallyFilledCancelled,
 		PartiallyFilledExpired,
 		ExecutedRejected,
-		PartiallyFilledRejected
+		PartiallyFilledRejected,
+		Active,
+		CancelError,
+		Canceled,
+		CanceledPendingCancel,
+		CanceledPendingModify,
+		CanceledPendingNewOrder,
+		ExpiredPendingModify,
+		Filled,
+		FilledPendingCancel,
+		FilledPendingModify,
+		FilledPendingNewOrder,
+		Hold,
+		HoldPending,
+		InformationRequested,
+		NotFilled,
+		NotFilledPendingModify,
+		NotFilledPendingNewOrder,
+		PartiallyFilled,
+		PartiallyFilledPendingCancel,
+		PartiallyFilledPendingModify,
+		PartiallyFilledPendingNewOrder,
+		PartilalExecuted,
+		Pending,
+		PendingModifyWorking,
+		PendingNewWorking,
+		SendingToTORROTRA,
+		WaitingForSendingToTORROTRA,
+		Working
 	}
 
 	public enum NordevioOrderType
@@ -706,7 +1281,9 @@ namespace TickerChartLive_Properties
 	public enum EnumStrategyBackTestingHistoricalChartPerformance
 	{
 		Relative,
-		Capital
+		Capital,
+		StrategyPerformance,
+		CapitalPerformance = Capital
 	}
 
 	/// <summary>
@@ -730,7 +1307,36 @@ namespace TickerChartLive_Properties
 		MarketActiveByVolume,
 		MarketActiveByValue,
 		MarketActiveByTrades,
-		MarketUnchanged
+		MarketUnchanged,
+		AnalysisCenterGainers,
+		Company,
+		HaveBestTrades,
+		HaveBestValue,
+		HaveBestVolume,
+		HaveMostDecreasingPercent,
+		HaveMostIncreasingPercent,
+		Index,
+		Industry,
+		Market,
+		Most_Active_By_Trades,
+		Most_Active_By_Value,
+		Most_Active_In_Morejeb,
+		NoTrade,
+		PriceIndex,
+		Sector,
+		TOP_GAINERS,
+		TopLosers,
+		TopMovers,
+		TopTrades,
+		TopValue,
+		TopVolume,
+		Top_Gainers_By_Change,
+		Top_Losers_By_Change,
+		active_trades,
+		active_value,
+		active_volume,
+		gainers = MarketGainers,
+		losers = MarketLosers
 	}
 
 	public enum SearchInquiryOrderSignType
@@ -750,7 +1356,16 @@ namespace TickerChartLive_Properties
 		RefusedByMarket,
 		Suspended,
 		Expired,
-		All
+		All,
+		Completed,
+		Executed,
+		Filled,
+		InActive,
+		New,
+		Open,
+		Pending,
+		ReInActive,
+		Rejected
 	}
 
 	public enum ColumnsSummaryCellFormatting
@@ -758,14 +1373,25 @@ namespace TickerChartLive_Properties
 		None,
 		UpDownFormatting,
 		PercentageFormatting,
-		CustomFormatting
+		CustomFormatting,
+		Conditional,
+		DefaultColor,
+		ForeAndBackColor,
+		OnlyBackColor,
+		OnlyFrontColor
 	}
 
 	public enum SingleExecutionStatusType
 	{
 		NotExecuted,
 		PartiallyExecuted,
-		TotallyExecuted
+		TotallyExecuted,
+		Cancelled,
+		FullExecution,
+		NoExecution,
+		PartialExecution,
+		Rejected,
+		Valid
 	}
 
 	public enum PaperTradingOrderType
@@ -773,7 +1399,17 @@ namespace TickerChartLive_Properties
 		MANUAL,
 		LIMIT,
 		MARKET,
-		STOP
+		STOP,
+		Oco,
+		StopHidden,
+		StopLimit,
+		Stop_Loss,
+		TakeProfit,
+		TriggerPrice,
+		LimitPrice = LIMIT,
+		MarketOrder = MARKET,
+		MarketPrice = MARKET,
+		StopPrice = STOP
 	}
 
 	public enum PaperTradingActionType
@@ -783,7 +1419,13 @@ namespace TickerChartLive_Properties
 		DELETE,
 		UPDATE,
 		EXPIRE,
-		REJECT
+		REJECT,
+		Created,
+		InQueue,
+		Matched,
+		Partial,
+		Deleted = DELETE,
+		Updated = UPDATE
 	}
 
 	public enum PaperTradingOrderSide
@@ -799,7 +1441,11 @@ namespace TickerChartLive_Properties
 		EXECUTED,
 		DELETED,
 		EXPIRED,
-		REJECTED
+		REJECTED,
+		InQueue,
+		New,
+		OrderAchieved,
+		PartlyFilled
 	}
 
 	public enum PaperTradingCurrencyType
@@ -810,13 +1456,24 @@ namespace TickerChartLive_Properties
 		QAR,
 		SAR,
 		USD,
-		EGP
+		EGP,
+		ArabiaRiyal,
+		EgyptianPound,
+		Euro,
+		Pound,
+		QatarRial,
+		UAEDirham,
+		USDollar
 	}
 
 	public enum PaperTradingAccountTransactionType
 	{
 		CREDIT,
-		DEBIT
+		DEBIT,
+		Buy,
+		Deposit,
+		Sell,
+		Withdraw
 	}
 
 	public enum StrategyChartLayoutType
@@ -826,7 +1483,25 @@ namespace TickerChartLive_Properties
 		Layout3,
 		Layout4,
 		Layout5,
-		Layout6
+		Layout6,
+		BottomLeft,
+		BottomMiddle,
+		BottomRight,
+		FourChartVertical2,
+		HorizontalTop_1_Bottom_2,
+		Horizontal_2,
+		Single,
+		SingleChart,
+		ThreeChartHorizontal,
+		ThreeChartVertical1,
+		TopLeft,
+		TopMiddle,
+		TopRight,
+		TwoChartHorizontal,
+		TwoChartVertical1,
+		VerticalLeft_1_Right_2,
+		VerticalLeft_2_Right_1,
+		Vertical_2
 	}
 
 	public enum ColumnDoubleClickWindow
@@ -846,7 +1521,74 @@ namespace TickerChartLive_Properties
 		MyScreen,
 		TradingBuy,
 		TradingSell,
-		CompanyFinancialReport
+		CompanyFinancialReport,
+		ActiveTrading,
+		AdvChart,
+		Alerts,
+		AllWatchlists,
+		AnalysisCenter,
+		Announcements,
+		BackOffice,
+		Bloomberg,
+		BrokerPrediction,
+		ChartScreen,
+		CompanyReports,
+		CustumColumnWindow,
+		Data,
+		DisplayColumnProducer,
+		ExternalWindow,
+		FairValue,
+		Filter,
+		FinancialAnalysis,
+		FinancialData,
+		FinancialInfoWindow,
+		FundamentalData,
+		HistoricalLiquidty,
+		InstantLiquidty_Historical,
+		InstantLiquidty_Instant,
+		Instrument,
+		LimitDepth,
+		Liquidity,
+		Liquidity_AllDayLiquidity,
+		Liquidity_History,
+		Main,
+		Moody,
+		NewsScreen,
+		None,
+		NotSelected,
+		OpenChart,
+		OpenChartScreen,
+		OpenCompanyAnnouncements,
+		OpenCompanyTradeSummary_Daily,
+		OpenCompanyTradeSummary_Monthly,
+		OpenCompanyTradeSummary_Yearly,
+		OpenCompanyTradesScreen,
+		OpenDetailedQuote,
+		OpenMarketDepthByOrderScreen,
+		OpenMarketDepthByPriceScreen,
+		OpenMyScreens,
+		Order,
+		OrderMarket,
+		Overview,
+		Quote,
+		RegUnRegStockChart,
+		RegUnRegStockDetails,
+		RelatedTicker,
+		RiskAlert,
+		SeasonalityAnalysis,
+		SendeOrderBuy,
+		SendeOrderSell,
+		Sentiment,
+		TechnicalStrategyWindow,
+		TickerDetails,
+		TickerDetailsWindow,
+		TimeAndSale,
+		TradeTicket,
+		Trades,
+		Trades_Summary,
+		Trades_Summary_TopDown,
+		Trades_Summary_TopUp,
+		settings
 	}
 
 	public enum CompanyFinancialStatementType
@@ -857,7 +1599,17 @@ namespace TickerChartLive_Properties
 		Cashflow,
 		Ratios,
 		People,
-		CorporateActions
+		CorporateActions,
+		AllReport,
+		AnnualReport,
+		ChangeInEquity,
+		CompanyFinancialAndMarketDataFinance,
+		Dividends,
+		FinancialPositionPoints,
+		HumanResources,
+		OtherData,
+		SummaryReport,
+		VisualOverview
 	}
 
 	/// <summary>
@@ -871,13 +1623,30 @@ namespace TickerChartLive_Properties
 		[EnumMember(Value = "qf")]
 		Quarter,
 		[EnumMember(Value = "ltm")]
-		LastTwelveMonths
+		LastTwelveMonths,
+		INTERIM,
+		Int,
+		Interim,
+		Interm,
+		LQ,
+		OneYear,
+		Quarterly,
+		QuarterlyRange,
+		Semi,
+		Semi_Annual,
+		TrailingTwelveMonths,
+		Ttm,
+		WholeYear,
+		YearByYear,
+		AnnualRange = Annual
 	}
 
 	public enum CompanyFinancialDataErrorCode
 	{
 		NONE,
-		InvalidResponse
+		InvalidResponse,
+		FETCHING_COMAPNY_FINANCIAL_DATA_ERROR,
+		NO_ERROR
 	}
 
 	public enum CreateAccountErrorCode
@@ -885,7 +1654,13 @@ namespace TickerChartLive_Properties
 		NONE,
 		NoInternet,
 		InvalidResponse,
-		SessionExpired
+		SessionExpired,
+		ERROR_FailureResponse,
+		ERROR_Success,
+		ServerError,
+		Timeout,
+		ERROR_InvalidResponse = InvalidResponse,
+		ERROR_SessionExpired = SessionExpired
 	}
 
 	public enum CompanyFinancialStatementPeriod
@@ -914,7 +1689,14 @@ namespace TickerChartLive_Properties
 		/// All jumps to 25, so 21 to 24 are undefined and Custom is 26.
 		/// </summary>
 		All = 25,
-		Custom
+		Custom,
+		AllRange,
+		LastTwelveMonths,
+		Year10,
+		Year20,
+		Year25,
+		Year3,
+		Year5
 	}
 
 	public enum InternationalMarketsTypes
@@ -928,19 +1710,36 @@ namespace TickerChartLive_Properties
 	public enum AnnouncementsCategory
 	{
 		General,
-		Market
+		Market,
+		All,
+		Company,
+		Index,
+		None,
+		Released,
+		StockMarket,
+		Markets = Market
 	}
 
 	public enum AnnouncementSource
 	{
 		Market,
-		Torrotra
+		Torrotra,
+		Announcements,
+		Local,
+		News,
+		Official,
+		StockEX,
+		TC,
+		TradingView
 	}
 
 	public enum FinancialIndicatorsCategory
 	{
 		Overview,
-		All
+		All,
+		CategorizedByGroupBy,
+		Primary,
+		Valuation
 	}
 
 	public enum FinancialIndicatorsGroupedCategory
@@ -953,7 +1752,39 @@ namespace TickerChartLive_Properties
 		ByTotalShareholdersEquity,
 		ByReturnOnTotalCapital,
 		ByMarketCapOnSalesAndRevenue,
-		ByReturnOnMarketCap
+		ByReturnOnMarketCap,
+		BonusIssue,
+		CashFlow,
+		Cashflow,
+		DeprecationAmortization,
+		DividendData,
+		Dividends,
+		Earnings,
+		EarningsPerShare,
+		Efficiency,
+		EfficiencyRatios,
+		FinancialHealth,
+		FinancialHealthRatios,
+		Financial_Dividends,
+		Financial_Results,
+		Financials,
+		GrowthRate,
+		IncomeStatement,
+		Liquidity,
+		LiquidityRatios,
+		Overview,
+		PerShareData,
+		Profitability,
+		ProfitabilityRatios,
+		Ratios,
+		Revenues,
+		SnapshotOfKeyRatios,
+		Solvency,
+		TurnoverRatios,
+		Valuation,
+		ValuationRatios,
+		WorkingCapital,
+		Zakat
 	}
 
 	public enum FollowCommunityOption
@@ -977,7 +1808,9 @@ namespace TickerChartLive_Properties
 	{
 		Slow = 2,
 		Normal = 3,
-		Fast = 5
+		Fast = 5,
+		Medium,
+		VerySlow
 	}
 
 	/// <summary>
@@ -988,7 +1821,8 @@ namespace TickerChartLive_Properties
 	{
 		Slow = 5,
 		Normal = 3,
-		Fast = 2
+		Fast = 2,
+		Medium = 6
 	}
 
 	public enum EnumFontType
@@ -1014,7 +1848,12 @@ namespace TickerChartLive_Properties
 		Thin,
 		Solid,
 		Thick,
-		VeryThick
+		VeryThick,
+		Five,
+		Four,
+		One,
+		Three,
+		Two
 	}
 
 	public enum LineStyle
@@ -1040,13 +1879,32 @@ namespace TickerChartLive_Properties
 		IncomeStatement,
 		[EnumMember(Value = "cash_flow")]
 		CashFlow,
-		All
+		All,
+		Balance,
+		Cash,
+		Dividends,
+		DividendsReport,
+		FullReport,
+		MarketRatio,
+		MostRecentQuarter,
+		None,
+		ProfitAndLoss,
+		Valuation,
+		VisualOverview,
+		CashFlowStatement = CashFlow,
+		FinancialRatios = Ratios,
+		Income = IncomeStatement,
+		RatioStatement = Ratios
 	}
 
 	public enum FinancialReportCategory
 	{
 		FinancialIndicators,
-		LatestFinancialReports
+		LatestFinancialReports,
+		Annual,
+		BalanceSheet,
+		FinancialRatios,
+		Quarterly
 	}
 
 	/// <summary>
@@ -1075,14 +1933,47 @@ namespace TickerChartLive_Properties
 		FromTo,
 		[XmlEnum(Name = "none")]
 		[EnumMember(Value = "none")]
-		None
+		None,
+		Between,
+		BetweenExclusive,
+		EqualTo,
+		EqualsGreater,
+		EqualsLess,
+		Greater,
+		GreaterOrEqual,
+		GreaterThanOrEqual,
+		Less,
+		LessThanOrEqual,
+		Smaller,
+		SmallerOrEqual
 	}
 
 	public enum CompanyTradeSummary_Type
 	{
 		Trades = 1,
 		Volume = 2,
-		Value = 3
+		Value = 3,
+		Above1750,
+		Below1750,
+		Daily,
+		FIVE_DAYS,
+		Market,
+		MarketTradeSummary,
+		Monthly,
+		NINETY_DAY_SUMMARY,
+		ONE_DAY,
+		Sector,
+		TRADES_NO,
+		TS,
+		TS_TOP_DOWN,
+		TS_TOP_UP,
+		TotalTrades,
+		TotalValues,
+		TotalVolumes,
+		Unknown,
+		Watchlist,
+		Yearly,
+		TRADE_SUMMARY = Trades
 	}
 
 	public enum HistoricalLiquidity_Interval
@@ -1095,13 +1986,108 @@ namespace TickerChartLive_Properties
 		ThirtyMinutes = 6,
 		FifteenMinutes = 7,
 		FiveMinutes = 8,
-		OneMinute = 9
+		OneMinute = 9,
+		Day,
+		Days,
+		HOUR1,
+		HOUR4,
+		Hours,
+		LastTrade,
+		LastUpdate,
+		MINUTE1,
+		MINUTE15,
+		MINUTE30,
+		MINUTE5,
+		Minutes,
+		Months,
+		OneDay,
+		OneHour,
+		RealTime,
+		Tick,
+		Week,
+		Weeks,
+		month
 	}
 
 	public enum ApplyPropertiesTo
 	{
 		ThisScreenOnly,
-		CurrentScreenAndAllNext
+		CurrentScreenAndAllNext,
+		ALL_Symbols,
+		ActiveMarketWatch,
+		ActiveTab,
+		Actives,
+		ActivesAndNew,
+		All,
+		AllCurrentAndNewWindows,
+		AllDefaultScreens,
+		AllDetailedQuote,
+		AllExistingChartWindows,
+		AllFloatingWindows,
+		AllIntraDayChartsForThisStock,
+		AllMarketWatches,
+		AllModules,
+		AllMyOrders,
+		AllPages,
+		AllProfiles,
+		AllScreens,
+		AllStocks,
+		AllSymbols,
+		AllTabs,
+		AllTheTimeOnScreens,
+		AllThemes,
+		AllUnlinkedScreensAndDefault,
+		AllWindows,
+		AllWindowsViaMarketWatch,
+		ApplyPropertiesToAllScreens,
+		ApplyPropertiesTo_Default,
+		ApplyToAllLayouts,
+		ApplyToNewLayouts,
+		ApplytoAllScreens,
+		AssignedToWindow,
+		CopyToAllWindows,
+		Current,
+		CurrentControl,
+		CurrentMarketWatch,
+		CurrentModule,
+		CurrentScreenOnly,
+		CurrentSymbol,
+		CurrentTab,
+		CurrentTheme,
+		CurrentView,
+		CurrentWindow,
+		Default,
+		DefaultProperties,
+		DefaultScreenProperties,
+		Defaults,
+		FutureWindowsOnly,
+		ManualColumns,
+		ONLY_THIS_PAGE,
+		OnAllMarkets,
+		OnlyCurrent,
+		OnlyCurrentStock,
+		OnlyCurrentTab,
+		OnlyCurrentTheme,
+		OnlyMe,
+		OnlyThisWindow,
+		OnlyToSymbolTrading,
+		PageOnly,
+		PropertiesDialog,
+		ResetToDefaultValues,
+		SC1,
+		Screen,
+		ScreenOnly,
+		TO_ALL_PAGES,
+		Tab,
+		TheseOrdersStockOnlyAndFutureOnes,
+		ThisScreen,
+		ThisSymbolOnly,
+		ThisWindow,
+		ThisWindowOnly,
+		ToolBarDetailedQuote,
+		Window,
+		_AllOpenedScreens,
+		_CurrentScreenOnly
 	}
 
 	public enum ChartOrderType
@@ -1111,7 +2097,37 @@ namespace TickerChartLive_Properties
 		Order,
 		TakeProfit,
 		StopLoss,
-		Stop
+		Stop,
+		Buy,
+		BuySellLimitOrder,
+		BuySellPriceOrder,
+		BuySellSopTrailingOrder,
+		BuySellStopOrder,
+		Closed,
+		Limit,
+		LimitOrder,
+		Market,
+		Opened,
+		OpenedPosition,
+		OrderTypeNotFound,
+		PROFIT_AND_LOSS,
+		PendingBuy,
+		PendingOCO,
+		PendingOrder,
+		PositionSet_StopLoss,
+		PositionSet_TakeProfit,
+		PushEntry,
+		PushExit,
+		Sell,
+		SmartOrder_Buy,
+		SmartOrder_Sell,
+		StopLimit,
+		StopPriceOrder,
+		TakeOrder,
+		Undefined,
+		StopLossOrder = StopLoss,
+		StopOrder = Stop,
+		TakeProfitOrder = TakeProfit
 	}
 
 	public enum HistoricalLiquidity_Period
@@ -1129,13 +2145,30 @@ namespace TickerChartLive_Properties
 		OneYear,
 		TwoYears,
 		ThreeYears,
-		Custom
+		Custom,
+		CustomDays,
+		Days14,
+		Days2,
+		Days5,
+		Months1,
+		Months2,
+		Months3,
+		Months6,
+		Today,
+		YearToDate,
+		Years1,
+		Years2,
+		Years3,
+		Yesterday
 	}
 
 	public enum EnumShareHolderOrCompany
 	{
 		ShareHolder,
-		Company
+		Company,
+		Companies,
+		Share = ShareHolder,
+		ShareHolders = ShareHolder
 	}
 
 	public enum HistoricalLiquidityIndicatorDataType
@@ -1158,7 +2191,14 @@ namespace TickerChartLive_Properties
 		SellValue,
 		NetVolume,
 		NetValue,
-		InflowPct
+		InflowPct,
+		InflowPercent,
+		InflowValue,
+		InflowVolume,
+		OutflowValue,
+		OutflowVolume,
+		TotalValue,
+		TotalVolume
 	}
 
 	/// <summary>
@@ -1171,7 +2211,75 @@ namespace TickerChartLive_Properties
 		Weekly,
 		Monthly,
 		Quarterly,
-		Yearly
+		Yearly,
+		CustomIncreasingVolumeIntervals,
+		DAYS,
+		Day,
+		DayIntervals,
+		Days,
+		EnumInterval_Minutes,
+		FULLMINUTE,
+		Favourite,
+		FourHourly,
+		HOURS,
+		HalfADay,
+		Hour,
+		Hourly,
+		Hours,
+		Interval1440,
+		Interval_Min1,
+		Interval_Seasonal,
+		IntraDay,
+		Intraday,
+		IntrayIntervals,
+		Kagi,
+		MINS,
+		MINUTE,
+		MONTHS,
+		Min,
+		Minute,
+		Minute1,
+		Minutes,
+		Month,
+		MonthIntervals,
+		OneForAllIntervals,
+		OneMonth,
+		OneWeek,
+		OneYear,
+		Quarter,
+		Renko,
+		SECS,
+		Secondary,
+		Seconds,
+		Tick,
+		TimeTicks,
+		VolumeTicks,
+		WEEKS,
+		Week,
+		WeekIntervals,
+		Year,
+		YearHalf,
+		day,
+		eFifteenMinutes,
+		ePeriods1Minute,
+		ePeriods30Minute,
+		ePeriods5Minute,
+		eiDaily,
+		eiIntraday,
+		intraday,
+		kKagi,
+		kMinutes,
+		kPeriodic,
+		kRenko,
+		kSeconds,
+		kTicks,
+		tmtTick,
+		Interval_Daily = Daily,
+		Interval_Monthly = Monthly,
+		Interval_Weekly = Weekly,
+		Interval_Yearly = Yearly,
+		eDaily = Daily,
+		eWeekly = Weekly
 	}
 
 	public enum EnumIntradayDataToUpdate
@@ -1184,7 +2292,26 @@ namespace TickerChartLive_Properties
 	{
 		Time = 1,
 		Price,
-		Historical
+		Historical,
+		Above1750,
+		Activity,
+		AllExchanges,
+		BUY_INSTANT_LIQUIDITY,
+		Below1750,
+		ByOrders,
+		ByPrice,
+		ByTime,
+		Instant,
+		InstantLiquidity_InTrades,
+		InstantLiquidity_OutTrades,
+		Instant_Liquidity,
+		Liquidity,
+		Market,
+		MarketInstantLiquidity,
+		OverView,
+		SELL_INSTANT_LIQUIDITY,
+		Table,
+		HistoricalLiquidity = Historical
 	}
 
 	public enum InstantLiquidity_Interval
@@ -1195,7 +2322,8 @@ namespace TickerChartLive_Properties
 		FifteenMinutes,
 		TwentyMinutes,
 		ThirtyMinutes,
-		OneHour
+		OneHour,
+		ThreeMinutes
 	}
 
 	public enum X_AxisValueType
@@ -1203,7 +2331,17 @@ namespace TickerChartLive_Properties
 		ByTime = 1,
 		ByDate,
 		ByPrice,
-		ByString
+		ByString,
+		D_HM,
+		Date,
+		DecimalTypeButShownAsText,
+		MultipleBarsSet,
+		Number,
+		Text,
+		Time,
+		Undefined,
+		X_AxisValueType_Number,
+		X_AxisValueType_Time
 	}
 
 	public enum EnumPeriods
@@ -1225,27 +2363,220 @@ namespace TickerChartLive_Properties
 		TenYears,
 		TwentyYears,
 		All,
-		Custom
+		Custom,
+		ALL_DAYS_AND_ABOVE,
+		ANNUALLY,
+		AllData,
+		Ann_Sem,
+		Annual,
+		BestFit,
+		D,
+		DAY_1,
+		DAY_10,
+		DAY_3,
+		DAY_5,
+		DAY_FIFTEEN,
+		DAY_FIVE,
+		DAY_NINE,
+		DAY_THREE,
+		Daily,
+		Daily_Period_1M,
+		Daily_Period_1W,
+		Daily_Period_1Y,
+		Daily_Period_3M,
+		Daily_Period_6M,
+		Day1,
+		DayToDay,
+		Days,
+		Days_1,
+		Days_2,
+		Days_5,
+		Days_7,
+		FiveDays,
+		FourDays,
+		FromTo,
+		Hour1,
+		Hour2,
+		Hour4,
+		Intraday,
+		Intraday_Period_1D,
+		Intraday_Period_1W,
+		Intraday_Period_2W,
+		Intraday_Period_3h,
+		Intraday_Period_4H,
+		Intraday_Period_5S,
+		Intraday_Period_AllDay,
+		MAXP,
+		MONTHLY,
+		Manual,
+		Max,
+		MaxPeriod,
+		Minute01,
+		Minute02,
+		Minute03,
+		Minute05,
+		Minute15,
+		Minute30,
+		Minute45,
+		Month,
+		Monthly,
+		Months_1,
+		Months_3,
+		Months_4,
+		Months_6,
+		Months_9,
+		ONE_HUNDRED_20_DAYS,
+		OneHundredYears,
+		OneWeekAndFourDays,
+		OneWeekAndOneDay,
+		OneWeekAndThreeDays,
+		OneWeekAndTwoDays,
+		P1,
+		P10,
+		P11,
+		P12,
+		P13,
+		P14,
+		P15,
+		P17,
+		P2,
+		P3,
+		P4,
+		P5,
+		P6,
+		P7,
+		P8,
+		P9,
+		Period1,
+		Period1Year,
+		Period2,
+		Period20years,
+		Period2Years,
+		Period3,
+		Period5,
+		Period6,
+		PeriodYear,
+		Period_10Y,
+		Period_1D,
+		Period_1M,
+		Period_1W,
+		Period_1Y,
+		Period_20Y,
+		Period_2D,
+		Period_2M,
+		Period_2W,
+		Period_2Y,
+		Period_3D,
+		Period_3M,
+		Period_3Y,
+		Period_5Y,
+		Period_6M,
+		Period_CustomDate,
+		Period_Default,
+		Period_Eight,
+		Period_Eleven,
+		Period_Five,
+		Period_Five_Thousand,
+		Period_Four,
+		Period_Four_Thousand,
+		Period_Max,
+		Period_Nine,
+		Period_One,
+		Period_One_Thousand,
+		Period_Seven,
+		Period_Six,
+		Period_Ten,
+		Period_Three,
+		Period_Three_Thousand,
+		Period_Twelve,
+		Period_Two,
+		Period_Two_Thousand,
+		QUARTERLY,
+		Quarterly,
+		Semi,
+		SemiAnnual,
+		SixDays,
+		Tenjoon,
+		TheCurrent_Week,
+		TwoWeeksAndThreeDays,
+		TwoYear,
+		W,
+		Week,
+		Week1,
+		Week2,
+		Week4,
+		Weekly,
+		Weekly_Period_10Y,
+		Weekly_Period_1M,
+		Weekly_Period_1Y,
+		Weekly_Period_20Y,
+		Weekly_Period_2Y,
+		Weekly_Period_3M,
+		Weekly_Period_5Y,
+		Weekly_Period_6M,
+		Weekly_Period_Max,
+		Weeks,
+		Weeks_1,
+		Weeks_2,
+		Year,
+		YearToDate,
+		Year_1,
+		Years1,
+		Years10,
+		Years2,
+		Years20,
+		Years3,
+		Years5,
+		Years_1,
+		Years_10,
+		Years_15,
+		Years_2,
+		Years_20,
+		Years_25,
+		Years_3,
+		Years_5,
+		_1_Month,
+		_3_Month,
+		_5Years,
+		_5_Day,
+		_6_Month,
+		_9_Month,
+		eipFiftyTradingDays,
+		eipOneDay,
+		eipOneWeekTradingDays,
+		CustomPeriod = Custom,
+		PERIOD_CUSTOM = Custom,
+		Period_YTD = YTD,
+		ThreeDay = ThreeDays,
+		ThreeMonth = ThreeMonths
 	}
 
 	public enum VideoUploadingSpeed
 	{
 		LowSpeed,
 		Normal,
-		HighSpeed
+		HighSpeed,
+		Fast,
+		Medium,
+		Slow
 	}
 
 	public enum VideoRecordingQuailty
 	{
 		Low,
 		Medium,
-		High
+		High,
+		Normal
 	}
 
 	public enum AnalysisOrderBy
 	{
 		Date,
-		Popularity
+		Popularity,
+		LatestToOld,
+		Newest,
+		ByDate = Date,
+		ByPopularity = Popularity
 	}
 
 	/// <summary>
@@ -1265,7 +2596,24 @@ namespace TickerChartLive_Properties
 		InstantLiquidityByTime,
 		InstantLiquidityByPrice,
 		HistoricalLiquidity,
-		CompanyAnnouncements
+		CompanyAnnouncements,
+		CompanyTradeSummaryAbove1750,
+		CompanyTradeSummaryBelow1750,
+		CompanyTradeSummaryUnknown,
+		InstantLiquidityAbove1750,
+		InstantLiquidityBelow1750,
+		MSW_Chart,
+		MSW_DMHistory,
+		MSW_DepthByOrder,
+		MSW_DepthByPrice,
+		MSW_ExchangeTradeNotifier,
+		MSW_MarketDepth_Active,
+		MSW_MarketDepth_Board,
+		MSW_MarketDepth_Direct,
+		MSW_MarketDepth_MarketMaker,
+		MSW_MarketDepth_Settled,
+		MSW_TimeAndSales,
+		MSW_Watchlist
 	}
 
 	public enum MyScreen_Layout
@@ -1275,19 +2623,38 @@ namespace TickerChartLive_Properties
 		Layout3,
 		Layout4,
 		Layout5,
-		Layout6
+		Layout6,
+		FourWindows,
+		MSL_Design1,
+		MSL_Design2,
+		MSL_Design3,
+		MSL_Design4,
+		MSL_Design5,
+		MSL_Design6,
+		ThreeWindows_BottomBiggest,
+		ThreeWindows_RightBiggest,
+		ThreeWindows_TopBiggest,
+		TowWindows_Horizontal,
+		TowWindows_Vertical
 	}
 
 	public enum enumBackTestingSignalType
 	{
 		enter,
-		exit
+		exit,
+		BUY,
+		Buy,
+		None,
+		Sell
 	}
 
 	public enum enumBackTestingSignalStatus
 	{
 		PENDING,
 		CONFIRMED,
-		CANCELLED
+		CANCELLED,
+		Closed,
+		NotConfirmed,
+		Open
 	}
 }

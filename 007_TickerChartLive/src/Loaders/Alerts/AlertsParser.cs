@@ -42,7 +42,7 @@ namespace TickerChartLive.Loaders.Alerts
                 // Enum.Parse throws on an alert type it does not know, and that stops parsing of
                 // the whole list.
                 alertInfo.AlertType = (AlertType)Enum.Parse(typeof(AlertType), strAlertType);
-                if (GlobalFlags.IsTrendPlusRealTime && (alertInfo.AlertType == AlertType.Filter || alertInfo.AlertType == AlertType.Price))
+                if (GlobalFlags.IsTrendPlusRealTime && (alertInfo.AlertType == AlertType.FILTER || alertInfo.AlertType == AlertType.Price))
                     continue;
 
                 alertInfo.ID = ConversionUtils.ToString(jobj["alert_id"]);
@@ -64,13 +64,13 @@ namespace TickerChartLive.Loaders.Alerts
                 {
                     switch (alertInfo.AlertType)
                     {
-                        case AlertType.Technical:
+                        case AlertType.TECHNICAL:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<TechnicalAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
-                        case AlertType.Trend:
+                        case AlertType.TREND:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<TrendAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
-                        case AlertType.Filter:
+                        case AlertType.FILTER:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<FilterAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
                         case AlertType.Price:
@@ -138,7 +138,7 @@ namespace TickerChartLive.Loaders.Alerts
                                 }
                                 break;
 
-                            case AlertMethodType.Email:
+                            case AlertMethodType.EMAIL:
                                 alertInfo.AlertMethods.Email_Method = new clsAlertMethodParam_EMAIL();
                                 alertInfo.AlertMethods.Email_Method.Email = value;
                                 break;
@@ -152,7 +152,7 @@ namespace TickerChartLive.Loaders.Alerts
                                 alertInfo.AlertMethods.SMS_Method.MobileNumber = subs[1];
                                 break;
 
-                            case AlertMethodType.Mobile:
+                            case AlertMethodType.MOBILE:
                                 alertInfo.AlertMethods.Mobile_Method = new clsAlertMethodParam_MOBILE();
                                 break;
 
@@ -193,7 +193,7 @@ namespace TickerChartLive.Loaders.Alerts
                     // Filter alerts show no value. Other types show the value formatted through
                     // the translated "value" text, with right-to-left direction applied for
                     // Arabic.
-                    alertHistory.Price = alertHistory.Parent.AlertType == AlertType.Filter ? "" : TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, String.Format(TcTextTranslation.ArabizingFormText("value", 8), ConversionUtils.ToString(jobj["value"])));
+                    alertHistory.Price = alertHistory.Parent.AlertType == AlertType.FILTER ? "" : TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, String.Format(TcTextTranslation.ArabizingFormText("value", 8), ConversionUtils.ToString(jobj["value"])));
 
                     alertsHistory.AddAlertHistoryInfo(alertHistory);
                 }
@@ -230,7 +230,7 @@ namespace TickerChartLive.Loaders.Alerts
 
                 // Technical formulas are converted to server format first, and then each indicator
                 // gets the alert's interval. These two steps run in this order.
-                if (alertInfo.AlertType == AlertType.Technical)
+                if (alertInfo.AlertType == AlertType.TECHNICAL)
                 {
                     alertEquationText = FormulaUtilities.ConvertFormulaToServerFormat(alertEquationText);
                     alertEquationText = FormulaUtilities.Append_Interval_To_EachIndicator_In_Formula(alertEquationText, alertInfo.Interval);
@@ -245,7 +245,7 @@ namespace TickerChartLive.Loaders.Alerts
 
                 requestDictionary.Add("expiry_time", String.Format(alertInfo.ExpiryTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                 // "is_trend" is 1 only for Filter alerts, not for Trend alerts.
-                requestDictionary.Add("is_trend", alertInfo.AlertType == AlertType.Filter ? 1 : 0);
+                requestDictionary.Add("is_trend", alertInfo.AlertType == AlertType.FILTER ? 1 : 0);
                 requestDictionary.Add("group_name", alertInfo.Market);
                 requestDictionary.Add("message", alertInfo.Message);
                 requestDictionary.Add("language", GlobalFlags.ApplicationLanguageString.ToLower());

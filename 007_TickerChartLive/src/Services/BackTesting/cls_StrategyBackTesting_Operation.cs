@@ -778,7 +778,7 @@ namespace TickerChartLive.Services.BackTesting
                     return TcTextTranslation.ArabizingFormText("Profit/Loss", 42);
                 case enumBackTestingSignalStatus.Open:
                     return TcTextTranslation.ArabizingFormText("In Market", 41);
-                case enumBackTestingSignalStatus.Pending:
+                case enumBackTestingSignalStatus.PENDING:
                     return TcTextTranslation.ArabizingFormText("Potentially In Market", 40);
             }
 

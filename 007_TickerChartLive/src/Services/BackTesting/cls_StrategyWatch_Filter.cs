@@ -363,10 +363,10 @@ namespace TickerChartLive.Services.BackTesting
                 if (hiddenSymbols.Count > 0 && hiddenSymbols.Contains(recordInfo.CompanySymbol))
                     return false;
 
-                if (showEnterSignals == false && recordInfo.BackTestingSignalType == TickerChartLive_Properties.enumBackTestingSignalType.ENTER)
+                if (showEnterSignals == false && recordInfo.BackTestingSignalType == TickerChartLive_Properties.enumBackTestingSignalType.enter)
                     return false;
 
-                if (showExitSignals == false && recordInfo.BackTestingSignalType == TickerChartLive_Properties.enumBackTestingSignalType.EXIT)
+                if (showExitSignals == false && recordInfo.BackTestingSignalType == TickerChartLive_Properties.enumBackTestingSignalType.exit)
                     return false;
 
 

@@ -89,7 +89,7 @@ namespace TickerChartLive.Services.ColumnsSummary
         public AggregationSummary(iGrid dataGrid, iGCell ownerCell)
         {
             _dataGrid = dataGrid;
-            _aggregationFunction = AggregationFunctions.NONE;
+            _aggregationFunction = AggregationFunctions.None;
             _calculatedValue = new clsAggregationSummary_CalculatedValue(ownerCell);
             _cellSettings = new ColumnsSummaryCellSettings();
         }
@@ -111,7 +111,7 @@ namespace TickerChartLive.Services.ColumnsSummary
         {
             // Outside multi-select every cell counts; inside it only selected rows or cells do.
             if (!this.IsThisCellIncluded(updatedCell)
-                || this._aggregationFunction == AggregationFunctions.NONE)
+                || this._aggregationFunction == AggregationFunctions.None)
             {
                 return;
             }
@@ -121,7 +121,7 @@ namespace TickerChartLive.Services.ColumnsSummary
         public void Remove(iGCell updatedCell, object value)
         {
             if (!this.IsThisCellIncluded(updatedCell)
-                || this._aggregationFunction == AggregationFunctions.NONE)
+                || this._aggregationFunction == AggregationFunctions.None)
             {
                 return;
             }
@@ -206,7 +206,7 @@ namespace TickerChartLive.Services.ColumnsSummary
                     }
                     CalculatedValue.Value = CalculatedValue.Value + ((operation == CalculateOperation.PLUS) ? 1 : -1);
                     break;
-                case AggregationFunctions.SUM:
+                case AggregationFunctions.Sum:
                     if (Double.IsNaN(CalculatedValue.Value))
                     {
                         CalculatedValue.Value = (operation == CalculateOperation.PLUS) ? val : -val;

@@ -118,7 +118,7 @@ namespace TickerChartLive.Services.ColumnsSummary
         private string GetFormattedValue(double value)
         {
             string formattedValue = string.Empty;
-            if (_aggregationFunction != AggregationFunctions.NONE)
+            if (_aggregationFunction != AggregationFunctions.None)
             {
                 if (_aggregationFunction == AggregationFunctions.AVG3)
                 {
@@ -169,7 +169,7 @@ namespace TickerChartLive.Services.ColumnsSummary
                 case AggregationFunctions.AVG:
                     functionCaption = TcTextTranslation.ArabizingFormText("AVG/A", 8);
                     break;
-                case AggregationFunctions.SUM:
+                case AggregationFunctions.Sum:
                     functionCaption = TcTextTranslation.ArabizingFormText("ΣΣΣΣ", 1);
                     break;
                 case AggregationFunctions.AVG2:

@@ -378,7 +378,7 @@ namespace TickerChartLive.Services.Database
                 // a year for minute data.
                 if (sourceForm is TickerChartLive.Views.Dialogs.ZenraNix.ZenraNixDialog)
                 {
-                    periodInfo = new PeriodInfo(EnumPeriods.ALL);
+                    periodInfo = new PeriodInfo(EnumPeriods.All);
                     if (interval == EnumIntervals.Minute)
                     {
                         periodInfo = new PeriodInfo(EnumPeriods.SemiAnnual);
@@ -567,7 +567,7 @@ namespace TickerChartLive.Services.Database
                 }
 
                 int periodInDays = IntervalPeriodMapper.GetPeriodInDays(periodInfo, dailyMaxDate);
-                if (periodInfo.Period != EnumPeriods.ALL)
+                if (periodInfo.Period != EnumPeriods.All)
                 {
                     bool isMinuteInterval = companyInterval == EnumIntervals.Minute;
                     // Non-minute, non-fixed requests always load at least two years (730 days),

@@ -470,7 +470,7 @@ namespace TickerChartLive.Services.Login
             {
                 if (CurrentSubscriptionsService.Instance.IsSubscribedToAlnoraCaptialPackage && CYVIVELService.Instance.IsLoggedIn())
                 {
-                    CYVIVELService.Instance.AfterLogin(new CYVIVELResponse(true, true, CYVIVELErrorCode.None), true, true, null);
+                    CYVIVELService.Instance.AfterLogin(new CYVIVELResponse(true, true, CYVIVELErrorCode.NONE), true, true, null);
                 }
             }));
         }

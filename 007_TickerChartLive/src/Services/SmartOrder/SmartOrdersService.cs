@@ -441,7 +441,7 @@ namespace TickerChartLive.Services.SmartOrder
             string orderId;
             var smartOrderOrderStatus = BrokersController.ApplySmartOrder(alertInfo, ref smartOrder, out orderId)
                 ? SmartOrderStatus.OrderCreatedSuccessfully
-                : SmartOrderStatus.Failed;
+                : SmartOrderStatus.FAILED;
             smartOrder.OrderStatus = smartOrderOrderStatus;
             smartOrder.OrderID = orderId;
             smartOrder.AchievedDate = achievedTime;
@@ -480,11 +480,11 @@ namespace TickerChartLive.Services.SmartOrder
 
         public static string TranslateSmartOrderSide(SmartOrderSide side)
         {
-            if (side == SmartOrderSide.Buy)
+            if (side == SmartOrderSide.BUY)
             {
                 return TcTextTranslation.ArabizingFormText("Buy", 13);
             }
-            if (side == SmartOrderSide.Sell)
+            if (side == SmartOrderSide.SELL)
             {
                 return TcTextTranslation.ArabizingFormText("Sell", 12);
             }
@@ -503,11 +503,11 @@ namespace TickerChartLive.Services.SmartOrder
             {
                 return TcTextTranslation.ArabizingFormText("OrderCreatedSuccessfullyStatus", 17);
             }
-            if (status == SmartOrderStatus.Failed)
+            if (status == SmartOrderStatus.FAILED)
             {
                 return TcTextTranslation.ArabizingFormText("FailedStatus", 18);
             }
-            if (status == SmartOrderStatus.Expired)
+            if (status == SmartOrderStatus.EXPIRED)
             {
                 return TcTextTranslation.ArabizingFormText("Expired", 25);
             }
@@ -616,7 +616,7 @@ namespace TickerChartLive.Services.SmartOrder
         {
             string statusString = TranslateSmartOrderStatus(smartOrderInfo.OrderStatus);
             // Only failed orders get a reason appended, as "status - reason".
-            if (smartOrderInfo.OrderStatus == SmartOrderStatus.Failed)
+            if (smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
             {
                 statusString = String.Format(TcTextTranslation.ArabizingFormText(@"{0} - {1}", 40), statusString, TranslateSmartOrderFailedMessage(smartOrderInfo.FailedReasonType));
             }

@@ -649,7 +649,7 @@ namespace TickerChartLive.Services.Alerts
             }
 
             clsAlertInfo alertInfo = new clsAlertInfo();
-            alertInfo.AlertType = AlertType.Normal;
+            alertInfo.AlertType = AlertType.NORMAL;
             alertInfo.Symbols = new string[] { symbol };
             // Only the date part of the server date is kept, so the creation time is midnight of
             // that day.
@@ -698,7 +698,7 @@ namespace TickerChartLive.Services.Alerts
             }
 
             clsAlertInfo alertInfo = new clsAlertInfo();
-            alertInfo.AlertType = AlertType.Filter;
+            alertInfo.AlertType = AlertType.FILTER;
             alertInfo.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
             Form addEditAlertDialog = new AddEditAlertDialog(new FilterAlertParams(alertInfo, filterId, watchlistId, sectorId, alertOnEnter));
             addEditAlertDialog.StartPosition = FormStartPosition.CenterScreen;
@@ -785,7 +785,7 @@ namespace TickerChartLive.Services.Alerts
             string interval = IntervalPeriodMapper.MapIntervalToString(chartScreen.CompanyInterval, chartScreen.CompanyIntervalRepeat);
 
             clsAlertInfo alertInfo = new clsAlertInfo();
-            alertInfo.AlertType = AlertType.Trend;
+            alertInfo.AlertType = AlertType.TREND;
             alertInfo.Symbols = new string[] { symbol };
             alertInfo.Interval = interval;
             alertInfo.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
@@ -1267,7 +1267,7 @@ namespace TickerChartLive.Services.Alerts
                 // last one in the list wins.
                 foreach (clsAlertInfo tmpAlert in lstAlertsInfo)
                 {
-                    if (tmpAlert.AlertType != AlertType.Trend)
+                    if (tmpAlert.AlertType != AlertType.TREND)
                     {
                         continue;
                     }
@@ -1319,7 +1319,7 @@ namespace TickerChartLive.Services.Alerts
 
                 foreach (clsAlertInfo tmpAlert in lstAlertsInfo)
                 {
-                    if (tmpAlert.AlertType != AlertType.Trend)
+                    if (tmpAlert.AlertType != AlertType.TREND)
                     {
                         continue;
                     }
@@ -1399,7 +1399,7 @@ namespace TickerChartLive.Services.Alerts
 
                 foreach (clsAlertInfo tmpAlert in lstAlertsInfo)
                 {
-                    if (tmpAlert.AlertType != AlertType.Trend)
+                    if (tmpAlert.AlertType != AlertType.TREND)
                     {
                         continue;
                     }
@@ -1583,7 +1583,7 @@ namespace TickerChartLive.Services.Alerts
             clsAlertInfo alertClone = (clsAlertInfo)ObjectUtils.CloneObject(alertInfo);
             // A filter alert whose filter no longer exists is not opened at all; only the message
             // is shown.
-            if (alertClone.AlertType == AlertType.Filter)
+            if (alertClone.AlertType == AlertType.FILTER)
             {
                 string filterId = ((FilterAlertEquation)alertClone.EquationDescriptionInfo).FilterId;
                 if (!MarketWatchFilterService.Instance.FilterExist(filterId))
@@ -1830,7 +1830,7 @@ namespace TickerChartLive.Services.Alerts
                     clsSmartOrderInfo smartOrder = SmartOrdersService.Instance.GetSmartOrderByAlertId(tmpAlertRealTimeInfo.AlertInfo.ID);
                     // The smart-order step runs only when logged in to the broker and the linked
                     // order is still pending.
-                    bool applySmartOrderTransaction = BrokersController.IsLoggedIn() && smartOrder != null && smartOrder.OrderStatus == SmartOrderStatus.Pending;
+                    bool applySmartOrderTransaction = BrokersController.IsLoggedIn() && smartOrder != null && smartOrder.OrderStatus == SmartOrderStatus.PENDING;
                     if (applySmartOrderTransaction)
                     {
                         SmartOrdersService.Instance.HandleAlertPushRealTime(tmpAlertRealTimeInfo.AlertInfo, tmpAlertRealTimeInfo.AchievedTime, tmpAlertRealTimeInfo.AchievedPrice);
@@ -1903,7 +1903,7 @@ namespace TickerChartLive.Services.Alerts
             {
                 for (int i = 0; i < alertRealTimeInfo.AllSymbols.Count; i++)
                 {
-                    if (GlobalFlags.IsTrendPlusRealTime && (alertRealTimeInfo.AlertInfo.AlertType == AlertType.Filter || alertRealTimeInfo.AlertInfo.AlertType == AlertType.Normal))
+                    if (GlobalFlags.IsTrendPlusRealTime && (alertRealTimeInfo.AlertInfo.AlertType == AlertType.FILTER || alertRealTimeInfo.AlertInfo.AlertType == AlertType.NORMAL))
                     {
                         continue;
                     }
@@ -1912,7 +1912,7 @@ namespace TickerChartLive.Services.Alerts
                     tmpAlertHistoryInfo.Parent = alertRealTimeInfo.AlertInfo;
                     tmpAlertHistoryInfo.Symbol = alertRealTimeInfo.AllSymbols[i].Symbol;
                     tmpAlertHistoryInfo.AlertTime = alertRealTimeInfo.AllSymbols[i].AchievedTime;
-                    tmpAlertHistoryInfo.Price = alertRealTimeInfo.AlertInfo.AlertType == AlertType.Filter ? "" : TextUtils.InforceRightToLeftDirectionForArarbicString(Common.GlobalFlags.IsArabic, string.Format(TcTextTranslation.ArabizingFormText("Alert price is {0}.", 8), alertRealTimeInfo.AchievedPrice));
+                    tmpAlertHistoryInfo.Price = alertRealTimeInfo.AlertInfo.AlertType == AlertType.FILTER ? "" : TextUtils.InforceRightToLeftDirectionForArarbicString(Common.GlobalFlags.IsArabic, string.Format(TcTextTranslation.ArabizingFormText("Alert price is {0}.", 8), alertRealTimeInfo.AchievedPrice));
                     lstRes.Add(tmpAlertHistoryInfo);
                 }
             }
@@ -1979,7 +1979,7 @@ namespace TickerChartLive.Services.Alerts
                     sbEquation.Append(HtmlColorCode.ClosedTag);
                     res = sbEquation.ToString();
                     break;
-                case AlertType.Filter:
+                case AlertType.FILTER:
                     string filterName = MarketWatchFilterService.Instance.FilterName(((FilterAlertEquation)tmpAlertInfo.EquationDescriptionInfo).FilterId);
                     if (string.IsNullOrEmpty(filterName))
                     {
@@ -1991,7 +1991,7 @@ namespace TickerChartLive.Services.Alerts
 
                     res = ifExpression + filterName;
                     break;
-                case AlertType.Trend:
+                case AlertType.TREND:
                     TrendAlertEquation tmpEquation = (TrendAlertEquation)tmpAlertInfo.EquationDescriptionInfo;
                     string drawingName = AlertsService.GetTrendDrawingName(tmpEquation.DrawingType, tmpEquation.DrawingInitMethod);
                     if (tmpEquation.UseSplit)
@@ -2019,7 +2019,7 @@ namespace TickerChartLive.Services.Alerts
                             return string.Format(TcTextTranslation.ArabizingFormText("{0} closes above", 151), drawingName);
                     }
                     break;
-                case AlertType.Normal:
+                case AlertType.NORMAL:
                     // Normal alerts are described only in the "column operator value" form; any
                     // other operand count gives null text.
                     if (tmpAlertInfo.EquationDescriptionInfo.Operands.Count == 2)
@@ -2232,7 +2232,7 @@ namespace TickerChartLive.Services.Alerts
                         chartScreen.AddMissingIndicators(ChartScreen.GetChartMappedIndicatorsToBeAdded(GetAlertIndicatorsForChart(alertInfo)));
                     }
                 }
-                else if (alertInfo.AlertType == AlertType.Trend)
+                else if (alertInfo.AlertType == AlertType.TREND)
                 {
                     TrendAlertEquation trendAlert = (TrendAlertEquation)alertInfo.EquationDescriptionInfo;
                     chartScreen = GetChartByGuid(trendAlert.ChartGuid);
@@ -2434,11 +2434,11 @@ namespace TickerChartLive.Services.Alerts
             {
                 case AlertType.TechnicalChart:
                     return TcTextTranslation.ArabizingFormText("Technical chart", 104);
-                case AlertType.Filter:
+                case AlertType.FILTER:
                     return TcTextTranslation.ArabizingFormText("Filter", 105);
-                case AlertType.Trend:
+                case AlertType.TREND:
                     return TcTextTranslation.ArabizingFormText("Drawing", 139);
-                case AlertType.Normal:
+                case AlertType.NORMAL:
                     return TcTextTranslation.ArabizingFormText("Normal", 103);
                 case AlertType.SmartOrder:
                     return TcTextTranslation.ArabizingFormText("Smart order", 188);
@@ -2528,7 +2528,7 @@ namespace TickerChartLive.Services.Alerts
             List<string> lstAlerts = new List<string>();
             foreach (clsAlertInfo tmpAlert in Alerts.GetAllAlerts())
             {
-                if (tmpAlert.AlertType == AlertType.Filter && ((FilterAlertEquation)tmpAlert.EquationDescriptionInfo).FilterId == filterID)
+                if (tmpAlert.AlertType == AlertType.FILTER && ((FilterAlertEquation)tmpAlert.EquationDescriptionInfo).FilterId == filterID)
                 {
                     lstAlerts.Add(tmpAlert.ID);
                 }
@@ -2883,7 +2883,7 @@ namespace TickerChartLive.Services.Alerts
                     }
                 }
 
-                if (alertInfo.AlertType == AlertType.Filter)
+                if (alertInfo.AlertType == AlertType.FILTER)
                 {
                     string filterId = ((FilterAlertEquation)alertInfo.EquationDescriptionInfo).FilterId;
                     // Only the first alert for a filter is indexed; later ones for the same filter
@@ -2893,7 +2893,7 @@ namespace TickerChartLive.Services.Alerts
                         mapFilterAlertInformationByFilterID.Add(filterId, alertInfo);
                     }
                 }
-                else if (alertInfo.AlertType == AlertType.TechnicalChart || alertInfo.AlertType == AlertType.Trend)
+                else if (alertInfo.AlertType == AlertType.TechnicalChart || alertInfo.AlertType == AlertType.TREND)
                 {
                     string symbol;
                     if (alertInfo.AlertType == AlertType.TechnicalChart)
@@ -2948,7 +2948,7 @@ namespace TickerChartLive.Services.Alerts
                             mapChartOrderAlertsById.Add(alertInfo.ID, alertInfo);
                         }
                     }
-                    else if (alertInfo.AlertType == AlertType.Trend)
+                    else if (alertInfo.AlertType == AlertType.TREND)
                     {
                         string tmpChartGuid = ((TrendAlertEquation)alertInfo.EquationDescriptionInfo).ChartGuid;
                         if (!string.IsNullOrEmpty(tmpChartGuid))
@@ -3122,7 +3122,7 @@ namespace TickerChartLive.Services.Alerts
                 clsAlertInfo tmpAlertInfo = GetAlertInfoById(alertRealTimeInfo.AlertId);
                 // Filter alerts stay active after triggering. Technical alerts expire only for the
                 // two reactivate options checked below. All other types expire on first trigger.
-                tmpAlertInfo.IsExpired = (tmpAlertInfo.AlertType == AlertType.Filter || tmpAlertInfo.AlertType == AlertType.TechnicalChart) ? false : true;
+                tmpAlertInfo.IsExpired = (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.TechnicalChart) ? false : true;
 
                 if (tmpAlertInfo.AlertType == AlertType.TechnicalChart)
                 {
@@ -3159,7 +3159,7 @@ namespace TickerChartLive.Services.Alerts
                             }
                         }
                     }
-                    else if (tmpAlertInfo.AlertType == AlertType.TechnicalChart || tmpAlertInfo.AlertType == AlertType.Trend)
+                    else if (tmpAlertInfo.AlertType == AlertType.TechnicalChart || tmpAlertInfo.AlertType == AlertType.TREND)
                     {
                         string symbol;
                         if (tmpAlertInfo.AlertType == AlertType.TechnicalChart)
@@ -3210,7 +3210,7 @@ namespace TickerChartLive.Services.Alerts
                             mapChartOrderAlertsById.Remove(tmpAlertInfo.ID);
                         }
                     }
-                    else if (tmpAlertInfo.AlertType == AlertType.Trend)
+                    else if (tmpAlertInfo.AlertType == AlertType.TREND)
                     {
                         string tmpChartGuid = ((TrendAlertEquation)tmpAlertInfo.EquationDescriptionInfo).ChartGuid;
                         if (mapChartAlertsToGuid.ContainsKey(tmpChartGuid) && mapChartAlertsToGuid[tmpChartGuid].Contains(tmpAlertInfo))
@@ -3244,7 +3244,7 @@ namespace TickerChartLive.Services.Alerts
 
                 foreach (clsAlertInfo tmpAlert in mapAlertInformation.Values)
                 {
-                    if (tmpAlert.AlertType == AlertType.Trend)
+                    if (tmpAlert.AlertType == AlertType.TREND)
                     {
                         if (((TrendAlertEquation)tmpAlert.EquationDescriptionInfo).DrawingID == drawingID)
                         {

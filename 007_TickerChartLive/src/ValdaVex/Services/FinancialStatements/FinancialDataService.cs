@@ -264,7 +264,7 @@ namespace TickerChartLive.Services.FinancialStatements
                     return TcTextTranslation.ArabizingFormText("FinancialOverviewView_IncomeStatement", 3);
                 case CompanyFinancialStatementType.BalanceSheet:
                     return TcTextTranslation.ArabizingFormText("FinancialOverviewView_BalanceSheet", 4);
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     return TcTextTranslation.ArabizingFormText("FinancialOverviewView_CashFlow", 5);
                 case CompanyFinancialStatementType.Dividends:
                     return TcTextTranslation.ArabizingFormText("FinancialOverviewView_Dividends", 38);

@@ -382,7 +382,7 @@ namespace TickerChartLive.Services.Page
             ChartScreenParams chartScreenParams = new ChartScreenParams
             {
                 CompanySymbol = firstMarketGeneralIndexSymbol,
-                Interval = EnumIntervals.DAILY,
+                Interval = EnumIntervals.Daily,
                 Period = new PeriodInfo(EnumPeriods.ONE_HUNDRED_20_DAYS),
                 DockState = DockState.Document,
                 AutoLink = AutoLinkColor.None

@@ -191,7 +191,7 @@ public abstract class AlertConditionControl : UserControl
 		AlertType alertType = alertParams.AlertInfo.AlertType;
 		switch (alertType)
 		{
-			case AlertType.Technical:
+			case AlertType.TECHNICAL:
 			{
 				TechnicalAlertParams technicalAlertParams;
 				// A base AlertParams, or params of another kind, end up here and give default
@@ -206,7 +206,7 @@ public abstract class AlertConditionControl : UserControl
 				}
 				return new ChartAlertConditionControl(technicalAlertParams);
 			}
-			case AlertType.Filter:
+			case AlertType.FILTER:
 			{
 				FilterAlertParams filterAlertParams;
 				if (! (alertParams is FilterAlertParams))
@@ -232,7 +232,7 @@ public abstract class AlertConditionControl : UserControl
 				}
 				return new TrendLineAlertConditionControl(trendAlertParams);
 			}
-			case AlertType.Normal:
+			case AlertType.NORMAL:
 			{
 				NormalAlertParams normalAlertParams;
 				if (! (alertParams is NormalAlertParams))

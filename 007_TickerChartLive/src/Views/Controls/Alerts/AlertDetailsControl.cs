@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 // Every status other than Success, not just Failed, is drawn in the price-down
                 // colour.
                 if (so.OrderStatus ==
-                    TickerChartLive_Properties.SmartOrderStatus.Success)
+                    TickerChartLive_Properties.SmartOrderStatus.SUCCESS)
                 {
                     m_lblOrderDetailsValue.LabelForeColor = ObtaRia
                         .Main.CurrentTheme.Grid_Price_Up_FontColor;

@@ -34,7 +34,7 @@ public class AlertMethodTypeControl : UserControl
 		{
 			// Normal and TrendLine alerts count as chart alerts; the flag is passed into
 			// CommonAlertMethodsControl, so it must be set before InitDesigner runs.
-			_isAlertChart = alertInfo.AlertType == AlertType.Normal || alertInfo.AlertType == AlertType.TrendLine;
+			_isAlertChart = alertInfo.AlertType == AlertType.NORMAL || alertInfo.AlertType == AlertType.TrendLine;
 			_alertInfo = alertInfo;
 
 			this.InitializeComponent();
@@ -131,7 +131,7 @@ public class AlertMethodTypeControl : UserControl
 	private void SetControlsProperties()
 	{
 		// Filter alerts start with the pop-up option unchecked.
-		if (_alertInfo.AlertType == AlertType.Filter)
+		if (_alertInfo.AlertType == AlertType.FILTER)
 		{
 			AlertMethods.ChkWindows.Checked = false;
 		}
@@ -194,7 +194,7 @@ public class AlertMethodTypeControl : UserControl
 	{
 		switch (alertType)
 		{
-			case AlertType.Technical:
+			case AlertType.TECHNICAL:
 				if (AlertMethods.ChkWindows.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
@@ -215,7 +215,7 @@ public class AlertMethodTypeControl : UserControl
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionCheckMessagePlaySound, "", "");
 				}
 				break;
-			case AlertType.Filter:
+			case AlertType.FILTER:
 				if (AlertMethods.ChkWindows.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
@@ -257,7 +257,7 @@ public class AlertMethodTypeControl : UserControl
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionSoundMessageAlertTrendLine, "", "");
 				}
 				break;
-			case AlertType.Normal:
+			case AlertType.NORMAL:
 				if (AlertMethods.ChkWindows.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)

@@ -78,7 +78,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             this.m_alertParams = alertParams;
             // Apply-for controls appear only for Filtering and Technical alerts. They also gate
             // all target handling in SetAlertOptions, GetAlertOptions and IsValidAlertOption.
-            _technicalDataGroupBoxVisible = alertParams.AlertInfo.AlertType == AlertType.Filtering || alertParams.AlertInfo.AlertType == AlertType.Technical;
+            _technicalDataGroupBoxVisible = alertParams.AlertInfo.AlertType == AlertType.Filtering || alertParams.AlertInfo.AlertType == AlertType.TECHNICAL;
             // Reactivate controls are hidden for Market and Filtering alerts. The layout below
             // then moves the expiry row up.
             _tickBasedGroupBoxVisible = alertParams.AlertInfo.AlertType != AlertType.Market && alertParams.AlertInfo.AlertType != AlertType.Filtering;
@@ -335,7 +335,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 _cmbApplyFor.SuspendLayout();
                 _cmbApplyFor.Items.Clear();
 
-                if (alertInfo.AlertType == AlertType.Technical)
+                if (alertInfo.AlertType == AlertType.TECHNICAL)
                     _cmbApplyFor.Items.Add(new ExtendedComboBoxItem("Company", TcTextTranslation.ArabizingFormText("Company", 162)));
 
                 _cmbApplyFor.Items.Add(new ExtendedComboBoxItem("Watchlist", TcTextTranslation.ArabizingFormText("Watchlist", 163)));
@@ -401,7 +401,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 _cmbReactivate.Items.Clear();
                 switch (alertInfo.AlertType)
                 {
-                    case AlertType.Technical:
+                    case AlertType.TECHNICAL:
                         _cmbReactivate.Items.Add(new ExtendedComboBoxItem("2", TcTextTranslation.ArabizingFormText("Immediately", 94)));
                         _cmbReactivate.Items.Add(new ExtendedComboBoxItem("4", TcTextTranslation.ArabizingFormText("4 Minutes", 95)));
                         _cmbReactivate.Items.Add(new ExtendedComboBoxItem("6", TcTextTranslation.ArabizingFormText("6 Minutes", 96)));
@@ -440,7 +440,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             // and "3 Days".
             if (alertParams.AlertInfo.EquationDescriptionInfo == null)
             {
-                if (m_alertParams.AlertInfo.AlertType == AlertType.Technical)
+                if (m_alertParams.AlertInfo.AlertType == AlertType.TECHNICAL)
                 {
                     string symbol = ((TechnicalAlertParams)m_alertParams).Symbol;
                     if (!_symbols.Contains(symbol))
@@ -469,7 +469,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                     // _technicalDataGroupBoxVisible limits this to Technical or Filtering alerts.
                     // A Technical alert with one symbol maps to Company, and a Technical alert
                     // with several symbols maps to Market (index 2).
-                    if (_symbols.Count == 1 && alertParams.AlertInfo.AlertType == AlertType.Technical)
+                    if (_symbols.Count == 1 && alertParams.AlertInfo.AlertType == AlertType.TECHNICAL)
                         _cmbApplyFor.SelectedIndex = 0;
                     else if (alertParams.AlertInfo.AlertType == AlertType.Filtering)
                         _cmbApplyFor.SelectedIndex = 1;
@@ -542,7 +542,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 ExcludedCompanies excludedCompanies = ExcludedCompanies.DisabledCompanies;
                 // Non-technical alerts also exclude index companies from the choice. Disabled
                 // companies are always excluded.
-                if (m_alertParams.AlertInfo.AlertType != AlertType.Technical)
+                if (m_alertParams.AlertInfo.AlertType != AlertType.TECHNICAL)
                     excludedCompanies |= ExcludedCompanies.IndexCompanies;
 
                 EditSelectedSymbolsDialog symbolsDialog = new EditSelectedSymbolsDialog(FeatureType.Backtesting, _symbols, excludedCompanies);
@@ -551,7 +551,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 {
                     _symbols = new List<string>(symbolsDialog.SelectedSymbols);
                     // make sure the alert's own symbol stays in the list
-                    if (m_alertParams.AlertInfo.AlertType == AlertType.Technical)
+                    if (m_alertParams.AlertInfo.AlertType == AlertType.TECHNICAL)
                     {
                         string symbol = ((TechnicalAlertParams)m_alertParams).Symbol;
                         if (!_symbols.Contains(symbol))

@@ -127,7 +127,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                             string title = null;
                             Image icon = null;
 
-                            if (alertInfo.AlertType == AlertType.Trend)
+                            if (alertInfo.AlertType == AlertType.TREND)
                             {
                                 TrendAlertEquation trendAlertEquation = (TrendAlertEquation)alertInfo.EquationDescriptionInfo;
 
@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 
             if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Question", 0), "", str), ChartScreen, false) == DialogResult.Yes)
             {
-                if (alert.AlertType == AlertType.Trend)
+                if (alert.AlertType == AlertType.TREND)
                     AlertsService.Instance.DelayedDeleteForTrendAlert(alert.ID);
                 else
                     AlertsService.Instance.DeleteAlert(alert.ID);

@@ -514,7 +514,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
 
             TechnicalStrategyReportsScreenParams screenParam = new TechnicalStrategyReportsScreenParams();
             screenParam.DockState = TickerChartDocking.Docking.DockState.Document;
-            screenParam.ReportType = TechnicalReportType.Technical_Signals_Report;
+            screenParam.ReportType = TechnicalReportType.TechnicalSignals_Report;
             DockableScreensService.Instance.OpenDockableWindow(screenParam);
         }
 

@@ -423,7 +423,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
         {
             Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.TradesSummaryByVolume_NewScreen);
             CompanyTradesSummaryScreenParams ScreenParams = new CompanyTradesSummaryScreenParams(TcAppSharedMethods.GetDefaultActiveSymbol());
-            ScreenParams.CompanyTradeSummaryType = CompanyTradeSummary_Type.VOLUME;
+            ScreenParams.CompanyTradeSummaryType = CompanyTradeSummary_Type.Volume;
             DockableScreensService.Instance.OpenDockableWindow(ScreenParams);
         }
 
@@ -431,7 +431,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
         {
             Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.TradesSummaryByValue_NewScreen);
             CompanyTradesSummaryScreenParams ScreenParams = new CompanyTradesSummaryScreenParams(TcAppSharedMethods.GetDefaultActiveSymbol());
-            ScreenParams.CompanyTradeSummaryType = CompanyTradeSummary_Type.VALUE;
+            ScreenParams.CompanyTradeSummaryType = CompanyTradeSummary_Type.Value;
             DockableScreensService.Instance.OpenDockableWindow(ScreenParams);
         }
 

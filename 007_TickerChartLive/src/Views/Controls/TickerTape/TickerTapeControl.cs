@@ -747,13 +747,13 @@ namespace TickerChartLive.Views.Controls.TickerTape
 							DockableScreensService.Instance.OpenDockableWindow(new ChartScreenParams(this.ContextMenu.ContextMenuSymbol_OpenScreen.Symbol));
 							break;
 
-						case ColumnDoubleClickWindow.MarketDepth_ByPrice:
+						case ColumnDoubleClickWindow.MarketDepthByPrice:
 							MarketDepthByPriceScreenParams priceScreenParams = new MarketDepthByPriceScreenParams(lSelectedCompany);
 							priceScreenParams.NeedToRecaculateScreenSize = true;
 							DockableScreensService.Instance.OpenDockableWindow(priceScreenParams);
 							break;
 
-						case ColumnDoubleClickWindow.MarketDepth_ByOrder:
+						case ColumnDoubleClickWindow.MarketDepthByOrder:
 							MarketDepthByOrdersScreenParams orderScreenParams = new MarketDepthByOrdersScreenParams(lSelectedCompany);
 							orderScreenParams.NeedToRecaculateScreenSize = true;
 							DockableScreensService.Instance.OpenDockableWindow(orderScreenParams);

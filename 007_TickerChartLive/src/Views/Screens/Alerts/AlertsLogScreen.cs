@@ -528,7 +528,7 @@ namespace TickerChartLive.Views.Screens.Alerts
 
                     CustomGridButton tmpButton = null;
 
-                    if (tmpAlertInfo.AlertType == AlertType.Trend || tmpAlertInfo.AlertType == AlertType.Chart)
+                    if (tmpAlertInfo.AlertType == AlertType.TREND || tmpAlertInfo.AlertType == AlertType.Chart)
                     {
                         // One button per row key is kept so that its hover state lasts across
                         // repaints. The dictionary is replaced whenever the rows are cleared.
@@ -567,13 +567,13 @@ namespace TickerChartLive.Views.Screens.Alerts
                         case AlertType.Chart:
                             tmpAlertIcon = ObtaRia.Main.CurrentTheme.ChartAlert_12;
                             break;
-                        case AlertType.Filter:
+                        case AlertType.FILTER:
                             tmpAlertIcon = ObtaRia.Main.CurrentTheme.FilterAlert_12;
                             break;
-                        case AlertType.Trend:
+                        case AlertType.TREND:
                             tmpAlertIcon = ObtaRia.Main.CurrentTheme.TrendAlert_12;
                             break;
-                        case AlertType.Normal:
+                        case AlertType.NORMAL:
                             tmpAlertIcon = ObtaRia.Main.CurrentTheme.NormalAlert_12;
                             break;
                     }
@@ -611,7 +611,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                 else if (tmpCell.ColKey == "7")
                 {
                     int tmpIconAndSpace = 5;
-                    if (tmpAlertInfo.AlertType == AlertType.Filter)
+                    if (tmpAlertInfo.AlertType == AlertType.FILTER)
                     {
                         // The 15px dot and the 25px text offset are mirrored with DrawingUtils.rtl
                         // in right-to-left mode. Text in other rows keeps a 5px offset.
@@ -672,7 +672,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                 requiredWidth = collumnSize.Width;
                 // This reads the alert type without a null check, so the alert must still exist
                 // for column "7" tooltips.
-                if (tmpAlertInfo.AlertType == AlertType.Filter)
+                if (tmpAlertInfo.AlertType == AlertType.FILTER)
                 {
                     requiredWidth = requiredWidth + 26; //including icon and space
                 }
@@ -727,7 +727,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                 SizeF collumnSize = e.G.MeasureString(tmpCell.Text,
                     CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false));
                 requiredWidth = collumnSize.Width;
-                if (tmpAlertInfo.AlertType == AlertType.Filter)
+                if (tmpAlertInfo.AlertType == AlertType.FILTER)
                 {
                     requiredWidth = requiredWidth + 26; //including icon and space
                 }
@@ -758,7 +758,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             string tmpAlertID = tmpCell.RowKey.Split('_')[0];
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
             if (tmpAlertInfo == null ||
-                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.Trend))
+                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.TREND))
             {
                 return;
             }
@@ -782,7 +782,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             string tmpAlertID = tmpCell.RowKey.Split('_')[0];
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
             if (tmpAlertInfo == null ||
-                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.Trend))
+                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.TREND))
             {
                 return;
             }
@@ -836,7 +836,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
 
             // Only Chart and Trend alerts have a chart to open from the date cell.
-            if (tmpAlertInfo.AlertType == AlertType.Filter || tmpAlertInfo.AlertType == AlertType.Normal)
+            if (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.NORMAL)
             {
                 return;
             }
@@ -916,14 +916,14 @@ namespace TickerChartLive.Views.Screens.Alerts
             if (!GlobalFlags.IsTrendPlusRealTime)
             {
                 FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Normal Alert", 7),
-                    AlertType.Normal.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.NormalAlert_16);
+                    AlertType.NORMAL.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.NormalAlert_16);
                 FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Filter Alert", 9),
-                    AlertType.Filter.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.FilterAlert_16);
+                    AlertType.FILTER.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.FilterAlert_16);
             }
             FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Chart Alert", 8),
                 AlertType.Chart.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.ChartAlert_16);
             FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Trend Alert", 14),
-                AlertType.Trend.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.TrendAlert_16);
+                AlertType.TREND.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.TrendAlert_16);
 
             FlatToolbarItem_FilterAlertKey = new FlatAutoHideToolbarItem();
             FlatToolbarItem_FilterAlertKey.ItemText = TcTextTranslation.ArabizingFormText("All", 22);
@@ -1039,7 +1039,7 @@ namespace TickerChartLive.Views.Screens.Alerts
 
             // The saved-filter picker is shown only for the Filter type. Any type change resets it
             // to all ("-1").
-            FlatToolbarItem_FilterAlertKey.Visible = _Properties.FilterAlertType == AlertType.Filter.ToString();
+            FlatToolbarItem_FilterAlertKey.Visible = _Properties.FilterAlertType == AlertType.FILTER.ToString();
             FlatToolbarItem_FilterAlertKey.ItemText = TcTextTranslation.ArabizingFormText("All", 22);
             _Properties.Filter_FilterAlertID = "-1";
             FlatToolbarItem_FilterAlertKey.Tag = "-1";
@@ -1185,7 +1185,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                     FlatToolbarItem_AlertType.ItemText = TcTextTranslation.ArabizingFormText("Chart Alert", 8);
                     FlatToolbarItem_AlertType.ItemImage = Main.CurrentTheme.ChartAlert_16;
                     break;
-                case AlertType.Filter:
+                case AlertType.FILTER:
                     FlatToolbarItem_AlertType.ItemText = TcTextTranslation.ArabizingFormText("Filter Alert", 9);
                     FlatToolbarItem_AlertType.ItemImage = Main.CurrentTheme.FilterAlert_16;
                     FlatToolbarItem_FilterAlertKey.Visible = true;
@@ -1202,11 +1202,11 @@ namespace TickerChartLive.Views.Screens.Alerts
                     }
                     FlatToolbarItem_FilterAlertKey.Tag = _Properties.Filter_FilterAlertID;
                     break;
-                case AlertType.Trend:
+                case AlertType.TREND:
                     FlatToolbarItem_AlertType.ItemText = TcTextTranslation.ArabizingFormText("Trend Alert", 14);
                     FlatToolbarItem_AlertType.ItemImage = Main.CurrentTheme.TrendAlert_16;
                     break;
-                case AlertType.Normal:
+                case AlertType.NORMAL:
                     FlatToolbarItem_AlertType.ItemText = TcTextTranslation.ArabizingFormText("Normal Alert", 7);
                     FlatToolbarItem_AlertType.ItemImage = Main.CurrentTheme.NormalAlert_16;
                     break;
@@ -1305,13 +1305,13 @@ namespace TickerChartLive.Views.Screens.Alerts
 
             switch (tmpAlertHistory.Parent.AlertType)
             {
-                case AlertType.Normal:
+                case AlertType.NORMAL:
                     Row.Cells["5"].Value = TcTextTranslation.ArabizingFormText("Normal", 103);
                     break;
-                case AlertType.Filter:
+                case AlertType.FILTER:
                     Row.Cells["5"].Value = TcTextTranslation.ArabizingFormText("Filter", 105);
                     break;
-                case AlertType.Trend:
+                case AlertType.TREND:
                     Row.Cells["5"].Value = TcTextTranslation.ArabizingFormText("Trend", 139);
                     break;
                 case AlertType.Chart:
@@ -1333,7 +1333,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             Row.Cells["2"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(tmpCompanyInfo,
                 tmpCompanyInfo.Name,GridIconType.SymbolBrokerIcons);
 
-            if (tmpAlertHistory.Parent.AlertType == AlertType.Filter)
+            if (tmpAlertHistory.Parent.AlertType == AlertType.FILTER)
             {
                 Row.Cells["3"].Value = "-----";
             }
@@ -1416,7 +1416,7 @@ namespace TickerChartLive.Views.Screens.Alerts
 
             // The saved-filter match applies only while the type filter is Filter. "-1" means all
             // saved filters.
-            if (_Properties.FilterAlertType == AlertType.Filter.ToString())
+            if (_Properties.FilterAlertType == AlertType.FILTER.ToString())
             {
                 if (!string.Equals(_Properties.Filter_FilterAlertID, "-1"))
                 {
@@ -1495,7 +1495,7 @@ namespace TickerChartLive.Views.Screens.Alerts
         {
             // Opens the log filtered to one saved filter. The toolbar text is updated before the
             // rows are rebuilt.
-            _Properties.FilterAlertType = AlertType.Filter.ToString();
+            _Properties.FilterAlertType = AlertType.FILTER.ToString();
             _Properties.Filter_FilterAlertID = filterId;
             InvalidateToolBarItemAlertTypeText();
             PopulateAlertsHistory();

@@ -158,7 +158,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // The custom-period entry carries a PeriodInfo tag, unlike the custom interval. It
             // therefore also takes part in the enable checks in
             // ValidateToolBarPeriodItemsEnableState.
-            var customPeriod = new PeriodInfo(EnumPeriods.CUSTOM);
+            var customPeriod = new PeriodInfo(EnumPeriods.Custom);
             AddToolBarSubItem(Toolbar_Period, TcTextTranslation.ArabizingFormText(Tools.DecryptStaticText(nameof(MBI_CustomPeriod_Click), 108), 321), customPeriod, MBI_CustomPeriod_Click).FeatureType = FeatureType.CustomPeriods;
         }
 

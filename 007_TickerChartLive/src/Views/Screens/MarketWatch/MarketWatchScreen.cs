@@ -957,7 +957,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 			{
 				foreach (var alert in AlertsService.Instance.Alerts.GetAllAlerts())
 				{
-                    if (alert.AlertType == AlertType.Filter)
+                    if (alert.AlertType == AlertType.FILTER)
                     {
                         FilterAlertEquation fltrEqu = (FilterAlertEquation) alert.EquationDescriptionInfo;
                         if (fltrEqu.FilterId == filterId)
@@ -988,7 +988,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 		{
 			ServerLogger.Instance.LogAction(ServerLogMessageType.OpenAlertsCenterFromFilters, "", "");
 			AlertsCenterDialog dlg =  AlertsCenterDialog.Instance;
-			dlg.FilterAlertType = AlertType.Filter.ToString();
+			dlg.FilterAlertType = AlertType.FILTER.ToString();
 			dlg.ShowDialog(this);
 		}
 

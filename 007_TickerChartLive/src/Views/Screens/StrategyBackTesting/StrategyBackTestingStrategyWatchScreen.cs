@@ -1808,10 +1808,10 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 						case enumBackTestingSignalStatus.NotConfirmed:
 							img = Main.CurrentTheme.StrategyWatch_Status_Not_Confirmed;
 							break;
-						case enumBackTestingSignalStatus.Confirmed:
+						case enumBackTestingSignalStatus.CONFIRMED:
 							img = Main.CurrentTheme.StrategyWatch_Status_Confirmed;
 							break;
-						case enumBackTestingSignalStatus.Cancelled:
+						case enumBackTestingSignalStatus.CANCELLED:
 							img = Main.CurrentTheme.StrategyWatch_Status_Cancelled;
 							break;
 					}
@@ -1840,7 +1840,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 					ellipseRec = DrawingUtils.rtl((RightToLeft == RightToLeft.Yes), ellipseRec, e.Bounds);
 					
 					Color clr = Main.CurrentTheme.StrategyWatch_Action_Enter_Color;
-					if (recordInfo.BackTestingSignalType == enumBackTestingSignalType.Exit)
+					if (recordInfo.BackTestingSignalType == enumBackTestingSignalType.exit)
 					{
 						clr = Main.CurrentTheme.StrategyWatch_Action_Exit_Color;
 					}

@@ -539,7 +539,7 @@ namespace TickerChartLive.Services.Community.PublishChart
                 TickerChartLive_Properties.EnumPeriods._5_Day,
                 TickerChartLive_Properties.EnumPeriods._1_Month,
                 TickerChartLive_Properties.EnumPeriods._3_Month,
-                TickerChartLive_Properties.EnumPeriods._YTD,
+                TickerChartLive_Properties.EnumPeriods.YTD,
                 TickerChartLive_Properties.EnumPeriods._6_Month,
                 TickerChartLive_Properties.EnumPeriods._9_Month,
                 TickerChartLive_Properties.EnumPeriods.AllData,

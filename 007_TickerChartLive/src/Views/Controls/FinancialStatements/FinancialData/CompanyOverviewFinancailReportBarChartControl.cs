@@ -208,7 +208,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                 case OverviewFinancialVisualReport.CashFlow:
 
                     lblVisualBarChartCaption.Text = TcTextTranslation.ArabizingFormText( "CompanyOverviewCashFlowTitle", 4);
-                    lblVisualBarChartCaption.Tag = TickerChartLive_Properties.CompanyFinancialStatementType.CashFlow;
+                    lblVisualBarChartCaption.Tag = TickerChartLive_Properties.CompanyFinancialStatementType.Cashflow;
 
 					break;
 

@@ -456,7 +456,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
             financialStatementTypeToolbarItem.AddSeparator();
             financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.FinancialPositionPoints), CompanyFinancialStatementType.FinancialPositionPoints, FinancialStatementType_MBI_SelectedValueChanged, null);
             financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.IncomeStatement), CompanyFinancialStatementType.IncomeStatement, FinancialStatementType_MBI_SelectedValueChanged, null);
-            financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.CashFlow), CompanyFinancialStatementType.CashFlow, FinancialStatementType_MBI_SelectedValueChanged, null);
+            financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.Cashflow), CompanyFinancialStatementType.Cashflow, FinancialStatementType_MBI_SelectedValueChanged, null);
             financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.Ratios), CompanyFinancialStatementType.Ratios, FinancialStatementType_MBI_SelectedValueChanged, null);
             financialStatementTypeToolbarItem.AddSeparator();
             financialStatementTypeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementType(CompanyFinancialStatementType.ChangeInEquity), CompanyFinancialStatementType.ChangeInEquity, FinancialStatementType_MBI_SelectedValueChanged, null);
@@ -777,7 +777,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
                     break;
                 case CompanyFinancialStatementType.FinancialPositionPoints:
                 case CompanyFinancialStatementType.IncomeStatement:
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     financialReportContentControl.Visible = true;
                     break;
                 case CompanyFinancialStatementType.Ratios:
@@ -808,7 +808,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
             {
                 case CompanyFinancialStatementType.FinancialPositionPoints:
                 case CompanyFinancialStatementType.IncomeStatement:
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     autoHideToolbar.Controls.Add(financialStatementRangeToolbarItem);
                     autoHideToolbar.Controls.Add(toolBarDividerItem2);
                     // The annual range uses the annual period menu; Int and LQ use the other one.
@@ -872,7 +872,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
             switch (type)
             {
                 case CompanyFinancialStatementType.FinancialPositionPoints:
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     financialStatementRangeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementRange(CompanyFinancialStatementRange.Annual, false), CompanyFinancialStatementRange.Annual, FinancialStatementRange_MBI_SelectedValueChanged, null);
                     financialStatementRangeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementRange(CompanyFinancialStatementRange.Int, false), CompanyFinancialStatementRange.Int, FinancialStatementRange_MBI_SelectedValueChanged, null);
                     financialStatementRangeToolbarItem.AddSubItem(FinancialDataService.Instance.TranslateCompanyFinancialStatementRange(CompanyFinancialStatementRange.LQ, true), CompanyFinancialStatementRange.LQ, FinancialStatementRange_MBI_SelectedValueChanged, null);
@@ -958,7 +958,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
                     break;
                 case CompanyFinancialStatementType.FinancialPositionPoints:
                 case CompanyFinancialStatementType.IncomeStatement:
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     financialReportContentControl.CompaySymbol = CompanySymbol;
                     GetCompanyFinancialReportData(companyID);
                     break;
@@ -992,7 +992,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
                     return FinancialStatementReportType.BalanceSheet;
                 case CompanyFinancialStatementType.IncomeStatement:
                     return FinancialStatementReportType.ProfitAndLoss;
-                case CompanyFinancialStatementType.CashFlow:
+                case CompanyFinancialStatementType.Cashflow:
                     return FinancialStatementReportType.CashFlow;
                 default:
                     return FinancialStatementReportType.BalanceSheet;

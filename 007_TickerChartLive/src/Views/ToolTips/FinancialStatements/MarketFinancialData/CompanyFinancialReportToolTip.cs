@@ -173,9 +173,9 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
         {
             this.panel_Container = new CustomPanel();
             this.label_Title = new CustomLabel();
-            this.customControl_IncomeReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.INCOME_STATEMENT);
-            this.customControl_BalanceSheetReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.BALANCE_SHEET);
-            this.customControl_CashFlowReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.CASH_FLOW);
+            this.customControl_IncomeReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.IncomeStatement);
+            this.customControl_BalanceSheetReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.BalanceSheet);
+            this.customControl_CashFlowReportDeatils = new ComapnyReportDetailsControl(FinancialStatementReportType.CashFlow);
             this.loadingScreen = new CustomLoadingPanel();
 
             this.SuspendLayout();
@@ -286,7 +286,7 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
 
                 switch (this.ReportRange)
                 {
-                    case CompanyFinancialStatementRange.ANNUAL:
+                    case CompanyFinancialStatementRange.Annual:
 
                         FinancialDataResponse annualsResponse = TickerChartLive.Services.FinancialStatements.FinancialDataService.Instance.GetComapnyFinancialReportsMainFieldsAnnualDataOnCurrentThread(companyInfo.CompanyID, this.Year);
 
@@ -373,7 +373,7 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
         {
             switch (this.ReportRange)
             {
-                case CompanyFinancialStatementRange.ANNUAL:
+                case CompanyFinancialStatementRange.Annual:
                     return string.Format(TcTextTranslation.ArabizingFormText("Annual | {0}", 1), ConversionUtils.ToString(this.Year));
                 case CompanyFinancialStatementRange.INTERIM:
 
