@@ -19,6 +19,7 @@ using TickerChartLive.Views.Dialogs.BackTesting;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.CustomControls;
+using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {
@@ -532,7 +533,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             return WatchlistID;
         }
-        public CustomGridControl.CustomGrid GetGrid()
+        public FenvoVo.CustomControls.CustomGridControl.CustomGrid GetGrid()
         {
             return iGrid_CompaniesList;
         }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Common;
 using EvteRio.Windows.iGridLib;
+using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomGridControl;
@@ -48,8 +49,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         private CustomLabel lblPreview;
         private CustomGrid grdPreviewFreeColumns;
         private Panel pnlAdvancedOptions;
-        private CustomButton.CustomButton btnImportFile;
-        private CustomButton.CustomButton btnPasteDataClipboard;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnImportFile;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnPasteDataClipboard;
         private FreeColumnTypeControl columnTypeControl;
 
         private CustomCheckBox chkFirstRowContainsColumnsNames;
@@ -61,10 +62,10 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         private CustomLabel lblNoData;
         private DoubleBufferPanel pnlParserStatusMessage;
 
-        private CustomButton.CustomButton btnEditColumns;
-        private CustomButton.CustomButton btnContinue;
-        private CustomButton.CustomButton btnAdd;
-        private CustomButton.CustomButton btnCancel;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnEditColumns;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnContinue;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnAdd;
+        private FenvoVo.CustomControls.CustomButton.CustomButton btnCancel;
 
         private ParsedFreeColumns mParsedFreeColumns;
         /// <summary>
@@ -126,8 +127,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             lblDescription = new CustomLabel();
             pnlImport = new Panel();
             pnlAdvancedOptions = new Panel();
-            btnImportFile = new CustomButton.CustomButton();
-            btnPasteDataClipboard = new CustomButton.CustomButton();
+            btnImportFile = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnPasteDataClipboard = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
             columnTypeControl = new FreeColumnTypeControl(25);
             chkFirstRowContainsColumnsNames = new CustomCheckBox();
@@ -143,10 +144,10 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             lblNoData = new CustomLabel();
             pnlParserStatusMessage = new DoubleBufferPanel();
 
-            btnEditColumns = new CustomButton.CustomButton();
-            btnContinue = new CustomButton.CustomButton();
-            btnAdd = new CustomButton.CustomButton();
-            btnCancel = new CustomButton.CustomButton();
+            btnEditColumns = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnContinue = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnAdd = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            btnCancel = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
             SuspendLayout();
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
@@ -24,7 +25,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
 {
     public partial class MarketWatchPropertiesDialog : CustomDialogBox
     {
-        private Container components;
+        private System.ComponentModel.Container components;
 
         protected override void Dispose(bool disposing)
         {
