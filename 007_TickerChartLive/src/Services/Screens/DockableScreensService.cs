@@ -843,9 +843,7 @@ namespace TickerChartLive.Services.Screens
                     break;
 
                 case ScreenType.PaperTradingMyPortfolio:
-                    // This case casts to a shared parameter type rather than a
-                    // PaperTrading-specific one.
-                    OpenPaperTradingMyPortfolio((ScreenTypeParamsWithoutPortfolioData)screenParams);
+                    OpenPaperTradingMyPortfolio((PaperTradingMyPortfolioScreenParams)screenParams);
                     break;
                 case ScreenType.PaperTradingMyOrders:
                     OpenPaperTradingMyOrders((PaperTradingMyOrdersScreenParams)screenParams);
@@ -1670,7 +1668,7 @@ namespace TickerChartLive.Services.Screens
             PaperTradingMyOrdersScreen.Instance(screenParams.DockState);
         }
 
-        private void OpenPaperTradingMyPortfolio(ScreenTypeParamsWithoutPortfolioData screenParams)
+        private void OpenPaperTradingMyPortfolio(PaperTradingMyPortfolioScreenParams screenParams)
         {
             PaperTradingMyPortfolioScreen.Instance(screenParams.DockState);
         }
