@@ -5,7 +5,6 @@ using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Views.Controls.WrappedControls;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Views.Screens.CustomColumn;
-using MiveDex.DataHandlingDirect.TickerColumnList;
 namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
 	/// <summary>
