@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Common;
 
-using TickerChartLib.Attributes;
 
 using TickerChartLive.Views.Dialogs.FinancialColumn;
 using TickerChartLive.Views.Dialogs.CustomColumn;

@@ -3,7 +3,6 @@ using Common;
 using TickerChartDocking.Docking;
 using System.Windows.Forms;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Forms.MessageBox.Content;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.FinancialColumn;

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Theme;
 using FenvoVo.Forms;
 using TickerChartLive.Loaders.WorkSpace;
 using TickerChartLive.Services.Alerts;
