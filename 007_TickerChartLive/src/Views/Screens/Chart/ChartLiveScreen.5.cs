@@ -583,7 +583,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             CompanySymbol = company.Symbol;
             UpdateChartData();
-            UpdateAutoLinkScreens(CompanySymbol);
+            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { this, CompanySymbol });
         }
 
         #endregion

@@ -292,6 +292,17 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         }
 
         /// <summary>
+        /// Sends the analysis's company to the screens linked to the screen hosting this control.
+        /// </summary>
+        private void ApplyAutoLink(PreviewAnalysisFeedControl analysisPreview)
+        {
+            if (analysisPreview.AnalysisInfo == null || analysisPreview.AnalysisInfo.CompanyInfo == null)
+                return;
+
+            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisPreview.AnalysisInfo.CompanyInfo.Symbol });
+        }
+
+        /// <summary>
         /// Gets the GUID of this control, created on first use
         /// </summary>
         private string RequestGuid

@@ -284,6 +284,19 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 
 
         /// <summary>
+        /// Sends the notified analysis's company to the screens linked to the screen hosting this
+        /// control.
+        /// </summary>
+        private void ApplyAutoLink(PreviewAnalysisNotificationControl notificationPreview)
+        {
+            var analysisInfo = notificationPreview.AnalysisNotificationInfo == null ? null : notificationPreview.AnalysisNotificationInfo.AnalysisInfo;
+            if (analysisInfo == null || analysisInfo.CompanyInfo == null)
+                return;
+
+            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisInfo.CompanyInfo.Symbol });
+        }
+
+        /// <summary>
         /// Handles the Notification_clicked event
         /// </summary>
         /// <param name="sender"></param>

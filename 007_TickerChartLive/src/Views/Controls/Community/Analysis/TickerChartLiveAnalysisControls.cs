@@ -34,8 +34,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         private void InitDesign()
         {
             ctrl_AnalysisFeedContainer = new AnalysisFeedContainerControl(_IsChartCenter);
-            ctrl_AnalysisFeedContainer.ctrl_PaginationBar.PageSelectedEventHandler += PageSelectedEventHandler;
-            ctrl_AnalysisFeedContainer.ctrl_PaginationBar.SeeMoreClickedEventHandler += SeeMoreClickedEventHandler;
+            ctrl_AnalysisFeedContainer.paginationBar.PageSelectedEventHandler += PageSelectedEventHandler;
+            ctrl_AnalysisFeedContainer.paginationBar.SeeMoreClickedEventHandler += SeeMoreClickedEventHandler;
             SuspendLayout();
             ctrl_AnalysisFeedContainer.Dock = DockStyle.Fill;
             ctrl_AnalysisFeedContainer.BackColor = System.Drawing.Color.Transparent;
@@ -54,7 +54,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 return;
             }
 
-            AnalysisService.Instance.RefreshAnalysisFeed(ctrl_AnalysisFeedContainer.ctrl_PaginationBar.SelectedPage);
+            AnalysisService.Instance.RefreshAnalysisFeed(ctrl_AnalysisFeedContainer.paginationBar.SelectedPage);
         }
 
         /// <summary>
