@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
+using RalreVel.TickerDrawing.TechnicalDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLive;
 using TickerChartLive.Controls.ObjectTree;
 using TickerChartLive.Services.TextTranslation;
