@@ -5,6 +5,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
     using System.Windows.Forms;
     using Common;
     using Services.TextTranslation;
+    using Services.ChartPeriods;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.CustomButton;
     using FenvoVo.CustomControls.DatePicker;

@@ -24,7 +24,6 @@ using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Notes;
-using IndicatorsScreenParams = TickerChartLive.Services.Screens.IndicatorsScreenParams;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Quotes;

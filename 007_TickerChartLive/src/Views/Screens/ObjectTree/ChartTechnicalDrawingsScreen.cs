@@ -22,7 +22,7 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         private ChartCenterScreen _chartCenter;
 
         private FenvoVo.CustomControls.CustomTabControl.CustomTabControl _tabControl;
-        private Controls.ObjectTree.ChartCompainesTabControl chartCompainesTabControl;
+        private global::TickerChartLive.Controls.ObjectTree.ChartCompainesTabControl chartCompainesTabControl;
 
         System.ComponentModel.IContainer components;
 
@@ -184,7 +184,7 @@ namespace TickerChartLive.Views.Screens.ObjectTree
             _tabControl.TitleBackColor = ObtaRia.Main.CurrentTheme.AutoHideToolbar_SemiActiveBackColor;
             this.Controls.Add(_tabControl);
 
-            chartCompainesTabControl = new Controls.ObjectTree.ChartCompainesTabControl();
+            chartCompainesTabControl = new global::TickerChartLive.Controls.ObjectTree.ChartCompainesTabControl();
             chartCompainesTabControl.SymbolChanged += SymbolChanged;
             chartCompainesTabControl.ChartScreen = _chartScreen;
 

@@ -1,7 +1,6 @@
 using System.Net.Cache;
 using System.Windows.Forms;
 
-using TCMarket = Common.Enums.Market;
 using Common.ServerLogger;
 
 using TickerChartLive.Services.Screens;
