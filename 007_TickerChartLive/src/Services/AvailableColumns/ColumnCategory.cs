@@ -25,6 +25,27 @@ namespace TickerChartLive.Services.AvailableColumns
 		OpeningAndClosingAuction = 20,
 		SignalsScope = 21,
 		FreeColumn = 22,
-		TradeStation = 23
+		TradeStation = 23,
+		AskColumn = 24,
+		BasicColumn = 25,
+		BidColumn = 26,
+		CalcColumn = 27,
+		CapitalColumn = 28,
+		CloseColumn = 29,
+		Financial = 30,
+		FinancialPredifineColumn = 31,
+		General = 32,
+		Hidden = 33,
+		Independent = 34,
+		IndexColumn = 35,
+		MyOrders = 36,
+		NewsColumn = 37,
+		Order = 38,
+		OrderDetails = 39,
+		Orders = 40,
+		Others = 41,
+		PortfolioData = 42,
+		SignalScreeningStrategy = 43,
+		SymbolColumn = 44
 	}
 }

@@ -7,6 +7,27 @@ namespace TickerChartLive.Services.AvailableColumns
 		Double2DecimalValue,
 		Double3DecimalValue,
 		StringValue,
-		UnsetValue
+		UnsetValue,
+		ByDefaultFormat,
+		DateTime,
+		DateTimeArNew,
+		Default,
+		FloatString,
+		FreeDecimalString,
+		LocalCurrencyValue,
+		Normal,
+		Number,
+		Number2Digits,
+		NumericValue,
+		Other,
+		Price,
+		PriceValue,
+		RawText,
+		RealNumberValue,
+		RefrenceNumber,
+		Text,
+		ZeroIfInvalid,
+		Integer = IntegerValue,
+		String = StringValue
 	}
 }

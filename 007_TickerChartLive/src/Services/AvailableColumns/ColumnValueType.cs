@@ -6,6 +6,20 @@ namespace TickerChartLive.Services.AvailableColumns
 		NumberValue,
 		StringValue,
 		DatetimeValue,
-		UnsetValue
+		UnsetValue,
+		Char,
+		Currency,
+		Date,
+		DateValue,
+		Decimal,
+		Empty,
+		Other,
+		Text,
+		TextLTR,
+		TextRTL,
+		Time,
+		DateTime = DatetimeValue,
+		Number = NumberValue,
+		String = StringValue
 	}
 }

@@ -1213,7 +1213,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
             }
             foreach (AvailableColumnInfo column in this.availableColumns)
             {
-                if (column.Category != ColumnCategory.None)
+                if (column.Category != ColumnCategory.NONE)
                 {
                     ExtendedComboBoxItem item = new ExtendedComboBoxItem(column.Category.ToString(), AvailableColumnsService.Instance.GetCategoryText(column.Category));
                     // The same category appears on many columns; Contains keeps only one entry per
@@ -1251,7 +1251,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 foreach (AvailableColumnInfo column in this.availableColumns)
                 {
-                    if (column.Category != ColumnCategory.None && column.Category.ToString() == categoryName)
+                    if (column.Category != ColumnCategory.NONE && column.Category.ToString() == categoryName)
                     {
                         targetComboBox.Items.Add(new ExtendedComboBoxItem(column.Name, column.Caption));
                     }

@@ -1299,7 +1299,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                     }
                     break;
 
-                case ColumnValueType.DateTimeValue:
+                case ColumnValueType.DatetimeValue:
                     if (Sorting[Sorting.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
                     {
                         DateTime dateValue1 = DateTime.MaxValue;

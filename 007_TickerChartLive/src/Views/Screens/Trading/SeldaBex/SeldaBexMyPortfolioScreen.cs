@@ -1280,7 +1280,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
                         break;
                     }
-                case ColumnValueType.DateTimeValue:
+                case ColumnValueType.DatetimeValue:
                     {
                         //Convert the data to dates for sorting
                         if (sortObj[sortObj.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
