@@ -157,7 +157,6 @@ namespace TickerChartLive_Properties
 		All,
 		Accepted,
 		CancelPending,
-		Canceled,
 		Cancelled,
 		ChangePending,
 		Completed,
@@ -172,26 +171,27 @@ namespace TickerChartLive_Properties
 		Open,
 		PartialCancellation,
 		PartialExecution,
-		PartiallyFilled,
 		Pending,
 		Queued,
 		Received,
-		Rejected
+		Rejected,
+		Canceled = Cancelled,
+		PartiallyFilled = PartialExecution
 	}
 
 	public enum CYVIVELOrderPriceType
 	{
 		LimitPrice,
 		MarketPrice,
-		AtMarketPrice,
 		CYVIVEL_Limit,
 		CYVIVEL_Market,
-		LimitedPrice,
 		OpenningPrice,
 		Specific,
 		Limit = LimitPrice,
 		MARKET = MarketPrice,
-		Market = MarketPrice
+		Market = MarketPrice,
+		AtMarketPrice = MarketPrice,
+		LimitedPrice = LimitPrice
 	}
 
 	public enum CYVIVELSecurityAccountStatus
@@ -715,24 +715,24 @@ namespace TickerChartLive_Properties
 		PendingReplace,
 		All,
 		Active,
-		CANCELLED,
 		CanceledOrModified,
-		Cancelled,
-		EXECUTED,
-		Executed,
 		Failed,
 		GetConfirm,
 		Hidden,
 		INVALID,
 		MMQReceived,
-		PartialExecuted,
-		PartiallyExecuted,
 		QUOTE_NOT_AVAILABLE,
 		Quote,
 		RE_REJECTED,
 		ReplaceExecuted,
 		ReplaceRejected,
-		TraderSuspended
+		CANCELLED = Canceled,
+		Cancelled = Canceled,
+		EXECUTED = Filled,
+		Executed = Filled,
+		PartialExecuted = PartiallyFilled,
+		PartiallyExecuted = PartiallyFilled,
+		TraderSuspended = Suspended
 	}
 
 	public enum LorriLixOrderPriceType
@@ -873,34 +873,31 @@ namespace TickerChartLive_Properties
 		NewApproved,
 		Waiting,
 		All,
-		CANCELED,
 		Deleted,
-		FullExecution,
-		IN_QUEU,
 		ON_HOLD,
 		PENDING_CANCELED,
-		PartciallyFilled,
-		PartialExecution,
 		PartialExecutionWaitingForCancelation,
 		Pending,
-		REJECTED,
 		REPLACED,
 		Rejected,
 		STOPPED,
-		UNKNOWN,
 		Unknown,
 		VALIDATED_WAITING_FOR_APPROVAL,
 		WaitingForCancelation,
 		WaitingForPreTrade,
-		WaitingForRoutingStatus
+		WaitingForRoutingStatus,
+		CANCELED = Cancelled,
+		FullExecution = Filled,
+		IN_QUEU = Queued,
+		PartialExecution = PartiallyFilled
 	}
 
 	public enum TalsaTroOrderPriceType
 	{
 		MARKET = 1,
 		LIMIT,
-		Limited,
-		LimitOrder = LIMIT
+		LimitOrder = LIMIT,
+		Limited = LIMIT
 	}
 
 	/// <summary>
@@ -1054,7 +1051,6 @@ namespace TickerChartLive_Properties
 		Conditional,
 		Fixed,
 		FixedPrice,
-		Limited,
 		Local,
 		Price,
 		Sell,
@@ -1062,7 +1058,8 @@ namespace TickerChartLive_Properties
 		StockBroker,
 		StopLoss,
 		TrailingStop,
-		MarketPrice = MARKET
+		MarketPrice = MARKET,
+		Limited = LIMIT
 	}
 
 	public enum SmartOrderStatus

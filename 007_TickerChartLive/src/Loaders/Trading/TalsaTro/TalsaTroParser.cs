@@ -457,7 +457,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case "ST":
                     return TalsaTroOrderStatus.STOPPED;
                 case "RJ":
-                    return TalsaTroOrderStatus.REJECTED;
+                    return TalsaTroOrderStatus.Rejected;
                 case "SU":
                     return TalsaTroOrderStatus.Suspended;
                 case "PD":
@@ -469,7 +469,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case "EX":
                     return TalsaTroOrderStatus.Expired;
                 default:
-                    return TalsaTroOrderStatus.UNKNOWN;
+                    return TalsaTroOrderStatus.Unknown;
             }
         }
 
@@ -491,7 +491,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                     return "RC";
                 case TalsaTroOrderStatus.STOPPED:
                     return "ST";
-                case TalsaTroOrderStatus.REJECTED:
+                case TalsaTroOrderStatus.Rejected:
                     return "RJ";
                 case TalsaTroOrderStatus.Suspended:
                     return "SU";

@@ -257,7 +257,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                             {
                                 bool isMoevable = talsaTroOrderInfo.IsChangeAllowed;
                                 bool showX = true;
-                                bool isPartiallyExecuted = (talsaTroOrderInfo.Status == TalsaTroOrderStatus.PartciallyFilled);
+                                bool isPartiallyExecuted = (talsaTroOrderInfo.Status == TalsaTroOrderStatus.PartiallyFilled);
 
                                 if (talsaTroOrderInfo.Side == TalsaTroOrderSide.BUY)
                                 {
