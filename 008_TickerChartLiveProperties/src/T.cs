@@ -419,14 +419,14 @@ namespace TickerChartLive_Properties
 		MarketOnClose,
 		OCO,
 		OTO,
-		Order_Stop,
-		Stop,
 		StopLoss,
 		MarketOrder = Market,
 		Order_Limit = Limit,
 		Order_Market = Market,
 		Order_StopLimit = StopLimit,
-		StopMarketOrder = StopMarket
+		StopMarketOrder = StopMarket,
+		Stop = StopMarket,
+		Order_Stop = StopMarket
 	}
 
 	public enum TradeStationAddOrderDuration
@@ -477,8 +477,8 @@ namespace TickerChartLive_Properties
 	{
 		Ok,
 		Failed,
-		Error,
-		Success
+		Success = Ok,
+		Error = Failed
 	}
 
 	public enum TradeStationCurrencyType
@@ -505,10 +505,10 @@ namespace TickerChartLive_Properties
 		Percent,
 		AmountHigh,
 		ConstantValuewithNoTrailing,
-		Percentage,
 		Price,
 		TrailingAmount = Amount,
-		TrailingPercent = Percent
+		TrailingPercent = Percent,
+		Percentage = Percent
 	}
 
 	public enum SeldaBexOrderExecutionType
@@ -547,10 +547,9 @@ namespace TickerChartLive_Properties
 		Month,
 		CurrentYear,
 		Last3Months,
-		LastMonth,
-		LastWeek,
-		TODAY,
-		Today
+		Today = OneDay,
+		LastWeek = Week,
+		LastMonth = Month
 	}
 
 	public enum SeldaBexOrderStatusType
@@ -975,10 +974,10 @@ namespace TickerChartLive_Properties
 		Filled,
 		Cancelled,
 		All,
-		Canceled,
-		Executed,
-		Open,
-		Unknown
+		Unknown,
+		Canceled = Cancelled,
+		Executed = Filled,
+		Open = Active
 	}
 
 	public enum TalsaTroErrorCode
@@ -1006,10 +1005,10 @@ namespace TickerChartLive_Properties
 		SellStocks,
 		Credit,
 		Debit,
-		Buy,
-		Deposit,
-		Paybank,
-		Sell
+		Buy = BuyStocks,
+		Sell = SellStocks,
+		Deposit = Credit,
+		Paybank = Debit
 	}
 
 	public enum SmartOrderTraderType
@@ -1038,8 +1037,8 @@ namespace TickerChartLive_Properties
 	{
 		BUY,
 		SELL,
-		Bid,
-		SoSideBuy
+		SoSideBuy = BUY,
+		Bid = BUY
 	}
 
 	public enum SmartOrderType
@@ -1069,7 +1068,6 @@ namespace TickerChartLive_Properties
 		FAILED,
 		EXPIRED,
 		ACQUIRED,
-		Acheived,
 		Achieved,
 		Monitoring,
 		OnWaiting,
@@ -1155,14 +1153,13 @@ namespace TickerChartLive_Properties
 		Immediate,
 		Month,
 		Specific,
-		TillDate,
-		Today,
 		ValidUntilFilled,
 		ValidUntilSpecificDate,
 		Week,
 		Year,
 		tillCanceled,
-		tillDate
+		Today = Day,
+		TillDate = GoodTillDate
 	}
 
 	public enum NordevioOrderFillType
@@ -1241,7 +1238,6 @@ namespace TickerChartLive_Properties
 		PartiallyFilledRejected,
 		Active,
 		CancelError,
-		Canceled,
 		CanceledPendingCancel,
 		CanceledPendingModify,
 		CanceledPendingNewOrder,
@@ -1260,13 +1256,14 @@ namespace TickerChartLive_Properties
 		PartiallyFilledPendingCancel,
 		PartiallyFilledPendingModify,
 		PartiallyFilledPendingNewOrder,
-		PartilalExecuted,
 		Pending,
 		PendingModifyWorking,
 		PendingNewWorking,
 		SendingToTORROTRA,
 		WaitingForSendingToTORROTRA,
-		Working
+		Working,
+		Canceled = Cancelled,
+		PartilalExecuted = PartiallyExecuted
 	}
 
 	public enum NordevioOrderType

@@ -579,7 +579,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             {
                 case TickerChartLive_Properties.NordevioOrderExpirationType.Today:
                     return TCFormsTextTranslation.ArabizingFormText("مﻮﻴﻟا", 25);
-                case TickerChartLive_Properties.NordevioOrderExpirationType.tillDate:
+                case TickerChartLive_Properties.NordevioOrderExpirationType.TillDate:
                     return TCFormsTextTranslation.ArabizingFormText("دﺪﺤﻣ مﻮﻴﻟﺎﺑ", 26);
                 case TickerChartLive_Properties.NordevioOrderExpirationType.tillCanceled:
                     return TCFormsTextTranslation.ArabizingFormText("ﻪﻠﻜﺑ ﻊﻨﻘﻣ", 27);

@@ -224,7 +224,7 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
                     DateTime date = AuthorizationSessionService.Instance.CurrentServerDate.Date;
                     switch (fromDate)
                     {
-                        case SeldaBexOrderFromDate.TODAY:
+                        case SeldaBexOrderFromDate.Today:
                             {
                                 date = date.AddDays(-1.0);
                                 break;

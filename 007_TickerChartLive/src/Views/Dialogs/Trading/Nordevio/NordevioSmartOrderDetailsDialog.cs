@@ -391,7 +391,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 // colour for pending. Other statuses keep the alternating column colour.
                 if(e.RowIndex == 0 && e.ColIndex == 1)
                 {
-                    if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Acheived)
+                    if (_smartOrderInfo.OrderStatus == SmartOrderStatus.Achieved)
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                     else if (_smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
                         e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
