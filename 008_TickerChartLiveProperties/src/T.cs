@@ -2102,12 +2102,10 @@ namespace TickerChartLive_Properties
 		LimitOrder,
 		Market,
 		Opened,
-		OpenedPosition,
 		OrderTypeNotFound,
 		PROFIT_AND_LOSS,
 		PendingBuy,
 		PendingOCO,
-		PendingOrder,
 		PositionSet_StopLoss,
 		PositionSet_TakeProfit,
 		PushEntry,
@@ -2121,7 +2119,9 @@ namespace TickerChartLive_Properties
 		Undefined,
 		StopLossOrder = StopLoss,
 		StopOrder = Stop,
-		TakeProfitOrder = TakeProfit
+		TakeProfitOrder = TakeProfit,
+		OpenedPosition = Position,
+		PendingOrder = Order
 	}
 
 	public enum HistoricalLiquidity_Period
