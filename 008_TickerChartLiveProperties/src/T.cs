@@ -120,23 +120,23 @@ namespace TickerChartLive_Properties
 		CloseOrder,
 		ClosingAuction,
 		ClosingSession,
-		DAY,
-		Day,
-		DayOrder,
-		ExecuteAndCancel,
 		ExpirationOrder,
-		FAK,
-		FOK,
-		GOODTILLCANCELED,
-		GTC,
-		GTD,
-		GoodThroughMonth,
-		GoodTillCancel,
-		IMMDIATE_OR_CANCEL,
-		OPEN,
 		PovOrder,
 		GOODTILLDATE = GoodTillDateOrder,
-		GoodTillDate = GoodTillDateOrder
+		GoodTillDate = GoodTillDateOrder,
+		Day = TodayOrder,
+		DAY = TodayOrder,
+		DayOrder = TodayOrder,
+		GTD = GoodTillDateOrder,
+		FOK = FillOrKill,
+		FAK = FillAndKill,
+		ExecuteAndCancel = FillAndKill,
+		IMMDIATE_OR_CANCEL = FillAndKill,
+		GTC = GoodTillCancellation,
+		GoodTillCancel = GoodTillCancellation,
+		GOODTILLCANCELED = GoodTillCancellation,
+		GoodThroughMonth = GoodTillMonth,
+		OPEN = AtTheOpening
 	}
 
 	public enum CYVIVELOrderStatus
@@ -157,7 +157,6 @@ namespace TickerChartLive_Properties
 		All,
 		Accepted,
 		CancelPending,
-		Canceled,
 		Cancelled,
 		ChangePending,
 		Completed,
@@ -172,26 +171,27 @@ namespace TickerChartLive_Properties
 		Open,
 		PartialCancellation,
 		PartialExecution,
-		PartiallyFilled,
 		Pending,
 		Queued,
 		Received,
-		Rejected
+		Rejected,
+		Canceled = Cancelled,
+		PartiallyFilled = PartialExecution
 	}
 
 	public enum CYVIVELOrderPriceType
 	{
 		LimitPrice,
 		MarketPrice,
-		AtMarketPrice,
 		CYVIVEL_Limit,
 		CYVIVEL_Market,
-		LimitedPrice,
 		OpenningPrice,
 		Specific,
 		Limit = LimitPrice,
 		MARKET = MarketPrice,
-		Market = MarketPrice
+		Market = MarketPrice,
+		AtMarketPrice = MarketPrice,
+		LimitedPrice = LimitPrice
 	}
 
 	public enum CYVIVELSecurityAccountStatus
@@ -419,14 +419,14 @@ namespace TickerChartLive_Properties
 		MarketOnClose,
 		OCO,
 		OTO,
-		Order_Stop,
-		Stop,
 		StopLoss,
 		MarketOrder = Market,
 		Order_Limit = Limit,
 		Order_Market = Market,
 		Order_StopLimit = StopLimit,
-		StopMarketOrder = StopMarket
+		StopMarketOrder = StopMarket,
+		Stop = StopMarket,
+		Order_Stop = StopMarket
 	}
 
 	public enum TradeStationAddOrderDuration
@@ -477,8 +477,8 @@ namespace TickerChartLive_Properties
 	{
 		Ok,
 		Failed,
-		Error,
-		Success
+		Success = Ok,
+		Error = Failed
 	}
 
 	public enum TradeStationCurrencyType
@@ -505,10 +505,10 @@ namespace TickerChartLive_Properties
 		Percent,
 		AmountHigh,
 		ConstantValuewithNoTrailing,
-		Percentage,
 		Price,
 		TrailingAmount = Amount,
-		TrailingPercent = Percent
+		TrailingPercent = Percent,
+		Percentage = Percent
 	}
 
 	public enum SeldaBexOrderExecutionType
@@ -547,10 +547,9 @@ namespace TickerChartLive_Properties
 		Month,
 		CurrentYear,
 		Last3Months,
-		LastMonth,
-		LastWeek,
-		TODAY,
-		Today
+		Today = OneDay,
+		LastWeek = Week,
+		LastMonth = Month
 	}
 
 	public enum SeldaBexOrderStatusType
@@ -715,24 +714,24 @@ namespace TickerChartLive_Properties
 		PendingReplace,
 		All,
 		Active,
-		CANCELLED,
 		CanceledOrModified,
-		Cancelled,
-		EXECUTED,
-		Executed,
 		Failed,
 		GetConfirm,
 		Hidden,
 		INVALID,
 		MMQReceived,
-		PartialExecuted,
-		PartiallyExecuted,
 		QUOTE_NOT_AVAILABLE,
 		Quote,
 		RE_REJECTED,
 		ReplaceExecuted,
 		ReplaceRejected,
-		TraderSuspended
+		CANCELLED = Canceled,
+		Cancelled = Canceled,
+		EXECUTED = Filled,
+		Executed = Filled,
+		PartialExecuted = PartiallyFilled,
+		PartiallyExecuted = PartiallyFilled,
+		TraderSuspended = Suspended
 	}
 
 	public enum LorriLixOrderPriceType
@@ -759,20 +758,20 @@ namespace TickerChartLive_Properties
 		AtOpen = 8,
 		Date = 9,
 		FLOOR_OR_CANCEL = 10,
-		FillAndKill = 11,
-		FillOrKill = 12,
-		GOOD_TILL_CANCEL = 13,
-		GOOD_TILL_DATE = 14,
-		GoodTillCancel = 15,
-		GoodTillCrossing = 16,
-		GoodTillDate = 17,
-		IMMEDIATE_EXECUTE_OR_CANCEL = 18,
-		ImmediateOrCancel = 19,
-		MINIMUM_EXECUTE_OR_CANCEL = 20,
-		RETAIL = 21,
-		TillCancel = 22,
-		TillDate = 23,
-		ValidateAtOpening = 24
+		GoodTillCrossing = 11,
+		MINIMUM_EXECUTE_OR_CANCEL = 12,
+		RETAIL = 13,
+		ValidateAtOpening = 14,
+		FillAndKill = FAK,
+		FillOrKill = FOK,
+		GOOD_TILL_CANCEL = GTC,
+		GoodTillCancel = GTC,
+		TillCancel = GTC,
+		GOOD_TILL_DATE = GTD,
+		GoodTillDate = GTD,
+		TillDate = GTD,
+		IMMEDIATE_EXECUTE_OR_CANCEL = FAK,
+		ImmediateOrCancel = FAK
 	}
 
 	public enum LorriLixSecurityAccountStatus
@@ -873,34 +872,31 @@ namespace TickerChartLive_Properties
 		NewApproved,
 		Waiting,
 		All,
-		CANCELED,
 		Deleted,
-		FullExecution,
-		IN_QUEU,
 		ON_HOLD,
 		PENDING_CANCELED,
-		PartciallyFilled,
-		PartialExecution,
 		PartialExecutionWaitingForCancelation,
 		Pending,
-		REJECTED,
 		REPLACED,
 		Rejected,
 		STOPPED,
-		UNKNOWN,
 		Unknown,
 		VALIDATED_WAITING_FOR_APPROVAL,
 		WaitingForCancelation,
 		WaitingForPreTrade,
-		WaitingForRoutingStatus
+		WaitingForRoutingStatus,
+		CANCELED = Cancelled,
+		FullExecution = Filled,
+		IN_QUEU = Queued,
+		PartialExecution = PartiallyFilled
 	}
 
 	public enum TalsaTroOrderPriceType
 	{
 		MARKET = 1,
 		LIMIT,
-		Limited,
-		LimitOrder = LIMIT
+		LimitOrder = LIMIT,
+		Limited = LIMIT
 	}
 
 	/// <summary>
@@ -918,20 +914,20 @@ namespace TickerChartLive_Properties
 		AtOpening = 7,
 		AtTheClose = 8,
 		AtTheOpening = 9,
-		GOOD_TIL_CANCELLED = 10,
-		GOOD_TIL_DATE = 11,
-		GTT = 12,
-		GoodTillCancel = 13,
-		IOC = 14,
-		Month = 15,
-		OPENING = 16,
-		Specific = 17,
-		UNTIL_FULL_FILLED = 18,
-		UNTIL_NEXT_AUCTION = 19,
-		UntilMarketClose = 20,
-		UntilMarketOpen = 21,
-		UntilToDate = 22,
-		Week = 23
+		GTT = 10,
+		Month = 11,
+		OPENING = 12,
+		Specific = 13,
+		UNTIL_FULL_FILLED = 14,
+		UNTIL_NEXT_AUCTION = 15,
+		UntilMarketClose = 16,
+		UntilMarketOpen = 17,
+		UntilToDate = 18,
+		Week = 19,
+		GOOD_TIL_CANCELLED = GTC,
+		GoodTillCancel = GTC,
+		GOOD_TIL_DATE = GTD,
+		IOC = FAK
 	}
 
 	public enum TalsaTroSecurityAccountStatus
@@ -978,10 +974,10 @@ namespace TickerChartLive_Properties
 		Filled,
 		Cancelled,
 		All,
-		Canceled,
-		Executed,
-		Open,
-		Unknown
+		Unknown,
+		Canceled = Cancelled,
+		Executed = Filled,
+		Open = Active
 	}
 
 	public enum TalsaTroErrorCode
@@ -1009,10 +1005,10 @@ namespace TickerChartLive_Properties
 		SellStocks,
 		Credit,
 		Debit,
-		Buy,
-		Deposit,
-		Paybank,
-		Sell
+		Buy = BuyStocks,
+		Sell = SellStocks,
+		Deposit = Credit,
+		Paybank = Debit
 	}
 
 	public enum SmartOrderTraderType
@@ -1041,8 +1037,8 @@ namespace TickerChartLive_Properties
 	{
 		BUY,
 		SELL,
-		Bid,
-		SoSideBuy
+		SoSideBuy = BUY,
+		Bid = BUY
 	}
 
 	public enum SmartOrderType
@@ -1054,7 +1050,6 @@ namespace TickerChartLive_Properties
 		Conditional,
 		Fixed,
 		FixedPrice,
-		Limited,
 		Local,
 		Price,
 		Sell,
@@ -1062,7 +1057,8 @@ namespace TickerChartLive_Properties
 		StockBroker,
 		StopLoss,
 		TrailingStop,
-		MarketPrice = MARKET
+		MarketPrice = MARKET,
+		Limited = LIMIT
 	}
 
 	public enum SmartOrderStatus
@@ -1072,7 +1068,6 @@ namespace TickerChartLive_Properties
 		FAILED,
 		EXPIRED,
 		ACQUIRED,
-		Acheived,
 		Achieved,
 		Monitoring,
 		OnWaiting,
@@ -1158,14 +1153,13 @@ namespace TickerChartLive_Properties
 		Immediate,
 		Month,
 		Specific,
-		TillDate,
-		Today,
 		ValidUntilFilled,
 		ValidUntilSpecificDate,
 		Week,
 		Year,
 		tillCanceled,
-		tillDate
+		Today = Day,
+		TillDate = GoodTillDate
 	}
 
 	public enum NordevioOrderFillType
@@ -1244,7 +1238,6 @@ namespace TickerChartLive_Properties
 		PartiallyFilledRejected,
 		Active,
 		CancelError,
-		Canceled,
 		CanceledPendingCancel,
 		CanceledPendingModify,
 		CanceledPendingNewOrder,
@@ -1263,13 +1256,14 @@ namespace TickerChartLive_Properties
 		PartiallyFilledPendingCancel,
 		PartiallyFilledPendingModify,
 		PartiallyFilledPendingNewOrder,
-		PartilalExecuted,
 		Pending,
 		PendingModifyWorking,
 		PendingNewWorking,
 		SendingToTORROTRA,
 		WaitingForSendingToTORROTRA,
-		Working
+		Working,
+		Canceled = Cancelled,
+		PartilalExecuted = PartiallyExecuted
 	}
 
 	public enum NordevioOrderType
@@ -2108,12 +2102,10 @@ namespace TickerChartLive_Properties
 		LimitOrder,
 		Market,
 		Opened,
-		OpenedPosition,
 		OrderTypeNotFound,
 		PROFIT_AND_LOSS,
 		PendingBuy,
 		PendingOCO,
-		PendingOrder,
 		PositionSet_StopLoss,
 		PositionSet_TakeProfit,
 		PushEntry,
@@ -2127,7 +2119,9 @@ namespace TickerChartLive_Properties
 		Undefined,
 		StopLossOrder = StopLoss,
 		StopOrder = Stop,
-		TakeProfitOrder = TakeProfit
+		TakeProfitOrder = TakeProfit,
+		OpenedPosition = Position,
+		PendingOrder = Order
 	}
 
 	public enum HistoricalLiquidity_Period
