@@ -2081,7 +2081,8 @@ namespace TickerChartLive_Properties
 		ToolBarDetailedQuote,
 		Window,
 		_AllOpenedScreens,
-		_CurrentScreenOnly
+		_CurrentScreenOnly,
+		RestoreToDefault
 	}
 
 	public enum ChartOrderType
