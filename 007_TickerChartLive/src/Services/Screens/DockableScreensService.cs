@@ -3,7 +3,6 @@ using Common;
 using TickerChartDocking.Docking;
 using System.Windows.Forms;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Forms.MessageBox.Content;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.FinancialColumn;
@@ -843,9 +842,7 @@ namespace TickerChartLive.Services.Screens
                     break;
 
                 case ScreenType.PaperTradingMyPortfolio:
-                    // This case casts to a shared parameter type rather than a
-                    // PaperTrading-specific one.
-                    OpenPaperTradingMyPortfolio((ScreenTypeParamsWithoutPortfolioData)screenParams);
+                    OpenPaperTradingMyPortfolio((PaperTradingMyPortfolioScreenParams)screenParams);
                     break;
                 case ScreenType.PaperTradingMyOrders:
                     OpenPaperTradingMyOrders((PaperTradingMyOrdersScreenParams)screenParams);
@@ -1670,7 +1667,7 @@ namespace TickerChartLive.Services.Screens
             PaperTradingMyOrdersScreen.Instance(screenParams.DockState);
         }
 
-        private void OpenPaperTradingMyPortfolio(ScreenTypeParamsWithoutPortfolioData screenParams)
+        private void OpenPaperTradingMyPortfolio(PaperTradingMyPortfolioScreenParams screenParams)
         {
             PaperTradingMyPortfolioScreen.Instance(screenParams.DockState);
         }
