@@ -14,6 +14,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLive_Properties;
 using ObtaRia;
 using FenvoVo.CustomControls;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.GaldaTix.CustomControls
 {

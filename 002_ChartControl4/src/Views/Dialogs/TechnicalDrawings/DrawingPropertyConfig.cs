@@ -1,4 +1,5 @@
 using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.Views.Dialogs.TechnicalDrawings
 {

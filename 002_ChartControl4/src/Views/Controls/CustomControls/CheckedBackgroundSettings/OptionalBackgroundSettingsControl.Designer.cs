@@ -4,6 +4,7 @@ using ChartControl4.Views.Controls.CustomControls.CustomPreviewColorSettingsCont
 using FenvoVo.CustomControls;
 using TickerChartLib;
 using ObtaRia;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.Views.Controls.CustomControls.CheckedBackgroundSettings
 {

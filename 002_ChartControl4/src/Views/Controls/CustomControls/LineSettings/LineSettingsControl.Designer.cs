@@ -4,6 +4,7 @@ using ChartControl4.Views.Controls.CustomControls.CustomPreviewLineSettingsContr
 using FenvoVo.CustomControls;
 using TickerChartLib;
 using ObtaRia;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.Views.Controls.CustomControls.LineSettings
 {

@@ -1,3 +1,4 @@
+using RalreVel.TickerDrawing.TechnicalDrawing;
 namespace ChartControl4.Views.Controls.CustomControls.SplitSettings
 {
   using System;
