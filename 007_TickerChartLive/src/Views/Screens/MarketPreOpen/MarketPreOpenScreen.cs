@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
 
         private double _mMaxValue = 0;
 
-        private AsyncWorker.clsRequestInfo _mRequestBroker = null;
+        private Common.AsyncWorker.clsRequestInfo _mRequestBroker = null;
 
         #endregion
 

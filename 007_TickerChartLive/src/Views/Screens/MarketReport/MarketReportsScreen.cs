@@ -73,7 +73,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
 		#region Private Members
 
 		protected static Dictionary<string, TechnicalStrategyInfo> _AllReportStartegies = new Dictionary<string, TechnicalStrategyInfo>();
-		private AsyncWorker.clsRequestInfo _CompanyPastIntradaySnapshotRequestInfo;
+		private Common.AsyncWorker.clsRequestInfo _CompanyPastIntradaySnapshotRequestInfo;
 		private Dictionary<string, DateTime> _LastTradeDateTime = new Dictionary<string, DateTime>();
 		private static List<string> _OrderedUpdateColumns = new List<string> { Market_Report_LastPriceColumn.COLUMN_KEY, Market_Report_ChangePointColumn.COLUMN_KEY, Market_Report_ChangePercentColumn.COLUMN_KEY, Market_Report_VOLColumn.COLUMN_KEY, Market_Report_ValueColumn.COLUMN_KEY, Market_Report_TradesColumn.COLUMN_KEY };
 		private Dictionary<string, ExGridRowInfo> _MarketReportData = new Dictionary<string, ExGridRowInfo>();

@@ -45,7 +45,7 @@ namespace TickerChartLive.Views.Screens.MarketTrades
         private CustomGridContainerControl _mainGridContainer;
         private Hashtable _tradeStateImages;
         private int rowCount;
-        private AsyncWorker.clsRequestInfo digitalAnalyzeRequestInfo;
+        private Common.AsyncWorker.clsRequestInfo digitalAnalyzeRequestInfo;
 
         private HashSet<string> _symbols;
         private List<string> _markets;

@@ -1081,7 +1081,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 		private WarningMessageControl xWarningMassage;
 
 		// Token: 0x04000FA9 RID: 4009
-		private AsyncWorker.clsRequestInfo xDetailsMessageAsyncWorkerRequestInfo;
+		private Common.AsyncWorker.clsRequestInfo xDetailsMessageAsyncWorkerRequestInfo;
 
 		// Token: 0x04000FAA RID: 4010
 		private HashSet<string> nsymbolsHash = new HashSet<string>();

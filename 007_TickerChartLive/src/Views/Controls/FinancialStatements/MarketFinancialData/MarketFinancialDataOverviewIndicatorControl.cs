@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
         private CustomGrid _grid;
         private CustomLinkLabel _linkMore;
         private bool _tooltipFlag;
-        private AsyncWorker.clsRequestInfo _gridCompanyPricesRequestInfo;
+        private Common.AsyncWorker.clsRequestInfo _gridCompanyPricesRequestInfo;
         private ContextMenuSymbolControl _cms;
 
         #endregion 

@@ -87,7 +87,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// HandleQuoteMessage runs its quote batches under this lock.
         /// </summary>
         private object activityLocker;
-        private AsyncWorker.clsRequestInfo _PriceChangedUpdateCellsBackColorRequestInfo;
+        private Common.AsyncWorker.clsRequestInfo _PriceChangedUpdateCellsBackColorRequestInfo;
         /// <summary>
         /// Set by a header click on the column that is already sorted descending, and consumed by
         /// the next BeforeContentsSorted. That third click resets the sort and reloads rows in

@@ -65,7 +65,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         /// </summary>
         private bool mIsSuggestedPrice;
         private bool mKeyStop;
-        private AsyncWorker.clsRequestInfo mUpdateDataRequest;
+        private Common.AsyncWorker.clsRequestInfo mUpdateDataRequest;
         private TradingRealTimeData mRealTimeData;
 
         /// <summary>

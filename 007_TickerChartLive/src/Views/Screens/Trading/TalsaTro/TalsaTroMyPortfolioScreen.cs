@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         /// row.
         /// </summary>
         private object mLockRealTimeUpdate = new object();
-        private AsyncWorker.clsRequestInfo mRequestInfo;
+        private Common.AsyncWorker.clsRequestInfo mRequestInfo;
         /// <summary>
         /// Set by a header click on a column already sorted descending. It is consumed by the next
         /// BeforeContentsSorted to return the grid to load order.
