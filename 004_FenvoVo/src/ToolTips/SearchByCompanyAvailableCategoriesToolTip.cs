@@ -105,7 +105,7 @@ namespace FenvoVo.ToolTips
             availableCategories = new List<CategoryInfo>();
             availableCategories.Add(new CategoryInfo(ResourceLib.KEY_ALL, ArabicForms.ArabizingFormText("SearchByCompanyAvailableCategoriesToolTip", 1)));
 
-            foreach (MarketRowInfo curMarket in AutoCompleteTextBox.SearchCompanyService.Instance.GetAllMarkets())
+            foreach (MarketRowInfo curMarket in SearchCompanyService.Instance.GetAllMarkets())
             {
                 string marketName = curMarket.ShortName;
                 // These two abbreviations get localized labels from ArabicForms; every other
@@ -146,10 +146,10 @@ namespace FenvoVo.ToolTips
             DrawingUtils.beginUpdate(pnlScollPane);
             try
             {
-                List<string> selectedMarketIDs = AutoCompleteTextBox.SearchCompanyService.Instance.GetSearchByComapnyInfoToolTipSelectedMarkets();
+                List<string> selectedMarketIDs = SearchCompanyService.Instance.GetSearchByComapnyInfoToolTipSelectedMarkets();
                 // A null selection, or one the same size as the market list, is treated as
                 // everything checked, including "all".
-                bool isChecked = selectedMarketIDs == null || selectedMarketIDs.Count == AutoCompleteTextBox.SearchCompanyService.Instance.GetAllMarkets().Count;
+                bool isChecked = selectedMarketIDs == null || selectedMarketIDs.Count == SearchCompanyService.Instance.GetAllMarkets().Count;
                 
 
 

@@ -10,6 +10,7 @@ using Common.Market;
 using Common.ServerLogger;
 using FenvoVo.ToolTips;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace FenvoVo.CustomControls.AutoCompleteTextBox
 {
@@ -133,7 +134,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
             {
                 if (selectedCategories.Count == SearchCompanyService.Instance.GetAllMarkets().Count)
                 {
-                    arrowText = ArabizingTools.ArabizingFormText(Resources.Strings.SearchByCompanyAvailableCategoriesToolTip_AllMarkets, GlobalFlags.IsArabic);
+                    arrowText = TcTextTranslation.ArabizingFormText("SearchByCompanyAvailableCategoriesToolTip", 1);
                 }
                 else if (selectedCategories.Count == 1)
                 {
@@ -141,12 +142,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
                 }
                 else // selectedCategories.Count >= 2
                 {
-                    arrowText = ArabizingTools.ArabizingFormText(Resources.Strings.SearchByCompanyAvailableCategoriesToolTip_MultipleMarkets, GlobalFlags.IsArabic);
+                    arrowText = TcTextTranslation.ArabizingFormText("SearchByCompanyAvailableCategoriesToolTip", 2);
                 }
             }
             else
             {
-                arrowText = ArabizingTools.ArabizingFormText(Resources.Strings.SearchByCompanyAvailableCategoriesToolTip_NotSpecified, GlobalFlags.IsArabic);
+                arrowText = TcTextTranslation.ArabizingFormText("SearchByCompanyAvailableCategoriesToolTip", 3);
             }
 
             Invalidate();
