@@ -23,6 +23,7 @@ namespace FenvoVo.AutoCompleteMenu
         public AutocompleteListView()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.Selectable, false);
             scrollBar = new StandaloneVCustomScrollBar();
             scrollBar.Dock = DockStyle.Right;
             scrollBar.Width = SystemInformation.VerticalScrollBarWidth;

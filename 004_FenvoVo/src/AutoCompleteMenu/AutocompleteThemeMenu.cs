@@ -171,15 +171,13 @@ namespace FenvoVo.AutoCompleteMenu
             host.SetListSize(new Size(Math.Min(Math.Max(control.Width, 50), MaximumSize.Width), height));
             listView.VisibleItems = visibleItems;
             listView.FocussedItemIndex = Math.Max(selectedIndex, 0);
-            if (!host.Visible)
-                host.Show(control, new Point(0, control.Height));
+            host.Show(control, new Point(0, control.Height));
         }
 
         public void Close()
         {
             appearTimer.Stop();
-            if (host.Visible)
-                host.Close();
+            host.Close();
         }
 
         private void SelectFocussedItem()
@@ -192,6 +190,8 @@ namespace FenvoVo.AutoCompleteMenu
 
             target.Text = item.GetTextForReplace();
             target.SelectionStart = target.Text.Length;
+            // The picked text is not a new fragment to list items for.
+            appearTimer.Stop();
             if (Selected != null)
                 Selected(this, new SelectedEventArgs(item, target));
         }
@@ -243,7 +243,7 @@ namespace FenvoVo.AutoCompleteMenu
         /// </summary>
         private void TargetOnLostFocus(object sender, EventArgs e)
         {
-            if (!host.Bounds.Contains(Control.MousePosition))
+            if (!host.RectangleToScreen(host.ClientRectangle).Contains(Control.MousePosition))
                 Close();
         }
 
