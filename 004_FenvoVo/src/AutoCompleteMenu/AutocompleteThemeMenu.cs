@@ -243,7 +243,7 @@ namespace FenvoVo.AutoCompleteMenu
         /// </summary>
         private void TargetOnLostFocus(object sender, EventArgs e)
         {
-            if (!host.RectangleToScreen(host.ClientRectangle).Contains(Control.MousePosition))
+            if (host.Visible && !host.RectangleToScreen(host.ClientRectangle).Contains(Control.MousePosition))
                 Close();
         }
 
