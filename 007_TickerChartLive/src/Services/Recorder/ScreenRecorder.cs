@@ -40,13 +40,13 @@ namespace TickerChartLive.Services.Recorder
         public bool PlayVideoWhenDone { get; set; }
         private bool canAudioRecord;
 
-        public static bool MicConnected { get { return WaveIn.DeviceCount > 0; } }
+        public static bool MicConnected { get { return WaveInEvent.DeviceCount > 0; } }
         public bool CanAudioRecord
         {
             get
             {
                 // This reports false whenever no input device exists, whatever value was stored.
-                if (WaveIn.DeviceCount > 0)
+                if (WaveInEvent.DeviceCount > 0)
                     return canAudioRecord;
                 else
                     return false;
@@ -107,7 +107,7 @@ namespace TickerChartLive.Services.Recorder
                 }
             }
             m_waveException = null;
-            audioWaveIn = new WaveIn(WaveCallbackInfo.NewWindow());
+            audioWaveIn = new WaveInEvent();
             audioWaveIn.DataAvailable += AudioAvailable;
             audioWaveIn.RecordingStopped += OnRecordingStopped;
             CursorImage = ObtaRia.Main.CurrentTheme.RecorderMouseCursor;
@@ -192,9 +192,9 @@ namespace TickerChartLive.Services.Recorder
                 audioWaveFileWriter = new WaveFileWriter(MemoryStream, WaveFormat);
 
                 var waveInDevice = 0;
-                for (int device = 0; device < WaveIn.DeviceCount; device++)
+                for (int device = 0; device < WaveInEvent.DeviceCount; device++)
                 {
-                    WaveInCapabilities capabilities = WaveIn.GetCapabilities(device);
+                    WaveInCapabilities capabilities = WaveInEvent.GetCapabilities(device);
                     waveInDevice = device;
                 }
                 audioWaveIn.DeviceNumber = waveInDevice;
@@ -489,7 +489,7 @@ namespace TickerChartLive.Services.Recorder
         private Screen screen;
         private Stopwatch stopWatch;
         private WaveFormat waveFormat;
-        private WaveIn audioWaveIn;
+        private WaveInEvent audioWaveIn;
 
         private MemoryStream MemoryStream;
         private WaveFileWriter audioWaveFileWriter;

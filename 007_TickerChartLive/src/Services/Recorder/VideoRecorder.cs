@@ -33,7 +33,7 @@ namespace TickerChartLive.Services.Recorder
 
 		private bool _usingAudio;
 
-		private WaveIn _audio;
+		private WaveInEvent _audio;
 
 		private WaveFileWriter _waveWriter;
 
@@ -77,7 +77,7 @@ namespace TickerChartLive.Services.Recorder
 		{
 			get
 			{
-				if (WaveIn.DeviceCount <= 0)
+				if (WaveInEvent.DeviceCount <= 0)
 				{
 					return false;
 				}
@@ -140,7 +140,7 @@ namespace TickerChartLive.Services.Recorder
 		{
 			VideoCodec = VideoFileWriter.VideoCodec.Rawvideo;
 			FrameRate = 25;
-			_audio = new WaveIn(WaveCallbackInfo.NewWindow());
+			_audio = new WaveInEvent();
 			_audio.DataAvailable += AudioAvailable;
 			_audio.RecordingStopped += _audio_RecordingStopped;
 			recordingBaseDir = Directory.GetCurrentDirectory();
@@ -211,12 +211,12 @@ namespace TickerChartLive.Services.Recorder
 				FileStream output = ((!File.Exists(AudioFileLocation)) ? File.Create(AudioFileLocation) : File.OpenWrite(AudioFileLocation));
 				_waveWriter = new WaveFileWriter(output, new WaveFormat(8000, 1));
 				int num = 0;
-				int deviceCount = WaveIn.DeviceCount;
+				int deviceCount = WaveInEvent.DeviceCount;
 				// The loop leaves num at the last device index, so the highest-numbered input
 				// device is used.
 				for (int i = 0; i < deviceCount; i++)
 				{
-					WaveIn.GetCapabilities(i);
+					WaveInEvent.GetCapabilities(i);
 					num = i;
 				}
 				_audio.DeviceNumber = num;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Common;
 using TickerChartLive.Recorder.VideoPlayer;
 using static ObtaRia.Main;
+using TickerChartMedia.Video;
 
 using NAudio.Wave;
 namespace TickerChartLive.Views.Controls.Recorder

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common;
 using static ObtaRia.Main;
+using TickerChartMedia.Video;
 
 namespace TickerChartLive.Views.Controls.Recorder
 {

@@ -20,6 +20,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Recorder;
 using TickerChartLive.Views.Dialogs.ApplicationSettings;
 using ObtaRia;
+using TickerChartMedia;
 
 namespace TickerChartLive.Views.Dialogs.Recorder
 {
