@@ -16,6 +16,8 @@ namespace EvteRio.Windows.iGridLib
     public class iGrid : Control, ISupportInitialize
     {
         const int DividerHitWidth = 3;
+        iGTextBox textBox;
+        iGCell editingCell;
         const int TreeButtonIndent = 2;
         static readonly Size TreeButtonSize = new Size(9, 9);
 
@@ -116,6 +118,16 @@ namespace EvteRio.Windows.iGridLib
         public event iGColOrderChangedEventHandler ColOrderChanged;
         public event iGColHdrMouseUpEventHandler ColHdrMouseUp;
         public event iGCellDataUpdatedEventHandler CellDataUpdated;
+        public event iGBeforeCommitEditEventHandler BeforeCommitEdit;
+        public event iGAfterCommitEditEventHandler AfterCommitEdit;
+        public event iGTextBoxKeyDownEventHandler TextBoxKeyDown;
+        public event iGTextBoxKeyPressEventHandler TextBoxKeyPress;
+        public event iGRowVisibleChangedEventHandler RowVisibleChanged;
+        public event iGRowAddRemoveEventHandler RowsRemoved;
+        public event iGColAddEventHandler ColsAdded;
+        public event iGRequestRowResizeEventHandler RequestRowResize;
+        public event iGCustomDrawRowHdrForegroundEventHandler CustomDrawRowHdrForeground;
+        public iGRowResizeMode RowResizeMode;
 
         public iGrid()
         {
@@ -377,6 +389,21 @@ namespace EvteRio.Windows.iGridLib
             if (curCell != null && !rows.Contains(curCell.Row)) curCell = null;
             UpdateScrollBars();
             Invalidate();
+        }
+
+        internal void OnRowsRemoved(int rowIndex, int rowCount)
+        {
+            if (RowsRemoved != null) RowsRemoved(this, new iGRowAddRemoveEventArgs(rowIndex, rowCount));
+        }
+
+        internal void OnColsAdded(int colIndex, int colCount)
+        {
+            if (ColsAdded != null) ColsAdded(this, new iGColAddEventArgs(colIndex, colCount));
+        }
+
+        internal void OnRowVisibleChanged(iGRow row)
+        {
+            if (RowVisibleChanged != null) RowVisibleChanged(this, new iGRowVisibleChangedEventArgs(row.Index, row.Visible));
         }
 
         internal void OnCellDataUpdated(iGCell cell, object oldValue)
@@ -836,7 +863,9 @@ namespace EvteRio.Windows.iGridLib
                     g.FillRectangle(brush, bounds);
             if (drawSystem && args.DoDefault)
                 System.Windows.Forms.ControlPaint.DrawBorder3D(g, bounds, Border3DStyle.Etched, Border3DSide.Right | Border3DSide.Bottom);
-            if (!isPrinting && curCell != null && curCell.RowIndex == rowIndex)
+            iGCustomDrawRowHdrForegroundEventArgs foreground = new iGCustomDrawRowHdrForegroundEventArgs(g, bounds, rowIndex);
+            if (!isPrinting && CustomDrawRowHdrForeground != null) CustomDrawRowHdrForeground(this, foreground);
+            if (foreground.DoDefault && !isPrinting && curCell != null && curCell.RowIndex == rowIndex)
                 using (Brush brush = new SolidBrush(SystemColors.ControlText))
                     g.FillPolygon(brush, new[] { new Point(x + width / 2 - 2, y + height / 2 - 4), new Point(x + width / 2 + 2, y + height / 2), new Point(x + width / 2 - 2, y + height / 2 + 4) });
         }
@@ -933,6 +962,12 @@ namespace EvteRio.Windows.iGridLib
             Focus();
             resizingCol = e.Button == MouseButtons.Left ? HeaderDividerAt(e.Location) : null;
             resizingRow = e.Button == MouseButtons.Left && resizingCol == null ? RowDividerAt(e.Location) : null;
+            if (resizingRow != null)
+            {
+                iGRequestRowResizeEventArgs request = new iGRequestRowResizeEventArgs(resizingRow.Index);
+                if (RequestRowResize != null) RequestRowResize(this, request);
+                if (!request.AllowResizing) resizingRow = null;
+            }
             if (resizingCol != null || resizingRow != null)
             {
                 resizingStartX = resizingCol != null ? e.X : e.Y;
@@ -1106,6 +1141,79 @@ namespace EvteRio.Windows.iGridLib
             return base.IsInputKey(keyData);
         }
 
+        /// <summary>The text box that edits the current cell; it is created on the first edit.</summary>
+        public iGTextBox TextBox
+        {
+            get
+            {
+                if (textBox == null)
+                {
+                    textBox = new iGTextBox { Visible = false, BorderStyle = System.Windows.Forms.BorderStyle.None };
+                    textBox.KeyDown += TextBoxOnKeyDown;
+                    textBox.KeyPress += TextBoxOnKeyPress;
+                    textBox.Leave += delegate (object sender, EventArgs e) { CommitEditCurCell(); };
+                    Controls.Add(textBox);
+                }
+                return textBox;
+            }
+        }
+
+        /// <summary>Opens the text box over the current cell with its text, unless the cell is read-only.</summary>
+        public bool RequestEditCurCell()
+        {
+            if (curCell == null || FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet) == iGBool.True) return false;
+            editingCell = curCell;
+            curCell.EnsureVisible();
+            TextBox.Bounds = curCell.Bounds;
+            TextBox.Text = curCell.Text ?? "";
+            TextBox.Visible = true;
+            TextBox.Focus();
+            return true;
+        }
+
+        /// <summary>Stores the edited text as the cell's value, unless a BeforeCommitEdit handler cancels it.</summary>
+        public void CommitEditCurCell()
+        {
+            iGCell cell = editingCell;
+            if (cell == null) return;
+            editingCell = null;
+            textBox.Visible = false;
+            iGBeforeCommitEditEventArgs before = new iGBeforeCommitEditEventArgs(cell.RowIndex, cell.ColIndex, textBox.Text);
+            if (BeforeCommitEdit != null) BeforeCommitEdit(this, before);
+            if (before.Result == iGEditResult.Commit)
+            {
+                cell.Value = before.NewValue;
+                if (AfterCommitEdit != null) AfterCommitEdit(this, new iGAfterCommitEditEventArgs(cell.RowIndex, cell.ColIndex));
+            }
+            Focus();
+        }
+
+        /// <summary>Closes the text box and keeps the cell's value.</summary>
+        public void CancelEdit()
+        {
+            if (editingCell == null) return;
+            editingCell = null;
+            textBox.Visible = false;
+            Focus();
+        }
+
+        void TextBoxOnKeyDown(object sender, KeyEventArgs e)
+        {
+            iGTextBoxKeyDownEventArgs args = new iGTextBoxKeyDownEventArgs(editingCell.RowIndex, editingCell.ColIndex, e.KeyData);
+            if (TextBoxKeyDown != null) TextBoxKeyDown(this, args);
+            if (!args.DoDefault) { e.Handled = true; return; }
+            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab) { e.SuppressKeyPress = true; CommitEditCurCell(); }
+            else if (e.KeyCode == Keys.Escape) { e.SuppressKeyPress = true; CancelEdit(); }
+        }
+
+        void TextBoxOnKeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (editingCell == null) return;
+            iGTextBoxKeyPressEventArgs args = new iGTextBoxKeyPressEventArgs(editingCell.RowIndex, editingCell.ColIndex, e.KeyChar);
+            if (TextBoxKeyPress != null) TextBoxKeyPress(this, args);
+            if (!args.DoDefault) e.Handled = true;
+        }
+
         /// <summary>The arrow, page and home/end keys move the current cell and select it.</summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
@@ -1216,5 +1324,10 @@ namespace EvteRio.Windows.iGridLib.ScrollBar
         public int Width { get { return Inner is System.Windows.Forms.VScrollBar ? SystemInformation.VerticalScrollBarWidth : Inner.Width; } }
 
         public int Height { get { return Inner is System.Windows.Forms.HScrollBar ? SystemInformation.HorizontalScrollBarHeight : Inner.Height; } }
+    }
+
+    /// <summary>The text box the grid edits a cell in.</summary>
+    public class iGTextBox : TextBox
+    {
     }
 }

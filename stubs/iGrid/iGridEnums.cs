@@ -53,6 +53,24 @@ namespace EvteRio.Windows.iGridLib
     public enum iGCellFlags { None = 0, DisplayText = 1, DisplayImage = 2 }
 
     public enum iGEditResult { Commit, Cancel }
+
+    public enum IGCellSelectionMode { NotSet, Cell, Disable, Disabled, FullMergedCellsSelection, SolidHeavyFocusRect }
+
+    public enum iGColHdrType { NotSet, Normal }
+
+    public enum iGRowResizeMode { None, Scroll }
+
+    [Flags]
+    public enum iGStringFormatFlags { None = 0, NoWrap = 1, WordWrap = 2 }
+}
+
+// Namespaces of the grid that callers import; nothing of them is used.
+namespace EvteRio.Windows.iGridLib.iGColHdrRows
+{
+}
+
+namespace EvteRio.Windows.iGridLib.iGTypes
+{
 }
 
 namespace EvteRio.Windows.iGridLib.ControlPaint

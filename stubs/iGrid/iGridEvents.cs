@@ -405,6 +405,143 @@ namespace EvteRio.Windows.iGridLib
         }
     }
 
+    /// <summary>A cell's edited text is about to be stored; a handler may cancel it.</summary>
+    public class iGBeforeCommitEditEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public object NewValue;
+        public iGEditResult Result = iGEditResult.Commit;
+
+        public iGBeforeCommitEditEventArgs(int rowIndex, int colIndex, object newValue)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            NewValue = newValue;
+        }
+    }
+
+    /// <summary>A cell's edited text has been stored as its value.</summary>
+    public class iGAfterCommitEditEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+
+        public iGAfterCommitEditEventArgs(int rowIndex, int colIndex)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+        }
+    }
+
+    /// <summary>A key goes down in the text box that edits a cell.</summary>
+    public class iGTextBoxKeyDownEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public readonly Keys KeyData;
+        public bool DoDefault = true;
+
+        public iGTextBoxKeyDownEventArgs(int rowIndex, int colIndex, Keys keyData)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            KeyData = keyData;
+        }
+    }
+
+    /// <summary>A character is typed in the text box that edits a cell; a handler may refuse it.</summary>
+    public class iGTextBoxKeyPressEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int ColIndex;
+        public readonly char KeyChar;
+        public bool DoDefault = true;
+
+        public iGTextBoxKeyPressEventArgs(int rowIndex, int colIndex, char keyChar)
+        {
+            RowIndex = rowIndex;
+            ColIndex = colIndex;
+            KeyChar = keyChar;
+        }
+    }
+
+    /// <summary>A row was shown or hidden.</summary>
+    public class iGRowVisibleChangedEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly bool Visible;
+
+        public iGRowVisibleChangedEventArgs(int rowIndex, bool visible)
+        {
+            RowIndex = rowIndex;
+            Visible = visible;
+        }
+    }
+
+    /// <summary>Rows were added or removed; RowIndex and RowCount of -1 mean all rows were cleared.</summary>
+    public class iGRowAddRemoveEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public readonly int RowCount;
+
+        public iGRowAddRemoveEventArgs(int rowIndex, int rowCount)
+        {
+            RowIndex = rowIndex;
+            RowCount = rowCount;
+        }
+    }
+
+    /// <summary>Columns were added.</summary>
+    public class iGColAddEventArgs : EventArgs
+    {
+        public readonly int ColIndex;
+        public readonly int ColCount;
+
+        public iGColAddEventArgs(int colIndex, int colCount)
+        {
+            ColIndex = colIndex;
+            ColCount = colCount;
+        }
+    }
+
+    /// <summary>The user is about to resize a row with the mouse; a handler may forbid it.</summary>
+    public class iGRequestRowResizeEventArgs : EventArgs
+    {
+        public readonly int RowIndex;
+        public bool AllowResizing = true;
+
+        public iGRequestRowResizeEventArgs(int rowIndex)
+        {
+            RowIndex = rowIndex;
+        }
+    }
+
+    /// <summary>Lets a handler draw a row header cell's contents.</summary>
+    public class iGCustomDrawRowHdrForegroundEventArgs : EventArgs
+    {
+        public readonly Graphics Graphics;
+        public readonly Rectangle Bounds;
+        public readonly int RowIndex;
+        public bool DoDefault = true;
+
+        public iGCustomDrawRowHdrForegroundEventArgs(Graphics graphics, Rectangle bounds, int rowIndex)
+        {
+            Graphics = graphics;
+            Bounds = bounds;
+            RowIndex = rowIndex;
+        }
+    }
+
+    public delegate void iGBeforeCommitEditEventHandler(object sender, iGBeforeCommitEditEventArgs e);
+    public delegate void iGAfterCommitEditEventHandler(object sender, iGAfterCommitEditEventArgs e);
+    public delegate void iGTextBoxKeyDownEventHandler(object sender, iGTextBoxKeyDownEventArgs e);
+    public delegate void iGTextBoxKeyPressEventHandler(object sender, iGTextBoxKeyPressEventArgs e);
+    public delegate void iGRowVisibleChangedEventHandler(object sender, iGRowVisibleChangedEventArgs e);
+    public delegate void iGRowAddRemoveEventHandler(object sender, iGRowAddRemoveEventArgs e);
+    public delegate void iGColAddEventHandler(object sender, iGColAddEventArgs e);
+    public delegate void iGRequestRowResizeEventHandler(object sender, iGRequestRowResizeEventArgs e);
+    public delegate void iGCustomDrawRowHdrForegroundEventHandler(object sender, iGCustomDrawRowHdrForegroundEventArgs e);
     public delegate void iGCellDynamicContentsEventHandler(object sender, iGCellDynamicContentsEventArgs e);
     public delegate void iGCellDrawnImageEventHandler(object sender, iGCellDrawnImageEventArgs e);
     public delegate void iGRowHeightEventHandler(object sender, iGRowHeightEventArgs e);

@@ -173,6 +173,7 @@ namespace EvteRio.Windows.iGridLib.Collections
             items.Insert(index, col);
             Reindex();
             grid.Header.Cells[0, index].Value = text;
+            grid.OnColsAdded(index, 1);
             grid.Invalidate();
             return col;
         }
@@ -558,8 +559,10 @@ namespace EvteRio.Windows.iGridLib
             get { return visible; }
             set
             {
+                if (visible == value) return;
                 visible = value;
                 Grid.UpdateScrollBars();
+                Grid.OnRowVisibleChanged(this);
             }
         }
 
@@ -679,6 +682,7 @@ namespace EvteRio.Windows.iGridLib
             items.RemoveAt(index);
             Reindex();
             grid.OnRowsChanged();
+            grid.OnRowsRemoved(index, 1);
         }
 
         public void Clear()
@@ -686,6 +690,7 @@ namespace EvteRio.Windows.iGridLib
             items.Clear();
             grid.ClearSelectionLists();
             grid.OnRowsChanged();
+            grid.OnRowsRemoved(-1, -1);
         }
 
         public bool KeyExists(string key)

@@ -30,6 +30,8 @@ namespace EvteRio.Windows.iGridLib
         public iGBool Enabled = iGBool.NotSet;
         public iGCellFlags Flags = iGCellFlags.None;
         public ImageList ImageList;
+        public IGCellSelectionMode CellSelectionMode = IGCellSelectionMode.NotSet;
+        public iGStringFormatFlags TextFormatFlags = iGStringFormatFlags.None;
     }
 
     public class iGCellStyle : iGStyleBase
@@ -41,6 +43,8 @@ namespace EvteRio.Windows.iGridLib
 
     public class iGColHdrStyle : iGStyleBase
     {
+        public new iGColHdrType Type = iGColHdrType.NotSet;
+
         public iGColHdrStyle() { }
 
         public iGColHdrStyle(bool shared) { }
