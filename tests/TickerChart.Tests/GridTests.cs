@@ -49,6 +49,28 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void EditCommitsTypedTextUnlessBeforeCommitEditCancels()
+        {
+            ClickableGrid grid = NewGrid();
+            int committedRow = -1;
+            grid.BeforeCommitEdit += (sender, e) => { if ("N/A".Equals(e.NewValue)) e.Result = iGEditResult.Cancel; };
+            grid.AfterCommitEdit += (sender, e) => committedRow = e.RowIndex;
+            grid.CurCell = grid.Cells[1, 0];
+
+            Assert.True(grid.RequestEditCurCell());
+            grid.TextBox.Text = "N/A";
+            grid.CommitEditCurCell();
+            Assert.Equal("B", grid.Cells[1, 0].Value);
+            Assert.Equal(-1, committedRow);
+
+            grid.RequestEditCurCell();
+            grid.TextBox.Text = "X";
+            grid.CommitEditCurCell();
+            Assert.Equal("X", grid.Cells[1, 0].Value);
+            Assert.Equal(1, committedRow);
+        }
+
+        [Fact]
         public void HeaderClickSortsByValueThenReverses()
         {
             ClickableGrid grid = NewGrid();
