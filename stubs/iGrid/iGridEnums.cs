@@ -82,3 +82,7 @@ namespace EvteRio.Windows.iGridLib.ScrollBar
 {
     public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto }
 }
+
+namespace EvteRio.Windows.iGridLib.Renderer
+{
+}
