@@ -141,7 +141,7 @@ namespace RalreVel.TickerDrawing
 
 		public ABeqCDDetectionObject()
 		{
-			bv.aal();
+			m.bv.aal();
 			// Default tolerance of 0.05 on swing ratios.
 			_errorMargin = 0.05;
 			base.LinePen = new PenMapper(Main.CurrentTheme.Harmonics_RangeLineColor, 1);

@@ -154,7 +154,7 @@ namespace RalreVel.TickerDrawing
 
 		public XABCDDetectionObject()
 		{
-			bv.aal();
+			m.bv.aal();
 			_errorMargin = 0.05;
 			base.LinePen = new PenMapper(Main.CurrentTheme.Harmonics_RangeLineColor, 1);
 			base.LinePen.DashStyle = DashStyle.Dash;
