@@ -276,6 +276,7 @@ namespace TickerChartLib
                     : new Rectangle(Rect.Left, Rect.Top, axisWidth, canvas.Height);
             }
             AxisX.Rect = new Rectangle(canvas.Left, canvas.Bottom, canvas.Width, axisHeight);
+            AxisX.StartValue = Parent.IndexToDate(Parent.StartBar).ToOADate();
         }
 
         public void Render(Graphics g, bool showXAxis)

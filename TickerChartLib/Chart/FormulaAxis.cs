@@ -171,6 +171,8 @@ namespace TickerChartLib
         public Color TitleForeColor = Color.Black;
         public Color LineColor = Color.Gray;
         public string CursorFormat = "dd/MM/yyyy";
+        /// <summary>The date (OLE automation date) of the first visible bar, set by the area's Layout.</summary>
+        public double StartValue;
         public FormulaBack Back = new FormulaBack();
         public AxisLine MajorGrid = new AxisLine { LinePen = new Pen(Color.FromArgb(225, 225, 225), 1) };
         public AxisLine MajorTick = new AxisLine();

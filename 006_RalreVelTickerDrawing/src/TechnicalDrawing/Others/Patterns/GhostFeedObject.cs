@@ -28,6 +28,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
         private int initNum;
         private List<GhostCandlesSegment> lstOfGhostDrawingSegments;
         private Random random;
+        private const string CandleHeightString = "CandleHeightPercent";
+        private const string VarianceString = "Variance";
 
         public int AvgHighLowInMinTicks
         {
