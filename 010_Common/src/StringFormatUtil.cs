@@ -34,7 +34,8 @@ namespace Common
             Singleline_NoClip_NoWrap,
             NoClip_NoPrefix,
             TRIMMING_ELLIPSIS_CHAR,
-            Both
+            Both,
+            Full
         }
 
         /// <summary>
