@@ -23,7 +23,7 @@ namespace RalreVel.TickerDrawing
 		private const string RootElementName = "Objects";
 
 		private ChartWinControl canvas;
-		private List<BaseObject> objects;
+		private ObjectCollection objects;
 		private BaseObject selectedObject;
 		private ObjectInit objectType;
 		private ObjectDragInfo dragInfo;
@@ -37,7 +37,7 @@ namespace RalreVel.TickerDrawing
 		#region Constructors
 		public ObjectManager()
 		{
-			objects = new List<BaseObject>();
+			objects = new ObjectCollection();
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace RalreVel.TickerDrawing
 			get { return canvas; }
 		}
 
-		public List<BaseObject> Objects
+		public ObjectCollection Objects
 		{
 			get { return objects; }
 		}
