@@ -1,0 +1,32 @@
+using System;
+using System.Drawing;
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
+{
+	public class RectangleObject : FillPolygonObject
+	{
+		public RectangleObject()
+		{
+		}
+
+		/// <summary>
+		/// The two control points are opposite corners; the rectangle runs through all four
+		/// corners, so a drag in any direction gives the same box.
+		/// </summary>
+		public override PointF[] CalcPoint()
+		{
+			PointF[] array = ToPoints(ControlPoints);
+			float left = Math.Min(array[0].X, array[1].X);
+			float right = Math.Max(array[0].X, array[1].X);
+			float top = Math.Min(array[0].Y, array[1].Y);
+			float bottom = Math.Max(array[0].Y, array[1].Y);
+			return new PointF[]
+			{
+				new PointF(left, top),
+				new PointF(right, top),
+				new PointF(right, bottom),
+				new PointF(left, bottom)
+			};
+		}
+	}
+}
