@@ -123,5 +123,21 @@ namespace TickerChart.Tests
             Assert.Equal(((FibonacciRetracementObject)fibonacci).Split, loadedFibonacci.Split);
             Assert.Equal(8, loadedFibonacci.Pens.Length);
         }
+
+        // An SVG drawing picked from the toolbar grid finds its picture by the grid cell's name
+        // and takes its proportions from it.
+        [Fact]
+        public void SvgDrawingLoadsThePictureItsTagNames()
+        {
+            UseLightThemeWithoutItsFonts();
+            System.Collections.DictionaryEntry[] entries = ObtaRia.SvgManager.LoadAllNames();
+            Assert.NotEmpty(entries);
+            var svg = new RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject { ObjectTag = (string)entries[0].Key };
+            svg.InitSvg();
+            float aspectRatio = (float)typeof(RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject)
+                .GetField("aspectRatio", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(svg);
+            Assert.True(aspectRatio > 0);
+            Assert.Null(ObtaRia.SvgManager.GetSvgByName("no such picture"));
+        }
     }
 }
