@@ -1,8 +1,7 @@
-extern alias OLD;
 using System.Collections.Generic;
 using System.Web;
-using OLD::Common;
-using OLD::Common.AppProperties.Constants.Base.Client;
+using Common;
+using Common.AppProperties.Constants.Base.Client;
 using TickerChartLive.Loaders.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,9 +1,8 @@
-extern alias OLD;
 using System;
 using System.Collections.Generic;
-using OLD::Common;
-using OLD::Common.AppProperties.Constants.Base.Client;
-using OLD::Common.ServerLogger;
+using Common;
+using Common.AppProperties.Constants.Base.Client;
+using Common.ServerLogger;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.FreeColumns;

@@ -1,7 +1,6 @@
-extern alias OLD;
 using System.Collections.Generic;
-using OLD::Common;
-using OLD::Common.AppProperties.Constants.Base.Client;
+using Common;
+using Common.AppProperties.Constants.Base.Client;
 using TickerChartLive.Loaders.Http;
 using TickerChartLive.Services.ApplicationProperties;
 using Newtonsoft.Json;

@@ -1,7 +1,6 @@
-extern alias OLD;
 using System.Collections.Generic;
 using System.Linq;
-using OLD::Common;
+using Common;
 using TickerChartLive.Services.FreeColumns;
 using Newtonsoft.Json.Linq;
 

@@ -30,7 +30,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
         /// </summary>
         private Dictionary<string, List<ChartHistoricalLiquidityRecordInfo>> _pendingRecords;
 
-        private Dictionary<string, HistoricalLiquidityDataWrapper> _requestsData;
+        private Dictionary<string, HistoricalLiquidityRecordsCollection> _requestsData;
 
         private Dictionary<string, List<ChartScreen>> _failedRequestsWaitingCharts;
 
@@ -59,7 +59,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
         private HistoricalLiquidityIndicatorService() {
 
             _pendingRecords = new Dictionary<string, List<ChartHistoricalLiquidityRecordInfo>>();
-            _requestsData = new Dictionary<string, HistoricalLiquidityDataWrapper>();
+            _requestsData = new Dictionary<string, HistoricalLiquidityRecordsCollection>();
             _failedRequestsWaitingCharts = new Dictionary<string, List<ChartScreen>>();
             _registeredTopics = new Dictionary<string, SubscribedSymbolInterval>();
            
@@ -137,7 +137,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
 
             HistoricalLiquidity_Interval historicalLiquidityInterval = MapChartIntervalToHistLiqInterval(companyInterval, intervalRepeat);
             string requestKey = GetRequestKey(companySymbol, historicalLiquidityInterval);
-            HistoricalLiquidityDataWrapper singleRequestData;
+            HistoricalLiquidityRecordsCollection singleRequestData;
             if (_requestsData.ContainsKey(requestKey)) {
                 singleRequestData = _requestsData[requestKey];
                 if (singleRequestData == null) {
@@ -301,7 +301,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
 
         private delegate void FetchHistoricalDataDelegate(string symbol, HistoricalLiquidity_Interval historicalLiquidityInterval);
         private void FetchHistoricalDataAndBindData(string symbol, HistoricalLiquidity_Interval historicalLiquidityInterval) {
-            HistoricalLiquidityDataWrapper requestData = GetHistoricalLiquidityDataWithHandlingTheFailing(symbol, historicalLiquidityInterval);
+            HistoricalLiquidityRecordsCollection requestData = GetHistoricalLiquidityDataWithHandlingTheFailing(symbol, historicalLiquidityInterval);
             // Marshals the result to the main form's thread so the dictionaries and the chart
             // BindData calls are only changed there.
             ApplicationsSharedMethods.TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate {
@@ -343,12 +343,12 @@ namespace TickerChartLive.Services.HistoricalLiquidity
             }));
         }
 
-        private HistoricalLiquidityDataWrapper GetHistoricalLiquidityDataWithHandlingTheFailing(string symbol,
+        private HistoricalLiquidityRecordsCollection GetHistoricalLiquidityDataWithHandlingTheFailing(string symbol,
             HistoricalLiquidity_Interval historicalLiquidityInterval) {
             int numberOfReTries = 0;
             while (numberOfReTries < 5) {
                 bool isSessionExpired;
-                HistoricalLiquidityDataWrapper historicalLiquidityData = GetHistoricalDataFromServer(symbol, historicalLiquidityInterval,
+                HistoricalLiquidityRecordsCollection historicalLiquidityData = GetHistoricalDataFromServer(symbol, historicalLiquidityInterval,
                     out isSessionExpired);
                 // got the data successfully
                 if (historicalLiquidityData != null)
@@ -368,7 +368,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
             return null;
         }
 
-        private HistoricalLiquidityDataWrapper GetHistoricalDataFromServer(string symbol,
+        private HistoricalLiquidityRecordsCollection GetHistoricalDataFromServer(string symbol,
             HistoricalLiquidity_Interval historicalLiquidityInterval, out bool isSessionExpired) {
             isSessionExpired = false;
             var companyInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
@@ -404,7 +404,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                     historicRecords.Add(pendingRecordsOfTheSameHistoryRequest[i]);
                 }
             }
-            return new HistoricalLiquidityDataWrapper(historicRecords);
+            return new HistoricalLiquidityRecordsCollection(historicRecords);
         }
 
         #region Utility Methods
@@ -674,7 +674,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
 
                     ChartHistoricalLiquidityRecordInfo newRecord = new ChartHistoricalLiquidityRecordInfo(update);
 
-                    HistoricalLiquidityDataWrapper wrapper = _requestsData[requestKey];
+                    HistoricalLiquidityRecordsCollection wrapper = _requestsData[requestKey];
 
                    
                     // The request is still in flight, so the record is kept for the merge in
