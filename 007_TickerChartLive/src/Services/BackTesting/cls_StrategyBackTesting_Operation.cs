@@ -377,7 +377,7 @@ namespace TickerChartLive.Services.BackTesting
                 Stops = strategyInfo.stops,
                 Title = strategyInfo.title,
                 ArabicTitle = strategyInfo.title,
-                StrategyType = StrategyType.BacteTesting,
+                StrategyType = StrategyType.BackTesting,
                 Active = strategyInfo.active ? "1" : "0",
                 RunOnOpen = "0",
                 IsSecured = strategyInfo.secured,
@@ -494,7 +494,7 @@ namespace TickerChartLive.Services.BackTesting
             {
                 foreach (var item in _DicAllStrategies.Values)
                 {
-                    if (item.StrategyType == StrategyType.BacteTesting && !item.IsSecured)
+                    if (item.StrategyType == StrategyType.BackTesting && !item.IsSecured)
                     {
                         if (!item.IsFollowedStrategy)
                             count++;

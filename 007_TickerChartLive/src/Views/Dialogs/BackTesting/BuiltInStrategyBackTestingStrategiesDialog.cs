@@ -317,7 +317,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 var existingStrategies = new System.Collections.Generic.Dictionary<string, string>();
                 foreach (var strategy in TickerChartLive.Services.BackTesting.cls_StrategyBackTesting_Operation.Instance.GetAllStrategies().Values)
                 {
-                    if (strategy.StrategyType == TickerChartDocking.Docking.StrategyType.Build_in_strategy)
+                    if (strategy.StrategyType == TickerChartDocking.Docking.StrategyType.BuiltInStrategy)
                     {
                         // Built-in strategies are stored once per data interval, and the
                         // identifier embeds the interval text. Cutting at the interval gives a key
