@@ -2,12 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TickerChartLib.TickerInputBox;
 
 using Common;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Screens;
-using TickerChartLib.TickerInputBox;
 using TickerChartLib.TickerForm;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 

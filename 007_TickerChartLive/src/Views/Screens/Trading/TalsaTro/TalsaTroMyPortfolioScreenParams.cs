@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 
-using TickerChartLib.TickerInputBox;
 
 using Common;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Screens;
-using TickerChartLib.TickerInputBox;
 using TickerChartLib.TickerForm;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 
