@@ -4,8 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
-using TickerChartInd.IndicatorCalculator.EventArguments;
-using TickerChartLib.Interfaces.BaseHandlers;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLive.Views.Controls.ObjectTree;
 using TickerChartLive.Views.Screens.Chart;

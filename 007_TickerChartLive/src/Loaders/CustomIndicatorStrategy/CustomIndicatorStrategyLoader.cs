@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TickerChartLive.Loaders.Base;
-using TickerChartDocking.itl.ButtonFormula;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartInd.FormulaCreator;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,4 @@
 using Common;
-using ao;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,6 @@ using TickerChartLive.Services.FreeColumns;
 using TickerChartLive.Services.ImportExport;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using Common;
-using ao;
 
 namespace TickerChartLive.Services.Filter
 {

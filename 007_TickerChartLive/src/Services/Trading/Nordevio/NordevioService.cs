@@ -9,7 +9,6 @@ namespace TickerChartLive.Services.Trading.Nordevio
     using System.Linq;
     using System.Windows.Forms;
     using FenvoVo.Forms.MessageBox.Service;
-    using FenvoVo.Grids.IGridControl;
     using FenvoVo.Menu;
     using TickerChartDocking.Docking;
     using TickerChartLive;

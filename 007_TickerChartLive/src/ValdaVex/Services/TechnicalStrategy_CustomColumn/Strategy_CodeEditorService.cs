@@ -6,7 +6,6 @@ using Common.ServerLogger;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
 using TickerChartLive.Views.Controls.WrappedControls;
 using TickerChartLive.Services.FreeColumns;
-using TickerChartInd.Properties;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartInd.FormulaCreator;

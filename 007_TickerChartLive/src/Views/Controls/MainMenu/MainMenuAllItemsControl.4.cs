@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Common;
 using FenvoVo;
-using FenvoVo.Analysis;
 using FenvoVo.Menu;
 using FenvoVo.Menu.FlatMenu;
 using ObtaRia;

@@ -13,7 +13,6 @@ using TickerChartLive.Services.Quotes;
 using TickerChartLive.Views.Controls.Trading.Common;
 using FenvoVo.CustomControls.NumericPlusMinusControl;
 using ObtaRia;
-using ObtaRia.Models;
 namespace TickerChartLive.Views.ToolTips.Trading
 {
     public class OrderSuggestedPriceToolTip : CustomToolTipBase

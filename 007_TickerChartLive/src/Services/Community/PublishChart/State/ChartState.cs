@@ -10,7 +10,6 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
 using ObtaRia;
-using ObtaRia.BuiltIn;
 using ApplicationTheme = ObtaRia.ApplicationTheme;
 
 namespace TickerChartLive.Services.Community.PublishChart.State

@@ -11,7 +11,6 @@ namespace TickerChartLive.Views.Controls.Trading.Common
     using System.Windows.Forms;
 
     using global::Common;
-    using ObtaRia.Abstractions;
 
     /// <summary>
     /// Price entry with plus/minus stepping and a tooltip button. It also acts as an animation

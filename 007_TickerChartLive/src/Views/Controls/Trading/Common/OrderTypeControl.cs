@@ -8,7 +8,6 @@ namespace TickerChartLive.Views.Controls.Trading.Common
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using ObtaRia.Abstractions;
     using global::Common;
 
     public partial class OrderTypeControl<T> : UserControl

@@ -11,7 +11,6 @@ using TickerChartLive.Views.Screens.Trading.LorriLix;
 using TickerChartLive_Properties;
 using MiveDex;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.ButtonTypes;
 using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using ObtaRia;

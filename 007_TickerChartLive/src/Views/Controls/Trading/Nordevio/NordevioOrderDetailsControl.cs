@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using be;
 using global::Common;
-using az;
 using bv;
 using TickerChartLive_Properties;
 using FenvoVo.CustomControls;

@@ -18,7 +18,6 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
     using TickerChartLive_Properties;
 
-    using MiveDex.Helpers;
 
     using ObtaRia;
 

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.NonFocusedControls;
 using TickerChartDocking.Docking;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;

@@ -8,7 +8,6 @@ using Common;
 using Newtonsoft.Json.Linq;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Forms.MessageBox.Service.MessageBoxParamsCollection;
 using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.CurrentSubscriptions;

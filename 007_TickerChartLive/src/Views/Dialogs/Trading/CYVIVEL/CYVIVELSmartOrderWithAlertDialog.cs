@@ -10,7 +10,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomFlatButton;
-using FenvoVo.CustomControls.NumberTextbox;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services;

@@ -1,13 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using be;
 using Common;
 using Common.ServerLogger;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using ObtaRia;
-using ObtaRia.Dictionary;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {

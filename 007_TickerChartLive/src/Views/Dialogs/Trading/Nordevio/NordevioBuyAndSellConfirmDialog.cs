@@ -1,5 +1,3 @@
-using az;
-using be;
 using Common;
 using Common.ServerLogger;
 using System;

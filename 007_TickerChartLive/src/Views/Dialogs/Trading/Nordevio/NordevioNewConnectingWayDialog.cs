@@ -2,12 +2,10 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using be;
 using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using ObtaRia;
-using ObtaRia.Dictionary;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {

@@ -10,7 +10,6 @@ using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Tools;
 using FenvoVo.ToolTips;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.Alerts;

@@ -15,7 +15,6 @@ using TickerChartLive.Views.Controls.Trading.PaperTrading;
 using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.CustomDateTimePicker;
 using FenvoVo.CustomControls.CustomFlatButton;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using FenvoVo.Forms.MessageBox.Service;

@@ -5,7 +5,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 	using FenvoVo.CustomControls.ChartDrawingProperty;
 	using FenvoVo.CustomControls.CustomButton;
 	using FenvoVo.CustomControls.CustomGridControl;
-	using FenvoVo.CustomControls.ToolTip;
 	using Common;
 	using Common.Market;
 	using TickerChartLive.Services.ApplicationProperties;

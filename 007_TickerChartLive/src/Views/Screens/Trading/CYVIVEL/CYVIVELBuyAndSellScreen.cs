@@ -16,7 +16,6 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.FlatDatePicker;
 using FenvoVo.CustomControls.RightLeftSelector;
-using FenvoVo.CustomControls.TextBox;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;

@@ -7,7 +7,6 @@ using Common;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.CustomGridControl;
-using FenvoVo.CustomControls.ToolTips;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
@@ -41,7 +40,6 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.AvailableColumns;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using Common.ServerLogger;
-using FenvoVo.FontService;
 
 
 namespace TickerChartLive.Views.Screens.Trading.CYVIVEL

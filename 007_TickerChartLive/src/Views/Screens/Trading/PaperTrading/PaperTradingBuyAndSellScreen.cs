@@ -18,7 +18,6 @@ using FenvoVo.CustomControls.FlatDatePicker;
 using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Menu.Common;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.ToolTips;
 using TickerChartDocking.Docking;

@@ -1,11 +1,8 @@
 using Common;
-using com.selvovan.nordevio.Desktop.Controls.Trading.Trading_BuyAndSell_Buttons;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomFlatButton;
-using FenvoVo.CustomControls.TwoColoredRectangleProgressBar;
-using FenvoVo.Designers;
 using FenvoVo.Menu;
 using FenvoVo.Menu.ContextMenu;
 using TickerChartLive.Views.Controls.Trading.SeldaBex;

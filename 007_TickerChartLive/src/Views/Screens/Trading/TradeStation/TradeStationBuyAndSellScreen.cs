@@ -27,7 +27,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
-using FenvoVo.CustomControls.CompanySearch;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.Forms.MessageBox;
 using FenvoVo.Forms.MessageBox.Service;

@@ -9,7 +9,6 @@ using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
-using MiveDex.Services;
 using Common;
 using Common.Market;
 

@@ -8,7 +8,6 @@ using FenvoVo.Menu.ContextMenu;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Market;
 using TickerChartLive.Services.Markets;
-using MiveDex.Services;
 using Common;
 using Common.Market;
 

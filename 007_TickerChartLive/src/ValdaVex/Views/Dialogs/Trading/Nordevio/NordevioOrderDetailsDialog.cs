@@ -9,7 +9,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.CustomControls.CustomPopUp;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Trading.Nordevio;

@@ -7,7 +7,6 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.Forms.MessageBox.Service;
 using ObtaRia;
-using ObtaRia.ComboBox;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.Trading.CYVIVEL.Properties_Controls;
 using TickerChartLive.Views.Controls.ColumnsSummary;

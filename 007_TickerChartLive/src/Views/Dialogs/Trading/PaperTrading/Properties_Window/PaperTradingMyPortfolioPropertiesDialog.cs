@@ -11,15 +11,9 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.CustomControls.Tabs.CustomTabStrip;
-using FenvoVo.CustomControls.Tabs.CustomTabPage;
-using FenvoVo.Forms.CalculatorBuilder.DynamicLabels_PnF_Calculations_Calculators;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.ThemedControls.ThemedDefaultControls.Main;
-using FenvoVo.SpecialControls.ThemedPropertyGrid;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.PaperTrading;
-using ObtaRia.IconsSets;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
-using FenvoVo.CustomControls.CustomListPopup;
 using ObtaRia;
 using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive.Views.Controls;

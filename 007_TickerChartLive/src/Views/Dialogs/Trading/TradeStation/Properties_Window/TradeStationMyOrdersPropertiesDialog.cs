@@ -8,7 +8,6 @@ using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox;
 using FenvoVo.Forms.MessageBox.Service;
-using FenvoVo.Services;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Controls;

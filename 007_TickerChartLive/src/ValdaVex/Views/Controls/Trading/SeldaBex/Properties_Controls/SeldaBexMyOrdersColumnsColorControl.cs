@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using TickerChartLive.Services;
-using FenvoVo.DataGridView.Column;
 using TickerChartLive.Views.Controls.PropertiesControls;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
