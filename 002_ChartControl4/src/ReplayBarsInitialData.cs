@@ -1,7 +1,5 @@
 using TickerChartLib.DataProvider;
 using System.Drawing.Text;
-using TickerChartLive.Services.DrawingService.GuiInteraction;
-using FormulaDrawingParameters = Common.FormulaDrawingParameters;
 using TA_Lib_Core;
 
 namespace ChartControl4

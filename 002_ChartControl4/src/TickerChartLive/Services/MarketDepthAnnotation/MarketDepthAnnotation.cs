@@ -2,8 +2,6 @@ using System.Drawing;
 using TickerChartLib.DataProvider;
 using System.Drawing.Text;
 using Common.MarketDepth;
-using TickerChartLive.Services.DrawingService.GuiInteraction;
-using FormulaDrawingParameters = Common.FormulaDrawingParameters;
 
 namespace TickerChartLive.Services.MarketDepthAnnotation
 {

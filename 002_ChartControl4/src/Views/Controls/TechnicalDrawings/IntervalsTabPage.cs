@@ -6,7 +6,7 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using Common.Language;
+using Common.Lang;
 using FenvoVo.CustomControls.CustomIntervalsEditor;
 using FenvoVo.CustomControls;
 using TickerChartLib;

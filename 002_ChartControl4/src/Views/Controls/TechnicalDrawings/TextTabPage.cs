@@ -1,6 +1,6 @@
 using ChartControl4.Views.Controls.CustomControls.TextSettings;
 using ChartControl4.Views.Controls.CustomControls.TextAlignementSettings;
-using Common.Language;
+using Common.Lang;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

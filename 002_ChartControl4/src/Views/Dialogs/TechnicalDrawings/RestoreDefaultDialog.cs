@@ -122,7 +122,7 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
         private void BtnOk_Click(object sender, EventArgs e)
         {
             // The two radio buttons are exclusive, so an unchecked Specific means All.
-            ApplyProperties = rb_Specific.Checked ? ApplyPropertiesTo.Specific : ApplyPropertiesTo.All;
+            ApplyProperties = rb_Specific.Checked ? ApplyPropertiesTo.CurrentDrawing : ApplyPropertiesTo.CurrentAndAllNext;
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
-using Common.Language;
+using Common.Lang;
 using ChartControl4.Views.Controls.CustomControls.CustomPreviewColorSettingsControl;
 using TickerChartLib;
 using Common;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
-using Common.Language;
+using Common.Lang;
 using FenvoVo.CustomControls.CustomLineTransparentControl;
 using Common;
 
