@@ -15,7 +15,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Comments;
 using TickerChartLive_Properties;
-using Common.ArabicSupport;
+using ArabicUtil = ChartControl4.FormTextLocalizer;
 using Common.zaldaDor_Request_Object.Objects;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 
