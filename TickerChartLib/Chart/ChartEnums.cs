@@ -112,6 +112,13 @@ namespace TickerChartLib
         Add
     }
 
+    /// <summary>Where a second value axis stands for the series drawn against axis 1: none, or on the left.</summary>
+    public enum TwoYAxisType
+    {
+        None,
+        Left
+    }
+
     public enum AxisPos
     {
         Left,

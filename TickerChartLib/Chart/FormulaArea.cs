@@ -191,15 +191,29 @@ namespace TickerChartLib
                    || data.RenderType == FormulaRenderType.HollowCandle;
         }
 
-        /// <summary>Sets MinY and MaxY of the value axes to the range of the visible bars.</summary>
+        /// <summary>The value axis that a series is drawn against: the one of its AxisYIndex, or the nearest there is.</summary>
+        public int AxisIndexOf(FormulaData data)
+        {
+            return Math.Min(Math.Max(0, data.AxisYIndex), AxisYs.Count - 1);
+        }
+
+        /// <summary>Sets MinY and MaxY of each value axis to the range of the visible bars of the series drawn against it.</summary>
         public void RecalculateAxesScale()
         {
             if (Parent == null)
                 return;
+            for (int axisIndex = 0; axisIndex < AxisYs.Count; axisIndex++)
+                RecalculateAxisScale(axisIndex);
+        }
+
+        private void RecalculateAxisScale(int axisIndex)
+        {
             double min = double.MaxValue, max = double.MinValue;
             int start = Math.Max(0, Parent.StartBar);
             foreach (FormulaData data in FormulaDataArray)
             {
+                if (AxisIndexOf(data) != axisIndex)
+                    continue;
                 if (data.RenderType == FormulaRenderType.None || data.RenderType == FormulaRenderType.TEXT)
                     continue;
                 if (IsStock(data) && DataProvider != null)
@@ -234,13 +248,13 @@ namespace TickerChartLib
                 max += 1;
             }
             double pad = (max - min) * 0.05;
-            foreach (FormulaAxisY axis in AxisYs)
-                if (axis.AutoScale)
-                {
-                    bool columnsOnly = min >= 0 && FormulaDataArray.TrueForAll(IsColumn);
-                    axis.MinY = columnsOnly ? 0 : min - pad;
-                    axis.MaxY = max + pad;
-                }
+            FormulaAxisY axis = AxisYs[axisIndex];
+            if (axis.AutoScale)
+            {
+                bool columnsOnly = min >= 0 && FormulaDataArray.TrueForAll(data => AxisIndexOf(data) != axisIndex || IsColumn(data));
+                axis.MinY = columnsOnly ? 0 : min - pad;
+                axis.MaxY = max + pad;
+            }
         }
 
         private static void Include(double low, double high, ref double min, ref double max)
@@ -261,19 +275,36 @@ namespace TickerChartLib
         /// <summary>Places the canvas and the axes inside Rect.</summary>
         public void Layout(bool showXAxis)
         {
-            int axisWidth = AxisY.Visible ? AxisY.Width : 0;
+            // Each visible value axis takes its width on its side: the main one and, when the chart
+            // extends the Y axis, the second one on the other side.
+            int leftWidth = 0, rightWidth = 0;
+            foreach (FormulaAxisY axis in AxisYs)
+                if (axis.Visible)
+                {
+                    if (axis.AxisPos == AxisPos.Right)
+                        rightWidth += axis.Width;
+                    else
+                        leftWidth += axis.Width;
+                }
             int axisHeight = showXAxis && AxisX.Visible ? Math.Max(AxisX.Height, AxisX.StaticHeight) : 0;
-            Rectangle canvas = new Rectangle(Rect.Left, Rect.Top, Rect.Width - axisWidth, Rect.Height - axisHeight);
-            if (AxisY.AxisPos != AxisPos.Right)
-                canvas.X += axisWidth;
+            Rectangle canvas = new Rectangle(Rect.Left + leftWidth, Rect.Top, Rect.Width - leftWidth - rightWidth, Rect.Height - axisHeight);
             Canvas.Rect = canvas;
             Canvas.ClipRect = canvas;
+            int left = canvas.Left, right = canvas.Right;
             foreach (FormulaAxisY axis in AxisYs)
             {
+                int axisWidth = axis.Visible ? axis.Width : 0;
                 axis.CanvasRect = new Rectangle(canvas.Left, canvas.Top + 4, canvas.Width, Math.Max(1, canvas.Height - 8));
-                axis.Rect = axis.AxisPos == AxisPos.Right
-                    ? new Rectangle(canvas.Right, Rect.Top, axisWidth, canvas.Height)
-                    : new Rectangle(Rect.Left, Rect.Top, axisWidth, canvas.Height);
+                if (axis.AxisPos == AxisPos.Right)
+                {
+                    axis.Rect = new Rectangle(right, Rect.Top, axisWidth, canvas.Height);
+                    right += axisWidth;
+                }
+                else
+                {
+                    left -= axisWidth;
+                    axis.Rect = new Rectangle(left, Rect.Top, axisWidth, canvas.Height);
+                }
             }
             AxisX.Rect = new Rectangle(canvas.Left, canvas.Bottom, canvas.Width, axisHeight);
         }

@@ -114,6 +114,39 @@ namespace TickerChartLib
                 area.Bind();
         }
 
+        /// <summary>
+        /// Gives each area whose formulas are drawn against axis 1 a second value axis, on the left
+        /// for TwoYAxisType.Left; with None, or where no formula asks for it, the area keeps its
+        /// main axis only and every series is drawn against that one.
+        /// </summary>
+        public void ExtendYAxis(TwoYAxisType twoYAxisType)
+        {
+            foreach (FormulaArea area in Areas)
+            {
+                bool usesSecondAxis = area.Formulas.Exists(formula => formula.AxisYIndex == 1);
+                if (twoYAxisType == TwoYAxisType.None || !usesSecondAxis)
+                {
+                    if (area.AxisYs.Count > 1)
+                        area.AxisYs.RemoveRange(1, area.AxisYs.Count - 1);
+                    continue;
+                }
+                if (area.AxisYs.Count < 2)
+                {
+                    FormulaAxisY mainAxis = area.AxisY;
+                    area.AxisYs.Add(new FormulaAxisY
+                    {
+                        Width = mainAxis.Width,
+                        LabelFont = mainAxis.LabelFont,
+                        LabelBrush = mainAxis.LabelBrush,
+                        LabelStyle = mainAxis.LabelStyle,
+                        Back = mainAxis.Back,
+                        ScaleType = mainAxis.ScaleType
+                    });
+                }
+                area.AxisYs[1].AxisPos = AxisPos.Left;
+            }
+        }
+
         /// <summary>Keeps the visible range inside the data (plus AfterBars) and works out the column width.</summary>
         public void AdjustVisibleBars(int canvasWidth)
         {
