@@ -207,6 +207,26 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void ASecondYAxisOnTheLeftScalesTheIndicatorMovedToAxisOne()
+        {
+            ChartWinControl chart = Chart(StockRenderType.Candle, "ChartTestPrice ChartTestLine");
+            FormulaArea area = chart.Chart.MainArea;
+            area.Formulas[1].AxisYIndex = 1;
+            foreach (FormulaData data in area.Packages[1])
+                data.AxisYIndex = 1;
+            chart.Chart.ExtendYAxis(TwoYAxisType.Left);
+            chart.GetBitmap().Dispose();
+
+            Assert.Equal(2, area.AxisYs.Count);
+            Assert.Equal(area.Canvas.Rect.Left, area.AxisYs[1].Rect.Right);
+            Assert.True(area.AxisYs[1].MinY > 140);
+            Assert.True(area.AxisY.MaxY < 135);
+
+            chart.Chart.ExtendYAxis(TwoYAxisType.None);
+            Assert.Single(area.AxisYs);
+        }
+
+        [Fact]
         public void PatternRecognitionFindsABullishEngulfingAfterAFallingBar()
         {
             // Bar 3 falls from 10 to 9; bar 4 opens below that close (8.5) and closes above
