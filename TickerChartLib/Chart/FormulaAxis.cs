@@ -176,6 +176,7 @@ namespace TickerChartLib
         public AxisLine MajorTick = new AxisLine();
         public AxisLine MinorTick = new AxisLine { Visible = false };
         public AxisLabelStyle LabelStyle = new AxisLabelStyle();
+        public AxisXProvider AxisXProvider = new AxisXProvider();
 
         /// <summary>The bars that get a label: about one per 80 pixels.</summary>
         public int[] LabelBars(FormulaChart chart)
@@ -215,6 +216,15 @@ namespace TickerChartLib
                     }
                 }
             }
+        }
+    }
+
+    /// <summary>The text of the date axis at a bar: the bar's date in the format asked for.</summary>
+    public class AxisXProvider
+    {
+        public string GetString(FormulaChart chart, int index, string format)
+        {
+            return chart.IndexToDate(index).ToString(format);
         }
     }
 }
