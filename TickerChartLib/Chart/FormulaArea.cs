@@ -77,11 +77,13 @@ namespace TickerChartLib
         public event CustomDrawChartWaterMarkHandler CustomDrawChartWaterMark;
         /// <summary>The x position of the cursor in this area, or -1.</summary>
         public int CursorX = -1;
+        public AreaToolbarDrawer AreaToolBarDrawer;
 
         public FormulaArea(FormulaChart parent)
         {
             Parent = parent;
             Canvas = new FormulaCanvas(parent);
+            AreaToolBarDrawer = new AreaToolbarDrawer(this);
             AxisYs.Add(new FormulaAxisY());
             AxisXs.Add(new FormulaAxisX());
         }
@@ -349,6 +351,7 @@ namespace TickerChartLib
                 AxisX.Render(g, Parent);
             if (ShowAreaAxisLabel)
                 DrawTitle(g);
+            AreaToolBarDrawer.Render(g);
         }
 
         /// <summary>Vertical lines before the first bar of each day (session breaks) and of each year.</summary>

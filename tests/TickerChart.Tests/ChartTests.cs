@@ -227,6 +227,25 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void TheAreaToolbarClicksTheItemUnderTheMouseButNotADisabledClose()
+        {
+            ChartWinControl chart = Chart(StockRenderType.Candle);
+            chart.GetBitmap().Dispose();
+            FormulaArea area = chart.Chart.MainArea;
+            AreaToolbarDrawer toolbar = area.AreaToolBarDrawer;
+            // The close item is the last one, at the canvas's top right corner; the point is
+            // counted from the canvas's left.
+            Point onClose = new Point(area.Canvas.Rect.Width - 10, area.Canvas.Rect.Top + 10);
+
+            Assert.True(toolbar.SetFocusedAtLocation(onClose, false, false));
+            Assert.Equal(ToolbarDrawerItemType.Close, toolbar.GetClickedButton());
+
+            toolbar.IsCloseDisabled = true;
+            toolbar.SetFocusedAtLocation(onClose, false, false);
+            Assert.Equal(ToolbarDrawerItemType.None, toolbar.GetClickedButton());
+        }
+
+        [Fact]
         public void PatternRecognitionFindsABullishEngulfingAfterAFallingBar()
         {
             // Bar 3 falls from 10 to 9; bar 4 opens below that close (8.5) and closes above
