@@ -140,8 +140,12 @@ namespace TickerChartLib
                 {
                     FormulaPackage package = formula.Run(DataProvider);
                     foreach (FormulaData data in package)
+                    {
                         if (data.ParentFormula == null)
                             data.ParentFormula = formula;
+                        // A formula's series are drawn against the formula's value axis.
+                        data.AxisYIndex = formula.AxisYIndex;
+                    }
                     Packages.Add(package);
                 }
             ReBuildFormulaDataArray();
@@ -160,8 +164,11 @@ namespace TickerChartLib
                 return;
             FormulaPackage package = Formulas[i].Run(DataProvider);
             foreach (FormulaData data in package)
+            {
                 if (data.ParentFormula == null)
                     data.ParentFormula = Formulas[i];
+                data.AxisYIndex = Formulas[i].AxisYIndex;
+            }
             if (i < Packages.Count)
                 Packages[i] = package;
             else
