@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace TickerChartLib
@@ -193,6 +194,15 @@ namespace TickerChartLib
             return bars;
         }
 
+        /// <summary>The time between two labelled bars.</summary>
+        private TimeSpan LabelSpan(FormulaChart chart)
+        {
+            int[] bars = LabelBars(chart);
+            if (bars.Length < 2)
+                return TimeSpan.FromDays(1);
+            return chart.IndexToDate(bars[1]) - chart.IndexToDate(bars[0]);
+        }
+
         public void Render(Graphics g, FormulaChart chart)
         {
             if (!Visible || Rect.Height <= 0)
@@ -210,7 +220,7 @@ namespace TickerChartLib
                         g.DrawLine(MajorTick.LinePen, x, Rect.Top, x, Rect.Top + 4);
                     if (MajorTick.ShowText)
                     {
-                        string text = chart.IndexToDate(bar).ToString(string.IsNullOrEmpty(LabelStyle.Format) ? "dd/MM/yy" : LabelStyle.Format);
+                        string text = chart.IndexToDate(bar).ToString(string.IsNullOrEmpty(LabelStyle.Format) ? chart.AllXFormats.FormatFor(LabelSpan(chart)) : LabelStyle.Format);
                         SizeF size = g.MeasureString(text, LabelFont);
                         g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, x - size.Width / 2, Rect.Top + 4);
                     }
@@ -225,6 +235,47 @@ namespace TickerChartLib
         public string GetString(FormulaChart chart, int index, string format)
         {
             return chart.IndexToDate(index).ToString(format);
+        }
+    }
+
+    /// <summary>A date format of the date axis, used while labelled bars are at least Span apart.</summary>
+    public class XFormat
+    {
+        public TimeSpan Span;
+        public string Format;
+
+        public XFormat(TimeSpan span, string format)
+        {
+            Span = span;
+            Format = format;
+        }
+    }
+
+    /// <summary>The date axis's formats, from the shortest span between labels to the longest.</summary>
+    public class XFormatCollection : List<XFormat>
+    {
+        public static XFormatCollection Default
+        {
+            get
+            {
+                return new XFormatCollection
+                {
+                    new XFormat(TimeSpan.Zero, "HH:mm"),
+                    new XFormat(TimeSpan.FromDays(1), "dd/MM/yy"),
+                    new XFormat(TimeSpan.FromDays(28), "MMM yy"),
+                    new XFormat(TimeSpan.FromDays(365), "yyyy")
+                };
+            }
+        }
+
+        /// <summary>The format of the longest span that the labels' span reaches.</summary>
+        public string FormatFor(TimeSpan labelSpan)
+        {
+            string format = "dd/MM/yy";
+            foreach (XFormat xFormat in this)
+                if (labelSpan >= xFormat.Span)
+                    format = xFormat.Format;
+            return format;
         }
     }
 }

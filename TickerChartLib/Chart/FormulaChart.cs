@@ -51,6 +51,7 @@ namespace TickerChartLib
         public Pen CursorPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
         public Color CrossColor = Color.Gray;
         public string XCursorFormat = "dd/MM/yyyy";
+        public XFormatCollection AllXFormats = XFormatCollection.Default;
         public FormulaArea SelectedArea;
         /// <summary>Raised by GetHitInfo with the answer, before it is returned.</summary>
         public event GetHitInfoHandler GetHitInfoEvent;
