@@ -316,6 +316,7 @@ namespace TickerChartLib
                 }
             }
             AxisX.Rect = new Rectangle(canvas.Left, canvas.Bottom, canvas.Width, axisHeight);
+            AxisX.StartValue = Parent.IndexToDate(Parent.StartBar).ToOADate();
         }
 
         public void Render(Graphics g, bool showXAxis)
