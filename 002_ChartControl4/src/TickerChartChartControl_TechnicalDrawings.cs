@@ -16,7 +16,6 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Comments;
 using TickerChartLive_Properties;
 using ArabicUtil = ChartControl4.FormTextLocalizer;
-using Common.zaldaDor_Request_Object.Objects;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 
 namespace ChartControl4

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using Common.Lang;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using ChartControl4.Views.Controls.CustomControls.CustomPreviewColorSettingsControl;
 using TickerChartLib;
 using Common;
