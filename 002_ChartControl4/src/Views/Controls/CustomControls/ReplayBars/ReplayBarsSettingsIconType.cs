@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using TickerChartLib;
-using FenvoVo.TimerBarCntrl;
 
 namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
 {
