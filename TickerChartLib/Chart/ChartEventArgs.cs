@@ -56,4 +56,16 @@ namespace TickerChartLib
     }
 
     public delegate void NativePaintHandler(object sender, NativePaintArgs e);
+
+    /// <summary>
+    /// Asked of the listeners when the last value is drawn on the value axis: the value of the
+    /// extended (pre-open or after-close) session to show in its own label with its caption, or
+    /// ShowPrePostLabel left false for none.
+    /// </summary>
+    public class LastValueInExtendedMinutesUpdatesEventsArgs : EventArgs
+    {
+        public bool ShowPrePostLabel;
+        public string Caption = string.Empty;
+        public double LastValue = double.NaN;
+    }
 }

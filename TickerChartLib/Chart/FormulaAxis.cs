@@ -43,6 +43,19 @@ namespace TickerChartLib
 
         public ScaleType ScaleType = ScaleType.Linear;
 
+        /// <summary>Raised when the axis's last value is drawn, for the extended session's value.</summary>
+        public event EventHandler<LastValueInExtendedMinutesUpdatesEventsArgs> LastValueInExtendedMinutesUpdatesRequested;
+
+        /// <summary>The extended session's value that the listeners give, or null when none is to be shown.</summary>
+        public LastValueInExtendedMinutesUpdatesEventsArgs RequestLastValueInExtendedMinutes()
+        {
+            if (LastValueInExtendedMinutesUpdatesRequested == null)
+                return null;
+            LastValueInExtendedMinutesUpdatesEventsArgs args = new LastValueInExtendedMinutesUpdatesEventsArgs();
+            LastValueInExtendedMinutesUpdatesRequested(this, args);
+            return args.ShowPrePostLabel && !double.IsNaN(args.LastValue) ? args : null;
+        }
+
         /// <summary>A value as the axis spaces it: its logarithm or square root on those scales.</summary>
         private double Scaled(double value)
         {

@@ -288,6 +288,20 @@ namespace TickerChartLib.TickerForm
             using (Brush brush = new SolidBrush(up ? FormulaRenderer.UpColor : FormulaRenderer.DownColor))
                 g.FillRectangle(brush, label);
             g.DrawString(main.AxisY.FormatValue(close[count - 1]), main.AxisY.LabelFont, Brushes.White, label.Left + 4, label.Top + 1);
+
+            // The extended session's last value, in its own label with its caption.
+            LastValueInExtendedMinutesUpdatesEventsArgs extended = main.AxisY.RequestLastValueInExtendedMinutes();
+            if (extended == null)
+                return;
+            float extendedY = main.AxisY.CalcY(extended.LastValue);
+            RectangleF extendedLabel = new RectangleF(main.AxisY.Rect.Left, extendedY - 8, main.AxisY.Rect.Width, 16);
+            g.FillRectangle(Brushes.DimGray, extendedLabel);
+            g.DrawString(main.AxisY.FormatValue(extended.LastValue), main.AxisY.LabelFont, Brushes.White, extendedLabel.Left + 4, extendedLabel.Top + 1);
+            if (!string.IsNullOrEmpty(extended.Caption))
+            {
+                SizeF captionSize = g.MeasureString(extended.Caption, main.AxisY.LabelFont);
+                g.DrawString(extended.Caption, main.AxisY.LabelFont, Brushes.DimGray, extendedLabel.Left - captionSize.Width - 2, extendedLabel.Top + 1);
+            }
         }
 
         private void DrawCrossCursor(Graphics g)
