@@ -15,8 +15,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Comments;
 using TickerChartLive_Properties;
-using Common.ArabicSupport;
-using Common.zaldaDor_Request_Object.Objects;
+using ArabicUtil = ChartControl4.FormTextLocalizer;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
 
 namespace ChartControl4
