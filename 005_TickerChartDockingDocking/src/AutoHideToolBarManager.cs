@@ -128,21 +128,21 @@ namespace TickerChartDocking.Docking
 
 
         /// <summary>
-        /// Later checks override earlier ones, giving the order None &lt; Active &lt; MainActive
+        /// Later checks override earlier ones, giving the order NoneActive &lt; SemiActive &lt; Active
         /// &lt; Maximized; a maximized document tab wins over all.
         /// </summary>
         private void setToolbarActiveStatus(DockContent content)
         {
-            CustomAutoHideToolbar.ToolBarActiveState active = CustomAutoHideToolbar.ToolBarActiveState.None;
-            // Content not yet placed in a pane gets no state change at all, not even None.
+            CustomAutoHideToolbar.ToolBarActiveState active = CustomAutoHideToolbar.ToolBarActiveState.NoneActive;
+            // Content not yet placed in a pane gets no state change at all, not even NoneActive.
             if( content.DockHandler.Pane == null)
                 return ;
             if (content == content.DockHandler.Pane.ActiveContent)
-                active = CustomAutoHideToolbar.ToolBarActiveState.Active;
+                active = CustomAutoHideToolbar.ToolBarActiveState.SemiActive;
             if (content == DockPanel.ActiveContent)
-                active = CustomAutoHideToolbar.ToolBarActiveState.MainActive;
+                active = CustomAutoHideToolbar.ToolBarActiveState.Active;
             if (content == DockPanel.ActiveDocument)
-                active = CustomAutoHideToolbar.ToolBarActiveState.MainActive;
+                active = CustomAutoHideToolbar.ToolBarActiveState.Active;
             if( content.DockState == DockState.Document && DockPanel.IsTabMaximizeToggled())
                 active = CustomAutoHideToolbar.ToolBarActiveState.Maximized;
 
