@@ -382,7 +382,7 @@ namespace ChartControl4.FormulaBuilder {
                     this,
                     PositionToPlace(markerStart),
                     PositionToPlace(markerStart + names[i].Length),
-                    SyntaxTreeAnalyzier.FormatDataType(paramTypes[i])
+                    SyntaxTreeAnalyzier.FormatDataType(paramTypes[i].Name)
                     ));
                 // Steps past one comma only, which fits the comma-joined text from MenuOnSelected.
                 // SetActiveFunction(ZenraNixFunction) joins with a comma and a space, so there

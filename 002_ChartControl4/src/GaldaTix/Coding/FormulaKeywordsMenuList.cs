@@ -7,6 +7,7 @@ using FenvoVo.TickerChartTextBox;
 using ObtaRia;
 using TickerChartInd;
 using r = ConvUtils.SpiderMonkey;
+using Main = ObtaRia.Main;
 
 namespace ChartControl4.GaldaTix.Coding
 {
