@@ -40,12 +40,27 @@ namespace FenvoVo.TickerChartTextBox
 
         public new event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<TextChangingEventArgs> TextChanging;
+        /// <summary>
+        /// Raised before a typed character is handled; a handler may set Handled to drop it.
+        /// </summary>
+        public event KeyPressEventHandler KeyPressing;
+        /// <summary>
+        /// Raised after a typed character (or Enter) is handled.
+        /// </summary>
+        public event KeyPressEventHandler KeyPressed;
 
         #region PROPERTIES
         public int CharWidth { get; set; }
         public int CharHeight { get; set; }
-        public int LineInterval { get; set; }
-        public int ExtraCharHeight { get { return LineInterval; } }
+        public int LineInterval { get { return ExtraCharHeight; } set { ExtraCharHeight = value; } }
+        public int ExtraCharHeight { get; set; }
+        public bool ReadOnly { get; set; }
+        public bool AutoIndent { get; set; }
+        public Padding Paddings { get; set; }
+        /// <summary>
+        /// Back colour painted while the box is disabled.
+        /// </summary>
+        public Color DisabledColor { get; set; }
         public int ReservedCountOfLineNumberChars { get; set; }
         public bool SetCartLocationOnRightClick { get; set; }
         public Brush BackBrush { get; set; }
@@ -149,6 +164,7 @@ namespace FenvoVo.TickerChartTextBox
         /// </summary>
         public void InsertText(string insertedText, bool jumpToCaret)
         {
+            if (ReadOnly) { return; }
             TextChangingEventArgs changing = new TextChangingEventArgs { InsertingText = insertedText };
             if (TextChanging != null) { TextChanging(this, changing); }
             if (changing.Cancel) { return; }
@@ -184,6 +200,14 @@ namespace FenvoVo.TickerChartTextBox
         public void ClearSelected()
         {
             if (selectionLength > 0) { InsertText(""); }
+        }
+
+        /// <summary>
+        /// Inserts the clipboard text in place of the selection.
+        /// </summary>
+        public virtual void Paste()
+        {
+            if (Clipboard.ContainsText()) { InsertText(Clipboard.GetText()); }
         }
 
         internal void AddStyle(Style style, int from, int to)
@@ -246,12 +270,12 @@ namespace FenvoVo.TickerChartTextBox
         /// </summary>
         public Point PlaceToPoint(Place place)
         {
-            return new Point(LeftIndent + place.iChar * CharWidth + AutoScrollPosition.X, place.iLine * CharHeight + AutoScrollPosition.Y);
+            return new Point(LeftIndent + place.iChar * CharWidth + AutoScrollPosition.X, Paddings.Top + place.iLine * CharHeight + AutoScrollPosition.Y);
         }
 
         public int PointToPosition(Point point)
         {
-            int line = Math.Max(0, (point.Y - AutoScrollPosition.Y) / CharHeight);
+            int line = Math.Max(0, (point.Y - Paddings.Top - AutoScrollPosition.Y) / CharHeight);
             int iChar = Math.Max(0, (int)Math.Round((point.X - LeftIndent - AutoScrollPosition.X) / (double)CharWidth));
             if (line >= LinesCount) { return text.Length; }
             return PlaceToPosition(new Place(iChar, line));
@@ -284,7 +308,7 @@ namespace FenvoVo.TickerChartTextBox
             Invalidate();
         }
 
-        private void DoCaretVisible()
+        public void DoCaretVisible()
         {
             if (!AutoScroll) { return; }
             Point caret = PlaceToPoint(PositionToPlace(selectionStart));
@@ -355,8 +379,15 @@ namespace FenvoVo.TickerChartTextBox
                     OnTabPressed();
                     break;
                 case Keys.Enter:
-                    if (OnNewLineRequested()) { InsertText("\n"); }
+                    if (OnNewLineRequested())
+                    {
+                        InsertText("\n" + (AutoIndent ? CurrentLineIndent() : ""));
+                        if (KeyPressed != null) { KeyPressed(this, new KeyPressEventArgs('\r')); }
+                    }
                     break;
+                case Keys.V:
+                    if (e.Control) { Paste(); }
+                    return;
                 case Keys.A:
                     if (e.Control)
                     {
@@ -400,9 +431,19 @@ namespace FenvoVo.TickerChartTextBox
             }
         }
 
+        /// <summary>
+        /// The leading blanks of the caret's line, repeated on a new line when AutoIndent is set.
+        /// </summary>
+        private string CurrentLineIndent()
+        {
+            string line = Text.Split('\n')[PositionToPlace(selectionStart).iLine];
+            return line.Substring(0, line.Length - line.TrimStart(' ', '\t').Length);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
+            if (KeyPressing != null) { KeyPressing(this, e); }
             if (e.Handled || char.IsControl(e.KeyChar)) { return; }
             if (IsReplaceMode && selectionLength == 0 && selectionStart < text.Length && text[selectionStart] != '\n')
             {
@@ -410,6 +451,7 @@ namespace FenvoVo.TickerChartTextBox
             }
             InsertText(e.KeyChar.ToString());
             e.Handled = true;
+            if (KeyPressed != null) { KeyPressed(this, e); }
         }
 
         protected virtual void OnTabPressed()
@@ -477,6 +519,13 @@ namespace FenvoVo.TickerChartTextBox
         {
             Graphics g = e.Graphics;
             if (BackBrush != null) { g.FillRectangle(BackBrush, ClientRectangle); }
+            if (!Enabled && DisabledColor != Color.Empty)
+            {
+                using (SolidBrush brush = new SolidBrush(DisabledColor))
+                {
+                    g.FillRectangle(brush, ClientRectangle);
+                }
+            }
             string[] lines = Text.Split('\n');
             Place caret = PositionToPlace(selectionStart);
             Point caretPoint = PlaceToPoint(caret);
@@ -493,7 +542,7 @@ namespace FenvoVo.TickerChartTextBox
             int lineStart = 0;
             for (int line = 0; line < lines.Length; line++)
             {
-                int y = line * CharHeight + AutoScrollPosition.Y;
+                int y = Paddings.Top + line * CharHeight + AutoScrollPosition.Y;
                 if (y + CharHeight >= 0 && y <= ClientSize.Height)
                 {
                     DrawLine(g, line, lineStart, lines[line].Length, defaultStyle);
@@ -512,7 +561,7 @@ namespace FenvoVo.TickerChartTextBox
                 {
                     for (int line = 0; line < lines.Length; line++)
                     {
-                        g.DrawString((line + 1).ToString(), Font, brush, 0, line * CharHeight + AutoScrollPosition.Y);
+                        g.DrawString((line + 1).ToString(), Font, brush, 0, Paddings.Top + line * CharHeight + AutoScrollPosition.Y);
                     }
                 }
             }
