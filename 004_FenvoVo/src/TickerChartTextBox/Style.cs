@@ -44,12 +44,18 @@ namespace FenvoVo.TickerChartTextBox
             {
                 gr.FillRectangle(BackgroundBrush, position.X, position.Y, text.Length * range.tb.CharWidth, range.tb.CharHeight);
             }
+            // Each character is drawn in its own cell, so the text keeps to the box's char grid
+            // whatever the font's own widths are.
             using (Font f = new Font(range.tb.Font, FontStyle))
             {
-                SizeF size = gr.MeasureString(text, f, int.MaxValue, stringFormat);
-                PointF xy = CalculateXY(position, range);
-                RectangleF rect = CalculateTextRectangle(range, xy.X, xy.Y, size);
-                DrawClassicMode(gr, text, f, rect);
+                for (int i = 0; i < text.Length; i++)
+                {
+                    string character = text[i].ToString();
+                    SizeF size = gr.MeasureString(character, f, int.MaxValue, stringFormat);
+                    PointF xy = CalculateXY(new Point(position.X + i * range.tb.CharWidth, position.Y), range);
+                    RectangleF rect = CalculateTextRectangle(range, xy.X, xy.Y, size);
+                    DrawClassicMode(gr, character, f, rect);
+                }
             }
         }
 
