@@ -207,7 +207,8 @@ namespace FenvoVo.TickerChartTextBox
             {
                 fragmentStart--;
             }
-            if (end - fragmentStart < 2)
+            // Opens only while the user types in the box, not when code sets the text.
+            if (end - fragmentStart < 2 || !tb.Focused)
             {
                 Close();
                 return;
