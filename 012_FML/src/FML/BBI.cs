@@ -1,7 +1,5 @@
 using TickerChartLib;
 using TickerChartLib.DataProvider;
-using TickerChartLib.Expressions;
-using TickerChartLib.DataProvider.Local;
 
 namespace FML
 {

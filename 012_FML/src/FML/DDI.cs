@@ -2,8 +2,6 @@ using System;
 
 using TickerChartLib;
 using TickerChartLib.DataProvider;
-using TickerChartLib.Expressions;
-using TickerChartLib.DataProvider.Local;
 
 namespace FML
 {

@@ -2,8 +2,6 @@ using System.Runtime.InteropServices;
 
 using TickerChartLib;
 using TickerChartLib.DataProvider;
-using TickerChartLib.Expressions;
-using TickerChartLib.DataProvider.Local;
 
 namespace FML
 {

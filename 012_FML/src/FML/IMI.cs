@@ -3,7 +3,6 @@ using System;
 using FML;
 using TickerChartLib;
 using TickerChartLib.DataProvider;
-using TickerChartLib.FieldCore;
 
 namespace FML
 {

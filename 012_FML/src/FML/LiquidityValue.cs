@@ -1,7 +1,6 @@
 using FML;
 using TickerChartLib;
 using TickerChartLib.DataProvider;
-using TickerChartLib.FieldCore;
 
 namespace FML
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Reflection;
-using TickerChartInd.FormulaCreator.Financial;
 using TickerChartInd.FormulaCreator.ParsingType;
-using TickerChartInd.FormulaCreator.Simple;
-using TickerChartInd.FormulaCreator.Statical;
 using System.ComponentModel;
 
 namespace TickerChartInd.FormulaCreator
