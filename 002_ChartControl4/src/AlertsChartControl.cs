@@ -1,6 +1,5 @@
 using System.Drawing;
 using TickerChartLib;
-using Tokens;
 
 namespace ChartControl4
 {
@@ -17,7 +16,7 @@ namespace ChartControl4
 		public AlertsChartControl(TickerChartChartControl tickerChartChartControl) : base(tickerChartChartControl)
 		{
             Icon = ObtaRia.Main.CurrentTheme.ChartContainsAlertsIcon;
-            Text = LookupTable.ArabizingFormText("ChartControlAlerts", 0);
+            Text = FormTextLocalizer.ArabizingFormText("ChartControlAlerts", 0);
             TextFont = ObtaRia.Main.CurrentTheme.SmallNumberFont.NonResizableFont;
             BackColor_Hover = ObtaRia.Main.CurrentTheme.Chart_Alerts_Button_BackColor_Hover;
             BackColor_Idle = ObtaRia.Main.CurrentTheme.Chart_Alerts_Button_BackColor_Idle;

@@ -274,17 +274,17 @@ namespace ChartControl4
                 // The number passed with each text differs for every entry.
                 switch (val.Trim().ToUpper())
                 {
-                    case "DATE": val = CommonFunctions.ArabizingFormText("الوقت", 1); break;
-                    case "O": val = CommonFunctions.ArabizingFormText("افتتاح", 2); break;
-                    case "H": val = CommonFunctions.ArabizingFormText("أعلى", 3); break;
-                    case "L": val = CommonFunctions.ArabizingFormText("أدنى", 4); break;
-                    case "C": val = CommonFunctions.ArabizingFormText("الإغلاق", 5); break;
-                    case "CLOSE": val = CommonFunctions.ArabizingFormText("الإغلاق", 6); break;
-                    case "VOL": val = CommonFunctions.ArabizingFormText("الحجم", 7); break;
-                    case "VOLUME": val = CommonFunctions.ArabizingFormText("الحجم", 8); break;
-                    case "CHG": val = CommonFunctions.ArabizingFormText("التغيّر", 9); break;
-                    case "PCHG": val = CommonFunctions.ArabizingFormText("% التغيّر", 10); break;
-                    case "PREV CLOSE": val = CommonFunctions.ArabizingFormText("الإغلاق السابق", 11); break;
+                    case "DATE": val = FormTextLocalizer.ArabizingFormText("الوقت", 1); break;
+                    case "O": val = FormTextLocalizer.ArabizingFormText("افتتاح", 2); break;
+                    case "H": val = FormTextLocalizer.ArabizingFormText("أعلى", 3); break;
+                    case "L": val = FormTextLocalizer.ArabizingFormText("أدنى", 4); break;
+                    case "C": val = FormTextLocalizer.ArabizingFormText("الإغلاق", 5); break;
+                    case "CLOSE": val = FormTextLocalizer.ArabizingFormText("الإغلاق", 6); break;
+                    case "VOL": val = FormTextLocalizer.ArabizingFormText("الحجم", 7); break;
+                    case "VOLUME": val = FormTextLocalizer.ArabizingFormText("الحجم", 8); break;
+                    case "CHG": val = FormTextLocalizer.ArabizingFormText("التغيّر", 9); break;
+                    case "PCHG": val = FormTextLocalizer.ArabizingFormText("% التغيّر", 10); break;
+                    case "PREV CLOSE": val = FormTextLocalizer.ArabizingFormText("الإغلاق السابق", 11); break;
                 }
             }
             catch (Exception exc)
@@ -408,7 +408,7 @@ namespace ChartControl4
         {
             try
             {
-                TitleText = CommonFunctions.ArabizingFormText("قيم الرسم البياني", 0);
+                TitleText = FormTextLocalizer.ArabizingFormText("قيم الرسم البياني", 0);
             }
             catch (Exception exc)
             {

@@ -147,10 +147,10 @@ namespace ChartControl4
             pan_Dialog.Mirrored = true;
 
             //set label Text
-            lbl_Text.Text = CommonFunctions.ArabizingFormText("النص", 0);
+            lbl_Text.Text = FormTextLocalizer.ArabizingFormText("النص", 0);
 
             //set btn Text
-            btn_Ok.Text = CommonFunctions.ArabizingFormText("موافق", 1);
+            btn_Ok.Text = FormTextLocalizer.ArabizingFormText("موافق", 1);
         }
         #endregion
 

@@ -1,3 +1,4 @@
+using LanguageHelper = ChartControl4.FormTextLocalizer;
 namespace ChartControl4
 {
 	using System;

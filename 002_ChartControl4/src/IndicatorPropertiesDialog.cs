@@ -126,7 +126,7 @@ namespace ChartControl4
             m_pnl_Tabs.Mirrored = GlobalFlags.IsArabic;
             m_pnl_Tabs.ShowTitleBorder = true;
             Image closeImage = ObtaRia.Main.CurrentTheme.Chart_DrawingProperties_Close_Image;
-            string closeToolTip = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Header_Close", 10);
+            string closeToolTip = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Header_Close", 10);
             m_pnl_Tabs.AddButtonToTitle(closeImage, closeToolTip, new EventHandler(tabIndicatorSettings_CloseButtonClicked));
             m_pnl_Tabs.ShowBorder = false;
 
@@ -507,26 +507,26 @@ namespace ChartControl4
 
         private void SetControlsText()
         {
-            this.m_btn_Restore.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
-            this.m_btn_Restore_VolumeProfile.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
-            this.m_btn_Restore_Color.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
-            this.m_btn_Restore_HLines.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
+            this.m_btn_Restore.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
+            this.m_btn_Restore_VolumeProfile.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
+            this.m_btn_Restore_Color.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
+            this.m_btn_Restore_HLines.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 2);
 
-            this.btn_Cancel.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Footer_Cancel", 1);
-            this.btn_OK.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Footer_OK", 0);
-            this.m_lbl_ApplySettings.Text = Common.Arabizing.ArabizingFormText("From_FrmAdjustSplits_14", 5);
+            this.btn_Cancel.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Footer_Cancel", 1);
+            this.btn_OK.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Footer_OK", 0);
+            this.m_lbl_ApplySettings.Text = FormTextLocalizer.ArabizingFormText("From_FrmAdjustSplits_14", 5);
 
-            this.m_tab_General.TitleText = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Parameters", 3);
-            this.m_tab_Colors.TitleText = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Colors_And_Styles", 4);
-            this.m_tab_VolumeProfile.TitleText = Common.Arabizing.ArabizingFormText("Volume_Profile_Tab_Title", 86);
-            this.m_tab_HorizentalLines.TitleText = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_43", 8);
+            this.m_tab_General.TitleText = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Parameters", 3);
+            this.m_tab_Colors.TitleText = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Colors_And_Styles", 4);
+            this.m_tab_VolumeProfile.TitleText = FormTextLocalizer.ArabizingFormText("Volume_Profile_Tab_Title", 86);
+            this.m_tab_HorizentalLines.TitleText = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_43", 8);
 
-            this.m_edit.cmdAddLine.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_45", 9);
-            this.m_lbl_CurrentAlertLevel.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_44", 71);
-            this.m_lbl_LevelNote.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_46", 72);
+            this.m_edit.cmdAddLine.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_45", 9);
+            this.m_lbl_CurrentAlertLevel.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_44", 71);
+            this.m_lbl_LevelNote.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_46", 72);
 
-            this.m_Btn_ViewInBuilder.Text = Common.Arabizing.ArabizingFormText("ZenraNixTabView_FormulaEditor", 10);
-            this.m_tab_EquationEditor.TitleText = Common.Arabizing.ArabizingFormText("EquationEditorTabPageTitle", 84);
+            this.m_Btn_ViewInBuilder.Text = FormTextLocalizer.ArabizingFormText("ZenraNixTabView_FormulaEditor", 10);
+            this.m_tab_EquationEditor.TitleText = FormTextLocalizer.ArabizingFormText("EquationEditorTabPageTitle", 84);
         }
 
         #endregion
@@ -534,8 +534,8 @@ namespace ChartControl4
         #region Apply_Settigs_Method
         private void FillCmboApplySettings()
         {
-            cmb_ApplySettings.Items.Add(new ExtendedComboBoxItem("Specifi", Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_47", 6)));
-            cmb_ApplySettings.Items.Add(new ExtendedComboBoxItem("LastOpenedChart", Common.Arabizing.ArabizingFormText("From_FrmPrefusion_28", 7)));
+            cmb_ApplySettings.Items.Add(new ExtendedComboBoxItem("Specifi", FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_47", 6)));
+            cmb_ApplySettings.Items.Add(new ExtendedComboBoxItem("LastOpenedChart", FormTextLocalizer.ArabizingFormText("From_FrmPrefusion_28", 7)));
             // Defaults to applying the settings to this chart only.
             cmb_ApplySettings.SelectedIndex = 0;
         }
@@ -662,7 +662,7 @@ namespace ChartControl4
             CustomLabel lblTitle = new CustomLabel();
             lblTitle.Location = new Point(location_X, 12);
             lblTitle.Size = new Size(100, 18);
-            lblTitle.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Parameters", 70);
+            lblTitle.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Parameters", 70);
             lblTitle.SetFont(_NormalFont);
 
             CustomGroupBox groupBoxItems = new CustomGroupBox();
@@ -779,11 +779,11 @@ namespace ChartControl4
             // Method and Class_Size get translated captions.
             string paramNameInterpreted = formulaParam.Name.Replace(' ', '_');
             if (string.Equals(paramNameInterpreted, "Period", StringComparison.CurrentCultureIgnoreCase))
-                paramNameInterpreted = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Label_Item_Period", 69);
+                paramNameInterpreted = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Label_Item_Period", 69);
             else if (string.Equals(paramNameInterpreted, "Method", StringComparison.CurrentCultureIgnoreCase))
-                paramNameInterpreted = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_41", 68);
+                paramNameInterpreted = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_41", 68);
             else if (string.Equals(paramNameInterpreted, "Class_Size", StringComparison.CurrentCultureIgnoreCase))
-                paramNameInterpreted = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Label_Item_Bar_Size", 85);
+                paramNameInterpreted = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Label_Item_Bar_Size", 85);
 
             CustomLabel lblNo = new CustomLabel();
             // Other names are title-cased after lowering. For example, "FAST_K" becomes "Fast_K".
@@ -1149,7 +1149,7 @@ namespace ChartControl4
 
             cmb.Size = new Size(maxWidth, 26);
             cmb.RightToLeft = RightToLeft.No;
-            cmb.DefaultText = Common.Arabizing.ArabizingFormText("From_Chart_Other_Window_Label_CompanySearching", 107);
+            cmb.DefaultText = FormTextLocalizer.ArabizingFormText("From_Chart_Other_Window_Label_CompanySearching", 107);
             cmb.Location = new Point(location.X, location.Y - 2);
 
             // The stored company symbol is shown. A pick is written only when the search text is
@@ -1239,7 +1239,7 @@ namespace ChartControl4
             chkSelectedCompany.Size = new Size(180, 22);
             chkSelectedCompany.RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
             chkSelectedCompany.NonResizableFont = true;
-            chkSelectedCompany.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_52", 108);
+            chkSelectedCompany.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_52", 108);
             lstControls.Add(chkSelectedCompany);
 
             chkCustomCompany.BackColor = Color.Transparent;
@@ -1247,13 +1247,13 @@ namespace ChartControl4
             chkCustomCompany.Size = new Size((GlobalFlags.IsArabic ? 90 : 130), 22);
             chkCustomCompany.RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
             chkCustomCompany.NonResizableFont = true;
-            chkCustomCompany.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_53", 109);
+            chkCustomCompany.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_53", 109);
             lstControls.Add(chkCustomCompany);
 
 
 
             cmb.RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
-            cmb.DefaultText = Common.Arabizing.ArabizingFormText("From_Chart_Other_Window_Label_CompanySearching", 107);
+            cmb.DefaultText = FormTextLocalizer.ArabizingFormText("From_Chart_Other_Window_Label_CompanySearching", 107);
             cmb.Location = new Point(chkCustomCompany.Right, chkCustomCompany.Top - 2);
             cmb.Size = new Size(maxWidth - chkCustomCompany.Width - 10, 26);
             lstControls.Add(cmb);
@@ -1321,7 +1321,7 @@ namespace ChartControl4
             cmb.Size = new Size(maxWidth, 24);
             cmb.NonResizableFont = true;
             cmb.RightToLeft = RightToLeft.No;
-            cmb.Items.Add(new ComboItem(Common.Arabizing.ArabizingFormText("From_Homepage_Chart_Analysis_1", 78), null));
+            cmb.Items.Add(new ComboItem(FormTextLocalizer.ArabizingFormText("From_Homepage_Chart_Analysis_1", 78), null));
             // Item 0 has a null Area and stands for "new panel". The selection handler depends on
             // that null.
             for (int i = 0; i < _Chart.ChartWinControl1.Chart.Areas.Count; i++)
@@ -1333,7 +1333,7 @@ namespace ChartControl4
                 if (string.Equals(cmbItem.Name, "main", StringComparison.CurrentCultureIgnoreCase) || string.Equals(cmbItem.Name, "Volume", StringComparison.CurrentCultureIgnoreCase))
                     continue;
                 else if (string.Equals(cmbItem.Name, "MassIndex", StringComparison.CurrentCultureIgnoreCase))
-                    cmbItem.Name = Common.Arabizing.ArabizingFormText("From_Homepage_Chart_Analysis_2", 79);
+                    cmbItem.Name = FormTextLocalizer.ArabizingFormText("From_Homepage_Chart_Analysis_2", 79);
                 // Assumes every listed area holds at least one formula. Formulas[0] would throw on
                 // an empty area.
                 if (currentArea.Formulas[0] is CompanyFinancialIndicator)
@@ -1520,7 +1520,7 @@ namespace ChartControl4
             m_chk_VolumeProfileLineShow.Location = new Point(10, 7);
             m_chk_VolumeProfileLineShow.Size = new Size(68, 22);
             m_chk_VolumeProfileLineShow.NonResizableFont = true;
-            m_chk_VolumeProfileLineShow.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_54", 87);
+            m_chk_VolumeProfileLineShow.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_54", 87);
             m_chk_VolumeProfileLineShow.TabIndex = 0;
             m_chk_VolumeProfileLineShow.Checked = m_formula.VolumeProfile_VolumeProfileLine_Show;
             m_chk_VolumeProfileLineShow.CheckedChanged += delegate (object s, EventArgs e)
@@ -1581,7 +1581,7 @@ namespace ChartControl4
             m_chk_VolumeProfileBarsShow.Location = new Point(m_chk_VolumeProfileLineShow.Left, m_chk_VolumeProfileLineShow.Bottom + 20);
             m_chk_VolumeProfileBarsShow.Size = new Size(68, 22);
             m_chk_VolumeProfileBarsShow.NonResizableFont = true;
-            m_chk_VolumeProfileBarsShow.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_55", 88);
+            m_chk_VolumeProfileBarsShow.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_55", 88);
             m_chk_VolumeProfileBarsShow.TabIndex = 4;
             m_chk_VolumeProfileBarsShow.Checked = m_formula.VolumeProfile_ShowVolumeProfileBars;
             m_chk_VolumeProfileBarsShow.CheckedChanged += delegate (object s, EventArgs e)
@@ -1594,14 +1594,14 @@ namespace ChartControl4
             //lblVolumeProfileValueAreaDefinitionBasedOn
             m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Location = new Point(m_chk_VolumeProfileLineShow.Left, m_chk_VolumeProfileBarsShow.Bottom + 20);
             m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Size = new Size(130, 18);
-            m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_56", 90);
+            m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_56", 90);
 
             //cmbVolumeProfileValueAreaDefinitionBasedOn
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Location = new Point(m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Right + 12, m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Top - 3);
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Size = new Size(90, 24);
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.NonResizableFont = true;
-            m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Items.Add(new ExtendedComboBoxItem(VolumeProfilePlacement.Left.ToString(), Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_58", 96)));
-            m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Items.Add(new ExtendedComboBoxItem(VolumeProfilePlacement.Right.ToString(), Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_59", 97)));
+            m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Items.Add(new ExtendedComboBoxItem(VolumeProfilePlacement.Left.ToString(), FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_58", 96)));
+            m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Items.Add(new ExtendedComboBoxItem(VolumeProfilePlacement.Right.ToString(), FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_59", 97)));
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.SelectedIndex = (m_formula.VolumeProfile_Placement == VolumeProfilePlacement.Right ? 1 : 0);
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.TabIndex = 6;
             m_cmb_VolumeProfileValueAreaDefinitionBasedOn.ComboBox_SelectedIndexChanged += delegate(object s, EventArgs e)
@@ -1614,7 +1614,7 @@ namespace ChartControl4
             //lblVolumeProfileWidthPercentageOfTheBox
             m_lbl_VolumeProfileBarWidthPercentage.Location = new Point(m_cmb_VolumeProfileValueAreaDefinitionBasedOn.Right + 20, m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Top);
             m_lbl_VolumeProfileBarWidthPercentage.Size = new Size(145, 18);
-            m_lbl_VolumeProfileBarWidthPercentage.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_57", 89);
+            m_lbl_VolumeProfileBarWidthPercentage.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_57", 89);
 
             //updVolumeProfileWidthPercentageOfTheBox
             m_upd_VolumeProfileBarWidthPercentage.MinValue = 1;
@@ -1635,7 +1635,7 @@ namespace ChartControl4
             //lblVolumeProfileValueAreaUpColor
             m_lbl_VolumeProfileValueAreaUpColor.Location = new Point(m_chk_VolumeProfileLineShow.Left, m_lbl_VolumeProfileValueAreaDefinitionBasedOn.Bottom + 25);
             m_lbl_VolumeProfileValueAreaUpColor.Size = new Size(120, 18);
-            m_lbl_VolumeProfileValueAreaUpColor.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_60", 91);
+            m_lbl_VolumeProfileValueAreaUpColor.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_60", 91);
 
             //color_VolumeProfileValueAreaUpColor
             m_color_VolumeProfileValueAreaUpColor.Color = m_formula.VolumeProfile_ValueAreaUpColor;
@@ -1672,7 +1672,7 @@ namespace ChartControl4
             //lblVolumeProfileValueAreaDownColor
             m_lbl_VolumeProfileValueAreaDownColor.Location = new Point(m_chk_VolumeProfileLineShow.Left, m_lbl_VolumeProfileValueAreaUpColor.Bottom + 15);
             m_lbl_VolumeProfileValueAreaDownColor.Size = new Size(120, 18);
-            m_lbl_VolumeProfileValueAreaDownColor.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_61", 92);
+            m_lbl_VolumeProfileValueAreaDownColor.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_61", 92);
 
             //color_VolumeProfileValueAreaDownColor
             m_color_VolumeProfileValueAreaDownColor.Color = m_formula.VolumeProfile_ValueAreaDownColor;
@@ -1704,7 +1704,7 @@ namespace ChartControl4
             //lblVolumeProfileUpVolumeColor
             m_lbl_VolumeProfileUpVolumeColor.Location = new Point(m_trb_VolumeProfileValueAreaUpColor.Right + 20, m_lbl_VolumeProfileValueAreaUpColor.Top);
             m_lbl_VolumeProfileUpVolumeColor.Size = new Size(107, 18);
-            m_lbl_VolumeProfileUpVolumeColor.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_62", 93);
+            m_lbl_VolumeProfileUpVolumeColor.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_62", 93);
 
             //color_VolumeProfileUpVolumeColor
             m_color_VolumeProfileUpVolumeColor.Color = m_formula.VolumeProfile_UpVolumeColor;
@@ -1735,7 +1735,7 @@ namespace ChartControl4
             //lblVolumeProfileDownVolumeColor
             m_lbl_VolumeProfileDownVolumeColor.Location = new Point(m_lbl_VolumeProfileUpVolumeColor.Left, m_lbl_VolumeProfileUpVolumeColor.Bottom + 15);
             m_lbl_VolumeProfileDownVolumeColor.Size = new Size(107, 18);
-            m_lbl_VolumeProfileDownVolumeColor.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_63", 94);
+            m_lbl_VolumeProfileDownVolumeColor.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_63", 94);
 
             //color_VolumeProfileDownVolumeColor
             m_color_VolumeProfileDownVolumeColor.Color = m_formula.VolumeProfile_DownVolumeColor;
@@ -1766,7 +1766,7 @@ namespace ChartControl4
             //lblVolumeProfileHistogramBoxColor
             m_lbl_VolumeProfileHistogramBoxColor.Location = new Point(m_chk_VolumeProfileLineShow.Left, m_lbl_VolumeProfileValueAreaDownColor.Bottom + 15);
             m_lbl_VolumeProfileHistogramBoxColor.Size = new Size(120, 18);
-            m_lbl_VolumeProfileHistogramBoxColor.Text = Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_64", 95);
+            m_lbl_VolumeProfileHistogramBoxColor.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_64", 95);
 
             //color_VolumeProfileHistogramBoxColor
             m_color_VolumeProfileHistogramBoxColor.Color = m_formula.VolumeProfile_HistogramBoxColor;
@@ -2243,8 +2243,8 @@ namespace ChartControl4
         /// </summary>
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 0), "",
-                Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_1", 1)), this, false) != DialogResult.Yes)
+            if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 0), "",
+                FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_1", 1)), this, false) != DialogResult.Yes)
                 return;
 
             string formulaName = _FormulaArea.Formulas[_SelectedFormulaIndex].FullName;
@@ -2268,7 +2268,7 @@ namespace ChartControl4
             FormulaBase formula = _FormulaArea.Formulas[_SelectedFormulaIndex];
             if (formula.Name.Equals("Target Prices") && string.IsNullOrEmpty(formula.GetParam("pos")))
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 0), "", Common.Arabizing.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_2", 13)), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_42", 0), "", FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_Color_Message_2", 13)), this, false);
                 return;
             }
             // Item 1 (LastOpenedChart) also saves the settings as this indicator's default. Item 0

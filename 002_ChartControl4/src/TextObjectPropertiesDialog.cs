@@ -5,6 +5,7 @@ using Common;
 using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using FontMapper = Common.FontMapper;
+using FormTextHelper = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4{
 /// <include file='IntellisenceXMLDoc/TextObjectPropertiesDialog.xml' path='IntellisenceXMLDoc/TextObjectPropertiesDialog[@name="class"]/*' />

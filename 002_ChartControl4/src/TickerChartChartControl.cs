@@ -25,6 +25,7 @@ using TickerChartLib;
 using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.SVG;
+using Arabinator = ChartControl4.FormTextLocalizer;
 
 #endregion
 

@@ -1,3 +1,4 @@
+using UIItemLocalization = ChartControl4.FormTextLocalizer;
 namespace ChartControl4.DataProvider
 {
 	#region ChartDataProvider: TickerChartLib.DataProvider.CommonDataProvider

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using TickerChartLib;
 using Common;
+using ArabizingTextHelper = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.DataProvider
 {

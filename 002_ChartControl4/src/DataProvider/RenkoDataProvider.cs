@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TickerChartLib;
+using ArabizingTextHelper = ChartControl4.FormTextLocalizer;
 
 
 namespace ChartControl4.DataProvider

@@ -219,25 +219,25 @@ namespace ChartControl4.GaldaTix
         {
 
             //Color menu
-            SetupMenuItem(ColorMenu, a.ah.ArabizingFormText("Color", 1), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_ColorImage, "ColorMenu", null);
-            SetupMenuItem(ColorUp_ContextMenu, a.ah.ArabizingFormText("Up_Color", 7), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_UpColorImage, "ColorMenu_UpColor_Item", null);
+            SetupMenuItem(ColorMenu, FormTextLocalizer.ArabizingFormText("Color", 1), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_ColorImage, "ColorMenu", null);
+            SetupMenuItem(ColorUp_ContextMenu, FormTextLocalizer.ArabizingFormText("Up_Color", 7), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_UpColorImage, "ColorMenu_UpColor_Item", null);
 
 
             _ColorUp.ColorSelected += ColorUp_Clicked;
             CreateColorItemHost(_ColorUp, ColorUp_ContextMenu);
 
-            SetupMenuItem(ColorDown_ContextMenu, a.ah.ArabizingFormText("Down_color", 8), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_DownColorImage, "ColorMenu_DownColor_Item", null);
+            SetupMenuItem(ColorDown_ContextMenu, FormTextLocalizer.ArabizingFormText("Down_color", 8), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_DownColorImage, "ColorMenu_DownColor_Item", null);
             _ColorDown.ColorSelected += ColorDown_Clicked;
             CreateColorItemHost(_ColorDown, ColorDown_ContextMenu);
 
-            SetupMenuItem(ColorSame_ContextMenu, a.ah.ArabizingFormText("Color_Same", 9), null, "ColorSame", ColorSame_Clicked);
+            SetupMenuItem(ColorSame_ContextMenu, FormTextLocalizer.ArabizingFormText("Color_Same", 9), null, "ColorSame", ColorSame_Clicked);
 
             ColorMenu.MenuItems.Add(ColorUp_ContextMenu);
             ColorMenu.MenuItems.Add(ColorDown_ContextMenu);
             ColorMenu.MenuItems.Add(ColorSame_ContextMenu);
 
             //Line size menu
-            SetupMenuItem(FormulaLineSizeMenu, a.ah.ArabizingFormText("Line_Size", 2), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineSizeImage, null, null);
+            SetupMenuItem(FormulaLineSizeMenu, FormTextLocalizer.ArabizingFormText("Line_Size", 2), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineSizeImage, null, null);
             // Each line-size Tag is the boxed int width that LineSize_Choosed casts back to int
             // and LoadValues compares with LineWidth.
             SetupMenuItem(FormulaLineSizeMenu1, "", ObtaRia.Main.CurrentTheme.Chart_InChart_Toolbar_LineSizeX1, 1, LineSize_Choosed);
@@ -251,7 +251,7 @@ namespace ChartControl4.GaldaTix
             FormulaLineSizeMenu.MenuItems.Add(FormulaLineSizeMenu4);
 
             //Line style menu
-            SetupMenuItem(FormulaLineStyleMenu, a.ah.ArabizingFormText("Line_Style", 3), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineStyleImage, null, null);
+            SetupMenuItem(FormulaLineStyleMenu, FormTextLocalizer.ArabizingFormText("Line_Style", 3), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineStyleImage, null, null);
             SetupMenuItem(FormulaLineStyleMenu1, null, ObtaRia.Main.CurrentTheme.Chart_InChart_Toolbar_LineStyleSolid, DashStyle.Solid, LineStyle_Choosed);
             SetupMenuItem(FormulaLineStyleMenu2, null, ObtaRia.Main.CurrentTheme.Chart_InChart_Toolbar_LineStyleDashed, DashStyle.Dash, LineStyle_Choosed);
             SetupMenuItem(FormulaLineStyleMenu3, null, ObtaRia.Main.CurrentTheme.Chart_InChart_Toolbar_LineStyleDoted, DashStyle.Dot, LineStyle_Choosed);
@@ -265,7 +265,7 @@ namespace ChartControl4.GaldaTix
             FormulaLineStyleMenu.MenuItems.Add(FormulaLineStyleMenu5);
 
             //Line shape menu
-            SetupMenuItem(FormulaLineShapeMenu, a.ah.ArabizingFormText("LineShape", 4), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineShapeImage, null, null);
+            SetupMenuItem(FormulaLineShapeMenu, FormTextLocalizer.ArabizingFormText("LineShape", 4), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineShapeImage, null, null);
             SetupMenuItem(FormulaLineRenderMenu1, "", ObtaRia.Main.CurrentTheme.Chart_Indicators_Formula_Render_LineLine, FormulaRenderType.Line2, LineShape_Choosed);
             SetupMenuItem(FormulaLineRenderMenu2, "", ObtaRia.Main.CurrentTheme.Chart_Indicators_Formula_Render_LineDots, FormulaRenderType.Line2P, LineShape_Choosed);
             SetupMenuItem(FormulaLineRenderMenu3, "", ObtaRia.Main.CurrentTheme.Chart_Indicators_Formula_Render_LineSlice, FormulaRenderType.LineSlice2, LineShape_Choosed);
@@ -283,21 +283,21 @@ namespace ChartControl4.GaldaTix
             FormulaLineShapeMenu.MenuItems.Add(FormulaLineRenderMenu7);
 
             //Line volume menu
-            SetupMenuItem(FormulaVolumeMenu, a.ah.ArabizingFormText("BarSize", 10), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineShapeImage, null, null);
+            SetupMenuItem(FormulaVolumeMenu, FormTextLocalizer.ArabizingFormText("BarSize", 10), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_LineShapeImage, null, null);
             // The three bar sizes are stored as stick render types: Barchart for thin,
             // CandlestickAmerican for regular and Candlestick for wide.
-            SetupMenuItem(VolumeBarSize_ThinItem, a.ah.ArabizingFormText("ST_Thin", 11), null, StickRenderType.Barchart, VolBarSize_Choosed);
-            SetupMenuItem(VolumeBarSize_RegularItem, a.ah.ArabizingFormText("ST_Regular", 13), null, StickRenderType.CandlestickAmerican, VolBarSize_Choosed);
-            SetupMenuItem(VolumeBarSize_WideItem, a.ah.ArabizingFormText("ST_Wide", 12), null, StickRenderType.Candlestick, VolBarSize_Choosed);
+            SetupMenuItem(VolumeBarSize_ThinItem, FormTextLocalizer.ArabizingFormText("ST_Thin", 11), null, StickRenderType.Barchart, VolBarSize_Choosed);
+            SetupMenuItem(VolumeBarSize_RegularItem, FormTextLocalizer.ArabizingFormText("ST_Regular", 13), null, StickRenderType.CandlestickAmerican, VolBarSize_Choosed);
+            SetupMenuItem(VolumeBarSize_WideItem, FormTextLocalizer.ArabizingFormText("ST_Wide", 12), null, StickRenderType.Candlestick, VolBarSize_Choosed);
 
             FormulaVolumeMenu.MenuItems.Add(VolumeBarSize_ThinItem);
             FormulaVolumeMenu.MenuItems.Add(VolumeBarSize_RegularItem);
             FormulaVolumeMenu.MenuItems.Add(VolumeBarSize_WideItem);
 
             //lower menu
-            SetupMenuItem(PropertiesMenu, a.ah.ArabizingFormText("Properties", 5), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_PropertiesImage, 1, Properties_Clicked);
-            SetupMenuItem(FormulaBuilder_ContextMenu, a.ah.ArabizingFormText("Formula_Builder", 14), ObtaRia.Main.CurrentTheme.IndicatorBuilder_Icon, 1, Formula_Clicked);
-            SetupMenuItem(RemoveFormula_ContextMenu, a.ah.ArabizingFormText("Remove", 6), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_RemoveImage, 1, Remove_Clicked);
+            SetupMenuItem(PropertiesMenu, FormTextLocalizer.ArabizingFormText("Properties", 5), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_PropertiesImage, 1, Properties_Clicked);
+            SetupMenuItem(FormulaBuilder_ContextMenu, FormTextLocalizer.ArabizingFormText("Formula_Builder", 14), ObtaRia.Main.CurrentTheme.IndicatorBuilder_Icon, 1, Formula_Clicked);
+            SetupMenuItem(RemoveFormula_ContextMenu, FormTextLocalizer.ArabizingFormText("Remove", 6), ObtaRia.Main.CurrentTheme.ChartSeries_ContextMenu_RemoveImage, 1, Remove_Clicked);
 
 
             //build main

@@ -1,23 +1,23 @@
 using System;
 using System.Collections.Generic;
 
-namespace Tokens
+namespace ChartControl4
 {
-    internal partial class LookupTable
+    internal partial class FormTextLocalizer
     {
         /// <summary>
         /// The runtime calls this static constructor once per AppDomain, before the first access to
-        /// any static member of LookupTable. Other threads touching the type wait until it
+        /// any static member of FormTextLocalizer. Other threads touching the type wait until it
         /// finishes, so all of the decoding below happens during that first access.
         /// </summary>
-        static LookupTable()
+        static FormTextLocalizer()
         {
             // The bootstrapper call sits outside the try, so a failure here is not logged by the
             // catch below. It escapes the static constructor as a TypeInitializationException, and
-            // every later use of LookupTable in this AppDomain throws again. It also runs before
+            // every later use of FormTextLocalizer in this AppDomain throws again. It also runs before
             // the first tE1kD1vbB call, so anything that call depends on must already be set up
             // when this line returns.
-            r.Bootstrapper.bca();
+            ConvUtils.SpiderMonkey.bp.bca();
             // One try covers the whole fill, so a failure anywhere leaves a partly filled table
             // rather than none.
             try
@@ -1560,7 +1560,7 @@ namespace Tokens
                 // running with kl holding only the pairs added before the failure. Lookups for
                 // later keys then miss instead of failing at startup. The empty object array
                 // passes no format arguments to LogError. If LogError itself throws, that
-                // exception leaves the static constructor and LookupTable becomes unusable.
+                // exception leaves the static constructor and FormTextLocalizer becomes unusable.
                 Common.ServerLogger.ServerLogger.Instance.LogError(exception, new object[0]);
             }
         }

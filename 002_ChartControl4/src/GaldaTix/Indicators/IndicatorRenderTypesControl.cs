@@ -62,7 +62,7 @@ namespace ChartControl4.GaldaTix.Indicators
             this.btnEdit.Size = new Size(60, 21);
             this.btnEdit.Location = new Point(this.cmboRenderTypes.Right + 5, 5);
             this.btnEdit.NonResizableFont = true;
-            this.btnEdit.Text = GlobalFlags.ArabizingFormText("Edit", 103);
+            this.btnEdit.Text = FormTextLocalizer.ArabizingFormText("Edit", 103);
             this.btnEdit.Visible = false;
 
             Controls.Add(this.cmboRenderTypes);

@@ -295,16 +295,16 @@ namespace ChartControl4.GaldaTix.Indicators
         }
         private void SetControlsText()
         {
-            grpColorsAndStyle.Text = a.ah.ArabizingFormText("Series Colors & style", 19);
-            this.label1.Text = a.ah.ArabizingFormText("Up Color", 11);
-            this.label2.Text = a.ah.ArabizingFormText("Down Color", 14);
-            this.chkSameColors.Text = a.ah.ArabizingFormText("Same Colors", 18);
-            this.lblLineSize.Text = a.ah.ArabizingFormText("Line Width", 20);
-            this.label4.Text = a.ah.ArabizingFormText("Stick Options", 57);
-            this.label5.Text = a.ah.ArabizingFormText("Line Width", 16);
-            this.label7.Text = a.ah.ArabizingFormText("Dashed Style", 15);
-            this.label6.Text = a.ah.ArabizingFormText("Indicator Renderer", 13);
-            this.filledIndicatorCheckbox.Text = a.ah.ArabizingFormText("Filled Indicator", 83);
+            grpColorsAndStyle.Text = FormTextLocalizer.ArabizingFormText("Series Colors & style", 19);
+            this.label1.Text = FormTextLocalizer.ArabizingFormText("Up Color", 11);
+            this.label2.Text = FormTextLocalizer.ArabizingFormText("Down Color", 14);
+            this.chkSameColors.Text = FormTextLocalizer.ArabizingFormText("Same Colors", 18);
+            this.lblLineSize.Text = FormTextLocalizer.ArabizingFormText("Line Width", 20);
+            this.label4.Text = FormTextLocalizer.ArabizingFormText("Stick Options", 57);
+            this.label5.Text = FormTextLocalizer.ArabizingFormText("Line Width", 16);
+            this.label7.Text = FormTextLocalizer.ArabizingFormText("Dashed Style", 15);
+            this.label6.Text = FormTextLocalizer.ArabizingFormText("Indicator Renderer", 13);
+            this.filledIndicatorCheckbox.Text = FormTextLocalizer.ArabizingFormText("Filled Indicator", 83);
         }
 
         /// <summary>
@@ -314,9 +314,9 @@ namespace ChartControl4.GaldaTix.Indicators
         /// </summary>
         private void FillColorStickSize()
         {
-            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.Filled), a.ah.ArabizingFormText("Filled", 80)));
-            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.Hollow), a.ah.ArabizingFormText("Hollow", 81)));
-            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.DoubleHollow), a.ah.ArabizingFormText("Double hollow", 82)));
+            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.Filled), FormTextLocalizer.ArabizingFormText("Filled", 80)));
+            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.Hollow), FormTextLocalizer.ArabizingFormText("Hollow", 81)));
+            cmboColorStickOptions.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(StickRenderType.DoubleHollow), FormTextLocalizer.ArabizingFormText("Double hollow", 82)));
         }
 
         /// <summary>
@@ -442,10 +442,10 @@ namespace ChartControl4.GaldaTix.Indicators
                 // the width and dash controls. Other series restore the default captions.
                 if (formulaData.RenderType == FormulaRenderType.Stock)
                 {
-                    grpColorsAndStyle.Text = a.ah.ArabizingFormText("Bars & Candle colors", 12);
-                    label1.Text = a.ah.ArabizingFormText("Bullish closing color", 104);
-                    label2.Text = a.ah.ArabizingFormText("Bearish closing color", 105);
-                    chkSameColors.Text = a.ah.ArabizingFormText("Same Colors", 106);
+                    grpColorsAndStyle.Text = FormTextLocalizer.ArabizingFormText("Bars & Candle colors", 12);
+                    label1.Text = FormTextLocalizer.ArabizingFormText("Bullish closing color", 104);
+                    label2.Text = FormTextLocalizer.ArabizingFormText("Bearish closing color", 105);
+                    chkSameColors.Text = FormTextLocalizer.ArabizingFormText("Same Colors", 106);
 
                     lblLineSize.Visible = false;
                     label7.Visible = false;
@@ -454,10 +454,10 @@ namespace ChartControl4.GaldaTix.Indicators
                 }
                 else
                 {
-                    grpColorsAndStyle.Text = a.ah.ArabizingFormText("Series Colors & style", 19);
-                    this.label1.Text = a.ah.ArabizingFormText("Up Color", 11);
-                    this.label2.Text = a.ah.ArabizingFormText("Down Color", 14);
-                    this.chkSameColors.Text = a.ah.ArabizingFormText("Same Colors", 18);
+                    grpColorsAndStyle.Text = FormTextLocalizer.ArabizingFormText("Series Colors & style", 19);
+                    this.label1.Text = FormTextLocalizer.ArabizingFormText("Up Color", 11);
+                    this.label2.Text = FormTextLocalizer.ArabizingFormText("Down Color", 14);
+                    this.chkSameColors.Text = FormTextLocalizer.ArabizingFormText("Same Colors", 18);
 
                     lblLineSize.Visible = true;
                     label7.Visible = true;

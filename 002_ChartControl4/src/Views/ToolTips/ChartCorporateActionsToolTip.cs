@@ -7,6 +7,7 @@ using ChartControl4.Annotations;
 using Common.ServerLogger;
 using ObtaRia;
 using Common;
+using ArabicUtils = ChartControl4.FormTextLocalizer;
 namespace ChartControl4.Views.ToolTips
 {
 	/// <summary>

@@ -9,6 +9,7 @@ using ObtaRia;
 using Microsoft.VisualBasic;
 using TickerChartLib.Services.VolumeProfileTypes;
 using Strings = Microsoft.VisualBasic.Strings;
+using ArabicTextHelper = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.ToolTips
 {

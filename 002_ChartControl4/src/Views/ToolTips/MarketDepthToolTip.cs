@@ -4,6 +4,7 @@ using FenvoVo.ToolTips;
 using System.Drawing.Drawing2D;
 using Common;
 using System.Windows.Forms;
+using LanguageManager = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.ToolTips
 {

@@ -8,6 +8,7 @@ using FenvoVo.CustomControls.CustomColorPickerControl;
 using FenvoVo.CustomControls.CustomLineSizeControl;
 using FenvoVo.CustomControls.LinePatternControl;
 using FenvoVo.CustomControls.CustomLineTransparentControl;
+using LanguageManager = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.ToolTips
 {

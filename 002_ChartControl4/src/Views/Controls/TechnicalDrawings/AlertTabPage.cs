@@ -4,9 +4,11 @@ using ChartControl4.Views.Dialogs.TechnicalDrawings;
 using FenvoVo.CustomControls.CustomTabControl;
 using FenvoVo.ToolTips;
 using ObtaRia;
+using r = ConvUtils.SpiderMonkey;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {
+    using q = ConvUtils.EJohnR0d3;
     //Does not have AddEditTrendAlertRequested event.
     //Main form should handle this.
     public class AlertTabPage : CustomTabPage, ITechnicalDrawingsTabPage
@@ -63,7 +65,7 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
 
         private void InitDesigner()
         {
-            TitleText = a.ah.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955447491), 113);
+            TitleText = FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955447491), 113);
         }
 
         #endregion

@@ -24,6 +24,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 using ObtaRia;
+using ArabicText = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {

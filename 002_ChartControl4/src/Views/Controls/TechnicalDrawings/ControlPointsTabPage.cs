@@ -10,6 +10,7 @@ using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLib.TickerForm;
 using ObtaRia;
+using LocalizationManager = ChartControl4.FormTextLocalizer;
 
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.CustomTabControl;
 using TickerChartLib;
 using ObtaRia;
+using LocalizationManager = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {

@@ -94,13 +94,13 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
 
         private void SetControlsText()
         {
-            Text = Common.ArabicSupport.ArabizingFormText("RESTORE DEFAULT", 154);
-            lbl_Desc.Text = Common.ArabicSupport.ArabizingFormText("Apply changes to:", 150);
-            lbl_Desc2.Text = Common.ArabicSupport.ArabizingFormText("(Do you want to restore default only for this drawing or for all of them from now ?)", 151);
-            rb_Specific.Text = Common.ArabicSupport.ArabizingFormText("Only for this drawing", 81);
-            rb_All.Text = Common.ArabicSupport.ArabizingFormText("Set as a default for all drawings", 82);
-            btn_Ok.Text = Common.ArabicSupport.ArabizingFormText("Ok", 18);
-            btn_Cancel.Text = Common.ArabicSupport.ArabizingFormText("Cancel", 19);
+            Text = FormTextLocalizer.ArabizingFormText("RESTORE DEFAULT", 154);
+            lbl_Desc.Text = FormTextLocalizer.ArabizingFormText("Apply changes to:", 150);
+            lbl_Desc2.Text = FormTextLocalizer.ArabizingFormText("(Do you want to restore default only for this drawing or for all of them from now ?)", 151);
+            rb_Specific.Text = FormTextLocalizer.ArabizingFormText("Only for this drawing", 81);
+            rb_All.Text = FormTextLocalizer.ArabizingFormText("Set as a default for all drawings", 82);
+            btn_Ok.Text = FormTextLocalizer.ArabizingFormText("Ok", 18);
+            btn_Cancel.Text = FormTextLocalizer.ArabizingFormText("Cancel", 19);
         }
 
         private void SetControlsDirection()

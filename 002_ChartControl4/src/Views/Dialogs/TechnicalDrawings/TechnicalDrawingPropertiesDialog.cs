@@ -24,9 +24,11 @@ using static ChartControl4.Views.Controls.TechnicalDrawings.IntervalsTabPage;
 using static ChartControl4.Views.Controls.TechnicalDrawings.SplitsSettingsTabPage;
 using static ChartControl4.Views.Controls.TechnicalDrawings.TextTabPage;
 using ChartControl4.Views.Controls.TechnicalDrawings;
+using r = ConvUtils.SpiderMonkey;
 
 namespace ChartControl4.Views.Dialogs.TechnicalDrawings
 {
+    using q = ConvUtils.EJohnR0d3;
     /// <summary>
     /// Modal editor for one chart drawing. Edits go straight onto the live object; a clone taken at
     /// construction is copied back when the dialog closes with any result other than OK.
@@ -216,12 +218,12 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
             if (string.IsNullOrEmpty(drawingName) == true)
             {
                 // This fallback title is used when no drawing name is available.
-                drawingName = a.ah.ArabizingFormText(q.ay.tE1kD1vbB(112865589 << 1 ^ 225832050), 149);
+                drawingName = FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(112865589 << 1 ^ 225832050), 149);
             }
 
             Text = drawingName;
-            _btnOk.Text = a.ah.ArabizingFormText(q.ay.tE1kD1vbB(-1253007126 ^ -1252970766), 18);
-            _btnCancel.Text = a.ah.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(-(473256990)) ^ -473225734), 19);
+            _btnOk.Text = FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(-1253007126 ^ -1252970766), 18);
+            _btnCancel.Text = FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(-(473256990)) ^ -473225734), 19);
         }
 
         private string GetDrawingName()
@@ -262,9 +264,9 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
 
         private void FillAvailableApplySettingsOptions()
         {
-            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.CurrentDrawing), a.ah.ArabizingFormText(q.ay.tE1kD1vbB(-655458288 ^ -655421944), 81)));
-            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.CurrentAndAllNext), a.ah.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(598809331 + -1083556435) ^ -484780360), 82)));
-            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.RestoreToDefault), a.ah.ArabizingFormText(q.ay.tE1kD1vbB(1334791235 ^ 1334755931), 46)));
+            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.CurrentDrawing), FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(-655458288 ^ -655421944), 81)));
+            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.CurrentAndAllNext), FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(unchecked(598809331 + -1083556435) ^ -484780360), 82)));
+            _comboApplyProp.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.RestoreToDefault), FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(1334791235 ^ 1334755931), 46)));
             // Index 0 is CurrentDrawing. Setting it raises SelectedIndexChanged, which does
             // nothing unless RestoreToDefault is chosen.
             _comboApplyProp.SelectedIndex = 0;

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using ConvUtils;
 using Common.ServerLogger;
 using r = ConvUtils.SpiderMonkey;
-using q = ConvUtils.EJohnR0d3;
 using ChartControl4.Indicators;
 
 namespace ChartControl4.GaldaTix.CustomControls.DesignerBasedControls.HLineIndicators
 {
+    using q = ConvUtils.EJohnR0d3;
     public class HLineIndicatorsEditor : UserControl
 	{
         /// <summary> 

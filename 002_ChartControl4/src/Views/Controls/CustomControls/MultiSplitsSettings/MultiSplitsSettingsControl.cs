@@ -14,6 +14,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ChartControl4.Views.Controls.CustomControls.LineSettings;
 using ChartControl4.Views.Controls.CustomControls.SplitSettings;
 using System.Reflection;
+using Arabizer = ChartControl4.FormTextLocalizer;
 
 
 

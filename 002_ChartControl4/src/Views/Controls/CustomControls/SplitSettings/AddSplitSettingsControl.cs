@@ -1,3 +1,4 @@
+using ArabicText = ChartControl4.FormTextLocalizer;
 namespace ChartControl4.Views.Controls.CustomControls.SplitSettings
 {
     /// <summary>
@@ -189,7 +190,7 @@ namespace ChartControl4.Views.Controls.CustomControls.SplitSettings
 
         private void SetControlsText()
         {
-            this.addSplitButton.Text = Localization.ArabicText.ArabizingFormText(Localization.StringTable.GetString(2086189940 ^ 2086221164), 40);
+            this.addSplitButton.Text = ArabicText.ArabizingFormText(StringTable.GetString(2086189940 ^ 2086221164), 40);
         }
 
         private void SetControlsDirection()

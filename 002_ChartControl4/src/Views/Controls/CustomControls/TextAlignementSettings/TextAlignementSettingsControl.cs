@@ -1,3 +1,4 @@
+using ArabicText = ChartControl4.FormTextLocalizer;
 namespace ChartControl4.Views.Controls.CustomControls.TextAlignementSettings
 {
     /// <summary>
@@ -160,9 +161,9 @@ namespace ChartControl4.Views.Controls.CustomControls.TextAlignementSettings
         /// </summary>
         private void FillOptions()
         {
-            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Center.ToString(), Localization.ArabicText.ArabizingFormText(Localization.StringTable.GetString(~-688718323 ^ 688689130), 25)));
-            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Far.ToString(), Localization.ArabicText.ArabizingFormText(Localization.StringTable.GetString(2086189940 ^ 2086221164), 24)));
-            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Near.ToString(), Localization.ArabicText.ArabizingFormText(Localization.StringTable.GetString(1123279486 >> 3 ^ 140505687), 23)));
+            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Center.ToString(), ArabicText.ArabizingFormText(StringTable.GetString(~-688718323 ^ 688689130), 25)));
+            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Far.ToString(), ArabicText.ArabizingFormText(StringTable.GetString(2086189940 ^ 2086221164), 24)));
+            this.comboBox.Items.Add(new Common.ExtendedComboBoxItem(System.Drawing.StringAlignment.Near.ToString(), ArabicText.ArabizingFormText(StringTable.GetString(1123279486 >> 3 ^ 140505687), 23)));
         }
 
         #endregion
