@@ -12,7 +12,7 @@ namespace Common
     /// Formatting and parsing go through CultureUtils.AppInvariantCulture, so output and input do
     /// not depend on the user's regional settings.
     /// </summary>
-    public class ConversionUtils
+    public static class ConversionUtils
     {
         // ## formatting normally
         public const string FORMAT_INTEGER = "##,###,###,###,###,###,##0"; // zero sign to make sure to have values like 0 show up
@@ -172,7 +172,7 @@ namespace Common
         /// Never throws. Unparsable text, NaN and infinities all come back as 0, so a 0 result
         /// cannot tell real zero from bad input.
         /// </summary>
-        public static double ToDouble_WithHandlingSpecificValues(string value) {
+        public static double ToDouble_WithHandlingSpecificValues(this string value) {
             double result;
 
             if (TryParseDouble(value, out result)) {

@@ -639,7 +639,23 @@ namespace EvteRio.Windows.iGridLib
             this.grid = grid;
         }
 
-        public int Count { get { return items.Count; } }
+        /// <summary>Setting it adds blank rows at the end, or removes the last rows.</summary>
+        public int Count
+        {
+            get { return items.Count; }
+            set
+            {
+                while (items.Count < value)
+                    items.Add(new iGRow(grid));
+                while (items.Count > value)
+                {
+                    grid.SelectRow(items[items.Count - 1], false);
+                    items.RemoveAt(items.Count - 1);
+                }
+                Reindex();
+                grid.OnRowsChanged();
+            }
+        }
 
         public iGRow this[int index] { get { return items[index]; } }
 

@@ -48,6 +48,14 @@ namespace FenvoVo.CustomControls
         }
 		#endregion
         
+		/// <summary>
+		/// A link label in the theme's link colours.
+		/// </summary>
+		public CustomLinkLabel()
+			: this(Main.CurrentTheme.LinkLabelForeColor, Main.CurrentTheme.LinkLabelForeColorFocus)
+		{
+		}
+
 		public CustomLinkLabel(Color visitedLinkColor, Color activeLinkColor)
 		{            
             TickerChart_SecurityModule.VMProtected.Begin();

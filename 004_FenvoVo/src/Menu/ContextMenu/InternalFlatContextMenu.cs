@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+
 namespace FenvoVo.Menu.ContextMenu
 {
     /// <summary>
@@ -13,6 +16,26 @@ namespace FenvoVo.Menu.ContextMenu
         public InternalFlatContextMenu(int minWidth)
             : base(minWidth)
         {
+        }
+
+        /// <summary>
+        /// Adds an entry with its text, image and tag at the end of the menu; a click on it runs the
+        /// handler, where one is given.
+        /// </summary>
+        public FlatContextMenuSubItem AddMenuItem(string text, Image image, object tag, EventHandler handler)
+        {
+            FlatContextMenuSubItem item = new FlatContextMenuSubItem(text);
+            item.Image = image;
+            item.Tag = tag;
+            if (handler != null)
+                item.Click += handler;
+            this.Items.Add(item);
+            return item;
+        }
+
+        public FlatContextMenuSubItem AddMenuItem(string text, Image image)
+        {
+            return AddMenuItem(text, image, null, null);
         }
     }
 }

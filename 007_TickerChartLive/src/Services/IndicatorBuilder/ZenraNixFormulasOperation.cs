@@ -664,7 +664,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 if (zenraNix == null) return;
                 string initialDir = FilesPaths.UserDeskTopPath;
                 string filter = string.Format("{0} File(s) (*.{0})|*.{0}", FilesPaths.LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION);
-                if (!FileUtils.TrySaveFileUsingSaveFileDialog(parent, zenraNix.Name, initialDir, filter, ref filePath))
+                if (!FileUtils.TrySaveFileUsingSaveFileDialog(parent, zenraNix.Name, initialDir, filter, out filePath))
                     return;
 
                 ZenraNixFormulaCollection formulas = new ZenraNixFormulaCollection();
@@ -684,7 +684,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
             var title = TcTextTranslation.ArabizingFormText("Open Custom Indicator File", 113);
             string initialDir = FilesPaths.UserDeskTopPath;
             string filter = string.Format("{0} File(s) (*.{0})|*.{0}", FilesPaths.LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION);
-            if (!FileUtils.TryOpenFileUsingOpenFileDialog(parent, title, initialDir, filter, ref filePath)) return null;
+            if (!FileUtils.TryOpenFileUsingOpenFileDialog(parent, title, initialDir, filter, out filePath)) return null;
 
             ZenraNixFormula zenraNix;
             if (!ImportCustomIndicator(filePath, out zenraNix))

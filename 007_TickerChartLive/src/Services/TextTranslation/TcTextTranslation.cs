@@ -43,5 +43,25 @@ namespace TickerChartLive.Services.TextTranslation
             // Missing key or unloaded table yields an empty string, never null.
             return "";
         }
+
+        /// <summary>
+        /// A text passed without its number: the forms' table is keyed by number, so the text is
+        /// shown as it stands.
+        /// </summary>
+        public static string ArabizingFormText(string text)
+        {
+            return text;
+        }
+    }
+}
+
+/// <summary>
+/// The forms' texts written as <c>"text".ArabizingFormText()</c>.
+/// </summary>
+public static class TextTranslationExtensions
+{
+    public static string ArabizingFormText(this string text)
+    {
+        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
     }
 }

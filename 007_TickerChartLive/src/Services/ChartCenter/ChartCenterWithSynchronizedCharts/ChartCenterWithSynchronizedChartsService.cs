@@ -210,7 +210,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
             {
                 var curBaseObject = (BaseObject)curObjectInChart;
                 if (curBaseObject.Area != null
-                    && curBaseObject.Area.IsMain()
+                    && curBaseObject.Area.IsMain
                     && curBaseObject.SynchronizeID == updatedObjectSyncID)
                 {
                     isExistOnChart = true;
@@ -252,7 +252,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
                         var curObjectPointY = initialCurObjectPointY;
                         // The Y value is kept only for the main area and only within the target's
                         // Y range; otherwise NaN, so just the X line is drawn.
-                        if (curHitInfo.Area.IsMain())
+                        if (curHitInfo.Area.IsMain)
                         {
                             if (curObjectPointY > curChart.ChartView.ChartWinControl1.Chart.MainArea.AxisY.MaxY) curObjectPointY = Double.NaN;
                             if (curObjectPointY < curChart.ChartView.ChartWinControl1.Chart.MainArea.AxisY.MinY) curObjectPointY = Double.NaN;

@@ -852,9 +852,9 @@ namespace TickerChartLive.Services.Alerts
                 date1 = DateTime.FromOADate(op1.X);
                 // Prices are rounded to the symbol's tick size only on the main price area.
                 // Indicator panes keep the raw value because tick size does not apply there.
-                price1 = !area.IsMain() ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
+                price1 = !area.IsMain ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
                 date2 = DateTime.FromOADate(op2.X);
-                price2 = !area.IsMain() ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
+                price2 = !area.IsMain ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
             }
             else if (baseObject.GetType() == typeof(LineObject) || baseObject.GetType() == typeof(ArrowLineObject))
             {
@@ -862,9 +862,9 @@ namespace TickerChartLive.Services.Alerts
                 drawingType = tmpLine.GetType().ToString();
                 drawingInitMethod = tmpLine.InitMethod;
                 date1 = DateTime.FromOADate(baseObject.ControlPoints[0].X);
-                price1 = !baseObject.Area.IsMain() ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
                 date2 = DateTime.FromOADate(baseObject.ControlPoints[1].X);
-                price2 = !baseObject.Area.IsMain() ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
+                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 // Both LineObject and ArrowLineObject are cast to TrendLine for the open start and
                 // open end flags, so both types must derive from it.
                 openStart = ((TrendLine)tmpLine).OpenStart;
@@ -875,7 +875,7 @@ namespace TickerChartLive.Services.Alerts
                 drawingType = sLine.GetType().ToString();
                 drawingInitMethod = sLine.InitMethod;
                 date1 = DateTime.FromOADate(sLine.ControlPoints[0].X);
-                price1 = !baseObject.Area.IsMain() ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
 
                 // A horizontal line has a single point. The second point is taken one bar later at
                 // the same price, with the line always extended to the right.
@@ -1050,9 +1050,9 @@ namespace TickerChartLive.Services.Alerts
                 ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
                 ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
                 time1 = op1.X;
-                price1 = !area.IsMain() ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
+                price1 = !area.IsMain ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
                 time2 = op2.X;
-                price2 = !area.IsMain() ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
+                price2 = !area.IsMain ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
                 // Head and shoulders necklines are never extended.
                 extendLeft = false;
                 extendRight = false;
@@ -1068,8 +1068,8 @@ namespace TickerChartLive.Services.Alerts
             else if (baseObject.GetType() == typeof(LineObject) || baseObject.GetType() == typeof(ArrowLineObject))
             {
                 LineObject tmpLine = (LineObject)baseObject;
-                price1 = !baseObject.Area.IsMain() ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
-                price2 = !baseObject.Area.IsMain() ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
+                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
+                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 time1 = tmpLine.ControlPoints[0].X;
                 time2 = tmpLine.ControlPoints[1].X;
                 extendLeft = ((TrendLine)tmpLine).OpenStart;
@@ -1086,7 +1086,7 @@ namespace TickerChartLive.Services.Alerts
             }
             else if (baseObject is SingleLineObject sLine)
             {
-                price1 = !baseObject.Area.IsMain() ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
                 price2 = price1;
                 time1 = sLine.ControlPoints[0].X;
                 if (!TryGetSingleLineAlertEndDate(chartScreen, DateTime.FromOADate(time1), out DateTime endDate))
@@ -1303,8 +1303,8 @@ namespace TickerChartLive.Services.Alerts
                 LineObject tmpDrawing = (LineObject)baseObject;
                 tmpDrawing.Image = null;
                 tmpDrawing.Tag = null;
-                double price1 = !baseObject.Area.IsMain() ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
-                double price2 = !baseObject.Area.IsMain() ? tmpDrawing.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[1].Y);
+                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
+                double price2 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[1].Y);
                 double time1 = tmpDrawing.ControlPoints[0].X;
                 double time2 = tmpDrawing.ControlPoints[1].X;
 
@@ -1378,7 +1378,7 @@ namespace TickerChartLive.Services.Alerts
                 SingleLineObject tmpDrawing = (SingleLineObject)baseObject;
                 tmpDrawing.Image = null;
 
-                double price1 = !baseObject.Area.IsMain() ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
+                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
                 double price2 = price1;
                 double time1 = tmpDrawing.ControlPoints[0].X;
                 // When no next bar exists, the method returns with the icon already cleared and

@@ -58,7 +58,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			string strFilterPreString = string.Format(TextResourceKeys.Text_OPenFileDialogFilter_ICHRFile, FilesPaths.ICHR_EXTENSION);
 			string strStartPath = AppConfiguration.GetInstance.MdiChartDir;
 			if (string.IsNullOrEmpty(strStartPath)) strStartPath = FilesPaths.UserDeskTopPath;
-			if (!FileUtils.TryOpenFileUsingOpenFileDialog(ovz, strName, strStartPath, strFilterPreString, ref oldPath)) return;
+			if (!FileUtils.TryOpenFileUsingOpenFileDialog(ovz, strName, strStartPath, strFilterPreString, out oldPath)) return;
 			FileInfo _nFI = new FileInfo(oldPath);
 			if (!_nFI.Exists) return;
 			// This is an exact string comparison, so an extension that differs only in letter case

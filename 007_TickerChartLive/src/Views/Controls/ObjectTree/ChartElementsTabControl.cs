@@ -108,7 +108,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				AttachControls(node); //Attach Controls
 
 				// The main pane cannot be removed, so its close button (slot 3) is hidden.
-				if (area.IsMain())
+				if (area.IsMain)
 				{
 					node.Controls[3].Enabled = false;
 					node.Controls[3].HideContent = true;
@@ -736,7 +736,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				{
 
 					FormulaArea area = node.Tag as FormulaArea;
-					if (area.IsMain())
+					if (area.IsMain)
 					{
 						clr = area.UpBarSettings.BrushColor;
 					}
@@ -807,7 +807,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				{
 					FormulaArea area = node.Tag as FormulaArea;
 
-					if (area.IsMain())
+					if (area.IsMain)
 					{
 						clr = area.UpBarSettings.BrushColor;
 					}

@@ -783,7 +783,7 @@ namespace TickerChartLive.Views.Dailogs.Chart
             string title = "اختيار أفاتار أو شعار صغير..";
             // A cancelled picker leaves the signature unchanged but still falls through to a
             // redraw.
-            if (FileUtils.TryOpenFileUsingOpenFileDialog(TcAppSharedMethods.MainForm, title, ref fileName))
+            if (FileUtils.TryOpenFileUsingOpenFileDialog(TcAppSharedMethods.MainForm, title, out fileName))
             {
                 try
                 {

@@ -351,7 +351,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 				ConditionalFormattingInfo conditionalFormatFromId = ConditionalFormattingService.Instance.GetConditionalFormatFromID(id);
 				string userDeskTopPath = FilesPaths.UserDeskTopPath;
 				string conditionalFormatExportFileExtentionFilter = ConditionalFormattingService.Instance.ConditionalFormatExportFileExtentionFilter;
-				if (!FileUtils.TrySaveFileUsingSaveFileDialog(this, conditionalFormatFromId.Name, userDeskTopPath, conditionalFormatExportFileExtentionFilter, ref absoulteFilePath))
+				if (!FileUtils.TrySaveFileUsingSaveFileDialog(this, conditionalFormatFromId.Name, userDeskTopPath, conditionalFormatExportFileExtentionFilter, out absoulteFilePath))
 					return;
 				ConditionalFormattingService.Instance.ExportConditionalFormat(conditionalFormatFromId, absoulteFilePath);
 			}
@@ -406,7 +406,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 				string conditionalFormatImportFileExtentionFilter = ConditionalFormattingService.Instance.ConditionalFormatImportFileExtentionFilter;
 				string fileToImport = null;
 
-				if (FileUtils.TryOpenFileUsingOpenFileDialog(this, dialogTitle, userDeskTopPath, conditionalFormatImportFileExtentionFilter, ref fileToImport))
+				if (FileUtils.TryOpenFileUsingOpenFileDialog(this, dialogTitle, userDeskTopPath, conditionalFormatImportFileExtentionFilter, out fileToImport))
 				{
 					ConditionalFormattingInfo conditionalFormattingInfo = ConditionalFormattingService.Instance.ImportConditionalFormat(this, fileToImport);
 

@@ -591,7 +591,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 					bool result =
 						FileUtils.TryOpenFileUsingOpenFileDialog(this, TcTextTranslation.ArabizingFormText("customColumn~openFilePathTitle", 113),
 							FilesPaths.UserDeskTopPath,
-							filterTwo, ref pathToOpen);
+							filterTwo, out pathToOpen);
 					// The path is only used when the user confirmed the open-file dialog; a
 					// cancelled dialog leaves the list unchanged.
 					if (result)
@@ -1118,7 +1118,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 				// The column caption is offered as the default file name on the desktop. A
 				// cancelled dialog writes nothing.
 				if (FileUtils.TrySaveFileUsingSaveFileDialog(this, customColumn.Caption, path, filter,
-					ref exportedFilePath))
+					out exportedFilePath))
 				{
 					CustomColumnService.Instance.ExportCustomColumn(customColumn, exportedFilePath);
 				}

@@ -820,7 +820,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 			string fileFilter = Services.Filter.MarketWatchFilterService.Instance.CustomFilterImportFileExtentionFilter;
 			string conditionFilePath = "";
 
-			if (Common.FileUtils.TryOpenFileUsingOpenFileDialog(this, title, openLocation, fileFilter, ref conditionFilePath))
+			if (Common.FileUtils.TryOpenFileUsingOpenFileDialog(this, title, openLocation, fileFilter, out conditionFilePath))
 			{
 				var customFilter = Services.Filter.MarketWatchFilterService.Instance.ImportCustomFilter(this, conditionFilePath);
 				if (customFilter != null)
@@ -1391,7 +1391,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 				string fileFilter = Services.Filter.MarketWatchFilterService.Instance.CustomFilterExportFileExtentionFilter;
 				string conditionFilePath = "";
 
-				if (!Common.FileUtils.TrySaveFileUsingSaveFileDialog(this, title, openLocation, fileFilter, ref conditionFilePath))
+				if (!Common.FileUtils.TrySaveFileUsingSaveFileDialog(this, title, openLocation, fileFilter, out conditionFilePath))
 				{
 					return;
 				}

@@ -345,7 +345,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                         string startingDirectory = FilesPaths.UserDeskTopPath;
                         string fileExtention = FinancialColumnService.Instance.FinancialColumnImportFileExtentionFilter;
                         string filePath = null;
-                        if (FileUtils.TryOpenFileUsingOpenFileDialog(this, title, startingDirectory, fileExtention, ref filePath))
+                        if (FileUtils.TryOpenFileUsingOpenFileDialog(this, title, startingDirectory, fileExtention, out filePath))
                         {
                             TickerChartLive.Services.FinancialColumn.FinancialColumnInfo importedFinancialColumn = FinancialColumnService.Instance.ImportFinancialColumn(this, filePath);
                             if (importedFinancialColumn != null)
@@ -617,7 +617,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                     string fileExtention = FinancialColumnService.Instance.FinancialColumnExportFileExtentionFilter;
                     // The selected column's caption is offered as the default file name.
                     // Cancelling the dialog exports nothing.
-                    if (FileUtils.TrySaveFileUsingSaveFileDialog(this, financialColumn.Caption, startingDirectory, fileExtention, ref str))
+                    if (FileUtils.TrySaveFileUsingSaveFileDialog(this, financialColumn.Caption, startingDirectory, fileExtention, out str))
                     {
                         FinancialColumnService.Instance.ExportFinancialColumn(financialColumn, str);
                     }

@@ -628,7 +628,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 // A single column pre-fills the file name with its caption; several start with an
                 // empty name.
                 string freeColumnName = exportedFreeColumns.Count == 1 ? exportedFreeColumns[0].Caption : "";
-                if (!FileUtils.TrySaveFileUsingSaveFileDialog(this, freeColumnName, initDir, filter, ref filePath))
+                if (!FileUtils.TrySaveFileUsingSaveFileDialog(this, freeColumnName, initDir, filter, out filePath))
                     return;
 
                 // A write failure is logged and shown to the user. Failures elsewhere in the flow

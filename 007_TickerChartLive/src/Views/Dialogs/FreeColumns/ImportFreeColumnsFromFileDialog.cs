@@ -1020,7 +1020,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 var initDirecotry = FilesPaths.UserDeskTopPath;
                 var fileExtentionFilter = FreeColumnsService.Instance.FreeColumnImportFileExtentionFilter;
 
-                if (!FileUtils.TryOpenFileUsingOpenFileDialog(this, infoMessage, initDirecotry, fileExtentionFilter, ref selectedFilePath))
+                if (!FileUtils.TryOpenFileUsingOpenFileDialog(this, infoMessage, initDirecotry, fileExtentionFilter, out selectedFilePath))
                 {
                     return;
                 }

@@ -370,7 +370,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				string filter = TechnicalStrategyService.Instance.TechnicalStrategyImportFileExtentionFilter;
 
 				string filename = null;
-                if (FileUtils.TryOpenFileUsingOpenFileDialog(this, openFileDialogBoxTitle, initialDirectory, filter, ref filename))
+                if (FileUtils.TryOpenFileUsingOpenFileDialog(this, openFileDialogBoxTitle, initialDirectory, filter, out filename))
                 {
                     TechnicalStrategyInfo importedTechnicalStrategy = TechnicalStrategyService.Instance.ImportTechnicalStrategy(this, filename);
                     if (importedTechnicalStrategy != null)
@@ -637,7 +637,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 
 				string initialDirectory = Common.FilesPaths.UserDeskTopPath;
 				string filter = TechnicalStrategyService.Instance.TechnicalStrategyExportFileExtentionFilter;
-                if (FileUtils.TrySaveFileUsingSaveFileDialog(this, technicalStrategy.Caption, initialDirectory, filter, ref filename))
+                if (FileUtils.TrySaveFileUsingSaveFileDialog(this, technicalStrategy.Caption, initialDirectory, filter, out filename))
                     TechnicalStrategyService.Instance.ExportTechnicalStrategy(technicalStrategy, filename);
 			}
 			catch (ExportFileException exp)

@@ -1174,7 +1174,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 }
                 else
                 {
-                    if (FileUtils.TryOpenFileUsingOpenFileDialog(this, "(*.jpg,.png,.bmp)|*.jpg;*.png;*.bmp", ref imageFileInfo))
+                    if (FileUtils.TryOpenFileUsingOpenFileDialog(this, "(*.jpg,.png,.bmp)|*.jpg;*.png;*.bmp", out imageFileInfo))
                     {
                         var img = Image.FromFile(imageFileInfo);
                         float maxDim = Math.Max(img.Width, img.Height);

@@ -885,7 +885,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             // The filter shows only the program's own watchlist extension; the "{0}|{0}" format
             // uses it as both the label and the pattern.
             var extensions = string.Format("{0}|{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
-            if (!Common.FileUtils.TryOpenFileUsingOpenFileDialog(this, title, startupDirectory, extensions, ref filePath))
+            if (!Common.FileUtils.TryOpenFileUsingOpenFileDialog(this, title, startupDirectory, extensions, out filePath))
                 return;
 
             // The chosen folder is saved as the configured watchlist directory for later dialogs.

@@ -283,7 +283,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				// Only drawings on the main area that have a synchronization id are sent on to the
 				// synchronized charts. The alert cleanup below still runs for every deleted
 				// drawing.
-				if (baseObject.Area.IsMain() && !string.IsNullOrEmpty(baseObject.SynchronizeID))
+				if (baseObject.Area.IsMain && !string.IsNullOrEmpty(baseObject.SynchronizeID))
 				{
 					ChartCenterWithSynchronizedChartsService.TechnicalDrawingDeleted(this, baseObject);
 				}

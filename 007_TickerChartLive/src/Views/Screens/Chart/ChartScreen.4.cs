@@ -75,7 +75,7 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void ChartTechnicalDrawing_ObjectPropertiesUpdated(BaseObject updatedObject)
         {
-            if (updatedObject != null && updatedObject.Area != null && updatedObject.Area.IsMain() && !string.IsNullOrEmpty(updatedObject.SynchronizeID))
+            if (updatedObject != null && updatedObject.Area != null && updatedObject.Area.IsMain && !string.IsNullOrEmpty(updatedObject.SynchronizeID))
                 ChartCenterWithSynchronizedChartsService.TechnicalDrawingUpdated(this, updatedObject);
         }
         private void TickerChartObjectManagerAfterCreateFinished(object sender, BaseObject baseObject)

@@ -220,7 +220,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 // the main area survives.
                 for (int i = duc.ChartWinControl1.Chart.Areas.Count - 1; i >= 0; i--)
                 {
-                    if (!duc.ChartWinControl1.Chart.Areas[i].IsMain())
+                    if (!duc.ChartWinControl1.Chart.Areas[i].IsMain)
                         duc.ChartWinControl1.Chart.Areas.RemoveAt(i);
                 }
                 this.AddIndicatorOnNewArea(bv.ajz.hNl6cQS06("˸̄ͿΛ˸̄ͿͧΛ̂˾̄˿", 5));

@@ -47,7 +47,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
                 {
                     // The first formula of the main area is skipped, so it is neither exported nor
                     // reported as unsupported.
-                    if (_area.IsMain() && indexOfIndicator == 0)
+                    if (_area.IsMain && indexOfIndicator == 0)
                     {
                         continue;
                     }
@@ -77,7 +77,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
                 // A non-main area with no supported indicator is left out of the panels, so its
                 // index is taken back. For example, areas main, empty, RSI give indexes 0, 1, 1
                 // instead of 0, 1, 2.
-                if (!atLeastOneIndicatorIsSupportedInTheArea && !_area.IsMain())
+                if (!atLeastOneIndicatorIsSupportedInTheArea && !_area.IsMain)
                 {
                     indexOfIndicatorStartingFrom0--;
                 }

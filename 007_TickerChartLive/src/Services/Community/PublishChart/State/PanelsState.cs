@@ -32,7 +32,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
                 // The main area is always exported. Other areas are exported only if at least one
                 // of their formulas is supported, which is the same rule IndicatorsState uses to
                 // keep its indexes in step.
-                if (!formulaArea.IsMain())
+                if (!formulaArea.IsMain)
                 {
                     foreach (FormulaBase formula in formulaArea.Formulas)
                     {
@@ -74,7 +74,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
 
             // Only the main panel gets a scale type: 2 for a logarithmic axis and 1 for anything
             // else.
-            if (area.IsMain())
+            if (area.IsMain)
                 val["yAxes"][0]["scale"]["type"] = _ChartScreen.chartScreenContainer.ChartControlProperties.Y_Axis_Options_Scale != ScaleType.Log ? 1 : 2;
 
             val["yAxes"][0]["labels"]["layout"]["style"] = 6;

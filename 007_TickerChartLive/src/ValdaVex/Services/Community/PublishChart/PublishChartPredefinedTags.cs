@@ -381,7 +381,7 @@ namespace TickerChartLive.Services.Community.PublishChart
                 for (int index = 0; index < area.Packages.Count; index++)
                 {
                     // skip the first formula of the main area
-                    if (!(area.IsMain() && index == 0))
+                    if (!(area.IsMain && index == 0))
                     {
                         FormulaBase formulaBase = area.Formulas[index];
 

@@ -452,7 +452,7 @@ namespace TickerChartLive.Services.Community.PublishChart
                 // The main area is always kept. Any other area is kept only if at least one of its
                 // formulas has a supported indicator handler, so panes that could not be shown on
                 // the web take no height.
-                if (!area.IsMain())
+                if (!area.IsMain)
                 {
                     bool hasSupportedIndicator = false;
 

@@ -535,7 +535,7 @@ PerformLayout();
             {
                
 
-                if (FileUtils.TryOpenFileUsingOpenFileDialog(this, @"Personal Image", ref filePath))
+                if (FileUtils.TryOpenFileUsingOpenFileDialog(this, @"Personal Image", out filePath))
                 {
 
                     // Throws for files that are not images. The catch below logs it and leaves the

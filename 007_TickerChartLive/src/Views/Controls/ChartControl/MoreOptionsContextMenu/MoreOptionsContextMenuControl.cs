@@ -247,7 +247,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.MoreOptionsContextMenu
 
             // The main panel cannot be removed, so the item and its separator are hidden together
             // and no stray separator is left behind.
-            if (Area.IsMain())
+            if (Area.IsMain)
             {
                 removeAreaMenuItemSeparator.Visible = false;
                 removeAreaMenuItem.Visible = false;
