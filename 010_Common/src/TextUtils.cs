@@ -19,6 +19,14 @@ namespace Common
         public const string COMMAS_FILTER_FORMAT = "#,##0";
 
         /// <summary>
+        /// A dialog's text with its number, as ArabicSupport gives it.
+        /// </summary>
+        public static string ArabizingFormText(string englishText, int textID)
+        {
+            return ArabicSupport.ArabizingFormText(englishText, textID);
+        }
+
+        /// <summary>
         /// Digit substitution uses this culture's LCID, so the overloads that take a StringFormat
         /// draw digits in Arabic-Indic form, and the overloads without one keep Latin digits.
         /// </summary>

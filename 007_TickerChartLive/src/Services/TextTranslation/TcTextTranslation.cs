@@ -56,12 +56,18 @@ namespace TickerChartLive.Services.TextTranslation
 }
 
 /// <summary>
-/// The forms' texts written as <c>"text".ArabizingFormText()</c>.
+/// The forms' texts written as <c>"text".ArabizingFormText()</c>, or with their number as
+/// <c>"text".ArabizingFormText(number)</c>.
 /// </summary>
 public static class TextTranslationExtensions
 {
     public static string ArabizingFormText(this string text)
     {
         return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
+    }
+
+    public static string ArabizingFormText(this string text, int textID)
+    {
+        return Common.ArabicSupport.ArabizingFormText(text, textID);
     }
 }
