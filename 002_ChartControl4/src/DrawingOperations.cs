@@ -15,6 +15,8 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common;
 
 using System.Security.Cryptography;
+using RalreVel.TickerDrawing.TechnicalDrawing;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 
 namespace ChartControl4

@@ -10,6 +10,8 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.ServerLogger;
 using ChartControl4.TechnicalDrawings;
 using XmlDictionary = ChartControl4.TechnicalDrawings.XmlDictionary;
+using RalreVel.TickerDrawing.TechnicalDrawing;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 namespace ChartControl4
 {

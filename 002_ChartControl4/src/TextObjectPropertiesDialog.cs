@@ -4,8 +4,9 @@ using System.Windows.Forms;
 using Common;
 using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
-using FontMapper = Common.FontMapper;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 using FormTextHelper = ChartControl4.FormTextLocalizer;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4{
 /// <include file='IntellisenceXMLDoc/TextObjectPropertiesDialog.xml' path='IntellisenceXMLDoc/TextObjectPropertiesDialog[@name="class"]/*' />

@@ -7,6 +7,7 @@ using Common.ServerLogger;
 using TickerChartLib;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 namespace ChartControl4.TechnicalDrawings
 {

@@ -119,6 +119,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			return new SolidBrush(fill);
 		}
 
+		public BrushMapper Clone()
+		{
+			return (BrushMapper)MemberwiseClone();
+		}
+
 		/// <summary>
 		/// True when the brush is worth saving: it exists and fills with some colour.
 		/// </summary>

@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing
@@ -16,6 +18,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		private BrushMapper textBrush;
 		private StringAlignment alignment;
 		private StringAlignment lineAlignment;
+		private StringFormatFlags textFormatFlags;
 		#endregion
 
 		#region Constructors
@@ -88,6 +91,26 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			get { return lineAlignment; }
 			set { lineAlignment = value; }
 		}
+
+		/// <summary>
+		/// The font as one text (family, size and style), as the drawings' defaults store it.
+		/// </summary>
+		[XmlIgnore]
+		public string XmlTextFont
+		{
+			get { return TypeDescriptor.GetConverter(typeof(Font)).ConvertToString(null, CultureInfo.InvariantCulture, textFont); }
+			set { textFont = (Font)TypeDescriptor.GetConverter(typeof(Font)).ConvertFromString(null, CultureInfo.InvariantCulture, value); }
+		}
+
+		/// <summary>
+		/// The flags the text is drawn with, such as DirectionRightToLeft.
+		/// </summary>
+		[XmlAttribute]
+		public StringFormatFlags TextFormatFlags
+		{
+			get { return textFormatFlags; }
+			set { textFormatFlags = value; }
+		}
 		#endregion
 
 		#region Methods
@@ -107,10 +130,18 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			using (StringFormat format = new StringFormat())
 			using (Brush brush = textBrush.GetBrush())
 			{
+				format.FormatFlags = textFormatFlags;
 				format.Alignment = alignment;
 				format.LineAlignment = lineAlignment;
 				g.DrawString(text, textFont, brush, rect, format);
 			}
+		}
+
+		public FontMapper Clone()
+		{
+			FontMapper clone = (FontMapper)MemberwiseClone();
+			clone.textBrush = textBrush.Clone();
+			return clone;
 		}
 		#endregion
 	}

@@ -32,12 +32,16 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		{
 		}
 
-		public PenMapper(Color color, int width)
+		public PenMapper(Color color, int width) : this(color, width, byte.MaxValue)
+		{
+		}
+
+		public PenMapper(Color color, int width, byte alpha)
 		{
 			this.color = color;
 			this.width = width;
 			dashStyle = DashStyle.Solid;
-			alpha = byte.MaxValue;
+			this.alpha = alpha;
 		}
 		#endregion
 

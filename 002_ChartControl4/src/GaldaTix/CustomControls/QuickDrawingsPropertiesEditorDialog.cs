@@ -15,6 +15,7 @@ using TickerChartLive_Properties;
 using ObtaRia;
 using FenvoVo.CustomControls;
 using RalreVel.TickerDrawing.TechnicalDrawing;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 namespace ChartControl4.GaldaTix.CustomControls
 {

@@ -25,6 +25,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 using ObtaRia;
 using ArabicText = ChartControl4.FormTextLocalizer;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {

@@ -17,6 +17,7 @@ using ChartControl4.Views.Dialogs.TechnicalDrawings;
 using RalreVel.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
 using TickerChartLib;
 using Common;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {

@@ -15,6 +15,7 @@ using ChartControl4.Views.Controls.CustomControls.LineSettings;
 using ChartControl4.Views.Controls.CustomControls.SplitSettings;
 using System.Reflection;
 using Arabizer = ChartControl4.FormTextLocalizer;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 
 

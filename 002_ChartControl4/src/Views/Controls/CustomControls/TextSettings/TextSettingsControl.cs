@@ -11,6 +11,7 @@ using FenvoVo.CustomControls.CustomFlatButton;
 using TickerChartLib;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using ObtaRia;
+using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 
 namespace ChartControl4.Views.Controls.CustomControls.TextSettings
 {
