@@ -7,6 +7,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
 using FormTextHelper = ChartControl4.FormTextLocalizer;
 using RalreVel.TickerDrawing.TechnicalDrawing;
+using ServerLogger = Common.ServerLogger;
 
 namespace ChartControl4{
 /// <include file='IntellisenceXMLDoc/TextObjectPropertiesDialog.xml' path='IntellisenceXMLDoc/TextObjectPropertiesDialog[@name="class"]/*' />

@@ -10,6 +10,12 @@ namespace ChartControl4.DataProvider
 		/// checks for this.
 		/// </summary>
 		private TickerChartChartControl_Data chartControlData;
+
+		/// <summary>
+		/// Dates of the bars without a close (bars still to come), which the derived providers set
+		/// aside instead of turning them into bricks, lines or boxes.
+		/// </summary>
+		protected System.Collections.Generic.List<double> FutureDates = new System.Collections.Generic.List<double>();
 		#endregion
 
 		#region Properties

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows;
 using ObtaRia;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ChartDrawingProperty;
@@ -50,8 +49,8 @@ namespace ChartControl4.RecognitionEngine
                 y_offset += ctrl.Height;
                 this.panel.Controls.Add(ctrl);
             }
-            this.TitleText = Sandbox.Lib.Indicators.RecognitionEngine.Main_Forms.ArabizingFormText(FenvoVo.Properties.Strings._PROPERTIES, 1);
-            this.btnOk.Text = Sandbox.Lib.Indicators.RecognitionEngine.Main_Forms.ArabizingFormText(FenvoVo.Properties.Strings._OK, 2);
+            this.TitleText = FormTextLocalizer.ArabizingFormText(FenvoVo.Properties.Strings._PROPERTIES, 1);
+            this.btnOk.Text = FormTextLocalizer.ArabizingFormText(FenvoVo.Properties.Strings._OK, 2);
 
         }
 

@@ -52,7 +52,7 @@ namespace ChartControl4.RecognitionEngine
 
             InitDesigner();
 
-			TitleText = AL.GetString("Chart Harmonics");
+			TitleText = "Chart Harmonics".ArabizingFormText();
             this.KeyPreview = true;
             this.KeyDown += new KeyEventHandler(Form_KeyDown);
         }
@@ -172,14 +172,14 @@ namespace ChartControl4.RecognitionEngine
 
             // btnSelect
             this.btnSelect.AutoSize = true;
-            this.btnSelect.Text = AL.GetString("Place Selected Items"); ;
+            this.btnSelect.Text = "Place Selected Items".ArabizingFormText(); ;
             this.btnSelect.Location = new System.Drawing.Point(DefaultOffset, 40);
             this.btnSelect.Click += new EventHandler(OnSelectedDrawingSaveClicked);
 
 
             // chkShowFuturHarmonicsOnly
             this.chkShowFuturHarmonicsOnly.AutoSize = true;
-            this.chkShowFuturHarmonicsOnly.Text = AL.GetString("Show Futur Harmonics Only");;
+            this.chkShowFuturHarmonicsOnly.Text = "Show Futur Harmonics Only".ArabizingFormText();;
             this.chkShowFuturHarmonicsOnly.BackColor = Color.Transparent;
             this.chkShowFuturHarmonicsOnly.CheckedChanged += new EventHandler(chkShowFuturHarmonicsOnly_Changed);
 

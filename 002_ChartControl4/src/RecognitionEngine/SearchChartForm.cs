@@ -35,7 +35,7 @@ namespace ChartControl4.RecognitionEngine
             _results = new PatternCollection ();
             this._first_search = true;
             this.InitDesigner();
-            this.TitleText = Sandbox.Lib.Indicators.RecognitionEngine.Main_Forms.ArabizingFormText(FenvoVo.Properties.Strings._SEARCH_CHAR, 0);
+            this.TitleText = FormTextLocalizer.ArabizingFormText(FenvoVo.Properties.Strings._SEARCH_CHAR, 0);
         }
 
 
@@ -127,7 +127,7 @@ namespace ChartControl4.RecognitionEngine
             bool teh_selected_was_here = false;
 
             CustomTreeNode all_node = new CustomTreeNode();
-            all_node.Text = Sandbox.Lib.Indicators.RecognitionEngine.Main_Forms.ArabizingFormText(FenvoVo.Properties.Strings._ALL, 3);
+            all_node.Text = FormTextLocalizer.ArabizingFormText(FenvoVo.Properties.Strings._ALL, 3);
             all_node.Click += AllPatternsClicked;
             // The "All" node is added first so it is always Nodes[0], which SetNode0Selection
             // relies on.
