@@ -334,7 +334,7 @@ namespace ChartControl4
                 int val_ctrl_x = ClientRect.X + 2;
                 int val_ctrl_y = ClientRect.Y + 2;
 
-                StringFormat str_format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.FromPool, StringAlignment.Near, StringAlignment.Center, this.RightToLeft == RightToLeft.Yes ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
+                StringFormat str_format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Near, StringAlignment.Center, this.RightToLeft == RightToLeft.Yes ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
                 for (int idx = 0; idx < kv.Count; idx++)
                 {
                     // Rows that would cross the bottom of the client area are skipped rather than

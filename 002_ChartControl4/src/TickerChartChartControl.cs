@@ -1785,9 +1785,9 @@ namespace ChartControl4
 
         private void HideChartDateToolTip()
         {
-			if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.Formula_ChartData))
+			if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartDataToolTip))
 			{
-				ToolTipService.Instance.Hide(ToolTipType.Formula_ChartData);
+				ToolTipService.Instance.Hide(ToolTipType.ChartDataToolTip);
 			}
         }
 
@@ -1874,28 +1874,28 @@ namespace ChartControl4
                             ChartWinControl1.Chart.SelectedArea = curArea;
                             // Options opens properties for the area's first formula.
                             ChartWinControl1.Chart.SelectedArea.SelectedFormulaIndex = 0;
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaOptions);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toollbar_settings);
                             TickerChartControl_Indicators.ShowSeriesProperties();
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.Close:
                             ChartWinControl1.Chart.SelectedArea = curArea;
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaClose);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toollbar_close);
                             TickerChartControl_Indicators.RemoveSelectedArea();
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.MaximizeArea:
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaMaximize);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toollbar_expand);
                             ResizeAreaClicked(curAreaTBRDr.Area);
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.RestoreArea:
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaRestore);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toollbar_collapse);
                             ResizeAreaClicked(curAreaTBRDr.Area);
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.MoveUp:
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaMoveUp);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toolbar_move_area_up);
                             // Moves up to index-1 and down to index+1.
                             // UpdateAreasToolBarDrawerItems disables these at the ends and when
                             // the area is maximized.
@@ -1903,12 +1903,12 @@ namespace ChartControl4
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.MoveDown:
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaMoveDown);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toolbar_move_area_down);
                             TickerChartControl_Indicators.MoveArea(curAreaTBRDr.Area, areaIndex + 1);
                             actionPerformed = true;
                             break;
                         case ToolbarDrawerItemType.More:
-                            ServerLogger.Instance.LogAction(ServerLogMessageType.ToolBarAreaMore);
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.chart_mini_toolbar_more_options);
                             // The menu point is shifted left by the left-axis width, into toolbar
                             // coordinates. This delegate is invoked without a null check.
                             _MoreOptionsIconClicked(this, new MoreOptionsContextMenuArgs(new Point(e.X - yAxisLeftTotalWidth, e.Y), curArea));
@@ -2380,7 +2380,7 @@ namespace ChartControl4
 
         public void ShowAddEditTrendAlert(BaseObject baseObject)
         {
-            ServerLogger.Instance.LogAction(ServerLogMessageType.ChartAddTrendAlert);
+            ServerLogger.Instance.LogAction(ServerLogMessageType.live_chart_menu_add_edit_trend_alert);
             if (ShowAddEditTrendAlertRequested != null)
             {
                 ShowAddEditTrendAlertRequested(baseObject);
@@ -2649,7 +2649,7 @@ namespace ChartControl4
 
         private void HideTextToolTip()
         {
-            ToolTipService.Instance.Hide(ToolTipType.TextToolTip);
+            ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
         }
         #endregion ToolTips
         /// <summary>

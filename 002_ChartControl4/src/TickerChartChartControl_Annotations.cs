@@ -539,12 +539,12 @@ namespace ChartControl4
 
         private void HideToolTips()
         {
-            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartAnnouncement))
-                ToolTipService.Instance.Hide(ToolTipType.ChartAnnouncement);
-            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartCorporateActions))
-                ToolTipService.Instance.Hide(ToolTipType.ChartCorporateActions);
-            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartSplit))
-                ToolTipService.Instance.Hide(ToolTipType.ChartSplit);
+            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartAnnouncementsToolTip))
+                ToolTipService.Instance.Hide(ToolTipType.ChartAnnouncementsToolTip);
+            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartCorporateActionsToolTip))
+                ToolTipService.Instance.Hide(ToolTipType.ChartCorporateActionsToolTip);
+            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.ChartSplitsToolTip))
+                ToolTipService.Instance.Hide(ToolTipType.ChartSplitsToolTip);
         }
 
         private void ShowToolTip()

@@ -530,7 +530,7 @@ namespace ChartControl4
                 return;
             }
 
-            ServerLogger.Instance.LogAction(ServerLogMessageType.ChartScreenShotSaved, "", "");
+            ServerLogger.Instance.LogAction(ServerLogMessageType.screenshot_save_on_device, "", "");
 
             AppConfiguration.GetInstance.ChartScreenShotSaveDir = Path.GetDirectoryName(fileSaveName);
 

@@ -200,7 +200,7 @@ namespace ChartControl4.Annotations
             int letterX = this.Rect.X + 4;
             int letterY = this.Rect.Y + 5;
             RectangleF letterRect = new RectangleF(letterX, letterY, 14, 14);
-            StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CENTER_NO_WRAP, StringAlignment.Center, StringAlignment.Center, StringFormatFlags.NoWrap);
+            StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NO_WRAP, StringAlignment.Center, StringAlignment.Center, StringFormatFlags.NoWrap);
             using (SolidBrush sb = new SolidBrush(CharForeColor))
             {
                 g.DrawString(Char, ObtaRia.Main.CurrentTheme.XSmallBoldFont.NonResizableFont, sb, letterRect, format);

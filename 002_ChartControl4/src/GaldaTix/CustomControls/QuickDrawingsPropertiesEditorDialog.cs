@@ -390,7 +390,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 			}
 			else if (ConversionUtils.ToInt(ConversionUtils.ToString(control.Tag)) == 6)
 			{
-				ServerLogger.Instance.LogAction(ServerLogMessageType.EXTRA_USER_ACTION_DRAW_OBJECT_EDIT_ALERT_ICON, "", "");
+				ServerLogger.Instance.LogAction(ServerLogMessageType.quick_drawings_toolbar_add_edit_trend_alert, "", "");
 				this.Chart.TickerChartControl_TechnicalDrawings.TechnicalDrawingAddEditAlert();
 			}
 		}

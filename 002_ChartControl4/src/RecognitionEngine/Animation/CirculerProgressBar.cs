@@ -144,7 +144,7 @@ namespace ChartControl4.RecognitionEngine.Animation
 			try
 			{
 				g.SmoothingMode = this.Smoothing;
-				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Default, StringAlignment.Center, StringAlignment.Center);
+				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Center);
 				this.OuterRect = this.ClientRect;
 				float width = this.OuterRect.Width - this.Thickness;
 				float single = this.OuterRect.Height - this.Thickness;

@@ -25,7 +25,7 @@ namespace ChartControl4.Views.ToolTips
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.BaseObjectTooltip; }
+            get { return ToolTipType.ChartBaseObjectToolTip; }
         }
 
 
@@ -45,7 +45,7 @@ namespace ChartControl4.Views.ToolTips
 
         public BaseObjectImageToolTip()
         {
-            Alignment = ToolTipAlignment.North;
+            Alignment = ToolTipAlignment.TopCenterParent;
             Font = Main.CurrentTheme.NormalFont.NonResizableFont;
             Size = new Size(600, 80);
             SizeChanged += BaseObjectImageToolTip_SizeChanged;

@@ -22,7 +22,7 @@ namespace ChartControl4.Views.ToolTips
 		{
 			get
 			{
-				return FenvoVo.ToolTips.ToolTipType.CorporateActionsOnChartTooltip;
+				return FenvoVo.ToolTips.ToolTipType.ChartCorporateActionsToolTip;
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace ChartControl4.Views.ToolTips
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.ChartTooltip; }
+            get { return ToolTipType.ChartDataToolTip; }
         }
 
         public static ChartCustomToolTip Instance
@@ -44,7 +44,7 @@ namespace ChartControl4.Views.ToolTips
 
         public ChartCustomToolTip()
         {
-            Alignment = ToolTipAlignment.North;
+            Alignment = ToolTipAlignment.TopCenterParent;
             Font = Main.CurrentTheme.XXSmallFont.NonResizableFont;
             ClientSize = new Size(140, 0);
             _leftLabels = new List<string>();

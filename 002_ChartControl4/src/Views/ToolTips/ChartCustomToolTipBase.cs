@@ -24,7 +24,7 @@ namespace ChartControl4.Views.ToolTips
 
         protected ChartCustomToolTipBase()
         {
-            Alignment = ToolTipAlignment.Top;
+            Alignment = ToolTipAlignment.TopCenterParent;
 
             BackColor = Main.CurrentTheme.Chart_ToolTip_BackColor;
             ForeColor = Main.CurrentTheme.Chart_ToolTip_ForeColor;

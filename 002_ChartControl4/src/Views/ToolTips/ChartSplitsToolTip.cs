@@ -18,7 +18,7 @@ namespace ChartControl4.Views.ToolTips
 		{
 			get
 			{
-				return FenvoVo.ToolTips.ToolTipType.SplitOnChartTooltip;
+				return FenvoVo.ToolTips.ToolTipType.ChartSplitsToolTip;
 			}
 		}
 

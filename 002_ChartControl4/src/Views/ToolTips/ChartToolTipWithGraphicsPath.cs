@@ -33,7 +33,7 @@ namespace ChartControl4.Views.ToolTips
 		
         public ChartToolTipWithGraphicsPath()
         {
-            Alignment = ToolTipAlignment.Top;
+            Alignment = ToolTipAlignment.TopCenterParent;
             Size = new Size(180, 100);
 
             Font = Main.CurrentTheme.XXSmallFont.Font;

@@ -108,7 +108,7 @@ namespace ChartControl4.Views.ToolTips
         {
             get
             {
-                return ToolTipType.MarketDepth;
+                return ToolTipType.ChartMarketDepth;
             }
         }
 
@@ -129,7 +129,7 @@ namespace ChartControl4.Views.ToolTips
             : base()
         {
             status = true;
-            Alignment = FenvoVo.ToolTips.ToolTipAlignment.TopCenter;
+            Alignment = FenvoVo.ToolTips.ToolTipAlignment.TopCenterParent;
             this.Font = ObtaRia.Main.CurrentTheme.XXSmallFont.NonResizableFont;
 
             this.Paint += new PaintEventHandler(MarketDepthToolTip_Paint);

@@ -35,7 +35,7 @@ namespace ChartControl4.Views.ToolTips
         public StrategyActionsToolTip()
             : base()
         {
-            Alignment = FenvoVo.ToolTips.ToolTipAlignment.TopCenter;
+            Alignment = FenvoVo.ToolTips.ToolTipAlignment.TopCenterParent;
             this.Font = ObtaRia.Main.CurrentTheme.XXSmallFont.Font;
         }
     }

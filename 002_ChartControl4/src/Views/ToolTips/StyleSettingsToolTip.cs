@@ -112,7 +112,7 @@ namespace ChartControl4.Views.ToolTips
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.StyleSettings; }
+            get { return ToolTipType.StyleSettingsToolTip; }
         }
 
         /// <summary>

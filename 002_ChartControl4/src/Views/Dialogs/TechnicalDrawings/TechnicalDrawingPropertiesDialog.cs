@@ -554,7 +554,7 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
             // Runs on every close, so the chart redraws and listeners see either the kept edits or
             // the restored state.
             HandleUpdatingTechnicalDrawingProperties();
-            ToolTipService.Instance.Hide(ToolTipType.ColorTechnicalDrawing);
+            ToolTipService.Instance.Hide(ToolTipType.StyleSettingsToolTip);
             base.OnClosed(e);
         }
 

@@ -85,7 +85,7 @@ namespace ChartControl4.Views.Controls.CustomControls.CustomPreviewColorSettings
             // Unsubscribing first keeps the handler from being attached twice across repeated
             // clicks, which would raise PreviewColorSettingsChanged twice per change.
             StyleSettingsToolTip.Instance.StyleSettingsChanged -= StyleSettingsToolTip_StyleSettingsChanged;
-            FenvoVo.ToolTips.ToolTipService.Instance.Hide(ToolTipType.StyleSettings);
+            FenvoVo.ToolTips.ToolTipService.Instance.Hide(ToolTipType.StyleSettingsToolTip);
             // Settings are pushed before re-subscribing, so loading them into the popup does not
             // echo back as a change from this control.
             StyleSettingsToolTip.Instance.SetColorSettings(ColorOpacity, Color);

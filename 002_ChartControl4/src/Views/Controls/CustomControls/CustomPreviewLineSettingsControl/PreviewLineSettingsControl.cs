@@ -165,7 +165,7 @@ namespace ChartControl4.Views.Controls.CustomControls.CustomPreviewLineSettingsC
             StyleSettingsToolTip.Instance.StyleSettingsChanged -= new StyleSettingsToolTip.StyleSettingsChangedEventHandler(StyleSettingsToolTip_StyleSettingsChanged);
 
             // hide the other tool tips
-            ToolTipService.Instance.Hide(ToolTipType.Drawings_LineSettings);
+            ToolTipService.Instance.Hide(ToolTipType.StyleSettingsToolTip);
 
             // Load the current values before subscribing, so loading them cannot call this
             // control's handler.

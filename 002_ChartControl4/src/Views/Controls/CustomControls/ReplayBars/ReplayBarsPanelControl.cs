@@ -163,8 +163,8 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
         private void BtnCloseReplayBars_MouseLeave(object sender, EventArgs e)
         {
             // Only the text tooltip is hidden, and only when it is showing.
-            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.CustomText))
-                ToolTipService.Instance.Hide(ToolTipType.CustomText);
+            if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.CustomTextToolTip))
+                ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
         }
 
         #endregion Event Handlers
