@@ -9,7 +9,6 @@ using System.Reflection;
 using TickerChartLib;
 
 using RalreVel.TickerDrawing;
-using RalreVel.TickerDrawing.TechnicalDrawing.Cores;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 
 using Common;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
@@ -28,10 +29,20 @@ namespace RalreVel.TickerDrawing
 		private ObjectInit objectType;
 		private ObjectDragInfo dragInfo;
 		private int placedPoints;
+		private bool lockDraw;
+		private int snapRatio;
+		private Cursor whileDrawingCursor;
+		private Cursor drawingHoveringCursor;
+		private bool movedSinceMouseDown;
 		#endregion
 
 		#region Events
 		public event ObjectEventHandler AfterCreateFinished;
+		public event ObjectEventHandler AfterCreateStart;
+		public event ObjectEventHandler AfterSelect;
+		public event ObjectEventHandler AfterDelete;
+		public event ObjectClickedEventHandler ObjectClicked;
+		public event ApplyDefaultCursorRequestedEventHandler ApplyDefaultCursorRequested;
 		#endregion
 
 		#region Constructors
@@ -87,6 +98,42 @@ namespace RalreVel.TickerDrawing
 		public ObjectDragInfo DragInfo
 		{
 			get { return dragInfo; }
+		}
+
+		/// <summary>
+		/// While set, the drawings can be selected but not moved or resized.
+		/// </summary>
+		public bool LockDraw
+		{
+			get { return lockDraw; }
+			set { lockDraw = value; }
+		}
+
+		/// <summary>
+		/// How near, in pixels, the mouse snaps to a bar; 0 turns snapping off.
+		/// </summary>
+		public int SnapRatio
+		{
+			get { return snapRatio; }
+			set { snapRatio = value; }
+		}
+
+		/// <summary>
+		/// The mouse cursor over the chart while a drawing is being created.
+		/// </summary>
+		public Cursor WhileDrawingCursor
+		{
+			get { return whileDrawingCursor; }
+			set { whileDrawingCursor = value; }
+		}
+
+		/// <summary>
+		/// The mouse cursor over a drawing.
+		/// </summary>
+		public Cursor DrawingHoveringCursor
+		{
+			get { return drawingHoveringCursor; }
+			set { drawingHoveringCursor = value; }
 		}
 		#endregion
 
@@ -207,10 +254,91 @@ namespace RalreVel.TickerDrawing
 		{
 			if (selectedObject != null)
 			{
+				BaseObject deletedObject = selectedObject;
 				objects.Remove(selectedObject);
 				selectedObject = null;
 				Invalidate();
+				if (AfterDelete != null)
+				{
+					AfterDelete(this, deletedObject);
+				}
 			}
+		}
+
+		/// <summary>
+		/// Adds a copy of the drawing (a new ID, the same area) at the end of the drawings; with
+		/// select, the copy becomes the selected drawing.
+		/// </summary>
+		public void CloneObject(BaseObject baseObject, bool select)
+		{
+			BaseObject clone = MemoryCloneObject(baseObject);
+			clone.ID = Guid.NewGuid().ToString();
+			AddObject(clone);
+			if (select)
+			{
+				selectedObject = clone;
+			}
+			Invalidate();
+		}
+
+		/// <summary>
+		/// A copy of the drawing made through its XML form, so it shares no settings object with
+		/// the original; it keeps the original's ID and area.
+		/// </summary>
+		public static BaseObject MemoryCloneObject(BaseObject baseObject)
+		{
+			XmlSerializer serializer = new XmlSerializer(baseObject.GetType());
+			using (MemoryStream stream = new MemoryStream())
+			{
+				serializer.Serialize(stream, baseObject);
+				stream.Position = 0;
+				BaseObject clone = (BaseObject)serializer.Deserialize(stream);
+				clone.Area = baseObject.Area;
+				return clone;
+			}
+		}
+
+		/// <summary>
+		/// Ends the creation or the drag going on: a drawing still being created is removed, a
+		/// dragged one goes back to where the drag began.
+		/// </summary>
+		public void CancelCurrentDrawingOperation()
+		{
+			if (dragInfo != null && dragInfo.Object.InSetup)
+			{
+				objects.Remove(dragInfo.Object);
+				if (selectedObject == dragInfo.Object)
+				{
+					selectedObject = null;
+				}
+				dragInfo = null;
+			}
+			else
+			{
+				DragObjectFinished(true);
+			}
+			objectType = null;
+			placedPoints = 0;
+			Invalidate();
+		}
+
+		/// <summary>
+		/// A text that changes whenever the drawings of the area change: the MD5 of their XML.
+		/// </summary>
+		public static string GenerateUniqeStateIdentifer(ObjectCollection objects, string areaID)
+		{
+			StringBuilder text = new StringBuilder();
+			using (StringWriter writer = new StringWriter(text))
+			{
+				foreach (BaseObject baseObject in objects)
+				{
+					if (baseObject.AreaID == areaID)
+					{
+						new XmlSerializer(baseObject.GetType()).Serialize(writer, baseObject);
+					}
+				}
+			}
+			return CryptographyUtils.ComputeMD5(text.ToString());
 		}
 
 		public void Clear()
@@ -308,19 +436,26 @@ namespace RalreVel.TickerDrawing
 				return;
 			}
 			selectedObject = GetObjectAt(e.X, e.Y);
-			if (selectedObject != null && !selectedObject.IsLocked)
+			movedSinceMouseDown = false;
+			if (selectedObject != null && !selectedObject.IsLocked && !lockDraw)
 			{
 				BeginDrag(selectedObject, selectedObject.Resizeable ? selectedObject.GetControlPoint(e.Location) : -1, e.X, e.Y);
 			}
 			Invalidate();
+			if (AfterSelect != null)
+			{
+				AfterSelect(this, selectedObject);
+			}
 		}
 
 		private void Canvas_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (dragInfo == null)
 			{
+				SetCursor(e.X, e.Y);
 				return;
 			}
+			movedSinceMouseDown = true;
 			BaseObject baseObject = dragInfo.Object;
 			if (dragInfo.ControlPointIndex >= 0)
 			{
@@ -344,6 +479,11 @@ namespace RalreVel.TickerDrawing
 
 		private void Canvas_MouseUp(object sender, MouseEventArgs e)
 		{
+			// A press and release on a drawing without moving it is a click on it.
+			if (e.Button == MouseButtons.Left && objectType == null && !movedSinceMouseDown && selectedObject != null && ObjectClicked != null)
+			{
+				ObjectClicked(selectedObject);
+			}
 			if (dragInfo == null)
 			{
 				return;
@@ -358,6 +498,26 @@ namespace RalreVel.TickerDrawing
 				FinishCreation(dragInfo.Object);
 			}
 			DragObjectFinished(false);
+		}
+
+		/// <summary>
+		/// The creating cursor while a drawing is created, the hovering cursor over a drawing;
+		/// elsewhere the chart is asked for its own cursor.
+		/// </summary>
+		private void SetCursor(float x, float y)
+		{
+			if (objectType != null && whileDrawingCursor != null)
+			{
+				canvas.Cursor = whileDrawingCursor;
+			}
+			else if (objectType == null && drawingHoveringCursor != null && GetObjectAt(x, y) != null)
+			{
+				canvas.Cursor = drawingHoveringCursor;
+			}
+			else if (ApplyDefaultCursorRequested != null)
+			{
+				ApplyDefaultCursorRequested();
+			}
 		}
 
 		private void BeginDrag(BaseObject baseObject, int controlPointIndex, float x, float y)
@@ -384,6 +544,10 @@ namespace RalreVel.TickerDrawing
 				baseObject.Area = hitInfo.Area;
 				baseObject.InSetup = true;
 				AddObject(baseObject);
+				if (AfterCreateStart != null)
+				{
+					AfterCreateStart(this, baseObject);
+				}
 				ObjectPoint point = baseObject.ToObjectPoint(new PointF(x, y));
 				for (int i = 0; i < baseObject.ControlPoints.Length; i++)
 				{

@@ -44,6 +44,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 		private string objectTag;
 		private bool visible;
 		private bool isLocked;
+		private ObjectIntervals intervals;
 		#endregion
 
 		#region Constructors
@@ -53,6 +54,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 			visible = true;
 			initPoints = new PointF[0];
 			controlPoints = new ObjectPoint[ControlPointNum];
+			intervals = new ObjectIntervals();
+			FocusedControlPointIndex = -1;
 		}
 		#endregion
 
@@ -245,6 +248,22 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 		/// </summary>
 		[XmlIgnore]
 		public Graphics CurrentGraphics { get; set; }
+
+		/// <summary>
+		/// The chart intervals on which the drawing shows: a range of minutes, hours, days, weeks
+		/// and months, and whether on yearly charts; saved with the drawing.
+		/// </summary>
+		public ObjectIntervals Intervals
+		{
+			get { return intervals; }
+			set { intervals = value; }
+		}
+
+		/// <summary>
+		/// The index of the control point being edited in the drawing's properties.
+		/// </summary>
+		[XmlIgnore]
+		public int FocusedControlPointIndex { get; set; }
 
 		public virtual bool IsAllowedToHaveAlert
 		{
@@ -576,6 +595,13 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 		/// Called after the drawing's settings are set back to their defaults.
 		/// </summary>
 		public virtual void OnDefaultRestored()
+		{
+		}
+
+		/// <summary>
+		/// Called after a control point's date is changed in the drawing's properties.
+		/// </summary>
+		public virtual void OnControlPointsValuesChange()
 		{
 		}
 

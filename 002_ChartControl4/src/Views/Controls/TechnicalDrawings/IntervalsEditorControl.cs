@@ -62,25 +62,25 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
             _chkInterval.Checked = _editInterval.Enabled;
             switch (_editInterval.Type)
             {
-                case IntervalType.Minute:
+                case IntervalType.Minutes:
                     // Upper limit of each selector per interval type: minute 1439, hour 23, day
                     // 364, week 51, month 11. Other types keep the previous limit.
                     _numMinValueSelector.MaxValue = _numMaxValueSelector.MaxValue = 1439;
                     break;
 
-                case IntervalType.Hour:
+                case IntervalType.Hours:
                     _numMinValueSelector.MaxValue = _numMaxValueSelector.MaxValue = 23;
                     break;
 
-                case IntervalType.Day:
+                case IntervalType.Days:
                     _numMinValueSelector.MaxValue = _numMaxValueSelector.MaxValue = 364;
                     break;
 
-                case IntervalType.Week:
+                case IntervalType.Weeks:
                     _numMinValueSelector.MaxValue = _numMaxValueSelector.MaxValue = 51;
                     break;
 
-                case IntervalType.Month:
+                case IntervalType.Months:
                     _numMinValueSelector.MaxValue = _numMaxValueSelector.MaxValue = 11;
                     break;
             }

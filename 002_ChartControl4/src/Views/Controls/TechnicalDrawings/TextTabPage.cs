@@ -14,7 +14,6 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing.TechnicalDrawing;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
-using RalreVel.TickerDrawing.TechnicalDrawing.CustomObjects.EarningItem;
 using TickerChartLib;
 using Common;
 using FontMapper = RalreVel.TickerDrawing.TechnicalDrawing.FontMapper;
