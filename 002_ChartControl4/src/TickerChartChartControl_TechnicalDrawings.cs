@@ -17,6 +17,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Comments;
 using TickerChartLive_Properties;
 using ArabicUtil = ChartControl4.FormTextLocalizer;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
+using CursorUtil = ChartControl4.clsCursor;
 
 namespace ChartControl4
 {

@@ -299,6 +299,7 @@ namespace TickerChartLib
             Rectangle canvas = new Rectangle(Rect.Left + leftWidth, Rect.Top, Rect.Width - leftWidth - rightWidth, Rect.Height - axisHeight);
             Canvas.Rect = canvas;
             Canvas.ClipRect = canvas;
+            Canvas.FrameRect = Rect;
             int left = canvas.Left, right = canvas.Right;
             foreach (FormulaAxisY axis in AxisYs)
             {

@@ -66,7 +66,15 @@ namespace TickerChartLib
         public FormulaChart Chart;
         public Rectangle Rect;
         public Rectangle ClipRect;
+        /// <summary>The whole area, its axes included.</summary>
+        public Rectangle FrameRect;
         public Graphics Graphics;
+
+        /// <summary>The width of one bar, in pixels.</summary>
+        public double ColumnWidth
+        {
+            get { return Chart.ColumnWidth; }
+        }
 
         public FormulaCanvas(FormulaChart chart)
         {

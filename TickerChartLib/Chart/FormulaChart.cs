@@ -230,6 +230,16 @@ namespace TickerChartLib
             return new PointF(IndexToX(DateToIndex(date)), area == null ? 0 : area.AxisY.CalcY(value));
         }
 
+        /// <summary>
+        /// The position of a date and a value of an area; a date of a chart of another data cycle
+        /// (fromDataCycle not null) is taken at this chart's bar that holds it.
+        /// </summary>
+        public PointF GetPointAt(FormulaArea area, DateTime date, string fromDataCycle, double value)
+        {
+            double oaDate = fromDataCycle == null ? date.ToOADate() : GetMappedCandleDate(date.ToOADate(), fromDataCycle);
+            return new PointF(IndexToX(DateToIndex(oaDate)), area.AxisY.CalcY(value));
+        }
+
         /// <summary>The date of this chart's bar that holds a date of a chart of another data cycle.</summary>
         public double GetMappedCandleDate(double oaDate, string fromDataCycle)
         {

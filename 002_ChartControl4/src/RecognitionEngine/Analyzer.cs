@@ -18,7 +18,7 @@ using TicTacTec.TA.Library;
 using ObtaRia;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
-using CircularButton = ChartControl4.GaldaTix.CircularButton;
+using CircularButton = ChartControl4.RecognitionEngine.CircularFlagButton;
 
 namespace ChartControl4.RecognitionEngine
 {
@@ -617,7 +617,7 @@ namespace ChartControl4.RecognitionEngine
 
             SizeF txtSize = TextUtils.MeasureString( g, pattern.Name, Main.CurrentTheme.NormalFont.NonResizableFont);
             Image img = null;
-            if( match.MatchType == MatchType.Bullish )
+            if( match.MatchType == Pattern.PatternMatchType.Bullish )
             {
                 // The icon colour contrasts with the badge fill: dark icons on light pattern
                 // colours, and white icons otherwise.

@@ -15,7 +15,7 @@ namespace ChartControl4.RecognitionEngine
     /// <summary>
     /// Round button flagging a recognised candle pattern match, drawn in the pattern's colour.
     /// </summary>
-    class CircularFlagButton : CircularButton
+    public class CircularFlagButton : CircularButton
     {
         private float mFade;
 
@@ -59,6 +59,16 @@ namespace ChartControl4.RecognitionEngine
             Fade = 0f;
         }
 
+        public Pattern GetPattern()
+        {
+            return thePattern;
+        }
+
+        public Pattern.PatternMatch GetMatch()
+        {
+            return theMatch;
+        }
+
         // must update ClientRect with new location
 
         public void UpdateLocation(ref FormulaArea area, ref double[] high, ref double[] date)
@@ -84,7 +94,7 @@ namespace ChartControl4.RecognitionEngine
 
             // A dark arrow on light pattern colours and a white one on dark, so the icon stays
             // visible.
-            if (theMatch.MatchType == Pattern.PatternMatch.MatchSide.Bullish)
+            if (theMatch.MatchType == Pattern.PatternMatchType.Bullish)
                 Image = DrawingUtils.IsLightColor(thePattern.Color) ? Analyzer._blackBullish : Analyzer._whiteBullish;
             else
                 Image = DrawingUtils.IsLightColor(thePattern.Color) ? Analyzer._blackBearish : Analyzer._whiteBearish;

@@ -168,7 +168,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_resetButton.Location = new Point(0, Height / 2 - m_resetButton.Height / 2);
             // Bounds is read after Size and Location are set; reading it earlier would give the
             // tooltip the wrong position.
-            m_resetButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Reset, m_resetButton.Bounds, Common.Ava.ArabizingFormText("Reset", 0));
+            m_resetButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Reset, m_resetButton.Bounds, Common.ArabicSupport.ArabizingFormText("Reset", 0));
             m_resetButton.CornerRadius = 0;
             m_resetButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_ResetIcon;
             m_resetButton.Button_BorderColor_Idle = Color.Transparent;
@@ -192,7 +192,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_pauseButton = new CustomFlatButton();
             m_pauseButton.Size = m_resetButton.Size;
             m_pauseButton.Location = new Point(m_horizentalSeparator1.Right + 5, m_resetButton.Top);
-            m_pauseButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Pause, m_pauseButton.Bounds, Common.Ava.ArabizingFormText("Pause", 1));
+            m_pauseButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Pause, m_pauseButton.Bounds, Common.ArabicSupport.ArabizingFormText("Pause", 1));
             m_pauseButton.CornerRadius = 0;
             m_pauseButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_PauseIcon;
             m_pauseButton.Button_BorderColor_Idle = Color.Transparent;
@@ -212,7 +212,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_playButton.Size = m_resetButton.Size;
             // Sits at the pause button's position, since only one of the two is visible at a time.
             m_playButton.Location = new Point(m_pauseButton.Left, m_resetButton.Top);
-            m_playButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Play, m_playButton.Bounds, Common.Ava.ArabizingFormText("Play", 2));
+            m_playButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Play, m_playButton.Bounds, Common.ArabicSupport.ArabizingFormText("Play", 2));
             m_playButton.CornerRadius = 0;
             m_playButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_PlayIcon;
             m_playButton.Button_BorderColor_Idle = Color.Transparent;
@@ -229,7 +229,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_skipButton = new CustomFlatButton();
             m_skipButton.Size = m_resetButton.Size;
             m_skipButton.Location = new Point(m_playButton.Right + 5, m_resetButton.Top);
-            m_skipButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Skip, m_skipButton.Bounds, Common.Ava.ArabizingFormText("PlaySkip", 3));
+            m_skipButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Skip, m_skipButton.Bounds, Common.ArabicSupport.ArabizingFormText("PlaySkip", 3));
             m_skipButton.CornerRadius = 0;
             m_skipButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_SkipIcon;
             m_skipButton.Button_BorderColor_Idle = Color.Transparent;
@@ -246,7 +246,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_speedButton = new CustomFlatButton();
             m_speedButton.Size = m_resetButton.Size;
             m_speedButton.Location = new Point(m_skipButton.Right + 5, m_resetButton.Top);
-            m_speedButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Speed, m_speedButton.Bounds, Common.Ava.ArabizingFormText("PlaySpeed", 4));
+            m_speedButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Speed, m_speedButton.Bounds, Common.ArabicSupport.ArabizingFormText("PlaySpeed", 4));
             m_speedButton.CornerRadius = 0;
             // Starting image is the 1/3x one, to match the initial speed of 333.
             m_speedButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_XThreeSpeedValueIcon;
@@ -274,7 +274,7 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
             m_finishButton = new CustomFlatButton();
             m_finishButton.Size = m_resetButton.Size;
             m_finishButton.Location = new Point(m_horizentalSeparator2.Right + 5, m_resetButton.Top);
-            m_finishButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Finish, m_finishButton.Bounds, Common.Ava.ArabizingFormText("PlayFinish", 5));
+            m_finishButton.Tag = new ReplayBarsSettingsIconInfo(ReplayBarsSettingsIconType.Finish, m_finishButton.Bounds, Common.ArabicSupport.ArabizingFormText("PlayFinish", 5));
             m_finishButton.CornerRadius = 0;
             m_finishButton.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_ReplayBars_FinishIcon;
             m_finishButton.Button_BorderColor_Idle = Color.Transparent;
