@@ -6,6 +6,7 @@ using TickerChartLive.Services.Market;
 using System.Collections.Concurrent;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Services.Trading
 {
@@ -64,7 +65,7 @@ namespace TickerChartLive.Services.Trading
                 // subtraction still matches the reference price when both format the same.
                 if (extendedValue == originalFormattedPrevClose)
                 {
-                    extendedValue = string.Format("{0}\r {1}", extendedValue, ArabicReshaper.ReshapeHelper.ArabizingFormText("بعدي", 110));
+                    extendedValue = string.Format("{0}\r {1}", extendedValue, TcTextTranslation.ArabizingFormText("بعدي", 110));
                 }
 
                 availablePrices.Add(new ExtendedComboBoxItem(curFormattedPrice, extendedValue));
@@ -75,7 +76,7 @@ namespace TickerChartLive.Services.Trading
 
             string formattedAllowedMaxDifferencePrice = snapShot["21"].FormattedValue;
             string formattedPrevClose = formattedAllowedMaxDifferencePrice;
-            formattedPrevClose = string.Format("{0}\r {1}", formattedPrevClose, ArabicReshaper.ReshapeHelper.ArabizingFormText("قبلي", 111));
+            formattedPrevClose = string.Format("{0}\r {1}", formattedPrevClose, TcTextTranslation.ArabizingFormText("قبلي", 111));
 
             // The "21" reference price is always appended last, even when it already appeared in
             // the stepped range.

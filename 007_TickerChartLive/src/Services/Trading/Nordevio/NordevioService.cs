@@ -303,7 +303,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             else
             {
                 _DataLoader.NordevioTokenInfo = null;
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("ﺔﻛﺮﺸﻤﻟا  ءﺎﻨﺛا ﺄﻄﺨﻟا ةﺪﻌﺳ  .سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا تﺎﻧﺎﻴﺒﻟﺎﺑ قﻮﻟﺰﻤﻟا بﺎﺴﺤﻟا ﺔﻳﺎﻃاﻮﺳ  ةدﺎﻌﺳ هﺬﻬﺑ مﺎﻤﻬﻟﺎﺑ مﺎﻗﺎﻨﻗ  .ءدﺎﻬﺘﺳإ ءﺎﺟر ﻰﻠﻋ لﻮﺼﺤﻟا ﻪﻐﻠﻳ", 0) , "", TCFormsTextTranslation.ArabizingFormText("لﻮﺧﺪﻟا دﻮﻘﻌﻣ ﻰﻠﻋ لﻮﺼﺤﻟا ءﺎﻨﺛا ﻰﻔﺧ أﻄﺨﻟا ﺐﺒﺴﺑ نﻮﻜﻳ ﺪﻗ", 12)), TcAppSharedMethods.MainForm, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("ﺔﻛﺮﺸﻤﻟا  ءﺎﻨﺛا ﺄﻄﺨﻟا ةﺪﻌﺳ  .سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا تﺎﻧﺎﻴﺒﻟﺎﺑ قﻮﻟﺰﻤﻟا بﺎﺴﺤﻟا ﺔﻳﺎﻃاﻮﺳ  ةدﺎﻌﺳ هﺬﻬﺑ مﺎﻤﻬﻟﺎﺑ مﺎﻗﺎﻨﻗ  .ءدﺎﻬﺘﺳإ ءﺎﺟر ﻰﻠﻋ لﻮﺼﺤﻟا ﻪﻐﻠﻳ", 0) , "", TcTextTranslation.ArabizingFormText("لﻮﺧﺪﻟا دﻮﻘﻌﻣ ﻰﻠﻋ لﻮﺼﺤﻟا ءﺎﻨﺛا ﻰﻔﺧ أﻄﺨﻟا ﺐﺒﺴﺑ نﻮﻜﻳ ﺪﻗ", 12)), TcAppSharedMethods.MainForm, false);
             }
         }
 
@@ -320,7 +320,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("ﺔﻛﺮﺸﻤﻟا سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا, ", 0)
-                            , "", TCFormsTextTranslation.ArabizingFormText("حارﺪﻘﻟا تﻼﺸﻔﺑ حﺎﺘﻔﺘﻓ", 11)), TcAppSharedMethods.MainForm, false);
+                            , "", TcTextTranslation.ArabizingFormText("حارﺪﻘﻟا تﻼﺸﻔﺑ حﺎﺘﻔﺘﻓ", 11)), TcAppSharedMethods.MainForm, false);
                 }));
             }
             StartNordevioStreamerAndSubscribePortfolios();
@@ -340,7 +340,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 if (response == null || !response.IsSuccess)
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("    ﺔﻛﺮﺸﻤﻟا سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا تﺎﻧﺎﻴﺒﻟﺎﺑ   ", 0)
-                        , "", TCFormsTextTranslation.ArabizingFormText("حارﺪﻘﻟا تﻼﺸﻔﺑ حﺎﺘﻔﺘﻓ", 11)), TcAppSharedMethods.MainForm, false);
+                        , "", TcTextTranslation.ArabizingFormText("حارﺪﻘﻟا تﻼﺸﻔﺑ حﺎﺘﻔﺘﻓ", 11)), TcAppSharedMethods.MainForm, false);
                 }
             }));
         }
@@ -500,9 +500,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderType)
             {
                 case TickerChartLive_Properties.NordevioOrderType.Buy:
-                    return TCFormsTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 14);
+                    return TcTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 14);
                 case TickerChartLive_Properties.NordevioOrderType.Sell:
-                    return TCFormsTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 13);
+                    return TcTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 13);
             }
             return null;
         }
@@ -514,44 +514,44 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 case TickerChartLive_Properties.NordevioOrderStatusType.NotFilled:
                 case TickerChartLive_Properties.NordevioOrderStatusType.NotFilledPendingNewOrder:
                 case TickerChartLive_Properties.NordevioOrderStatusType.NotFilledPendingModify:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻒﻴﻗﻮﺗ مﺎﻌﺗ", 10);
+                    return TcTextTranslation.ArabizingFormText("ﻒﻴﻗﻮﺗ مﺎﻌﺗ", 10);
                 case TickerChartLive_Properties.NordevioOrderStatusType.PartiallyFilled:
                 case TickerChartLive_Properties.NordevioOrderStatusType.PartiallyFilledPendingNewOrder:
                 case TickerChartLive_Properties.NordevioOrderStatusType.PartiallyFilledPendingModify:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ ﻩﺬﻨﺗ", 27);
+                    return TcTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ ﻩﺬﻨﺗ", 27);
                 case TickerChartLive_Properties.NordevioOrderStatusType.Filled:
                 case TickerChartLive_Properties.NordevioOrderStatusType.FilledPendingCancel:
                 case TickerChartLive_Properties.NordevioOrderStatusType.FilledPendingNewOrder:
                 case TickerChartLive_Properties.NordevioOrderStatusType.FilledPendingModify:
                 case TickerChartLive_Properties.NordevioOrderStatusType.PartiallyFilledPendingCancel:
-                    return TCFormsTextTranslation.ArabizingFormText("لﺎﻤﻛا  ﻲﻟإ تﻮﻓر", 28);
+                    return TcTextTranslation.ArabizingFormText("لﺎﻤﻛا  ﻲﻟإ تﻮﻓر", 28);
                 case TickerChartLive_Properties.NordevioOrderStatusType.Canceled:
                 case TickerChartLive_Properties.NordevioOrderStatusType.CanceledPendingNewOrder:
                 case TickerChartLive_Properties.NordevioOrderStatusType.CanceledPendingModify:
-                    return TCFormsTextTranslation.ArabizingFormText("حﻼﻐﻤﻟا", 18);
+                    return TcTextTranslation.ArabizingFormText("حﻼﻐﻤﻟا", 18);
                 case TickerChartLive_Properties.NordevioOrderStatusType.Expired:
                 case TickerChartLive_Properties.NordevioOrderStatusType.ExpiredPendingModify:
-                    return TCFormsTextTranslation.ArabizingFormText("ﺪﻘﻨﻄﺨﻤﻟا", 19);
+                    return TcTextTranslation.ArabizingFormText("ﺪﻘﻨﻄﺨﻤﻟا", 19);
                 case TickerChartLive_Properties.NordevioOrderStatusType.Rejected:
                     break;
                 case TickerChartLive_Properties.NordevioOrderStatusType.Hold:
                     break;
                 case TickerChartLive_Properties.NordevioOrderStatusType.Working:
-                    return TCFormsTextTranslation.ArabizingFormText("لﺎﻤﺘﻜﻣ", 15);
+                    return TcTextTranslation.ArabizingFormText("لﺎﻤﺘﻜﻣ", 15);
                 case TickerChartLive_Properties.NordevioOrderStatusType.New:
                     break;
                 case TickerChartLive_Properties.NordevioOrderStatusType.Pending:
                     break;
                 case TickerChartLive_Properties.NordevioOrderStatusType.PendingNewWorking:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻞﻘﻌﻣ", 17);
+                    return TcTextTranslation.ArabizingFormText("ﻞﻘﻌﻣ", 17);
                 case TickerChartLive_Properties.NordevioOrderStatusType.PendingModifyWorking:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻞﻘﻌﻣ", 16);
+                    return TcTextTranslation.ArabizingFormText("ﻞﻘﻌﻣ", 16);
                 case TickerChartLive_Properties.NordevioOrderStatusType.CanceledPendingCancel:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻂﻠﻐﻣ", 20);
+                    return TcTextTranslation.ArabizingFormText("ﻂﻠﻐﻣ", 20);
                 case TickerChartLive_Properties.NordevioOrderStatusType.CancelError:
-                    return TCFormsTextTranslation.ArabizingFormText("زﺎﺠﻨﻟا ﻲﻓ ﺄﻄﺧ", 21);
+                    return TcTextTranslation.ArabizingFormText("زﺎﺠﻨﻟا ﻲﻓ ﺄﻄﺧ", 21);
                 case TickerChartLive_Properties.NordevioOrderStatusType.HoldPending:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻖﺣﺎﻟ", 22);
+                    return TcTextTranslation.ArabizingFormText("ﻖﺣﺎﻟ", 22);
             }
             return null;
         }
@@ -561,13 +561,13 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderStatusGroups)
             {
                 case TickerChartLive_Properties.NordevioOrderStatusGroups.All:
-                    return TCFormsTextTranslation.ArabizingFormText("لﻛ", 9);
+                    return TcTextTranslation.ArabizingFormText("لﻛ", 9);
                 case TickerChartLive_Properties.NordevioOrderStatusGroups.Active:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻂﺸﻨﻣ", 10);
+                    return TcTextTranslation.ArabizingFormText("ﻂﺸﻨﻣ", 10);
                 case TickerChartLive_Properties.NordevioOrderStatusGroups.Fulfilled:
-                    return TCFormsTextTranslation.ArabizingFormText("ﺎﻤﻠﻛ ﺬﻔﻨﻣ", 11);
+                    return TcTextTranslation.ArabizingFormText("ﺎﻤﻠﻛ ﺬﻔﻨﻣ", 11);
                 case TickerChartLive_Properties.NordevioOrderStatusGroups.NonFulfilled:
-                    return TCFormsTextTranslation.ArabizingFormText("ﺎﻤﻠﻛ ﺬﻔﻨﻣ ﺮﻴﻏ", 12);
+                    return TcTextTranslation.ArabizingFormText("ﺎﻤﻠﻛ ﺬﻔﻨﻣ ﺮﻴﻏ", 12);
             }
             return null;
         }
@@ -577,15 +577,15 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderExpirationType)
             {
                 case TickerChartLive_Properties.NordevioOrderExpirationType.Today:
-                    return TCFormsTextTranslation.ArabizingFormText("مﻮﻴﻟا", 25);
+                    return TcTextTranslation.ArabizingFormText("مﻮﻴﻟا", 25);
                 case TickerChartLive_Properties.NordevioOrderExpirationType.TillDate:
-                    return TCFormsTextTranslation.ArabizingFormText("دﺪﺤﻣ مﻮﻴﻟﺎﺑ", 26);
+                    return TcTextTranslation.ArabizingFormText("دﺪﺤﻣ مﻮﻴﻟﺎﺑ", 26);
                 case TickerChartLive_Properties.NordevioOrderExpirationType.tillCanceled:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻪﻠﻜﺑ ﻊﻨﻘﻣ", 27);
+                    return TcTextTranslation.ArabizingFormText("ﻪﻠﻜﺑ ﻊﻨﻘﻣ", 27);
                 case TickerChartLive_Properties.NordevioOrderExpirationType.FillOrKill:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻚﻨﻴﻋ وا ﺔﻓﻮﻠﻣ", 28);
+                    return TcTextTranslation.ArabizingFormText("ﻚﻨﻴﻋ وا ﺔﻓﻮﻠﻣ", 28);
                 case TickerChartLive_Properties.NordevioOrderExpirationType.Immediate:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻒﻳر وا مﺎﻴﻗ", 29);
+                    return TcTextTranslation.ArabizingFormText("ﻒﻳر وا مﺎﻴﻗ", 29);
             }
             return null;
         }
@@ -595,9 +595,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderExecutionType)
             {
                 case TickerChartLive_Properties.NordevioOrderExecutionType.Limit:
-                    return TCFormsTextTranslation.ArabizingFormText("قﻮﺴﻟا رﻊﺴﺑ", 23);
+                    return TcTextTranslation.ArabizingFormText("قﻮﺴﻟا رﻊﺴﺑ", 23);
                 case TickerChartLive_Properties.NordevioOrderExecutionType.Market:
-                    return TCFormsTextTranslation.ArabizingFormText("رﺪﺤﺑ", 24);
+                    return TcTextTranslation.ArabizingFormText("رﺪﺤﺑ", 24);
             }
             return null;
         }
@@ -607,11 +607,11 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderFillType)
             {
                 case TickerChartLive_Properties.NordevioOrderFillType.Full:
-                    return TCFormsTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﺎﻓﻮﻠﻣ", 42);
+                    return TcTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﺎﻓﻮﻠﻣ", 42);
                 case TickerChartLive_Properties.NordevioOrderFillType.Partial:
-                    return TCFormsTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﻲﺋﺰﺟ", 43);
+                    return TcTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﻲﺋﺰﺟ", 43);
                 case TickerChartLive_Properties.NordevioOrderFillType.AllOrNone:
-                    return TCFormsTextTranslation.ArabizingFormText("اﺪﺣاو ﻞﻜﻟ كﺮﺘﺘﻟا", 44);
+                    return TcTextTranslation.ArabizingFormText("اﺪﺣاو ﻞﻜﻟ كﺮﺘﺘﻟا", 44);
             }
             return null;
         }
@@ -621,15 +621,15 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderDetailsActionTypeType)
             {
                 case TickerChartLive_Properties.NordevioOrderDetailsActionTypeType.Executed:
-                    return TCFormsTextTranslation.ArabizingFormText("ﺬﻴﻔﻨﺗ", 45);
+                    return TcTextTranslation.ArabizingFormText("ﺬﻴﻔﻨﺗ", 45);
                 case TickerChartLive_Properties.NordevioOrderDetailsActionTypeType.Modified:
-                    return TCFormsTextTranslation.ArabizingFormText("لﺪﻌﻤﻣ", 46);
+                    return TcTextTranslation.ArabizingFormText("لﺪﻌﻤﻣ", 46);
                 case TickerChartLive_Properties.NordevioOrderDetailsActionTypeType.PartiallyExecuted:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ ﺬﻴﻔﻨﺗ", 47);
+                    return TcTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ ﺬﻴﻔﻨﺗ", 47);
                 case TickerChartLive_Properties.NordevioOrderDetailsActionTypeType.Queued:
-                    return TCFormsTextTranslation.ArabizingFormText("خﺪﻣ", 48);
+                    return TcTextTranslation.ArabizingFormText("خﺪﻣ", 48);
                 case TickerChartLive_Properties.NordevioOrderDetailsActionTypeType.Cancelled:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻦﺤﻠﻐﻣ", 49);
+                    return TcTextTranslation.ArabizingFormText("ﻦﺤﻠﻐﻣ", 49);
             }
             return null;
         }
@@ -639,17 +639,17 @@ namespace TickerChartLive.Services.Trading.Nordevio
             switch (nordevioOrderLastActionStatusType)
             {
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.SentError:
-                    return TCFormsTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﻲﻓ أﻮﻄﺨﻟا", 50);
+                    return TcTextTranslation.ArabizingFormText("كﺮﺘﺘﻟا ﻲﻓ أﻮﻄﺨﻟا", 50);
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.SentSuccessfully:
-                    return TCFormsTextTranslation.ArabizingFormText("حﻮﺠﻨﺑ مﺪﻗ", 51);
+                    return TcTextTranslation.ArabizingFormText("حﻮﺠﻨﺑ مﺪﻗ", 51);
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.Accepted:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻞﺒﻗ", 52);
+                    return TcTextTranslation.ArabizingFormText("ﻞﺒﻗ", 52);
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.Executed:
-                    return TCFormsTextTranslation.ArabizingFormText("ﺬﻴﻔﻨﺗ", 53);
+                    return TcTextTranslation.ArabizingFormText("ﺬﻴﻔﻨﺗ", 53);
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.Waiting:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻞﻴﻇﺎﺗ", 54);
+                    return TcTextTranslation.ArabizingFormText("ﻞﻴﻇﺎﺗ", 54);
                 case TickerChartLive_Properties.NordevioOrderLastActionStatusType.Rejected:
-                    return TCFormsTextTranslation.ArabizingFormText("ﻞﺒﻘﻳ ﻢﻟ", 55);
+                    return TcTextTranslation.ArabizingFormText("ﻞﺒﻘﻳ ﻢﻟ", 55);
             }
             return null;
         }
@@ -662,31 +662,31 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 switch (purchasePowerInfo.PowerCurrency)
                 {
                     case "1":
-                        value = TCFormsTextTranslation.ArabizingFormText("دﺮﻘﻨﻟا   لﺎﺣ ﻲﻓ ﻊﺑﺎﻄﻣ ﺮﻴﻏ", 30);
+                        value = TcTextTranslation.ArabizingFormText("دﺮﻘﻨﻟا   لﺎﺣ ﻲﻓ ﻊﺑﺎﻄﻣ ﺮﻴﻏ", 30);
                         break;
                     case "2":
-                        value = TCFormsTextTranslation.ArabizingFormText("دﺮﻘﻨﻟا لﺎﺣ ﻲﻓ ﻊﺑﺎﻄﻣ", 31);
+                        value = TcTextTranslation.ArabizingFormText("دﺮﻘﻨﻟا لﺎﺣ ﻲﻓ ﻊﺑﺎﻄﻣ", 31);
                         break;
                     case "3":
-                        value = TCFormsTextTranslation.ArabizingFormText("ﺎﻧﺎﻐﻳﺮﻳا تﺎﺑ", 32);
+                        value = TcTextTranslation.ArabizingFormText("ﺎﻧﺎﻐﻳﺮﻳا تﺎﺑ", 32);
                         break;
                     case "4":
-                        value = TCFormsTextTranslation.ArabizingFormText("بﻮﻨﺟ ﺎﻳﺮﻴﻛ تﺎﺑ", 33);
+                        value = TcTextTranslation.ArabizingFormText("بﻮﻨﺟ ﺎﻳﺮﻴﻛ تﺎﺑ", 33);
                         break;
                     case "5":
-                        value = TCFormsTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ لﺎﺣ ﻲﻓ بﻮﺴﺤﻣ", 34);
+                        value = TcTextTranslation.ArabizingFormText("ﻲﺋﺰﺟ لﺎﺣ ﻲﻓ بﻮﺴﺤﻣ", 34);
                         break;
                     case "6":
-                        value = TCFormsTextTranslation.ArabizingFormText("ىﺮﺧأ ﺔﺠﻟﺎﻌﻣ تﻼﻋ ﺪﺳرﻮﻨﺗ ﺔﺠﻟﺎﻌﻣ", 34);
+                        value = TcTextTranslation.ArabizingFormText("ىﺮﺧأ ﺔﺠﻟﺎﻌﻣ تﻼﻋ ﺪﺳرﻮﻨﺗ ﺔﺠﻟﺎﻌﻣ", 34);
                         break;
                     case "7":
-                        value = TCFormsTextTranslation.ArabizingFormText("ﺔﻴﺳارﺎﻐﻧإ ﻪﻤﻳدﺎﻗ  ﻩﺬﻫ ﻊﻴﻤﺟ تﺎﺑ", 36);
+                        value = TcTextTranslation.ArabizingFormText("ﺔﻴﺳارﺎﻐﻧإ ﻪﻤﻳدﺎﻗ  ﻩﺬﻫ ﻊﻴﻤﺟ تﺎﺑ", 36);
                         break;
                     case "8":
-                        value = TCFormsTextTranslation.ArabizingFormText("دوﺮﻜﻟا  > 9 ﺔﻴﻧﺎﺜﻟا", 37);
+                        value = TcTextTranslation.ArabizingFormText("دوﺮﻜﻟا  > 9 ﺔﻴﻧﺎﺜﻟا", 37);
                         break;
                     case "9":
-                        value = TCFormsTextTranslation.ArabizingFormText("", 38);
+                        value = TcTextTranslation.ArabizingFormText("", 38);
                         break;
                 }
                 return value;
@@ -712,7 +712,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 if (showFeedBackMessage)
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("تﺎﺒﻠﻄﻟا ﺬﻴﻔﻨﺗ", 0)
-                                , "", TCFormsTextTranslation.ArabizingFormText("ﻲﺣﺎﻤﺘﻧإ", 5)), TcAppSharedMethods.MainForm, false);
+                                , "", TcTextTranslation.ArabizingFormText("ﻲﺣﺎﻤﺘﻧإ", 5)), TcAppSharedMethods.MainForm, false);
                 }
                 return false;
             }
@@ -721,7 +721,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 if (showFeedBackMessage)
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا  ﺔﻛﺮﺷ", 0) 
-                                , "", TCFormsTextTranslation.ArabizingFormText("تﺎﺒﻠﻄﻟا ﺢﻴﺤﺻ ﻚﻨﻜﻤﻳ  ﻻ", 10)), TcAppSharedMethods.MainForm, false);
+                                , "", TcTextTranslation.ArabizingFormText("تﺎﺒﻠﻄﻟا ﺢﻴﺤﺻ ﻚﻨﻜﻤﻳ  ﻻ", 10)), TcAppSharedMethods.MainForm, false);
                 }
                 return false;
             }
@@ -736,7 +736,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                     else
                     {
                         MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا ﻊﻣ تﻼﺼﺘﻟا ءﺎﻨﺛا  ﻞﻓﺎﻔﻟا ﺄﻄﺨﻟا", 0)
-                                , "", TCFormsTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 11)), TcAppSharedMethods.MainForm, false);
+                                , "", TcTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 11)), TcAppSharedMethods.MainForm, false);
                     }
                 }
                 return false;
@@ -813,8 +813,8 @@ namespace TickerChartLive.Services.Trading.Nordevio
         {
             if (!IsLoggedIn())
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TCFormsTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 0)
-                            , "", TCFormsTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 10)), parentForm, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 0)
+                            , "", TcTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 10)), parentForm, false);
                 return;
             }
             var settingsDialog = new NordevioSettingsDialog();
@@ -1123,8 +1123,8 @@ namespace TickerChartLive.Services.Trading.Nordevio
             if (tag.GetType() == typeof(TickerChartLive_Properties.cls_NordevioOrderInfo))
             {
                 var orderInfo = (TickerChartLive_Properties.cls_NordevioOrderInfo)tag;
-                if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TCFormsTextTranslation.ArabizingFormText("ﻞﻐﻟا دﻮﻘﻌﻣ ﺔﻇﻮﻔﺤﻣ", 0)
-                    , "", TCFormsTextTranslation.ArabizingFormText("؟دﻮﻘﻌﻤﻟا ﻩﺬﻫ ءﺎﻐﻟإ ﺪﻳﺮﺗ ﻞﻫ", 9)), chartScreen, false) != DialogResult.Yes)
+                if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("ﻞﻐﻟا دﻮﻘﻌﻣ ﺔﻇﻮﻔﺤﻣ", 0)
+                    , "", TcTextTranslation.ArabizingFormText("؟دﻮﻘﻌﻤﻟا ﻩﺬﻫ ءﺎﻐﻟإ ﺪﻳﺮﺗ ﻞﻫ", 9)), chartScreen, false) != DialogResult.Yes)
                 {
                     return;
                 }
@@ -1209,7 +1209,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
         public string GetBrokerName()
         {
-            return TCFormsTextTranslation.ArabizingFormText("    ﺔﻛﺮﺸﻤﻟا ﺮﺒﺨﻟا ﺬﺧ", 0);
+            return TcTextTranslation.ArabizingFormText("    ﺔﻛﺮﺸﻤﻟا ﺮﺒﺨﻟا ﺬﺧ", 0);
         }
         
         public void OpenBuyScreen(Form parent, string symbol, string price, int quantity)
@@ -1749,7 +1749,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
         public string GetPortfolioName(TickerChartLive_Properties.cls_NordevioPortfolioInfo portfolioInfo)
         {
-            return TCFormsTextTranslation.ArabizingFormText("  ﺔﻤﻋﺎﺤﻟا ﻢﻗﺮﻟا", 1) + ": " + portfolioInfo.PortfolioName;
+            return TcTextTranslation.ArabizingFormText("  ﺔﻤﻋﺎﺤﻟا ﻢﻗﺮﻟا", 1) + ": " + portfolioInfo.PortfolioName;
         }
 
         public bool ShowTransactionsOnChart()
@@ -1764,7 +1764,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
         public bool ShowFastOrderWarningMessage(IWin32Window parent)
         {
-            if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TCFormsTextTranslation.ArabizingFormText("ﺖﻴﻘﻟا ﺔﻧﺎﻋﺇ", 0), "", TCFormsTextTranslation.ArabizingFormText("دﻮﻘﻌﻤﻟا  ﺮﻣاﻸﻟ ﻲﺋﺎﻘﻠﺘﻠﻟ ﺔﻘﺻاﺮﻤﻟا ﻪﻳﺬﻫ لﺎﻌﻔﺗ ﺖﺤﺘﺴﺗﻻ", 6), TCFormsTextTranslation.ArabizingFormText("ﻪﻠﻜﺑ هﻻدﻻا تﺄﻏإ", 7), TCFormsTextTranslation.ArabizingFormText("لوﺎﺤﻟا نﻻ ﺔﻓرﺎﻌﻤﻟا تﻼﺻﻮﻟا ﺮﻀﺤﺗ ﻻ", 8), false, false), parent, false) != DialogResult.Yes)
+            if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("ﺖﻴﻘﻟا ﺔﻧﺎﻋﺇ", 0), "", TcTextTranslation.ArabizingFormText("دﻮﻘﻌﻤﻟا  ﺮﻣاﻸﻟ ﻲﺋﺎﻘﻠﺘﻠﻟ ﺔﻘﺻاﺮﻤﻟا ﻪﻳﺬﻫ لﺎﻌﻔﺗ ﺖﺤﺘﺴﺗﻻ", 6), TcTextTranslation.ArabizingFormText("ﻪﻠﻜﺑ هﻻدﻻا تﺄﻏإ", 7), TcTextTranslation.ArabizingFormText("لوﺎﺤﻟا نﻻ ﺔﻓرﺎﻌﻤﻟا تﻼﺻﻮﻟا ﺮﻀﺤﺗ ﻻ", 8), false, false), parent, false) != DialogResult.Yes)
             {
                 return false;
             }
@@ -1819,7 +1819,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 {
                     ServerLogger.Instance.LogInfoLocally("can't connect to the portfolio streamer");
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("ﺔﻛﺮﺸﻤﻟا سﻮﻨﻳﺮﻴﺘﺳﺎﻨﻳا", 0)
-                            , "", TCFormsTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 5)), TcAppSharedMethods.MainForm, false);
+                            , "", TcTextTranslation.ArabizingFormText("ﻲﻟﺎﺣ ﺊﺠﻔﻤﻟا ﺄﻄﺨﻟا  داﺪﺻإ", 5)), TcAppSharedMethods.MainForm, false);
                     return;
                 }
                 ServerLogger.Instance.LogAction(ServerLogMessageType.NordevioConnectNotification, _notificationsStreamerProvider.MarketAbrv, _notificationsStreamerProvider.ConnectionGUID);

@@ -104,7 +104,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 
 		public string GetBrokerName()
 		{
-			return MarketFilterService.ArabizingFormText(AppStrings.TalsaTro);
+			return TcTextTranslation.ArabizingFormText(AppStrings.TalsaTro);
 		}
 
 		private bool GetLoggedIn()
@@ -284,7 +284,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			}
 
 			//show a floating success message
-			PopupMessage message = new PopupMessage(TcAppSharedMethods.MainForm, Main.CurrentTheme.MessageBox_SuccessImage, MarketFilterService.ArabizingFormText(AppStrings.Successfull), MarketFilterService.ArabizingFormText(AppStrings.loginsuccessfully, 2));
+			PopupMessage message = new PopupMessage(TcAppSharedMethods.MainForm, Main.CurrentTheme.MessageBox_SuccessImage, TcTextTranslation.ArabizingFormText(AppStrings.Successfull), TcTextTranslation.ArabizingFormText(AppStrings.loginsuccessfully, 2));
 			message.Show();
 		}
 
@@ -306,7 +306,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 				{
 					if (showToUser)
 					{
-						MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", MarketFilterService.ArabizingFormText(AppStrings.UnknownErrorOccurred, 7)), TcAppSharedMethods.MainForm, false);
+						MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", TcTextTranslation.ArabizingFormText(AppStrings.UnknownErrorOccurred, 7)), TcAppSharedMethods.MainForm, false);
 					}
 
 					return;
@@ -596,7 +596,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 
 		public string GetAccountBalanceMainMenuTitle()
 		{
-			return MarketFilterService.ArabizingFormText(AppStrings.TalsaTro);
+			return TcTextTranslation.ArabizingFormText(AppStrings.TalsaTro);
 		}
 
 		public bool IsAccountBalanceScreenSupported()
@@ -1013,7 +1013,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 				TalsaTroOrderInfo orderInfo = (TalsaTroOrderInfo)tag;
 				// An order is deleted only after the user confirms, and through the same dialog
 				// used for deleting several orders.
-				if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(MarketFilterService.ArabizingFormText("حذف"), "", MarketFilterService.ArabizingFormText(AppStrings.AreYouSureAboutRemovingOrder, 9)), chartScreen, false) != DialogResult.Yes)
+				if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("حذف"), "", TcTextTranslation.ArabizingFormText(AppStrings.AreYouSureAboutRemovingOrder, 9)), chartScreen, false) != DialogResult.Yes)
 				{
 					return;
 				}
@@ -1189,7 +1189,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			{
 				if (showFeedBackMessage)
 				{
-					MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", MarketFilterService.ArabizingFormText(AppStrings.NetworkIsUnavailable, 7)), form, false);
+					MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", TcTextTranslation.ArabizingFormText(AppStrings.NetworkIsUnavailable, 7)), form, false);
 				}
 				return false;
 			}
@@ -1199,7 +1199,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			{
 				if (showFeedBackMessage)
 				{
-					MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("عفوا"), "", MarketFilterService.ArabizingFormText(AppStrings.ConnectToBrokerFirstly, 8)), form, false);
+					MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("عفوا"), "", TcTextTranslation.ArabizingFormText(AppStrings.ConnectToBrokerFirstly, 8)), form, false);
 				}
 				return false;
 			}
@@ -1216,7 +1216,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 					}
 					else
 					{
-						MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", MarketFilterService.ArabizingFormText(AppStrings.UnknownErrorOccurred, 6)), form, false);
+						MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ"), "", TcTextTranslation.ArabizingFormText(AppStrings.UnknownErrorOccurred, 6)), form, false);
 					}
 				}
 				return false;
@@ -1277,7 +1277,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 				return;
 			}
 
-			MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(MarketFilterService.ArabizingFormText("خطأ"), "", errorMsg), form, false);
+			MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ"), "", errorMsg), form, false);
 		}
 
 		/// <summary>
@@ -1290,18 +1290,18 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			switch (response.ErrorCode)
 			{
 				case TickerChartLive_Properties.TalsaTroErrorCode.Unauthorized:
-					return MarketFilterService.ArabizingFormText(AppStrings.SessionIsExpiredPleaseLoginAgain, 7);
+					return TcTextTranslation.ArabizingFormText(AppStrings.SessionIsExpiredPleaseLoginAgain, 7);
 
 				case TickerChartLive_Properties.TalsaTroErrorCode.APIError:
 					{
 						// For API errors the response's Result holds the error details, so the
 						// cast depends on that pairing.
 						TalsaTroErrorInfo errorInfo = (TalsaTroErrorInfo)response.Result;
-						return string.Format(MarketFilterService.ArabizingFormText(AppStrings.ErrorCodeFormat, 3), errorInfo.ErrorMessage);
+						return string.Format(TcTextTranslation.ArabizingFormText(AppStrings.ErrorCodeFormat, 3), errorInfo.ErrorMessage);
 					}
 
 				case TickerChartLive_Properties.TalsaTroErrorCode.APIFailure:
-					return MarketFilterService.ArabizingFormText(AppStrings.InternetConnectionIsRequired, 2);
+					return TcTextTranslation.ArabizingFormText(AppStrings.InternetConnectionIsRequired, 2);
 			}
 
 			return null;
@@ -1538,7 +1538,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 
 		public bool ShowFastOrderWarningMessage(IWin32Window parent)
 		{
-			if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(MarketFilterService.ArabizingFormText("تنفيذ سريع"), "", MarketFilterService.ArabizingFormText(AppStrings.FastTradingWarningMessage, 5), MarketFilterService.ArabizingFormText(AppStrings.Continue, 6), MarketFilterService.ArabizingFormText(AppStrings.Cancel, 7), false, false), parent, false) != DialogResult.Yes)
+			if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("تنفيذ سريع"), "", TcTextTranslation.ArabizingFormText(AppStrings.FastTradingWarningMessage, 5), TcTextTranslation.ArabizingFormText(AppStrings.Continue, 6), TcTextTranslation.ArabizingFormText(AppStrings.Cancel, 7), false, false), parent, false) != DialogResult.Yes)
 			{
 				return false;
 			}
@@ -1556,33 +1556,33 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			switch (orderStatus)
 			{
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Unknown:
-					return MarketFilterService.ArabizingFormText("مصلة", 26);
+					return TcTextTranslation.ArabizingFormText("مصلة", 26);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Pending:
-					return MarketFilterService.ArabizingFormText("معلقة", 27);
+					return TcTextTranslation.ArabizingFormText("معلقة", 27);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.WaitingForPreTrade:
-					return MarketFilterService.ArabizingFormText("فى انتظار المستهل", 28);
+					return TcTextTranslation.ArabizingFormText("فى انتظار المستهل", 28);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.FullExecution:
-					return MarketFilterService.ArabizingFormText("تنفذ بكامل", 30);
+					return TcTextTranslation.ArabizingFormText("تنفذ بكامل", 30);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.PartialExecution:
-					return MarketFilterService.ArabizingFormText("تنفذ جزئيا", 31);
+					return TcTextTranslation.ArabizingFormText("تنفذ جزئيا", 31);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Rejected:
-					return MarketFilterService.ArabizingFormText("مرفوض", 32);
+					return TcTextTranslation.ArabizingFormText("مرفوض", 32);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Cancelled:
-					return MarketFilterService.ArabizingFormText("متوقف", 33);
+					return TcTextTranslation.ArabizingFormText("متوقف", 33);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Deleted:
-					return MarketFilterService.ArabizingFormText("محذوف", 34);
+					return TcTextTranslation.ArabizingFormText("محذوف", 34);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Suspended:
-					return MarketFilterService.ArabizingFormText("موقوفة", 35);
+					return TcTextTranslation.ArabizingFormText("موقوفة", 35);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.Expired:
-					return MarketFilterService.ArabizingFormText("منتهية", 38);
+					return TcTextTranslation.ArabizingFormText("منتهية", 38);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.WaitingForRoutingStatus:
-					return MarketFilterService.ArabizingFormText("حالة التوجيه فى الانتظار", 39);
+					return TcTextTranslation.ArabizingFormText("حالة التوجيه فى الانتظار", 39);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.WaitingForCancelation:
-					return MarketFilterService.ArabizingFormText("فى انتظار الالغاء", 40);
+					return TcTextTranslation.ArabizingFormText("فى انتظار الالغاء", 40);
 				case TickerChartLive_Properties.TalsaTroOrderStatus.PartialExecutionWaitingForCancelation:
-					return MarketFilterService.ArabizingFormText("تنفذ جزئيا الانتظار الالغاء", 44);
+					return TcTextTranslation.ArabizingFormText("تنفذ جزئيا الانتظار الالغاء", 44);
 				default:
-					return MarketFilterService.ArabizingFormText("غير محدد", 25);
+					return TcTextTranslation.ArabizingFormText("غير محدد", 25);
 			}
 		}
 
@@ -1595,14 +1595,14 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		{
 			if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.SELL)
 			{
-				return MarketFilterService.ArabizingFormText("بيع", 4);
+				return TcTextTranslation.ArabizingFormText("بيع", 4);
 			}
 			else if (orderSide == TickerChartLive_Properties.TalsaTroOrderSide.BUY)
 			{
-				return MarketFilterService.ArabizingFormText("شراء", 5);
+				return TcTextTranslation.ArabizingFormText("شراء", 5);
 			}
 
-			return MarketFilterService.ArabizingFormText("غير محدد", 25);
+			return TcTextTranslation.ArabizingFormText("غير محدد", 25);
 		}
 
 		/// <summary>
@@ -1615,9 +1615,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			//Price Type
 			if (orderLimitPriceType == TickerChartLive_Properties.TalsaTroOrderPriceType.Limited)
 			{
-				return MarketFilterService.ArabizingFormText("محدد", 6);
+				return TcTextTranslation.ArabizingFormText("محدد", 6);
 			}
-			return MarketFilterService.ArabizingFormText("سوق", 7);
+			return TcTextTranslation.ArabizingFormText("سوق", 7);
 		}
 
 		/// <summary>
@@ -1630,20 +1630,20 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			switch (timeParameterType)
 			{
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.DAY:
-					return MarketFilterService.ArabizingFormText("سوق", 8);
+					return TcTextTranslation.ArabizingFormText("سوق", 8);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.Week:
-					return MarketFilterService.ArabizingFormText("إسبوع", 11);
+					return TcTextTranslation.ArabizingFormText("إسبوع", 11);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.Month:
-					return MarketFilterService.ArabizingFormText("شهر", 10);
+					return TcTextTranslation.ArabizingFormText("شهر", 10);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.GTD:
-					return MarketFilterService.ArabizingFormText("تاريخ محدد", 55);
+					return TcTextTranslation.ArabizingFormText("تاريخ محدد", 55);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.IOC:
-					return MarketFilterService.ArabizingFormText("فورى او الغاء", 56);
+					return TcTextTranslation.ArabizingFormText("فورى او الغاء", 56);
 				case TickerChartLive_Properties.TalsaTroTimeParameterType.FOK:
-					return MarketFilterService.ArabizingFormText("تنفذ بكامل او إلغاء", 9);
+					return TcTextTranslation.ArabizingFormText("تنفذ بكامل او إلغاء", 9);
 			}
 			// TickerChartLive_Properties.TalsaTroTimeParameterType.GTC
-			return MarketFilterService.ArabizingFormText("قائم حتى الغاء", 8);
+			return TcTextTranslation.ArabizingFormText("قائم حتى الغاء", 8);
 		}
 
 		/// <summary>
@@ -1656,15 +1656,15 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			switch (myOrderStatus)
 			{
 				case TickerChartLive_Properties.TalsaTroMyOrderStatus.All:
-					return MarketFilterService.ArabizingFormText("الكل", 49);
+					return TcTextTranslation.ArabizingFormText("الكل", 49);
 				case TickerChartLive_Properties.TalsaTroMyOrderStatus.Active:
-					return MarketFilterService.ArabizingFormText("نشط", 50);
+					return TcTextTranslation.ArabizingFormText("نشط", 50);
 				case TickerChartLive_Properties.TalsaTroMyOrderStatus.History:
-					return MarketFilterService.ArabizingFormText("السجل", 51);
+					return TcTextTranslation.ArabizingFormText("السجل", 51);
 				case TickerChartLive_Properties.TalsaTroMyOrderStatus.Unknown:
-					return MarketFilterService.ArabizingFormText("غير محدد", 25);
+					return TcTextTranslation.ArabizingFormText("غير محدد", 25);
 			}
-			return MarketFilterService.ArabizingFormText("غير محدد", 25);
+			return TcTextTranslation.ArabizingFormText("غير محدد", 25);
 		}
 
 		/// <summary>
@@ -1677,15 +1677,15 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			switch (frmDate)
 			{
 				case TickerChartLive_Properties.TalsaTroOrderFromDate.All:
-					return MarketFilterService.ArabizingFormText("الكل", 39);
+					return TcTextTranslation.ArabizingFormText("الكل", 39);
 				case TickerChartLive_Properties.TalsaTroOrderFromDate.Today:
-					return MarketFilterService.ArabizingFormText("اليوم", 40);
+					return TcTextTranslation.ArabizingFormText("اليوم", 40);
 				case TickerChartLive_Properties.TalsaTroOrderFromDate.ThisWeek:
-					return MarketFilterService.ArabizingFormText("هذا الإسبوع", 41);
+					return TcTextTranslation.ArabizingFormText("هذا الإسبوع", 41);
 				case TickerChartLive_Properties.TalsaTroOrderFromDate.ThisMonth:
-					return MarketFilterService.ArabizingFormText("هذا الشهر", 42);
+					return TcTextTranslation.ArabizingFormText("هذا الشهر", 42);
 			}
-			return MarketFilterService.ArabizingFormText("الكل", 39);
+			return TcTextTranslation.ArabizingFormText("الكل", 39);
 		}
 
 		#region Server request

@@ -291,8 +291,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
             }
 
             new PopupMessage(TcAppSharedMethods.MainForm, ObtaRia.Main.CurrentTheme.MessageBox_SuccessImage,
-                TradeStationTextTranslation.ArabizingFormText("تمت عملية الدخول", 0),
-                TradeStationTextTranslation.ArabizingFormText("تم تسجيل الدخول بنجاح بحسابك في وسيط تريد ستيشين لعمليات الشراء والبيع في سوق الأسهم الأمريكية", 2)).Show();
+                TcTextTranslation.ArabizingFormText("تمت عملية الدخول", 0),
+                TcTextTranslation.ArabizingFormText("تم تسجيل الدخول بنجاح بحسابك في وسيط تريد ستيشين لعمليات الشراء والبيع في سوق الأسهم الأمريكية", 2)).Show();
         }
 
         private void RequestReLogin()
@@ -660,7 +660,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
 
         public string GetBrokerName()
         {
-            return TradeStationTextTranslation.ArabizingFormText("تريد ستيشين", 23);
+            return TcTextTranslation.ArabizingFormText("تريد ستيشين", 23);
         }
 
         /// <summary>
@@ -856,8 +856,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
             if (currentCurrency == null)
             {
                 currentCurrency = new cls_CurrencyInfo(TradeStationCurrencyType.USD,
-                    TradeStationTextTranslation.ArabizingFormText("A", 29),
-                    TradeStationTextTranslation.ArabizingFormText("U.S. Dollar", 100), "USD");
+                    TcTextTranslation.ArabizingFormText("A", 29),
+                    TcTextTranslation.ArabizingFormText("U.S. Dollar", 100), "USD");
             }
             return currentCurrency;
         }
@@ -868,11 +868,11 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (longShort)
             {
                 case TradeStationLongShort.Long:
-                    return TradeStationTextTranslation.ArabizingFormText("شراء", 37);
+                    return TcTextTranslation.ArabizingFormText("شراء", 37);
                 case TradeStationLongShort.Short:
-                    return TradeStationTextTranslation.ArabizingFormText("بيع قصير", 38);
+                    return TcTextTranslation.ArabizingFormText("بيع قصير", 38);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("شراء", 37);
+                    return TcTextTranslation.ArabizingFormText("شراء", 37);
             }
         }
 
@@ -881,33 +881,33 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (addOrder)
             {
                 case TradeStationAddOrderDuration.DayOrder:
-                    return TradeStationTextTranslation.ArabizingFormText("طوال اليوم", 8);
+                    return TcTextTranslation.ArabizingFormText("طوال اليوم", 8);
                 case TradeStationAddOrderDuration.GoodThroughClose:
-                    return TradeStationTextTranslation.ArabizingFormText("حتى الإغلاق", 9);
+                    return TcTextTranslation.ArabizingFormText("حتى الإغلاق", 9);
                 case TradeStationAddOrderDuration.GoodThroughTime:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد حتى الوقت", 10);
+                    return TcTextTranslation.ArabizingFormText("جيد حتى الوقت", 10);
                 case TradeStationAddOrderDuration.ThroughGTC:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد حتى الإلغاء", 11);
+                    return TcTextTranslation.ArabizingFormText("جيد حتى الإلغاء", 11);
                 case TradeStationAddOrderDuration.GTCPreMarket:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد حتى الإلغاء / قبل الإفتتاح", 12);
+                    return TcTextTranslation.ArabizingFormText("جيد حتى الإلغاء / قبل الإفتتاح", 12);
                 case TradeStationAddOrderDuration.GTCPostMarket:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد حتى الإلغاء / بعد الإغلاق", 13);
+                    return TcTextTranslation.ArabizingFormText("جيد حتى الإلغاء / بعد الإغلاق", 13);
                 case TradeStationAddOrderDuration.GTDWithDate:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد حتى التاريخ", 14);
+                    return TcTextTranslation.ArabizingFormText("جيد حتى التاريخ", 14);
                 case TradeStationAddOrderDuration.CloseTheMarket:
-                    return TradeStationTextTranslation.ArabizingFormText("إغلاق السوق", 15);
+                    return TcTextTranslation.ArabizingFormText("إغلاق السوق", 15);
                 case TradeStationAddOrderDuration.GoodAfterTime_PreMarket:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد بعد الوقت/قبل الإفتتاح", 16);
+                    return TcTextTranslation.ArabizingFormText("جيد بعد الوقت/قبل الإفتتاح", 16);
                 case TradeStationAddOrderDuration.GoodAfterTime_PostMarket:
-                    return TradeStationTextTranslation.ArabizingFormText("جيد بعد الوقت/بعد الإغلاق", 17);
+                    return TcTextTranslation.ArabizingFormText("جيد بعد الوقت/بعد الإغلاق", 17);
                 case TradeStationAddOrderDuration.StandardOrder:
-                    return TradeStationTextTranslation.ArabizingFormText("أمر عادي", 18);
+                    return TcTextTranslation.ArabizingFormText("أمر عادي", 18);
                 case TradeStationAddOrderDuration.OneCancelsTheOther:
-                    return TradeStationTextTranslation.ArabizingFormText("أحدهما يلغي الآخر", 19);
+                    return TcTextTranslation.ArabizingFormText("أحدهما يلغي الآخر", 19);
                 case TradeStationAddOrderDuration.Bracket:
-                    return TradeStationTextTranslation.ArabizingFormText("أمر المجموعة", 20);
+                    return TcTextTranslation.ArabizingFormText("أمر المجموعة", 20);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("طوال اليوم", 8);
+                    return TcTextTranslation.ArabizingFormText("طوال اليوم", 8);
             }
         }
 
@@ -916,13 +916,13 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (trailingStop)
             {
                 case TradeStationTrailingStop.None:
-                    return TradeStationTextTranslation.ArabizingFormText("بدون", 24);
+                    return TcTextTranslation.ArabizingFormText("بدون", 24);
                 case TradeStationTrailingStop.Amount:
-                    return TradeStationTextTranslation.ArabizingFormText("قيمة محددة", 25);
+                    return TcTextTranslation.ArabizingFormText("قيمة محددة", 25);
                 case TradeStationTrailingStop.Percent:
-                    return TradeStationTextTranslation.ArabizingFormText("نسبة محددة", 26);
+                    return TcTextTranslation.ArabizingFormText("نسبة محددة", 26);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("بدون", 24);
+                    return TcTextTranslation.ArabizingFormText("بدون", 24);
             }
         }
 
@@ -931,15 +931,15 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (action)
             {
                 case TradeStationOrderAction.Buy:
-                    return TradeStationTextTranslation.ArabizingFormText("شراء", 0);
+                    return TcTextTranslation.ArabizingFormText("شراء", 0);
                 case TradeStationOrderAction.Sell:
-                    return TradeStationTextTranslation.ArabizingFormText("بيع", 1);
+                    return TcTextTranslation.ArabizingFormText("بيع", 1);
                 case TradeStationOrderAction.BuyToCover:
-                    return TradeStationTextTranslation.ArabizingFormText("شراء لتغطية البيع القصير", 22);
+                    return TcTextTranslation.ArabizingFormText("شراء لتغطية البيع القصير", 22);
                 case TradeStationOrderAction.SellShort:
-                    return TradeStationTextTranslation.ArabizingFormText("بيع قصير", 21);
+                    return TcTextTranslation.ArabizingFormText("بيع قصير", 21);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("شراء", 0);
+                    return TcTextTranslation.ArabizingFormText("شراء", 0);
             }
         }
 
@@ -948,15 +948,15 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (orderType)
             {
                 case TradeStationOrderType.Market:
-                    return TradeStationTextTranslation.ArabizingFormText("سوق", 4);
+                    return TcTextTranslation.ArabizingFormText("سوق", 4);
                 case TradeStationOrderType.Limit:
-                    return TradeStationTextTranslation.ArabizingFormText("محدد", 5);
+                    return TcTextTranslation.ArabizingFormText("محدد", 5);
                 case TradeStationOrderType.StopMarketOrder:
-                    return TradeStationTextTranslation.ArabizingFormText("توقف", 6);
+                    return TcTextTranslation.ArabizingFormText("توقف", 6);
                 case TradeStationOrderType.MarketOnClose:
-                    return TradeStationTextTranslation.ArabizingFormText("سوق عند الإغلاق", 7);
+                    return TcTextTranslation.ArabizingFormText("سوق عند الإغلاق", 7);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("سوق", 4);
+                    return TcTextTranslation.ArabizingFormText("سوق", 4);
             }
         }
 
@@ -964,29 +964,29 @@ namespace TickerChartLive.Services.Trading.TradeStation
         {
             if (orderStatus == TradeStationOrderStatus.Conditional)
             {
-                return TradeStationTextTranslation.ArabizingFormText("شرطي", 34);
+                return TcTextTranslation.ArabizingFormText("شرطي", 34);
             }
             if (Instance.Accounts.IsActiveOrder(orderStatus))
             {
-                return TradeStationTextTranslation.ArabizingFormText("نشط", 62);
+                return TcTextTranslation.ArabizingFormText("نشط", 62);
             }
             if (Instance.Accounts.IsInactiveOrder(orderStatus))
             {
-                return TradeStationTextTranslation.ArabizingFormText("غير نشط", 32);
+                return TcTextTranslation.ArabizingFormText("غير نشط", 32);
             }
             if (Instance.Accounts.IsFilledOrder(orderStatus))
             {
-                return TradeStationTextTranslation.ArabizingFormText("مفعل", 33);
+                return TcTextTranslation.ArabizingFormText("مفعل", 33);
             }
             if (Instance.Accounts.IsCancelledOrder(orderStatus))
             {
-                return TradeStationTextTranslation.ArabizingFormText("ملغى", 63);
+                return TcTextTranslation.ArabizingFormText("ملغى", 63);
             }
             if (Instance.Accounts.IsRejectedOrder(orderStatus))
             {
-                return TradeStationTextTranslation.ArabizingFormText("مرفوض", 64);
+                return TcTextTranslation.ArabizingFormText("مرفوض", 64);
             }
-            return TradeStationTextTranslation.ArabizingFormText("نشط", 62);
+            return TcTextTranslation.ArabizingFormText("نشط", 62);
         }
 
         public static string TranslateOrderStatusFilter(
@@ -995,18 +995,18 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (orderStatusFilter)
             {
                 case TradeStationOrderStatusFilter.All:
-                    return TradeStationTextTranslation.ArabizingFormText("المكل", 31);
+                    return TcTextTranslation.ArabizingFormText("المكل", 31);
                 case TradeStationOrderStatusFilter.Active:
-                    return TradeStationTextTranslation.ArabizingFormText("نشط", 32);
+                    return TcTextTranslation.ArabizingFormText("نشط", 32);
                 case TradeStationOrderStatusFilter.Filled:
-                    return TradeStationTextTranslation.ArabizingFormText("مفعل", 33);
+                    return TcTextTranslation.ArabizingFormText("مفعل", 33);
                 case TradeStationOrderStatusFilter.Cancelled:
                 case TradeStationOrderStatusFilter.Closed:
-                    return TradeStationTextTranslation.ArabizingFormText("مغلق", 35);
+                    return TcTextTranslation.ArabizingFormText("مغلق", 35);
                 case TradeStationOrderStatusFilter.Received:
-                    return TradeStationTextTranslation.ArabizingFormText("تم الاستقبال", 30);
+                    return TcTextTranslation.ArabizingFormText("تم الاستقبال", 30);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("تم الاستقبال", 30);
+                    return TcTextTranslation.ArabizingFormText("تم الاستقبال", 30);
             }
         }
 
@@ -1015,11 +1015,11 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (accountType)
             {
                 case TradeStationAccountType.Cash:
-                    return TradeStationTextTranslation.ArabizingFormText("نقدي", 28);
+                    return TcTextTranslation.ArabizingFormText("نقدي", 28);
                 case TradeStationAccountType.Margin:
-                    return TradeStationTextTranslation.ArabizingFormText("هامشي", 29);
+                    return TcTextTranslation.ArabizingFormText("هامشي", 29);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("نقدي", 28);
+                    return TcTextTranslation.ArabizingFormText("نقدي", 28);
             }
         }
 
@@ -1028,23 +1028,23 @@ namespace TickerChartLive.Services.Trading.TradeStation
             switch (accountStatus)
             {
                 case TradeStationAccountStatus.CloseOnly:
-                    return TradeStationTextTranslation.ArabizingFormText("تم الاستقبال", 30);
+                    return TcTextTranslation.ArabizingFormText("تم الاستقبال", 30);
                 case TradeStationAccountStatus.Active:
-                    return TradeStationTextTranslation.ArabizingFormText("نشط", 32);
+                    return TcTextTranslation.ArabizingFormText("نشط", 32);
                 case TradeStationAccountStatus.MustSell:
-                    return TradeStationTextTranslation.ArabizingFormText("يجب البيع", 37);
+                    return TcTextTranslation.ArabizingFormText("يجب البيع", 37);
                 case TradeStationAccountStatus.Suspended:
-                    return TradeStationTextTranslation.ArabizingFormText("معلق", 33);
+                    return TcTextTranslation.ArabizingFormText("معلق", 33);
                 case TradeStationAccountStatus.Disabled:
-                    return TradeStationTextTranslation.ArabizingFormText("معطل", 34);
+                    return TcTextTranslation.ArabizingFormText("معطل", 34);
                 case TradeStationAccountStatus.PendingClose:
-                    return TradeStationTextTranslation.ArabizingFormText("إغلاق معلق", 35);
+                    return TcTextTranslation.ArabizingFormText("إغلاق معلق", 35);
                 case TradeStationAccountStatus.Cancelled:
-                    return TradeStationTextTranslation.ArabizingFormText("ملغى", 36);
+                    return TcTextTranslation.ArabizingFormText("ملغى", 36);
                 case TradeStationAccountStatus.Closed:
-                    return TradeStationTextTranslation.ArabizingFormText("مغلق", 31);
+                    return TcTextTranslation.ArabizingFormText("مغلق", 31);
                 default:
-                    return TradeStationTextTranslation.ArabizingFormText("تم الاستقبال", 30);
+                    return TcTextTranslation.ArabizingFormText("تم الاستقبال", 30);
             }
         }
         #endregion
@@ -1606,8 +1606,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
             
             #region Verify
             if (MessageBoxService.ShowMessageBox(
-                new YesNoQuestionMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("سحب الأمر", 0), "",
-                    TradeStationTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد سحب الأمر من أمامك؟", 42)),
+                new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("سحب الأمر", 0), "",
+                    TcTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد سحب الأمر من أمامك؟", 42)),
                     chartScreen, false) != DialogResult.Yes)
                 return;
             #endregion
@@ -1666,7 +1666,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                 string message = string.Empty;
                 if (response.ErrorCode == ErrorCode.CustomMessage)
                 {               
-                    message = string.Format(TradeStationTextTranslation.ArabizingFormText("كود الخطأ: {0}\nرسالة الخطأ: {1} ", 19), ((TradeStationInvalidResponse)response.Result).StatusCode, ((TradeStationInvalidResponse)response.Result).Message);
+                    message = string.Format(TcTextTranslation.ArabizingFormText("كود الخطأ: {0}\nرسالة الخطأ: {1} ", 19), ((TradeStationInvalidResponse)response.Result).StatusCode, ((TradeStationInvalidResponse)response.Result).Message);
                     new MessageFromTradeStationServerDialog(message).ShowDialog(form);
                 }             
                 else if (response.ErrorCode == ErrorCode.OrderCustomMessage)
@@ -1683,25 +1683,25 @@ namespace TickerChartLive.Services.Trading.TradeStation
                 }
                 else if (response.ErrorCode == ErrorCode.ParsingCustomMessageFailed)
                 {
-                    message = TradeStationTextTranslation.ArabizingFormText("حدث خطأ أثناء محاولة تعديل التحميل، يرجى المحاولة مرة أخرى", 2);
+                    message = TcTextTranslation.ArabizingFormText("حدث خطأ أثناء محاولة تعديل التحميل، يرجى المحاولة مرة أخرى", 2);
                     new MessageFromTradeStationServerDialog(message).ShowDialog(form);
                 }
                 else if (response.ErrorCode == ErrorCode.ParsingDurationFailed)
                 {
-                    message = TradeStationTextTranslation.ArabizingFormText("حدث خطأ أثناء محاولة تعديل التحميل، يرجى المحاولة مرة أخرى", 2);
+                    message = TcTextTranslation.ArabizingFormText("حدث خطأ أثناء محاولة تعديل التحميل، يرجى المحاولة مرة أخرى", 2);
                     new MessageFromTradeStationServerDialog(message).ShowDialog(form);
                 }
                 else
                 {
                     if (!ApplicationStateService.Instance.IsConnectedToInternet)
                     {
-                        message = TradeStationTextTranslation.ArabizingFormText("لا يوجد دخول مفعل إلى الإنترنت", 0);
+                        message = TcTextTranslation.ArabizingFormText("لا يوجد دخول مفعل إلى الإنترنت", 0);
                     }
                     else if (!ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.ConnectWithBroker)
                     {
-                        message = TradeStationTextTranslation.ArabizingFormText("التسجيل المبدئي لم يتم استكماله بصمة المشتركين", 1);
+                        message = TcTextTranslation.ArabizingFormText("التسجيل المبدئي لم يتم استكماله بصمة المشتركين", 1);
                     }
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("خطأ أثناء الدخول", 0), "", message), form, false);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ أثناء الدخول", 0), "", message), form, false);
                 }                
             }
         }
@@ -1737,21 +1737,21 @@ namespace TickerChartLive.Services.Trading.TradeStation
 
             string message = string.Empty;
             if (struct_parameters.closeOrderInfo.TradeAction == TradeStationOrderAction.BuyToCover)
-                message = string.Format(TradeStationTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد إلغاء أي أوامر نشطة على السهم {0} ثم {1} {2} سهم ثم {3}؟", 55),
+                message = string.Format(TcTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد إلغاء أي أوامر نشطة على السهم {0} ثم {1} {2} سهم ثم {3}؟", 55),
                     struct_parameters.companyInfo.SymbolWithoutAbrv,
-                    TradeStationTextTranslation.ArabizingFormText("شراء لتغطية البيع القصير", 22),
+                    TcTextTranslation.ArabizingFormText("شراء لتغطية البيع القصير", 22),
                     struct_parameters.closeOrderInfo.Quantity,
-                    TradeStationTextTranslation.ArabizingFormText("شراء", 0));
+                    TcTextTranslation.ArabizingFormText("شراء", 0));
             else
-                message = string.Format(TradeStationTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد إلغاء أي أوامر نشطة على السهم {0} ثم {1} {2} سهم ثم {3}؟", 55),
+                message = string.Format(TcTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد إلغاء أي أوامر نشطة على السهم {0} ثم {1} {2} سهم ثم {3}؟", 55),
                     struct_parameters.companyInfo.SymbolWithoutAbrv,
-                    TradeStationTextTranslation.ArabizingFormText("بيع", 1),
+                    TcTextTranslation.ArabizingFormText("بيع", 1),
                     struct_parameters.closeOrderInfo.Quantity,
-                    TradeStationTextTranslation.ArabizingFormText("بيع قصير", 21));
+                    TcTextTranslation.ArabizingFormText("بيع قصير", 21));
 
             if (MessageBoxService.ShowMessageBox(
-                new YesNoQuestionMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("تأكيد", 0), message,
-                    TradeStationTextTranslation.ArabizingFormText("هل تريد المتابعة؟", 52)),
+                new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("تأكيد", 0), message,
+                    TcTextTranslation.ArabizingFormText("هل تريد المتابعة؟", 52)),
                     struct_parameters.owner, false) != DialogResult.Yes)
             {
                 return;
@@ -1823,7 +1823,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                                     message2.AppendLine(result.Message);
                                                 }
                                                 MessageBoxService.ShowMessageBox(
-                                                        new SuccessMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("نجاح", 0), "", message2.ToString()),
+                                                        new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("نجاح", 0), "", message2.ToString()),
                                                             struct_parameters.owner, false);
                                                 #endregion
                                             }));
@@ -1862,8 +1862,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
             struct_parameters.owner = owner;
 
             if (MessageBoxService.ShowMessageBox(
-                new YesNoQuestionMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("تأكيد", 0), "",
-                    TradeStationTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد الخروج من المركز عند هذا السعر؟", 51)),
+                new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("تأكيد", 0), "",
+                    TcTextTranslation.ArabizingFormText("هل أنت متأكد من أنك تريد الخروج من المركز عند هذا السعر؟", 51)),
                     struct_parameters.owner, false) != DialogResult.Yes)
             {
                 return;
@@ -1892,7 +1892,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                     (TradeStationSubmitOrderResultInfo)response.Result;
 
                                 MessageBoxService.ShowMessageBox(
-                                        new SuccessMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("نجاح", 0), "", result.Message),
+                                        new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("نجاح", 0), "", result.Message),
                                             struct_parameters.owner, false);
                                 #endregion
                             }));
@@ -2059,7 +2059,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                             // sell-side one must not be dragged above it.
                             if (newPrice < lastPrice)
                             {
-                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أقل من سعر الطلب الحالي", 133)), chartScreen, false);
+                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أقل من سعر الطلب الحالي", 133)), chartScreen, false);
                                 return;
                             }
                             break;
@@ -2067,7 +2067,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                         case TradeStationOrderAction.SellShort:
                             if (newPrice > lastPrice)
                             {
-                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أعلى من سعر الطرح الحالي", 132)), chartScreen, false);
+                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أعلى من سعر الطرح الحالي", 132)), chartScreen, false);
                                 return;
                             }
                             break;
@@ -2083,7 +2083,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                             // sell-side one must not be dragged below it.
                             if (newPrice > lastPrice)
                             {
-                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أعلى من سعر الطلب الحالي", 131)), chartScreen, false);
+                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أعلى من سعر الطلب الحالي", 131)), chartScreen, false);
                                 return;
                             }
                             break;
@@ -2091,7 +2091,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                         case TradeStationOrderAction.SellShort:
                             if (newPrice < lastPrice)
                             {
-                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أقل من سعر الطرح الحالي", 130)), chartScreen, false);
+                                FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أقل من سعر الطرح الحالي", 130)), chartScreen, false);
                                 return;
                             }
                             break;
@@ -2112,7 +2112,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                     case TradeStationOrderAction.BuyToCover:
                                         if (newPrice < lastPrice)
                                         {
-                                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أعلى من سعر الطلب الحالي", 128)), chartScreen, false);
+                                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية الشراء يجب أن يكون على مستوى أعلى من سعر الطلب الحالي", 128)), chartScreen, false);
                                             return;
                                         }
                                         break;
@@ -2120,7 +2120,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                     case TradeStationOrderAction.SellShort:
                                         if (newPrice > lastPrice)
                                         {
-                                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أقل من سعر الطرح الحالي", 127)), chartScreen, false);
+                                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية البيع يجب أن يكون على مستوى أقل من سعر الطرح الحالي", 127)), chartScreen, false);
                                             return;
                                         }
                                         break;
@@ -2131,7 +2131,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                 double newAmount;
                                 if (!TryToGetNewAmount(orderInfo, newPrice, lastPrice, out newAmount))
                                 {
-                                    FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية الإيقاف المتحرك يجب أن يكون أعلى أو أقل من الطلب الحالي", 129)), chartScreen, false);
+                                    FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية الإيقاف المتحرك يجب أن يكون أعلى أو أقل من الطلب الحالي", 129)), chartScreen, false);
                                     return;
                                 }
                                 else
@@ -2141,7 +2141,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                                 double newPercentValue;
                                 if (!TryToGetNewAmountPercent(orderInfo, newPrice, lastPrice, out newPercentValue))
                                 {
-                                    FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("هذا الطلب لعملية الإيقاف المتحرك يجب أن يكون أعلى أو أقل من الطلب الحالي", 129)), chartScreen, false);
+                                    FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن إدخال الأمر", 0), "", TcTextTranslation.ArabizingFormText("هذا الطلب لعملية الإيقاف المتحرك يجب أن يكون أعلى أو أقل من الطلب الحالي", 129)), chartScreen, false);
                                     return;
                                 }
                                 else
@@ -2173,7 +2173,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                         }
                         else
                         {
-                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.SuccessMessageBoxParams(TradeStationTextTranslation.ArabizingFormText("نجاح الأمر", 0), "", TradeStationTextTranslation.ArabizingFormText("تم تعديل أمرك بنجاح", 126)), chartScreen, false);
+                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("نجاح الأمر", 0), "", TcTextTranslation.ArabizingFormText("تم تعديل أمرك بنجاح", 126)), chartScreen, false);
                         }                
                     }));
 

@@ -68,7 +68,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
             
             // NoWrap keeps the name on a single line. In Arabic the text direction is also set to
             // right to left.
-            StringFormat stringFormat =  StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.RightToLeftForceLTRText, StringAlignment.Center, StringAlignment.Center, !Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap : StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft);
+            StringFormat stringFormat =  StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.RightToLeftForceLTRText, StringAlignment.Center, StringAlignment.Center, !global::Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap : StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft);
             using (SolidBrush drawBrush = new SolidBrush(_fontColor))
                 TextUtils.DrawString(g, companyName, ObtaRia.Main.CurrentTheme.Header2BoldFont.NonResizableFont, drawBrush, rect, stringFormat);
         }

@@ -7,6 +7,7 @@ using Properties = TickerChartLive_Properties.Properties;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Markets;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
@@ -213,9 +214,9 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 // with an empty slot.
                 string orderSignString = "";
                 if (_mOrderSignType == CYVIVELOrderSign.Buy)
-                    orderSignString = !WithNoConfirmation ? Language.ArabizingFormText(NCBCSR.BuyOrder, 3) : Language.ArabizingFormText(NCBCSR.BuyOrder, 1);
+                    orderSignString = !WithNoConfirmation ? TcTextTranslation.ArabizingFormText(NCBCSR.BuyOrder, 3) : TcTextTranslation.ArabizingFormText(NCBCSR.BuyOrder, 1);
                 if (_mOrderSignType == CYVIVELOrderSign.Sell)
-                    orderSignString = !WithNoConfirmation ? Language.ArabizingFormText(NCBCSR.SellOrder, 2) : Language.ArabizingFormText(NCBCSR.SellOrder, 0);
+                    orderSignString = !WithNoConfirmation ? TcTextTranslation.ArabizingFormText(NCBCSR.SellOrder, 2) : TcTextTranslation.ArabizingFormText(NCBCSR.SellOrder, 0);
 
                 string company = MarketsInfoService.Instance.GetCompanyName(_mSymbol);
 
@@ -225,7 +226,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 // before N0 grouping.
                 if (_mQuantity < int.MaxValue)
                     quantity = ConversionUtils.ToString((int)_mQuantity, "N0");
-                string text = string.Format(Language.ArabizingFormText(CommonSR.SendButtonText, 4), orderSignString, quantity, company, _mPrice);
+                string text = string.Format(TcTextTranslation.ArabizingFormText(CommonSR.SendButtonText, 4), orderSignString, quantity, company, _mPrice);
 
                 SizeF textSize = TextUtils.MeasureString(e.Graphics, text, _mNormalBoldFont);
                 int diameter = (int)Math.Ceiling(textSize.Width);
@@ -243,8 +244,8 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 // being clipped.
                 if (diameter > textRectangle.Width)
                 {
-                    string _mTextOrderType = string.Format(Language.ArabizingFormText(CommonSR.SendButtonText2, 5), orderSignString, quantity);
-                    string _mTextInstrument = string.Format(Language.ArabizingFormText(CommonSR.SendButtonText3, 6), company, _mPrice);
+                    string _mTextOrderType = string.Format(TcTextTranslation.ArabizingFormText(CommonSR.SendButtonText2, 5), orderSignString, quantity);
+                    string _mTextInstrument = string.Format(TcTextTranslation.ArabizingFormText(CommonSR.SendButtonText3, 6), company, _mPrice);
                     Rectangle _mTextInstrumentRectangle = new Rectangle(textRectangle.X, textRectangle.Y, textRectangle.Width, textRectangle.Height / 2);
                     Rectangle _mTextOrderTypeRectangle = new Rectangle(textRectangle.X, textRectangle.Y + _mTextInstrumentRectangle.Height, textRectangle.Width, textRectangle.Height / 2);
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 {
@@ -46,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 
         private void SetControlsText()
         {
-            chkShowAddSmartOrderOptionOnWarningSystem.Text = Language.ArabizingFormText(CommonSR.OpenSmartOrderDialogTitle, 3);
+            chkShowAddSmartOrderOptionOnWarningSystem.Text = TcTextTranslation.ArabizingFormText(CommonSR.OpenSmartOrderDialogTitle, 3);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 using StringFormatType = Common.StringFormatUtil.StringFormatType;
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
@@ -133,8 +134,8 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
             // down the trading screen.
             try
             {
-                var evText = Arabizing.ArabizingFormText("شرطي", 16);
-                var slText = Arabizing.ArabizingFormText("وقف الخسارة", 42);
+                var evText = TcTextTranslation.ArabizingFormText("شرطي", 16);
+                var slText = TcTextTranslation.ArabizingFormText("وقف الخسارة", 42);
 
                 // Both halves are rebuilt on every paint from the current size, so hit-testing
                 // always uses the last painted layout; before the first paint both are empty and

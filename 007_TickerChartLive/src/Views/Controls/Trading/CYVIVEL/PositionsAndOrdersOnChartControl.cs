@@ -13,6 +13,7 @@ using TickerChartLive.Views.Controls.Trading.Common.ContextMenu;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 {
@@ -308,7 +309,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                         {
                             var chartOrderControl = CreateChartOrder(orderInfo, ChartOrderType.Order,
                                                            orderInfo.LimitPrice.Value, orderInfo.Quantity,
-                                                           Translator.ArabizingFormText("S", 3),
+                                                           TcTextTranslation.ArabizingFormText("S", 3),
                                                            false, isMoveable, showX, isPartiallyExecuted, isPartiallyKilled,
                                                            SellOrder_BackColor,
                                                            SellOrder_BorderColor, SellOrder_TextColor,
@@ -319,7 +320,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                         {
                             var chartOrderControl = CreateChartOrder(orderInfo, ChartOrderType.Order,
                                                            orderInfo.LimitPrice.Value, orderInfo.Quantity,
-                                                           Translator.ArabizingFormText("B", 4),
+                                                           TcTextTranslation.ArabizingFormText("B", 4),
                                                            false, isMoveable, showX, isPartiallyExecuted, isPartiallyKilled,
                                                            BuyOrder_BackColor,
                                                            BuyOrder_BorderColor, BuyOrder_TextColor,
@@ -715,7 +716,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                         // message instead of opening the editor.
                         if (!orderInfo.ExpiryDateCanBeModified && !orderInfo.PriceCanBeModified && !orderInfo.QuantityCanBeChanged)
                         {
-                            ErrorMessageBoxParams msg = new ErrorMessageBoxParams(Translator.ArabizingFormText("CYVIVEL_ModifyOrderMessageBox_Header", 0), "", Translator.ArabizingFormText("CYVIVEL_ModifyOrderMessageBox_Description_Modify_Not_Allowed", 12));
+                            ErrorMessageBoxParams msg = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("CYVIVEL_ModifyOrderMessageBox_Header", 0), "", TcTextTranslation.ArabizingFormText("CYVIVEL_ModifyOrderMessageBox_Description_Modify_Not_Allowed", 12));
                             MessageBoxService.ShowMessageBox(msg, _ChartScreen, false);
                         }
                         else if (OrderDoubleClick != null)
@@ -875,29 +876,29 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
             {
                 var rectangleF = _HighlightedChartOrder.X_Rect;
                 if (rectangleF.Contains(_MouseLocation))
-                    return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_X", 1);
+                    return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_X", 1);
                 rectangleF = _HighlightedChartOrder.Quantity_Rect;
                 if (rectangleF.Contains(_MouseLocation))
-                    return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Qty", 8);
+                    return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Qty", 8);
                 rectangleF = _HighlightedChartOrder.Text_Rect;
                 if (rectangleF.Contains(_MouseLocation))
-                    return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Text", 7);
+                    return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Text", 7);
             }
             else
             {
                 var rectangleF = _HighlightedChartOrder.X_Rect;
                 if (rectangleF.Contains(_MouseLocation))
-                    return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_DeleteOrder", 0);
+                    return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_DeleteOrder", 0);
                 rectangleF = _HighlightedChartOrder.Quantity_Rect;
                 if (rectangleF.Contains(_MouseLocation))
-                    return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Qty", 8);
+                    return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_Qty", 8);
                 rectangleF = _HighlightedChartOrder.Text_Rect;
                 if (rectangleF.Contains(_MouseLocation))
                 {
                     if (_HighlightedChartOrder.IsPartiallyExecutedOrder)
-                        return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_PartiallyExecutedOrder", 10);
+                        return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_PartiallyExecutedOrder", 10);
                     if (_HighlightedChartOrder.IsPartiallyKilledOrder)
-                        return Translator.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_PartiallyKilledOrder", 11);
+                        return TcTextTranslation.ArabizingFormText("ChartScreen_PositionsAndOrdersOnChart_ToolTip_PartiallyKilledOrder", 11);
                 }
             }
             return null;

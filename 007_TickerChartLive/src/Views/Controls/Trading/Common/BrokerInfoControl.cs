@@ -9,6 +9,7 @@ using Common.Animation;
 using Common.ServerLogger;
 using FenvoVo.CustomControls.DrawnControls;
 using TickerChartLive.Properties;
+using TickerChartLive.Services.TextTranslation;
 using Theme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Trading.Common
@@ -115,7 +116,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
             _connectButton.IdleBackColor2 = Theme.Main.CurrentTheme.Button_BackColor2;
             _connectButton.BorderRoundingRadius = 3;
             _connectButton.RoundedRect = true;
-            _connectButton.Text = FormTextLocalizer.ArabizingFormText(Resources.ResourceManagerLiveTrading.strConnect, 35);
+            _connectButton.Text = TcTextTranslation.ArabizingFormText(Resources.ResourceManagerLiveTrading.strConnect, 35);
             _connectButton.Alignment = StringAlignment.Center;
             _connectButton.LineAlignment = StringAlignment.Center;
 
@@ -123,7 +124,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
             _visitUsLink.Font = Theme.Main.CurrentTheme.NormalFont.NonResizableFont;
             _visitUsLink.HoverForeColor = Theme.Main.CurrentTheme.LinkLabelForeColorFocus;
             _visitUsLink.IdleForeColor = Theme.Main.CurrentTheme.LinkLabelForeColor;
-            _visitUsLink.Text = FormTextLocalizer.ArabizingFormText(Resources.ResourceManagerLiveTrading.strVisitUsForMore, 10);
+            _visitUsLink.Text = TcTextTranslation.ArabizingFormText(Resources.ResourceManagerLiveTrading.strVisitUsForMore, 10);
             _visitUsLink.Alignment = StringAlignment.Center;
             _visitUsLink.LineAlignment = StringAlignment.Center;
 

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.Trading.LorriLix;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix
 {
@@ -142,15 +143,15 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
         {
             // Each title is passed through the arabizer together with a fixed number. The value
             // labels get no such text and are filled only by SetAccountsDetails.
-            lblAccountBalanceTitle.Text = TickerChartArabic.VisualFormArabizer.ArabizingFormText("Account Balance:", 2);
-            lblT0Title.Text = TickerChartArabic.VisualFormArabizer.ArabizingFormText("Total Available Funds:", 6);
-            lblT1Title.Text = TickerChartArabic.VisualFormArabizer.ArabizingFormText("T1:", 11);
-            lblT2Title.Text = TickerChartArabic.VisualFormArabizer.ArabizingFormText("T2:", 12);
+            lblAccountBalanceTitle.Text = TcTextTranslation.ArabizingFormText("Account Balance:", 2);
+            lblT0Title.Text = TcTextTranslation.ArabizingFormText("Total Available Funds:", 6);
+            lblT1Title.Text = TcTextTranslation.ArabizingFormText("T1:", 11);
+            lblT2Title.Text = TcTextTranslation.ArabizingFormText("T2:", 12);
         }
 
         private void UpdateLayout()
         {
-            if (!Common.GlobalFlags.IsArabic) return;
+            if (!global::Common.GlobalFlags.IsArabic) return;
             // In Arabic the labels are mirrored once, here, against the current Width. With the
             // 400-pixel client size, a label at Left 200 and Width 150 moves to 400 - 150 - 200 =
             // 50, and the balance labels at Left 0 move to 250. A later resize does not re-mirror
@@ -163,10 +164,10 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
         {
             // accountInfo is dereferenced without a check, so it must not be null. Only the value
             // labels change here, and the titles keep their translated text.
-            lblAccountBalance.Text = Common.ConversionUtils.ToString(accountInfo.Balance);
-            lblT0Value.Text = Common.ConversionUtils.ToString(accountInfo.T0);
-            lblT1value.Text = Common.ConversionUtils.ToString(accountInfo.T1);
-            lblT2Value.Text = Common.ConversionUtils.ToString(accountInfo.T2);
+            lblAccountBalance.Text = global::Common.ConversionUtils.ToString(accountInfo.Balance);
+            lblT0Value.Text = global::Common.ConversionUtils.ToString(accountInfo.T0);
+            lblT1value.Text = global::Common.ConversionUtils.ToString(accountInfo.T1);
+            lblT2Value.Text = global::Common.ConversionUtils.ToString(accountInfo.T2);
         }
 
         #endregion // Methods

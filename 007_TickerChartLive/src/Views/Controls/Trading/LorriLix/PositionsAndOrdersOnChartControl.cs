@@ -13,6 +13,7 @@ using TickerChartLive.Views.Controls.Trading.Common.ContextMenu;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix
 {
@@ -289,12 +290,12 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                         bool isPartiallyExecuted = queryInfo.Status == LorriLixOrderStatus.PartialExecuted;
                         if (queryInfo.Side == LorriLixOrderSide.SELL)
                         {
-                            ChartOrderControl chartOrder = CreateChartOrder(queryInfo, ChartOrderType.Order, queryInfo.Price, queryInfo.Quantity, LanguageManager.Instance.ArabizingFormText("Sell", 3), false, isChangeAllowed, showX, isPartiallyExecuted, _sellOrderBackColor, _sellOrderBorderColor, _sellOrderTextColor, _sellOrderQuantityBackColor, _sellOrderQuantityTextColor);
+                            ChartOrderControl chartOrder = CreateChartOrder(queryInfo, ChartOrderType.Order, queryInfo.Price, queryInfo.Quantity, TcTextTranslation.ArabizingFormText("Sell", 3), false, isChangeAllowed, showX, isPartiallyExecuted, _sellOrderBackColor, _sellOrderBorderColor, _sellOrderTextColor, _sellOrderQuantityBackColor, _sellOrderQuantityTextColor);
                             _chartOrders.Add(chartOrder);
                         }
                         else // your order is buy order
                         {
-                            ChartOrderControl chartOrder = CreateChartOrder(queryInfo, ChartOrderType.Order, queryInfo.Price, queryInfo.Quantity, LanguageManager.Instance.ArabizingFormText("Buy", 4), false, isChangeAllowed, showX, isPartiallyExecuted, _buyOrderBackColor, _buyOrderBorderColor, _buyOrderTextColor, _buyOrderQuantityBackColor, _buyOrderQuantityTextColor);
+                            ChartOrderControl chartOrder = CreateChartOrder(queryInfo, ChartOrderType.Order, queryInfo.Price, queryInfo.Quantity, TcTextTranslation.ArabizingFormText("Buy", 4), false, isChangeAllowed, showX, isPartiallyExecuted, _buyOrderBackColor, _buyOrderBorderColor, _buyOrderTextColor, _buyOrderQuantityBackColor, _buyOrderQuantityTextColor);
                             _chartOrders.Add(chartOrder);
                         }
                     }
@@ -731,7 +732,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                     // Positions always raise OrderDoubleClick.
                     if (!order1.IsChangeAllowed)
                     {
-                        MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(LanguageManager.Instance.ArabizingFormText("Sell", 0), "", LanguageManager.Instance.ArabizingFormText(97, 12)), _chartScreen, false);
+                        MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Sell", 0), "", TcTextTranslation.ArabizingFormText(97, 12)), _chartScreen, false);
                     }
                     else if (OrderDoubleClick != null)
                     {
@@ -930,21 +931,21 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                 tempRect = _chartOrderMouseIn.X_Rect;
                 if (tempRect.Contains(_loc_FW))
                 {
-                    return LanguageManager.Instance.ArabizingFormText(31, 1);
+                    return TcTextTranslation.ArabizingFormText(31, 1);
                 }
 
                 // check it is quantity region
                 tempRect = _chartOrderMouseIn.Quantity_Rect;
                 if (tempRect.Contains(_loc_FW))
                 {
-                    return LanguageManager.Instance.ArabizingFormText(104, 8);
+                    return TcTextTranslation.ArabizingFormText(104, 8);
                 }
 
                 // check it is text region
                 tempRect = _chartOrderMouseIn.Text_Rect;
                 if (tempRect.Contains(_loc_FW))
                 {
-                    return LanguageManager.Instance.ArabizingFormText(101, 7);
+                    return TcTextTranslation.ArabizingFormText(101, 7);
                 }
             }
             else
@@ -953,21 +954,21 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                 tempRect = _chartOrderMouseIn.X_Rect;
                 if (tempRect.Contains(_loc_FW))
                 {
-                    return LanguageManager.Instance.ArabizingFormText("Sell", 0);
+                    return TcTextTranslation.ArabizingFormText("Sell", 0);
                 }
 
                 // check it is quantity region
                 tempRect = _chartOrderMouseIn.Quantity_Rect;
                 if (tempRect.Contains(_loc_FW))
                 {
-                    return LanguageManager.Instance.ArabizingFormText(104, 8);
+                    return TcTextTranslation.ArabizingFormText(104, 8);
                 }
 
                 // check it is text region
                 tempRect = _chartOrderMouseIn.Text_Rect;
                 if (tempRect.Contains(_loc_FW) && _chartOrderMouseIn.IsPartiallyExecutedOrder)
                 {
-                    return LanguageManager.Instance.ArabizingFormText(91, 10);
+                    return TcTextTranslation.ArabizingFormText(91, 10);
                 }
             }
 

@@ -60,7 +60,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
             // Single line, centred both ways; in Arabic mode the text runs right to left and still
             // does not wrap.
-            var style = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.SingleLine,
+            var style = global::Common.StringFormatUtil.GetStringFormat(global::Common.StringFormatUtil.StringFormatType.SingleLine,
                                                                 StringAlignment.Center, StringAlignment.Center,
                                                                 GlobalFlags.IsArabic
                                                                         ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Common;
 using FenvoVo.CustomControls;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.Nordevio
 {
@@ -71,8 +72,8 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         {
             // The numeric arguments differ per label and are passed through unchanged to
             // ArabizingFormText.
-            checkboxConfirmOrderOnDoubleClick.Text = ArabizingStrings.ArabizingFormText(Strings.ConfirmOrderOnDoubleClick, 3);
-            checkboxRememberMe.Text = ArabizingStrings.ArabizingFormText(Strings.RememberMe, 5);
+            checkboxConfirmOrderOnDoubleClick.Text = TcTextTranslation.ArabizingFormText(Strings.ConfirmOrderOnDoubleClick, 3);
+            checkboxRememberMe.Text = TcTextTranslation.ArabizingFormText(Strings.RememberMe, 5);
 
         }
 

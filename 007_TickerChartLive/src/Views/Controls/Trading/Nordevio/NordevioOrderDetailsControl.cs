@@ -14,6 +14,7 @@ using FenvoVo.CustomControls.ValueChangedEventArg;
 using TickerChartLive.Views.Screens.Trading.Nordevio;
 using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive.Services.Market;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.Nordevio
 {
@@ -185,7 +186,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             // Uses the width current at this point, so 285 - 10 = 275, and this is not updated on
             // resize.
             lblEnablePurchasingPower.MinimumSize = new Size(this.Width - 10, lblPurchasePower.Height);
-            lblEnablePurchasingPower.Text = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536848811), 88);
+            lblEnablePurchasingPower.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536848811), 88);
             lblEnablePurchasingPower.FontMapper = ObtaRia.Main.CurrentTheme.XSmallBoldFont;
             lblEnablePurchasingPower.NonResizableFont = true;
 
@@ -264,7 +265,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             btnShowDetails.BackColor = Color.Transparent;
             btnShowDetails.ButtonImage = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_ShowAdvancedOptions;
             btnShowDetails.ButtonImageHover = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_ShowAdvancedOptions_MouseHover;
-            btnShowDetails.ButtonText = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(2086189940 ^ 2086146606), 75);
+            btnShowDetails.ButtonText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(2086189940 ^ 2086146606), 75);
             btnShowDetails.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_ShowAdvancedOptions_ForeColor;
             btnShowDetails.ButtonForeColor = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_ShowAdvancedOptions_ForeColor_MouseHover;
             btnShowDetails.NonResizableFont = true;
@@ -298,7 +299,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             btnHideDetails.BackColor = Color.Transparent;
             btnHideDetails.ButtonImage = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_HideAdvancedOptions;
             btnHideDetails.ButtonImageHover = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_HideAdvancedOptions_MouseHover;
-            btnHideDetails.ButtonText = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290889721), 76);
+            btnHideDetails.ButtonText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290889721), 76);
             btnHideDetails.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_HideAdvancedOptions_ForeColor;
             btnHideDetails.ButtonForeColor = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
             btnHideDetails.ButtonForeColor = ObtaRia.Main.CurrentTheme.Nordevio_BuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
@@ -740,7 +741,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             // leaves the label blank instead of crashing the paint loop.
             try
             {
-                string lblPurchasePowerText = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266322470), 77);
+                string lblPurchasePowerText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266322470), 77);
                 string purchasePowerText = az.uz.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(2086189940 ^ 2086175440) + BrokersController.TraderAuthorizedMarketAbrv, (double)PowerValue, bv.ajj.tE1kD1vbB(unchecked(-555537758 - -344161635) ^ -211410341));
                 SizeF lblPurchasePowerTextSize = TextUtils.MeasureString(e.Graphics, lblPurchasePowerText, lblPurchasePower.Font);
                 SizeF purchasePowerTextSize = TextUtils.MeasureString(e.Graphics, purchasePowerText, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
@@ -784,9 +785,9 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         {
             try
             {
-                string quantityPowerText = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(1384818230 ^ 1384779628), 78);
+                string quantityPowerText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1384818230 ^ 1384779628), 78);
                 string qtyText = az.uz.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(-235736382 ^ -235746458) + BrokersController.TraderAuthorizedMarketAbrv, (double)FreeQuantity, bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424804093));
-                string symbolText = be.aah.ArabizingFormText(bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8060595), 52);
+                string symbolText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8060595), 52);
                 SizeF lblQuantityPowerTextSize = TextUtils.MeasureString(e.Graphics, quantityPowerText, lblQuantityPower.Font);
                 SizeF qtyTextSize = TextUtils.MeasureString(e.Graphics, qtyText, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
                 SizeF symbolTextSize = TextUtils.MeasureString(e.Graphics, symbolText, lblQuantityPower.Font);

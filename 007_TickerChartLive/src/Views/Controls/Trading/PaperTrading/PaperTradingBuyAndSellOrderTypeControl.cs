@@ -7,6 +7,7 @@ using FenvoVo.CustomControls;
 using TickerChartLive_Properties;
 using ObtaRia;
 using static ObtaRia.Main;
+using TickerChartLive.Services.TextTranslation;
 
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
@@ -168,11 +169,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             try
             {
-                var marketOrderTypeTitle = Util.ArabizingFormText("Market", 0);
+                var marketOrderTypeTitle = TcTextTranslation.ArabizingFormText("Market", 0);
                 
-                var limitOrderTypeText = Util.ArabizingFormText("Limit", 1);
+                var limitOrderTypeText = TcTextTranslation.ArabizingFormText("Limit", 1);
                 
-                var stopOrderTypeText = Util.ArabizingFormText("Take Profit", 2);
+                var stopOrderTypeText = TcTextTranslation.ArabizingFormText("Take Profit", 2);
                 // buy orders have no take profit option
                 rectMarket = new Rectangle(0, 0, ((OrderSide == PaperTradingOrderSide.BUY) ? (Width / 2) : (Width / 3)), Height);
                 rectLimit = new Rectangle(rectMarket.Right, rectMarket.Top, ((OrderSide == PaperTradingOrderSide.BUY) ? (Width - rectMarket.Width) : rectMarket.Width), rectMarket.Height);

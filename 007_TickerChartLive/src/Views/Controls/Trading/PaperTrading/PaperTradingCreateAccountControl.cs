@@ -8,6 +8,7 @@ using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
 using FenvoVo.Forms.MessageBox.Service;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {
@@ -229,12 +230,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             // Each text holds English and Arabic separated by ';'. The number is passed along with
             // the text to ArabizingFormText.
-            lblAccountName.Text = ArabicLanguageUtils.ArabizingFormText("Account Name;اسم الحساب", 1);
-            lblAccountUnits.Text = ArabicLanguageUtils.ArabizingFormText("Initial Capital;رأس المال المبدئي", 5);
-            lblAccountCommission.Text = ArabicLanguageUtils.ArabizingFormText("Commission_;بلاش", 6);
-            lblTradingMarkets.Text = ArabicLanguageUtils.ArabizingFormText("Trading Markets;أسواق التداول", 39);
-            lblTradingMarketsData.Text = ArabicLanguageUtils.ArabizingFormText("Currency;العملة", 23);
-            btnResetAccount.Text = ArabicLanguageUtils.ArabizingFormText("Reset;بلاش", 6);
+            lblAccountName.Text = TcTextTranslation.ArabizingFormText("Account Name;اسم الحساب", 1);
+            lblAccountUnits.Text = TcTextTranslation.ArabizingFormText("Initial Capital;رأس المال المبدئي", 5);
+            lblAccountCommission.Text = TcTextTranslation.ArabizingFormText("Commission_;بلاش", 6);
+            lblTradingMarkets.Text = TcTextTranslation.ArabizingFormText("Trading Markets;أسواق التداول", 39);
+            lblTradingMarketsData.Text = TcTextTranslation.ArabizingFormText("Currency;العملة", 23);
+            btnResetAccount.Text = TcTextTranslation.ArabizingFormText("Reset;بلاش", 6);
         }
 
         private void FillAccountCurrency()
@@ -318,7 +319,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             if (txtAccountName.Text.Length < 4)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(ArabicLanguageUtils.ArabizingFormText("Please enter an account name with more then three signs;الرجاء إدخال اسم حساب بأكثر من ثلاثة أحرف", 0), "", ArabicLanguageUtils.ArabizingFormText("Name is too short;الاسم قصير للغاية", 32)), ParentForm, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Please enter an account name with more then three signs;الرجاء إدخال اسم حساب بأكثر من ثلاثة أحرف", 0), "", TcTextTranslation.ArabizingFormText("Name is too short;الاسم قصير للغاية", 32)), ParentForm, false);
                 txtAccountName.Focus();
                 txtAccountName.InnerTextBox.SelectAll();
                 return false;

@@ -7,6 +7,7 @@ using Common;
 using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {
@@ -96,9 +97,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 
         private void SetCtrlText()
         {
-            lblMessage1.Text = ArabicLanguageUtils.ArabizingFormText("You have succefully;لقد استطعت بنجاح", 8);
-            lblMessage2.Text = ArabicLanguageUtils.ArabizingFormText("created an account;إنشاء حساب", 9);
-            lnkAddStocksToAccount.Text = ArabicLanguageUtils.ArabizingFormText("To&gt;&gt; Ad&ls Stocks&lt;&lt;;مضافة الأسهم ل<<<", 50);
+            lblMessage1.Text = TcTextTranslation.ArabizingFormText("You have succefully;لقد استطعت بنجاح", 8);
+            lblMessage2.Text = TcTextTranslation.ArabizingFormText("created an account;إنشاء حساب", 9);
+            lnkAddStocksToAccount.Text = TcTextTranslation.ArabizingFormText("To&gt;&gt; Ad&ls Stocks&lt;&lt;;مضافة الأسهم ل<<<", 50);
         }
 
         public void UpdateLayout()

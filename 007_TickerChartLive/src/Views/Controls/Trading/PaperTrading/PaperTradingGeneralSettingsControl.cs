@@ -7,6 +7,7 @@ using ObtaRia;
 
 using TickerChartLive.Services.Trading.PaperTrading;
 using FenvoVo.Forms.MessageBox.Service;
+using TickerChartLive.Services.TextTranslation;
 
 
 
@@ -72,7 +73,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 
         private void SetControlsText()
         {
-            chkAlertDialog.Text = ArabicLanguageUtils.ArabizingFormText("Show smart order dialog after adding a stop alert or order alert;إظهار الأمر الذكي الحوار بعد إضافة توقف تنبيه أمر التنبيه أو", 8);
+            chkAlertDialog.Text = TcTextTranslation.ArabizingFormText("Show smart order dialog after adding a stop alert or order alert;إظهار الأمر الذكي الحوار بعد إضافة توقف تنبيه أمر التنبيه أو", 8);
         }
 
         public void UpdateLayout()

@@ -13,6 +13,7 @@ using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive.Views.Screens.Trading.PaperTrading;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {
@@ -316,7 +317,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.btnShowAdvancedOptions.BackColor = Color.Transparent;
 			this.btnShowAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions;
 			this.btnShowAdvancedOptions.ButtonImageHover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions_MouseHover;
-			this.btnShowAdvancedOptions.ButtonText = LanguageManager.Instance.ArabizingFormText("Show Advanced Order Options", 108);
+			this.btnShowAdvancedOptions.ButtonText = TcTextTranslation.ArabizingFormText("Show Advanced Order Options", 108);
 			this.btnShowAdvancedOptions.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions_ForeColor;
 			this.btnShowAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions_ForeColor_MouseHover;
 			this.btnShowAdvancedOptions.NonResizableFont = true;
@@ -331,7 +332,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.lblGoodTillDate.BackColor = Color.Transparent;
 			this.lblGoodTillDate.Top = 10;
 			this.lblGoodTillDate.AutoSize = true;
-			this.lblGoodTillDate.Text = LanguageManager.Instance.ArabizingFormText("Good Till Date", 15);
+			this.lblGoodTillDate.Text = TcTextTranslation.ArabizingFormText("Good Till Date", 15);
 			this.lblGoodTillDate.TextAlign = ContentAlignment.MiddleCenter;
 			this.lblGoodTillDate.NonResizableFont = true;
 			this.dtpOrderExpirationDate.Top = 0;
@@ -354,16 +355,16 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.lblCondition.BackColor = Color.Transparent;
 			this.lblCondition.Size = new Size(200, 40);
 			this.lblCondition.NonResizableFont = true;
-			this.lblCondition.Text = LanguageManager.Instance.ArabizingFormText("Take Profit / Stop Loss", 107);
+			this.lblCondition.Text = TcTextTranslation.ArabizingFormText("Take Profit / Stop Loss", 107);
 			this.lblCondition.TextAlign = ContentAlignment.MiddleLeft;
 			this.lblCondition.SetFont(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
 			this.takeProfitPriceSelectorControl.Top = this.lblCondition.Bottom + 5;
-			this.takeProfitPriceSelectorControl.Text = LanguageManager.Instance.ArabizingFormText("Take Profit", 103);
+			this.takeProfitPriceSelectorControl.Text = TcTextTranslation.ArabizingFormText("Take Profit", 103);
 			this.takeProfitPriceSelectorControl.CheckedChanged += this.TakeProfitPriceSelectorControl_CheckedChanged;
 			this.takeProfitPriceSelectorControl.ValueChanged += this.TakeProfitPriceSelectorControl_ValueChanged;
 			this.takeProfitPriceSelectorControl.ToolTipRequested += this.TakeProfitPriceSelectorControl_ToolTipRequested;
 			this.stopLossPriceSelectorControl.Top = this.takeProfitPriceSelectorControl.Bottom + 5;
-			this.stopLossPriceSelectorControl.Text = LanguageManager.Instance.ArabizingFormText("Stop Loss", 93);
+			this.stopLossPriceSelectorControl.Text = TcTextTranslation.ArabizingFormText("Stop Loss", 93);
 			this.stopLossPriceSelectorControl.CheckedChanged += this.StopPriceSelectorControl_CheckedChanged;
 			this.stopLossPriceSelectorControl.ValueChanged += this.StopPriceSelectorControl_ValueChanged;
 			this.stopLossPriceSelectorControl.ToolTipRequested += this.StopPriceSelectorControl_ToolTipRequested;
@@ -376,7 +377,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.btnHideAdvancedOptions.BackColor = Color.Transparent;
 			this.btnHideAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions;
 			this.btnHideAdvancedOptions.ButtonImageHover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions_MouseHover;
-			this.btnHideAdvancedOptions.ButtonText = LanguageManager.Instance.ArabizingFormText("Hide Advanced Order Options", 109);
+			this.btnHideAdvancedOptions.ButtonText = TcTextTranslation.ArabizingFormText("Hide Advanced Order Options", 109);
 			this.btnHideAdvancedOptions.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions_ForeColor;
 			this.btnHideAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
 			this.btnHideAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
@@ -797,7 +798,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = LanguageManager.Instance.ArabizingFormText("Purchase Power", 81);
+				string text = TcTextTranslation.ArabizingFormText("Purchase Power", 81);
 				// Formatted with "N1" according to the active symbol's market.
 				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblPurchasePower.Font);
@@ -839,9 +840,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = LanguageManager.Instance.ArabizingFormText("Free Quantity", 82);
+				string text = TcTextTranslation.ArabizingFormText("Free Quantity", 82);
 				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.freeQuantity, "N0");
-				string text3 = LanguageManager.Instance.ArabizingFormText("Share", 52);
+				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblFreeQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblFreeQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblFreeQuantity.Height);
@@ -881,9 +882,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = LanguageManager.Instance.ArabizingFormText("Order Quantity", 115);
+				string text = TcTextTranslation.ArabizingFormText("Order Quantity", 115);
 				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.OrderQuantity, "N0");
-				string text3 = LanguageManager.Instance.ArabizingFormText("Share", 52);
+				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblOrderQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblOrderQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblOrderQuantity.Height);

@@ -6,6 +6,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {
@@ -178,12 +179,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		/// </summary>
 		private void SetControlsText()
 		{
-			this.orderIdCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
-			this.quantityCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1384818230 ^ 1384874274), 1);
-			this.priceCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
-			this.commissionCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
-			this.totalCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
-			this.timeCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1367462090 ^ 1367406558), 3);
+			this.orderIdCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
+			this.quantityCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1384818230 ^ 1384874274), 1);
+			this.priceCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
+			this.commissionCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
+			this.totalCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
+			this.timeCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1367462090 ^ 1367406558), 3);
 		}
 
 		private void SetControlsProperties()
@@ -241,7 +242,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.headlineControl.OrderSide = this.notificationInfo.AchievedOrder.Side;
 			// The localized template takes the translated order side as {0} and the company name
 			// as {1}.
-			this.headlineControl.Caption = string.Format(FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
+			this.headlineControl.Caption = string.Format(TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
 		}
 
 		protected override void Dispose(bool disposing)

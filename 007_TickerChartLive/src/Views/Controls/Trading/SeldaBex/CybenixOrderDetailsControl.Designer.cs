@@ -11,6 +11,7 @@ using CustomTheme = ObtaRia;
 using TickerChartLive_Properties;
 using Common;
 using TickerChartLive.Services.Trading.SeldaBex;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.SeldaBex
 {
@@ -96,7 +97,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblPortfolio = new CustomLabel();
             lblPortfolio.BackColor = Color.Transparent;
             lblPortfolio.Location = new Point(3, _Top);
-            lblPortfolio.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPortfolio, 91);
+            lblPortfolio.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPortfolio, 91);
             lblPortfolio.Size = new Size(75, 30);
             lblPortfolio.NonResizableFont = true;
             lblPortfolio.TextAlign = ContentAlignment.MiddleLeft;
@@ -139,7 +140,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblCompanyName = new CustomLabel();
             lblCompanyName.BackColor = Color.Transparent;
             lblCompanyName.Location = new Point(3, _Top);
-            lblCompanyName.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexCompanyName, 80);
+            lblCompanyName.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexCompanyName, 80);
             lblCompanyName.Size = new Size(75, 30);
             lblCompanyName.NonResizableFont = true;
             lblCompanyName.TextAlign = ContentAlignment.MiddleLeft;
@@ -167,7 +168,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblPurchasePower = new CustomLabel();
             lblPurchasePower.BackColor = Color.Transparent;
             lblPurchasePower.Location = new Point(3, _Top);
-            lblPurchasePower.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPurchasePower, 81);
+            lblPurchasePower.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPurchasePower, 81);
             lblPurchasePower.Size = new Size(75, 30);
             lblPurchasePower.NonResizableFont = true;
             lblPurchasePower.TextAlign = ContentAlignment.MiddleLeft;
@@ -191,7 +192,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblQuantityPower = new CustomLabel();
             lblQuantityPower.BackColor = Color.Transparent;
             lblQuantityPower.Location = new Point(3, _Top);
-            lblQuantityPower.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexQuantityPower, 82);
+            lblQuantityPower.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexQuantityPower, 82);
             lblQuantityPower.Size = new Size(75, 30);
             lblQuantityPower.NonResizableFont = true;
             lblQuantityPower.TextAlign = ContentAlignment.MiddleLeft;
@@ -217,7 +218,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblExecutionType = new CustomLabel();
             lblExecutionType.BackColor = Color.Transparent;
             lblExecutionType.Location = new Point(3, _Top);
-            lblExecutionType.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExecutionType, 12);
+            lblExecutionType.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExecutionType, 12);
             lblExecutionType.Size = new Size(75, 30);
             lblExecutionType.NonResizableFont = true;
             lblExecutionType.TextAlign = ContentAlignment.MiddleLeft;
@@ -258,7 +259,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblPrice = new CustomLabel();
             lblPrice.BackColor = Color.Transparent;
             lblPrice.Location = new Point(3, _Top);
-            lblPrice.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPrice, 14);
+            lblPrice.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexPrice, 14);
             lblPrice.Size = new Size(75, 30);
             lblPrice.NonResizableFont = true;
             lblPrice.TextAlign = ContentAlignment.MiddleLeft;
@@ -284,7 +285,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
                 var withBlock = this.txtPrice;
                 withBlock.BackColor = Color.Transparent;
                 withBlock.Location = new Point(lblPrice.Right + 5, _Top);
-                withBlock.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExecutedAtOptimumPrice, 24);
+                withBlock.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExecutedAtOptimumPrice, 24);
                 withBlock.Size = new Size(this.Width - withBlock.Left - 45, 30);
                 withBlock.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 withBlock.Font = CustomTheme.Main.CurrentTheme.NormalFont.NonResizableFont;
@@ -313,7 +314,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblOverallQuantity = new CustomLabel();
             lblOverallQuantity.BackColor = Color.Transparent;
             lblOverallQuantity.Location = new Point(3, _Top);
-            lblOverallQuantity.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexOverallQuantity, 13);
+            lblOverallQuantity.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexOverallQuantity, 13);
             lblOverallQuantity.Size = new Size(75, 30);
             lblOverallQuantity.NonResizableFont = true;
             lblOverallQuantity.TextAlign = ContentAlignment.MiddleLeft;
@@ -368,7 +369,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblExpiration = new CustomLabel();
             lblExpiration.BackColor = Color.Transparent;
             lblExpiration.Location = new Point(3, _Top);
-            lblExpiration.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExpiration, 15);
+            lblExpiration.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexExpiration, 15);
             lblExpiration.Size = new Size(75, 30);
             lblExpiration.NonResizableFont = true;
             lblExpiration.TextAlign = ContentAlignment.MiddleLeft;
@@ -422,7 +423,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblVisibleQuantity = new CustomLabel();
             lblVisibleQuantity.BackColor = Color.Transparent;
             lblVisibleQuantity.Location = new Point(3, _Top);
-            lblVisibleQuantity.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexVisibleQuantity, 75);
+            lblVisibleQuantity.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexVisibleQuantity, 75);
             lblVisibleQuantity.Size = new Size(75, 30);
             lblVisibleQuantity.NonResizableFont = true;
             lblVisibleQuantity.TextAlign = ContentAlignment.MiddleLeft;
@@ -465,7 +466,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblMinQuantity = new CustomLabel();
             lblMinQuantity.BackColor = Color.Transparent;
             lblMinQuantity.Location = new Point(3, _Top);
-            lblMinQuantity.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexMinQuantity, 76);
+            lblMinQuantity.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexMinQuantity, 76);
             lblMinQuantity.Size = new Size(75, 30);
             lblMinQuantity.NonResizableFont = true;
             lblMinQuantity.TextAlign = ContentAlignment.MiddleLeft;
@@ -508,7 +509,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblTotalValue = new CustomLabel();
             lblTotalValue.BackColor = Color.Transparent;
             lblTotalValue.Location = new Point(3, _Top);
-            lblTotalValue.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexTotalValue, 16);
+            lblTotalValue.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexTotalValue, 16);
             lblTotalValue.Size = new Size(75, 30);
             lblTotalValue.NonResizableFont = true;
             lblTotalValue.TextAlign = ContentAlignment.MiddleLeft;
@@ -553,7 +554,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblValue = new CustomLabel();
             lblValue.BackColor = Color.Transparent;
             lblValue.Location = new Point(3, _Top);
-            lblValue.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexValue, 85);
+            lblValue.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexValue, 85);
             lblValue.Size = new Size(75, 30);
             lblValue.NonResizableFont = true;
             lblValue.TextAlign = ContentAlignment.MiddleLeft;
@@ -597,7 +598,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblCommission = new CustomLabel();
             lblCommission.BackColor = Color.Transparent;
             lblCommission.Location = new Point(3, _Top);
-            lblCommission.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexBuyAndSellComInsShack, 86);
+            lblCommission.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexBuyAndSellComInsShack, 86);
             lblCommission.Size = new Size(75, 30);
             lblCommission.NonResizableFont = true;
             lblCommission.TextAlign = ContentAlignment.MiddleLeft;
@@ -641,7 +642,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             lblVAT = new CustomLabel();
             lblVAT.BackColor = Color.Transparent;
             lblVAT.Location = new Point(3, _Top);
-            lblVAT.Text = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexVAT, 87);
+            lblVAT.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexVAT, 87);
             lblVAT.Size = new Size(75, 30);
             lblVAT.NonResizableFont = true;
             lblVAT.TextAlign = ContentAlignment.MiddleLeft;
@@ -688,7 +689,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
                 withBlock.BackColor = Color.Transparent;
                 withBlock.ButtonImage = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_ShowAdvancedOptions;
                 withBlock.ButtonImageHover = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_ShowAdvancedOptions_MouseHover;
-                withBlock.ButtonText = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexShowTradingOptions, 83);
+                withBlock.ButtonText = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexShowTradingOptions, 83);
                 withBlock.ButtonForeColorHover = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_ShowAdvancedOptions_ForeColor;
                 withBlock.ButtonForeColor = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_ShowAdvancedOptions_ForeColor_MouseHover;
                 withBlock.Location = new Point(lblTotalValue.Right + 5, _Top + 5 + 5);
@@ -705,7 +706,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
                 withBlock.BackColor = Color.Transparent;
                 withBlock.ButtonImage = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_HideAdvancedOptions;
                 withBlock.ButtonImageHover = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_HideAdvancedOptions_MouseHover;
-                withBlock.ButtonText = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexHideTradingOptions, 84);
+                withBlock.ButtonText = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexHideTradingOptions, 84);
                 withBlock.ButtonForeColorHover = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_HideAdvancedOptions_ForeColor;
                 withBlock.ButtonForeColor = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
                 withBlock.ButtonForeColor = CustomTheme.Main.CurrentTheme.SeldaBexBuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
@@ -1144,7 +1145,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
             try
             {
                 string priceDisplayed = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(_Form.GetActiveSymbol(), (double)FreeQuantity, "");
-                string lable = i18n.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexQuantity, 52);
+                string lable = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexQuantity, 52);
                 Graphics g = e.Graphics;
 
                 SizeF szPrice = TextUtils.MeasureString(g, priceDisplayed, CustomTheme.Main.CurrentTheme.LargeNumberFont.NonResizableFont);

@@ -13,6 +13,7 @@ using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive.Views.Controls.Trading.Common.ContextMenu;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 // ReSharper disable LocalizableElement
 
@@ -262,14 +263,14 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                                 if (talsaTroOrderInfo.Side == TalsaTroOrderSide.BUY)
                                 {
                                     ChartOrderControl chartOrderControl = CreateChartOrder(talsaTroOrderInfo, ChartOrderType.Order,
-                                        talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, ArabicTextFormatter.ArabizingFormText("شراء", 3), false, isMoevable, showX, isPartiallyExecuted,
+                                        talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, TcTextTranslation.ArabizingFormText("شراء", 3), false, isMoevable, showX, isPartiallyExecuted,
                                         sellOrderBackColor, sellOrderBorderColor, sellOrderTextColor, sellOrderQuantityBackColor, sellOrderQuantityTextColor);
                                     _chartOrderList.Add(chartOrderControl);
                                 }
                                 else
                                 {
                                     ChartOrderControl chartOrderControl = CreateChartOrder(talsaTroOrderInfo, ChartOrderType.Order,
-                                        talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, ArabicTextFormatter.ArabizingFormText("بيع", 4), false, isMoevable, showX, isPartiallyExecuted,
+                                        talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, TcTextTranslation.ArabizingFormText("بيع", 4), false, isMoevable, showX, isPartiallyExecuted,
                                         buyOrderBackColor, buyOrderBorderColor, buyOrderTextColor, buyOrderQuantityBackColor, buyOrderQuantityTextColor);
                                     _chartOrderList.Add(chartOrderControl);
                                 }
@@ -596,8 +597,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 if (chartOrderControl.Tag.GetType() == typeof(TalsaTroOrderInfo) &&
                     !((TalsaTroOrderInfo)chartOrderControl.Tag).IsChangeAllowed)
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(ArabicTextFormatter.ArabizingFormText("!خطأ", 0), "",
-                        ArabicTextFormatter.ArabizingFormText("ليست من الممكن اجراء تغيير على هذة الصفقة", 12)), _chartScreen, false);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("!خطأ", 0), "",
+                        TcTextTranslation.ArabizingFormText("ليست من الممكن اجراء تغيير على هذة الصفقة", 12)), _chartScreen, false);
                 }
                 else if (OrderDoubleClick != null)
                 {
@@ -758,20 +759,20 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             if (_ChartOrderControl_ForToolTip.Tag.GetType() == typeof(TalsaTroPositionInfo))
             {
                 if (_ChartOrderControl_ForToolTip.X_Rect.Contains(_mouseLocationForToolTip))
-                    return ArabicTextFormatter.ArabizingFormText("غلق المركز", 1);
+                    return TcTextTranslation.ArabizingFormText("غلق المركز", 1);
                 if (_ChartOrderControl_ForToolTip.Quantity_Rect.Contains(_mouseLocationForToolTip))
-                    return ArabicTextFormatter.ArabizingFormText("الكميه", 8);
+                    return TcTextTranslation.ArabizingFormText("الكميه", 8);
                 if (_ChartOrderControl_ForToolTip.Text_Rect.Contains(_mouseLocationForToolTip))
-                    return ArabicTextFormatter.ArabizingFormText("السعر", 7);
+                    return TcTextTranslation.ArabizingFormText("السعر", 7);
             }
             else
             {
                 if (_ChartOrderControl_ForToolTip.X_Rect.Contains(_mouseLocationForToolTip))
-                    return ArabicTextFormatter.ArabizingFormText("إلغاء الأمر", 0);
+                    return TcTextTranslation.ArabizingFormText("إلغاء الأمر", 0);
                 if (_ChartOrderControl_ForToolTip.Quantity_Rect.Contains(_mouseLocationForToolTip))
-                    return ArabicTextFormatter.ArabizingFormText("الكميه", 8);
+                    return TcTextTranslation.ArabizingFormText("الكميه", 8);
                 if (_ChartOrderControl_ForToolTip.Text_Rect.Contains(_mouseLocationForToolTip) && _ChartOrderControl_ForToolTip.IsPartiallyExecutedOrder)
-                    return ArabicTextFormatter.ArabizingFormText("تم تنفيذ بعض الكمية", 10);
+                    return TcTextTranslation.ArabizingFormText("تم تنفيذ بعض الكمية", 10);
             }
 
             return null;

@@ -156,7 +156,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
                 // In right-to-left layout the rectangles are swapped, so market sits on the right.
                 // The hit tests follow, because they read these same fields.
-                if (Common.GlobalFlags.IsArabic)
+                if (global::Common.GlobalFlags.IsArabic)
                 {
                     var temp = _marketRectangle;
                     _marketRectangle = _limitRectangle;

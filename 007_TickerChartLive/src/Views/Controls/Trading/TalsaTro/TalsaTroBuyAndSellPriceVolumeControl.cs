@@ -190,25 +190,25 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 _buyPriceArea = new Rectangle(1, 0, ClientRectangle.Width / 2, Height);
                 _sellPriceArea = new Rectangle(_buyPriceArea.Right, 0, ClientRectangle.Width - (_buyPriceArea.Width + 1), Height);
 
-                if (Common.GlobalFlags.IsArabic)
+                if (global::Common.GlobalFlags.IsArabic)
                 {
                     // Each area is mirrored within the client rectangle for right-to-left layout.
                     // Hit tests use these mirrored areas too.
-                    _sellPriceArea = DrawingUtils.rtl(Common.GlobalFlags.IsArabic, _sellPriceArea, ClientRectangle);
-                    _buyPriceArea = DrawingUtils.rtl(Common.GlobalFlags.IsArabic, _buyPriceArea, ClientRectangle);
+                    _sellPriceArea = DrawingUtils.rtl(global::Common.GlobalFlags.IsArabic, _sellPriceArea, ClientRectangle);
+                    _buyPriceArea = DrawingUtils.rtl(global::Common.GlobalFlags.IsArabic, _buyPriceArea, ClientRectangle);
                 }
 
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
                 // Only the outer corners are rounded (radius 3), and which side counts as outer
                 // flips with the layout direction. The two halves then form one rounded pill.
-                using (var outlinePath = DrawingUtils.RoundSpecificRectCorners(_buyPriceArea, 3, !Common.GlobalFlags.IsArabic, Common.GlobalFlags.IsArabic, !Common.GlobalFlags.IsArabic, Common.GlobalFlags.IsArabic))
+                using (var outlinePath = DrawingUtils.RoundSpecificRectCorners(_buyPriceArea, 3, !global::Common.GlobalFlags.IsArabic, global::Common.GlobalFlags.IsArabic, !global::Common.GlobalFlags.IsArabic, global::Common.GlobalFlags.IsArabic))
                 using (var backgroundBrush = new SolidBrush(_fBuyPriceBackground))
                 {
                     e.Graphics.FillPath(backgroundBrush, outlinePath);
                 }
 
-                using (var outlinePath2 = DrawingUtils.RoundSpecificRectCorners(_sellPriceArea, 3, Common.GlobalFlags.IsArabic, !Common.GlobalFlags.IsArabic, Common.GlobalFlags.IsArabic, !Common.GlobalFlags.IsArabic))
+                using (var outlinePath2 = DrawingUtils.RoundSpecificRectCorners(_sellPriceArea, 3, global::Common.GlobalFlags.IsArabic, !global::Common.GlobalFlags.IsArabic, global::Common.GlobalFlags.IsArabic, !global::Common.GlobalFlags.IsArabic))
                 using (var backgroundBrush = new SolidBrush(_fSellPriceBackground))
                 {
                     e.Graphics.FillPath(backgroundBrush, outlinePath2);
@@ -248,7 +248,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             var sellPriceArea = new Rectangle(_sellPriceArea.X, _sellPriceArea.Y, _sellPriceArea.Width, Height);
             var buyPriceArea = new Rectangle(_buyPriceArea.X, _buyPriceArea.Y, _buyPriceArea.Width, Height);
 
-            var format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Near, StringAlignment.Center, StringAlignment.Center, Common.GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
+            var format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Near, StringAlignment.Center, StringAlignment.Center, global::Common.GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
 
            
             using (var sellBrush = new SolidBrush(_fSellPriceCaptionColor))
@@ -280,19 +280,19 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             // swap in right-to-left layout. For a buy half at x = 1 with width 100 and an ask 40
             // px wide, left-to-right puts the caption at 11 and the price at 1 + 100 − 40 − 10 =
             // 51.
-            int x = Common.GlobalFlags.IsArabic ? (int)(buyPriceArea.Location.X + buyPriceArea.Width - buyStringSize.Width - 10) : buyPriceArea.Location.X + 10;
+            int x = global::Common.GlobalFlags.IsArabic ? (int)(buyPriceArea.Location.X + buyPriceArea.Width - buyStringSize.Width - 10) : buyPriceArea.Location.X + 10;
             // The text rectangle is the measured width rounded up, so it does not clip the last
             // glyph.
             var buyRect = new Rectangle(x, 0, 
                 (int) Math.Ceiling(buyStringSize.Width), Height);
 
-            var format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Near, StringAlignment.Center, StringAlignment.Center, Common.GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
+            var format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Near, StringAlignment.Center, StringAlignment.Center, global::Common.GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
 
             using (var buyBrush = new SolidBrush(_fBuyPriceCaptionColor))
             {
                 TextUtils.DrawString(g, buyString, _fLargeBigFont, buyBrush, buyRect, format, false);
 
-                x = Common.GlobalFlags.IsArabic ? buyPriceArea.Location.X + 10 : (int) (buyPriceArea.Location.X + buyPriceArea.Width - askPriceStringSize.Width - 10);
+                x = global::Common.GlobalFlags.IsArabic ? buyPriceArea.Location.X + 10 : (int) (buyPriceArea.Location.X + buyPriceArea.Width - askPriceStringSize.Width - 10);
                 var askPriceRect = new Rectangle(x, 0, 
                     (int) Math.Ceiling(askPriceStringSize.Width), Height);
                 TextUtils.DrawString(g, _realTimeData.AskPrice, _fLargeSmallFont, buyBrush, askPriceRect, format, false);
@@ -302,12 +302,12 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             {
                 // On the sell half the caption goes on the outer edge and the bid on the inner
                 // one, mirroring the buy half.
-                x = Common.GlobalFlags.IsArabic ? sellPriceArea.Location.X + 10 : (int) (sellPriceArea.Location.X + sellPriceArea.Width - sellStringSize.Width - 10);
+                x = global::Common.GlobalFlags.IsArabic ? sellPriceArea.Location.X + 10 : (int) (sellPriceArea.Location.X + sellPriceArea.Width - sellStringSize.Width - 10);
                 var sellRect = new Rectangle(x, 0,
                     (int) Math.Ceiling(sellStringSize.Width), Height);
                 TextUtils.DrawString(g, sellString, _fLargeBigFont, sellBrush, sellRect, format, false);
 
-                x = Common.GlobalFlags.IsArabic ? (int) (sellPriceArea.Location.X + sellPriceArea.Width - bidPriceStringSize.Width - 10) : sellPriceArea.Location.X + 10;
+                x = global::Common.GlobalFlags.IsArabic ? (int) (sellPriceArea.Location.X + sellPriceArea.Width - bidPriceStringSize.Width - 10) : sellPriceArea.Location.X + 10;
                 var bidPriceRect = new Rectangle(x, 0,
                     (int) Math.Ceiling(bidPriceStringSize.Width), Height);
                 TextUtils.DrawString(g, _realTimeData.BidPrice, _fLargeSmallFont, sellBrush, bidPriceRect, format, false);

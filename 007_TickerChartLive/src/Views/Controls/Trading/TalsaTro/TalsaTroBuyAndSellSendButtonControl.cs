@@ -215,14 +215,14 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
                 //fill
-                using (var graphicsPath = Common.DrawingUtils.RoundedRectangle(ClientRectangle, 3))
+                using (var graphicsPath = global::Common.DrawingUtils.RoundedRectangle(ClientRectangle, 3))
                 using (var brush = new SolidBrush(buttonBackColor))
                 {
                     e.Graphics.FillPath(brush, graphicsPath);
                 }
 
                 //border
-                using (var graphicsPath = Common.DrawingUtils.RoundedRectangle(new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3))
+                using (var graphicsPath = global::Common.DrawingUtils.RoundedRectangle(new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 3))
                 using (var pen = new Pen(buttonBorderColor))
                 {
                     e.Graphics.DrawPath(pen, graphicsPath);

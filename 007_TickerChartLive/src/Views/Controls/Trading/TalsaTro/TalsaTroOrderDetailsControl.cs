@@ -14,6 +14,7 @@ using TickerChartLive.Views.Screens.Trading.TalsaTro;
 using TickerChartLive_Properties;
 using global::Common;
 using global::Common.ServerLogger;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 {
@@ -356,7 +357,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             btnShowAdvancedOptions.BackColor = Color.Transparent;
             btnShowAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_ShowAdvancedOptions;
             btnShowAdvancedOptions.ButtonImageHover = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_ShowAdvancedOptions_MouseHover;
-            btnShowAdvancedOptions.ButtonText = Strings.ArabizingFormText("Show Advanced Options", 5);
+            btnShowAdvancedOptions.ButtonText = TcTextTranslation.ArabizingFormText("Show Advanced Options", 5);
             btnShowAdvancedOptions.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_ShowAdvancedOptions_ForeColor;
             btnShowAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_ShowAdvancedOptions_ForeColor_MouseHover;
             btnShowAdvancedOptions.NonResizableFont = true;
@@ -385,7 +386,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             btnHideAdvancedOptions.BackColor = Color.Transparent;
             btnHideAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_HideAdvancedOptions;
             btnHideAdvancedOptions.ButtonImageHover = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_HideAdvancedOptions_MouseHover;
-            btnHideAdvancedOptions.ButtonText = Strings.ArabizingFormText("Hide Advanced Options", 8);
+            btnHideAdvancedOptions.ButtonText = TcTextTranslation.ArabizingFormText("Hide Advanced Options", 8);
             btnHideAdvancedOptions.ButtonForeColorHover = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_HideAdvancedOptions_ForeColor;
             btnHideAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
             btnHideAdvancedOptions.ButtonForeColor = ObtaRia.Main.CurrentTheme.TalsaTro_BuyAndSell_HideAdvancedOptions_ForeColor_MouseHover;
@@ -1017,7 +1018,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         {
             try
             {
-                string purchasingPowerText = Strings.ArabizingFormText("Purchase power", 13);
+                string purchasingPowerText = TcTextTranslation.ArabizingFormText("Purchase power", 13);
                 string purchasingPowerValue = MarketsManager.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)PowerValue, "#,0.00");
                 SizeF purchasingPowerTextSize = TextUtils.MeasureString(e.Graphics, purchasingPowerText, lblPurchasePower.Font);
                 SizeF purchasingPowerValueSize = TextUtils.MeasureString(e.Graphics, purchasingPowerValue, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
@@ -1072,10 +1073,10 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         {
             try
             {
-                string purchasingPowerText = Strings.ArabizingFormText("Sale Available", 14);
+                string purchasingPowerText = TcTextTranslation.ArabizingFormText("Sale Available", 14);
                 // The free quantity is formatted with the market's price format and two decimals.
                 string purchasingPowerValue = MarketsManager.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)FreeQuantity, "#,0.00");
-                string currencyText = Strings.ArabizingFormText("Shares", 15);
+                string currencyText = TcTextTranslation.ArabizingFormText("Shares", 15);
 
                 SizeF purchasingPowerTextSize = TextUtils.MeasureString(e.Graphics, purchasingPowerText, lblQuantityPower.Font);
                 SizeF purchasingPowerValueSize = TextUtils.MeasureString(e.Graphics, purchasingPowerValue, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);

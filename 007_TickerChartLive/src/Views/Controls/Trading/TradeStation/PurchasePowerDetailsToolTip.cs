@@ -14,6 +14,7 @@ using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Screens.Trading.TradeStation;
 using ObtaRia;
 using static ObtaRia.Main;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
@@ -219,11 +220,11 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             // special coloring, so the row order must stay fixed.
             CustomGrid1.Rows.Count = 3;
 
-            CustomGrid1.Cells[0, 0].Value = Translate.ArabizingFormText("Buying Power", 2);
-            CustomGrid1.Cells[1, 0].Value = Translate.ArabizingFormText("Day trading buying power", 3);
-            CustomGrid1.Cells[2, 0].Value = Translate.ArabizingFormText("OverNight/DayTrade Overage Equity", 11);
+            CustomGrid1.Cells[0, 0].Value = TcTextTranslation.ArabizingFormText("Buying Power", 2);
+            CustomGrid1.Cells[1, 0].Value = TcTextTranslation.ArabizingFormText("Day trading buying power", 3);
+            CustomGrid1.Cells[2, 0].Value = TcTextTranslation.ArabizingFormText("OverNight/DayTrade Overage Equity", 11);
 
-            lnkOpenMyAccountTransationScreen.Text = Translate.ArabizingFormText("More details..", 22);
+            lnkOpenMyAccountTransationScreen.Text = TcTextTranslation.ArabizingFormText("More details..", 22);
         }
 
         public override void HandleToolTipOnShown()
@@ -236,7 +237,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             // Numbers are formatted according to the general index symbol of the trader's
             // authorized market.
             var marketAbbv = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
-            lblTitle1.Text = string.Format(Translate.ArabizingFormText("Account Type <{0}> balance", 21), AccountName);
+            lblTitle1.Text = string.Format(TcTextTranslation.ArabizingFormText("Account Type <{0}> balance", 21), AccountName);
             // Row 0 is labeled buying power but shows RealTimeAccountBalance.
             CustomGrid1.Cells[0, 1].Value = NumbersFormatter.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeAccountBalance);
             CustomGrid1.Cells[1, 1].Value = NumbersFormatter.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeDayTradingMarginableEquitiesBuyingPower);

@@ -67,7 +67,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 			// The name uses the width less a 50 pixel band kept free on the trailing side; in
 			// Arabic the rectangle is mirrored so the band lies on the left.
 			Rectangle companyNameRect	= new Rectangle(0, 0, ClientRectangle.Width - 50, this.Height);
-			companyNameRect				= Common.DrawingUtils.rtl(GlobalFlags.IsArabic, companyNameRect, this.ClientRectangle);
+			companyNameRect				= global::Common.DrawingUtils.rtl(GlobalFlags.IsArabic, companyNameRect, this.ClientRectangle);
 
 			DrawCompanyName(e.Graphics, companyNameRect); 
 		}
@@ -100,7 +100,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 			try
 			{
 				// write Company Name
-				Common.TextUtils.DrawString(g, companyNametext, ObtaRia.Main.CurrentTheme.Header2BoldFont.NonResizableFont, brushColor, rect, xSF, false);
+				global::Common.TextUtils.DrawString(g, companyNametext, ObtaRia.Main.CurrentTheme.Header2BoldFont.NonResizableFont, brushColor, rect, xSF, false);
 			}
 			finally
 			{

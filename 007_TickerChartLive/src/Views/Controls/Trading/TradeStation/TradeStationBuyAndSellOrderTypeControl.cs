@@ -6,6 +6,7 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
@@ -78,19 +79,19 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             _marketOrderButton.Type = TradeStationBuyAndSellUIOrderType.Market;
             // The second argument differs per choice (0, 1, 2) and the limit text carries an extra
             // line break; keep each text paired with its index when reordering choices.
-            _marketOrderButton.Text = LocalisationUtil.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Market\")}|\r\n"), 0);
+            _marketOrderButton.Text = TcTextTranslation.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Market\")}|\r\n"), 0);
             _marketOrderButton.OrderTypeSelected += OrderTypeSelected;
 
             //  Init Limit order
             _limitOrderButton = new TradeStationBuyAndSellOrderType();
             _limitOrderButton.Type = TradeStationBuyAndSellUIOrderType.Limit;
-            _limitOrderButton.Text = LocalisationUtil.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Limit\")}\r\n|\r\n"), 1);
+            _limitOrderButton.Text = TcTextTranslation.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Limit\")}\r\n|\r\n"), 1);
             _limitOrderButton.OrderTypeSelected += OrderTypeSelected;
 
             //  Init Stop order
             _stopOrderButton = new TradeStationBuyAndSellOrderType();
             _stopOrderButton.Type = TradeStationBuyAndSellUIOrderType.Stop;
-            _stopOrderButton.Text = LocalisationUtil.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Stop\")}|\r\n"), 2);
+            _stopOrderButton.Text = TcTextTranslation.ArabizingFormText(StringParser.Parse2("{LocG.Text(\"Stop\")}|\r\n"), 2);
             _stopOrderButton.OrderTypeSelected += OrderTypeSelected;
         }
 

@@ -10,6 +10,7 @@ using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive_Properties;
 using ObtaRia;
 using FenvoVo.CustomControls.ChartDrawingProperty;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
@@ -213,7 +214,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 // and shows in both the one-row and two-row layouts.
                 if (this._WithNoConfirmation)
                 {
-                    action = string.Format(FormTextTranslator.ArabizingFormText("{0} No Confirm", 27), action);
+                    action = string.Format(TcTextTranslation.ArabizingFormText("{0} No Confirm", 27), action);
                 }
 
                 string symbol = this._OrderInfo.Symbol;
@@ -251,7 +252,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 }
                 string cp = this.GetPriceText(Helpers.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, price, "###,###,###,###,##0.0#####"));
 
-                string txt = string.Format(FormTextTranslator.ArabizingFormText("{0}  {1} {2} at {3}", 112), action, qty, symbol, cp);
+                string txt = string.Format(TcTextTranslation.ArabizingFormText("{0}  {1} {2} at {3}", 112), action, qty, symbol, cp);
                 SizeF size = TextUtils.MeasureString(e.Graphics, txt, this.ImportantFont);
                 int width = (int) Math.Ceiling(size.Width);
                 // NoClip lets text that is slightly too long overflow instead of being cut.
@@ -266,8 +267,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 // drawn.
                 if (width > innterRect.Width)
                 {
-                    string strQty = string.Format(FormTextTranslator.ArabizingFormText("{0} {1}", 113), action, qty);
-                    string strStock = string.Format(FormTextTranslator.ArabizingFormText("{0} at {1}", 114), symbol, cp);
+                    string strQty = string.Format(TcTextTranslation.ArabizingFormText("{0} {1}", 113), action, qty);
+                    string strStock = string.Format(TcTextTranslation.ArabizingFormText("{0} at {1}", 114), symbol, cp);
                     Rectangle rr1 = new Rectangle(innterRect.X, innterRect.Y, innterRect.Width, innterRect.Height / 2);
                     // The second row starts at Y plus the first row's height. With an odd inner
                     // height, integer division drops one pixel at the bottom. For example, a 44px
@@ -309,23 +310,23 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             switch (this._OrderInfo.OrderType)
             {
                 case TradeStationOrderType.Order_Market:
-                    return FormTextTranslator.ArabizingFormText("Market", 22);
+                    return TcTextTranslation.ArabizingFormText("Market", 22);
                 case TradeStationOrderType.Order_Limit:
                     return price;
                 case TradeStationOrderType.Order_Stop:
                     switch (this._OrderInfo.TrailingStopType)
                     {
                         case TradeStationTrailingStop.ConstantValuewithNoTrailing:
-                            return string.Format(FormTextTranslator.ArabizingFormText("{0} Stop", 24), price);
+                            return string.Format(TcTextTranslation.ArabizingFormText("{0} Stop", 24), price);
                         case TradeStationTrailingStop.TrailingAmount:
-                            return string.Format(FormTextTranslator.ArabizingFormText("{0} Trailing", 25), price);
+                            return string.Format(TcTextTranslation.ArabizingFormText("{0} Trailing", 25), price);
                         case TradeStationTrailingStop.TrailingPercent:
-                            return string.Format(FormTextTranslator.ArabizingFormText("{0} %", 26), price);
+                            return string.Format(TcTextTranslation.ArabizingFormText("{0} %", 26), price);
                         default:
                             return price;
                     }
                 case TradeStationOrderType.Order_StopLimit:
-                    return string.Format(FormTextTranslator.ArabizingFormText("{0} Stop, {1} Limit", 23), price,
+                    return string.Format(TcTextTranslation.ArabizingFormText("{0} Stop, {1} Limit", 23), price,
                         Helpers.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, this._OrderInfo.LimitPrice,
                             "###,###,###,###,##0.0#####"));
                 default:

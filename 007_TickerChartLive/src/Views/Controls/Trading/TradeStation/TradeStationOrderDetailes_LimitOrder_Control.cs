@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls;
 using TickerChartLive_Properties;
 using TickerChartLive.Views.Controls.Trading.Common;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
@@ -46,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             _lblQuantity = new CustomLabel();
             _lblQuantity.BackColor = Color.Transparent;
             _lblQuantity.Top = top;
-            _lblQuantity.Text = TranslationUtils.ArabizingFormText("Quantity", 13);
+            _lblQuantity.Text = TcTextTranslation.ArabizingFormText("Quantity", 13);
             _lblQuantity.NonResizableFont = true;
             _lblQuantity.SetFont(ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont);
             _lblQuantity.TextAlign = ContentAlignment.MiddleLeft;
@@ -54,7 +55,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             _lblLimitPrice = new CustomLabel();
             _lblLimitPrice.BackColor = Color.Transparent;
             _lblLimitPrice.Top = top;
-            _lblLimitPrice.Text = TranslationUtils.ArabizingFormText("Limit Price", 14);
+            _lblLimitPrice.Text = TcTextTranslation.ArabizingFormText("Limit Price", 14);
             _lblLimitPrice.NonResizableFont = true;
             _lblLimitPrice.SetFont(ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont);
             _lblLimitPrice.TextAlign = ContentAlignment.MiddleLeft;
@@ -99,7 +100,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             _calcButton.InactiveImage = global::Common.DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
             _calcButton.ActiveImage = global::Common.DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
             _calcButton.HighlightedImage = ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc;
-            _calcButton.Tooltip = TranslationUtils.ArabizingFormText("Open price and quantity calculator", 106);
+            _calcButton.Tooltip = TcTextTranslation.ArabizingFormText("Open price and quantity calculator", 106);
             _calcButton.Click += ImgQytCalcOnClick;
 
             _numLimitPrice = new CustomPriceSelectorControl(null);

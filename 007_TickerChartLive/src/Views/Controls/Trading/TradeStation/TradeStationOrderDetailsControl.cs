@@ -1,3 +1,4 @@
+using TickerChartLive.Services.TextTranslation;
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
     #region
@@ -326,7 +327,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                ButtonImage = Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions, 
                                ButtonImageHover = Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions_MouseHover, 
                                ButtonText =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_SHOWADVANCEDOPTIONS", 108), 
                                ButtonForeColorHover =
                                    Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions_ForeColor, 
@@ -355,7 +356,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top, 
                                NonResizableFont = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_EXPIRATIONHEADER", 107), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleLeft
                            };
@@ -371,7 +372,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top, 
                                Height = 21, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_TAKEPROFITPRICE", 103), 
                                NonResizableFont = true, 
                                Font = Main.CurrentTheme.SmallFont.NonResizableFont
@@ -385,7 +386,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                BackColor = System.Drawing.Color.Transparent, 
                                Top = top, 
                                Height = 21, 
-                               Text = TickerFormLanguageServices.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_STOPLOSS", 93), 
+                               Text = TcTextTranslation.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_STOPLOSS", 93), 
                                NonResizableFont = true, 
                                Font = Main.CurrentTheme.SmallFont.NonResizableFont
                            };
@@ -447,7 +448,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top + 1, 
                                AutoSize = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_ROUTINGHEADER", 119), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleCenter, 
                                NonResizableFont = true
@@ -473,7 +474,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top + 1, 
                                AutoSize = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_EXPIRATION", 
                                        15), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleCenter, 
@@ -517,7 +518,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                ButtonImage = Main.CurrentTheme.TradeStationBuyAndSell_HideAdvancedOptions, 
                                ButtonImageHover = Main.CurrentTheme.TradeStationBuyAndSell_HideAdvancedOptions_MouseHover, 
                                ButtonText =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_HIDEADVANCEDOPTIONS", 
                                        109), 
                                ButtonForeColorHover =
@@ -1544,7 +1545,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 orderInfo.TradeAction, orderValue, commission);
 
             // order total text
-            var itemTitle = TickerFormLanguageServices.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_MAXVALUEORDER", 104);
+            var itemTitle = TcTextTranslation.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_MAXVALUEORDER", 104);
 
             this.txtOrderValue.Text = $@"{itemTitle}: {MarketsFormattingService.Instance.ToStringFormattedAccordingToMarket(orderInfo.FullSymbol, orderTotalValue, @"C")}";
         }

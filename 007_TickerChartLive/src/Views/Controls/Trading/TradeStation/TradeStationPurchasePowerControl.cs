@@ -8,6 +8,7 @@ using Common.ServerLogger;
 using FenvoVo.ToolTips;
 using FenvoVo;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
@@ -140,7 +141,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 				// Cleared first so that a failed layout leaves no stale hit area for the mouse
 				// test.
 				_helpImageRectangle = new Rectangle();
-				string titleText = FormTextLocalizer.ArabizingFormText("القوة الشرائية :", 81);
+				string titleText = TcTextTranslation.ArabizingFormText("القوة الشرائية :", 81);
 				string valueText = global::Common.ConversionUtils.ToString(PowerValue, TickerChartLive.NumberFormat.Default);
 
 				SizeF titleSize = global::Common.TextUtils.MeasureString(e.Graphics, titleText, Font);

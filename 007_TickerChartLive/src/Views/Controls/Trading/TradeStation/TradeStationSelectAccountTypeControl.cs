@@ -9,6 +9,7 @@ using Common.ServerLogger;
 using ObtaRia;
 
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
@@ -76,7 +77,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             get
             {
                 if (GlobalFlags.IsArabic)
-                    return Common.DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(ClientRectangle.Width / 2 + 10, 0, ClientRectangle.Width / 2 - 10, this.Height), this.ClientRectangle);
+                    return global::Common.DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(ClientRectangle.Width / 2 + 10, 0, ClientRectangle.Width / 2 - 10, this.Height), this.ClientRectangle);
 
                 return new Rectangle(ClientRectangle.Width / 2 + 10, 0, ClientRectangle.Width / 2 - 10, this.Height);     
             }
@@ -91,7 +92,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 			get
 			{
 				if (GlobalFlags.IsArabic)
-					return Common.DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(0, 0, ClientRectangle.Width / 2 - 10, this.Height), this.ClientRectangle);
+					return global::Common.DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(0, 0, ClientRectangle.Width / 2 - 10, this.Height), this.ClientRectangle);
 
                 return new Rectangle(0, 0, ClientRectangle.Width / 2 - 10, this.Height); 
 			}
@@ -238,8 +239,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
 				// The numbers passed with each label are localizer keys; the two labels use
 				// different ones.
-				string cbString = FormTextLocalizer.ArabizingFormText("حساب نقدي", 1);
-				string marginString = FormTextLocalizer.ArabizingFormText("حساب هامش", 0);
+				string cbString = TcTextTranslation.ArabizingFormText("حساب نقدي", 1);
+				string marginString = TcTextTranslation.ArabizingFormText("حساب هامش", 0);
 
 				Rectangle cbRct, marginRctemp;
 
@@ -252,7 +253,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 				Brush cbBr = new SolidBrush(cbImageColor);
 				try
 				{
-					Common.TextUtils.DrawString(e.Graphics, cbString, _font, cbBr, cbRct, frmt, false);
+					global::Common.TextUtils.DrawString(e.Graphics, cbString, _font, cbBr, cbRct, frmt, false);
 				}
 				finally
 				{
@@ -262,7 +263,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 				Brush marginBr = new SolidBrush(marginImageColor);
 				try
 				{
-					Common.TextUtils.DrawString(e.Graphics, marginString, _font, marginBr, marginRctemp, frmt, false);
+					global::Common.TextUtils.DrawString(e.Graphics, marginString, _font, marginBr, marginRctemp, frmt, false);
 				}
 				finally
 				{

@@ -1,3 +1,4 @@
+using TickerChartLive.Services.TextTranslation;
 namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 {
     using System;
@@ -145,7 +146,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
         private string GetWindowTitle()
         {
-            return Common.LocalizationService.Instance.ArabizingFormText("My Account Balance", 0);
+            return TcTextTranslation.ArabizingFormText("My Account Balance", 0);
         }
 
         #endregion
@@ -258,7 +259,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             this.label_CashAccount.TextAlign = ContentAlignment.MiddleLeft;
             this.label_CashAccount.SetFont(ObtaRia.Main.CurrentTheme.LargeBoldFont.Font);
             this.label_CashAccount.NonResizableFont = true;
-            this.label_CashAccount.Text = string.Format(Common.LocalizationService.Instance.ArabizingFormText("Cash Account Number: {0}", 3), "");
+            this.label_CashAccount.Text = string.Format(TcTextTranslation.ArabizingFormText("Cash Account Number: {0}", 3), "");
 
             this.separator.Location = new System.Drawing.Point(10, this.label_CashAccount.Bottom);
             this.separator.Size = new System.Drawing.Size(this.Width - 20, 1);
@@ -504,56 +505,56 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             // Rows are addressed both by index (0 to 7) in FillAccountBalanceInfo and by Key in
             // the highlight code. Reordering the rows means updating both.
             infoGrid.Rows.Count = 8;
-            infoGrid.Rows[0].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Account Currency", 4);
+            infoGrid.Rows[0].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Account Currency", 4);
             infoGrid.Rows[0].Cells["Values"].Value = "-";
             infoGrid.Rows[0].Height = this.rowHeight;
             infoGrid.Rows[0].Key = "Currency";
             infoGrid.Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[1].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Available Balance", 2);
+            infoGrid.Rows[1].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Available Balance", 2);
             infoGrid.Rows[1].Cells["Values"].Value = "-";
             infoGrid.Rows[1].Height = this.rowHeight;
             infoGrid.Rows[1].Key = "AvailableBalance";
             infoGrid.Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[2].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Funds Available for Payout", 5);
+            infoGrid.Rows[2].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Funds Available for Payout", 5);
             infoGrid.Rows[2].Cells["Values"].Value = "-";
             infoGrid.Rows[2].Height = this.rowHeight;
             infoGrid.Rows[2].Key = "FundsAvailableForPayout";
             infoGrid.Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[3].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Payout Under Settlement", 6);
+            infoGrid.Rows[3].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Payout Under Settlement", 6);
             infoGrid.Rows[3].Cells["Values"].Value = "-";
             infoGrid.Rows[3].Height = this.rowHeight;
             infoGrid.Rows[3].Key = "PayoutUnderSettlement";
             infoGrid.Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[4].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Over The Counter", 7);
+            infoGrid.Rows[4].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Over The Counter", 7);
             infoGrid.Rows[4].Cells["Values"].Value = "-";
             infoGrid.Rows[4].Height = this.rowHeight;
             infoGrid.Rows[4].Key = "CashAccountOptions";
             infoGrid.Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[5].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("CashAccount_BuyingPower", 8);
+            infoGrid.Rows[5].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("CashAccount_BuyingPower", 8);
             infoGrid.Rows[5].Cells["Values"].Value = "-";
             infoGrid.Rows[5].Height = this.rowHeight;
             infoGrid.Rows[5].Key = "CashAccount_BuyingPower";
             infoGrid.Cells[5, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[5, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[6].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Total Value", 9);
+            infoGrid.Rows[6].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Total Value", 9);
             infoGrid.Rows[6].Cells["Values"].Value = "-";
             infoGrid.Rows[6].Height = this.rowHeight;
             infoGrid.Rows[6].Key = "TotalCurrentValue";
             infoGrid.Cells[6, 0].TextAlign = iGContentAlignment.MiddleLeft;
             infoGrid.Cells[6, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            infoGrid.Rows[7].Cells["Value"].Value = Common.LocalizationService.Instance.ArabizingFormText("Total Available", 10);
+            infoGrid.Rows[7].Cells["Value"].Value = TcTextTranslation.ArabizingFormText("Total Available", 10);
             infoGrid.Rows[7].Cells["Values"].Value = "-";
             infoGrid.Rows[7].Height = this.rowHeight;
             infoGrid.Rows[7].Key = "Total";
@@ -693,7 +694,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 return;
             }
             portfolios_FlatAutohideToolbarMenuItem.ItemText = CYVIVELService.Instance.GetPortfolioName(portfolioInfo.PortfolioId);
-            label_CashAccount.Text = string.Format(Common.LocalizationService.Instance.ArabizingFormText("Cash Account Number: {0}", 3), portfolioInfo.CashAccountCode);
+            label_CashAccount.Text = string.Format(TcTextTranslation.ArabizingFormText("Cash Account Number: {0}", 3), portfolioInfo.CashAccountCode);
             CYVIVELPortfolioTotals accountTotals = this.GetAccountTotals(portfolioInfo.PortfolioId);
             // All amounts are formatted by the rules of the general index symbol of the trader's
             // authorised market, not by each position's own market.

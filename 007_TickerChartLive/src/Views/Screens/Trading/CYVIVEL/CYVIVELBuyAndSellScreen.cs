@@ -1573,7 +1573,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             orderSendButtonControl.Price = Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)price, DataConversionUtils.Empty);
             orderSendButtonControl.Quantity = quantity;
 
-            string orderValue = Common.Instances.tc_textTranslation.ArabizingFormText("qymp/AlAmr", 12);
+            string orderValue = TcTextTranslation.ArabizingFormText("qymp/AlAmr", 12);
             string valueText = $"{orderValue}: {Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)value, DataConversionUtils.EmptyWithTips)}";
             pnlOrderDetails.UpdateOrderValue(valueText);
         }

@@ -169,7 +169,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
         private string GetWindowTitle()
         {
-            return TCFormTranslator.FormTranslator.ArabizingFormText("MyPortfolio", 1);
+            return TcTextTranslation.ArabizingFormText("MyPortfolio", 1);
         }
 
         internal CustomGrid CustomIGrid1 => CustomGridContainerControl1.MainGrid;
@@ -515,7 +515,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
 
             AutoHideToolBarSellAll = new FlatAutoHideToolbarItem();
-            AutoHideToolBarSellAll.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Sell All", 17);
+            AutoHideToolBarSellAll.ItemText = TcTextTranslation.ArabizingFormText("Sell All", 17);
             AutoHideToolBarSellAll.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             AutoHideToolBarSellAll.ItemFont = Main.CurrentTheme.NormalFont;
             AutoHideToolBarSellAll.ItemImage = null;
@@ -530,7 +530,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
 
             AutoHideToolBarRefresh = new FlatAutoHideToolbarItem();
-            AutoHideToolBarRefresh.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Refresh", 2);
+            AutoHideToolBarRefresh.ItemText = TcTextTranslation.ArabizingFormText("Refresh", 2);
             AutoHideToolBarRefresh.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             AutoHideToolBarRefresh.ItemFont = Main.CurrentTheme.NormalFont;
             AutoHideToolBarRefresh.ItemImage = Main.CurrentTheme.AlertsCenter_Refresh;
@@ -578,7 +578,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 MessageBoxService.ShowMessageBox(
                     new ErrorMessageBoxParams(
                         TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Warning", 0),
-                        "", TCFormTranslator.FormTranslator.ArabizingFormText(
+                        "", TcTextTranslation.ArabizingFormText(
                             "There are no available quantities to sell.", 19)), this);
                 return;
             }
@@ -586,7 +586,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             var result = MessageBoxService.ShowMessageBox(
                 new QuestionMessageBoxParams(
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Question", 0), "",
-                    TCFormTranslator.FormTranslator.ArabizingFormText(
+                    TcTextTranslation.ArabizingFormText(
                         "Do you want to proceed and sell all of the available quantities ?", 18)), this);
 
             if (result != DialogResult.Yes)
@@ -647,7 +647,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
             var mbiAllPortfolios = new FlatToolbarSubItem();
             mbiAllPortfolios.RightToLeft = AutoHideToolBarPortfolio.RightToLeft;
-            mbiAllPortfolios.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("All Portfolios", 20);
+            mbiAllPortfolios.ItemText = TcTextTranslation.ArabizingFormText("All Portfolios", 20);
             mbiAllPortfolios.Tag = "-2";
             mbiAllPortfolios.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             mbiAllPortfolios.TextFont = Main.CurrentTheme.NormalFont;
@@ -778,7 +778,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 _Properties.PortfolioId = portfolioId;
 
                 if (_Properties.PortfolioId == "-2")
-                    AutoHideToolBarPortfolio.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("All Portfolios", 20);
+                    AutoHideToolBarPortfolio.ItemText = TcTextTranslation.ArabizingFormText("All Portfolios", 20);
                 else
                 {
                     _Properties.PortfolioId = CYVIVELService.Instance.InvalidatePortfolioId(_Properties.PortfolioId);
@@ -1182,7 +1182,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             var btn = GridButtons[cell.RowKey + "_" + cell.ColKey];
 
             btn.ClientRectangle = e.Bounds;
-            btn.Text = TCFormTranslator.FormTranslator.ArabizingFormText("Options ▼", 11);
+            btn.Text = TcTextTranslation.ArabizingFormText("Options ▼", 11);
             btn.BackColor = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_BackColor;
             btn.BackColorOnMouseHover = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_MouseOver_BackColor;
             btn.ForeColor = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_MouseOver_ForeColor;
@@ -1671,7 +1671,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             conmnuSymbol.AddItem_CompanyNameItem();
 
             conmnuSymbolSell = new FlatContextMenuSubItem();
-            conmnuSymbolSell.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Sell", 11);
+            conmnuSymbolSell.ItemText = TcTextTranslation.ArabizingFormText("Sell", 11);
             conmnuSymbolSell.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             conmnuSymbolSell.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             conmnuSymbolSell.TextFont = Main.CurrentTheme.NormalFont;
@@ -1686,7 +1686,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             conmnuSymbol.AddItem_ExportTo(false, true);
 
             conmnuSymbolEditColumns = conmnuSymbol.AddMenuItem(
-                TCFormTranslator.FormTranslator.ArabizingFormText("Edit Columns …", 30),
+                TcTextTranslation.ArabizingFormText("Edit Columns …", 30),
                 Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, EditColumns_Click);
 
             Separator4 = conmnuSymbol.AddSeparator();

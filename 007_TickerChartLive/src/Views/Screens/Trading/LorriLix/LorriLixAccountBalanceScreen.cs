@@ -22,6 +22,7 @@ using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.LorriLix;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
+using TickerChartLive.Services.TextTranslation;
 using ServerLogger = Common.ServerLogger.ServerLogger;
 
 namespace TickerChartLive.Views.Screens.Trading.LorriLix
@@ -119,7 +120,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
         private string GetWindowTitle()
         {
-            return ArabicEncoder.ArabizingFormText("Account_Balance", ArabicConvertLevel.Small);
+            return TcTextTranslation.ArabizingFormText("Account_Balance", ArabicConvertLevel.Small);
         }
         #endregion
 
@@ -236,7 +237,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mTitleHeader.TextAlign = ContentAlignment.MiddleLeft;
             mTitleHeader.SetFont(ObtaRia.Main.CurrentTheme.LargeBoldFont.Font);
             mTitleHeader.NonResizableFont = true;
-            mTitleHeader.Text = string.Format(ArabicEncoder.ArabizingFormText("ALJAZ_ACCOUNT_BALANCE_TITLE", ArabicConvertLevel.Advanced), "");
+            mTitleHeader.Text = string.Format(TcTextTranslation.ArabizingFormText("ALJAZ_ACCOUNT_BALANCE_TITLE", ArabicConvertLevel.Advanced), "");
             // mccpEquitySeprator
             mccpEquitySeprator.Location = new Point(10, mTitleHeader.Bottom);
             mccpEquitySeprator.Size = new Size(Width - 20, 1);
@@ -313,7 +314,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
             ///section: Refresh button
             mccRefreshItem = new FlatAutoHideToolbarItem();
-            mccRefreshItem.ItemText = ArabicEncoder.ArabizingFormText("REfrESH_SCREEN", ArabicConvertLevel.Basic);
+            mccRefreshItem.ItemText = TcTextTranslation.ArabizingFormText("REfrESH_SCREEN", ArabicConvertLevel.Basic);
             mccRefreshItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             mccRefreshItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mccRefreshItem.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -366,7 +367,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             //Datasource
             mGridAccountDetails.Rows.Count = 6;
 
-            mGridAccountDetails.Rows[0].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("Cash_Account", ArabicConvertLevel.Advanced);
+            mGridAccountDetails.Rows[0].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("Cash_Account", ArabicConvertLevel.Advanced);
             mGridAccountDetails.Rows[0].Cells["colValue"].Value = "colCashAccount";
 
             mGridAccountDetails.Rows[0].Height = mGridRowHeight;
@@ -374,7 +375,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mGridAccountDetails.Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
             mGridAccountDetails.Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            mGridAccountDetails.Rows[1].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("Transfer_Balance", ArabicConvertLevel.Advanced);
+            mGridAccountDetails.Rows[1].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("Transfer_Balance", ArabicConvertLevel.Advanced);
             mGridAccountDetails.Rows[1].Cells["colValue"].Value = "colTransferBalance";
 
             mGridAccountDetails.Rows[1].Height = mGridRowHeight;
@@ -382,7 +383,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mGridAccountDetails.Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
             mGridAccountDetails.Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            mGridAccountDetails.Rows[2].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("Purchasing_Power", ArabicConvertLevel.Advanced);
+            mGridAccountDetails.Rows[2].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("Purchasing_Power", ArabicConvertLevel.Advanced);
             mGridAccountDetails.Rows[2].Cells["colValue"].Value = "colPurchasingPower";
 
             mGridAccountDetails.Rows[2].Height = mGridRowHeight;
@@ -390,7 +391,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mGridAccountDetails.Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
             mGridAccountDetails.Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            mGridAccountDetails.Rows[3].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("NET_ASSETS", ArabicConvertLevel.Basic);
+            mGridAccountDetails.Rows[3].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("NET_ASSETS", ArabicConvertLevel.Basic);
             mGridAccountDetails.Rows[3].Cells["colValue"].Value = "colNetAssets";
 
             mGridAccountDetails.Rows[3].Height = mGridRowHeight;
@@ -398,7 +399,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mGridAccountDetails.Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
             mGridAccountDetails.Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
 
-            mGridAccountDetails.Rows[4].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("NET_ASSETS", ArabicConvertLevel.Basic);
+            mGridAccountDetails.Rows[4].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("NET_ASSETS", ArabicConvertLevel.Basic);
             mGridAccountDetails.Rows[4].Cells["colValue"].Value = "colTotalCurrentValue";
 
             mGridAccountDetails.Rows[4].Height = mGridRowHeight;
@@ -451,7 +452,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             //Datasource
             mGridTotals.Rows.Count = 1;
 
-            mGridTotals.Rows[0].Cells["colItem"].Value = ArabicEncoder.ArabizingFormText("Account_Balance", ArabicConvertLevel.Advanced);
+            mGridTotals.Rows[0].Cells["colItem"].Value = TcTextTranslation.ArabizingFormText("Account_Balance", ArabicConvertLevel.Advanced);
             mGridTotals.Rows[0].Cells["colValue"].Value = "colTotals";
 
             mGridTotals.Rows[0].Height = mGridRowHeight;
@@ -839,7 +840,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             string portfolioName = LorriLixService.Instance.GetPortfolioName(portfolioInfo.PortfolioNumber);
 
             mccAccountBalanceItem.ItemText = portfolioName;
-            mTitleHeader.Text = string.Format(ArabicEncoder.ArabizingFormText("ALJAZ_ACCOUNT_BALANCE_TITLE", ArabicConvertLevel.Advanced), portfolioName);
+            mTitleHeader.Text = string.Format(TcTextTranslation.ArabizingFormText("ALJAZ_ACCOUNT_BALANCE_TITLE", ArabicConvertLevel.Advanced), portfolioName);
 
             LorriLixPortfolioTotals totalsInfo = GetAccountTotals(portfolioInfo.PortfolioNumber);
 

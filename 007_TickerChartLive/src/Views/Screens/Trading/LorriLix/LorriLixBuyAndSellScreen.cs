@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 (string.IsNullOrEmpty(_properties.OrderInfo.Symbol)))
             {
                 return string.Format("{0} {1}", TcTextTranslation.ArabizingFormText(Text, 1),
-                    TextHandler.ArabizingFormText("New Order", 0));
+                    TcTextTranslation.ArabizingFormText("New Order", 0));
             }
 
             string orderTypeArab = LorriLixService.TranslateOrderSide(_properties.OrderInfo.Side);
@@ -484,7 +484,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             }
 
             popUpOptions = new FlatAutoHideToolbarItem();
-            popUpOptions.ItemText = TextHandler.ArabizingFormText("Options", 6);
+            popUpOptions.ItemText = TcTextTranslation.ArabizingFormText("Options", 6);
             popUpOptions.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             popUpOptions.ItemFont = Main.CurrentTheme.NormalFont;
             popUpOptions.ItemImage = Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions;
@@ -497,7 +497,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             itemKeepWindowOpenedAfterSendingOrderPopUpMenu = new FlatContextMenuSubItem();
             itemKeepWindowOpenedAfterSendingOrderPopUpMenu.RightToLeft = popUpOptions.RightToLeft;
             itemKeepWindowOpenedAfterSendingOrderPopUpMenu.ItemText =
-                TextHandler.ArabizingFormText("Keep Window Opened", 1);
+                TcTextTranslation.ArabizingFormText("Keep Window Opened", 1);
             itemKeepWindowOpenedAfterSendingOrderPopUpMenu.TextColor =
                 Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemKeepWindowOpenedAfterSendingOrderPopUpMenu.TextFont = Main.CurrentTheme.NormalFont;
@@ -509,7 +509,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             itemShowDetailedCompanySummaryPopUpMenu = new FlatContextMenuSubItem();
             itemShowDetailedCompanySummaryPopUpMenu.RightToLeft = popUpOptions.RightToLeft;
             itemShowDetailedCompanySummaryPopUpMenu.ItemText =
-                SummaryTextHandler.ArabizingFormText("Show Detailed Summary", 11);
+                TcTextTranslation.ArabizingFormText("Show Detailed Summary", 11);
             itemShowDetailedCompanySummaryPopUpMenu.TextColor =
                 Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemShowDetailedCompanySummaryPopUpMenu.TextFont = Main.CurrentTheme.NormalFont;
@@ -521,7 +521,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             itemShowMarketDepthPopUpMenu = new FlatContextMenuSubItem();
             itemShowMarketDepthPopUpMenu.RightToLeft = popUpOptions.RightToLeft;
             itemShowMarketDepthPopUpMenu.ItemText =
-                SummaryTextHandler.ArabizingFormText("Show Market Depth", 39);
+                TcTextTranslation.ArabizingFormText("Show Market Depth", 39);
             itemShowMarketDepthPopUpMenu.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemShowMarketDepthPopUpMenu.TextFont = Main.CurrentTheme.NormalFont;
             itemShowMarketDepthPopUpMenu.ItemImage = null;
@@ -534,7 +534,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             itemShowAdvancedOptionsPopUpMenu = new FlatContextMenuSubItem();
             itemShowAdvancedOptionsPopUpMenu.RightToLeft = popUpOptions.RightToLeft;
             itemShowAdvancedOptionsPopUpMenu.ItemText =
-                TextHandler.ArabizingFormText("Advanced Options", 2);
+                TcTextTranslation.ArabizingFormText("Advanced Options", 2);
             itemShowAdvancedOptionsPopUpMenu.TextColor =
                 Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemShowAdvancedOptionsPopUpMenu.TextFont = Main.CurrentTheme.NormalFont;
@@ -548,7 +548,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             itemFastOrderWithNoConfirmationPopUpMenu = new FlatContextMenuSubItem();
             itemFastOrderWithNoConfirmationPopUpMenu.RightToLeft = popUpOptions.RightToLeft;
             itemFastOrderWithNoConfirmationPopUpMenu.ItemText =
-                TextHandler.ArabizingFormText("Properties ...", 7);
+                TcTextTranslation.ArabizingFormText("Properties ...", 7);
             itemFastOrderWithNoConfirmationPopUpMenu.TextColor =
                 Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemFastOrderWithNoConfirmationPopUpMenu.TextFont = Main.CurrentTheme.NormalFont;
@@ -1524,12 +1524,12 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     string message = string.Empty;
                     if (order.Side == LorriLixOrderSide.SELL)
                     {
-                        message = string.Format(TextHandler.ArabizingFormText("Selling {0} Is Confirmed", 47),
+                        message = string.Format(TcTextTranslation.ArabizingFormText("Selling {0} Is Confirmed", 47),
                             companyString);
                     }
                     else
                     {
-                        message = string.Format(TextHandler.ArabizingFormText("Buying {0} Is Confirmed", 46),
+                        message = string.Format(TcTextTranslation.ArabizingFormText("Buying {0} Is Confirmed", 46),
                             companyString);
                     }
 
@@ -1542,7 +1542,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                         CloseScreen();
                         PopupMessage messageBox = new PopupMessage(TcAppSharedMethods.MainForm,
                             Main.CurrentTheme.MessageBox_SuccessImage,
-                            TextHandler.ArabizingFormText("Success", 0), message);
+                            TcTextTranslation.ArabizingFormText("Success", 0), message);
                         messageBox.Width = 370;
 
                         messageBox.Show();
@@ -1657,7 +1657,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 (_properties.OrderInfo.Symbol, (double)price, "");
             ucrlSendOrderButton.Quantity = quantity;
 
-            string orderValueTxt = TextHandler.ArabizingFormText("Value: ", 12);
+            string orderValueTxt = TcTextTranslation.ArabizingFormText("Value: ", 12);
 
             ucrlOrderDetails.SetOrderValue(string.Format("{0} {1}", orderValueTxt,
                    MarketFormatter.Instance.ToStringFormattedAccordingToMarket
@@ -1925,7 +1925,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
                 if (ucrlOrderDetails.SelectedQuantity <= 0)
                 {
-                    ShowMessageBox(TextHandler.ArabizingFormText("Quantity should be greater than 0", 26));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText("Quantity should be greater than 0", 26));
                     ucrlOrderDetails.FoucsOrderQuantity();
                     return false;
                 }
@@ -1939,7 +1939,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                      (ucrlOrderDetails.SelectedQuantity * (decimal)0.05)))
                 {
                     ShowMessageBox(
-                        TextHandler.ArabizingFormText("Disclosed quantity should be more than 5%", 28));
+                        TcTextTranslation.ArabizingFormText("Disclosed quantity should be more than 5%", 28));
                     ucrlOrderDetails.FoucsDisclosedOrderQuantity();
                     return false;
                 }
@@ -1948,7 +1948,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 {
                     if (ucrlOrderDetails.OrderPrice <= 0)
                     {
-                        ShowMessageBox(TextHandler.ArabizingFormText("Price should be greater than 0", 29));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText("Price should be greater than 0", 29));
                         ucrlOrderDetails.FoucsOrderPrice();
                         return false;
                     }
@@ -1956,7 +1956,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     if (!IsValidPriceAccordingToTick())
                     {
                         ShowMessageBox
-                            (TextHandler.ArabizingFormText("Entered price is not allowed according to the tick", 45));
+                            (TcTextTranslation.ArabizingFormText("Entered price is not allowed according to the tick", 45));
                         ucrlOrderDetails.FoucsOrderPrice();
                         return false;
                     }
@@ -1972,7 +1972,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     if (validityNoOfDays <= 0)
                     {
                         ShowMessageBox(
-                            TextHandler.ArabizingFormText("Validity date should be greater than the current day",
+                            TcTextTranslation.ArabizingFormText("Validity date should be greater than the current day",
                                 44));
                         ucrlOrderDetails.FoucsExpirationDate();
                         return false;
@@ -1981,7 +1981,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                     if (validityNoOfDays >= 30)
                     {
                         ShowMessageBox
-                            (TextHandler.ArabizingFormText("Validity should be at most a month ahead", 33));
+                            (TcTextTranslation.ArabizingFormText("Validity should be at most a month ahead", 33));
                         ucrlOrderDetails.FoucsExpirationDate();
                         return false;
                     }

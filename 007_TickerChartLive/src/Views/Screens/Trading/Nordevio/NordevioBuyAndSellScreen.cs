@@ -34,6 +34,7 @@ using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.Trading.Nordevio {
     public class NordevioBuyAndSellScreen : BrokerDockContent, IScreen, INordevioBuyAndSellScreen, IQuotesSubscriber, IMarketDepthSubscriber {
@@ -107,7 +108,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         /// </summary>
         private string GetWindowTitle() {
             if (screenProperties == null || screenProperties.OrderInfo == null || string.IsNullOrEmpty(screenProperties.OrderInfo.Symbol)) {
-                return string.Format(ags.iie0JNxgVn, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 1), TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 90));
+                return string.Format(ags.iie0JNxgVn, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 1), TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 90));
             }
 
             string orderType = NordevioService.TranslateNordevioOrderType(screenProperties.OrderInfo.Type);
@@ -325,7 +326,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
 
             //fatiMenu
             autoHideSettingsItem = new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem();
-            autoHideSettingsItem.ItemText = TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 6);
+            autoHideSettingsItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 6);
             autoHideSettingsItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             autoHideSettingsItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             autoHideSettingsItem.ItemImage = ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions;
@@ -337,7 +338,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             //fatmenu
             keepWindowOpenedMenuItem = new FlatContextMenuSubItem();
             keepWindowOpenedMenuItem.RightToLeft = autoHideSettingsItem.RightToLeft;
-            keepWindowOpenedMenuItem.ItemText = TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 1);
+            keepWindowOpenedMenuItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 1);
             keepWindowOpenedMenuItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             keepWindowOpenedMenuItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             keepWindowOpenedMenuItem.ItemImage = null;
@@ -348,7 +349,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             //fatmenu
             showDetailedCompanySummaryMenuItem = new FlatContextMenuSubItem();
             showDetailedCompanySummaryMenuItem.RightToLeft = autoHideSettingsItem.RightToLeft;
-            showDetailedCompanySummaryMenuItem.ItemText = ScreenTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 11);
+            showDetailedCompanySummaryMenuItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 11);
             showDetailedCompanySummaryMenuItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             showDetailedCompanySummaryMenuItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             showDetailedCompanySummaryMenuItem.ItemImage = null;
@@ -359,7 +360,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             //fatmenu
             showMarketDepthMenuItem = new FlatContextMenuSubItem();
             showMarketDepthMenuItem.RightToLeft = autoHideSettingsItem.RightToLeft;
-            showMarketDepthMenuItem.ItemText = ScreenTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 39);
+            showMarketDepthMenuItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 39);
             showMarketDepthMenuItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             showMarketDepthMenuItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             showMarketDepthMenuItem.ItemImage = null;
@@ -372,7 +373,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             //fatmenu
             showAdvancedOptionsMenuItem = new FlatContextMenuSubItem();
             showAdvancedOptionsMenuItem.RightToLeft = autoHideSettingsItem.RightToLeft;
-            showAdvancedOptionsMenuItem.ItemText = TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 2);
+            showAdvancedOptionsMenuItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 2);
             showAdvancedOptionsMenuItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             showAdvancedOptionsMenuItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             showAdvancedOptionsMenuItem.ItemImage = null;
@@ -385,7 +386,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             //fatmenu
             propertiesMenuItem = new FlatContextMenuSubItem();
             propertiesMenuItem.RightToLeft = autoHideSettingsItem.RightToLeft;
-            propertiesMenuItem.ItemText = TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 7);
+            propertiesMenuItem.ItemText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 7);
             propertiesMenuItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             propertiesMenuItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             propertiesMenuItem.ItemImage = ObtaRia.Main.CurrentTheme.Chart_ContextMenu_Properties;
@@ -1127,7 +1128,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                             }
                         }
 
-                        popupMessage.Message = string.Format(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 81), orderNumber);
+                        popupMessage.Message = string.Format(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 81), orderNumber);
                         popupMessage.ShowOnForm(this);
                         ResetValues(true, true);
                     }
@@ -1253,7 +1254,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             btnSend.Price = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)price, "0.00");
             btnSend.Quantity = quantity;
 
-            string transactionValueText = TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 42);
+            string transactionValueText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 42);
             pnlOrderDetails.lblTransactionValue.Text = string.Format(ags.iie0JNxgVn, transactionValueText, MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)transactionValue, "0.00"));
         }
 
@@ -1475,7 +1476,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                 }
 
                 if (pnlOrderDetails.SelectedQuantity <= 0) {
-                    ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 48));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 48));
                     pnlOrderDetails.FocusOrderQuantity();
                     return false;
                 }
@@ -1484,7 +1485,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                 // free quantity, meaning no matching position or nothing loaded, a sell order of
                 // any size passes this check.
                 if (screenProperties.OrderInfo.Type == NordevioOrderType.Sell && pnlOrderDetails.FreeQuantity < pnlOrderDetails.SelectedQuantity && pnlOrderDetails.FreeQuantity > 0) {
-                    ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 50));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 50));
                     pnlOrderDetails.FocusOrderQuantity();
                     return false;
                 }
@@ -1497,7 +1498,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                     bool isValidDisclosedQuantity = (pnlOrderDetails.DisclosedSelectedQuantity != 0) && (pnlOrderDetails.DisclosedSelectedQuantity < (pnlOrderDetails.SelectedQuantity * 0.05m));
 
                     if (isValidDisclosedQuantity) {
-                        ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 51));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 51));
                         pnlOrderDetails.FocusOrderDisclosedQuantity();
                         return false;
                     }
@@ -1505,13 +1506,13 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
 
                 if (pnlOrderDetails.OrderType == NordevioOrderExecutionType.Limit) {
                     if (pnlOrderDetails.OrderPrice <= 0) {
-                        ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 46));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 46));
                         pnlOrderDetails.FocusOrderPrice();
                         return false;
                     }
 
                     if (!IsValidPriceAccordingToTick()) {
-                        ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 92));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 92));
                         pnlOrderDetails.FocusOrderPrice();
                         return false;
                     }
@@ -1526,12 +1527,12 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                     int daysDiff = (int)span.TotalDays;
                     daysDiff = daysDiff +1;
                     if (daysDiff <= 0) {
-                        ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 93));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 93));
                         pnlOrderDetails.FoucsExpirationDate();
                         return false;
                     }
                     if (daysDiff >= 30) {
-                        ShowMessageBox(TradingTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 45));
+                        ShowMessageBox(TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 45));
                         pnlOrderDetails.FoucsExpirationDate();
                         return false;
                     }

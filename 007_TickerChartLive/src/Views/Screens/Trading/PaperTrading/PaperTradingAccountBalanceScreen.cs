@@ -25,6 +25,7 @@ using TickerChartLive.Views.Dialogs.Trading.PaperTrading;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 {
@@ -77,7 +78,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			return retData;
 		}
 
-		private string GetWindowTitle() { return TextLocalizer.ArabizingFormText("حساب ورقي", 14); }
+		private string GetWindowTitle() { return TcTextTranslation.ArabizingFormText("حساب ورقي", 14); }
 
 		public clsProperties Properties {
 			get { return GetProperties(); }
@@ -277,7 +278,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			//Btn AccountSettings --------------------------------------
 			AutoHideToolBtnAccountSettings = new FlatAutoHideToolbarItem();
-			AutoHideToolBtnAccountSettings.ItemText = TextLocalizer.ArabizingFormText("الإعدادات", 7);
+			AutoHideToolBtnAccountSettings.ItemText = TcTextTranslation.ArabizingFormText("الإعدادات", 7);
 
 			AutoHideToolBtnAccountSettings.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBtnAccountSettings.ItemFont = Main.CurrentTheme.NormalFont;
@@ -292,7 +293,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			//Btn Transactions --------------------------------------
 			AutoHideToolBtnTransactions = new FlatAutoHideToolbarItem();
-			AutoHideToolBtnTransactions.ItemText = TextLocalizer.ArabizingFormText("حركة الحساب", 1);
+			AutoHideToolBtnTransactions.ItemText = TcTextTranslation.ArabizingFormText("حركة الحساب", 1);
 			AutoHideToolBtnTransactions.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBtnTransactions.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBtnTransactions.ItemImage = Main.CurrentTheme.PaperTrading_MyPortfolio_AccountBalance;
@@ -305,7 +306,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			//Btn HideChart --------------------------------------
 			AutoHideToolBtnHideChart = new FlatAutoHideToolbarItem();
-			AutoHideToolBtnHideChart.ItemText = TextLocalizer.ArabizingFormText("إخفاء الرسم", 15);
+			AutoHideToolBtnHideChart.ItemText = TcTextTranslation.ArabizingFormText("إخفاء الرسم", 15);
 			AutoHideToolBtnHideChart.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBtnHideChart.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBtnHideChart.ItemImage = Main.CurrentTheme.DetailedQuote_HideChart;
@@ -318,7 +319,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			//Btn Refresh--------------------------------------
 			AutoHideToolBtnRefresh = new FlatAutoHideToolbarItem();
-			AutoHideToolBtnRefresh.ItemText = TextLocalizer.ArabizingFormText("تحديث", 2);
+			AutoHideToolBtnRefresh.ItemText = TcTextTranslation.ArabizingFormText("تحديث", 2);
 
 			AutoHideToolBtnRefresh.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBtnRefresh.ItemFont = Main.CurrentTheme.NormalFont;
@@ -472,7 +473,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			// changing all of those.
 			IGrid1.Rows.Count = 5;
 
-			IGrid1.Rows[0].Cells["ColKey"].Value = string.Format(TextLocalizer.ArabizingFormText("{0} Rates", 0), "USD");
+			IGrid1.Rows[0].Cells["ColKey"].Value = string.Format(TcTextTranslation.ArabizingFormText("{0} Rates", 0), "USD");
 			IGrid1.Rows[0].Cells["ColValue"].Value = "";
 			IGrid1.Rows[0].Height = 60;
 			// Row keys are what HighlightService and onFinishFadeCell use to find cells, so they
@@ -480,25 +481,25 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			IGrid1.Rows[0].Key = "RATES";
 
 			//Account Balance:
-			IGrid1.Rows[1].Cells["ColKey"].Value = TextLocalizer.ArabizingFormText("الرصيد المتاح", 2);
+			IGrid1.Rows[1].Cells["ColKey"].Value = TcTextTranslation.ArabizingFormText("الرصيد المتاح", 2);
 			IGrid1.Rows[1].Cells["ColValue"].Value = "";
 			IGrid1.Rows[1].Height = 40;
 			IGrid1.Rows[1].Key = "ACCOUNT_BALANCE";
 
 			//Purchasing Power
-			IGrid1.Rows[2].Cells["ColKey"].Value = TextLocalizer.ArabizingFormText("رأس المال", 1);
+			IGrid1.Rows[2].Cells["ColKey"].Value = TcTextTranslation.ArabizingFormText("رأس المال", 1);
 			IGrid1.Rows[2].Cells["ColValue"].Value = "";
 			IGrid1.Rows[2].Height = 40;
 			IGrid1.Rows[2].Key = "PURCHASING_POWER";
 
 			//Total Current Value
-			IGrid1.Rows[3].Cells["ColKey"].Value = TextLocalizer.ArabizingFormText("مجمل قيمة الأوراق المالية", 10);
+			IGrid1.Rows[3].Cells["ColKey"].Value = TcTextTranslation.ArabizingFormText("مجمل قيمة الأوراق المالية", 10);
 			IGrid1.Rows[3].Cells["ColValue"].Value = "";
 			IGrid1.Rows[3].Height = 40;
 			IGrid1.Rows[3].Key = "TOTAL_CURRENT_VALUE";
 
 			//Total Account Value
-			IGrid1.Rows[4].Cells["ColKey"].Value = TextLocalizer.ArabizingFormText("مجمل قيمة الحساب", 11);
+			IGrid1.Rows[4].Cells["ColKey"].Value = TcTextTranslation.ArabizingFormText("مجمل قيمة الحساب", 11);
 			IGrid1.Rows[4].Cells["ColValue"].Value = "";
 			IGrid1.Rows[4].Height = 60;
 			IGrid1.Rows[4].Key = "TOTAL_ACCOUNT_VALUE";
@@ -673,7 +674,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			string marketIndex = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(currencyMarket);
 
 			//Rates
-			IGrid1.Rows[0].Cells["ColKey"].Value = string.Format(TextLocalizer.ArabizingFormText("أسعار {0}", 0), currencyInfo.Name);
+			IGrid1.Rows[0].Cells["ColKey"].Value = string.Format(TcTextTranslation.ArabizingFormText("أسعار {0}", 0), currencyInfo.Name);
 
 			//Account Balance
 			IGrid1.Rows[1].Cells["ColValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketIndex, account.Capital, "");
@@ -701,8 +702,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			// The series is rebuilt on every fill, so repeated refreshes never stack points.
 			PieChartControl1.Series.Clear();
 			PieChartControl1.AddSeries("Data_Serie", "", Color.Transparent);
-			PieChartControl1.AddPoint("Data_Serie", TextLocalizer.ArabizingFormText("مجمل قيمة الأوراق المالية", 10), currentValue).Color = Main.CurrentTheme.Market_PreOpen_AlertColor;
-			PieChartControl1.AddPoint("Data_Serie", TextLocalizer.ArabizingFormText("الرصيد المتاح", 2), cashBalance).Color = Main.CurrentTheme.PaperTrading_MyOrders_Options_BackColor;
+			PieChartControl1.AddPoint("Data_Serie", TcTextTranslation.ArabizingFormText("مجمل قيمة الأوراق المالية", 10), currentValue).Color = Main.CurrentTheme.Market_PreOpen_AlertColor;
+			PieChartControl1.AddPoint("Data_Serie", TcTextTranslation.ArabizingFormText("الرصيد المتاح", 2), cashBalance).Color = Main.CurrentTheme.PaperTrading_MyOrders_Options_BackColor;
 		}
 		#endregion
 

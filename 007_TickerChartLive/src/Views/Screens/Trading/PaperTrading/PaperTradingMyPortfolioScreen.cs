@@ -192,7 +192,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
         private string GetWindowTitle()
         {
-            return ArabicConverter.ArabizingFormText("{{PaperTradingMyPortfolioScreen}}");
+            return TcTextTranslation.ArabizingFormText("{{PaperTradingMyPortfolioScreen}}");
         }
 
         internal CustomGrid CustomIGrid1
@@ -472,7 +472,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarSeprator_Market);
 
             FlatAutoHideToolbarItem_ManageCash = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_ManageCash.ItemText = ArabicConverter.ArabizingFormText("{{ManualPortfolioControl}}");
+            FlatAutoHideToolbarItem_ManageCash.ItemText = TcTextTranslation.ArabizingFormText("{{ManualPortfolioControl}}");
             FlatAutoHideToolbarItem_ManageCash.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_ManageCash.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_ManageCash.Click += ManualPortfolioControlClicked;
@@ -483,7 +483,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarSeprator_ManageCash);
 
             FlatAutoHideToolbarItem_SellAll = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_SellAll.ItemText = ArabicConverter.ArabizingFormText("{{SellAll}}");
+            FlatAutoHideToolbarItem_SellAll.ItemText = TcTextTranslation.ArabizingFormText("{{SellAll}}");
             FlatAutoHideToolbarItem_SellAll.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_SellAll.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_SellAll.ItemImage = null;
@@ -494,7 +494,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarItem_SeperatorRefresh);
 
             FlatAutoHideToolbarItem_Refresh = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_Refresh.ItemText = ArabicConverter.ArabizingFormText("{{Refresh}}");
+            FlatAutoHideToolbarItem_Refresh.ItemText = TcTextTranslation.ArabizingFormText("{{Refresh}}");
             FlatAutoHideToolbarItem_Refresh.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_Refresh.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_Refresh.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -529,13 +529,13 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             // confirmation. The close dialog opens only when all three pass.
             if (freeWithinStockNoFemalePositions.Count == 0)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, ArabicConverter.ArabizingFormText("{{ErrorComm1}}")), this);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{ErrorComm1}}")), this);
             }
             else if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
             }
-            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, ArabicConverter.ArabizingFormText("{{MsgComm1}}")), this) != System.Windows.Forms.DialogResult.Yes)
+            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{MsgComm1}}")), this) != System.Windows.Forms.DialogResult.Yes)
             {
             }
             else
@@ -963,7 +963,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             btn.ClientRectangle = e.Bounds;
             // The caption is set on every paint, so the button always shows the current
             // translation.
-            btn.Text = ArabicConverter.ArabizingFormText("{{TradeBtn}}");
+            btn.Text = TcTextTranslation.ArabizingFormText("{{TradeBtn}}");
             btn.DrawMe(e.Graphics);
         }
 
@@ -1493,7 +1493,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             CustomIGrid1.ContextMenuStrip = ContextMenuRow;
             ContextMenuRow.AddItem_CompanyNameItem();
             ContextMenuRow_FlatContextMenuItem_Sell = new FlatContextMenuSubItem();
-            ContextMenuRow_FlatContextMenuItem_Sell.ItemText = ArabicConverter.ArabizingFormText("{{Sell}}");
+            ContextMenuRow_FlatContextMenuItem_Sell.ItemText = TcTextTranslation.ArabizingFormText("{{Sell}}");
             ContextMenuRow_FlatContextMenuItem_Sell.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             ContextMenuRow_FlatContextMenuItem_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
@@ -1502,7 +1502,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ContextMenuRow_FlatContextMenuItem_Sell.Click += ContextMenuSymbol_Sell_Click;
             ContextMenuRow.MenuItems.Add(ContextMenuRow_FlatContextMenuItem_Sell);
             ContextMenuRow_FlatContextMenuItem_AddStop = new FlatContextMenuSubItem();
-            ContextMenuRow_FlatContextMenuItem_AddStop.ItemText = ArabicConverter.ArabizingFormText("{{AddStop}}");
+            ContextMenuRow_FlatContextMenuItem_AddStop.ItemText = TcTextTranslation.ArabizingFormText("{{AddStop}}");
             ContextMenuRow_FlatContextMenuItem_AddStop.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             ContextMenuRow_FlatContextMenuItem_AddStop.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_AddStop.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;

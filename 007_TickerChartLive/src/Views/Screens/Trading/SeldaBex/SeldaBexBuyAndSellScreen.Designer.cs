@@ -9,6 +9,7 @@ using TickerChartLive.Views.Controls.Trading.SeldaBex;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using System.Drawing;
 using System.Windows.Forms;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 {
@@ -346,17 +347,17 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             if (mProperties == null || mProperties.OrderInfo == null || string.IsNullOrEmpty(mProperties.OrderInfo.Symbol))
             {
-                return string.Format("{0} - {1}", Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ticker Chart", 1), com.selvovan.nordevio.Languages.NordevioLanguages.ArabizingFormText("Buy & Sell", 93));
+                return string.Format("{0} - {1}", Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ticker Chart", 1), TcTextTranslation.ArabizingFormText("Buy & Sell", 93));
             }
 
             string orderType;
             if (mProperties.OrderInfo.Type == TickerChartLive_Properties.SeldaBexOrderType.Buy)
             {
-                orderType = com.selvovan.nordevio.Languages.NordevioLanguages.ArabizingFormText("Buy", 3);
+                orderType = TcTextTranslation.ArabizingFormText("Buy", 3);
             }
             else
             {
-                orderType = com.selvovan.nordevio.Languages.NordevioLanguages.ArabizingFormText("Sell", 2);
+                orderType = TcTextTranslation.ArabizingFormText("Sell", 2);
             }
 
             return string.Format("{0} {1}", Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ticker Chart", 1), orderType);

@@ -311,7 +311,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // 
             // btnCancel
             // 
-            this.btnCancel.Text = NordevioLanguages.ArabizingFormText("Cancel", 19);
+            this.btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 19);
             this.btnCancel.Size = new System.Drawing.Size(65, 29);
             this.btnCancel.Location = new System.Drawing.Point(105, pnlOrderDetails.Bottom + 5);
             this.btnCancel.NonResizableFont = true;
@@ -320,7 +320,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // 
             // btnContinue
             // 
-            this.btnContinue.Text = NordevioLanguages.ArabizingFormText("Continue", 3);
+            this.btnContinue.Text = TcTextTranslation.ArabizingFormText("Continue", 3);
             this.btnContinue.Size = new System.Drawing.Size(65, 29);
             this.btnContinue.Location = new System.Drawing.Point(105, pnlOrderDetails.Bottom + 5);
             this.btnContinue.TabIndex = 0;
@@ -329,7 +329,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // 
             // btnEdit
             // 
-            this.btnEdit.Text = NordevioLanguages.ArabizingFormText("Edit", 20);
+            this.btnEdit.Text = TcTextTranslation.ArabizingFormText("Edit", 20);
             this.btnEdit.Location = new System.Drawing.Point(30, pnlOrderDetails.Bottom + 5);
             this.btnEdit.Size = new System.Drawing.Size(65, 29);
             this.btnEdit.TabIndex = 1;
@@ -338,7 +338,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // 
             // btnSend
             // 
-            this.btnSend.Text = NordevioLanguages.ArabizingFormText("Send", 21);
+            this.btnSend.Text = TcTextTranslation.ArabizingFormText("Send", 21);
             this.btnSend.Location = new System.Drawing.Point(105, pnlOrderDetails.Bottom + 5);
             this.btnSend.Size = new System.Drawing.Size(65, 29);
             this.btnSend.NonResizableFont = true;
@@ -451,11 +451,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 // Floating or undocked screens show Cancel. Docked screens show Close.
                 if (IsFloat || DockState == DockState.Unknown)
                 {
-                    btnCancel.Text = NordevioLanguages.ArabizingFormText("Cancel", 19);
+                    btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 19);
                 }
                 else
                 {
-                    btnCancel.Text = NordevioLanguages.ArabizingFormText("Close", 92);
+                    btnCancel.Text = TcTextTranslation.ArabizingFormText("Close", 92);
                 }
 
                 // The entry view shows Continue and Cancel. The confirmation view shows Edit and
@@ -464,11 +464,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 {
                     if (mProperties.OrderInfo.Type == SeldaBexOrderType.Buy)
                     {
-                        btnContinue.Text = !mProperties.WithNoConfirmationOrder ? NordevioLanguages.ArabizingFormText("Continue", 3) : NordevioLanguages.ArabizingFormText("Buy (No Confirmation)", 89);
+                        btnContinue.Text = !mProperties.WithNoConfirmationOrder ? TcTextTranslation.ArabizingFormText("Continue", 3) : TcTextTranslation.ArabizingFormText("Buy (No Confirmation)", 89);
                     }
                     else
                     {
-                        btnContinue.Text = !mProperties.WithNoConfirmationOrder ? NordevioLanguages.ArabizingFormText("Continue", 2) : NordevioLanguages.ArabizingFormText("Sell (No Confirmation)", 88);
+                        btnContinue.Text = !mProperties.WithNoConfirmationOrder ? TcTextTranslation.ArabizingFormText("Continue", 2) : TcTextTranslation.ArabizingFormText("Sell (No Confirmation)", 88);
                     }
 
                     btnCancel.Visible = true;
@@ -752,7 +752,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             #region Settings ToolbarItem
 
             this.mMenu_Settings = new FlatAutoHideToolbarItem();
-            this.mMenu_Settings.ItemText = NordevioLanguages.ArabizingFormText("Settings", 6);
+            this.mMenu_Settings.ItemText = TcTextTranslation.ArabizingFormText("Settings", 6);
             this.mMenu_Settings.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenu_Settings.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenu_Settings.ItemImage = ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions;
@@ -768,7 +768,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             this.mMenuItem_WithoutConfirmation = new FlatContextMenuSubItem();
             mMenuItem_WithoutConfirmation.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_WithoutConfirmation.ItemText = NordevioLanguages.ArabizingFormText("Send Instantly (No Confirmation)", 1);
+            this.mMenuItem_WithoutConfirmation.ItemText = TcTextTranslation.ArabizingFormText("Send Instantly (No Confirmation)", 1);
             this.mMenuItem_WithoutConfirmation.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_WithoutConfirmation.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_WithoutConfirmation.ItemImage = null;
@@ -787,7 +787,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             this.mMenuItem_OpenedScreen = new FlatContextMenuSubItem();
             mMenuItem_OpenedScreen.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_OpenedScreen.ItemText = NordevioLanguages.ArabizingFormText("Opened Screen", 2);
+            this.mMenuItem_OpenedScreen.ItemText = TcTextTranslation.ArabizingFormText("Opened Screen", 2);
             this.mMenuItem_OpenedScreen.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_OpenedScreen.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_OpenedScreen.ItemImage = null;
@@ -796,7 +796,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             this.mMenuItem_KeepWindowOpened = new FlatContextMenuSubItem();
             mMenuItem_KeepWindowOpened.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_KeepWindowOpened.ItemText = NordevioLanguages.ArabizingFormText("Keep window opened", 3);
+            this.mMenuItem_KeepWindowOpened.ItemText = TcTextTranslation.ArabizingFormText("Keep window opened", 3);
             this.mMenuItem_KeepWindowOpened.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_KeepWindowOpened.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_KeepWindowOpened.ItemImage = null;
@@ -805,7 +805,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             this.mMenuItem_OpenedScreen.MenuItems.Add(this.mMenuItem_KeepWindowOpened);
             this.mMenuItem_KeepPriceAndQuantity = new FlatContextMenuSubItem();
             mMenuItem_KeepPriceAndQuantity.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_KeepPriceAndQuantity.ItemText = NordevioLanguages.ArabizingFormText("Keep current price and quantity values", 4);
+            this.mMenuItem_KeepPriceAndQuantity.ItemText = TcTextTranslation.ArabizingFormText("Keep current price and quantity values", 4);
             this.mMenuItem_KeepPriceAndQuantity.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_KeepPriceAndQuantity.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_KeepPriceAndQuantity.ItemImage = null;
@@ -821,7 +821,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             #region Show Advanced Option of Settings
             this.mMenuItem_ShowAdvancedOptions = new FlatContextMenuSubItem();
             mMenuItem_ShowAdvancedOptions.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_ShowAdvancedOptions.ItemText = NordevioLanguages.ArabizingFormText("Show Advanced Options", 5);
+            this.mMenuItem_ShowAdvancedOptions.ItemText = TcTextTranslation.ArabizingFormText("Show Advanced Options", 5);
             this.mMenuItem_ShowAdvancedOptions.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_ShowAdvancedOptions.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_ShowAdvancedOptions.ItemImage = null;
@@ -837,7 +837,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             #region Properties Option of Settings
             this.mMenuItem_Properties = new FlatContextMenuSubItem();
             mMenuItem_Properties.RightToLeft = mMenu_Settings.RightToLeft;
-            this.mMenuItem_Properties.ItemText = NordevioLanguages.ArabizingFormText("Properties", 7);
+            this.mMenuItem_Properties.ItemText = TcTextTranslation.ArabizingFormText("Properties", 7);
             this.mMenuItem_Properties.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.mMenuItem_Properties.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.mMenuItem_Properties.ItemImage = ObtaRia.Main.CurrentTheme.Chart_ContextMenu_Properties;
@@ -1014,7 +1014,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 this.pnlOrderDetails.PowerValue += totalValue;
             }
 
-            this.pnlOrderDetails.PowerCurrency = NordevioLanguages.ArabizingFormText("SAR", 33);
+            this.pnlOrderDetails.PowerCurrency = TcTextTranslation.ArabizingFormText("SAR", 33);
             this.pnlOrderDetails.Refresh();
         }
 
@@ -1142,8 +1142,8 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
         private void FillExecutionTypes()
         {
-            this.pnlOrderDetails.comboExecutionTypes.Items.Add(new ExtendedComboBoxItem(SeldaBexOrderExecutionType.Limit.ToString(), NordevioLanguages.ArabizingFormText("", 23)));
-            this.pnlOrderDetails.comboExecutionTypes.Items.Add(new ExtendedComboBoxItem(SeldaBexOrderExecutionType.Market.ToString(), NordevioLanguages.ArabizingFormText("", 24)));
+            this.pnlOrderDetails.comboExecutionTypes.Items.Add(new ExtendedComboBoxItem(SeldaBexOrderExecutionType.Limit.ToString(), TcTextTranslation.ArabizingFormText("", 23)));
+            this.pnlOrderDetails.comboExecutionTypes.Items.Add(new ExtendedComboBoxItem(SeldaBexOrderExecutionType.Market.ToString(), TcTextTranslation.ArabizingFormText("", 24)));
         }
 
         private void FillNumberOfDays()
@@ -1539,7 +1539,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 // as zero.
                 if ((int)this.pnlOrderDetails.numOverallQuantity.NumValue <= 0)
                 {
-                    ShowMessageBox(NordevioLanguages.ArabizingFormText("", 48));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText("", 48));
                     this.pnlOrderDetails.numOverallQuantity.Focus();
                     return false;
                 }
@@ -1548,7 +1548,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 // The price must be positive only for limit orders. Market orders carry no price.
                 if (GetExecutionTypeFromString(executionType) == SeldaBexOrderExecutionType.Limit && this.pnlOrderDetails.numPrice.NumValue <= decimal.Zero)
                 {
-                    ShowMessageBox(NordevioLanguages.ArabizingFormText("", 46));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText("", 46));
                     this.pnlOrderDetails.numPrice.Focus();
                     return false;
                 }
@@ -1562,7 +1562,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
                 if (missingNumberOfDays)
                 {
-                    ShowMessageBox(NordevioLanguages.ArabizingFormText("", 45));
+                    ShowMessageBox(TcTextTranslation.ArabizingFormText("", 45));
                     this.pnlOrderDetails.comboNumberOfDays.Focus();
                     return false;
                 }
@@ -1597,13 +1597,13 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             if (mProperties.OrderInfo.ExpirationType == SeldaBexOrderExpirationType.Date)
             {
                 // Date expirations append the day count.
-                this.pnlOrderDetails.txtConfirmedExpirationType.Text += "" + string.Format(NordevioLanguages.ArabizingFormText("", 78), mProperties.OrderInfo.ExpirationDays);
+                this.pnlOrderDetails.txtConfirmedExpirationType.Text += "" + string.Format(TcTextTranslation.ArabizingFormText("", 78), mProperties.OrderInfo.ExpirationDays);
             }
 
             bool isMarketOrder = mProperties.OrderInfo.ExecutionType == SeldaBexOrderExecutionType.Market;
             this.pnlOrderDetails.txtConfirmedPrice.Text = !isMarketOrder
                 ? MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, mProperties.OrderInfo.Price, "")
-                : NordevioLanguages.ArabizingFormText("", 24);
+                : TcTextTranslation.ArabizingFormText("", 24);
             this.pnlOrderDetails.txtConfirmedPrice.Font = !isMarketOrder
                 ? ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont
                 : ObtaRia.Main.CurrentTheme.LargeFont.NonResizableFont;
@@ -1712,7 +1712,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
                     // response.Result is shown as the order id in the popup.
                     string orderId = ConversionUtils.ToString(response.Result);
-                    ctrl_PopupMessage.Message = string.Format(NordevioLanguages.ArabizingFormText("", 90), orderId);
+                    ctrl_PopupMessage.Message = string.Format(TcTextTranslation.ArabizingFormText("", 90), orderId);
                     ctrl_PopupMessage.ShowOnForm(this);
 
                     // Resets the price to the suggested quote and zeroes all quantities after each

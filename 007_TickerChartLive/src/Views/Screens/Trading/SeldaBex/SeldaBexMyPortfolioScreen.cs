@@ -118,7 +118,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
         private string GetWindowTitle()
         {
-            return GlobalArabizer.ArabizingFormText("My Portfolio", 1);
+            return TcTextTranslation.ArabizingFormText("My Portfolio", 1);
         }
 
         #endregion
@@ -397,20 +397,20 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             col_IsTradable.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             col_IsTradable.ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
-            CustomIGrid1.AddColumnWithIcons("Symbol", GlobalArabizer.ArabizingFormText("My Portfolio", 3), 80, true, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 1) });
+            CustomIGrid1.AddColumnWithIcons("Symbol", TcTextTranslation.ArabizingFormText("My Portfolio", 3), 80, true, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 1) });
 
             iGCol col_Description = CustomIGrid1.AddColumnWithIcons("Description", TcTextTranslation.ArabizingFormText("Symbol", 14), 180, false, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 2) });
             col_Description.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             col_Description.ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
-            CustomIGrid1.AddDefaultColumn("OpenQty", GlobalArabizer.ArabizingFormText("My Portfolio", 4), 80, true);
-            CustomIGrid1.AddDefaultColumn("AvailableQty", GlobalArabizer.ArabizingFormText("My Portfolio", 5), 80, true);
-            CustomIGrid1.AddDefaultColumn("AVGPRICE", GlobalArabizer.ArabizingFormText("My Portfolio", 6), 80, true);
-            CustomIGrid1.AddDefaultColumn("COST", GlobalArabizer.ArabizingFormText("My Portfolio", 8), 80, true);
-            CustomIGrid1.AddDefaultColumn("Price", GlobalArabizer.ArabizingFormText("My Portfolio", 7), 80, true);
-            CustomIGrid1.AddDefaultColumn("MarketValue", GlobalArabizer.ArabizingFormText("My Portfolio", 9), 80, true);
-            CustomIGrid1.AddDefaultColumn("UnrealizedPL", GlobalArabizer.ArabizingFormText("My Portfolio", 10), 80, true);
-            CustomIGrid1.AddDefaultColumn("Action", GlobalArabizer.ArabizingFormText("My Portfolio", 15), 95, true);
+            CustomIGrid1.AddDefaultColumn("OpenQty", TcTextTranslation.ArabizingFormText("My Portfolio", 4), 80, true);
+            CustomIGrid1.AddDefaultColumn("AvailableQty", TcTextTranslation.ArabizingFormText("My Portfolio", 5), 80, true);
+            CustomIGrid1.AddDefaultColumn("AVGPRICE", TcTextTranslation.ArabizingFormText("My Portfolio", 6), 80, true);
+            CustomIGrid1.AddDefaultColumn("COST", TcTextTranslation.ArabizingFormText("My Portfolio", 8), 80, true);
+            CustomIGrid1.AddDefaultColumn("Price", TcTextTranslation.ArabizingFormText("My Portfolio", 7), 80, true);
+            CustomIGrid1.AddDefaultColumn("MarketValue", TcTextTranslation.ArabizingFormText("My Portfolio", 9), 80, true);
+            CustomIGrid1.AddDefaultColumn("UnrealizedPL", TcTextTranslation.ArabizingFormText("My Portfolio", 10), 80, true);
+            CustomIGrid1.AddDefaultColumn("Action", TcTextTranslation.ArabizingFormText("My Portfolio", 15), 95, true);
 
             CustomIGrid1.ShowVerticalGridlines = ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
             CustomIGrid1.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -456,7 +456,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             //Account Balance
             accountBalanceToolbarItem = new FlatAutoHideToolbarItem();
-            accountBalanceToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("My Portfolio", 14);
+            accountBalanceToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("My Portfolio", 14);
             accountBalanceToolbarItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             accountBalanceToolbarItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             accountBalanceToolbarItem.ItemImage = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_AccountBalance;
@@ -480,7 +480,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             autoHideToolbar.Controls.Add(new FlatAutoHideToolbarSeprator());
             
             refreshToolbarItem = new FlatAutoHideToolbarItem();
-            refreshToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("My Portfolio", 2);
+            refreshToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("My Portfolio", 2);
             refreshToolbarItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             refreshToolbarItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             refreshToolbarItem.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -493,7 +493,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             if (!ApplicationStateService.Instance.IsConnectedToInternet)
             {
-                MessageBoxParams parameter = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Connection has been lost!", 0), "", GlobalArabizer.ArabizingFormText("Buying power", 16));
+                MessageBoxParams parameter = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Connection has been lost!", 0), "", TcTextTranslation.ArabizingFormText("Buying power", 16));
                 MessageBoxService.ShowMessageBox(parameter, this);
                 return;
             }
@@ -529,7 +529,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
                 if (_properties.SelectedMarket == "#All")
                 {
-                    marketToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+                    marketToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
                 }
                 else
                 {
@@ -731,7 +731,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             if (_properties.SelectedMarket == "#All")
             {
-                marketToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+                marketToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
             }
             else
             {
@@ -805,7 +805,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // for.
             FlatToolbarSubItem itemMI_All = new FlatToolbarSubItem();
             itemMI_All.RightToLeft = marketToolbarItem.RightToLeft;
-            itemMI_All.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+            itemMI_All.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
             itemMI_All.Tag = "#All";
             itemMI_All.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemMI_All.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
@@ -1135,7 +1135,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             CustomGridButton gridButton = GridButtons[cellButton.RowKey + "_" + cellButton.ColKey];
             gridButton.ClientRectangle = e.Bounds;
-            gridButton.Text = GlobalArabizer.ArabizingFormText("My Portfolio", 11);
+            gridButton.Text = TcTextTranslation.ArabizingFormText("My Portfolio", 11);
 
             gridButton.BackColor = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_Options_BackColor;
             gridButton.BackColorOnMouseHover = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_Options_MouseOver_BackColor;
@@ -1684,7 +1684,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             symbolContextMenu.AddItem_CompanyNameItem();
 
             sellItem = new FlatContextMenuSubItem();
-            sellItem.ItemText = GlobalArabizer.ArabizingFormText("Sell", 2);
+            sellItem.ItemText = TcTextTranslation.ArabizingFormText("Sell", 2);
             sellItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             sellItem.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             sellItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;

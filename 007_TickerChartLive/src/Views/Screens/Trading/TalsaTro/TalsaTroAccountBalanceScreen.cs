@@ -22,6 +22,7 @@ using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 {
@@ -132,7 +133,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private string GetWindowTitle()
         {
-            return LocalizationService.ArabizingFormText("MainMenu_Trading_TalsaTro_AccountBalance", 0);
+            return TcTextTranslation.ArabizingFormText("MainMenu_Trading_TalsaTro_AccountBalance", 0);
         }
 
         public clsProperties Properties
@@ -278,7 +279,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.lblPortfolioName.TextAlign = ContentAlignment.MiddleLeft;
             this.lblPortfolioName.SetFont(ObtaRia.Main.CurrentTheme.LargeBoldFont.Font);
             this.lblPortfolioName.NonResizableFont = true;
-            this.lblPortfolioName.Text = string.Format(LocalizationService.ArabizingFormText("ChartDrawingDateFound", 3), "");
+            this.lblPortfolioName.Text = string.Format(TcTextTranslation.ArabizingFormText("ChartDrawingDateFound", 3), "");
 
             this.horizentalSeparator1.Location = new System.Drawing.Point(10, this.lblPortfolioName.Bottom);
             this.horizentalSeparator1.Size = new Size(this.Width - 20, 1);
@@ -367,7 +368,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.autoHideToolBar.Controls.Add(new FlatAutoHideToolbarSeprator());
 
             this.autoHideToolBar_Refresh = new FlatAutoHideToolbarItem();
-            this.autoHideToolBar_Refresh.ItemText = LocalizationService.ArabizingFormText("ManageProductPrice_Refresh", 2);
+            this.autoHideToolBar_Refresh.ItemText = TcTextTranslation.ArabizingFormText("ManageProductPrice_Refresh", 2);
             this.autoHideToolBar_Refresh.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this.autoHideToolBar_Refresh.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this.autoHideToolBar_Refresh.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -415,7 +416,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             // HandleQuoteMessage address them by index, so the order here matters: currency, cash,
             // withdrawable, blocked, buying power, current value.
             this.gridAccountDetails.Rows.Count = 6;
-            this.gridAccountDetails.Rows[0].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_CurrencyType", 4);
+            this.gridAccountDetails.Rows[0].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_CurrencyType", 4);
             this.gridAccountDetails.Rows[0].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[0].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[0].Key = "CurrencyType";
@@ -424,35 +425,35 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.gridAccountDetails.Cells[0, 0].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
             this.gridAccountDetails.Cells[0, 1].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleRight;
 
-            this.gridAccountDetails.Rows[1].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_CashBalance", 2);
+            this.gridAccountDetails.Rows[1].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_CashBalance", 2);
             this.gridAccountDetails.Rows[1].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[1].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[1].Key = "CashBalance";
             this.gridAccountDetails.Cells[1, 0].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
             this.gridAccountDetails.Cells[1, 1].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleRight;
 
-            this.gridAccountDetails.Rows[2].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_AvailableBalance", 5);
+            this.gridAccountDetails.Rows[2].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_AvailableBalance", 5);
             this.gridAccountDetails.Rows[2].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[2].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[2].Key = "CashAvailbleForWithdraw";
             this.gridAccountDetails.Cells[2, 0].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
             this.gridAccountDetails.Cells[2, 1].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleRight;
 
-            this.gridAccountDetails.Rows[3].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_BlockedCash", 7);
+            this.gridAccountDetails.Rows[3].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_BlockedCash", 7);
             this.gridAccountDetails.Rows[3].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[3].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[3].Key = "BlockedCash";
             this.gridAccountDetails.Cells[3, 0].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
             this.gridAccountDetails.Cells[3, 1].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleRight;
 
-            this.gridAccountDetails.Rows[4].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_BuyingPower", 8);
+            this.gridAccountDetails.Rows[4].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_BuyingPower", 8);
             this.gridAccountDetails.Rows[4].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[4].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[4].Key = "BuyingPower";
             this.gridAccountDetails.Cells[4, 0].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
             this.gridAccountDetails.Cells[4, 1].TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleRight;
 
-            this.gridAccountDetails.Rows[5].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_CurrentValue", 9);
+            this.gridAccountDetails.Rows[5].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_CurrentValue", 9);
             this.gridAccountDetails.Rows[5].Cells["Value"].Value = "";
             this.gridAccountDetails.Rows[5].Height = this.gridRowHeight;
             this.gridAccountDetails.Rows[5].Key = "CurrentValue";
@@ -497,7 +498,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.gridTotalSummary.FocusRect = false;
             // Single row for net worth. HandleQuoteMessage reads it as row 0.
             this.gridTotalSummary.Rows.Count = 1;
-            this.gridTotalSummary.Rows[0].Cells["Key"].Value = LocalizationService.ArabizingFormText("PB_NetWorth", 10);
+            this.gridTotalSummary.Rows[0].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("PB_NetWorth", 10);
             this.gridTotalSummary.Rows[0].Cells["Value"].Value = "";
             this.gridTotalSummary.Rows[0].Height = this.gridRowHeight;
             this.gridTotalSummary.Rows[0].Key = "EquityValue";
@@ -886,7 +887,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             var portfolioName = TalsaTroService.Instance.GetPortfolioName(portfolio.PortfolioNumber);
             this.autoHideToolBar_Portfolios.ItemText = portfolioName;
-            this.lblPortfolioName.Text = string.Format(LocalizationService.ArabizingFormText("ChartDrawingDateFound", 3), portfolioName);
+            this.lblPortfolioName.Text = string.Format(TcTextTranslation.ArabizingFormText("ChartDrawingDateFound", 3), portfolioName);
             var totals = this.GetAccountTotals(portfolio.PortfolioNumber);
             // All amounts are formatted with the general index symbol of the trader's authorized
             // market, so the decimals follow that market.

@@ -24,6 +24,7 @@ using ObtaRia;
 using FenvoVo.AutoHideToolbar;
 using FenvoVo.Menu;
 using FenvoVo.Menu.Toolbar;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Screens.Trading.TradeStation
 {
@@ -165,7 +166,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 		private string GetWindowTitle()
 		{
-			return TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739540085), 2);
+			return TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739540085), 2);
 		}
 
 		public TickerChartLive_Properties.clsProperties Properties
@@ -284,7 +285,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((Label)CustomLabel_Account).TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_Account.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_Account.NonResizableFont = true;
-			((Control)CustomLabel_Account).Text = string.Format(TextLocalizer.ArabizingFormText(StringTable.Get(-1321574585 << 4 ^ 329610122), 0), "");
+			((Control)CustomLabel_Account).Text = string.Format(TcTextTranslation.ArabizingFormText(StringTable.Get(-1321574585 << 4 ^ 329610122), 0), "");
 			((Control)CustomHorizentalSeparator_Account).Location = new Point(10, ((Control)CustomLabel_Account).Bottom);
 			((Control)CustomHorizentalSeparator_Account).Size = new Size(Width - 20, 1);
 			((Control)IGrid1).Location = new Point(25, ((Control)CustomHorizentalSeparator_Account).Bottom);
@@ -304,7 +305,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((Label)CustomLabel_UpdatesAsOfLastClose).TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_UpdatesAsOfLastClose.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_UpdatesAsOfLastClose.NonResizableFont = true;
-			((Control)CustomLabel_UpdatesAsOfLastClose).Text = TextLocalizer.ArabizingFormText(StringTable.Get(-1485152368 ^ -1485121430), 7);
+			((Control)CustomLabel_UpdatesAsOfLastClose).Text = TcTextTranslation.ArabizingFormText(StringTable.Get(-1485152368 ^ -1485121430), 7);
 			((Control)CustomHorizentalSeparator_BeginningOfDay).Location = new Point(10, ((Control)CustomLabel_UpdatesAsOfLastClose).Bottom);
 			((Control)CustomHorizentalSeparator_BeginningOfDay).Size = new Size(Width - 20, 1);
 			((Control)IGrid2).Location = new Point(25, ((Control)CustomHorizentalSeparator_BeginningOfDay).Bottom);
@@ -324,7 +325,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((Label)CustomLabel_AccountDetails).TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_AccountDetails.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_AccountDetails.NonResizableFont = true;
-			((Control)CustomLabel_AccountDetails).Text = TextLocalizer.ArabizingFormText(StringTable.Get(1970562279 ^ 1970594589), 16);
+			((Control)CustomLabel_AccountDetails).Text = TcTextTranslation.ArabizingFormText(StringTable.Get(1970562279 ^ 1970594589), 16);
 			((Control)CustomHorizentalSeparator_AccountDetails).Location = new Point(10, ((Control)CustomLabel_AccountDetails).Bottom);
 			((Control)CustomHorizentalSeparator_AccountDetails).Size = new Size(Width - 20, 1);
 			((Control)IGrid3).Location = new Point(25, ((Control)CustomHorizentalSeparator_AccountDetails).Bottom);
@@ -404,7 +405,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			_AutoHideToolBar_Account_Separator = new FlatAutoHideToolbarSeprator();
 			((Control)AutoHideToolbar_MyAccount).Controls.Add(_AutoHideToolBar_Account_Separator);
 			AutoHideToolBar_AccountTransactions = new FlatAutoHideToolbarItem();
-			AutoHideToolBar_AccountTransactions.ItemText = TextLocalizer.ArabizingFormText(StringTable.Get(638094120 << 3 ^ 809816546), 1);
+			AutoHideToolBar_AccountTransactions.ItemText = TcTextTranslation.ArabizingFormText(StringTable.Get(638094120 << 3 ^ 809816546), 1);
 			AutoHideToolBar_AccountTransactions.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBar_AccountTransactions.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBar_AccountTransactions.ItemImage = Main.CurrentTheme.TradeStation_MyPortfolio_AccountBalance;
@@ -414,7 +415,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			_AutoHideToolBarRefresh_Seperator = new FlatAutoHideToolbarSeprator();
 			((Control)AutoHideToolbar_MyAccount).Controls.Add(_AutoHideToolBarRefresh_Seperator);
 			AutoHideToolBarRefresh = new FlatAutoHideToolbarItem();
-			AutoHideToolBarRefresh.ItemText = TextLocalizer.ArabizingFormText(StringTable.Get(-673881063 << 4 ^ 2102839676), 2);
+			AutoHideToolBarRefresh.ItemText = TcTextTranslation.ArabizingFormText(StringTable.Get(-673881063 << 4 ^ 2102839676), 2);
 			AutoHideToolBarRefresh.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBarRefresh.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBarRefresh.ItemImage = Main.CurrentTheme.AlertsCenter_Refresh;
@@ -583,49 +584,49 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((iGrid)IGrid1).SelectionMode = iGSelectionMode.None;
 			((iGrid)IGrid1).FocusRect = false;
 			((iGrid)IGrid1).Rows.Count = 8;
-			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1755728575 ^ -1755759511)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(1866453575 ^ 1866421693), 1);
+			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1755728575 ^ -1755759511)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1866453575 ^ 1866421693), 1);
 			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1361941312 ^ -1361945718)].Value = StringTable.Get(-340941255 ^ -340936935);
 			((iGrid)IGrid1).Rows[0].Height = RowHeight;
 			((iGrid)IGrid1).Rows[0].Key = StringTable.Get(-1409005705 ^ -1408999457);
 			((iGrid)IGrid1).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(784771252 ^ 784736668)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 26);
+			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(784771252 ^ 784736668)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 26);
 			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(20027011 ^ -45226763 ^ -58964676)].Value = StringTable.Get(-1361941312 ^ -1361936928);
 			((iGrid)IGrid1).Rows[1].Height = RowHeight;
 			((iGrid)IGrid1).Rows[1].Key = StringTable.Get(1214245027 << 2 ^ 562008800);
 			((iGrid)IGrid1).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(-2119370360 ^ -2119405408)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913035243), 6);
+			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(-2119370360 ^ -2119405408)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913035243), 6);
 			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(107471329 ^ 2002015426 ^ 1899201129)].Value = StringTable.Get(2001257685 ^ 2001262069);
 			((iGrid)IGrid1).Rows[2].Height = RowHeight;
 			((iGrid)IGrid1).Rows[2].Key = StringTable.Get(473488126 ^ 473453514);
 			((iGrid)IGrid1).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[3].Cells[StringTable.Get(-850146419 ^ -850181467)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-340941255 ^ -340975165), 8);
+			((iGrid)IGrid1).Rows[3].Cells[StringTable.Get(-850146419 ^ -850181467)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-340941255 ^ -340975165), 8);
 			((iGrid)IGrid1).Rows[3].Cells[StringTable.Get(301951573 << 5 ^ 1072528874)].Value = StringTable.Get(1826026672 ^ 1826022800);
 			((iGrid)IGrid1).Rows[3].Height = RowHeight;
 			((iGrid)IGrid1).Rows[3].Key = StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457624314);
 			((iGrid)IGrid1).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[4].Cells[StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913031481)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-1621883889 ^ 581786426 ^ -1107699505), 9);
+			((iGrid)IGrid1).Rows[4].Cells[StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913031481)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1621883889 ^ 581786426 ^ -1107699505), 9);
 			((iGrid)IGrid1).Rows[4].Cells[StringTable.Get(unchecked(1899725736 - -630254132) ^ -1764992362)].Value = StringTable.Get(-1290911907 ^ -1290916227);
 			((iGrid)IGrid1).Rows[4].Height = RowHeight;
 			((iGrid)IGrid1).Rows[4].Key = StringTable.Get(unchecked(1217789448 - -864873158) ^ 2082637906);
 			((iGrid)IGrid1).Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[5].Cells[StringTable.Get(~1263060976 ^ -1263029977)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-(-169260964)) ^ 169226334), 10);
+			((iGrid)IGrid1).Rows[5].Cells[StringTable.Get(~1263060976 ^ -1263029977)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-(-169260964)) ^ 169226334), 10);
 			((iGrid)IGrid1).Rows[5].Cells[StringTable.Get(592191197 ^ 592193943)].Value = StringTable.Get(-390272926 ^ -390268606);
 			((iGrid)IGrid1).Rows[5].Height = RowHeight;
 			((iGrid)IGrid1).Rows[5].Key = StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457624196);
 			((iGrid)IGrid1).Cells[5, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[5, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[6].Cells[StringTable.Get(unchecked(-(1097170182)) ^ -1097200686)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(849007752 ^ 848974706), 11);
+			((iGrid)IGrid1).Rows[6].Cells[StringTable.Get(unchecked(-(1097170182)) ^ -1097200686)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(849007752 ^ 848974706), 11);
 			((iGrid)IGrid1).Rows[6].Cells[StringTable.Get(1714229692 ^ 1714235126)].Value = StringTable.Get(-1603629743 >> 3 ^ -200458102);
 			((iGrid)IGrid1).Rows[6].Height = RowHeight;
 			((iGrid)IGrid1).Rows[6].Key = StringTable.Get(~-688718323 ^ 688752820);
 			((iGrid)IGrid1).Cells[6, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid1).Cells[6, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid1).Rows[7].Cells[StringTable.Get(2102383723 ^ 2102353219)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-92476199 ^ -92509405), 13);
+			((iGrid)IGrid1).Rows[7].Cells[StringTable.Get(2102383723 ^ 2102353219)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-92476199 ^ -92509405), 13);
 			((iGrid)IGrid1).Rows[7].Cells[StringTable.Get(-825697843 >> 3 ^ -103207821)].Value = StringTable.Get(603723631 << 2 ^ -1880077156);
 			((iGrid)IGrid1).Rows[7].Height = RowHeight;
 			((iGrid)IGrid1).Rows[7].Key = StringTable.Get(-1409005705 ^ -1408971205);
@@ -666,31 +667,31 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((iGrid)IGrid2).SelectionMode = iGSelectionMode.None;
 			((iGrid)IGrid2).FocusRect = false;
 			((iGrid)IGrid2).Rows.Count = 5;
-			((iGrid)IGrid2).Rows[0].Cells[StringTable.Get(-1732173153 << 3 ^ -972448304)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(1826026672 ^ 1825993546), 9);
+			((iGrid)IGrid2).Rows[0].Cells[StringTable.Get(-1732173153 << 3 ^ -972448304)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1826026672 ^ 1825993546), 9);
 			((iGrid)IGrid2).Rows[0].Cells[StringTable.Get(-1621883889 ^ 581786426 ^ -1107728257)].Value = StringTable.Get(368756450 >> 3 ^ 46090748);
 			((iGrid)IGrid2).Rows[0].Height = RowHeight;
 			((iGrid)IGrid2).Rows[0].Key = StringTable.Get(-1361941312 ^ -1361939352);
 			((iGrid)IGrid2).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid2).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid2).Rows[1].Cells[StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998054102)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739540085), 26);
+			((iGrid)IGrid2).Rows[1].Cells[StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998054102)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739540085), 26);
 			((iGrid)IGrid2).Rows[1].Cells[StringTable.Get(~92743403 ^ -92737954)].Value = StringTable.Get(-480441820 ^ -480437500);
 			((iGrid)IGrid2).Rows[1].Height = RowHeight;
 			((iGrid)IGrid2).Rows[1].Key = StringTable.Get(unchecked(1799940252 - 291367419) ^ 1508560589);
 			((iGrid)IGrid2).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid2).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid2).Rows[2].Cells[StringTable.Get(unchecked(-2113494886 + 1348156814) ^ -765372672)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(1065419940 << 5 ^ -266333318), 11);
+			((iGrid)IGrid2).Rows[2].Cells[StringTable.Get(unchecked(-2113494886 + 1348156814) ^ -765372672)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1065419940 << 5 ^ -266333318), 11);
 			((iGrid)IGrid2).Rows[2].Cells[StringTable.Get(1078490029 << 6 ^ 303881226)].Value = StringTable.Get(unchecked(-(525581976)) ^ -525578168);
 			((iGrid)IGrid2).Rows[2].Height = RowHeight;
 			((iGrid)IGrid2).Rows[2].Key = StringTable.Get(unchecked(-(473256990)) ^ -473292074);
 			((iGrid)IGrid2).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid2).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid2).Rows[3].Cells[StringTable.Get(368756450 >> 3 ^ 46125556)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-(-72006433)) ^ 71974107), 13);
+			((iGrid)IGrid2).Rows[3].Cells[StringTable.Get(368756450 >> 3 ^ 46125556)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-(-72006433)) ^ 71974107), 13);
 			((iGrid)IGrid2).Rows[3].Cells[StringTable.Get(2086189940 ^ 2086177854)].Value = StringTable.Get(unchecked(-(-1494326397)) ^ 1494322525);
 			((iGrid)IGrid2).Rows[3].Height = RowHeight;
 			((iGrid)IGrid2).Rows[3].Key = StringTable.Get(-2119370360 ^ -2119405390);
 			((iGrid)IGrid2).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid2).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid2).Rows[4].Cells[StringTable.Get(-1409005705 ^ -1408971169)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 15);
+			((iGrid)IGrid2).Rows[4].Cells[StringTable.Get(-1409005705 ^ -1408971169)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 15);
 			((iGrid)IGrid2).Rows[4].Cells[StringTable.Get(1334791235 ^ 1334803209)].Value = StringTable.Get(-100347620 << 5 ^ 1083847328);
 			((iGrid)IGrid2).Rows[4].Height = RowHeight;
 			((iGrid)IGrid2).Rows[4].Key = StringTable.Get(unchecked(2055481476 - 60918629) ^ 1994587523);
@@ -731,31 +732,31 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((iGrid)IGrid3).SelectionMode = iGSelectionMode.None;
 			((iGrid)IGrid3).FocusRect = false;
 			((iGrid)IGrid3).Rows.Count = 5;
-			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(1714443969 ^ -1988125224 ^ -280018383)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998056456), 14);
+			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(1714443969 ^ -1988125224 ^ -280018383)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998056456), 14);
 			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(1216118423 >> 6 ^ 18990768)].Value = StringTable.Get(unchecked(-(-1574807925)) ^ 1574811733);
 			((iGrid)IGrid3).Rows[0].Height = RowHeight;
 			((iGrid)IGrid3).Rows[0].Key = StringTable.Get(1216118423 >> 6 ^ 18999634);
 			((iGrid)IGrid3).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid3).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(-1639008251 << 6 ^ -1817278360)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(1078490029 << 6 ^ 303852730), 17);
+			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(-1639008251 << 6 ^ -1817278360)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1078490029 << 6 ^ 303852730), 17);
 			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(766298353 ^ 766312379)].Value = StringTable.Get(1138168209 >> 6 ^ 17780070);
 			((iGrid)IGrid3).Rows[1].Height = RowHeight;
 			((iGrid)IGrid3).Rows[1].Key = StringTable.Get(unchecked(1903431640 + 1395131897) ^ -996399683);
 			((iGrid)IGrid3).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid3).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-685306186 ^ -2068419792 ^ 1402069628), 18);
+			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-685306186 ^ -2068419792 ^ 1402069628), 18);
 			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(351238485 ^ 351227423)].Value = StringTable.Get(368756450 >> 3 ^ 46090748);
 			((iGrid)IGrid3).Rows[2].Height = RowHeight;
 			((iGrid)IGrid3).Rows[2].Key = StringTable.Get(unchecked(-2113494886 + 1348156814) ^ -765372644);
 			((iGrid)IGrid3).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid3).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(~1263060976 ^ -1263026187), 19);
+			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(~1263060976 ^ -1263026187), 19);
 			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(1515596595 ^ 129796115 ^ 1575654506)].Value = StringTable.Get(~92743403 ^ -92747724);
 			((iGrid)IGrid3).Rows[3].Height = RowHeight;
 			((iGrid)IGrid3).Rows[3].Key = StringTable.Get(unchecked(470801473 + 1990329690) ^ -1833867103);
 			((iGrid)IGrid3).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
 			((iGrid)IGrid3).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
-			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(-1522168350 ^ -1522203446)].Value = TextLocalizer.ArabizingFormText(StringTable.Get(-1549677808 ^ -1549710102), 20);
+			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(-1522168350 ^ -1522203446)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1549677808 ^ -1549710102), 20);
 			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(1216118423 >> 6 ^ 18990768)].Value = StringTable.Get(50855004 ^ 50851196);
 			((iGrid)IGrid3).Rows[4].Height = RowHeight;
 			((iGrid)IGrid3).Rows[4].Key = StringTable.Get(-1290911907 ^ -1290903615);
@@ -923,7 +924,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// Every monetary value below is formatted using the general index symbol of the
 			// authorized market, so all three grids share one number format.
 			string marketGeneralIndexSymbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
-			((Control)CustomLabel_Account).Text = string.Format(TextLocalizer.ArabizingFormText(StringTable.Get(2102383723 ^ 2102350737), 0), accountBalanceInfo.Name);
+			((Control)CustomLabel_Account).Text = string.Format(TcTextTranslation.ArabizingFormText(StringTable.Get(2102383723 ^ 2102350737), 0), accountBalanceInfo.Name);
 			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1621883889 ^ 581786426 ^ -1107728257)].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketGeneralIndexSymbol, accountBalanceInfo.UnclearedDeposit, StringTable.Get(unchecked(1694578987 + 645036538) ^ -1955384927));
 			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(834744009 ^ 834738563)].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketGeneralIndexSymbol, accountBalanceInfo.RealTimeAccountBalance, StringTable.Get(unchecked(-(1536875249)) ^ -1536841845));
 			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(unchecked(-(-1494326397)) ^ 1494330167)].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketGeneralIndexSymbol, accountBalanceInfo.RealTimeRealizedProfitLoss, StringTable.Get(769030715 ^ 769063103));
@@ -940,8 +941,8 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(80464608 ^ 80477610)].Value = TradeStationService.TranslateAccountType(accountBalanceInfo.Type);
 			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(unchecked(-555537758 - -344161635) ^ -211378353)].Value = TradeStationService.TranslateAccountStatus(accountBalanceInfo.Status);
 			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739560645)].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketGeneralIndexSymbol, accountBalanceInfo.DayTrades, StringTable.Get(-1395676576 >> 1 ^ -697834534));
-			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(-1732173153 << 3 ^ -972479566)].Value = (accountBalanceInfo.PatternDayTrader ? TextLocalizer.ArabizingFormText(StringTable.Get(-1658829411 ^ -1658797465), 24) : TextLocalizer.ArabizingFormText(StringTable.Get(-176059267 << 3 ^ -1408441326), 25));
-			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(-572737316 << 4 ^ -573850998)].Value = ((!accountBalanceInfo.CanDayTrade) ? TextLocalizer.ArabizingFormText(StringTable.Get(-685306186 ^ -2068419792 ^ 1402069628), 25) : TextLocalizer.ArabizingFormText(StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457622586), 24));
+			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(-1732173153 << 3 ^ -972479566)].Value = (accountBalanceInfo.PatternDayTrader ? TcTextTranslation.ArabizingFormText(StringTable.Get(-1658829411 ^ -1658797465), 24) : TcTextTranslation.ArabizingFormText(StringTable.Get(-176059267 << 3 ^ -1408441326), 25));
+			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(-572737316 << 4 ^ -573850998)].Value = ((!accountBalanceInfo.CanDayTrade) ? TcTextTranslation.ArabizingFormText(StringTable.Get(-685306186 ^ -2068419792 ^ 1402069628), 25) : TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457622586), 24));
 		}
 
 		public void PrintScreen()

@@ -1200,7 +1200,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// Zero or negative quantity is treated as empty.
 			if (this.m_tsBuySellProperties.OrderInfo.Quantity < 1)
 			{
-				ShowMessageBox(Common.TextUtils.ArabizingFormText("Quantity cannot be empty", 48));
+				ShowMessageBox(TcTextTranslation.ArabizingFormText("Quantity cannot be empty", 48));
 				this.tsBuyAndSellOrderDetails.FocusOnQuantity(this.m_tsBuySellProperties.OrderInfo.OrderType);
 				return false;
 			}
@@ -1209,7 +1209,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				if (this.m_tsBuySellProperties.OrderInfo.LimitPrice <= 0)
 				{
-					ShowMessageBox(Common.TextUtils.ArabizingFormText("Limit price cannot be empty", 46));
+					ShowMessageBox(TcTextTranslation.ArabizingFormText("Limit price cannot be empty", 46));
 					this.tsBuyAndSellOrderDetails.FocusOnLimit(this.m_tsBuySellProperties.OrderInfo.OrderType);
 					return false;
 				}
@@ -1222,7 +1222,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				{
 					if (this.m_tsBuySellProperties.OrderInfo.StopPrice <= 0)
 					{
-						ShowMessageBox(Common.TextUtils.ArabizingFormText("The stop price can not be empty. If you are not sure what price to set, you can check our help section for more details or contact our support for any urgent questions.", 95));
+						ShowMessageBox(TcTextTranslation.ArabizingFormText("The stop price can not be empty. If you are not sure what price to set, you can check our help section for more details or contact our support for any urgent questions.", 95));
 						this.tsBuyAndSellOrderDetails.FocusOnStop(this.m_tsBuySellProperties.OrderInfo.OrderType);
 						return false;
 					}
@@ -1231,7 +1231,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				{
 					if (this.m_tsBuySellProperties.OrderInfo.TrailingStopAmount <= 0)
 					{
-						ShowMessageBox(Common.TextUtils.ArabizingFormText("Please define trailing stop amount", 134));
+						ShowMessageBox(TcTextTranslation.ArabizingFormText("Please define trailing stop amount", 134));
 						this.tsBuyAndSellOrderDetails.FocusOnTrailingStop(this.m_tsBuySellProperties.OrderInfo.OrderType, this.m_tsBuySellProperties.OrderInfo.TrailingStopType);
 						return false;
 					}
@@ -1240,7 +1240,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				{
 					if (this.m_tsBuySellProperties.OrderInfo.TrailingStopPercent <= 0)
 					{
-						ShowMessageBox(Common.TextUtils.ArabizingFormText("Please define trailing stop %", 135));
+						ShowMessageBox(TcTextTranslation.ArabizingFormText("Please define trailing stop %", 135));
 						this.tsBuyAndSellOrderDetails.FocusOnTrailingStop(this.m_tsBuySellProperties.OrderInfo.OrderType, this.m_tsBuySellProperties.OrderInfo.TrailingStopType);
 						return false;
 					}
@@ -1250,13 +1250,13 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				if (this.m_tsBuySellProperties.OrderInfo.StopPrice <= 0)
 				{
-					ShowMessageBox(Common.TextUtils.ArabizingFormText("Stop price can not be empty", 46));
+					ShowMessageBox(TcTextTranslation.ArabizingFormText("Stop price can not be empty", 46));
 					this.tsBuyAndSellOrderDetails.FocusOnStop(this.m_tsBuySellProperties.OrderInfo.OrderType);
 					return false;
 				}
 				if (this.m_tsBuySellProperties.OrderInfo.LimitPrice <= 0)
 				{
-					ShowMessageBox(Common.TextUtils.ArabizingFormText("Limit price cannot be empty", 46));
+					ShowMessageBox(TcTextTranslation.ArabizingFormText("Limit price cannot be empty", 46));
 					this.tsBuyAndSellOrderDetails.FocusOnLimit(this.m_tsBuySellProperties.OrderInfo.OrderType);
 					return false;
 				}
@@ -1272,7 +1272,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				{
 					if (m_tsBuySellProperties.OrderInfo.TakeProfitPrice <= 0)
 					{
-						ShowMessageBox(Common.TextUtils.ArabizingFormText("Take profit price cannot be empty", 102));
+						ShowMessageBox(TcTextTranslation.ArabizingFormText("Take profit price cannot be empty", 102));
 						this.tsBuyAndSellOrderDetails.FocusOnTakeProfit();
 						return false;
 					}
@@ -1343,7 +1343,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				{
 					if (m_tsBuySellProperties.OrderInfo.StopLossPrice <= 0)
 					{
-						ShowMessageBox(Common.TextUtils.ArabizingFormText("Stop loss price cannot be empty", 95));
+						ShowMessageBox(TcTextTranslation.ArabizingFormText("Stop loss price cannot be empty", 95));
 						this.tsBuyAndSellOrderDetails.FocusOnStopLoss();
 						return false;
 					}
@@ -1418,7 +1418,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				TimeSpan ts = m_tsBuySellProperties.OrderInfo.GTDDate - DateTime.Now;
 				if (ts.Days < 0)
 				{
-					ShowMessageBox(Common.TextUtils.ArabizingFormText("Good till date and Good Day orders cannot be a past date", 45));
+					ShowMessageBox(TcTextTranslation.ArabizingFormText("Good till date and Good Day orders cannot be a past date", 45));
 					this.tsBuyAndSellOrderDetails.FocusOnGoodTillDate();
 					return false;
 				}

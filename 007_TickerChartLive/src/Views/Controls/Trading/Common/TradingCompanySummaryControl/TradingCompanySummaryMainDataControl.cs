@@ -8,6 +8,7 @@ using Common;
 using Common.ServerLogger;
 using FenvoVo.ToolTips;
 using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl
 {
@@ -159,7 +160,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
             _buyCell.ValueFontColor = ObtaRia.Main.CurrentTheme.TextForeColor;
             _buyCell.TextFont = ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont;
             _buyCell.ValueFont = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;
-            _buyCell.Title = Conventions.ArabizingFormText("Buy_Price_Hyph_S@b/j@n", 0);
+            _buyCell.Title = TcTextTranslation.ArabizingFormText("Buy_Price_Hyph_S@b/j@n", 0);
             
             _sellCell = new TradingDrawableCellInfo();
             _sellCell.SelectedBorderColor = ObtaRia.Main.CurrentTheme.ListBox_SelectedItem_BorderColor;
@@ -167,7 +168,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
             _sellCell.ValueFontColor = ObtaRia.Main.CurrentTheme.TextForeColor;
             _sellCell.TextFont = ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont;
             _sellCell.ValueFont = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;
-            _sellCell.Title = Conventions.ArabizingFormText("Sell_Price_Hyph_F@j/froC", 1);
+            _sellCell.Title = TcTextTranslation.ArabizingFormText("Sell_Price_Hyph_F@j/froC", 1);
 
             _lastTradedCell = new TradingDrawableCellInfo();
             _lastTradedCell.SelectedBorderColor = ObtaRia.Main.CurrentTheme.ListBox_SelectedItem_BorderColor;
@@ -175,7 +176,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
             _lastTradedCell.ValueFontColor = ObtaRia.Main.CurrentTheme.TextForeColor;
             _lastTradedCell.TextFont = ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont;
             _lastTradedCell.ValueFont = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;
-            _lastTradedCell.Title = Conventions.ArabizingFormText("Last_Price_Hyph_Deal_Price_T@gjEg@j@j", 2);
+            _lastTradedCell.Title = TcTextTranslation.ArabizingFormText("Last_Price_Hyph_Deal_Price_T@gjEg@j@j", 2);
 
             _changeCell = new TradingDrawableCellInfo();
             _changeCell.SelectedBorderColor = ObtaRia.Main.CurrentTheme.ListBox_SelectedItem_BorderColor;
@@ -183,7 +184,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
             _changeCell.ValueFontColor = ObtaRia.Main.CurrentTheme.TextForeColor;
             _changeCell.TextFont = ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont;
             _changeCell.ValueFont = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;
-            _changeCell.Title = Conventions.ArabizingFormText("Change", 3);
+            _changeCell.Title = TcTextTranslation.ArabizingFormText("Change", 3);
         }
         private void PrepareItems()
         {
@@ -340,7 +341,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
                 var tip = CustomTextToolTip.Instance;
                 // The tooltip text follows the current state: it offers hiding when extra data is
                 // shown and showing otherwise.
-                tip.ToolTipText = this._showExtraData ? Conventions.ArabizingFormText("Hide_S@s", 12) : Conventions.ArabizingFormText("Show_D@'", 11);
+                tip.ToolTipText = this._showExtraData ? TcTextTranslation.ArabizingFormText("Hide_S@s", 12) : TcTextTranslation.ArabizingFormText("Show_D@'", 11);
                 ToolTipService.Instance.Show(CustomTextToolTip.Instance, this
                                              , PointToScreen(new Point(_ssRect.X + ((_ssRect.Width / 2) - (CustomTextToolTip.Instance.Width / 2)), _ssRect.Bottom + 5)));
                 return;

@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix.Properties_Controls {
         /// children already existing, so it must run after InitDesigner.
         /// </summary>
         void UpdateLayout() {
-            if (!Common.GlobalFlags.IsArabic)
+            if (!global::Common.GlobalFlags.IsArabic)
                 return;
             foreach (Control ctrl in this.Controls) {
                 ctrl.Location = new System.Drawing.Point((this.Width - ctrl.Size.Width) - ctrl.Location.X, ctrl.Location.Y);

@@ -7,6 +7,7 @@ using FenvoVo;
 using TickerChartLib;
 using TickerChartLive;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
 {
@@ -279,7 +280,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             this.Price = new double?(orderInfo.Price);
             this.Quantity = orderInfo.Quantity;
             this.IsMoveable = true;
-            this.Text = LanguageHelper.ArabizingFormText("تطلوب", 2);
+            this.Text = TcTextTranslation.ArabizingFormText("تطلوب", 2);
             this.TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderTextColor;
             this.BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBackColor;
             this.BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBorderColor;
@@ -295,7 +296,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             this.Price = new double?(orderInfo.Price);
             this.Quantity = orderInfo.Quantity;
             this.IsMoveable = true;
-            this.Text = LanguageHelper.ArabizingFormText("شراء", 4);
+            this.Text = TcTextTranslation.ArabizingFormText("شراء", 4);
             this.TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderTextColor;
             this.BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBackColor;
             this.BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBorderColor;
@@ -313,7 +314,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             this.Price = new double?(orderInfo.Price);
             this.Quantity = orderInfo.Quantity;
             this.IsMoveable = true;
-            this.Text = LanguageHelper.ArabizingFormText("بيع", 3);
+            this.Text = TcTextTranslation.ArabizingFormText("بيع", 3);
             this.TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderTextColor;
             this.BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBackColor;
             this.BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBorderColor;
@@ -453,7 +454,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             // Order quantity
             if (this.QuantityRect.Contains(mouseLocation))
             {
-                return new ChartOrderTextToolTipInfo(LanguageHelper.ArabizingFormText("الكمية", 8), this.mainRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("الكمية", 8), this.mainRect);
             }
 
             //Cancel order X
@@ -461,18 +462,18 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             {
                 if (this.ChartOrderType == ChartOrderType.OpenedPosition)
                 {
-                    return new ChartOrderTextToolTipInfo(LanguageHelper.ArabizingFormText("إغلاق مركز", 1), this.mainRect);
+                    return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("إغلاق مركز", 1), this.mainRect);
                 }
                 else
                 {
-                    return new ChartOrderTextToolTipInfo(LanguageHelper.ArabizingFormText("إذفاء طلب", 0), this.mainRect);
+                    return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("إذفاء طلب", 0), this.mainRect);
                 }
             }
 
             //Position PnL
             if (this.TextRect.Contains(mouseLocation) && this.ChartOrderType == ChartOrderType.OpenedPosition)
             {
-                return new ChartOrderTextToolTipInfo(LanguageHelper.ArabizingFormText("الربح / الخسارة", 7), this.mainRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("الربح / الخسارة", 7), this.mainRect);
             }
 
             //Check if over subOrders

@@ -6,6 +6,7 @@ using Common;
 using TickerChartLib;
 using ObtaRia;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 using ChartOrderType = TickerChartLive_Properties.ChartOrderType;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
@@ -277,8 +278,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         private void InitStopLoss()
         {
             ChartOrderType = ChartOrderType.StopLoss;
-            _ChartOrderHeaderText = ArabicTextHelper.ArabizingFormText("S/L: ", 6);
-            _ChartOrderHeaderAlternativeText = ArabicTextHelper.ArabizingFormText("Stop Loss: ", 11);
+            _ChartOrderHeaderText = TcTextTranslation.ArabizingFormText("S/L: ", 6);
+            _ChartOrderHeaderAlternativeText = TcTextTranslation.ArabizingFormText("Stop Loss: ", 11);
 
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossBackColor;
@@ -290,8 +291,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         private void InitTakeProfit()
         {
             ChartOrderType = ChartOrderType.TakeProfit;
-            _ChartOrderHeaderText = ArabicTextHelper.ArabizingFormText("T/P: ", 5);
-            _ChartOrderHeaderAlternativeText = ArabicTextHelper.ArabizingFormText("Take Profit: ", 12);
+            _ChartOrderHeaderText = TcTextTranslation.ArabizingFormText("T/P: ", 5);
+            _ChartOrderHeaderAlternativeText = TcTextTranslation.ArabizingFormText("Take Profit: ", 12);
 
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitBackColor;
@@ -422,11 +423,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
                     string text;
                     if (ChartOrderType == ChartOrderType.TakeProfit)
                     {
-                        text = ArabicTextHelper.ArabizingFormText("Take Profit Line", 10);                        
+                        text = TcTextTranslation.ArabizingFormText("Take Profit Line", 10);                        
                     }
                     else
                     {
-                        text = ArabicTextHelper.ArabizingFormText("Stop Loss Line", 9);
+                        text = TcTextTranslation.ArabizingFormText("Stop Loss Line", 9);
                     }
                     return new ChartOrderTextToolTipInfo(text, MainRect);
                 }
@@ -436,12 +437,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             // layout, or are empty if there was none.
             if (X_Rect.Contains(mouseLocation))
             {
-                return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("Cancel Order", 0), MainRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("Cancel Order", 0), MainRect);
             }
 
             if (QuantityRect.Contains(mouseLocation))
             {
-                return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("Quantity", 8), MainRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("Quantity", 8), MainRect);
             }
 
             return null;

@@ -12,6 +12,7 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 {
@@ -371,7 +372,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.StopPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u0642\u0641 \u0645\u062d\u062f\u0648\u062f", 14);
+            Text = TcTextTranslation.ArabizingFormText("\u0642\u0641 \u0645\u062d\u062f\u0648\u062f", 14);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBorderColor;
@@ -386,7 +387,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.StopPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u0642\u0641 \u0628\u0627\u0632\u0627\u0631", 13);
+            Text = TcTextTranslation.ArabizingFormText("\u0642\u0641 \u0628\u0627\u0632\u0627\u0631", 13);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopOrderBorderColor;
@@ -401,7 +402,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.LimitPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u062e\u0631\u064a\u062f", 4);
+            Text = TcTextTranslation.ArabizingFormText("\u062e\u0631\u064a\u062f", 4);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBorderColor;
@@ -418,7 +419,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.LimitPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u067e\u0648\u0634\u0634 \u062e\u0631\u064a\u062f", 6);
+            Text = TcTextTranslation.ArabizingFormText("\u067e\u0648\u0634\u0634 \u062e\u0631\u064a\u062f", 6);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_BuyOrderBorderColor;
@@ -433,7 +434,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.LimitPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u0641\u0631\u0648\u0634", 3);
+            Text = TcTextTranslation.ArabizingFormText("\u0641\u0631\u0648\u0634", 3);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBorderColor;
@@ -448,7 +449,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             Price = orderInfo.LimitPrice;
             Quantity = orderInfo.Quantity;
             IsMoveable = true;
-            Text = ArabicTextHelper.ArabizingFormText("\u067e\u0648\u0634\u0634 \u0641\u0631\u0648\u0634", 5);
+            Text = TcTextTranslation.ArabizingFormText("\u067e\u0648\u0634\u0634 \u0641\u0631\u0648\u0634", 5);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_SellOrderBorderColor;
@@ -530,18 +531,18 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
         public ChartOrderTextToolTipInfo HandleRequestToolTipInfo(Point mouseLocation)
         {
             if (QuantityRect.Contains(mouseLocation))
-                return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("\u062a\u0639\u062f\u0627\u062f", 8), QuantityRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("\u062a\u0639\u062f\u0627\u062f", 8), QuantityRect);
             else if (X_Rect.Contains(mouseLocation))
             {
                 if (ChartOrderType == ChartOrderType.Position)
-                    return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("\u067e\u0648\u0634\u0634 \u0645\u0648\u0642\u0639\u064a\u062a", 1), X_Rect);
+                    return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("\u067e\u0648\u0634\u0634 \u0645\u0648\u0642\u0639\u064a\u062a", 1), X_Rect);
                 else
-                    return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("\u062d\u0630\u0641 \u060c \u0644\u063a\u0648 \u062f\u0633\u062a\u0648\u0631", 0), X_Rect);
+                    return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("\u062d\u0630\u0641 \u060c \u0644\u063a\u0648 \u062f\u0633\u062a\u0648\u0631", 0), X_Rect);
             }
             else if (ReverseRect.Contains(mouseLocation))
-                return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("\u0628\u0631\u062f\u0627\u0631\u06cc \u0645\u0648\u0642\u0639\u064a\u062a", 15), ReverseRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("\u0628\u0631\u062f\u0627\u0631\u06cc \u0645\u0648\u0642\u0639\u064a\u062a", 15), ReverseRect);
             else if (TextRect.Contains(mouseLocation) && ChartOrderType == ChartOrderType.Position)
-                return new ChartOrderTextToolTipInfo(ArabicTextHelper.ArabizingFormText("\u0646\u0648\u0639 \u0645\u0648\u0642\u0639\u064a\u062a", 7), TextRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("\u0646\u0648\u0639 \u0645\u0648\u0642\u0639\u064a\u062a", 7), TextRect);
 
 
             if (_stopPriceOrderControl != null)

@@ -4,6 +4,7 @@ using Common;
 using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
 using ChartOrderType = TickerChartLive_Properties.ChartOrderType;
 using ChartControl4;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 {
@@ -63,7 +64,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
         private void InitStopLoss()
         {
             ChartOrderType = ChartOrderType.StopLoss;
-            Text = ArabicTextUtil.ArabizingFormText("زیان احتمالی", 12);
+            Text = TcTextTranslation.ArabizingFormText("زیان احتمالی", 12);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_StopLossBorderColor;
@@ -74,7 +75,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
         private void InitTakeProfit()
         {
             ChartOrderType = ChartOrderType.TakeProfit;
-            Text = ArabicTextUtil.ArabizingFormText("سود احتمالی", 11);
+            Text = TcTextTranslation.ArabizingFormText("سود احتمالی", 11);
             TextColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitTextColor;
             BackColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitBackColor;
             BorderColor = ObtaRia.Main.CurrentTheme.ChartOrder_TakeProfitBorderColor;
@@ -129,12 +130,12 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             // no tooltip.
             if (X_Rect.Contains(mouseLocation))
             {
-                return new ChartOrderTextToolTipInfo(ArabicTextUtil.ArabizingFormText("حذف سفارش", 0), X_Rect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("حذف سفارش", 0), X_Rect);
             }
 
             if (QuantityRect.Contains(mouseLocation))
             {
-                return new ChartOrderTextToolTipInfo(ArabicTextUtil.ArabizingFormText("تغییر تعداد", 8), QuantityRect);
+                return new ChartOrderTextToolTipInfo(TcTextTranslation.ArabizingFormText("تغییر تعداد", 8), QuantityRect);
             }
 
             return null;

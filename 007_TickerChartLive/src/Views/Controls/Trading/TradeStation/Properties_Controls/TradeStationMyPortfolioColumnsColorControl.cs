@@ -54,7 +54,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
         {
             // Only right-to-left layout moves anything; in left-to-right layout the positions stay
             // as designed.
-            if (!Common.GlobalFlags.IsArabic) return;
+            if (!global::Common.GlobalFlags.IsArabic) return;
 
             foreach (Control c in Controls)
             {
