@@ -13,5 +13,13 @@ namespace Common
         {
             return ConversionUtils.ToString(value, format);
         }
+
+        /// <summary>
+        /// The value in the symbol market's default number format.
+        /// </summary>
+        public string ToStringFormattedAccordingToMarket(string symbol, double value)
+        {
+            return ToStringFormattedAccordingToMarket(symbol, value, "");
+        }
     }
 }

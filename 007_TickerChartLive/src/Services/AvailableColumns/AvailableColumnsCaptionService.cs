@@ -144,9 +144,9 @@ namespace TickerChartLive.Services.AvailableColumns
 
         public AvailableColumnInfo(ColumnCategory category, string name, string caption,
             ColumnValueType valueType, ColumnValueFormat formatType,
-            List<ColumnOwner> ownerType, int colWidth, ColumnColor colTheme,
-            TickerChartLive_Properties.ColumnDoubleClickWindow defaultWindow,
-            ColumnFont columnUsedFont
+            List<ColumnOwner> ownerType, int colWidth, ColumnColor colTheme = ColumnColor.DefaultColor,
+            TickerChartLive_Properties.ColumnDoubleClickWindow defaultWindow = TickerChartLive_Properties.ColumnDoubleClickWindow.settings,
+            ColumnFont columnUsedFont = ColumnFont.Default
             )
         {
             Category = category;

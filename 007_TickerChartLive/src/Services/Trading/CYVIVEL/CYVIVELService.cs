@@ -468,7 +468,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                                                                                                           0),
                                                                                                   "",
                                                                                                   CYVIVELText.
-                                                                                                      yourSessionIsExpired),
+                                                                                                      YourSessionHasExpired),
                                                                                               TcAppSharedMethods.
                                                                                                   MainForm, false);
                                                                                   }

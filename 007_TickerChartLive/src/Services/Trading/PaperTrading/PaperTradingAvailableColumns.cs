@@ -59,9 +59,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Time column shared by both the orders view and the portfolio view. Removing either
             // owner hides it from that view only.
             _AvailableColumns.Add("MOE",
@@ -75,9 +75,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                         ColumnOwner.PaperTradingMyOrders,
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Time column shown in both views. It uses AlwaysNumberFont rather than the default
             // font, the only entry here that does. Changing the font changes how this column's
             // digits render.
@@ -92,9 +92,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                         ColumnOwner.PaperTradingMyOrders,
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.AlwaysNumberFont));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.AlwaysNumberFont));
             // Time column shown in both views. It is 130 wide, the widest time column here,
             // against 80 for the other time columns.
             _AvailableColumns.Add("MOT",
@@ -108,9 +108,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                         ColumnOwner.PaperTradingMyOrders,
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 130,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Integer-formatted Decimal, so the value displays without fractional digits. It is
             // shown in both the orders and portfolio views.
             _AvailableColumns.Add("OID",
@@ -124,9 +124,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                         ColumnOwner.PaperTradingMyOrders,
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // The owner list is created with capacity 3 but holds a single owner. Capacity only
             // pre-sizes the list, so this column belongs to the portfolio view alone. The same
             // applies to the other lists built with a capacity.
@@ -138,9 +138,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     ColumnValueFormat.Integer,
                                                                     new List<ColumnOwner>(3) { ColumnOwner.PaperTradingMyPortfolio },
                                                                     100,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted value in the portfolio view. PriceColor applies a colour rule to
             // this value, where neighbouring portfolio columns use DefaultColor.
             _AvailableColumns.Add("ODP",
@@ -151,9 +151,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                      ColumnValueFormat.Price,
                                                                      new List<ColumnOwner>(3) { ColumnOwner.PaperTradingMyPortfolio },
                                                                      100,
-                                                                     colorInd: ColumnColor.PriceColor,
-                                                                     windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                     fontInd: ColumnFont.Default));
+                                                                     colTheme: ColumnColor.PriceColor,
+                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                     columnUsedFont: ColumnFont.Default));
             // Price-formatted portfolio column with the default colour rule. Its list capacity is
             // 2 and it holds one owner.
             _AvailableColumns.Add("OLP",
@@ -164,9 +164,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                      ColumnValueFormat.Price,
                                                                      new List<ColumnOwner>(2) { ColumnOwner.PaperTradingMyPortfolio },
                                                                      80,
-                                                                     colorInd: ColumnColor.DefaultColor,
-                                                                     windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                     fontInd: ColumnFont.Default));
+                                                                     colTheme: ColumnColor.DefaultColor,
+                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                     columnUsedFont: ColumnFont.Default));
             // Price format and the PriceColor rule applied to a portfolio value. Format and colour
             // are set separately from the header, so changing one does not change the others.
             _AvailableColumns.Add("OQL",
@@ -179,9 +179,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted portfolio column, 90 wide, with the default colour rule.
             _AvailableColumns.Add("OGL",
                                              new AvailableColumnInfo(ColumnCategory.Order,
@@ -191,9 +191,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                      ColumnValueFormat.Price,
                                                                      new List<ColumnOwner>(3) { ColumnOwner.PaperTradingMyPortfolio },
                                                                      90,
-                                                                     colorInd: ColumnColor.DefaultColor,
-                                                                     windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                     fontInd: ColumnFont.Default));
+                                                                     colTheme: ColumnColor.DefaultColor,
+                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                     columnUsedFont: ColumnFont.Default));
             // ZeroIfInvalid is the only format of its kind in this method. The format name says an
             // invalid value displays as zero rather than as the raw value.
             _AvailableColumns.Add("OPP",
@@ -206,9 +206,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyPortfolio
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted portfolio column, 95 wide, with the default colour rule.
             _AvailableColumns.Add("OCH",
                                              new AvailableColumnInfo(ColumnCategory.Order,
@@ -218,9 +218,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                      ColumnValueFormat.Price,
                                                                      new List<ColumnOwner>(3) { ColumnOwner.PaperTradingMyPortfolio },
                                                                      95,
-                                                                     colorInd: ColumnColor.DefaultColor,
-                                                                     windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                     fontInd: ColumnFont.Default));
+                                                                     colTheme: ColumnColor.DefaultColor,
+                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                     columnUsedFont: ColumnFont.Default));
             // The only Char-typed column here, so its value is treated as text rather than a
             // number or time. It is owned by the orders view only.
             _AvailableColumns.Add("Symbol",
@@ -233,9 +233,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Declared as a Time value, yet it carries PriceColor. Type, format and colour are
             // independent fields, and each one must be edited on its own.
             _AvailableColumns.Add("LP",
@@ -248,9 +248,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Time type with default format and PriceColor, in the orders view only.
             _AvailableColumns.Add("IE",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -262,9 +262,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Time type with default format and default colour, in the orders view only. Its
             // header number 8 is also used by another entry with a different header text.
             _AvailableColumns.Add("ER",
@@ -277,9 +277,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // The header text contains an escaped double quote (\"), which is part of the
             // displayed label. Dropping the backslash ends the string literal early.
             _AvailableColumns.Add("TOPTAC",
@@ -292,9 +292,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted Decimal with PriceColor, owned only by the orders view.
             _AvailableColumns.Add("GDT",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -306,9 +306,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted Decimal with PriceColor in the orders view. ODE shares the same
             // settings.
             _AvailableColumns.Add("ODC",
@@ -321,9 +321,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                      {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                      }, 80,
-                                                                     colorInd: ColumnColor.PriceColor,
-                                                                     windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                     fontInd: ColumnFont.Default));
+                                                                     colTheme: ColumnColor.PriceColor,
+                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                     columnUsedFont: ColumnFont.Default));
             // Time type with default format and colour, in the orders view. Its neighbours ODC and
             // ODE are Decimal with Price format, so the type differs from the entries around it.
             _AvailableColumns.Add("ODL",
@@ -336,9 +336,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted Decimal with PriceColor in the orders view.
             _AvailableColumns.Add("ODE",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -350,9 +350,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Time type with default format and colour, in the orders view.
             _AvailableColumns.Add("ODK",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -364,9 +364,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted Decimal with PriceColor in the orders view. ASLP, which follows,
             // uses identical settings apart from key, name and header.
             _AvailableColumns.Add("ASL",
@@ -379,9 +379,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Price-formatted Decimal with PriceColor in the orders view.
             _AvailableColumns.Add("ASLP",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -393,9 +393,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.PriceColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.PriceColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Decimal with the default format and default colour, so no price formatting is
             // applied to this value.
             _AvailableColumns.Add("OTH",
@@ -408,9 +408,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingMyOrders
                                                                     }, 80,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // The lookup key is the whole comma-separated string, not just the column name
             // TradingBalanceDailyMarketValue. A lookup by that short name does not match this key.
             // Each name in the string is a separate literal, and the three entries below add their
@@ -426,9 +426,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingAccountTransactions
                                                                     }, 154,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Account-transactions column, 280 wide, the widest entry in this method. Default
             // format and colour apply.
             _AvailableColumns.Add("Interest",
@@ -441,9 +441,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingAccountTransactions
                                                                     }, 280,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
             // Account-transactions column with default format and colour, 100 wide.
             _AvailableColumns.Add("MoneyMarketMarketValue",
                                             new AvailableColumnInfo(ColumnCategory.Order,
@@ -455,9 +455,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingAccountTransactions
                                                                     }, 100,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
 
             // Account-transactions column with default format and colour, 100 wide. It is the last
             // entry added, and order of addition is the only order this method sets.
@@ -471,9 +471,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     {
                                                                         ColumnOwner.PaperTradingAccountTransactions
                                                                     }, 100,
-                                                                    colorInd: ColumnColor.DefaultColor,
-                                                                    windowToOpen: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
-                                                                    fontInd: ColumnFont.Default));
+                                                                    colTheme: ColumnColor.DefaultColor,
+                                                                    defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
+                                                                    columnUsedFont: ColumnFont.Default));
         }
 
     }

@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                         // Profit/loss = Quantity * (market - order). Example: 10 * (105.5 - 100) =
                         // 55. A difference of exactly zero is shown in PriceDownColor.
                         var total = Quantity * difference;
-                        strToDraw = MarketFormatHelper.Instance.ToStringFormattedAccordingToMarket(m_ChartControl.CompanySymbol, total);
+                        strToDraw = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(m_ChartControl.CompanySymbol, total);
                         textColor = difference > 0 ? PriceUpColor : PriceDownColor;
                         textFont = NumbersFont;
                     }
@@ -429,7 +429,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             var brush = labelToDraw.TextBrush;
             if (brush == null)
                 brush = new SolidBrush(QuantityTextColor);
-            var strToDraw = MarketFormatHelper.Instance.ToStringFormattedAccordingToMarket(m_ChartControl.CompanySymbol, price);
+            var strToDraw = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(m_ChartControl.CompanySymbol, price);
             // The label is centred on the order price by moving it up by half the height of the
             // axis font.
             var labelRect = new RectangleF(

@@ -227,11 +227,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			}
 			this.orderIdValueLabel.Text = this.notificationInfo.Id;
 			this.quantityValueLabel.Text = ConversionUtils.ToString(this.notificationInfo.AchievedOrder.Quantity, BackgroundCShard.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739560805));
-			this.priceValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, BackgroundCShard.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
-			this.commissionValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(766298353 ^ 766265915));
+			this.priceValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, BackgroundCShard.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
+			this.commissionValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(766298353 ^ 766265915));
 			// The total is price times quantity plus commission. For example, 10.5 x 100 + 2 gives
 			// 1052. It is formatted with the same market rules as the price.
-			this.totalValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
+			this.totalValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
 			// The time uses one format string by default and a different one for Arabic.
 			string text = BackgroundCShard.tE1kD1vbB(1138168209 >> 6 ^ 17779690);
 			if (GlobalFlags.IsArabic)

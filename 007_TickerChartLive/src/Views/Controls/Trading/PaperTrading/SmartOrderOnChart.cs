@@ -504,7 +504,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             if (!this.Area.AxisY.Visible) return;
 
-            string sprice = MarketFormatService.Instance.ToStringFormattedAccordingToMarket(this.ChartControl.CompanySymbol, price, "");
+            string sprice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.ChartControl.CompanySymbol, price, "");
              
             FormulaLabel Lbl = new FormulaLabel(this.lineColor, this.lineColor);
 

@@ -1106,7 +1106,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
         {
             try
             {
-                string priceDisplayed = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(_Form.GetActiveSymbol(), (double)PowerValue, "");
+                string priceDisplayed = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_Form.GetActiveSymbol(), (double)PowerValue, "");
                 Graphics g = e.Graphics;
 
                 SizeF szPrice = TextUtils.MeasureString(g, priceDisplayed, CustomTheme.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
@@ -1144,7 +1144,7 @@ namespace TickerChartLive.Views.Controls.Trading.SeldaBex
         {
             try
             {
-                string priceDisplayed = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(_Form.GetActiveSymbol(), (double)FreeQuantity, "");
+                string priceDisplayed = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_Form.GetActiveSymbol(), (double)FreeQuantity, "");
                 string lable = TcTextTranslation.ArabizingFormText(TickerChartLive.Resources.Shared.seldaBexQuantity, 52);
                 Graphics g = e.Graphics;
 

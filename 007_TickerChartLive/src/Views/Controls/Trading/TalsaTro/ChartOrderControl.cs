@@ -100,7 +100,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 							// example, market 10.5, order 10 and quantity 200 give 100.
 							double num2 = CurrentMarketPrice - OrderPrice;
 							double num3 = Quantity*num2;
-							contents = TickerChartLive.Services.MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, num3, StringDecryptor.Decrypt(2086189940 ^ 2086156734));
+							contents = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, num3, StringDecryptor.Decrypt(2086189940 ^ 2086156734));
 							// A difference of exactly zero uses the down colour.
 							textColor = (num2 > 0.0) ? PriceUpColor : PriceDownColor;
 							textFont = NumbersFont;
@@ -288,7 +288,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 			{
 				textBrush = new SolidBrush(QuantityTextColor);
 			}
-			string contents = TickerChartLive.Services.MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, price, StringDecryptor.Decrypt(603723631 << 2 ^ -1880039562));
+			string contents = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, price, StringDecryptor.Decrypt(603723631 << 2 ^ -1880039562));
 			// Label height follows the axis font and is centred on the price's y coordinate; width
 			// is the axis width less 2.
 			RectangleF inRect = new RectangleF((float)this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X, this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height/2), (float) (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2), (float) this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);

@@ -239,9 +239,9 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             var marketAbbv = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
             lblTitle1.Text = string.Format(TcTextTranslation.ArabizingFormText("Account Type <{0}> balance", 21), AccountName);
             // Row 0 is labeled buying power but shows RealTimeAccountBalance.
-            CustomGrid1.Cells[0, 1].Value = NumbersFormatter.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeAccountBalance);
-            CustomGrid1.Cells[1, 1].Value = NumbersFormatter.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeDayTradingMarginableEquitiesBuyingPower);
-            CustomGrid1.Cells[2, 1].Value = NumbersFormatter.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeOvernightBuyingPower);
+            CustomGrid1.Cells[0, 1].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeAccountBalance);
+            CustomGrid1.Cells[1, 1].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeDayTradingMarginableEquitiesBuyingPower);
+            CustomGrid1.Cells[2, 1].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbbv, balanceInfo.RealTimeOvernightBuyingPower);
         }
 
         public override void HandleToolTipBeforeShown()

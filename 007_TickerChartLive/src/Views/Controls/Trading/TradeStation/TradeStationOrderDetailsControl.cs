@@ -1,4 +1,5 @@
 using TickerChartLive.Services.TextTranslation;
+using Common;
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
     #region
@@ -1547,7 +1548,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             // order total text
             var itemTitle = TcTextTranslation.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_MAXVALUEORDER", 104);
 
-            this.txtOrderValue.Text = $@"{itemTitle}: {MarketsFormattingService.Instance.ToStringFormattedAccordingToMarket(orderInfo.FullSymbol, orderTotalValue, @"C")}";
+            this.txtOrderValue.Text = $@"{itemTitle}: {FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderInfo.FullSymbol, orderTotalValue, @"C")}";
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using TickerChartLive.Services.TextTranslation;
+using Common;
 namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 {
     using System;
@@ -700,21 +701,21 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             // authorised market, not by each position's own market.
             string marketIndexSymbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
             infoGrid.Rows[0].Cells["Values"].Value = portfolioInfo.CurrencyDescription;
-            infoGrid.Rows[1].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.CashBalance,
+            infoGrid.Rows[1].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.CashBalance,
                 "0.00");
-            infoGrid.Rows[2].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.AvailableForCashOut,
+            infoGrid.Rows[2].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.AvailableForCashOut,
                 "0.00");
-            infoGrid.Rows[3].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.UnderSettlement,
+            infoGrid.Rows[3].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.UnderSettlement,
                 "0.00");
             // The "Over The Counter" row shows blocked plus booked amounts together.
-            infoGrid.Rows[4].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.BlockedAmount + portfolioInfo.CashAccountBuyingPower.BookedAmount,
+            infoGrid.Rows[4].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.BlockedAmount + portfolioInfo.CashAccountBuyingPower.BookedAmount,
                 "0.00");
-            infoGrid.Rows[5].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.BuyingPower, "0.00");
-            infoGrid.Rows[6].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, accountTotals.TotalCurrentValue,
+            infoGrid.Rows[5].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, portfolioInfo.CashAccountBuyingPower.BuyingPower, "0.00");
+            infoGrid.Rows[6].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, accountTotals.TotalCurrentValue,
                 "0.00");
             // Total Available is the holdings value plus the cash balance. For example, holdings
             // of 1000.00 and a cash balance of 250.00 show 1250.00.
-            infoGrid.Rows[7].Cells["Values"].Value = NumberFormattingService.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, accountTotals.TotalCurrentValue + portfolioInfo.CashAccountBuyingPower.CashBalance,
+            infoGrid.Rows[7].Cells["Values"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndexSymbol, accountTotals.TotalCurrentValue + portfolioInfo.CashAccountBuyingPower.CashBalance,
                 "0.00");
         }
 

@@ -838,9 +838,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                         row.Cells["QUANTITY"].Value = ConversionUtils.ToString(position.Quantity, "#,###");
                         row.Cells["AVAILABLE_QUANTITY"].Value = ConversionUtils.ToString(position.AvailableQuantity, "#,###");
                         row.Cells["BLOCKED_QUANTITY"].Value = ConversionUtils.ToString(position.BlockedQuantityForSellOrders, "#,###");
-                        row.Cells["TOTAL_COST"].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCostPrice, "N" + companyInfo.NumberOfDecimalPlaces);
+                        row.Cells["TOTAL_COST"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCostPrice, "N" + companyInfo.NumberOfDecimalPlaces);
                         row.Cells["CURRENCY"].Value = "JD";
-                        row.Cells["CURRENT_VALUE"].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.CostValue, "N" + companyInfo.NumberOfDecimalPlaces);
+                        row.Cells["CURRENT_VALUE"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.CostValue, "N" + companyInfo.NumberOfDecimalPlaces);
                         row.Cells["FINANCIAL_STATUS"].Value = "Settled";
                         row.Cells["CHANGE"].Value = "JD";
                         row.Cells["PERCENTCHANGE"].Value = "N0";
@@ -899,10 +899,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                     var newPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(newFormattedPrice);
 
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "LASTTRADE"], newFormattedPrice);
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], MarketFormattingService.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue), symbol));
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], MarketFormattingService.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue - costValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue - costValue), symbol));
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "PERCENTCHANGE"],
-                        MarketFormattingService.Instance.FormatField("PERCENTCHANGE", ConversionUtils.ToString((marketValue - costValue) / costValue * 100), symbol));
+                        FormattingValuesUtilsForLive.Instance.FormatField("PERCENTCHANGE", ConversionUtils.ToString((marketValue - costValue) / costValue * 100), symbol));
 
                     // A price that did not change counts as down (not up), so it gets the down
                     // highlight.

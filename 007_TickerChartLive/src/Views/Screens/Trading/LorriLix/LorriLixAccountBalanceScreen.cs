@@ -848,14 +848,14 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             // market, so number formatting follows that market's rules.
             string symbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
 
-            mGridAccountDetails.Rows[0].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.CashBalance, null);
-            mGridAccountDetails.Rows[1].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.TransferBalance, null);
-            mGridAccountDetails.Rows[2].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.PurchasingPower, null);
-            mGridAccountDetails.Rows[3].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.NetAsset, null);
-            mGridAccountDetails.Rows[4].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, totalsInfo.TotalCurrentValue, null);
+            mGridAccountDetails.Rows[0].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.CashBalance, null);
+            mGridAccountDetails.Rows[1].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.TransferBalance, null);
+            mGridAccountDetails.Rows[2].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.PurchasingPower, null);
+            mGridAccountDetails.Rows[3].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, purchasePowerInfo.NetAsset, null);
+            mGridAccountDetails.Rows[4].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, totalsInfo.TotalCurrentValue, null);
             // The account balance shown is holdings' current value plus cash balance, e.g. 9.85 +
             // 1000 = 1009.85.
-            mGridTotals.Rows[0].Cells["colValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, totalsInfo.TotalCurrentValue + purchasePowerInfo.CashBalance, null);
+            mGridTotals.Rows[0].Cells["colValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, totalsInfo.TotalCurrentValue + purchasePowerInfo.CashBalance, null);
         }
 
         public void AfterCashAccountAndBuyingPowerUpdated(string portfolioId)

@@ -35,6 +35,7 @@ using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.TextTranslation;
+using Common;
 
 namespace TickerChartLive.Views.Screens.Trading.Nordevio {
     public class NordevioBuyAndSellScreen : BrokerDockContent, IScreen, INordevioBuyAndSellScreen, IQuotesSubscriber, IMarketDepthSubscriber {
@@ -1251,11 +1252,11 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             decimal price = GetPrice();
             decimal transactionValue = quantity * price;
 
-            btnSend.Price = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)price, "0.00");
+            btnSend.Price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)price, "0.00");
             btnSend.Quantity = quantity;
 
             string transactionValueText = TcTextTranslation.ArabizingFormText(ags.iie0JNxgVn, 42);
-            pnlOrderDetails.lblTransactionValue.Text = string.Format(ags.iie0JNxgVn, transactionValueText, MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)transactionValue, "0.00"));
+            pnlOrderDetails.lblTransactionValue.Text = string.Format(ags.iie0JNxgVn, transactionValueText, FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(FullSymbol, (double)transactionValue, "0.00"));
         }
 
         /// <summary>

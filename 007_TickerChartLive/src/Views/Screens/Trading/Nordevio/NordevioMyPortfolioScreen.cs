@@ -817,11 +817,11 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 
                     Row.Cells[AvailableColumnKeys.Quantity].Value = ConversionUtils.ToString(positionInfo.Quantity, FormatCode.NC);
                     Row.Cells[AvailableColumnKeys.FreeQty].Value = ConversionUtils.ToString(positionInfo.FreeQuantity, FormatCode.NC);
-                    Row.Cells[AvailableColumnKeys.AverageCost].Value = FormatService.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.AverageCost);
+                    Row.Cells[AvailableColumnKeys.AverageCost].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.AverageCost);
                     // These cells start empty or hold placeholder text. The quote handler fills
                     // them in once a last price arrives for the symbol.
                     Row.Cells[AvailableColumnKeys.AverageCostCurr].Value = string.Empty;
-                    Row.Cells[AvailableColumnKeys.Cost].Value = FormatService.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.Cost);
+                    Row.Cells[AvailableColumnKeys.Cost].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.Cost);
                     Row.Cells[AvailableColumnKeys.Nav].Value = string.Empty;
                     Row.Cells[AvailableColumnKeys.UnrealizedPL].Value = "NAV";
                     Row.Cells[AvailableColumnKeys.TodaysPL_Percent].Value = "CURRENCY";
@@ -905,14 +905,14 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 string StringValue = update.ChangedData[QuotesSnapshotService.LastColumnKey].FormattedValue;
                 double DoubleValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(StringValue);
                 ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.AverageCostCurr], StringValue);
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormatService.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV), Symbol));
                 // Unrealized P/L is NAV minus the position cost from the Cost cell. For example,
                 // 5000 - 4600 = 400.
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormatService.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV - PosCost), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV - PosCost), Symbol));
                 // The percentage is P/L over cost times 100. For example, 400 / 4600 * 100 is
                 // about 8.7. With a zero cost, the division gives infinity or NaN rather than
                 // throwing, and that result is passed to the formatter.
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.TodaysPL_Percent], FormatService.Instance.FormatField(AvailableColumnKeys.TodaysPL_Percent, ConversionUtils.ToString((NAV - PosCost) / PosCost * 100), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.TodaysPL_Percent], FormattingValuesUtilsForLive.Instance.FormatField(AvailableColumnKeys.TodaysPL_Percent, ConversionUtils.ToString((NAV - PosCost) / PosCost * 100), Symbol));
 
                 // The price cell is highlighted only when the update carries no day-change field.
                 if (!update.ChangedData.ContainsKey(QuotesSnapshotService.DayChangeColumnKey))

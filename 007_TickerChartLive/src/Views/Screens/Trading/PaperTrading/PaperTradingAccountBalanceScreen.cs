@@ -677,16 +677,16 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			IGrid1.Rows[0].Cells["ColKey"].Value = string.Format(TcTextTranslation.ArabizingFormText("أسعار {0}", 0), currencyInfo.Name);
 
 			//Account Balance
-			IGrid1.Rows[1].Cells["ColValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketIndex, account.Capital, "");
+			IGrid1.Rows[1].Cells["ColValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndex, account.Capital, "");
 
 			//Purchasing Power
-			IGrid1.Rows[2].Cells["ColValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketIndex, account.PurchasePower, "");
+			IGrid1.Rows[2].Cells["ColValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndex, account.PurchasePower, "");
 
 			//Total Current Value
-			IGrid1.Rows[3].Cells["ColValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketIndex, totals.TotalCurrentValue, "");
+			IGrid1.Rows[3].Cells["ColValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndex, totals.TotalCurrentValue, "");
 
 			//Total Account Value
-			IGrid1.Rows[4].Cells["ColValue"].Value = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(marketIndex, totals.TotalCurrentValue + account.Capital, "");
+			IGrid1.Rows[4].Cells["ColValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketIndex, totals.TotalCurrentValue + account.Capital, "");
 
 			//Pie chart
 			double allSum = account.Capital + totals.TotalCurrentValue;

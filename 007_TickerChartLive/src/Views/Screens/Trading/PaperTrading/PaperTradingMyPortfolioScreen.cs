@@ -820,8 +820,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                         // FreeQty as strings.
                         row.Cells["Qty"].Value = ConversionUtils.ToString(pos.Quantity, "N0");
                         row.Cells["FreeQty"].Value = ConversionUtils.ToString(pos.FreeQuantity, "N0");
-                        row.Cells["AvgPrice"].Value = StockValueConverter.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.AveragePrice, "N");
-                        row.Cells["Cost"].Value = StockValueConverter.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.Cost, "N");
+                        row.Cells["AvgPrice"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.AveragePrice, "N");
+                        row.Cells["Cost"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.Cost, "N");
                         // Price, Value, Profit and ProfitPer show "0" until the first quote update
                         // for the symbol arrives.
                         row.Cells["Price"].Value = "0";
@@ -880,11 +880,11 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                     // CurrentPrice is set on the position first, because the Value and Profit
                     // figures below are read from the position after this change.
                     posInfo.CurrentPrice = update.ChangedData["Price"].DoubleValue;
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Price"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentPrice, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Value"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentValue, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Cost"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.Cost, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Profit"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValue, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["ProfitPer"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValuePercentage, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Price"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentPrice, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Value"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentValue, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Cost"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.Cost, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Profit"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValue, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["ProfitPer"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValuePercentage, "N"));
 
                     // An unchanged price (newPrice equal to oldPrice) counts as a down move and
                     // gets the down colours.

@@ -1260,10 +1260,10 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 // commission and VAT can show different totals.
                 decimal totalValue = SeldaBexService.GetTotalValue(mProperties.OrderInfo.Type, value, commission, vat);
 
-                this.pnlOrderDetails.txtValue.Text = MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)value, "");
-                this.pnlOrderDetails.txtCommission.Text = MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)commission, "");
-                this.pnlOrderDetails.txtVAT.Text = MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)vat, "");
-                this.pnlOrderDetails.txtTotalValue.Text = MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)totalValue, "");
+                this.pnlOrderDetails.txtValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)value, "");
+                this.pnlOrderDetails.txtCommission.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)commission, "");
+                this.pnlOrderDetails.txtVAT.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)vat, "");
+                this.pnlOrderDetails.txtTotalValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, (double)totalValue, "");
             }
             catch (System.Exception ex)
             {
@@ -1602,7 +1602,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             bool isMarketOrder = mProperties.OrderInfo.ExecutionType == SeldaBexOrderExecutionType.Market;
             this.pnlOrderDetails.txtConfirmedPrice.Text = !isMarketOrder
-                ? MarketNumberFormatter.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, mProperties.OrderInfo.Price, "")
+                ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mProperties.OrderInfo.FullSymbol, mProperties.OrderInfo.Price, "")
                 : TcTextTranslation.ArabizingFormText("", 24);
             this.pnlOrderDetails.txtConfirmedPrice.Font = !isMarketOrder
                 ? ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont

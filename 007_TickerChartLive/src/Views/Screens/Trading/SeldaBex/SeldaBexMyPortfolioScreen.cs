@@ -947,11 +947,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 igRow.Cells["Description"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(companyInfo, companyInfo.Name, GridIconType.CompanyAbrv);
                 igRow.Cells["OpenQty"].Value = Common.ConversionUtils.ToString(position.Quantity, "N0");
                 igRow.Cells["AvailableQty"].Value = Common.ConversionUtils.ToString(position.AvailableQuantity, "N0");
-                igRow.Cells["AVGPRICE"].Value = FieldFormatter.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCost, "N8");
+                igRow.Cells["AVGPRICE"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCost, "N8");
                 // Price, MarketValue, UnrealizedPL and Action stay blank until the first
                 // last-price quote arrives for the row.
                 igRow.Cells["Price"].Value = @" ";
-                igRow.Cells["COST"].Value = FieldFormatter.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.TotalCost, "N8");
+                igRow.Cells["COST"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.TotalCost, "N8");
                 igRow.Cells["MarketValue"].Value = @" ";
                 igRow.Cells["UnrealizedPL"].Value = @" ";
                 igRow.Cells["Action"].Value = @" ";
@@ -1001,9 +1001,9 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     double _Price_Value = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(_Price_FormattedValue);
 
                     CustomIGrid1.Rows[_IGROW_KEY].Cells["Price"].Value = _Price_FormattedValue;
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FieldFormatter.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FieldFormatter.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["Action"].Value = FieldFormatter.Instance.FormatField("Action", Common.ConversionUtils.ToString((_MarketValue_Value - _Cost_Value) / _Cost_Value * 100d), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["Action"].Value = FormattingValuesUtilsForLive.Instance.FormatField("Action", Common.ConversionUtils.ToString((_MarketValue_Value - _Cost_Value) / _Cost_Value * 100d), _IGROW_KEY);
 
                     // A price equal to the previous one counts as not up, so it gets the down
                     // highlight.

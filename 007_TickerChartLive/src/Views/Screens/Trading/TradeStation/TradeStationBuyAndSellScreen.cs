@@ -1479,7 +1479,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				string left_Part = "You Own:".ArabizingFormText(82);
 
-				string middle_Part = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(
+				string middle_Part = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(
 				   m_tsBuySellProperties.OrderInfo.Symbol,
 				   FreeQuantity,
 				   FenvoVo.CustomReportsControl.FontType.ALL.ToString());
@@ -1536,7 +1536,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				string left_Part = "Order Quantity:".ArabizingFormText(115);
 
-				string middle_Part = MarketValueFormatter.Instance.ToStringFormattedAccordingToMarket(
+				string middle_Part = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(
 				   m_tsBuySellProperties.OrderInfo.Symbol,
 				   OrderQuantity,
 				   FenvoVo.CustomReportsControl.FontType.ALL.ToString());

@@ -717,51 +717,51 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             string quantity = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value);
             // Quantity is shown unsigned; the Long/Short column carries the direction. For
             // example, a position of -100 is displayed as 100.
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_QUANTITY), Common.ConversionUtils.ToString(Math.Abs(tmpPosition.Quantity)), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_QUANTITY), Common.ConversionUtils.ToString(Math.Abs(tmpPosition.Quantity)), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY], quantity);
 
             string averagePrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE), Common.ConversionUtils.ToString(tmpPosition.AveragePrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE), Common.ConversionUtils.ToString(tmpPosition.AveragePrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE], averagePrice);
 
             string markToMarketPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE), Common.ConversionUtils.ToString(tmpPosition.MarkToMarketPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE), Common.ConversionUtils.ToString(tmpPosition.MarkToMarketPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE], markToMarketPrice);
 
             string lastPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_LAST_PRICE), Common.ConversionUtils.ToString(tmpPosition.LastPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_LAST_PRICE), Common.ConversionUtils.ToString(tmpPosition.LastPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE], lastPrice);
 
             string askPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_ASK_PRICE), Common.ConversionUtils.ToString(tmpPosition.AskPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_ASK_PRICE), Common.ConversionUtils.ToString(tmpPosition.AskPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE], askPrice);
 
             string bidPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_BID_PRICE), Common.ConversionUtils.ToString(tmpPosition.BidPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_BID_PRICE), Common.ConversionUtils.ToString(tmpPosition.BidPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE], bidPrice);
 
             string marketValue = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARKET_VALUE), Common.ConversionUtils.ToString(tmpPosition.MarketValue), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARKET_VALUE), Common.ConversionUtils.ToString(tmpPosition.MarketValue), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE], marketValue);
 
             string totalCost = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_TOTAL_COST), Common.ConversionUtils.ToString(tmpPosition.TotalCost), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_TOTAL_COST), Common.ConversionUtils.ToString(tmpPosition.TotalCost), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST], totalCost);
 
             string openPL = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLoss), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLoss), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS], openPL);
 
             string openPLPercent = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossPercent), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossPercent), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT], openPLPercent);
 
             string openPLQty = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossQty), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossQty), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY], openPLQty);
 
             string dayPL = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.TodaysProfitLoss), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.TodaysProfitLoss), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS], dayPL);
 
             DateTime time = Common.ConversionUtils.ParseDateTime(tmpPosition.TimeStamp);
@@ -776,11 +776,11 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 
             string initMargin = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN), Common.ConversionUtils.ToString(tmpPosition.InitialMargin), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN), Common.ConversionUtils.ToString(tmpPosition.InitialMargin), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN], initMargin);
 
             string maintMargin = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN), Common.ConversionUtils.ToString(tmpPosition.MaintenanceMargin), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN), Common.ConversionUtils.ToString(tmpPosition.MaintenanceMargin), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN], maintMargin);
         }
 
