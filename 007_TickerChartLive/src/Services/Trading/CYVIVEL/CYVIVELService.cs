@@ -1247,9 +1247,9 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         private void OrderOnChartOnOrderChanged(ChartScreen chartScreen, object tag, ChartOrderType chartOrderType, double newPrice)
         {
             UnAuthorizedFeatureReason unauthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.UpdateOrderOnChart, AuthorizedMarketAbrv, ref unauthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditOrders, AuthorizedMarketAbrv, out unauthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.UpdateOrderOnChart, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingEditOrders, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -1279,9 +1279,9 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         private void OrderOnChartOnOrderClosed(ChartScreen chartScreen, object tag)
         {
             UnAuthorizedFeatureReason unauthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CloseOrderOnChart, AuthorizedMarketAbrv, ref unauthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, AuthorizedMarketAbrv, out unauthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CloseOrderOnChart, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingDeleteOrders, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -1320,9 +1320,9 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         private void OrderOnChartOnOrderDoubleClick(ChartScreen chartScreen, ChartOrderType chartOrderType, object tag)
         {
             UnAuthorizedFeatureReason unauthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OpenOrderOnChart, AuthorizedMarketAbrv, ref unauthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, AuthorizedMarketAbrv, out unauthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OpenOrderOnChart, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, chartScreen, unauthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 

@@ -1080,9 +1080,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
         private void OrderOnChartOnOrderChanged(object tag, TickerChartLive_Properties.ChartOrderType chartOrderType, double newPrice)
         {
             UnAuthorizedFeatureReason reason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NordevioEditOrderOnChart, AuthorizedMarketAbrv, out reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditOrders, AuthorizedMarketAbrv, out reason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NordevioEditOrderOnChart
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingEditOrders
                     , TcAppSharedMethods.MainForm
                     , reason, AuthorizedMarketAbrv);
                 return;
@@ -1108,9 +1108,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
         private void OrderOnChartOnOrderClosed(ChartScreen chartScreen, object tag)
         {
             UnAuthorizedFeatureReason reason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NordevioCloseOrderOnChart, AuthorizedMarketAbrv, out reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, AuthorizedMarketAbrv, out reason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NordevioCloseOrderOnChart
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingDeleteOrders
                     , chartScreen
                     , reason, AuthorizedMarketAbrv);
                 return;
@@ -1151,9 +1151,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
         private void OrderOnChartOnOrderDoubleClick(ChartScreen chartScreen, TickerChartLive_Properties.ChartOrderType chartOrderType, object tag)
         {
             UnAuthorizedFeatureReason reason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NordevioEditOrderOnChart, AuthorizedMarketAbrv, out reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditOrders, AuthorizedMarketAbrv, out reason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NordevioEditOrderOnChart
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingEditOrders
                     , TcAppSharedMethods.MainForm
                     , reason, AuthorizedMarketAbrv);
                 return;

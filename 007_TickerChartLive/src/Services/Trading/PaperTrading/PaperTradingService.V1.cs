@@ -627,9 +627,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         private void OrderOnChartOnOrderDoubleClick(ChartScreen chartScreen, ChartOrderType chartOrderType, object tag)
         {
             UnAuthorizedFeatureReason message = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading_GeneralPaperTradingFeatures, AuthorizedMarketAbrv, ref message))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading, AuthorizedMarketAbrv, out message))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTrading_GeneralPaperTradingFeatures, chartScreen, message, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Trading, chartScreen, message, AuthorizedMarketAbrv);
                 return;
             }
             if (tag == null)
@@ -665,9 +665,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         private void OrderOnChartOnOrderClosed(ChartScreen chartScreen, ChartOrderControl chartOrder, object tag)
         {
             UnAuthorizedFeatureReason message = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading_AddDeleteSmartOrderOnChart, AuthorizedMarketAbrv, ref message))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingAddSmartOrders, AuthorizedMarketAbrv, out message))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTrading_AddDeleteSmartOrderOnChart, chartScreen, message, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingAddSmartOrders, chartScreen, message, AuthorizedMarketAbrv);
                 return;
             }
             if (tag == null)
@@ -700,9 +700,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         private void OrderOnChartOnSellPosition(ChartScreen chartScreen, object tag)
         {
             UnAuthorizedFeatureReason message = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading_GeneralPaperTradingFeatures, AuthorizedMarketAbrv, ref message))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading, AuthorizedMarketAbrv, out message))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTrading_GeneralPaperTradingFeatures, chartScreen, message, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Trading, chartScreen, message, AuthorizedMarketAbrv);
                 return;
             }
             if (tag == null)
@@ -773,9 +773,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 return;
             }
             UnAuthorizedFeatureReason message = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading_UpdateSmartOrderOnChart, AuthorizedMarketAbrv, ref message))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditSmartOrders, AuthorizedMarketAbrv, out message))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTrading_UpdateSmartOrderOnChart, TcAppSharedMethods.MainForm, message, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingEditSmartOrders, TcAppSharedMethods.MainForm, message, AuthorizedMarketAbrv);
                 return;
             }
             cls_PaperTradingOrderInfo orderInfo = (cls_PaperTradingOrderInfo)tag;

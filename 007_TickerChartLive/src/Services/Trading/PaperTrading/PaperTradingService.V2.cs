@@ -377,7 +377,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         /// </summary>
         private void ReflectAccountRefreshToTradingScreens()
         {
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts_General))
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts))
             {
                 AlertsService.Instance.RefreshAlerts(true);
             }
@@ -461,7 +461,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             this.DisposeOrdersOnChart();
             SmartOrdersService.Instance.Dispose();
 
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts_General))
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts))
             {
                 AlertsService.Instance.RefreshAlerts(true);
             }

@@ -472,7 +472,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 
         public void RefreshSeldaBexScreens(string portfolioId)
         {
-            if (AuthorizationService.Instance.IsAuthorized(FeatureType.CybenixAlerts))
+            if (AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts))
                 AlertsService.Instance.RefreshAlerts(true);
 
             SeldaBexService.Instance.RefreshPurchasePowerAndPortfolio(portfolioId);

@@ -773,7 +773,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		public void RefreshTalsaTroRelatedScreens()
 		{
 			//refresh the alerts in alerts window if we are connected with broker and alerts are supported
-			if (AuthorizationService.Instance.IsAuthorized(FeatureType.AlertLevel3))
+			if (AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts))
 			{
 				AlertsService.Instance.RefreshAlerts(true);
 			}
@@ -957,9 +957,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
 			// Dragging an order on the chart requires the edit-on-chart feature for the authorized
 			// market; otherwise the reason is shown and nothing changes.
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.EditOrderOnChart, AuthorizedMarketAbrv, ref reason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditOrders, AuthorizedMarketAbrv, out reason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.EditOrderOnChart, chartScreen, reason, AuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingEditOrders, chartScreen, reason, AuthorizedMarketAbrv);
 				return;
 			}
 
@@ -994,9 +994,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		{
 			//handle the authorization for this feature
 			UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CloseOrderFromToolTip, AuthorizedMarketAbrv, ref reason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, AuthorizedMarketAbrv, out reason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CloseOrderFromToolTip, chartScreen, reason, AuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingDeleteOrders, chartScreen, reason, AuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1049,9 +1049,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			//handle the authorization for this feature
 			UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
 			// Double-clicking is gated by the delete-from-tooltip feature, not the edit feature.
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DeleteOrderFromToolTip, AuthorizedMarketAbrv, ref reason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, AuthorizedMarketAbrv, out reason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DeleteOrderFromToolTip, chartScreen, reason, AuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingDeleteOrders, chartScreen, reason, AuthorizedMarketAbrv);
 				return;
 			}
 			if (tag == null)

@@ -1460,9 +1460,9 @@ namespace TickerChartLive.Services.Trading.TradeStation
         private void OrderOnChartOnOrderDoubleClick(ChartScreen chartScreen, ChartOrderType chartOrderType, object tag)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.BrokerOrder, AuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, AuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.BrokerOrder, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -1565,9 +1565,9 @@ namespace TickerChartLive.Services.Trading.TradeStation
         {
 
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.BrokerReversePosition, AuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingReversePositions, AuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.BrokerReversePosition, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingReversePositions, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -1588,9 +1588,9 @@ namespace TickerChartLive.Services.Trading.TradeStation
         private void OrderOnChartOnOrderClosed(ChartScreen chartScreen, ChartOrderControl chartOrder, object tag)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.BrokerOrderDelete, AuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, AuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.BrokerOrderDelete, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingDeleteOrders, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -1636,9 +1636,9 @@ namespace TickerChartLive.Services.Trading.TradeStation
         private void OrderOnChartOnSellPosition(ChartScreen chartScreen, object tag)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.BrokerSellPosition, AuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, AuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.BrokerSellPosition, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 
@@ -2020,9 +2020,9 @@ namespace TickerChartLive.Services.Trading.TradeStation
         private void OrderOnChartOnOrderChanged(ChartScreen chartScreen, object tag, ChartOrderType chartOrderType, double newPrice, double lastPrice, bool withoutShowingBuyAndSellScreen)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.BrokerOrder, AuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, AuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.BrokerOrder, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, chartScreen, unAuthorizedReason, AuthorizedMarketAbrv);
                 return;
             }
 

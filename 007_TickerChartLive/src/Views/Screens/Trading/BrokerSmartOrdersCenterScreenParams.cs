@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Screens.Trading
         {
             ModuleInitializer.Initialize();
             ScreenType = ScreenType.BrokerSmartOrdersCenter;
-            FeatureType = FeatureType.SHOW_BROKER_SMART_ORDERS_CENTER_SCREEN;
+            FeatureType = FeatureType.TradingSmartOrdersScreen;
             // The smart-orders screen is marked as requiring an internet connection before it may
             // be opened.
             NeedToBeConnectedToInternet = true;

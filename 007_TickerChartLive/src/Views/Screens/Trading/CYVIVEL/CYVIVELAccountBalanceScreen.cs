@@ -108,7 +108,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             get
             {
-                if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.CYVIVELAccountBalanceScreen))
+                if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingAccountBalanceScreen))
                     return false;
 
                 if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type))

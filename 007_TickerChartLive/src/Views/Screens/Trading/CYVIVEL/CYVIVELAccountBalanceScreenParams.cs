@@ -7,7 +7,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 			// Screen kind and licensed feature share one name; the screen is flagged as needing an
 			// internet connection.
 			this.ScreenType = TickerChartLive.Services.Screens.ScreenType.CYVIVELAccountBalance;
-			this.FeatureType = Common.FeatureType.CYVIVELAccountBalance;
+			this.FeatureType = Common.FeatureType.TradingAccountBalanceScreen;
 			this.NeedToBeConnectedToInternet = true;
 		}
 	}

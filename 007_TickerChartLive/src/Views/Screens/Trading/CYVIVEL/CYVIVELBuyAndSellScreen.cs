@@ -370,7 +370,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_BuyAndSell))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen))
                 {
                     return false;
                 }
@@ -971,7 +971,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
         public override void CloneScreen()
         {
-            FeatureType featureType = FeatureType.CYVIVEL_BuyAndSell;
+            FeatureType featureType = FeatureType.TradingBuyAndSellScreen;
             UnAuthorizedFeatureReason reason;
             if (!AuthorizationService.Instance.IsAuthorized(featureType, out reason))
             {

@@ -29,7 +29,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         public CYVIVELBuyAndSellScreenParams() : base()
         {
             ScreenType = ScreenType.CYVIVELBuyAndSell;
-            FeatureType = FeatureType.CYVIVEL_BuySellScreen;
+            FeatureType = FeatureType.TradingBuyAndSellScreen;
             // Opening this screen requires an internet connection.
             NeedToBeConnectedToInternet = true;
         }

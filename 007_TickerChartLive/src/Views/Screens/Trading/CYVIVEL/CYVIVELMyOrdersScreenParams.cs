@@ -11,7 +11,7 @@ public class CYVIVELMyOrdersScreenParams : ScreenParamsBase
     public CYVIVELMyOrdersScreenParams()
     {
         ScreenType = ScreenType.CYVIVELMyOrders;
-        this.FeatureType = FeatureType.CYVIVELMyOrders;
+        this.FeatureType = FeatureType.TradingMyOrdersScreen;
         // The screen cannot open without an internet connection.
         this.NeedToBeConnectedToInternet = true;
     }

@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_MyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }
@@ -548,10 +548,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// </summary>
         private void SellAll_Click(object sender, EventArgs e)
         {
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_MyPortfolio_SellAll,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_MyPortfolio_SellAll, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -747,10 +747,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (!GridButtons.ContainsKey(cell.RowKey + "_" + cell.ColKey))
                 return;
 
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -1016,10 +1016,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (item == null)
                 return;
 
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -1676,7 +1676,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             conmnuSymbolSell.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             conmnuSymbolSell.TextFont = Main.CurrentTheme.NormalFont;
             conmnuSymbolSell.ItemImage = Main.CurrentTheme.CYVIVEL_Trade_Sell;
-            conmnuSymbolSell.FeatureType = FeatureType.CYVIVEL_CreateNewOrder;
+            conmnuSymbolSell.FeatureType = FeatureType.TradingBuySellStock;
             conmnuSymbolSell.Click += ContextMenuSymbol_Sell_Click;
             conmnuSymbol.MenuItems.Add(conmnuSymbolSell);
 
@@ -1848,10 +1848,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             try
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                     BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
                 {
-                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                         unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }

@@ -9,7 +9,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL {
     public class CYVIVELMyPortfolioScreenParams : ScreenParamsBase {
         public CYVIVELMyPortfolioScreenParams() {
             ScreenType = ScreenType.CYVIVELMyPortfolio;
-            FeatureType = FeatureType.CYVIVELPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

@@ -32,9 +32,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             {
                 // Both features are required; lacking either one hides the screen-specific
                 // features.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVELCashAndCarry))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                     return false;
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TickerChartTrader))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                     return false;
                 return true;
             }

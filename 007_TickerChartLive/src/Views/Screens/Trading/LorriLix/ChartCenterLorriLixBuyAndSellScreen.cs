@@ -54,12 +54,12 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         {
             get
             {
-                if (!(AuthorizationService.Instance.IsAuthorized(FeatureType.LorriLixBuySellOrder)))
+                if (!(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock)))
                 {
                     return false;
                 }
 
-                if (!(AuthorizationService.Instance.IsAuthorized(FeatureType.MyPortfolio)))
+                if (!(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen)))
                 {
                     return false;
                 }

@@ -84,7 +84,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             {
                 // The screen needs both the feature authorization and room under the open-screens
                 // limit.
-                if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.LorriLixAccountBalance))
+                if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingAccountBalanceScreen))
                 {
                     return false;
                 }

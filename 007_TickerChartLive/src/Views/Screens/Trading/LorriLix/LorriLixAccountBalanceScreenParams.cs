@@ -9,7 +9,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix {
     public class LorriLixAccountBalanceScreenParams : ScreenParamsBase {
         public LorriLixAccountBalanceScreenParams() {
             ScreenType = ScreenType.LorriLixAccountBalance;
-            FeatureType = FeatureType.FenneFenAccounts;
+            FeatureType = FeatureType.TradingAccountBalanceScreen;
             // Balance data needs a live connection, so the screen requires internet access.
             NeedToBeConnectedToInternet = true;
         }

@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.LorriLixBuyAndSell))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen))
                 {
                     return false;
                 }
@@ -1239,10 +1239,10 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         {
             UnAuthorizedFeatureReason unAuthorizedReason;
             if (!AuthorizationService.Instance.IsAuthorized
-                    (FeatureType.LorriLixBuyAndSell, out unAuthorizedReason))
+                    (FeatureType.TradingBuyAndSellScreen, out unAuthorizedReason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(
-                    FeatureType.LorriLixBuyAndSell, this, unAuthorizedReason);
+                    FeatureType.TradingBuyAndSellScreen, this, unAuthorizedReason);
                 return;
             }
 

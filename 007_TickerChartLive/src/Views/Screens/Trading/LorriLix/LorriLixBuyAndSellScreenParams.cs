@@ -31,7 +31,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             // this type, gated by the LorriLix feature; callers only fill OrderInfo and
             // SuggestedPrice.
             ScreenType = ScreenType.LorriLixBuyAndSell;
-            FeatureType = Common.FeatureType.LorriLix;
+            FeatureType = Common.FeatureType.Trading;
             NeedToBeConnectedToInternet = true;
         }
     }

@@ -8,7 +8,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         public LorriLixMyOrdersScreenParams()
         {
             ScreenType = ScreenType.LorriLixMyOrders;
-            FeatureType = FeatureType.BuySellMyOrdersGalverio;
+            FeatureType = FeatureType.TradingMyOrdersScreen;
             // Marks this screen as requiring an internet connection, as the broker order data it
             // shows is online.
             NeedToBeConnectedToInternet = true;

@@ -161,7 +161,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 		{
 			get
 			{
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading_Positions))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
 				{
 					return false;
 				}
@@ -857,9 +857,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 				return;
 			}
 			UnAuthorizedFeatureReason unAuthorizedReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading_Sell, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Trading_Sell, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			TickerChartLive_Properties.LorriLixOrderRequestInfo lorriLixOrderRequestInfo = LorriLixService.Instance.CreateNewOrderFromPosition(lorriLixPositionInfo);
@@ -925,9 +925,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 				return;
 			}
 			UnAuthorizedFeatureReason unAuthorizedReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading_Sell, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Trading_Sell, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			LorriLixService.Instance.OpenBuySellScreen(this, lorriLixOrderRequestInfo.PortfolioNumber, lorriLixOrderRequestInfo, null);
@@ -1490,7 +1490,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			this.contextMenuSymbol_Sell.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
 			this.contextMenuSymbol_Sell.TextFont = Main.CurrentTheme.NormalFont;
 			this.contextMenuSymbol_Sell.ItemImage = Main.CurrentTheme.LorriLix_Trade_Sell;
-			this.contextMenuSymbol_Sell.FeatureType = FeatureType.Trading_Sell;
+			this.contextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
 			this.contextMenuSymbol_Sell.Click += this.ContextMenuSymbol_Sell_Click;
 			this.contextMenuSymbol.MenuItems.Add(this.contextMenuSymbol_Sell);
 			this.contextMenuSymbol_Sell_Separator = this.contextMenuSymbol.AddSeparator();
@@ -1599,9 +1599,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			try
 			{
 				UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading_Sell, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 				{
-					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Trading_Sell, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				}
 				else if (!LorriLixService.Instance.IsLoggedIn())
 				{

@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         public LorriLixMyPortfolioScreenParams()
         {
             ScreenType = ScreenType.LorriLixMyPortfolio;
-            FeatureType = FeatureType.LorriLixMyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
 
         protected override bool IsScreenSpecificFeaturesAreAuthorized {
             get {
-                if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.FtTradingAvailable)) {
+                if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading)) {
                     return false;
                 }
 
@@ -889,8 +889,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         /// </summary>
         public override void CloneScreen() {
             Common.UnAuthorizedFeatureReason reason = default(Common.UnAuthorizedFeatureReason);
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.FtTradingAvailable, ref reason)) {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.FtTradingAvailable, this, reason);
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, ref reason)) {
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.Trading, this, reason);
                 return;
             }
 

@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_MyPortfolio)) return false;
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen)) return false;
 
                 if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type)) return false;
 
@@ -641,9 +641,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             if (selectedPositionInfo == null) return;
 
             UnAuthorizedFeatureReason unAuthedReason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1072,9 +1072,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 return;
 
             UnAuthorizedFeatureReason unAuthedReason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1610,7 +1610,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             this._ContextMenuSymbol_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             this._ContextMenuSymbol_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this._ContextMenuSymbol_Sell.ItemImage = ObtaRia.Main.CurrentTheme.Nordevio_Trade_Sell;
-            this._ContextMenuSymbol_Sell.FeatureType = FeatureType.Nordevio_OrderPad;
+            this._ContextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
             this._ContextMenuSymbol_Sell.Click += ContextMenuSymbol_Sell_Click;
             this._ContextMenuSymbol.MenuItems.Add(this._ContextMenuSymbol_Sell);
             this._ContextMenuSymbol_Sell_Seprator = this._ContextMenuSymbol.AddSeparator();
@@ -1728,9 +1728,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             try
             {
                 UnAuthorizedFeatureReason unAuthedReason;
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
                 {
-                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }
 

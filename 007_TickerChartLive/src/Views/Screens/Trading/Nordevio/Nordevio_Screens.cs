@@ -20,7 +20,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 			: base()
 		{
             ScreenType = ScreenType.NordevioBuyAndSell;
-            FeatureType = FeatureType.Nordevio_BuyAndSell;
+            FeatureType = FeatureType.TradingBuyAndSellScreen;
 
             // Orders go through the brokerage, so an internet connection is required.
             NeedToBeConnectedToInternet = true;
@@ -77,7 +77,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 			: base()
 		{
             ScreenType = ScreenType.NordevioMyOrders;
-            FeatureType = FeatureType.Nordevio_MyOrders;
+            FeatureType = FeatureType.TradingMyOrdersScreen;
 
             // The orders list comes from the brokerage and needs a connection.
             NeedToBeConnectedToInternet = true;
@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 			: base()
 		{
             ScreenType = ScreenType.NordevioMyPortfolio;
-            FeatureType = FeatureType.Nordevio_MyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
 
             // The portfolio view needs a connection to the brokerage.
             NeedToBeConnectedToInternet = true;
@@ -134,12 +134,12 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 			{
 				// Both features must be licensed: the tick order chart and Nordevio brokerage
 				// trading.
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ChartingTickOrderChart))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Chart))
 				{
 					return false;
 				}
 
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingWithNordevioBrokerage))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
 				{
 					return false;
 				}

@@ -47,12 +47,12 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                 {
                     return false;
                 }
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OrdersEntry))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock))
                     return false;
 
                 return true;

@@ -54,7 +54,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 		protected override bool IsScreenSpecificFeaturesAreAuthorized {
 			get {
-        if ( !Common.AuthorizationService.Instance.IsAuthorized( Common.FeatureType.PaperTradingAccountBalance ) )
+        if ( !Common.AuthorizationService.Instance.IsAuthorized( Common.FeatureType.TradingAccountBalanceScreen ) )
 					return false;
 
 				if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))

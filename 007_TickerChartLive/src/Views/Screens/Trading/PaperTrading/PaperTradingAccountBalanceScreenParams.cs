@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         public PaperTradingAccountBalanceScreenParams()
         {
             this.ScreenType = ScreenType.PaperTradingAccountBalance;
-            FeatureType = FeatureType.TradingAccountBalance;
+            FeatureType = FeatureType.TradingAccountBalanceScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

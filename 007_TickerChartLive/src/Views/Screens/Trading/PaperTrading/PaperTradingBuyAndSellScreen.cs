@@ -114,7 +114,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		{
 			get
 			{
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TRA_PaperTrading))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
 					return false;
 
 				if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type))
@@ -877,7 +877,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 		public override void CloneScreen()
 		{
-			FeatureType featureType = FeatureType.TRA_PaperTrading;
+			FeatureType featureType = FeatureType.Trading;
 			UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
 			if (!AuthorizationService.Instance.IsAuthorized(featureType, ref reason))
 			{

@@ -43,7 +43,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         public PaperTradingBuyAndSellScreenParams()
         {
             this.ScreenType = ScreenType.PaperTradingBuyAndSell;
-            FeatureType = FeatureType.TradingBuyAndSell;
+            FeatureType = FeatureType.TradingBuyAndSellScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

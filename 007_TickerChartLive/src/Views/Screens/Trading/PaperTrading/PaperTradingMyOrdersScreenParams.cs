@@ -11,7 +11,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         public PaperTradingMyOrdersScreenParams()
         {
             this.ScreenType = ScreenType.PaperTradingMyOrders;
-            FeatureType = FeatureType.TradingMyOrders;
+            FeatureType = FeatureType.TradingMyOrdersScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

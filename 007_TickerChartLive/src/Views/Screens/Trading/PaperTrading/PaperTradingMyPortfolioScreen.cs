@@ -153,7 +153,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                 {
                     return false;
                 }
@@ -531,9 +531,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{ErrorComm1}}")), this);
             }
-            else if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            else if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
             }
             else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{MsgComm1}}")), this) != System.Windows.Forms.DialogResult.Yes)
             {
@@ -548,9 +548,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.MENU_ITEM, "", "");
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1251,9 +1251,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             cls_PaperTradingOrderInfo newOrderInfo = PaperTradingService.Instance.CreateNewOrderFromPosition(posInfo);
             if (newOrderInfo == null) return;
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, TcAppSharedMethods.MainForm, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, TcAppSharedMethods.MainForm, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1498,7 +1498,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ContextMenuRow_FlatContextMenuItem_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             ContextMenuRow_FlatContextMenuItem_Sell.ItemImage = ObtaRia.Main.CurrentTheme.PaperTrading_Trade_Sell;
-            ContextMenuRow_FlatContextMenuItem_Sell.FeatureType = Common.FeatureType.PaperTradingOrders;
+            ContextMenuRow_FlatContextMenuItem_Sell.FeatureType = Common.FeatureType.TradingBuySellStock;
             ContextMenuRow_FlatContextMenuItem_Sell.Click += ContextMenuSymbol_Sell_Click;
             ContextMenuRow.MenuItems.Add(ContextMenuRow_FlatContextMenuItem_Sell);
             ContextMenuRow_FlatContextMenuItem_AddStop = new FlatContextMenuSubItem();
@@ -1507,7 +1507,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ContextMenuRow_FlatContextMenuItem_AddStop.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_AddStop.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             ContextMenuRow_FlatContextMenuItem_AddStop.ItemImage = ObtaRia.Main.CurrentTheme.PaperTrading_Trade_Stop;
-            ContextMenuRow_FlatContextMenuItem_AddStop.FeatureType = Common.FeatureType.PaperTradingOrdersStop;
+            ContextMenuRow_FlatContextMenuItem_AddStop.FeatureType = Common.FeatureType.TradingStop;
             ContextMenuRow_FlatContextMenuItem_AddStop.Click += ContextMenuSymbol_AddStop_Click;
             ContextMenuRow.MenuItems.Add(ContextMenuRow_FlatContextMenuItem_AddStop);
             ContextMenuRow_FlatMenuStripSeparator_1 = ContextMenuRow.AddSeparator();
@@ -1609,9 +1609,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void ContextMenuSymbol_Sell_Click(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1632,9 +1632,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void ContextMenuSymbol_AddStop_Click(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrdersStop, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrdersStop, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingStop, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 

@@ -11,7 +11,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         public PaperTradingMyPortfolioScreenParams()
         {
             this.ScreenType = ScreenType.PaperTradingMyPortfolio;
-            FeatureType = FeatureType.TradingMyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

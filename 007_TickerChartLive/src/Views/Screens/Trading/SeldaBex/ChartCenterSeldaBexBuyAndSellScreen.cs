@@ -47,11 +47,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
       {
          get
          {
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.AccountInfo))
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingAccountBalanceScreen))
             {
                return false;
             }
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.PositionsScreens))
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingMyPortfolioScreen))
             {
                return false;
             }

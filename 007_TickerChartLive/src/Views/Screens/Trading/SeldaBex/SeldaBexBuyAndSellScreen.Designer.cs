@@ -277,7 +277,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthScreen))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthByPrice))
                 {
                     return false;
                 }

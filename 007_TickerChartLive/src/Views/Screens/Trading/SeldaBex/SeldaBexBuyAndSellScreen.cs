@@ -1077,9 +1077,9 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             UnAuthorizedFeatureReason authorizationMessage = default(UnAuthorizedFeatureReason);
             // Cloning needs the same authorisation and screen limit as opening.
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthScreen, ref authorizationMessage))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthByPrice, ref authorizationMessage))
             {
-                Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketDepthScreen, this, authorizationMessage);
+                Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketDepthByPrice, this, authorizationMessage);
                 return;
             }
 

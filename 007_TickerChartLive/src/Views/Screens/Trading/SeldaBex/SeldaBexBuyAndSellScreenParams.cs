@@ -48,7 +48,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         public SeldaBexBuyAndSellScreenParams()
         {
             ScreenType = ScreenType.SeldaBexBuyAndSell;
-            FeatureType = Common.FeatureType.SeldaBexBuyAndSell;
+            FeatureType = Common.FeatureType.TradingBuyAndSellScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

@@ -83,7 +83,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             {
                 // The screen requires the feature to be authorised and the open-screen limit not
                 // to be reached.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SeldaBex_MyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }

@@ -13,7 +13,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         public SeldaBexMyOrdersScreenParams()
         {
             ScreenType = ScreenType.SeldaBexMyOrders;
-            FeatureType = FeatureType.SeldaBexMyOrders;
+            FeatureType = FeatureType.TradingMyOrdersScreen;
             NeedToBeConnectedToInternet = true;
         }
     }
@@ -27,7 +27,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         public SeldaBexMyPortfolioScreenParams()
         {
             ScreenType = ScreenType.SeldaBexMyPortfolio;
-            FeatureType = FeatureType.SeldaBexMyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
             NeedToBeConnectedToInternet = true;
         }
     }

@@ -32,10 +32,10 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro {
             get {
                 // Both the Atfca and TalsaTro features must be authorized; either one
                 // missing disables the screen.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Atfca)) {
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading)) {
                     return false;
                 }
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTro)) {
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading)) {
                     return false;
                 }
                 return true;

@@ -99,7 +99,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTroAccountBalance))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingAccountBalanceScreen))
                 {
                     return false;
                 }

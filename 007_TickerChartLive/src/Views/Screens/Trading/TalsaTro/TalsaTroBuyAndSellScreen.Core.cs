@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTroBuyAndSellAdvancedProperties))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen))
                 {
                     return false;
                 }
@@ -1085,9 +1085,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         public override void CloneScreen()
         {
             Common.UnAuthorizedFeatureReason unauthorizedReason = default(Common.UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTroBuyAndSellAdvancedProperties, ref unauthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen, ref unauthorizedReason))
             {
-                Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TalsaTroBuyAndSellAdvancedProperties, this, unauthorizedReason);
+                Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyAndSellScreen, this, unauthorizedReason);
                 return;
             }
 

@@ -28,7 +28,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             // Fixed per screen type: every instance marks the TalsaTro buy/sell screen, gated by
             // its own licensed feature, and always requires an internet connection before opening.
             this.ScreenType = ScreenType.TalsaTroBuyAndSell;
-            this.FeatureType = FeatureType.eTalsaTroBuyAndSellScreen;
+            this.FeatureType = FeatureType.TradingBuyAndSellScreen;
             this.NeedToBeConnectedToInternet = true;
         }
     }

@@ -14,7 +14,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         public TalsaTroMyOrdersScreenParams()
         {
             ScreenType = ScreenType.TalsaTroMyOrders;
-            FeatureType = FeatureType.TalsaTroMyOrdersFeature;
+            FeatureType = FeatureType.TradingMyOrdersScreen;
             // Marks that this screen cannot be used offline.
             NeedToBeConnectedToInternet = true;
         }

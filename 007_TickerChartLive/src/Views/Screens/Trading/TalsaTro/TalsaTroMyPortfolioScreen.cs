@@ -1,3 +1,4 @@
+using TickerChartLive.Services.TextTranslation;
 namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 {
     using System;
@@ -137,7 +138,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             get
             {
                 // Both the feature licence and the open-screens limit must pass.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTro_PortfolioApp))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                     return false;
 
                 if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
@@ -164,7 +165,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private string GetWindowTitle()
         {
-            return TextTranslation.TcTextTranslation.ArabizingFormText("إدارة محفظة ريادعبر الويب", 1);
+            return TcTextTranslation.ArabizingFormText("إدارة محفظة ريادعبر الويب", 1);
         }
 
 
@@ -460,7 +461,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             sellAllToolbarItem = new FlatAutoHideToolbarItem
             {
-                ItemText = TextTranslation.TcTextTranslation.ArabizingFormText("بيع الكل", 17),
+                ItemText = TcTextTranslation.ArabizingFormText("بيع الكل", 17),
                 TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor,
                 ItemFont = ObtaRia.Main.CurrentTheme.NormalFont,
                 ItemImage = null
@@ -476,7 +477,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             refreshToolbarItem = new FlatAutoHideToolbarItem
             {
-                ItemText = TextTranslation.TcTextTranslation.ArabizingFormText("تحديث", 2),
+                ItemText = TcTextTranslation.ArabizingFormText("تحديث", 2),
                 TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor,
                 ItemFont = ObtaRia.Main.CurrentTheme.NormalFont,
                 ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh
@@ -515,7 +516,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                     new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(
                         TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("قيمة خاطئة", 0),
                         "",
-                        TextTranslation.TcTextTranslation.ArabizingFormText("لا توجد أسهم للبيع", 19)
+                        TcTextTranslation.ArabizingFormText("لا توجد أسهم للبيع", 19)
                         ), this, false);
                 return;
             }
@@ -524,7 +525,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 new FenvoVo.Forms.MessageBox.Service.YesNoQuestionMessageBoxParams(
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("قيمة خاطئة", 0),
                     "",
-                    TextTranslation.TcTextTranslation.ArabizingFormText("هل تريد التأكيد على بيع كل الأسهم؟", 18)
+                    TcTextTranslation.ArabizingFormText("هل تريد التأكيد على بيع كل الأسهم؟", 18)
                     ), this, false) != DialogResult.Yes)
                 return;
 
@@ -556,7 +557,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 new FenvoVo.Forms.MessageBox.Service.SuccessMessageBoxParams(
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("نجاح", 0),
                     "",
-                    TextTranslation.TcTextTranslation.ArabizingFormText("تم عملية بيع الكل", 25)
+                    TcTextTranslation.ArabizingFormText("تم عملية بيع الكل", 25)
                     ), this, false);
         }
 
@@ -677,7 +678,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             FlatToolbarSubItem allPortfoliosItem = new FlatToolbarSubItem();
             allPortfoliosItem.RightToLeft = portfoliosToolbarItem.RightToLeft;
-            allPortfoliosItem.ItemText = TextTranslation.TcTextTranslation.ArabizingFormText("كل المحافظ", 20);
+            allPortfoliosItem.ItemText = TcTextTranslation.ArabizingFormText("كل المحافظ", 20);
             allPortfoliosItem.Tag = "#All";
             allPortfoliosItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             allPortfoliosItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
@@ -706,7 +707,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 mProperties.PortfolioId = portfolioId;
                 if (mProperties.PortfolioId == "#All")
                 {
-                    portfoliosToolbarItem.ItemText = TextTranslation.TcTextTranslation.ArabizingFormText("كل المحافظ", 20);
+                    portfoliosToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("كل المحافظ", 20);
                     this.sellAllToolbarItem.Visible = false;
                     this.sellAllToolbarItemSeparator.Visible = false;
                 }
@@ -913,9 +914,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 return;
 
             UnAuthorizedFeatureReason reason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTro_Trade, BrokersController.TraderAuthorizedMarketAbrv, out reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out reason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TalsaTro_Trade, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -968,9 +969,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 return;
 
             UnAuthorizedFeatureReason reason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTro_Trade, BrokersController.TraderAuthorizedMarketAbrv, out reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out reason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TalsaTro_Trade, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1103,7 +1104,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             CustomGridButton button = mGridOptionsButtons[cell.RowKey + "#" + cell.ColKey];
             button.ClientRectangle = e.Bounds;
-            button.Text = TextTranslation.TcTextTranslation.ArabizingFormText("بيع", 11);
+            button.Text = TcTextTranslation.ArabizingFormText("بيع", 11);
             button.BackColor = ObtaRia.Main.CurrentTheme.TalsaTro_MyPortfolio_Options_BackColor;
             button.BackColorOnMouseHover = ObtaRia.Main.CurrentTheme.TalsaTro_MyPortfolio_Options_MouseOver_BackColor;
             button.ForeColor = ObtaRia.Main.CurrentTheme.TalsaTro_MyPortfolio_Options_MouseOver_ForeColor;
@@ -1539,12 +1540,12 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             mContextMenu_Symbol.AddItem_CompanyNameItem();
             mContextMenuSymbol_Sell = new FlatContextMenuSubItem();
-            mContextMenuSymbol_Sell.ItemText = TextTranslation.TcTextTranslation.ArabizingFormText("بيع", 11);
+            mContextMenuSymbol_Sell.ItemText = TcTextTranslation.ArabizingFormText("بيع", 11);
             mContextMenuSymbol_Sell.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             mContextMenuSymbol_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             mContextMenuSymbol_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mContextMenuSymbol_Sell.ItemImage = ObtaRia.Main.CurrentTheme.TalsaTro_Trade_Sell;
-            mContextMenuSymbol_Sell.FeatureType = FeatureType.TalsaTro_Trade;
+            mContextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
             mContextMenuSymbol_Sell.Click += ContextMenuSymbol_Sell_Click;
             mContextMenu_Symbol.MenuItems.Add(mContextMenuSymbol_Sell);
 
@@ -1553,7 +1554,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             mContextMenu_Symbol.AddItem_OpenInScreenItem();
             mContextMenu_Symbol.AddItem_ExportTo(false, true);
 
-            this.mContextMenuSymbol_ColumnEdit = mContextMenu_Symbol.AddMenuItem(TextTranslation.TcTextTranslation.ArabizingFormText("تعديل الأعمدة", 30), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, this.EditColumns_Click);
+            this.mContextMenuSymbol_ColumnEdit = mContextMenu_Symbol.AddMenuItem(TcTextTranslation.ArabizingFormText("تعديل الأعمدة", 30), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, this.EditColumns_Click);
             mContextMenuSymbol_Separator2 = mContextMenu_Symbol.AddSeparator();
 
             mContextMenuSymbol_GridColors = mContextMenu_Symbol.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("ألوان جدول البيانات", 60), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_GridColorsImage, null, GridColorsItem_Click);
@@ -1681,9 +1682,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             try
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TalsaTro_Trade, BrokersController.TraderAuthorizedMarketAbrv, out reason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out reason))
                 {
-                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TalsaTro_Trade, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
+                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }
 

@@ -20,7 +20,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             // The TalsaTro screen is licensed through the Nordevio_MyPortfolio feature, so one
             // licence enables both portfolio screens.
             ScreenType = ScreenType.TalsaTroMyPortfolio;
-            FeatureType = FeatureType.Nordevio_MyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
 
             // Portfolio data comes from the brokerage, so the screen is not offered while offline.
             NeedToBeConnectedToInternet = true;

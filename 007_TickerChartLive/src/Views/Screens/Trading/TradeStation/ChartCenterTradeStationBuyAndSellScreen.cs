@@ -52,10 +52,10 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             {
                 // Both the TradeStation and the general trader feature must be authorized; either
                 // one missing keeps the screen closed.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStation))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                     return false;
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trader))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                     return false;
 
                 return true;

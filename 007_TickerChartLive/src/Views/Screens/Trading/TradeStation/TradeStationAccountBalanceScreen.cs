@@ -132,7 +132,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 		{
 			get
 			{
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationAccountBalanceScreen))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingAccountBalanceScreen))
 				{
 					return false;
 				}

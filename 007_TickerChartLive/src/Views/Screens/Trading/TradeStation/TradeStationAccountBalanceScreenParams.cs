@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
     {
         public TradeStationAccountBalanceScreenParams() : base() {
             ScreenType = ScreenType.TradeStationAccountBalance;
-            FeatureType = FeatureType.TradeStationMarginLive;
+            FeatureType = FeatureType.TradingAccountBalanceScreen;
             // The screen needs an internet connection.
             NeedToBeConnectedToInternet = true;
         }

@@ -136,7 +136,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStation_BuyAndSell))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen))
                     return false;
 
                 if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
@@ -515,9 +515,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 		public override void CloneScreen()
 		{
             UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-            if (AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStation_BuyAndSell, out unAuthorizedFeatureReason)== false)
+            if (AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen, out unAuthorizedFeatureReason)== false)
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStation_BuyAndSell, this, unAuthorizedFeatureReason);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyAndSellScreen, this, unAuthorizedFeatureReason);
                 return;
             }
 

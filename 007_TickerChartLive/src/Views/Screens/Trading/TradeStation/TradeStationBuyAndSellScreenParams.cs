@@ -17,7 +17,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             // params is enough to bring the application up first.
             App.Initialize();
             ScreenType = ScreenType.TradeStationBuyAndSell;
-            FeatureType = FeatureType.Trading_TradeStation_BuyAndSell;
+            FeatureType = FeatureType.TradingBuyAndSellScreen;
             // The screen is only opened while online.
             NeedToBeConnectedToInternet = true;
         }

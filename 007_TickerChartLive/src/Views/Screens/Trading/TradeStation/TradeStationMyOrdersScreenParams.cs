@@ -11,7 +11,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         public TradeStationMyOrdersScreenParams()
         {
             ScreenType = ScreenType.TradeStationMyOrders;
-            FeatureType = FeatureType.TradeStationTrading;
+            FeatureType = FeatureType.Trading;
             // Marks this screen as unable to open without an internet connection.
             NeedToBeConnectedToInternet = true;
         }

@@ -69,7 +69,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationMyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }
@@ -1676,9 +1676,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void SellPosition(TradeStationPositionInfo positionInfo)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationSell, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationSell, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1694,9 +1694,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void BuyToCoverAPoisition(TradeStationPositionInfo positionInfo)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1834,9 +1834,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseSelectedPositions_Clicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1874,9 +1874,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseAllPositions_Clicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1897,9 +1897,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseShortPositionsClicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
             ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseShortPositions);
@@ -1919,9 +1919,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseLongPositionsClicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseLongPositions);
@@ -2199,7 +2199,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             mnuContextMenuSymbol_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mnuContextMenuSymbol_Sell.ItemImage = ObtaRia.Main.CurrentTheme.TradeStation_Trade_Sell;
             mnuContextMenuSymbol_Sell.Click += ContextMenuSymbol_Sell_Click;
-            mnuContextMenuSymbol_Sell.FeatureType = FeatureType.TradeStationSell;
+            mnuContextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
             mnuContextMenuSymbol.MenuItems.Add(mnuContextMenuSymbol_Sell);
 
             mnuContextMenuSymbol_AddStop = new FlatContextMenuSubItem();
@@ -2208,7 +2208,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             mnuContextMenuSymbol_AddStop.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             mnuContextMenuSymbol_AddStop.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mnuContextMenuSymbol_AddStop.ItemImage = ObtaRia.Main.CurrentTheme.TradeStation_Trade_Stop;
-            mnuContextMenuSymbol_AddStop.FeatureType = FeatureType.TradeStationMyPortfolioAddStop;
+            mnuContextMenuSymbol_AddStop.FeatureType = FeatureType.TradingStop;
             mnuContextMenuSymbol_AddStop.Click += ContextMenuSymbol_AddStop_Click;
             mnuContextMenuSymbol.MenuItems.Add(mnuContextMenuSymbol_AddStop);
 
@@ -2383,9 +2383,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_AddStop_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationMyPortfolioAddStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationMyPortfolioAddStop, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingStop, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioAddStop);
@@ -2411,9 +2411,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_BuyToCover_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioBuyToCover);
@@ -2432,9 +2432,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_ClosePosition_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseSelectedPosition);
@@ -2453,9 +2453,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_ReversePosition_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationReversePosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingReversePositions, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationReversePosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingReversePositions, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioReversePosition);

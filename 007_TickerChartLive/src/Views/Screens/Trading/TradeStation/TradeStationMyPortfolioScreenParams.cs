@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         public TradeStationMyPortfolioScreenParams()
         {
             ScreenType = ScreenType.TradeStationMyPortfolio;
-            FeatureType = FeatureType.TradingMyPortfolio;
+            FeatureType = FeatureType.TradingMyPortfolioScreen;
             NeedToBeConnectedToInternet = true;
         }
     }
