@@ -6,6 +6,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 {
@@ -178,12 +179,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		/// </summary>
 		private void SetControlsText()
 		{
-			this.orderIdCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
-			this.quantityCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1384818230 ^ 1384874274), 1);
-			this.priceCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
-			this.commissionCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
-			this.totalCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
-			this.timeCaptionLabel.Text = FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1367462090 ^ 1367406558), 3);
+			this.orderIdCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
+			this.quantityCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1384818230 ^ 1384874274), 1);
+			this.priceCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
+			this.commissionCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
+			this.totalCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
+			this.timeCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1367462090 ^ 1367406558), 3);
 		}
 
 		private void SetControlsProperties()
@@ -226,11 +227,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			}
 			this.orderIdValueLabel.Text = this.notificationInfo.Id;
 			this.quantityValueLabel.Text = ConversionUtils.ToString(this.notificationInfo.AchievedOrder.Quantity, BackgroundCShard.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739560805));
-			this.priceValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, BackgroundCShard.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
-			this.commissionValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(766298353 ^ 766265915));
+			this.priceValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, BackgroundCShard.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
+			this.commissionValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(766298353 ^ 766265915));
 			// The total is price times quantity plus commission. For example, 10.5 x 100 + 2 gives
 			// 1052. It is formatted with the same market rules as the price.
-			this.totalValueLabel.Text = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
+			this.totalValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
 			// The time uses one format string by default and a different one for Arabic.
 			string text = BackgroundCShard.tE1kD1vbB(1138168209 >> 6 ^ 17779690);
 			if (GlobalFlags.IsArabic)
@@ -241,7 +242,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.headlineControl.OrderSide = this.notificationInfo.AchievedOrder.Side;
 			// The localized template takes the translated order side as {0} and the company name
 			// as {1}.
-			this.headlineControl.Caption = string.Format(FormTextLocalizer.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
+			this.headlineControl.Caption = string.Format(TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
 		}
 
 		protected override void Dispose(bool disposing)

@@ -153,7 +153,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTrading))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Trading))
                 {
                     return false;
                 }
@@ -192,7 +192,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
         private string GetWindowTitle()
         {
-            return ArabicConverter.ArabizingFormText("{{PaperTradingMyPortfolioScreen}}");
+            return TcTextTranslation.ArabizingFormText("{{PaperTradingMyPortfolioScreen}}");
         }
 
         internal CustomGrid CustomIGrid1
@@ -472,7 +472,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarSeprator_Market);
 
             FlatAutoHideToolbarItem_ManageCash = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_ManageCash.ItemText = ArabicConverter.ArabizingFormText("{{ManualPortfolioControl}}");
+            FlatAutoHideToolbarItem_ManageCash.ItemText = TcTextTranslation.ArabizingFormText("{{ManualPortfolioControl}}");
             FlatAutoHideToolbarItem_ManageCash.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_ManageCash.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_ManageCash.Click += ManualPortfolioControlClicked;
@@ -483,7 +483,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarSeprator_ManageCash);
 
             FlatAutoHideToolbarItem_SellAll = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_SellAll.ItemText = ArabicConverter.ArabizingFormText("{{SellAll}}");
+            FlatAutoHideToolbarItem_SellAll.ItemText = TcTextTranslation.ArabizingFormText("{{SellAll}}");
             FlatAutoHideToolbarItem_SellAll.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_SellAll.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_SellAll.ItemImage = null;
@@ -494,7 +494,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             ToolbarCustomAutoHideToolbar.Controls.Add(FlatAutoHideToolbarItem_SeperatorRefresh);
 
             FlatAutoHideToolbarItem_Refresh = new FlatAutoHideToolbarItem();
-            FlatAutoHideToolbarItem_Refresh.ItemText = ArabicConverter.ArabizingFormText("{{Refresh}}");
+            FlatAutoHideToolbarItem_Refresh.ItemText = TcTextTranslation.ArabizingFormText("{{Refresh}}");
             FlatAutoHideToolbarItem_Refresh.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             FlatAutoHideToolbarItem_Refresh.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             FlatAutoHideToolbarItem_Refresh.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -529,13 +529,13 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             // confirmation. The close dialog opens only when all three pass.
             if (freeWithinStockNoFemalePositions.Count == 0)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, ArabicConverter.ArabizingFormText("{{ErrorComm1}}")), this);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{ErrorComm1}}")), this);
             }
-            else if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            else if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
             }
-            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, ArabicConverter.ArabizingFormText("{{MsgComm1}}")), this) != System.Windows.Forms.DialogResult.Yes)
+            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(PaperTradingMessages.SellAll), string.Empty, TcTextTranslation.ArabizingFormText("{{MsgComm1}}")), this) != System.Windows.Forms.DialogResult.Yes)
             {
             }
             else
@@ -548,9 +548,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.MENU_ITEM, "", "");
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -820,8 +820,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                         // FreeQty as strings.
                         row.Cells["Qty"].Value = ConversionUtils.ToString(pos.Quantity, "N0");
                         row.Cells["FreeQty"].Value = ConversionUtils.ToString(pos.FreeQuantity, "N0");
-                        row.Cells["AvgPrice"].Value = StockValueConverter.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.AveragePrice, "N");
-                        row.Cells["Cost"].Value = StockValueConverter.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.Cost, "N");
+                        row.Cells["AvgPrice"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.AveragePrice, "N");
+                        row.Cells["Cost"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.Cost, "N");
                         // Price, Value, Profit and ProfitPer show "0" until the first quote update
                         // for the symbol arrives.
                         row.Cells["Price"].Value = "0";
@@ -880,11 +880,11 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                     // CurrentPrice is set on the position first, because the Value and Profit
                     // figures below are read from the position after this change.
                     posInfo.CurrentPrice = update.ChangedData["Price"].DoubleValue;
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Price"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentPrice, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Value"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentValue, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Cost"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.Cost, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Profit"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValue, "N"));
-                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["ProfitPer"], StockValueConverter.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValuePercentage, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Price"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentPrice, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Value"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.CurrentValue, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Cost"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.Cost, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["Profit"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValue, "N"));
+                    ChangeCellValue(CustomIGrid1.Rows[sr].Cells["ProfitPer"], FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(posInfo.FullSymbol, posInfo.ProfitValuePercentage, "N"));
 
                     // An unchanged price (newPrice equal to oldPrice) counts as a down move and
                     // gets the down colours.
@@ -963,7 +963,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             btn.ClientRectangle = e.Bounds;
             // The caption is set on every paint, so the button always shows the current
             // translation.
-            btn.Text = ArabicConverter.ArabizingFormText("{{TradeBtn}}");
+            btn.Text = TcTextTranslation.ArabizingFormText("{{TradeBtn}}");
             btn.DrawMe(e.Graphics);
         }
 
@@ -1251,9 +1251,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             cls_PaperTradingOrderInfo newOrderInfo = PaperTradingService.Instance.CreateNewOrderFromPosition(posInfo);
             if (newOrderInfo == null) return;
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, TcAppSharedMethods.MainForm, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, TcAppSharedMethods.MainForm, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1493,21 +1493,21 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             CustomIGrid1.ContextMenuStrip = ContextMenuRow;
             ContextMenuRow.AddItem_CompanyNameItem();
             ContextMenuRow_FlatContextMenuItem_Sell = new FlatContextMenuSubItem();
-            ContextMenuRow_FlatContextMenuItem_Sell.ItemText = ArabicConverter.ArabizingFormText("{{Sell}}");
+            ContextMenuRow_FlatContextMenuItem_Sell.ItemText = TcTextTranslation.ArabizingFormText("{{Sell}}");
             ContextMenuRow_FlatContextMenuItem_Sell.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             ContextMenuRow_FlatContextMenuItem_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             ContextMenuRow_FlatContextMenuItem_Sell.ItemImage = ObtaRia.Main.CurrentTheme.PaperTrading_Trade_Sell;
-            ContextMenuRow_FlatContextMenuItem_Sell.FeatureType = Common.FeatureType.PaperTradingOrders;
+            ContextMenuRow_FlatContextMenuItem_Sell.FeatureType = Common.FeatureType.TradingBuySellStock;
             ContextMenuRow_FlatContextMenuItem_Sell.Click += ContextMenuSymbol_Sell_Click;
             ContextMenuRow.MenuItems.Add(ContextMenuRow_FlatContextMenuItem_Sell);
             ContextMenuRow_FlatContextMenuItem_AddStop = new FlatContextMenuSubItem();
-            ContextMenuRow_FlatContextMenuItem_AddStop.ItemText = ArabicConverter.ArabizingFormText("{{AddStop}}");
+            ContextMenuRow_FlatContextMenuItem_AddStop.ItemText = TcTextTranslation.ArabizingFormText("{{AddStop}}");
             ContextMenuRow_FlatContextMenuItem_AddStop.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             ContextMenuRow_FlatContextMenuItem_AddStop.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             ContextMenuRow_FlatContextMenuItem_AddStop.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             ContextMenuRow_FlatContextMenuItem_AddStop.ItemImage = ObtaRia.Main.CurrentTheme.PaperTrading_Trade_Stop;
-            ContextMenuRow_FlatContextMenuItem_AddStop.FeatureType = Common.FeatureType.PaperTradingOrdersStop;
+            ContextMenuRow_FlatContextMenuItem_AddStop.FeatureType = Common.FeatureType.TradingStop;
             ContextMenuRow_FlatContextMenuItem_AddStop.Click += ContextMenuSymbol_AddStop_Click;
             ContextMenuRow.MenuItems.Add(ContextMenuRow_FlatContextMenuItem_AddStop);
             ContextMenuRow_FlatMenuStripSeparator_1 = ContextMenuRow.AddSeparator();
@@ -1609,9 +1609,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void ContextMenuSymbol_Sell_Click(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrders, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrders, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1632,9 +1632,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void ContextMenuSymbol_AddStop_Click(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PaperTradingOrdersStop, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PaperTradingOrdersStop, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingStop, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
