@@ -51,6 +51,7 @@ namespace TickerChartLive.Views.Screens.Chart
         protected ChartValuesForm _ChartValuesScreen;
         protected DataBoxForm _DataBoxScreen;
         private clsChartLiveProperties _ChartLiveProperties;
+        private clsChartLiveProperties dvx => _ChartLiveProperties;
         private Lazy<ChartContextMenuControl> _ContextMenuChartLazy;
 
         protected CustomAutoHideToolbar CustomAutoHideToolbar1;

@@ -46,49 +46,54 @@ namespace TickerChartLive.Views.Screens.Chart
         private string _currentChartTemplatePath;
         protected TickerChartLive_Properties.clsChartProperties _Properties;
         internal ChartControl4.TickerChartChartControl tickerChartControl;
-        internal System.Windows.Forms.Panel pnlChart;
-        private InternalFlatContextMenu chartContextMenu;
-        private FlatContextMenuSubItem tradingMenuItem;
-        private FlatMenuStripSeparator separator1;
-        private TradingContextMenuItems tradingContextMenuItems;
-        private FlatMenuStripSeparator separator2;
-        private FlatContextMenuSubItem moreOptionsMenuItem;
-        private MoreOptionsContextMenuControl moreOptionsContextMenuControl;
-        internal ChartWaitingDataControl chartWaitingDataControl;
+        internal System.Windows.Forms.Panel dud;
+        private InternalFlatContextMenu due;
+        private FlatContextMenuSubItem duf;
+        private FlatMenuStripSeparator dug;
+        private TradingContextMenuItems duh;
+        private FlatMenuStripSeparator dui;
+        private FlatContextMenuSubItem duj;
+        private MoreOptionsContextMenuControl duk;
+        internal ChartWaitingDataControl dul;
         internal CompanySummaryBarControl companySummaryBarControl;
-        internal MarketDepthAnnotationControl marketDepthAnnotationControl;
+        internal MarketDepthAnnotationControl dun;
         private string _companySymbol;
-        private TickerChartLive_Properties.EnumIntervals _companyInterval;
+        private TickerChartLive_Properties.EnumIntervals dup;
         private int _companyIntervalRepeat;
-        private PeriodInfo _periodInfo;
-        private CurrentMinuteDayMode _currentMinuteDayMode;
-        private clsRequestInfo _requestInfo;
-        private VolumeProfilerCalculator _volumeProfilerCalculator;
-        protected List<DataPacket> _DataPackets;
-        private bool _dataRequested;
-        private bool _dataLoaded;
-        private object _dataLock;
-        private double[] _opens;
-        private double[] _highs;
-        private double[] _lows;
-        private double[] _closes;
-        private double[] _volumes;
-        private double[] _dates;
-        private SortedList<double, TickerChartLive_Properties.SplitInfo> _splits;
-        private string _lastSymbol;
-        private object _updateLock;
-        private double _lastOpen;
-        private double _lastHigh;
-        private double _lastLow;
-        private double _lastClose;
-        private double _lastVolume;
-        private double _lastDate;
-        private bool _isFirstUpdate;
-        private EventHandler _themeChangedHandler;
-        private List<string> _subscribedSymbols;
-        private TickerChartLive_Properties.clsChartPersistor _defaultChartPersistor;
-        private string _lastLoadedTemplate;
-        private static bool s_isFirstInstance;
+        private PeriodInfo dur;
+        private CurrentMinuteDayMode dus;
+        private clsRequestInfo dut;
+        private VolumeProfilerCalculator duu;
+        protected List<DataPacket> _DataPackets = new List<DataPacket>();
+        private bool duv;
+        private bool duw;
+        private object dux = new object();
+        private double[] duy;
+        private double[] duz;
+        private double[] dva;
+        private double[] dvb;
+        private double[] dvc;
+        private double[] dvd;
+        private SortedList<double, TickerChartLive_Properties.SplitInfo> dve;
+        private string dvf;
+        private object dvg = new object();
+        private double dvh;
+        private double dvi;
+        private double dvj;
+        private double dvk;
+        private double dvl;
+        private double dvm;
+        private bool dvn;
+        private EventHandler dvo;
+        private List<string> dvp;
+        private TickerChartLive_Properties.clsChartPersistor dvq;
+        private string dvr;
+        private static bool dvs;
+        internal ChartControl4.TickerChartChartControl duc { get => tickerChartControl; set => tickerChartControl = value; }
+        public ChartControl4.TickerChartChartControl TickerChartChartControl1 => tickerChartControl;
+        internal CompanySummaryBarControl dum { get => companySummaryBarControl; set => companySummaryBarControl = value; }
+        private string duo { get => _companySymbol; set => _companySymbol = value; }
+        private int duq { get => _companyIntervalRepeat; set => _companyIntervalRepeat = value; }
 
 		[DebuggerNonUserCode()]
 		protected override void Dispose(bool disposing)
@@ -194,6 +199,11 @@ namespace TickerChartLive.Views.Screens.Chart
         public event PaperTradingDrawingsPropertiesChanged DrawingsPropertiesChanged;
         public event AlertsOnChartPropertiesChanged AlertsOnChartPropertiesChangedEvent;
         public event SmartOrdersOnChartPropertiesChanged SmartOrdersOnChartPropertiesChangedEvent;
+        private BeforeUpdateDataEventHandler dtu => BeforeUpdateData;
+        private AfterUpdateDataEventHandler dtv => AfterUpdateData;
+        private PaperTradingDrawingsPropertiesChanged dtw => DrawingsPropertiesChanged;
+        private AlertsOnChartPropertiesChanged dtx => AlertsOnChartPropertiesChangedEvent;
+        private SmartOrdersOnChartPropertiesChanged dty => SmartOrdersOnChartPropertiesChangedEvent;
         #endregion
 
         #region Information of the company / chart

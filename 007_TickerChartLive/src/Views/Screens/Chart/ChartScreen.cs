@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		public void PushHistoricalData() {
 			// BeginInvoke needs a live window handle; without one the push is skipped.
 			if (IsHandleCreated && !IsDisposed) {
-				BeginInvoke(new MethodInvoker(dvt));
+				BeginInvoke(new MethodInvoker(PushHistoricalDataSafely));
 			}
 		}
 		
