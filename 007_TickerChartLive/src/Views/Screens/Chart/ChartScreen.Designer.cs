@@ -91,6 +91,19 @@ namespace TickerChartLive.Views.Screens.Chart
         private static bool dvs;
         internal ChartControl4.TickerChartChartControl duc { get => tickerChartControl; set => tickerChartControl = value; }
         public ChartControl4.TickerChartChartControl TickerChartChartControl1 => tickerChartControl;
+        public ChartControl4.TickerChartChartControl TickerChartControl => tickerChartControl;
+        public ChartControl4.TickerChartChartControl TickerChartControl1 => tickerChartControl;
+        public ChartControl4.TickerChartChartControl TickerChartChartControl => tickerChartControl;
+        public ChartControl4.TickerChartChartControl ChartView => tickerChartControl;
+        public ChartControl4.TickerChartChartControl ChartControl => tickerChartControl;
+        public ChartControl4.TickerChartChartControl ChartContainer => tickerChartControl;
+        public ChartControl4.TickerChartChartControl ChartContent => tickerChartControl;
+        public ChartControl4.TickerChartChartControl ChartCore1 => tickerChartControl;
+        public ChartControl4.TickerChartChartControl dChartControl => tickerChartControl;
+        public ChartControl4.TickerChartChartControl chartScreenContainer => tickerChartControl;
+        public ChartControl4.TickerChartChartControl Data_UltraChart => tickerChartControl;
+        public TickerChartLib.TickerForm.ChartWinControl ChartWinControl1 => tickerChartControl.ChartWinControl1;
+        public CompanySummaryBarControl CompanySummaryBar => companySummaryBarControl;
         internal CompanySummaryBarControl dum { get => companySummaryBarControl; set => companySummaryBarControl = value; }
         private string duo { get => _companySymbol; set => _companySymbol = value; }
         private int duq { get => _companyIntervalRepeat; set => _companyIntervalRepeat = value; }
