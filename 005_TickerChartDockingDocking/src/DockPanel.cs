@@ -20,6 +20,7 @@ namespace TickerChartDocking.Docking
 		private readonly DockPaneCollection m_panes = new DockPaneCollection();
 		private readonly FloatWindowCollection m_floatWindows = new FloatWindowCollection();
 		private readonly Dictionary<DockState, DockWindow> m_dockWindows = new Dictionary<DockState, DockWindow>();
+		internal IReadOnlyDictionary<DockState, DockWindow> _DockWindows => m_dockWindows;
 		private readonly Dictionary<DockState, AutoHideStrip> m_autoHideStrips = new Dictionary<DockState, AutoHideStrip>();
 		private readonly AutoHideWindow m_autoHideWindow;
 		private IDockContent m_activeContent;

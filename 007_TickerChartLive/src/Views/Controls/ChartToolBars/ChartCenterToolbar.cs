@@ -141,6 +141,73 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
     // For SubDocking
     internal TechnicalDrawingsToolbarControl TechnicalDrawingsToolbarCtr;
 
+    // The same items under the names the owning control's files read them.
+    internal TechnicalDrawingsToolbarControl QuickTechDrawings => TechnicalDrawingsToolbarCtr;
+    internal TechnicalDrawingsToolbarControl _Toolbar => TechnicalDrawingsToolbarCtr;
+    internal TechnicalDrawingsToolbarControl iToolBar => TechnicalDrawingsToolbarCtr;
+    internal TechnicalDrawingsToolbarControl ovq => TechnicalDrawingsToolbarCtr;
+    internal CustomToolbar HeaderBar => _ExtraToolbar;
+    internal CustomToolbar TBC_ToolbarPro => _ChartToolbar;
+    internal FlatToolbarItem oso => mbiToolbarChartExtra;
+    internal FlatToolbarItem otc => mbiToolbarChartExtra_Undo;
+    internal FlatToolbarItem TBFBTN_Undo => mbiToolbarChartExtra_Undo;
+    internal FlatToolbarItem otd => mbiToolbarChartExtra_Redo;
+    internal FlatToolbarItem TBFBTN_Redo => mbiToolbarChartExtra_Redo;
+    internal FlatToolbarItem TBDDI_DragMode => mbiToolbarChartExtra_MoveChart;
+    internal FlatToolbarItem TBFBTN_Show_Price_Line => mbiToolbarChartExtra_PriceLine;
+    internal FlatToolbarItem TBDDI_ShowPriceLine => mbiToolbarChartExtra_PriceLine;
+    internal FlatToolbarItem otm => mbiToolbarChartExtra_ExtendedSession;
+    internal FlatToolbarItem TBDDI_Show_ExtendedSession => mbiToolbarChartExtra_ExtendedSession;
+    internal FlatToolbarItem _CbExtendedSession => mbiToolbarChartExtra_ExtendedSession;
+    internal FlatToolbarItem otn => mbiToolbarChartExtra_SessionBreaks;
+    internal FlatToolbarItem TBDDI_Show_Session_Breaks => mbiToolbarChartExtra_SessionBreaks;
+    internal FlatToolbarItem oto => mbiToolbarChartExtra_YearBreaks;
+    internal FlatToolbarItem TBDDI_Show_Year_Breaks => mbiToolbarChartExtra_YearBreaks;
+    internal FlatToolbarItem otp => mbiToolbarChartExtra_ShowCompanyAnnouncement;
+    internal FlatToolbarItem TBDDI_Show_Announcements => mbiToolbarChartExtra_ShowCompanyAnnouncement;
+    internal FlatToolbarItem ots => mbiToolbarChartExtra_Volume;
+    internal FlatToolbarItem TBDDI_OverlayVol => mbiToolbarChartExtra_Volume;
+    internal FlatToolbarItem _CbVolume => mbiToolbarChartExtra_Volume;
+    internal FlatToolbarItem TBDDI_ShowMarketDepthBox => mbiToolbarChartExtra_MarketDepth;
+    internal FlatToolbarItem TBDDI_Connect => mbiToolbarChartExtra_Connect;
+    internal FlatToolbarItem _CbChartValues => mbiToolbarChartExtra_Values;
+    internal FlatToolbarItem MBI_ChartSettingsValues => mbiToolbarChartExtra_Values;
+    internal FlatToolbarItem _CbDataBox => mbiToolbarChartExtra_Data;
+    internal FlatToolbarItem _CbReplayBars => mbiToolbarChartExtra_CandlestickReplay;
+    internal FlatToolbarItem _CbCompare => mbiToolbarChartExtra_CompareWith;
+    internal FlatToolbarSubItem MBI_CompareWithGeneralIndex => mbiToolbarChartExtra_CompareWith_GeneralIndex;
+    internal FlatToolbarSubItem _CbDrawPage => mbiToolBarChartExtra_MyTechDrawing;
+    internal FlatToolbarSubItem MBI_DrawingPage => mbiToolBarChartExtra_MyTechDrawing;
+    internal FlatToolbarSubItem _ImportExportPages => mbiToolBarDrawingPages_ManageSave;
+    internal FlatToolbarSubItem _CbSaveTemplate => mbiToolBarChartExtra_ChartTemplate;
+    internal FlatToolbarSubItem MBI_ChartTemplates => mbiToolBarChartExtra_ChartTemplate;
+    internal FlatToolbarSubItem _AddAsStandardChartTemplate => mbiToolbarChartExtra_ChartTemplate_Save;
+    internal FlatToolbarSubItem _ChartTemplatesMenu => mbiToolbarChartExtra_ChartTemplate_ManageChartTemplate;
+    internal FlatToolbarItem oun => mbiToolbarChart_Interval;
+    internal FlatToolbarItem Button_CompanyIntervals => mbiToolbarChart_Interval;
+    internal FlatToolbarItem TBFBTN_ChartSetting => mbiToolbarChart_Interval;
+    internal FlatToolbarItem _CbInterval => mbiToolbarChart_Interval;
+    internal FlatToolbarItem ouo => mbiToolbarChart_Period;
+    internal FlatToolbarItem Button_CompanyPeriods => mbiToolbarChart_Period;
+    internal FlatToolbarItem TBFBTN_Period => mbiToolbarChart_Period;
+    internal FlatToolbarItem _CbPeriod => mbiToolbarChart_Period;
+    internal FlatToolbarItem _CbIndicators => mbiToolbarChart_Indicators;
+    internal FlatToolbarItem MBI_Indicators => mbiToolbarChart_Indicators;
+    internal FlatToolbarItem dropDownButton_AddStick => mbiToolbarChart_PriceStyle;
+    internal FlatToolbarItem _CbChartType => mbiToolbarChart_PriceStyle;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_Line => mbiToolbarChart_PS_LineActivate;
+    internal FlatMenuSubItem ouz => mbiToolbarChart_PS_HLC;
+    internal FlatMenuSubItem ova => mbiToolbarChart_PS_OHLC;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_Bar => mbiToolbarChart_PS_OHLC;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_Candle => mbiToolbarChart_PS_CandleStick;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_HeikenAshi => mbiToolbarChart_PS_HeikinAshi;
+    internal FlatMenuSubItem ovc => mbiToolbarChart_PS_HollowCandle;
+    internal FlatMenuSubItem ovd => mbiToolbarChart_PS_Renko;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_RenkoBox => mbiToolbarChart_PS_Renko;
+    internal FlatMenuSubItem ove => mbiToolbarChart_PS_PointAndFigure;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_PointFigure => mbiToolbarChart_PS_PointAndFigure;
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_Kagi => mbiToolbarChart_PS_Kagi;
+
     #endregion
 
     #endregion
