@@ -277,6 +277,14 @@ namespace FenvoVo.AutoHideToolbar
     }
 
     /// <summary>
+    /// An item with no tag and no click handler, for items handled through their drop-down.
+    /// </summary>
+    public FlatAutoHideToolbarItem AddMenuItem(string text, string toolTipText, Image img)
+    {
+      return AddMenuItem(text, toolTipText, img, null, null);
+    }
+
+    /// <summary>
     /// Builds a themed item, adds it as a child and returns it; if anything throws, the error is
     /// logged and null is returned.
     /// </summary>

@@ -35,6 +35,15 @@ namespace FenvoVo.CustomControls
             InitializeComponent();
         }
 
+        /// <summary>
+        /// A host whose box shows the given text while it is empty.
+        /// </summary>
+        public CustomAutoCompleteTextBoxHost(string defaultText)
+            : this()
+        {
+            DefaultText = defaultText;
+        }
+
         #region Component Designer generated code
 
         private System.ComponentModel.Container components = null;

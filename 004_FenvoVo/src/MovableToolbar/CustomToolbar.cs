@@ -1309,6 +1309,16 @@ namespace FenvoVo.MovableToolbar
                 eventH );
         }
 
+        /// <summary>
+        /// An item with no tag and no click handler, for items handled through their drop-down.
+        /// </summary>
+        public FlatToolbarItem AddMenuItem( string txt ,
+            string toolTipText ,
+            Image img )
+        {
+            return this.AddMenuItem( txt , toolTipText , img , null , null );
+        }
+
         public FlatToolbarItem InsertMenuItem( int index ,
             string txt ,
             string toolTipText ,

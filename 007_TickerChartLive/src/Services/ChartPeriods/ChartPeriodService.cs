@@ -4,26 +4,26 @@ using TickerChartLive_Properties;
 
 namespace TickerChartLive.Services.ChartPeriods
 {
-    internal class ChartPeriodService
+    internal class ChartPeriodsService
     {
         /// <summary>
         /// Lazily created without locking, like the other services.
         /// </summary>
-        private static ChartPeriodService instance;
+        private static ChartPeriodsService instance;
         private List<PeriodInfo> ChartPeriods;
-        public static ChartPeriodService Instance
+        public static ChartPeriodsService Instance
         {
             get
             {
                 if (instance == null)
                 {
-                    instance = new ChartPeriodService();
+                    instance = new ChartPeriodsService();
                 }
                 return instance;
             }
         }
 
-        private ChartPeriodService()
+        private ChartPeriodsService()
         {
             // The list is built once here and every caller shares it.
             this.ChartPeriods = new List<PeriodInfo>();

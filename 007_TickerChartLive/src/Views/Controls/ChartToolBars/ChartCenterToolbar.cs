@@ -1280,7 +1280,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
     {
       mbiToolbarChart_Indicators.MenuItems.Clear();
 
-      foreach (ChartIndicatorInfo item in ChartIndicatorsService.Instance.GetFavoriteIndicators())
+      foreach (TickerChartLive.Services.ChartIndicators.ChartIndicatorInfo item in ChartIndicatorsService.Instance.GetFavoriteIndicators())
       {
         // The Tag is NameWithParam rather than Name, so MBI_Indicator_Activate receives the
         // parameterised name.
