@@ -9,6 +9,7 @@ using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
 using TickerChartLive_Properties;
 using Common.ServerLogger;
+using FieldFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.BackTesting
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using FieldFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.BackTesting
 {
@@ -227,15 +228,15 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 // values are formatted in that market's style.
                 var defaultWatchlistID = Services.Watchlist.WatchlistsService.Instance.GetDefaultWatchlistID();
                 var defaultWatchlistSymbol = Services.Markets.MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(defaultWatchlistID);
-                var formattedAbsolutePerformance = MarketField.FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.AbsolutePerformance), defaultWatchlistSymbol) + " %";
+                var formattedAbsolutePerformance = FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.AbsolutePerformance), defaultWatchlistSymbol) + " %";
                 DrawCellContent(e.Graphics, clientRect, rowIndex, 1, formattedAbsolutePerformance, _fdItemNumberFont, _AbsolutePerformanceTextColor, sfField);
-                var formattedIndexPerformance = MarketField.FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.IndexPerformance), defaultWatchlistSymbol) + " %";
+                var formattedIndexPerformance = FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.IndexPerformance), defaultWatchlistSymbol) + " %";
                 DrawCellContent(e.Graphics, clientRect, rowIndex, 2, formattedIndexPerformance, _fdItemNumberFont, _IndexPerformanceTextColor, sfField);
-                var formattedStrategyToMarketPerformance = MarketField.FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.StrategyToMarketPerformance), defaultWatchlistSymbol) + " %";
+                var formattedStrategyToMarketPerformance = FieldFormatter.Instance.FormatField("Performance", Common.ConversionUtils.ToString(strategyResultInfo.StrategyToMarketPerformance), defaultWatchlistSymbol) + " %";
                 DrawCellContent(e.Graphics, clientRect, rowIndex, 3, formattedStrategyToMarketPerformance, _fdItemNumberFont, _StrategyToMarketTextColor, sfField);
                 // The transaction count is formatted as "Count" with no percent sign and always
                 // uses the neutral field colour.
-                var formattedTotalTransactions = MarketField.FieldFormatter.Instance.FormatField("Count", Common.ConversionUtils.ToString(strategyResultInfo.TotalTransactions), defaultWatchlistSymbol);
+                var formattedTotalTransactions = FieldFormatter.Instance.FormatField("Count", Common.ConversionUtils.ToString(strategyResultInfo.TotalTransactions), defaultWatchlistSymbol);
                 DrawCellContent(e.Graphics, clientRect, rowIndex, 4, formattedTotalTransactions, _fdItemNumberFont, _fieldForeColor, sfField);
 
 

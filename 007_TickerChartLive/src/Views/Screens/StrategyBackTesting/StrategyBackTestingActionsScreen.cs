@@ -28,6 +28,7 @@ using TickerChartLive.Services.Watchlist;
 using ObtaRia;
 using TickerChartDocking.Docking;
 using TickerChartLive_Properties;
+using FormatsService = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Screens.StrategyBackTesting
 {

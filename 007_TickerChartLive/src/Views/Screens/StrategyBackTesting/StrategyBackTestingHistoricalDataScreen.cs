@@ -29,6 +29,7 @@ using TickerChartDocking.Docking;
 using ObtaRia;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.AvailableColumns;
+using FieldFormatService = Common.FormattingValuesUtilsForLive;
 
 
 namespace TickerChartLive.Views.Screens.StrategyBackTesting

@@ -35,6 +35,7 @@ using TickerChartLive_Properties;
 using ObtaRia;
 using ServerLogger = Common.ServerLogger;
 using TextTranslation = TickerChartLive.Services.TextTranslation;
+using FieldFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Screens.StrategyBackTesting
 {
