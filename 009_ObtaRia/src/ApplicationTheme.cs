@@ -9,6 +9,11 @@ namespace ObtaRia
 		DarkTheme,
 		LightTheme,
 		LightBlueTheme,
-		WhiteTheme
+		WhiteTheme,
+		DarkGray,
+		LightGray,
+		Black,
+		BlackOnYellow,
+		BlackandBrown
 	}
 }

@@ -17,6 +17,12 @@ namespace Common
 		/// <summary>
 		/// Subscribed are users that have subscriptions
 		/// </summary>
-		Subscribed = 8
+		Subscribed = 8,
+		OpenAccess = 9,
+		Demo = 10,
+		Broker = 11,
+		Offline = 12,
+		Full = 13,
+		Silent = 14
 	}
 }

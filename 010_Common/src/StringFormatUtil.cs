@@ -35,7 +35,21 @@ namespace Common
             NoClip_NoPrefix,
             TRIMMING_ELLIPSIS_CHAR,
             Both,
-            Full
+            Full,
+            LineCenter,
+            CommonText,
+            ABC,
+            Device,
+            FarEast,
+            Ellipsis,
+            OneLineWithTrimming,
+            Near,
+            TextBox,
+            TrimmingNone,
+            WRAPED,
+            TightClip,
+            TrimEnd,
+            FixedFont
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Common
 {
     public class TextUtils
     {
-        public enum ElipsisType { None, ThreeDots };
+        public enum ElipsisType { None, ThreeDots, End, ElipsisInMiddle };
 
         public const string EMPTY_TEXT = "";
         public const string COMMAS_FILTER_FORMAT = "#,##0";

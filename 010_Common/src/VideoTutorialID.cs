@@ -177,6 +177,12 @@ namespace Common
         line_alert,
 
         [Description("expert-mode")]
-        ExpertMode
+        ExpertMode,
+        Alert_New_Alert,
+        Chart_Custom_Interval,
+        ConditionalFormatting,
+        ConditionDilaog_52,
+        FiveBuiltInFormations,
+        AlertsCenter
     }
 }

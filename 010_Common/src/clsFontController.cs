@@ -38,7 +38,11 @@ namespace Common
             NORMAL = 0,
             LARGE = 2,
             XLARGE = 4,
-            XXLARGE = 6
+            XXLARGE = 6,
+            Small = 7,
+            Normal = 8,
+            Large = 9,
+            XLarge = 10
         }
 
         #endregion

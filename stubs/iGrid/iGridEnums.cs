@@ -8,7 +8,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
 
-    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended }
+    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row }
 
     public enum iGBool { NotSet, True, False }
 
@@ -22,21 +22,21 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGCellType { NotSet, Text, Check, Default }
 
-    public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer }
+    public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple }
+    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched }
 
-    public enum iGGridLinesMode { None, Horizontal, Vertical, Both }
+    public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol }
 
     [Flags]
-    public enum iGCustomDrawFlags { None = 0, Background = 1, Foreground = 2, DrawValue = 4, FillBackground = 8 }
+    public enum iGCustomDrawFlags { None = 0, Background = 1, Foreground = 2, DrawValue = 4, FillBackground = 8, ForeComplete = 16, Text = 32 }
 
     public enum iGStringTrimming { NotSet, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
 
     public enum iGTreeBranchState { Undefined, None, Level, Middle, Last }
 
     [Flags]
-    public enum iGLayoutFlags { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15 }
+    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736 }
 
     public enum iGControlState { Normal, MouseOver, Pressed, Disabled }
 
@@ -45,9 +45,13 @@ namespace EvteRio.Windows.iGridLib
         ClearSelectedCells_CurrentCell, DeselectAllRows, SelectAllRows, SelectAllCells, ClearSelection,
         Escape, GoFirst, GoRight, GoLastRow, SelectAll, SelectText, ExitEditMode, ExitCurrentMode,
         ClearSelectedCells, FocusCurrentCell,
+        CancelCurCellEdit,
+        EndEditMode,
+        NoSelection,
+        EndCurrentEdit
     }
 
-    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly }
+    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }
 
     [Flags]
     public enum iGCellFlags { None = 0, DisplayText = 1, DisplayImage = 2 }
@@ -75,7 +79,7 @@ namespace EvteRio.Windows.iGridLib.iGTypes
 
 namespace EvteRio.Windows.iGridLib.ControlPaint
 {
-    public enum iGControlPaintAppearance { System, Flat, Office, Classic, Professional, StyleFlat, ThemedBackground }
+    public enum iGControlPaintAppearance { System, Flat, Office, Classic, Professional, StyleFlat, ThemedBackground, Standard, Flat3D, Color, Office2007, Custom }
 }
 
 namespace EvteRio.Windows.iGridLib.ScrollBar

@@ -6,6 +6,7 @@ namespace FenvoVo.CustomControls
     public enum WarningMessageType
     {
         Clickabel,
-        NotClickable
+        NotClickable,
+        NoRecordsFoundForSelectedCriteria
     }
 }

@@ -21,6 +21,18 @@ namespace FenvoVo.ToolTips
         ParentBottom_EndsWithParentLeft,
         ParentBottom_EndsWithParentRight,
         CenterParent,
+        CLU = 17,
+        BRU = 18,
+        BottomCenter = 19,
+        TopRightCorner = 20,
+        BottomRight = 21,
+        AboveHostRight = 22,
+        TopLeft = 23,
+        Bottom = 24,
+        BottomTop = 25,
+        Right_Center_Screen = 26,
+        BottomLeft = 27,
+        AboveHostLeft = 28
     }
 
 }

@@ -10,5 +10,7 @@ namespace Common.SessionTradingHours
         Regular,
         Extended,
         None,
+        Normal,
+        REGULAR
     }
 }

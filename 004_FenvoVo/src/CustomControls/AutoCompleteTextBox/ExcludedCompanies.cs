@@ -7,6 +7,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
     {
         ExcludeIndexes = 0x00000002,
         ExcludeUSANonSupportedCompanies = 0x00000004,
-        None = 0x00000008
+        None = 0x00000008,
+        ExcludeCashSehaMutualIndicesCash = 16,
+        PortFolioAccounts = 32,
+        NDX = 64,
+        MutualFund = 128,
+        HighlightMovement = 256,
+        ExcludeInactiveCompanies = 512
     }
 }

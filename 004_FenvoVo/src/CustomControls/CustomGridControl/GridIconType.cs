@@ -9,6 +9,9 @@ namespace FenvoVo.CustomControls.CustomGridControl
         MarketWatchInstantDetailedQuote = 4,
         MarketPreOpeningAndClosingAnalysis = 8,
         AccumualatedLoss=16,
+        Company = 32,
+        CompanyLogo = 64,
+        SymbolIcon = 128
     }
 
 }

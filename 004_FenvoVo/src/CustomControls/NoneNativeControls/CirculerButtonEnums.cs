@@ -6,7 +6,8 @@ namespace FenvoVo.CustomControls.NoneNativeControls
     public enum CirculerButtonTextGravity
     {
         Bottom,
-        Top
+        Top,
+        Right
     }
 
     public enum CirculerButtonShape { Circule, Square }

@@ -192,7 +192,9 @@ namespace TickerChartLive.Services.DownloadFiles
         public enum DownloadFilesStatus
         {
             Preparing,
-            Downloading
+            Downloading,
+            StartDownloadingFile,
+            DOWNLOADING
         }
         #endregion DownloadFilesStatus
     }

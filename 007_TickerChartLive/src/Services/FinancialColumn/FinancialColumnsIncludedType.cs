@@ -5,6 +5,7 @@ namespace TickerChartLive.Services.FinancialColumn
 		SecuredFinancialColumns = 2,
 		NonSecuredFinancialColumns = 4,
 		DefaultFinancialColumns = 8,
-		NonDefaultFinancialColumns = 16
+		NonDefaultFinancialColumns = 16,
+		FinancialColumnsOnly = 17
 	}
 }

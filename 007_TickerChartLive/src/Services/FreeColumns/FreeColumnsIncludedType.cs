@@ -5,6 +5,9 @@ namespace TickerChartLive.Services.FreeColumns
 		SecuredFreeColumns = 2,
 		NonSecuredFreeColumns = 4,
 		NumericFreeColumns = 8,
-		NonNumericFreeColumns = 16
+		NonNumericFreeColumns = 16,
+		NumericColAndStrChangedPriceColumns = 17,
+		PropertiesMarketWatch = 18,
+		PropertiesLiveSheet = 19
 	}
 }

@@ -7,6 +7,9 @@ namespace TickerChartLive.Services.FreeColumns
 		CompanyNotFound,
 		CompanyAlreadyBeenAdded,
 		InvalidColumnValue,
-		InvalidColumnName
+		InvalidColumnName,
+		EmptyColumnValue,
+		UnparseableNumber,
+		InvaildCompanyID
 	}
 }

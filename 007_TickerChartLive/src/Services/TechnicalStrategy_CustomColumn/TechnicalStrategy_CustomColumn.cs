@@ -6,7 +6,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       /// Values are 2 and 4 rather than 0 and 1, so neither member equals the default of zero.
       /// </summary>
       SecuredTechnicalStrategies = 2,
-      NonSecuredTechnicalStrategies = 4
+      NonSecuredTechnicalStrategies = 4,
+      NonSecuredStrategies = 5
    }
 
    /// <summary>

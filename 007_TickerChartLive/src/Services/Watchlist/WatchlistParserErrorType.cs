@@ -8,6 +8,8 @@ namespace TickerChartLive.Services.Watchlist
       CompanyNotFound = 0,
       CompanyAlreadyBeenAdded = 1,
       NoCompaniesFound = 2,
-      MaxNumberOfCompaniesExceeded = 3
+      MaxNumberOfCompaniesExceeded = 3,
+      InvalidCompany = 4,
+      CompanyFieldsAreEmpty = 5
    }
 }

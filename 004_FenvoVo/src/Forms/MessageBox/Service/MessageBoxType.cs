@@ -9,6 +9,7 @@ namespace FenvoVo.Forms.MessageBox.Service
         Warning,
         Question,
         YesNoQuestion,
-        Success
+        Success,
+        Info
     }
 }

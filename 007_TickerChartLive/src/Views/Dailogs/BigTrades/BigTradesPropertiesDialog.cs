@@ -230,7 +230,7 @@ namespace TickerChartLive.Views.Dailogs.BigTrades
             _LstSettings.ShowTick = false;
             _LstSettings.ShowVerticalScroll = true;
             _LstSettings.Size = new System.Drawing.Size(175, 530);
-            _LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.FullRow;
+            _LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             _LstSettings.TickImage = null;
             _LstSettings.NonResizableFont = true;
             // 

@@ -164,7 +164,7 @@ namespace TickerChartLive.Views.Dailogs.CompanyTrades
             lstVisibleSetting.ShowTick = false;
             lstVisibleSetting.ShowVerticalScroll = true;
             lstVisibleSetting.Size = new Size(175, 530);
-            lstVisibleSetting.TickDisplayMode = TickDisplayMode.SelectedSideTickItem;
+            lstVisibleSetting.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstVisibleSetting.TickImage = null;
             lstVisibleSetting.NonResizableFont = true;
             groupBox.BackColor = Color.Transparent;

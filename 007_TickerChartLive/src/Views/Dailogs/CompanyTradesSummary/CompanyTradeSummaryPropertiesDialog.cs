@@ -233,7 +233,7 @@ namespace TickerChartLive.Views.Dailogs.CompanyTradesSummary
 			this.lstSettings.ShowTick = false;
 			this.lstSettings.ShowVerticalScroll = true;
 			this.lstSettings.Size = new Size(175, 530);
-			this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SingleTick;
+			this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
 			this.lstSettings.TickImage = null;
 			this.lstSettings.NonResizableFont = true;
 

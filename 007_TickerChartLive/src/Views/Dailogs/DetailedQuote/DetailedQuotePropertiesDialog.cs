@@ -136,7 +136,7 @@ namespace TickerChartLive.Views.Dailogs.DetailedQuote
             lstSettings.ShowTick = false;
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new Size(175, 560);
-            lstSettings.TickDisplayMode = TickDisplayMode.Image;
+            lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
             lstSettings.ItemSelected += LstSettings_CurCellChanged;

@@ -136,7 +136,7 @@ namespace TickerChartLive.Views.Dailogs.IndexAnalysis
                 this.lstCategories.ShowTick = false;
                 this.lstCategories.ShowVerticalScroll = true;
                 this.lstCategories.Size = new System.Drawing.Size(175, 530);
-                this.lstCategories.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.LastSelectedTicked;
+                this.lstCategories.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
                 this.lstCategories.TickImage = null;
                 this.lstCategories.NonResizableFont = true;
                 // 

@@ -154,7 +154,7 @@ namespace TickerChartLive.Views.Dailogs.MarketDepth
             this.lstSettings.ShowTick = false;
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
-            this.lstSettings.TickDisplayMode = TickDisplayMode.Selected;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             this.panelPropertiesDetails.BackColor = Color.Transparent;

@@ -3,6 +3,8 @@ namespace TickerChartLive.Views.Dialogs.AddingObjectWays
    public enum AddingObjectWay
    {
       New,
-      File
+      File,
+      CreateNew,
+      WayOne
    }
 }

@@ -989,7 +989,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                 {
                     m_CellMouseover = false;
 
-                    ToolTipService.Instance.Hide(ToolTipType.TextTooltip);
+                    ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
                 }
             }
             catch (Exception ex)
@@ -1008,7 +1008,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             {
                 if (m_CellMouseover)
                 {
-                    ToolTipService.Instance.Hide(ToolTipType.TextTooltip);
+                    ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
                     m_CellMouseover = false;
                 }
 
@@ -2391,7 +2391,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Error", 0), "",
-                        ChartControl4.Core.CCTTextTranslationHandler.Instance.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
+                        TcTextTranslation.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
                             11)),
                     this, false);
                 return;
@@ -2441,7 +2441,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Error", 0), "",
-                        ChartControl4.Core.CCTTextTranslationHandler.Instance.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
+                        TcTextTranslation.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
                             11)),
                     this, false);
                 return;
@@ -2485,7 +2485,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Error", 0), "",
-                        ChartControl4.Core.CCTTextTranslationHandler.Instance.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
+                        TcTextTranslation.ArabizingFormText("You are not Authorized to trade \nPlease, Connect to trading system first",
                             11)),
                     this, false);
                 return;

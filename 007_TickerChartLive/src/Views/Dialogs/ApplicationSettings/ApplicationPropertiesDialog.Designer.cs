@@ -165,7 +165,7 @@ namespace TickerChartLive.Views.Dialogs.ApplicationSettings
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new System.Drawing.Size(174, 431);
             lstSettings.TabIndex = 8;
-            lstSettings.TickDisplayMode = TickDisplayMode.RegionFade;
+            lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
             this.Controls.Add(lstSettings);

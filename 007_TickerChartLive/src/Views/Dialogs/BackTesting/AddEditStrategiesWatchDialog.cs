@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 this._btnAdd.Name = Extension.S(886195031 ^ 886214331);
                 this._btnAdd.Selectable = true;
                 this._btnAdd.Size = new System.Drawing.Size(34, 33);
-                this._btnAdd.Style = ItemStyle.Normal;
+                this._btnAdd.Style = ItemStyle.Regular;
                 this._btnAdd.TabIndex = 30;
                 this._btnAdd.TextColor = Color.Empty;
                 this._btnAdd.NonResizableFont = true;
@@ -257,7 +257,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 this._btnRemove.Name = Extension.S(-618471139 ^ -618516719);
                 this._btnRemove.Selectable = true;
                 this._btnRemove.Size = new System.Drawing.Size(34, 33);
-                this._btnRemove.Style = ItemStyle.Normal;
+                this._btnRemove.Style = ItemStyle.Regular;
                 this._btnRemove.TabIndex = 31;
                 this._btnRemove.TextColor = Color.Empty;
                 this._btnRemove.NonResizableFont = true;

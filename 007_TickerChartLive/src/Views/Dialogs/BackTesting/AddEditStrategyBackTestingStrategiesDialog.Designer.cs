@@ -150,7 +150,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 lstTechnicalStrategy.ShowVerticalScroll = true;
                 lstTechnicalStrategy.Size = new System.Drawing.Size(280, 546);
                 lstTechnicalStrategy.TabIndex = 2;
-                lstTechnicalStrategy.TickDisplayMode = TickDisplayMode.AllSelected;
+                lstTechnicalStrategy.TickDisplayMode = TickDisplayMode.SelectedOnly;
                 lstTechnicalStrategy.TickImage = null;
                 lstTechnicalStrategy.NonResizableFont = true;
                 lstTechnicalStrategy.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;

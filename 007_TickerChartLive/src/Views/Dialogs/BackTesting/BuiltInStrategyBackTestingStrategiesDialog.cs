@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 this.lstTechnicalStrategy.ShowVerticalScroll = true;
                 this.lstTechnicalStrategy.Size = new System.Drawing.Size(280, 406);
                 this.lstTechnicalStrategy.TabIndex = 2;
-                this.lstTechnicalStrategy.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Checkbox;
+                this.lstTechnicalStrategy.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
                 this.lstTechnicalStrategy.TickImage = null;
                 this.lstTechnicalStrategy.NonResizableFont = true;
                 this.lstTechnicalStrategy.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;

@@ -369,7 +369,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 btnAddStrategy.Name = "btnAddStrategy";
                 btnAddStrategy.Selectable = true;
                 btnAddStrategy.Size = new Size(34, 33);
-                btnAddStrategy.Style = ItemStyle.Standard;
+                btnAddStrategy.Style = ItemStyle.Regular;
                 btnAddStrategy.TabIndex = 30;
                 btnAddStrategy.TextColor = Color.Empty;
                 btnAddStrategy.NonResizableFont = true;
@@ -385,7 +385,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 btnRemoveStrategy.Name = "btnRemoveStrategy";
                 btnRemoveStrategy.Selectable = true;
                 btnRemoveStrategy.Size = new Size(34, 33);
-                btnRemoveStrategy.Style = ItemStyle.Standard;
+                btnRemoveStrategy.Style = ItemStyle.Regular;
                 btnRemoveStrategy.TabIndex = 31;
                 btnRemoveStrategy.TextColor = Color.Empty;
                 btnRemoveStrategy.NonResizableFont = true;

@@ -112,7 +112,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 4;
-            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.FirstTicked;
+            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 

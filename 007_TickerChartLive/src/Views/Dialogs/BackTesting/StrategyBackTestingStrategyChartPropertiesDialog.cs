@@ -181,7 +181,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 generalListBox.ShowVerticalScroll = true;
                 generalListBox.Size = new System.Drawing.Size(175, 530);
                 generalListBox.TabIndex = 28;
-                generalListBox.TickDisplayMode = TickDisplayMode.WhenSelected;
+                generalListBox.TickDisplayMode = TickDisplayMode.SelectedOnly;
                 generalListBox.TickImage = null;
                 generalListBox.NonResizableFont = true;
 

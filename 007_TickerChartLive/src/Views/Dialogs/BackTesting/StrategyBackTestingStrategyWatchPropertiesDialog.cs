@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new System.Drawing.Size(175, 530);
             lstSettings.TabIndex = 4;
-            lstSettings.TickDisplayMode = TickDisplayMode.WhenSelected;
+            lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
             // 

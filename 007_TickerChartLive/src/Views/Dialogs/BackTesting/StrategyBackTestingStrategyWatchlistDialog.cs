@@ -88,9 +88,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 _SelectedStrategy = value;
                 if (string.IsNullOrEmpty(value)) return;
                 // If the key is missing, the grid is left alone and StrategyChanged is not raised.
-                if (grid.Rows.KeyExists(value) == false) return;
-                grid.CurRow = grid.Rows[value];
-                grid.Rows[value].Selected = true;
+                if (gridWatchlist.Rows.KeyExists(value) == false) return;
+                gridWatchlist.CurRow = gridWatchlist.Rows[value];
+                gridWatchlist.Rows[value].Selected = true;
                 ChangedRow();
             }
         }
@@ -132,7 +132,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // Only the title column exists. DoResize therefore gives it the full panel width.
                 var colInfo = AvailableColumnsService.Instance.GetColumnInfo(Consts.StrategiesWatchlistTitleColumn, true);
-                var titleCol = grid.AddDefaultColumn(Consts.StrategiesWatchlistTitleColumn, colInfo.Caption,
+                var titleCol = gridWatchlist.AddDefaultColumn(Consts.StrategiesWatchlistTitleColumn, colInfo.Caption,
                     colInfo.Width, colInfo.NeedNumbersFont, true, false);
 
                 titleCol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
@@ -155,7 +155,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         /// </summary>
         protected override void ResetSort()
         {
-            grid.SortObject.Clear();
+            gridWatchlist.SortObject.Clear();
             LoadWatchlistStrategiesList(StrategyWatchlistId);
         }
 
@@ -170,7 +170,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             try
             {
-                grid.Rows.Clear();
+                gridWatchlist.Rows.Clear();
 
                 List<string> watchListStrategies = null;
 
@@ -233,7 +233,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     // "-2". A strategy with a different DataInterval never appears here.
                     if (Interval != strategy.DataInterval) continue;
 
-                    var iGRow = grid.Rows.Add();
+                    var iGRow = gridWatchlist.Rows.Add();
                     // The row key is the strategy identifier. SelectedStrategy, DeleteStrategy and
                     // every menu handler look rows up by this key.
                     iGRow.Key = strategy.Identifier;
@@ -242,18 +242,18 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                 // Sort runs before the selection step, so the fallback row 0 is the first row in
                 // sorted order.
-                grid.Sort();
-                if (grid.Rows.Count <= 0) return;
+                gridWatchlist.Sort();
+                if (gridWatchlist.Rows.Count <= 0) return;
                 // Re-selecting the remembered strategy does not raise StrategyChanged; only the
                 // fallback to row 0 notifies listeners.
                 if (!string.IsNullOrEmpty(_SelectedStrategy)
-                    && grid.Rows.KeyExists(_SelectedStrategy))
+                    && gridWatchlist.Rows.KeyExists(_SelectedStrategy))
                 {
-                    grid.Rows[_SelectedStrategy].Selected = true;
+                    gridWatchlist.Rows[_SelectedStrategy].Selected = true;
                 }
                 else
                 {
-                    grid.Rows[0].Selected = true;
+                    gridWatchlist.Rows[0].Selected = true;
                     ChangedRow();
                 }
             }
@@ -295,33 +295,33 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 // With no columns the division below would be by zero, so resizing is skipped.
-                if (grid.Cols.Count < 1) return;
+                if (gridWatchlist.Cols.Count < 1) return;
                 int totalWidth = Width;
                 // The vertical scroll bar's width is excluded so the columns never trigger a
                 // horizontal scroll bar.
-                if (grid.VScrollBar.Visible)
+                if (gridWatchlist.VScrollBar.Visible)
                 {
-                    totalWidth -= grid.VScrollBar.Width;
+                    totalWidth -= gridWatchlist.VScrollBar.Width;
                 }
                 // The width is split evenly and the remainder goes to the last column. For
                 // example, 305 px over 3 columns gives 101, 101 and 103 (101 + 305 - 303).
-                int columnWidth = (int)Math.Floor(totalWidth / (decimal)grid.Cols.Count);
-                int remainWidth = columnWidth + totalWidth - columnWidth * grid.Cols.Count;
+                int columnWidth = (int)Math.Floor(totalWidth / (decimal)gridWatchlist.Cols.Count);
+                int remainWidth = columnWidth + totalWidth - columnWidth * gridWatchlist.Cols.Count;
 
-                for (int i = 0; i < grid.Cols.Count; i++)
+                for (int i = 0; i < gridWatchlist.Cols.Count; i++)
                 {
                     // Hidden columns keep their width, yet they still count in the divisor above.
-                    if (!grid.Cols[i].Visible)
+                    if (!gridWatchlist.Cols[i].Visible)
                         continue;
                     // The last column takes the leftover pixels even when it is hidden, in which
                     // case the remainder is lost.
-                    if (i == grid.Cols.Count - 1)
+                    if (i == gridWatchlist.Cols.Count - 1)
                     {
-                        grid.Cols[i].Width = remainWidth;
+                        gridWatchlist.Cols[i].Width = remainWidth;
                     }
                     else
                     {
-                        grid.Cols[i].Width = columnWidth;
+                        gridWatchlist.Cols[i].Width = columnWidth;
                     }
                 }
             }
@@ -344,8 +344,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // With no subscriber, _SelectedStrategy is not updated from the grid either.
                 if (StrategyChanged == null) return;
-                if (grid.SelectedRows.Count < 1) return;
-                _SelectedStrategy = grid.SelectedRows[0].Key;
+                if (gridWatchlist.SelectedRows.Count < 1) return;
+                _SelectedStrategy = gridWatchlist.SelectedRows[0].Key;
                 StrategyChanged(_SelectedStrategy);
             }
             catch (Exception ex)
@@ -371,7 +371,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 foreach (var symbol in symbols)
                 {
                     // Null keys are skipped.
-                    if (symbol != null) grid.Rows.RemoveAt(grid.Rows[symbol].Index);
+                    if (symbol != null) gridWatchlist.Rows.RemoveAt(gridWatchlist.Rows[symbol].Index);
                 }
             }
             catch (Exception ex)
@@ -411,7 +411,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             ctxMenu = new InternalFlatContextMenu(175);
             ctxMenu.Opening += ContextMenuSymbolOpening;
-            grid.ContextMenuStrip = ctxMenu;
+            gridWatchlist.ContextMenuStrip = ctxMenu;
 
             this.ctxMenu_viewInParentItem = ctxMenu.AddMenuItem(TcTextTranslation.ArabizingFormText("View in ...", 19), null, null, null);
             ctxMenu_viewStrategiesPerformance = this.ctxMenu_viewInParentItem.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Strategies performance", 23), null, null, ContextMenuSymbol_ViewInStrategiesPerformanceItem_Click);
@@ -461,7 +461,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenComapanyAlertDialog);
 
-                var dlg = new AddEditStrategyBackTestingAlertDialog(grid.Rows[grid.CurRowIndex].Key);
+                var dlg = new AddEditStrategyBackTestingAlertDialog(gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key);
                 var res = dlg.ShowDialog(this);
                 if (res != DialogResult.OK) return;
                 // Alerts are refreshed only when the dialog returns OK.
@@ -478,7 +478,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.AddStrategyToPriceWatchItem);
-                StrategyBackTestingDialog.AddStrategyToStrategyWatch(grid.Rows[grid.CurRowIndex].Key);
+                StrategyBackTestingDialog.AddStrategyToStrategyWatch(gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key);
             }
             catch (Exception ex)
             {
@@ -498,7 +498,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     return;
                 }
 
-                string id = grid.Rows[grid.CurRowIndex].Key;
+                string id = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
 
                 cls_StrategyBackTesting_ImportExportStrategies.GetInstance.ExportTradingStrategy(id);            
             }
@@ -521,7 +521,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     return;
                 }
 
-                string id = grid.Rows[grid.CurRowIndex].Key;
+                string id = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 var dlg = new ViewStrategyBackTestingStrategyDialog();
                 dlg.StrategyId = id;
                 dlg.ShowDialog(this);
@@ -543,7 +543,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     return;
                 }
 
-                string id = grid.Rows[grid.CurRowIndex].Key;
+                string id = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
 
                 var dlg = new AddEditStrategyBackTestingStrategiesDialog();
                 dlg.CloneBuiltInStrategy = id;
@@ -600,7 +600,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 // Anything but Yes cancels the delete before the unfollow dialog opens.
                 if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete strategy", 0), "", TcTextTranslation.ArabizingFormText("Are you sure you want to delete this strategy?", 42)), this, false) != DialogResult.Yes) return;
 
-                var dlg = new UnFollowTradingStrategyDialog(grid.Rows[grid.CurRowIndex].Key);
+                var dlg = new UnFollowTradingStrategyDialog(gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key);
                 dlg.ShowDialog(this);
                 // Screens restart after the unfollow dialog whatever its result, unlike the edit
                 // and clone paths.
@@ -623,7 +623,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     return;
                 }
 
-                string id = grid.Rows[grid.CurRowIndex].Key;
+                string id = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
 
                 var dlg = new AddEditStrategyBackTestingStrategiesDialog();
                 dlg.SelectedID = id;
@@ -646,7 +646,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 // Each "View in" handler logs the active panel and the target panel before raising
                 // its event.
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenStrategiesPerformance, StrategyBackTestingDialog.Instance.GetActiveDockPanelName(), StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_StrategiesPerformance));
-                string strategyId = grid.Rows[grid.CurRowIndex].Key;
+                string strategyId = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 // An empty key raises no event.
                 if (string.IsNullOrEmpty(strategyId))
                     return;
@@ -668,7 +668,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenStrategiesPerformance, StrategyBackTestingDialog.Instance.GetActiveDockPanelName(), StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_StrategyHistory));
-                string strategyId = grid.Rows[grid.CurRowIndex].Key;
+                string strategyId = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 if (string.IsNullOrEmpty(strategyId))
                     return;
 
@@ -686,7 +686,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenStrategiesPerformance, StrategyBackTestingDialog.Instance.GetActiveDockPanelName(), StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_Chart));
-                string strategyId = grid.Rows[grid.CurRowIndex].Key;
+                string strategyId = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 if (string.IsNullOrEmpty(strategyId))
                     return;
 
@@ -705,7 +705,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenStrategiesPerformance, StrategyBackTestingDialog.Instance.GetActiveDockPanelName(), StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_CompanyPerformance));
-                string strategyId = grid.Rows[grid.CurRowIndex].Key;
+                string strategyId = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 if (string.IsNullOrEmpty(strategyId))
                     return;
                 if (ShowComanyPerformanceRequested != null)
@@ -730,18 +730,18 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 List<string> symbols = new List<string>();
                 // Target rows are chosen in order: selected rows first, then rows of selected
                 // cells, then the current row. Duplicates are dropped.
-                if (grid.SelectedRows.Count > 0)
+                if (gridWatchlist.SelectedRows.Count > 0)
                 {
-                    foreach (iGRow iGRow in grid.SelectedRows)
+                    foreach (iGRow iGRow in gridWatchlist.SelectedRows)
                     {
                         string key = iGRow.Key;
                         if (!symbols.Contains(key))
                             symbols.Add(key);
                     }
                 }
-                else if (grid.SelectedCells.Count > 0)
+                else if (gridWatchlist.SelectedCells.Count > 0)
                 {
-                    foreach (iGCell cell in grid.SelectedCells)
+                    foreach (iGCell cell in gridWatchlist.SelectedCells)
                     {
                         string key = cell.RowKey;
                         if (!symbols.Contains(key))
@@ -750,7 +750,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
                 if (symbols.Count < 1)
                 {
-                    string key = grid.Rows[grid.CurRowIndex].Key;
+                    string key = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                     // A blank or whitespace-only current key counts as no selection.
                     if (key != null && key.Trim() != "")
                     {
@@ -776,14 +776,14 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             try
             {
-                iGHdrRowCollection hdrRows = grid.Header.Rows;
-                Point mousePos = grid.MouseLocation;
+                iGHdrRowCollection hdrRows = gridWatchlist.Header.Rows;
+                Point mousePos = gridWatchlist.MouseLocation;
                 if (hdrRows.FromY(mousePos.Y) != null)
                 {
                     e.Cancel = true;
                     return;
                 }
-                if (grid.Rows.Count < 1)
+                if (gridWatchlist.Rows.Count < 1)
                 {
                     e.Cancel = true;
                     return;
@@ -809,7 +809,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 // created or renamed since.
                 LoadAvailableWatchlists();
 
-                string strategyId = grid.Rows[grid.CurRowIndex].Key;
+                string strategyId = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                 cls_BackTesting_Info info = cls_StrategyBackTesting_Operation.Instance.GetStrategy(strategyId);
                 // Every strategy action starts disabled or hidden, so an unknown strategy ID
                 // leaves them that way after the early return.
@@ -922,9 +922,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 if (itm == null) return;
                 string wlID = ConversionUtils.ToString(itm.Tag);
                 List<string> symbols = new List<string>();
-                if (grid.SelectedRows.Count > 0)
+                if (gridWatchlist.SelectedRows.Count > 0)
                 {
-                    foreach (iGRow iGRow in grid.SelectedRows)
+                    foreach (iGRow iGRow in gridWatchlist.SelectedRows)
                     {
                         // Hidden rows are left out when the selection comes from rows; the
                         // selected-cells path has no such check.
@@ -936,9 +936,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         }
                     }
                 }
-                else if (grid.SelectedCells.Count > 0)
+                else if (gridWatchlist.SelectedCells.Count > 0)
                 {
-                    foreach (iGCell cell in grid.SelectedCells)
+                    foreach (iGCell cell in gridWatchlist.SelectedCells)
                     {
                         string key = cell.RowKey;
                         if (!symbols.Contains(key))
@@ -947,7 +947,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
                 if (symbols.Count < 1)
                 {
-                    string key = grid.Rows[grid.CurRowIndex].Key;
+                    string key = gridWatchlist.Rows[gridWatchlist.CurRowIndex].Key;
                     if (key != null && key.Trim() != "")
                     {
                         symbols.Add(key);

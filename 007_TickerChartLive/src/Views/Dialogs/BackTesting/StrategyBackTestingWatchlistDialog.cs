@@ -74,9 +74,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 if (CompanyChanged != null)
                 {
-                    if (iGrid_CompaniesList.SelectedRows.Count > 0)
+                    if (gridWatchlist.SelectedRows.Count > 0)
                     {
-                        var symbol = iGrid_CompaniesList.SelectedRows[0].Key;
+                        var symbol = gridWatchlist.SelectedRows[0].Key;
 
                         CompanyChanged(symbol);
                     }
@@ -97,13 +97,13 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             get
             {
-                if (iGrid_CompaniesList.SelectedRows != null && iGrid_CompaniesList.SelectedRows.Count > 0)
+                if (gridWatchlist.SelectedRows != null && gridWatchlist.SelectedRows.Count > 0)
                 {
-                    return iGrid_CompaniesList.SelectedRows[0].Key;
+                    return gridWatchlist.SelectedRows[0].Key;
                 }
-                else if (iGrid_CompaniesList.Rows.Count > 0)
+                else if (gridWatchlist.Rows.Count > 0)
                 {
-                    return iGrid_CompaniesList.Rows[0].Key;
+                    return gridWatchlist.Rows[0].Key;
                 }
                 else
                 {
@@ -116,19 +116,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 {
                     if (!string.IsNullOrEmpty(value))
                     {
-                        if (iGrid_CompaniesList.Rows.KeyExists(value))
+                        if (gridWatchlist.Rows.KeyExists(value))
                         {
                             // A row that is already selected is left alone, so reassigning the
                             // same symbol raises no extra CompanyChanged.
-                            if (!iGrid_CompaniesList.Rows[value].Selected)
+                            if (!gridWatchlist.Rows[value].Selected)
                             {
                                 // Clearing CurRow first forces the grid to treat the next
                                 // assignment as a real change even if the current row already
                                 // points at this key.
-                                iGrid_CompaniesList.CurRow = null;
-                                iGrid_CompaniesList.CurRow = iGrid_CompaniesList.Rows[value];
-                                iGrid_CompaniesList.CurRowIndex = iGrid_CompaniesList.CurRow.Index;
-                                iGrid_CompaniesList.Rows[value].EnsureVisible();
+                                gridWatchlist.CurRow = null;
+                                gridWatchlist.CurRow = gridWatchlist.Rows[value];
+                                gridWatchlist.CurRowIndex = gridWatchlist.CurRow.Index;
+                                gridWatchlist.Rows[value].EnsureVisible();
                                 ChangedRow();
                             }
                         }
@@ -136,19 +136,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         {
                             // An unknown symbol leaves the selection where it is and only cancels
                             // any cell edit in progress.
-                            iGrid_CompaniesList.PerformAction(iGActions.CancelCurCellEdit);
+                            gridWatchlist.PerformAction(iGActions.CancelCurCellEdit);
                         }
                     }
                     else
                     {
                         // A null or empty value selects the first row instead, so the dialog falls
                         // back to the top company rather than leaving nothing selected.
-                        if (iGrid_CompaniesList.Rows.Count > 0)
+                        if (gridWatchlist.Rows.Count > 0)
                         {
-                            iGrid_CompaniesList.CurRow = null;
-                            iGrid_CompaniesList.CurRow = iGrid_CompaniesList.Rows[0];
-                            iGrid_CompaniesList.CurRowIndex = iGrid_CompaniesList.CurRow.Index;
-                            iGrid_CompaniesList.Rows[0].EnsureVisible();
+                            gridWatchlist.CurRow = null;
+                            gridWatchlist.CurRow = gridWatchlist.Rows[0];
+                            gridWatchlist.CurRowIndex = gridWatchlist.CurRow.Index;
+                            gridWatchlist.Rows[0].EnsureVisible();
                             ChangedRow();
                         }
                     }
@@ -169,7 +169,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 if (CompanyChanged != null)
                 {
-                    if (iGrid_CompaniesList.Rows.Count < 1)
+                    if (gridWatchlist.Rows.Count < 1)
                         return;
                     if (string.IsNullOrEmpty(SelectedSymbol))
                         return;
@@ -194,19 +194,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         protected override void InitGrid()
         {
             var availableColumnInfo = AvailableColumnsService.Instance.GetColumnInfo("سمبــــــــــــــل", true);
-            var columnSymbol = iGrid_CompaniesList.AddDefaultColumn("symbol", TcTextTranslation.ArabizingFormText("سمبــــــــــــــل", 10), 70, availableColumnInfo.NeedNumbersFont, true, false);
+            var columnSymbol = gridWatchlist.AddDefaultColumn("symbol", TcTextTranslation.ArabizingFormText("سمبــــــــــــــل", 10), 70, availableColumnInfo.NeedNumbersFont, true, false);
             columnSymbol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnSymbol.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnSymbol.MinWidth = 40;
 
             availableColumnInfo = AvailableColumnsService.Instance.GetColumnInfo("نــــــام", true);
-            var columnName = iGrid_CompaniesList.AddDefaultColumn("name", TcTextTranslation.ArabizingFormText("نــــــام", 11), 160, availableColumnInfo.NeedNumbersFont, true, false);
+            var columnName = gridWatchlist.AddDefaultColumn("name", TcTextTranslation.ArabizingFormText("نــــــام", 11), 160, availableColumnInfo.NeedNumbersFont, true, false);
             columnName.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnName.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnName.MinWidth = 80;
 
             availableColumnInfo = AvailableColumnsService.Instance.GetColumnInfo("صنـــــایــــــع / مشارکت مدنـــــــــــی", true);
-            var columnCategory = iGrid_CompaniesList.AddDefaultColumn("category", TcTextTranslation.ArabizingFormText("صنـــــایــــــع / مشارکت مدنـــــــــــی", 12), 160, availableColumnInfo.NeedNumbersFont, true, false);
+            var columnCategory = gridWatchlist.AddDefaultColumn("category", TcTextTranslation.ArabizingFormText("صنـــــایــــــع / مشارکت مدنـــــــــــی", 12), 160, availableColumnInfo.NeedNumbersFont, true, false);
             columnCategory.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnCategory.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             columnCategory.MinWidth = 80;
@@ -226,34 +226,34 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 // Nothing to size before InitGrid has added the columns.
-                if (iGrid_CompaniesList.Cols.Count < 1)
+                if (gridWatchlist.Cols.Count < 1)
                     return;
                 var listWidth = this.Width;
                 // A visible vertical scroll bar takes space from the columns, so its width is
                 // subtracted first to keep the three columns from overflowing horizontally.
-                if (iGrid_CompaniesList.VScrollBar.Visible)
+                if (gridWatchlist.VScrollBar.Visible)
                 {
-                    listWidth -= iGrid_CompaniesList.VScrollBar.Width;
+                    listWidth -= gridWatchlist.VScrollBar.Width;
                 }
                 // The width is split into fifths: symbol gets one, name two, and category takes
                 // whatever remains so rounding loss lands in the last column. For a width of 503,
                 // baseWidth is 100, giving 100, 200 and 203.
                 var baseWidth = (int)Math.Floor((decimal)listWidth / 5);
-                for (int i = 0; i < iGrid_CompaniesList.Cols.Count; i++)
+                for (int i = 0; i < gridWatchlist.Cols.Count; i++)
                 {
-                    if (iGrid_CompaniesList.Cols[i].Visible)
+                    if (gridWatchlist.Cols[i].Visible)
                     {
-                        if (iGrid_CompaniesList.Cols[i].Key == "symbol")
+                        if (gridWatchlist.Cols[i].Key == "symbol")
                         {
-                            iGrid_CompaniesList.Cols[i].Width = baseWidth;
+                            gridWatchlist.Cols[i].Width = baseWidth;
                         }
-                        if (iGrid_CompaniesList.Cols[i].Key == "name")
+                        if (gridWatchlist.Cols[i].Key == "name")
                         {
-                            iGrid_CompaniesList.Cols[i].Width = baseWidth * 2;
+                            gridWatchlist.Cols[i].Width = baseWidth * 2;
                         }
-                        if (iGrid_CompaniesList.Cols[i].Key == "category")
+                        if (gridWatchlist.Cols[i].Key == "category")
                         {
-                            iGrid_CompaniesList.Cols[i].Width = listWidth - (baseWidth * 3);
+                            gridWatchlist.Cols[i].Width = listWidth - (baseWidth * 3);
                         }
                     }
                 }
@@ -273,7 +273,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 //Preserve the Current Selected Company Symbol While Changing the list
                 preservedSymbol = SelectedSymbol;
 
-                iGrid_CompaniesList.Rows.Clear();
+                gridWatchlist.Rows.Clear();
                 // With a null watchlist the grid is left empty and WatchlistID and SectorID keep
                 // their previous values.
                 if (watchlistID != null)
@@ -324,10 +324,10 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                 //Can Happen Only in One Situation When Trying To Add a Company to Selected Watchlist
                 //And the Company is a Part of Sectors of the Custom Watchlist and HashSet Returned List has Duplicate Values
-                if (iGrid_CompaniesList.Rows.KeyExists(symbol))
+                if (gridWatchlist.Rows.KeyExists(symbol))
                     return;
 
-                var newRow = iGrid_CompaniesList.Rows.Add();
+                var newRow = gridWatchlist.Rows.Add();
                 newRow.Key = symbol;
                 newRow.Cells["symbol"].Value = companyInfo.SymbolWithoutAbrv;
                 newRow.Cells["name"].Value = companyInfo.Name;
@@ -346,7 +346,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 contextMenuSymbol = new ContextMenuSymbolControl(175, this);
                 contextMenuSymbol.Opening += ContextMenuSymbolOpening;
-                iGrid_CompaniesList.ContextMenuStrip = contextMenuSymbol;
+                gridWatchlist.ContextMenuStrip = contextMenuSymbol;
 
 
 
@@ -385,9 +385,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 //Is In Header Row
-                var header = iGrid_CompaniesList.Header.Rows;
+                var header = gridWatchlist.Header.Rows;
 
-                var mouseLocation = iGrid_CompaniesList.MouseLocation;
+                var mouseLocation = gridWatchlist.MouseLocation;
                 var headerRow = header.FromY(mouseLocation.Y);
                 if (headerRow != null)
                 {
@@ -395,7 +395,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     return;
                 }
 
-                if (iGrid_CompaniesList.Rows.Count < 1)
+                if (gridWatchlist.Rows.Count < 1)
                 {
                     e.Cancel = true;
                     return;
@@ -405,11 +405,11 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 bool Is_Cell_Selected = false;
                 // The menu acts on one company only, so it is suppressed when more than one row or
                 // cell is selected.
-                if (iGrid_CompaniesList.SelectedRows != null && iGrid_CompaniesList.SelectedRows.Count > 1)
+                if (gridWatchlist.SelectedRows != null && gridWatchlist.SelectedRows.Count > 1)
                 {
                     Is_Cell_Selected = true;
                 }
-                else if (iGrid_CompaniesList.SelectedCells != null && iGrid_CompaniesList.SelectedCells.Count > 1)
+                else if (gridWatchlist.SelectedCells != null && gridWatchlist.SelectedCells.Count > 1)
                 {
                     Is_Cell_Selected = true;
                 }
@@ -450,8 +450,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                 // The menu acts on the current row, not the selection list; an empty key stops the
                 // request before any subscriber is called.
-                var rowIndex = iGrid_CompaniesList.CurRowIndex;
-                string symbol = iGrid_CompaniesList.Rows[rowIndex].Key;
+                var rowIndex = gridWatchlist.CurRowIndex;
+                string symbol = gridWatchlist.Rows[rowIndex].Key;
                 if (string.IsNullOrEmpty(symbol))
                     return;
                 if (ShowStrategiesPerformanceRequested != null)
@@ -477,8 +477,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_Chart)
                     );
 
-                var rowIndex = iGrid_CompaniesList.CurRowIndex;
-                string symbol = iGrid_CompaniesList.Rows[rowIndex].Key;
+                var rowIndex = gridWatchlist.CurRowIndex;
+                string symbol = gridWatchlist.Rows[rowIndex].Key;
                 if (string.IsNullOrEmpty(symbol))
                     return;
                 if (ShowChartRequested != null)
@@ -504,8 +504,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         StrategyBackTestingDialog.Instance.GetDockPanelName(StrategyBackTestingDialog.Instance.DockPanel_Chart)
                     );
 
-                var rowIndex = iGrid_CompaniesList.CurRowIndex;
-                string symbol = iGrid_CompaniesList.Rows[rowIndex].Key;
+                var rowIndex = gridWatchlist.CurRowIndex;
+                string symbol = gridWatchlist.Rows[rowIndex].Key;
                 if (string.IsNullOrEmpty(symbol))
                     return;
                 if (ShowCompanyPerformanceRequested != null)
@@ -535,7 +535,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         }
         public FenvoVo.CustomControls.CustomGridControl.CustomGrid GetGrid()
         {
-            return iGrid_CompaniesList;
+            return gridWatchlist;
         }
         public void SelectWatchlist(string watchlistID)
         {
@@ -558,9 +558,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         public List<string> GetSelectedSymbols()
         {
             var symbols = new List<string>();
-            if (iGrid_CompaniesList.SelectedRows != null)
+            if (gridWatchlist.SelectedRows != null)
             {
-                foreach (iGRow row in iGrid_CompaniesList.SelectedRows)
+                foreach (iGRow row in gridWatchlist.SelectedRows)
                 {
                     symbols.Add(row.Key);
                 }

@@ -121,7 +121,7 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     this.lstSettings.ShowVerticalScroll = true;
     this.lstSettings.Size = new Size(175, 530);
     this.lstSettings.TabIndex = 4;
-    this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.TickAlways;
+    this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Always;
     this.lstSettings.TickImage = (Image) null;
     this.lstSettings.NonResizableFont = true;
     this.grpContent.BackColor = Color.Transparent;

@@ -83,7 +83,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
             InitDesigner();
             // The box is created in code, not in InitDesigner, so it is set up after the panel
             // that hosts it already exists.
-            m_AutoCompeleteTextBox = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.NONE);
+            m_AutoCompeleteTextBox = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.None);
             m_AutoCompeleteTextBox.DefaultText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Enter Company", 46);
             PanelAutoCompelte.Controls.Add(m_AutoCompeleteTextBox);
             m_AutoCompeleteTextBox.Dock = DockStyle.Fill;

@@ -573,7 +573,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
 
         private void btnTechnicalDrawing_OnMouseLeave(object sender, EventArgs e)
         {
-            ToolTipService.Instance.Hide(ToolTipType.InChart);
+            ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
         }
 
         private void btnTechnicalDrawing_OnMouseEnter(object sender, EventArgs e)

@@ -15,6 +15,7 @@ namespace TickerChartLive.Views.Dialogs.ChartProperties
   using TickerChartLive.Views.Controls.ChartProperties;
   using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;
   using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive.Services.TextTranslation;
 
   public class ChartPropertiesDialog : CustomDialogBox
   {
@@ -162,7 +163,7 @@ namespace TickerChartLive.Views.Dialogs.ChartProperties
         this.lstSettings.ShowVerticalScroll = true;
         this.lstSettings.Size = new Size(174, 435);
         this.lstSettings.TabIndex = 8;
-        this.lstSettings.TickDisplayMode = TickDisplayMode.TickAtClickAndHover;
+        this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
         this.lstSettings.TickImage = null;
         this.lstSettings.NonResizableFont = true;
 
@@ -293,7 +294,7 @@ namespace TickerChartLive.Views.Dialogs.ChartProperties
             && BrokersController.ShowPositionsAndOrdersOnChart())
         {
           AddNewWatchListToAvailableWatchlist(ChartScreenProperties.ChartTradingSessionSettings,
-                                              TranslationHelper.ArabizingFormText("Trading Session", 0),
+                                              TcTextTranslation.ArabizingFormText("Trading Session", 0),
                                               ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Trading_ChartProperties);
         }
 

@@ -1222,8 +1222,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 			{
 				m_IsCellHovering = false;
 
-				ToolTipService.Instance.Hide(ToolTipType.BasicTooltip);
-				ToolTipService.Instance.Hide(ToolTipType.Status);
+				ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
+				ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
 			}
 
 			// Button hover is cleared only when leaving the Description column. The tooltip is
@@ -1294,8 +1294,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 				if (m_IsCellHovering && !imgRect.Contains(e.MousePos))
 				{
 					m_IsCellHovering = false;
-					ToolTipService.Instance.Hide(ToolTipType.BasicTooltip);
-					ToolTipService.Instance.Hide(ToolTipType.Status);
+					ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
+					ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
 				}
 
 
@@ -1314,8 +1314,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 				if (m_IsCellHovering)
 				{
 					m_IsCellHovering = false;
-					ToolTipService.Instance.Hide(ToolTipType.BasicTooltip);
-					ToolTipService.Instance.Hide(ToolTipType.Status);
+					ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
+					ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
 				}
 			}
 			

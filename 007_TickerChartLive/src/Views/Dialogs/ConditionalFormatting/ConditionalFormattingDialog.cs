@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 			this.lst_ConditionsList.ShowVerticalScroll = true;
 			this.lst_ConditionsList.Size = new Size(200, 478);
 			this.lst_ConditionsList.TabIndex = 3;
-			this.lst_ConditionsList.TickDisplayMode = TickDisplayMode.OnSelect;
+			this.lst_ConditionsList.TickDisplayMode = TickDisplayMode.SelectedOnly;
 			this.lst_ConditionsList.TickImage = null;
 			this.lst_ConditionsList.NonResizableFont = true;
 			this.lst_ConditionsList.ItemSelected += this.LstUserFormattedConditionsItemSelected;

@@ -187,7 +187,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
                 this.lstCustomColumn.ShowVerticalScroll = true;
                 this.lstCustomColumn.Size = new System.Drawing.Size(200, 421);
                 this.lstCustomColumn.TabIndex = 17;
-                this.lstCustomColumn.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.DependsOnControlItemsTickImage;
+                this.lstCustomColumn.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
                 this.lstCustomColumn.TickImage = null;
                 this.lstCustomColumn.NonResizableFont = true;
                 this.lstCustomColumn.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right));					

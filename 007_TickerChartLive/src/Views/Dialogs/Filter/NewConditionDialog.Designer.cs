@@ -376,7 +376,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 				this.lstFilters.ShowVerticalScroll = true;
 				this.lstFilters.Size = new Size(200, 353);
 				this.lstFilters.TabIndex = 26;
-				this.lstFilters.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.MouseEnter;
+				this.lstFilters.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
 				this.lstFilters.TickImage = null;
 				this.lstFilters.NonResizableFont = true;
 				this.lstFilters.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;

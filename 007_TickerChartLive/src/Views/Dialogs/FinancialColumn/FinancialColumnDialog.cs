@@ -129,7 +129,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
             this.lstColumns.ShowTick = false;
             this.lstColumns.ShowVerticalScroll = true;
             this.lstColumns.Size = new Size(0xce, 0x1a5);
-            this.lstColumns.TickDisplayMode = TickDisplayMode.TickOnSelection_NonResizableSize;
+            this.lstColumns.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstColumns.TickImage = null;
             this.lstColumns.NonResizableFont = true;
             this.lstColumns.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right);

@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 			// Add and Remove sit in the 20 px gap column between the two lists. The selected
 			// list's X is derived from Add's Right.
 			this.BtnAddColumn.Location = new Point(this.LstAvailableColumns.Right + 20, 190);
-			this.BtnAddColumn.Style = ItemStyle.Standard;
+			this.BtnAddColumn.Style = ItemStyle.Regular;
 			this.BtnAddColumn.NonResizableFont = true;
 			this.BtnAddColumn.BackColor = Color.Transparent;
 			// In Arabic the arrows swap, so Add still points toward the selected list after the
@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 			this.BtnRemoveColumn.Selectable = true;
 			this.BtnRemoveColumn.Size = new Size(34, 33);
 			this.BtnRemoveColumn.Location = new Point(this.LstAvailableColumns.Right + 20, this.BtnAddColumn.Bottom + 10);
-			this.BtnRemoveColumn.Style = ItemStyle.Standard;
+			this.BtnRemoveColumn.Style = ItemStyle.Regular;
 			this.BtnRemoveColumn.NonResizableFont = true;
 			this.BtnRemoveColumn.BackColor = Color.Transparent;
 			// Same swap for Remove, which always points opposite to Add.

@@ -100,7 +100,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 Padding = new Padding(4),
                 ShowVerticalScroll = true,
                 Size = new Size(206, 461),
-                TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Tick,
+                TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly,
                 NonResizableFont = true,
                 Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right
             };

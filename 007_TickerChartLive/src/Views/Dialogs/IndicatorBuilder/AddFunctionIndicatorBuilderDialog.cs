@@ -77,7 +77,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             this.lstFunctions.Size = new Size(340, 290);
             this.lstFunctions.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             this.lstFunctions.TabIndex = 1;
-            this.lstFunctions.TickDisplayMode = TickDisplayMode.Auto;
+            this.lstFunctions.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstFunctions.TickImage = null;
             this.lstFunctions.NonResizableFont = true;
             this.lstFunctions.ItemSelected += new CustomListBox.ItemActionEventHandler(this.LstFunctions_ItemSelected);

@@ -145,7 +145,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             _lstUserFormulas.ShowVerticalScroll = true;
             _lstUserFormulas.Size = new Size(230, this.Height - 164);
             _lstUserFormulas.TabIndex = 2;
-            _lstUserFormulas.TickDisplayMode = TickDisplayMode.TickImageGlowed;
+            _lstUserFormulas.TickDisplayMode = TickDisplayMode.SelectedOnly;
             _lstUserFormulas.TickImage = null;
             _lstUserFormulas.NonResizableFont = true;
             _lstUserFormulas.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left);

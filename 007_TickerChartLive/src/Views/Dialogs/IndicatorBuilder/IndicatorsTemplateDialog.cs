@@ -149,7 +149,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             // been set above.
             this.lstPredefinedFormulas.Size = new Size(200, this.Height - 110);
             this.lstPredefinedFormulas.TabIndex = 26;
-            this.lstPredefinedFormulas.TickDisplayMode = TickDisplayMode.None;
+            this.lstPredefinedFormulas.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstPredefinedFormulas.TickImage = null;
             this.lstPredefinedFormulas.NonResizableFont = true;
             this.lstPredefinedFormulas.ItemSelected += new CustomListBox.ItemActionEventHandler(lstPredefinedFormulas_ItemSelected);

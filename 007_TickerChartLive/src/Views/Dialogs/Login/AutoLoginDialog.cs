@@ -337,10 +337,10 @@ namespace TickerChartLive.Views.Dialogs.Login
 				case MessageBoxType.Warning:
 					MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ", 11), String.Empty, msg), this, false);
 					break;
-				case MessageBoxType.Questions:
+				case MessageBoxType.Question:
 					MessageBoxService.ShowMessageBox(new QuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ", 11), String.Empty, msg), this, false);
 					break;
-				case MessageBoxType.YesNo:
+				case MessageBoxType.YesNoQuestion:
 					MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("حدث خطأ", 11), String.Empty, msg), this, false);
 					break;
 				case MessageBoxType.Success:

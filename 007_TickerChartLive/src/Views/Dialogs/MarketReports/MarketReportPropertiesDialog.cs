@@ -208,7 +208,7 @@ namespace TickerChartLive.Views.Dialogs.MarketReports
             lstSettings.ShowTick = false;
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new Size( 175, 530 );
-            lstSettings.TickDisplayMode = TickDisplayMode.OnMouseOver;
+            lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
 

@@ -157,7 +157,7 @@ namespace TickerChartLive.Views.Dialogs.MarketScope
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 28;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.OneItem;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 

@@ -149,7 +149,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
             this.LstSettings.ShowVerticalScroll = true;
             this.LstSettings.Size = new System.Drawing.Size(175, 530);
             this.LstSettings.TabIndex = 4;
-            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.CheckBox_OwnerDraw;
+            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.LstSettings.TickImage = ((System.Drawing.Image)(null));
             this.LstSettings.NonResizableFont = true;
             //

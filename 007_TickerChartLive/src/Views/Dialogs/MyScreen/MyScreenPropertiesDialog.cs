@@ -178,7 +178,7 @@ namespace TickerChartLive.Views.Dialogs.MyScreen
 				lstSettings.ShowVerticalScroll = true;
 				lstSettings.Size = new System.Drawing.Size(175, 530);
 				lstSettings.TabIndex = 28;
-				lstSettings.TickDisplayMode = TickDisplayMode.BackgroundColor;
+				lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
 				lstSettings.TickImage = null;
 				lstSettings.NonResizableFont = true;
 				Controls.Add(cmboApplyPropertiesTo);

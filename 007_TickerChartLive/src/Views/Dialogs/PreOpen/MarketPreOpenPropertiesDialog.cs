@@ -107,7 +107,7 @@ namespace TickerChartLive.Views.Dialogs.PreOpen
             _lstSettings.ShowTick = false;
             _lstSettings.ShowVerticalScroll = true;
             _lstSettings.Size = new Size(175, 530);
-            _lstSettings.TickDisplayMode = TickDisplayMode.OnlyIfIconExist;
+            _lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             _lstSettings.TickImage = null;
             _lstSettings.NonResizableFont = true;
 

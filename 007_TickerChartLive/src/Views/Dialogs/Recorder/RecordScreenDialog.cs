@@ -375,7 +375,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             screen_fullscreen_btn.CircleHoverImage = ObtaRia.Main.CurrentTheme.RecorderWholeScreenHover;
             screen_fullscreen_btn.AutoSize = false;
             screen_fullscreen_btn.Location = new Point(40, 35);
-            screen_fullscreen_btn.Shape = CirculerButtonShape.Rectangle;
+            screen_fullscreen_btn.Shape = CirculerButtonShape.Square;
             screen_fullscreen_btn.BorderWidth = 0;
             screen_fullscreen_btn.Click += SelectRecordArea;
             screen_fullscreen_btn.Tag = TcTextTranslation.ArabizingFormText("Full Screen", 1);
@@ -391,7 +391,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             screen_region_btn.CircleHoverImage = ObtaRia.Main.CurrentTheme.RecorderRegionHover;
             screen_region_btn.AutoSize = false;
             screen_region_btn.Location = new Point(40, 90);
-            screen_region_btn.Shape = CirculerButtonShape.Rectangle;
+            screen_region_btn.Shape = CirculerButtonShape.Square;
             screen_region_btn.BorderWidth = 0;
             screen_region_btn.Click += SelectRecordArea;
             screen_region_btn.Tag = TcTextTranslation.ArabizingFormText("Screen Region", 2);
@@ -407,7 +407,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             screen_window_btn.CircleHoverImage = ObtaRia.Main.CurrentTheme.RecorderWindowHover;
             screen_window_btn.AutoSize = false;
             screen_window_btn.Location = new Point(40, 145);
-            screen_window_btn.Shape = CirculerButtonShape.Rectangle;
+            screen_window_btn.Shape = CirculerButtonShape.Square;
             screen_window_btn.BorderWidth = 0;
             screen_window_btn.Click += SelectRecordArea;
             screen_window_btn.Tag = TcTextTranslation.ArabizingFormText("Application Window", 3);
@@ -423,7 +423,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             screen_microphone_btn.CircleCheckedImage = ObtaRia.Main.CurrentTheme.RecorderMicOn;
             screen_microphone_btn.AutoSize = false;
             screen_microphone_btn.Location = new Point(260, 40);
-            screen_microphone_btn.Shape = CirculerButtonShape.Rectangle;
+            screen_microphone_btn.Shape = CirculerButtonShape.Square;
             screen_microphone_btn.BorderWidth = 0;
             screen_microphone_btn.RemoveBackground();
             screen_microphone_btn.CircularButton.CirculerButtonTextGravity = CirculerButtonTextGravity.Right;
@@ -455,7 +455,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             screen_mouse_btn.CircleCheckedImage = ObtaRia.Main.CurrentTheme.RecorderCursorOn;
             screen_mouse_btn.AutoSize = false;
             screen_mouse_btn.Location = new Point(260, 40);
-            screen_mouse_btn.Shape = CirculerButtonShape.Rectangle;
+            screen_mouse_btn.Shape = CirculerButtonShape.Square;
             screen_mouse_btn.BorderWidth = 0;
             screen_mouse_btn.RemoveBackground();
             screen_mouse_btn.CircularButton.TextImageSpacing = 20;
@@ -478,7 +478,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             record_recording_btn.CircleHoverForeColor = ObtaRia.Main.CurrentTheme.RecordNowTextHover;
             record_recording_btn.AutoSize = false;
             record_recording_btn.Location = new Point(40, 35);
-            record_recording_btn.Shape = CirculerButtonShape.Rectangle;
+            record_recording_btn.Shape = CirculerButtonShape.Square;
             record_recording_btn.BorderWidth = 0;
             record_recording_btn.Click += StartRecording;
             record_recording_btn.Tag = TcTextTranslation.ArabizingFormText("Record", 0);

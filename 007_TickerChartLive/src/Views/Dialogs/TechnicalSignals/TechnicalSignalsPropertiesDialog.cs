@@ -80,7 +80,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSignals
             lstSettings.ShowTick = false;
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new Size(175, 530);
-            lstSettings.TickDisplayMode = TickDisplayMode.Custom;
+            lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
             #endregion

@@ -207,7 +207,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 lstTemplates.ShowVerticalScroll = true;
                 ((Control)lstTemplates).Size = new Size(200, 450);
                 ((Control)lstTemplates).TabIndex = 2;
-                lstTemplates.TickDisplayMode = TickDisplayMode.NotTick;
+                lstTemplates.TickDisplayMode = TickDisplayMode.SelectedOnly;
                 lstTemplates.TickImage = null;
                 lstTemplates.NonResizableFont = true;
                 // 

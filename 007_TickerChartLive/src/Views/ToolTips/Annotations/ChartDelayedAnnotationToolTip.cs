@@ -15,7 +15,7 @@ namespace TickerChartLive.Views.ToolTips.Annotations
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.ChartDelayedAnnotation; }
+            get { return ToolTipType.ChartDelayedCompanyToolTip; }
         }
 
        /// <summary>

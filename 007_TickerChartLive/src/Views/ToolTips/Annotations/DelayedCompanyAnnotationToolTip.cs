@@ -13,7 +13,7 @@ namespace TickerChartLive.Views.ToolTips.Annotations
     {
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.DelayedCompanyAnnotation; }
+            get { return ToolTipType.DelayedCompanyToolTip; }
         }
 
         private static DelayedCompanyAnnotationToolTip _instance;

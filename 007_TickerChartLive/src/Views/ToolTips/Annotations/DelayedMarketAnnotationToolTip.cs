@@ -12,7 +12,7 @@ namespace TickerChartLive.Views.ToolTips.Annotations
     {
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.DelayedMarketAnnotation; }
+            get { return ToolTipType.DelayedMarketToolTip; }
         }
 
         private static DelayedMarketAnnotationToolTip _instance;

@@ -13,7 +13,7 @@ namespace TickerChartLive.Views.ToolTips.Annotations
     {
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.UnauthorizedFeatureForDelayedMarketAnnotation; }
+            get { return ToolTipType.UnauthorizedFeatureForDelayedCompanyToolTip; }
         }
 
         private static UnauthorizedFeatureForDelayedMarketAnnotationToolTip _instance;

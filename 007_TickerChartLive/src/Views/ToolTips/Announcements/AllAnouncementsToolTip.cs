@@ -32,7 +32,7 @@ namespace TickerChartLive.Views.ToolTips.Announcements
         {
             get
             {
-                return ToolTipType.AllAnoucementsToolTip;
+                return ToolTipType.AllAnouncements;
             }
         }
         #endregion

@@ -23,7 +23,7 @@ namespace TickerChartLive.Views.ToolTips.CloudWorkSpace
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.CloudWorkSpaceAuthorToolTip; }
+            get { return ToolTipType.CloudWorkSpaceAuthor; }
         }
 
         public string AuthorIdentifier

@@ -29,7 +29,7 @@ namespace TickerChartLive.Views.ToolTips.CloudWorkSpace
 
         public override ToolTipType ToolTipType
         {
-            get{ return ToolTipType.CloudWorkSpaceNameToolTip; } 
+            get{ return ToolTipType.CloudWorkSpaceName; } 
         }
 
 

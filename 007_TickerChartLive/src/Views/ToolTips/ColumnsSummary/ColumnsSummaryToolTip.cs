@@ -38,7 +38,7 @@ namespace TickerChartLive.Views.ToolTips.ColumnsSummary
         
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.ColumnsSummaryToolTip; }
+            get { return ToolTipType.ColumnsSummary; }
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
         {
             get
             {
-                return ToolTipType.CompanyAccumulatedLoss;
+                return ToolTipType.CompanyAccumulatedLossToolTip;
             }
         }
 

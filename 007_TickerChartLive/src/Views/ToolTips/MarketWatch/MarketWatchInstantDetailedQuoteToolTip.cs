@@ -26,13 +26,14 @@ using TickerChartLive.Views.Dialogs.ApplicationSettings;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.ToolTips.MarketWatch
 {
     public class MarketWatchInstantDetailedQuoteToolTip : CustomToolTipBase, IQuotesSubscriber
     {
         # region Not Related To Designer
-        public override ToolTipType ToolTipType { get { return ToolTipType.MarketWatch_InstantQuote; } }
+        public override ToolTipType ToolTipType { get { return ToolTipType.MarketWatchInstantDetailedQuote; } }
 
         #region Filed
         private string _companyName;
@@ -203,7 +204,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
             _lblBuy.Location = new Point(4, _lblCompanyInfo.Bottom + 10);
             // Each button takes about half the width, less 10 pixels of spacing.
             _lblBuy.Size = new Size(Size.Width / 2 - 10, 24);
-            _lblBuy.Text = GlobalResources.ArabizingFormText("11921"/*Buy*/, 13);
+            _lblBuy.Text = TcTextTranslation.ArabizingFormText("11921"/*Buy*/, 13);
             _lblBuy.TextAlign = ContentAlignment.MiddleCenter;
             _lblBuy.NonResizableFont = true;
             _lblBuy.TabStop = false;
@@ -219,7 +220,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
             _lblSell.LabelForeColor = Main.CurrentTheme.LabelForeColor;
             _lblSell.Size = new Size(Size.Width / 2 - 10, 24);
             _lblSell.Location = new Point(Size.Width - 4 - _lblSell.Width, _lblCompanyInfo.Bottom + 10);
-            _lblSell.Text = GlobalResources.ArabizingFormText("11909"/*Sell*/, 12);
+            _lblSell.Text = TcTextTranslation.ArabizingFormText("11909"/*Sell*/, 12);
             _lblSell.TextAlign = ContentAlignment.MiddleCenter;
             _lblSell.NonResizableFont = true;
             _lblSell.TabStop = false;
@@ -536,7 +537,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
         {
             if (_annotationDrawableItem != null)
             {
-                ToolTipService.Instance.Hide(ToolTipType.CompanyAnnotationDelayedTooltip);
+                ToolTipService.Instance.Hide(ToolTipType.DelayedCompanyToolTip);
             }
         }
 

@@ -32,7 +32,7 @@ namespace TickerChartLive.Views.ToolTips.PreOpen
         {
             get
             {
-                return ToolTipType.CompanyPreOpenCirginTisaot;
+                return ToolTipType.MarketPreOpenOpeningAndClosingAnalysis;
             }
         }
 

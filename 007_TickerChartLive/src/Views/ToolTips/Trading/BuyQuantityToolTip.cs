@@ -7,6 +7,7 @@ using FenvoVo.ToolTips;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using static ObtaRia.Main;
 using Common;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.ToolTips.Trading
 {
@@ -46,7 +47,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.BuyQuantityToolTip; }
+            get { return ToolTipType.BuyOrderQuantityCalculatorToolTip; }
         }
 
         #endregion
@@ -169,7 +170,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
             _calculateQuantityTab.Dock = DockStyle.Fill;
             // The number passed with each key is used by the language service together with that
             // key when resolving the tab title.
-            _calculateQuantityTab.TitleText = LanguageService.ArabizingFormText("Order_Quantity_Calculate", 92);
+            _calculateQuantityTab.TitleText = TcTextTranslation.ArabizingFormText("Order_Quantity_Calculate", 92);
             _calculateQuantityTab.Font = CurrentTheme.NormalFont.NonResizableFont;
             _calculateQuantityTab.BackColor = CurrentTheme.OrderDetailsControls_BackColor;
             _mainTabControl.AddTabPage(_calculateQuantityTab);
@@ -183,7 +184,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
             _calculateQuantityTab.Controls.Add(_calculateQuantityControl);
 
             _enterQuantityTab.Dock = DockStyle.Fill;
-            _enterQuantityTab.TitleText = LanguageService.ArabizingFormText("Order_Quantity_Enter", 91);
+            _enterQuantityTab.TitleText = TcTextTranslation.ArabizingFormText("Order_Quantity_Enter", 91);
             _enterQuantityTab.Font = CurrentTheme.NormalFont.NonResizableFont;
             _enterQuantityTab.BackColor = CurrentTheme.OrderDetailsControls_BackColor;
             _mainTabControl.AddTabPage(_enterQuantityTab);
@@ -221,7 +222,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
                 // Subscribers are dropped before hiding, so a later show does not notify handlers
                 // attached for an earlier order.
                 _saveQuantityRequested = null;
-                FenvoVo.ToolTips.ToolTipService.Instance.Hide(ToolTipType.BuyQuantityToolTip);
+                FenvoVo.ToolTips.ToolTipService.Instance.Hide(ToolTipType.BuyOrderQuantityCalculatorToolTip);
             }
         }
 

@@ -644,7 +644,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
         {
             if (e.Button == MouseButtons.Left)
             {
-                _numericValueOperations = NumericValueOperations.Plus;
+                _numericValueOperations = NumericValueOperations.Increment;
                 _timer.Interval = 500;
                 _timer.Enabled = true;
                 IncrementValue();
@@ -665,7 +665,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
             if (e.Button == MouseButtons.Left)
             {
                 // This records which direction Timer_Tick should repeat while the button is held.
-                _numericValueOperations = NumericValueOperations.Minus;
+                _numericValueOperations = NumericValueOperations.Decrement;
                 _timer.Interval = 500;
                 _timer.Enabled = true;
                 DecrementValue();
@@ -684,10 +684,10 @@ namespace TickerChartLive.Views.ToolTips.Trading
         {
             switch (_numericValueOperations)
             {
-                case NumericValueOperations.Plus:
+                case NumericValueOperations.Increment:
                     IncrementValue();
                     break;
-                case NumericValueOperations.Minus:
+                case NumericValueOperations.Decrement:
                     DecrementValue();
                     break;
             }

@@ -10,6 +10,7 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.CustomControls.CustomGridControl;
 using FenvoVo.ToolTips;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.ToolTips.Trading
 {
@@ -70,7 +71,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 
 		public override ToolTipType ToolTipType
 		{
-			get { return ToolTipType.OrderTotalQuantityByAskBidVolume; }
+			get { return ToolTipType.OrderTotalSelectedQuantityByAskBidVolume; }
 		}
 
 		/// <summary>
@@ -122,13 +123,13 @@ namespace TickerChartLive.Views.ToolTips.Trading
 			// Leaves a 5-pixel margin on each side, matching the X of 5.
 			lblQuantity.Size = new Size(base.Width - 10, 21);
 			lblQuantity.NonResizableFont = true;
-			lblQuantity.Text = Localizer.ArabizingFormText("Quantity: {0}", 0);
+			lblQuantity.Text = TcTextTranslation.ArabizingFormText("Quantity: {0}", 0);
 			btnSelect.BackColor = Color.Transparent;
 			btnSelect.Size = new Size(65, 23);
 			// Centers the button horizontally, e.g. width 250 and button 65 give X = 125 - 32 =
 			// 93.
 			btnSelect.Location = new Point(base.Width / 2 - btnSelect.Width / 2, lblQuantity.Bottom + 15);
-			btnSelect.Text = Localizer.ArabizingFormText("Select", 1);
+			btnSelect.Text = TcTextTranslation.ArabizingFormText("Select", 1);
 			btnSelect.NonResizableFont = true;
 			btnSelect.Click += this.BtnSelect_Click;
 			pnlMain.Controls.Add(lblQuantity);
@@ -184,7 +185,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 			// Any selected row hides the tooltip, since the total applies only to cell selections.
 			if (this.m_MainGrid.SelectedRows.Count > 0)
 			{
-				ToolTipService.Instance.Hide(ToolTipType.OrderTotalQuantityByAskBidVolume);
+				ToolTipService.Instance.Hide(ToolTipType.OrderTotalSelectedQuantityByAskBidVolume);
 			}
 			else
 			{
@@ -265,7 +266,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 			}
 			this.m_Quantity = num;
 			// With "###,###", 12345 shows as "12,345", and a total of 0 shows as empty text.
-			this.lblQuantity.Text = string.Format(Localizer.ArabizingFormText("Quantity: {0}", 0), ConversionUtils.ToString(num, "###,###"));
+			this.lblQuantity.Text = string.Format(TcTextTranslation.ArabizingFormText("Quantity: {0}", 0), ConversionUtils.ToString(num, "###,###"));
 		}
 
 		protected override void Dispose(bool disposing)

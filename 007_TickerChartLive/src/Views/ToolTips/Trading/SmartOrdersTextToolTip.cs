@@ -11,7 +11,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 
 		public override ToolTipType ToolTipType
 		{
-			get { return ToolTipType.SmartOrdersWithRelatedValue; }
+			get { return ToolTipType.SmartOrdersTextToolTip; }
 		}
 
 		/// <summary>

@@ -122,7 +122,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                 lstUserYoutubeVideos.ShowVerticalScroll = true;
                 lstUserYoutubeVideos.Size = new Size(266, 229);
                 lstUserYoutubeVideos.TabIndex = 0;
-                lstUserYoutubeVideos.TickDisplayMode = TickDisplayMode.Text;
+                lstUserYoutubeVideos.TickDisplayMode = TickDisplayMode.SelectedOnly;
                 lstUserYoutubeVideos.TickImage = null;
                 lstUserYoutubeVideos.NonResizableFont = true;
                 // 

@@ -11,6 +11,7 @@ using EvteRio.Windows.iGridLib.Collections;
 
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -208,7 +209,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.btnSend.Location = new Point(this.Width / 2 - this.btnSend.Width - 10, this.grdValueDetails.Bottom + 20);
             this.btnSend.NonResizableFont = true;
             this.btnSend.TabIndex = 0;
-            this.btnSend.Text = LanguageService.Instance.ArabizingFormText("إرسال", 39);
+            this.btnSend.Text = TcTextTranslation.ArabizingFormText("إرسال", 39);
             this.btnSend.Click += new System.EventHandler(this.btnSend_Click);
 
             this.btnCancel = new global::FenvoVo.CustomControls.CustomFlatButton.CustomFlatButton();
@@ -216,7 +217,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.btnCancel.Location = new Point(this.btnSend.Right + 20, this.grdValueDetails.Bottom + 20);
             this.btnCancel.TabIndex = 1;
             this.btnCancel.NonResizableFont = true;
-            this.btnCancel.Text += LanguageService.Instance.ArabizingFormText("إلغاء", 38);
+            this.btnCancel.Text += TcTextTranslation.ArabizingFormText("إلغاء", 38);
             this.btnCancel.Click += new System.EventHandler(this.btnCloseWindow_Click);
             #endregion
 
@@ -287,7 +288,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             #region Order Details
 
             string strOrderSignType = CYVIVELService.TranslateOrderSignType(this.m_Properties.OrderInfo.OrderSign);
-            this.lblOrderDetails.Text = string.Format(LanguageService.Instance.ArabizingFormText("تفاصيل عملية {0}", 37), strOrderSignType);
+            this.lblOrderDetails.Text = string.Format(TcTextTranslation.ArabizingFormText("تفاصيل عملية {0}", 37), strOrderSignType);
 
             string quantity = ConversionUtils.ToString(this.m_Properties.OrderInfo.Quantity, "");
             string symbol = this.m_Properties.OrderInfo.Symbol;
@@ -299,7 +300,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             newRow.Cells[CYVIVELConst.NameColumnKey].Value = companyName;
             // Market orders have no price to show, so a translated market-price label replaces the
             // formatted limit price.
-            newRow.Cells[CYVIVELConst.PriceOrTypeColumnKey].Value = this.m_Properties.OrderInfo.OrderPriceType == CYVIVELOrderPriceType.Market ? LanguageService.Instance.ArabizingFormText(" سعر السوق", 16) : limitPrice;
+            newRow.Cells[CYVIVELConst.PriceOrTypeColumnKey].Value = this.m_Properties.OrderInfo.OrderPriceType == CYVIVELOrderPriceType.Market ? TcTextTranslation.ArabizingFormText(" سعر السوق", 16) : limitPrice;
             // The header height is set again after the row is added, matching the value set in
             // InitGridOrderDetails.
             this.grdOrderDetails.Header.Rows[0].Height = 25;
@@ -308,7 +309,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
             #region Order Value Details
 
-            this.lblValueDetails.Text = LanguageService.Instance.ArabizingFormText("قيمة العملية", 36);
+            this.lblValueDetails.Text = TcTextTranslation.ArabizingFormText("قيمة العملية", 36);
 
             // The value grid holds exactly one row. All three amounts are formatted with the order
             // symbol's market rules, so they show the same decimals as the price.
@@ -395,10 +396,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // rest. At a grid width of 390: (390-2)/4 = 97, so the first column is 388 - 194 =
             // 194.
             int lastColumnWidth = (this.grdOrderDetails.Width - 2) / 4;
-            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.NameColumnKey, LanguageService.Instance.ArabizingFormText("اسم الشركة", 34),
+            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.NameColumnKey, TcTextTranslation.ArabizingFormText("اسم الشركة", 34),
                 this.grdOrderDetails.Width - 2 - (lastColumnWidth * 2), false, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.QuantityColumnKey, LanguageService.Instance.ArabizingFormText(" الكميه", 3), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.PriceOrTypeColumnKey, LanguageService.Instance.ArabizingFormText(" السعر", 2), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.QuantityColumnKey, TcTextTranslation.ArabizingFormText(" الكميه", 3), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdOrderDetails, CYVIVELConst.PriceOrTypeColumnKey, TcTextTranslation.ArabizingFormText(" السعر", 2), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
             this.grdOrderDetails.ShowVerticalGridlines = true;
             this.grdOrderDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -426,11 +427,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // Same column split as the order grid. The first column's width is taken from
             // grdOrderDetails, which has the same width as this grid.
             int lastColumnWidth = (this.grdValueDetails.Width - 2) / 4;
-            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderValue, LanguageService.Instance.ArabizingFormText("قيمة العملية", 12),
+            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderValue, TcTextTranslation.ArabizingFormText("قيمة العملية", 12),
                 this.grdOrderDetails.Width - 2 - (lastColumnWidth * 2), true, false).CellStyle.TextAlign =
                 EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderCommission, LanguageService.Instance.ArabizingFormText("ضريبة القيمة المضافة", 10), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderBasicValue, LanguageService.Instance.ArabizingFormText("عمولة الشركة", 11), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderCommission, TcTextTranslation.ArabizingFormText("ضريبة القيمة المضافة", 10), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdValueDetails, CYVIVELConst.OrderBasicValue, TcTextTranslation.ArabizingFormText("عمولة الشركة", 11), lastColumnWidth, true, false).CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
             this.grdValueDetails.ShowVerticalGridlines = true;
             this.grdValueDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -519,7 +520,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.titleColor = ObtaRia.Main.CurrentTheme.MessageBox_BodyForeColor;
             this.titleBackColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleBackColor;
             this.titleFooterColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleLineSeparator;
-            this.title = LanguageService.Instance.ArabizingFormText("تفاصيل العملية ", 0);
+            this.title = TcTextTranslation.ArabizingFormText("تفاصيل العملية ", 0);
         }
 
         /// <summary>

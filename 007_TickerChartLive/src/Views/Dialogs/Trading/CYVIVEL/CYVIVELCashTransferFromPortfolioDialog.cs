@@ -10,6 +10,7 @@ using FenvoVo.CustomControls.CustomButton;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Trading.CYVIVEL;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -253,13 +254,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
         private void SetControlsText()
         {
-            TitleText = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 0);
-            lblCurrency.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_lblCurrency", 1);
-            lblAvailableForTransfer.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_lblAvailableForTransfer", 2);
-            lblAmount.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_lblAmount", 3);
-            lblBaseAccount.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_lblBaseAccount", 4);
-            btnOK.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_btnOK", 5);
-            btnCancel.Text = AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 6);
+            TitleText = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 0);
+            lblCurrency.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblCurrency", 1);
+            lblAvailableForTransfer.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblAvailableForTransfer", 2);
+            lblAmount.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblAmount", 3);
+            lblBaseAccount.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblBaseAccount", 4);
+            btnOK.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_btnOK", 5);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 6);
         }
 
         private void UpdateLayout()
@@ -341,9 +342,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // are the same value.
             double amount = (double) numAmount.NumValue;
 
-            string messageText = String.Format(AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_ConfirmationMessage", 7), amount, portfolioInfo.CurrencyDescription, portfolioInfo.PortfolioName);
+            string messageText = String.Format(TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_ConfirmationMessage", 7), amount, portfolioInfo.CurrencyDescription, portfolioInfo.PortfolioName);
 
-            DialogResult userChoice = MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 0), String.Empty, messageText), this, false);
+            DialogResult userChoice = MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 0), String.Empty, messageText), this, false);
             if (userChoice != DialogResult.Yes) return;
 
             pnlLoadingPanel.ShowLoadingImage();
@@ -399,8 +400,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 return;
             }
 
-            MessageBoxService.ShowMessageBox(new SuccessMessageBoxParams(AbuHelper.ArabizingFormText("CashTransferFromPortfolio", 0), String.Empty,
-                AbuHelper.ArabizingFormText("CashTransferFromPortfolioDialog_SuccessTransfer",8)), this, false);
+            MessageBoxService.ShowMessageBox(new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("CashTransferFromPortfolio", 0), String.Empty,
+                TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_SuccessTransfer",8)), this, false);
             
             // OK is set only after success, so the caller can tell a completed transfer from a
             // cancel.

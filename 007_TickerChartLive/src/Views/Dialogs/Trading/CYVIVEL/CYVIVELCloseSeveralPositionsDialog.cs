@@ -4,6 +4,7 @@ using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -19,7 +20,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 0);
+                return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 0);
             }
         }
 
@@ -27,18 +28,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 1);
+                return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 1);
             }
         }
 
         public override string SuccessMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 4); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 4); }
         }
 
         public override string ErrorMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 3); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 3); }
         }
 
         #endregion Properties
@@ -74,7 +75,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             CYVIVELPositionInfo posToDelete = (CYVIVELPositionInfo) obj;
 
-            string statusMessage = AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 2);
+            string statusMessage = TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 2);
             string companyName = MarketsInfoService.Instance.GetCompanyName(posToDelete.Symbol);
 
             return string.Format(statusMessage, companyName);

@@ -6,6 +6,7 @@ using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -27,7 +28,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 0);
+                return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 0);
             }
         }
 
@@ -35,18 +36,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 1);
+                return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 1);
             }
         }
 
         public override string SuccessMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 4); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 4); }
         }
 
         public override string ErrorMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 3); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 3); }
         }
 
         #endregion Properties
@@ -85,7 +86,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             CYVIVELOrderInfo orderInfo = (CYVIVELOrderInfo)obj;
 
-            string statusMessage = AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 2);
+            string statusMessage = TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 2);
 
             string orderSignType = CYVIVELService.TranslateOrderSignType(orderInfo.OrderSignType);
             string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.Symbol);

@@ -22,6 +22,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     using System.Drawing;
     using System.Collections.Generic;
     using System.Windows.Forms;
+using TickerChartLive.Services.TextTranslation;
 
     /// <summary>
     /// Modal dialog that shows one order in three read-only grids: the order's parameters, a
@@ -85,7 +86,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
                 // Replaces the title text set in InitDesigner, appending the order number to the
                 // translated caption.
-                lblGrid1.Text = myTranslationsLogic.ArabizingFormText((int)TranslationEnum._Order_details, 37) + orderInfo.GBSOrderNumber;
+                lblGrid1.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum._Order_details, 37) + orderInfo.GBSOrderNumber;
 
                 // Loading is deferred to Shown so that the loading image can appear over a visible
                 // dialog while the request runs.
@@ -137,7 +138,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 // e.g. 900 - 45 = 855.
                 this.lblGrid1.Size = new Size((this.Width - 45), 35);
                 this.lblGrid1.TabIndex = 26;
-                this.lblGrid1.Text = myTranslationsLogic.ArabizingFormText((int)TranslationEnum._Order_details, 37);
+                this.lblGrid1.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum._Order_details, 37);
                 this.lblGrid1.NonResizableFont = true;
                 ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
                 ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
@@ -163,7 +164,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 this.lblGrid2.Name = "lblGrid2";
                 this.lblGrid2.Size = new Size((this.Width - 45), 35);
                 this.lblGrid2.TabIndex = 26;
-                this.lblGrid2.Text = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Executed_order_summary, 38);
+                this.lblGrid2.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Executed_order_summary, 38);
                 this.lblGrid2.NonResizableFont = true;
                 ((Label)this.lblGrid2).TextAlign = ContentAlignment.MiddleCenter;
 
@@ -187,7 +188,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 this.lblGrid3.Name = "lblGrid3";
                 this.lblGrid3.Size = new Size((this.Width - 45), 35);
                 this.lblGrid3.TabIndex = 26;
-                this.lblGrid3.Text =  myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Trade_details, 39);
+                this.lblGrid3.Text =  TcTextTranslation.ArabizingFormText((int)TranslationEnum.Trade_details, 39);
                 this.lblGrid3.NonResizableFont = true;
                 ((Label)this.lblGrid3).TextAlign = ContentAlignment.MiddleCenter;
 
@@ -272,8 +273,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             try
             {
-                this.TitleText = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Order_details, 0);
-                this.btnOK.Text = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.OK, 1);
+                this.TitleText = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_details, 0);
+                this.btnOK.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum.OK, 1);
             }
             catch (Exception exception)
             {
@@ -339,39 +340,39 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.gridOrderDetails.Rows.Count = 5;
 
             // Row 0
-            this.gridOrderDetails.Rows[0].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Portfolio, 3);
+            this.gridOrderDetails.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Portfolio, 3);
             this.gridOrderDetails.Rows[0].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[0].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Insertion_date, 2);
+            this.gridOrderDetails.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Insertion_date, 2);
             this.gridOrderDetails.Rows[0].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[0].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Commissions__SAR_, 61);
+            this.gridOrderDetails.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commissions__SAR_, 61);
             this.gridOrderDetails.Rows[0].Cells["Col6"].Value = "";
             // Row 1
-            this.gridOrderDetails.Rows[1].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Market, 6);
+            this.gridOrderDetails.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Market, 6);
             this.gridOrderDetails.Rows[1].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[1].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Share, 7);
+            this.gridOrderDetails.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Share, 7);
             this.gridOrderDetails.Rows[1].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[1].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Vat, 8);
+            this.gridOrderDetails.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Vat, 8);
             this.gridOrderDetails.Rows[1].Cells["Col6"].Value = "";
             // Row 2
-            this.gridOrderDetails.Rows[2].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Order_Type, 60);
+            this.gridOrderDetails.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_Type, 60);
             this.gridOrderDetails.Rows[2].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[2].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Period, 9);
+            this.gridOrderDetails.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Period, 9);
             this.gridOrderDetails.Rows[2].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[2].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Amount_SAR_, 10);
+            this.gridOrderDetails.Rows[2].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Amount_SAR_, 10);
             this.gridOrderDetails.Rows[2].Cells["Col6"].Value = "";
             // Row 3
-            this.gridOrderDetails.Rows[3].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Expiry_date, 12);
+            this.gridOrderDetails.Rows[3].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Expiry_date, 12);
             this.gridOrderDetails.Rows[3].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[3].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Minimum_quantity, 13);
+            this.gridOrderDetails.Rows[3].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Minimum_quantity, 13);
             this.gridOrderDetails.Rows[3].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[3].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Undisclosed_quantity_Iceberg_, 14);
+            this.gridOrderDetails.Rows[3].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Undisclosed_quantity_Iceberg_, 14);
             this.gridOrderDetails.Rows[3].Cells["Col6"].Value = "";
             // Row 4
-            this.gridOrderDetails.Rows[4].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Order_price, 15);
+            this.gridOrderDetails.Rows[4].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_price, 15);
             this.gridOrderDetails.Rows[4].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[4].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.BrokerageFee, 58);
+            this.gridOrderDetails.Rows[4].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.BrokerageFee, 58);
             this.gridOrderDetails.Rows[4].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[4].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Total, 16);
+            this.gridOrderDetails.Rows[4].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total, 16);
             this.gridOrderDetails.Rows[4].Cells["Col6"].Value = "";
 
             this.gridOrderDetails.ShowVerticalGridlines = true;
@@ -421,23 +422,23 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.gridExecutedOrdersSummary.Rows.Count = 3;
 
             // Row 0
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Order_Status, 18);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_Status, 18);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Executed_Quantity, 19);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Executed_Quantity, 19);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col4"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Remaining_Quantity, 20);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Remaining_Quantity, 20);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col6"].Value = "";
             // Row 1
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Total_Amount_Executed, 21);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total_Amount_Executed, 21);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Average_Execution_Price, 22);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Average_Execution_Price, 22);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col5"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.VAT_Amount_Charged___SAR_, 23);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.VAT_Amount_Charged___SAR_, 23);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = "";
             // Row 2
-            this.gridExecutedOrdersSummary.Rows[2].Cells["Col1"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Commission_Charged___SAR_, 58);
+            this.gridExecutedOrdersSummary.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commission_Charged___SAR_, 58);
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[2].Cells["Col3"].Value = myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Total_Amount_Of_Executions___SAR_, 24);
+            this.gridExecutedOrdersSummary.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total_Amount_Of_Executions___SAR_, 24);
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = "";
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col5"].Value = "";
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col6"].Value = "";
@@ -468,14 +469,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
             this.gridTradeDetails.Header.AllowPress = false;
             this.AddColumnToGrid(this.gridTradeDetails, "No.", "No.", 25, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Qty", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Quantity, 29), 80, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Price", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Price__SAR_, 30), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Comm", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Commission, 31), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Vat", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Vat, 58), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Amount", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Amount, 32), 90, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Status", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Status, 33), 90, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "TransDate", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Date, 34), 143, false, false).MinWidth = 100;
-            this.AddColumnToGrid(this.gridTradeDetails, "Reason", myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Status_Reason, 28), 170, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Qty", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Quantity, 29), 80, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Price", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Price__SAR_, 30), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Comm", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commission, 31), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Vat", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Vat, 58), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Amount", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Amount, 32), 90, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Status", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Status, 33), 90, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "TransDate", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Date, 34), 143, false, false).MinWidth = 100;
+            this.AddColumnToGrid(this.gridTradeDetails, "Reason", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Status_Reason, 28), 170, false, false);
 
             this.gridTradeDetails.ShowVerticalGridlines = true;
             this.gridTradeDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -518,14 +519,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                     if (companyRowInfo != null)
                     {
                         bool IsNomuInParallelMarket = MarketsInfoService.Instance.IsCompanyInNomuParallelMarket(companyRowInfo.Symbol);
-                        this.gridOrderDetails.Rows[1].Cells["Col2"].Value = (IsNomuInParallelMarket) ? myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Nomu, 56) : myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Main, 41);
+                        this.gridOrderDetails.Rows[1].Cells["Col2"].Value = (IsNomuInParallelMarket) ? TcTextTranslation.ArabizingFormText((int)TranslationEnum.Nomu, 56) : TcTextTranslation.ArabizingFormText((int)TranslationEnum.Main, 41);
                         this.gridOrderDetails.Rows[1].Cells["Col4"].Value = companyRowInfo.SymbolWithoutAbrv;
                         this.gridOrderDetails.Rows[1].Cells["Col6"].Value = CYVIVELService.TranslateOrderSignType(orderDetailsInfo.Order.OrderSignType) + (GlobalFlags.IsArabic ? "/" : "/")  + CYVIVELService.TranslateOrderPriceType(orderDetailsInfo.Order.PriceType);
                         this.gridOrderDetails.Rows[2].Cells["Col2"].Value = CYVIVELService.TranslateTimeParameterType(orderDetailsInfo.Order.TimeParameter);
                         this.gridOrderDetails.Rows[2].Cells["Col4"].Value = orderDetailsInfo.Order.ExpiryDate != null ? ConversionUtils.ToString(orderDetailsInfo.Order.ExpiryDate.Value, "dd/MM/yyyy") : "-";
                         // A market order has no limit price to show, so the translated "market
                         // price" text takes its place.
-                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : myTranslationsLogic.ArabizingFormText((int)TranslationEnum.Market_Price, 16);
+                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : TcTextTranslation.ArabizingFormText((int)TranslationEnum.Market_Price, 16);
                         this.gridOrderDetails.Rows[3].Cells["Col2"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.Quantity, "N0");
                         this.gridOrderDetails.Rows[3].Cells["Col4"].Value = orderDetailsInfo.Order.MinimumQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.MinimumQuantity.Value, "N0") : "-";
                         this.gridOrderDetails.Rows[3].Cells["Col6"].Value = orderDetailsInfo.Order.DisclosedQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.DisclosedQuantity.Value, "N0") : "-";

@@ -177,7 +177,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(182, 344);
             this.lstSettings.TabIndex = 13;
-            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.FullTick;
+            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
 

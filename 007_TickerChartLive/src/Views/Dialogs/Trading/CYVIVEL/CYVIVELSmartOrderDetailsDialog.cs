@@ -20,6 +20,7 @@ using FenvoVo.CustomControls.ChartDrawingProperty;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.SmartOrder;
 using Common.ServerLogger;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -210,12 +211,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
         private void SetControlsText()
         {
-            this.TitleText = Arabizer.ArabizingFormText("J", 0);
-            btnOK.Text = Arabizer.ArabizingFormText("U", 1);
+            this.TitleText = TcTextTranslation.ArabizingFormText("J", 0);
+            btnOK.Text = TcTextTranslation.ArabizingFormText("U", 1);
 
             // The header text is followed by the smart order ID.
-            this.lblOrderDetailsHeader.Text = Arabizer.ArabizingFormText("1X", 2) + this._SmartOrderInfo.ID;
-            this.lblAlertDetailsHeader.Text = Arabizer.ArabizingFormText("2X", 4);
+            this.lblOrderDetailsHeader.Text = TcTextTranslation.ArabizingFormText("1X", 2) + this._SmartOrderInfo.ID;
+            this.lblAlertDetailsHeader.Text = TcTextTranslation.ArabizingFormText("2X", 4);
         }
 
         /// <summary>
@@ -238,29 +239,29 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // height set in InitDesigner.
             this.gridOrderDetails.Rows.Count = 7;
 
-            this.gridOrderDetails.Rows[0].Cells["Heading"].Value = Arabizer.ArabizingFormText("Stock", 5);
+            this.gridOrderDetails.Rows[0].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Stock", 5);
             this.gridOrderDetails.Rows[0].Cells["Description"].Value = _CompanyInfo.Name;
 
-            this.gridOrderDetails.Rows[1].Cells["Heading"].Value = Arabizer.ArabizingFormText("Market", 6);
+            this.gridOrderDetails.Rows[1].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Market", 6);
             this.gridOrderDetails.Rows[1].Cells["Description"].Value = MarketsInfoService.Instance.GetMarketName(_CompanyInfo.Market.Abrv);
 
-            this.gridOrderDetails.Rows[2].Cells["Heading"].Value = Arabizer.ArabizingFormText("Monitored Condition", 20);
+            this.gridOrderDetails.Rows[2].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Monitored Condition", 20);
             this.gridOrderDetails.Rows[2].Cells["Description"].Value = AlertsService.GetAlertEquation(_AlertInfo);
 
-            this.gridOrderDetails.Rows[3].Cells["Heading"].Value = Arabizer.ArabizingFormText("Condition", 16);
+            this.gridOrderDetails.Rows[3].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Condition", 16);
             // One cell shows the smart order equation and the target portfolio name, combined
             // through a localised format string.
-            this.gridOrderDetails.Rows[3].Cells["Description"].Value = string.Format(Arabizer.ArabizingFormText("{0}:    PF → {1}", 7), SmartOrdersService.GetSmartOrderEquation(_SmartOrderInfo), CYVIVELService.Instance.GetPortfolioName(_Portfolio.PortfolioId));
+            this.gridOrderDetails.Rows[3].Cells["Description"].Value = string.Format(TcTextTranslation.ArabizingFormText("{0}:    PF → {1}", 7), SmartOrdersService.GetSmartOrderEquation(_SmartOrderInfo), CYVIVELService.Instance.GetPortfolioName(_Portfolio.PortfolioId));
 
-            this.gridOrderDetails.Rows[4].Cells["Heading"].Value = Arabizer.ArabizingFormText("Creation Date", 13);
+            this.gridOrderDetails.Rows[4].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Creation Date", 13);
             // A missing creation date shows as an empty cell rather than a default date.
             this.gridOrderDetails.Rows[4].Cells["Description"].Value = _SmartOrderInfo.CreateDate.HasValue ? ConversionUtils.ToString(_SmartOrderInfo.CreateDate.Value, Constants.CompletDateAndTimeFormat) : "";
 
-            this.gridOrderDetails.Rows[5].Cells["Heading"].Value = Arabizer.ArabizingFormText("Update Date", 14);
+            this.gridOrderDetails.Rows[5].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Update Date", 14);
             this.gridOrderDetails.Rows[5].Cells["Description"].Value = _SmartOrderInfo.UpdateDate.HasValue ? ConversionUtils.ToString(_SmartOrderInfo.UpdateDate.Value, Constants.CompletDateAndTimeFormat) : "";
 
-            this.gridOrderDetails.Rows[6].Cells["Heading"].Value = Arabizer.ArabizingFormText("Send Order", 21);
-            this.gridOrderDetails.Rows[6].Cells["Description"].Value = string.Format(Arabizer.ArabizingFormText("{0} {1}", 3), SmartOrdersService.TranslateSmartOrderSide(_SmartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(_SmartOrderInfo.OrderType));
+            this.gridOrderDetails.Rows[6].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Send Order", 21);
+            this.gridOrderDetails.Rows[6].Cells["Description"].Value = string.Format(TcTextTranslation.ArabizingFormText("{0} {1}", 3), SmartOrdersService.TranslateSmartOrderSide(_SmartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(_SmartOrderInfo.OrderType));
         }
         /// <summary>
         /// The Message row exists only for an order that failed on timeout. Every row after Status
@@ -276,18 +277,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             this.gridAlertDetails.Rows.Count = !isFailedDueToTimeout ? 4 : 5;
 
             var rowIndex = 0;
-            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = Arabizer.ArabizingFormText("Status", 18);
+            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Status", 18);
             this.gridAlertDetails.Rows[rowIndex].Cells["Description"].Value = SmartOrdersService.GetSmartOrderStatusWithDetails(_SmartOrderInfo);
             rowIndex++;
 
             if (isFailedDueToTimeout)
             {
-                this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = Arabizer.ArabizingFormText("Message", 8);
+                this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Message", 8);
                 this.gridAlertDetails.Rows[rowIndex].Cells["Description"].Value = _SmartOrderInfo.FailedReasonCustomMessage;
                 rowIndex++;
             }
 
-            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = Arabizer.ArabizingFormText("Achieved Date", 15);
+            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Achieved Date", 15);
             this.gridAlertDetails.Rows[rowIndex].Cells["Description"].Value = _SmartOrderInfo.AchievedDate.HasValue ? ConversionUtils.ToString(_SmartOrderInfo.AchievedDate.Value, Constants.CompletDateAndTimeFormat) : "";
             rowIndex++;
 
@@ -304,11 +305,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                     achievedPrice = CommaSeparator.Instance.ToStringFormattedAccordingToMarket(_CompanyInfo.Symbol, price, Constants.DotAndCommaSeparatorBlockFormat);
                 }
             }
-            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = Arabizer.ArabizingFormText("Achieved Price", 19);
+            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Achieved Price", 19);
             this.gridAlertDetails.Rows[rowIndex].Cells["Description"].Value = achievedPrice;
             rowIndex++;
 
-            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = Arabizer.ArabizingFormText("Order ID", 17);
+            this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Order ID", 17);
             // An order without an ID shows "NA" instead of an empty cell.
             this.gridAlertDetails.Rows[rowIndex].Cells["Description"].Value = !string.IsNullOrEmpty(_SmartOrderInfo.OrderID) ? _SmartOrderInfo.OrderID : "NA";
 

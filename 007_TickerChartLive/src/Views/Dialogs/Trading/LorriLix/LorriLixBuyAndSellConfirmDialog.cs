@@ -21,6 +21,7 @@ using TickerChartLive.Services.Trading.LorriLix;
 
 using Common;
 using Common.ServerLogger;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
@@ -231,7 +232,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       _btnSend.Location = new Point(this.Width / 2 - _btnSend.Width - 10, _gridValuesDetails.Bottom + 20);
       _btnSend.NonResizableFont = true;
       _btnSend.TabIndex = 0;
-      _btnSend.Text = ArabizingTools.ArabizingFormText("btnSend Text");
+      _btnSend.Text = TcTextTranslation.ArabizingFormText("btnSend Text");
       _btnSend.Click += BtnSend_Click;
 
       _btnCancel.Size = new Size(100, 22);
@@ -239,7 +240,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       _btnCancel.TabIndex = 1;
       _btnCancel.NonResizableFont = true;
       // This appends to the button's existing text rather than replacing it.
-      _btnCancel.Text += ArabizingTools.ArabizingFormText("btnCancel Text");
+      _btnCancel.Text += TcTextTranslation.ArabizingFormText("btnCancel Text");
       _btnCancel.Click += BtnCloseWindow_Click;
 
       // The form height is fitted to the Cancel button's bottom plus a 15 pixel margin, which
@@ -272,7 +273,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       string orderSide
         = LorriLixService.TranslateOrderSide(this._BuySellProperties.OrderInfo.Side);
       this._lblConfirmationTitle.Text
-        = string.Format(ArabizingTools.ArabizingFormText("lblConfirmationTitle Text"), orderSide);
+        = string.Format(TcTextTranslation.ArabizingFormText("lblConfirmationTitle Text"), orderSide);
 
       #region Add detail values in _GridOrderDetails.
       string quantity = ConversionUtils.ToString(this._BuySellProperties.OrderInfo.Quantity);
@@ -290,7 +291,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       // formatted number.
       row.Cells["col_Price"].Value
         = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.MARKET
-        ? price : ArabizingTools.ArabizingFormText("ԃ");
+        ? price : TcTextTranslation.ArabizingFormText("ԃ");
 
       // The header row height is set again after the data row is added, matching the value used
       // during grid init.
@@ -299,7 +300,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
       #region Add detail values in _GridValuesDetails.
 
-      _lblValuesDetailsTitle.Text = ArabizingTools.ArabizingFormText("lblValuesDetailsTitle Text");
+      _lblValuesDetailsTitle.Text = TcTextTranslation.ArabizingFormText("lblValuesDetailsTitle Text");
       // For a market order there is no order price to use, so the price per share comes from the
       // service default, which is computed from the real-time data.
       decimal pricePerShare = this._BuySellProperties.OrderInfo.PriceType != LorriLixOrderPriceType.MARKET
@@ -421,17 +422,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       int w = (int)(this._gridOrderDetails.Width -2) / 4;
 
       iGCol col = this.AddColumnToGrid(this._gridOrderDetails, "col_Name"
-              , ArabizingTools.ArabizingFormText("grid05 col_Name HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid05 col_Name HeaderText")
               , this._gridOrderDetails.Width-2-w*2, false, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
       col = this.AddColumnToGrid(this._gridOrderDetails, "col_Quantity"
-              , ArabizingTools.ArabizingFormText("grid05 col_Quantity HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid05 col_Quantity HeaderText")
               , w, true, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
       col = this.AddColumnToGrid(this._gridOrderDetails, "col_Price"
-              , ArabizingTools.ArabizingFormText("grid05 col_Price HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid05 col_Price HeaderText")
               , w, true, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
@@ -468,17 +469,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       int w = (int)(this._gridValuesDetails.Width - 2) / 4;
 
       iGCol col = this.AddColumnToGrid(this._gridValuesDetails, "col_NetCommissionVal"
-              , ArabizingTools.ArabizingFormText("grid06 col_NetCommissionVal HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid06 col_NetCommissionVal HeaderText")
               , this._gridOrderDetails.Width-2-w*2, true, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
       col = this.AddColumnToGrid(this._gridValuesDetails, "col_CommissionVatAmount"
-              , ArabizingTools.ArabizingFormText("grid06 col_CommissionVatAmount HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid06 col_CommissionVatAmount HeaderText")
               , w, true, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
       col = this.AddColumnToGrid(this._gridValuesDetails, "col_TotalValue"
-              , ArabizingTools.ArabizingFormText("grid06 col_TotalValue HeaderText")
+              , TcTextTranslation.ArabizingFormText("grid06 col_TotalValue HeaderText")
               , w, true, false);
       col.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
@@ -583,7 +584,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       this._formTitleBackColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleBackColor;
       this._formTitleLineColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleLineSeparator;
 
-      _strTitleText = ArabizingTools.ArabizingFormText("_strTitleText");
+      _strTitleText = TcTextTranslation.ArabizingFormText("_strTitleText");
     }
     private void OnPaint(object sender, PaintEventArgs e)
     {

@@ -211,12 +211,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         /// </summary>
         private void SetControlsText()
         {
-            TitleText = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.TransferCashBetweenAccountsDialogTitle, 0);
-            lblFromAccount.Text = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.FromAccount, 1);
-            lblToAccount.Text = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.ToAccount, 3);
-            lblAmount.Text = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.LblAmount, 5);
-            btnConfirm.Text = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.Confirm, 7);
-            btnCancel.Text = TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.Cancel, 8);
+            TitleText = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.TransferCashBetweenAccountsDialogTitle, 0);
+            lblFromAccount.Text = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.FromAccount, 1);
+            lblToAccount.Text = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.ToAccount, 3);
+            lblAmount.Text = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.LblAmount, 5);
+            btnConfirm.Text = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Confirm, 7);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Cancel, 8);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 // because that account is filtered out of its own destinations.
                 if (cmboToAccount.Items.Count==0)
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Error, 0), "", TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.NoTransferedAccounts, 13)), this);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Error, 0), "", TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.NoTransferedAccounts, 13)), this);
                     return;
                 }
 
@@ -320,7 +320,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 // rejects zero.
                 if (amount<=0)
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Error, 0), "", TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.AmountMustBeGreatherThanZero, 15)), this);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Error, 0), "", TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.AmountMustBeGreatherThanZero, 15)), this);
                     return;
                 }
 
@@ -328,11 +328,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 string toAccountNumber = ((ExtendedComboBoxItem)cmboToAccount.SelectedItem).ItemValue;
 
                 //validate confirm
-                string confirmMessage = string.Format(TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.ConfirmCashTransferMessage, 9), amount, fromAccountNumber, toAccountNumber);
+                string confirmMessage = string.Format(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.ConfirmCashTransferMessage, 9), amount, fromAccountNumber, toAccountNumber);
 
                 // Any answer other than Yes, including closing the question box, abandons the
                 // transfer without sending anything.
-                if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.PleaseConfirm, 0), "", confirmMessage), this, true) != DialogResult.Yes)
+                if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.PleaseConfirm, 0), "", confirmMessage), this, true) != DialogResult.Yes)
                 {
                     return;
                 }
@@ -440,7 +440,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             string refrenceNumber =ConversionUtils.ToString(response.Result) ;
 
             MessageBoxService.ShowMessageBox(new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.Success, 0), "", 
-                                                                         string.Format(TextArabizingUtils.ArabizingFormText(CyneRaCapitalPool.TransferCashSuccessMsg, 14),refrenceNumber)), this);
+                                                                         string.Format(TcTextTranslation.ArabizingFormText(CyneRaCapitalPool.TransferCashSuccessMsg, 14),refrenceNumber)), this);
 
             // OK is returned only after a validated transfer. Every other exit from the dialog
             // leaves Cancel.

@@ -20,6 +20,7 @@ using TickerChartLive.Views.Screens.ChartCenter;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
@@ -486,9 +487,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 int contentSectionWidth = contentRect.Width / 3;
 
                 // Texts
-                string side = ArabicTools.ArabizingFormText(StringTable.Get(-1800131975), (int)ArabizedText.ValueType.Label);
-                string buyAt = ArabicTools.ArabizingFormText(StringTable.Get(-1649693076), (int)ArabizedText.ValueType.LayoutName);
-                string sellAt = ArabicTools.ArabizingFormText(StringTable.Get(-768093312), (int)ArabizedText.ValueType.Symbol);
+                string side = TcTextTranslation.ArabizingFormText(StringTable.Get(-1800131975), (int)ArabizedText.ValueType.Label);
+                string buyAt = TcTextTranslation.ArabizingFormText(StringTable.Get(-1649693076), (int)ArabizedText.ValueType.LayoutName);
+                string sellAt = TcTextTranslation.ArabizingFormText(StringTable.Get(-768093312), (int)ArabizedText.ValueType.Symbol);
 
                 // Buy Rectangle
                 this._buyRectangle = DrawingUtils.rtl(Common.GlobalFlags.IsArabic, new Rectangle(contentSectionX, contentSectionY, contentSectionWidth, contentRect.Height), contentRect);

@@ -16,6 +16,7 @@ using ObtaRia;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 using EvteRio.Windows.iGridLib.ScrollBar;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
@@ -187,13 +188,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             this.btnSend.Location = new Point(this.Width / 2 - this.btnSend.Width - 10, this.grdValueDetails.Bottom + 20);
             this.btnSend.NonResizableFont = true;
             this.btnSend.TabIndex = 0;
-            this.btnSend.Text = aah.ArabizingFormText("Send", 82);
+            this.btnSend.Text = TcTextTranslation.ArabizingFormText("Send", 82);
             this.btnSend.Click += new EventHandler(this.btnSend_Click);
             this.btnCancel.Size = new Size(100, 22);
             this.btnCancel.Location = new Point(this.btnSend.Right + 20, this.grdValueDetails.Bottom + 20);
             this.btnCancel.TabIndex = 1;
             this.btnCancel.NonResizableFont = true;
-            this.btnCancel.Text = this.btnCancel.Text + aah.ArabizingFormText("Cancel", 19);
+            this.btnCancel.Text = this.btnCancel.Text + TcTextTranslation.ArabizingFormText("Cancel", 19);
             this.btnCancel.Click += new EventHandler(this.btnCloseWindow_Click);
             this.lblLicense.BackColor = Color.Transparent;
             this.lblLicense.FontMapper = ObtaRia.Main.CurrentTheme.XXSmallFont;
@@ -251,7 +252,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         {
             this.lblWarningMessage.Text = this.orderPreConfirmInfo.WarningMessage;
             string orderTypeTranslation = NordevioService.TranslateNordevioOrderType(this.buySellProperties.OrderInfo.Type);
-            this.lblOrderTitle.Text = string.Format(aah.ArabizingFormText("Order Will be Send (%type%) : ", 86), (object)orderTypeTranslation);
+            this.lblOrderTitle.Text = string.Format(TcTextTranslation.ArabizingFormText("Order Will be Send (%type%) : ", 86), (object)orderTypeTranslation);
             string quantityText = ConversionUtils.ToString(this.buySellProperties.OrderInfo.Quantity, (string)null);
             // Market-aware lookups key the symbol as "symbol#market", using the trader's
             // authorised market.
@@ -266,13 +267,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // alongside the 25-high data row. The grid is 52 high, enough for one header and one
             // row.
             this.grdOrderDetails.Header.Rows[0].Height = 25;
-            this.lblValueTitle.Text = aah.ArabizingFormText("Order Value will be", 84);
+            this.lblValueTitle.Text = TcTextTranslation.ArabizingFormText("Order Value will be", 84);
             iGRow valueRow = this.grdValueDetails.Rows.Add();
             valueRow.Cells["OrderDetailsHeadeVAT"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.Fees, (string)null);
             valueRow.Cells["OrderDetailsHeadeTotalValue"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.VATAmount, (string)null);
             valueRow.Cells["OrderDetailsHeadeFees"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.TotalValue, (string)null);
             this.grdValueDetails.Header.Rows[0].Height = 25;
-            this.lblLicense.Text = string.Format(aah.ArabizingFormText("Financial Adviser License (%FAL%)", 59), (object)this.orderPreConfirmInfo.VATidno);
+            this.lblLicense.Text = string.Format(TcTextTranslation.ArabizingFormText("Financial Adviser License (%FAL%)", 59), (object)this.orderPreConfirmInfo.VATidno);
             if (this.buySellProperties.OrderInfo.Type == NordevioOrderType.Buy)
             {
                 this.btnSend.Button_BackColor_Idle = this.buySendButtonBackColor;
@@ -340,9 +341,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // first column takes the remainder, 388-194=194, so the three columns fill exactly
             // 388.
             int columnWidth = (this.grdOrderDetails.Width - 2) / 4;
-            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderTitle", aah.ArabizingFormText("Order Details", 87), this.grdOrderDetails.Width - 2 - columnWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderQuantity", aah.ArabizingFormText("Quantity", 74), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderCompanyName", aah.ArabizingFormText("Company", 73), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderTitle", TcTextTranslation.ArabizingFormText("Order Details", 87), this.grdOrderDetails.Width - 2 - columnWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderQuantity", TcTextTranslation.ArabizingFormText("Quantity", 74), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdOrderDetails, "OrderDetailsHeaderCompanyName", TcTextTranslation.ArabizingFormText("Company", 73), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             this.grdOrderDetails.ShowVerticalGridlines = true;
             this.grdOrderDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
             this.grdOrderDetails.ShowHorizontalGridlines = true;
@@ -366,9 +367,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             int columnWidth = (this.grdValueDetails.Width - 2) / 4;
             // This width is measured on grdOrderDetails, not grdValueDetails. It matches only
             // while both grids are created with the same width.
-            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeFees", aah.ArabizingFormText("Fees", 42), this.grdOrderDetails.Width - 2 - columnWidth * 2, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeVAT", aah.ArabizingFormText("VAT", 31), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeTotalValue", aah.ArabizingFormText("Total Value", 69), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeFees", TcTextTranslation.ArabizingFormText("Fees", 42), this.grdOrderDetails.Width - 2 - columnWidth * 2, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeVAT", TcTextTranslation.ArabizingFormText("VAT", 31), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            this.AddColumnToGrid(this.grdValueDetails, "OrderDetailsHeadeTotalValue", TcTextTranslation.ArabizingFormText("Total Value", 69), columnWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             this.grdValueDetails.ShowVerticalGridlines = true;
             this.grdValueDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
             this.grdValueDetails.ShowHorizontalGridlines = true;
@@ -443,7 +444,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             this.titleForeColor = ObtaRia.Main.CurrentTheme.MessageBox_BodyForeColor;
             this.titleBackColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleBackColor;
             this.titleSeparatorColor = ObtaRia.Main.CurrentTheme.MessageBox_TitleLineSeparator;
-            this.titleText = aah.ArabizingFormText("", 0);
+            this.titleText = TcTextTranslation.ArabizingFormText("", 0);
         }
 
         private void OnPaint(object sender, PaintEventArgs e)

@@ -134,11 +134,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 
         private void SetControlsText()
         {
-            this.TitleText = TextTranslator.ArabizingFormText("Connecting To Nordevio Account", 0);
+            this.TitleText = TcTextTranslation.ArabizingFormText("Connecting To Nordevio Account", 0);
 
-            this.lblStatus.Text = TextTranslator.ArabizingFormText("Waiting For Connection", 1);
+            this.lblStatus.Text = TcTextTranslation.ArabizingFormText("Waiting For Connection", 1);
 
-            this.btnCancel.Text = TextTranslator.ArabizingFormText("Cancel", 2);
+            this.btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 2);
         }
 
         private void UpdateLayout()

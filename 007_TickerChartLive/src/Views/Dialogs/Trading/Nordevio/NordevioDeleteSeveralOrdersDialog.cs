@@ -8,6 +8,7 @@ using TickerChartLive.Services.Trading.Nordevio;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive;
 using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
@@ -16,13 +17,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
     /// </summary>
     public class NordevioDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
-        public override string Title { get { return LocalizationService.Instance.ArabizingFormText("Removing Several Orders", 0); } }
+        public override string Title { get { return TcTextTranslation.ArabizingFormText("Removing Several Orders", 0); } }
 
-        public override string PreparingForDeleteStatus { get { return LocalizationService.Instance.ArabizingFormText("Preparing for delete orders...", 1); } }
+        public override string PreparingForDeleteStatus { get { return TcTextTranslation.ArabizingFormText("Preparing for delete orders...", 1); } }
 
-        public override string SuccessMessage { get { return LocalizationService.Instance.ArabizingFormText("All orders has been cancelled", 4); } }
+        public override string SuccessMessage { get { return TcTextTranslation.ArabizingFormText("All orders has been cancelled", 4); } }
 
-        public override string ErrorMessage { get { return LocalizationService.Instance.ArabizingFormText("Can't cancel several orders", 3); } }
+        public override string ErrorMessage { get { return TcTextTranslation.ArabizingFormText("Can't cancel several orders", 3); } }
 
         protected override bool Delete(object obj)
         {
@@ -48,7 +49,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         protected override string GetDeletingProgressMessage(object obj)
         {
             cls_NordevioOrderInfo OrderInfo = (cls_NordevioOrderInfo)obj;
-            string message = LocalizationService.Instance.ArabizingFormText("Cancelling Order #:[{0}] [{1}] of instrument {2}", 2);
+            string message = TcTextTranslation.ArabizingFormText("Cancelling Order #:[{0}] [{1}] of instrument {2}", 2);
             string orderType = NordevioService.TranslateNordevioOrderType(OrderInfo.Type);
             // Company names are looked up by symbol plus the trader's authorized market
             // abbreviation, so symbol "ABC" with market "XYZ" is looked up as "ABC.XYZ".

@@ -145,7 +145,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 			lstSettings.ShowTick = false;
 			lstSettings.ShowVerticalScroll = true;
 			lstSettings.Size = new Size(182, 324);
-			lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.None;
+			lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
 			lstSettings.TickImage = null;
 			lstSettings.NonResizableFont = true;
 

@@ -18,6 +18,7 @@ using TickerChartLive.Services.SmartOrder;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
@@ -119,14 +120,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         {
             // The numeric argument passed with each text appears to select the localized string.
             // Keep each number paired with its text when editing.
-            TitleText = FormTextLocalizer.ArabizingFormText("Order Details", 0);
+            TitleText = TcTextTranslation.ArabizingFormText("Order Details", 0);
 
-            btnOK.Text = FormTextLocalizer.ArabizingFormText("Ok", 1);
+            btnOK.Text = TcTextTranslation.ArabizingFormText("Ok", 1);
 
             // The order ID is appended after the localized prefix, so the prefix keeps its
             // trailing space.
-            lblOrderInfoHeaderText.Text = FormTextLocalizer.ArabizingFormText("Order Information ID: ", 2) + _smartOrderInfo.ID;
-            lblAlertHeaderText.Text = FormTextLocalizer.ArabizingFormText("Alert Information", 4);
+            lblOrderInfoHeaderText.Text = TcTextTranslation.ArabizingFormText("Order Information ID: ", 2) + _smartOrderInfo.ID;
+            lblAlertHeaderText.Text = TcTextTranslation.ArabizingFormText("Alert Information", 4);
         }
 
         private void UpdateLayout()
@@ -230,28 +231,28 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // + 2, which matches the row height set in InitGridSettings.
             grdOrderDetails.Rows.Count = 7;
 
-            grdOrderDetails.Rows[0].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Company Name", 5);
+            grdOrderDetails.Rows[0].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Company Name", 5);
             grdOrderDetails.Rows[0].Cells["Value"].Value = _companyInfo.Name;
 
-            grdOrderDetails.Rows[1].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Market Name", 6);
+            grdOrderDetails.Rows[1].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Market Name", 6);
             grdOrderDetails.Rows[1].Cells["Value"].Value = MarketsInfoService.Instance.GetMarketName(_companyInfo.Market.Abrv);
 
-            grdOrderDetails.Rows[2].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Alert Equation", 20);
+            grdOrderDetails.Rows[2].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Alert Equation", 20);
             grdOrderDetails.Rows[2].Cells["Value"].Value = AlertsService.GetAlertEquation(_alertInfo);
 
-            grdOrderDetails.Rows[3].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Smart Order Equation", 16);
+            grdOrderDetails.Rows[3].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Smart Order Equation", 16);
             // The smart order equation is shown with the portfolio name in parentheses.
-            grdOrderDetails.Rows[3].Cells["Value"].Value = string.Format(FormTextLocalizer.ArabizingFormText("{0} ({1})", 7), SmartOrdersService.GetSmartOrderEquation(_smartOrderInfo), _porfolioInfo.PortfolioName);
+            grdOrderDetails.Rows[3].Cells["Value"].Value = string.Format(TcTextTranslation.ArabizingFormText("{0} ({1})", 7), SmartOrdersService.GetSmartOrderEquation(_smartOrderInfo), _porfolioInfo.PortfolioName);
 
-            grdOrderDetails.Rows[4].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Created Date", 13);
+            grdOrderDetails.Rows[4].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Created Date", 13);
             // A null date leaves the cell empty rather than showing a default date.
             grdOrderDetails.Rows[4].Cells["Value"].Value = (_smartOrderInfo.CreateDate != null ? ConversionUtils.ToString(_smartOrderInfo.CreateDate.Value, "yyyy/MM/dd  hh:mm tt") : "");
 
-            grdOrderDetails.Rows[5].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Updated Date", 14);
+            grdOrderDetails.Rows[5].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Updated Date", 14);
             grdOrderDetails.Rows[5].Cells["Value"].Value = (_smartOrderInfo.UpdateDate != null ? ConversionUtils.ToString(_smartOrderInfo.UpdateDate.Value, "yyyy/MM/dd  hh:mm tt") : "");
 
-            grdOrderDetails.Rows[6].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Order Instructions", 21);
-            grdOrderDetails.Rows[6].Cells["Value"].Value = string.Format(FormTextLocalizer.ArabizingFormText("{0}  -  {1}", 3), SmartOrdersService.TranslateSmartOrderSide(_smartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(_smartOrderInfo.OrderType));
+            grdOrderDetails.Rows[6].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Order Instructions", 21);
+            grdOrderDetails.Rows[6].Cells["Value"].Value = string.Format(TcTextTranslation.ArabizingFormText("{0}  -  {1}", 3), SmartOrdersService.TranslateSmartOrderSide(_smartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(_smartOrderInfo.OrderType));
         }
 
         private void InitGridAlertDetails()
@@ -267,18 +268,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // because the optional failure row shifts them. For example, Achieved Date is row 1
             // normally and row 2 when the failure row is present.
             int index = 0;
-            grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Status", 18);
+            grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Status", 18);
             grdAlertDetails.Rows[index].Cells["Value"].Value = SmartOrdersService.GetSmartOrderStatusWithDetails(_smartOrderInfo);
             index++;
 
             if (_smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && _smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.Custom)
             {
-                grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Failed message", 8);
+                grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Failed message", 8);
                 grdAlertDetails.Rows[index].Cells["Value"].Value = _smartOrderInfo.FailedReasonCustomMessage;
                 index++;
             }
 
-            grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Acheived Date", 15);
+            grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Acheived Date", 15);
             grdAlertDetails.Rows[index].Cells["Value"].Value = (_smartOrderInfo.AchievedDate != null ? ConversionUtils.ToString(_smartOrderInfo.AchievedDate.Value, "yyyy/MM/dd  hh:mm tt") : "");
             index++;
 
@@ -292,11 +293,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                     achievedPrice = ChartUtils.Instance.ToStringFormattedAccordingToMarket(_companyInfo.Symbol, price, "yyyy/MM/dd  hh:mm tt");
             }
 
-            grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Achieved Price", 19);
+            grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Achieved Price", 19);
             grdAlertDetails.Rows[index].Cells["Value"].Value = achievedPrice;
             index++;
 
-            grdAlertDetails.Rows[index].Cells["Key"].Value = FormTextLocalizer.ArabizingFormText("Reference Number", 17);
+            grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Reference Number", 17);
             // An empty or null reference number is shown as an empty cell.
             grdAlertDetails.Rows[index].Cells["Value"].Value = (!string.IsNullOrEmpty(_smartOrderInfo.OrderID) ? _smartOrderInfo.OrderID : "");
 

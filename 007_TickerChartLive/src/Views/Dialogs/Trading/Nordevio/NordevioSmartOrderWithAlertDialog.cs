@@ -231,7 +231,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 
             #region Design Others
             lblCompanyCode = new CustomLabel();
-            txtSymbol = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.Indices);
+            txtSymbol = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.ExcludeIndexes);
             txtSymbol.ItemSelected += txtSymbol_ItemSelected;
             lblPrice = new CustomLabel();
             horzSeparator = new CustomHorizentalSeparator();
@@ -403,14 +403,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         private void SetControlsText()
         {
             //Shared Controls
-            lblTitle.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("AddSmartOrder&Alert", 0));
-            lblCompanyCode.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("CompanyCode", 1));
-            lblPrice.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("Price", 2));
-            lblSelectPriceType.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("SelectPriceType:", 7));
-            lblEqual.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("Equal", 4));
-            lblTimeframe.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("Timeframe", 3));
-            lblAddSmartOrder.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("AddSmartOrder", 8));
-            btnEditSmartOrder.Text = (SmartOrderWithAlertTextTranslation.ArabizingFormText("Edit", 5));
+            lblTitle.Text = (TcTextTranslation.ArabizingFormText("AddSmartOrder&Alert", 0));
+            lblCompanyCode.Text = (TcTextTranslation.ArabizingFormText("CompanyCode", 1));
+            lblPrice.Text = (TcTextTranslation.ArabizingFormText("Price", 2));
+            lblSelectPriceType.Text = (TcTextTranslation.ArabizingFormText("SelectPriceType:", 7));
+            lblEqual.Text = (TcTextTranslation.ArabizingFormText("Equal", 4));
+            lblTimeframe.Text = (TcTextTranslation.ArabizingFormText("Timeframe", 3));
+            lblAddSmartOrder.Text = (TcTextTranslation.ArabizingFormText("AddSmartOrder", 8));
+            btnEditSmartOrder.Text = (TcTextTranslation.ArabizingFormText("Edit", 5));
         }
 
         /// <summary>
@@ -686,12 +686,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             if (string.IsNullOrEmpty(Symbol) || double.IsNaN(Price) || Price == 0.0 ||
                 currentSmartOrderInfo == null)
             {
-                cmbOk.Text = SmartOrderWithAlertTextTranslation.ArabizingFormText("Fillallfields", 12);
+                cmbOk.Text = TcTextTranslation.ArabizingFormText("Fillallfields", 12);
                 cmbOk.Enabled = false;
             }
             else
             {
-                cmbOk.Text = string.Format(SmartOrderWithAlertTextTranslation.ArabizingFormText("SendSmartOrdersmarket{0}", 11), SmartOrdersService.TranslateSmartOrderSide(currentSmartOrderInfo.OrderSide));
+                cmbOk.Text = string.Format(TcTextTranslation.ArabizingFormText("SendSmartOrdersmarket{0}", 11), SmartOrdersService.TranslateSmartOrderSide(currentSmartOrderInfo.OrderSide));
                 cmbOk.Enabled = true;
                 if (currentSmartOrderInfo.OrderSide == TickerChartLive_Properties.SmartOrderSide.BUY)
                 {
@@ -819,7 +819,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
             if (!response.IsSuccess)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), string.Empty, SmartOrderWithAlertTextTranslation.ArabizingFormText("Thefollowingerroroccurred:AlarmIdcouldnotbeupdated", 15)), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), string.Empty, TcTextTranslation.ArabizingFormText("Thefollowingerroroccurred:AlarmIdcouldnotbeupdated", 15)), this, false);
                 ExitLoadingState();
                 return;
             }
@@ -836,7 +836,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
             if (!response.IsSuccess)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), string.Empty, SmartOrderWithAlertTextTranslation.ArabizingFormText("Thefollowingerroroccurred:AlarmIdcouldnotbeupdated", 15)), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), string.Empty, TcTextTranslation.ArabizingFormText("Thefollowingerroroccurred:AlarmIdcouldnotbeupdated", 15)), this, false);
                 ExitLoadingState();
                 return;
             }
@@ -875,7 +875,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
 
             // On failure the dialog stays open, and the user can correct the data and send again.
-            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(SmartOrderWithAlertTextTranslation.ArabizingFormText("Error", 0), string.Empty, SmartOrderWithAlertTextTranslation.ArabizingFormText("EnteredData is not valid", 16)), this, false);
+            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), string.Empty, TcTextTranslation.ArabizingFormText("EnteredData is not valid", 16)), this, false);
             ExitLoadingState();
         }
 

@@ -8,6 +8,7 @@ using FenvoVo.CustomControls;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
@@ -181,12 +182,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         private void SetCtrlText()
         {
-            TitleText = ArabizingHelper.ArabizingFormText("", 0);
-            btnCreate.Text = ArabizingHelper.ArabizingFormText("", 2);
-            btnCancel.Text = ArabizingHelper.ArabizingFormText("", 3);
-            btnFinish.Text = ArabizingHelper.ArabizingFormText("", 16);
-            lblDescription.Text = ArabizingHelper.ArabizingFormText("", 30);
-            hdlAccountInfo.HeadlineText = ArabizingHelper.ArabizingFormText("", 31);
+            TitleText = TcTextTranslation.ArabizingFormText("", 0);
+            btnCreate.Text = TcTextTranslation.ArabizingFormText("", 2);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText("", 3);
+            btnFinish.Text = TcTextTranslation.ArabizingFormText("", 16);
+            lblDescription.Text = TcTextTranslation.ArabizingFormText("", 30);
+            hdlAccountInfo.HeadlineText = TcTextTranslation.ArabizingFormText("", 31);
         }
 
         /// <summary>

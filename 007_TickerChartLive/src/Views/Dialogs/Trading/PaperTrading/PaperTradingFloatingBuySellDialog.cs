@@ -15,6 +15,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
@@ -487,9 +488,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 int recY = rect.Y;
                 int recWidth = rect.Width / 3;
 
-                string buyString = Translator.ArabizingFormText("Buy", 2);
-                string symbolString = Translator.ArabizingFormText("Symbol", 1);
-                string sellString = Translator.ArabizingFormText("Sell", 3);
+                string buyString = TcTextTranslation.ArabizingFormText("Buy", 2);
+                string symbolString = TcTextTranslation.ArabizingFormText("Symbol", 1);
+                string sellString = TcTextTranslation.ArabizingFormText("Sell", 3);
 
                 rectBuyAction = DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(recX, recY, recWidth, rect.Height), rect);
                 DarwString(e.Graphics, rectBuyAction, "buy", buyString, buyPriceValue);

@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				// 
 				// _TxtCompany
 				// 
-			this._TxtCompany = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.Indecies);
+			this._TxtCompany = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.ExcludeIndexes);
 				this._TxtCompany.Location = new Point(114, top - 6);
 				this._TxtCompany.Size = new Size(220, 27);
 				this._TxtCompany.TabIndex = 1;

@@ -18,6 +18,7 @@ using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive_Properties;
 using ObtaRia;
 using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.TextTranslation;
 
 #endregion
 
@@ -74,7 +75,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             // This overwrites the label text set in InitDesigner, adding the order ID after the
             // localized prefix.
-            customLabelOrderDetailsName.Text = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.Dialog.Text.OrderNo", 37) + orderInfo.ID;
+            customLabelOrderDetailsName.Text = TcTextTranslation.ArabizingFormText("QuantumTrader.Dialog.Text.OrderNo", 37) + orderInfo.ID;
             // Loading waits until the dialog is shown, so the loading panel is visible while the
             // request runs.
             Shown += OnShown;
@@ -105,7 +106,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             // 35).
             this.customLabelOrderDetailsName.Size = new Size(Width - 45, 35);
             this.customLabelOrderDetailsName.TabIndex = 26;
-            this.customLabelOrderDetailsName.Text = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.Dialog.Text.OrderNo", 37);
+            this.customLabelOrderDetailsName.Text = TcTextTranslation.ArabizingFormText("QuantumTrader.Dialog.Text.OrderNo", 37);
             this.customLabelOrderDetailsName.NonResizableFont = true;
             this.customLabelOrderDetailsName.TextAlign = ContentAlignment.MiddleCenter;
             this.customLabelOrderDetailsName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -132,7 +133,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             this.customLabelOrderActions.Name = "labelOrderActions";
             this.customLabelOrderActions.Size = new Size(Width - 45, 32);
             this.customLabelOrderActions.TabIndex = 26;
-            this.customLabelOrderActions.Text = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderActions", 39);
+            this.customLabelOrderActions.Text = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderActions", 39);
             this.customLabelOrderActions.NonResizableFont = true;
             this.customLabelOrderActions.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.customLabelOrderActions.LabelForeColor = ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Label_ForeColor;
@@ -196,8 +197,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         private void SetControlsText()
         {
-            TitleText = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderDetails", 0);
-            customButton_btnOK.Text = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.OK", 1);
+            TitleText = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderDetails", 0);
+            customButton_btnOK.Text = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.OK", 1);
         }
 
         /// <summary>
@@ -253,37 +254,37 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             // value1/value2 cells of these same rows.
             customGrid_GridOrderInformation.Rows.Count = 8;
 
-            customGrid_GridOrderInformation.Rows[0].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Symbol", 7);
+            customGrid_GridOrderInformation.Rows[0].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Symbol", 7);
             customGrid_GridOrderInformation.Rows[0].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[0].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.MarketSymbol", 6);
+            customGrid_GridOrderInformation.Rows[0].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.MarketSymbol", 6);
             customGrid_GridOrderInformation.Rows[0].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[1].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("general.Side", 62);
+            customGrid_GridOrderInformation.Rows[1].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("general.Side", 62);
             customGrid_GridOrderInformation.Rows[1].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[1].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderStatus", 65);
+            customGrid_GridOrderInformation.Rows[1].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderStatus", 65);
             customGrid_GridOrderInformation.Rows[1].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[2].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderType", 87);
+            customGrid_GridOrderInformation.Rows[2].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderType", 87);
             customGrid_GridOrderInformation.Rows[2].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[2].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Commission", 88);
+            customGrid_GridOrderInformation.Rows[2].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Commission", 88);
             customGrid_GridOrderInformation.Rows[2].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[3].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("quantumtrader.information.text.amount", 73);
+            customGrid_GridOrderInformation.Rows[3].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("quantumtrader.information.text.amount", 73);
             customGrid_GridOrderInformation.Rows[3].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[3].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Price", 74);
+            customGrid_GridOrderInformation.Rows[3].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.Price", 74);
             customGrid_GridOrderInformation.Rows[3].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[4].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TotalCommission", 63);
+            customGrid_GridOrderInformation.Rows[4].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TotalCommission", 63);
             customGrid_GridOrderInformation.Rows[4].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[4].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TotalValue", 84);
+            customGrid_GridOrderInformation.Rows[4].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TotalValue", 84);
             customGrid_GridOrderInformation.Rows[4].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[5].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.StopPrice", 83);
+            customGrid_GridOrderInformation.Rows[5].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.StopPrice", 83);
             customGrid_GridOrderInformation.Rows[5].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[5].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TakeProfit", 86);
+            customGrid_GridOrderInformation.Rows[5].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.TakeProfit", 86);
             customGrid_GridOrderInformation.Rows[5].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[6].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.PlacedDate", 64);
+            customGrid_GridOrderInformation.Rows[6].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.PlacedDate", 64);
             customGrid_GridOrderInformation.Rows[6].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[6].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderExpiry", 68);
+            customGrid_GridOrderInformation.Rows[6].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.OrderExpiry", 68);
             customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = "";
-            customGrid_GridOrderInformation.Rows[7].Cells["key1"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.ExecutionPrice", 82);
+            customGrid_GridOrderInformation.Rows[7].Cells["key1"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.ExecutionPrice", 82);
             customGrid_GridOrderInformation.Rows[7].Cells["value1"].Value = "";
-            customGrid_GridOrderInformation.Rows[7].Cells["key2"].Value = LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.SubmitDate", 67);
+            customGrid_GridOrderInformation.Rows[7].Cells["key2"].Value = TcTextTranslation.ArabizingFormText("QuantumTrader.PaperTrading.Text.Information.SubmitDate", 67);
             customGrid_GridOrderInformation.Rows[7].Cells["value2"].Value = "";
 
 
@@ -345,13 +346,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             customGrid_GridOrderActions.ScrollBarSettings.UseXPStyles = false;
 
             customGrid_GridOrderActions.SelectionMode = iGSelectionMode.None;
-            iGCol newCol = this.AddColumnToGrid(customGrid_GridOrderActions, "date", LanguageSwitcher.LanguageSwitcher.ArabizingFormText("quantumtrader.information.text.date", 75), 160, false, false);
+            iGCol newCol = this.AddColumnToGrid(customGrid_GridOrderActions, "date", TcTextTranslation.ArabizingFormText("quantumtrader.information.text.date", 75), 160, false, false);
             newCol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
             newCol.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
 
             // Widths 160+373 = 533 fill the 535-pixel grid. DoResize_gridOrderActions narrows the
             // action column to 355 when the container scrolls.
-            iGCol newCol2 = this.AddColumnToGrid(customGrid_GridOrderActions, "action", LanguageSwitcher.LanguageSwitcher.ArabizingFormText("QuantumTrader.Dialog.Text.MarketTrans.Action", 76), 373, false, false);
+            iGCol newCol2 = this.AddColumnToGrid(customGrid_GridOrderActions, "action", TcTextTranslation.ArabizingFormText("QuantumTrader.Dialog.Text.MarketTrans.Action", 76), 373, false, false);
             newCol2.ColHdrStyle.TextAlign = iGContentAlignment.MiddleRight;
 
             customGrid_GridOrderActions.Header.Rows[0].Height = 35;

@@ -22,6 +22,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
     using TickerChartLive_Properties;
 
     using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
     public class PaperTradingSettingsDialog : CustomDialogBox
     {
@@ -160,7 +161,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             this.SettingsListBox.ShowVerticalScroll = true;
             this.SettingsListBox.Size = new Size(182, 324);
             this.SettingsListBox.TabIndex = 8;
-            this.SettingsListBox.TickDisplayMode = TickDisplayMode.LastSelectedItem;
+            this.SettingsListBox.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.SettingsListBox.TickImage = null;
             this.SettingsListBox.NonResizableFont = true;
             // Wired before any item is added, so the first selection made in setControlsProperties
@@ -207,18 +208,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         private void SetControlsText()
         {
-            this.TitleText = FormTextService.ArabizingFormText("PaperTrading", 0);
-            this.OkButton.Text = FormTextService.ArabizingFormText("OK", 1);
-            this.CancelButton.Text = FormTextService.ArabizingFormText("Cancel", 2);
+            this.TitleText = TcTextTranslation.ArabizingFormText("PaperTrading", 0);
+            this.OkButton.Text = TcTextTranslation.ArabizingFormText("OK", 1);
+            this.CancelButton.Text = TcTextTranslation.ArabizingFormText("Cancel", 2);
         }
 
         private void setControlsProperties()
         {
             // The names given here are the keys matched by CurrentTab and by the switch in
             // lstSettings_ItemSelected.
-            this.AddNewWatchListToAvailableWatchlist("createAccount", FormTextService.ArabizingFormText("Create Account", 7), Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions);
-            this.AddNewWatchListToAvailableWatchlist("alertMethods", FormTextService.ArabizingFormText("Alert Methods", 3), Main.CurrentTheme.Chart_InChart_Toolbar_AddEditAlertIcon);
-            this.AddNewWatchListToAvailableWatchlist("generalSettings", FormTextService.ArabizingFormText("General Settings", 9), Main.CurrentTheme.Application_Settings_Image_GeneralSettings);
+            this.AddNewWatchListToAvailableWatchlist("createAccount", TcTextTranslation.ArabizingFormText("Create Account", 7), Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions);
+            this.AddNewWatchListToAvailableWatchlist("alertMethods", TcTextTranslation.ArabizingFormText("Alert Methods", 3), Main.CurrentTheme.Chart_InChart_Toolbar_AddEditAlertIcon);
+            this.AddNewWatchListToAvailableWatchlist("generalSettings", TcTextTranslation.ArabizingFormText("General Settings", 9), Main.CurrentTheme.Application_Settings_Image_GeneralSettings);
         }
 
         private void AddNewWatchListToAvailableWatchlist(string settingName, string caption, Image img)
@@ -399,9 +400,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             DialogResult dialogResult = MessageBoxService.ShowMessageBox(
                 new YesNoQuestionMessageBoxParams(
-                    FormTextService.ArabizingFormText("MetaTrader", 0),
+                    TcTextTranslation.ArabizingFormText("MetaTrader", 0),
                     "",
-                    FormTextService.ArabizingFormText("ConfirmReset", 5)),
+                    TcTextTranslation.ArabizingFormText("ConfirmReset", 5)),
                 this,
                 false);
 

@@ -20,6 +20,7 @@ using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
@@ -186,12 +187,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
 		private void SetControlsText()
 		{
-			base.TitleText = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1361941312 ^ -1361884542), 0);
-			this.btnOK.Text = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1624486835 ^ -1624413681), 1);
+			base.TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1361941312 ^ -1361884542), 0);
+			this.btnOK.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1624486835 ^ -1624413681), 1);
 			// The order ID is appended after the translated title, so it keeps its own characters
 			// in both languages.
-			this.lblOrderDetailsTitle.Text = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-555537758 - -344161635) ^ -211317177), 2) + this.smartOrderInfo.ID;
-			this.lblAlertDetailsTitle.Text = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1321574585 << 4 ^ 329568818), 4);
+			this.lblOrderDetailsTitle.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-555537758 - -344161635) ^ -211317177), 2) + this.smartOrderInfo.ID;
+			this.lblAlertDetailsTitle.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1321574585 << 4 ^ 329568818), 4);
 		}
 
 		/// <summary>
@@ -220,24 +221,24 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			// The row count is fixed at seven, and each row index below is written exactly once.
 			// Adding a row means raising this count and the grid height of 247.
 			this.gridOrderDetails.Rows.Count = 7;
-			this.gridOrderDetails.Rows[0].Cells[bv.ajj.tE1kD1vbB(unchecked(-338792315 - 1751041388) ^ -2089906831)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-390272926 ^ -390214112), 5);
+			this.gridOrderDetails.Rows[0].Cells[bv.ajj.tE1kD1vbB(unchecked(-338792315 - 1751041388) ^ -2089906831)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-390272926 ^ -390214112), 5);
 			this.gridOrderDetails.Rows[0].Cells[bv.ajj.tE1kD1vbB(603723631 << 2 ^ -1880014154)].Value = this.companyInfo.Name;
-			this.gridOrderDetails.Rows[1].Cells[bv.ajj.tE1kD1vbB(1163703703 ^ 1163760639)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(240627106 ^ 240552928), 6);
+			this.gridOrderDetails.Rows[1].Cells[bv.ajj.tE1kD1vbB(1163703703 ^ 1163760639)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(240627106 ^ 240552928), 6);
 			this.gridOrderDetails.Rows[1].Cells[bv.ajj.tE1kD1vbB(138115654 ^ 138044748)].Value = MarketsInfoService.Instance.GetMarketName(this.companyInfo.Market.Abrv);
-			this.gridOrderDetails.Rows[2].Cells[bv.ajj.tE1kD1vbB(-542864607 >> 3 ^ -67782900)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-811404927 - -1184974598) ^ 373628613), 20);
+			this.gridOrderDetails.Rows[2].Cells[bv.ajj.tE1kD1vbB(-542864607 >> 3 ^ -67782900)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-811404927 - -1184974598) ^ 373628613), 20);
 			this.gridOrderDetails.Rows[2].Cells[bv.ajj.tE1kD1vbB(-1658829411 ^ -1658758505)].Value = AlertsService.GetAlertEquation(this.alertInfo);
-			this.gridOrderDetails.Rows[3].Cells[bv.ajj.tE1kD1vbB(638094120 << 3 ^ 809860904)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290856161), 16);
+			this.gridOrderDetails.Rows[3].Cells[bv.ajj.tE1kD1vbB(638094120 << 3 ^ 809860904)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290856161), 16);
 			this.gridOrderDetails.Rows[3].Cells[bv.ajj.tE1kD1vbB(769030715 ^ 769090865)].Value = SmartOrdersService.GetSmartOrderEquation(this.smartOrderInfo);
-			this.gridOrderDetails.Rows[4].Cells[bv.ajj.tE1kD1vbB(1214245027 << 2 ^ 561939684)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1982731255 ^ -1982805429), 13);
+			this.gridOrderDetails.Rows[4].Cells[bv.ajj.tE1kD1vbB(1214245027 << 2 ^ 561939684)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1982731255 ^ -1982805429), 13);
 			// A missing creation date shows a placeholder text instead of a formatted date. The
 			// update date below is handled the same way.
 			this.gridOrderDetails.Rows[4].Cells[bv.ajj.tE1kD1vbB(-542864607 >> 3 ^ -67793298)].Value = ((!this.smartOrderInfo.CreateDate.HasValue) ? bv.ajj.tE1kD1vbB(unchecked(1217789448 - -864873158) ^ 2082666990) : ConversionUtils.ToString(this.smartOrderInfo.CreateDate.Value, bv.ajj.tE1kD1vbB(-2063618334 ^ -2063615666)));
-			this.gridOrderDetails.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1753100291 ^ -1753159275)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17725956), 14);
+			this.gridOrderDetails.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1753100291 ^ -1753159275)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17725956), 14);
 			this.gridOrderDetails.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1982731255 ^ -1982795005)].Value = ((!this.smartOrderInfo.UpdateDate.HasValue) ? bv.ajj.tE1kD1vbB(unchecked(-(805057894)) ^ -805053510) : ConversionUtils.ToString(this.smartOrderInfo.UpdateDate.Value, bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424764175)));
-			this.gridOrderDetails.Rows[6].Cells[bv.ajj.tE1kD1vbB(834744009 ^ 834668705)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536949427), 21);
+			this.gridOrderDetails.Rows[6].Cells[bv.ajj.tE1kD1vbB(834744009 ^ 834668705)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536949427), 21);
 			// Side and type are combined through a single translated format string. Its
 			// placeholders have to match these two arguments in order.
-			this.gridOrderDetails.Rows[6].Cells[bv.ajj.tE1kD1vbB(896650702 ^ 896586436)].Value = string.Format(bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17725956), 3), SmartOrdersService.TranslateSmartOrderSide(this.smartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(this.smartOrderInfo.OrderType));
+			this.gridOrderDetails.Rows[6].Cells[bv.ajj.tE1kD1vbB(896650702 ^ 896586436)].Value = string.Format(TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17725956), 3), SmartOrdersService.TranslateSmartOrderSide(this.smartOrderInfo.OrderSide), SmartOrdersService.TranslateSmartOrderType(this.smartOrderInfo.OrderType));
 		}
 
 		private void InitGridAlertDetails()
@@ -252,16 +253,16 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			// to this count.
 			this.gridAlertDetails.Rows.Count = ((!showFailedReason) ? 4 : 5);
 			int rowIndex = 0;
-			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-(-1494326397)) ^ 1494268437)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1216118423 >> 6 ^ 18929592), 18);
+			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-(-1494326397)) ^ 1494268437)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1216118423 >> 6 ^ 18929592), 18);
 			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(-1639008251 << 6 ^ -1817239990)].Value = SmartOrdersService.GetSmartOrderStatusWithDetails(this.smartOrderInfo);
 			rowIndex++;
 			if (showFailedReason)
 			{
-				this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(-1639008251 << 6 ^ -1817237720)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1190242219 ^ 1190167017), 8);
+				this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(-1639008251 << 6 ^ -1817237720)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1190242219 ^ 1190167017), 8);
 				this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(769030715 ^ 769090865)].Value = this.smartOrderInfo.FailedReasonCustomMessage;
 				rowIndex++;
 			}
-			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(-407308164 ^ -407249388)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899139937), 15);
+			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(-407308164 ^ -407249388)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899139937), 15);
 			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(240627106 ^ 240562856)].Value = ((!this.smartOrderInfo.AchievedDate.HasValue) ? bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200458102) : ConversionUtils.ToString(this.smartOrderInfo.AchievedDate.Value, bv.ajj.tE1kD1vbB(138115654 ^ 138112490)));
 			rowIndex++;
 			// Placeholder shown when there is no executed price. An empty price, or one that
@@ -276,10 +277,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 					text = NumberUtils.Instance.ToStringFormattedAccordingToMarket(this.companyInfo.Symbol, (double)price, bv.ajj.tE1kD1vbB(769030715 ^ 769063153));
 				}
 			}
-			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765396928)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1460172869 << 3 ^ 1203575706), 19);
+			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765396928)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1460172869 << 3 ^ 1203575706), 19);
 			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(1810330776 << 5 ^ 2096073738)].Value = text;
 			rowIndex++;
-			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-(-72006433)) ^ 72064329)].Value = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(638094120 << 3 ^ 809860866), 17);
+			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-(-72006433)) ^ 72064329)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(638094120 << 3 ^ 809860866), 17);
 			// An empty or null order number shows the placeholder text instead of a blank cell.
 			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-1173338027 + 2086338492) ^ 912938779)].Value = ((!string.IsNullOrEmpty(this.smartOrderInfo.OrderID)) ? this.smartOrderInfo.OrderID : bv.ajj.tE1kD1vbB(112865589 << 1 ^ 225735498));
 			// The grid is sized to its rows with no scrolling: 4 rows give 4 × 35 + 2 = 142, and 5

@@ -341,13 +341,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         private void SetControlsText()
         {
-            TitleText = FormTextTranslation.ArabizingFormText("Update Alert", 0);
-            lblCompany.Text = FormTextTranslation.ArabizingFormText("Company", 1);
-            lblAlertType.Text = FormTextTranslation.ArabizingFormText("Alert Type", 2);
-            btnOk.Text = FormTextTranslation.ArabizingFormText("Ok", 4);
-            lblHeader.HeadlineText = FormTextTranslation.ArabizingFormText("Update an existing alert", 6);
-            lbl_Alert_List_Result.HeadlineText = FormTextTranslation.ArabizingFormText("Select an alert", 7);
-            lblAllowedAlerts.Text = FormTextTranslation.ArabizingFormText("Results", 8);
+            TitleText = TcTextTranslation.ArabizingFormText("Update Alert", 0);
+            lblCompany.Text = TcTextTranslation.ArabizingFormText("Company", 1);
+            lblAlertType.Text = TcTextTranslation.ArabizingFormText("Alert Type", 2);
+            btnOk.Text = TcTextTranslation.ArabizingFormText("Ok", 4);
+            lblHeader.HeadlineText = TcTextTranslation.ArabizingFormText("Update an existing alert", 6);
+            lbl_Alert_List_Result.HeadlineText = TcTextTranslation.ArabizingFormText("Select an alert", 7);
+            lblAllowedAlerts.Text = TcTextTranslation.ArabizingFormText("Results", 8);
         }
 
         /// <summary>
@@ -360,7 +360,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             CustomIGrid.RowHeader.Visible = false;
             CustomIGrid.Cols.Count = 3;
             CustomIGrid.Cols[0].Key = "AlertType";
-            CustomIGrid.Cols[0].Text = FormTextTranslation.ArabizingFormText("Alert type", 2);
+            CustomIGrid.Cols[0].Text = TcTextTranslation.ArabizingFormText("Alert type", 2);
             CustomIGrid.Cols[0].Width = 80;
             CustomIGrid.Cols[0].ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
             CustomIGrid.Cols[0].CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
@@ -373,7 +373,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             CustomIGrid.Cols[0].ColHdrStyle.TextTrimming = iGStringTrimming.EllipsisCharacter;
             CustomIGrid.Cols[0].ColHdrStyle.CustomDrawFlags = iGCustomDrawFlags.Text;
             CustomIGrid.Cols[1].Key = "CompanyName";
-            CustomIGrid.Cols[1].Text = FormTextTranslation.ArabizingFormText("Company", 1);
+            CustomIGrid.Cols[1].Text = TcTextTranslation.ArabizingFormText("Company", 1);
             CustomIGrid.Cols[1].Width = 120;
             CustomIGrid.Cols[1].ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             CustomIGrid.Cols[1].CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
@@ -386,7 +386,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             CustomIGrid.Cols[1].ColHdrStyle.TextTrimming = iGStringTrimming.EllipsisCharacter;
             CustomIGrid.Cols[1].ColHdrStyle.CustomDrawFlags = iGCustomDrawFlags.Text;
             CustomIGrid.Cols[2].Key = "Condition";
-            CustomIGrid.Cols[2].Text = FormTextTranslation.ArabizingFormText("Condition", 5);
+            CustomIGrid.Cols[2].Text = TcTextTranslation.ArabizingFormText("Condition", 5);
             // The Condition column takes the remaining width. With the grid at 430 wide, this
             // gives 430 - 196 = 234.
             CustomIGrid.Cols[2].Width = CustomIGrid.Width - 196;
@@ -569,7 +569,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     row.Selectable = false;
                     row.RowTextCell.Style = new iGCellStyle();
                     row.RowTextCell.Style.TextAlign = iGContentAlignment.MiddleCenter;
-                    row.RowTextCell.Value = FormTextTranslation.ArabizingFormText("No data available in table", 8);
+                    row.RowTextCell.Value = TcTextTranslation.ArabizingFormText("No data available in table", 8);
                 }
             }
             finally

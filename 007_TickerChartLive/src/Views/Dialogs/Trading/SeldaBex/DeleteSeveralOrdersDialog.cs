@@ -8,6 +8,7 @@ using TickerChartLive_Properties;
 using TickerChartLive.Services.Trading.SeldaBex;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
@@ -21,7 +22,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             get
             {
-                return TickerChartLive.Languages.LanguageTexts.ArabizingFormText("تأكيد مسح الامر", 0);
+                return TcTextTranslation.ArabizingFormText("تأكيد مسح الامر", 0);
             }
         }
 
@@ -29,7 +30,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             get
             {
-                return TickerChartLive.Languages.LanguageTexts.ArabizingFormText("جاري مسح الامر ...", 1);
+                return TcTextTranslation.ArabizingFormText("جاري مسح الامر ...", 1);
             }
         }
 
@@ -38,7 +39,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             get
             {
-                return TickerChartLive.Languages.LanguageTexts.ArabizingFormText("تم مسح الامر بنجاح", 4);
+                return TcTextTranslation.ArabizingFormText("تم مسح الامر بنجاح", 4);
             }
         }
 
@@ -46,7 +47,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             get
             {
-                return TickerChartLive.Languages.LanguageTexts.ArabizingFormText("فشل في مسح الامر", 3);
+                return TcTextTranslation.ArabizingFormText("فشل في مسح الامر", 3);
             }
         }
 
@@ -85,7 +86,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             cls_SeldaBexOrderInfo orderInfo = (cls_SeldaBexOrderInfo)obj;
             // The format expects three arguments in this order: order number, translated order
             // type, company name.
-            string str = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("جاري مسح الامر ذو رقم {0} ({1}) في سهم {2}", 2);
+            string str = TcTextTranslation.ArabizingFormText("جاري مسح الامر ذو رقم {0} ({1}) في سهم {2}", 2);
             string orderType = SeldaBexService.TranslateSeldaBexOrderType(orderInfo.Type);
             string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.FullSymbol);
 

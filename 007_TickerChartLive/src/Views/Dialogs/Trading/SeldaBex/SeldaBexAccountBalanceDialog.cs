@@ -9,6 +9,7 @@ using TickerChartLive.Services.Trading.SeldaBex;
 using ObtaRia;
 using Common.ServerLogger;
 using Common;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
@@ -315,23 +316,23 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             // portfolio's name is inserted so the user can tell which account is shown.
             if (SeldaBexService.Instance.Portfolios.ListPortfolios.Count == 1)
             {
-                TitleText = Constants.ArabizingFormText("حساب المرابحة", 8);
+                TitleText = TcTextTranslation.ArabizingFormText("حساب المرابحة", 8);
             }
             else
             {
-                TitleText = string.Format(Constants.ArabizingFormText("إحصائيات حساب المرابحة (0)", 0), SeldaBexService.Instance.GetPortfolioName(selectedPortfolioId));
+                TitleText = string.Format(TcTextTranslation.ArabizingFormText("إحصائيات حساب المرابحة (0)", 0), SeldaBexService.Instance.GetPortfolioName(selectedPortfolioId));
             }
-            lblTitle_PurchasePower.Text = Constants.ArabizingFormText("رصيد النقد بـ:", 1);
-            lblCurrency_PurchasePowerDirham.Text = Constants.ArabizingFormText("الدولار", 6);
-            lblCurrency_PurchasePowerDollar.Text = Constants.ArabizingFormText("الدرهم", 7);
-            lblTitle_CashBalance.Text = Constants.ArabizingFormText("قدرة الشراء:", 2);
-            lblCurrency_CashBalanceDirham.Text = Constants.ArabizingFormText("الدولار", 6);
-            lblCurrency_CashBalanceDollar.Text = Constants.ArabizingFormText("الدرهم", 7);
-            lblTitle_PortfolioValue.Text = Constants.ArabizingFormText("قيمة المحفظة  ", 3);
-            lblCurrency_PortfolioValue.Text = Constants.ArabizingFormText("الدولار", 6);
-            lblTitle_EquityValue.Text = Constants.ArabizingFormText("قيمة الأوراق المالية", 4);
-            lblCurrency_EquityValue.Text = Constants.ArabizingFormText("الدولار", 6);
-            btnOK.Text = Constants.ArabizingFormText("موافق", 5);
+            lblTitle_PurchasePower.Text = TcTextTranslation.ArabizingFormText("رصيد النقد بـ:", 1);
+            lblCurrency_PurchasePowerDirham.Text = TcTextTranslation.ArabizingFormText("الدولار", 6);
+            lblCurrency_PurchasePowerDollar.Text = TcTextTranslation.ArabizingFormText("الدرهم", 7);
+            lblTitle_CashBalance.Text = TcTextTranslation.ArabizingFormText("قدرة الشراء:", 2);
+            lblCurrency_CashBalanceDirham.Text = TcTextTranslation.ArabizingFormText("الدولار", 6);
+            lblCurrency_CashBalanceDollar.Text = TcTextTranslation.ArabizingFormText("الدرهم", 7);
+            lblTitle_PortfolioValue.Text = TcTextTranslation.ArabizingFormText("قيمة المحفظة  ", 3);
+            lblCurrency_PortfolioValue.Text = TcTextTranslation.ArabizingFormText("الدولار", 6);
+            lblTitle_EquityValue.Text = TcTextTranslation.ArabizingFormText("قيمة الأوراق المالية", 4);
+            lblCurrency_EquityValue.Text = TcTextTranslation.ArabizingFormText("الدولار", 6);
+            btnOK.Text = TcTextTranslation.ArabizingFormText("موافق", 5);
         }
 
         /// <summary>

@@ -601,7 +601,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 			case MessageBoxType.Info:
 				MessageBoxService.ShowMessageBox(new QuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("[$QuestionMessageBoxTitle]"), "", msg), this);
 				break;
-			case MessageBoxType.YesNo:
+			case MessageBoxType.YesNoQuestion:
 				MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("[$QuestionMessageBoxTitle]"), "", msg), this);
 				break;
 			case MessageBoxType.Success:

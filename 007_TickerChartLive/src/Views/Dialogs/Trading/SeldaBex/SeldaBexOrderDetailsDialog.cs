@@ -19,6 +19,7 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Trading.SeldaBex;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
@@ -76,7 +77,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 InitGridOrderTrail();
                 // The order ID is appended to the localized title here, replacing the plain title
                 // that InitDesigner set.
-                lblTitle.Text = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 37) + orderInfo.OrderID;
+                lblTitle.Text = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 37) + orderInfo.OrderID;
                 // Loading is deferred to Shown so the loading indicator is visible before the
                 // request starts.
                 Shown += OnShown;
@@ -129,7 +130,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 lblTitle.Name = DETAILS_LBL;
                 lblTitle.Size = new Size(Width - 45, 35);
                 lblTitle.TabIndex = 26;
-                lblTitle.Text = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 37);
+                lblTitle.Text = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 37);
                 lblTitle.NonResizableFont = true;
                 lblTitle.TextAlign = ContentAlignment.MiddleCenter;
                 lblTitle.TextAlign = ContentAlignment.MiddleCenter;
@@ -154,7 +155,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 lblFillDetails.Name = DETAILS_LBL;
                 lblFillDetails.Size = new Size(Width - 45, 35);
                 lblFillDetails.TabIndex = 26;
-                lblFillDetails.Text = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 38);
+                lblFillDetails.Text = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 38);
                 lblFillDetails.NonResizableFont = true;
                 lblFillDetails.TextAlign = ContentAlignment.MiddleCenter;
                 lblFillDetails.LabelForeColor = Main.CurrentTheme.SeldaBex_OrderDetails_Label_ForeColor;
@@ -181,7 +182,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 lblOrderTrail.Name = DETAILS_LBL;
                 lblOrderTrail.Size = new Size(Width - 45, 35);
                 lblOrderTrail.TabIndex = 26;
-                lblOrderTrail.Text = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 39);
+                lblOrderTrail.Text = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 39);
                 lblOrderTrail.NonResizableFont = true;
                 lblOrderTrail.TextAlign = ContentAlignment.MiddleCenter;
                 lblOrderTrail.LabelForeColor = Main.CurrentTheme.SeldaBex_OrderDetails_Label_ForeColor;
@@ -273,8 +274,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             try
             {
-                TitleText = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 0);
-                btnOK.Text = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 1);
+                TitleText = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 0);
+                btnOK.Text = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 1);
             }
             catch (Exception exc)
             {
@@ -325,31 +326,31 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             // Seven rows with two label/value pairs per row. FillData writes into these exact rows
             // and columns by index, and row 6 has only one pair.
             gridOrderInformation.Rows.Count = 7;
-            gridOrderInformation.Rows[0].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 60);
+            gridOrderInformation.Rows[0].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 60);
             gridOrderInformation.Rows[0].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[0].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 62);
+            gridOrderInformation.Rows[0].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 62);
             gridOrderInformation.Rows[0].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[1].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 6);
+            gridOrderInformation.Rows[1].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 6);
             gridOrderInformation.Rows[1].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[1].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 65);
+            gridOrderInformation.Rows[1].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 65);
             gridOrderInformation.Rows[1].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[2].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 7);
+            gridOrderInformation.Rows[2].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 7);
             gridOrderInformation.Rows[2].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[2].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 68);
+            gridOrderInformation.Rows[2].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 68);
             gridOrderInformation.Rows[2].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[3].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 66);
+            gridOrderInformation.Rows[3].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 66);
             gridOrderInformation.Rows[3].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[3].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 61);
+            gridOrderInformation.Rows[3].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 61);
             gridOrderInformation.Rows[3].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[4].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 64);
+            gridOrderInformation.Rows[4].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 64);
             gridOrderInformation.Rows[4].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[4].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 63);
+            gridOrderInformation.Rows[4].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 63);
             gridOrderInformation.Rows[4].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[5].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 67);
+            gridOrderInformation.Rows[5].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 67);
             gridOrderInformation.Rows[5].Cells["Value"].Value = "";
-            gridOrderInformation.Rows[5].Cells["OtherKey"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 69);
+            gridOrderInformation.Rows[5].Cells["OtherKey"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 69);
             gridOrderInformation.Rows[5].Cells["OtherValue"].Value = "";
-            gridOrderInformation.Rows[6].Cells["Key"].Value = GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 70);
+            gridOrderInformation.Rows[6].Cells["Key"].Value = TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 70);
             gridOrderInformation.Rows[6].Cells["Value"].Value = "";
             gridOrderInformation.Rows[6].Cells["OtherKey"].Value = "";
             gridOrderInformation.Rows[6].Cells["OtherValue"].Value = "";
@@ -372,10 +373,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             gridFillDetails.FocusRect = false;
             gridFillDetails.Header.AllowPress = false;
 
-            AddColumnToGrid(gridFillDetails, "OrderExtension", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 71), 25, false, false);
-            AddColumnToGrid(gridFillDetails, "MarketTicketID", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 72), 80, false, false);
-            AddColumnToGrid(gridFillDetails, "Quantity", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 73), 80, false, false);
-            AddColumnToGrid(gridFillDetails, "Price", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 74), 85, false, false);
+            AddColumnToGrid(gridFillDetails, "OrderExtension", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 71), 25, false, false);
+            AddColumnToGrid(gridFillDetails, "MarketTicketID", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 72), 80, false, false);
+            AddColumnToGrid(gridFillDetails, "Quantity", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 73), 80, false, false);
+            AddColumnToGrid(gridFillDetails, "Price", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 74), 85, false, false);
 
             gridFillDetails.ShowVerticalGridlines = true;
             gridFillDetails.ShowHLastRowLine = true;
@@ -399,9 +400,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             gridOrderTrail.FocusRect = false;
             gridOrderTrail.Header.AllowPress = false;
 
-            var col = AddColumnToGrid(gridOrderTrail, "Date", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 75), 25, false, false);
+            var col = AddColumnToGrid(gridOrderTrail, "Date", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 75), 25, false, false);
             col.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            col = AddColumnToGrid(gridOrderTrail, "Description", GlobalFlags.tgAB.ArabizingFormText(ORDER_DETAILS_LBL, 76), 80, false, false);
+            col = AddColumnToGrid(gridOrderTrail, "Description", TcTextTranslation.ArabizingFormText(ORDER_DETAILS_LBL, 76), 80, false, false);
             col.CellStyle.TextFormatFlags = iGStringFormatFlags.WordWrap;
             gridOrderTrail.ShowVerticalGridlines = true;
             gridOrderTrail.ShowVerticalGridlines = true;

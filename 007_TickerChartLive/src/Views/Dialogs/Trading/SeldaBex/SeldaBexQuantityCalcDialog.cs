@@ -19,6 +19,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 	using TickerChartLive.Services.Markets;
 
 	using Services.Trading.SeldaBex;
+using TickerChartLive.Services.TextTranslation;
 
 	/// <summary>
 	/// A modal dialog that finds the largest whole share count whose fee-inclusive cost fits either
@@ -245,14 +246,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 				string orderInfoCompanyName = MarketsInfoService.Instance.GetCompanyName(_orderInfo.FullSymbol);
 				string orderInfoPrice = ConversionUtils.ToString(_price);
 
-				TitleText = ArabizingUtils.ArabizingFormText("حساب الكمية المتاحة للشراء", 60);
-				lblOrderInfo.Text = string.Format(ArabizingUtils.ArabizingFormText("{0}     ( {1} السعر بالجنيه):   : معلومات الطلب", 61), orderInfoCompanyName, orderInfoPrice);
-				lblCalForThisAmount.Text = ArabizingUtils.ArabizingFormText("حساب عن هذا المبلغ:", 62);
-				chkAllPossibleQntyAtDiffPrices.Text = ArabizingUtils.ArabizingFormText("جميع الكميات الممكنة بأسعار مختلفة", 63);
-				btnCalc.Text = ArabizingUtils.ArabizingFormText("حساب", 64);
-				pnlResult.Text = ArabizingUtils.ArabizingFormText("الكمية المتاحة للشراء باستخدام قوتك الشرائية", 65);
-				btnSelectQty.Text = ArabizingUtils.ArabizingFormText("اختر الكمية", 66);
-				btnCancel.Text = ArabizingUtils.ArabizingFormText("إلغاء", 19);
+				TitleText = TcTextTranslation.ArabizingFormText("حساب الكمية المتاحة للشراء", 60);
+				lblOrderInfo.Text = string.Format(TcTextTranslation.ArabizingFormText("{0}     ( {1} السعر بالجنيه):   : معلومات الطلب", 61), orderInfoCompanyName, orderInfoPrice);
+				lblCalForThisAmount.Text = TcTextTranslation.ArabizingFormText("حساب عن هذا المبلغ:", 62);
+				chkAllPossibleQntyAtDiffPrices.Text = TcTextTranslation.ArabizingFormText("جميع الكميات الممكنة بأسعار مختلفة", 63);
+				btnCalc.Text = TcTextTranslation.ArabizingFormText("حساب", 64);
+				pnlResult.Text = TcTextTranslation.ArabizingFormText("الكمية المتاحة للشراء باستخدام قوتك الشرائية", 65);
+				btnSelectQty.Text = TcTextTranslation.ArabizingFormText("اختر الكمية", 66);
+				btnCancel.Text = TcTextTranslation.ArabizingFormText("إلغاء", 19);
 			}
 			catch (Exception ex)
 			{
@@ -321,8 +322,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 						!(ConversionUtils.IsNumeric(txtCalForThisAmount.Text) &&
 						  decimal.TryParse(txtCalForThisAmount.Text, out purchasePower)))
 					{
-						MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(ArabizingUtils.ArabizingFormText("", 0), "",
-							ArabizingUtils.ArabizingFormText("المبلغ المراد حسابه لا يمكن أن يكون فارغا. من فضلك ادخل مبلغ صالح للحساب و حاول مرة أخرى.", 68)), this, false);
+						MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(TcTextTranslation.ArabizingFormText("", 0), "",
+							TcTextTranslation.ArabizingFormText("المبلغ المراد حسابه لا يمكن أن يكون فارغا. من فضلك ادخل مبلغ صالح للحساب و حاول مرة أخرى.", 68)), this, false);
 						txtCalForThisAmount.Focus();
 						return;
 					}
@@ -431,7 +432,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 				// Result...
 				if (_quantityCanPurchase != null)
 				{
-					string purchaseQntyLabel = ArabizingUtils.ArabizingFormText("الكمية المتاحة للشراء باستخدام قوتك الشرائية", 65);
+					string purchaseQntyLabel = TcTextTranslation.ArabizingFormText("الكمية المتاحة للشراء باستخدام قوتك الشرائية", 65);
 					string purchaseQnty = ConversionUtils.ToString((double)_quantityCanPurchase.EstimatedOrderQty, "#,0");
 					SizeF resultLabelSize = TextUtils.MeasureString(paintEventArgs.Graphics, 
 						purchaseQntyLabel, Main.CurrentTheme.LargeFont.NonResizableFont);

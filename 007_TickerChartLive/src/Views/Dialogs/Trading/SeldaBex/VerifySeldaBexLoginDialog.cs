@@ -10,6 +10,7 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Trading.SeldaBex;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
@@ -189,11 +190,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 
         private void SetCtrlText()
         {
-            TitleText = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("تسجيل دخول المتداول", 0);
-            lblSecurityQuestion.Text = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("رمز التحقق :", 1);
-            lblSecretQuestion.Text = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("حتى تتوقف عن اعادة ادخال رمز التحقق\n\nبمناسبة كل عملية تداول، نرجو ادخال رمز الحماية في خانة الهاتف المتحرك الموجودة في صفحة بياناتك المالية في موقع التداول، ثم الضغط على زر اعداد رقم التحقق تحت عناوين \"جميع المعاملات المالية تقوم على هذه الوسيلة\"", 2);
-            btnSignIn.Text = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("دخول", 3);
-            btnCancel.Text = TickerChartLive.Languages.LanguageTexts.ArabizingFormText("الغاء", 6);
+            TitleText = TcTextTranslation.ArabizingFormText("تسجيل دخول المتداول", 0);
+            lblSecurityQuestion.Text = TcTextTranslation.ArabizingFormText("رمز التحقق :", 1);
+            lblSecretQuestion.Text = TcTextTranslation.ArabizingFormText("حتى تتوقف عن اعادة ادخال رمز التحقق\n\nبمناسبة كل عملية تداول، نرجو ادخال رمز الحماية في خانة الهاتف المتحرك الموجودة في صفحة بياناتك المالية في موقع التداول، ثم الضغط على زر اعداد رقم التحقق تحت عناوين \"جميع المعاملات المالية تقوم على هذه الوسيلة\"", 2);
+            btnSignIn.Text = TcTextTranslation.ArabizingFormText("دخول", 3);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText("الغاء", 6);
         }
 
         public void UpdateLayout()
@@ -269,7 +270,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             // cancelled.
             if (questionId == null)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TickerChartLive.Languages.LanguageTexts.ArabizingFormText("خطأ", 0), "", TickerChartLive.Languages.LanguageTexts.ArabizingFormText("فشل في الحصول على رقم التحقق", 5)), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", TcTextTranslation.ArabizingFormText("فشل في الحصول على رقم التحقق", 5)), this, false);
 
                 DialogResult = DialogResult.Cancel;
                 Close();
@@ -362,7 +363,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             // failure and the dialog stays open.
             if (response == null)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TickerChartLive.Languages.LanguageTexts.ArabizingFormText("خطأ", 0), "", TickerChartLive.Languages.LanguageTexts.ArabizingFormText("فشل في تحقق المتداول", 5)), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", TcTextTranslation.ArabizingFormText("فشل في تحقق المتداول", 5)), this, false);
                 return;
             }
 
@@ -370,7 +371,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             {
                 // On a rejected code, the broker's result is shown as the error text.
                 string error = ConversionUtils.ToString(response.Result);
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TickerChartLive.Languages.LanguageTexts.ArabizingFormText("خطأ", 0), "", error), this, false);
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", error), this, false);
                 return;
             }
 

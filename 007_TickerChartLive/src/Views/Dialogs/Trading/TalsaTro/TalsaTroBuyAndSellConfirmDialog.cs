@@ -18,6 +18,7 @@ using TickerChartLive.Services.Trading.TalsaTro;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 {
@@ -149,14 +150,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             btnSend.Location = new Point((this.Width / 2) - btnSend.Width - 10, gridValueDetails.Bottom + 20);
             btnSend.NonResizableFont = true;
             btnSend.TabIndex = 0;
-            btnSend.Text = ArabizingUtils.ArabizingFormText("Send", 39);
+            btnSend.Text = TcTextTranslation.ArabizingFormText("Send", 39);
             btnSend.Click += btnSend_Click;
 
             btnCancel.Size = new Size(100, 22);
             btnCancel.Location = new Point(btnSend.Right + 20, gridValueDetails.Bottom + 20);
             btnCancel.TabIndex = 1;
             btnCancel.NonResizableFont = true;
-            btnCancel.Text += ArabizingUtils.ArabizingFormText("Cancel", 38);
+            btnCancel.Text += TcTextTranslation.ArabizingFormText("Cancel", 38);
             btnCancel.Click += btnCloseWindow_Click;
 
             // The form height follows the last control. With the positions above, Cancel ends at
@@ -198,7 +199,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
         void FillConfirmationData()
         {
             string side = TalsaTroService.TranslateOrderSide(_properties.OrderInfo.Side);
-            lblConfirmationHeader.Text = string.Format(ArabizingUtils.ArabizingFormText("Please confirm your {0} order details", 37), side);
+            lblConfirmationHeader.Text = string.Format(TcTextTranslation.ArabizingFormText("Please confirm your {0} order details", 37), side);
 
             // The quantity is shown with no decimals.
             string quantity = Common.ConversionUtils.ToString(_properties.OrderInfo.Quantity, "#0");
@@ -209,10 +210,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             row.Cells["quantity"].Value = quantity;
             row.Cells["symbolDescription"].Value = symbolDescription;
             // Market orders show a "MARKET" label instead of a price in the price column.
-            row.Cells["currencyCode"].Value = _properties.OrderInfo.PriceType == TalsaTroOrderPriceType.MARKET ? ArabizingUtils.ArabizingFormText("MARKET", 16) : price;
+            row.Cells["currencyCode"].Value = _properties.OrderInfo.PriceType == TalsaTroOrderPriceType.MARKET ? TcTextTranslation.ArabizingFormText("MARKET", 16) : price;
             gridOrderDetails.Header.Rows[0].Height = 25;
 
-            lblPrice.Text = ArabizingUtils.ArabizingFormText("Value", 36);
+            lblPrice.Text = TcTextTranslation.ArabizingFormText("Value", 36);
             // Limit orders are valued at their own price. Market orders have no price of their
             // own, so the value uses the service's default price for the order and the live data
             // passed into the constructor.
@@ -299,9 +300,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             // unitWidth is 97 and the company column is 388 - 194 = 194, which fills the row
             // without a rounding gap.
             int unitWidth = (gridOrderDetails.Width - 2) / 4;
-            AddColumnToGrid(gridOrderDetails, "symbolDescription", ArabizingUtils.ArabizingFormText("Company Name", 34), gridOrderDetails.Width - 2 - unitWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            AddColumnToGrid(gridOrderDetails, "currencyCode", ArabizingUtils.ArabizingFormText("Amount", 3), unitWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            AddColumnToGrid(gridOrderDetails, "quantity", ArabizingUtils.ArabizingFormText("Qty", 2), unitWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(gridOrderDetails, "symbolDescription", TcTextTranslation.ArabizingFormText("Company Name", 34), gridOrderDetails.Width - 2 - unitWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(gridOrderDetails, "currencyCode", TcTextTranslation.ArabizingFormText("Amount", 3), unitWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(gridOrderDetails, "quantity", TcTextTranslation.ArabizingFormText("Qty", 2), unitWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
             gridOrderDetails.ShowVerticalGridlines = true;
             gridOrderDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -326,7 +327,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
             // The single value column uses the width of the order grid's inner area, so the two
             // grids line up.
-            AddColumnToGrid(gridValueDetails, "value", ArabizingUtils.ArabizingFormText("Price [SAR]", 12), gridOrderDetails.Width - 2, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(gridValueDetails, "value", TcTextTranslation.ArabizingFormText("Price [SAR]", 12), gridOrderDetails.Width - 2, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
             gridValueDetails.ShowVerticalGridlines = true;
             gridValueDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -438,7 +439,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             this._titleColors = Main.CurrentTheme.MessageBox_BodyForeColor;
             this._titleBackColor = Main.CurrentTheme.MessageBox_TitleBackColor;
             this._titleLineColor = Main.CurrentTheme.MessageBox_TitleLineSeparator;
-            this._title = ArabizingUtils.ArabizingFormText("Order Confirmation", 0);
+            this._title = TcTextTranslation.ArabizingFormText("Order Confirmation", 0);
         }
 
         /// <summary>

@@ -28,6 +28,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
     using TickerChartLive_Properties;
 
     using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
     public class TalsaTroOrderDetailsDialog : CustomDialogBox
     {
@@ -62,7 +63,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
         {
             // This label text is drawn in the rejection row by
             // GridOrderDetails_CustomDrawCellForeground.
-            this.tcelsRejectedString = ArabizingForm.ArabizingFormText("Rejected", 67);
+            this.tcelsRejectedString = TcTextTranslation.ArabizingFormText("Rejected", 67);
             this.tcelsRejectedCustomFont = Main.CurrentTheme.NormalFont.NonResizableFont;
             this.tcelsOwnerDrawingLabelBackColor = Main.CurrentTheme.Grid_DefaultColumnBackColor1;
             this.tcelsOwnerDrawingLabelForeColor = Main.CurrentTheme.Grid_DefaultColumnFontColor;
@@ -119,7 +120,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             this.tcelsOrderDetailsHeaderCustomLabel.Name = "tcelsOrderDetailsHeaderCustomLabel";
             this.tcelsOrderDetailsHeaderCustomLabel.Size = new Size(this.Width - 45, 35);
             this.tcelsOrderDetailsHeaderCustomLabel.TabIndex = 26;
-            this.tcelsOrderDetailsHeaderCustomLabel.Text = ArabizingForm.ArabizingFormText("Order Details", 37);
+            this.tcelsOrderDetailsHeaderCustomLabel.Text = TcTextTranslation.ArabizingFormText("Order Details", 37);
             this.tcelsOrderDetailsHeaderCustomLabel.NonResizableFont = true;
             this.tcelsOrderDetailsHeaderCustomLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.tcelsOrderDetailsHeaderCustomLabel.TextAlign = ContentAlignment.MiddleCenter;
@@ -145,7 +146,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
                 this.tcelsOrderDetailsGrid.Bottom + 20);
             this.tcelsExecutedOrderSummaryHeaderCustomLabel.Name = "tcelsExecutedOrderSummaryHeaderCustomLabel";
             this.tcelsExecutedOrderSummaryHeaderCustomLabel.Size = new Size(this.Width - 45, 35);
-            this.tcelsExecutedOrderSummaryHeaderCustomLabel.Text = ArabizingForm.ArabizingFormText("Executed Order Summary", 38);
+            this.tcelsExecutedOrderSummaryHeaderCustomLabel.Text = TcTextTranslation.ArabizingFormText("Executed Order Summary", 38);
             this.tcelsExecutedOrderSummaryHeaderCustomLabel.NonResizableFont = true;
             this.tcelsExecutedOrderSummaryHeaderCustomLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.tcelsExecutedOrderSummaryHeaderCustomLabel.LabelForeColor = Main.CurrentTheme.TalsaTro_OrderDetails_Label_ForeColor;
@@ -169,7 +170,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
                 this.tcelsExecutedOrderSummaryGrid.Bottom + 20);
             this.tcelsTradeDetailsHeaderCustomLabel.Name = "tcelsTradeDetailsHeaderCustomLabel";
             this.tcelsTradeDetailsHeaderCustomLabel.Size = new Size(this.Width - 45, 35);
-            this.tcelsTradeDetailsHeaderCustomLabel.Text = ArabizingForm.ArabizingFormText("Trade Details", 39);
+            this.tcelsTradeDetailsHeaderCustomLabel.Text = TcTextTranslation.ArabizingFormText("Trade Details", 39);
             this.tcelsTradeDetailsHeaderCustomLabel.NonResizableFont = true;
             this.tcelsTradeDetailsHeaderCustomLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.tcelsTradeDetailsHeaderCustomLabel.LabelForeColor = Main.CurrentTheme.TalsaTro_OrderDetails_Label_ForeColor;
@@ -222,9 +223,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
         private void SetControlsText()
         {
-            this.TitleText = ArabizingForm.ArabizingFormText("Order Details", 0);
-            this.tcelsOkButton.Text = ArabizingForm.ArabizingFormText("OK", 1);
-            this.tcelsOrderDetailsHeaderCustomLabel.Text = ArabizingForm.ArabizingFormText("Order Details ", 37) + this.tcelsTalsaTroOrderInfo.OrderRefrenceNumber;
+            this.TitleText = TcTextTranslation.ArabizingFormText("Order Details", 0);
+            this.tcelsOkButton.Text = TcTextTranslation.ArabizingFormText("OK", 1);
+            this.tcelsOrderDetailsHeaderCustomLabel.Text = TcTextTranslation.ArabizingFormText("Order Details ", 37) + this.tcelsTalsaTroOrderInfo.OrderRefrenceNumber;
         }
         private void UpdateLayout()
         {
@@ -265,43 +266,43 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             // Rows 0 to 4 hold three key/value pairs each. Row 5 is reserved for the rejection
             // reason.
             this.tcelsOrderDetailsGrid.Rows.Count = 6;
-            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key1"].Value = ArabizingForm.ArabizingFormText("Portfolio Name", 3);
+            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key1"].Value = TcTextTranslation.ArabizingFormText("Portfolio Name", 3);
             this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Value1"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key2"].Value = ArabizingForm.ArabizingFormText("Date", 2);
+            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("Date", 2);
             this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Value2"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key3"].Value = ArabizingForm.ArabizingFormText("Time", 61);
+            this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Key3"].Value = TcTextTranslation.ArabizingFormText("Time", 61);
             this.tcelsOrderDetailsGrid.Rows[0].Cells["GridOrderDetails_Value3"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key1"].Value = ArabizingForm.ArabizingFormText("Symbol", 6);
+            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key1"].Value = TcTextTranslation.ArabizingFormText("Symbol", 6);
             this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value1"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key2"].Value = ArabizingForm.ArabizingFormText("Order Details", 7);
+            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("Order Details", 7);
             this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value2"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key3"].Value = ArabizingForm.ArabizingFormText("Order Status", 8);
+            this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key3"].Value = TcTextTranslation.ArabizingFormText("Order Status", 8);
             this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value3"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key1"].Value = ArabizingForm.ArabizingFormText("Time Parameter", 60);
+            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key1"].Value = TcTextTranslation.ArabizingFormText("Time Parameter", 60);
             this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value1"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key2"].Value = ArabizingForm.ArabizingFormText("Expiry date/date to", 9);
+            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("Expiry date/date to", 9);
             this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value2"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key3"].Value = ArabizingForm.ArabizingFormText("Price", 10);
+            this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Key3"].Value = TcTextTranslation.ArabizingFormText("Price", 10);
             this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key1"].Value = ArabizingForm.ArabizingFormText("Quantity", 12);
+            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key1"].Value = TcTextTranslation.ArabizingFormText("Quantity", 12);
             this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Value1"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key2"].Value = ArabizingForm.ArabizingFormText("Minimum quantity", 13);
+            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("Minimum quantity", 13);
             this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Value2"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key3"].Value = ArabizingForm.ArabizingFormText("Disclosed quantity", 14);
+            this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Key3"].Value = TcTextTranslation.ArabizingFormText("Disclosed quantity", 14);
             this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Value3"].Value = "";
 
-            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key1"].Value = ArabizingForm.ArabizingFormText("Commission", 15);
+            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key1"].Value = TcTextTranslation.ArabizingFormText("Commission", 15);
             this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value1"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key2"].Value = ArabizingForm.ArabizingFormText("VAT Amount", 64);
+            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("VAT Amount", 64);
             this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value2"].Value = "";
-            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key3"].Value = ArabizingForm.ArabizingFormText("Net order value", 16);
+            this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Key3"].Value = TcTextTranslation.ArabizingFormText("Net order value", 16);
             this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value3"].Value = "";
 
             // A manual group row spans the full grid width with one text cell, which the custom
@@ -351,23 +352,23 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             this.tcelsExecutedOrderSummaryGrid.FocusRect = false;
             // Row 2 uses only two of its three pairs, so its third key and value stay empty.
             this.tcelsExecutedOrderSummaryGrid.Rows.Count = 3;
-            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key1"].Value = ArabizingForm.ArabizingFormText("Disclosed quantity", 18);
+            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key1"].Value = TcTextTranslation.ArabizingFormText("Disclosed quantity", 18);
             this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Value1"].Value = "";
-            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key2"].Value = ArabizingForm.ArabizingFormText("Pending Quantity", 19);
+            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key2"].Value = TcTextTranslation.ArabizingFormText("Pending Quantity", 19);
             this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Value2"].Value = "";
-            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key3"].Value = ArabizingForm.ArabizingFormText("Filled Quantity", 20);
+            this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Key3"].Value = TcTextTranslation.ArabizingFormText("Filled Quantity", 20);
             this.tcelsExecutedOrderSummaryGrid.Rows[0].Cells["GridExecutedOrderSummary_Value3"].Value = "";
 
-            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key1"].Value = ArabizingForm.ArabizingFormText("Average price ", 21);
+            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key1"].Value = TcTextTranslation.ArabizingFormText("Average price ", 21);
             this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value1"].Value = "";
-            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key2"].Value = ArabizingForm.ArabizingFormText("Net Value", 22);
+            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key2"].Value = TcTextTranslation.ArabizingFormText("Net Value", 22);
             this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value2"].Value = "";
-            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key3"].Value = ArabizingForm.ArabizingFormText("Commission amount", 23);
+            this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Key3"].Value = TcTextTranslation.ArabizingFormText("Commission amount", 23);
             this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value3"].Value = "";
 
-            this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Key1"].Value = ArabizingForm.ArabizingFormText("Vat amount", 64);
+            this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Key1"].Value = TcTextTranslation.ArabizingFormText("Vat amount", 64);
             this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value1"].Value = "";
-            this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Key2"].Value = ArabizingForm.ArabizingFormText("Total Value", 24);
+            this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Key2"].Value = TcTextTranslation.ArabizingFormText("Total Value", 24);
             this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value2"].Value = "";
             this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Key3"].Value = "";
             this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value3"].Value = "";
@@ -392,14 +393,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             this.tcelsTradeDetailsGrid.FocusRect = false;
             this.tcelsTradeDetailsGrid.Header.AllowPress = false;
 
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "ExecutionDateTime", ArabizingForm.ArabizingFormText("Execution Date/Time", 62), 160, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "SettelementDate", ArabizingForm.ArabizingFormText("Settlement Date", 63), 160, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "ExecutedVolume", ArabizingForm.ArabizingFormText("Executed Volume", 29), 80, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Price", ArabizingForm.ArabizingFormText("Price", 30), 85, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Value", ArabizingForm.ArabizingFormText("Value", 32), 90, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "VAT", ArabizingForm.ArabizingFormText("VAT", 64), 85, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Commission", ArabizingForm.ArabizingFormText("Commission", 31), 85, false, false);
-            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "NetValue", ArabizingForm.ArabizingFormText("Net Value", 65), 115, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "ExecutionDateTime", TcTextTranslation.ArabizingFormText("Execution Date/Time", 62), 160, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "SettelementDate", TcTextTranslation.ArabizingFormText("Settlement Date", 63), 160, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "ExecutedVolume", TcTextTranslation.ArabizingFormText("Executed Volume", 29), 80, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Price", TcTextTranslation.ArabizingFormText("Price", 30), 85, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Value", TcTextTranslation.ArabizingFormText("Value", 32), 90, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "VAT", TcTextTranslation.ArabizingFormText("VAT", 64), 85, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "Commission", TcTextTranslation.ArabizingFormText("Commission", 31), 85, false, false);
+            this.AddColumnToGrid(this.tcelsTradeDetailsGrid, "NetValue", TcTextTranslation.ArabizingFormText("Net Value", 65), 115, false, false);
 
             foreach (iGCol gridCol in this.tcelsTradeDetailsGrid.Cols)
             {
@@ -448,7 +449,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
                 if (companyInfo == null)
                     return;
                 //else
-                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value1"].Value = ArabizingForm.ArabizingFormText("Side", 41);
+                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value1"].Value = TcTextTranslation.ArabizingFormText("Side", 41);
                 this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value2"].Value = companyInfo.SymbolWithoutAbrv;
 
                 this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value3"].Value = TalsaTroService.TranslateOrderSide(orderDetailsInfo.Side) + (Common.GlobalFlags.IsArabic == false ? " " : " ية") + TalsaTroService.TranslateOrderPriceType(orderDetailsInfo.PriceType);
@@ -464,7 +465,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
                 // Market orders show a localized word instead of a number. All other price types
                 // are formatted with the symbol's market precision.
-                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.MARKET ? MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : ArabizingForm.ArabizingFormText("Market", 16);
+                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.MARKET ? MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : TcTextTranslation.ArabizingFormText("Market", 16);
 
                 // "0.###" keeps up to three decimals and drops trailing zeros, so 10 shows as "10"
                 // and 1500.25 shows as "1500.25".

@@ -9,6 +9,7 @@ using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Properties;
 using TickerChartLive.Services.Trading.SeldaBex;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -48,7 +49,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             InitializeComponent();
             InitDesign();
 
-            base.TitleText            = BabelManager.BabelMgr.ArabizingFormText("رسالة الخادم", 0);
+            base.TitleText            = TcTextTranslation.ArabizingFormText("رسالة الخادم", 0);
             this.BackColor            = Color.Transparent;
             base.ShowMaxButton        = false;
             base.ShowMinButton        = false;
@@ -119,8 +120,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         private void SetControlsText()
         {
             this.lblErrorMessage.Text      = m_errorMessage;
-            this.lblHeaderText.Text        = BabelManager.BabelMgr.ArabizingFormText("يوجد خطأ", 17);
-            this.btnOK.Text                = BabelManager.BabelMgr.ArabizingFormText("موافق", 18);
+            this.lblHeaderText.Text        = TcTextTranslation.ArabizingFormText("يوجد خطأ", 17);
+            this.btnOK.Text                = TcTextTranslation.ArabizingFormText("موافق", 18);
         }
 
         private void UpdateLayout()

@@ -21,6 +21,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
+using TickerChartLive.Services.TextTranslation;
 
 	public class TradeStationAccountTransactionsDialog : CustomForm, ITradeStationBuyAndSellScreen
 	{
@@ -188,9 +189,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 		{
 			// The localized title is a format string whose placeholder receives the account's
 			// display name.
-			TitleText = string.Format(ArabizationHelper.ArabizingFormText("TradeStationAccountTransactions", 0),
+			TitleText = string.Format(TcTextTranslation.ArabizingFormText("TradeStationAccountTransactions", 0),
 				TradeStationService.Instance.Accounts.GetName(_accountName));
-			btnClose.Text = ArabizationHelper.ArabizingFormText("Close", 9);
+			btnClose.Text = TcTextTranslation.ArabizingFormText("Close", 9);
 		}
 
 		private void InitGrid()
@@ -297,7 +298,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 
 			flatAutoHideToolbarItemRefreshTransactions = new FlatAutoHideToolbarItem
 			{
-				ItemText = ArabizationHelper.ArabizingFormText("Refresh", 2),
+				ItemText = TcTextTranslation.ArabizingFormText("Refresh", 2),
 				TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor,
 				ItemFont = ObtaRia.Main.CurrentTheme.NormalFont,
 				ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh

@@ -17,6 +17,7 @@ using TickerChartLive_Properties;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
 
 #endregion
 
@@ -198,7 +199,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             this.chkDontShowWarningAgain.TabIndex = 2;
             this.chkDontShowWarningAgain.UseVisualStyleBackColor = false;
             this.chkDontShowWarningAgain.NonResizableFont = true;
-            this.chkDontShowWarningAgain.Text = Main.ArabizingFormText("الرجاء عدم إظهار هذه الرسالة مرة أخرى", 11);
+            this.chkDontShowWarningAgain.Text = TcTextTranslation.ArabizingFormText("الرجاء عدم إظهار هذه الرسالة مرة أخرى", 11);
 
             this.btnSend.Size = new Size(100, 22);
             // The buttons are centred as a pair. With a width of 410, Send is at 410/2 - 100 - 10
@@ -206,14 +207,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             this.btnSend.Location = new Point(this.Width / 2 - this.btnSend.Width - 10, chkDontShowWarningAgain.Bottom + 20);
             this.btnSend.NonResizableFont = true;
             this.btnSend.TabIndex = 0;
-            this.btnSend.Text = Main.ArabizingFormText("إرسال", 1);
+            this.btnSend.Text = TcTextTranslation.ArabizingFormText("إرسال", 1);
             this.btnSend.Click += btnSend_Click;
 
             this.btnCancel.Size = new Size(100, 22);
             this.btnCancel.Location = new Point(this.btnSend.Right + 20, chkDontShowWarningAgain.Bottom + 20);
             this.btnCancel.TabIndex = 1;
             this.btnCancel.NonResizableFont = true;
-            this.btnCancel.Text += Main.ArabizingFormText("إلغاء", 2);
+            this.btnCancel.Text += TcTextTranslation.ArabizingFormText("إلغاء", 2);
             this.btnCancel.Click += btnCloseWindow_Click;
 
             // This is a provisional height. The warning label is still empty here, so SizeChanged
@@ -280,9 +281,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         /// </summary>
         private void FillConfirmationData()
         {
-            lblWarningMessage.Text = Main.ArabizingFormText("هام : هذه العملية المنفذة هي عملية وهمية بحتة، هدفها الوحيد هو ان تقرر القرار الصائب فيما اذا كنت سترغب باجراء تلك العملية أم لا.", 0);
+            lblWarningMessage.Text = TcTextTranslation.ArabizingFormText("هام : هذه العملية المنفذة هي عملية وهمية بحتة، هدفها الوحيد هو ان تقرر القرار الصائب فيما اذا كنت سترغب باجراء تلك العملية أم لا.", 0);
             string orderType = TradeStationService.TranslateOrderType(_tradeStationBuySellProperties.OrderInfo.OrderType);
-            lblOrderDetailsTitle.Text = string.Format(Main.ArabizingFormText("تفاصيل {0}", 9), orderType);
+            lblOrderDetailsTitle.Text = string.Format(TcTextTranslation.ArabizingFormText("تفاصيل {0}", 9), orderType);
 
             string quantity = ConversionUtils.ToString(_tradeStationBuySellProperties.OrderInfo.Quantity, "N0");
             string symbol = _tradeStationBuySellProperties.OrderInfo.FullSymbol;
@@ -301,7 +302,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // InitGridOrderDetails.
             grdOrderDetails.Header.Rows[0].Height = 25;
 
-            lblValueDetailsTitle.Text = Main.ArabizingFormText("تفاصيل القيمة", 10);
+            lblValueDetailsTitle.Text = TcTextTranslation.ArabizingFormText("تفاصيل القيمة", 10);
 
             iGRow valueRow = grdValueDetails.Rows.Add();
             valueRow.Cells["Commission"].Value = RegionalSettings.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedCommission);
@@ -386,9 +387,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // Integer division. Any remainder goes to the first column, so the column widths add
             // up to exactly Width - 2.
             int colWidth = (grdOrderDetails.Width - 2) / 4;
-            AddColumnToGrid(grdOrderDetails, "Qnt", Main.ArabizingFormText("الكمية", 3), grdOrderDetails.Width - 2 - colWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            AddColumnToGrid(grdOrderDetails, "Symbol", Main.ArabizingFormText("الشركة", 4), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            AddColumnToGrid(grdOrderDetails, "Order Price", Main.ArabizingFormText("سعر التنفيذ", 5), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(grdOrderDetails, "Qnt", TcTextTranslation.ArabizingFormText("الكمية", 3), grdOrderDetails.Width - 2 - colWidth * 2, false, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(grdOrderDetails, "Symbol", TcTextTranslation.ArabizingFormText("الشركة", 4), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(grdOrderDetails, "Order Price", TcTextTranslation.ArabizingFormText("سعر التنفيذ", 5), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
             grdOrderDetails.ShowVerticalGridlines = true;
             grdOrderDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -416,8 +417,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // Two columns. With a width of 390, Order Value gets 97 and Commission gets 388 - 97 =
             // 291.
             int colWidth = (grdValueDetails.Width - 2) / 4;
-            AddColumnToGrid(grdValueDetails, "Commission", Main.ArabizingFormText("العمولة", 6), grdOrderDetails.Width - 2 - colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
-            AddColumnToGrid(grdValueDetails, "Order Value", Main.ArabizingFormText("قيمة الطلب", 7), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(grdValueDetails, "Commission", TcTextTranslation.ArabizingFormText("العمولة", 6), grdOrderDetails.Width - 2 - colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
+            AddColumnToGrid(grdValueDetails, "Order Value", TcTextTranslation.ArabizingFormText("قيمة الطلب", 7), colWidth, true, false).CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
             grdValueDetails.ShowVerticalGridlines = true;
             grdValueDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -562,7 +563,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             this.titlebarTextColor = Main.CurrentTheme.MessageBox_BodyForeColor;
             this.titlebarBackColor = Main.CurrentTheme.MessageBox_TitleBackColor;
             this.titleBarLineColor = Main.CurrentTheme.MessageBox_TitleLineSeparator;
-            this.titleBarText = Main.ArabizingFormText("تنفيذ عملية", 0);
+            this.titleBarText = TcTextTranslation.ArabizingFormText("تنفيذ عملية", 0);
         }
         /// <summary>
         /// Draws the custom title bar. The bar starts 1 pixel below the client top and is

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -16,7 +17,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("غلق المراكز", 0);
+                return TcTextTranslation.ArabizingFormText("غلق المراكز", 0);
             }
         }
 
@@ -24,7 +25,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("جاري الاستعداد لغلق المراكز", 1);
+                return TcTextTranslation.ArabizingFormText("جاري الاستعداد لغلق المراكز", 1);
             }
         }
 
@@ -32,7 +33,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("تم غلق المراكز بنجاح", 4);
+                return TcTextTranslation.ArabizingFormText("تم غلق المراكز بنجاح", 4);
             }
         }
 
@@ -40,7 +41,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("لم يتم غلق المراكز", 3);
+                return TcTextTranslation.ArabizingFormText("لم يتم غلق المراكز", 3);
             }
         }
 #endregion
@@ -68,7 +69,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         protected override string GetDeletingProgressMessage(object obj)
         {
             TradeStationPositionInfo position = (TradeStationPositionInfo)obj;
-            string message = BabelManager.BabelMgr.ArabizingFormText("جاري غلق مركز {0} للسهم {1}", 2);
+            string message = TcTextTranslation.ArabizingFormText("جاري غلق مركز {0} للسهم {1}", 2);
             string security = MarketsInfoService.Instance.GetCompanyName(position.Symbol);
             // Fills the message with the position key first and the company name for its symbol
             // second.

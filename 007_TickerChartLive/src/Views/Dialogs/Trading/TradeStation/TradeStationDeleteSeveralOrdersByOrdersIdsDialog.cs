@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -15,7 +16,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("مسح أوامر", 0);
+                return TcTextTranslation.ArabizingFormText("مسح أوامر", 0);
             }
         }
 
@@ -23,7 +24,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("جاري الاستعداد لمسح الأوامر", 1);
+                return TcTextTranslation.ArabizingFormText("جاري الاستعداد لمسح الأوامر", 1);
             }
         }
 
@@ -31,7 +32,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("تم مسح الأوامر بنجاح", 4);
+                return TcTextTranslation.ArabizingFormText("تم مسح الأوامر بنجاح", 4);
             }
         }
 
@@ -39,7 +40,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("لم يتم  مسح الأوامر", 3);
+                return TcTextTranslation.ArabizingFormText("لم يتم  مسح الأوامر", 3);
             }
         }
         #endregion
@@ -70,7 +71,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         protected override string GetDeletingProgressMessage(object obj)
         {
             string orderID = (string )obj;
-            return string.Format(BabelManager.BabelMgr.ArabizingFormText("جاري مسح الأمر {0}", 5), orderID);
+            return string.Format(TcTextTranslation.ArabizingFormText("جاري مسح الأمر {0}", 5), orderID);
         }
         #endregion
     }

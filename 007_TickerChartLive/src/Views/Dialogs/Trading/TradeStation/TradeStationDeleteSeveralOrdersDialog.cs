@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -16,22 +17,22 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         public override string Title
         {
             // The second argument to ArabizingFormText differs for each message.
-            get { return Translator.ArabizingFormText(bv.ajj.tE1kD1vbB(-1485152368 ^ -1485090738), 0); }
+            get { return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1485152368 ^ -1485090738), 0); }
         }
 
         public override string PreparingForDeleteStatus
         {
-            get { return Translator.ArabizingFormText(bv.ajj.tE1kD1vbB(-1391946383 ^ -1391879505), 1); }
+            get { return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1391946383 ^ -1391879505), 1); }
         }
 
         public override string SuccessMessage
         {
-            get { return Translator.ArabizingFormText(bv.ajj.tE1kD1vbB(-1361941312 ^ -1361878242), 4); }
+            get { return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1361941312 ^ -1361878242), 4); }
         }
 
         public override string ErrorMessage
         {
-            get { return Translator.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536939311), 3); }
+            get { return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(1536875249)) ^ -1536939311), 3); }
         }
 
         #endregion
@@ -61,7 +62,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         protected override string GetDeletingProgressMessage(object obj)
         {
             TradeStationMyOrderInfo orderInfo = (TradeStationMyOrderInfo)obj;
-            string stringFormat = Translator.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(761553650 - 2051195075) ^ -1289703951), 2);
+            string stringFormat = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(761553650 - 2051195075) ^ -1289703951), 2);
             string action = TradeStationService.TranslateOrderAction(orderInfo.Action);
             string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.Symbol);
 

@@ -1,3 +1,4 @@
+using TickerChartLive.Services.TextTranslation;
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
     public class TradeStationQuantityCalcDialog : FenvoVo.CustomControls.CustomDialogBox
@@ -239,17 +240,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             string price = Common.ConversionUtils.ToString(this.price);
 
             // title
-            TitleText = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424803825), 60);
+            TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424803825), 60);
 
             // labels / buttons
-            lblInstrument.Text = string.Format(bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739537629), 61), instrument, price);
-            lblCalForThisAmount.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1173338027 + 2086338492) ^ 913031491), 62);
-            chkAllPossibleQnty.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(1163703703 ^ 1163672773), 63);
-            btnCalc.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-390272926 ^ -390307536), 64);
+            lblInstrument.Text = string.Format(TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739537629), 61), instrument, price);
+            lblCalForThisAmount.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1173338027 + 2086338492) ^ 913031491), 62);
+            chkAllPossibleQnty.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1163703703 ^ 1163672773), 63);
+            btnCalc.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-390272926 ^ -390307536), 64);
 
-            pnlResult.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508538355), 65);
-            btnSelect.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1173338027 + 2086338492) ^ 913031491), 66);
-            btnCancel.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(1958162270 >> 1 ^ 979050237), 19);
+            pnlResult.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508538355), 65);
+            btnSelect.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-1173338027 + 2086338492) ^ 913031491), 66);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1958162270 >> 1 ^ 979050237), 19);
         }
 
         private void UpdateLayout()
@@ -294,9 +295,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                 // validation
                 if (string.IsNullOrEmpty(txtCalForThisAmount.Text.Trim()) || !Common.ConversionUtils.IsNumeric(txtCalForThisAmount.Text) || !double.TryParse(txtCalForThisAmount.Text, out purchasePower))
                 {
-                    string message = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-655458288 ^ -655450332), 0);
+                    string message = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-655458288 ^ -655450332), 0);
                     string caption = "";
-                    string text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200419080), 68);
+                    string text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200419080), 68);
 
                     FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.WarningMessageBoxParams(message, caption, text), this);
 
@@ -397,7 +398,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                 return;
             }
 
-            string txtDescription = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-1395676576 >> 1 ^ -697869214), 65);
+            string txtDescription = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1395676576 >> 1 ^ -697869214), 65);
             string txtValue = Common.ConversionUtils.ToString(quantityCanPurchaseInfo.EstimatedOrderQty, bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457602346));
 
             System.Drawing.SizeF descriptionSize = Common.TextUtils.MeasureString(paintEventArgs.Graphics, txtDescription, ObtaRia.Main.CurrentTheme.LargeFont.NonResizableFont);

@@ -45,7 +45,7 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
 
         public override FenvoVo.ToolTips.ToolTipType ToolTipType
         {
-            get { return FenvoVo.ToolTips.ToolTipType.AnalysisPreviewToolTip; }
+            get { return FenvoVo.ToolTips.ToolTipType.AnalysisToolTip; }
         }
 
         public static AnalysisToolTip Instance

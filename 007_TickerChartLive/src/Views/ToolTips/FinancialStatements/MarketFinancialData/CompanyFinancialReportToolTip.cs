@@ -46,7 +46,7 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
 
         public override FenvoVo.ToolTips.ToolTipType ToolTipType
         {
-            get { return FenvoVo.ToolTips.ToolTipType.CompanyFinancialReportToolTip; }
+            get { return FenvoVo.ToolTips.ToolTipType.CompanyFinancialReportDetails; }
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using Common;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Views.ToolTips;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.ToolTips.Trading.Common
 {
@@ -166,7 +167,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             this.lblQuantity.Location = new System.Drawing.Point(10, top);
             this.lblQuantity.Size = new System.Drawing.Size(105, 21);
             this.lblQuantity.AutoSize = false;
-            this.lblQuantity.Text = Translator.ArabizingFormText(BuySellToolTipConstants.QUANTITY, 47);
+            this.lblQuantity.Text = TcTextTranslation.ArabizingFormText(BuySellToolTipConstants.QUANTITY, 47);
             this.lblQuantity.BackColor = Color.Transparent;
             this.lblQuantity.LabelForeColor = Main.CurrentTheme.TradingLabelForeColor;
             this.lblQuantity.TextAlign = ContentAlignment.MiddleLeft;
@@ -203,7 +204,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             this.chkCalculateAllAmount.CheckBox_InnerBorderColor_Idle = Color.Transparent;
             this.chkCalculateAllAmount.DrawAsDisabled = true;
             this.chkCalculateAllAmount.RightToLeft = GlobalFlags.IsArabic ? System.Windows.Forms.RightToLeft.Yes : System.Windows.Forms.RightToLeft.No;
-            this.chkCalculateAllAmount.Text = Translator.ArabizingFormText("Calculate Based On Buying Power", 63);
+            this.chkCalculateAllAmount.Text = TcTextTranslation.ArabizingFormText("Calculate Based On Buying Power", 63);
             this.chkCalculateAllAmount.NonResizableFont = true;
             this.chkCalculateAllAmount.CheckedChanged += this.ChkCalculateAllAmount_CheckedChanged;
 
@@ -213,7 +214,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             this.btnCalculate.Size = new System.Drawing.Size(width, 22);
             this.btnCalculate.Location = new System.Drawing.Point(this.chkCalculateAllAmount.Right + 5, top - 2);
             this.btnCalculate.BackColor = Color.Transparent;
-            this.btnCalculate.Text = Translator.ArabizingFormText("Calculate", 64);
+            this.btnCalculate.Text = TcTextTranslation.ArabizingFormText("Calculate", 64);
             this.btnCalculate.NonResizableFont = true;
             this.btnCalculate.MouseClick += BtnCalculate_MouseClick;
 
@@ -236,7 +237,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
 		    this.btnSelect.Size = new System.Drawing.Size(width, 21);
 		    this.btnSelect.Location = new System.Drawing.Point(this.lblConfirmQuantity.Right + 10, top-2);
 		    this.btnSelect.BackColor = Color.Transparent;
-		    this.btnSelect.Text = Translator.ArabizingFormText("Select", 4);
+		    this.btnSelect.Text = TcTextTranslation.ArabizingFormText("Select", 4);
             this.btnSelect.NonResizableFont = true;
 		    this.btnSelect.MouseClick += BtnSelect_MouseClick;
 		    this.btnSelect.Visible = false;
@@ -298,7 +299,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
 
             String quantityStr = ConversionUtils.ToString(qty, QuantityFormat);
 
-            this.lblConfirmQuantity.Text = string.Format(Translator.ArabizingFormText("May Buy Qty: {0}", 52), quantityStr);
+            this.lblConfirmQuantity.Text = string.Format(TcTextTranslation.ArabizingFormText("May Buy Qty: {0}", 52), quantityStr);
             this.lblConfirmQuantity.Visible = true;
 		    this.btnSelect.Visible = true;
 		    // btnSelect follows the label's actual width, which depends on the formatted quantity

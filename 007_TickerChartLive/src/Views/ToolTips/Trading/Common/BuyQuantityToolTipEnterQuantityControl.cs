@@ -352,7 +352,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             if (e.Button == MouseButtons.Left)
             {
-                clickedBtn = NumericValueOperations.Add;
+                clickedBtn = NumericValueOperations.Increment;
 
                 // The interval is reset on each press because the previous hold left it halved
                 // down.
@@ -376,7 +376,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             if (e.Button == MouseButtons.Left)
             {
-                clickedBtn = NumericValueOperations.Subtract;
+                clickedBtn = NumericValueOperations.Decrement;
 
                 timer1.Interval = 500;
                 timer1.Enabled = true;
@@ -392,10 +392,10 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             switch (clickedBtn)
             {
-                case NumericValueOperations.Add:
+                case NumericValueOperations.Increment:
                     IncrementValue();
                     break;
-                case NumericValueOperations.Subtract:
+                case NumericValueOperations.Decrement:
                     DecrementValue();
                     break;
             }

@@ -11,6 +11,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window {
     using TickerChartLive.Services.Trading.CYVIVEL;
     using TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault;
     using TickerChartLive_Properties;
+using TickerChartLive.Services.TextTranslation;
 
     public class CYVIVELBuySellPropertiesDialog : CustomDialogBox {
         private ApplyPropertiesTo _applyPropertiesTo;
@@ -171,12 +172,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window {
         /// Set the localized texts in the UI controls
         /// </summary>
         private void SetControlsText() {
-            TitleText = TextTranslation.TcBuySellPropertiesTextTranslation.ArabizingFormText("Options", 0);
-            _chkKeepWindowOpenedAfterSendingOrder.Text = TextTranslation.TcBuySellPropertiesTextTranslation.ArabizingFormText("Keep window open after sending order.", 1);
-            _chkWithNoConfirmationOrder.Text = TextTranslation.TcBuySellPropertiesTextTranslation.ArabizingFormText("No confirmation on order.", 3);
-            _chkShowAdvancedOptions.Text = TextTranslation.TcBuySellPropertiesTextTranslation.ArabizingFormText("Advanced options not available on non directly-subscribed instruments", 2);
-            _chkShowDetailedCompanySummary.Text = TextTranslation.TcTradingOptionsTextTranslation.ArabizingFormText("Show detailed Company Summary", 11);
-            _chkShowMarketDepth.Text = TextTranslation.TcTradingOptionsTextTranslation.ArabizingFormText("Show Level 2 Market Depth", 39);
+            TitleText = TcTextTranslation.ArabizingFormText("Options", 0);
+            _chkKeepWindowOpenedAfterSendingOrder.Text = TcTextTranslation.ArabizingFormText("Keep window open after sending order.", 1);
+            _chkWithNoConfirmationOrder.Text = TcTextTranslation.ArabizingFormText("No confirmation on order.", 3);
+            _chkShowAdvancedOptions.Text = TcTextTranslation.ArabizingFormText("Advanced options not available on non directly-subscribed instruments", 2);
+            _chkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText("Show detailed Company Summary", 11);
+            _chkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText("Show Level 2 Market Depth", 39);
             _btnOk.Text = TextTranslation.TcTextTranslation.ArabizingFormText("Ok", 29);
             _btnCancel.Text = TextTranslation.TcTextTranslation.ArabizingFormText("Cancel", 30);
         }

@@ -196,7 +196,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedItemAndOrTheMouseOver;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
 
@@ -230,7 +230,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
         // Set controls text
         private void SetControlsText()
         {
-            this.TitleText = Styles.ArabizingFormText("Properties", 31);
+            this.TitleText = TcTextTranslation.ArabizingFormText("Properties", 31);
             this.btnOK.Text = TcTextTranslation.ArabizingFormText("OK", 29);
             this.btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 30);
         }

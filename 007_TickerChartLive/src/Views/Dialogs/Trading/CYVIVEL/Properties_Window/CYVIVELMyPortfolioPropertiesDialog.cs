@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Row;
+            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             //
@@ -287,7 +287,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
         private void SetControlsText()
         {
             //title
-            base.TitleText = lib.ArabizingFormText("Portfolio Properties");
+            base.TitleText = TcTextTranslation.ArabizingFormText("Portfolio Properties");
             m_BtnOK.Text = TcTextTranslation.ArabizingFormText("OK");
             m_BtnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel");
         }

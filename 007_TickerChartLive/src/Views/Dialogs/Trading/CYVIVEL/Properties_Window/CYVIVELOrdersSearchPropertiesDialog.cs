@@ -193,7 +193,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.Rectangle;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             this.Controls.Add(this.cmboApplyPropertiesTo);
@@ -216,7 +216,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
 
         private void SetControlsText()
         {
-            this.TitleText = TradingTextTranslator.ArabizingFormText("Orders Search Properties", 9);
+            this.TitleText = TcTextTranslation.ArabizingFormText("Orders Search Properties", 9);
 
             this.btnOK.Text = TcTextTranslation.ArabizingFormText("OK", 29);
             this.btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 30);

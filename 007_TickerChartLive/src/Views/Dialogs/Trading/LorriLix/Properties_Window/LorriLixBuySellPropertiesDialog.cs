@@ -146,12 +146,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
         // Set Controls' texts as translated texts
         private void SetControlsText() 
         {
-            TitleText = BuySellTextTranslation.ArabizingFormText("Properties of buy sell box", 0);
-            ChkKeepWindowOpened.Text = BuySellTextTranslation.ArabizingFormText("Keep the window opened after sending the order", 1);
-            ChkWithNoConfirmationOrder.Text = BuySellTextTranslation.ArabizingFormText("Fast order with no confirmation (No Confirmation Required)", 3);
-            ChkShowAdvanceOptions.Text = BuySellTextTranslation.ArabizingFormText("Show advanced options", 2);
-            ChkShowDetailedCompanySummary.Text = TradingTextTranslation.ArabizingFormText("Show detailed company summary", 11);
-            ChkShowMarketDepth.Text = TradingTextTranslation.ArabizingFormText("Show market depth", 39);
+            TitleText = TcTextTranslation.ArabizingFormText("Properties of buy sell box", 0);
+            ChkKeepWindowOpened.Text = TcTextTranslation.ArabizingFormText("Keep the window opened after sending the order", 1);
+            ChkWithNoConfirmationOrder.Text = TcTextTranslation.ArabizingFormText("Fast order with no confirmation (No Confirmation Required)", 3);
+            ChkShowAdvanceOptions.Text = TcTextTranslation.ArabizingFormText("Show advanced options", 2);
+            ChkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText("Show detailed company summary", 11);
+            ChkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText("Show market depth", 39);
             BtnOk.Text = TcTextTranslation.ArabizingFormText("OK", 29);
             BtnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel", 30);
         }

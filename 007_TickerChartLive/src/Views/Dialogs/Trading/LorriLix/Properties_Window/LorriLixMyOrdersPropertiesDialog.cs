@@ -181,7 +181,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
             this.LstSettings.ShowVerticalScroll = true;
             this.LstSettings.Size = new System.Drawing.Size(175, 530);
             this.LstSettings.TabIndex = 10;
-            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedAndHot;
+            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.LstSettings.TickImage = null;
             this.LstSettings.NonResizableFont = true;
             // 
@@ -211,7 +211,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
         }
         private void SetControlsText()
         {
-            TitleText = FormTextTranslation.ArabizingFormText("TXT_MARKET_TABLE_PRPOERTIES", 31);
+            TitleText = TcTextTranslation.ArabizingFormText("TXT_MARKET_TABLE_PRPOERTIES", 31);
             BtnOK.Text = TcTextTranslation.ArabizingFormText("Txt_OK", 29);
             BtnCancel.Text = TcTextTranslation.ArabizingFormText("Txt_Cancel", 30);
         }

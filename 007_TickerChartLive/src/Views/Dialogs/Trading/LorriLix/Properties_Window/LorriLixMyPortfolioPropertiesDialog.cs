@@ -181,7 +181,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.None;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 
@@ -215,7 +215,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
 
         private void SetControlsText()
         {
-            base.TitleText = StringsTable.ArabizingFormText("PROPERTIES", 13);
+            base.TitleText = TcTextTranslation.ArabizingFormText("PROPERTIES", 13);
             btnOK.Text =  TcTextTranslation.ArabizingFormText("Ok", 29);
             btnCancel.Text =  TcTextTranslation.ArabizingFormText("Cancel", 30);
         }

@@ -193,7 +193,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
             lstSettings.ShowVerticalScroll = true;
             lstSettings.Size = new Size(175, 530);
             lstSettings.TabIndex = 10;
-            lstSettings.TickDisplayMode = TickDisplayMode.TickMarkAlwaysVisible;
+            lstSettings.TickDisplayMode = TickDisplayMode.Always;
             lstSettings.TickImage = null;
             lstSettings.NonResizableFont = true;
 
@@ -223,7 +223,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
 
         private void SetControlsText()
         {
-            TitleText = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200520404), 9);
+            TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200520404), 9);
             btnOK.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-655458288 ^ -655451220), 29);
             btnCancel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-232033548 ^ -56706886 ^ 246796786), 30);
         }

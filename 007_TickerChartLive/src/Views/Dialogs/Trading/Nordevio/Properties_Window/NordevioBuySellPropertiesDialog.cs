@@ -194,12 +194,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
 
         private void SetControlsText()
         {
-            TitleText = TradingTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.TradingSettings, 0);
-            chkKeepOpenedAfterSendingOrder.Text = TradingTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.KeepBuySellOpenedAfterSendingOrder, 1);
-            chkWithNoConfirmationOrder.Text = TradingTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.BuySellWindowFastOrder, 3);
-            chkShowAdvancedOptions.Text = TradingTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.NordevioBuySellShowAdvancedOptions, 2);
-            chkShowDetailedCompanySummary.Text = CompanyTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowDetailedCompanySummary, 11);
-            chkShowMarketDepth.Text = CompanyTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowMarketDepth, 39);
+            TitleText = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.TradingSettings, 0);
+            chkKeepOpenedAfterSendingOrder.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.KeepBuySellOpenedAfterSendingOrder, 1);
+            chkWithNoConfirmationOrder.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.BuySellWindowFastOrder, 3);
+            chkShowAdvancedOptions.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.NordevioBuySellShowAdvancedOptions, 2);
+            chkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowDetailedCompanySummary, 11);
+            chkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowMarketDepth, 39);
             btnOk.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.OK, 29);
             btnCancel.Text = TcTextTranslation.ArabizingFormText(Common.ResourcesTextTranslation.Cancel, 30);
         }

@@ -183,7 +183,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Image;
+            this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = (Image)null;
             this.lstSettings.NonResizableFont = true;
             // 

@@ -225,7 +225,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.OnlySelectedItem;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
 
@@ -248,7 +248,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
 
         private void SetControlsText()
         {
-            this.TitleText = ArabicChars.ArabizingFormText("Properties");
+            this.TitleText = TcTextTranslation.ArabizingFormText("Properties");
             btnOK.Text = TcTextTranslation.ArabizingFormText("OK");
             btnCancel.Text = TcTextTranslation.ArabizingFormText("Cancel");
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
 {
@@ -242,14 +243,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
             try
             {
                 //Set the title text
-                this.TitleText = SeldaBexTextTranslation.ArabizingFormText("Buy/Sell", 0);
+                this.TitleText = TcTextTranslation.ArabizingFormText("Buy/Sell", 0);
 
                 //Set the items text
-                _chkWithNoConfirmationOrder.Text = SeldaBexTextTranslation.ArabizingFormText("Make it a one click trade (No order confirmation)", 1);
-                _lblKeepRecentIndicatorsIn.Text = SeldaBexTextTranslation.ArabizingFormText("Keep recent indicators in: ", 2);
-                _chkKeepWindowOpened.Text = SeldaBexTextTranslation.ArabizingFormText("Window Picker", 3);
-                _chkKeepCurrentPriceAndQuantityValues.Text = SeldaBexTextTranslation.ArabizingFormText("Keep current price and quantity values", 4);
-                _chkShowAdvancedOptions.Text = SeldaBexTextTranslation.ArabizingFormText("Show advanced options", 5);
+                _chkWithNoConfirmationOrder.Text = TcTextTranslation.ArabizingFormText("Make it a one click trade (No order confirmation)", 1);
+                _lblKeepRecentIndicatorsIn.Text = TcTextTranslation.ArabizingFormText("Keep recent indicators in: ", 2);
+                _chkKeepWindowOpened.Text = TcTextTranslation.ArabizingFormText("Window Picker", 3);
+                _chkKeepCurrentPriceAndQuantityValues.Text = TcTextTranslation.ArabizingFormText("Keep current price and quantity values", 4);
+                _chkShowAdvancedOptions.Text = TcTextTranslation.ArabizingFormText("Show advanced options", 5);
 
                 _lblApplyPropertiesTo.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Apply properties to: ", 38);
                 _btnOk.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("OK", 29);

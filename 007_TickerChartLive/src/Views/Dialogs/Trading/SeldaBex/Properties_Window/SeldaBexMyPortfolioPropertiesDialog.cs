@@ -193,7 +193,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.None;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
 
@@ -221,7 +221,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
 
         private void SetControlsText()
         {
-            base.TitleText = BabelManager.BabelMgr.ArabizingFormText("خصائص قائمه المحفظه", 0);
+            base.TitleText = TcTextTranslation.ArabizingFormText("خصائص قائمه المحفظه", 0);
             this.lblApplyPropertiesTo.Text = TcTextTranslation.ArabizingFormText("طبق خصائص على:", 38);
             this.btnOK.Text = TcTextTranslation.ArabizingFormText("موافق", 29);
             this.btnCancel.Text = TcTextTranslation.ArabizingFormText("الغاء", 30);

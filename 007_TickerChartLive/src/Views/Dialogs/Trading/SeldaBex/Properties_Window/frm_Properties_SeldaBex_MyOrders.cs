@@ -200,7 +200,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
             this.list_Settings.ShowVerticalScroll = true;
             this.list_Settings.Size = new System.Drawing.Size(175, 530);
             this.list_Settings.TabIndex = 10;
-            this.list_Settings.TickDisplayMode = TickDisplayMode.ItemImage;
+            this.list_Settings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.list_Settings.TickImage = null;
             this.list_Settings.NonResizableFont = true;
             //

@@ -179,7 +179,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
             LstSettings.ShowVerticalScroll = true;
             LstSettings.Size = new System.Drawing.Size(175, 530);
             LstSettings.TabIndex = 10;
-            LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Round;
+            LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             LstSettings.TickImage = null;
             LstSettings.NonResizableFont = true;
             Controls.Add(CmboApplyPropertiesTo);

@@ -168,7 +168,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.ColumnsOnly;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 

@@ -200,7 +200,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new System.Drawing.Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.AllTickAlwaysInTheMiddle;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.Always;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 
@@ -226,7 +226,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
 
         void SetControlsText()
         {
-            this.TitleText = TextFormatter.ArabizingFormText(TcTextTranslation.instance.CurrentLanguage.TalsaTro_OrdersSearch_PropertiesWindow_Title, 9);
+            this.TitleText = TcTextTranslation.ArabizingFormText(TcTextTranslation.instance.CurrentLanguage.TalsaTro_OrdersSearch_PropertiesWindow_Title, 9);
             btnOK.Text = TcTextTranslation.ArabizingFormText(TcTextTranslation.instance.CurrentLanguage.Button_Ok, 29);
             btnCancel.Text = TcTextTranslation.ArabizingFormText(TcTextTranslation.instance.CurrentLanguage.Button_Cancel, 30);
         }

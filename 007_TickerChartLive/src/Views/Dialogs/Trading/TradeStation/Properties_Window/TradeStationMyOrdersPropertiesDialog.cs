@@ -13,6 +13,7 @@ using TickerChartLive.Views.Controls.ColumnsSummary;
 using TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Controls;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation.Properties_Window
 {
@@ -193,7 +194,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.None;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
 
@@ -219,7 +220,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation.Properties_Window
 
         private void SetControlsText()
         {
-            this.TitleText = UtilsDialogs.ArabizingFormText("Trade-Station-My-Orders-Title", 43);            
+            this.TitleText = TcTextTranslation.ArabizingFormText("Trade-Station-My-Orders-Title", 43);            
             
             this.btnOK.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Common-OK", 29);
             this.btnCancel.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Common-Cancel", 30);

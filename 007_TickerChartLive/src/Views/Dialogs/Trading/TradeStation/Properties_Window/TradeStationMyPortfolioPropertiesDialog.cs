@@ -172,7 +172,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation.Properties_Window
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
-            this.lstSettings.TickDisplayMode = TickDisplayMode.TickVisibleWhenSelected;
+            this.lstSettings.TickDisplayMode = TickDisplayMode.SelectedOnly;
             this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             base.Controls.Add(this.cmboApplyPropertiesTo);
@@ -195,7 +195,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation.Properties_Window
 
         private void SetControlsText()
         {
-            base.TitleText = Common.Utils.ArabizingFormText(bv.ajj.tE1kD1vbB(784771252 ^ 784736344), 18);
+            base.TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(784771252 ^ 784736344), 18);
             this.btnOK.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(57449470 ^ 57442370), 29);
             this.btnCancel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1485152368 ^ -1485159380), 30);
         }
