@@ -86,7 +86,7 @@ using TickerChartLive.Services.TextTranslation;
 
                 // Replaces the title text set in InitDesigner, appending the order number to the
                 // translated caption.
-                lblGrid1.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum._Order_details, 37) + orderInfo.GBSOrderNumber;
+                lblGrid1.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum._Order_details), 37) + orderInfo.GBSOrderNumber;
 
                 // Loading is deferred to Shown so that the loading image can appear over a visible
                 // dialog while the request runs.
@@ -138,7 +138,7 @@ using TickerChartLive.Services.TextTranslation;
                 // e.g. 900 - 45 = 855.
                 this.lblGrid1.Size = new Size((this.Width - 45), 35);
                 this.lblGrid1.TabIndex = 26;
-                this.lblGrid1.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum._Order_details, 37);
+                this.lblGrid1.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum._Order_details), 37);
                 this.lblGrid1.NonResizableFont = true;
                 ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
                 ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
@@ -164,7 +164,7 @@ using TickerChartLive.Services.TextTranslation;
                 this.lblGrid2.Name = "lblGrid2";
                 this.lblGrid2.Size = new Size((this.Width - 45), 35);
                 this.lblGrid2.TabIndex = 26;
-                this.lblGrid2.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Executed_order_summary, 38);
+                this.lblGrid2.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Executed_order_summary), 38);
                 this.lblGrid2.NonResizableFont = true;
                 ((Label)this.lblGrid2).TextAlign = ContentAlignment.MiddleCenter;
 
@@ -188,7 +188,7 @@ using TickerChartLive.Services.TextTranslation;
                 this.lblGrid3.Name = "lblGrid3";
                 this.lblGrid3.Size = new Size((this.Width - 45), 35);
                 this.lblGrid3.TabIndex = 26;
-                this.lblGrid3.Text =  TcTextTranslation.ArabizingFormText((int)TranslationEnum.Trade_details, 39);
+                this.lblGrid3.Text =  TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Trade_details), 39);
                 this.lblGrid3.NonResizableFont = true;
                 ((Label)this.lblGrid3).TextAlign = ContentAlignment.MiddleCenter;
 
@@ -273,8 +273,8 @@ using TickerChartLive.Services.TextTranslation;
         {
             try
             {
-                this.TitleText = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_details, 0);
-                this.btnOK.Text = TcTextTranslation.ArabizingFormText((int)TranslationEnum.OK, 1);
+                this.TitleText = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Order_details), 0);
+                this.btnOK.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.OK), 1);
             }
             catch (Exception exception)
             {
@@ -340,39 +340,39 @@ using TickerChartLive.Services.TextTranslation;
             this.gridOrderDetails.Rows.Count = 5;
 
             // Row 0
-            this.gridOrderDetails.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Portfolio, 3);
+            this.gridOrderDetails.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Portfolio), 3);
             this.gridOrderDetails.Rows[0].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Insertion_date, 2);
+            this.gridOrderDetails.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Insertion_date), 2);
             this.gridOrderDetails.Rows[0].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commissions__SAR_, 61);
+            this.gridOrderDetails.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Commissions__SAR_), 61);
             this.gridOrderDetails.Rows[0].Cells["Col6"].Value = "";
             // Row 1
-            this.gridOrderDetails.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Market, 6);
+            this.gridOrderDetails.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Market), 6);
             this.gridOrderDetails.Rows[1].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Share, 7);
+            this.gridOrderDetails.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Share), 7);
             this.gridOrderDetails.Rows[1].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Vat, 8);
+            this.gridOrderDetails.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Vat), 8);
             this.gridOrderDetails.Rows[1].Cells["Col6"].Value = "";
             // Row 2
-            this.gridOrderDetails.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_Type, 60);
+            this.gridOrderDetails.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Order_Type), 60);
             this.gridOrderDetails.Rows[2].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Period, 9);
+            this.gridOrderDetails.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Period), 9);
             this.gridOrderDetails.Rows[2].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[2].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Amount_SAR_, 10);
+            this.gridOrderDetails.Rows[2].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Amount_SAR_), 10);
             this.gridOrderDetails.Rows[2].Cells["Col6"].Value = "";
             // Row 3
-            this.gridOrderDetails.Rows[3].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Expiry_date, 12);
+            this.gridOrderDetails.Rows[3].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Expiry_date), 12);
             this.gridOrderDetails.Rows[3].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[3].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Minimum_quantity, 13);
+            this.gridOrderDetails.Rows[3].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Minimum_quantity), 13);
             this.gridOrderDetails.Rows[3].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[3].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Undisclosed_quantity_Iceberg_, 14);
+            this.gridOrderDetails.Rows[3].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Undisclosed_quantity_Iceberg_), 14);
             this.gridOrderDetails.Rows[3].Cells["Col6"].Value = "";
             // Row 4
-            this.gridOrderDetails.Rows[4].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_price, 15);
+            this.gridOrderDetails.Rows[4].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Order_price), 15);
             this.gridOrderDetails.Rows[4].Cells["Col2"].Value = "";
-            this.gridOrderDetails.Rows[4].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.BrokerageFee, 58);
+            this.gridOrderDetails.Rows[4].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.BrokerageFee), 58);
             this.gridOrderDetails.Rows[4].Cells["Col4"].Value = "";
-            this.gridOrderDetails.Rows[4].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total, 16);
+            this.gridOrderDetails.Rows[4].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Total), 16);
             this.gridOrderDetails.Rows[4].Cells["Col6"].Value = "";
 
             this.gridOrderDetails.ShowVerticalGridlines = true;
@@ -422,23 +422,23 @@ using TickerChartLive.Services.TextTranslation;
             this.gridExecutedOrdersSummary.Rows.Count = 3;
 
             // Row 0
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Order_Status, 18);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Order_Status), 18);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Executed_Quantity, 19);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Executed_Quantity), 19);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col4"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Remaining_Quantity, 20);
+            this.gridExecutedOrdersSummary.Rows[0].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Remaining_Quantity), 20);
             this.gridExecutedOrdersSummary.Rows[0].Cells["Col6"].Value = "";
             // Row 1
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total_Amount_Executed, 21);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Total_Amount_Executed), 21);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Average_Execution_Price, 22);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Average_Execution_Price), 22);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.VAT_Amount_Charged___SAR_, 23);
+            this.gridExecutedOrdersSummary.Rows[1].Cells["Col5"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.VAT_Amount_Charged___SAR_), 23);
             this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = "";
             // Row 2
-            this.gridExecutedOrdersSummary.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commission_Charged___SAR_, 58);
+            this.gridExecutedOrdersSummary.Rows[2].Cells["Col1"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Commission_Charged___SAR_), 58);
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = "";
-            this.gridExecutedOrdersSummary.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText((int)TranslationEnum.Total_Amount_Of_Executions___SAR_, 24);
+            this.gridExecutedOrdersSummary.Rows[2].Cells["Col3"].Value = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Total_Amount_Of_Executions___SAR_), 24);
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = "";
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col5"].Value = "";
             this.gridExecutedOrdersSummary.Rows[2].Cells["Col6"].Value = "";
@@ -469,14 +469,14 @@ using TickerChartLive.Services.TextTranslation;
 
             this.gridTradeDetails.Header.AllowPress = false;
             this.AddColumnToGrid(this.gridTradeDetails, "No.", "No.", 25, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Qty", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Quantity, 29), 80, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Price", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Price__SAR_, 30), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Comm", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Commission, 31), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Vat", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Vat, 58), 85, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Amount", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Amount, 32), 90, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "Status", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Status, 33), 90, false, false);
-            this.AddColumnToGrid(this.gridTradeDetails, "TransDate", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Date, 34), 143, false, false).MinWidth = 100;
-            this.AddColumnToGrid(this.gridTradeDetails, "Reason", TcTextTranslation.ArabizingFormText((int)TranslationEnum.Status_Reason, 28), 170, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Qty", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Quantity), 29), 80, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Price", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Price__SAR_), 30), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Comm", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Commission), 31), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Vat", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Vat), 58), 85, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Amount", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Amount), 32), 90, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "Status", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Status), 33), 90, false, false);
+            this.AddColumnToGrid(this.gridTradeDetails, "TransDate", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Date), 34), 143, false, false).MinWidth = 100;
+            this.AddColumnToGrid(this.gridTradeDetails, "Reason", TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Status_Reason), 28), 170, false, false);
 
             this.gridTradeDetails.ShowVerticalGridlines = true;
             this.gridTradeDetails.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -519,14 +519,14 @@ using TickerChartLive.Services.TextTranslation;
                     if (companyRowInfo != null)
                     {
                         bool IsNomuInParallelMarket = MarketsInfoService.Instance.IsCompanyInNomuParallelMarket(companyRowInfo.Symbol);
-                        this.gridOrderDetails.Rows[1].Cells["Col2"].Value = (IsNomuInParallelMarket) ? TcTextTranslation.ArabizingFormText((int)TranslationEnum.Nomu, 56) : TcTextTranslation.ArabizingFormText((int)TranslationEnum.Main, 41);
+                        this.gridOrderDetails.Rows[1].Cells["Col2"].Value = (IsNomuInParallelMarket) ? TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Nomu), 56) : TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Main), 41);
                         this.gridOrderDetails.Rows[1].Cells["Col4"].Value = companyRowInfo.SymbolWithoutAbrv;
                         this.gridOrderDetails.Rows[1].Cells["Col6"].Value = CYVIVELService.TranslateOrderSignType(orderDetailsInfo.Order.OrderSignType) + (GlobalFlags.IsArabic ? "/" : "/")  + CYVIVELService.TranslateOrderPriceType(orderDetailsInfo.Order.PriceType);
                         this.gridOrderDetails.Rows[2].Cells["Col2"].Value = CYVIVELService.TranslateTimeParameterType(orderDetailsInfo.Order.TimeParameter);
                         this.gridOrderDetails.Rows[2].Cells["Col4"].Value = orderDetailsInfo.Order.ExpiryDate != null ? ConversionUtils.ToString(orderDetailsInfo.Order.ExpiryDate.Value, "dd/MM/yyyy") : "-";
                         // A market order has no limit price to show, so the translated "market
                         // price" text takes its place.
-                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : TcTextTranslation.ArabizingFormText((int)TranslationEnum.Market_Price, 16);
+                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Market_Price), 16);
                         this.gridOrderDetails.Rows[3].Cells["Col2"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.Quantity, "N0");
                         this.gridOrderDetails.Rows[3].Cells["Col4"].Value = orderDetailsInfo.Order.MinimumQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.MinimumQuantity.Value, "N0") : "-";
                         this.gridOrderDetails.Rows[3].Cells["Col6"].Value = orderDetailsInfo.Order.DisclosedQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.DisclosedQuantity.Value, "N0") : "-";

@@ -21,7 +21,6 @@ using TickerChartLive.Loaders.Trading.LorriLix;
 using TickerChartLive.Services.Markets;
 using TickerChartLive_Properties;
 using ObtaRia;
-using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
@@ -62,7 +61,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         public LorriLixOrderDetailsDialog(LorriLixOrderInfo orderInfo)
             : base()
         {
-            rowTextLabel = TcTextTranslation.ArabizingFormText("ŘŻŘ«Ř± Ř§ŮŮŘ·", 17);
+            rowTextLabel = TextUtils.ArabizingFormText("ŘŻŘ«Ř± Ř§ŮŮŘ·", 17);
             currentOrderInfo = orderInfo;
             // InitializeComponent sets ClientSize to 905x610 before InitDesigner runs. Every
             // position below is derived from Width and Height, so this order must be kept.
@@ -222,12 +221,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         private void SetControlsText()
         {
             // The second argument to ArabizingFormText is kept as passed with each string.
-            TitleText = TcTextTranslation.ArabizingFormText("ŘȘÙŘ§ŘŠŮ Ř§ŮŘ·ŮŘš", 0);
-            btnOK.Text = TcTextTranslation.ArabizingFormText("Ř§ŘșÙŘ§Ů", 1);
+            TitleText = TextUtils.ArabizingFormText("ŘȘÙŘ§ŘŠŮ Ř§ŮŘ·ŮŘš", 0);
+            btnOK.Text = TextUtils.ArabizingFormText("Ř§ŘșÙŘ§Ů", 1);
             // The heading is the translated caption followed by the order's ClOrdId.
-            lblOrderDetails.Text = TcTextTranslation.ArabizingFormText("Ř±ŮŮ Ř§ŮŘ·ŮŘš : ", 2) + currentOrderInfo.OrderClordId;
-            lblExecutionSummary.Text = TcTextTranslation.ArabizingFormText("Ů„ŘźŘ” Ř§ŮŘȘŮŮŘ°", 3);
-            lblTradeDetails.Text = TcTextTranslation.ArabizingFormText("ŘȘŮŘ§ŘŠŮ Ř§ŮŘȘŮŘ§ŘŠŮ", 4);
+            lblOrderDetails.Text = TextUtils.ArabizingFormText("Ř±ŮŮ Ř§ŮŘ·ŮŘš : ", 2) + currentOrderInfo.OrderClordId;
+            lblExecutionSummary.Text = TextUtils.ArabizingFormText("Ů„ŘźŘ” Ř§ŮŘȘŮŮŘ°", 3);
+            lblTradeDetails.Text = TextUtils.ArabizingFormText("ŘȘŮŘ§ŘŠŮ Ř§ŮŘȘŮŘ§ŘŠŮ", 4);
         }
 
         private void UpdateLayout()
@@ -274,17 +273,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
             // Fill data
             gridOrderDetails.Rows.Count = 5;
-            gridOrderDetails.Rows[0].Cells["Portfolio"].Value = TcTextTranslation.ArabizingFormText("Ř±ŮŮ Ř§ŮŘ­Ř§ŮŘšŘ©", 5); gridOrderDetails.Rows[0].Cells["OrderDate"].Value = "";
-            gridOrderDetails.Rows[0].Cells["OrderSide"].Value = TcTextTranslation.ArabizingFormText("ŘȘŘ§ŘąŮŘź Ř§ŮŘŁŮŘ±", 6); gridOrderDetails.Rows[0].Cells["OrderType"].Value = "";
-            gridOrderDetails.Rows[0].Cells["Quantity"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘźŘ§Ů", 7); gridOrderDetails.Rows[0].Cells["Text"].Value = "";
-            gridOrderDetails.Rows[1].Cells["Portfolio"].Value = TcTextTranslation.ArabizingFormText("ŮŮŘčŘ§ŮŘ©", 8); gridOrderDetails.Rows[1].Cells["OrderDate"].Value = "";
-            gridOrderDetails.Rows[1].Cells["OrderSide"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘŁŘł", 9); gridOrderDetails.Rows[1].Cells["OrderType"].Value = "";
-            gridOrderDetails.Rows[1].Cells["Quantity"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŮŮŘč", 11); gridOrderDetails.Rows[1].Cells["Text"].Value = "";
-            gridOrderDetails.Rows[2].Cells["Portfolio"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘ±ŮŘ˛", 12); gridOrderDetails.Rows[2].Cells["OrderDate"].Value = "";
-            gridOrderDetails.Rows[2].Cells["OrderSide"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘłŘčŘ±:", 13); gridOrderDetails.Rows[2].Cells["OrderType"].Value = "";
-            gridOrderDetails.Rows[2].Cells["Quantity"].Value = TcTextTranslation.ArabizingFormText("ŘąŮŘ§", 14); gridOrderDetails.Rows[2].Cells["Text"].Value = "";
-            gridOrderDetails.Rows[3].Cells["Portfolio"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŮŘŽŘ§ŮŘš Ř§ŮŘ­ŘŻŮŘŻŮŘ©", 15); gridOrderDetails.Rows[3].Cells["OrderDate"].Value = "";
-            gridOrderDetails.Rows[3].Cells["OrderSide"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘŹŘ§ŘŻŘ©", 16); gridOrderDetails.Rows[3].Cells["OrderType"].Value = "";
+            gridOrderDetails.Rows[0].Cells["Portfolio"].Value = TextUtils.ArabizingFormText("Ř±ŮŮ Ř§ŮŘ­Ř§ŮŘšŘ©", 5); gridOrderDetails.Rows[0].Cells["OrderDate"].Value = "";
+            gridOrderDetails.Rows[0].Cells["OrderSide"].Value = TextUtils.ArabizingFormText("ŘȘŘ§ŘąŮŘź Ř§ŮŘŁŮŘ±", 6); gridOrderDetails.Rows[0].Cells["OrderType"].Value = "";
+            gridOrderDetails.Rows[0].Cells["Quantity"].Value = TextUtils.ArabizingFormText("Ř§ŮŘźŘ§Ů", 7); gridOrderDetails.Rows[0].Cells["Text"].Value = "";
+            gridOrderDetails.Rows[1].Cells["Portfolio"].Value = TextUtils.ArabizingFormText("ŮŮŘčŘ§ŮŘ©", 8); gridOrderDetails.Rows[1].Cells["OrderDate"].Value = "";
+            gridOrderDetails.Rows[1].Cells["OrderSide"].Value = TextUtils.ArabizingFormText("Ř§ŮŘŁŘł", 9); gridOrderDetails.Rows[1].Cells["OrderType"].Value = "";
+            gridOrderDetails.Rows[1].Cells["Quantity"].Value = TextUtils.ArabizingFormText("Ř§ŮŮŮŘč", 11); gridOrderDetails.Rows[1].Cells["Text"].Value = "";
+            gridOrderDetails.Rows[2].Cells["Portfolio"].Value = TextUtils.ArabizingFormText("Ř§ŮŘ±ŮŘ˛", 12); gridOrderDetails.Rows[2].Cells["OrderDate"].Value = "";
+            gridOrderDetails.Rows[2].Cells["OrderSide"].Value = TextUtils.ArabizingFormText("Ř§ŮŘłŘčŘ±:", 13); gridOrderDetails.Rows[2].Cells["OrderType"].Value = "";
+            gridOrderDetails.Rows[2].Cells["Quantity"].Value = TextUtils.ArabizingFormText("ŘąŮŘ§", 14); gridOrderDetails.Rows[2].Cells["Text"].Value = "";
+            gridOrderDetails.Rows[3].Cells["Portfolio"].Value = TextUtils.ArabizingFormText("Ř§ŮŮŘŽŘ§ŮŘš Ř§ŮŘ­ŘŻŮŘŻŮŘ©", 15); gridOrderDetails.Rows[3].Cells["OrderDate"].Value = "";
+            gridOrderDetails.Rows[3].Cells["OrderSide"].Value = TextUtils.ArabizingFormText("Ř§ŮŘŹŘ§ŘŻŘ©", 16); gridOrderDetails.Rows[3].Cells["OrderType"].Value = "";
             // The last pair on row 3 has no caption, so both of its cells start blank.
             gridOrderDetails.Rows[3].Cells["Quantity"].Value = "";
             gridOrderDetails.Rows[3].Cells["Text"].Value = "";
@@ -344,10 +343,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
             // Fill data
             gridExecutionSummary.Rows.Count = 2;
-            gridExecutionSummary.Rows[0].Cells["OrderState"].Value = TcTextTranslation.ArabizingFormText("ŘŁŘ­ŘŻ Ř§ŮŘŁŮŘ§Ř± Ř§ŮŮŘ§ŘŻŘŠ", 18); gridExecutionSummary.Rows[0].Cells["TradedQuantity"].Value = "";
-            gridExecutionSummary.Rows[0].Cells["ExecutedQuantity"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘŁŘł Ř§ŮŮŮŮŘ°", 19); gridExecutionSummary.Rows[0].Cells["RemainingQuantity"].Value = "";
-            gridExecutionSummary.Rows[0].Cells["DisclosedQuantity"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘ­ŘŹŮ Ř§ŮŮŮŮŘ°", 20); gridExecutionSummary.Rows[0].Cells["AverageExecutionPrice"].Value = "";
-            gridExecutionSummary.Rows[1].Cells["OrderState"].Value = TcTextTranslation.ArabizingFormText("Ř§ŮŘ­ŘŹŮ Ř§ŮŮŘȘŘšŘȘ", 22); gridExecutionSummary.Rows[1].Cells["TradedQuantity"].Value = "";
+            gridExecutionSummary.Rows[0].Cells["OrderState"].Value = TextUtils.ArabizingFormText("ŘŁŘ­ŘŻ Ř§ŮŘŁŮŘ§Ř± Ř§ŮŮŘ§ŘŻŘŠ", 18); gridExecutionSummary.Rows[0].Cells["TradedQuantity"].Value = "";
+            gridExecutionSummary.Rows[0].Cells["ExecutedQuantity"].Value = TextUtils.ArabizingFormText("Ř§ŮŘŁŘł Ř§ŮŮŮŮŘ°", 19); gridExecutionSummary.Rows[0].Cells["RemainingQuantity"].Value = "";
+            gridExecutionSummary.Rows[0].Cells["DisclosedQuantity"].Value = TextUtils.ArabizingFormText("Ř§ŮŘ­ŘŹŮ Ř§ŮŮŮŮŘ°", 20); gridExecutionSummary.Rows[0].Cells["AverageExecutionPrice"].Value = "";
+            gridExecutionSummary.Rows[1].Cells["OrderState"].Value = TextUtils.ArabizingFormText("Ř§ŮŘ­ŘŹŮ Ř§ŮŮŘȘŘšŘȘ", 22); gridExecutionSummary.Rows[1].Cells["TradedQuantity"].Value = "";
             gridExecutionSummary.Rows[1].Cells["ExecutedQuantity"].Value = "";
             gridExecutionSummary.Rows[1].Cells["RemainingQuantity"].Value = "";
             gridExecutionSummary.Rows[1].Cells["DisclosedQuantity"].Value = "";
@@ -387,13 +386,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             int normalCellWidth = samllCellWidth * 2;
             int bigCellWidth = gridTradeDetails.Width - 2 - samllCellWidth * 12;
 
-            AddColumnToGrid(gridTradeDetails, "Symbol", TcTextTranslation.ArabizingFormText("Ř±ŮŘČ", 23), bigCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "TradeDate", TcTextTranslation.ArabizingFormText("ŘȘŘ§ŘąŮŘź", 24), normalCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "QtyTrd", TcTextTranslation.ArabizingFormText("Ř§ŮŮŮŘ©", 25), normalCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "ExecPrice", TcTextTranslation.ArabizingFormText("Ř§ŮŘłŘčŘ±", 26), normalCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "LastTrdQty", TcTextTranslation.ArabizingFormText("ŘąŘŻŘŻ", 27), normalCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "Capacity", TcTextTranslation.ArabizingFormText("ŘłŘšŘ±Ř§ŮŘȘŮŮŮ", 28), normalCellWidth, false, false);
-            AddColumnToGrid(gridTradeDetails, "MarkecType", TcTextTranslation.ArabizingFormText("ŮŮŘč Ř§ŮŘȘŘšŘ§Ů", 29), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "Symbol", TextUtils.ArabizingFormText("Ř±ŮŘČ", 23), bigCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "TradeDate", TextUtils.ArabizingFormText("ŘȘŘ§ŘąŮŘź", 24), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "QtyTrd", TextUtils.ArabizingFormText("Ř§ŮŮŮŘ©", 25), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "ExecPrice", TextUtils.ArabizingFormText("Ř§ŮŘłŘčŘ±", 26), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "LastTrdQty", TextUtils.ArabizingFormText("ŘąŘŻŘŻ", 27), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "Capacity", TextUtils.ArabizingFormText("ŘłŘšŘ±Ř§ŮŘȘŮŮŮ", 28), normalCellWidth, false, false);
+            AddColumnToGrid(gridTradeDetails, "MarkecType", TextUtils.ArabizingFormText("ŮŮŘč Ř§ŮŘȘŘšŘ§Ů", 29), normalCellWidth, false, false);
 
             // Header and cells are centred here, overriding the MiddleLeft alignment set in
             // AddColumnToGrid.
@@ -439,7 +438,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 // execution loop. A symbol with no company info ends in the finally block, with
                 // the grids only partly filled.
                 CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(currentOrderInfo.Symbol);
-                gridOrderDetails.Rows[1].Cells["OrderDate"].Value = TcTextTranslation.ArabizingFormText("ŘȘŮŘ§ŘŠŮ", 30);
+                gridOrderDetails.Rows[1].Cells["OrderDate"].Value = TextUtils.ArabizingFormText("ŘȘŮŘ§ŘŠŮ", 30);
                 gridOrderDetails.Rows[1].Cells["OrderType"].Value = companyInfo.SymbolWithoutAbrv;
                 // In Arabic a separator string is placed between the translated side and price
                 // type. Otherwise a single space is used.
@@ -455,7 +454,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
                 // Market orders have no limit price, so a fixed caption is shown instead of a
                 // formatted number.
-                gridOrderDetails.Rows[2].Cells["Text"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TcTextTranslation.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, currentOrderInfo.Price, "LastTradPrice");
+                gridOrderDetails.Rows[2].Cells["Text"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, currentOrderInfo.Price, "LastTradPrice");
                 gridOrderDetails.Rows[3].Cells["OrderDate"].Value = ConversionUtils.ToString(currentOrderInfo.Quantity, ConversionUtils.SeparatorType.ThousandOnly);
                 // The placeholder is replaced only when MaxFloor is positive. Zero and negative
                 // values keep it.
@@ -486,7 +485,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                     row.Cells["TradeDate"].Value = ConversionUtils.ToString(orderExecutionInfo.Quantity, ConversionUtils.SeparatorType.ThousandOnly);
                     // For market orders every fill shows the same caption in place of a price,
                     // following the order's price type rather than the fill's.
-                    row.Cells["QtyTrd"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TcTextTranslation.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.Price, "LastTradPrice");
+                    row.Cells["QtyTrd"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.Price, "LastTradPrice");
                     row.Cells["ExecPrice"].Value = ConversionUtils.ToString(orderExecutionInfo.LastQuantity, ConversionUtils.SeparatorType.ThousandOnly);
                     row.Cells["LastTrdQty"].Value = "";
                     // A LastPrice of zero or less leaves the cell blank rather than formatting a

@@ -26,6 +26,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
     public partial class SeldaBexOrderDetailsDialog : CustomDialogBox
     {
         #region "Private members"
+        private const string ORDER_DETAILS_LBL = "SeldaBexOrderDetailsDialog";
+        private const string DETAILS_LBL = "lblDetails";
         private delegate void LoadOrderDetailsInvoker(string portfolioId, cls_SeldaBexOrderInfo orderInfo);
         private delegate void PublishOrderDetailsInvoker(SeldaBexResponse response);
         private cls_SeldaBexOrderInfo m_orderInfo = null;
