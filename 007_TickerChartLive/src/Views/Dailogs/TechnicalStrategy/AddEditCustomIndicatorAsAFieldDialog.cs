@@ -10,6 +10,7 @@ using FenvoVo.CustomControls.CustomButton;
 using System.Drawing;
 using TickerChartLive.Services;
 using FenvoVo.CustomControls;
+using static FenvoVo.ComboDropDown;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 {

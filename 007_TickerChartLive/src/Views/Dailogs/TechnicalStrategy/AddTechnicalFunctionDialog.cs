@@ -11,6 +11,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.ImageDetails;
 using FunctionCategory = TickerChartLive.Services.TechnicalStrategy_CustomColumn.FunctionCategory;
 using FenvoVo.Forms.MessageBox.Service;
+using static FenvoVo.ComboDropDown;
 
 namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 {

@@ -116,7 +116,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
         }
         #endregion
@@ -180,7 +180,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
 
         }
@@ -275,7 +275,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
 
         }

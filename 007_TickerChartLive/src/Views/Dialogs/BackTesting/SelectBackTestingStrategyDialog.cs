@@ -772,7 +772,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                             string generalIndicator = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(currentWatchlistID);
 
                             newRow.Cells["StrategyName"].Value = Common.TextUtils.InforceRightToLeftDirectionForArarbicString(Common.GlobalFlags.IsArabic,
-                                                                                                                             FieldFormattingService.Instance.FormatField("FormattingExpr_Strategy_1", cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(backTestingInfo.Identifier), generalIndicator));
+                                                                                                                             FormattingValuesUtilsForLive.Instance.FormatField("FormattingExpr_Strategy_1", cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(backTestingInfo.Identifier), generalIndicator));
                         }
                     }
                 }

@@ -63,8 +63,8 @@ namespace TickerChartLive.Views.Dialogs.Login
             //label
             lblMessage = new LabelWithLineHeightControl();
             lblMessage.BackColor = Color.Transparent;
-            lblMessage.TextFont = ThemesManager.Main.CurrentTheme.NormalFont.NonResizableFont;
-            lblMessage.TextColor = ThemesManager.Main.CurrentTheme.LabelForeColor;
+            lblMessage.TextFont = ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont;
+            lblMessage.TextColor = ObtaRia.Main.CurrentTheme.LabelForeColor;
             lblMessage.Location = new Point(10, TitleHeight + 20);
             // Width is already 500 here because InitializeComponent has run.
             lblMessage.Size = new Size(Width - 10, 120);

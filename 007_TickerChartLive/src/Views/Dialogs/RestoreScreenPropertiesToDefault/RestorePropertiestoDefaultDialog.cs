@@ -138,21 +138,21 @@ namespace TickerChartLive.Views.Dialogs.RestoreScreenPropertiesToDefault
 
             //ok
             btnOk.Location = new Point(ClientRectangle.Width - 180, TopOfButtonPanel);
-            btnOk.Button_BackColor_Idle = ThemesManager.Main.CurrentTheme.CustomDialogBox_BodyBackColor;
-            btnOk.Button_BorderColor_Idle = ThemesManager.Main.CurrentTheme.GroupBox_BorderColor;
-            btnOk.Button_BackColor_Hover = ThemesManager.Main.CurrentTheme.Chart_ObjectTree_ControlHoverBackColor;
-            btnOk.Button_BorderColor_Hover = ThemesManager.Main.CurrentTheme.Button_BorderColor_MouseHover;
-            btnOk.Button_BorderColor_Disable = ThemesManager.Main.CurrentTheme.DisabledBorderColor;
+            btnOk.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.CustomDialogBox_BodyBackColor;
+            btnOk.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.GroupBox_BorderColor;
+            btnOk.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.Chart_ObjectTree_ControlHoverBackColor;
+            btnOk.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.Button_BorderColor_MouseHover;
+            btnOk.Button_BorderColor_Disable = ObtaRia.Main.CurrentTheme.DisabledBorderColor;
             //ok
 
 
             //cancel
             btnCancel.Location = new Point(btnOk.Right + 10, TopOfButtonPanel);
-            btnCancel.Button_BackColor_Idle = ThemesManager.Main.CurrentTheme.CustomDialogBox_BodyBackColor;
-            btnCancel.Button_BorderColor_Idle = ThemesManager.Main.CurrentTheme.GroupBox_BorderColor;
-            btnCancel.Button_BackColor_Hover = ThemesManager.Main.CurrentTheme.Chart_ObjectTree_ControlHoverBackColor;
-            btnCancel.Button_BorderColor_Hover = ThemesManager.Main.CurrentTheme.Button_BorderColor_MouseHover;
-            btnCancel.Button_BorderColor_Disable = ThemesManager.Main.CurrentTheme.DisabledBorderColor;
+            btnCancel.Button_BackColor_Idle = ObtaRia.Main.CurrentTheme.CustomDialogBox_BodyBackColor;
+            btnCancel.Button_BorderColor_Idle = ObtaRia.Main.CurrentTheme.GroupBox_BorderColor;
+            btnCancel.Button_BackColor_Hover = ObtaRia.Main.CurrentTheme.Chart_ObjectTree_ControlHoverBackColor;
+            btnCancel.Button_BorderColor_Hover = ObtaRia.Main.CurrentTheme.Button_BorderColor_MouseHover;
+            btnCancel.Button_BorderColor_Disable = ObtaRia.Main.CurrentTheme.DisabledBorderColor;
             //cancel
 
             Controls.Add(lblMessage_Label);

@@ -551,7 +551,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			}
 			catch (Exception ex)
 			{
-				ServerLogger.ServerLogger.Instance.LogError(ex);
+				global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
 			}
 			finally
 			{
@@ -642,7 +642,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			}
 			catch (ExportFileException exp)
 			{
-				ServerLogger.ServerLogger.Instance.LogError(exp);
+				global::Common.ServerLogger.ServerLogger.Instance.LogError(exp);
 				MessageBoxService.ShowMessageBox(
 					new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Export Failed", 0), "",
 						TcTextTranslation.ArabizingFormText("An error has occurred while exporting the technical strategy file !", 63)),
@@ -650,7 +650,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			}
 			catch (Exception exp)
 			{
-				ServerLogger.ServerLogger.Instance.LogError(exp);
+				global::Common.ServerLogger.ServerLogger.Instance.LogError(exp);
 				MessageBoxService.ShowMessageBox(
 					new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Export Failed", 0), "",
 						TcTextTranslation.ArabizingFormText("An Unexpected error has occurred while exporting the Technical Strategy !", 62)),

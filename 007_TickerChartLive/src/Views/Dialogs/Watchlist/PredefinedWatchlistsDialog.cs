@@ -56,8 +56,8 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             this.followedPredifenedWatchlists = new List<string>();
 
             base.TitleFont = ThemesFontsManager.Instance.SuperLargeBoldFont.NonResizableFont;
-            base.TitleBackColor = ThemesManager.Instance.CurrentTheme.RegionalAndInternationalMarkets_BackColor;
-            this.BackColor = ThemesManager.Instance.CurrentTheme.RegionalAndInternationalMarkets_BackColor;
+            base.TitleBackColor = ObtaRia.Main.CurrentTheme.RegionalAndInternationalMarkets_BackColor;
+            this.BackColor = ObtaRia.Main.CurrentTheme.RegionalAndInternationalMarkets_BackColor;
 
             // Must run before InitDesigner, because the layout there is computed from Width and
             // Bottom. Those take their values from the 804x545 client size set here.
@@ -85,7 +85,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             // Placed just below the title bar, with a 20 pixel margin on each side (Width - 40).
             this.labelWithLineHeightControl1.Location = new System.Drawing.Point(20, this.TitleHeight + 5);
             this.labelWithLineHeightControl1.Size = new System.Drawing.Size(this.Width - 40, 46);
-            this.labelWithLineHeightControl1.TextColor = ThemesManager.Instance.CurrentTheme.LabelForeColor;
+            this.labelWithLineHeightControl1.TextColor = ObtaRia.Main.CurrentTheme.LabelForeColor;
             this.labelWithLineHeightControl1.TextFont = ThemesFontsManager.Instance.NormalFont.NonResizableFont;
             this.labelWithLineHeightControl1.LineHeight = 23;
 

@@ -440,47 +440,47 @@ namespace TickerChartLive.Views.ToolTips.Trading
             if (snapShot.ContainsKey("TradeLow"))
             {
                 var tradeLow = snapShot["TradeLow"].FormattedValue;
-                _cellHighLowTitle.Value = tradeLow == "--" ? tradeLow : StringUtils.Instance.FormatField("TradeLow", GetFieldValueDependingOnMarketTick(tradeLow), CompanySymbol);
+                _cellHighLowTitle.Value = tradeLow == "--" ? tradeLow : FormattingValuesUtilsForLive.Instance.FormatField("TradeLow", GetFieldValueDependingOnMarketTick(tradeLow), CompanySymbol);
             }
             if (snapShot.ContainsKey("TradeHigh"))
             {
                 var tradeHigh = snapShot["TradeHigh"].FormattedValue;
-                _cellLowHighTitle.Value = tradeHigh == "--" ? tradeHigh : StringUtils.Instance.FormatField("TradeHigh", GetFieldValueDependingOnMarketTick(tradeHigh), CompanySymbol);
+                _cellLowHighTitle.Value = tradeHigh == "--" ? tradeHigh : FormattingValuesUtilsForLive.Instance.FormatField("TradeHigh", GetFieldValueDependingOnMarketTick(tradeHigh), CompanySymbol);
             }
             if (snapShot.ContainsKey("NetChange"))
             {
                 var netChange = snapShot["NetChange"].FormattedValue;
-                _cellNetChangeTitle.Value = netChange == "--" ? netChange : StringUtils.Instance.FormatField("NetChange", GetFieldValueDependingOnMarketTick(netChange), CompanySymbol);
+                _cellNetChangeTitle.Value = netChange == "--" ? netChange : FormattingValuesUtilsForLive.Instance.FormatField("NetChange", GetFieldValueDependingOnMarketTick(netChange), CompanySymbol);
             }
             if (snapShot.ContainsKey("Mark"))
             {
                 var mark = snapShot["Mark"].FormattedValue;
-                _cellMarkTitle.Value = mark == "--" ? mark : StringUtils.Instance.FormatField("Mark", GetFieldValueDependingOnMarketTick(mark), CompanySymbol);
+                _cellMarkTitle.Value = mark == "--" ? mark : FormattingValuesUtilsForLive.Instance.FormatField("Mark", GetFieldValueDependingOnMarketTick(mark), CompanySymbol);
             }
             if (snapShot.ContainsKey("Offer"))
             {
                 var offer = snapShot["Offer"].FormattedValue;
-                _cellBestBidTitle.Value = offer == "--" ? offer : StringUtils.Instance.FormatField("Offer", GetFieldValueDependingOnMarketTick(offer), CompanySymbol);
+                _cellBestBidTitle.Value = offer == "--" ? offer : FormattingValuesUtilsForLive.Instance.FormatField("Offer", GetFieldValueDependingOnMarketTick(offer), CompanySymbol);
             }
             if (snapShot.ContainsKey("PreviousClose"))
             {
                 var previousClose = snapShot["PreviousClose"].FormattedValue;
-                _cellPreviousCloseTitle.Value = previousClose == "--" ? previousClose : StringUtils.Instance.FormatField("PreviousClose", GetFieldValueDependingOnMarketTick(previousClose), CompanySymbol);
+                _cellPreviousCloseTitle.Value = previousClose == "--" ? previousClose : FormattingValuesUtilsForLive.Instance.FormatField("PreviousClose", GetFieldValueDependingOnMarketTick(previousClose), CompanySymbol);
             }
             if (snapShot.ContainsKey("TradeOpen"))
             {
                 var tradeOpen = snapShot["TradeOpen"].FormattedValue;
-                _cellOpenTitle.Value = StringUtils.Instance.FormatField("TradeOpen", GetFieldValueDependingOnMarketTick(tradeOpen), CompanySymbol);
+                _cellOpenTitle.Value = FormattingValuesUtilsForLive.Instance.FormatField("TradeOpen", GetFieldValueDependingOnMarketTick(tradeOpen), CompanySymbol);
             }
             if (snapShot.ContainsKey("MarketCap"))
             {
                 var marketCap = snapShot["MarketCap"].FormattedValue;
-                _cellMarketCapTitle.Value = marketCap == "--" ? marketCap : StringUtils.Instance.FormatField("MarketCap", GetFieldValueDependingOnMarketTick(marketCap), CompanySymbol);
+                _cellMarketCapTitle.Value = marketCap == "--" ? marketCap : FormattingValuesUtilsForLive.Instance.FormatField("MarketCap", GetFieldValueDependingOnMarketTick(marketCap), CompanySymbol);
             }
             if (snapShot.ContainsKey("Volume"))
             {
                 var volume = snapShot["Volume"].FormattedValue;
-                _cellTotalVolumeTitle.Value = volume == "--" ? volume : StringUtils.Instance.FormatField("Volume", GetFieldValueDependingOnMarketTick(volume), CompanySymbol);
+                _cellTotalVolumeTitle.Value = volume == "--" ? volume : FormattingValuesUtilsForLive.Instance.FormatField("Volume", GetFieldValueDependingOnMarketTick(volume), CompanySymbol);
             }
 
             // The cells are drawn by hand, not by child controls, so a repaint is needed for new

@@ -12,6 +12,8 @@ using EvteRio.Windows.iGridLib.Collections;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.TextTranslation;
+using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
+using FenvoVo.CustomControls.CustomFlatButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -293,7 +295,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             string quantity = ConversionUtils.ToString(this.m_Properties.OrderInfo.Quantity, "");
             string symbol = this.m_Properties.OrderInfo.Symbol;
             string companyName = MarketsInfoService.Instance.GetCompanyName(symbol);
-            string limitPrice = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.LimitPrice);
+            string limitPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.LimitPrice);
 
             iGRow newRow = this.grdOrderDetails.Rows.Add();
             newRow.Cells[CYVIVELConst.QuantityColumnKey].Value = quantity;
@@ -314,9 +316,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // The value grid holds exactly one row. All three amounts are formatted with the order
             // symbol's market rules, so they show the same decimals as the price.
             iGRow newValueRow = this.grdValueDetails.Rows.Add();
-            newValueRow.Cells[CYVIVELConst.OrderCommission].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.EstimatedCommission);
-            newValueRow.Cells[CYVIVELConst.OrderBasicValue].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.VAT);
-            newValueRow.Cells[CYVIVELConst.OrderValue].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.EstimatedTotalAmount);
+            newValueRow.Cells[CYVIVELConst.OrderCommission].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.EstimatedCommission);
+            newValueRow.Cells[CYVIVELConst.OrderBasicValue].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.VAT);
+            newValueRow.Cells[CYVIVELConst.OrderValue].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, this.m_OrderPreConfirmInfo.EstimatedTotalAmount);
             this.grdValueDetails.Header.Rows[0].Height = 25;
             #endregion
 

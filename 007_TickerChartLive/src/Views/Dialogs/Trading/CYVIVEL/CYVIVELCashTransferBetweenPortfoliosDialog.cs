@@ -346,7 +346,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             lblToPortfolioAccountNumber.Text = fromPortfolioInfo.CashAccountBuyingPower.BankAccountNumber;
             lblCashValueToTransferValue.Text = toPortfolioInfo.CashAccountBuyingPower.BankAccountNumber;
 
-            lblTransferMechanismTypeValue.Text = DataServer.Instance.ToStringFormattedAccordingToMarket(CYVIVELService.Instance.GetDefaultSymbol(), fromPortfolioInfo.CashAccountBuyingPower.AvailableForCashOut, "AvailableForCashOut");
+            lblTransferMechanismTypeValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(CYVIVELService.Instance.GetDefaultSymbol(), fromPortfolioInfo.CashAccountBuyingPower.AvailableForCashOut, "AvailableForCashOut");
             // Caps the amount at the source's cash available for cash-out. For example, with
             // 2500.75 available, the user can enter from 1 to 2500.75.
             ntbValueToTransfer.MaxValue = (decimal)fromPortfolioInfo.CashAccountBuyingPower.AvailableForCashOut;            

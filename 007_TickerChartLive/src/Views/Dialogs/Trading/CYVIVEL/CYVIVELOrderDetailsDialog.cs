@@ -526,13 +526,13 @@ using TickerChartLive.Services.TextTranslation;
                         this.gridOrderDetails.Rows[2].Cells["Col4"].Value = orderDetailsInfo.Order.ExpiryDate != null ? ConversionUtils.ToString(orderDetailsInfo.Order.ExpiryDate.Value, "dd/MM/yyyy") : "-";
                         // A market order has no limit price to show, so the translated "market
                         // price" text takes its place.
-                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Market_Price), 16);
+                        this.gridOrderDetails.Rows[2].Cells["Col6"].Value = (orderDetailsInfo.Order.PriceType != CYVIVELOrderPriceType.MARKET) ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Order.LimitPrice.Value, 2) : TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Market_Price), 16);
                         this.gridOrderDetails.Rows[3].Cells["Col2"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.Quantity, "N0");
                         this.gridOrderDetails.Rows[3].Cells["Col4"].Value = orderDetailsInfo.Order.MinimumQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.MinimumQuantity.Value, "N0") : "-";
                         this.gridOrderDetails.Rows[3].Cells["Col6"].Value = orderDetailsInfo.Order.DisclosedQuantity != null ? ConversionUtils.ToString(orderDetailsInfo.Order.DisclosedQuantity.Value, "N0") : "-";
-                        this.gridOrderDetails.Rows[4].Cells["Col2"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.EstimatedCommissions.Total, 4);
-                        this.gridOrderDetails.Rows[4].Cells["Col4"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamt, 2);
-                        this.gridOrderDetails.Rows[4].Cells["Col6"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Amount, 2);
+                        this.gridOrderDetails.Rows[4].Cells["Col2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.EstimatedCommissions.Total, 4);
+                        this.gridOrderDetails.Rows[4].Cells["Col4"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamt, 2);
+                        this.gridOrderDetails.Rows[4].Cells["Col6"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Amount, 2);
 
                         this.gridExecutedOrdersSummary.Rows[0].Cells["Col2"].Value = CYVIVELService.TranslateOrderStatus(orderDetailsInfo.Order.OrderStatus);
                         this.gridExecutedOrdersSummary.Rows[0].Cells["Col4"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.RemainingQuantity, "N0");
@@ -556,11 +556,11 @@ using TickerChartLive.Services.TextTranslation;
                             averagePriceOfExecution = totalPriceOfExeExution / totalExecutionQuintoity;
                         }
 
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = (averagePriceOfExecution != 0) ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, averagePriceOfExecution) : "-";
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = orderDetailsInfo.ExecutedAmount != null ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 18, 2) : "-";
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = orderDetailsInfo.VATamtCharged != null ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamtCharged.Value, 4) : "-";
-                        this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ChargedCommissions.Commission);
-                        this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.TotalAmountOfExecutions);
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = (averagePriceOfExecution != 0) ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, averagePriceOfExecution) : "-";
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = orderDetailsInfo.ExecutedAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 18, 2) : "-";
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = orderDetailsInfo.VATamtCharged != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamtCharged.Value, 4) : "-";
+                        this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ChargedCommissions.Commission);
+                        this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.TotalAmountOfExecutions);
 
                         ////Create a row for each tarnsaction in the grid
                         foreach (var execution in orderDetailsInfo.Executions)
@@ -569,10 +569,10 @@ using TickerChartLive.Services.TextTranslation;
                             tradesRow.Cells["No."].Value = execution.TransactionKey;
                             tradesRow.Cells["Reason"].Value = (execution.Reason != null) ? execution.Reason.Plain : "";
                             tradesRow.Cells["Qty"].Value = ConversionUtils.ToString(execution.ExecutionQuantity, "N0");
-                            tradesRow.Cells["Price"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.Price);
-                            tradesRow.Cells["Comm"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.FeesCashAccountCurrency);
-                            tradesRow.Cells["Vat"].Value = execution.VatAmount != null ? ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.VatAmount.Value) : "-";
-                            tradesRow.Cells["Amount"].Value = ApplicationContext.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.TotalAmount);
+                            tradesRow.Cells["Price"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.Price);
+                            tradesRow.Cells["Comm"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.FeesCashAccountCurrency);
+                            tradesRow.Cells["Vat"].Value = execution.VatAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.VatAmount.Value) : "-";
+                            tradesRow.Cells["Amount"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, execution.TotalAmount);
                             tradesRow.Cells["Status"].Value = CYVIVELService.TranslateExecutionStatusType(execution.Status);
                             tradesRow.Cells["TransDate"].Value = execution.ExecutionDate != null ? ConversionUtils.ToString(execution.ExecutionDate.Value, "dd/MM/yyyy HH:mm:ss") : "-";
                         }

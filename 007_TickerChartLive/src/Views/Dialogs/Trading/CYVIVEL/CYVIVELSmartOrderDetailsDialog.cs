@@ -302,7 +302,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 {
                     // The price is formatted by the rules of the company's market, using the
                     // symbol of the looked-up company.
-                    achievedPrice = CommaSeparator.Instance.ToStringFormattedAccordingToMarket(_CompanyInfo.Symbol, price, Constants.DotAndCommaSeparatorBlockFormat);
+                    achievedPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_CompanyInfo.Symbol, price, Constants.DotAndCommaSeparatorBlockFormat);
                 }
             }
             this.gridAlertDetails.Rows[rowIndex].Cells["Heading"].Value = TcTextTranslation.ArabizingFormText("Achieved Price", 19);

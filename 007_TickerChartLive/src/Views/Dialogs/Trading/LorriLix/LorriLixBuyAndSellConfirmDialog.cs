@@ -281,7 +281,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       string symbolName = MarketsInfoService.Instance.GetCompanyName(symbol);
 
       string price
-        = MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(symbol
+        = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol
           , this._BuySellProperties.OrderInfo.Price);
 
       var row = this._gridOrderDetails.Rows.Add();
@@ -339,15 +339,15 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       var row2 = this._gridValuesDetails.Rows.Add();
 
       row2.Cells["col_NetCommissionVal"].Value = 
-        MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(symbol
+        FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol
           , this._OrderCommissionDetails.GrossCommission - this._OrderCommissionDetails.DiscountValue);
 
       row2.Cells["col_CommissionVatAmount"].Value =
-         MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(symbol
+         FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol
            , this._OrderCommissionDetails.Tax);
 
       row2.Cells["col_TotalValue"].Value =
-        MarketPriceFormatter.Instance.ToStringFormattedAccordingToMarket(symbol, totalSharesPrice);
+        FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, totalSharesPrice);
 
       this._gridValuesDetails.Header.Rows[0].Height = 25;
       #endregion

@@ -454,7 +454,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
                 // Market orders have no limit price, so a fixed caption is shown instead of a
                 // formatted number.
-                gridOrderDetails.Rows[2].Cells["Text"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, currentOrderInfo.Price, "LastTradPrice");
+                gridOrderDetails.Rows[2].Cells["Text"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, currentOrderInfo.Price, "LastTradPrice");
                 gridOrderDetails.Rows[3].Cells["OrderDate"].Value = ConversionUtils.ToString(currentOrderInfo.Quantity, ConversionUtils.SeparatorType.ThousandOnly);
                 // The placeholder is replaced only when MaxFloor is positive. Zero and negative
                 // values keep it.
@@ -485,14 +485,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                     row.Cells["TradeDate"].Value = ConversionUtils.ToString(orderExecutionInfo.Quantity, ConversionUtils.SeparatorType.ThousandOnly);
                     // For market orders every fill shows the same caption in place of a price,
                     // following the order's price type rather than the fill's.
-                    row.Cells["QtyTrd"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.Price, "LastTradPrice");
+                    row.Cells["QtyTrd"].Value = currentOrderInfo.PriceType == LorriLixOrderPriceType.MARKET ? TextUtils.ArabizingFormText("Ř§ŮŮŮŘČ", 16) : FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.Price, "LastTradPrice");
                     row.Cells["ExecPrice"].Value = ConversionUtils.ToString(orderExecutionInfo.LastQuantity, ConversionUtils.SeparatorType.ThousandOnly);
                     row.Cells["LastTrdQty"].Value = "";
                     // A LastPrice of zero or less leaves the cell blank rather than formatting a
                     // zero price.
                     if (orderExecutionInfo.LastPrice > 0)
                     {
-                        row.Cells["LastTrdQty"].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.LastPrice, "LastTradPrice");
+                        row.Cells["LastTrdQty"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderExecutionInfo.LastPrice, "LastTradPrice");
                     }
                     row.Cells["Capacity"].Value = ConversionUtils.ToString(orderExecutionInfo.RemainingQuantity, ConversionUtils.SeparatorType.ThousandOnly);
                     row.Cells["MarkecType"].Value = "";

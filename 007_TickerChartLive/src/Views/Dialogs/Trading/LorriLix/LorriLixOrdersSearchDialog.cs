@@ -344,15 +344,15 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
         private void SetControlsText()
         {
-            TitleText = ArabizingFormText("نتائج البحث", 0);
-            lblAccount.Text = ArabizingFormText("الحساب :", 1);
-            lblOrderType.Text = ArabizingFormText("نوع الأمر :", 2);
-            lblOrderStatus.Text = ArabizingFormText("حالة الأمر :", 3);
-            chkByTicker.Text = ArabizingFormText("الشركة", 4);
-            chkByOrderNumber.Text = ArabizingFormText("رقم الأمر", 5);
-            lblFromDate.Text = ArabizingFormText("من تاريخ :", 6);
-            lblToDate.Text = ArabizingFormText("إلى تاريخ :", 7);
-            btnSearch.Text = ArabizingFormText("بحث", 8);
+            TitleText = TcTextTranslation.ArabizingFormText("نتائج البحث", 0);
+            lblAccount.Text = TcTextTranslation.ArabizingFormText("الحساب :", 1);
+            lblOrderType.Text = TcTextTranslation.ArabizingFormText("نوع الأمر :", 2);
+            lblOrderStatus.Text = TcTextTranslation.ArabizingFormText("حالة الأمر :", 3);
+            chkByTicker.Text = TcTextTranslation.ArabizingFormText("الشركة", 4);
+            chkByOrderNumber.Text = TcTextTranslation.ArabizingFormText("رقم الأمر", 5);
+            lblFromDate.Text = TcTextTranslation.ArabizingFormText("من تاريخ :", 6);
+            lblToDate.Text = TcTextTranslation.ArabizingFormText("إلى تاريخ :", 7);
+            btnSearch.Text = TcTextTranslation.ArabizingFormText("بحث", 8);
         }
 
         #endregion
@@ -695,11 +695,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                     // formatted according to the company's market.
                     if (order.PriceType == LorriLixOrderPriceType.MARKET)
                     {
-                        priceToString = ArabizingFormText("سوق", 16);
+                        priceToString = TcTextTranslation.ArabizingFormText("سوق", 16);
                     }
                     else
                     {
-                        priceToString = TcValuesFormatting.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, order.Price, "MyOrders_Price");
+                        priceToString = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, order.Price, "MyOrders_Price");
                     }
 
                     priceCell.Value = priceToString;
@@ -1033,7 +1033,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
             CustomGridButton btnOptions = _gridButtons[cell.RowKey + "_" + cell.ColKey];
             btnOptions.ClientRectangle = e.Bounds;
-            btnOptions.Text = ArabizingFormText("الخيارات", 26);
+            btnOptions.Text = TcTextTranslation.ArabizingFormText("الخيارات", 26);
             btnOptions.DrawMe(e.Graphics);
         }
 
@@ -1414,7 +1414,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             _contextMenuSymbol.AddItem_ExportTo(false, true);
 
             _menuItemOrderDetails = new FlatContextMenuSubItem();
-            _menuItemOrderDetails.ItemText = ArabizingFormText("معلومات أمر الشراء", 29);
+            _menuItemOrderDetails.ItemText = TcTextTranslation.ArabizingFormText("معلومات أمر الشراء", 29);
             _menuItemOrderDetails.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             _menuItemOrderDetails.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             _menuItemOrderDetails.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
@@ -1424,7 +1424,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
             _menuItemColumnsAutoResize = _contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("جعل الأعمدة متساوية", 66), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_ColumnsAutoResize, null, ColumnsAutoReSize_Click);
             _separatorAfterAutoResize = _contextMenuSymbol.AddSeparator();
-            _menuItemEditColumns = _contextMenuSymbol.AddMenuItem(ArabizingFormText("تغيير الأعمدة", 30), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, EditColumns_Click);
+            _menuItemEditColumns = _contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("تغيير الأعمدة", 30), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, EditColumns_Click);
             _separatorAfterEditColumns = _contextMenuSymbol.AddSeparator();
             _menuItemGridColors = _contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("تخصيص ألوان اللوحة", 60), ObtaRia.Main.CurrentTheme.MarketWatch_ContextMenu_GridColorsImage, null, GridColorsItem_Click);
             _separatorAfterGridColors = _contextMenuSymbol.AddSeparator();

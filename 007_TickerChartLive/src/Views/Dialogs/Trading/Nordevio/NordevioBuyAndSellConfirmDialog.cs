@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // authorised market.
             string symbolKey = this.buySellProperties.OrderInfo.Symbol + "#" + BrokersController.TraderAuthorizedMarketAbrv;
             string companyName = MarketsInfoService.Instance.GetCompanyName(symbolKey);
-            string priceText = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.buySellProperties.OrderInfo.Price, (string)null);
+            string priceText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.buySellProperties.OrderInfo.Price, (string)null);
             iGRow orderRow = this.grdOrderDetails.Rows.Add();
             orderRow.Cells["OrderDetailsHeaderQuantity"].Value = quantityText;
             orderRow.Cells["OrderDetailsHeaderTitle"].Value = companyName;
@@ -269,9 +269,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             this.grdOrderDetails.Header.Rows[0].Height = 25;
             this.lblValueTitle.Text = TcTextTranslation.ArabizingFormText("Order Value will be", 84);
             iGRow valueRow = this.grdValueDetails.Rows.Add();
-            valueRow.Cells["OrderDetailsHeadeVAT"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.Fees, (string)null);
-            valueRow.Cells["OrderDetailsHeadeTotalValue"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.VATAmount, (string)null);
-            valueRow.Cells["OrderDetailsHeadeFees"].Value = uz.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.TotalValue, (string)null);
+            valueRow.Cells["OrderDetailsHeadeVAT"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.Fees, (string)null);
+            valueRow.Cells["OrderDetailsHeadeTotalValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.VATAmount, (string)null);
+            valueRow.Cells["OrderDetailsHeadeFees"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.TotalValue, (string)null);
             this.grdValueDetails.Header.Rows[0].Height = 25;
             this.lblLicense.Text = string.Format(TcTextTranslation.ArabizingFormText("Financial Adviser License (%FAL%)", 59), (object)this.orderPreConfirmInfo.VATidno);
             if (this.buySellProperties.OrderInfo.Type == NordevioOrderType.Buy)

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Common.Market;
-using FenvoVo.ComboDropDown;
+using static FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomButton;

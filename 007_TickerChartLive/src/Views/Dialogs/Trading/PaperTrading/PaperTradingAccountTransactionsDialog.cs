@@ -408,11 +408,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
                 currentRow.Cells["TransactionDate"].Value = ConversionUtils.ToString( currentTransaction.TransactionDate , culture );
                 currentRow.Cells["TransactionType"].Value = PaperTradingService.TranslatePaperTradingAccountTransactionType( currentTransaction );
-                currentRow.Cells["TransactionValue"].Value = tzCommon.Instance.ToStringFormattedAccordingToMarket( currentTransaction.FullSymbol , currentTransaction.TransactionValue , "N2" );
+                currentRow.Cells["TransactionValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket( currentTransaction.FullSymbol , currentTransaction.TransactionValue , "N2" );
                 // The transaction type is stored as AuxValue so the dynamic formatting handler can
                 // colour the cell by type rather than by its translated text.
                 currentRow.Cells["AccountTransactionType"].AuxValue = currentTransaction.AccountTransactionType;
-                currentRow.Cells["RemainingValue"].Value = tzCommon.Instance.ToStringFormattedAccordingToMarket( currentTransaction.FullSymbol , remainingValue , "N2" );
+                currentRow.Cells["RemainingValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket( currentTransaction.FullSymbol , remainingValue , "N2" );
 
                 // This runs after every inserted row, because the vertical scrollbar can appear
                 // partway through filling. It assumes the grid has at least four columns.

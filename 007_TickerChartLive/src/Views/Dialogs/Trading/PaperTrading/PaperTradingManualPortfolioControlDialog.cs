@@ -111,7 +111,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
                 double capital = PaperTradingService.Instance.Accounts.GetCapital(this.accountId);
                 string symbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(capitalCurrencyInfo.MarketAbrv);
-                capitalValue = ChartCalculator.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,###,##0");
+                capitalValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,###,##0");
             }
 		}
 
@@ -746,7 +746,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 string symbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(capitalCurrencyInfo.MarketAbrv);
                 // The capital is recomputed here so the top label reflects the account after the
                 // refresh.
-                capitalValue = ChartCalculator.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,##0"); 
+                capitalValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,##0"); 
 
 				_MsgContainerControl.Message = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Stock added successfully", 48);
 				_MsgContainerControl.ShowOnForm(this);

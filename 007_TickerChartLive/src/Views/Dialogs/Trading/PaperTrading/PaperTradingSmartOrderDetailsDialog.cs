@@ -274,7 +274,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				if (price > 0.0)
 				{
 					// Formatting follows the company's market, so decimal places vary by symbol.
-					text = NumberUtils.Instance.ToStringFormattedAccordingToMarket(this.companyInfo.Symbol, (double)price, bv.ajj.tE1kD1vbB(769030715 ^ 769063153));
+					text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.companyInfo.Symbol, (double)price, bv.ajj.tE1kD1vbB(769030715 ^ 769063153));
 				}
 			}
 			this.gridAlertDetails.Rows[rowIndex].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765396928)].Value = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1460172869 << 3 ^ 1203575706), 19);

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.ComboDropDown;
+using static FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomButton;

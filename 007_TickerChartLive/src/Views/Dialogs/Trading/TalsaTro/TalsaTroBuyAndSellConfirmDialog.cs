@@ -205,7 +205,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             string quantity = Common.ConversionUtils.ToString(_properties.OrderInfo.Quantity, "#0");
             string symbol = _properties.OrderInfo.Symbol;
             string symbolDescription = Services.Markets.MarketsInfoService.Instance.GetCompanyName(symbol);
-            string price = MarketPriceFormatService.Instance.ToStringFormattedAccordingToMarket(symbol, _properties.OrderInfo.Price, "#0.00");
+            string price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, _properties.OrderInfo.Price, "#0.00");
             iGRow row = gridOrderDetails.Rows.Add();
             row.Cells["quantity"].Value = quantity;
             row.Cells["symbolDescription"].Value = symbolDescription;
@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             // For example, a quantity of 150 at 23.40 gives 3510.00.
             double value = (double)(_properties.OrderInfo.Quantity * price2);
             iGRow row2 = gridValueDetails.Rows.Add();
-            row2.Cells["value"].Value = MarketPriceFormatService.Instance.ToStringFormattedAccordingToMarket(symbol, value, "#0.00");
+            row2.Cells["value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, value, "#0.00");
             gridValueDetails.Header.Rows[0].Height = 25;
 
             if (_properties.OrderInfo.Side == TalsaTroOrderSide.BUY)

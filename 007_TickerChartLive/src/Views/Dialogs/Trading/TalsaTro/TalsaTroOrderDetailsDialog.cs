@@ -465,7 +465,7 @@ using TickerChartLive.Services.TextTranslation;
 
                 // Market orders show a localized word instead of a number. All other price types
                 // are formatted with the symbol's market precision.
-                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.MARKET ? MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : TcTextTranslation.ArabizingFormText("Market", 16);
+                this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value3"].Value = orderDetailsInfo.PriceType != TalsaTroOrderPriceType.MARKET ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Price) : TcTextTranslation.ArabizingFormText("Market", 16);
 
                 // "0.###" keeps up to three decimals and drops trailing zeros, so 10 shows as "10"
                 // and 1500.25 shows as "1500.25".
@@ -473,9 +473,9 @@ using TickerChartLive.Services.TextTranslation;
                 this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Value2"].Value = ConversionUtils.ToString(orderDetailsInfo.MinimumQuantity, "0.###");
                 this.tcelsOrderDetailsGrid.Rows[3].Cells["GridOrderDetails_Value3"].Value = ConversionUtils.ToString(orderDetailsInfo.DisclosedQuantity, "0.###");
 
-                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value1"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Commission);
-                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value2"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.VATAmount);
-                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value3"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.NetOrderValue);
+                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value1"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.Commission);
+                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.VATAmount);
+                this.tcelsOrderDetailsGrid.Rows[4].Cells["GridOrderDetails_Value3"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.NetOrderValue);
 
                 // Row 5 is the group row, so the rejection reason goes into its single RowTextCell
                 // rather than into a column cell. GridOrderDetails_CustomDrawCellForeground paints
@@ -497,11 +497,11 @@ using TickerChartLive.Services.TextTranslation;
                     sumCommission += action.Commission;
                     sumVAT += action.VATAmount;
                 }
-                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value1"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.AveragePrice);
-                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value2"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumExecutedValue);
-                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value3"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumCommission);
-                this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value1"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumVAT);
-                this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value2"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.TotalValue);
+                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value1"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.AveragePrice);
+                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumExecutedValue);
+                this.tcelsExecutedOrderSummaryGrid.Rows[1].Cells["GridExecutedOrderSummary_Value3"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumCommission);
+                this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value1"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, sumVAT);
+                this.tcelsExecutedOrderSummaryGrid.Rows[2].Cells["GridExecutedOrderSummary_Value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, orderDetailsInfo.TotalValue);
 
                 //Trade Details
                 foreach (TalsaTroOrderExecutionDetails action in orderDetailsInfo.ExecutionDetails)
@@ -512,10 +512,10 @@ using TickerChartLive.Services.TextTranslation;
                     rowV.Cells["ExecutionDateTime"].Value = action.ExecutionDateTime;
                     rowV.Cells["SettelementDate"].Value = action.SettlementDate;
                     rowV.Cells["ExecutedVolume"].Value = ConversionUtils.ToString(action.ExecutionVolume, "0.###");
-                    rowV.Cells["Price"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.ExectionPrice);
-                    rowV.Cells["Value"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.Value);
-                    rowV.Cells["VAT"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.VATAmount);
-                    rowV.Cells["Commission"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.Commission);
+                    rowV.Cells["Price"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.ExectionPrice);
+                    rowV.Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.Value);
+                    rowV.Cells["VAT"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.VATAmount);
+                    rowV.Cells["Commission"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, action.Commission);
                     // On a buy the commission is subtracted from the trade value, and on any other
                     // side it is added. With value 1000 and commission 5, a buy shows 995 and a
                     // sell shows 1005.
@@ -524,7 +524,7 @@ using TickerChartLive.Services.TextTranslation;
                         actionNetValue = action.Value - action.Commission;
                     else
                         actionNetValue = action.Value + action.Commission;
-                    rowV.Cells["NetValue"].Value = MarketDataManager.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, actionNetValue);
+                    rowV.Cells["NetValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, actionNetValue);
                 }
                 // This runs after the trade rows are added, because the grid height is derived
                 // from the number of executions.

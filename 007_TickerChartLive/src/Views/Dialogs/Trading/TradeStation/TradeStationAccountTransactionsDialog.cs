@@ -394,7 +394,7 @@ using TickerChartLive.Services.TextTranslation;
 					// Inserting at index 0 puts each later position above the earlier ones, so the
 					// grid shows positions in reverse of the service's order.
 					iGRow row = gridAccountTransactions.Rows.Insert(0);
-					row.Cells["Profit"].Value = FieldFormatService.Instance.FormatField("MarketWatch_Last", ConversionUtils.ToString(closedPosition.Profit), companyInfo.Symbol);
+					row.Cells["Profit"].Value = FormattingValuesUtilsForLive.Instance.FormatField("MarketWatch_Last", ConversionUtils.ToString(closedPosition.Profit), companyInfo.Symbol);
 					row.Cells["Profit"].AuxValue = closedPosition.Profit;
 					row.Cells["Currency"].Value = closedPosition.Currency;
 

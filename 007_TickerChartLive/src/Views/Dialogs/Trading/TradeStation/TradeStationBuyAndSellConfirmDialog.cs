@@ -290,7 +290,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             string companyName = MarketsInfoService.Instance.GetCompanyName(symbol);
             // Prices use the market formatting of the symbol, so decimal places follow that
             // market.
-            string price = RegionalSettings.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedPrice);
+            string price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedPrice);
 
             // The cell keys must match the column keys given in InitGridOrderDetails.
             iGRow orderRow = grdOrderDetails.Rows.Add();
@@ -305,8 +305,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             lblValueDetailsTitle.Text = TcTextTranslation.ArabizingFormText("تفاصيل القيمة", 10);
 
             iGRow valueRow = grdValueDetails.Rows.Add();
-            valueRow.Cells["Commission"].Value = RegionalSettings.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedCommission);
-            valueRow.Cells["Order Value"].Value = RegionalSettings.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedTotal);
+            valueRow.Cells["Commission"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedCommission);
+            valueRow.Cells["Order Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, _confirmOrderResponse.EstimatedTotal);
             
             grdValueDetails.Header.Rows[0].Height = 25;
             // Any action other than Buy gets the sell colours.

@@ -5,7 +5,7 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
-using FenvoVo.ComboDropDown;
+using static FenvoVo.ComboDropDown;
 using TickerChartLive.Properties;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.SeldaBex;

@@ -10,7 +10,7 @@ using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
 using ObtaRia;
-using FenvoVo.ComboDropDown;
+using static FenvoVo.ComboDropDown;
 using Common;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
