@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // lblIndicator
             //
             lblIndicator.AutoSize = false;
-            lblIndicator.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            lblIndicator.BackColor = Color.Transparent;
             lblIndicator.Location = new System.Drawing.Point(15, 50);
             lblIndicator.Name = @"lblIndicator";
             lblIndicator.Size = new System.Drawing.Size(100, 18);
@@ -99,7 +99,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             //
             // cmboIndicators
             //
-            cmboIndicators.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            cmboIndicators.BackColor = Color.Transparent;
             cmboIndicators.Location = new System.Drawing.Point(125, 45);
             cmboIndicators.Name = @"cmboIndicators";
             cmboIndicators.SelectedIndex = -1;
@@ -114,7 +114,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // lblSeries
             //
             lblSeries.AutoSize = false;
-            lblSeries.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            lblSeries.BackColor = Color.Transparent;
             lblSeries.Name = @"lblSeries";
             lblSeries.Size = new System.Drawing.Size(100, 18);
             lblSeries.Location = new System.Drawing.Point(15, 90);
@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             //
             // cmboSeries
             //
-            cmboSeries.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            cmboSeries.BackColor = Color.Transparent;
             cmboSeries.Name = @"cmboSeries";
             cmboSeries.SelectedIndex = -1;
             cmboSeries.SelectedItem = null;
@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // lblTop
             //
             lblTop.AutoSize = false;
-            lblTop.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            lblTop.BackColor = Color.Transparent;
             lblTop.Name = @"lblTop";
             lblTop.Size = new System.Drawing.Size(100, 18);
             lblTop.Location = new System.Drawing.Point(15, 130);
@@ -162,7 +162,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // lblSource
             //
             lblSource.AutoSize = false;
-            lblSource.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            lblSource.BackColor = Color.Transparent;
             lblSource.Name = "lblSource";
             lblSource.Size = new System.Drawing.Size(100, 18);
             lblSource.Location = new System.Drawing.Point(15, 240);
@@ -173,7 +173,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             //
             // txtSource
             //
-            txtSource.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            txtSource.BackColor = Color.Transparent;
             txtSource.Name = "txtSource";
             txtSource.Size = new System.Drawing.Size(210, 26);
             txtSource.Location = new System.Drawing.Point(125, 238);
@@ -210,7 +210,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             //
             // cmboValue
             //
-            cmboValue.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            cmboValue.BackColor = Color.Transparent;
             cmboValue.Name = @"cmboValue";
             cmboValue.SelectedIndex = -1;
             cmboValue.SelectedItem = null;
@@ -248,7 +248,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             //
             // cmboDelay
             //
-            cmboDelay.BackColor = GlobalFlags.ThemeStyle.Transparent;
+            cmboDelay.BackColor = Color.Transparent;
             cmboDelay.Name = @"cmboDelay";
             if (GlobalFlags.IsArabic)
             {

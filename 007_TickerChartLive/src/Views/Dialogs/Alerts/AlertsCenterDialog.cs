@@ -670,7 +670,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                             );
 
                             e.Graphics.DrawString(strValue,
-                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                 foreColorBrush,
                                 rect,
                                 Common.StringFormatUtil.GetStringFormat(
@@ -695,7 +695,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                             );
 
                             e.Graphics.DrawString(strValue,
-                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                 foreColorBrush,
                                 rect,
                                 Common.StringFormatUtil.GetStringFormat(
@@ -746,7 +746,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                             );
 
                             e.Graphics.DrawString(strValue,
-                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                 foreColorBrush,
                                 rect,
                                 Common.StringFormatUtil.GetStringFormat(
@@ -771,7 +771,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                             );
 
                             e.Graphics.DrawString(strValue,
-                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                 foreColorBrush,
                                 rect,
                                 Common.StringFormatUtil.GetStringFormat(
@@ -817,7 +817,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 );
 
                                 e.Graphics.DrawString(strValue,
-                                    CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                    CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                     foreColorBrush,
                                     rect,
                                     Common.StringFormatUtil.GetStringFormat(
@@ -842,7 +842,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 );
 
                                 e.Graphics.DrawString(strValue,
-                                    CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                                    CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                     foreColorBrush,
                                     rect,
                                     Common.StringFormatUtil.GetStringFormat(
@@ -871,7 +871,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                     StringAlignment.Center);
                             }
 
-                            e.Graphics.DrawString(strValue, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex),
+                            e.Graphics.DrawString(strValue, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false),
                                 foreColorBrush, e.Bounds, sf);
                         }
                     }
@@ -1315,7 +1315,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             var objCell = CustomGrid1.Cells[e.RowIndex, e.ColIndex];
             if (objCell.ColKey == MWF.ALERT_NAME || objCell.ColKey == MWF.ALERT_STATUS)
             {
-                var measure = e.G.MeasureString(objCell.Text, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex));
+                var measure = e.G.MeasureString(objCell.Text, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false));
                 // The 26 px on top of the text width covers the icon and the padding around it.
                 var nWidth = measure.Width + 26 + 0;
                 e.Width = (int) Math.Ceiling(nWidth);
@@ -1325,7 +1325,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                 var key = objCell.RowKey;
                 var alertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(key);
 
-                var measure = e.G.MeasureString(objCell.Text, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex));
+                var measure = e.G.MeasureString(objCell.Text, CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false));
                 var nWidth = measure.Width;
 
                 if (alertInfo != null && ((alertInfo.AlertType == AlertType.FilterAlert) ||

@@ -4,11 +4,19 @@ using System.ComponentModel;
 using Common;
 using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Alerts
 {
     public class DeleteSeveralAlertsDialog : TickerChartLive.Views.Dialogs.DeleteSeveral.DeleteSeveralDialog
     {
+        public DeleteSeveralAlertsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         private IContainer components;
 
         #region Properties

@@ -487,7 +487,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
             if (_editSelectedColumns != null)
             {
                 if (!AvailableColumnsService.Instance.IsColumnsAuthorized(_editSelectedColumns.lol.GetVisibleColumns().ToList())
-                    && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketWatchColumns, ref reason))
+                    && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketWatchColumns, out reason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketWatchColumns, this, reason);
                     return;

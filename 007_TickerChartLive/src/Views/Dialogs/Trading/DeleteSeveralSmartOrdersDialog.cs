@@ -7,11 +7,19 @@ using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading
 {
     public class DeleteSeveralSmartOrdersDialog : DeleteSeveralDialog
     {
+        public DeleteSeveralSmartOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         private IContainer components;
 
         #region Protected Properties

@@ -568,7 +568,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
            
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
             //// Check if the trading subscription in the security markets is still valid.
-            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, BrokersController.TraderAuthorizedMarketAbrv, out reason))
             {
                 TickerChartLive.Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.Trading, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
@@ -585,7 +585,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
             _marketWatchScreen.DockHandler.Activate();
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
             //// Check if the trading subscription in the security markets is still valid.
-            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, BrokersController.TraderAuthorizedMarketAbrv, out reason))
             {
                 TickerChartLive.Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.Trading, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;

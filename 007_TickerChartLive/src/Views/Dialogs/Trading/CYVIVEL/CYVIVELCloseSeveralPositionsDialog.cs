@@ -5,6 +5,8 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -14,6 +16,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     /// </summary>
     public class CYVIVELCloseSeveralPositionsDialog : DeleteSeveralDialog
     {
+        public CYVIVELCloseSeveralPositionsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Properties
 
         public override string Title

@@ -7,6 +7,8 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -16,6 +18,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     /// </summary>
     public class CYVIVELDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public CYVIVELDeleteSeveralOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         #region Controls
 
         private IContainer components;

@@ -527,7 +527,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             {
                 // The NEW_ORDER permission is checked before the symbol. An unauthorized user gets
                 // the message even when no symbol is set.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NEW_ORDER, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NEW_ORDER, BrokersController.TraderAuthorizedMarketAbrv, out reason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NEW_ORDER, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
@@ -556,7 +556,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
             try
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NEW_ORDER, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.NEW_ORDER, BrokersController.TraderAuthorizedMarketAbrv, out reason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NEW_ORDER, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;

@@ -9,6 +9,8 @@ using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
@@ -17,6 +19,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
     /// </summary>
     public class NordevioDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public NordevioDeleteSeveralOrdersDialog(string portfolioId, IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         public override string Title { get { return TcTextTranslation.ArabizingFormText("Removing Several Orders", 0); } }
 
         public override string PreparingForDeleteStatus { get { return TcTextTranslation.ArabizingFormText("Preparing for delete orders...", 1); } }

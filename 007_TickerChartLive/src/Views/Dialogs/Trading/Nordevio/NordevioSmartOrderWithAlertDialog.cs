@@ -723,13 +723,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // first failed check shows its message and stops.
             if (AlertInfo != null)
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddAlert, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddAlert, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.AddAlert, this, unAuthorizedFeatureReason);
                     return;
                 }
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrder, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrder, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.EditSmartOrder, this, unAuthorizedFeatureReason);
                     return;
@@ -737,13 +737,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             }
             else
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddAlert, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddAlert, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.AddAlert, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddSmartOrder, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddSmartOrder, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.AddSmartOrder, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;

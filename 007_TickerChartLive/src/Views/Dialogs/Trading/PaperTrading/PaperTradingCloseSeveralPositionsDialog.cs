@@ -5,6 +5,8 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive_Properties;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {
@@ -14,6 +16,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
     /// </summary>
     public class PaperTradingCloseSeveralPositionsDialog : DeleteSeveralDialog
     {
+        public PaperTradingCloseSeveralPositionsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Properties
         public override string Title
         {

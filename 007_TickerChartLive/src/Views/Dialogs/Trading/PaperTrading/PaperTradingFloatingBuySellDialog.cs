@@ -413,7 +413,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             if (rectBuyAction.Contains(e.Location))
             {
                 UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PAPER_TRADING, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PAPER_TRADING, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PAPER_TRADING, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
@@ -423,7 +423,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             else if (rectSellAction.Contains(e.Location))
             {
                 UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PAPER_TRADING, BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.PAPER_TRADING, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.PAPER_TRADING, this, unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;

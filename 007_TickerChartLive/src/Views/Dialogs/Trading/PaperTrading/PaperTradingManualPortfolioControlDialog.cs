@@ -467,7 +467,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
 				// Authorization is checked against the trader's authorized market, not the market
 				// of the chosen company.
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.LiveTradingIntegration, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.LiveTradingIntegration, BrokersController.TraderAuthorizedMarketAbrv, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.LiveTradingIntegration, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
 					_TxtCompany.Focus();

@@ -693,7 +693,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     return;
                 }
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SmartOrdersFeature, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SmartOrdersFeature, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.SmartOrdersFeature, this, unAuthorizedFeatureReason);
                     return;

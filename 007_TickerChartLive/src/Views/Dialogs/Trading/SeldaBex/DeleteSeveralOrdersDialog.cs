@@ -9,6 +9,8 @@ using TickerChartLive.Services.Trading.SeldaBex;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 {
@@ -18,6 +20,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
     /// </summary>
     public class DeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public DeleteSeveralOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         public override string Title
         {
             get

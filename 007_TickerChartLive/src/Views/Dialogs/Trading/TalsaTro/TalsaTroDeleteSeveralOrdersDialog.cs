@@ -7,6 +7,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 {
@@ -16,6 +18,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
     /// </summary>
     public class TalsaTroDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public TalsaTroDeleteSeveralOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         #region properties
         public override string Title
         {

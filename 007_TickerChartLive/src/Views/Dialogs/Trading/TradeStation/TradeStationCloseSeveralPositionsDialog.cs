@@ -3,6 +3,8 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -12,6 +14,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
     /// </summary>
     public class  TradeStationCloseSeveralPositionsDialog :   DeleteSeveralDialog 
     {
+        public TradeStationCloseSeveralPositionsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Overridden Properties
         public override string Title
         {

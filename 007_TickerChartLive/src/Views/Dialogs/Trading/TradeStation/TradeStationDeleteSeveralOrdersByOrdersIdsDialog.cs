@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -11,6 +13,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
     /// </summary>
     public class  TradeStationDeleteSeveralOrdersByOrdersIdsDialog :   DeleteSeveralDialog 
     {
+        public TradeStationDeleteSeveralOrdersByOrdersIdsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Overridden Properties
         public override string Title
         {

@@ -4,6 +4,8 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -13,6 +15,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
     /// </summary>
     public class TradeStationDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public TradeStationDeleteSeveralOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Properties
         public override string Title
         {
