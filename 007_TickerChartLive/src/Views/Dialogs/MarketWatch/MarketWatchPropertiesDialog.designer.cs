@@ -149,7 +149,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
             this.LstSettings.ShowVerticalScroll = true;
             this.LstSettings.Size = new System.Drawing.Size(175, 530);
             this.LstSettings.TabIndex = 4;
-            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.CheckBox_OwnerDraw;
+            this.LstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
             this.LstSettings.TickImage = ((System.Drawing.Image)(null));
             this.LstSettings.NonResizableFont = true;
             //
@@ -487,7 +487,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
             if (_editSelectedColumns != null)
             {
                 if (!AvailableColumnsService.Instance.IsColumnsAuthorized(_editSelectedColumns.lol.GetVisibleColumns().ToList())
-                    && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketWatchColumns, ref reason))
+                    && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketWatchColumns, out reason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketWatchColumns, this, reason);
                     return;

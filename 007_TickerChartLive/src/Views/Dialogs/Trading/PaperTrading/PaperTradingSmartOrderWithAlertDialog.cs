@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.ComboDropDown;
+using static FenvoVo.ComboDropDown;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.CustomControls.CustomButton;
@@ -693,7 +693,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     return;
                 }
 
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SmartOrdersFeature, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SmartOrdersFeature, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.SmartOrdersFeature, this, unAuthorizedFeatureReason);
                     return;
