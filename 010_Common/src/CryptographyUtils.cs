@@ -62,5 +62,66 @@ namespace Common
                 return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length));
             }
         }
+
+        /// <summary>
+        /// Upper-case hexadecimal SHA-1 of the text's UTF-8 bytes.
+        /// </summary>
+        public static string Sha1Hash(string text)
+        {
+            using (SHA1 sha1 = SHA1.Create())
+                return ToHex(sha1.ComputeHash(Encoding.UTF8.GetBytes(text)));
+        }
+
+        /// <summary>
+        /// The text's ASCII codes written as hexadecimal, two digits a character ("A1" gives "4131").
+        /// </summary>
+        public static string GetHexFromAsciiFromString(string text)
+        {
+            return ToHex(Encoding.ASCII.GetBytes(text));
+        }
+
+        /// <summary>
+        /// RSA (PKCS#1 v1.5) encryption of the text's UTF-8 bytes with a public key given as its
+        /// XML form; the result is base 64.
+        /// </summary>
+        public static string EncryptRSA(string text, string publicKeyXml)
+        {
+            using (var rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(publicKeyXml);
+                return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(text), false));
+            }
+        }
+
+        /// <summary>
+        /// RSA (PKCS#1 v1.5) encryption of the text's UTF-8 bytes with a public key given as its
+        /// modulus and exponent in hexadecimal; the result is hexadecimal.
+        /// </summary>
+        public static string EncryptRSA(string text, string modulusHex, string exponentHex)
+        {
+            using (var rsa = new RSACryptoServiceProvider())
+            {
+                rsa.ImportParameters(new RSAParameters { Modulus = FromHex(modulusHex), Exponent = FromHex(exponentHex) });
+                return ToHex(rsa.Encrypt(Encoding.UTF8.GetBytes(text), false));
+            }
+        }
+
+        private static string ToHex(byte[] data)
+        {
+            var hex = new StringBuilder();
+            foreach (byte value in data)
+                hex.Append(value.ToString("X2"));
+            return hex.ToString();
+        }
+
+        private static byte[] FromHex(string hex)
+        {
+            if (hex.Length % 2 == 1)
+                hex = "0" + hex;
+            var data = new byte[hex.Length / 2];
+            for (int i = 0; i < data.Length; i++)
+                data[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+            return data;
+        }
     }
 }

@@ -5,6 +5,7 @@ using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Properties;
 using TickerChartLive.Loaders.Http;
 using Common;
+using Constants = Common.Constants;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

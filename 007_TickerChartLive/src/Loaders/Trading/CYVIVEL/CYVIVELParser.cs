@@ -23,7 +23,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             loginInfo.TILAExpirationDate = (System.DateTime?)null;
             if (!string.IsNullOrEmpty(loginResponse.TILAExpirationDate))
             {
-                loginInfo.TILAExpirationDate = Common.ConversionUtils.ParseExactToDateTime(loginResponse.TILAExpirationDate, "yyyyMMdd");
+                loginInfo.TILAExpirationDate = global::Common.ConversionUtils.ParseExactToDateTime(loginResponse.TILAExpirationDate, "yyyyMMdd");
                 // Compares only the date part of the server date, so the expiration day itself
                 // still counts as not expired; e.g. expiry 20240310 is expired from 11 March on.
                 // This writes shared service state as a side effect of parsing.
@@ -39,7 +39,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             // PagLoginOK must be non-null here; there is no check before it is dereferenced.
             if (!string.IsNullOrEmpty(verifyResponse.PagLoginOK.TILAExpirationDate))
             {
-                verifyInfo.TILAExpirationDate = Common.ConversionUtils.ParseExactToDateTime(verifyResponse.PagLoginOK.TILAExpirationDate, "yyyyMMdd");
+                verifyInfo.TILAExpirationDate = global::Common.ConversionUtils.ParseExactToDateTime(verifyResponse.PagLoginOK.TILAExpirationDate, "yyyyMMdd");
                 // Same date-only comparison as in ParseLoginResponse; the shared IsTILAExpired
                 // flag is updated only when a date is present.
                 TickerChartLive.Services.Trading.CYVIVEL.CYVIVELService.Instance.IsTILAExpired = (TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.CurrentServerDate.Date > verifyInfo.TILAExpirationDate);
@@ -62,7 +62,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            return ParseEncryptionKeyResponse(Common.ConversionUtils.ToBoolean(enablePasswordEncryption), exponent, modulus);
+            return ParseEncryptionKeyResponse(global::Common.ConversionUtils.ToBoolean(enablePasswordEncryption), exponent, modulus);
         }
 
         public TickerChartLive.Services.Trading.CYVIVEL.CYVIVELEncryptionKeyInfo ParseEncryptionKeyResponse(bool enablePasswordEncryption, string exponent, string modulus)
@@ -82,7 +82,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             foreach (var security in response.SecurityAccountsList)
             {
                 // ignore deprecated portoflios
-                if (security.SecurityAccountStatus == TickerChartLive_Properties.Resources.CYVIVELSecurityAccountStatusDeprecatedValue)
+                if (security.SecurityAccountStatus == CYVIVELConstants.CYVIVELSecurityAccountStatusDeprecatedValue)
                 {
                     continue;
                 }
@@ -111,16 +111,16 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 // default value rather than throwing.
                 switch (security.SecurityAccountStatus)
                 {
-                   case TickerChartLive_Properties.Resources.CYVIVELSecurityAccountStatusActiveValue:
+                   case CYVIVELConstants.CYVIVELSecurityAccountStatusActiveValue:
                     portfolioInfo.SecurityAccountStatus = TickerChartLive_Properties.CYVIVELSecurityAccountStatus.Active;
                         break;
-                    case TickerChartLive_Properties.Resources.CYVIVELSecurityAccountStatusSuspendedValue:
+                    case CYVIVELConstants.CYVIVELSecurityAccountStatusSuspendedValue:
                         portfolioInfo.SecurityAccountStatus = TickerChartLive_Properties.CYVIVELSecurityAccountStatus.Suspended;
                         break;
-                    case TickerChartLive_Properties.Resources.CYVIVELSecurityAccountStatusClosedValue:
+                    case CYVIVELConstants.CYVIVELSecurityAccountStatusClosedValue:
                         portfolioInfo.SecurityAccountStatus = TickerChartLive_Properties.CYVIVELSecurityAccountStatus.Closed;
                         break;
-                    case TickerChartLive_Properties.Resources.CYVIVELSecurityAccountStatusBlockedValue:
+                    case CYVIVELConstants.CYVIVELSecurityAccountStatusBlockedValue:
                         portfolioInfo.SecurityAccountStatus = TickerChartLive_Properties.CYVIVELSecurityAccountStatus.Blocked;
                         break;
                 }
@@ -140,8 +140,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 {
                     // Symbol key is security code, separator and the trader's authorized market,
                     // so holdings outside the market list have no company info and are skipped.
-                    string symbol = position.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-                    Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+                    string symbol = position.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+                    global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
                     if (cri == null)
                     {
                         continue;
@@ -226,8 +226,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            string symbol = response.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (cri == null)
             {
                 // In this case it means that asking for cri of a symbol that does not exists in our market list and it is better to skip .
@@ -304,7 +304,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 {
                     // Dropped price types are logged locally only, not reported to the caller.
                     case 0:
-                        Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received market price order from GBS! how is this possible? :E");
+                        global::Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received market price order from GBS! how is this possible? :E");
                         return false;
                     // Dropped without logging.
                     case 1:
@@ -317,10 +317,10 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                         parsedPriceType = TickerChartLive_Properties.CYVIVELOrderPriceType.OpenningPrice;
                         return true;
                     case 4:
-                        Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received closing price order from GBS! how is this possible? :E");
+                        global::Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received closing price order from GBS! how is this possible? :E");
                         return false;
                     case 5:
-                        Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received volume weighted average price order from GBS! how is this possible? :E");
+                        global::Common.ServerLogger.ServerLogger.Instance.LogInfoLocally("received volume weighted average price order from GBS! how is this possible? :E");
                         return false;
                     default:
                         throw (new System.Exception("porder price type = " + priceType.ToString() + " not supported!"));
@@ -328,7 +328,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             }
             catch (System.Exception ex)
             {
-                Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
             return false;
         }
@@ -419,8 +419,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            string symbol = response.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (cri == null)
             {
                 // In this case it means that asking for cri of a symbol that does not exists in our market list and it is better to skip .
@@ -484,8 +484,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            string symbol = response.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (cri == null)
             {
                 // In this case it means that asking for cri of a symbol that does not exists in our market list and it is better to skip .
@@ -550,8 +550,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            string symbol = response.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (cri == null)
             {
                 // In this case it means that asking for cri of a symbol that does not exists in our market list and it is better to skip .
@@ -616,8 +616,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             {
                 return null;
             }
-            string symbol = response.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (cri == null)
             {
                 // In this case it means that asking for cri of a symbol that does not exists in our market list and it is better to skip .
@@ -892,8 +892,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             orderValidationInfo.Referrer = response.Referrer;
 
             // OCN/MCN/GCN
-            string symbol = response.OrderValidation.Security.SecurityCode + Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
-            Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
+            string symbol = response.OrderValidation.Security.SecurityCode + Properties.Resources.SECURITY_CODE_TO_SYMBOL_CHAR + Services.Trading.BrokersController.TraderAuthorizedMarketAbrv;
+            global::Common.Market.CompanyRowInfo cri = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(symbol);
             // Unlike the order parsers, an unknown symbol throws here instead of being skipped.
             if (cri == null)
             {
@@ -1073,7 +1073,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             if (!string.IsNullOrEmpty(response.EnablePasswordEncryption) && !string.IsNullOrEmpty(response.RSA_PublicKeyModulus) && !string.IsNullOrEmpty(response.RSA_PublicKeyExponent))
             {
                 cyvivelErrorInfo.EncryptionKeyInfo = new TickerChartLive.Services.Trading.CYVIVEL.CYVIVELEncryptionKeyInfo();
-                cyvivelErrorInfo.EncryptionKeyInfo.EnablePasswordEncryption = Common.ConversionUtils.ToBoolean(response.EnablePasswordEncryption);
+                cyvivelErrorInfo.EncryptionKeyInfo.EnablePasswordEncryption = global::Common.ConversionUtils.ToBoolean(response.EnablePasswordEncryption);
                 cyvivelErrorInfo.EncryptionKeyInfo.RSA_PublicKeyExponent = response.RSA_PublicKeyExponent;
                 cyvivelErrorInfo.EncryptionKeyInfo.RSA_PublicKeyModulus = response.RSA_PublicKeyModulus;
             }

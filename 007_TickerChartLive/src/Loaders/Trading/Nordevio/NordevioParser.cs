@@ -42,7 +42,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             if (response.data != null)
             {
                 purchasePowerInfo.PowerValue = (decimal)response.data.purchasepower;
-                purchasePowerInfo.PowerCurrency = Common.ConversionUtils.ToString(response.data.ppcurrency);
+                purchasePowerInfo.PowerCurrency = global::Common.ConversionUtils.ToString(response.data.ppcurrency);
             }
             return purchasePowerInfo;
         }
@@ -61,9 +61,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
                     double tempCost = response.data.tradingAccountPositionInfoList[i].cost;
                     cls_NordevioPositionInfo position = new cls_NordevioPositionInfo
                     {
-                        Id = Common.ConversionUtils.ToString(Guid.NewGuid()),
+                        Id = global::Common.ConversionUtils.ToString(Guid.NewGuid()),
                         PortfolioNumber = portfolioNumber,
-                        ExchangeCode = Common.ConversionUtils.ToString(response.data.tradingAccountPositionInfoList[i].exchangecode),
+                        ExchangeCode = global::Common.ConversionUtils.ToString(response.data.tradingAccountPositionInfoList[i].exchangecode),
                         Symbol = response.data.tradingAccountPositionInfoList[i].symbol,
                         Quantity = tempQty,
                         FreeQuantity = response.data.tradingAccountPositionInfoList[i].freeQuantity,
