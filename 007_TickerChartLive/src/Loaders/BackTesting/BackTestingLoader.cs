@@ -75,7 +75,7 @@ namespace TickerChartLive.Loaders.BackTesting
                 // LoaderResponse.
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
           
@@ -130,7 +130,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -180,7 +180,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -237,7 +237,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -287,7 +287,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -338,7 +338,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -381,7 +381,7 @@ namespace TickerChartLive.Loaders.BackTesting
                 // branch with isExpiredSession set from the wrapper.
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -487,7 +487,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     // On a null body the expiry flag is still passed through, so the caller can
                     // tell an expired session apart from other failures.
                     return new LoaderResponse<bool>(isSuccess: false, isExpiredSession: httpRequestWrapper.IsSessionExpired, result: false);
@@ -547,7 +547,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 
@@ -617,7 +617,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (response == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
                     
@@ -723,7 +723,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
                     
@@ -755,7 +755,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
                 return new LoaderResponse<bool>(isSuccess: httpRequestWrapper.IsSuccess, isExpiredSession: httpRequestWrapper.IsSessionExpired, result: httpRequestWrapper.IsSuccess);
@@ -787,7 +787,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (data == null)
                 {
-                    cls_StrategyBackTesting_Operation.ValidateResponse();
+                    cls_StrategyBackTesting_Operation.ValidateResponse(null);
                     return null;
                 }
 

@@ -29,11 +29,11 @@ namespace TickerChartLive.Loaders.Base
         }
         #endregion
 
-        public LoaderResponse(bool isSuccess, bool isSessionExpired, T data)
+        public LoaderResponse(bool isSuccess, bool isExpiredSession, T result)
         {
             IsSuccess=isSuccess;
-            IsSessionExpired=isSessionExpired;
-            Data=data;
+            IsSessionExpired=isExpiredSession;
+            Data=result;
         }
     }
 }

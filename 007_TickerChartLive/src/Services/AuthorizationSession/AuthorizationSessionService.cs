@@ -6,6 +6,8 @@ namespace TickerChartLive.Services.AuthorizationSession
 	/// </summary>
 	public class AuthorizationSessionService
 	{
+		// The key under which a loader passes the token to its HTTP requests.
+		public const string PARAMETER_AUTHORIZATION_TOKEN = Common.AppProperties.Constants.Base.Client.OldServicesConstants.RequestParameter.AUTHORIZATION_TOKEN;
 		private CurrentServerDateInfo currentServerDate;
 		private string authorizationToken;
 		private static AuthorizationSessionService instance;
