@@ -1939,7 +1939,8 @@ namespace TickerChartLive_Properties
 		Less,
 		LessThanOrEqual,
 		Smaller,
-		SmallerOrEqual
+		SmallerOrEqual,
+		Equals
 	}
 
 	public enum CompanyTradeSummary_Type

@@ -6,6 +6,10 @@ namespace Common
 	/// </summary>
 	public enum AppLoginType
 	{
+		// A login through the main domain, which needs no token; a VIP login, which sends no
+		// user name.
+		MAINDOMAIN = 32,
+		VIP = 64,
 		/// <summary>
 		/// Visitors are users that don't have accounts
 		/// </summary>

@@ -64,6 +64,14 @@ namespace Common
         }
 
         /// <summary>
+        /// The text's UTF-8 bytes as base 64.
+        /// </summary>
+        public static string Base64Encode(string text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+        }
+
+        /// <summary>
         /// Upper-case hexadecimal SHA-1 of the text's UTF-8 bytes.
         /// </summary>
         public static string Sha1Hash(string text)

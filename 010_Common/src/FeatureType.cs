@@ -101,6 +101,7 @@ namespace Common
 		/// later value and breaks the mapping to stored ids.
 		/// </summary>
 		Alerts,
+		ALERTS = Alerts,
 		Analysis,
 		CompanyAnalysis,
 		AnalysisCenter,
@@ -199,6 +200,8 @@ namespace Common
 		ExtendedTradingSession,
 		ShowAutoSave,
 		FinancialDataCustomPeriod,
+		// Editing the range of the performance indicators is choosing their period.
+		PERFORMANCE_INDICATORS_ALLOW_TO_EDIT_RANGE = FinancialDataCustomPeriod,
 		IndicatorsStreamers,
 		NumericalReportStreamers,
 		TradingBuySellStock,

@@ -78,6 +78,15 @@ namespace Common
             }
         }
 
+        /// <summary>
+        /// Works out the flags that are found rather than set (the Wine check behind IsMac); the
+        /// language and the login type are set by the program's start and its login.
+        /// </summary>
+        public static void Init()
+        {
+            bool isMac = IsMac;
+        }
+
         public static bool SlowDownUserInteraction
         {
             get

@@ -43,5 +43,39 @@ namespace Common
                 return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
             }
         }
+
+        /// <summary>
+        /// The installed .NET Framework version as "v" and its numbers (for example "v4.7.2"), read
+        /// from the framework's Release value in the registry; where there is none, the version of
+        /// the runtime that runs the program.
+        /// </summary>
+        public static string GetDotNetVersion()
+        {
+            try
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full\"))
+                {
+                    object release = key == null ? null : key.GetValue("Release");
+                    if (release is int)
+                    {
+                        int value = (int)release;
+                        if (value >= 528040) return "v4.8";
+                        if (value >= 461808) return "v4.7.2";
+                        if (value >= 461308) return "v4.7.1";
+                        if (value >= 460798) return "v4.7";
+                        if (value >= 394802) return "v4.6.2";
+                        if (value >= 394254) return "v4.6.1";
+                        if (value >= 393295) return "v4.6";
+                        if (value >= 379893) return "v4.5.2";
+                        if (value >= 378675) return "v4.5.1";
+                        if (value >= 378389) return "v4.5";
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            return "v" + System.Environment.Version.ToString(2);
+        }
     }
 }

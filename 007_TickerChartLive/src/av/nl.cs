@@ -261,7 +261,7 @@ namespace av
 					streamWriter.WriteLine(File.ReadAllText(current.FullName));
 					streamWriter.WriteLine();
 					streamWriter.WriteLine(bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955416739));
-					ParserError[] errors = dictionary[current].Errors;
+					ParserError[] errors = dictionary[current].Errors.ToArray();
 					for (int i = 0; i < errors.Length; i++)
 					{
 						ParserError parserError = errors[i];
@@ -286,7 +286,7 @@ namespace av
 					streamWriter.WriteLine(current2.MetaCode);
 					streamWriter.WriteLine();
 					streamWriter.WriteLine(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17717822));
-					ParserError[] errors = dictionary2[current2].Errors;
+					ParserError[] errors = dictionary2[current2].Errors.ToArray();
 					for (int i = 0; i < errors.Length; i++)
 					{
 						ParserError parserError2 = errors[i];

@@ -1000,6 +1000,7 @@ namespace Common.ServerLogger
         screenshot_save_on_device,
         svg_icon_added,
         button_help,
+        MD5_ERROR,
         need_new_flat_files,
         corrupted_flat_files,
         ready_template_selected,

@@ -12,6 +12,7 @@ using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
+using TickerChartLive.Views.Controls.Alerts;
 using TickerChartLive_Properties;
 
 namespace TickerChartLive.Loaders.Alerts

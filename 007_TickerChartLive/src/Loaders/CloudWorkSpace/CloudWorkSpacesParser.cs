@@ -199,7 +199,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
                 var subscriptionInfo = new WorkSpaceSubscriberInfo
                 {
                     Name = ConversionUtils.ToString(subscriber[Constants.Parameters.Name]),
-                    Mobile = LanguageUtils.Instance.ToEnglishNumbers(ConversionUtils.ToString(subscriber[Constants.Parameters.Mobile])),
+                    Mobile = FormattingValuesUtilsForLive.Instance.ToEnglishNumbers(ConversionUtils.ToString(subscriber[Constants.Parameters.Mobile])),
                     ExpiryDate =
                         ConversionUtils.ParseExactToDateTime(ConversionUtils.ToString(subscriber[Constants.Parameters.ExpiryDate]),
                             "yyyy-MM-ddTHH:mm:ss"),
@@ -246,7 +246,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 
                 var subscriptionInfo = new WorkSpaceSubscriberInfo
                 {
-                    Mobile = LanguageUtils.Instance.ToEnglishNumbers(ConversionUtils.ToString(subscriber[Constants.Parameters.Mobile])),
+                    Mobile = FormattingValuesUtilsForLive.Instance.ToEnglishNumbers(ConversionUtils.ToString(subscriber[Constants.Parameters.Mobile])),
                     Name = ConversionUtils.ToString(subscriber[Constants.Parameters.Name])
                 };
 

@@ -85,7 +85,7 @@ namespace TickerChartLive.Loaders.InstantLiquidity
                     case InstantLiquidity_Type.Price:
                         // Prices are grouped by their formatted text, so two prices that format
                         // alike fall into one group.
-                        key = DataFormatingService.Instance.FormatField(TableColumns.Last, ConversionUtils.ToString(hRecord.Last), requestInfo.CompanyInfo.Symbol);
+                        key = FormattingValuesUtilsForLive.Instance.FormatField(TableColumns.Last, ConversionUtils.ToString(hRecord.Last), requestInfo.CompanyInfo.Symbol);
                         break;
                 }
                 int groupIndex = grouped.Count - 1;

@@ -3,6 +3,8 @@ namespace TickerChartLive.Services.CloudWorkSpaces
 	public enum WorkSpaceSupportedPlatforms
 	{
 		Windows,
-		Mac
+		Mac,
+		Mobile,
+		Web
 	}
 }

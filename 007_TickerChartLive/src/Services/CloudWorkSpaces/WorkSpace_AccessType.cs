@@ -2,6 +2,10 @@ namespace TickerChartLive.Services.CloudWorkSpaces
 {
 	public enum WorkSpace_AccessType
 	{
-		Private, Shared
+		Private, Shared,
+		// Shared by its owner with chosen subscribers, and shared with a whole market.
+		Public, Market,
+		// The values the access change request sends.
+		PublicAcessType = Public, PrivateAccessType = Private
 	}
 }

@@ -16,6 +16,11 @@ namespace TickerChartInd.FormulaCreator
         public int StartIndex { get; set; }
         public int EndIndex { get; set; }
 
+        /// <summary>
+        /// The text of the statement that failed, as the error reports write it.
+        /// </summary>
+        public string ErrorLine { get { return Code; } }
+
         public override string ToString()
         {
             return ErrorType + ": " + Code;

@@ -1594,7 +1594,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
                 // reported as UsernameRegisteredInAnotherService, whatever its cause.
                 if (registerResponse.IsSuccess)
                 {
-                    CurrentSubscriptionsService.Instance.FentaFenUser = username;
+                    CurrentSubscriptionsService.Instance.ALNORACaptialUser = username;
 
                     return new CYVIVELResponse(registerResponse.IsSuccess, registerResponse, CYVIVELErrorCode.NONE);
                 }

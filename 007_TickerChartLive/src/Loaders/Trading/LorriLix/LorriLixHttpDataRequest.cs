@@ -199,7 +199,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
 
                 // Only status code 15322 is accepted as success. Every other code is turned into
                 // ErrorInfo.
-                if (response.Status.ErrorCode != 15322)
+                if (response.Status.ErrorCode != "15322")
                 {
                     this.ErrorInfo = LorriLixParser.ParseErrorResponse(response.Status);
                     return;

@@ -578,6 +578,61 @@ namespace TickerChartLive.Recorder.Uploader
         }
 
         /// <summary>
+        /// Sends the task's file from offset to its end in packets of at most 10 MB (the limit the
+        /// server is told), each with its size and MD5, reporting the progress and the speed after
+        /// each packet. The speed of the first (unlimited) packet, times UploadSpeedAjustementFactor,
+        /// limits the packets after it. False when the task is canceled or a packet fails.
+        /// </summary>
+        private bool DoUpload(string fileName, ThrottledWebClient client, long offset, Video task)
+        {
+            const int PacketSize = 10 * 1024 * 1024;
+            try
+            {
+                using (FileStream stream = File.OpenRead(task.Filename))
+                {
+                    long length = stream.Length;
+                    stream.Seek(offset, SeekOrigin.Begin);
+                    byte[] buffer = new byte[PacketSize];
+
+                    while (offset < length)
+                    {
+                        if (task.Canceled)
+                            return false;
+
+                        int read = stream.Read(buffer, 0, (int)Math.Min(PacketSize, length - offset));
+                        if (read <= 0)
+                            return false;
+                        byte[] packet = new byte[read];
+                        Array.Copy(buffer, packet, read);
+
+                        int start = Environment.TickCount;
+                        TcDataLoader.UploadVideo(fileName, Common.ConversionUtils.ToString(read), Common.CryptographyUtils.ComputeMD5(packet), packet, client);
+                        long elapsed = Math.Max(1, Environment.TickCount - start);
+
+                        offset += read;
+                        long bytesPerSecond = read * 1000L / elapsed;
+                        this.UploadSpeed = bytesPerSecond / 1024;
+                        if (client.MaximumBytesPerSecond <= 0)
+                            client.MaximumBytesPerSecond = (long)(bytesPerSecond * this.UploadSpeedAjustementFactor);
+
+                        task.Progress = offset * 100.0 / length;
+                        this.fHasChanges = true;
+                        if (this.UploadTaskProgressChanged != null)
+                        {
+                            this.UploadTaskProgressChanged(this, new UploadTaskProgressEventArgs(task.Progress, task, this.UploadSpeed));
+                        }
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ServerLogger.Instance.LogError(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Compares the local file's MD5, as 32 lowercase hex characters, with the server's copy,
         /// where a reply of 1 means a match. Any exception counts as not verified.
         /// </summary>
