@@ -1,0 +1,41 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using Common;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // What the brokers' loaders send with their requests.
+    public class LoadersTests
+    {
+        // A broker sends the password RSA-encrypted with the public key (modulus and exponent in
+        // hexadecimal) that it was given; the holder of the private key reads the password back.
+        [Fact]
+        public void PasswordEncryptedWithTheBrokersKeyIsReadByItsPrivateKey()
+        {
+            using (var rsa = new RSACryptoServiceProvider(1024))
+            {
+                RSAParameters key = rsa.ExportParameters(false);
+                string modulus = BitConverter.ToString(key.Modulus).Replace("-", "");
+                string exponent = BitConverter.ToString(key.Exponent).Replace("-", "");
+
+                string cipher = CryptographyUtils.EncryptRSA("p@ss word", modulus, exponent);
+
+                byte[] bytes = new byte[cipher.Length / 2];
+                for (int i = 0; i < bytes.Length; i++)
+                    bytes[i] = Convert.ToByte(cipher.Substring(i * 2, 2), 16);
+                Assert.Equal("p@ss word", Encoding.UTF8.GetString(rsa.Decrypt(bytes, false)));
+            }
+        }
+
+        // The verification code goes out as the hex of its ASCII codes and the password hash as
+        // SHA-1 hex.
+        [Fact]
+        public void VerificationCodeAndPasswordHashAreHex()
+        {
+            Assert.Equal("4131", CryptographyUtils.GetHexFromAsciiFromString("A1"));
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", CryptographyUtils.Sha1Hash("abc").ToLower());
+        }
+    }
+}
