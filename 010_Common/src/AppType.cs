@@ -9,6 +9,7 @@ namespace Common
 		Quant = 4,
 		TrendDelayed = 8,
 		TrendRealTime = 16,
-		TickerChartCommunity = 32
+		TickerChartCommunity = 32,
+		TickerChart_Tablet_Release = 64
 	}
 }

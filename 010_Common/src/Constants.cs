@@ -435,5 +435,11 @@ namespace Common {
         public const string FOREX_MARKET_ABRV = "FRX";
 
         public const string GENERAL_INDEX_CATEGORY_ID = "5";
+
+        // The visitor account's stored credentials: a saved login equal to these (or empty) is a
+        // visitor login. The DDE service name under which the main window answers quote requests.
+        public const string VisitorLogin = "visitor";
+        public const string VisitorPassword = "visitor";
+        public const string NDde_TickerChart_OnDemand_Service = "TickerChart";
     }
 }

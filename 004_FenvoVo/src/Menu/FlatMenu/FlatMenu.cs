@@ -14,6 +14,8 @@ namespace FenvoVo.Menu.FlatMenu
         #region Declaration
 
         private Color _BorderColor;
+        private bool _UseCalcualtedWidth;
+        private Size _CalculatedSize;
 
         #endregion
 
@@ -44,6 +46,23 @@ namespace FenvoVo.Menu.FlatMenu
             set { _BorderColor = value; }
         }
 
+        /// <summary>
+        /// When set, the menu takes the width its items need (see MeasureSize); when cleared, its
+        /// owner sets the width.
+        /// </summary>
+        public bool UseCalcualtedWidth
+        {
+            get { return _UseCalcualtedWidth; }
+            set
+            {
+                _UseCalcualtedWidth = value;
+                if (value)
+                {
+                    MeasureSize();
+                }
+            }
+        }
+
         #endregion
 
         #region Methods
@@ -53,6 +72,32 @@ namespace FenvoVo.Menu.FlatMenu
             FlatMenuStripSeparator separator = new FlatMenuStripSeparator();
             this.Items.Add(separator);
             return separator;
+        }
+
+        /// <summary>
+        /// The size the visible items need side by side, padding and margins included; applied as
+        /// the menu's width while UseCalcualtedWidth is set.
+        /// </summary>
+        public Size MeasureSize()
+        {
+            int width = this.Padding.Horizontal;
+            int height = 0;
+            foreach (ToolStripItem item in this.Items)
+            {
+                if (!item.Available)
+                {
+                    continue;
+                }
+                Size itemSize = item.GetPreferredSize(Size.Empty);
+                width += itemSize.Width + item.Margin.Horizontal;
+                height = System.Math.Max(height, itemSize.Height + item.Margin.Vertical);
+            }
+            _CalculatedSize = new Size(width, System.Math.Max(height + this.Padding.Vertical, this.Height));
+            if (_UseCalcualtedWidth && this.Width != _CalculatedSize.Width)
+            {
+                this.Width = _CalculatedSize.Width;
+            }
+            return _CalculatedSize;
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)

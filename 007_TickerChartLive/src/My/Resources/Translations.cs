@@ -9,5 +9,8 @@ namespace My.Resources
         public const string mnuExpand_Caption = "Expand";
         public const string mnuAutoHide_Caption = "Auto Hide";
         public const string mnuCollapse_Caption = "Collapse";
+        public const string mhd_Tickertape_Caption = "Ticker Tape";
+        public const string NewsTape_Caption = "News Ticker Tape - Screens Shortcut";
+        public const string mhd_MarketSummary_Caption = "Market Summary";
     }
 }

@@ -35,6 +35,8 @@ namespace TickerChartLive.Services.Page
         private MDI mdiForm;
 
         public static string DEFAULT_PAGE_PATH;
+        // The name under which the previous draft page is backed up before it is overwritten.
+        public const string DEFAULT_PAGE_FILENAME = "LiveDraftPage";
         private bool canDoSavePage;
 
         private DeserializeDockContent deserializeDockContent;

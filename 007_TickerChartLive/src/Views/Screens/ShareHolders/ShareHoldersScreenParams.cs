@@ -14,7 +14,7 @@ namespace TickerChartLive.Views.Screens.ShareHolders
         public ShareHoldersScreenParams()
         {
             this.ScreenType = ScreenType.ShareHolders;
-            this.FeatureType = FeatureType.Shareholders;
+            this.FeatureType = FeatureType.ShareHolders;
         }
     }
 }

@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
             try
             {
                 bool appHasAnOpenDialog = FormUtils.ApplicationHasAnOpenModal();
-                TickerChartFilesService.ProcessApplicationParameters(args, isStarting: true, appHasAnOpenDialog);
+                TickerChartFilesService.ProcessApplicationParameters(args, isApplicationIsRunning: true, appHasAnOpenDialog);
 
 
             }
@@ -170,7 +170,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
 
             ApplicationUpdaterService.Instance.MutexID = LiveConstants.LIVE_APP_UPDATER_MUTEX_ID;
 
-            ApplicationUpdaterService.Instance.Resources_WinRos = Resources.WinrosEXE;
+            ApplicationUpdaterService.Instance.Resources_WinRos = My.Resources.Resources.WinrosEXE;
 
             ApplicationUpdaterService.Instance.CopyUpdaterAndCheckNewUpdates();
             ApplicationUpdaterService.Instance.CopyWinRosEXE();
@@ -542,7 +542,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 LineHolder line = new LineHolder(0);
                 ToolBarDockHolder tickerTapeHolder = ToolBarManager.AddControl(this.CustomTickerTape, DockStyle.Top);
                 tickerTapeHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText(Translations.mhd_Tickertape_Caption, 086);
-                tickerTapeHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.BottomBorder);
+                tickerTapeHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.Bottom);
                 tickerTapeHolder.LineHolder = line;
                 tickerTapeHolder.Tag = "بيانات مباشرة";
                 ColumnHolder column = new ColumnHolder(0, tickerTapeHolder, 1000);
@@ -555,7 +555,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 LineHolder lineAnnouncements = new LineHolder(2);
                 ToolBarDockHolder announcementsHolder = ToolBarManager.AddControl(this._AnnouncementsTapeControl, DockStyle.Bottom);
                 announcementsHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText(Translations.NewsTape_Caption, 168);
-                announcementsHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.BottomBorder);
+                announcementsHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.Bottom);
                 announcementsHolder.LineHolder = lineAnnouncements;
                 announcementsHolder.Tag = "بيانات مباشرة";
                 ColumnHolder columnAnnouncemts = new ColumnHolder(0, announcementsHolder, 0);
@@ -615,7 +615,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 LineHolder line = new LineHolder(0);
                 ToolBarDockHolder tickerTapeHolder = ToolBarManager.AddControl(this.CustomTickerTape, DockStyle.Top);
                 tickerTapeHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText(Translations.mhd_Tickertape_Caption, 086);
-                tickerTapeHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.BottomBorder);
+                tickerTapeHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.Bottom);
                 tickerTapeHolder.LineHolder = line;
                 tickerTapeHolder.Tag = "بيانات مباشرة";
                 ColumnHolder column = new ColumnHolder(401, tickerTapeHolder, 1000);
@@ -645,7 +645,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 LineHolder line = new LineHolder(2);
                 ToolBarDockHolder announcementsHolder = ToolBarManager.AddControl(this._AnnouncementsTapeControl, DockStyle.Bottom);
                 announcementsHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText(Translations.NewsTape_Caption, 168);
-                announcementsHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.BottomBorder);
+                announcementsHolder.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.Bottom);
                 announcementsHolder.LineHolder = line;
                 announcementsHolder.Tag = "بيانات مباشرة";
                 ColumnHolder column = new ColumnHolder(0, announcementsHolder, 1000);
@@ -781,7 +781,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
             LineHolder line = new LineHolder(lineIndex);
             ToolBarDockHolder tmpStatisticsToolbar = ToolBarManager.AddControl(tmpMarketSummaryControl,DockStyle.Top);
             tmpStatisticsToolbar.ToolbarTitle = TcTextTranslation.ArabizingFormText(Translations.mhd_MarketSummary_Caption, 084);
-            tmpStatisticsToolbar.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.BottomBorder);
+            tmpStatisticsToolbar.AllowedBorders = AllowedBorders.All & ~(AllowedBorders.Bottom);
             tmpStatisticsToolbar.LineHolder = line;
             // The first summary toolbar's tag is the plain name and later ones get a suffix, for
             // example "<name> - 2" for line 2.
@@ -880,7 +880,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
 
                 DetermineApplicationLoginType();
 
-                TickerChartFilesService.ProcessApplicationParameters(Args, isStarting: false, isStartingLocalScreens: false);
+                TickerChartFilesService.ProcessApplicationParameters(Args, isApplicationIsRunning: false, hasAnOpenModal: false);
 
                 SetWindowState(FormWindowState.Maximized);
 
@@ -927,9 +927,9 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
             {
                 string userName = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName;
                 string userPassword = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword;
-                if (string.IsNullOrEmpty(userName) || userName == TickerChartLive.Services.Common.Constants.VisitorLogin)
+                if (string.IsNullOrEmpty(userName) || userName == Common.Constants.VisitorLogin)
                 {
-                    if (string.IsNullOrEmpty(userPassword) || userPassword == TickerChartLive.Services.Common.Constants.VisitorPassword)
+                    if (string.IsNullOrEmpty(userPassword) || userPassword == Common.Constants.VisitorPassword)
                     {
                         GlobalFlags.LoginType = AppLoginType.Visitor;
                     }
@@ -953,7 +953,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 {
                     string userNameAnonymous = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName;
                     string userPasswordAnonymous = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword;
-                    if (!(string.IsNullOrEmpty(userNameAnonymous) || userNameAnonymous == TickerChartLive.Services.Common.Constants.VisitorLogin) && !string.IsNullOrEmpty(userPasswordAnonymous))
+                    if (!(string.IsNullOrEmpty(userNameAnonymous) || userNameAnonymous == Common.Constants.VisitorLogin) && !string.IsNullOrEmpty(userPasswordAnonymous))
                     {
                         lastAppLoginType = AppLoginType.Registered; 
                     }
@@ -1040,7 +1040,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
             // null.
             if (!Common.GlobalFlags.IsMac)
             {
-                ((MDI)(TcAppSharedMethods.MainForm)).NDdeServerOnDemand = new nDdeServer(TickerChartLive.Services.Common.Constants.NDde_TickerChart_OnDemand_Service);
+                ((MDI)(TcAppSharedMethods.MainForm)).NDdeServerOnDemand = new nDdeServer(Common.Constants.NDde_TickerChart_OnDemand_Service);
 
             }
 
@@ -1073,7 +1073,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 ((MDI)(TcAppSharedMethods.MainForm))._AnnouncementsTapeControl.Properties = ApplicationStateService.Instance.ApplicationProperties.AnnouncementsTapeProperties;
             }
          
-            ChartCenterScreen.Instance = ChartCenterScreen.GetInstance();
+            ChartCenterScreen.Instance = ChartCenterScreen.GetInstance(false);
 
 
 
