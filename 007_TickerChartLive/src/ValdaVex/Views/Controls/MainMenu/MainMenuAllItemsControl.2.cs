@@ -39,7 +39,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
       {
         if (GlobalFlags.IsTrendPlus)
         {
-          IChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
+          ChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
           _chartCenter.NewChartCenterPage();
           return;
         }
@@ -100,16 +100,16 @@ namespace TickerChartLive.Views.Controls.MainMenu
             && WorkSpaceOnCloudService.Instance.ReadCloudWorkSpaceInfoFile() != null)
         {
           MessageBoxService.ShowMessageBox(
-            new ErrorMessageBoxParams(caption: TcTextTranslation.ArabizingFormText(text: "Reloading CloudWorkSpace is not supported"),
-              message: string.Empty, closeButtonText: TcTextTranslation.ArabizingFormText(text: "OK")),
+            new ErrorMessageBoxParams(title: TcTextTranslation.ArabizingFormText(text: "Reloading CloudWorkSpace is not supported"), note: string.Empty,
+              message: string.Empty, acceptButtonText: TcTextTranslation.ArabizingFormText(text: "OK")),
             owner: TcAppSharedMethods.MainForm);
           return;
         }
         #endregion Condition[CloudWorkSpaceOpened]
 
         if (MessageBoxService.ShowMessageBox(
-              new YesNoQuestionMessageBoxParams(caption: TcTextTranslation.ArabizingFormText(text: "Reload WorkSpace Confirm"),
-                message: string.Empty, closeButtonText: TcTextTranslation.ArabizingFormText(text: "Are you sure to reload workspace?")),
+              new YesNoQuestionMessageBoxParams(title: TcTextTranslation.ArabizingFormText(text: "Reload WorkSpace Confirm"),
+                note: string.Empty, message: TcTextTranslation.ArabizingFormText(text: "Are you sure to reload workspace?")),
               owner: TcAppSharedMethods.MainForm) == DialogResult.Yes)
         {
           WorkSpaceService.Manager.ReloadWorkSpace();
@@ -173,7 +173,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
           if (_hadShownredDialog)
             return;
 
-          WorkSpaceService.Manager.OpenTarWorkSpace(_workSpacePath);
+          WorkSpaceService.Manager.OpenTarWorkSpace(_workSpacePath, true);
         }
       }
       catch (Exception ex)
@@ -241,7 +241,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
       {
         if (GlobalFlags.IsTrendPlus)
         {
-          IChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
+          ChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
           _chartCenter.OpenChartCenterPage();
           return;
         }
@@ -276,7 +276,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
       {
         if (GlobalFlags.IsTrendPlus)
         {
-          IChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
+          ChartCenterScreen _chartCenter = ChartCenterScreen.Instance;
           _chartCenter.SaveChartCenterPage();
         }
         else
@@ -315,8 +315,8 @@ namespace TickerChartLive.Views.Controls.MainMenu
       if (!ApplicationStateService.Instance.IsConnectedToInternet)
       {
         MessageBoxService.ShowMessageBox(
-          new ErrorMessageBoxParams(caption: TcTextTranslation.ArabizingFormText("Critical Error"), message: string.Empty,
-            closeButtonText: TcTextTranslation.ArabizingFormText("login failed, no internet connection")),
+          new ErrorMessageBoxParams(title: TcTextTranslation.ArabizingFormText("Critical Error"), note: string.Empty,
+            message: TcTextTranslation.ArabizingFormText("login failed, no internet connection")),
           owner: this);
         return;
       }

@@ -43,8 +43,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
             // from the about, language pack, close and settings entries.
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_SperatorItem_2);
 
-            _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_AboutCalsaNor);
-            _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_LanguagePackVersion);
+            _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_AboutTickerChart);
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_Close);
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_Settings);
 
@@ -149,7 +148,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
             _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_Community);
             _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_Community_Separator);
 
-            _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_Follow_CalsaNor_Community);
+            _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_Follow_TickerChart_Community);
 
             _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_IndexAnalysis);
             _MainMenuViewItem.MenuItems.Add(_MainMenuViewItem_MarkeScope);
@@ -252,7 +251,6 @@ namespace TickerChartLive.Views.Controls.MainMenu
             _MainMenuTadawul_CashTransfer.MenuItems.Add(_MainMenuTadawul_CashTransferBetweenPortfolios);
 
             _MainMenuTadawul.MenuItems.Add(_MainMenuTadawul_SmartOrdersCenter);
-            _MainMenuTadawul.MenuItems.Add(_MainMenuTadawul_SmartPortfolio);
 
             // The last separator before settings is a named field, unlike the anonymous separators
             // elsewhere, so it can be referred to separately from the settings entry below it.
@@ -326,11 +324,6 @@ namespace TickerChartLive.Views.Controls.MainMenu
             _MainMenuSettingsItem_Toolbars.AddSeparator();
             _MainMenuSettingsItem_Toolbars.MenuItems.Add(_MainMenuSettingsItem_Toolbars_MarketSummary);
 
-            _MainMenuSettingsItem.AddSeparator();
-            _MainMenuSettingsItem.MenuItems.Add(_MainMenuSettingsItem_Display);
-            _MainMenuSettingsItem_Display.MenuItems.Add(_MainMenuSettingsItem_Display_Option1);
-            _MainMenuSettingsItem_Display.MenuItems.Add(_MainMenuSettingsItem_Display_Option2);
-            _MainMenuSettingsItem_Display.MenuItems.Add(_MainMenuSettingsItem_Display_Option3);
 
             _MainMenuSettingsItem.AddSeparator();
             _MainMenuSettingsItem.MenuItems.Add(_MainMenuSettingsItem_ApplicationFont);
@@ -420,7 +413,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
 
             // Upgrade and the about entry close the Help menu with no separator between them.
             _MainMenuHelpItem.MenuItems.Add(_MainMenuHelpItem_Upgrade);
-            _MainMenuHelpItem.MenuItems.Add(_MainMenuHelpItem_AboutValdaVex);
+            _MainMenuHelpItem.MenuItems.Add(_MainMenuHelpItem_AboutTickerChartLive);
 
             MenuItems.Add(_MainMenuHelpItem);
         }
