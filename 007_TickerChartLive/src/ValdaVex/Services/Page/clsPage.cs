@@ -94,7 +94,7 @@ namespace TickerChartLive.Services.Page
             }
             // The save prompt only appears when screens are open. Cancel stops here, before
             // anything is closed, so the current work stays as it was.
-            if ((MDI.Instance.cew.Contents.Count > 0) && (DialogResult.Cancel == this.SaveCurrentWorkingPage(ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.SelectedPage)))
+            if ((MDI.Instance.dockPanel.Contents.Count > 0) && (DialogResult.Cancel == this.SaveCurrentWorkingPage(ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.SelectedPage)))
             {
                 return;
             }
@@ -190,10 +190,10 @@ namespace TickerChartLive.Services.Page
             // The layout must be loaded first. It creates the screens through
             // GetContentFromPersistString, and each screen carries its GUID. Properties are then
             // matched to the live screens by GUID.
-            this.mdiForm.cew.LoadFromXml(page.PageLayout, this.deserializeDockContent);
+            this.mdiForm.dockPanel.LoadFromXml(page.PageLayout, this.deserializeDockContent);
             for (i = 0; i < page.ScreensProperties.Count; i++)
             {
-                enumerator = this.mdiForm.cew.Contents.GetEnumerator();
+                enumerator = this.mdiForm.dockPanel.Contents.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -218,7 +218,7 @@ namespace TickerChartLive.Services.Page
             }
             // Floating windows only restore their state after every screen exists. That is why
             // this is a separate pass after the properties are set.
-            enumerator = this.mdiForm.cew.Contents.GetEnumerator();
+            enumerator = this.mdiForm.dockPanel.Contents.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -340,10 +340,10 @@ namespace TickerChartLive.Services.Page
             {
                 clsPageProperties _page = new clsPageProperties
                 {
-                    PageLayout = this.mdiForm.cew.SaveAsXml(),
+                    PageLayout = this.mdiForm.dockPanel.SaveAsXml(),
                     ScreensProperties = new List<clsProperties>()
                 };
-                IEnumerator<IDockContent> enumerator = this.mdiForm.cew.Contents.GetEnumerator();
+                IEnumerator<IDockContent> enumerator = this.mdiForm.dockPanel.Contents.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -392,7 +392,7 @@ namespace TickerChartLive.Services.Page
             DockableScreensService.Instance.OpenDockableWindow(chartScreenParams);
             ChartLiveScreen FirstChartScreen = null;
             // Finds the first live chart, which the side panels will dock against.
-            IEnumerator<IDockContent> enumerator = this.mdiForm.cew.Contents.GetEnumerator();
+            IEnumerator<IDockContent> enumerator = this.mdiForm.dockPanel.Contents.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -415,7 +415,7 @@ namespace TickerChartLive.Services.Page
             // Takes 550 pixels of the screen's working area as a fraction of its width. For
             // example, a width of 1920 gives about 0.286. The quote panel gets that share and the
             // market watch gets half of the rest: (1 - 0.286) / 2 ≈ 0.357.
-            float marketWatchProportion = 550f / Screen.GetWorkingArea(this.mdiForm.cew.ClientRectangle).Width;
+            float marketWatchProportion = 550f / Screen.GetWorkingArea(this.mdiForm.dockPanel.ClientRectangle).Width;
             // Both side panels dock against the pane of the chart found above, so the chart must
             // be opened first. The sides are swapped when the UI is in Arabic.
             MarketWatchScreenParams marketWatchParams = new MarketWatchScreenParams
@@ -444,7 +444,7 @@ namespace TickerChartLive.Services.Page
             {
                 // Closing a screen removes it from Contents, so this loop runs over a copy.
                 // Enumerating the live collection while it changes would throw.
-                IEnumerator enumerator = new ArrayList(this.mdiForm.cew.Contents).GetEnumerator();
+                IEnumerator enumerator = new ArrayList(this.mdiForm.dockPanel.Contents).GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -462,7 +462,7 @@ namespace TickerChartLive.Services.Page
                 }
                 // Floating windows are closed after the screens in a second pass, again over a
                 // copy.
-                enumerator = new ArrayList(this.mdiForm.cew.FloatWindows).GetEnumerator();
+                enumerator = new ArrayList(this.mdiForm.dockPanel.FloatWindows).GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())

@@ -1390,7 +1390,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 		/// </summary>
 		public static bool IsUsedInMarketWatch(string id)
 		{
-			foreach (IDockContent lDockContent in MDI.Instance.DockPanel.Contents)
+			foreach (IDockContent lDockContent in MDI.Instance.dockPanel.Contents)
 			{
 				if (lDockContent is MarketWatchScreen && ((MarketWatchScreen)lDockContent).MarketWatch_Grid.IsColumnUsedInGrid(id))
 				{
@@ -1402,7 +1402,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
 		public static bool IsFilterUsedInMarketWatch(string id)
 		{
-			foreach (IDockContent lDockContent in MDI.Instance.DockPanel.Contents)
+			foreach (IDockContent lDockContent in MDI.Instance.dockPanel.Contents)
 			{
 				if (lDockContent is MarketWatchScreen)
 				{
@@ -1417,7 +1417,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 		
 		public static bool IsConditionalFormatUsedInMarketWatch(string id)
 		{
-			foreach (IDockContent lDockContent in MDI.Instance.DockPanel.Contents)
+			foreach (IDockContent lDockContent in MDI.Instance.dockPanel.Contents)
 			{
 				if (lDockContent is MarketWatchScreen)
 				{
@@ -1852,7 +1852,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
         public static void ResetAllMarketWatchesFilters()
         {
-            foreach (IDockContent lDockContent in MDI.Instance.DockPanel.Contents)
+            foreach (IDockContent lDockContent in MDI.Instance.dockPanel.Contents)
             {
                 if (lDockContent is MarketWatchScreen)
                 {
@@ -1863,7 +1863,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
         
         public static void ResetMarketWatchesThatUsesTheseFilters(List<string> lstFilters)
         {
-            foreach (IDockContent lDockContent in MDI.Instance.DockPanel.Contents)
+            foreach (IDockContent lDockContent in MDI.Instance.dockPanel.Contents)
             {
                 if (lDockContent is MarketWatchScreen)
                 {
