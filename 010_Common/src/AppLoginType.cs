@@ -17,6 +17,13 @@ namespace Common
 		/// <summary>
 		/// Subscribed are users that have subscriptions
 		/// </summary>
-		Subscribed = 8
+		Subscribed = 8,
+		// The same three kinds of user under the names that other versions of the program use.
+		VISITOR = Visitor,
+		Trial = Visitor,
+		SignUp = Registered,
+		RegisteredUser = Registered,
+		Login = Subscribed,
+		SubscribedUser = Subscribed
 	}
 }

@@ -5,6 +5,25 @@ namespace Common {
     /// </summary>
     public static class Constants {
 
+        /// <summary>
+        /// Keys of the fields of a time and sales message of the streamer; each field holds one
+        /// value per trade.
+        /// </summary>
+        public static class Fields {
+            public const string ID = "ID";
+            public const string DATE = "DATE";
+            public const string TIME = "TIME";
+            public const string LAST = "LAST";
+            public const string VALUE = "VALUE";
+            public const string VOLUME = "VOLUME";
+            public const string CHANGE = "CHANGE";
+            public const string CHANGE_PERCENT = "CHANGE_PERCENT";
+            public const string BARGAIN_DIRECTION = "BARGAIN_DIRECTION";
+            public const string BARGAIN_CONDITION_CODE = "BARGAIN_CONDITION_CODE";
+            public const string SPLIT = "SPLIT";
+            public const string SPECIAL_TRADE = "SPECIAL_TRADE";
+        }
+
         public const int DEFAULT_FRM_NEW_CONDITION_WIDTH = 885;
         public const int DEFAULT_FRM_NEW_CONDITION_HIGHT = 485;
 

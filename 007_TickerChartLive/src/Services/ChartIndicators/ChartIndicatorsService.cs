@@ -15,7 +15,6 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.IndicatorBuilder;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
-using FML = TickerChartInd.Formula;
 
 
 namespace TickerChartLive.Services.ChartIndicators

@@ -42,6 +42,7 @@ using TickerChartLive.Views.Screens.Trading.TalsaTro;
 using TickerChartLive.Views.Screens.Trading.TradeStation;
 using TickerChartLive.Views.Screens.Trading.SeldaBex;
 using TickerChartLive.Views.Screens.TickerChartMDI;
+using static TickerChartLive.Settings;
 
 namespace TickerChartLive.Services.DockContentCreator
 {

@@ -1,4 +1,3 @@
-using FML = global::FML;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using TickerChartLib;

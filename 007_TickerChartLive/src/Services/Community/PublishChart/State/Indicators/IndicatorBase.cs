@@ -145,6 +145,11 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators {
         /// Each horizontal line starts from this template. Only constValue, lineWidth, color and
         /// dashStyle are replaced; the other fields are sent as they stand.
         /// </summary>
+        /// <summary>
+        /// One entry of an indicator's SERIES list: the style of one of its series, under the keys
+        /// that the indicators with SERIES write their style to.
+        /// </summary>
+        protected const string SERIES_STYLE_TEMPLATE = "{\"LINE_WIDTH\": 1,\"DASH_STYLE\": \"solid\",\"UP_COLOR\": \"#c9c9c9\",\"DOWN_COLOR\": \"#c9c9c9\"}";
         private const string HORIZONTAL_LINE_JSON = "{\"constType\": 0,\"constValue\": 16.0099983215332,\"endTime\": 1575403200,\"hIndicatorId\": 2,\"material\": \"White\",\"showText\": true,\"startTime\": 1575230400,\"style\": {\"color\": \"#c9c9c9\",\"dashStyle\": \"solid\",\"fontSize\": 16,\"fontStyle\": \"f\",\"lineWidth\": 2,\"showLabel\": false},\"text\": \"\"}";
         #endregion
     }
