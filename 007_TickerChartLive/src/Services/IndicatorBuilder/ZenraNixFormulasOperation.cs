@@ -431,7 +431,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
         public List<string> GetAllFormulasThatHaveOnlyLocalServerIdFriendlyCaptions()
         {
             List<string> result = new List<string>();
-            foreach (var item in Formulas)
+            foreach (ZenraNixFormula item in Formulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -443,7 +443,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 }
             }
 
-            foreach (var item in SecuredFormulas)
+            foreach (ZenraNixFormula item in SecuredFormulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -459,7 +459,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
 
         public ZenraNixFormula GetZenraNixFormulaUploadedByAnotherUserByCaption(string friendlyCaption)
         {
-            foreach (var item in Formulas)
+            foreach (ZenraNixFormula item in Formulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -474,7 +474,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 }
             }
 
-            foreach (var item in SecuredFormulas)
+            foreach (ZenraNixFormula item in SecuredFormulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -493,7 +493,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
 
         public ZenraNixFormula GetZenraNixFormulaUploadedByAnotherUserByServerId(string serverId)
         {
-            foreach (var item in Formulas)
+            foreach (ZenraNixFormula item in Formulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -508,7 +508,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 }
             }
 
-            foreach (var item in SecuredFormulas)
+            foreach (ZenraNixFormula item in SecuredFormulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -527,7 +527,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
 
         public ZenraNixFormula GetZenraNixFormulaByServerId(string serverId)
         {
-            foreach (var item in Formulas)
+            foreach (ZenraNixFormula item in Formulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -538,7 +538,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 }
             }
 
-            foreach (var item in SecuredFormulas)
+            foreach (ZenraNixFormula item in SecuredFormulas)
             {
                 if (!string.IsNullOrEmpty(item.ServerId))
                 {
@@ -553,7 +553,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
 
         public ZenraNixFormula GetZenraNixFormulaByClassName(string className)
         {
-            foreach (var item in Formulas)
+            foreach (ZenraNixFormula item in Formulas)
             {
                 if (!string.IsNullOrEmpty(item.ClassName))
                 {
@@ -564,7 +564,7 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 }
             }
 
-            foreach (var item in SecuredFormulas)
+            foreach (ZenraNixFormula item in SecuredFormulas)
             {
                 if (!string.IsNullOrEmpty(item.ClassName))
                 {
