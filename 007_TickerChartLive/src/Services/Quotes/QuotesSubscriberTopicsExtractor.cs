@@ -231,7 +231,7 @@ namespace TickerChartLive.Services.Quotes
                 while (allColumns.MoveNext())
                 {
                     string column = allColumns.Current;
-                    if (StaticColumnService.Instance.IsStaticColumnOnClient(column))
+                    if (StaticColumnsService.Instance.IsStaticColumnOnClient(column))
                     {
                         staticColumns.Add(column);
                     }
@@ -255,12 +255,12 @@ namespace TickerChartLive.Services.Quotes
                         // A column and market pair counted as a USA static column takes its topics
                         // per grid symbol from the static column service. That branch has no
                         // LiveIndicators_Fundamental check in this method.
-                        if (StaticColumnService.Instance.IsUSAStaticColumn(market.Abrv, column))
+                        if (StaticColumnsService.Instance.IsUSAStaticColumn(market.Abrv, column))
                         {
                             // The topics for this column depend on gridSymbols, not on the market.
                             // The same topics can be produced once for each matching market, and
                             // the HashSet collapses them.
-                            var columnTopics = StaticColumnService.Instance.GetUSAStaticColumnTopics(QuotesTopicService.Instance, column, gridSymbols);
+                            var columnTopics = StaticColumnsService.Instance.GetUSAStaticColumnTopics(QuotesTopicService.Instance, column, gridSymbols);
                             foreach (var topicInfo in columnTopics)
                             {
                                 staticColumnTopics.Add(string.Format(topicInfo.Topic));
@@ -273,7 +273,7 @@ namespace TickerChartLive.Services.Quotes
                             // market.
                             if (AuthorizationService.Instance.IsAuthorized(FeatureType.LiveIndicators_Fundamental, market.Abrv))
                             {
-                                StreamerSymbolInfo topicInfo = StaticColumnService.Instance.GetStaticColumnTopic(QuotesTopicService.Instance, column, market.Abrv);
+                                StreamerSymbolInfo topicInfo = StaticColumnsService.Instance.GetStaticColumnTopic(QuotesTopicService.Instance, column, market.Abrv);
                                 staticColumnTopics.Add(string.Format(topicInfo.Topic));
                             }
                         }
@@ -287,7 +287,7 @@ namespace TickerChartLive.Services.Quotes
             {
                 HashSet<string> colls = GetFilterColumns(filterID);
                 var staticColumns = new HashSet<string>();
-                IEnumerator<string> allColumns = colls.Where(column => StaticColumnService.Instance.IsStaticColumnOnClient(column)).GetEnumerator();
+                IEnumerator<string> allColumns = colls.Where(column => StaticColumnsService.Instance.IsStaticColumnOnClient(column)).GetEnumerator();
                 while (allColumns.MoveNext())
                 {
                     string column = allColumns.Current;
@@ -317,7 +317,7 @@ namespace TickerChartLive.Services.Quotes
                     if (customColumnInfo != null)
                     {
                         var variables = customColumnInfo.Variables;
-                        IEnumerator<string> tmpVariables = variables.Where(variable => StaticColumnService.Instance.IsStaticColumnOnClient(variable)).GetEnumerator();
+                        IEnumerator<string> tmpVariables = variables.Where(variable => StaticColumnsService.Instance.IsStaticColumnOnClient(variable)).GetEnumerator();
                         while (tmpVariables.MoveNext())
                         {
                             string tmpField = tmpVariables.Current;

@@ -125,22 +125,22 @@ namespace TickerChartLive.Services.Quotes
             string[] splittedParts = StringSearchUtil.GetTopicSplittedParts(topic);
             // The topic is split into parts before routing, and this call indexes parts 0 and 2. A
             // topic with fewer than three parts would throw here.
-            if (USATechnicalIndicatorService.Instance.IsUSAStaticTopic(splittedParts[2], splittedParts[0]))
+            if (StaticColumnsService.Instance.IsUSAStaticTopic(splittedParts[2], splittedParts[0]))
             {
                 parsedData = _quotesServerMessagesParser.ParseUSASupportResistanceMessage(splittedParts, data);
             }
             else
             {
                 string column = DataStreaming.Utils.ConvertTechnicalIndicatorTopicTo_Prv(splittedParts[1]);
-                if (USATechnicalIndicatorService.Instance.IsStaticColumnOnServer(column))
+                if (StaticColumnsService.Instance.IsStaticColumnOnServer(column))
                 {
-                    string indicatorName = USATechnicalIndicatorService.Instance.GetClientKey(column);
+                    string indicatorName = StaticColumnsService.Instance.GetClientKey(column);
                     parsedData = _quotesServerMessagesParser.ParseStaticColumnMessage(splittedParts, indicatorName, data);
 
                     // A column can be static on the server and also computed on the client. In
                     // that case the client-side strategy values are merged into the same
                     // per-symbol map, so one dispatcher message carries both.
-                    if (USATechnicalIndicatorService.Instance.IsIndicatorOnClient(column))
+                    if (StaticColumnsService.Instance.IsIndicatorOnClient(column))
                     {
                         string formula = DataStreaming.Utils.GetStrategyEquation(column);
                         Dictionary<string, Dictionary<string, FieldInfo>> parsedData2 = _quotesServerMessagesParser.ParseTechnicalStrategyMessage(splittedParts, formula, data);
@@ -276,7 +276,7 @@ namespace TickerChartLive.Services.Quotes
                 return Constants.FREE_COLUMNS_TOPIC_PARAM;
             }
 
-            if (USATechnicalIndicatorService.Instance.IsUSAStaticTopic(topicParams[2], topicParams[0]))
+            if (StaticColumnsService.Instance.IsUSAStaticTopic(topicParams[2], topicParams[0]))
             {
                 return USATechnicalIndicatorService.UsaStaticTopicMode;
             }
@@ -877,7 +877,7 @@ namespace TickerChartLive.Services.Quotes
                     {
                         type = ColumnType.FreeColumn;
                     }
-                    else if (USATechnicalIndicatorService.Instance != null && USATechnicalIndicatorService.Instance.IsStaticColumnOnClient(current))
+                    else if (StaticColumnsService.Instance != null && StaticColumnsService.Instance.IsStaticColumnOnClient(current))
                     {
                         type = ColumnType.StaticColumn;
                     }
