@@ -28,5 +28,12 @@ namespace Common
 		Offline = 12,
 		Full = 13,
 		Silent = 14
+		// The same three kinds of user under the names that other versions of the program use.
+		VISITOR = Visitor,
+		Trial = Visitor,
+		SignUp = Registered,
+		RegisteredUser = Registered,
+		Login = Subscribed,
+		SubscribedUser = Subscribed
 	}
 }
