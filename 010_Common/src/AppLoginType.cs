@@ -17,6 +17,10 @@ namespace Common
 		/// <summary>
 		/// Subscribed are users that have subscriptions
 		/// </summary>
-		Subscribed = 8
+		Subscribed = 8,
+		NotLogged = 0,
+		ThirdPartyVisitor = 16,
+		DISCONNECTED = NotLogged,
+		Subscriber = Subscribed
 	}
 }

@@ -3,7 +3,7 @@ namespace Common {
     /// Holds per-exchange codes and currency names in Arabic and English, plus properties that pick
     /// one language from GlobalFlags.IsArabic.
     /// </summary>
-    public static class Constants {
+    public static partial class Constants {
 
         public const int DEFAULT_FRM_NEW_CONDITION_WIDTH = 885;
         public const int DEFAULT_FRM_NEW_CONDITION_HIGHT = 485;

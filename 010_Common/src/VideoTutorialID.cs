@@ -177,6 +177,39 @@ namespace Common
         line_alert,
 
         [Description("expert-mode")]
-        ExpertMode
+        ExpertMode,
+
+        [Description("application-settings")]
+        Application_Settings,
+
+        [Description("double-click-action-properties")]
+        DoubleClickActionProperties,
+
+        [Description("market-depth")]
+        MarketDepth,
+
+        [Description("new-financial-column-tab")]
+        NewFinancialColumnTab,
+
+        [Description("possible-liquidity-tab-filter")]
+        PossibleLiquidityTab_Filter,
+
+        [Description("price-info-box")]
+        PriceInfoBox,
+
+        [Description("tooltip-chart-setting")]
+        TooltipChartSetting,
+        AddFilterAlertForm = filter_alert,
+        ApplicationSettings_Themes = themes,
+        GridColors = grid_colors,
+        MyScreen = myscreen,
+        ShareHoldersScreen = major_stakeholders,
+        TrendLineAlert = line_alert,
+        WorkSpaces = workspace,
+        UseFilterScope = market_scope_filter,
+        ApplicationSettings_DefaultChartValues_DefaultIntervalAndPeriods = chart_default_period_interval,
+        ApplicationSettings_DefaultChartValues_CalcCountedValues = control_num_digits,
+        MajorFeature_StyleSettings = candlestick_types,
+        C49B4909_431A_42fb_B7C2_8AA650C82290 = company_summary_toolbar
     }
 }

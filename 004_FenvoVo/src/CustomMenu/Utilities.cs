@@ -21,7 +21,9 @@ namespace FenvoVo.CustomMenu
             Regular = 0,
             Separator = 1,
             Application = 2,
-            Expander = 3
+            Expander = 3,
+            Custom1 = Application,
+            Custom2 = Separator
         }
 
     }

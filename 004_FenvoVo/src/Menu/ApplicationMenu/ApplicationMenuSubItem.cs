@@ -16,7 +16,10 @@ namespace FenvoVo.Menu.ApplicationMenu
         {
             Left,
             Right,
-            Footer
+            Footer,
+            Normal = Left,
+            Centered_Top = Right,
+            Centered_Bottom = Footer
         }
 
         #endregion

@@ -14,6 +14,8 @@ namespace FenvoVo.Menu.FlatMenu
         #region Declaration
 
         private Color _BorderColor;
+        private Image _L_OverflowIcon;
+        private Image _R_OverflowIcon;
 
         #endregion
 
@@ -44,6 +46,32 @@ namespace FenvoVo.Menu.FlatMenu
             set { _BorderColor = value; }
         }
 
+        /// <summary>
+        /// Image of the overflow button while the menu runs right to left.
+        /// </summary>
+        public Image L_OverflowIcon
+        {
+            get { return _L_OverflowIcon; }
+            set
+            {
+                _L_OverflowIcon = value;
+                UpdateOverflowIcon();
+            }
+        }
+
+        /// <summary>
+        /// Image of the overflow button while the menu runs left to right.
+        /// </summary>
+        public Image R_OverflowIcon
+        {
+            get { return _R_OverflowIcon; }
+            set
+            {
+                _R_OverflowIcon = value;
+                UpdateOverflowIcon();
+            }
+        }
+
         #endregion
 
         #region Methods
@@ -53,6 +81,17 @@ namespace FenvoVo.Menu.FlatMenu
             FlatMenuStripSeparator separator = new FlatMenuStripSeparator();
             this.Items.Add(separator);
             return separator;
+        }
+
+        private void UpdateOverflowIcon()
+        {
+            this.OverflowButton.Image = this.RightToLeft == RightToLeft.Yes ? _L_OverflowIcon : _R_OverflowIcon;
+        }
+
+        protected override void OnRightToLeftChanged(System.EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            UpdateOverflowIcon();
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)

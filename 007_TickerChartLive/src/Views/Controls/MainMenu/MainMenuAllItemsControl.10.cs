@@ -64,7 +64,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
                 {
                     // StrategyId is read only after OK; the id of the strategy the alert is
                     // created for is passed straight into the add/edit dialog.
-                    int SelectedBackTestingStrategy = selectBackTestingStrategyDialog.StrategyId;
+                    string SelectedBackTestingStrategy = selectBackTestingStrategyDialog.StrategyId;
                     AddEditStrategyBackTestingAlertDialog addEditStrategyBackTestingAlertDialog = new AddEditStrategyBackTestingAlertDialog(SelectedBackTestingStrategy);
                     DialogResult result = addEditStrategyBackTestingAlertDialog.ShowDialog(this);
 

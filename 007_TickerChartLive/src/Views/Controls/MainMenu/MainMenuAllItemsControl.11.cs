@@ -87,7 +87,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
                 }
                 else
                 {
-                    foreach (TCDockContent dockContent in MDI.Instance.cew.Contents)
+                    foreach (TCDockContent dockContent in MDI.Instance.dockPanel.Contents)
                         dockContents.Add(dockContent);
                 }
                 int count = dockContents.Count;
@@ -170,7 +170,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
                 }
                 else
                 {
-                    foreach (TCDockContent dockContent in MDI.Instance.cew.Contents)
+                    foreach (TCDockContent dockContent in MDI.Instance.dockPanel.Contents)
                         dockContents.Add(dockContent);
                 }
                 var count = dockContents.Count;
@@ -246,31 +246,31 @@ namespace TickerChartLive.Views.Controls.MainMenu
                 // Any size value outside these five cases leaves every item unmarked.
                 switch (selectedLang)
                 {
-                    case clsFontController.FontSizeType.Small:
+                    case clsFontController.FontSizeType.SMALL:
                         {
                             _MainMenuSettingsItem_ApplicationFont_Small.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars;
                             _MainMenuSettingsItem_ApplicationFont_Small.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars_MouseEnter;
                         }
                         break;
-                    case clsFontController.FontSizeType.Normal:
+                    case clsFontController.FontSizeType.NORMAL:
                         {
                             _MainMenuSettingsItem_ApplicationFont_Normal.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars;
                             _MainMenuSettingsItem_ApplicationFont_Normal.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars_MouseEnter;
                         }
                         break;
-                    case clsFontController.FontSizeType.Large:
+                    case clsFontController.FontSizeType.LARGE:
                         {
                             _MainMenuSettingsItem_ApplicationFont_Large.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars;
                             _MainMenuSettingsItem_ApplicationFont_Large.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars_MouseEnter;
                         }
                         break;
-                    case clsFontController.FontSizeType.XLarge:
+                    case clsFontController.FontSizeType.XLARGE:
                         {
                             _MainMenuSettingsItem_ApplicationFont_Xlarge.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars;
                             _MainMenuSettingsItem_ApplicationFont_Xlarge.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars_MouseEnter;
                         }
                         break;
-                    case clsFontController.FontSizeType.XXLarge:
+                    case clsFontController.FontSizeType.XXLARGE:
                         {
                             _MainMenuSettingsItem_ApplicationFont_XXlarge.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars;
                             _MainMenuSettingsItem_ApplicationFont_XXlarge.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars_MouseEnter;
@@ -293,12 +293,12 @@ namespace TickerChartLive.Views.Controls.MainMenu
             {
                 if (GlobalFlags.IsArabic)
                 {
-                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.English;
+                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ENGLISH;
                     ServerLogger.Instance.LogAction(ServerLogMessageType.SwitchLanguageToEnglish, "", "");
                 }
                 else
                 {
-                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.Arabic;
+                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ARABIC;
                     ServerLogger.Instance.LogAction(ServerLogMessageType.SwitchLanguageToArabic, "", "");
                 }
                 // The properties are written before the message is shown, so the choice is kept

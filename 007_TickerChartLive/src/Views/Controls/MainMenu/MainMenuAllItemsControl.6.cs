@@ -135,15 +135,15 @@ namespace TickerChartLive.Views.Controls.MainMenu
             _MainMenuTadawul_SmartOrdersCenter.Click += MBI_Broker_SmartOrdersCenter_Activate;
 
 
-            mhg = new FlatMenuSubItem();
-            mhg.FeatureType = FeatureType.Nordevio;
-            mhg.ItemText = TcTextTranslation.ArabizingFormText(Constants.MainMenu.Texts.TadawulItem_ShowBuySellTape, 136);
-            mhg.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
-            mhg.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
-            mhg.TextFont = Main.CurrentTheme.NormalFont;
-            mhg.ItemImage = Main.CurrentTheme.Nordevio_MainMenu_Orders;
-            mhg.ItemHoverImage = Main.CurrentTheme.Nordevio_MainMenu_Orders;
-            mhg.Click += MBI_Broker_ShowBuySellTape_Activate;
+            _MainMenuTadawul_ShowBuySellTape = new FlatMenuSubItem();
+            _MainMenuTadawul_ShowBuySellTape.FeatureType = FeatureType.Nordevio;
+            _MainMenuTadawul_ShowBuySellTape.ItemText = TcTextTranslation.ArabizingFormText(Constants.MainMenu.Texts.TadawulItem_ShowBuySellTape, 136);
+            _MainMenuTadawul_ShowBuySellTape.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
+            _MainMenuTadawul_ShowBuySellTape.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
+            _MainMenuTadawul_ShowBuySellTape.TextFont = Main.CurrentTheme.NormalFont;
+            _MainMenuTadawul_ShowBuySellTape.ItemImage = Main.CurrentTheme.Nordevio_MainMenu_Orders;
+            _MainMenuTadawul_ShowBuySellTape.ItemHoverImage = Main.CurrentTheme.Nordevio_MainMenu_Orders;
+            _MainMenuTadawul_ShowBuySellTape.Click += MBI_Broker_ShowBuySellTape_Activate;
 
             // Placed by the add step like the first separator; building it here on its own adds
             // nothing to the drop-down.

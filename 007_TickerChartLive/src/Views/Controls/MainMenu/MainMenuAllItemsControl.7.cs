@@ -8,6 +8,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
     using TickerChartLib.TickerForm;
     using TickerChartLive.Services;
     using TickerChartLive.Services.ApplicationsSharedMethods;
+    using ApplicationsSharedMethods = TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.TextTranslation;
     using ObtaRia;
 

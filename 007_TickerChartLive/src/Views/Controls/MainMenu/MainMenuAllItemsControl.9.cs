@@ -488,7 +488,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
                 // Open screens are restarted only when the dialog reports a change, so that they
                 // pick up the new strategy.
                 if (dlg.NeedRefresh)
-                    TcAppSharedMethods.RestartAllOpenedScreens();
+                    TcAppSharedMethods.RestartAllOpenedScreens(false);
             }
             catch (System.Exception err_msg)
             {

@@ -53,8 +53,8 @@ namespace TickerChartLive.Views.Controls.MainMenu
         /// These internal fields can be read from outside the class hierarchy anywhere in the
         /// assembly, unlike the protected fields around them.
         /// </summary>
-        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem _MainMenuApplicationItem_StartGuide = null;
-        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem _MainMenuApplicationItem_Recommended = null;
+        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem mhe = null;
+        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem mhf = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_Close = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_Settings = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_SperatorItem_2 = null;
@@ -143,7 +143,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
         /// This field is internal, so code elsewhere in the assembly can reach this entry, unlike
         /// the other protected Tadawul entries.
         /// </summary>
-        internal FlatMenuSubItem _MainMenuTadawul_ShoworHideTAQGrid = null;
+        internal FlatMenuSubItem _MainMenuTadawul_ShowBuySellTape = null;
         protected FlatMenuStripSeparator _MainMenuTadawul_ShowBuySellTape_Separator = null;
         protected FlatMenuSubItem _MainMenuTadawul_Setting = null;
 
