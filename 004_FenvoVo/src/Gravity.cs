@@ -9,6 +9,8 @@ namespace FenvoVo
         Left = 1,
         Right = 2,
         Center = 3,
+        LrLeft = Left,
+        RlRight = Right
     }
 
 }

@@ -35,7 +35,30 @@ namespace Common
             NoClip_NoPrefix,
             TRIMMING_ELLIPSIS_CHAR,
             Both,
-            Full
+            Full,
+            Center = DEFAULT,
+            MiddleCenter = DEFAULT,
+            DefaultCenter = DEFAULT,
+            LeftCenter = DEFAULT,
+            General = DEFAULT,
+            GeneralDefault = DEFAULT,
+            Default = DEFAULT,
+            GENERIC = Generic,
+            Standard = DEFAULT,
+            None = NoFormat,
+            Text = DefaultText,
+            FontIndependant = GenericTypographic,
+            IS_FONT_FIT = DEFAULT,
+            ComboStyle = DEFAULT,
+            NearestPrice = DEFAULT,
+            WrappingTextAvoidInheritance = DEFAULT,
+            Multiline = MultiLine,
+            Tooltip = DEFAULT,
+            EllipsisCharacter = TRIMMING_ELLIPSIS_CHAR,
+            NoWrap_NoClip_LineLimit = NoWrapNoClip,
+            OneLineString = NoWrap,
+            SingleLine = NoWrap,
+            StringFormatType_ClientTrimmingWithoutWrap = NoWrap
         }
 
         /// <summary>

@@ -8,7 +8,14 @@ namespace FenvoVo.CustomControls
     {
         SelectedOnly,
         NotSelectedOnly,
-        Always
+        Always,
+        OnSelected = SelectedOnly,
+        WhenSelected = SelectedOnly,
+        Image = SelectedOnly,
+        Transparent_Bkcolor = SelectedOnly,
+        ShowAlways = Always,
+        CheckBox = Always,
+        TickAndText = Always
     }
 
 }

@@ -6,6 +6,12 @@ namespace FenvoVo.CustomControls
     public enum WarningMessageType
     {
         Clickabel,
-        NotClickable
+        NotClickable,
+        Default = NotClickable,
+        ErrorDetailsMessages = NotClickable,
+        Info = NotClickable,
+        NoAnalysis = NotClickable,
+        NoPublishedAnalysis = NotClickable,
+        Standard = NotClickable
     }
 }

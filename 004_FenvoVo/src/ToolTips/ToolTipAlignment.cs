@@ -21,6 +21,10 @@ namespace FenvoVo.ToolTips
         ParentBottom_EndsWithParentLeft,
         ParentBottom_EndsWithParentRight,
         CenterParent,
+        LeftOfControl = Left,
+        RightOfControl_OrBelow = Right,
+        TopCenterToEachOther = TopCenterParent,
+        TopCenterToOpposite = TopCenterParent
     }
 
 }

@@ -8,7 +8,18 @@ namespace FenvoVo.CustomControls.DrawnControls
         AlwaysShow,
         ShowIfNoImage,
         ShowIfThereIsImage,
-        NeverShow
+        NeverShow,
+        None = NeverShow,
+        Border = AlwaysShow,
+        Both = AlwaysShow,
+        Bottom = AlwaysShow,
+        Circle = AlwaysShow,
+        ControlBorder = AlwaysShow,
+        Left = AlwaysShow,
+        Right = AlwaysShow,
+        RoundedRect = AlwaysShow,
+        Top = AlwaysShow,
+        WITH_LIGHT_DARK_SHADOW = AlwaysShow
     }
 
 }

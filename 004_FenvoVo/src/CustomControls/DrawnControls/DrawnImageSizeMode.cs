@@ -7,6 +7,16 @@ namespace FenvoVo.CustomControls.DrawnControls
     {
         CenterImage = 0,
         StretchImage = 1,
+        Normal = CenterImage,
+        Actual = CenterImage,
+        ActualSize = CenterImage,
+        NormalSize = CenterImage,
+        NoScale = CenterImage,
+        DO_NOT_STRETCH_IMAGE = CenterImage,
+        StretchToFit = StretchImage,
+        FitToDrawingBounds = StretchImage,
+        Adjust = StretchImage,
+        Tile = StretchImage
     }
 
 }

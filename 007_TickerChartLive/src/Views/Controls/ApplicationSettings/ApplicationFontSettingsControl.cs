@@ -222,11 +222,11 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
             {
                 // ItemValue is the enum name so GetProperties can turn it back with Enum.Parse;
                 // the translated text is only what is shown.
-                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.VerySmall.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 14)));
-                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.Small.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 15)));
-                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.Normal.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 16)));
-                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.Large.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 17)));
-                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.VeryLarge.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 80)));
+                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.SMALL.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 14)));
+                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.NORMAL.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 15)));
+                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.LARGE.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 16)));
+                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.XLARGE.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 17)));
+                cboCurrentFontSize.Items.Add(new ExtendedComboBoxItem(clsFontController.FontSizeType.XXLARGE.ToString(), TcTextTranslation.ArabizingFormText("ApplicationSettingsForm", 80)));
 
                 // Default selection is index 1 (Small); SetProperties replaces it when the stored
                 // size matches an item.

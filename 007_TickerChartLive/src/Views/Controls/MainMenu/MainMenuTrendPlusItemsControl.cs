@@ -31,7 +31,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
             // application item is not shown to have.
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_SperatorItem_2);
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_AboutTickerChart);
-            _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_SharedWorkspaces);
+            _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_OpenCloudWorkSpace);
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_Close);
 
             _MainMenuApplicationItem.ApplicationMenuItems.Add(_MainMenuApplicationItem_Settings);
@@ -190,6 +190,22 @@ namespace TickerChartLive.Views.Controls.MainMenu
             _MainMenuHelpItem.MenuItems.Add(_MainMenuHelpItem_AboutTickerChartLive);
 
             MenuItems.Add(_MainMenuHelpItem);
+        }
+
+        // This edition's pages are the workspaces: their entries show the workspace shortcuts.
+        private void AddShortcutTextToMenu_SavePage()
+        {
+            AddShortcutTextToMenu(_MainMenuApplicationItem_SavePage, UIHotKey.HotKey_SaveWorkSpace.HotKeyAsString);
+        }
+
+        private void AddShortcutTextToMenu_SaveAsPage()
+        {
+            AddShortcutTextToMenu(_MainMenuApplicationItem_SavePageAs, UIHotKey.HotKey_SaveWorkSpaceAs.HotKeyAsString);
+        }
+
+        private void AddShortcutTextToMenu_NewChart()
+        {
+            AddShortcutTextToMenu(_MainMenuAddtem_ChartNew, UIHotKey.HotKey_NewChart.HotKeyAsString);
         }
 
         private void InitializeComponent()
