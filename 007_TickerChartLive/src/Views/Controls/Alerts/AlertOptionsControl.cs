@@ -15,6 +15,7 @@ using TickerChartLive.Views.Dialogs.BackTesting;
 using TickerChartLive_Properties;
 using FenvoVo.CustomControls.ComboBox;
 using FenvoVo.CustomControls.CustomButton;
+using ServerLogger = Common.ServerLogger;
 
 namespace TickerChartLive.Views.Controls.Alerts
 {

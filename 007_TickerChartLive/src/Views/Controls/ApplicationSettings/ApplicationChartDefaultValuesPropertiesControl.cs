@@ -10,6 +10,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 	using System.Windows.Forms;
 	using FenvoVo.CustomControls;
 	using FenvoVo.CustomControls.ComboBox;
+	using CustomComboBoxItem = FenvoVo.ComboDropDown.CustomComboBoxItem;
 	using TickerChartDocking.Docking;
 	using TickerChartLive;
 	using TickerChartLive_Properties;

@@ -11,6 +11,7 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Views.Dialogs.ChartProperties;
 using ChartControl4;
 using Common.ServerLogger;
+using Localization = TickerChartLive.Services.TextTranslation.TcTextTranslation;
 namespace TickerChartLive.Views.Controls.ChartProperties
 {
 	public class ChartPropertiesTradingDrawingSettingsControl : UserControl

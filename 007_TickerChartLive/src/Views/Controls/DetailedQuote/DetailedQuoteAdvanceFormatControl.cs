@@ -149,14 +149,14 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         {
             // The formID values are not in sequence with the order on screen; each text is looked
             // up by its own id, so keep each id with its string.
-            this.shchk_Note.Text = TcTextTranslation.ArabizingFormText("Note", formID: 26);
-            this.shchk_BidAsk.Text = TcTextTranslation.ArabizingFormText("Show BidAsk In Summary Info", formID: 27);
-            this.shchk_PriceRange.Text = TcTextTranslation.ArabizingFormText("Show Price Range Bar", formID: 28);
-            this.shchk_Chart.Text = TcTextTranslation.ArabizingFormText("Show Chart", formID: 29);
-            this.shchk_MarketDepth.Text = TcTextTranslation.ArabizingFormText("Show Market Depth", formID: 35);
-            this.shchk_Grid.Text = TcTextTranslation.ArabizingFormText("Show Price Screen Grid", formID: 32);
-            this.shchk_Ratios.Text = TcTextTranslation.ArabizingFormText("Show Ratios", formID: 30);
-            this.shchk_Financials.Text = TcTextTranslation.ArabizingFormText("Show Financials", formID: 31);
+            this.shchk_Note.Text = TcTextTranslation.ArabizingFormText("Note", 26);
+            this.shchk_BidAsk.Text = TcTextTranslation.ArabizingFormText("Show BidAsk In Summary Info", 27);
+            this.shchk_PriceRange.Text = TcTextTranslation.ArabizingFormText("Show Price Range Bar", 28);
+            this.shchk_Chart.Text = TcTextTranslation.ArabizingFormText("Show Chart", 29);
+            this.shchk_MarketDepth.Text = TcTextTranslation.ArabizingFormText("Show Market Depth", 35);
+            this.shchk_Grid.Text = TcTextTranslation.ArabizingFormText("Show Price Screen Grid", 32);
+            this.shchk_Ratios.Text = TcTextTranslation.ArabizingFormText("Show Ratios", 30);
+            this.shchk_Financials.Text = TcTextTranslation.ArabizingFormText("Show Financials", 31);
         }
 
         private void SetControlsProperties()

@@ -163,7 +163,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
 
         private void SetControlsText()
         {
-            this.shlbl_QuoteColumnsOptions.Text = TcTextTranslation.ArabizingFormText("Show BidAsk In Summary Info", formID: 5);
+            this.shlbl_QuoteColumnsOptions.Text = TcTextTranslation.ArabizingFormText("Show BidAsk In Summary Info", 5);
         }
 
         /// <summary>
@@ -173,9 +173,9 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         private void FillDetailedQuoteColumnsViewOptions()
         {
             this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(itemValue: "1",
-                itemDescription: TcTextTranslation.ArabizingFormText("Single Column", formID: 6)));
+                itemDescription: TcTextTranslation.ArabizingFormText("Single Column", 6)));
             this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(itemValue: "2",
-                itemDescription: TcTextTranslation.ArabizingFormText("Double Columns", formID: 7)));
+                itemDescription: TcTextTranslation.ArabizingFormText("Double Columns", 7)));
             // Any count other than 1, including 0 or a value above 2, selects Double Columns.
             this.shdrp_DetailedQuoteColumnsOptions.SelectedIndex = this._properties.NumberOfGridColumns == 1 ? 0 : 1;
         }

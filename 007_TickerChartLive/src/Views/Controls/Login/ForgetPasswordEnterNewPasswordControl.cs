@@ -10,6 +10,7 @@ using TickerChartLive.Services.TickerChartAccount;
 using Common;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationsSharedMethods;
+using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Login
 {

@@ -9,6 +9,7 @@ using static ObtaRia.Main;
 using TickerChartLive.Services.TextTranslation;
 using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationsSharedMethods;
+using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Login
 {

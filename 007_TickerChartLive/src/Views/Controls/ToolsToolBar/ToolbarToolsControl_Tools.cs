@@ -18,6 +18,7 @@ using TickerChartLive.Views.Dialogs.Filter;
 using TickerChartLive.Views.Dialogs.FreeColumns;
 using TickerChartLive.Views.Screens.MarketWatch;
 using ObtaRia;
+using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ToolsToolBar
 {

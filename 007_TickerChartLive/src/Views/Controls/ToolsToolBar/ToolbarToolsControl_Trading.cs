@@ -8,6 +8,7 @@ using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizedFeatures;
 using TickerChartLive.Services.Trading;
 using ObtaRia;
+using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.ToolsToolBar
 {

@@ -7,6 +7,7 @@ using Common;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dailogs.TechnicalStrategy;
+using ServerLogger = Common.ServerLogger;
 
 namespace TickerChartLive.Views.Controls.WrappedControls
 

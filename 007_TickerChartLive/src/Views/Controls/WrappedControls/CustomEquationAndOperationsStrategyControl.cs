@@ -18,6 +18,7 @@ using TickerChartLive.Views.Dialogs.FreeColumns;
 using FenvoVo.Forms.MessageBox.Service;
 using TickerChartLive.Services.CustomIndicatorStrategy;
 using TickerChartLive.Views.Dialogs.IndicatorBuilder;
+using ServerLogger = Common.ServerLogger;
 
 namespace TickerChartLive.Views.Controls.WrappedControls
 {

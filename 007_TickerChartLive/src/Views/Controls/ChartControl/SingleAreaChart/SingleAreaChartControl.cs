@@ -13,6 +13,7 @@ using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing;
 using ChartControl4.DataProvider;
 using Common;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
 {

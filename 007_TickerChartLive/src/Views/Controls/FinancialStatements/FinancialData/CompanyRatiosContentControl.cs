@@ -26,6 +26,7 @@ using EvteRio.Windows.iGridLib.Collections;
 using static TickerChartLive.Services.ApplicationProperties.ApplicationStateService;
 using TickerChartLive.Services.ApplicationProperties;
 using CustomLabel = FenvoVo.CustomControls.CustomLabel;
+using ServerLogger = Common.ServerLogger;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {
