@@ -24,6 +24,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {
     public partial class ComapnyReportDetailsControl : UserControl
     {
+        private const string CONST_FIELD_CAPTION_COLUMN_KEY = "FieldCaption";
 
         /// <summary>
         /// Height changed event. Invoked during report loading when height changed during data load as fields creation takes place after the control was initially rendered.

@@ -1,0 +1,12 @@
+namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
+{
+    /// <summary>
+    /// Keys of the quote fields that the market financial overview reads. Each key is the name of its member.
+    /// </summary>
+    internal static class QuoteRealTimeColumnKeys
+    {
+        internal const string CurrencyFieldName = "CurrencyFieldName";
+        internal const string ShortNameFieldName = "ShortNameFieldName";
+        internal const string HasUpdateNewValues = "HasUpdateNewValues";
+    }
+}
