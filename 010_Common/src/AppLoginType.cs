@@ -35,5 +35,9 @@ namespace Common
 		RegisteredUser = Registered,
 		Login = Subscribed,
 		SubscribedUser = Subscribed
+		NotLogged = 0,
+		ThirdPartyVisitor = 16,
+		DISCONNECTED = NotLogged,
+		Subscriber = Subscribed
 	}
 }

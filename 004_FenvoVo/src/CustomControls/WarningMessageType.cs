@@ -8,5 +8,11 @@ namespace FenvoVo.CustomControls
         Clickabel,
         NotClickable,
         NoRecordsFoundForSelectedCriteria
+        Default = NotClickable,
+        ErrorDetailsMessages = NotClickable,
+        Info = NotClickable,
+        NoAnalysis = NotClickable,
+        NoPublishedAnalysis = NotClickable,
+        Standard = NotClickable
     }
 }

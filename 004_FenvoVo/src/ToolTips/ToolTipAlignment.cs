@@ -33,6 +33,10 @@ namespace FenvoVo.ToolTips
         Right_Center_Screen = 26,
         BottomLeft = 27,
         AboveHostLeft = 28
+        LeftOfControl = Left,
+        RightOfControl_OrBelow = Right,
+        TopCenterToEachOther = TopCenterParent,
+        TopCenterToOpposite = TopCenterParent
     }
 
 }

@@ -16,6 +16,8 @@ namespace FenvoVo.Menu.FlatMenu
         private Color _BorderColor;
         private bool _UseCalcualtedWidth;
         private Size _CalculatedSize;
+        private Image _L_OverflowIcon;
+        private Image _R_OverflowIcon;
 
         #endregion
 
@@ -60,6 +62,28 @@ namespace FenvoVo.Menu.FlatMenu
                 {
                     MeasureSize();
                 }
+        /// Image of the overflow button while the menu runs right to left.
+        /// </summary>
+        public Image L_OverflowIcon
+        {
+            get { return _L_OverflowIcon; }
+            set
+            {
+                _L_OverflowIcon = value;
+                UpdateOverflowIcon();
+            }
+        }
+
+        /// <summary>
+        /// Image of the overflow button while the menu runs left to right.
+        /// </summary>
+        public Image R_OverflowIcon
+        {
+            get { return _R_OverflowIcon; }
+            set
+            {
+                _R_OverflowIcon = value;
+                UpdateOverflowIcon();
             }
         }
 
@@ -98,6 +122,15 @@ namespace FenvoVo.Menu.FlatMenu
                 this.Width = _CalculatedSize.Width;
             }
             return _CalculatedSize;
+        private void UpdateOverflowIcon()
+        {
+            this.OverflowButton.Image = this.RightToLeft == RightToLeft.Yes ? _L_OverflowIcon : _R_OverflowIcon;
+        }
+
+        protected override void OnRightToLeftChanged(System.EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            UpdateOverflowIcon();
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
