@@ -27,14 +27,14 @@ namespace Common
 		Broker = 11,
 		Offline = 12,
 		Full = 13,
-		Silent = 14
+		Silent = 14,
 		// The same three kinds of user under the names that other versions of the program use.
 		VISITOR = Visitor,
 		Trial = Visitor,
 		SignUp = Registered,
 		RegisteredUser = Registered,
 		Login = Subscribed,
-		SubscribedUser = Subscribed
+		SubscribedUser = Subscribed,
 		NotLogged = 0,
 		ThirdPartyVisitor = 16,
 		DISCONNECTED = NotLogged,

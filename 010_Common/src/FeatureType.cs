@@ -264,7 +264,7 @@ namespace Common
 		NEW_ORDER,
 		ManageOwnPriceAlerts,
 		Trade,
-		MarketTrade
+		MarketTrade,
 		/// <summary>
 		/// Named by the screens and menus of the application; appended so earlier values stay unchanged.
 		/// </summary>
@@ -376,7 +376,7 @@ namespace Common
 		TradesSummaryAccess,
 		TradingChartScreen,
 		Watchlist,
-		enumFT_MARKETREPORTS
+		enumFT_MARKETREPORTS,
 		/// <summary>
 		/// Named by the services of the application; appended so earlier values stay unchanged.
 		/// </summary>
@@ -592,7 +592,7 @@ namespace Common
 		fctLiveMarketZenraNix,
 		// The same features under the names some callers spell them with.
 		OpeningIchrFile = OpeningICHRFile,
-		Workspace = WorkSpace
+		Workspace = WorkSpace,
 		AddMarketWatchFolder,
 		AlertsOnChart,
 		AlgoTechnicalStrategyReports,

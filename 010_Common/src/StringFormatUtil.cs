@@ -49,7 +49,7 @@ namespace Common
             WRAPED,
             TightClip,
             TrimEnd,
-            FixedFont
+            FixedFont,
             Center = DEFAULT,
             MiddleCenter = DEFAULT,
             DefaultCenter = DEFAULT,

@@ -183,7 +183,7 @@ namespace Common
         ConditionalFormatting,
         ConditionDilaog_52,
         FiveBuiltInFormations,
-        AlertsCenter
+        AlertsCenter,
 
         [Description("application-settings")]
         Application_Settings,

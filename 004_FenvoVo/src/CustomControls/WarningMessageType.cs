@@ -7,7 +7,7 @@ namespace FenvoVo.CustomControls
     {
         Clickabel,
         NotClickable,
-        NoRecordsFoundForSelectedCriteria
+        NoRecordsFoundForSelectedCriteria,
         Default = NotClickable,
         ErrorDetailsMessages = NotClickable,
         Info = NotClickable,

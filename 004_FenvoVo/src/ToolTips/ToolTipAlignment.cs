@@ -32,7 +32,7 @@ namespace FenvoVo.ToolTips
         BottomTop = 25,
         Right_Center_Screen = 26,
         BottomLeft = 27,
-        AboveHostLeft = 28
+        AboveHostLeft = 28,
         LeftOfControl = Left,
         RightOfControl_OrBelow = Right,
         TopCenterToEachOther = TopCenterParent,

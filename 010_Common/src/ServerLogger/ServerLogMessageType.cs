@@ -1634,7 +1634,7 @@ namespace Common.ServerLogger
         StrategyBackTestingChartTabOpened = 1404,
         StrategyBackTestingStrategyHistoryTabOpened = 1405,
         StrategyBackTestingStrategyWatchTabOpened = 1406,
-        OpenForm = 1407
+        OpenForm = 1407,
         ActionAlertFilterWithSoundMessage,
         ActionCheckMessageNotifyEmail,
         ActionCheckMessageNotifyEmailTechnical,
@@ -1831,7 +1831,7 @@ namespace Common.ServerLogger
         technical_indicators_header,
         technical_signals_header,
         technical_strategy,
-        watch_header_add_alert
+        watch_header_add_alert,
 
         /// <summary>
         /// Named by the screens and menus of the application; appended so earlier values stay unchanged.

@@ -62,6 +62,10 @@ namespace FenvoVo.Menu.FlatMenu
                 {
                     MeasureSize();
                 }
+            }
+        }
+
+        /// <summary>
         /// Image of the overflow button while the menu runs right to left.
         /// </summary>
         public Image L_OverflowIcon
@@ -98,6 +102,18 @@ namespace FenvoVo.Menu.FlatMenu
             return separator;
         }
 
+        private void UpdateOverflowIcon()
+        {
+            this.OverflowButton.Image = this.RightToLeft == RightToLeft.Yes ? _L_OverflowIcon : _R_OverflowIcon;
+        }
+
+        protected override void OnRightToLeftChanged(System.EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            UpdateOverflowIcon();
+        }
+
+
         /// <summary>
         /// The size the visible items need side by side, padding and margins included; applied as
         /// the menu's width while UseCalcualtedWidth is set.
@@ -122,15 +138,6 @@ namespace FenvoVo.Menu.FlatMenu
                 this.Width = _CalculatedSize.Width;
             }
             return _CalculatedSize;
-        private void UpdateOverflowIcon()
-        {
-            this.OverflowButton.Image = this.RightToLeft == RightToLeft.Yes ? _L_OverflowIcon : _R_OverflowIcon;
-        }
-
-        protected override void OnRightToLeftChanged(System.EventArgs e)
-        {
-            base.OnRightToLeftChanged(e);
-            UpdateOverflowIcon();
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
