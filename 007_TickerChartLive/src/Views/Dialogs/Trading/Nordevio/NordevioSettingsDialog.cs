@@ -9,6 +9,7 @@ using ObtaRia;
 using FenvoVo.CustomControls;
 using CustomListBox = FenvoVo.CustomControls.CustomListBox;
 using CustomListBoxItem = FenvoVo.CustomControls.CustomListBoxItem;
+using FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {
@@ -145,7 +146,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 			lstSettings.ShowTick = false;
 			lstSettings.ShowVerticalScroll = true;
 			lstSettings.Size = new Size(182, 324);
-			lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.None;
+			lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
 			lstSettings.TickImage = null;
 			lstSettings.NonResizableFont = true;
 

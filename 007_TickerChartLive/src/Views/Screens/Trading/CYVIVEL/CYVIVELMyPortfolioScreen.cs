@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_MyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }
@@ -169,7 +169,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
         private string GetWindowTitle()
         {
-            return TCFormTranslator.FormTranslator.ArabizingFormText("MyPortfolio", 1);
+            return TcTextTranslation.ArabizingFormText("MyPortfolio", 1);
         }
 
         internal CustomGrid CustomIGrid1 => CustomGridContainerControl1.MainGrid;
@@ -515,7 +515,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
 
             AutoHideToolBarSellAll = new FlatAutoHideToolbarItem();
-            AutoHideToolBarSellAll.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Sell All", 17);
+            AutoHideToolBarSellAll.ItemText = TcTextTranslation.ArabizingFormText("Sell All", 17);
             AutoHideToolBarSellAll.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             AutoHideToolBarSellAll.ItemFont = Main.CurrentTheme.NormalFont;
             AutoHideToolBarSellAll.ItemImage = null;
@@ -530,7 +530,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
 
             AutoHideToolBarRefresh = new FlatAutoHideToolbarItem();
-            AutoHideToolBarRefresh.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Refresh", 2);
+            AutoHideToolBarRefresh.ItemText = TcTextTranslation.ArabizingFormText("Refresh", 2);
             AutoHideToolBarRefresh.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             AutoHideToolBarRefresh.ItemFont = Main.CurrentTheme.NormalFont;
             AutoHideToolBarRefresh.ItemImage = Main.CurrentTheme.AlertsCenter_Refresh;
@@ -548,10 +548,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// </summary>
         private void SellAll_Click(object sender, EventArgs e)
         {
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_MyPortfolio_SellAll,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_MyPortfolio_SellAll, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -578,7 +578,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 MessageBoxService.ShowMessageBox(
                     new ErrorMessageBoxParams(
                         TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Warning", 0),
-                        "", TCFormTranslator.FormTranslator.ArabizingFormText(
+                        "", TcTextTranslation.ArabizingFormText(
                             "There are no available quantities to sell.", 19)), this);
                 return;
             }
@@ -586,7 +586,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             var result = MessageBoxService.ShowMessageBox(
                 new QuestionMessageBoxParams(
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Question", 0), "",
-                    TCFormTranslator.FormTranslator.ArabizingFormText(
+                    TcTextTranslation.ArabizingFormText(
                         "Do you want to proceed and sell all of the available quantities ?", 18)), this);
 
             if (result != DialogResult.Yes)
@@ -647,7 +647,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
             var mbiAllPortfolios = new FlatToolbarSubItem();
             mbiAllPortfolios.RightToLeft = AutoHideToolBarPortfolio.RightToLeft;
-            mbiAllPortfolios.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("All Portfolios", 20);
+            mbiAllPortfolios.ItemText = TcTextTranslation.ArabizingFormText("All Portfolios", 20);
             mbiAllPortfolios.Tag = "-2";
             mbiAllPortfolios.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             mbiAllPortfolios.TextFont = Main.CurrentTheme.NormalFont;
@@ -747,10 +747,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (!GridButtons.ContainsKey(cell.RowKey + "_" + cell.ColKey))
                 return;
 
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -778,7 +778,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 _Properties.PortfolioId = portfolioId;
 
                 if (_Properties.PortfolioId == "-2")
-                    AutoHideToolBarPortfolio.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("All Portfolios", 20);
+                    AutoHideToolBarPortfolio.ItemText = TcTextTranslation.ArabizingFormText("All Portfolios", 20);
                 else
                 {
                     _Properties.PortfolioId = CYVIVELService.Instance.InvalidatePortfolioId(_Properties.PortfolioId);
@@ -838,9 +838,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                         row.Cells["QUANTITY"].Value = ConversionUtils.ToString(position.Quantity, "#,###");
                         row.Cells["AVAILABLE_QUANTITY"].Value = ConversionUtils.ToString(position.AvailableQuantity, "#,###");
                         row.Cells["BLOCKED_QUANTITY"].Value = ConversionUtils.ToString(position.BlockedQuantityForSellOrders, "#,###");
-                        row.Cells["TOTAL_COST"].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCostPrice, "N" + companyInfo.NumberOfDecimalPlaces);
+                        row.Cells["TOTAL_COST"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCostPrice, "N" + companyInfo.NumberOfDecimalPlaces);
                         row.Cells["CURRENCY"].Value = "JD";
-                        row.Cells["CURRENT_VALUE"].Value = MarketFormattingService.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.CostValue, "N" + companyInfo.NumberOfDecimalPlaces);
+                        row.Cells["CURRENT_VALUE"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.CostValue, "N" + companyInfo.NumberOfDecimalPlaces);
                         row.Cells["FINANCIAL_STATUS"].Value = "Settled";
                         row.Cells["CHANGE"].Value = "JD";
                         row.Cells["PERCENTCHANGE"].Value = "N0";
@@ -899,10 +899,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                     var newPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(newFormattedPrice);
 
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "LASTTRADE"], newFormattedPrice);
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], MarketFormattingService.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue), symbol));
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], MarketFormattingService.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue - costValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue - costValue), symbol));
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "PERCENTCHANGE"],
-                        MarketFormattingService.Instance.FormatField("PERCENTCHANGE", ConversionUtils.ToString((marketValue - costValue) / costValue * 100), symbol));
+                        FormattingValuesUtilsForLive.Instance.FormatField("PERCENTCHANGE", ConversionUtils.ToString((marketValue - costValue) / costValue * 100), symbol));
 
                     // A price that did not change counts as down (not up), so it gets the down
                     // highlight.
@@ -1016,10 +1016,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (item == null)
                 return;
 
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                 BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                     unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
@@ -1182,7 +1182,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             var btn = GridButtons[cell.RowKey + "_" + cell.ColKey];
 
             btn.ClientRectangle = e.Bounds;
-            btn.Text = TCFormTranslator.FormTranslator.ArabizingFormText("Options ▼", 11);
+            btn.Text = TcTextTranslation.ArabizingFormText("Options ▼", 11);
             btn.BackColor = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_BackColor;
             btn.BackColorOnMouseHover = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_MouseOver_BackColor;
             btn.ForeColor = Main.CurrentTheme.CYVIVEL_MyPortfolio_Options_MouseOver_ForeColor;
@@ -1671,12 +1671,12 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             conmnuSymbol.AddItem_CompanyNameItem();
 
             conmnuSymbolSell = new FlatContextMenuSubItem();
-            conmnuSymbolSell.ItemText = TCFormTranslator.FormTranslator.ArabizingFormText("Sell", 11);
+            conmnuSymbolSell.ItemText = TcTextTranslation.ArabizingFormText("Sell", 11);
             conmnuSymbolSell.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             conmnuSymbolSell.HoverTextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             conmnuSymbolSell.TextFont = Main.CurrentTheme.NormalFont;
             conmnuSymbolSell.ItemImage = Main.CurrentTheme.CYVIVEL_Trade_Sell;
-            conmnuSymbolSell.FeatureType = FeatureType.CYVIVEL_CreateNewOrder;
+            conmnuSymbolSell.FeatureType = FeatureType.TradingBuySellStock;
             conmnuSymbolSell.Click += ContextMenuSymbol_Sell_Click;
             conmnuSymbol.MenuItems.Add(conmnuSymbolSell);
 
@@ -1686,7 +1686,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             conmnuSymbol.AddItem_ExportTo(false, true);
 
             conmnuSymbolEditColumns = conmnuSymbol.AddMenuItem(
-                TCFormTranslator.FormTranslator.ArabizingFormText("Edit Columns …", 30),
+                TcTextTranslation.ArabizingFormText("Edit Columns …", 30),
                 Main.CurrentTheme.MarketWatch_ContextMenu_EditColumnsImage, null, EditColumns_Click);
 
             Separator4 = conmnuSymbol.AddSeparator();
@@ -1848,10 +1848,10 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             try
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_CreateNewOrder,
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock,
                     BrokersController.TraderAuthorizedMarketAbrv, out var unAuthorizedReason))
                 {
-                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CYVIVEL_CreateNewOrder, this,
+                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this,
                         unAuthorizedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }
