@@ -1,4 +1,5 @@
 using LanguageHelper = ChartControl4.FormTextLocalizer;
+using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
 namespace ChartControl4
 {
 	using System;

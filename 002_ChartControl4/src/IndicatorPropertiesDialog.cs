@@ -429,7 +429,7 @@ namespace ChartControl4
             m_edit.Size = new Size(469, 30);
             m_edit.TabIndex = 5;
 
-            m_edit.cmdAddLine.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_DrawingProperties_Add_Level_Image;
+            m_edit.cmdRemove.Button_Image_Idle = ObtaRia.Main.CurrentTheme.Chart_DrawingProperties_Add_Level_Image;
             // The editor's add/remove event is handled by AddLineRequisted.
             m_edit.RemoveLineRequisted += new EventHandler(AddLineRequisted);
             m_edit.txtLineValue.TextBox_TextChanged += new EventHandler(TextChange);
@@ -521,7 +521,7 @@ namespace ChartControl4
             this.m_tab_VolumeProfile.TitleText = FormTextLocalizer.ArabizingFormText("Volume_Profile_Tab_Title", 86);
             this.m_tab_HorizentalLines.TitleText = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_43", 8);
 
-            this.m_edit.cmdAddLine.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_45", 9);
+            this.m_edit.cmdRemove.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_45", 9);
             this.m_lbl_CurrentAlertLevel.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_44", 71);
             this.m_lbl_LevelNote.Text = FormTextLocalizer.ArabizingFormText("From_Chart_Properties_Window_Page_General_Message_46", 72);
 

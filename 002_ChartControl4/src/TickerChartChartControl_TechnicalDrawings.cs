@@ -810,7 +810,7 @@ namespace ChartControl4
 
                     string fp;
                     string title = "TickerChart4.OpenFileDialogWindowTitles" + "_" + "SelectImage";
-                    string startupfolder = CustomAppSettings.DEFAULT_FILE_SELECTION_FOLDER;
+                    string startupfolder = FilesPaths.UserDocumentsPath;
                     string filter = TickerChartChartControl_Drawings.AllowedImageFormats;
                     if (FileUtils.TryOpenFileUsingOpenFileDialog
                         (_tickerChartChartControl, title, startupfolder, filter, out fp))

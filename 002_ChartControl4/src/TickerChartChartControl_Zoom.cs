@@ -38,7 +38,7 @@ namespace ChartControl4
 			this.tickerChartChartControl.HScrollBar.ValueChanged += new EventHandler(this.HScrollBar1_ValueChanged);
 			this.tickerChartChartControl.ChartWinControl1.ViewChanged += new TickerChartLib.ViewChangedHandler(this.ChartWinControl1_ViewChanged);
 			this.tickerChartChartControl.ChartWinControl1.MouseWheel += new MouseEventHandler(this.ChartWinControl1_MouseWheel);
-			this.tickerChartChartControl.ps.PreviewKeyDown += new PreviewKeyDownEventHandler(this.PnlScroll_PreviewKeyDown);
+			this.tickerChartChartControl.pnlScroll.PreviewKeyDown += new PreviewKeyDownEventHandler(this.PnlScroll_PreviewKeyDown);
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace ChartControl4
 				{
 					return;
 				}
-				this.tickerChartChartControl.ChartWinControl1.AfterBars = 0.0;
+				this.tickerChartChartControl.ChartWinControl1.AfterBars = 0;
 				this.tickerChartChartControl.ChartWinControl1.AutoScaleAxisY();
 				this.previousStartZoom = null;
 				this.LoadCompanyZoom();
@@ -399,13 +399,13 @@ namespace ChartControl4
 		{
 			this.Chart_ZoomIn();
 			// Focus goes back to ps so its PreviewKeyDown still gets Escape after a button click.
-			this.tickerChartChartControl.ps.Focus();
+			this.tickerChartChartControl.pnlScroll.Focus();
 		}
 
 		public void TSB_ZoomOut_Click(object sender, EventArgs e)
 		{
 			this.Chart_ZoomOut();
-			this.tickerChartChartControl.ps.Focus();
+			this.tickerChartChartControl.pnlScroll.Focus();
 		}
 
 		public void TSB_ZoomReset_Click(object sender, EventArgs e)
@@ -413,13 +413,13 @@ namespace ChartControl4
 			this.Chart_ZoomReset();
 			// Reset also leaves area selection mode.
 			this.ExitChartZoomMode();
-			this.tickerChartChartControl.ps.Focus();
+			this.tickerChartChartControl.pnlScroll.Focus();
 		}
 
 		public void TSB_Zoom_Click(object sender, EventArgs e)
 		{
 			this.Chart_Zoom();
-			this.tickerChartChartControl.ps.Focus();
+			this.tickerChartChartControl.pnlScroll.Focus();
 		}
 
 		#endregion

@@ -7,7 +7,6 @@ using FenvoVo.CustomControls.CustomTabControl;
 using ObtaRia;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using Common.Lang;
-using FenvoVo.CustomControls.CustomIntervalsEditor;
 using FenvoVo.CustomControls;
 using TickerChartLib;
 using Common;

@@ -10,6 +10,7 @@ using ChartControl4.Indicators;
 namespace ChartControl4.GaldaTix.CustomControls.DesignerBasedControls.HLineIndicators
 {
     using q = ConvUtils.EJohnR0d3;
+    using Indicators = ChartControl4.Indicators;
     public class HLineIndicatorsEditor : UserControl
 	{
         /// <summary> 
@@ -223,7 +224,7 @@ namespace ChartControl4.GaldaTix.CustomControls.DesignerBasedControls.HLineIndic
                 lstContrls.Insert(pnlSettings.Controls.Count - 1, newCntrl);
                 pnlSettings.Controls.Clear();
                 pnlSettings.Controls.AddRange(lstContrls.ToArray());
-                newCntrl.pnlFillLine.Focus();
+                newCntrl.txtLineValue.Focus();
             }
             catch (Exception ex)
             {
