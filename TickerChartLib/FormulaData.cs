@@ -58,6 +58,10 @@ namespace TickerChartLib
         public DashStyle VolumeProfile_VolumeProfileLine_DashStyle;
         public Color VolumeProfile_VolumeProfileLine_Color;
         public bool IsFinancialIndicatorSeries;
+        /// <summary>Tells this series apart from the others of the chart.</summary>
+        public string FormulaID = Guid.NewGuid().ToString();
+        /// <summary>False for a series the user cannot select on the chart.</summary>
+        public bool Selectable = true;
 
         public FormulaData()
             : this(0)
@@ -81,6 +85,17 @@ namespace TickerChartLib
         {
             Data = new double[] { d };
             FormulaType = FormulaType.Const;
+        }
+
+        /// <summary>
+        /// A copy of the series with its own values; its other settings are those of this one.
+        /// </summary>
+        public object Clone()
+        {
+            FormulaData clone = (FormulaData)MemberwiseClone();
+            if (Data != null)
+                clone.Data = (double[])Data.Clone();
+            return clone;
         }
 
         public int Length

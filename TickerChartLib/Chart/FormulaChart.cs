@@ -223,6 +223,30 @@ namespace TickerChartLib
             return DateToIndex(date.ToOADate());
         }
 
+        /// <summary>
+        /// The bar of a date inside the data (the last bar at or before it); notFoundIndex for a
+        /// date before the first bar or after the last one.
+        /// </summary>
+        public int DateToIndex(double oaDate, int notFoundIndex)
+        {
+            double[] dates = DataProvider == null ? null : DataProvider["DateTime"];
+            if (dates == null || dates.Length == 0 || oaDate < dates[0] || oaDate > dates[dates.Length - 1])
+                return notFoundIndex;
+            return DateToIndex(oaDate);
+        }
+
+        /// <summary>The date of the first bar shown.</summary>
+        public DateTime StartTime
+        {
+            get { return IndexToDate(StartBar); }
+        }
+
+        /// <summary>The date of the last bar shown.</summary>
+        public DateTime EndTime
+        {
+            get { return IndexToDate(EndBar); }
+        }
+
         /// <summary>The position of a date and a value of the main area.</summary>
         public PointF GetPointAt(DateTime date, double value)
         {

@@ -10,6 +10,10 @@ namespace Common.MarketDepth
 		/// </summary>
 		None,
 		Bid,
-		Ask
+		Ask,
+		/// <summary>
+		/// A market maker's quote rather than a price level of the book.
+		/// </summary>
+		MarketMaker
 	}
 }
