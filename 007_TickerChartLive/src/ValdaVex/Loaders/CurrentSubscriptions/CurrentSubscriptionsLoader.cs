@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common;
+using ServerLogger = Common.ServerLogger;
 using TickerChartLive.Loaders.Base;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

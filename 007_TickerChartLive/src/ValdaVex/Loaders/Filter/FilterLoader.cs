@@ -1,5 +1,6 @@
 using System;
 using Common;
+using ServerLogger = Common.ServerLogger;
 using System.Collections.Generic;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.AuthorizationSession;

@@ -1,4 +1,5 @@
 using Common;
+using ServerLogger = Common.ServerLogger;
 using System;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.AuthorizationSession;
