@@ -59,7 +59,7 @@ namespace TickerChartLive.Services.AvailableColumns
         /// font. Returns an empty array, never null, both when nothing matched and after a logged
         /// exception.
         /// </summary>
-        public AvailableColumnInfo[] GetAllColumnsInfo(ColumnOwner ownerType, AvailableColumnCategory neededInculdedColumnsCategories)
+        public AvailableColumnInfo[] GetAllColumnsInfo(ColumnOwner ownerType, AvailableColumnCategory neededInculdedColumnsCategories = AvailableColumnCategory.None)
         {
             try
             {

@@ -11,7 +11,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
     /// brokerage connection. Each entry gives a key, a caption, a value type, a format, an owner
     /// list, a width, a colour rule, a double-click target and a font.
     /// </summary>
-    public class TradeStationAvailableColumns : AvailableColumnsService
+    public partial class TradeStationAvailableColumns : AvailableColumnsService
     {
         /// <summary>
         /// Shared catalogue. It is created on the first read and then the same object is returned

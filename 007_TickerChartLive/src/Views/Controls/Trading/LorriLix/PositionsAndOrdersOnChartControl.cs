@@ -239,9 +239,9 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             {
                 // Only messages that carry a Last value change the price. Other fields are
                 // ignored.
-                if (update.ChangedData.ContainsKey(QuotesHelper.Last))
+                if (update.ChangedData.ContainsKey(global::Common.FieldsConstants.FIELD_LAST_TRADE))
                 {
-                    CurrentPrice = update.ChangedData[QuotesHelper.Last].DoubleValue;
+                    CurrentPrice = update.ChangedData[global::Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
                 }
             }
         }
@@ -1019,7 +1019,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
         public HashSet<string> QuoteRealTimeColumns()
         {
             HashSet<string> requestedPrimaryColumns = new HashSet<string>();
-            requestedPrimaryColumns.Add(QuotesHelper.Last);
+            requestedPrimaryColumns.Add(global::Common.FieldsConstants.FIELD_LAST_TRADE);
             return requestedPrimaryColumns;
         }
 

@@ -232,9 +232,9 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             // updates, but the redraw request is still made from the calling thread.
             lock (_SymbolLock)
             {
-                if (update.ChangedData.ContainsKey(QuotingKitFieldNames.DailyStatsTodayClose))
+                if (update.ChangedData.ContainsKey(global::Common.FieldsConstants.FIELD_TODAYS_CLOSE))
                 {
-                    CurrentMarketPrice = update.ChangedData[QuotingKitFieldNames.DailyStatsTodayClose].DoubleValue;
+                    CurrentMarketPrice = update.ChangedData[global::Common.FieldsConstants.FIELD_TODAYS_CLOSE].DoubleValue;
                 }
             }
         }
@@ -945,7 +945,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         {
             return new HashSet<string>
             {
-                QuotingKitFieldNames.DailyStatsTodayClose
+                global::Common.FieldsConstants.FIELD_TODAYS_CLOSE
             };
         }
 

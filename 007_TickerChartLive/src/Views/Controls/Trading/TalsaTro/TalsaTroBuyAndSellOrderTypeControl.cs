@@ -8,6 +8,7 @@ using System.Globalization;
 using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive_Properties;
 
 #endregion
 

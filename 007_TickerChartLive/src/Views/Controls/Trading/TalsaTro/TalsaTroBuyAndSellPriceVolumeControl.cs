@@ -10,6 +10,7 @@ using Common;
 using Common.ServerLogger;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive_Properties;
 
 #endregion
 

@@ -818,7 +818,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
             // LAST_SIZE is the only column requested, and it is the only one HandleQuoteMessage
             // reads.
-            columns.Add(Common.TickerColumns.LAST_SIZE.ToString());
+            columns.Add(Common.FieldsConstants.FIELD_LAST_TRADE_QUANTITY.ToString());
 
             return columns;
         }
@@ -869,11 +869,11 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 // Updates count only for symbols the selected portfolio holds, and only when the
                 // message carries LAST_SIZE. Any other change leaves the totals alone.
                 if (CYVIVELService.Instance.GetPositionInfo(this.accountBalanceProperties.PortfolioId, symbol) != null &&
-                    update.ChangedData.ContainsKey(Common.TickerColumns.LAST_SIZE.ToString()))
+                    update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_LAST_TRADE_QUANTITY.ToString()))
                 {
                     // The LAST_SIZE figure from the update is what gets stored per symbol, and
                     // GetAccountTotals multiplies it by the position quantity.
-                    double Size = update.ChangedData[Common.TickerColumns.LAST_SIZE.ToString()].DoubleValue;
+                    double Size = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE_QUANTITY.ToString()].DoubleValue;
                     this.priceDictionary[symbol] = Size;
 
                     // The formatted strings in the two total rows are read before the refill and

@@ -2352,51 +2352,51 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             bool isRealTimeDataChanged = false;
 
             // update trading real time data
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.LAST_TRADE_PRICE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_LAST_TRADE))
             {
-                mobjTradingRealTimeData.LastTradePrice = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.LAST_TRADE_PRICE].FormattedValue;
+                mobjTradingRealTimeData.LastTradePrice = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.CHANGE_VALUE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_TRADE_CHANGE))
             {
-                mobjTradingRealTimeData.ChangeValue = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.CHANGE_VALUE].FormattedValue;
+                mobjTradingRealTimeData.ChangeValue = update.ChangedData[Common.FieldsConstants.FIELD_TRADE_CHANGE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.CHANGE_PERCENTAGE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE))
             {
-                mobjTradingRealTimeData.ChangePercentValue = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.CHANGE_PERCENTAGE].FormattedValue;
+                mobjTradingRealTimeData.ChangePercentValue = update.ChangedData[Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.ASK_PRICE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_ASK_PRICE))
             {
-                mobjTradingRealTimeData.AskPrice = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.ASK_PRICE].FormattedValue;
+                mobjTradingRealTimeData.AskPrice = update.ChangedData[Common.FieldsConstants.FIELD_ASK_PRICE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.ASK_VOLUME))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_ASK_QUANTITY))
             {
-                mobjTradingRealTimeData.AskVolume = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.ASK_VOLUME].FormattedValue;
+                mobjTradingRealTimeData.AskVolume = update.ChangedData[Common.FieldsConstants.FIELD_ASK_QUANTITY].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.BID_PRICE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_BID_PRICE))
             {
-                mobjTradingRealTimeData.BidPrice = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.BID_PRICE].FormattedValue;
+                mobjTradingRealTimeData.BidPrice = update.ChangedData[Common.FieldsConstants.FIELD_BID_PRICE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.BID_VOLUME))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_BID_QUANTITY))
             {
-                mobjTradingRealTimeData.BidVolume = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.BID_VOLUME].FormattedValue;
+                mobjTradingRealTimeData.BidVolume = update.ChangedData[Common.FieldsConstants.FIELD_BID_QUANTITY].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.MAXIMUM_PRICE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_MAXPRICE))
             {
-                mobjTradingRealTimeData.MaxPrice = (decimal)update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.MAXIMUM_PRICE].DoubleValue;
-                mobjTradingRealTimeData.FormattedMaxPrice = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.MAXIMUM_PRICE].FormattedValue;
+                mobjTradingRealTimeData.MaxPrice = (decimal)update.ChangedData[Common.FieldsConstants.FIELD_MAXPRICE].DoubleValue;
+                mobjTradingRealTimeData.FormattedMaxPrice = update.ChangedData[Common.FieldsConstants.FIELD_MAXPRICE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.MINIMUM_PRICE))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_MINPRICE))
             {
-                mobjTradingRealTimeData.MinPrice = (decimal)update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.MINIMUM_PRICE].DoubleValue;
-                mobjTradingRealTimeData.FormattedMinPrice = update.ChangedData[QuotesColumnsDefinitionService.QuotesColumns.MINIMUM_PRICE].FormattedValue;
+                mobjTradingRealTimeData.MinPrice = (decimal)update.ChangedData[Common.FieldsConstants.FIELD_MINPRICE].DoubleValue;
+                mobjTradingRealTimeData.FormattedMinPrice = update.ChangedData[Common.FieldsConstants.FIELD_MINPRICE].FormattedValue;
                 isRealTimeDataChanged = true;
             }
 
@@ -2410,7 +2410,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             }
 
             // check last which mean after all properties are updated take the needed action (fro example get the right ask price)
-            if (update.ChangedData.ContainsKey(QuotesColumnsDefinitionService.QuotesColumns.LAST_TRADE_VOLUME))
+            if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_LAST_TRADE_QUANTITY))
             {
                 UpdateCurrentPrice();
             }
@@ -2434,16 +2434,16 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             HashSet<string> columns = new HashSet<string>();
 
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.LAST_TRADE_VOLUME);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.LAST_TRADE_PRICE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.CHANGE_VALUE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.CHANGE_PERCENTAGE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.ASK_PRICE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.ASK_VOLUME);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.BID_PRICE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.BID_VOLUME);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.MINIMUM_PRICE);
-            columns.Add(QuotesColumnsDefinitionService.QuotesColumns.MAXIMUM_PRICE);
+            columns.Add(Common.FieldsConstants.FIELD_LAST_TRADE_QUANTITY);
+            columns.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
+            columns.Add(Common.FieldsConstants.FIELD_TRADE_CHANGE);
+            columns.Add(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE);
+            columns.Add(Common.FieldsConstants.FIELD_ASK_PRICE);
+            columns.Add(Common.FieldsConstants.FIELD_ASK_QUANTITY);
+            columns.Add(Common.FieldsConstants.FIELD_BID_PRICE);
+            columns.Add(Common.FieldsConstants.FIELD_BID_QUANTITY);
+            columns.Add(Common.FieldsConstants.FIELD_MINPRICE);
+            columns.Add(Common.FieldsConstants.FIELD_MAXPRICE);
 
             return columns;
         }

@@ -883,7 +883,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                     var position = (CYVIVELPositionInfo)(CustomIGrid1).Rows[rowKey].Tag;
 
                     // The same price is read on every pass of the loop.
-                    var lastTradeValue = update.ChangedData[QuoteMessage.TransFormat.PRICE_ID].DoubleValue;
+                    var lastTradeValue = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
                     var positionQuantity = position.Quantity;
                     var costValue = position.CostValue;
                     var marketValue = lastTradeValue * positionQuantity;
@@ -895,12 +895,12 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                     // highlight compares against the value on screen before this update.
                     var oldPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString((CustomIGrid1).Rows[rowKey].Cells["LASTTRADE"].Value));
                     var newFormattedPrice =
-                        update.ChangedData[QuoteMessage.TransFormat.PRICE_ID].FormattedValue;
+                        update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].FormattedValue;
                     var newPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(newFormattedPrice);
 
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "LASTTRADE"], newFormattedPrice);
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue), symbol));
-                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], FormattingValuesUtilsForLive.Instance.FormatField(QuoteMessage.TransFormat.PRICE_ID, ConversionUtils.ToString(marketValue - costValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CURRENTVALUE"], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, ConversionUtils.ToString(marketValue), symbol));
+                    ChangeCellValue((CustomIGrid1).Cells[rowKey, "CHANGE"], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, ConversionUtils.ToString(marketValue - costValue), symbol));
                     ChangeCellValue((CustomIGrid1).Cells[rowKey, "PERCENTCHANGE"],
                         FormattingValuesUtilsForLive.Instance.FormatField("PERCENTCHANGE", ConversionUtils.ToString((marketValue - costValue) / costValue * 100), symbol));
 
@@ -1969,7 +1969,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 colKeys.Add(col.Key);
             }
 
-            colKeys.Add(QuoteMessage.TransFormat.PRICE_ID);
+            colKeys.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
             return colKeys;
         }
 

@@ -974,7 +974,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             HashSet<string> set = new HashSet<string>();
 
             // Only the real-time price column is requested, since it is the only quote field used.
-            set.Add(QuotesSubscriptionColumns.RealTimePrice);
+            set.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
 
             return set;
         }

@@ -889,9 +889,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             // Rows are keyed by symbol plus the market separator and abbreviation (see
             // FillPositions). The update is applied only when its symbol matches such a key and
             // the update includes a new last price.
-            if (CustomIGrid1.Rows.KeyExists(Symbol) && update.ChangedData.ContainsKey(QuotesSnapshotService.LastColumnKey))
+            if (CustomIGrid1.Rows.KeyExists(Symbol) && update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_LAST_TRADE))
             {
-                double lastValue = update.ChangedData[QuotesSnapshotService.LastColumnKey].DoubleValue;
+                double lastValue = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
                 double PosQty = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Quantity].Value));
                 // NAV for the row is the latest trade price times the quantity shown in the grid,
                 // for example 12.50 x 400 = 5000. The quantity is read back from the formatted
@@ -902,20 +902,20 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 // an average cost. Read it before it is overwritten below, because it is the
                 // baseline for the up or down highlight.
                 double PreviousLast = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.AverageCostCurr].Value));
-                string StringValue = update.ChangedData[QuotesSnapshotService.LastColumnKey].FormattedValue;
+                string StringValue = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].FormattedValue;
                 double DoubleValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(StringValue);
                 ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.AverageCostCurr], StringValue);
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, ConversionUtils.ToString(NAV), Symbol));
                 // Unrealized P/L is NAV minus the position cost from the Cost cell. For example,
                 // 5000 - 4600 = 400.
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV - PosCost), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, ConversionUtils.ToString(NAV - PosCost), Symbol));
                 // The percentage is P/L over cost times 100. For example, 400 / 4600 * 100 is
                 // about 8.7. With a zero cost, the division gives infinity or NaN rather than
                 // throwing, and that result is passed to the formatter.
                 ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.TodaysPL_Percent], FormattingValuesUtilsForLive.Instance.FormatField(AvailableColumnKeys.TodaysPL_Percent, ConversionUtils.ToString((NAV - PosCost) / PosCost * 100), Symbol));
 
                 // The price cell is highlighted only when the update carries no day-change field.
-                if (!update.ChangedData.ContainsKey(QuotesSnapshotService.DayChangeColumnKey))
+                if (!update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_TRADE_CHANGE))
                 {
                     // An unchanged price counts as a down trade, because only a strictly higher
                     // price is up.
@@ -1829,8 +1829,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 }
             }
 
-            columns.Add(QuotesSnapshotService.LastColumnKey);
-            columns.Add(QuotesSnapshotService.DayChangeColumnKey);
+            columns.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
+            columns.Add(Common.FieldsConstants.FIELD_TRADE_CHANGE);
 
             return columns;
         }

@@ -983,9 +983,9 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 // "Symbol.MarketAbrv" form used in PublishBulkRealTimeData.
                 string _IGROW_KEY = update.CompanyInfo.Symbol;
 
-                if (update.ChangedData.ContainsKey(QuoteFields.LAST_PRICE))
+                if (update.ChangedData.ContainsKey(Common.FieldsConstants.FIELD_LAST_TRADE))
                 {
-                    double _Last_Price = update.ChangedData[QuoteFields.LAST_PRICE].DoubleValue;
+                    double _Last_Price = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
                     // Quantity and cost are parsed back from the formatted cell text (N0 and N8),
                     // not read from the position object.
                     double _Open_Qty = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(Common.ConversionUtils.ToString(CustomIGrid1.Rows[_IGROW_KEY].Cells["OpenQty"].Value));
@@ -997,12 +997,12 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     // The previous price is read before the Price cell is overwritten below. A
                     // blank first cell parses as the baseline for the highlight comparison.
                     double _Previous_Price_Value = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(Common.ConversionUtils.ToString(CustomIGrid1.Rows[_IGROW_KEY].Cells["Price"].Value));
-                    string _Price_FormattedValue = update.ChangedData[QuoteFields.LAST_PRICE].FormattedValue;
+                    string _Price_FormattedValue = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].FormattedValue;
                     double _Price_Value = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(_Price_FormattedValue);
 
                     CustomIGrid1.Rows[_IGROW_KEY].Cells["Price"].Value = _Price_FormattedValue;
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
                     CustomIGrid1.Rows[_IGROW_KEY].Cells["Action"].Value = FormattingValuesUtilsForLive.Instance.FormatField("Action", Common.ConversionUtils.ToString((_MarketValue_Value - _Cost_Value) / _Cost_Value * 100d), _IGROW_KEY);
 
                     // A price equal to the previous one counts as not up, so it gets the down
@@ -1982,7 +1982,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             
             // The last price is always requested, even when the Price column is hidden, because
             // every derived column is computed from it.
-            multiQuoteFields.Add(QuoteFields.LAST_PRICE);
+            multiQuoteFields.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
             
             return multiQuoteFields;
         }

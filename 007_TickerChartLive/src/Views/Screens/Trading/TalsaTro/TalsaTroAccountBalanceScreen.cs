@@ -1037,7 +1037,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         public HashSet<string> QuoteRealTimeColumns()
         {
             HashSet<string> columns = new HashSet<string>();
-            columns.Add(ClsRealTimeDataServer.klastdone);
+            columns.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
             return columns;
         }
 

@@ -817,18 +817,18 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                     // Market value is the quote price times the held quantity, and gain is that
                     // minus total cost. Example: price 12.5 × quantity 200 = 2500, cost 2000, so
                     // gain = 500 and gain % = 500 / 2000 × 100 = 25.
-                    double marketValueAmount = update.ChangedData[RealTimeFields.TradingPrice].DoubleValue * quantity;
+                    double marketValueAmount = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue * quantity;
                     double cost = position.CostValue;
                     double oldPrice = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(Common.ConversionUtils.ToString(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_TRADING_PRICE].Value));
-                    string currentFormattedPrice = update.ChangedData[RealTimeFields.TradingPrice].FormattedValue;
+                    string currentFormattedPrice = update.ChangedData[Common.FieldsConstants.FIELD_LAST_TRADE].FormattedValue;
                     double currentPrice = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(currentFormattedPrice);
 
                     // ChangeCellValue also reports the old value to the sorter, so sorted order
                     // follows the live values.
                     ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_TRADING_PRICE], currentFormattedPrice); // COLUMN_KEY_TRADING_PRICE
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_MARKET_VALUE], MarketsInfoService.Instance.FormatField(RealTimeFields.TradingPrice, Common.ConversionUtils.ToString(marketValueAmount), symbol)); // COLUMN_KEY_MARKET_VALUE
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN], MarketsInfoService.Instance.FormatField(RealTimeFields.TradingPrice, Common.ConversionUtils.ToString(marketValueAmount - cost), symbol));  // COLUMN_KEY_GAIN_OPEN
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN_PERCENTAGE], MarketsInfoService.Instance.FormatField(RealTimeFields.GainPercent, Common.ConversionUtils.ToString(((marketValueAmount - cost) / cost) * 100), symbol)); // COLUMN_KEY_GAIN_OPEN_PERCENTAGE
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_MARKET_VALUE], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount), symbol)); // COLUMN_KEY_MARKET_VALUE
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount - cost), symbol));  // COLUMN_KEY_GAIN_OPEN
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN_PERCENTAGE], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE, Common.ConversionUtils.ToString(((marketValueAmount - cost) / cost) * 100), symbol)); // COLUMN_KEY_GAIN_OPEN_PERCENTAGE
                     bool isUpTrade = currentPrice > cost;
                     UpdatePriceHighlightColor(key, COLUMN_KEY_TRADING_PRICE, isUpTrade);
                 }
@@ -1776,7 +1776,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             }
             // Trading price is always requested, because HandleQuoteMessage reads it even when its
             // column is hidden.
-            columnsIDs.Add(RealTimeFields.TradingPrice);
+            columnsIDs.Add(Common.FieldsConstants.FIELD_LAST_TRADE);
             return columnsIDs;
         }
 
