@@ -6,6 +6,9 @@ using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -15,6 +18,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     /// </summary>
     public class CYVIVELDeleteSeveralOrdersDialog : DeleteSeveralDialog
     {
+        public CYVIVELDeleteSeveralOrdersDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+            InitializeComponent();
+        }
+
         #region Controls
 
         private IContainer components;
@@ -27,7 +36,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 0);
+                return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 0);
             }
         }
 
@@ -35,18 +44,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 1);
+                return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 1);
             }
         }
 
         public override string SuccessMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 4); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 4); }
         }
 
         public override string ErrorMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 3); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 3); }
         }
 
         #endregion Properties
@@ -85,7 +94,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             CYVIVELOrderInfo orderInfo = (CYVIVELOrderInfo)obj;
 
-            string statusMessage = AbuHelper.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 2);
+            string statusMessage = TcTextTranslation.ArabizingFormText("CYVIVELDeleteSeveralOrdersDialogText", 2);
 
             string orderSignType = CYVIVELService.TranslateOrderSignType(orderInfo.OrderSignType);
             string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.Symbol);

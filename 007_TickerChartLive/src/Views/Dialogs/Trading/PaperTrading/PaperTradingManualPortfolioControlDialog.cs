@@ -111,7 +111,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
                 double capital = PaperTradingService.Instance.Accounts.GetCapital(this.accountId);
                 string symbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(capitalCurrencyInfo.MarketAbrv);
-                capitalValue = ChartCalculator.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,###,##0");
+                capitalValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,###,##0");
             }
 		}
 
@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				// 
 				// _TxtCompany
 				// 
-			this._TxtCompany = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.Indecies);
+			this._TxtCompany = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.ExcludeIndexes);
 				this._TxtCompany.Location = new Point(114, top - 6);
 				this._TxtCompany.Size = new Size(220, 27);
 				this._TxtCompany.TabIndex = 1;
@@ -467,7 +467,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
 				// Authorization is checked against the trader's authorized market, not the market
 				// of the chosen company.
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.LiveTradingIntegration, BrokersController.TraderAuthorizedMarketAbrv, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.LiveTradingIntegration, BrokersController.TraderAuthorizedMarketAbrv, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.LiveTradingIntegration, this, reason, BrokersController.TraderAuthorizedMarketAbrv);
 					_TxtCompany.Focus();
@@ -746,7 +746,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 string symbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(capitalCurrencyInfo.MarketAbrv);
                 // The capital is recomputed here so the top label reflects the account after the
                 // refresh.
-                capitalValue = ChartCalculator.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,##0"); 
+                capitalValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, capital, "#,###,##0"); 
 
 				_MsgContainerControl.Message = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Stock added successfully", 48);
 				_MsgContainerControl.ShowOnForm(this);

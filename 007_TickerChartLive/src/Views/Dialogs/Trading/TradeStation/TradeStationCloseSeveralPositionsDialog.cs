@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.TradeStation;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -11,12 +14,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
     /// </summary>
     public class  TradeStationCloseSeveralPositionsDialog :   DeleteSeveralDialog 
     {
+        public TradeStationCloseSeveralPositionsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Overridden Properties
         public override string Title
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("غلق المراكز", 0);
+                return TcTextTranslation.ArabizingFormText("غلق المراكز", 0);
             }
         }
 
@@ -24,7 +32,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("جاري الاستعداد لغلق المراكز", 1);
+                return TcTextTranslation.ArabizingFormText("جاري الاستعداد لغلق المراكز", 1);
             }
         }
 
@@ -32,7 +40,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("تم غلق المراكز بنجاح", 4);
+                return TcTextTranslation.ArabizingFormText("تم غلق المراكز بنجاح", 4);
             }
         }
 
@@ -40,7 +48,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         {
             get
             {
-                return BabelManager.BabelMgr.ArabizingFormText("لم يتم غلق المراكز", 3);
+                return TcTextTranslation.ArabizingFormText("لم يتم غلق المراكز", 3);
             }
         }
 #endregion
@@ -68,7 +76,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         protected override string GetDeletingProgressMessage(object obj)
         {
             TradeStationPositionInfo position = (TradeStationPositionInfo)obj;
-            string message = BabelManager.BabelMgr.ArabizingFormText("جاري غلق مركز {0} للسهم {1}", 2);
+            string message = TcTextTranslation.ArabizingFormText("جاري غلق مركز {0} للسهم {1}", 2);
             string security = MarketsInfoService.Instance.GetCompanyName(position.Symbol);
             // Fills the message with the position key first and the company name for its symbol
             // second.
