@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             lblAvgVol.Top = top;
             lblAvgVol.Text = LC.G(OrderDetailsLang.MinLots);
             lblAvgVol.NonResizableFont = true;
-            lblAvgVol.SetFont(TC.SmallFont);
+            lblAvgVol.SetFont(ObtaRia.Main.CurrentTheme.SmallFont);
             lblAvgVol.TextAlign = ContentAlignment.MiddleLeft;
 
             lblStatus = new CustomLabel();
@@ -55,7 +55,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             lblStatus.Top = top;
             lblStatus.Text = LC.G(OrderDetailsLang.Status);
             lblStatus.NonResizableFont = true;
-            lblStatus.SetFont(TC.SmallFont);
+            lblStatus.SetFont(ObtaRia.Main.CurrentTheme.SmallFont);
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
 
             // The group box and the status text share this second row, directly below the labels.
@@ -63,7 +63,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
             grpMinLots = new CustomGroupBox();
             grpMinLots.BackColor = Color.Transparent;
-            grpMinLots.BodyBackColor = TC.NumericUpDown_BackColor;
+            grpMinLots.BodyBackColor = ObtaRia.Main.CurrentTheme.NumericUpDown_BackColor;
             grpMinLots.Top = top;
             grpMinLots.Height = 30;
 
@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             numQuantity.MaxValue = decimal.MaxValue;
             numQuantity.MinValue = 0;
             numQuantity.NumValue = 1;
-            numQuantity.Font = TC.LargeNumberFont;
+            numQuantity.Font = ObtaRia.Main.CurrentTheme.LargeNumberFont;
             numQuantity.ThousandsSeparator = true;
             numQuantity.ShowBorder = false;
             numQuantity.ValueChanged += numQuantity_ValueChanged;
@@ -82,7 +82,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
             vsQuantitySeparator = new CustomVerticalSeparator();
             vsQuantitySeparator.Top = 1;
-            vsQuantitySeparator.BackColor = TC.LabelForeDisabledColor;
+            vsQuantitySeparator.BackColor = ObtaRia.Main.CurrentTheme.LabelForeDisabledColor;
             vsQuantitySeparator.Height = 28;
             vsQuantitySeparator.Width = 1;
 
@@ -91,9 +91,9 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             imgQytCalc.Size = new Size(16, 20);
             // The inactive and active images are drawn at half opacity, and the full image is
             // shown only when the button is highlighted.
-            imgQytCalc.InactiveImage = DrawingUtils.SetImageOpacity(TC.TradeStation_OrderDetails_Calc, 0.5f);
-            imgQytCalc.ActiveImage = DrawingUtils.SetImageOpacity(TC.TradeStation_OrderDetails_Calc, 0.5f);
-            imgQytCalc.HighlightedImage = TC.TradeStation_OrderDetails_Calc;
+            imgQytCalc.InactiveImage = DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
+            imgQytCalc.ActiveImage = DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
+            imgQytCalc.HighlightedImage = ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Calc;
             imgQytCalc.Tooltip = LC.G(OrderDetailsLang.ToolTip_Calculator);
             imgQytCalc.Click += ImgQytCalcOnClick;
 
@@ -103,7 +103,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             txtStatus.Height = 30;
             txtStatus.Text = LC.G(OrderDetailsLang.MarketOrder) +
                              TradeStationService.TranslateOrderType(TradeStationOrderType.MarketOrder);
-            txtStatus.Font = TC.NormalFont;
+            txtStatus.Font = ObtaRia.Main.CurrentTheme.NormalFont;
             txtStatus.Readonly = true;
             // The panel's height follows the quantity group, which makes it the bottom of the
             // layout. This overrides the 200 px set in the constructor.

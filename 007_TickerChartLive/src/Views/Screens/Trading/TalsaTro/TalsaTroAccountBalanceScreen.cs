@@ -894,15 +894,15 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             var marketAbrv = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
 
             this.gridAccountDetails.Rows[0].Cells["Value"].Value = purchasePower.AccountCurrencyDescription;
-            this.gridAccountDetails.Rows[1].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.CashBalance, "PB_CashFormat");
-            this.gridAccountDetails.Rows[2].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.CashForWithdrawal, "PB_CashFormat");
-            this.gridAccountDetails.Rows[3].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.BlockedAmount, "PB_CashFormat");
-            this.gridAccountDetails.Rows[4].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.BuyingPower, "PB_CashFormat");
-            this.gridAccountDetails.Rows[5].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, totals.TotalCurrentValue, "PB_CashFormat");
+            this.gridAccountDetails.Rows[1].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.CashBalance, "PB_CashFormat");
+            this.gridAccountDetails.Rows[2].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.CashForWithdrawal, "PB_CashFormat");
+            this.gridAccountDetails.Rows[3].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.BlockedAmount, "PB_CashFormat");
+            this.gridAccountDetails.Rows[4].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, purchasePower.BuyingPower, "PB_CashFormat");
+            this.gridAccountDetails.Rows[5].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, totals.TotalCurrentValue, "PB_CashFormat");
 
             // Net worth is the live holdings value plus cash balance. For example, 550 in holdings
             // and 1000 in cash show 1550. Blocked cash and buying power are not added.
-            this.gridTotalSummary.Rows[0].Cells["Value"].Value = MathUtils.Instance.ToStringFormattedAccordingToMarket(marketAbrv, totals.TotalCurrentValue + purchasePower.CashBalance, "PB_CashFormat");
+            this.gridTotalSummary.Rows[0].Cells["Value"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(marketAbrv, totals.TotalCurrentValue + purchasePower.CashBalance, "PB_CashFormat");
         }
 
         #endregion - Update The Active Subscribed Symbols -

@@ -916,7 +916,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             dateTime = new DateTime();
             // With no candles loaded there is nothing to anchor a transaction to. Returning false
             // makes BuildOrders skip it.
-            if (_chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME].Length == 0)
+            if (_chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date].Length == 0)
             {
                 return false;
             }
@@ -924,24 +924,24 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             var i = GetNearestCandleDateIndex(annDateTime);
             // A date earlier than the first candle gives -1. Those transactions are not placed on
             // the chart.
-            if (i < 0 || i >= _chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME].Length)
+            if (i < 0 || i >= _chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date].Length)
             {
                 return false;
             }
             // Step back over NaN time slots, so the transaction attaches to the nearest earlier
             // real candle. If every slot back to the start is NaN, i ends at -1 and the check
             // below rejects it.
-            while (i >= 0 && double.IsNaN(_chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME][i]))
+            while (i >= 0 && double.IsNaN(_chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date][i]))
             {
                 i--;
             }
-            if (i < 0 || i >= _chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME].Length)
+            if (i < 0 || i >= _chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date].Length)
             {
                 return false;
             }
-            highPrice = _chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_HIGH][i];
-            lowPrice = _chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_LOW][i];
-            dateTime = ConversionUtils.ParseOADate(_chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME][i]);
+            highPrice = _chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.High][i];
+            lowPrice = _chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Low][i];
+            dateTime = ConversionUtils.ParseOADate(_chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date][i]);
             return true;
         }
 
@@ -949,7 +949,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         {
             try
             {
-                var arrTimeValues = _chartControl.ChartWinControl1.Chart.DataProvider[ComparisonFormConsts.CK_TIME];
+                var arrTimeValues = _chartControl.ChartWinControl1.Chart.DataProvider[TickerChartLib.DataProvider.CommonDataProvider.Date];
                 var length = arrTimeValues.Length;
 
                 int first = 0, last = length - 1;
