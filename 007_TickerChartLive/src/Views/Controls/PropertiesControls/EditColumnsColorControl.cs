@@ -103,6 +103,14 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 		}
 
 		/// <summary>
+		/// The column colours being edited: the caller's own object, changed in place.
+		/// </summary>
+		public clsMarketWatchColumnsColors ColumnsSettings
+		{
+			get { return marketWatchColumnsColors; }
+		}
+
+		/// <summary>
 		/// Full constructor: also shows the double-click window and conditional format pickers. The
 		/// conditional format string is loaded into the field's own instance, while the colour and
 		/// double-click objects are kept by reference, so edits go straight into the caller's

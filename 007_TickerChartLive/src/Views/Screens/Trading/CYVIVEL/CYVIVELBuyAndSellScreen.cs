@@ -733,7 +733,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         #region CYVIVELBuyAndSell Screen ControlBar events
         private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
         {
-            CompanySelected(company.Symbol);
+            UpdateAutoLinkScreen(company.Symbol);
         }
 
         private void AutHideItem_ShowAdvancedOptions_Click(object sender, EventArgs e)

@@ -111,7 +111,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 return;
             }
 
-            _BuyAndSellScreen.CompanySelected(symbol);
+            _BuyAndSellScreen.UpdateAutoLinkScreen(symbol);
         }
 
         public override void Reset()

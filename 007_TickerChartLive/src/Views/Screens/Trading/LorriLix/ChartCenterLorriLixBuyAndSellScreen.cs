@@ -147,7 +147,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             {
                 return;
             }
-            _BuyAndSellScreen.CompanySelected(symbol);
+            _BuyAndSellScreen.UpdateAutoLinkScreen(symbol);
         }
         public override void Reset()
         {

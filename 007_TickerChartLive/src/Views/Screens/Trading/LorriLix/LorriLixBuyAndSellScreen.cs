@@ -919,7 +919,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
         private void TBI_Item_selected(CompanyRowInfo company)
         {
-            CompanySelected(company.Symbol);
+            UpdateAutoLinkScreen(company.Symbol);
         }
 
         private void AutoHideToolBar_Settings_BeforeShow(object sender, EventArgs e)

@@ -667,7 +667,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         }
 
         private void TBI_Item_selected(Common.Market.CompanyRowInfo company) {
-            CompanySelected(company.Symbol);
+            UpdateAutoLinkScreen(company.Symbol);
         }
 
         private void AutHideItem_ShowAdvancedOptions_Click(object sender, EventArgs e) {

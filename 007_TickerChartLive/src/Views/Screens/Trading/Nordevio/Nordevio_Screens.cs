@@ -217,7 +217,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 				return;
 			}
 
-			m_NordevioBuyAndSellScreen.CompanySelected(symbol);
+			m_NordevioBuyAndSellScreen.UpdateAutoLinkScreen(symbol);
 		}
 
 		public override void Reset()

@@ -132,7 +132,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             if (_paperTradingBuyAndSellScreen.GetActiveSymbol() == symbol)
                 return;
 
-            _paperTradingBuyAndSellScreen.CompanySelected(symbol);
+            _paperTradingBuyAndSellScreen.UpdateAutoLinkScreen(symbol);
         }
 
         public override void Reset()

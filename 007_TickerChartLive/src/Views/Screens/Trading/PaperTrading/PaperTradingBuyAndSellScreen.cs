@@ -1701,7 +1701,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 		private void TBI_Item_selected(CompanyRowInfo company)
 		{
-			CompanySelected(company.Symbol);
+			UpdateAutoLinkScreen(company.Symbol);
 		}
 
 		#endregion

@@ -118,7 +118,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
       public override void CompanySelected(string symbol)
       {
-         seldaBexBuyAndSellScreen.CompanySelected(symbol);
+         seldaBexBuyAndSellScreen.UpdateAutoLinkScreen(symbol);
       }
 
       public override void Reset()

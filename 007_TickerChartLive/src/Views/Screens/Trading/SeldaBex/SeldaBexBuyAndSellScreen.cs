@@ -2233,7 +2233,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
         private void TBI_Item_selected(CompanyRowInfo company)
         {
-            CompanySelected(company.Symbol);
+            UpdateAutoLinkScreen(company.Symbol);
         }
 
         private void _AutoHideToolBar_Settings_BeforeShow(object sender, System.EventArgs e)

@@ -97,7 +97,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro {
             // Skips re-selecting the symbol already active in the embedded panel, so following the
             // chart does not reload the same order form.
             if (_talsaTroBuyAndSellScreen.GetActiveSymbol() == symbol) return;
-            _talsaTroBuyAndSellScreen.CompanySelected(symbol);
+            _talsaTroBuyAndSellScreen.UpdateAutoLinkScreen(symbol);
         }
 
         public override void Reset() {

@@ -776,7 +776,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
         {
-            CompanySelected(company.Symbol);
+            UpdateAutoLinkScreen(company.Symbol);
         }
 
         #region AutoHide Toolbar

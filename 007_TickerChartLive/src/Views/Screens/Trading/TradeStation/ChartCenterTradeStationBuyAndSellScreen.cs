@@ -150,7 +150,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         /// </summary>
         public override void CompanySelected(string symbol)
         {
-            _screen.CompanySelected(symbol);
+            _screen.UpdateAutoLinkScreen(symbol);
         }
 
         public override void Reset()

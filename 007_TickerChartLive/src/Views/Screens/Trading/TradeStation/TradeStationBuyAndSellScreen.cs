@@ -1885,7 +1885,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 		private void TBI_Item_selected(CompanyRowInfo company)
 		{
-			this.CompanySelected(company.Symbol);
+			this.UpdateAutoLinkScreen(company.Symbol);
 		}
 
 		#endregion

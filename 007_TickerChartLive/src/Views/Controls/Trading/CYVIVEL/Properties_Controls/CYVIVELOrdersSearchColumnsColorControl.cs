@@ -97,7 +97,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL.Properties_Controls
         {
             // Writes the edited color settings back into the shared properties object passed to
             // the constructor.
-            prop.ColumnsSettings = ctrlEditColumnsColor.ColumnAlarms;
+            prop.ColumnsSettings = ctrlEditColumnsColor.ColumnsSettings;
         }
     }
 }

@@ -75,7 +75,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio.Properties_Controls
         public void GetProperties()
         {
             // Stores the editor's settings object itself on the properties, not a copy.
-            _Properties.ColumnsSettings = _EditColumnsColorControlObject.mColumnsSettings;
+            _Properties.ColumnsSettings = _EditColumnsColorControlObject.ColumnsSettings;
         }
 
         protected override void Dispose(bool disposing)

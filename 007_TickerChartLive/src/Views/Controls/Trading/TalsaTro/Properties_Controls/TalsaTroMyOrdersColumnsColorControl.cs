@@ -61,7 +61,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro.Properties_Controls
         {
             // Saves only the colour settings; the visible column list is owned by the
             // edit-selected-columns panel.
-            _Properties.ColumnsSettings = EditColumns.ConditionalSettings;
+            _Properties.ColumnsSettings = EditColumns.ColumnsSettings;
         }
 
         protected override void Dispose(bool disposing)

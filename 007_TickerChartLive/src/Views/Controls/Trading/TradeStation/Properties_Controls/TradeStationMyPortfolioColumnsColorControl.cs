@@ -81,7 +81,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
         /// </summary>
         public void GetProperties()
         {
-            _property.ColumnsSettings = EditColumnsColorControl.CheckBoxesSettings;
+            _property.ColumnsSettings = EditColumnsColorControl.ColumnsSettings;
         }
 
         protected override void Dispose(bool disposing)
