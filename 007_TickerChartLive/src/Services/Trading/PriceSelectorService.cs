@@ -58,7 +58,7 @@ namespace TickerChartLive.Services.Trading
             // end the loop.
             while (curHighPrice > definedMin)
             {
-                string curFormattedPrice = LanguageService.Instance.ToStringFormattedAccordingToMarket(fullSymbol, curHighPrice, "");
+                string curFormattedPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(fullSymbol, curHighPrice, "");
 
                 string extendedValue = curFormattedPrice;
                 // Compared as formatted text, so small floating-point drift in the repeated

@@ -271,7 +271,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         }
         PaperTradingResponse UpdatePositionsFromServer()
         {
-            foreach (var each in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
             {
                 PaperTradingResponse response = UpdatePositionsFromServer(each.ID);
                 if (response.IsSuccess == false)
@@ -283,7 +283,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         }
         PaperTradingResponse UpdateOrdersFromServer()
         {
-            foreach (var each in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
             {
                 PaperTradingResponse response = UpdateOrdersFromServer(each.ID);
                 if (response.IsSuccess == false)
@@ -295,7 +295,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         }
         PaperTradingResponse UpdateTransactionsFromServer()
         {
-            foreach (var each in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
             {
                 PaperTradingResponse response = GetAccountTransactions(each.ID);
                 if (response.IsSuccess == false)
@@ -382,7 +382,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 AlertsService.Instance.RefreshAlerts(true);
             }
          
-            foreach (var each in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
             {
                 RefreshPurchasePowerListeners(each.ID);
                 RefreshPositionsListeners(each.ID);
@@ -431,7 +431,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         public void Logout()
         {
             List<string> accountsToDelete = new List<string>();
-            foreach (var portfolio in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo portfolio in Accounts.ListAccounts)
             {
                 accountsToDelete.Add(portfolio.ID);
             }
@@ -1140,7 +1140,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             else
             {
                 List<cls_PaperTradingAccountInfo> copiedAccounts = new List<cls_PaperTradingAccountInfo>();
-                foreach (var each in Accounts.ListAccounts)
+                foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
                 {
                     // After the loop this field refers to the cached account that was enumerated
                     // last.

@@ -10,6 +10,7 @@ using TickerChartLive.Views.Controls.Trading.Common;
 using TickerChartLive.Views.Screens.Trading.CYVIVEL;
 using TickerChartLive_Properties;
 using ObtaRia;
+using Common;
 
 namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 {
@@ -787,7 +788,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 				string powerText = Services.Localization.Localization.Instance.Translate("TXT_POWER_TEXT");
 				// Formatting follows the symbol's market. Drawing needs buySellProperties, and any
 				// exception while painting is logged and does not propagate.
-				string pValue = TickerChartLive.Services.Market.MarketAbbreviation.Instance.ToStringFormattedAccordingToMarket(buySellProperties.OrderInfo.Symbol, (double)PowerValue, "m");
+				string pValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(buySellProperties.OrderInfo.Symbol, (double)PowerValue, "m");
 				SizeF sizePwrStr = global::Common.TextUtils.MeasureString(e.Graphics, powerText, lblPurchasePower.Font);
 				SizeF sizePwrCurStr = global::Common.TextUtils.MeasureString(e.Graphics, PowerCurrency, lblPurchasePower.Font);
 
@@ -853,7 +854,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 				string powerText = Services.Localization.Localization.Instance.Translate("TXT_FREE_QUANTITY");
 				// Free quantity goes through the same market price formatter as the purchase
 				// power.
-				string pValue = TickerChartLive.Services.Market.MarketAbbreviation.Instance.ToStringFormattedAccordingToMarket(buySellProperties.OrderInfo.Symbol, (double)FreeQuantity, "m");
+				string pValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(buySellProperties.OrderInfo.Symbol, (double)FreeQuantity, "m");
 				string pwrCur = TickerChartLive.Services.Localization.Localization.Instance.Translate("TXT_SHARE");
 
 				SizeF sizePwrStr = global::Common.TextUtils.MeasureString(e.Graphics, powerText, lblAvailableQuantity.Font);

@@ -281,7 +281,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                         // bought at 10.00 with the market at 10.25 gives 25.
                         double pl = Quantity * positionChange;
 
-                        stringToDraw = Services.Localization.LocalizationService.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, pl, "#,###,##0.####");
+                        stringToDraw = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, pl, "#,###,##0.####");
 
                         // A change of exactly zero takes the down colour.
                         stringColor = positionChange > 0 ? PriceUpColor : PriceDownColor;
@@ -476,7 +476,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
             if (textBrush == null)
                 textBrush = new SolidBrush(QuantityTextColor);
 
-            string labelText = Services.Localization.LocalizationService.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, price, "##0.####");
+            string labelText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, price, "##0.####");
 
             // Centres the label on the price's Y position, spanning the axis width minus 2.
             RectangleF rect = new RectangleF(_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X, _chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - _chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height / 2, _chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2, _chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);

@@ -14,6 +14,7 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using ObtaRia;
+using Common;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix
 {
@@ -921,7 +922,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             {
                 string labelForeContent = Localization.GetStringOrDefault("MSG_LABLE_PURCHASE_POWER", "Purchase Power");
                 var currency = PowerCurrency;
-                var formatedPrice = TMUtils.TMUtility.Instance.ToStringFormattedAccordingToMarket(this.screen.GetActiveSymbol(), (double)PowerValue, Constants.SYMBOL_DEFAULT_DECIMAL_POINTS);
+                var formatedPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.screen.GetActiveSymbol(), (double)PowerValue, Constants.SYMBOL_DEFAULT_DECIMAL_POINTS);
 
                 var pLabelMeasuredWidth = global::Common.TextUtils.MeasureString(e.Graphics, labelForeContent, lblPurchasePower.Font);
                 var pBoldFontMeasuredWidth = global::Common.TextUtils.MeasureString(e.Graphics, formatedPrice, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
@@ -975,7 +976,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             try
             {
                 string labelText = Localization.GetStringOrDefault("MSG_LABLE_SELLABLE_QUANTITY", "Sellable Q.");
-                string quantityNum = TMUtils.TMUtility.Instance.ToStringFormattedAccordingToMarket(this.screen.GetActiveSymbol(), (double)FreeQuantity, Constants.SYMBOL_DEFAULT_DECIMAL_POINTS);
+                string quantityNum = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.screen.GetActiveSymbol(), (double)FreeQuantity, Constants.SYMBOL_DEFAULT_DECIMAL_POINTS);
                 string labelPersent = Localization.GetStringOrDefault("LBL_PERSENT", "%");
 
                 var pLabelMeasuredWidth = global::Common.TextUtils.MeasureString(e.Graphics, labelText, lblQuantityPower.Font);

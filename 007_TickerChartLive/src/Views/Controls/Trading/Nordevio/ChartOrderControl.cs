@@ -163,7 +163,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                         var diff = CurrentMarketPrice - OrderPrice;
                         var percentage = Quantity * diff;
 
-                        stringToDraw = Views.AllSymbolsGridControl.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, percentage);
+                        stringToDraw = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, percentage);
 
                         // A rise over the order price takes PriceDownColor and any other result
                         // takes PriceUpColor; the colours are used as named in the code.
@@ -359,7 +359,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 newLabelOnYAxsisBrush = new SolidBrush(QuantityTextColor);
             }
 
-            string valueStr = Views.AllSymbolsGridControl.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, price);
+            string valueStr = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, price);
             RectangleF rect = new RectangleF((float)_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X,
                 _chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - _chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height / 2,
                 (float)(_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2),

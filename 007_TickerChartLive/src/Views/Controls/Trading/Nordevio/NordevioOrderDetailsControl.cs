@@ -742,7 +742,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             try
             {
                 string lblPurchasePowerText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266322470), 77);
-                string purchasePowerText = az.uz.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(2086189940 ^ 2086175440) + BrokersController.TraderAuthorizedMarketAbrv, (double)PowerValue, bv.ajj.tE1kD1vbB(unchecked(-555537758 - -344161635) ^ -211410341));
+                string purchasePowerText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(2086189940 ^ 2086175440) + BrokersController.TraderAuthorizedMarketAbrv, (double)PowerValue, bv.ajj.tE1kD1vbB(unchecked(-555537758 - -344161635) ^ -211410341));
                 SizeF lblPurchasePowerTextSize = TextUtils.MeasureString(e.Graphics, lblPurchasePowerText, lblPurchasePower.Font);
                 SizeF purchasePowerTextSize = TextUtils.MeasureString(e.Graphics, purchasePowerText, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
                 SizeF CurrencyTextSize = TextUtils.MeasureString(e.Graphics, PowerCurrency, lblPurchasePower.Font);
@@ -786,7 +786,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             try
             {
                 string quantityPowerText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1384818230 ^ 1384779628), 78);
-                string qtyText = az.uz.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(-235736382 ^ -235746458) + BrokersController.TraderAuthorizedMarketAbrv, (double)FreeQuantity, bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424804093));
+                string qtyText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_orderInfo.OrderInfo.Symbol + bv.ajj.tE1kD1vbB(-235736382 ^ -235746458) + BrokersController.TraderAuthorizedMarketAbrv, (double)FreeQuantity, bv.ajj.tE1kD1vbB(unchecked(267282873 + 157485802) ^ 424804093));
                 string symbolText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8060595), 52);
                 SizeF lblQuantityPowerTextSize = TextUtils.MeasureString(e.Graphics, quantityPowerText, lblQuantityPower.Font);
                 SizeF qtyTextSize = TextUtils.MeasureString(e.Graphics, qtyText, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);

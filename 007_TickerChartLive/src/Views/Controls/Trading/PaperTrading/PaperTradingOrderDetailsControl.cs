@@ -800,7 +800,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			{
 				string text = TcTextTranslation.ArabizingFormText("Purchase Power", 81);
 				// Formatted with "N1" according to the active symbol's market.
-				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
+				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblPurchasePower.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, this.PowerCurrency, this.lblPurchasePower.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblPurchasePower.Height);
@@ -841,7 +841,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			try
 			{
 				string text = TcTextTranslation.ArabizingFormText("Free Quantity", 82);
-				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.freeQuantity, "N0");
+				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.freeQuantity, "N0");
 				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblFreeQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblFreeQuantity.Font);
@@ -883,7 +883,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			try
 			{
 				string text = TcTextTranslation.ArabizingFormText("Order Quantity", 115);
-				string text2 = MarketUtil.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.OrderQuantity, "N0");
+				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.OrderQuantity, "N0");
 				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblOrderQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblOrderQuantity.Font);

@@ -1019,7 +1019,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             try
             {
                 string purchasingPowerText = TcTextTranslation.ArabizingFormText("Purchase power", 13);
-                string purchasingPowerValue = MarketsManager.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)PowerValue, "#,0.00");
+                string purchasingPowerValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)PowerValue, "#,0.00");
                 SizeF purchasingPowerTextSize = TextUtils.MeasureString(e.Graphics, purchasingPowerText, lblPurchasePower.Font);
                 SizeF purchasingPowerValueSize = TextUtils.MeasureString(e.Graphics, purchasingPowerValue, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);
                 SizeF currencyTextSize = TextUtils.MeasureString(e.Graphics, PowerCurrency, lblPurchasePower.Font);
@@ -1075,7 +1075,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             {
                 string purchasingPowerText = TcTextTranslation.ArabizingFormText("Sale Available", 14);
                 // The free quantity is formatted with the market's price format and two decimals.
-                string purchasingPowerValue = MarketsManager.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)FreeQuantity, "#,0.00");
+                string purchasingPowerValue = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_FormParent.GetActiveSymbol(), (double)FreeQuantity, "#,0.00");
                 string currencyText = TcTextTranslation.ArabizingFormText("Shares", 15);
 
                 SizeF purchasingPowerTextSize = TextUtils.MeasureString(e.Graphics, purchasingPowerText, lblQuantityPower.Font);

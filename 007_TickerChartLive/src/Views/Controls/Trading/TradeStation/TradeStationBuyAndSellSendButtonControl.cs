@@ -250,7 +250,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 {
                     price = this._OrderInfo.StopPrice;
                 }
-                string cp = this.GetPriceText(Helpers.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, price, "###,###,###,###,##0.0#####"));
+                string cp = this.GetPriceText(FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, price, "###,###,###,###,##0.0#####"));
 
                 string txt = string.Format(TcTextTranslation.ArabizingFormText("{0}  {1} {2} at {3}", 112), action, qty, symbol, cp);
                 SizeF size = TextUtils.MeasureString(e.Graphics, txt, this.ImportantFont);
@@ -327,7 +327,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                     }
                 case TradeStationOrderType.Order_StopLimit:
                     return string.Format(TcTextTranslation.ArabizingFormText("{0} Stop, {1} Limit", 23), price,
-                        Helpers.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, this._OrderInfo.LimitPrice,
+                        FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._OrderInfo.FullSymbol, this._OrderInfo.LimitPrice,
                             "###,###,###,###,##0.0#####"));
                 default:
                     return price;

@@ -511,21 +511,21 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             // only sets the form and raises no change events. Reattach in the same order, or the
             // matching event stops firing for later user edits.
             limitPriceSelector.numPriceSelector.ValueChanged -= limitPriceSelector_ValueChanged;
-            limitPriceSelector.numPriceSelector.NumValue = orderInfo.LimitPrice;
+            limitPriceSelector.numPriceSelector.NumValue = (decimal)orderInfo.LimitPrice;
             limitPriceSelector.numPriceSelector.ValueChanged += limitPriceSelector_ValueChanged;
 
             stopPriceSelector.numPriceSelector.ValueChanged -= stopPriceSelector_ValueChanged;
-            stopPriceSelector.numPriceSelector.NumValue = orderInfo.StopPrice;
+            stopPriceSelector.numPriceSelector.NumValue = (decimal)orderInfo.StopPrice;
             stopPriceSelector.numPriceSelector.ValueChanged += stopPriceSelector_ValueChanged;
 
             //trailing stop amount
             numTrailingStopAmount.ValueChanged -= numTrailingStopAmount_ValueChanged;
-            numTrailingStopAmount.NumValue = orderInfo.TrailingStopAmount;
+            numTrailingStopAmount.NumValue = (decimal)orderInfo.TrailingStopAmount;
             numTrailingStopAmount.ValueChanged += numTrailingStopAmount_ValueChanged;
 
             //trailing stop percent
             numTrailingStopPercent.ValueChanged -= numTrailingStopPercent_ValueChanged;
-            numTrailingStopPercent.NumValue = orderInfo.TrailingStopPercent;
+            numTrailingStopPercent.NumValue = (decimal)orderInfo.TrailingStopPercent;
             numTrailingStopPercent.ValueChanged += numTrailingStopPercent_ValueChanged;
         }
 

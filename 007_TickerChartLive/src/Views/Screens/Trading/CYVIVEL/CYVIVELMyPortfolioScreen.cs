@@ -1912,6 +1912,18 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             return info.Symbol;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            var symbols = new System.Collections.Generic.List<string>();
+            foreach (EvteRio.Windows.iGridLib.iGRow row in CustomIGrid1.SelectedRows)
+            {
+                var position = (CYVIVELPositionInfo)row.Tag;
+                if (position != null && !string.IsNullOrEmpty(position.Symbol))
+                    symbols.Add(position.Symbol);
+            }
+            return symbols;
+        }
+
         public string GetCompanyPrice()
         {
             return null;

@@ -676,9 +676,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 						iGRow.Cells["Portfolio"].Value = LorriLixService.Instance.GetPortfolioName(lorriLixPositionInfo.PortfolioNumber);
 						iGRow.Cells["Quantity"].Value = ConversionUtils.ToString(lorriLixPositionInfo.Quantity, "N0");
 						iGRow.Cells["Available"].Value = ConversionUtils.ToString(lorriLixPositionInfo.AvailableQuantity, "N0");
-						iGRow.Cells["CostPrice"].Value = MarketCurrencyManager.Instance.ToStringFormattedAccordingToMarket(lorriLixPositionInfo.Symbol, lorriLixPositionInfo.AverageCostPrice, "N3");
+						iGRow.Cells["CostPrice"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(lorriLixPositionInfo.Symbol, lorriLixPositionInfo.AverageCostPrice, "N3");
 						iGRow.Cells["LastPrice"].Value = "-";
-						iGRow.Cells["CostValue"].Value = MarketCurrencyManager.Instance.ToStringFormattedAccordingToMarket(lorriLixPositionInfo.Symbol, lorriLixPositionInfo.CostValue, "N3");
+						iGRow.Cells["CostValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(lorriLixPositionInfo.Symbol, lorriLixPositionInfo.CostValue, "N3");
 						iGRow.Cells["MarketValue"].Value = "-";
 						iGRow.Cells["UnRealized"].Value = "-";
 						iGRow.Cells["Percent"].Value = "-";
@@ -745,13 +745,13 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 						string formattedValue = update.ChangedData["LastTradedPrice"].FormattedValue;
 						double num5 = ConversionUtils.ToDouble_WithHandlingSpecificValues(formattedValue);
 						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["LastPrice"], formattedValue);
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["MarketValue"], MarketCurrencyManager.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3), text));
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["UnRealized"], MarketCurrencyManager.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3 - costValue), text));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["MarketValue"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3), text));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["UnRealized"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3 - costValue), text));
 						// Percent is unrealised profit over cost times 100. For example, a market
 						// value of 5500 on a cost of 5000 gives 500 / 5000 * 100 = 10. A zero cost
 						// value gives a division by zero in double arithmetic, which yields
 						// infinity or NaN and never throws.
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["Percent"], MarketCurrencyManager.Instance.FormatField("Percent", ConversionUtils.ToString((num3 - costValue) / costValue * 100.0), text));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["Percent"], FormattingValuesUtilsForLive.Instance.FormatField("Percent", ConversionUtils.ToString((num3 - costValue) / costValue * 100.0), text));
 						// An unchanged price counts as a down move, so it is highlighted with the
 						// down colors.
 						bool flag2 = num5 > num4;

@@ -805,7 +805,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			else
 				_Header_PaperTradingBuyAndSellOrderDetails.OrderQuantity = 0;
 
-			_Header_PaperTradingBuyAndSellOrderDetails.PowerValue = PaperTradingService.Instance.Accounts.GetPurchasePower(accountID);
+			_Header_PaperTradingBuyAndSellOrderDetails.PowerValue = (decimal)PaperTradingService.Instance.Accounts.GetPurchasePower(accountID);
 			if (InEditMode)
 			{
 				// When an order is being edited, its own quantity and value are not yet free in
@@ -948,7 +948,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			decimal orderTotalValue = PaperTradingService.Instance.GetOrderTotalValue(_Properties.OrderInfo.Side, orderValue, orderCommissionValue);
 
 			//update preview    
-			_Header_PaperTradingBuyAndSellSendButton.Price = MarketDataBinder.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)price, "000.000");
+			_Header_PaperTradingBuyAndSellSendButton.Price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)price, "000.000");
 
 			// An Oco order shows the position quantity on the send button, and other types show
 			// the selected quantity, matching what IsValidOrderInfo checks.
@@ -959,9 +959,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 			string strOrderValuePreview = string.Format("{0}: {1} {2}: {3}",
 																strOrderTotalValueLable,
-																MarketDataBinder.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)orderTotalValue, "000,000.000"),
+																FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)orderTotalValue, "000,000.000"),
 																strOrderCommissionValueLable,
-																MarketDataBinder.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)orderCommissionValue, "000,000.000"));
+																FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_Properties.OrderInfo.FullSymbol, (double)orderCommissionValue, "000,000.000"));
 
 			_Header_PaperTradingBuyAndSellOrderDetails.UpdateOrderValue(strOrderValuePreview);
 		}

@@ -1409,11 +1409,11 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             decimal rPrice = GetPrice();
             decimal rValue = rQty * rPrice;
 
-            pnlSendButton.Price = Garvonia.GarvoniaRegularDataFormat.Instance.ToStringFormattedAccordingToMarket(properties.OrderInfo.Symbol, (double)rPrice);
+            pnlSendButton.Price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(properties.OrderInfo.Symbol, (double)rPrice);
             pnlSendButton.Quantity = rQty;
 
             string text = FormMessageConstants.ValueSummary.ArabizingFormText(12);
-            pnlOrderDetails.SetOrderValue(string.Format("{0}: {1}", text, Garvonia.GarvoniaRegularDataFormat.Instance.ToStringFormattedAccordingToMarket(properties.OrderInfo.Symbol, (double)rValue)));
+            pnlOrderDetails.SetOrderValue(string.Format("{0}: {1}", text, FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(properties.OrderInfo.Symbol, (double)rValue)));
         }
 
         private decimal GetPrice()

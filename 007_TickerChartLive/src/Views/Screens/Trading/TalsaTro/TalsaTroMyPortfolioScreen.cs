@@ -765,9 +765,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                             newRow.Cells[COLUMN_KEY_STOCK_COMPANY_NAME].Value = TickerChartLive.Services.Grid.CustomGridSharedMethods.CreateCellWithIconInfo(stockCompanyInfo, stockCompanyInfo.Name, GridIconType.AllIcons);
                             newRow.Cells[COLUMN_KEY_PORTFOLIO_NAME].Value = TickerChartLive.Services.Trading.TalsaTro.TalsaTroService.Instance.GetPortfolioName(item.PortfolioNumber);
                             newRow.Cells[COLUMN_KEY_QUANTITY].Value = Common.ConversionUtils.ToString(item.Quantity, Common.GlobalConstants.FIELD_DECIMAL_FORMAT);
-                            newRow.Cells[COLUMN_KEY_COST].Value = MarketsInfoService.Instance.ToStringFormattedAccordingToMarket(item.Symbol, item.AverageCostPrice, "0.0000");
+                            newRow.Cells[COLUMN_KEY_COST].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(item.Symbol, item.AverageCostPrice, "0.0000");
                             newRow.Cells[COLUMN_KEY_TRADING_PRICE].Value = "0";
-                            newRow.Cells[COLUMN_KEY_OPEN_POSITION_COST_BASE_CURRENCY].Value = MarketsInfoService.Instance.ToStringFormattedAccordingToMarket(item.Symbol, item.CostValue, "0.0000");
+                            newRow.Cells[COLUMN_KEY_OPEN_POSITION_COST_BASE_CURRENCY].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(item.Symbol, item.CostValue, "0.0000");
                             newRow.Cells[COLUMN_KEY_UNSETTLED_SELL_QUANTITY].Value = Common.ConversionUtils.ToString(item.UnSettledSellQuantity, Common.GlobalConstants.FIELD_DECIMAL_FORMAT);
                             newRow.Cells[COLUMN_KEY_MARKET_VALUE].Value = "0";
                             newRow.Cells[COLUMN_KEY_GAIN_OPEN].Value = "0";
@@ -826,9 +826,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                     // ChangeCellValue also reports the old value to the sorter, so sorted order
                     // follows the live values.
                     ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_TRADING_PRICE], currentFormattedPrice); // COLUMN_KEY_TRADING_PRICE
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_MARKET_VALUE], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount), symbol)); // COLUMN_KEY_MARKET_VALUE
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount - cost), symbol));  // COLUMN_KEY_GAIN_OPEN
-                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN_PERCENTAGE], MarketsInfoService.Instance.FormatField(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE, Common.ConversionUtils.ToString(((marketValueAmount - cost) / cost) * 100), symbol)); // COLUMN_KEY_GAIN_OPEN_PERCENTAGE
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_MARKET_VALUE], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount), symbol)); // COLUMN_KEY_MARKET_VALUE
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount - cost), symbol));  // COLUMN_KEY_GAIN_OPEN
+                    ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN_PERCENTAGE], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE, Common.ConversionUtils.ToString(((marketValueAmount - cost) / cost) * 100), symbol)); // COLUMN_KEY_GAIN_OPEN_PERCENTAGE
                     bool isUpTrade = currentPrice > cost;
                     UpdatePriceHighlightColor(key, COLUMN_KEY_TRADING_PRICE, isUpTrade);
                 }
@@ -1737,6 +1737,18 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 return null;
 
             return position.Symbol;
+        }
+
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            var symbols = new System.Collections.Generic.List<string>();
+            foreach (EvteRio.Windows.iGridLib.iGRow row in CustomIGrid1.SelectedRows)
+            {
+                var position = (TalsaTroPositionInfo)row.Tag;
+                if (position != null && !string.IsNullOrEmpty(position.Symbol))
+                    symbols.Add(position.Symbol);
+            }
+            return symbols;
         }
         public string GetCompanyPrice() { return null; }
         public string GetWatchListID() { return null; }

@@ -1591,6 +1591,14 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             return CustomIGrid1.Rows[CustomIGrid1.CurRowIndex].Key;
         }
 
+        public System.Collections.Generic.List<string> GetSelectedSymbols()
+        {
+            var symbols = new System.Collections.Generic.List<string>();
+            foreach (EvteRio.Windows.iGridLib.iGRow row in CustomIGrid1.SelectedRows)
+                symbols.Add(row.Key);
+            return symbols;
+        }
+
         public string GetWatchListID()
         {
             return null;

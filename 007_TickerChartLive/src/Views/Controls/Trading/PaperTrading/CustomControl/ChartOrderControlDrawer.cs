@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
                         // 0.50 and total 100, shown with sign and two decimals.
                         var diff = chartOrderDrawer.Parent.LastTradePrice - chartOrderDrawer.Price.Value;
                         var total = chartOrderDrawer.Quantity * diff;
-                        text = AppSettings.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol,
+                        text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol,
                             total, "+2");
                         var order = (ChartOrderControl) chartOrderDrawer;
                         // A diff of zero counts as down and takes PriceDownColor.
@@ -214,7 +214,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             var brush = labelStyle.TextBrush ?? new SolidBrush(chartOrderDrawer.QuantityTextColor);
 
             double value = (double) chartOrderDrawer.Price;
-            string text = AppSettings.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value, "2");
+            string text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value, "2");
 
             var font = yAxis.LabelFont;
             // The label is one font height tall and centered on the price's Y coordinate, 2 px

@@ -89,7 +89,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             if (chartOrderDrawer is ChartOrderControl && chartOrderDrawer.ChartOrderType == ChartOrderType.PROFIT_AND_LOSS)
             {
                 var chartOrderControl = (ChartOrderControl)chartOrderDrawer;
-                text = TickerSettingController.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol,
+                text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol,
                     chartOrderControl.ProfitLoss, TickerChartLiveProperties.TickerSettingProperty.NAME);
                 textColor = chartOrderControl.ProfitLoss > 0 ? chartOrderControl.PriceUpColor : chartOrderControl.PriceDownColor;
                 font = chartOrderDrawer.NumbersFont;
@@ -180,7 +180,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             }
 
             var value = chartOrderDrawer.Price;
-            var str = TickerSettingController.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value, TickerChartLiveProperties.TickerSettingProperty.NAME);
+            var str = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value, TickerChartLiveProperties.TickerSettingProperty.NAME);
             var font = axisY.LabelFont;
             // The label is vertically centred on the order price: its top sits half a font height
             // above CalcY(price). It is 2px narrower than the axis.
