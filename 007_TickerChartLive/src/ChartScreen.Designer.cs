@@ -494,7 +494,7 @@ namespace TickerChartLive
                     ResetChart(true);
                 }
 
-                public void ResetChart(bool needToResetRegisterChart)
+                public void ResetChart(bool needToResetRegisterChart = false)
                 {
                     if (needToResetRegisterChart)
                     {

@@ -79,6 +79,13 @@ namespace TickerChartLive_Properties
 	/// </summary>
 	public class clsChartGlobaleProperties
 	{
+		/// <summary>
+		/// The directions the chart scrolls in (TickerChartChartControl_Zoom.ScrollChart and
+		/// ScrollOnCandle): towards the later bars, or the earlier ones.
+		/// </summary>
+		public const string ScrollRight = "ScrollRight";
+		public const string ScrollLeft = "ScrollLeft";
+
 		#region Variablas
 
 		#region Serializable

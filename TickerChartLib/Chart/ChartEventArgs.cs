@@ -35,6 +35,8 @@ namespace TickerChartLib
     {
         public object Instance;
         public double Price;
+        public Point Location;
+        public FormulaArea Area;
     }
 
     public delegate void PlusSignHandler(object sender, PlusSignArgs e);

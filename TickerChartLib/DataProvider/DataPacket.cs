@@ -30,6 +30,15 @@ namespace TickerChartLib.DataProvider
             this.AdjClose = AdjClose;
         }
 
+        /// <summary>
+        /// A bar dated by its OLE Automation date, as the streamers give it; with no adjustment
+        /// known, its adjusted close is its close.
+        /// </summary>
+        public DataPacket(string Symbol, double Date, double Open, double High, double Low, double Close, double Volume, double Amount)
+            : this(Symbol, DateTime.FromOADate(Date), Open, High, Low, Close, Volume, Amount, Close)
+        {
+        }
+
         public double DoubleDate
         {
             get { return Date.ToOADate(); }

@@ -360,7 +360,7 @@ namespace TickerChartLib.TickerForm
                     _DragEndBar = Chart.EndBar;
                 }
                 if (MouseDownInfo.HitType == FormulaHitType.Object && PlusSignClicked != null && MouseDownInfo.Area != null)
-                    PlusSignClicked(this, new PlusSignArgs { Instance = this, Price = MouseDownInfo.Area.AxisY.GetValueFromY(e.Y) });
+                    PlusSignClicked(this, new PlusSignArgs { Instance = this, Price = MouseDownInfo.Area.AxisY.GetValueFromY(e.Y), Location = e.Location, Area = MouseDownInfo.Area });
                 NeedRedraw();
             }
             base.OnMouseDown(e);

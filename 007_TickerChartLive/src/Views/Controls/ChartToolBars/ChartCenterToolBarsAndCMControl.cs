@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 			// An unchecked extended-session toggle means the chart uses primary trading hours
 			// only.
 			chartCenter.ActiveChartScreen.TickerChartChartControl1.ChartControlProperties.TradingSessionType = !chartCenterToolbar.TBDDI_Show_ExtendedSession.Checked 
-								? SessionTradingHours.MarketTradingSessionType.Primary : SessionTradingHours.MarketTradingSessionType.Extended;
+								? Common.SessionTradingHours.MarketTradingSessionType.Primary : Common.SessionTradingHours.MarketTradingSessionType.Extended;
 
 			chartCenterToolbar.TBFBTN_Redo.Enabled = chartCenter.ActiveChartScreen.TickerChartChartControl1.CanRedo();
 			chartCenterToolbar.TBFBTN_Undo.Enabled = chartCenter.ActiveChartScreen.TickerChartChartControl1.CanUndo();

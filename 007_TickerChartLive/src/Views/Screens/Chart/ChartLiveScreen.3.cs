@@ -327,7 +327,7 @@ namespace TickerChartLive.Views.Screens.Chart
                     ChartControlProperties.Show_Session_Breaks;
                 ((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =
                     (ChartControlProperties.TradingSessionType ==
-                     SessionTradingHours.MarketTradingSessionType.Extended);
+                     Common.SessionTradingHours.MarketTradingSessionType.Extended);
             }
             catch (Exception exception)
             {
@@ -425,7 +425,7 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void RightMouseButtonClicked(object sender, MouseEventArgs e)
         {
-            if (!_DuChartControlContextMenu.IsValueCreated)
+            if (!_ContextMenuChartLazy.IsValueCreated)
             {
                 duc.ContextMenuStrip = _ContextMenuChart;
             }

@@ -53,6 +53,7 @@ namespace TickerChartLive.Views.Screens.Chart
         private clsChartLiveProperties _ChartLiveProperties;
         private clsChartLiveProperties dvx => _ChartLiveProperties;
         private Lazy<ChartContextMenuControl> _ContextMenuChartLazy;
+        private bool customIntervalRemoved;
 
         protected CustomAutoHideToolbar CustomAutoHideToolbar1;
         protected FlatAutoHideToolbarItem Toolbar_PublishIdea;
@@ -156,7 +157,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 // An undocked drawings toolbar is saved as an empty layout string. On load, an
                 // empty string leaves the current toolbar layout unchanged, so a floating position
                 // is never restored.
-                _ChartLiveProperties.ToolbarsLayout = _TechnicalDrawingsToolbarControl.ParentDocking == DockingControl.DockableToolbarEnum.eStyle.eStyle_Undocked ? "" : _ToolBarManager.ToolBarsLayout;
+                _ChartLiveProperties.ToolbarsLayout = _TechnicalDrawingsToolbarControl.ParentDocking == DockStyle.None ? "" : _ToolBarManager.ToolBarsLayout;
                 _ChartLiveProperties.IsTechnicalDrawingsToolbarVisible = Toolbar_TechnicalDrawings.Checked;
                 // Position and size are captured only when the flag says the window is shown.
                 // Otherwise the previously saved values stay, and the window reopens where it last
@@ -173,7 +174,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
                 // The dock style is written only while docked. When the toolbar floats, the last
                 // docked style is kept, so it can be used again the next time the toolbar docks.
-                if (_TechnicalDrawingsToolbarControl.ParentDocking != DockingControl.DockableToolbarEnum.eStyle.eStyle_Undocked)
+                if (_TechnicalDrawingsToolbarControl.ParentDocking != DockStyle.None)
                     _ChartLiveProperties.TechnicalDrawingsToolBarDockStyle = _TechnicalDrawingsToolbarControl.ParentDocking;
                 _ChartLiveProperties.QuickTechnicalDrawingsToolbarUsageString = _TechnicalDrawingsToolbarControl.LayoutString;
                 // Tab state is gathered last, after all toolbar and helper-window fields are

@@ -30,7 +30,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             this.duc = new ChartControl4.TickerChartChartControl("XP");
 
-            this.duc.OpenTradingPropertiesRequested += Chart_OpenTradingProperties;
+            this.duc.OpenTradingPropertiesRequested += TickerChartChartControl1_OpenTradingProperties;
             this.duc.MainSeriesDoubleClicked += TickerChartChartControl1_MainSeriesDoubleClicked;
             this.duc.TickerChartControl_Drawings.ChartControlDrawingClicked += ChartControlDrawingClicked;
             this.duc.ShowAnnouncementCompanyRequested += OpenAnnouncementDetailsDialog;

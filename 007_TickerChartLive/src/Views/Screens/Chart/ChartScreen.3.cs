@@ -290,7 +290,7 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // A failure anywhere is logged and swallowed. Indicators added before the failure
                 // stay on the chart.
-                ServerLogger.ServerLogger.Instance.LogError(exc);
+                Common.ServerLogger.ServerLogger.Instance.LogError(exc);
             }
         }
 

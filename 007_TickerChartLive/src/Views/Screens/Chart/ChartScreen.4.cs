@@ -374,12 +374,12 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void Receive_Ctrl_RightArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(1);
+            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_Ctrl_LeftArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(-1);
+            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_RightArrow_Shortcut()
@@ -387,13 +387,13 @@ namespace TickerChartLive.Views.Screens.Chart
             // During replay, the arrow keys move the chart only in candle-by-candle mouse mode.
             // Right scrolls by -1 and left by +1 candle.
             if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(-1);
+                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_LeftArrow_Shortcut()
         {
             if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(1);
+                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_UpArrow_Shortcut()

@@ -309,7 +309,7 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
             TcAppSharedMethods.RecordSpecificWindow(this, null, null);
         }
         public abstract string GetWatchlistID();
-        public static void OpenDockableWindow(TCDockContent childWindow, DockState dockSituation)
+        public static void OpenDockableWindow(TCDockContent childWindow, DockState dockSituation = DockState.Document)
         {
             try
             {

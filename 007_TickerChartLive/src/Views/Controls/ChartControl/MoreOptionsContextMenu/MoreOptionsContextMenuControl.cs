@@ -47,6 +47,8 @@ namespace TickerChartLive.Views.Controls.ChartControl.MoreOptionsContextMenu
         private FlatMenuStripSeparator OptionsRuleMenuItemSeparator;
         internal FlatContextMenuSubItem settingsMenuItem;
         private FlatMenuStripSeparator settingsMenuItemSeparator;
+        internal FlatContextMenuSubItem tsmiAddAlert => AddAlertMenuItem;
+        internal FlatContextMenuSubItem tsmiNewIndicator => movingAveragesMenuItem;
 
 
         public MoreOptionsContextMenuControl(int minContextWidth)
