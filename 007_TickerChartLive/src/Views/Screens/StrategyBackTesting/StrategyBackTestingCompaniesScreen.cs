@@ -13,6 +13,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services;
+using FenvoVo.Menu.ContextMenu;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using ObtaRia;

@@ -22,6 +22,8 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 	using global::FenvoVo.Forms.MessageBox.Service;
 	using global::FenvoVo.Menu.ContextMenu;
 	using Services.ApplicationProperties;
+	using Services.ApplicationsSharedMethods;
+	using Services.AuthorizationSession;
 	using Services.Login;
 	using Services.Screens;
 	using Services.BackTesting;
