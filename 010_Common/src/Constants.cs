@@ -3,7 +3,26 @@ namespace Common {
     /// Holds per-exchange codes and currency names in Arabic and English, plus properties that pick
     /// one language from GlobalFlags.IsArabic.
     /// </summary>
-    public static class Constants {
+    public static partial class Constants {
+
+        /// <summary>
+        /// Keys of the fields of a time and sales message of the streamer; each field holds one
+        /// value per trade.
+        /// </summary>
+        public static class Fields {
+            public const string ID = "ID";
+            public const string DATE = "DATE";
+            public const string TIME = "TIME";
+            public const string LAST = "LAST";
+            public const string VALUE = "VALUE";
+            public const string VOLUME = "VOLUME";
+            public const string CHANGE = "CHANGE";
+            public const string CHANGE_PERCENT = "CHANGE_PERCENT";
+            public const string BARGAIN_DIRECTION = "BARGAIN_DIRECTION";
+            public const string BARGAIN_CONDITION_CODE = "BARGAIN_CONDITION_CODE";
+            public const string SPLIT = "SPLIT";
+            public const string SPECIAL_TRADE = "SPECIAL_TRADE";
+        }
 
         public const int DEFAULT_FRM_NEW_CONDITION_WIDTH = 885;
         public const int DEFAULT_FRM_NEW_CONDITION_HIGHT = 485;
@@ -435,5 +454,11 @@ namespace Common {
         public const string FOREX_MARKET_ABRV = "FRX";
 
         public const string GENERAL_INDEX_CATEGORY_ID = "5";
+
+        // The visitor account's stored credentials: a saved login equal to these (or empty) is a
+        // visitor login. The DDE service name under which the main window answers quote requests.
+        public const string VisitorLogin = "visitor";
+        public const string VisitorPassword = "visitor";
+        public const string NDde_TickerChart_OnDemand_Service = "TickerChart";
     }
 }

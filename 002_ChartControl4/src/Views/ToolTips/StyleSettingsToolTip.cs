@@ -8,6 +8,7 @@ using FenvoVo.CustomControls.CustomColorPickerControl;
 using FenvoVo.CustomControls.CustomLineSizeControl;
 using FenvoVo.CustomControls.LinePatternControl;
 using FenvoVo.CustomControls.CustomLineTransparentControl;
+using LanguageManager = ChartControl4.FormTextLocalizer;
 
 namespace ChartControl4.Views.ToolTips
 {
@@ -111,7 +112,7 @@ namespace ChartControl4.Views.ToolTips
 
         public override ToolTipType ToolTipType
         {
-            get { return ToolTipType.StyleSettings; }
+            get { return ToolTipType.StyleSettingsToolTip; }
         }
 
         /// <summary>

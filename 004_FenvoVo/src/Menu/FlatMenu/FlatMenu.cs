@@ -14,6 +14,10 @@ namespace FenvoVo.Menu.FlatMenu
         #region Declaration
 
         private Color _BorderColor;
+        private bool _UseCalcualtedWidth;
+        private Size _CalculatedSize;
+        private Image _L_OverflowIcon;
+        private Image _R_OverflowIcon;
 
         #endregion
 
@@ -44,6 +48,49 @@ namespace FenvoVo.Menu.FlatMenu
             set { _BorderColor = value; }
         }
 
+        /// <summary>
+        /// When set, the menu takes the width its items need (see MeasureSize); when cleared, its
+        /// owner sets the width.
+        /// </summary>
+        public bool UseCalcualtedWidth
+        {
+            get { return _UseCalcualtedWidth; }
+            set
+            {
+                _UseCalcualtedWidth = value;
+                if (value)
+                {
+                    MeasureSize();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Image of the overflow button while the menu runs right to left.
+        /// </summary>
+        public Image L_OverflowIcon
+        {
+            get { return _L_OverflowIcon; }
+            set
+            {
+                _L_OverflowIcon = value;
+                UpdateOverflowIcon();
+            }
+        }
+
+        /// <summary>
+        /// Image of the overflow button while the menu runs left to right.
+        /// </summary>
+        public Image R_OverflowIcon
+        {
+            get { return _R_OverflowIcon; }
+            set
+            {
+                _R_OverflowIcon = value;
+                UpdateOverflowIcon();
+            }
+        }
+
         #endregion
 
         #region Methods
@@ -53,6 +100,44 @@ namespace FenvoVo.Menu.FlatMenu
             FlatMenuStripSeparator separator = new FlatMenuStripSeparator();
             this.Items.Add(separator);
             return separator;
+        }
+
+        private void UpdateOverflowIcon()
+        {
+            this.OverflowButton.Image = this.RightToLeft == RightToLeft.Yes ? _L_OverflowIcon : _R_OverflowIcon;
+        }
+
+        protected override void OnRightToLeftChanged(System.EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            UpdateOverflowIcon();
+        }
+
+
+        /// <summary>
+        /// The size the visible items need side by side, padding and margins included; applied as
+        /// the menu's width while UseCalcualtedWidth is set.
+        /// </summary>
+        public Size MeasureSize()
+        {
+            int width = this.Padding.Horizontal;
+            int height = 0;
+            foreach (ToolStripItem item in this.Items)
+            {
+                if (!item.Available)
+                {
+                    continue;
+                }
+                Size itemSize = item.GetPreferredSize(Size.Empty);
+                width += itemSize.Width + item.Margin.Horizontal;
+                height = System.Math.Max(height, itemSize.Height + item.Margin.Vertical);
+            }
+            _CalculatedSize = new Size(width, System.Math.Max(height + this.Padding.Vertical, this.Height));
+            if (_UseCalcualtedWidth && this.Width != _CalculatedSize.Width)
+            {
+                this.Width = _CalculatedSize.Width;
+            }
+            return _CalculatedSize;
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)

@@ -1,3 +1,5 @@
+using TickerChartLive.Services.TextTranslation;
+using Common;
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
 {
     #region
@@ -326,7 +328,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                ButtonImage = Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions, 
                                ButtonImageHover = Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions_MouseHover, 
                                ButtonText =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_SHOWADVANCEDOPTIONS", 108), 
                                ButtonForeColorHover =
                                    Main.CurrentTheme.TradeStationBuyAndSell_ShowAdvancedOptions_ForeColor, 
@@ -355,7 +357,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top, 
                                NonResizableFont = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_EXPIRATIONHEADER", 107), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleLeft
                            };
@@ -371,7 +373,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top, 
                                Height = 21, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_TAKEPROFITPRICE", 103), 
                                NonResizableFont = true, 
                                Font = Main.CurrentTheme.SmallFont.NonResizableFont
@@ -385,7 +387,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                BackColor = System.Drawing.Color.Transparent, 
                                Top = top, 
                                Height = 21, 
-                               Text = TickerFormLanguageServices.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_STOPLOSS", 93), 
+                               Text = TcTextTranslation.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_STOPLOSS", 93), 
                                NonResizableFont = true, 
                                Font = Main.CurrentTheme.SmallFont.NonResizableFont
                            };
@@ -447,7 +449,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top + 1, 
                                AutoSize = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_ROUTINGHEADER", 119), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleCenter, 
                                NonResizableFont = true
@@ -473,7 +475,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                Top = top + 1, 
                                AutoSize = true, 
                                Text =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_EXPIRATION", 
                                        15), 
                                TextAlign = System.Drawing.ContentAlignment.MiddleCenter, 
@@ -517,7 +519,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                                ButtonImage = Main.CurrentTheme.TradeStationBuyAndSell_HideAdvancedOptions, 
                                ButtonImageHover = Main.CurrentTheme.TradeStationBuyAndSell_HideAdvancedOptions_MouseHover, 
                                ButtonText =
-                                   TickerFormLanguageServices.ArabizingFormText(
+                                   TcTextTranslation.ArabizingFormText(
                                        @"TRADESTATION_ORDERDETAILS_HIDEADVANCEDOPTIONS", 
                                        109), 
                                ButtonForeColorHover =
@@ -1544,9 +1546,9 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 orderInfo.TradeAction, orderValue, commission);
 
             // order total text
-            var itemTitle = TickerFormLanguageServices.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_MAXVALUEORDER", 104);
+            var itemTitle = TcTextTranslation.ArabizingFormText(@"TRADESTATION_ORDERDETAILS_MAXVALUEORDER", 104);
 
-            this.txtOrderValue.Text = $@"{itemTitle}: {MarketsFormattingService.Instance.ToStringFormattedAccordingToMarket(orderInfo.FullSymbol, orderTotalValue, @"C")}";
+            this.txtOrderValue.Text = $@"{itemTitle}: {FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderInfo.FullSymbol, orderTotalValue, @"C")}";
         }
 
         /// <summary>

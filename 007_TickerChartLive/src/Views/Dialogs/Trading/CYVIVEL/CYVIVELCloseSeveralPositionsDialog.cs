@@ -4,6 +4,9 @@ using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
+using TickerChartLive.Services.TextTranslation;
+using System.Collections;
+using System.Linq;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {
@@ -13,13 +16,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
     /// </summary>
     public class CYVIVELCloseSeveralPositionsDialog : DeleteSeveralDialog
     {
+        public CYVIVELCloseSeveralPositionsDialog(IEnumerable lstToDelete)
+            : base(lstToDelete.Cast<object>().ToList())
+        {
+        }
+
         #region Properties
 
         public override string Title
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 0);
+                return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 0);
             }
         }
 
@@ -27,18 +35,18 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             get
             {
-                return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 1);
+                return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 1);
             }
         }
 
         public override string SuccessMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 4); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 4); }
         }
 
         public override string ErrorMessage
         {
-            get { return AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 3); }
+            get { return TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 3); }
         }
 
         #endregion Properties
@@ -74,7 +82,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             CYVIVELPositionInfo posToDelete = (CYVIVELPositionInfo) obj;
 
-            string statusMessage = AbuHelper.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 2);
+            string statusMessage = TcTextTranslation.ArabizingFormText("CYVIVELCloseSeveralPositionsDialogText", 2);
             string companyName = MarketsInfoService.Instance.GetCompanyName(posToDelete.Symbol);
 
             return string.Format(statusMessage, companyName);

@@ -83,7 +83,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             {
                 // The screen requires the feature to be authorised and the open-screen limit not
                 // to be reached.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.SeldaBex_MyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }
@@ -118,7 +118,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
         private string GetWindowTitle()
         {
-            return GlobalArabizer.ArabizingFormText("My Portfolio", 1);
+            return TcTextTranslation.ArabizingFormText("My Portfolio", 1);
         }
 
         #endregion
@@ -397,20 +397,20 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             col_IsTradable.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             col_IsTradable.ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
-            CustomIGrid1.AddColumnWithIcons("Symbol", GlobalArabizer.ArabizingFormText("My Portfolio", 3), 80, true, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 1) });
+            CustomIGrid1.AddColumnWithIcons("Symbol", TcTextTranslation.ArabizingFormText("My Portfolio", 3), 80, true, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 1) });
 
             iGCol col_Description = CustomIGrid1.AddColumnWithIcons("Description", TcTextTranslation.ArabizingFormText("Symbol", 14), 180, false, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.CompanyAbrv, 2) });
             col_Description.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
             col_Description.ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
 
-            CustomIGrid1.AddDefaultColumn("OpenQty", GlobalArabizer.ArabizingFormText("My Portfolio", 4), 80, true);
-            CustomIGrid1.AddDefaultColumn("AvailableQty", GlobalArabizer.ArabizingFormText("My Portfolio", 5), 80, true);
-            CustomIGrid1.AddDefaultColumn("AVGPRICE", GlobalArabizer.ArabizingFormText("My Portfolio", 6), 80, true);
-            CustomIGrid1.AddDefaultColumn("COST", GlobalArabizer.ArabizingFormText("My Portfolio", 8), 80, true);
-            CustomIGrid1.AddDefaultColumn("Price", GlobalArabizer.ArabizingFormText("My Portfolio", 7), 80, true);
-            CustomIGrid1.AddDefaultColumn("MarketValue", GlobalArabizer.ArabizingFormText("My Portfolio", 9), 80, true);
-            CustomIGrid1.AddDefaultColumn("UnrealizedPL", GlobalArabizer.ArabizingFormText("My Portfolio", 10), 80, true);
-            CustomIGrid1.AddDefaultColumn("Action", GlobalArabizer.ArabizingFormText("My Portfolio", 15), 95, true);
+            CustomIGrid1.AddDefaultColumn("OpenQty", TcTextTranslation.ArabizingFormText("My Portfolio", 4), 80, true);
+            CustomIGrid1.AddDefaultColumn("AvailableQty", TcTextTranslation.ArabizingFormText("My Portfolio", 5), 80, true);
+            CustomIGrid1.AddDefaultColumn("AVGPRICE", TcTextTranslation.ArabizingFormText("My Portfolio", 6), 80, true);
+            CustomIGrid1.AddDefaultColumn("COST", TcTextTranslation.ArabizingFormText("My Portfolio", 8), 80, true);
+            CustomIGrid1.AddDefaultColumn("Price", TcTextTranslation.ArabizingFormText("My Portfolio", 7), 80, true);
+            CustomIGrid1.AddDefaultColumn("MarketValue", TcTextTranslation.ArabizingFormText("My Portfolio", 9), 80, true);
+            CustomIGrid1.AddDefaultColumn("UnrealizedPL", TcTextTranslation.ArabizingFormText("My Portfolio", 10), 80, true);
+            CustomIGrid1.AddDefaultColumn("Action", TcTextTranslation.ArabizingFormText("My Portfolio", 15), 95, true);
 
             CustomIGrid1.ShowVerticalGridlines = ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
             CustomIGrid1.VerticalGridlinesColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.VerticalGridlinesColor;
@@ -456,7 +456,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             //Account Balance
             accountBalanceToolbarItem = new FlatAutoHideToolbarItem();
-            accountBalanceToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("My Portfolio", 14);
+            accountBalanceToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("My Portfolio", 14);
             accountBalanceToolbarItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             accountBalanceToolbarItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             accountBalanceToolbarItem.ItemImage = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_AccountBalance;
@@ -480,7 +480,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             autoHideToolbar.Controls.Add(new FlatAutoHideToolbarSeprator());
             
             refreshToolbarItem = new FlatAutoHideToolbarItem();
-            refreshToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("My Portfolio", 2);
+            refreshToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("My Portfolio", 2);
             refreshToolbarItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             refreshToolbarItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
             refreshToolbarItem.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
@@ -493,7 +493,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             if (!ApplicationStateService.Instance.IsConnectedToInternet)
             {
-                MessageBoxParams parameter = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Connection has been lost!", 0), "", GlobalArabizer.ArabizingFormText("Buying power", 16));
+                MessageBoxParams parameter = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Connection has been lost!", 0), "", TcTextTranslation.ArabizingFormText("Buying power", 16));
                 MessageBoxService.ShowMessageBox(parameter, this);
                 return;
             }
@@ -529,7 +529,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
                 if (_properties.SelectedMarket == "#All")
                 {
-                    marketToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+                    marketToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
                 }
                 else
                 {
@@ -731,7 +731,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             if (_properties.SelectedMarket == "#All")
             {
-                marketToolbarItem.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+                marketToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
             }
             else
             {
@@ -805,7 +805,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             // for.
             FlatToolbarSubItem itemMI_All = new FlatToolbarSubItem();
             itemMI_All.RightToLeft = marketToolbarItem.RightToLeft;
-            itemMI_All.ItemText = GlobalArabizer.ArabizingFormText("All", 46);
+            itemMI_All.ItemText = TcTextTranslation.ArabizingFormText("All", 46);
             itemMI_All.Tag = "#All";
             itemMI_All.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             itemMI_All.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
@@ -947,11 +947,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 igRow.Cells["Description"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(companyInfo, companyInfo.Name, GridIconType.CompanyAbrv);
                 igRow.Cells["OpenQty"].Value = Common.ConversionUtils.ToString(position.Quantity, "N0");
                 igRow.Cells["AvailableQty"].Value = Common.ConversionUtils.ToString(position.AvailableQuantity, "N0");
-                igRow.Cells["AVGPRICE"].Value = FieldFormatter.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCost, "N8");
+                igRow.Cells["AVGPRICE"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.AverageCost, "N8");
                 // Price, MarketValue, UnrealizedPL and Action stay blank until the first
                 // last-price quote arrives for the row.
                 igRow.Cells["Price"].Value = @" ";
-                igRow.Cells["COST"].Value = FieldFormatter.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.TotalCost, "N8");
+                igRow.Cells["COST"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(position.Symbol, position.TotalCost, "N8");
                 igRow.Cells["MarketValue"].Value = @" ";
                 igRow.Cells["UnrealizedPL"].Value = @" ";
                 igRow.Cells["Action"].Value = @" ";
@@ -1001,9 +1001,9 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     double _Price_Value = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(_Price_FormattedValue);
 
                     CustomIGrid1.Rows[_IGROW_KEY].Cells["Price"].Value = _Price_FormattedValue;
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FieldFormatter.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FieldFormatter.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
-                    CustomIGrid1.Rows[_IGROW_KEY].Cells["Action"].Value = FieldFormatter.Instance.FormatField("Action", Common.ConversionUtils.ToString((_MarketValue_Value - _Cost_Value) / _Cost_Value * 100d), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["MarketValue"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["UnrealizedPL"].Value = FormattingValuesUtilsForLive.Instance.FormatField(QuoteFields.LAST_PRICE, Common.ConversionUtils.ToString(_MarketValue_Value - _Cost_Value), _IGROW_KEY);
+                    CustomIGrid1.Rows[_IGROW_KEY].Cells["Action"].Value = FormattingValuesUtilsForLive.Instance.FormatField("Action", Common.ConversionUtils.ToString((_MarketValue_Value - _Cost_Value) / _Cost_Value * 100d), _IGROW_KEY);
 
                     // A price equal to the previous one counts as not up, so it gets the down
                     // highlight.
@@ -1135,7 +1135,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             CustomGridButton gridButton = GridButtons[cellButton.RowKey + "_" + cellButton.ColKey];
             gridButton.ClientRectangle = e.Bounds;
-            gridButton.Text = GlobalArabizer.ArabizingFormText("My Portfolio", 11);
+            gridButton.Text = TcTextTranslation.ArabizingFormText("My Portfolio", 11);
 
             gridButton.BackColor = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_Options_BackColor;
             gridButton.BackColorOnMouseHover = ObtaRia.Main.CurrentTheme.SeldaBex_MyPortfolio_Options_MouseOver_BackColor;
@@ -1684,7 +1684,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             symbolContextMenu.AddItem_CompanyNameItem();
 
             sellItem = new FlatContextMenuSubItem();
-            sellItem.ItemText = GlobalArabizer.ArabizingFormText("Sell", 2);
+            sellItem.ItemText = TcTextTranslation.ArabizingFormText("Sell", 2);
             sellItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             sellItem.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             sellItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
