@@ -7,6 +7,7 @@ namespace ChartControl4
 	using EvteRio.Windows.iGridLib;
 	using FenvoVo;
 	using FenvoVo.CustomControls;
+	using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
 	using FenvoVo.Menu;
 	using FenvoVo.Menu.ContextMenu;
 	using TickerChartLib.TickerForm;

@@ -39,11 +39,11 @@ namespace TickerChartLive.Views.Controls.BackTesting
 				// otherwise it is the left portion.
 				if (Common.GlobalFlags.IsArabic)
 				{
-					return this.DockRightPortion;
+					return (int)this.DockRightPortion;
 				}
 				else
 				{
-					return this.DockLeftPortion;
+					return (int)this.DockLeftPortion;
 				}
 			}
 			set

@@ -79,9 +79,9 @@ namespace TickerChartLive.Views.Controls.BackTesting
 		public int WatchListWidth {
 			get {
 				if (GlobalFlags.IsArabic) {
-					return DockRightPortion;
+					return (int)DockRightPortion;
 				}
-				return DockLeftPortion;
+				return (int)DockLeftPortion;
 			}
 			set {
 				if (GlobalFlags.IsArabic) {

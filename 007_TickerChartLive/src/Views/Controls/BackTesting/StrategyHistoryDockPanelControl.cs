@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
         {
             // Arabic layout docks the list on the right, so width maps to the right portion there
             // and the left one otherwise.
-            get { return Common.GlobalFlags.IsArabic ? this.DockRightPortion : DockLeftPortion; }
+            get { return (int)(Common.GlobalFlags.IsArabic ? this.DockRightPortion : DockLeftPortion); }
             set
             {
                 if (Common.GlobalFlags.IsArabic)

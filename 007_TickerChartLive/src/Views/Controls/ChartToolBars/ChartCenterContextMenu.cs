@@ -46,7 +46,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The menu is created with a minimum width of 175 and the provider flag set to true.
             // These values are fixed for every chart that uses this class.
-            var contextMenuChart = new ChartContextMenuControl(AppMinWidth: 175, isFutofxProvider: true);
+            var contextMenuChart = new ChartContextMenuControl(175, true);
 
             contextMenuChart.MBI_IntervalClick += toolBarsControl.MBI_Interval_Click;
             contextMenuChart.MBI_RemoveCustomIntervalClick += toolBarsControl.MBI_RemoveCustomIntervalClick;

@@ -737,7 +737,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // When the user lacks authorization, only the message is shown, and the replay
             // checkbox and controls stay unchanged.
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CHART_REPLAY_WATCH, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CHART_REPLAY_WATCH, out reason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(
                 FeatureType.CHART_REPLAY_WATCH,

@@ -142,6 +142,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
     internal TechnicalDrawingsToolbarControl TechnicalDrawingsToolbarCtr;
 
     // The same items under the names the owning control's files read them.
+    internal FlatToolbarItem _CbTools => mbiToolbarChart_AdvancedTools;
+    internal FlatToolbarItem _CbSymbolsViewer => mbiToolbarChart_AutoComplete;
+    internal FlatToolbarItem _CbChartStyle => mbiToolbarChart_PriceStyle;
+    internal FlatToolbarItem _CbSession => mbiToolbarChartExtra_ExtendedSession;
+    internal FlatToolbarItem _CbTradingSystems => mbiToolbarChartExtra_SmartToolsPatterns;
     internal TechnicalDrawingsToolbarControl QuickTechDrawings => TechnicalDrawingsToolbarCtr;
     internal TechnicalDrawingsToolbarControl _Toolbar => TechnicalDrawingsToolbarCtr;
     internal TechnicalDrawingsToolbarControl iToolBar => TechnicalDrawingsToolbarCtr;
@@ -207,6 +212,29 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
     internal FlatMenuSubItem ove => mbiToolbarChart_PS_PointAndFigure;
     internal FlatMenuSubItem ToolbarMenu_PriceStyles_PointFigure => mbiToolbarChart_PS_PointAndFigure;
     internal FlatMenuSubItem ToolbarMenu_PriceStyles_Kagi => mbiToolbarChart_PS_Kagi;
+
+    // Items of toolbars this chart center does not build (the positions tab, heat map and hot
+    // lists buttons stay null, as their callers expect). The others are never put on a bar; the
+    // owning control still switches them with the replay mode and the price style.
+    internal FlatToolbarItem TBB_ViewTabsAsPositions;
+    internal FlatToolbarItem TBB_Heat_Map;
+    internal FlatToolbarItem TBB_Hot_Lists;
+    internal FlatToolbarItem TBB_ResetCharts = new FlatToolbarItem();
+    internal FlatToolbarItem _CbZoomPeriod = new FlatToolbarItem();
+    internal FlatToolbarItem _CbAdjustment = new FlatToolbarItem();
+    internal FlatToolbarItem _CbScale = new FlatToolbarItem();
+    internal FlatToolbarItem _CbStrategies = new FlatToolbarItem();
+    internal FlatToolbarItem _CbScanner = new FlatToolbarItem();
+    internal FlatToolbarItem _CbGrid = new FlatToolbarItem();
+    internal FlatToolbarItem _CbLegend = new FlatToolbarItem();
+    internal FlatToolbarItem _CbTimeAndSales = new FlatToolbarItem();
+    internal FlatToolbarItem _CbLayout = new FlatToolbarItem();
+    internal FlatToolbarItem _CbTheme = new FlatToolbarItem();
+    internal FlatToolbarItem _ExportToExcelMenuItem = new FlatToolbarItem();
+    internal FlatToolbarItem _ISSuggestIndicator = new FlatToolbarItem();
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_Equivolume = new FlatMenuSubItem();
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_MacleodCandle = new FlatMenuSubItem();
+    internal FlatMenuSubItem ToolbarMenu_PriceStyles_MacleodEquivolume = new FlatMenuSubItem();
 
     #endregion
 

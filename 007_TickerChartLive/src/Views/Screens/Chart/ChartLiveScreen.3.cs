@@ -57,7 +57,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.ReplayBar,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ReplayBar, this,
@@ -506,7 +506,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // Only custom intervals need the Intraday feature. Built-in ones pass without a check.
             if (interval.IsCustomInterval &&
                 !AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
                     unAuthorizedFeatureReason);
@@ -553,7 +553,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
@@ -574,7 +574,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
@@ -678,7 +678,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.CustomPeriod,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CustomPeriod, this,

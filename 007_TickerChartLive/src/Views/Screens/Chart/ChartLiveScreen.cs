@@ -354,7 +354,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // Every menu event is wired once, when the lazy factory first runs. Any handler added
             // here takes effect only on menus built afterwards.
-            var contextMenu  = new ChartContextMenuControl(interval: 175);
+            var contextMenu  = new ChartContextMenuControl(175, false);
             contextMenu.MBI_IntervalClick += MBI_Interval_Click;
             contextMenu.MBI_RemoveCustomIntervalClick += MBI_RemoveCustomIntervalClick;
             contextMenu.MBI_CustomIntervalClick += MBI_CustomInterval_Click;

@@ -152,7 +152,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             Common.UnAuthorizedFeatureReason unAuthorizedFeatureReason = default;
 
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.DrawingSavePoints, ref unAuthorizedFeatureReason))
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.DrawingSavePoints, out unAuthorizedFeatureReason))
             {
                 Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.DrawingSavePoints, this, unAuthorizedFeatureReason);
 
@@ -197,7 +197,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             Common.UnAuthorizedFeatureReason unAuthorizedFeatureReason = default;
 
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.PublishChart, ref unAuthorizedFeatureReason))
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.PublishChart, out unAuthorizedFeatureReason))
             {
                 Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.PublishChart, this, unAuthorizedFeatureReason);
 

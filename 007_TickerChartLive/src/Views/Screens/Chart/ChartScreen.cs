@@ -569,7 +569,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		private void DeleteChartAlerts() {
 			UnAuthorizedFeatureReason Reason=default(UnAuthorizedFeatureReason);
 			try {
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts, ref Reason)) {
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts, out Reason)) {
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Alerts, this, Reason);
 					return;
 				}

@@ -108,9 +108,9 @@ namespace TickerChartLive.Views.Screens.ChartCenter
             {
                 if (GlobalFlags.IsArabic)
                 {
-                    return _ChartCenter.ChartCenterDockPanel.DockRightPortion;
+                    return (int)_ChartCenter.ChartCenterDockPanel.DockRightPortion;
                 }
-                return _ChartCenter.ChartCenterDockPanel.DockLeftPortion;
+                return (int)_ChartCenter.ChartCenterDockPanel.DockLeftPortion;
             }
             set
             {
