@@ -332,14 +332,14 @@ namespace TickerChartLive
                 {
                     if (duc.ChartWinControl1.HasExtendedTradingSession == true)
                     {
-                        if (ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.RegularSession)
-                            return Common.SessionTradingHours.MarketTradingSessionType.Closed;
+                        if (ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Regular)
+                            return Common.SessionTradingHours.MarketTradingSessionType.Regular;
                         else
                             return ChartControlProperties.TradingSessionType;
                     }
                     else
                     {
-                        return Common.SessionTradingHours.MarketTradingSessionType.RegularSession;
+                        return Common.SessionTradingHours.MarketTradingSessionType.Regular;
                     }
                 }
 
@@ -417,7 +417,7 @@ namespace TickerChartLive
 
                     if (CompanyInterval == TickerChartLive_Properties.EnumIntervals.EnumInterval_Minutes)
                     {
-                        if (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.ExtendedSession)
+                        if (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Extended)
                         {
                             dus = Services.CurrentMinuteDay.CurrentMinuteDayMode.ExtendedMinute;
                         }

@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 			// An unchecked extended-session toggle means the chart uses primary trading hours
 			// only.
 			chartCenter.ActiveChartScreen.TickerChartChartControl1.ChartControlProperties.TradingSessionType = !chartCenterToolbar.TBDDI_Show_ExtendedSession.Checked 
-								? Common.SessionTradingHours.MarketTradingSessionType.Primary : Common.SessionTradingHours.MarketTradingSessionType.Extended;
+								? Common.SessionTradingHours.MarketTradingSessionType.Regular : Common.SessionTradingHours.MarketTradingSessionType.Extended;
 
 			chartCenterToolbar.TBFBTN_Redo.Enabled = chartCenter.ActiveChartScreen.TickerChartChartControl1.CanRedo();
 			chartCenterToolbar.TBFBTN_Undo.Enabled = chartCenter.ActiveChartScreen.TickerChartChartControl1.CanUndo();
@@ -398,7 +398,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
 			// Reapplies the cursor with an invalid marker, so the chart picks up the cursor just
 			// set on the object manager.
-			chartCenter.ActiveChartScreen.TickerChartChartControl1.ApplyCurrentCursor(ChartCursor.Inavlid);
+			chartCenter.ActiveChartScreen.TickerChartChartControl1.ApplyCurrentCursor(ChartCursor.Default);
 		}
 
 		/// <summary>

@@ -133,7 +133,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				return;
 			
 			// The type only flips between Normal and Ext; any other value becomes Normal.
-			duc.ChartControlProperties.TradingSessionType = (duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Normal ? MarketTradingSessionType.Ext: MarketTradingSessionType.Normal);
+			duc.ChartControlProperties.TradingSessionType = (duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Normal ? MarketTradingSessionType.Extended: MarketTradingSessionType.Normal);
 			duc.ReloadChartProperties();
 			// The data is reloaded after the properties so it is fetched under the new session
 			// type.

@@ -149,7 +149,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void HandleContextMenuTradingSessionItemState()
         {
-            _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = duc.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.ExtendedTradingSession;
+            _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = duc.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
              _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();
         }
 

@@ -242,7 +242,7 @@ namespace TickerChartLive.Views.Screens.Chart
             }
             // Runs for both branches, so the chart re-applies its default cursor after the object
             // manager cursor has changed.
-            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.ctcDefault);
+            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
         }
 
         /// <summary>

@@ -225,7 +225,7 @@ namespace TickerChartLive.Views.Screens.Chart
             MaintainLastLoadedChartTemplatesProperty();
             
             Toolbar_AdvanceOptions_MoveChart.Checked = _ChartLiveProperties.MoveChart;
-            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.eCC_Move);
+            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Drag);
             Toolbar_AdvanceOptions_PriceLine.Checked = _ChartLiveProperties.PriceLine;
             Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked = _ChartLiveProperties.MarketDepthShown;
             Toolbar_Period.ItemText = IntervalPeriodMapper.MapPeriodToText(_ChartLiveProperties.Period);

@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // The pre/post label applies only when the chart has an extended session and it is not
             // a full-day minute chart. In every other case the handler falls through to the reset
             // at the bottom.
-            if (duc.ChartWinControl1.HasExtendedTradingSession && (GetTradingSessionType() != MarketTradingSessionType.Full_Day || CompanyInterval!= EnumIntervals.Minutes))
+            if (duc.ChartWinControl1.HasExtendedTradingSession && (GetTradingSessionType() != MarketTradingSessionType.Extended || CompanyInterval!= EnumIntervals.Minutes))
             {
 
                 var currentMinuteDay = CurrentMinuteDayTopicService.Instance.GetFullSnapshot("cmd." + CompanySymbol);

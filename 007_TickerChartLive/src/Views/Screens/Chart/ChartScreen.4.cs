@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
             // The cursor changes to show that drawing placement has started.
-            duc.ApplyCurrentCursor(ChartCursor.SizeAll);
+            duc.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_H_Shortcut()
@@ -559,7 +559,7 @@ namespace TickerChartLive.Views.Screens.Chart
             clsDrawingInfo drawingInfo = TechnicalDrawingsConfigurations.Instance.GetDrawingInfo(parameters);
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
-            duc.ApplyCurrentCursor(ChartCursor.SizeAll);
+            duc.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_V_Shortcut()

@@ -244,7 +244,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 //get the symbol of the general index of the company
                 var generalIndexSymbol = MarketsInfoService.Instance.GetGeneralIndexSymbol(symbol);
 
-                var result = HistoricalDataService.Instance.GetHistoricalData(this, generalIndexSymbol, CompanyInterval, _companyIntervalRepeat, PeriodInfo, clsChartGlobaleProperties.AdjustData, MarketTradingSessionType.RegularHours);
+                var result = HistoricalDataService.Instance.GetHistoricalData(this, generalIndexSymbol, CompanyInterval, _companyIntervalRepeat, PeriodInfo, clsChartGlobaleProperties.AdjustData, MarketTradingSessionType.Regular);
                 if (result == null)
                 {
                     return new double[0][];
@@ -294,7 +294,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 //get the symbol of the sector index
                 var sectorIndexSymbol = MarketsInfoService.Instance.GetSectorIndexSymbol(symbol);
 
-                var result = HistoricalDataService.Instance.GetHistoricalData(this, sectorIndexSymbol, CompanyInterval, _companyIntervalRepeat, PeriodInfo, clsChartGlobaleProperties.AdjustData, MarketTradingSessionType.RegularHours);
+                var result = HistoricalDataService.Instance.GetHistoricalData(this, sectorIndexSymbol, CompanyInterval, _companyIntervalRepeat, PeriodInfo, clsChartGlobaleProperties.AdjustData, MarketTradingSessionType.Regular);
                 if (result == null)
                 {
                     return new double[0][];

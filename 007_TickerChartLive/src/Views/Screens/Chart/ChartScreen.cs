@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 					// An extended-minute update is ignored when this chart is in day mode or uses
 					// only the core session. The chart is redrawn instead and no bars are added.
 					if (message.ModeType != dus) {
-						if ((message.ModeType == CurrentMinuteDayMode.ExtendedMinute) && ((dus == CurrentMinuteDayMode.Day) || (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Core))) {
+						if ((message.ModeType == CurrentMinuteDayMode.ExtendedMinute) && ((dus == CurrentMinuteDayMode.Day) || (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Regular))) {
 							duc.ChartWinControl1.NeedRedraw();
 							return;
 						}

@@ -327,7 +327,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 				Analyzer.Instance.SetChart(m_ActiveChartScreen.duc);
 				m_ChartToolBarsAndCMControl.HandleNewActiveChart();
 				m_ChartDockedScreensContainer.HandleNewActiveChart();
-				m_ActiveChartScreen.duc.ApplyCurrentCursor(ChartCursor.CrossHairCursor);
+				m_ActiveChartScreen.duc.ApplyCurrentCursor(ChartCursor.Default);
 			}
 		}
 
