@@ -374,12 +374,12 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void Receive_Ctrl_RightArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(1);
+            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_Ctrl_LeftArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(-1);
+            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_RightArrow_Shortcut()
@@ -387,13 +387,13 @@ namespace TickerChartLive.Views.Screens.Chart
             // During replay, the arrow keys move the chart only in candle-by-candle mouse mode.
             // Right scrolls by -1 and left by +1 candle.
             if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(-1);
+                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_LeftArrow_Shortcut()
         {
             if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(1);
+                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_UpArrow_Shortcut()
@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
             // The cursor changes to show that drawing placement has started.
-            duc.ApplyCurrentCursor(ChartCursor.SizeAll);
+            duc.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_H_Shortcut()
@@ -559,7 +559,7 @@ namespace TickerChartLive.Views.Screens.Chart
             clsDrawingInfo drawingInfo = TechnicalDrawingsConfigurations.Instance.GetDrawingInfo(parameters);
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
-            duc.ApplyCurrentCursor(ChartCursor.SizeAll);
+            duc.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_V_Shortcut()
