@@ -39,6 +39,15 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 		/// is closed and reopened to apply a direction or theme change.
 		/// </summary>
 		private static clsApplicationMainSettings m_clsApplicationMainSettings;
+		// The values that TcAppSharedMethods reads back from the settings.
+		private const string ElementaryTheme = "Classic";
+		private const string ContrastTheme = "Dark";
+		private const string WhiteTheme = "Light";
+		private const string BlueTheme = "Blue";
+		private const string FontSmall = "Small";
+		private const string FontNormal = "Normal";
+		private const string FontLarge = "Large";
+		private const string FontXLarge = "XLarge";
 		/// <summary>
 		/// Static parent used for ShowDialog and for marshalling KillLastForm back to the UI
 		/// thread; it keeps its last non-null value because handlers pass null when reopening.

@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             ComputeLayerSize();
             // Text is translated at construction, so a language change afterwards is not shown
             // until a new dialog is made.
-            m_recodedIn = TcTextTranslation.ArabizingFormText(TextTranslation.TranslationService.Recorder.RecordedIn, 36);
+            m_recodedIn = TcTextTranslation.ArabizingFormText(TickerChartLive.Services.TextTranslation.TranslationService.Recorder.RecordedIn, 36);
             Disposed += OnDisposed;
         }
 

@@ -13,7 +13,7 @@ using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.TextTranslation;
 using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
-using FenvoVo.CustomControls.CustomFlatButton;
+using CustomFlatButton = FenvoVo.CustomControls.CustomFlatButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 {

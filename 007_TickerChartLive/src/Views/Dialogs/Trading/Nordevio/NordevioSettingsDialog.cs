@@ -9,7 +9,7 @@ using ObtaRia;
 using FenvoVo.CustomControls;
 using CustomListBox = FenvoVo.CustomControls.CustomListBox;
 using CustomListBoxItem = FenvoVo.CustomControls.CustomListBoxItem;
-using FenvoVo.CustomControls.CustomButton;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 {

@@ -9,7 +9,7 @@ using TickerChartLive_Properties;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
 using TickerChartLive.Services.TextTranslation;
-using FenvoVo.CustomControls.CustomButton;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {

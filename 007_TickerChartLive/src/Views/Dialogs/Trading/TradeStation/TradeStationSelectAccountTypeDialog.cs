@@ -162,11 +162,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 
         private void SetControlsText()
         {
-            this.TitleText = TickerChartLiveProperties.Resources.Dialog_Title_Choose_Account_Type.ArabizingFormText();
-            this.labelInfo.Text = TickerChartLiveProperties.Resources.TS_Select_Account_Dialog_Label_Info.ArabizingFormText();
-            this.headlineboderAccountType.HeadlineText = TickerChartLiveProperties.Resources.TS_Select_Account_Dialog_Account_Type.ArabizingFormText();
-            this.btnCancel.Text = TickerChartLiveProperties.Resources.Button_Canel.ArabizingFormText();
-            this.labelLoginLabel.Text = TickerChartLiveProperties.Resources.TWS_Login_Please_Wait.ArabizingFormText();
+            this.TitleText = TickerChartLive.Properties.Resources.Dialog_Title_Choose_Account_Type.ArabizingFormText();
+            this.labelInfo.Text = TickerChartLive.Properties.Resources.TS_Select_Account_Dialog_Label_Info.ArabizingFormText();
+            this.headlineboderAccountType.HeadlineText = TickerChartLive.Properties.Resources.TS_Select_Account_Dialog_Account_Type.ArabizingFormText();
+            this.btnCancel.Text = TickerChartLive.Properties.Resources.Button_Canel.ArabizingFormText();
+            this.labelLoginLabel.Text = TickerChartLive.Properties.Resources.TWS_Login_Please_Wait.ArabizingFormText();
         }
 
         private void UpdateLayout()

@@ -178,17 +178,17 @@ using TickerChartLive.Services.TextTranslation;
             _chkShowAdvancedOptions.Text = TcTextTranslation.ArabizingFormText("Advanced options not available on non directly-subscribed instruments", 2);
             _chkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText("Show detailed Company Summary", 11);
             _chkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText("Show Level 2 Market Depth", 39);
-            _btnOk.Text = TextTranslation.TcTextTranslation.ArabizingFormText("Ok", 29);
-            _btnCancel.Text = TextTranslation.TcTextTranslation.ArabizingFormText("Cancel", 30);
+            _btnOk.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Ok", 29);
+            _btnCancel.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Cancel", 30);
         }
 
         /// <summary>
         /// Set the initial properties of certain controls in the UI
         /// </summary>
         private void SetControlsProperties() {
-            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.OnlyToSymbolTrading), TextTranslation.TcTextTranslation.ArabizingFormText("Symbol Trading Window Only", 39)));
-            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.AllSymbols), TextTranslation.TcTextTranslation.ArabizingFormText("Symbol Trading Window For All Symbols", 40)));
-            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem("", TextTranslation.TcTextTranslation.ArabizingFormText("Restore Properties To Default", 88)));
+            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.OnlyToSymbolTrading), TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Symbol Trading Window Only", 39)));
+            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.AllSymbols), TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Symbol Trading Window For All Symbols", 40)));
+            this._cmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem("", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Restore Properties To Default", 88)));
         }
 
         /// <summary>

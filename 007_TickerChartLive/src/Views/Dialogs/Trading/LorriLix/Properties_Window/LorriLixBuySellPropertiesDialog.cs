@@ -9,7 +9,7 @@ using TickerChartLive.Services;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.LorriLix;
 using TickerChartLive_Properties;
-using FenvoVo.CustomControls.CustomButton;
+using CustomButton = FenvoVo.CustomControls.CustomButton;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window 
 {
