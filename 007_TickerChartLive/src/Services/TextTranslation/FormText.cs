@@ -1,15 +1,15 @@
 namespace TickerChartLive.Services.TextTranslation
 {
     /// <summary>
-    /// The English texts of the financial report period dialogs, by name.
+    /// The numbers of the financial report period dialogs' texts, in the order the dialogs use them.
     /// </summary>
-    public static class FormText
+    public enum FormText
     {
-        public const string Ok = "Ok";
-        public const string Period = "Period";
-        public const string Periods = "Periods";
-        public const string Quarter = "Quarter";
-        public const string Year = "Year";
-        public const string YearTitle = "Year Title";
+        Period,
+        Periods,
+        Year,
+        Quarter,
+        Ok,
+        YearTitle
     }
 }
