@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using FenvoVo.Menu.FlatMenu;
 
 namespace FenvoVo.Menu.ContextMenu
@@ -15,6 +17,21 @@ namespace FenvoVo.Menu.ContextMenu
         public FlatContextMenuSubItem(string text)
             : base(text)
         {
+        }
+
+        /// <summary>
+        /// Adds a sub-item with its text, image and tag at the end of this entry's sub-items; a
+        /// click on it runs the handler, where one is given.
+        /// </summary>
+        public FlatContextMenuSubItem AddMenuSubItem(string text, Image image, object tag, EventHandler handler)
+        {
+            FlatContextMenuSubItem item = new FlatContextMenuSubItem(text);
+            item.Image = image;
+            item.Tag = tag;
+            if (handler != null)
+                item.Click += handler;
+            this.DropDownItems.Add(item);
+            return item;
         }
     }
 }

@@ -20,6 +20,14 @@ namespace TickerChartLive.Services.ColumnsSummary
     public class ColumnsSummaryService
     {
         #region [ Members]
+        /// <summary>
+        /// The keys of the summary tooltip grid: the column that holds the summaries and its first
+        /// two rows (count and sum; the third holds the average).
+        /// </summary>
+        public const string DefaultColumnKey = "DefaultColomnKey1";
+        public const string FirstColumnRowKey = "riw/1";
+        public const string SecondColumnRowKey = "riw/2";
+
 
         //static variable
         private static ColumnsSummaryService _instance;

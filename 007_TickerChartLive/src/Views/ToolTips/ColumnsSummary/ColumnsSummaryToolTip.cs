@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows;
 using Common;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;

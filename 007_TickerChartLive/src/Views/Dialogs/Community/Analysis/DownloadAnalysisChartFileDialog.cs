@@ -9,6 +9,7 @@ namespace TickerChartLive.Views.Dialogs.Community.Analysis
     using Services.TextTranslation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.CustomButton;
+using TickerChartLive.Services.DownloadFiles;
 
     /// <summary>
     /// Modal dialog that downloads an analysis chart file to a temporary path and closes with OK
