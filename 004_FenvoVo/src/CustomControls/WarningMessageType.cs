@@ -7,6 +7,12 @@ namespace FenvoVo.CustomControls
     {
         Clickabel,
         NotClickable,
-        NoRecordsFoundForSelectedCriteria
+        NoRecordsFoundForSelectedCriteria,
+        Default = NotClickable,
+        ErrorDetailsMessages = NotClickable,
+        Info = NotClickable,
+        NoAnalysis = NotClickable,
+        NoPublishedAnalysis = NotClickable,
+        Standard = NotClickable
     }
 }

@@ -370,7 +370,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CYVIVEL_BuyAndSell))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen))
                 {
                     return false;
                 }
@@ -971,7 +971,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
         public override void CloneScreen()
         {
-            FeatureType featureType = FeatureType.CYVIVEL_BuyAndSell;
+            FeatureType featureType = FeatureType.TradingBuyAndSellScreen;
             UnAuthorizedFeatureReason reason;
             if (!AuthorizationService.Instance.IsAuthorized(featureType, out reason))
             {
@@ -1573,7 +1573,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             orderSendButtonControl.Price = Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)price, DataConversionUtils.Empty);
             orderSendButtonControl.Quantity = quantity;
 
-            string orderValue = Common.Instances.tc_textTranslation.ArabizingFormText("qymp/AlAmr", 12);
+            string orderValue = TcTextTranslation.ArabizingFormText("qymp/AlAmr", 12);
             string valueText = $"{orderValue}: {Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)value, DataConversionUtils.EmptyWithTips)}";
             pnlOrderDetails.UpdateOrderValue(valueText);
         }

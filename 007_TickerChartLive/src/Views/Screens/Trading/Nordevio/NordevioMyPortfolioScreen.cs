@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_MyPortfolio)) return false;
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen)) return false;
 
                 if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(Type)) return false;
 
@@ -641,9 +641,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             if (selectedPositionInfo == null) return;
 
             UnAuthorizedFeatureReason unAuthedReason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -817,11 +817,11 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
 
                     Row.Cells[AvailableColumnKeys.Quantity].Value = ConversionUtils.ToString(positionInfo.Quantity, FormatCode.NC);
                     Row.Cells[AvailableColumnKeys.FreeQty].Value = ConversionUtils.ToString(positionInfo.FreeQuantity, FormatCode.NC);
-                    Row.Cells[AvailableColumnKeys.AverageCost].Value = FormatService.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.AverageCost);
+                    Row.Cells[AvailableColumnKeys.AverageCost].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.AverageCost);
                     // These cells start empty or hold placeholder text. The quote handler fills
                     // them in once a last price arrives for the symbol.
                     Row.Cells[AvailableColumnKeys.AverageCostCurr].Value = string.Empty;
-                    Row.Cells[AvailableColumnKeys.Cost].Value = FormatService.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.Cost);
+                    Row.Cells[AvailableColumnKeys.Cost].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(positionInfo.Symbol, positionInfo.Cost);
                     Row.Cells[AvailableColumnKeys.Nav].Value = string.Empty;
                     Row.Cells[AvailableColumnKeys.UnrealizedPL].Value = "NAV";
                     Row.Cells[AvailableColumnKeys.TodaysPL_Percent].Value = "CURRENCY";
@@ -905,14 +905,14 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 string StringValue = update.ChangedData[QuotesSnapshotService.LastColumnKey].FormattedValue;
                 double DoubleValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(StringValue);
                 ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.AverageCostCurr], StringValue);
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormatService.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.Nav], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV), Symbol));
                 // Unrealized P/L is NAV minus the position cost from the Cost cell. For example,
                 // 5000 - 4600 = 400.
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormatService.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV - PosCost), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.UnrealizedPL], FormattingValuesUtilsForLive.Instance.FormatField(QuotesSnapshotService.LastColumnKey, ConversionUtils.ToString(NAV - PosCost), Symbol));
                 // The percentage is P/L over cost times 100. For example, 400 / 4600 * 100 is
                 // about 8.7. With a zero cost, the division gives infinity or NaN rather than
                 // throwing, and that result is passed to the formatter.
-                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.TodaysPL_Percent], FormatService.Instance.FormatField(AvailableColumnKeys.TodaysPL_Percent, ConversionUtils.ToString((NAV - PosCost) / PosCost * 100), Symbol));
+                ChangeCellValue(CustomIGrid1.Rows[Symbol].Cells[AvailableColumnKeys.TodaysPL_Percent], FormattingValuesUtilsForLive.Instance.FormatField(AvailableColumnKeys.TodaysPL_Percent, ConversionUtils.ToString((NAV - PosCost) / PosCost * 100), Symbol));
 
                 // The price cell is highlighted only when the update carries no day-change field.
                 if (!update.ChangedData.ContainsKey(QuotesSnapshotService.DayChangeColumnKey))
@@ -1072,9 +1072,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
                 return;
 
             UnAuthorizedFeatureReason unAuthedReason;
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
             {
-                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
@@ -1610,7 +1610,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             this._ContextMenuSymbol_Sell.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             this._ContextMenuSymbol_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             this._ContextMenuSymbol_Sell.ItemImage = ObtaRia.Main.CurrentTheme.Nordevio_Trade_Sell;
-            this._ContextMenuSymbol_Sell.FeatureType = FeatureType.Nordevio_OrderPad;
+            this._ContextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
             this._ContextMenuSymbol_Sell.Click += ContextMenuSymbol_Sell_Click;
             this._ContextMenuSymbol.MenuItems.Add(this._ContextMenuSymbol_Sell);
             this._ContextMenuSymbol_Sell_Seprator = this._ContextMenuSymbol.AddSeparator();
@@ -1728,9 +1728,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             try
             {
                 UnAuthorizedFeatureReason unAuthedReason;
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Nordevio_OrderPad, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthedReason))
                 {
-                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Nordevio_OrderPad, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
+                    FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthedReason, BrokersController.TraderAuthorizedMarketAbrv);
                     return;
                 }
 

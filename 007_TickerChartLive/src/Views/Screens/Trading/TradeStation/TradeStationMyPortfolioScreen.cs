@@ -69,7 +69,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         {
             get
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationMyPortfolio))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyPortfolioScreen))
                 {
                     return false;
                 }
@@ -717,51 +717,51 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             string quantity = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value);
             // Quantity is shown unsigned; the Long/Short column carries the direction. For
             // example, a position of -100 is displayed as 100.
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_QUANTITY), Common.ConversionUtils.ToString(Math.Abs(tmpPosition.Quantity)), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_QUANTITY), Common.ConversionUtils.ToString(Math.Abs(tmpPosition.Quantity)), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY], quantity);
 
             string averagePrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE), Common.ConversionUtils.ToString(tmpPosition.AveragePrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE), Common.ConversionUtils.ToString(tmpPosition.AveragePrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_AVERAGE_PRICE], averagePrice);
 
             string markToMarketPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE), Common.ConversionUtils.ToString(tmpPosition.MarkToMarketPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE), Common.ConversionUtils.ToString(tmpPosition.MarkToMarketPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARK_TO_MARKET_PRICE], markToMarketPrice);
 
             string lastPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_LAST_PRICE), Common.ConversionUtils.ToString(tmpPosition.LastPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_LAST_PRICE), Common.ConversionUtils.ToString(tmpPosition.LastPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_LAST_PRICE], lastPrice);
 
             string askPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_ASK_PRICE), Common.ConversionUtils.ToString(tmpPosition.AskPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_ASK_PRICE), Common.ConversionUtils.ToString(tmpPosition.AskPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_ASK_PRICE], askPrice);
 
             string bidPrice = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_BID_PRICE), Common.ConversionUtils.ToString(tmpPosition.BidPrice), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_BID_PRICE), Common.ConversionUtils.ToString(tmpPosition.BidPrice), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_BID_PRICE], bidPrice);
 
             string marketValue = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARKET_VALUE), Common.ConversionUtils.ToString(tmpPosition.MarketValue), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MARKET_VALUE), Common.ConversionUtils.ToString(tmpPosition.MarketValue), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MARKET_VALUE], marketValue);
 
             string totalCost = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_TOTAL_COST), Common.ConversionUtils.ToString(tmpPosition.TotalCost), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_TOTAL_COST), Common.ConversionUtils.ToString(tmpPosition.TotalCost), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_TOTAL_COST], totalCost);
 
             string openPL = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLoss), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLoss), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS], openPL);
 
             string openPLPercent = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossPercent), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossPercent), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_PERCENT], openPLPercent);
 
             string openPLQty = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossQty), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY), Common.ConversionUtils.ToString(tmpPosition.OpenProfitLossQty), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_OPEN_PROFIT_LOSS_QTY], openPLQty);
 
             string dayPL = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.TodaysProfitLoss), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS), Common.ConversionUtils.ToString(tmpPosition.TodaysProfitLoss), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_DAYS_PROFIT_LOSS], dayPL);
 
             DateTime time = Common.ConversionUtils.ParseDateTime(tmpPosition.TimeStamp);
@@ -776,11 +776,11 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 
             string initMargin = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN), Common.ConversionUtils.ToString(tmpPosition.InitialMargin), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN), Common.ConversionUtils.ToString(tmpPosition.InitialMargin), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_INITIAL_MARGIN], initMargin);
 
             string maintMargin = Common.ConversionUtils.ToString(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value);
-            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value = TickerChartLive.Services.Market.MarketsFormattersService.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN), Common.ConversionUtils.ToString(tmpPosition.MaintenanceMargin), companyInfo.Symbol);
+            CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN].Value = FormattingValuesUtilsForLive.Instance.FormatField(TradeStationAvailableColumns.Instance.GetColType(TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN), Common.ConversionUtils.ToString(tmpPosition.MaintenanceMargin), companyInfo.Symbol);
             _GridSorter.CellValueChanged(CustomIGrid1.Rows[companyInfo.Symbol].Cells[TradeStationAvailableColumns.COL_KEY_MAINTENANCE_MARGIN], maintMargin);
         }
 
@@ -1676,9 +1676,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void SellPosition(TradeStationPositionInfo positionInfo)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationSell, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationSell, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuySellStock, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1694,9 +1694,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void BuyToCoverAPoisition(TradeStationPositionInfo positionInfo)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1834,9 +1834,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseSelectedPositions_Clicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1874,9 +1874,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseAllPositions_Clicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 
@@ -1897,9 +1897,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseShortPositionsClicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
             ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseShortPositions);
@@ -1919,9 +1919,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         private void CloseLongPositionsClicked(object sender, EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseLongPositions);
@@ -2199,7 +2199,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             mnuContextMenuSymbol_Sell.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mnuContextMenuSymbol_Sell.ItemImage = ObtaRia.Main.CurrentTheme.TradeStation_Trade_Sell;
             mnuContextMenuSymbol_Sell.Click += ContextMenuSymbol_Sell_Click;
-            mnuContextMenuSymbol_Sell.FeatureType = FeatureType.TradeStationSell;
+            mnuContextMenuSymbol_Sell.FeatureType = FeatureType.TradingBuySellStock;
             mnuContextMenuSymbol.MenuItems.Add(mnuContextMenuSymbol_Sell);
 
             mnuContextMenuSymbol_AddStop = new FlatContextMenuSubItem();
@@ -2208,7 +2208,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             mnuContextMenuSymbol_AddStop.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor_MouseEnter;
             mnuContextMenuSymbol_AddStop.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
             mnuContextMenuSymbol_AddStop.ItemImage = ObtaRia.Main.CurrentTheme.TradeStation_Trade_Stop;
-            mnuContextMenuSymbol_AddStop.FeatureType = FeatureType.TradeStationMyPortfolioAddStop;
+            mnuContextMenuSymbol_AddStop.FeatureType = FeatureType.TradingStop;
             mnuContextMenuSymbol_AddStop.Click += ContextMenuSymbol_AddStop_Click;
             mnuContextMenuSymbol.MenuItems.Add(mnuContextMenuSymbol_AddStop);
 
@@ -2383,9 +2383,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_AddStop_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationMyPortfolioAddStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingStop, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationMyPortfolioAddStop, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingStop, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioAddStop);
@@ -2411,9 +2411,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_BuyToCover_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyToCover, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyToCover, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioBuyToCover);
@@ -2432,9 +2432,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_ClosePosition_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationCloseOrders, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingClosingPosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationCloseOrders, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingClosingPosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioCloseSelectedPosition);
@@ -2453,9 +2453,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         void ContextMenuSymbol_ReversePosition_Click(System.Object sender, System.EventArgs e)
         {
 			UnAuthorizedFeatureReason unAuthorizedFeatureReason;
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradeStationReversePosition, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingReversePositions, BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
 			{
-				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradeStationReversePosition, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
+				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingReversePositions, this, unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
 				return;
 			}
 			ServerLogger.Instance.LogAction(ServerLogMessageType.PortfolioReversePosition);
