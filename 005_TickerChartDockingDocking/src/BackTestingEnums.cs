@@ -13,7 +13,15 @@ namespace TickerChartDocking.Docking
         BuiltInStrategy,
         Indicator,
         Technical,
-        Fundamental
+        Fundamental,
+        All,
+        Charting,
+        TickerForm,
+        Strategy,
+        Backtesting,
+        Oscillator,
+        Overlay,
+        ALL
     }
 
     /// <summary>

@@ -35,6 +35,12 @@ namespace TickerChartLive.Services.BackTesting
     public class cls_StrategyBackTesting_Operation : INameValidator
     {
         /// <summary>
+        /// The filter values that let strategies of every interval, or with any indicator, through.
+        /// </summary>
+        public const string ResolutionAll = "All";
+        public const string IndicatorAll = "All";
+
+        /// <summary>
         /// Compared with a strict greater-than in CheckTrialUserStrategyCount, so a trial user may
         /// hold exactly this many strategies.
         /// </summary>
