@@ -318,7 +318,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
             if (!brokers.Contains(Trader.Paper))
                 brokers.Add(Trader.Paper);
 
-            var saudiBrokers = GetMarketAvailableBrokers(MarketsService.SaudiMarketAbrv);
+            var saudiBrokers = GetMarketAvailableBrokers(Constants.SAUDI_MARKET_ABRV);
 
             // Shuffled here as well, so Saudi brokers not already listed are appended in random
             // order.
@@ -355,7 +355,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
                     continue;
                 #endregion
 
-                if (mInfo.Abrv == MarketsService.SaudiMarketAbrv)
+                if (mInfo.Abrv == Constants.SAUDI_MARKET_ABRV)
                 {
                     // Saudi brokers are shuffled each call so no one broker always appears ahead
                     // of the others.
@@ -387,7 +387,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
         private List<Trader> GetMarketAvailableBrokers(string marketAbrv)
         {
             //Saudi Markets Brokers: CYVIVEL, Nordevio, TalsaTro, QuataLin
-            if (marketAbrv == MarketsService.SaudiMarketAbrv)
+            if (marketAbrv == Constants.SAUDI_MARKET_ABRV)
             {
                 List<Trader> brokers = new List<Trader>();
 
@@ -398,7 +398,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
 
                 return brokers;
             }                //Forex Brokers: TradeStation
-            else if (marketAbrv == MarketsService.ForexMarketAbrv)
+            else if (marketAbrv == Constants.FOREX_MARKET_ABRV)
             {
                 var brokers = new List<Trader>();
                 brokers.Add(Trader.TradeStation);

@@ -670,7 +670,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             {
                 if (!AuthorizationService.Instance.IsAuthorized(
                     FeatureType.ManageOwnPriceAlerts,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(
                         FeatureType.ManageOwnPriceAlerts,
@@ -681,7 +681,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
                 if (!AuthorizationService.Instance.IsAuthorized(
                     FeatureType.Trade,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(
                         FeatureType.Trade,
@@ -695,7 +695,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (!AuthorizationService.Instance.IsAuthorized(
                     FeatureType.ManageOwnPriceAlerts,
                     BrokersController.TraderAuthorizedMarketAbrv,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(
                         FeatureType.ManageOwnPriceAlerts,
@@ -708,7 +708,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (!AuthorizationService.Instance.IsAuthorized(
                     FeatureType.MarketTrade,
                     BrokersController.TraderAuthorizedMarketAbrv,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(
                         FeatureType.MarketTrade,

@@ -686,7 +686,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             if (updateMode)
             {
                 if (!AuthorizationService.Instance.IsAuthorized(FeatureType.EditAlerts,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.EditAlerts, this,
                         unAuthorizedFeatureReason);
@@ -703,7 +703,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 if (!AuthorizationService.Instance.IsAuthorized(
                     FeatureType.AddNewAlert,
-                    BrokersController.TraderAuthorizedMarketAbrv, ref unAuthorizedFeatureReason))
+                    BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.AddNewAlert, this,
                         unAuthorizedFeatureReason, BrokersController.TraderAuthorizedMarketAbrv);
@@ -713,7 +713,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 if (
                     !AuthorizationService.Instance.IsAuthorized(FeatureType.NewSmartOrder,
                         BrokersController.TraderAuthorizedMarketAbrv,
-                        ref unAuthorizedFeatureReason))
+                        out unAuthorizedFeatureReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.NewSmartOrder, this,
                         unAuthorizedFeatureReason,
