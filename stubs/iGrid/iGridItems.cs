@@ -520,6 +520,7 @@ namespace EvteRio.Windows.iGridLib
         public iGCellStyle CellStyle = new iGCellStyle();
         public bool VisibleUnderGrouping = true;
         public bool Sortable = true;
+        public bool Selectable = true;
 
         internal iGRow(iGrid grid)
         {

@@ -979,7 +979,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 string watchlistID;
                 string watchlistName;
-                bool approved = cls_StrategiesWatchlistOperation.CreateNewWatchList(out watchlistID, out watchlistName, this);
+                bool approved = cls_StrategiesWatchlistOperation.CreateNewWatchList(out watchlistID, out watchlistName, this, true);
 
                 if (approved)
                 {

@@ -222,7 +222,7 @@ namespace TickerChartLive.Views.ToolTips.ColumnsSummary
             {
                 // Only the foreground is custom drawn. The caption and value text is painted in
                 // GridColumnsSummaryToolTipOnCustomDrawCellForeground.
-                _grid.AddDefaultColumn("DefaultColomnKey" + (i + 1), "Default column text" + (i + 1), _grid.Width/2).CellStyle.CustomDrawFlags = iGCustomDrawFlags.Foreground;
+                _grid.AddDefaultColumn("DefaultColomnKey" + (i + 1), "Default column text" + (i + 1), _grid.Width/2, false).CellStyle.CustomDrawFlags = iGCustomDrawFlags.Foreground;
             }
 
             for (int i = 0; i < 3; i++)

@@ -447,7 +447,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             CustomIGrid1.Cols["MyOrders_Options"].MinWidth = 70;
             CustomIGrid1.Cols["MyOrders_Options"].SortType = iGSortType.None;
 
-            AvailableColumnInfo[] allColumnsInfo = LorriLixAvailableColumns.Instance.GetAllColumnsInfo(ColumnOwner.LorriLixMyOrders);
+            AvailableColumnInfo[] allColumnsInfo = LorriLixAvailableColumns.Instance.GetAllColumnsInfo(ColumnOwner.LorriLixMyOrders, AvailableColumnCategory.None);
 
             for (int i = 0; i < allColumnsInfo.Length; i++)
             {

@@ -201,7 +201,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
             chkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowDetailedCompanySummary, 11);
             chkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.ShowMarketDepth, 39);
             btnOk.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.OK, 29);
-            btnCancel.Text = TcTextTranslation.ArabizingFormText(Common.ResourcesTextTranslation.Cancel, 30);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText(TickerChartLive_Properties.ResourcesTextTranslation.Cancel, 30);
         }
 
         #endregion SetControlsText
