@@ -212,7 +212,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 // backtesting dialog exists.
                 if (GlobalFlags.IsTrendPlus)
                 {
-                    result = ChartCenterScreen.Instance.TrendPlusDockPanel;
+                    result = ChartCenterScreen.Instance.DockPanel1;
                 }
                 else if (GlobalFlags.IsQuant)
                 {
@@ -225,7 +225,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 }
                 else
                 {
-                    result = MDI.Instance.MainDockPanel;
+                    result = MDI.Instance.dockPanel;
                 }
 
                 return result;
@@ -339,16 +339,16 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         switch (applicationSettings.FormFont)
                         {
                             case "Small":
-                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Small;
+                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.SMALL;
                                 break;
                             case "Normal":
-                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Normal;
+                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.NORMAL;
                                 break;
                             case "Large":
-                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Large;
+                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.LARGE;
                                 break;
                             case "XLarge":
-                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XLarge;
+                                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XLARGE;
                                 break;
                         }
 
@@ -638,7 +638,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             ServerLogger.Instance.LogAction(ServerLogMessageType.SettingsMenuOption_SmallFont, "", "");
             try
             {
-                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Small;
+                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.SMALL;
                 // Apply runs before the write so that isFontPropertiesChanged still reads the old
                 // size from storage and refreshes fonts.
                 ApplyApplicationProperties();
@@ -661,7 +661,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
 
             try
             {
-                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Normal;
+                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.NORMAL;
                 // Apply runs before the write so that the stored size still differs and a font
                 // refresh is triggered.
                 ApplyApplicationProperties();
@@ -683,7 +683,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             ServerLogger.Instance.LogAction(ServerLogMessageType.SettingsMenuOption_LargeFont, "", "");
             try
             {
-                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.Large;
+                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.LARGE;
                 // Apply runs before the write so that the stored size still differs and a font
                 // refresh is triggered.
                 ApplyApplicationProperties();
@@ -705,7 +705,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             ServerLogger.Instance.LogAction(ServerLogMessageType.SettingsMenuOption_XLargeFont, "", "");
             try
             {
-                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XLarge;
+                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XLARGE;
                 // Apply runs before the write so that the stored size still differs and a font
                 // refresh is triggered.
                 ApplyApplicationProperties();
@@ -727,7 +727,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             ServerLogger.Instance.LogAction(ServerLogMessageType.SettingsMenuOption_XXLargeFont, "", "");
             try
             {
-                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XXLarge;
+                ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize = clsFontController.FontSizeType.XXLARGE;
                 // Apply runs before the write so that the stored size still differs and a font
                 // refresh is triggered.
                 ApplyApplicationProperties();
@@ -1598,7 +1598,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 {
                     // Iterates over a copy because closing a screen removes it from the panel
                     // contents. Only chart screens are closed in TrendPlus.
-                    foreach (TCDockContent content in new ArrayList(ChartCenterScreen.Instance.TrendPlusDockPanel.Contents))
+                    foreach (TCDockContent content in new ArrayList(ChartCenterScreen.Instance.DockPanel1.Contents))
                     {
                         if (content is ChartScreen)
                         {
@@ -2084,7 +2084,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             try
             {
                 Screen screen = Screen.FromControl(MainForm);
-                float scalingFactor = Helpers.GetScreenScalingFactor(screen);
+                float scalingFactor = Common.Win32Functions.Helpers.GetScreenScalingFactor(screen);
                 // Resolution is scaled by the display factor; for example a 1920×1080 bound at
                 // 1.25 is logged as 2400×1350.
                 int screenWidth = (int)(screen.Bounds.Width * scalingFactor);
@@ -2092,7 +2092,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
 
                 if (!GlobalFlags.IsMac)
                 {
-                    ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_TouchEnabled, Helpers.IsTouchEnabled().ToString(), "");
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_TouchEnabled, Common.Win32Functions.Helpers.IsTouchEnabled().ToString(), "");
                     ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ScreenScalingFactor, Common.ConversionUtils.ToString(MarketRoundingService.Instance.RoundAccordingToMarket(null, scalingFactor, 2)), "");
                 }
 
@@ -2362,7 +2362,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 // application mode.
                 if (ChartCenterScreen.IsInitialized)
                 {
-                    iEnum = ChartCenterScreen.Instance.TrendPlusDockPanel.Contents.GetEnumerator();
+                    iEnum = ChartCenterScreen.Instance.DockPanel1.Contents.GetEnumerator();
                     while (iEnum.MoveNext())
                     {
                         TCDockContent content = (TCDockContent)iEnum.Current;
@@ -2762,21 +2762,21 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 else if (_LastActiveForm is MDI)
                 {
                     // get the active screen form the main form.
-                    if (((MDI)_LastActiveForm).MainDockPanel.ActiveAutoHideContent != null)
+                    if (((MDI)_LastActiveForm).dockPanel.ActiveAutoHideContent != null)
                     {
-                        iScreen = ((MDI)_LastActiveForm).MainDockPanel.ActiveAutoHideContent as IScreen;
+                        iScreen = ((MDI)_LastActiveForm).dockPanel.ActiveAutoHideContent as IScreen;
                     }
-                    else if (((MDI)_LastActiveForm).MainDockPanel.ActiveDocument != null)
+                    else if (((MDI)_LastActiveForm).dockPanel.ActiveDocument != null)
                     {
-                        iScreen = ((MDI)_LastActiveForm).MainDockPanel.ActiveDocument as IScreen;
+                        iScreen = ((MDI)_LastActiveForm).dockPanel.ActiveDocument as IScreen;
                     }
                 }
                 else if (_LastActiveForm is ChartCenterScreen)
                 {
                     // get the active screen form the chart center
-                    if (((ChartCenterScreen)_LastActiveForm).TrendPlusDockPanel.ActiveDocument != null)
+                    if (((ChartCenterScreen)_LastActiveForm).DockPanel1.ActiveDocument != null)
                     {
-                        iScreen = ((ChartCenterScreen)_LastActiveForm).TrendPlusDockPanel.ActiveDocument as IScreen;
+                        iScreen = ((ChartCenterScreen)_LastActiveForm).DockPanel1.ActiveDocument as IScreen;
                     }
                 }
             }

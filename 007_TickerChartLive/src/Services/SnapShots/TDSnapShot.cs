@@ -11,6 +11,21 @@ namespace TickerChartLive.Services.SnapShots
     /// </summary>
     public class TDSnapShot : IComparable
     {
+        // Names of the elements and attributes of a snapshot's file: the root element holds the
+        // snapshot's attributes, its thumb and its drawings under their unique identifier.
+        public const string XML_ROOT = "SnapShots";
+        public const string XML_ATTRIBUTES = "SnapShot";
+        public const string XML_ATTRIBUTES_CREATIONDATE = "CreationDate";
+        public const string XML_ATTRIBUTES_SYMBOL = "Symbol";
+        public const string XML_ATTRIBUTES_INTERVAL = "Interval";
+        public const string XML_ATTRIBUTES_PERIOD = "Period";
+        public const string XML_ATTRIBUTES_CUSTOMPERIODSTARTDATE = "CustomPeriodStartDate";
+        public const string XML_ATTRIBUTES_CUSTOMPERIODENDDATE = "CustomPeriodEndDate";
+        public const string XML_ATTRIBUTES_INTERVALREPEAT = "IntervalRepeat";
+        public const string XML_THUMB = "Thumb";
+        public const string XML_UNIQUEIDENTIFIER = "ObjectManager";
+        public const string XML_UNIQUEIDENTIFIER_ATTRIBUTE = "UniqueIdentifier";
+
         public Bitmap SnapShotThumb { get; set; }
 
         public string Symbol { get; set; }

@@ -21,7 +21,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         /// </summary>
         public static void SynchronizeTechnicalDrawingsAndCrossHairStateChanged(bool state)
         {
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 // Exact type match: subclasses of ChartScreen are skipped here and in every loop
                 // below.
@@ -38,7 +38,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         /// </summary>
         public static bool GetSynchronizeTechnicalDrawingsAndCrossHairState()
         {
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 if (curContent.GetType() == typeof(ChartScreen))
                 {
@@ -55,7 +55,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         /// </summary>
         public static void TechnicalDrawingAdded(ChartScreen chartScreen, BaseObject addedObject)
         {
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {   //Clone open technical tools to all the synchronized charts.
                 if (curContent.GetType() == typeof (ChartScreen))
                 {
@@ -97,7 +97,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         /// </summary>
         public static void TechnicalDrawingCreationFinished(ChartScreen chartScreen, BaseObject addedObject)
         {
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 if (curContent.GetType() == typeof(ChartScreen))
                 {
@@ -127,7 +127,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         public static void TechnicalDrawingUpdated(ChartScreen chartScreen, BaseObject updatedObject)
         {
             var isNeedToUpdate = false;
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 if (curContent.GetType() == typeof(ChartScreen))
                 {
@@ -169,7 +169,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
         /// </summary>
         public static void TechnicalDrawingDeleted(ChartScreen chartScreen, BaseObject removedObject)
         {
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 if (curContent.GetType() == typeof(ChartScreen))
                 {
@@ -231,7 +231,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
             var initialCurObjectPointX = curObjectPoint.X;
             var initialCurObjectPointY = curObjectPoint.Y;
 
-            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel.Contents)
+            foreach (var curContent in ChartCenterScreen.GetInstance(false).DockPanel1.Contents)
             {
                 if (curContent.GetType() == typeof(ChartScreen))
                 {
