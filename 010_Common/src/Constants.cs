@@ -3,7 +3,7 @@ namespace Common {
     /// Holds per-exchange codes and currency names in Arabic and English, plus properties that pick
     /// one language from GlobalFlags.IsArabic.
     /// </summary>
-    public static class Constants {
+    public static partial class Constants {
 
         /// <summary>
         /// Keys of the fields of a time and sales message of the streamer; each field holds one
@@ -454,5 +454,11 @@ namespace Common {
         public const string FOREX_MARKET_ABRV = "FRX";
 
         public const string GENERAL_INDEX_CATEGORY_ID = "5";
+
+        // The visitor account's stored credentials: a saved login equal to these (or empty) is a
+        // visitor login. The DDE service name under which the main window answers quote requests.
+        public const string VisitorLogin = "visitor";
+        public const string VisitorPassword = "visitor";
+        public const string NDde_TickerChart_OnDemand_Service = "TickerChart";
     }
 }

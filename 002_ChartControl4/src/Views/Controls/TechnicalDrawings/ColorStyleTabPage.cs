@@ -24,6 +24,8 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 using ObtaRia;
+using ArabicText = ChartControl4.FormTextLocalizer;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 
 namespace ChartControl4.Views.Controls.TechnicalDrawings
 {
