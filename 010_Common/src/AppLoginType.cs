@@ -38,6 +38,13 @@ namespace Common
 		NotLogged = 0,
 		ThirdPartyVisitor = 16,
 		DISCONNECTED = NotLogged,
-		Subscriber = Subscribed
+		Subscriber = Subscribed,
+		GUEST = Visitor,
+		TrialUser = Visitor,
+		DEMO = Demo,
+		SUBSCIBABLE = Subscribed,
+		WithSubscription = Subscribed,
+		MONTHLY_SUBSCRIPTION = Subscribed,
+		THREE_MONTHLY_SUBSCRIPTION = Subscribed
 	}
 }
