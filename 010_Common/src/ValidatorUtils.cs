@@ -225,6 +225,11 @@ namespace Common
 			return true;
 		}
 
+		public static void TcAssert(bool check)
+		{
+			TcAssert(check, string.Empty);
+		}
+
 		public static void TcAssert(bool check, string message)
 		{
 			if (!check)

@@ -73,43 +73,43 @@ namespace TickerChartLive.Services.CompanyTradeSummary
             {
                 case "BuyPercentage":
                     {
-                        return TcTextTranslation.ArabizingFormText("In ratio", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("In ratio");
                     }
                 case "OutTrades":
                     {
-                        return TcTextTranslation.ArabizingFormText("Out trades", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Out trades");
                     }
                 case "OutValue":
                     {
-                        return TcTextTranslation.ArabizingFormText("Out value", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Out value");
                     }
                 case "OutVolume":
                     {
-                        return TcTextTranslation.ArabizingFormText("Out volume", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Out volume");
                     }
                 case "InTrades":
                     {
-                        return TcTextTranslation.ArabizingFormText("In trades", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("In trades");
                     }
                 case "InValue":
                     {
-                        return TcTextTranslation.ArabizingFormText("In value", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("In value");
                     }
                 case "InVolume":
                     {
-                        return TcTextTranslation.ArabizingFormText("In volume", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("In volume");
                     }
                 case "Last":
                     {
-                        return TcTextTranslation.ArabizingFormText("Price", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Price");
                     }
                 case "Key":
                     {
-                        return TcTextTranslation.ArabizingFormText("Trade", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Trade");
                     }
                 case "CloseTime":
                     {
-                        return TcTextTranslation.ArabizingFormText("Last trade", TcTextTranslation.CurrentCulture);
+                        return TcTextTranslation.ArabizingFormText("Last trade");
                     }
             }
 

@@ -128,12 +128,12 @@ namespace TickerChartLive.Services.Grid
                            System.DateTime xDateTime = System.DateTime.MaxValue;
                            System.DateTime yDateTime = System.DateTime.MaxValue;
                            System.DateTime xDateTimeParsed = new System.DateTime();
-                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref xDateTimeParsed))
+                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out xDateTimeParsed))
                            {
                                xDateTime = xDateTimeParsed;
                            }
                            System.DateTime yDateTimeParsed = new System.DateTime();
-                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref yDateTimeParsed))
+                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out yDateTimeParsed))
                            {
                                yDateTime = yDateTimeParsed;
                            }
@@ -145,12 +145,12 @@ namespace TickerChartLive.Services.Grid
                            System.DateTime yDateTime = System.DateTime.MinValue;
 
                            System.DateTime xDateTimeParsed = new System.DateTime();
-                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref xDateTimeParsed))
+                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out xDateTimeParsed))
                            {
                                xDateTime = xDateTimeParsed;
                            }
                            System.DateTime yDateTimeParsed = new System.DateTime();
-                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref yDateTimeParsed))
+                           if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out yDateTimeParsed))
                            {
                                yDateTime = yDateTimeParsed;
                            }

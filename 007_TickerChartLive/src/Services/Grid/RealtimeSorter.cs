@@ -390,12 +390,12 @@ namespace TickerChartLive.Services.Grid
             }
 
             System.DateTime xDateTimeParsed = new System.DateTime();
-            if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(curValue), ref xDateTimeParsed))
+            if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(curValue), out xDateTimeParsed))
             {
                 xDateTime = xDateTimeParsed;
             }
             System.DateTime yDateTimeParsed = new System.DateTime();
-            if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(newValue), ref yDateTimeParsed))
+            if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(newValue), out yDateTimeParsed))
             {
                 yDateTime = yDateTimeParsed;
             }

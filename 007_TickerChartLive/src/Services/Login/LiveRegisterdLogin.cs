@@ -20,6 +20,11 @@ namespace TickerChartLive.Services.Login
     /// </summary>
     public class LiveRegisterdLogin : LoginBase
     {
+        public LiveRegisterdLogin(DelLoginStatusChanged delLoginStatusChanged, DelShowMessage delShowMessage, DelShowMessageWithAction delShowMessageWithAction)
+            : base(delLoginStatusChanged, delShowMessage, delShowMessageWithAction, LiveVisitorLoadEssentialDataService.Instance, LiveRegisterdAfterLoginService.Instance)
+        {
+        }
+
         #region LoaderResponseLoginInfo
         protected override Loaders.Base.LoaderResponse<JToken> GetLoaderResponseLoginInfo()
         {

@@ -18,6 +18,11 @@ namespace TickerChartLive.Services.Login
     /// </summary>
     public class LiveSubscribedLogin : LoginBase
     {
+        public LiveSubscribedLogin(DelLoginStatusChanged delLoginStatusChanged, DelShowMessage delShowMessage, DelShowMessageWithAction delShowMessageWithAction)
+            : base(delLoginStatusChanged, delShowMessage, delShowMessageWithAction, LiveSubscribedLoadEesstionalDataService.Instance, LiveSubscribedAfterLoginService.Instance)
+        {
+        }
+
         protected override LoaderResponse<JToken> GetLoaderResponseLoginInfo()
         {
             return LoginService.Instance.GetLiveLoginInfo();
@@ -95,6 +100,11 @@ namespace TickerChartLive.Services.Login
     /// </summary>
     public class BackTestingLogin : LoginBase
 	{
+		public BackTestingLogin(DelLoginStatusChanged delLoginStatusChanged, DelShowMessage delShowMessage, DelShowMessageWithAction delShowMessageWithAction)
+		    : base(delLoginStatusChanged, delShowMessage, delShowMessageWithAction, BackTestingLoadEsstionalDataService.Instance, BackTestingAfterLoginService.Instance)
+		{
+		}
+
 		protected override LoaderResponse<JToken> GetLoaderResponseLoginInfo()
 		{
 			return LoginService.Instance.GetBackTestingLoginInfo();
@@ -267,6 +277,11 @@ namespace TickerChartLive.Services.Login
 
 	public class TrendPlusLogin : LoginBase
 	{
+		public TrendPlusLogin(DelLoginStatusChanged delLoginStatusChanged, DelShowMessage delShowMessage, DelShowMessageWithAction delShowMessageWithAction)
+		    : base(delLoginStatusChanged, delShowMessage, delShowMessageWithAction, TrendPluEssentailData.Instance, TrendPlusAfterLoginService.Instance)
+		{
+		}
+
 		protected override LoaderResponse<JToken> GetLoaderResponseLoginInfo()
 		{
 			return LoginService.Instance.GetTrendPlusLoginInfo();

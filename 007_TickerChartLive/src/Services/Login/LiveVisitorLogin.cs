@@ -18,6 +18,11 @@ namespace TickerChartLive.Services.Login
     /// </summary>
     public class LiveVisitorLogin : LoginBase
     {
+        public LiveVisitorLogin(DelLoginStatusChanged delLoginStatusChanged, DelShowMessage delShowMessage, DelShowMessageWithAction delShowMessageWithAction)
+            : base(delLoginStatusChanged, delShowMessage, delShowMessageWithAction, LiveVisitorLoadEssentialDataService.Instance, LiveVisitorAfterLoginService.Instance)
+        {
+        }
+
         #region Methods
 
         protected override LoaderResponse<JToken> GetLoaderResponseLoginInfo()

@@ -719,7 +719,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 {
                     curCustomColumnEquationParameters.Add(curCol, fullSnapshot[curCol].DoubleValue);
                 }
-                else if (ConversionUtils.TryParseBoolean(variableValue, ref value))
+                else if (ConversionUtils.TryParseBoolean(variableValue, out value))
                 {
                     curCustomColumnEquationParameters.Add(curCol, value);
                 }

@@ -685,7 +685,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 {
                     dic.Add(field, fullSnapshot[field].DoubleValue);
                 }
-                else if (ConversionUtils.TryParseBoolean(valueToTest, ref boolValue))
+                else if (ConversionUtils.TryParseBoolean(valueToTest, out boolValue))
                 {
                     dic.Add(field, boolValue);
                 }

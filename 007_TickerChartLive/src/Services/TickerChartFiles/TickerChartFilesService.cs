@@ -356,7 +356,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 				#endregion
 
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.WorkSpaceFiles, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.WorkSpaceFiles, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.WorkSpaceFiles, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -409,7 +409,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 				#endregion
 
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OpeningIchrFile, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OpeningIchrFile, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OpeningIchrFile, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -454,7 +454,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CreateNewWatchlistFromFile, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CreateNewWatchlistFromFile, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CreateNewWatchlistFromFile, TcAppSharedMethods.MainForm, reason);
 					return;	
@@ -462,7 +462,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				// Reaching the watchlist cap blocks the import unless the UserWatchlistsCount03
 				// feature lifts that cap.
-				if (WatchlistsService.Instance.UserWatchlistsCount() >= WatchlistsService.Instance.MaxAllowedUserWatchlists && !AuthorizationService.Instance.IsAuthorized(FeatureType.UserWatchlistsCount03, ref reason))
+				if (WatchlistsService.Instance.UserWatchlistsCount() >= WatchlistsService.Instance.MaxAllowedUserWatchlists && !AuthorizationService.Instance.IsAuthorized(FeatureType.UserWatchlistsCount03, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.UserWatchlistsCount03, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -504,7 +504,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportTechnicalStrategy, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportTechnicalStrategy, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportTechnicalStrategy, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -544,7 +544,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFinancialColumn, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFinancialColumn, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportFinancialColumn, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -585,7 +585,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportCustomColumn, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportCustomColumn, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportCustomColumn, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -625,7 +625,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFilter, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFilter, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportFilter, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -668,7 +668,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportCustomIndicator, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportCustomIndicator, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportCustomIndicator, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -711,7 +711,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFreeColumn, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportFreeColumn, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportFreeColumn, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -751,7 +751,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 
 				#region Handle Limitation
 				UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportConditionalFormatting, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ImportConditionalFormatting, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ImportConditionalFormatting, TcAppSharedMethods.MainForm, reason);
 					return;
@@ -793,7 +793,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 				}
 				#endregion
 
-				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OpeningIchrFile, ref reason))
+				if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OpeningIchrFile, out reason))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OpeningIchrFile, TcAppSharedMethods.MainForm, reason);
 					return;
