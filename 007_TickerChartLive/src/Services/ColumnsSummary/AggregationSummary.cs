@@ -2,12 +2,9 @@ using System;
 using EvteRio.Windows.iGridLib;
 using Common;
 using EvteRio.Windows.iGridLib.Collections;
-using Ch = ChartControl;
-using E = ChartControl.Enums;
 using EvteRio.Windows.iGridLib.Renderer;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.FreeColumns;
-using LanguageCulture = Common.Culture_And_Languages.Culture;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive_Properties;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using Common;
 using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
-using Ch = ChartControl;
-using E = ChartControl.Enums;
 using EvteRio.Windows.iGridLib.Renderer;
 using TickerChartLive.Services.FreeColumns;
 using FenvoVo.CustomControls.CustomGridControl;
