@@ -10,6 +10,8 @@ namespace Common.MarketDepth
 		/// </summary>
 		None,
 		Bid,
-		Ask
+		Ask,
+		// A level that belongs to neither side alone.
+		Both
 	}
 }

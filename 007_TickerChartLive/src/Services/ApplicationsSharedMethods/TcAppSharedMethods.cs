@@ -2656,7 +2656,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                     // streamers are skipped silently.
                     if (GlobalFlags.LoginType == AppLoginType.Windows)
                     {
-                        if (connectionStreamer.Type != StreamerType.MarketFull
+                        if (connectionStreamer.Type != StreamerType.Market
                             && connectionStreamer.Type != StreamerType.Indicator)
                         {
                             continue;

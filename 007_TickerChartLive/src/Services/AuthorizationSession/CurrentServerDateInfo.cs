@@ -49,7 +49,7 @@ namespace TickerChartLive.Services.AuthorizationSession
         {
             // The local clock is only a placeholder until the server value is assigned. It goes
             // through the string form so that all three fields agree and milliseconds are dropped.
-            StringDate = ConversionUtils.ToString(DateTime.Now, ConversionUtils.DATE_TIME_NO_MILLI_SECONDS_FORMAT);
+            StringDate = ConversionUtils.ToString(DateTime.Now, ConversionUtils.DEFAULT_DATETIME_FORMAT);
         }
     }
 }

@@ -93,7 +93,7 @@ namespace TickerChartLive.Services.DataStreaming
                 foreach (StreamerResponseBaseInfo streamerInfo in response.Data)
                 {
                     TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.StreamHubUpdate.LiveConnectionManager.AddMarket(streamerInfo);
-                    if (streamerInfo.Type == StreamerType.Stock)
+                    if (streamerInfo.Type == LoaderStreamerType.Market)
                     {
                         MarketStreamerResponseInfo _MarketStreamerInfo = (MarketStreamerResponseInfo)streamerInfo;
                         // The first stock streamer seen for a market abbreviation wins; later

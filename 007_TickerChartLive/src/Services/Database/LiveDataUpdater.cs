@@ -359,7 +359,7 @@ namespace TickerChartLive.Services.Database
                                     intervalsCount, 
                                     new PeriodInfo(intervalBasedPeriod), 
                                     false, 
-                                    Common.SessionTradingHours.MarketTradingSessionType.RegularMarket);
+                                    Common.SessionTradingHours.MarketTradingSessionType.Regular);
 
                                 if (chartHistoricalData != null) 
                                 {

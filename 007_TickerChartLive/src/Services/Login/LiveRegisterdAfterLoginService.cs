@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Common;
 using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.CurrentSubscriptions;
 using TickerChartLive.Services.FreeColumns;

@@ -219,7 +219,7 @@ namespace TickerChartLive.Services.Login
             foreach (var item in _LoadEssetionalDataService.AdvertisementsMessages)
             {
                 var mainForm = TcAppSharedMethods.MainForm;
-                mainForm.Invoke(_DelShowMessage, item, MessageBoxType.Information);
+                mainForm.Invoke(_DelShowMessage, item, MessageBoxType.Info);
                 if (IsCancelled) break;
             }
         }

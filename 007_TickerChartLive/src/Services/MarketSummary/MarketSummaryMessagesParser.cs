@@ -178,7 +178,7 @@ namespace TickerChartLive.Services.MarketSummary
             {
                 TcAppSharedMethods.MainForm.BeginInvoke((MethodInvoker)delegate
                 {
-                    foreach (var screen in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.tcDockPanel.Contents)
+                    foreach (var screen in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.dockPanel.Contents)
                     {
                         ((IScreen)(TCDockContent)screen).OnMarketOpenReset(marketAbrv);
                     }

@@ -11,6 +11,9 @@ namespace TickerChartLive.Services.SnapShots
     /// </summary>
     public class TDSnapShot : IComparable
     {
+        // The extension of a snapshot's file (SnapShotFileName).
+        public const string TD_SNAPSHOT_EXTENSION = ".xml";
+
         // Names of the elements and attributes of a snapshot's file: the root element holds the
         // snapshot's attributes, its thumb and its drawings under their unique identifier.
         public const string XML_ROOT = "SnapShots";

@@ -125,7 +125,7 @@ namespace TickerChartLive.Services.Watchlist
 
         public static List<CompanyRowInfo> IgnoreCategoriesGeneralIndex(this List<CompanyRowInfo> companies)
         {
-            return companies.Where(curCompany => curCompany.Category.ID != CategoryRowInfo.GENERAL_INDEX_CATEGORY_NO).ToList();
+            return companies.Where(curCompany => curCompany.Category.ID != Common.Constants.GENERAL_INDEX_CATEGORY_ID).ToList();
         }
 
         /// <summary>
