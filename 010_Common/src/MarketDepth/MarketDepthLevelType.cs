@@ -15,5 +15,7 @@ namespace Common.MarketDepth
 		/// A market maker's quote rather than a price level of the book.
 		/// </summary>
 		MarketMaker
+		// A level that belongs to neither side alone.
+		Both
 	}
 }
