@@ -133,7 +133,7 @@ public class AlertMethodTypeControl : UserControl
 		// Filter alerts start with the pop-up option unchecked.
 		if (_alertInfo.AlertType == AlertType.FILTER)
 		{
-			AlertMethods.ChkWindows.Checked = false;
+			AlertMethods.chkApplicationPopUp.Checked = false;
 		}
 	}
 
@@ -195,7 +195,7 @@ public class AlertMethodTypeControl : UserControl
 		switch (alertType)
 		{
 			case AlertType.TECHNICAL:
-				if (AlertMethods.ChkWindows.Checked)
+				if (AlertMethods.chkApplicationPopUp.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
 					{
@@ -206,7 +206,7 @@ public class AlertMethodTypeControl : UserControl
 						ServerLogger.Instance.LogAction(ServerLogMessageType.ActionCheckMessagePopUpMessage, "", "");
 					}
 				}
-				if (AlertMethods.ChkEmail.Checked)
+				if (AlertMethods.chkSendEmail.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionCheckMessageNotifyEmail, "", "");
 				}
@@ -216,7 +216,7 @@ public class AlertMethodTypeControl : UserControl
 				}
 				break;
 			case AlertType.FILTER:
-				if (AlertMethods.ChkWindows.Checked)
+				if (AlertMethods.chkApplicationPopUp.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
 					{
@@ -227,7 +227,7 @@ public class AlertMethodTypeControl : UserControl
 						ServerLogger.Instance.LogAction(ServerLogMessageType.ActionPopUpMessageNotGivenAlertFilter, "", "");
 					}
 				}
-				if (AlertMethods.ChkEmail.Checked)
+				if (AlertMethods.chkSendEmail.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionSiteEmailMessageAlertFilter, "", "");
 				}
@@ -237,7 +237,7 @@ public class AlertMethodTypeControl : UserControl
 				}
 				break;
 			case AlertType.TrendLine:
-				if (AlertMethods.ChkWindows.Checked)
+				if (AlertMethods.chkApplicationPopUp.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
 					{
@@ -248,7 +248,7 @@ public class AlertMethodTypeControl : UserControl
 						ServerLogger.Instance.LogAction(ServerLogMessageType.ActionPopUpMessageNotGivenAlertTrendLine, "", "");
 					}
 				}
-				if (AlertMethods.ChkEmail.Checked)
+				if (AlertMethods.chkSendEmail.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionSiteEmailMessageAlertTrendLine, "", "");
 				}
@@ -258,7 +258,7 @@ public class AlertMethodTypeControl : UserControl
 				}
 				break;
 			case AlertType.NORMAL:
-				if (AlertMethods.ChkWindows.Checked)
+				if (AlertMethods.chkApplicationPopUp.Checked)
 				{
 					if (AlertMethods.CmbRepeat.SelectedIndex > 0)
 					{
@@ -269,7 +269,7 @@ public class AlertMethodTypeControl : UserControl
 						ServerLogger.Instance.LogAction(ServerLogMessageType.ActionCheckMessagePopUpMessageTechnical, "", "");
 					}
 				}
-				if (AlertMethods.ChkEmail.Checked)
+				if (AlertMethods.chkSendEmail.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ActionCheckMessageNotifyEmailTechnical, "", "");
 				}

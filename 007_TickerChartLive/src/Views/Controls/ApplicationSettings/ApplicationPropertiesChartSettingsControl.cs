@@ -148,49 +148,49 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
     /// </summary>
     private void TrackSelection()
     {
-        if (this.ChartToolbarsControl.ski.Checked
+        if (this.ChartToolbarsControl.chkQuickEditor.Checked
             != clsChartGlobaleProperties.ShowQuickDrawingsEditToolbar)
-            if (this.ChartToolbarsControl.ski.Checked)
+            if (this.ChartToolbarsControl.chkQuickEditor.Checked)
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowEdit_Checked,"","");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowEdit_Not_Checked, "", "");
 
-        if (this.ChartToolbarsControl.skj.Checked != clsChartGlobaleProperties.ShowAreaToolbar)
-            if (this.ChartToolbarsControl.skj.Checked)
+        if (this.ChartToolbarsControl.chkShowAreaPanel.Checked != clsChartGlobaleProperties.ShowAreaToolbar)
+            if (this.ChartToolbarsControl.chkShowAreaPanel.Checked)
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowAreaToolbar_Checked,"","");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowAreaToolbar_Not_Checked, "", "");
 
-        if( this.ChartToolbarsControl.skk.Checked != clsChartGlobaleProperties.ShowMyDrawingsButton )
-            if( this.ChartToolbarsControl.skk.Checked )
+        if( this.ChartToolbarsControl.chkShowMyDrawings.Checked != clsChartGlobaleProperties.ShowMyDrawingsButton )
+            if( this.ChartToolbarsControl.chkShowMyDrawings.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowMyDrawing_Checked,"","");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowMyDrawing_Not_Checked, "", "");
 
-        if( this.ChartToolbarsControl.skm.Checked != clsChartGlobaleProperties.ShowMyTradesButton )
-            if( this.ChartToolbarsControl.skm.Checked )
+        if( this.ChartToolbarsControl.chkShowMyTrades.Checked != clsChartGlobaleProperties.ShowMyTradesButton )
+            if( this.ChartToolbarsControl.chkShowMyTrades.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowMyTrade_Checked,"","");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowMyTrade_Not_Checked, "", "");
 
-        if( this.ChartToolbarsControl.skl.Checked != clsChartGlobaleProperties.ShowPublishChartButton )
-            if( this.ChartToolbarsControl.skl.Checked )
+        if( this.ChartToolbarsControl.chkPublishChart.Checked != clsChartGlobaleProperties.ShowPublishChartButton )
+            if( this.ChartToolbarsControl.chkPublishChart.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowPublishChartButton_Checked,"","");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowPublishChartButton_Not_Checked, "", "");
 
-        if (this.ChartOtherSettingsControl.ska.Checked != clsChartGlobaleProperties.ShowDrawingIconWithCursor)
-            if( this.ChartOtherSettingsControl.ska.Checked )
+        if (this.ChartOtherSettingsControl.chkDrawingCursorAppear.Checked != clsChartGlobaleProperties.ShowDrawingIconWithCursor)
+            if( this.ChartOtherSettingsControl.chkDrawingCursorAppear.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowDrawingsIconWithCursor_Checked, "", "");
             else
@@ -199,24 +199,24 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
 
         // Unlike the other options, ShowSignature is compared against the saved settings object,
         // because the static class does not hold it.
-        if( this.ChartOtherSettingsControl.skd.Checked != this.applicationChartGlobalProperties.ShowSignature )
-            if( this.ChartOtherSettingsControl.skd.Checked )
+        if( this.ChartOtherSettingsControl.chkShowAppSignature.Checked != this.applicationChartGlobalProperties.ShowSignature )
+            if( this.ChartOtherSettingsControl.chkShowAppSignature.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowSignature_Checked, "", "");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowSignature_Not_Checked, "", "");
 
-        if( this.ChartOtherSettingsControl.skf.Checked != clsChartGlobaleProperties.ShowPlusSign )
-            if( this.ChartOtherSettingsControl.skf.Checked )
+        if( this.ChartOtherSettingsControl.chkShowYAxisPlusSign.Checked != clsChartGlobaleProperties.ShowPlusSign )
+            if( this.ChartOtherSettingsControl.chkShowYAxisPlusSign.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowPlusIcon_Checked, "", "");
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_ShowPlusIcon_Not_Checked, "", "");
 
-        if( this.ChartOtherSettingsControl.skg.Checked != clsChartGlobaleProperties.AdjustData )
-            if( this.ChartOtherSettingsControl.skg.Checked )
+        if( this.ChartOtherSettingsControl.chkAdjustData.Checked != clsChartGlobaleProperties.AdjustData )
+            if( this.ChartOtherSettingsControl.chkAdjustData.Checked )
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.
                     UCMain_Ticker_ApplicationProperties_GChart_AdjustData_Checked, "", "");
             else
@@ -315,34 +315,34 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
         // object. Afterwards the two values always match and charts would never be reset. It
         // compares against the saved object, not the static class, so both places must hold the
         // same value when the page opens.
-        var DirtyAdjusteData = !(applicationChartGlobalProperties.AdjustData == ChartOtherSettingsControl.skg.Checked);
+        var DirtyAdjusteData = !(applicationChartGlobalProperties.AdjustData == ChartOtherSettingsControl.chkAdjustData.Checked);
 
         // Must run before the assignments below. TrackSelection compares each checkbox with the
         // current stored value, so after the assignments no change would be detected and nothing
         // would be logged.
         TrackSelection();
 
-        clsChartGlobaleProperties.ShowQuickDrawingsEditToolbar = this.ChartToolbarsControl.ski.Checked;
-        clsChartGlobaleProperties.ShowAreaToolbar = this.ChartToolbarsControl.skj.Checked;
-        clsChartGlobaleProperties.ShowMyDrawingsButton = this.ChartToolbarsControl.skk.Checked;
-        clsChartGlobaleProperties.ShowMyTradesButton = this.ChartToolbarsControl.skm.Checked;
-        clsChartGlobaleProperties.ShowPublishChartButton = this.ChartToolbarsControl.skl.Checked;
-        clsChartGlobaleProperties.AdjustData = ChartOtherSettingsControl.skg.Checked;
-        clsChartGlobaleProperties.ShowPlusSign = this.ChartOtherSettingsControl.skf.Checked;
+        clsChartGlobaleProperties.ShowQuickDrawingsEditToolbar = this.ChartToolbarsControl.chkQuickEditor.Checked;
+        clsChartGlobaleProperties.ShowAreaToolbar = this.ChartToolbarsControl.chkShowAreaPanel.Checked;
+        clsChartGlobaleProperties.ShowMyDrawingsButton = this.ChartToolbarsControl.chkShowMyDrawings.Checked;
+        clsChartGlobaleProperties.ShowMyTradesButton = this.ChartToolbarsControl.chkShowMyTrades.Checked;
+        clsChartGlobaleProperties.ShowPublishChartButton = this.ChartToolbarsControl.chkPublishChart.Checked;
+        clsChartGlobaleProperties.AdjustData = ChartOtherSettingsControl.chkAdjustData.Checked;
+        clsChartGlobaleProperties.ShowPlusSign = this.ChartOtherSettingsControl.chkShowYAxisPlusSign.Checked;
 
-        clsChartGlobaleProperties.ShowDrawingIconWithCursor = this.ChartOtherSettingsControl.ska.Checked;
-        clsChartGlobaleProperties.UseValueOfSharesInCalculatingVolume = ChartDefaultValuesControl.sjs.Checked;
-        clsChartGlobaleProperties.PreserveZoom = this.ChartOtherSettingsControl.skb.Checked;
-        clsChartGlobaleProperties.NumberOfDigitsInChart = (int)ChartDefaultValuesControl.sjv.NumValue;
+        clsChartGlobaleProperties.ShowDrawingIconWithCursor = this.ChartOtherSettingsControl.chkDrawingCursorAppear.Checked;
+        clsChartGlobaleProperties.UseValueOfSharesInCalculatingVolume = ChartDefaultValuesControl.ckboxUseValueOfSharesInCalculatingVolume.Checked;
+        clsChartGlobaleProperties.PreserveZoom = this.ChartOtherSettingsControl.chkPreserveZoom.Checked;
+        clsChartGlobaleProperties.NumberOfDigitsInChart = (int)ChartDefaultValuesControl.nudRoundValue.NumValue;
 
         // Assumes the interval list always has a selected item whose Tag is an IntervalInfo. A
         // null selection or a different Tag type throws here, after the static settings above have
         // already been changed.
-        var selectedInterval = ( IntervalInfo ) ( ( CustomListBoxItem ) this.ChartDefaultValuesControl.sjo.SelectedItem ).Tag;
+        var selectedInterval = ( IntervalInfo ) ( ( CustomListBoxItem ) this.ChartDefaultValuesControl.cmboDefaultInterval.SelectedItem ).Tag;
         clsChartGlobaleProperties .DefaultInterval = selectedInterval .Interval;
         clsChartGlobaleProperties.IntervalRepeat = selectedInterval.IntervalRepeat;
         // Same assumption for the period list. Its Tag must hold an EnumPeriods value.
-        clsChartGlobaleProperties.DefaultPeriod = ( EnumPeriods ) ( ( CustomListBoxItem ) this.ChartDefaultValuesControl.sjq.SelectedItem ).Tag;
+        clsChartGlobaleProperties.DefaultPeriod = ( EnumPeriods ) ( ( CustomListBoxItem ) this.ChartDefaultValuesControl.cmboDefaultPeriod.SelectedItem ).Tag;
 
         this.applicationChartGlobalProperties.ShowAreaToolbar = clsChartGlobaleProperties.ShowAreaToolbar;
         this.applicationChartGlobalProperties.ShowDrawingIconWithCursor = clsChartGlobaleProperties.ShowDrawingIconWithCursor;
@@ -358,7 +358,7 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
         this.applicationChartGlobalProperties.AdjustData = clsChartGlobaleProperties.AdjustData;
         // ShowSignature has no counterpart in the static settings class. It goes straight from the
         // checkbox into the saved settings, matching the comparison in TrackSelection.
-        this.applicationChartGlobalProperties.ShowSignature = this.ChartOtherSettingsControl.skd.Checked;
+        this.applicationChartGlobalProperties.ShowSignature = this.ChartOtherSettingsControl.chkShowAppSignature.Checked;
         this.applicationChartGlobalProperties.ShowPlusSign = clsChartGlobaleProperties.ShowPlusSign;
         this.UpdateChartProperties( DirtyAdjusteData );
     }
