@@ -35,6 +35,15 @@ namespace Common.Animation
             timer.Start();
         }
 
+        /// <summary>
+        /// How long, in milliseconds, a move over the distance takes at the speed, given in pixels
+        /// per frame of the given length in milliseconds.
+        /// </summary>
+        public int GetAnimationDuration(int distance, int speed, int frameInterval)
+        {
+            return System.Math.Abs(distance) * frameInterval / System.Math.Max(1, speed);
+        }
+
         public void StartAnimation(AnimationObject animation)
         {
             Init();

@@ -199,7 +199,7 @@ namespace TickerChartLive.Views.Controls.ScreenShot
 
             try
             {
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ShareSnapShot, ref unAuthorizedFeatureReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ShareSnapShot, out unAuthorizedFeatureReason))
                 {
                     Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ShareSnapShot,
                         Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm, unAuthorizedFeatureReason);

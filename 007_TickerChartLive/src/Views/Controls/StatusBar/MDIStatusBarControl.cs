@@ -769,16 +769,16 @@ namespace TickerChartLive.Views.Controls.StatusBar
             // before the reload runs.
             if (AuthorizationService.Instance.IsAuthorized(FeatureType.WorkSpaceOnCloud) && WorkSpaceOnCloudService.Instance.ReadCloudWorkSpaceInfoFile() != null)
             {
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(caption: TcTextTranslation.ArabizingFormText("چیٹجشٰک", 0),
-                                                                           message: "",
-                                                                           detailedMessage: TcTextTranslation.ArabizingFormText("You cannot reload a WorkSpace on Cloud.", 15)),
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(title: TcTextTranslation.ArabizingFormText("چیٹجشٰک", 0),
+                                                                           note: "",
+                                                                           message: TcTextTranslation.ArabizingFormText("You cannot reload a WorkSpace on Cloud.", 15)),
                                               TcAppSharedMethods.MainForm,
                                               false);
             }
 
-            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(caption: TcTextTranslation.ArabizingFormText("چیٹجشٰک", 0),
-                                                                                        message: "",
-                                                                                        detailedMessage: TcTextTranslation.ArabizingFormText("Do you want to reload the WorkSpace?", 12)),
+            else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(title: TcTextTranslation.ArabizingFormText("چیٹجشٰک", 0),
+                                                                                        note: "",
+                                                                                        message: TcTextTranslation.ArabizingFormText("Do you want to reload the WorkSpace?", 12)),
                                                       TcAppSharedMethods.MainForm,
                                                       false) == DialogResult.Yes)
             {

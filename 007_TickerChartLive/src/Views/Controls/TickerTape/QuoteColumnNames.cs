@@ -10,3 +10,14 @@ namespace TickerChartLive.Views.Controls.TickerTape
         internal const string ChangePercent = "ChangePercent";
     }
 }
+
+namespace TickerChartLive.Views.Controls.TickerTape
+{
+    /// <summary>
+    /// Name of the ticker tape's quote filter.
+    /// </summary>
+    internal static class TickerChartQuoteFilterIDs
+    {
+        internal const string TickerTapeControl = "TickerTapeControl";
+    }
+}

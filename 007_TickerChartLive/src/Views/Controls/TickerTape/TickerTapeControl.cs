@@ -426,7 +426,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 			// The authorization check runs before the internet check, so an unauthorized user sees
 			// the authorization message even when offline.
 			UnAuthorizedFeatureReason authorizationFailure = default(UnAuthorizedFeatureReason);
-			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.FollowingMarkets_Show, ref authorizationFailure))
+			if (!AuthorizationService.Instance.IsAuthorized(FeatureType.FollowingMarkets_Show, out authorizationFailure))
 			{
 				FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.FollowingMarkets_Show, TcAppSharedMethods.MainForm, authorizationFailure);
 				return;
@@ -448,7 +448,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 			UnAuthorizedFeatureReason authorizationFailure = default(UnAuthorizedFeatureReason);
 			try
 			{
-				if ((!AuthorizationService.Instance.IsAuthorized(FeatureType.AlwaysAllowed, ref authorizationFailure)))
+				if ((!AuthorizationService.Instance.IsAuthorized(FeatureType.AlwaysAllowed, out authorizationFailure)))
 				{
 					FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.AlwaysAllowed, TcAppSharedMethods.MainForm, authorizationFailure);
 					return;
@@ -1203,7 +1203,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 			FirstVisibleItemPosition = IsRightToLeft ? this.Left : this.Right;
 			int animationDuration = AnimationService.Instance.GetAnimationDuration(this.Width, (int)AppProperties.Speed, 40);
 			int end = IsRightToLeft ? this.Right : this.Left;
-			_scrollingAnimation = new NumericAnimationObject(this, "FirstVisibleItemPosition", animationDuration, end);
+			_scrollingAnimation = new NumericAnimationObject(this, "FirstVisibleItemPosition", animationDuration, end, null);
 			AnimationService.Instance.StartAnimation(_scrollingAnimation);
 		}
 		#endregion

@@ -204,7 +204,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         private void FollowingMarkets_Click(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.WatchlistsFollowing, ref unAuthorizedFeatureReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.WatchlistsFollowing, out unAuthorizedFeatureReason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.WatchlistsFollowing, TcAppSharedMethods.MainForm, unAuthorizedFeatureReason);
                 return;
@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         private void AddNewWatchlist_Clicked(object sender, System.EventArgs e)
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddNewWatchlist, ref unAuthorizedFeatureReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AddNewWatchlist, out unAuthorizedFeatureReason))
             {
                 // The unauthorized message is parented to the toolbar's form here, while
                 // FollowingMarkets_Click uses the main form.

@@ -1090,7 +1090,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
             // authorized. Otherwise the reason from the authorization check is shown to the user,
             // and nothing is inserted.
             UnAuthorizedFeatureReason unathorizedReasone = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Financial_Reports, ref unathorizedReasone))
+            if (!AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Financial_Reports, out unathorizedReasone))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Financial_Reports, TcAppSharedMethods.MainForm, unathorizedReasone);
             }

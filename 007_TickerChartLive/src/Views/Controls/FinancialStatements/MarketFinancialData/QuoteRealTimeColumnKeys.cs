@@ -10,3 +10,14 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
         internal const string HasUpdateNewValues = "HasUpdateNewValues";
     }
 }
+
+namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
+{
+    /// <summary>
+    /// Name of the market financial overview's quote filter.
+    /// </summary>
+    internal static class RealTimeQuoteUpdateFilterIds
+    {
+        internal const string FinancialStatmentsOverview = "FinancialStatmentsOverview";
+    }
+}

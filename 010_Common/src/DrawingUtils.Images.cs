@@ -1,0 +1,41 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Common
+{
+    public static partial class DrawingUtils
+    {
+        /// <summary>
+        /// The image drawn into a new bitmap of the given size on the given back colour, scaled to
+        /// fit whole inside it with its proportions kept, and centred.
+        /// </summary>
+        public static Image ScaleImage(Image image, Size size, Color backColor)
+        {
+            Bitmap result = new Bitmap(System.Math.Max(1, size.Width), System.Math.Max(1, size.Height));
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.Clear(backColor);
+                if (image != null && image.Width > 0 && image.Height > 0)
+                {
+                    float scale = System.Math.Min((float)result.Width / image.Width, (float)result.Height / image.Height);
+                    float width = image.Width * scale;
+                    float height = image.Height * scale;
+                    g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                    g.DrawImage(image, (result.Width - width) / 2, (result.Height - height) / 2, width, height);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Whether the control's style lets it take a transparent back colour.
+        /// </summary>
+        public static bool DoseControlSupportsTransparentBackColor(Control control)
+        {
+            MethodInfo getStyle = typeof(Control).GetMethod("GetStyle", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (bool)getStyle.Invoke(control, new object[] { ControlStyles.SupportsTransparentBackColor });
+        }
+    }
+}
