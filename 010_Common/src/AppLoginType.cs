@@ -6,6 +6,10 @@ namespace Common
 	/// </summary>
 	public enum AppLoginType
 	{
+		// A login through the main domain, which needs no token; a VIP login, which sends no
+		// user name.
+		MAINDOMAIN = 32,
+		VIP = 64,
 		/// <summary>
 		/// Visitors are users that don't have accounts
 		/// </summary>
@@ -18,6 +22,19 @@ namespace Common
 		/// Subscribed are users that have subscriptions
 		/// </summary>
 		Subscribed = 8,
+		OpenAccess = 9,
+		Demo = 10,
+		Broker = 11,
+		Offline = 12,
+		Full = 13,
+		Silent = 14,
+		// The same three kinds of user under the names that other versions of the program use.
+		VISITOR = Visitor,
+		Trial = Visitor,
+		SignUp = Registered,
+		RegisteredUser = Registered,
+		Login = Subscribed,
+		SubscribedUser = Subscribed,
 		NotLogged = 0,
 		ThirdPartyVisitor = 16,
 		DISCONNECTED = NotLogged,

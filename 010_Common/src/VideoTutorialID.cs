@@ -178,6 +178,12 @@ namespace Common
 
         [Description("expert-mode")]
         ExpertMode,
+        Alert_New_Alert,
+        Chart_Custom_Interval,
+        ConditionalFormatting,
+        ConditionDilaog_52,
+        FiveBuiltInFormations,
+        AlertsCenter,
 
         [Description("application-settings")]
         Application_Settings,

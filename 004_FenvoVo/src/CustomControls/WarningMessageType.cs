@@ -7,6 +7,7 @@ namespace FenvoVo.CustomControls
     {
         Clickabel,
         NotClickable,
+        NoRecordsFoundForSelectedCriteria,
         Default = NotClickable,
         ErrorDetailsMessages = NotClickable,
         Info = NotClickable,
