@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Controls.BigTrades
         }
         public void GetProperties()
         {
-            _propBigTrades.ColumnsSettings = _x1_EditColumnsColorControl._ColumnsProperties;
+            _propBigTrades.ColumnsSettings = _x1_EditColumnsColorControl.marketWatchColumnsColors;
         }
     }
 }

@@ -115,7 +115,7 @@ namespace TickerChartLive.Views.Controls.CompanyTrades
 
 		public void GetProperties()
 		{
-			this.companyTradeProperties.ColumnsSettings = this.editColumnsColorControl.mjc;
+			this.companyTradeProperties.ColumnsSettings = this.editColumnsColorControl.marketWatchColumnsColors;
 		}
 
 		#endregion

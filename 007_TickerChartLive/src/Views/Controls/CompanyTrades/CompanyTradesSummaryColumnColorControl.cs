@@ -118,6 +118,6 @@ public class CompanyTradesSummaryColumnColorControl : UserControl
     /// </summary>
     public void GetProperties()
     {
-        _properties.ColumnsSettings = ColumnsColorEditor.mjc;
+        _properties.ColumnsSettings = ColumnsColorEditor.marketWatchColumnsColors;
     }
 }

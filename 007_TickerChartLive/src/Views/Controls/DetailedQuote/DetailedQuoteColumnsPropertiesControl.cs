@@ -172,10 +172,10 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         /// </summary>
         private void FillDetailedQuoteColumnsViewOptions()
         {
-            this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(itemValue: "1",
-                itemDescription: TcTextTranslation.ArabizingFormText("Single Column", 6)));
-            this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(itemValue: "2",
-                itemDescription: TcTextTranslation.ArabizingFormText("Double Columns", 7)));
+            this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(value: "1",
+                strText: TcTextTranslation.ArabizingFormText("Single Column", 6)));
+            this.shdrp_DetailedQuoteColumnsOptions.Items.Add(new ExtendedComboBoxItem(value: "2",
+                strText: TcTextTranslation.ArabizingFormText("Double Columns", 7)));
             // Any count other than 1, including 0 or a value above 2, selects Double Columns.
             this.shdrp_DetailedQuoteColumnsOptions.SelectedIndex = this._properties.NumberOfGridColumns == 1 ? 0 : 1;
         }

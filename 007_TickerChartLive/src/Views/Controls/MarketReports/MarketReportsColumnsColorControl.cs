@@ -94,7 +94,7 @@ namespace TickerChartLive.Views.Controls.MarketReports
 		{
             // Copies the editor's settings back into the report properties; nothing is saved until
             // this is called.
-            m_Properties.ColumnsSettings = m_mrEditColumnsColorControl.Properties;
+            m_Properties.ColumnsSettings = m_mrEditColumnsColorControl.marketWatchColumnsColors;
 		}
 		#endregion
 	}

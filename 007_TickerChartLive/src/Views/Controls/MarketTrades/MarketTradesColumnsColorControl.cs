@@ -111,6 +111,6 @@ public class MarketTradesColumnsColorControl : UserControl
     /// </summary>
     public void GetProperties()
     {
-        _properties.ColumnsSettings = ColumnsColorEditor.mjc;
+        _properties.ColumnsSettings = ColumnsColorEditor.marketWatchColumnsColors;
     }
 }

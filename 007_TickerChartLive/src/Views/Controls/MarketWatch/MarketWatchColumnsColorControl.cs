@@ -138,9 +138,9 @@ namespace TickerChartLive.Views.Controls.MarketWatch
         /// </summary>
         public void GetProperties()
         {
-            m_clsMarketWatchProperties.ColumnsConditionalFormatting = m_editColumnColorControl.AllConditionalFormats.ColumnsConditionalFormatting;
-            m_clsMarketWatchProperties.ColumnsColors = m_editColumnColorControl.ColorsStringCollection;
-            m_clsMarketWatchProperties.ColumnsDblClickScreen = m_editColumnColorControl.DblClickScreensStringCollection;
+            m_clsMarketWatchProperties.ColumnsConditionalFormatting = m_editColumnColorControl.marketWatchColumnsConditionalFormat.ColumnsConditionalFormatting;
+            m_clsMarketWatchProperties.ColumnsColors = m_editColumnColorControl.marketWatchColumnsColors;
+            m_clsMarketWatchProperties.ColumnsDblClickScreen = m_editColumnColorControl.marketWatchColumnDblClickScreen;
         }
         #endregion
 
