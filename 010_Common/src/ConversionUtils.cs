@@ -141,7 +141,7 @@ namespace Common
 
         #region Parse Int
 
-        public static int ToInt(string value) {
+        public static int ToInt(this string value) {
             return int.Parse(value, System.Globalization.NumberStyles.Any, CultureUtils.AppInvariantCulture);
         }
 
@@ -208,7 +208,7 @@ namespace Common
 
         #region Parse decimal
 
-        public static decimal ToDecimal(string value) {
+        public static decimal ToDecimal(this string value) {
             return decimal.Parse(value, System.Globalization.NumberStyles.Any, CultureUtils.AppInvariantCulture);
         }
 
@@ -492,7 +492,7 @@ namespace Common
         /// Returns the EnumMember value of the member. Single throws unless that member carries
         /// exactly one EnumMember attribute.
         /// </summary>
-        public static string ToEnumString<T>(T type)
+        public static string ToEnumString<T>(this T type)
         {
             var enumType = typeof(T);
             var name = Enum.GetName(enumType, type);
@@ -504,7 +504,7 @@ namespace Common
         /// Reverse of ToEnumString, matching the EnumMember value exactly and case-sensitively.
         /// Every member must carry the attribute, or Single throws during the scan.
         /// </summary>
-        public static T ToEnum<T>(string str)
+        public static T ToEnum<T>(this string str)
         {
             var enumType = typeof(T);
             foreach (var name in Enum.GetNames(enumType))

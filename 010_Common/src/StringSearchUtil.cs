@@ -10,6 +10,16 @@ namespace Common
 
         public static char CaretPositionMarker = '#';
 
+        /// <summary>
+        /// The line break that the formula editor writes between lines.
+        /// </summary>
+        public const string NewLine = "\r\n";
+
+        /// <summary>
+        /// A single space, the text of a node that holds only white space.
+        /// </summary>
+        public const string SpaceChar = " ";
+
         #endregion
 
         #region public functions

@@ -13,7 +13,7 @@ namespace Common
 {
     public class TextUtils
     {
-        public enum ElipsisType { None, ThreeDots, End, ElipsisInMiddle };
+        public enum ElipsisType { None, ThreeDots, End, ElipsisInMiddle, EnsureCompanyNameNotBeTrancated = ThreeDots, Right = End };
 
         public const string EMPTY_TEXT = "";
         public const string COMMAS_FILTER_FORMAT = "#,##0";

@@ -5,6 +5,9 @@ namespace Common.Market
         /// <summary>
         /// Only value defined, so zero and other values have no name here.
         /// </summary>
-        Delayed = 2 // Company has annotation however it's market is delayed and the user doesn't have delayed access
+        Delayed = 2, // Company has annotation however it's market is delayed and the user doesn't have delayed access
+        Favourite = 4,
+        WithDetails = 8,
+        AnnotDelayed = Delayed
 	}
 }

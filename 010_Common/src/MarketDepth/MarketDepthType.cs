@@ -6,6 +6,7 @@ namespace Common.MarketDepth
 	public enum MarketDepthType
 	{
 		ByPrice,
-		ByOrders
+		ByOrders,
+		Equity_Stock = ByPrice
 	}
 }

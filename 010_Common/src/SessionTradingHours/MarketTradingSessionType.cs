@@ -11,6 +11,8 @@ namespace Common.SessionTradingHours
         Extended,
         None,
         Normal,
-        REGULAR
+        REGULAR,
+        PRE_OPEN_MARKET_CLOSE,
+        Sod = Regular
     }
 }

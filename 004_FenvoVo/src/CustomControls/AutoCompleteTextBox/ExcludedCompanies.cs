@@ -13,6 +13,11 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         NDX = 64,
         MutualFund = 128,
         HighlightMovement = 256,
-        ExcludeInactiveCompanies = 512
+        ExcludeInactiveCompanies = 512,
+        Indexes = ExcludeIndexes,
+        Indices = ExcludeIndexes,
+        IndexCompanies = ExcludeIndexes,
+        USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
+        DisabledCompanies = ExcludeInactiveCompanies
     }
 }

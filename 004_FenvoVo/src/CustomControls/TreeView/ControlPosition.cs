@@ -6,6 +6,7 @@ namespace FenvoVo.CustomControls.TreeView
     public enum ControlPosition
     {
         Start,
-        End
+        End,
+        Left = Start
     }
 }

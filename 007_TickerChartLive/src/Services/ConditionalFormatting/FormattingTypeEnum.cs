@@ -4,6 +4,8 @@ namespace TickerChartLive.Services.ConditionalFormatting
 	{
 		Color,
 		Text,
-		Image
+		Image,
+		BackgroundAndForegroundColor = Color,
+		BackAndForeColors = Color
 	}
 }

@@ -3,6 +3,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
    public enum FinancialReportCellToggleButtonState
    {
       Expand,
-      Toggle
+      Toggle,
+      Collapse
    }
 }
