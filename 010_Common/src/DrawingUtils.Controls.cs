@@ -109,7 +109,7 @@ namespace Common
             return copy;
         }
 
-        public static Image CreateAlphaImage(Image image, float alpha)
+        public static Image CreateAlphaImage(this Image image, float alpha)
         {
             return SetImageOpacity(image, alpha);
         }

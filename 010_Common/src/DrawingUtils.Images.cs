@@ -37,5 +37,22 @@ namespace Common
             MethodInfo getStyle = typeof(Control).GetMethod("GetStyle", BindingFlags.Instance | BindingFlags.NonPublic);
             return (bool)getStyle.Invoke(control, new object[] { ControlStyles.SupportsTransparentBackColor });
         }
+    
+
+        /// <summary>
+        /// Draws the outline of rect with its two top corners rounded, the outline of a fill made
+        /// with RoundSpecificRectCorners(rect, 5, true, true, false, false).
+        /// </summary>
+        public static void DrawBorderSemiRoundCorners(Graphics g, Rectangle rect, Color borderColor)
+        {
+            Rectangle area = new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+            if (area.Width <= 0 || area.Height <= 0)
+                return;
+            using (GraphicsPath path = RoundSpecificRectCorners(area, 5, true, true, false, false))
+            using (Pen pen = new Pen(borderColor))
+            {
+                g.DrawPath(pen, path);
+            }
+        }
     }
 }

@@ -1037,6 +1037,11 @@ namespace FenvoVo.Menu
          return _menuItem.DropDownItems.Count;
       }
 
+      public ToolStripItem this[int index]
+      {
+         get { return _menuItem.DropDownItems[index]; }
+      }
+
       public void Add(ToolStripItem toolStripItem)
       {
          if (!_dropDownWasAlreadyCreated) {

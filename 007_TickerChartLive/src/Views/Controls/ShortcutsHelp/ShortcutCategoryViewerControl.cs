@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FenvoVo.CustomControls.DrawnControls;
 
 using ObtaRia;
+using ShortcutHelpViewerControl = TickerChartLive.Views.Controls.ShortcutsHelp.ShortcutsContainerControl;
 
 namespace TickerChartLive.Views.Controls.ShortcutsHelp
 {

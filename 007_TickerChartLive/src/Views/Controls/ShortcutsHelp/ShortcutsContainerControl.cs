@@ -23,6 +23,12 @@ namespace TickerChartLive.Views.Controls.ShortcutsHelp
     public class ShortcutsContainerControl : UserControl
     {
         /// <summary>
+        /// Height of a group's title row and of each shortcut row under it.
+        /// </summary>
+        internal const int TitleHeight = 40;
+        internal const int ShortcutHeight = 30;
+
+        /// <summary>
         /// The theme colour is read once, when the field is initialised. Changing the theme later
         /// does not recolour the separators unless this property is set again.
         /// </summary>
