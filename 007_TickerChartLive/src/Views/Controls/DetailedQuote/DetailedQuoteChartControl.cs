@@ -10,6 +10,7 @@ using FenvoVo.CustomControls;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.ChartControl.ChartBasic;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.DetailedQuote
 {

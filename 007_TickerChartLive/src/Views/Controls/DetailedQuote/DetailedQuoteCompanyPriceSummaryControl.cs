@@ -8,6 +8,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.ApplicationProperties;
 using FenvoVo.CustomControls;
 using ObtaRia;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.DetailedQuote
 {

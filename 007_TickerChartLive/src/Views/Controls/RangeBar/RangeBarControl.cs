@@ -7,6 +7,7 @@ using FenvoVo.ToolTips;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
+using MarketFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.RangeBar
 {
