@@ -13,6 +13,15 @@ namespace ObtaRia
         private static ApplicationTheme currentThemeName;
 
         /// <summary>
+        /// The short name of the interface language ("ar" or "en"), as the community portal's
+        /// links carry it.
+        /// </summary>
+        public static string CurrentLanguageShortName
+        {
+            get { return Common.GlobalFlags.IsArabic ? "ar" : "en"; }
+        }
+
+        /// <summary>
         /// The dark theme, made once on first use.
         /// </summary>
         public static cls_Theme DarkTheme

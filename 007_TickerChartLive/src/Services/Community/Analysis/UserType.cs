@@ -3,6 +3,8 @@ namespace TickerChartLive.Services.Community.Analysis
 	public enum UserType
 	{
 		Analyst,
-		User
+		User,
+		Normal = User,
+		Subscriber = User
 	}
 }

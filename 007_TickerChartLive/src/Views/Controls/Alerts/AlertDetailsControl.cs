@@ -529,10 +529,10 @@ namespace TickerChartLive.Views.Controls.Alerts
                 // inside the status-with-details text.
                 bool showReason = so.OrderStatus ==
                                   TickerChartLive_Properties.SmartOrderStatus
-                                      .Failed
+                                      .FAILED
                                   && so.FailedReasonType ==
                                   TickerChartLive_Properties
-                                      .SmartOrderFailedReasonType.Other
+                                      .SmartOrderFailedReasonType.Custom
                                   && !string.IsNullOrEmpty(
                                       so.FailedReasonCustomMessage);
                 if (showReason)

@@ -279,7 +279,7 @@ namespace TickerChartLive.Views.Controls.Alerts
         {
             if (InDraggingMode == true)
             {
-                this.chartControl.ApplyCurrentCursor(ChartCursor.Cross);
+                this.chartControl.ApplyCurrentCursor(ChartCursor.Drag);
 
                 return;
             }

@@ -13,6 +13,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.ToolTips.Community.Analysis;
 using ObtaRia;
 using FenvoVo.ToolTips;
+using AnalysisUserType = TickerChartLive.Services.Community.Analysis.UserType;
 
 namespace TickerChartLive.Views.Controls.Community.Analysis
 {

@@ -19,6 +19,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.ToolTips.Community;
 using TickerChartLive.Views.ToolTips.Community.Analysis;
 using ObtaRia;
+using AnalysisUserType = TickerChartLive.Services.Community.Analysis.UserType;
 
 namespace TickerChartLive.Views.Controls.Community.Analysis
 {

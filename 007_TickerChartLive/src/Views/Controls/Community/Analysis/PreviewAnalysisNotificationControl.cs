@@ -14,6 +14,7 @@ using TickerChartLive.Loaders;
 using TickerChartLive.Services.Community.Analysis;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.ToolTips.Community.Analysis;
+using AnalysisUserType = TickerChartLive.Services.Community.Analysis.UserType;
 
 namespace TickerChartLive.Views.Controls.Community.Analysis
 {
