@@ -23,17 +23,6 @@ namespace FenvoVo.Menu.ContextMenu
         }
 
         /// <summary>
-        /// Adds a sub-item with its text, image and tag at the end of this entry's sub-items; a
-        /// click on it runs the handler, where one is given.
-        /// </summary>
-        public FlatContextMenuSubItem AddMenuSubItem(string text, Image image, object tag, EventHandler handler)
-        {
-            FlatContextMenuSubItem item = new FlatContextMenuSubItem(text);
-            item.Image = image;
-            item.Tag = tag;
-            if (handler != null)
-                item.Click += handler;
-            this.DropDownItems.Add(item);
         /// An entry without image spacing keeps no slot for an image it does not have, so its
         /// text starts at its left edge.
         /// </summary>
@@ -45,6 +34,17 @@ namespace FenvoVo.Menu.ContextMenu
         public void RemoveImageSpacing()
         {
             _WithoutImageSpacing = true;
+        }
+
+        /// <summary>
+        /// Adds a sub-item with its text, image and tag at the end of this entry's sub-items; a
+        /// click on it runs the handler, where one is given.
+        /// </summary>
+        public FlatContextMenuSubItem AddMenuSubItem(string text, Image image, object tag, EventHandler handler)
+        {
+            FlatContextMenuSubItem item = NewSubItem(text, image, tag, handler);
+            MenuItems.Add(item);
+            return item;
         }
 
         /// <summary>
