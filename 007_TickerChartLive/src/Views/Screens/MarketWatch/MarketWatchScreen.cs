@@ -1530,7 +1530,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 					newsValue.NewsValue = NewsStatus.Empty;
 					if (AnnouncementsService.Instance.IsCompanyHaveAnnouncements(companyID))
 					{
-						newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(companyID) ? NewsStatus.Viewed : NewsStatus.UnViewed;
+						newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(companyID) ? NewsStatus.Viewed : NewsStatus.Not_Viewed;
 					}
 					
 					newsValue.AnalysisValue = NewsStatus.Empty;
@@ -1635,7 +1635,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             }
             MarketWatchNewsColumn newsValue = (MarketWatchNewsColumn)(CustomIGrid1.Rows[announcementInfo.Symbol].Cells[MarketWatchGridColumnsID.MARKET_WATCH_NEWS].Value);
             NewsStatus ns = newsValue.NewsValue;
-            newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.UnViewed;
+            newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.Not_Viewed;
 	     	
 	     	// Unchanged status skips the sorter update.
 	     	if (ns == newsValue.NewsValue) {
@@ -1666,7 +1666,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             // announcements.
             if (AnnouncementsService.Instance.IsCompanyHaveAnnouncements(announcementInfo.Symbol))
             {
-                newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.UnViewed;
+                newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.Not_Viewed;
             }
 	     	
 	     	if (ns == newsValue.NewsValue) {
@@ -1692,7 +1692,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             }
             MarketWatchNewsColumn newsValue = (MarketWatchNewsColumn)(CustomIGrid1.Rows[announcementInfo.Symbol].Cells[MarketWatchGridColumnsID.MARKET_WATCH_ANALYSIS].Value);
             NewsStatus ns = newsValue.NewsValue;
-            newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.UnViewed;
+            newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.Not_Viewed;
 	     	
 	     	if (ns == newsValue.NewsValue) {
 	     		return ;

@@ -509,11 +509,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 StringFormat format = null;
                 if (Common.GlobalFlags.IsArabic)
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
                 }
                 else
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center);
                 }
 
                 using (SolidBrush br = new SolidBrush(this._Properties.Header_ForeColor))
@@ -611,11 +611,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 StringFormat format = null;
                 if (Common.GlobalFlags.IsArabic)
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
                 }
                 else
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center);
                 }
                 using (SolidBrush brush = new SolidBrush(this._Properties.Header_ForeColor))
                 {
@@ -741,11 +741,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             StringFormat format = null;
             if (Common.GlobalFlags.IsArabic)
             {
-                format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
+                format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
             }
             else
             {
-                format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center);
+                format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center);
             }
             using (SolidBrush br = new SolidBrush(this.tForeColor))
             {
@@ -842,11 +842,11 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 StringFormat format = null;
                 if (Common.GlobalFlags.IsArabic)
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
                 }
                 else
                 {
-                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.General, StringAlignment.Near, StringAlignment.Center);
+                    format = Common.StringFormatUtil.GetStringFormat(Common.StringFormatUtil.StringFormatType.Generic, StringAlignment.Near, StringAlignment.Center);
                 }
                 using (SolidBrush brush = new SolidBrush(this._Properties.Header_ForeColor))
                 {
