@@ -6,6 +6,13 @@ namespace FenvoVo.CustomControls
     public enum WarningMessageType
     {
         Clickabel,
-        NotClickable
+        NotClickable,
+        NoRecordsFoundForSelectedCriteria,
+        Default = NotClickable,
+        ErrorDetailsMessages = NotClickable,
+        Info = NotClickable,
+        NoAnalysis = NotClickable,
+        NoPublishedAnalysis = NotClickable,
+        Standard = NotClickable
     }
 }
