@@ -380,7 +380,7 @@ namespace TickerChartLive.Services.FinancialColumn
                 {
                     parameters.Add(indicator, fieldInfo.DoubleValue);
                 }
-                else if (Common.ConversionUtils.TryParseBoolean(fieldValue, ref boolValue))
+                else if (Common.ConversionUtils.TryParseBoolean(fieldValue, out boolValue))
                 {
                     parameters.Add(indicator, boolValue);
                 }
@@ -489,7 +489,7 @@ namespace TickerChartLive.Services.FinancialColumn
             {
                 // The name is trimmed before validation, so names made only of spaces are rejected
                 // as empty.
-                newFinancialColumn.Caption = newFinancialColumnControl.nameTextBox.Text.Trim();
+                newFinancialColumn.Caption = newFinancialColumnControl.txtFinancialColumnName.Text.Trim();
                 if (String.IsNullOrEmpty(newFinancialColumn.Caption))
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Validation Error", 0), "", TcTextTranslation.ArabizingFormText("Please type a financial column name.", 13)), newFinancialColumnControl, false);
@@ -511,7 +511,7 @@ namespace TickerChartLive.Services.FinancialColumn
                     return false;
                 }
 
-                if (String.IsNullOrEmpty(newFinancialColumnControl.equationTextControl.FormulaText.Trim()))
+                if (String.IsNullOrEmpty(newFinancialColumnControl.pnlMain.FormulaText.Trim()))
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Validation Error", 0), "", TcTextTranslation.ArabizingFormText("Please type a financial column formula.", 15)), newFinancialColumnControl, false);
                     return false;
@@ -519,8 +519,8 @@ namespace TickerChartLive.Services.FinancialColumn
 
                 // OriginalFormula keeps the user's text, and Equation holds the server-format
                 // form. Both have runs of spaces collapsed, and only Equation is validated.
-                newFinancialColumn.OriginalFormula = Common.ConversionUtils.MultipleSpacesToSingleSpace(newFinancialColumnControl.equationTextControl.FormulaText);
-                newFinancialColumn.Equation = Common.ConversionUtils.MultipleSpacesToSingleSpace(FormulaUtilities.ConvertFormulaToServerFormat(newFinancialColumnControl.equationTextControl.FormulaText));
+                newFinancialColumn.OriginalFormula = Common.ConversionUtils.MultipleSpacesToSingleSpace(newFinancialColumnControl.pnlMain.FormulaText);
+                newFinancialColumn.Equation = Common.ConversionUtils.MultipleSpacesToSingleSpace(FormulaUtilities.ConvertFormulaToServerFormat(newFinancialColumnControl.pnlMain.FormulaText));
                 if (!FormulaUtilities.IsValidFormula(newFinancialColumn.Equation))
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Validation Error", 0), "", TcTextTranslation.ArabizingFormText("Invalid Equation.", 14)), newFinancialColumnControl, false);
@@ -529,8 +529,8 @@ namespace TickerChartLive.Services.FinancialColumn
 
                 // When the box is unchecked, ConditionalFormatId keeps whatever value it had
                 // before; it is not cleared.
-                if (newFinancialColumnControl.conditionalFormattingCheckBox.Checked)
-                    newFinancialColumn.ConditionalFormatId = ((Common.ExtendedComboBoxItem)newFinancialColumnControl.cfComboBox.SelectedItem).ItemValue;
+                if (newFinancialColumnControl.chkAddConditionalFormat.Checked)
+                    newFinancialColumn.ConditionalFormatId = ((Common.ExtendedComboBoxItem)newFinancialColumnControl.cbxConditionalFormat.SelectedItem).ItemValue;
 
                 SaveFinancialColumn(newFinancialColumn.Id, newFinancialColumn, ref isNew, ref isUpdated);
 

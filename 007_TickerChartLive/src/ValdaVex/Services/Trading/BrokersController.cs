@@ -390,7 +390,7 @@ namespace TickerChartLive.Services.Trading
 			Common.UnAuthorizedFeatureReason unAuthorizedReason = default(Common.UnAuthorizedFeatureReason);
 			// The check uses the current broker's market abbreviation, so the same user can be
 			// authorized for one broker's market and not another's.
-			if (AuthorizationService.Instance.IsAuthorized(fFeature, TraderAuthorizedMarketAbrv, ref unAuthorizedReason) == false)
+			if (AuthorizationService.Instance.IsAuthorized(fFeature, TraderAuthorizedMarketAbrv, out unAuthorizedReason) == false)
 			{
 				FeatureReleatedMessages.ShowUnAuthorizedMessage(
 					fFeature,
@@ -437,7 +437,7 @@ namespace TickerChartLive.Services.Trading
             var fFeature = FeatureType.CustomSmartAlert;
 
 			Common.UnAuthorizedFeatureReason unAuthorizedReason = default(Common.UnAuthorizedFeatureReason);
-			if (AuthorizationService.Instance.IsAuthorized(fFeature, TraderAuthorizedMarketAbrv, ref unAuthorizedReason) == false)
+			if (AuthorizationService.Instance.IsAuthorized(fFeature, TraderAuthorizedMarketAbrv, out unAuthorizedReason) == false)
 			{
 				FeatureReleatedMessages.ShowUnAuthorizedMessage(
 					fFeature,

@@ -90,6 +90,12 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
         }
 
         #endregion
+
+        /// <summary>
+        /// Whether the streaming server is connected, as StreamHubUpdate last reported it.
+        /// </summary>
+        public bool StreamingServerStatus { get; set; }
+
         #region Public Method(s)
 
         /// <summary>

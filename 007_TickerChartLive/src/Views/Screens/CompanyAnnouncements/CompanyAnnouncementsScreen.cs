@@ -479,7 +479,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnnouncements
         public override void CloneScreen()
         {
             Common.UnAuthorizedFeatureReason unautherizedReason = default(Common.UnAuthorizedFeatureReason);
-            if ((Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.START_COMPANY_ANNOUNCEMENTS_FEATURE, ref unautherizedReason) == false))
+            if ((Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.START_COMPANY_ANNOUNCEMENTS_FEATURE, out unautherizedReason) == false))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.START_COMPANY_ANNOUNCEMENTS_FEATURE, this, unautherizedReason);
                 return;

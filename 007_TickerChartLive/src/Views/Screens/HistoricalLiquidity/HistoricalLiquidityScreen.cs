@@ -1949,7 +1949,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
         public override void CloneScreen()
         {
             UnAuthorizedFeatureReason info = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Liquidity, ref info))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Liquidity, out info))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Liquidity, this, info);
                 return;

@@ -862,12 +862,12 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 						time4 = DateTime.MaxValue;
 						time5 = DateTime.MaxValue;
 						time = default(DateTime);
-						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref time))
+						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out time))
 						{
 							time4 = time;
 						}
 						time2 = default(DateTime);
-						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref time2))
+						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out time2))
 						{
 							time5 = time2;
 						}
@@ -877,12 +877,12 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 					DateTime minValue = DateTime.MinValue;
 					DateTime time3 = DateTime.MinValue;
 					time = default(DateTime);
-					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref time))
+					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out time))
 					{
 						minValue = time;
 					}
 					time2 = default(DateTime);
-					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref time2))
+					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out time2))
 					{
 						time3 = time2;
 					}

@@ -871,7 +871,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                             return;
                         case ColumnDoubleClickWindow.SendeOrderBuy:
                             UnAuthorizedFeatureReason buyReason = default(UnAuthorizedFeatureReason);
-                            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OrdersManagementModule, ref buyReason))
+                            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OrdersManagementModule, out buyReason))
                             {
                                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OrdersManagementModule, _screen, buyReason);
                                 return;
@@ -881,7 +881,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                             return;
                         case ColumnDoubleClickWindow.SendeOrderSell:
                             UnAuthorizedFeatureReason sellReason = default(UnAuthorizedFeatureReason);
-                            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OrdersManagementModule, ref sellReason))
+                            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OrdersManagementModule, out sellReason))
                             {
                                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OrdersManagementModule, _screen, sellReason);
                                 return;
@@ -898,7 +898,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                 if (cell.ColKey == "colColumnsWithAccumulatedLossesValue")//financial statement
                 {
                     UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-                    if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Financial, ref reason))
+                    if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Financial, out reason))
                     {
                         FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Financial, _screen, reason);
                         return;
@@ -926,7 +926,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     String marketAbrv = StringSearchUtil.GetMarketAbrvFromSymbol(cell.RowKey);
 
                     UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-                    if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts, marketAbrv, ref reason))
+                    if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts, marketAbrv, out reason))
                     {
                         FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Alerts, _screen, reason, marketAbrv);
                         return;
@@ -963,7 +963,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     try
                     {
                         UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-                        if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Announcements, ref reason))
+                        if (!AuthorizationService.Instance.IsAuthorized(FeatureType.Announcements, out reason))
                         {
                             FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Announcements, _screen, reason);
                             return;

@@ -59,14 +59,14 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             // RightToLeft itself.
             if (Common.GlobalFlags.IsArabic)
             {
-                TechnicalStrategyReports.FlatAutoHideToolbar.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+                TechnicalStrategyReports.panelToolbar.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             }
             AutoHideToolBar_WatchList = new WatchlistsFlatAutoHideToolbarItemControl(TechnicalStrategyReports);
             AutoHideToolBar_WatchList.WatchlistSelected += HandleWatchlistSelected;
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_WatchList);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_WatchList);
 
             AutoHideToolBar_WatchList_Separator = new FlatAutoHideToolbarSeprator();
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_WatchList_Separator);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_WatchList_Separator);
 
             AutoHideToolBar_ReportType = new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem();
             // The captions start empty. The RefreshAutoHide methods fill them from the screen
@@ -79,9 +79,9 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             {
                 AutoHideToolBar_ReportType.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             }
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_ReportType);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_ReportType);
             AutoHideToolBar_MA_ReportTYPE_Separator = new FlatAutoHideToolbarSeprator();
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_MA_ReportTYPE_Separator);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_MA_ReportTYPE_Separator);
 
             AutoHideToolBar_MA_ReportTYPE = new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem();
 
@@ -92,9 +92,9 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             {
                 AutoHideToolBar_MA_ReportTYPE.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             }
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_MA_ReportTYPE);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_MA_ReportTYPE);
             AutoHideToolBar_MA_TYPE_Separator = new FlatAutoHideToolbarSeprator();
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_MA_TYPE_Separator);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_MA_TYPE_Separator);
 
 
 
@@ -107,10 +107,10 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             {
                 AutoHideToolBar_MA_TYPE.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             }
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_MA_TYPE);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_MA_TYPE);
 
             AutoHideToolBar_Interval_Separator = new FlatAutoHideToolbarSeprator();
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_Interval_Separator);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_Interval_Separator);
 
 
 
@@ -123,10 +123,10 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             {
                 AutoHideToolBar_Interval.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             }
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_Interval);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_Interval);
 
             AutoHideToolBar_AutoCompleteTextBox_Separator = new FlatAutoHideToolbarSeprator();
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoHideToolBar_AutoCompleteTextBox_Separator);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoHideToolBar_AutoCompleteTextBox_Separator);
 
             // The search box is built with ExcludedCompanies.Watchlist, and the symbols it offers
             // arrive in AutoHideToolBar_ItemSelected.
@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 
             AutoCompleteTextBox.DefaultText = TcTextTranslation.ArabizingFormText(@"{Symbol}", 46);
             AutoCompleteTextBox.ItemSelected += new CustomAutoCompleteTextBoxControl.ItemSelectedEventHandler(AutoHideToolBar_ItemSelected);
-            TechnicalStrategyReports.FlatAutoHideToolbar.Controls.Add(AutoCompleteTextBox);
+            TechnicalStrategyReports.panelToolbar.Controls.Add(AutoCompleteTextBox);
 
 
             // Each sub item's Tag carries the value that its handler casts back. The handlers cast

@@ -595,11 +595,11 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 							var dt1 = DateTime.MaxValue;
 							var dt2 = DateTime.MaxValue;
 							DateTime dtOut = default(DateTime);
-							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref dtOut)) {
+							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out dtOut)) {
 								dt1 = dtOut;
 							}
 							DateTime dtOut1 = default(DateTime);
-							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref dtOut1)) {
+							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out dtOut1)) {
 								dt2 = dtOut1;
 							}
 							e.Result = dt1.CompareTo(dt2);
@@ -607,11 +607,11 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 							var dt1 = DateTime.MinValue;
 							var dt2 = DateTime.MinValue;
 							DateTime dtOut = default(DateTime);
-							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref dtOut)) {
+							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out dtOut)) {
 								dt1 = dtOut;
 							}
 							DateTime dtOut1 = default(DateTime);
-							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref dtOut1)) {
+							if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out dtOut1)) {
 								dt2 = dtOut1;
 							}
 							e.Result = dt1.CompareTo(dt2);

@@ -1042,7 +1042,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         private void OrderOnChartOnOrderChanged(ChartScreen chartScreen, object tag, ChartOrderType chartOrderType, double newPrice)
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DRAG_AND_DROP_LORRILIX_ORDERS, AuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DRAG_AND_DROP_LORRILIX_ORDERS, AuthorizedMarketAbrv, out reason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DRAG_AND_DROP_LORRILIX_ORDERS, chartScreen, reason, AuthorizedMarketAbrv);
                 return;
@@ -1083,7 +1083,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         private void OrderOnChartOnOrderClosed(ChartScreen chartScreen, object tag)
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DELETE_ORDER_FROM_CHART, AuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DELETE_ORDER_FROM_CHART, AuthorizedMarketAbrv, out reason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DELETE_ORDER_FROM_CHART, chartScreen, reason, AuthorizedMarketAbrv);
                 return;
@@ -1149,7 +1149,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         private void OrderOnChartOnOrderDoubleClick(ChartScreen chartScreen, ChartOrderType chartOrderType, object tag)
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OPEN_LORRILIX_EDIT_SCREEN_FROM_CHART, AuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.OPEN_LORRILIX_EDIT_SCREEN_FROM_CHART, AuthorizedMarketAbrv, out reason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.OPEN_LORRILIX_EDIT_SCREEN_FROM_CHART, chartScreen, reason, AuthorizedMarketAbrv);
                 return;
@@ -2044,7 +2044,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         public void OpenCashTransferBetweenAccounts()
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CASH_TRANSFER_BETWEEN_ACCOUNTS, AuthorizedMarketAbrv, ref reason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.CASH_TRANSFER_BETWEEN_ACCOUNTS, AuthorizedMarketAbrv, out reason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CASH_TRANSFER_BETWEEN_ACCOUNTS, TcAppSharedMethods.MainForm, reason, AuthorizedMarketAbrv);
                 return;

@@ -914,7 +914,7 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
         private void OnBtnAddCustomCellFormatting_Click(object sender, EventArgs e)
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (AuthorizationService.Instance.IsAuthorized(FeatureType.ConditionalFormatting, ref reason) == false)
+            if (AuthorizationService.Instance.IsAuthorized(FeatureType.ConditionalFormatting, out reason) == false)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ConditionalFormatting, ParentForm, reason);
                 return;
@@ -939,7 +939,7 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
         private void OnBtnEditCustomCellFormatting_Click(object sender, EventArgs e)
         {
             UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-            if (AuthorizationService.Instance.IsAuthorized(FeatureType.ConditionalFormatting, ref reason) == false)
+            if (AuthorizationService.Instance.IsAuthorized(FeatureType.ConditionalFormatting, out reason) == false)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ConditionalFormatting, ParentForm, reason);
                 return;

@@ -1033,7 +1033,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
         {
             System.DateTime dt = new System.DateTime();
 
-            bool recordIsTimeFormat = Common.ConversionUtils.TryParseExactDateTime(record.Key, "HH:mm", ref dt);
+            bool recordIsTimeFormat = Common.ConversionUtils.TryParseExactDateTime(record.Key, "HH:mm", out dt);
 
             if (!recordIsTimeFormat && this.screenProperties.InstantLiquidityType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades)
             {
@@ -1601,7 +1601,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
         public override void CloneScreen()
         {
             Common.UnAuthorizedFeatureReason reason = default(Common.UnAuthorizedFeatureReason);
-            if ((!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.InstantLiquidity, ref reason)))
+            if ((!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.InstantLiquidity, out reason)))
             {
                 TickerChartLive.Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.InstantLiquidity, this, reason);
                 return;

@@ -654,7 +654,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
             {
                 UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
                 // This is checked before the dialog opens, so an unauthorized user never sees it.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DisplayCompanyCustomFinancialReports, ref unAuthorizedReason))
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.DisplayCompanyCustomFinancialReports, out unAuthorizedReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DisplayCompanyCustomFinancialReports, this, unAuthorizedReason);
                     return;
@@ -684,7 +684,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
             else
             {
                 UnAuthorizedFeatureReason unAuthorizedReason = default(UnAuthorizedFeatureReason);
-                if (FinancialDataService.Instance.IsPeriodOverThreeYears(FinancialStatementRange, (int)curSelectedPeriod) && !AuthorizationService.Instance.IsAuthorized(FeatureType.DisplayFinancialReportMoreThanThreeYears, ref unAuthorizedReason))
+                if (FinancialDataService.Instance.IsPeriodOverThreeYears(FinancialStatementRange, (int)curSelectedPeriod) && !AuthorizationService.Instance.IsAuthorized(FeatureType.DisplayFinancialReportMoreThanThreeYears, out unAuthorizedReason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DisplayFinancialReportMoreThanThreeYears, this, unAuthorizedReason);
                     return;

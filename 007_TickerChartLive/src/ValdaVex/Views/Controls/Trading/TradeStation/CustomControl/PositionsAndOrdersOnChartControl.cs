@@ -673,7 +673,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 
                 // Without a last price the drop cannot be judged, so the dragged order is dropped
                 // and the list rebuilt from the service, which puts it back at its stored price.
-                if (!this.m_ChartControl.TickerChartControl_Drawings.TryGetLastPrice(ref lastPrice))
+                if (!this.m_ChartControl.TickerChartControl_Drawings.TryGetLastPrice(out lastPrice))
                 {
                     // No Last Price found
                     this.BuildOrders();
