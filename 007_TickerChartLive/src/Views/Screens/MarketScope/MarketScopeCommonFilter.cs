@@ -284,9 +284,9 @@ namespace TickerChartLive.Views.Screens.MarketScope
                     this.lstHiddenCompanies.Count > 0 ||
                     this.lstVisibleActions.Count > 0 ||
                     this.lstHiddenActions.Count > 0)
-                    this.marketScope.lblNoteFilter.Visible = true;
+                    this.marketScope.noteFilter.Visible = true;
                 else
-                    this.marketScope.lblNoteFilter.Visible = false;
+                    this.marketScope.noteFilter.Visible = false;
             }
             catch (Exception ex) { ServerLogger.Instance.LogError(ex); }
         }

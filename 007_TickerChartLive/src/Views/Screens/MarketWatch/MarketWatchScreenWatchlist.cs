@@ -262,7 +262,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     column.NewsValue = NewsStatus.Empty;
                     if (AnnouncementsService.Instance.IsCompanyHaveAnnouncements(symbol))
                     {
-                        column.NewsValue = !AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(symbol) ? NewsStatus.HaveNewsUnViewed : NewsStatus.HaveNewsWasViewed;
+                        column.NewsValue = !AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(symbol) ? NewsStatus.Not_Viewed : NewsStatus.Viewed;
                     }
                     // Analysis status is filled only for users with the analysis feature. Other
                     // users leave it at its default.

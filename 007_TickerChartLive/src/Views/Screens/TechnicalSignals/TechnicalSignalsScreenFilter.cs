@@ -194,9 +194,9 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
                         || hideThisSignalFilter.Count > 0
                         || showAllPositiveSignalFilter
                         || showAllNegativeSignalFilter)
-                    marketScope_TechnicalSignals.lblNoteFilter.Visible = true;
+                    marketScope_TechnicalSignals.NoteBarControl.Visible = true;
                 else
-                    marketScope_TechnicalSignals.lblNoteFilter.Visible = false;
+                    marketScope_TechnicalSignals.NoteBarControl.Visible = false;
             }
             catch (Exception ex) { ServerLogger.Instance.LogError(ex); }
         }

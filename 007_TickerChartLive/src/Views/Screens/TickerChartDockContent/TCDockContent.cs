@@ -309,6 +309,19 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
             TcAppSharedMethods.RecordSpecificWindow(this, null, null);
         }
         public abstract string GetWatchlistID();
+
+        /// <summary>
+        /// Brings the one window of a single-instance screen to the front: shows it again where it
+        /// was hidden and makes it the active content.
+        /// </summary>
+        public void FocusSingleInstanceWindow()
+        {
+            if (DockState == DockState.Hidden)
+            {
+                Show();
+            }
+            Activate();
+        }
         public static void OpenDockableWindow(TCDockContent childWindow, DockState dockSituation)
         {
             try

@@ -167,9 +167,9 @@ namespace TickerChartLive.Views.Controls.CustomColumn
         {
             try
             {
-                lblEquationName.Text = TcTextTranslation.ArabizingFormText(Resources.txtCustomColumn, 3);             
-                btnAddConditionFormat.Text = TcTextTranslation.ArabizingFormText(Resources.spNew + Resources.spSpace + Resources.spConditionalFormat, 24);
-                chkAddConditionalFormat.Text = TcTextTranslation.ArabizingFormText(Resources.spAddConditionalFormat, 23);
+                lblEquationName.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Properties.Resources.txtCustomColumn, 3);             
+                btnAddConditionFormat.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Properties.Resources.spNew + TickerChartLive.Properties.Resources.spSpace + TickerChartLive.Properties.Resources.spConditionalFormat, 24);
+                chkAddConditionalFormat.Text = TcTextTranslation.ArabizingFormText(TickerChartLive.Properties.Resources.spAddConditionalFormat, 23);
             }
             catch (Exception ex)
             {

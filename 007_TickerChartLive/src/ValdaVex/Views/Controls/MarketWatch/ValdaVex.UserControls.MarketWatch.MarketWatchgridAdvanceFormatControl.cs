@@ -329,7 +329,7 @@ namespace TickerChartLive.Views.Controls.MarketWatch
                 lblHeader_BackColor1.AutoSize = true;
                 lblHeader_BackColor1.BackColor = System.Drawing.Color.Transparent;
                 // This English text is a placeholder that SetControlsText replaces.
-                lblHeader_BackColor1.Text = "Header Background" + Constants.vbCrLf + "Color 1";
+                lblHeader_BackColor1.Text = "Header Background" + Microsoft.VisualBasic.Constants.vbCrLf + "Color 1";
                 lblHeader_BackColor1.NonResizableFont = true;
                 lblHeader_BackColor1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 // 
@@ -352,7 +352,7 @@ namespace TickerChartLive.Views.Controls.MarketWatch
                 lblHeader_BackColor2.Name = "lblHeader_BackColor2";
                 lblHeader_BackColor2.Size = new System.Drawing.Size(134, 18);
                 lblHeader_BackColor2.TabIndex = 14;
-                lblHeader_BackColor2.Text = "Header Background" + Constants.vbCrLf + "Color 2";
+                lblHeader_BackColor2.Text = "Header Background" + Microsoft.VisualBasic.Constants.vbCrLf + "Color 2";
                 lblHeader_BackColor2.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 lblHeader_BackColor2.NonResizableFont = true;
                 // 
@@ -515,8 +515,8 @@ namespace TickerChartLive.Views.Controls.MarketWatch
                 lblRowUpDown.Text = TcTextTranslation.ArabizingFormText( "Row Height", 4);
                 // Only the first line of this text is translated, while "Color 1" stays in
                 // English.
-                lblHeader_BackColor1.Text = TcTextTranslation.ArabizingFormText("Header Background", 46) + Constants.vbCrLf + "Color 1";
-                lblHeader_BackColor2.Text = TcTextTranslation.ArabizingFormText("Header Background", 46) + Constants.vbCrLf + "Color 2";
+                lblHeader_BackColor1.Text = TcTextTranslation.ArabizingFormText("Header Background", 46) + Microsoft.VisualBasic.Constants.vbCrLf + "Color 1";
+                lblHeader_BackColor2.Text = TcTextTranslation.ArabizingFormText("Header Background", 46) + Microsoft.VisualBasic.Constants.vbCrLf + "Color 2";
                 // For Arabic, this text is forced to read right to left so the label lines up with
                 // the mirrored layout.
                 lblSecondPerRow.Text = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic,

@@ -51,7 +51,7 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
                 UpdateLayout();
               
                 _variableInfo = variablesInfo;
-                lblVariableName.Text=TcTextTranslation.ArabizingFormText(ApplicationConstants.TECHNICAL_STRATEGY_TEMPLATE_VARIABLE_CONTROL_VARIABLE, 4) + Resources.spColon +
+                lblVariableName.Text=TcTextTranslation.ArabizingFormText(ApplicationConstants.TECHNICAL_STRATEGY_TEMPLATE_VARIABLE_CONTROL_VARIABLE, 4) + TickerChartLive.Properties.Resources.spColon +
                        " " + variablesInfo.Name;
                 txtDescription.Text = variablesInfo.Description;
                 ApplyDataToControls(variablesInfo);
