@@ -40,7 +40,7 @@ namespace TickerChartLive.Services.GUID
         private GUIDService()
         {
             //Default Values....
-            m_sGUID = Strings.GUID_Device_Code_Startup + ConversionUtils.ToString(System.Guid.NewGuid());
+            m_sGUID = GUIDStrings.GUID_Device_Code_Startup + ConversionUtils.ToString(System.Guid.NewGuid());
 
             //Loader....
             m_GUIDLoader = new GUIDLoader();
@@ -71,16 +71,16 @@ namespace TickerChartLive.Services.GUID
         {
             // A new identifier is built on every start: the device prefix chosen by the active
             // flags plus a fresh Guid, replacing the startup value set in the constructor.
-            m_sGUID = Strings.GUID_Device_Code_Main;
-            if (GlobalFlags.IsTrendPlus) m_sGUID = Strings.GUID_Device_Code_TrendAdvisor;
-            else if (GlobalFlags.IsQuant) m_sGUID = Strings.GUID_Device_Code_Quant;
+            m_sGUID = GUIDStrings.GUID_Device_Code_Main;
+            if (GlobalFlags.IsTrendPlus) m_sGUID = GUIDStrings.GUID_Device_Code_TrendAdvisor;
+            else if (GlobalFlags.IsQuant) m_sGUID = GUIDStrings.GUID_Device_Code_Quant;
 
             m_sGUID = m_sGUID + ConversionUtils.ToString(System.Guid.NewGuid());
 
             SendGUIDDelegate startThread = new SendGUIDDelegate(SendGUID);
             // The login report runs on a thread-pool thread so the network call does not block the
             // caller.
-            startThread.BeginInvoke(Strings.GUID_CurrentAction_LogIn, null, null);
+            startThread.BeginInvoke(GUIDStrings.GUID_CurrentAction_LogIn, null, null);
 
             // A WinForms Timer only ticks on the thread that owns a message loop, so enabling it
             // is marshalled onto the main form's thread.
@@ -101,7 +101,7 @@ namespace TickerChartLive.Services.GUID
             try
             {
                 SendGUIDDelegate startThread = new SendGUIDDelegate(SendGUID);
-                startThread.BeginInvoke(Strings.GUID_CurrentAction_Timer, null, null);
+                startThread.BeginInvoke(GUIDStrings.GUID_CurrentAction_Timer, null, null);
             }
             catch (Exception classException)
             {

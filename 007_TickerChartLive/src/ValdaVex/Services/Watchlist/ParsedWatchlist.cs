@@ -96,7 +96,7 @@ namespace TickerChartLive.Services.Watchlist
                                 // 3 tries number 3, then 4 if that is taken.
                                 while (string.IsNullOrEmpty(dynamicHeader) || this.Headers.Contains(dynamicHeader))
                                 {
-                                    dynamicHeader = string.Format(TcTextTranslation.ArabizingFormText(Strings.CompanyColumnName, 26), headerIdx++);
+                                    dynamicHeader = string.Format(TcTextTranslation.ArabizingFormText(WatchlistParserStrings.CompanyColumnName, 26), headerIdx++);
                                 }
 
                                 this.Headers.Add(dynamicHeader);

@@ -39,7 +39,7 @@ namespace TickerChartLive.Services.Watchlist
             get
             {
                 // The limit is read when the message is built, not when the error was raised.
-                return string.Format(TcTextTranslation.ArabizingFormText(Strings.WatchlistParsingErrorTooMuchCompanies, 25), m_CompaniesCount, WatchlistsService.Instance.MaxAllowedCompaniesPerUserWatchlist);
+                return string.Format(TcTextTranslation.ArabizingFormText(WatchlistParserStrings.WatchlistParsingErrorTooMuchCompanies, 25), m_CompaniesCount, WatchlistsService.Instance.MaxAllowedCompaniesPerUserWatchlist);
             }
         }
     }
@@ -60,7 +60,7 @@ namespace TickerChartLive.Services.Watchlist
             get
             {
                 // The line number here is the one-based position in the company fields list.
-                return string.Format(TcTextTranslation.ArabizingFormText(Strings.WatchlistParsingErrorCompanyNotFound, 6), this.LineNumber, m_CompanyField);
+                return string.Format(TcTextTranslation.ArabizingFormText(WatchlistParserStrings.WatchlistParsingErrorCompanyNotFound, 6), this.LineNumber, m_CompanyField);
             }
         }
     }
@@ -76,7 +76,7 @@ namespace TickerChartLive.Services.Watchlist
         {
             get
             {
-                return TcTextTranslation.ArabizingFormText(Strings.WatchlistParsingErrorNoCompanyFound, 7);
+                return TcTextTranslation.ArabizingFormText(WatchlistParserStrings.WatchlistParsingErrorNoCompanyFound, 7);
             }
         }
     }
@@ -100,7 +100,7 @@ namespace TickerChartLive.Services.Watchlist
         {
             get
             {
-                return string.Format(TcTextTranslation.ArabizingFormText(Strings.WatchlistParsingErrorCompanyAlreadyBeenAdded, 5), this.LineNumber, m_CompanyInfo.SymbolWithoutAbrv, m_CompanyInfo.Name);
+                return string.Format(TcTextTranslation.ArabizingFormText(WatchlistParserStrings.WatchlistParsingErrorCompanyAlreadyBeenAdded, 5), this.LineNumber, m_CompanyInfo.SymbolWithoutAbrv, m_CompanyInfo.Name);
             }
         }
     }

@@ -4,7 +4,7 @@ namespace TickerChartLive.Services.GUID
     /// The device prefixes of the session identifier that GUIDService sends, and the actions it
     /// sends it with.
     /// </summary>
-    public static class Strings
+    public static class GUIDStrings
     {
         public const string GUID_Device_Code_Startup = "Startup_";
         public const string GUID_Device_Code_Main = "Live_";

@@ -4,7 +4,7 @@ namespace TickerChartLive.Services.Watchlist
     /// The English texts of the watchlist file parser's errors and headers, given with their text
     /// numbers to TcTextTranslation.ArabizingFormText and then filled by string.Format.
     /// </summary>
-    public static class Strings
+    public static class WatchlistParserStrings
     {
         public const string CompanyColumnName = "Company {0}";
         public const string WatchlistParsingErrorTooMuchCompanies = "The file holds {0} companies; a watchlist can hold at most {1}.";
