@@ -264,7 +264,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			var _orderBy = ((OrderBy == TickerChartLive_Properties.AnalysisOrderBy.LatestToOld) ? "DESC" : "ASC");
 			// The current page is read as is, so callers that change the filter reset the
 			// pagination bar before reaching here.
-			var _page = this._analysisContainer.PaginationBar.SelectedPage;
+			var _page = this._analysisContainer.paginationBar.SelectedPage;
 
 			// The sentinel asks for the whole market's analyses; any other value is treated as an
 			// analyst nickname and the market id is not sent.
@@ -429,8 +429,8 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			this._analysisContainer.Location = new Point(4, this._sortByControl.Bottom + 4);
 			this._analysisContainer.Size = new Size((this._groupBox.Width - 8), (this._groupBox.Height - this._analysisContainer.Top - 6));
 			this._analysisContainer.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
-			this._analysisContainer.PaginationBar.PageSelectedEventHandler += this.PaginationBar_PageSelected;
-			this._analysisContainer.PaginationBar.SeeMoreClickedEventHandler += this.PaginationBar_SeeMoreClicked;
+			this._analysisContainer.paginationBar.PageSelectedEventHandler += this.PaginationBar_PageSelected;
+			this._analysisContainer.paginationBar.SeeMoreClickedEventHandler += this.PaginationBar_SeeMoreClicked;
 			this._analysisContainer.AnalysisLocationUpdated += this.AnalysisContainer_AnalysisLocationUpdated;
 
 			this._groupBox.Controls.Add(this._sortByControl);
@@ -536,7 +536,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		{
 			// Reset before WatchListID is set so the reload chained through FillAnalysts starts at
 			// page one.
-			this._analysisContainer.PaginationBar.ResetSelectedPageToFirstOne();
+			this._analysisContainer.paginationBar.ResetSelectedPageToFirstOne();
 			this.WatchListID = watchlistId;
 		}
 
@@ -553,13 +553,13 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			else
 				this._analystsToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("Analyst", 2) + @": " + ((FlatToolbarSubItem) sender).Text;
 
-			this._analysisContainer.PaginationBar.ResetSelectedPageToFirstOne();
+			this._analysisContainer.paginationBar.ResetSelectedPageToFirstOne();
 			this.UpdateWindowTitle();
 		}
 
 		private void Refresh_Click(object sender, EventArgs e)
 		{
-			this._analysisContainer.PaginationBar.ResetSelectedPageToFirstOne();
+			this._analysisContainer.paginationBar.ResetSelectedPageToFirstOne();
 			this.SetWatchList();
 		}
 
@@ -585,7 +585,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		{
 			// The page is reset before OrderBy is set, because the OrderBy setter reloads right
 			// away.
-			this._analysisContainer.PaginationBar.ResetSelectedPageToFirstOne();
+			this._analysisContainer.paginationBar.ResetSelectedPageToFirstOne();
 			this.OrderBy = this._sortByControl.OrderBy;
 			Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.ModifyFormProperty, this.OrderBy.ToString(), "");
 		}

@@ -146,7 +146,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
                     return;
                 }
 
-                ctrlAnalysisContainer.ctrlPaginationBar.ResetSelectedPageToFirstOne();
+                ctrlAnalysisContainer.paginationBar.ResetSelectedPageToFirstOne();
 
                 SetWatchList();
             }
@@ -288,8 +288,8 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
             ctrlAnalysisContainer.Size = new System.Drawing.Size(grpAll.Width - 8, grpAll.Height - ctrlAnalysisContainer.Top - 6);
             ctrlAnalysisContainer.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 
-            ctrlAnalysisContainer.ctrlPaginationBar.PageSelectedEventHandler += PaginationBar_PageSelected;
-            ctrlAnalysisContainer.ctrlPaginationBar.SeeMoreClickedEventHandler += PaginationBar_SeeMoreClicked;
+            ctrlAnalysisContainer.paginationBar.PageSelectedEventHandler += PaginationBar_PageSelected;
+            ctrlAnalysisContainer.paginationBar.SeeMoreClickedEventHandler += PaginationBar_SeeMoreClicked;
             ctrlAnalysisContainer.AnalysisLocationUpdated += ctrlAnalysisContainer_AnalysisLocationUpdated;
 
             grpAll.Controls.Add(ctrlSortBy);
@@ -355,7 +355,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
         /// </summary>
         private void Refresh_Click(object sender, EventArgs e)
         {
-            ctrlAnalysisContainer.ctrlPaginationBar.ResetSelectedPageToFirstOne();
+            ctrlAnalysisContainer.paginationBar.ResetSelectedPageToFirstOne();
             SetWatchList();
         }
 
@@ -403,7 +403,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
         /// </summary>
         private void ctrlSortBy_SortByChangedEventHandler(object sender, EventArgs e)
         {
-            ctrlAnalysisContainer.ctrlPaginationBar.ResetSelectedPageToFirstOne();
+            ctrlAnalysisContainer.paginationBar.ResetSelectedPageToFirstOne();
             OrderBy = ctrlSortBy.OrderBy;
             ServerLogger.Instance.LogAction(ServerLogMessageType.CommunityPortal_AnalysisScreen_SortByChange, this.OrderBy.ToString(), "");
         }
@@ -479,7 +479,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
             // otherwise reader count.
             string orderBy = this.OrderBy == AnalysisOrderBy.Newest ? "A.creationtime" : "A.readers";
 
-            int pageNumber = ctrlAnalysisContainer.ctrlPaginationBar.SelectedPage;
+            int pageNumber = ctrlAnalysisContainer.paginationBar.SelectedPage;
             AnalysisService.Instance.GetCompanyAnalysisOnNewThread(symbols, orderBy, pageNumber, new AnalysisService.DelegateGetCompanyAnalysisCallBack(PublishBulkRealTimeData));
         }
 

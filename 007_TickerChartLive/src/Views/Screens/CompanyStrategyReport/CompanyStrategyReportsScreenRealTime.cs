@@ -136,13 +136,13 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
 
                         int allReportPositiveSum = 0;
 
-                        if (this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "positive"].Value != null)
-                            allReportPositiveSum = ConversionUtils.ToInt(ConversionUtils.ToString(this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "positive"].Value));
+                        if (this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "positive"].Value != null)
+                            allReportPositiveSum = ConversionUtils.ToInt(ConversionUtils.ToString(this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "positive"].Value));
 
                         int allReportNegativeSum = 0;
 
-                        if (this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "negative"].Value != null)
-                            allReportNegativeSum = ConversionUtils.ToInt(ConversionUtils.ToString(this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "negative"].Value));
+                        if (this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "negative"].Value != null)
+                            allReportNegativeSum = ConversionUtils.ToInt(ConversionUtils.ToString(this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "negative"].Value));
 
                         if (newFormatResult != oldFormatResult)
                         {
@@ -159,11 +159,11 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
 
                         // The same row counts are mirrored into the summary grid row named after
                         // the report type.
-                        this.companyStrategyReports.grid.Cells[ma_report.ToString(), "positive"].Value = ConversionUtils.ToString(_numberOfPositiveCellsInRow);
-                        this.companyStrategyReports.grid.Cells[ma_report.ToString(), "negative"].Value = ConversionUtils.ToString(_numberOfNegativeCellsInRow);
+                        this.companyStrategyReports.GridAllReports.Cells[ma_report.ToString(), "positive"].Value = ConversionUtils.ToString(_numberOfPositiveCellsInRow);
+                        this.companyStrategyReports.GridAllReports.Cells[ma_report.ToString(), "negative"].Value = ConversionUtils.ToString(_numberOfNegativeCellsInRow);
 
-                        this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "positive"].Value = ConversionUtils.ToString(allReportPositiveSum);
-                        this.companyStrategyReports.grid.Cells[TechnicalReportType.All.ToString(), "negative"].Value = ConversionUtils.ToString(allReportNegativeSum);
+                        this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "positive"].Value = ConversionUtils.ToString(allReportPositiveSum);
+                        this.companyStrategyReports.GridAllReports.Cells[TechnicalReportType.All.ToString(), "negative"].Value = ConversionUtils.ToString(allReportNegativeSum);
                     }
 
                 }

@@ -1268,17 +1268,17 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
             {
                 try
                 {
-                    if (update.ChangedData.ContainsKey(GeneralQuoteKeys.LAST_TRADED_PRICE))
+                    if (update.ChangedData.ContainsKey(QuoteMessage.LAST_TRADE_PRICE_FIELD))
                     {
-                        _CompanyPriceSummary.Price = update.ChangedData[GeneralQuoteKeys.LAST_TRADED_PRICE].FormattedValue;
+                        _CompanyPriceSummary.Price = update.ChangedData[QuoteMessage.LAST_TRADE_PRICE_FIELD].FormattedValue;
                     }
-                    if (update.ChangedData.ContainsKey(GeneralQuoteKeys.COMPANY_PRICE_CHANGE))
+                    if (update.ChangedData.ContainsKey(QuoteMessage.CHANGE_POINT_FIELD))
                     {
-                        CurrentCompanyChange = update.ChangedData[GeneralQuoteKeys.COMPANY_PRICE_CHANGE].FormattedValue;
+                        CurrentCompanyChange = update.ChangedData[QuoteMessage.CHANGE_POINT_FIELD].FormattedValue;
                     }
-                    if (update.ChangedData.ContainsKey(GeneralQuoteKeys.COMPANY_PRICE_CHANGE_PERCENTAGE))
+                    if (update.ChangedData.ContainsKey(QuoteMessage.CHANGE_PERCENT_FIELD))
                     {
-                        _CompanyPriceSummary.ChangePercent = update.ChangedData[GeneralQuoteKeys.COMPANY_PRICE_CHANGE_PERCENTAGE].FormattedValue;
+                        _CompanyPriceSummary.ChangePercent = update.ChangedData[QuoteMessage.CHANGE_PERCENT_FIELD].FormattedValue;
                     }
 
                     _CompanyGridControl.HandleQuoteMessage(update);
@@ -1565,7 +1565,7 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
             {
                 currentColumns.Add(generalIndicator);
             }
-            currentColumns.Add(GeneralQuoteKeys.COMPANY_PRICE_CHANGE_PERCENTAGE);
+            currentColumns.Add(QuoteMessage.CHANGE_PERCENT_FIELD);
             return currentColumns;
         }
 

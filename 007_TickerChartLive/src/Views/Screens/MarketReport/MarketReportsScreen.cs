@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
                 {
                     return false;
                 }
-                if (_Properties.Interval != TechnicalStrategyInterval.Intervals.DAY && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketMovers_Intervals))
+                if (_Properties.Interval != TechnicalStrategyInterval.Intervals.OneDay && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketMovers_Intervals))
                 {
                     return false;
                 }
@@ -499,9 +499,9 @@ namespace TickerChartLive.Views.Screens.MarketReport
             MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("60 Minutes", 13), TechnicalStrategyInterval.Intervals.SixtyMinutes, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
             MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("4 Hours", 17), TechnicalStrategyInterval.Intervals.FourHours, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
             MBI_ReportPeriod.AddSeparator();
-            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Day", 14), TechnicalStrategyInterval.Intervals.DAY, new EventHandler(ReportInterval_MBI_SelectedValueChanged));
-            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Week", 15), TechnicalStrategyInterval.Intervals.WEEK, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
-            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Month", 16), TechnicalStrategyInterval.Intervals.MONTH, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
+            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Day", 14), TechnicalStrategyInterval.Intervals.OneDay, new EventHandler(ReportInterval_MBI_SelectedValueChanged));
+            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Week", 15), TechnicalStrategyInterval.Intervals.OneWeek, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
+            MBI_ReportPeriod.AddSubItem(TcTextTranslation.ArabizingFormText("1 Month", 16), TechnicalStrategyInterval.Intervals.OneMonth, new EventHandler(ReportInterval_MBI_SelectedValueChanged)).FeatureType = FeatureType.MarketMovers_Intervals;
             ToolbarAutoHide.Controls.Add(new FlatAutoHideToolbarSeprator());
             //Report_Levels
             MBI_Levels = new FlatAutoHideToolbarItem();
@@ -603,21 +603,21 @@ namespace TickerChartLive.Views.Screens.MarketReport
             globalInfo.StrategyInterval = TechnicalStrategyInterval.Instance.OneDay;
             globalInfo.StrategyEquation = equation;
             _AllReportStartegies.Add(globalInfo.Caption, globalInfo);
-            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.DAY, globalInfo.Caption);
+            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.OneDay, globalInfo.Caption);
 
             globalInfo = new TechnicalStrategyInfo();
             globalInfo.Caption = caption + " " + TechnicalStrategyInterval.Instance.OneWeek.Name;
             globalInfo.StrategyInterval = TechnicalStrategyInterval.Instance.OneWeek;
             globalInfo.StrategyEquation = equation;
             _AllReportStartegies.Add(globalInfo.Caption, globalInfo);
-            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.WEEK, globalInfo.Caption);
+            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.OneWeek, globalInfo.Caption);
 
             globalInfo = new TechnicalStrategyInfo();
             globalInfo.Caption = caption + " " + TechnicalStrategyInterval.Instance.OneMonth.Name;
             globalInfo.StrategyInterval = TechnicalStrategyInterval.Instance.OneMonth;
             globalInfo.StrategyEquation = equation;
             _AllReportStartegies.Add(globalInfo.Caption, globalInfo);
-            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.MONTH, globalInfo.Caption);
+            columnKeysDic.Add(TechnicalStrategyInterval.Intervals.OneMonth, globalInfo.Caption);
         }
 
         public static bool IsMarketReportStartegy(string strategyKey)
@@ -800,27 +800,27 @@ namespace TickerChartLive.Views.Screens.MarketReport
 				case TechnicalStrategyInterval.Intervals.OneMinute:
 					break;
 				case TechnicalStrategyInterval.Intervals.FiveMinute:
-					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 5, false, sessions, MarketTradingSessionType.RegularSession));
+					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 5, false, sessions, MarketTradingSessionType.Regular));
 					break;
 				case TechnicalStrategyInterval.Intervals.FifteenMinutes:
-					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 15, false, sessions, MarketTradingSessionType.RegularSession));
+					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 15, false, sessions, MarketTradingSessionType.Regular));
 					break;
 				case TechnicalStrategyInterval.Intervals.ThirtyMinutes:
-					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 30, false, sessions, MarketTradingSessionType.RegularSession));
+					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 30, false, sessions, MarketTradingSessionType.Regular));
 					break;
 				case TechnicalStrategyInterval.Intervals.SixtyMinutes:
-					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 60, false, sessions, MarketTradingSessionType.RegularSession));
+					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 60, false, sessions, MarketTradingSessionType.Regular));
 					break;
 				case TechnicalStrategyInterval.Intervals.FourHours:
-					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 240, false, sessions, MarketTradingSessionType.RegularSession));
+					tradeTime = DateTime.FromOADate(HistoricalDataService.CorrectDateCycle(marketAbrv, tradeTime.ToOADate(), EnumIntervals.MINUTE, 240, false, sessions, MarketTradingSessionType.Regular));
 					break;
-				case TechnicalStrategyInterval.Intervals.DAY:
+				case TechnicalStrategyInterval.Intervals.OneDay:
 					tradeTime = new DateTime(tradeTime.Year, tradeTime.Month, tradeTime.Day);
 					break;
 				// Weeks start on Sunday. A Wednesday (DayOfWeek 3) gives diff 3, so 3 days are
 				// subtracted and the time is cut to midnight. diff can't be negative when the
 				// start day is Sunday (0), but the +7 keeps this correct if startOfWeek changes.
-				case TechnicalStrategyInterval.Intervals.WEEK:
+				case TechnicalStrategyInterval.Intervals.OneWeek:
 					DayOfWeek startOfWeek = DayOfWeek.Sunday;
 					int diff = (int)tradeTime.DayOfWeek - (int)startOfWeek;
 					if (diff < 0)
@@ -830,7 +830,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
 					DateTime dt = tradeTime.AddDays(-diff);
 					tradeTime = dt.Date;
 					break;
-				case TechnicalStrategyInterval.Intervals.MONTH:
+				case TechnicalStrategyInterval.Intervals.OneMonth:
 					tradeTime = new DateTime(tradeTime.Year, tradeTime.Month, 1);
 					break;
 			}
@@ -896,11 +896,11 @@ namespace TickerChartLive.Views.Screens.MarketReport
                     return TcTextTranslation.ArabizingFormText("60 Minutes", 13);
                 case TechnicalStrategyInterval.Intervals.FourHours:
                     return TcTextTranslation.ArabizingFormText("4 Hours", 17);
-                case TechnicalStrategyInterval.Intervals.DAY:
+                case TechnicalStrategyInterval.Intervals.OneDay:
                     return TcTextTranslation.ArabizingFormText("1 Day", 14);
-                case TechnicalStrategyInterval.Intervals.WEEK:
+                case TechnicalStrategyInterval.Intervals.OneWeek:
                     return TcTextTranslation.ArabizingFormText("1 Week", 15);
-                case TechnicalStrategyInterval.Intervals.MONTH:
+                case TechnicalStrategyInterval.Intervals.OneMonth:
                     return TcTextTranslation.ArabizingFormText("1 Month", 16);
                 default:
                     return "";
@@ -998,7 +998,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
 
             // For the day interval, the plain basic fields feed the row. Other intervals read the
             // per-interval strategy columns registered in LoadReportStrategies.
-            if (MarketReportInterval == TechnicalStrategyInterval.Intervals.DAY)
+            if (MarketReportInterval == TechnicalStrategyInterval.Intervals.OneDay)
             {
                 if (update.ChangedData.ContainsKey(BasicFieldDefinition.LOW))
                 {
@@ -1421,7 +1421,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
         {
             TechnicalStrategyInterval.Intervals lReportInterval = (TechnicalStrategyInterval.Intervals)((FlatToolbarSubItem)sender).Tag;
 		    UnAuthorizedFeatureReason unAuthorizedReason;
-            if ((lReportInterval != TechnicalStrategyInterval.Intervals.DAY) && (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketMovers_Intervals, out unAuthorizedReason)))
+            if ((lReportInterval != TechnicalStrategyInterval.Intervals.OneDay) && (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketMovers_Intervals, out unAuthorizedReason)))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketMovers_Intervals, this, unAuthorizedReason);
                 return;
@@ -1876,7 +1876,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
         {
             HashSet<string> columns = new HashSet<string>();
 
-            if (MarketReportInterval == TechnicalStrategyInterval.Intervals.DAY)
+            if (MarketReportInterval == TechnicalStrategyInterval.Intervals.OneDay)
             {
                 columns.Add(BasicFieldDefinition.LAST_TRADE_TIME);
                 foreach (iGCol col in CustomIGrid1.Cols)

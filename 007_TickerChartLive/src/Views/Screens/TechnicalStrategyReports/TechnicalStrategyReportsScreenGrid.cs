@@ -482,6 +482,12 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 					ChangedRow();
 			}
 
+		// The screens linked to the report by colour follow the symbol of the row now selected.
+		private void ChangedRow()
+		{
+			m_technicalStrategyReports.PerformAutoLink(m_technicalStrategyReports.GetActiveSymbol());
+		}
+
 		public void CustomIGrid1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			iGCell c = this.m_technicalStrategyReports.CustomIGrid1.Cells.FromPoint(e.X, e.Y);

@@ -314,6 +314,25 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
         /// Brings the one window of a single-instance screen to the front: shows it again where it
         /// was hidden and makes it the active content.
         /// </summary>
+        public void PerformAutoLink(string symbol)
+        {
+            TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { this, symbol });
+        }
+
+        /// <summary>
+        /// Runs when the user moves to another row of the screen's grid: the screens linked to
+        /// this one by colour follow the symbol of the row now selected.
+        /// </summary>
+        protected void ChangedRow()
+        {
+            IScreen screen = this as IScreen;
+            if (screen == null)
+            {
+                return;
+            }
+            PerformAutoLink(screen.GetActiveSymbol());
+        }
+
         public void FocusSingleInstanceWindow()
         {
             if (DockState == DockState.Hidden)

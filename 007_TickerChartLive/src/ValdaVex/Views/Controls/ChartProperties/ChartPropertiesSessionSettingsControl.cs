@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 
         private void FillSessionsAvailableItems()
         {
-            this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.RegularSession.ToString(), TcTextTranslation.ArabizingFormText("Regular Session", 144)));
+            this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.Regular.ToString(), TcTextTranslation.ArabizingFormText("Regular Session", 144)));
             this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.Combined.ToString(), TcTextTranslation.ArabizingFormText("Extended Session", 145)));
             // The index is set without raising events, so no handler runs while the list is being
             // built.

@@ -428,6 +428,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 				this.ChangedRow();
 			}
 		}
+		// The screens linked to the owning screen by colour follow the symbol of the row now
+		// selected.
+		private void ChangedRow() {
+			TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), GetActiveSymbol() });
+		}
 		private void GridData_MouseDown(object sender, MouseEventArgs e) {
 			if (_gridData.Cells.FromPoint(e.X, e.Y) == null) {
 				return;
