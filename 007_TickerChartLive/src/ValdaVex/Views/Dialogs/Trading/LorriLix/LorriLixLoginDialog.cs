@@ -32,8 +32,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         {
             bw.ajz.adtl();
             closeFromCrossButton = true;
-            DialogColor1 = ObtaRia.ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor1;
-            DialogColor2 = ObtaRia.ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor2;
+            DialogColor1 = ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor1;
+            DialogColor2 = ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor2;
 
             InitializeComponent();
 
@@ -120,7 +120,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             // 
             this.pbxLorriLixLogo.BackColor = System.Drawing.Color.Transparent;
             this.pbxLorriLixLogo.CausesValidation = false;
-            this.pbxLorriLixLogo.Image = ObtaRia.ObtaRia.Main.CurrentTheme.LorriLixImage_Wide_English;
+            this.pbxLorriLixLogo.Image = ObtaRia.Main.CurrentTheme.LorriLixImage_Wide_English;
             // The box is sized to the theme image, so the logo is drawn unscaled. The centring on
             // the next lines depends on this width.
             this.pbxLorriLixLogo.Size = new Size(this.pbxLorriLixLogo.Image.Width, this.pbxLorriLixLogo.Image.Height);

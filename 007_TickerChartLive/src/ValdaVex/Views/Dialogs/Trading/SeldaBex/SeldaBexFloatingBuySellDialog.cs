@@ -29,8 +29,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         private Color colorHighlightPanel;
         private Timer timerActiveSymbol;
         private Form activeForm;
-        private Font symbolLabelFont = ObtaRia.ObtaRia.Main.CurrentTheme.XXSmallBoldFont.NonResizableFont;
-        private Font priceLabelFont = ObtaRia.ObtaRia.Main.CurrentTheme.Header2NumberFont.NonResizableFont;
+        private Font symbolLabelFont = ObtaRia.Main.CurrentTheme.XXSmallBoldFont.NonResizableFont;
+        private Font priceLabelFont = ObtaRia.Main.CurrentTheme.Header2NumberFont.NonResizableFont;
         private string activeSymbol;
         private string bidPrice;
         private string askPrice;
@@ -91,7 +91,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 
             // Alpha 153 of 255 gives a partly see-through layer of the background colour, drawn
             // over the sell cell to grey it out when selling is not allowed.
-            colorHighlightPanel = Color.FromArgb(153, ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BackColor);
+            colorHighlightPanel = Color.FromArgb(153, ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BackColor);
             
             AutoSize = false;
             FormBorderStyle = FormBorderStyle.None;
@@ -393,11 +393,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         {
             try
             {
-                using (SolidBrush backBrush = new SolidBrush(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BackColor))
+                using (SolidBrush backBrush = new SolidBrush(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BackColor))
                 {
                     e.Graphics.FillRectangle(backBrush, this.ClientRectangle);
                 }
-                using (Pen borderPen = new Pen(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BorderColor))
+                using (Pen borderPen = new Pen(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BorderColor))
                 {
                     e.Graphics.DrawRectangle(borderPen, new System.Drawing.Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1));
                 }
@@ -448,7 +448,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 
                // A divider is drawn on the inner edge of the grip, buy and symbol cells; for
                // Arabic the cells are mirrored, so the inner edge is the left one.
-               using (Pen dotsPen = new Pen(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BorderColor))
+               using (Pen dotsPen = new Pen(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_BorderColor))
                {
                    if (GlobalFlags.IsArabic)
                    {
@@ -480,7 +480,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             int y = dotsRect.Y + dotsRect.Height / 2 - 11;
             double x = (double)(dotsRect.X + dotsRect.Width / 2d) - 2;
 
-            using (SolidBrush dotsBrush = new SolidBrush(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_DotsColor))
+            using (SolidBrush dotsBrush = new SolidBrush(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_DotsColor))
             {
                 for (int i = 0; i <= 5; i++)
                 {
@@ -506,14 +506,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             if (stringType == CompanyInfo.BidColumn)
             {
                 // The buy cell lights up on hover or while a price flash is active.
-                Color backColor = stringRect.Contains(m_mouseLocation) || m_buyCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightBackColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_BackColor;
+                Color backColor = stringRect.Contains(m_mouseLocation) || m_buyCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightBackColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_BackColor;
 
                 using (SolidBrush backColorBrush = new SolidBrush(backColor))
                 {
                     g.FillRectangle(backColorBrush, m_buyRect);
                 }
 
-                Color upperLabelColor = m_buyCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightFontColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_TextColor;
+                Color upperLabelColor = m_buyCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightFontColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_TextColor;
 
 
                 using (SolidBrush foreColorBrush = new SolidBrush(upperLabelColor))
@@ -521,7 +521,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                     TextUtils.DrawString(g, upperString, symbolLabelFont, foreColorBrush, new RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), upperLabelStringFormat, false);
                 }
 
-                Color lowerLabelColor = m_buyCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightFontColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_ValueColor;
+                Color lowerLabelColor = m_buyCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_HighlightFontColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Buy_ValueColor;
 
                 using (SolidBrush foreColorBrush = new SolidBrush(lowerLabelColor))
                 {
@@ -533,14 +533,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 bool canSell = CanSell();
                 // The sell cell lights up on hover only when selling is allowed, but always while
                 // a price flash is active.
-                Color backColor = stringRect.Contains(m_mouseLocation) && canSell || m_sellCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightBackColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_BackColor;
+                Color backColor = stringRect.Contains(m_mouseLocation) && canSell || m_sellCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightBackColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_BackColor;
 
                 using (SolidBrush backColorBrush = new SolidBrush(backColor))
                 {
                     g.FillRectangle(backColorBrush, m_sellRect);
                 }
 
-                Color upperLabelColor = m_sellCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightFontColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_TextColor;
+                Color upperLabelColor = m_sellCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightFontColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_TextColor;
 
 
                 using (SolidBrush foreColorBrush = new SolidBrush(upperLabelColor))
@@ -548,7 +548,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                     TextUtils.DrawString(g, upperString, symbolLabelFont, foreColorBrush, new RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), upperLabelStringFormat, false);
                 }
 
-                Color lowerLabelColor = m_sellCellIsHighlighted ? ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightFontColor : ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_ValueColor;
+                Color lowerLabelColor = m_sellCellIsHighlighted ? ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_HighlightFontColor : ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Sell_ValueColor;
 
                 using (SolidBrush foreColorBrush = new SolidBrush(lowerLabelColor))
                 {
@@ -567,11 +567,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             }
             else if (stringType == "SymbolInfo")
             {
-                using (SolidBrush foreColorBrush = new SolidBrush(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Symbol_TextColor))
+                using (SolidBrush foreColorBrush = new SolidBrush(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Symbol_TextColor))
                 {
                     TextUtils.DrawString(g, upperString, symbolLabelFont, foreColorBrush, new System.Drawing.RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), upperLabelStringFormat, false);
                 }
-                using (SolidBrush foreColorBrush = new SolidBrush(ObtaRia.ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Symbol_ValueColor))
+                using (SolidBrush foreColorBrush = new SolidBrush(ObtaRia.Main.CurrentTheme.SeldaBex_FloatingBuySell_Symbol_ValueColor))
                 {
                     TextUtils.DrawString(g, lowerString, priceLabelFont, foreColorBrush, new System.Drawing.RectangleF(stringRect.X, stringRect.Y + 18, stringRect.Width, lowerLabelHight - 2), lowerLabelStringFormat, false);
                 }
