@@ -57,7 +57,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.ReplayBar,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.ReplayBar, this,
@@ -327,7 +327,7 @@ namespace TickerChartLive.Views.Screens.Chart
                     ChartControlProperties.Show_Session_Breaks;
                 ((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =
                     (ChartControlProperties.TradingSessionType ==
-                     SessionTradingHours.MarketTradingSessionType.Extended);
+                     Common.SessionTradingHours.MarketTradingSessionType.Extended);
             }
             catch (Exception exception)
             {
@@ -425,7 +425,7 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void RightMouseButtonClicked(object sender, MouseEventArgs e)
         {
-            if (!_DuChartControlContextMenu.IsValueCreated)
+            if (!_ContextMenuChartLazy.IsValueCreated)
             {
                 duc.ContextMenuStrip = _ContextMenuChart;
             }
@@ -506,7 +506,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // Only custom intervals need the Intraday feature. Built-in ones pass without a check.
             if (interval.IsCustomInterval &&
                 !AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                    ref unAuthorizedFeatureReason))
+                    out unAuthorizedFeatureReason))
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
                     unAuthorizedFeatureReason);
@@ -553,7 +553,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
@@ -574,7 +574,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.Intraday,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.Intraday, this,
@@ -678,7 +678,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             var isAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.CustomPeriod,
-                ref unAuthorizedFeatureReason);
+                out unAuthorizedFeatureReason);
             if (!isAuthorized)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CustomPeriod, this,

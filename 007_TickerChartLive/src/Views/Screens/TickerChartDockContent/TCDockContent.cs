@@ -309,10 +309,8 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
             TcAppSharedMethods.RecordSpecificWindow(this, null, null);
         }
         public abstract string GetWatchlistID();
-
         /// <summary>
-        /// Brings the one window of a single-instance screen to the front: shows it again where it
-        /// was hidden and makes it the active content.
+        /// Sends the symbol to the screens linked to this one by colour.
         /// </summary>
         public void PerformAutoLink(string symbol)
         {
@@ -333,6 +331,10 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
             PerformAutoLink(screen.GetActiveSymbol());
         }
 
+        /// <summary>
+        /// Brings the one window of a single-instance screen to the front: shows it again where it
+        /// was hidden and makes it the active content.
+        /// </summary>
         public void FocusSingleInstanceWindow()
         {
             if (DockState == DockState.Hidden)
@@ -341,7 +343,7 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
             }
             Activate();
         }
-        public static void OpenDockableWindow(TCDockContent childWindow, DockState dockSituation)
+        public static void OpenDockableWindow(TCDockContent childWindow, DockState dockSituation = DockState.Document)
         {
             try
             {
