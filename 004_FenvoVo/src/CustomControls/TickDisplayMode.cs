@@ -15,7 +15,9 @@ namespace FenvoVo.CustomControls
         Transparent_Bkcolor = SelectedOnly,
         ShowAlways = Always,
         CheckBox = Always,
-        TickAndText = Always
+        TickAndText = Always,
+        MouseHover = SelectedOnly,
+        SmoothImage = SelectedOnly
     }
 
 }

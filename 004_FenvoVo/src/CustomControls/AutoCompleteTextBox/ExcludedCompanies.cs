@@ -14,6 +14,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         MutualFund = 128,
         HighlightMovement = 256,
         ExcludeInactiveCompanies = 512,
+        UserOrganizations = 1024,
         Indexes = ExcludeIndexes,
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,

@@ -22,6 +22,9 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
         }
 
 
+        // The base dialog names each parameter's numeric box "txt" and the parameter name.
+        private const string CONTROLS_PARAMETER_UPDOWN_PREFIX = "txt";
+
         IndicatorSeries _selectedSeries = null;
         IndicatorUIComponent _uiComponent = IndicatorUIComponent.ShowAll;
 
@@ -39,14 +42,14 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 
                 // The last candle-delay entry means "custom". Only that entry reads the numeric
                 // box; every other index is itself the delay, so index 3 gives a delay of 3.
-                int lastrecentIndex = cmbCandleDelay.Items.Count - 1;
-                if (cmbCandleDelay.SelectedIndex == lastrecentIndex)
+                int lastrecentIndex = cmboValue.Items.Count - 1;
+                if (cmboValue.SelectedIndex == lastrecentIndex)
                 {
-                    series.CandleDelay = (int)numCandleDelay.NumValue;
+                    series.CandleDelay = (int)cmboDelay.NumValue;
                 }
                 else
                 {
-                    series.CandleDelay = cmbCandleDelay.SelectedIndex;
+                    series.CandleDelay = cmboValue.SelectedIndex;
                 }
 
                 // The series is a clone, so writing parameter values here leaves the shared
@@ -72,7 +75,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                         // Each numeric control is found by its name, the prefix plus the parameter
                         // name, as built by AddNewParameter. A missing control makes this cast
                         // throw.
-                        parameterValue = ConversionUtils.ToString(((FenvoVo.CustomControls.CustomNumericUpDown)grpParamaters.Controls[String.Concat(CONTROLS_PARAMETER_UPDOWN_PREFIX, parameter.Name)]).NumValue, LiveGlobals.SystemCoulture.NumberFormat);
+                        parameterValue = ConversionUtils.ToString(((FenvoVo.CustomControls.CustomNumericUpDown)grpParameters.Controls[String.Concat(CONTROLS_PARAMETER_UPDOWN_PREFIX, parameter.Name)]).NumValue);
                     }
 
                     // Source text is held in client format for display and must be turned back
@@ -92,8 +95,6 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 
         public AddTechnicalIndicatorDialog(IndicatorSeries selectedSeries, IndicatorUIComponent uiComponent)
         {
-            InitializeComponent();
-
             _selectedSeries = selectedSeries;
             _uiComponent = uiComponent;
             // The offsets drop one 35-pixel row per hidden feature. The buttons move up by the
@@ -110,7 +111,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 
             this.Height -= designHeight;
 
-            btnOk.Location = new System.Drawing.Point(btnOk.Location.X, btnOk.Location.Y - designHeight);
+            btnOK.Location = new System.Drawing.Point(btnOK.Location.X, btnOK.Location.Y - designHeight);
             btnCancel.Location = new System.Drawing.Point(btnCancel.Location.X, btnCancel.Location.Y - designHeight);
         }
 
@@ -239,11 +240,11 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
         {
             //Remove all controls in group box
             System.Collections.Generic.List<Control> toBeDeleted = new System.Collections.Generic.List<Control>();
-            foreach (Control ctrl in grpParamaters.Controls)
+            foreach (Control ctrl in grpParameters.Controls)
             {
                 toBeDeleted.Add(ctrl);
             }
-            grpParamaters.Controls.Clear();
+            grpParameters.Controls.Clear();
             foreach (Control ctrl in toBeDeleted)
             {
                 ctrl.Dispose();
@@ -263,7 +264,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                     AddNewParameter(y, indic.Name, indic.MaxValue, indic.MinValue, indic.Value, indic.DataType == IndicatorParameter.ParameterType.Decimal);
                     // The next parameter is placed below the last one, which relies on
                     // AddNewParameter growing the group box.
-                    y = grpParamaters.Height;
+                    y = grpParameters.Height;
                 }
             }
 
@@ -272,14 +273,14 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // entry and are put in the numeric box.
             if (_selectedSeries.CandleDelay < 10)
             {
-                cmbCandleDelay.SelectedIndex = _selectedSeries.CandleDelay;
+                cmboValue.SelectedIndex = _selectedSeries.CandleDelay;
             }
             else
             {
-                int lastrecentIndex = cmbCandleDelay.Items.Count - 1;
+                int lastrecentIndex = cmboValue.Items.Count - 1;
 
-                cmbCandleDelay.SelectedIndex = lastrecentIndex;
-                numCandleDelay.NumValue = _selectedSeries.CandleDelay;
+                cmboValue.SelectedIndex = lastrecentIndex;
+                cmboDelay.NumValue = _selectedSeries.CandleDelay;
             }
         }
 
@@ -313,7 +314,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                 }
             }
 
-            lblSourceSelect.Visible = showSourceText;
+            lblSource.Visible = showSourceText;
             txtSource.Visible = showSourceText;
             btnEditSource.Visible = showSourceText;
         }
@@ -334,9 +335,9 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 
         protected override int HandleSourceControlsLocation(int y)
         {
-            if (lblSourceSelect.Visible)
+            if (lblSource.Visible)
             {
-                lblSourceSelect.Top = y;
+                lblSource.Top = y;
                 txtSource.Top = y - 2;
                 btnEditSource.Top = y;
                 y = y + 40;

@@ -150,7 +150,7 @@ namespace TickerChartLive.Views.Dialogs.ObjectTree
                 {
                     chartAlertsCenterTabControl.LoadData();
                 }
-                chartElementsTabControl.mca.TreeView.ReCalculate();
+                chartElementsTabControl.treeView.TreeView.ReCalculate();
             }
             catch (Exception exception)
             {

@@ -166,9 +166,6 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			{
 				this.newTechnicalStrategyControl1.LoadAvailbleIntervals();
 				this.newTechnicalStrategyControl1.LoadConditionalFormat();
-				// Clears the save-as-default box every time the dialog loads, so a new strategy
-				// never becomes the default unless the user ticks it.
-				this.newTechnicalStrategyControl1.chkSaveNewTechnicalSrategyAsDefault.Checked = false;
 			}
 			catch (Exception ex)
 			{

@@ -36,7 +36,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSupport
         private System.ComponentModel.IContainer components = null;
 
         //Constructor
-        public TechnicalSupportDialog() : base(LogProvider.PID)
+        public TechnicalSupportDialog()
         {
             InitializeComponent();
             InitDesign();

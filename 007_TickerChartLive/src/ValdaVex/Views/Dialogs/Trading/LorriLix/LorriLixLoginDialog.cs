@@ -10,6 +10,7 @@ using TickerChartLive.Loaders.Trading.LorriLix;
 using TickerChartLive.Services.Trading.LorriLix;
 using Common;
 using TickerChartLive.Services.OpenLinkInBrowser;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
@@ -143,7 +144,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             this.lblUserName.Name = bv.ajj.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994532319);
             this.lblUserName.Size = new System.Drawing.Size(74, 18);
             this.lblUserName.NonResizableFont = true;
-            this.lblUserName.Text = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(784771252 ^ 784740184), 1);
+            this.lblUserName.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(784771252 ^ 784740184), 1);
             this.Controls.Add(this.lblUserName);
             // 
             // txtUserName
@@ -167,7 +168,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             this.lblPassword.Name = bv.ajj.tE1kD1vbB(unchecked(-1978999510 + 1210888160) ^ -768172718);
             this.lblPassword.Size = new System.Drawing.Size(71, 18);
             this.lblPassword.NonResizableFont = true;
-            this.lblPassword.Text = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(-685306186 ^ -2068419792 ^ 1402069610), 2);
+            this.lblPassword.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-685306186 ^ -2068419792 ^ 1402069610), 2);
             this.Controls.Add(this.lblPassword);
             // 
             // txtPassword
@@ -196,7 +197,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             this.lblHowToConnect.TabIndex = 10;
             this.lblHowToConnect.TabStop = true;
             this.lblHowToConnect.NonResizableFont = true;
-            this.lblHowToConnect.Text = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(-100347620 << 5 ^ 1083876460), 11);
+            this.lblHowToConnect.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-100347620 << 5 ^ 1083876460), 11);
             this.Controls.Add(this.lblHowToConnect);
             // 
             // btnConnect
@@ -242,9 +243,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
         private void SetControlsText()
         {
-            TitleText = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(-1127559149 ^ -1111617199 ^ 24397486), 0);
-            btnConnect.Text = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(1714443969 ^ -1988125224 ^ -280015627), 3);
-            btnCancel.Text = bh.ack.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290880847), 4);
+            TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1127559149 ^ -1111617199 ^ 24397486), 0);
+            btnConnect.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1714443969 ^ -1988125224 ^ -280015627), 3);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1290911907 ^ -1290880847), 4);
         }
 
         //********************************

@@ -76,14 +76,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			buyAndSellScreen.FormBorderStyle = FormBorderStyle.None;
 			buyAndSellScreen.AutoLink = AutoLinkColor.None;
 			buyAndSellScreen.AutoLinkButtonVisible = false;
-			buyAndSellScreen.ChangeAccountButton.Enabled = false;
 			buyAndSellScreen.HeightChanged += buyAndSell_HeightChanged;
 			buyAndSellScreen.CloseRequested += buyAndSell_CloseRequested;
 			buyAndSellScreen.OrderSubmited += buyAndSell_OrderSubmited;
 			buyAndSellScreen.FormBorderStyle = FormBorderStyle.None;
-			buyAndSellScreen.pnlTransLocation.MouseDown += pnlCompanyInfo_MouseDown;
-			buyAndSellScreen.pnlTransLocation.MouseUp += pnlCompanyInfo_MouseUp;
-			buyAndSellScreen.pnlTransLocation.MouseMove += pnlCompanyInfo_MouseMove;
+			buyAndSellScreen._Header_PaperTradingBuyAndSellCompanyInfo.MouseDown += pnlCompanyInfo_MouseDown;
+			buyAndSellScreen._Header_PaperTradingBuyAndSellCompanyInfo.MouseUp += pnlCompanyInfo_MouseUp;
+			buyAndSellScreen._Header_PaperTradingBuyAndSellCompanyInfo.MouseMove += pnlCompanyInfo_MouseMove;
 			buyAndSellScreen.FocusedOrderType = orderItemType;
 			properties.OrderInfo = orderInfo;
 			buyAndSellScreen.Properties = properties;
@@ -106,11 +105,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			if (!Common.GlobalFlags.IsArabic)
 			{
-				buyAndSellScreen.BuySellBtn.Location = new System.Drawing.Point(base.Width - buyAndSellScreen.BuySellBtn.Size.Width - 10, buyAndSellScreen.BuySellBtn.Location.Y);
+				buyAndSellScreen._BtnClose.Location = new System.Drawing.Point(base.Width - buyAndSellScreen._BtnClose.Size.Width - 10, buyAndSellScreen._BtnClose.Location.Y);
 			}
 			else
 			{
-				buyAndSellScreen.BuySellBtn.Location = new System.Drawing.Point(10, buyAndSellScreen.BuySellBtn.Location.Y);
+				buyAndSellScreen._BtnClose.Location = new System.Drawing.Point(10, buyAndSellScreen._BtnClose.Location.Y);
 			}
 		}
 

@@ -1,7 +1,10 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.Trading.PaperTrading;
 using TickerChartLive.Views.Dialogs.DeleteSeveral;
 using TickerChartLive_Properties;
@@ -15,11 +18,19 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 	public class PaperTradingDeleteSeveralOrdersDialog : DeleteSeveralDialog
 	{
 		private IContainer components;
+
+		public PaperTradingDeleteSeveralOrdersDialog(string accountID, IEnumerable lstToDelete)
+			: base(lstToDelete.Cast<object>().ToList())
+		{
+			this.accountID = accountID;
+			InitializeComponent();
+		}
+
 		public override string Title
 		{
 			get
 			{
-				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072448894), 0);
+				return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072448894), 0);
 			}
 		}
 
@@ -27,7 +38,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			get
 			{
-				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(1163703703 ^ 1163770441), 1);
+				return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1163703703 ^ 1163770441), 1);
 			}
 		}
 
@@ -35,7 +46,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			get
 			{
-				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-176059267 << 3 ^ -1408406474), 4);
+				return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-176059267 << 3 ^ -1408406474), 4);
 			}
 		}
 
@@ -43,7 +54,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			get
 			{
-				return bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457657374), 3);
+				return TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457657374), 3);
 			}
 		}
 
@@ -80,7 +91,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			cls_PaperTradingOrderInfo orderInfo = (cls_PaperTradingOrderInfo)obj;
 			// The format takes three arguments in this order: order ID, translated side, company
 			// name.
-			string format = bc.zb.ArabizingFormText(bv.ajj.tE1kD1vbB(-1522168350 ^ -1522236868), 2);
+			string format = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1522168350 ^ -1522236868), 2);
 			string side = PaperTradingService.TranslatePaperTradingOrderSide(orderInfo.Side);
 			string companyName = MarketsInfoService.Instance.GetCompanyName(orderInfo.FullSymbol);
 			return string.Format(format, orderInfo.ID, side, companyName);

@@ -246,13 +246,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
         /// </summary>
         private void SetControlsText()
         {
-            TitleText = TextTranslationService.ArabizingFormText("تصنيف نافذة الايعاز", 0);
-            chkKeepOpen.Text = TextTranslationService.ArabizingFormText("إبقاء النافذة مفتوحة بعد إرسال الأمر", 1);
-            chkNoSendingConfirmation.Text = TextTranslationService.ArabizingFormText("إرسال الأوامر السريع دون تأكيد", 3);
-            chkRetireColumnLabels.Text = TextTranslationService.ArabizingFormText("العناوين التقاعدية لأعمدة الإدخال والرصيد", 2);
+            TitleText = TcTextTranslation.ArabizingFormText("تصنيف نافذة الايعاز", 0);
+            chkKeepOpen.Text = TcTextTranslation.ArabizingFormText("إبقاء النافذة مفتوحة بعد إرسال الأمر", 1);
+            chkNoSendingConfirmation.Text = TcTextTranslation.ArabizingFormText("إرسال الأوامر السريع دون تأكيد", 3);
+            chkRetireColumnLabels.Text = TcTextTranslation.ArabizingFormText("العناوين التقاعدية لأعمدة الإدخال والرصيد", 2);
 
-            chkShowDetailedCompanySummary.Text = TextTranslateService.ArabizingFormText("عرض ملخص تفصيلي للشركة", 11);
-            chkShowMarketDepth.Text = TextTranslateService.ArabizingFormText("عرض عمق تتبع الأسعار", 39);
+            chkShowDetailedCompanySummary.Text = TcTextTranslation.ArabizingFormText("عرض ملخص تفصيلي للشركة", 11);
+            chkShowMarketDepth.Text = TcTextTranslation.ArabizingFormText("عرض عمق تتبع الأسعار", 39);
 
             btnOk.Text = TcTextTranslation.ArabizingFormText("موافق", 29);
             btnCancel.Text = TcTextTranslation.ArabizingFormText("إلغاء", 30);
