@@ -24,7 +24,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched }
+    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine }
 
     public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol }
 

@@ -594,6 +594,16 @@ namespace EvteRio.Windows.iGridLib
             }
         }
 
+        public iGStringFormatFlags TextFormatFlags
+        {
+            get { return CellStyle.TextFormatFlags; }
+            set
+            {
+                CellStyle.TextFormatFlags = value;
+                Grid.Invalidate();
+            }
+        }
+
         /// <summary>Top of the row in the rows' area, counting the visible rows above it.</summary>
         public int Y
         {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 {
@@ -61,7 +62,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // Replaces the title set in InitDesigner and appends the order ID. This runs after the
             // label is created and sized, so the longer text stays centred in the fixed
             // 35-pixel-high label.
-            this.lblOrderTitle.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753164259), 37) + orderInfo.OrderID;
+            this.lblOrderTitle.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753164259), 37) + orderInfo.OrderID;
             // Data loading is deferred to Shown so the loading panel can appear over an already
             // painted form.
             this.Shown += OnShown;
@@ -98,7 +99,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // inside pnlContainer, which is 10 pixels narrower than the form and starts at x = 5.
             this.lblOrderTitle.Size = new System.Drawing.Size(this.Width - 45, 35);
             this.lblOrderTitle.TabIndex = 26;
-            this.lblOrderTitle.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266236576), 37);
+            this.lblOrderTitle.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266236576), 37);
             this.lblOrderTitle.NonResizableFont = true;
             this.lblOrderTitle.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // TextAlign is assigned twice with the same value. The second assignment has no
@@ -130,7 +131,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             this.lblOrderActions.Name = bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072451774);
             this.lblOrderActions.Size = new System.Drawing.Size(this.Width - 45, 32);
             this.lblOrderActions.TabIndex = 26;
-            this.lblOrderActions.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200521654), 39);
+            this.lblOrderActions.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200521654), 39);
             this.lblOrderActions.NonResizableFont = true;
             this.lblOrderActions.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblOrderActions.LabelForeColor = ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Label_ForeColor;
@@ -154,7 +155,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             this.lblRejectReason.Name = bv.ajj.tE1kD1vbB(240627106 ^ 240564166);
             this.lblRejectReason.Size = new System.Drawing.Size(this.Width - 45, 32);
             this.lblRejectReason.TabIndex = 26;
-            this.lblRejectReason.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-2063618334 ^ -2063681790), 10);
+            this.lblRejectReason.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-2063618334 ^ -2063681790), 10);
             this.lblRejectReason.NonResizableFont = true;
             this.lblRejectReason.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblRejectReason.LabelForeColor = ObtaRia.Main.CurrentTheme.TradeStation_OrderDetails_Label_ForeColor;
@@ -223,8 +224,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         }
         private void SetControlsText()
         {
-            this.TitleText = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(-1494326397)) ^ 1494255005), 0);
-            this.btnOK.Text = bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(1503303668 ^ 1503366676), 1);
+            this.TitleText = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(-(-1494326397)) ^ 1494255005), 0);
+            this.btnOK.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1503303668 ^ 1503366676), 1);
         }
         /// <summary>
         /// Mirrors the OK button's X position for the right-to-left layout: new X = Width - button
@@ -276,56 +277,56 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // index, so changing this count requires the same change there and in the grid height.
             this.gridOrderInformation.Rows.Count = 10;
 
-            this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-407308164 ^ -407346830)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-553394129 ^ -553453105), 7);
+            this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-407308164 ^ -407346830)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-553394129 ^ -553453105), 7);
             // Value cells start empty. If FillData finds no order or no company info, they stay
             // empty and only the captions are shown.
             this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-338792315 - 1751041388 ^ -2089864643)].Value = "";
-            this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-1753100291 ^ -1753162425)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(-1179424211 - 1439942225) ^ 1675541052), 6);
+            this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(-1753100291 ^ -1753162425)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(-1179424211 - 1439942225) ^ 1675541052), 6);
             this.gridOrderInformation.Rows[0].Cells[bv.ajj.tE1kD1vbB(1017330724 ^ 1017261812)].Value = "";
 
-            this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-1755728575 ^ -1755763633)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-1522168350 ^ -1522232318), 17);
+            this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-1755728575 ^ -1755763633)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-1522168350 ^ -1522232318), 17);
             this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072550788)].Value = "";
-            this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(1415024523 ^ 1414962481)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-596274364 ^ -596342108), 62);
+            this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(1415024523 ^ 1414962481)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-596274364 ^ -596342108), 62);
             this.gridOrderInformation.Rows[1].Cells[bv.ajj.tE1kD1vbB(-407308164 ^ -407246164)].Value = "";
 
-            this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(-1732173153 << 3 ^ -972452362)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-850146419 ^ -850210195), 73);
+            this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(-1732173153 << 3 ^ -972452362)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-850146419 ^ -850210195), 73);
             this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(1334791235 ^ 1334826343)].Value = "";
-            this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200522992)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899146435), 13);
+            this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200522992)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899146435), 13);
             this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(-555537758 - -344161635 ^ -211305771)].Value = "";
 
-            this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(57449470 ^ 57410288)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-338792315 - 1751041388 ^ -2089897223), 14);
+            this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(57449470 ^ 57410288)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-338792315 - 1751041388 ^ -2089897223), 14);
             this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(1367462090 ^ 1367427566)].Value = "";
-            this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549739606)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(326180897 ^ 326121921), 15);
+            this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549739606)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(326180897 ^ 326121921), 15);
             this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(1481031353 - 2120149399 ^ -639186958)].Value = "";
 
-            this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(unchecked(1903431640 + 1395131897) ^ -996373281)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(169260964 ^ 169324100), 88);
+            this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(unchecked(1903431640 + 1395131897) ^ -996373281)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(169260964 ^ 169324100), 88);
             this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(169260964 ^ 169225856)].Value = "";
-            this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(2102383723 ^ 2102314705)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-1522168350 ^ -1522232318), 12);
+            this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(2102383723 ^ 2102314705)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-1522168350 ^ -1522232318), 12);
             this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(-103055935 >> 1 ^ -51598288)].Value = "";
 
-            this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1681582116 ^ -1681551662)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955419451), 18);
+            this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1681582116 ^ -1681551662)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955419451), 18);
             this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-1097170182 ^ -1097196578)].Value = "";
-            this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-390272926 ^ -390202664)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-655458288 ^ -655386128), 19);
+            this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-390272926 ^ -390202664)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-655458288 ^ -655386128), 19);
             this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(1958162270 >> 1 ^ 979010943)].Value = "";
 
-            this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(1799940252 - 291367419 ^ 1508534191)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-1639008251 << 6 ^ -1817241440), 20);
+            this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(1799940252 - 291367419 ^ 1508534191)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-1639008251 << 6 ^ -1817241440), 20);
             this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(766298353 ^ 766267861)].Value = "";
-            this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(-1460172869 << 3 ^ 1203580770)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102876272), 21);
+            this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(-1460172869 << 3 ^ 1203580770)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102876272), 21);
             this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(-1409005705 ^ -1408936537)].Value = "";
 
-            this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(-1391946383 ^ -1391981441)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(2107136034 ^ 2107195842), 64);
+            this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(-1391946383 ^ -1391981441)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(2107136034 ^ 2107195842), 64);
             this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(1810330776 << 5 ^ 2095974948)].Value = "";
-            this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(-473256990 ^ -473188008)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-100347620 << 5 ^ 1083914848), 68);
+            this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(-473256990 ^ -473188008)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-100347620 << 5 ^ 1083914848), 68);
             this.gridOrderInformation.Rows[7].Cells[bv.ajj.tE1kD1vbB(1078490029 << 6 ^ 303954320)].Value = "";
 
-            this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-596274364 ^ -596309430)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(470801473 + 1990329690) ^ -1833895813), 65);
+            this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-596274364 ^ -596309430)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(470801473 + 1990329690) ^ -1833895813), 65);
             this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(1574807925 ^ 1574776913)].Value = "";
-            this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(546448557 - 294591704 ^ 251794799)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(784771252 ^ 784838996), 16);
+            this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(546448557 - 294591704 ^ 251794799)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(784771252 ^ 784838996), 16);
             this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(1576631450 >> 4 ^ 98469145)].Value = "";
 
-            this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(-685306186 ^ -2068419792 ^ 1402076296)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(351238485 ^ 351166645), 8);
+            this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(-685306186 ^ -2068419792 ^ 1402076296)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(351238485 ^ 351166645), 8);
             this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(unchecked(1519087477 - -1524264022) ^ -1251654929)].Value = "";
-            this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(-542864607 >> 3 ^ -67796002)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(-1130630810 + -867392868) ^ -1997959710), 9);
+            this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(-542864607 >> 3 ^ -67796002)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(unchecked(-1130630810 + -867392868) ^ -1997959710), 9);
             this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(1216118423 >> 6 ^ 18932522)].Value = "";
 
             // Gridline and selection colours come from the application grid settings, so this
@@ -390,19 +391,19 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // Column widths of 95, 152, 95, 95 and 98 pixels add up to 535.
             // DoResize_gridOrderActions widens only the second column, to 213, when a vertical
             // scroll bar appears.
-            EvteRio.Windows.iGridLib.Collections.iGCol col1 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-2113494886 + 1348156814 ^ -765410174), bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-(525581976) ^ -525510520), 11), 95, true, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col1 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-2113494886 + 1348156814 ^ -765410174), TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-(525581976) ^ -525510520), 11), 95, true, false);
             col1.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col1.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            EvteRio.Windows.iGridLib.Collections.iGCol col2 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1391946383 ^ -1391882317), bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753164259), 75), 152, true, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col2 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1391946383 ^ -1391882317), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753164259), 75), 152, true, false);
             col2.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col2.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            EvteRio.Windows.iGridLib.Collections.iGCol col3 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1321574585 << 4 ^ 329576080), bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(1415024523 ^ 1414960747), 82), 95, true, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col3 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1321574585 << 4 ^ 329576080), TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(1415024523 ^ 1414960747), 82), 95, true, false);
             col3.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col3.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            EvteRio.Windows.iGridLib.Collections.iGCol col4 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1361941312 ^ -1361873352), bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899146435), 8), 95, true, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col4 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1361941312 ^ -1361873352), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(107471329 ^ 2002015426 ^ 1899146435), 8), 95, true, false);
             col4.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col4.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
-            EvteRio.Windows.iGridLib.Collections.iGCol col5 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1624486835 ^ -1624418469), bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1899725736 - -630254132) ^ -1764920260), 9), 98, true, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col5 = AddColumnToGrid(this.gridOrderActions, bv.ajj.tE1kD1vbB(-1624486835 ^ -1624418469), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1899725736 - -630254132) ^ -1764920260), 9), 98, true, false);
             col5.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col5.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
 
@@ -448,7 +449,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 
             // The only column is given the full grid width so the reason text can use the whole
             // row. DoResize_gridRejectReason later sets it to the form width minus 55.
-            EvteRio.Windows.iGridLib.Collections.iGCol col1 = AddColumnToGrid(this.gridRejectReason, bv.ajj.tE1kD1vbB(unchecked(1217789448 - -864873158) ^ 2082730984), bd.aag.ArabizingFormText(bv.ajj.tE1kD1vbB(757968624 ^ 757905168), 10), this.gridRejectReason.Width, false, false);
+            EvteRio.Windows.iGridLib.Collections.iGCol col1 = AddColumnToGrid(this.gridRejectReason, bv.ajj.tE1kD1vbB(unchecked(1217789448 - -864873158) ^ 2082730984), TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(757968624 ^ 757905168), 10), this.gridRejectReason.Width, false, false);
             col1.ColHdrStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleCenter;
             col1.CellStyle.TextAlign = EvteRio.Windows.iGridLib.iGContentAlignment.MiddleLeft;
 
@@ -595,11 +596,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                         this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(1970562279 ^ 1970601411)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.Quantity, bv.ajj.tE1kD1vbB(unchecked(1899725736 - -630254132) ^ -1764992202));
                         this.gridOrderInformation.Rows[2].Cells[bv.ajj.tE1kD1vbB(unchecked(1519087477 - -1524264022) ^ -1251686117)].Value = Common.ConversionUtils.ParseDateTime(orderDetailsInfo.FilledCanceled, tsStringDateTimeFormat);
 
-                        this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(240627106 ^ 240596102)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.LimitPrice, bv.ajj.tE1kD1vbB(1390301532 ^ 1390334936));
-                        this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549739584)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.StopPrice, bv.ajj.tE1kD1vbB(368756450 >> 3 ^ 46127704));
+                        this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(240627106 ^ 240596102)].Value = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.LimitPrice, bv.ajj.tE1kD1vbB(1390301532 ^ 1390334936));
+                        this.gridOrderInformation.Rows[3].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549739584)].Value = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.StopPrice, bv.ajj.tE1kD1vbB(368756450 >> 3 ^ 46127704));
 
-                        this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(unchecked(-1179424211 - 1439942225) ^ 1675574008)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.CommissionFee, bv.ajj.tE1kD1vbB(2055481476 - 60918629 ^ 1994622531));
-                        this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(1190242219 ^ 1190180219)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.UnbundledRouteFee, bv.ajj.tE1kD1vbB(-2063618334 ^ -2063682114));
+                        this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(unchecked(-1179424211 - 1439942225) ^ 1675574008)].Value = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.CommissionFee, bv.ajj.tE1kD1vbB(2055481476 - 60918629 ^ 1994622531));
+                        this.gridOrderInformation.Rows[4].Cells[bv.ajj.tE1kD1vbB(1190242219 ^ 1190180219)].Value = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.UnbundledRouteFee, bv.ajj.tE1kD1vbB(-2063618334 ^ -2063682114));
 
                         this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(1415024523 ^ 1414993583)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.Instance.Accounts.GetAvailableExchangeName(orderDetailsInfo.Routing);
                         this.gridOrderInformation.Rows[5].Cells[bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102874944)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.TriggeredBy);
@@ -615,7 +616,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                             case TickerChartLive_Properties.TradeStationTrailingStop.Percentage:
                                 // For a percentage stop, two cells are written: a caption, then
                                 // the percent value.
-                                this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765408110)].Value = bd.aag.ArabizingFormText( bv.ajj.tE1kD1vbB(-618471139 ^ -618399491), 22);
+                                this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(unchecked(-2113494886 + 1348156814) ^ -765408110)].Value = TcTextTranslation.ArabizingFormText( bv.ajj.tE1kD1vbB(-618471139 ^ -618399491), 22);
                                 this.gridOrderInformation.Rows[6].Cells[bv.ajj.tE1kD1vbB(1484074736 ^ 1484012576)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.TrailingStop.Percent);
                                 break;
                         }
@@ -637,7 +638,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                         this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1549677808 ^ -1549708748)].Value = TickerChartLive.Services.Trading.TradeStation.TradeStationService.TranslateOrderStatus(orderDetailsInfo.Status);
                         this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(102178807 ^ 102205139)].AuxValue = orderDetailsInfo.Status;
 
-                        this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1173338027 + 2086338492 ^ 912939713)].Value = az.uz.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.FilledPrice, bv.ajj.tE1kD1vbB(unchecked(1099869542 + 1906971231) ^ -1288159935));
+                        this.gridOrderInformation.Rows[8].Cells[bv.ajj.tE1kD1vbB(-1173338027 + 2086338492 ^ 912939713)].Value = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.Symbol, orderDetailsInfo.FilledPrice, bv.ajj.tE1kD1vbB(unchecked(1099869542 + 1906971231) ^ -1288159935));
 
                         this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739533483)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.ExecuteQuantity, bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8020227));
                         this.gridOrderInformation.Rows[9].Cells[bv.ajj.tE1kD1vbB(unchecked(-1179424211 + -1439942225) ^ 1675538700)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.QuantityLeft, bv.ajj.tE1kD1vbB(1826026672 ^ 1826013786));
