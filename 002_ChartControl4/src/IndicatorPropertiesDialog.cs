@@ -334,7 +334,7 @@ namespace ChartControl4
             m_lst_Colors.ShowVerticalScroll = true;
             m_lst_Colors.Size = new Size(160, 259);
             m_lst_Colors.TabIndex = 8;
-            m_lst_Colors.TickDisplayMode = TickDisplayMode.Multi;
+            m_lst_Colors.TickDisplayMode = TickDisplayMode.SelectedOnly;
             m_lst_Colors.TickImage = null;
             m_lst_Colors.NonResizableFont = true;
             m_lst_Colors.CustomFont = _SmallNumberFont;
@@ -464,7 +464,7 @@ namespace ChartControl4
             m_Txt_EquationEditor.Location = new Point(7, 30);
             m_Txt_EquationEditor.ReadOnly = true;
             m_Txt_EquationEditor.WordWrap = true;
-            m_Txt_EquationEditor.WordWrapMode = WordWrapMode.NoWhitespacesOnly;
+            m_Txt_EquationEditor.WordWrapMode = WordWrapMode.CharWrapControlWidth;
             m_Txt_EquationEditor.Name = "Txt_EquationEditor";
             m_Txt_EquationEditor.Size = new Size(481, 230);
             m_Txt_EquationEditor.ShowLineNumbers = false;
@@ -1263,10 +1263,10 @@ namespace ChartControl4
             // Enum.Parse throw while the dialog loads.
             switch ((FinancialFieldSymbolType)Enum.Parse(typeof(FinancialFieldSymbolType), financialIndicator.SymbolCategory))
             {
-                case FinancialFieldSymbolType.SelectedSymbol:
+                case FinancialFieldSymbolType.MainChartSymbol:
                     chkSelectedCompany.Checked = true;
                     break;
-                case FinancialFieldSymbolType.OtherSymbol:
+                case FinancialFieldSymbolType.OtherChartSymbol:
                     chkCustomCompany.Checked = true;
                     break;
             }
@@ -1277,14 +1277,14 @@ namespace ChartControl4
 
             chkSelectedCompany.CheckedChanged += delegate(object s, EventArgs e)
             {
-                ((CompanyFinancialIndicator)(_FormulaArea.Formulas[_SelectedFormulaIndex])).SymbolCategory = (chkSelectedCompany.Checked ? FinancialFieldSymbolType.SelectedSymbol.ToString() : FinancialFieldSymbolType.OtherSymbol.ToString());
+                ((CompanyFinancialIndicator)(_FormulaArea.Formulas[_SelectedFormulaIndex])).SymbolCategory = (chkSelectedCompany.Checked ? FinancialFieldSymbolType.MainChartSymbol.ToString() : FinancialFieldSymbolType.OtherChartSymbol.ToString());
                 cmb.Enabled = chkCustomCompany.Checked;
                 BindFormula();
             };
             chkCustomCompany.CheckedChanged += delegate(object s, EventArgs e)
             {
                 CompanyFinancialIndicator indicator = ((CompanyFinancialIndicator)_FormulaArea.Formulas[_SelectedFormulaIndex]);
-                indicator.SymbolCategory = (chkSelectedCompany.Checked ? FinancialFieldSymbolType.SelectedSymbol.ToString() : FinancialFieldSymbolType.OtherSymbol.ToString());
+                indicator.SymbolCategory = (chkSelectedCompany.Checked ? FinancialFieldSymbolType.MainChartSymbol.ToString() : FinancialFieldSymbolType.OtherChartSymbol.ToString());
 
 
                 CompanyRowInfo selectedCompany = cmb.SelectedCompany;

@@ -344,7 +344,7 @@ namespace ChartControl4
                 return;
             }
 
-            if (!chartSymbol.CompanyAnnotations.Any(curAnnotation => curAnnotation.Type == AnnotationType.DelayedData))
+            if (!chartSymbol.CompanyAnnotations.Any(curAnnotation => curAnnotation.Type == AnnotationType.Delayed))
             {
                 return;
             }

@@ -27,6 +27,28 @@ namespace Common
             }
         }
 
+        /// <summary>
+        /// The control's mirrored place in the parent: the same distance from the parent's right
+        /// edge as it had from its left edge. With mirrorAnchors its left and right anchors are
+        /// swapped too.
+        /// </summary>
+        public static System.Drawing.Point MirrorSingelControl(Control control, Control parent, bool mirrorAnchors = false)
+        {
+            if (mirrorAnchors)
+            {
+                control.Anchor = MirrorAnchor(control.Anchor);
+            }
+            return new System.Drawing.Point(parent.ClientSize.Width - control.Right, control.Top);
+        }
+
+        private static AnchorStyles MirrorAnchor(AnchorStyles anchorStyles)
+        {
+            AnchorStyles anchor = anchorStyles & ~(AnchorStyles.Left | AnchorStyles.Right);
+            if ((anchorStyles & AnchorStyles.Left) != 0) anchor |= AnchorStyles.Right;
+            if ((anchorStyles & AnchorStyles.Right) != 0) anchor |= AnchorStyles.Left;
+            return anchor;
+        }
+
         private static void MirrorControl(Control control, bool mirrorAnchors)
         {
             if (control.Parent == null)
@@ -36,10 +58,7 @@ namespace Common
             control.Left = control.Parent.ClientSize.Width - control.Right;
             if (mirrorAnchors)
             {
-                AnchorStyles anchor = control.Anchor & ~(AnchorStyles.Left | AnchorStyles.Right);
-                if ((control.Anchor & AnchorStyles.Left) != 0) anchor |= AnchorStyles.Right;
-                if ((control.Anchor & AnchorStyles.Right) != 0) anchor |= AnchorStyles.Left;
-                control.Anchor = anchor;
+                control.Anchor = MirrorAnchor(control.Anchor);
             }
         }
     }

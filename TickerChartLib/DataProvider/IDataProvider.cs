@@ -25,5 +25,10 @@ namespace TickerChartLib.DataProvider
         double[] GetHistoricalLiquidityInflowVolume();
         double[] GetHistoricalLiquidityOutflowVolume();
         double[] GetHistoricalLiquidityNetVolume();
+
+        /// <summary>
+        /// The value as text, with the decimal places of the market of the bars.
+        /// </summary>
+        string ToStringFormattedAccordingToMarket(string key, double value);
     }
 }

@@ -8,6 +8,17 @@ namespace TickerChartInd.FormulaCreator
     /// </summary>
     public class MetaParamsCollection : ParamCollection
     {
+        /// <summary>
+        /// The parameters' names, in order.
+        /// </summary>
+        public string[] GetParamList()
+        {
+            string[] names = new string[Count];
+            for (int i = 0; i < names.Length; i++)
+                names[i] = this[i].Name;
+            return names;
+        }
+
         public bool Contains(string param)
         {
             foreach (FormulaParam formulaParam in this)
