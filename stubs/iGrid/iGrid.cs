@@ -48,6 +48,10 @@ namespace EvteRio.Windows.iGridLib
         public readonly iGTreeLines TreeLines = new iGTreeLines();
         public readonly iGGroupBox GroupBox = new iGGroupBox();
         public readonly iGDefaultRow DefaultRow = new iGDefaultRow();
+        /// <summary>The styles new columns take.</summary>
+        public readonly iGColPattern DefaultCol = new iGColPattern();
+        /// <summary>The style of the row text cells.</summary>
+        public readonly iGColPattern RowTextCol = new iGColPattern();
         public readonly iGScrollBarSettings ScrollBarSettings = new iGScrollBarSettings();
         public readonly iGLayout LayoutObject;
 

@@ -77,13 +77,24 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
-        /// <summary>The current sort direction of the column in the grid's sort object.</summary>
+        /// <summary>
+        /// The current sort direction of the column in the grid's sort object; setting it puts the
+        /// column in the sort object with that direction.
+        /// </summary>
         public iGSortOrder SortOrder
         {
             get
             {
                 int position = Grid.SortObject.IndexOf(index);
                 return position < 0 ? iGSortOrder.None : Grid.SortObject[position].SortOrder;
+            }
+            set
+            {
+                int position = Grid.SortObject.IndexOf(index);
+                if (position < 0)
+                    Grid.SortObject.Add(index, value);
+                else
+                    Grid.SortObject[position].SortOrder = value;
             }
         }
 
@@ -166,6 +177,10 @@ namespace EvteRio.Windows.iGridLib.Collections
         public iGCol Insert(int index, string key, string text, int width)
         {
             iGCol col = new iGCol { Grid = grid, Key = key };
+            if (grid.DefaultCol.CellStyle != null)
+                col.CellStyle = grid.DefaultCol.CellStyle;
+            if (grid.DefaultCol.ColHdrStyle != null)
+                col.ColHdrStyle = grid.DefaultCol.ColHdrStyle;
             col.Width = width;
             foreach (iGCol other in items)
                 if (other.order >= index) other.order++;
@@ -749,6 +764,15 @@ namespace EvteRio.Windows.iGridLib
     public class iGDefaultRow
     {
         public int Height = 18;
+    }
+
+    /// <summary>
+    /// The styles of a kind of column; a style set here is shared by the columns added after.
+    /// </summary>
+    public class iGColPattern
+    {
+        public iGCellStyle CellStyle;
+        public iGColHdrStyle ColHdrStyle;
     }
 
     /// <summary>The column header above the cells.</summary>
