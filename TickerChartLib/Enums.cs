@@ -274,5 +274,6 @@ namespace TickerChartLib
         Filled,
         Hollow,
         DoubleHollow,
+        CrossLine,
     }
 }

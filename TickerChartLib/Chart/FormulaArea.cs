@@ -33,6 +33,9 @@ namespace TickerChartLib
 
     public delegate void CustomDrawChartWaterMarkHandler(Graphics g, Rectangle bounds);
 
+    /// <summary>Draws under an area's series, after its background and grid.</summary>
+    public delegate void ChartAreaBeforeRenderingHandler(Graphics g, FormulaArea area);
+
     /// <summary>
     /// One pane of the chart: its formulas, their results (Packages, and FormulaDataArray with
     /// every series of them), a value axis, a date axis, and the rectangle it is laid out in.
@@ -75,6 +78,7 @@ namespace TickerChartLib
         public Rectangle LastValuesRect;
         /// <summary>Draws a watermark on the area's background, under the series.</summary>
         public event CustomDrawChartWaterMarkHandler CustomDrawChartWaterMark;
+        public event ChartAreaBeforeRenderingHandler ChartAreaBeforeRenderingRequested;
         /// <summary>The x position of the cursor in this area, or -1.</summary>
         public int CursorX = -1;
         public AreaToolbarDrawer AreaToolBarDrawer;
@@ -346,6 +350,8 @@ namespace TickerChartLib
                 CustomDrawChartWaterMark(g, Canvas.Rect);
             if (ShowSessionBreaksLines || ShowYearBreaksLines)
                 DrawBreaks(g);
+            if (ChartAreaBeforeRenderingRequested != null)
+                ChartAreaBeforeRenderingRequested(g, this);
 
             GraphicsState state = g.Save();
             g.SetClip(Canvas.Rect);

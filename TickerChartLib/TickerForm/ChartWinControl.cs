@@ -125,6 +125,27 @@ namespace TickerChartLib.TickerForm
             set { Chart.ShowVerticalGrid = value != ShowLineMode.None; }
         }
 
+        /// <summary>
+        /// The bar under the cursor as "key=value" items joined by ';' (DATE, O, H, L, C and
+        /// VOLUME); empty when the cursor is over no bar.
+        /// </summary>
+        public string StatisticData
+        {
+            get
+            {
+                CommonDataProvider provider = Chart.DataProvider;
+                int bar = Chart.CursorPos;
+                if (provider == null || bar < 0 || bar >= provider.Count)
+                    return "";
+                return "DATE=" + Chart.IndexToDate(bar).ToString(Chart.XCursorFormat)
+                    + ";O=" + provider[CommonDataProvider.Open][bar]
+                    + ";H=" + provider[CommonDataProvider.High][bar]
+                    + ";L=" + provider[CommonDataProvider.Low][bar]
+                    + ";C=" + provider[CommonDataProvider.Close][bar]
+                    + ";VOLUME=" + provider[CommonDataProvider.Volume][bar];
+            }
+        }
+
         /// <summary>The date of the first visible bar. Setting it (with data bound) moves the view's start there.</summary>
         public DateTime StartTime
         {
