@@ -438,7 +438,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
 
             new PopupMessage(TcAppSharedMethods.MainForm
                            , ObtaRia.Main.CurrentTheme.MessageBox_SuccessImage
-                           , ALNORACapitalText.BrokerLogedIn
+                           , CYVIVELText.BrokerLogedIn
                            , "").Show();
         }
 
@@ -1456,7 +1456,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
             {
                 if (showFeedBackMessage)
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(TcMessages.Title, 0), "", CYVIVELText.NeedToConnect), form);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CYVIVELText.ErrorTitle, 0), "", CYVIVELText.NeedToConnect), form);
                 }
                 return false;   
             }
@@ -1486,7 +1486,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                     }
                     else
                     {
-                        MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(TcMessages.Title, 0), "", CYVIVELText.ErrorProcessingTheResponse), form);
+                        MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CYVIVELText.ErrorTitle, 0), "", CYVIVELText.ErrorProcessingTheResponse), form);
                     }
                 }
                 return false;
@@ -1538,7 +1538,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                 return;
             }
             
-            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(TcMessages.Title, 0), "", error), form);
+            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(CYVIVELText.ErrorTitle, 0), "", error), form);
         }
 
         private string GetErrorMessage(CYVIVELResponse response)
@@ -2226,7 +2226,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                 else
                 {
                     ServerLogger.Instance.LogInfoLocally("Could not connect to StreamHub");
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("عذرا", 0), "", ALNORACapitalText.StreamHubConnectionFailed), TcAppSharedMethods.MainForm, false);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("عذرا", 0), "", CYVIVELText.StreamHubConnectionFailed), TcAppSharedMethods.MainForm, false);
                     return;
                 }
 
@@ -2384,7 +2384,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         public void HandleNotificationStreamerDisconnect()
         {
             // Any streamer disconnect ends the broker session after the message is shown.
-            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", ALNORACapitalText.StreamHubDissconnected), TcAppSharedMethods.MainForm, false);
+            MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", CYVIVELText.StreamHubDissconnected), TcAppSharedMethods.MainForm, false);
             TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(() =>
                                                                       {
                                                                           try

@@ -98,5 +98,13 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         public static string All { get { return TcTextTranslation.ArabizingFormText("All"); } }
 
         public static string Active { get { return TcTextTranslation.ArabizingFormText("Active"); } }
+
+        public static string BrokerLogedIn { get { return TcTextTranslation.ArabizingFormText("You have logged in to your CYVIVEL account successfully."); } }
+
+        public static string StreamHubConnectionFailed { get { return TcTextTranslation.ArabizingFormText("Connecting to the CYVIVEL notifications failed."); } }
+
+        public static string StreamHubDissconnected { get { return TcTextTranslation.ArabizingFormText("The connection to the CYVIVEL notifications was lost."); } }
+
+        public static string ErrorTitle { get { return TcTextTranslation.ArabizingFormText("Error"); } }
     }
 }

@@ -1570,11 +1570,11 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 value = value / 100;
             }
 
-            orderSendButtonControl.Price = Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)price, DataConversionUtils.Empty);
+            orderSendButtonControl.Price = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)price, DataConversionUtils.Empty);
             orderSendButtonControl.Quantity = quantity;
 
             string orderValue = TcTextTranslation.ArabizingFormText("qymp/AlAmr", 12);
-            string valueText = $"{orderValue}: {Common.Instances.tc_data.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)value, DataConversionUtils.EmptyWithTips)}";
+            string valueText = $"{orderValue}: {FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(mobjProperties.OrderInfo.Symbol, (double)value, DataConversionUtils.EmptyWithTips)}";
             pnlOrderDetails.UpdateOrderValue(valueText);
         }
 

@@ -225,9 +225,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         {
             lock (_lastTradePriceLocker)
             {
-                if (update.ChangedData.ContainsKey(MetaLib.ConstKeysForIL.CK_LAST))
+                if (update.ChangedData.ContainsKey(global::Common.FieldsConstants.FIELD_LAST_TRADE))
                 {
-                    LastTradePrice = update.ChangedData[MetaLib.ConstKeysForIL.CK_LAST].DoubleValue;
+                    LastTradePrice = update.ChangedData[global::Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
                 }
             }
         }
@@ -1010,7 +1010,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         public HashSet<String> QuoteRealTimeColumns()
         {
             var hashSet = new HashSet<String>();
-            hashSet.Add(MetaLib.ConstKeysForIL.CK_LAST);
+            hashSet.Add(global::Common.FieldsConstants.FIELD_LAST_TRADE);
             return hashSet;
         }
 
