@@ -170,7 +170,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         /// </summary>
         public bool IsAllowToAddStop(string symbol)
         {
-            foreach (var portfolio in Accounts.ListAccounts)
+            foreach (cls_PaperTradingAccountInfo portfolio in Accounts.ListAccounts)
             {
                 if (portfolio.Positions.ContainsKey(symbol))
                 {

@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.Properties_Control
         {
             // Writes back whatever the editor holds. Nothing changes in Properties until this is
             // called.
-            this.Properties.ColumnsSettings = this.EditColumnsColorControl1.ColumnsSetting;
+            this.Properties.ColumnsSettings = this.EditColumnsColorControl1.ColumnsSettings;
         }
 
         #endregion

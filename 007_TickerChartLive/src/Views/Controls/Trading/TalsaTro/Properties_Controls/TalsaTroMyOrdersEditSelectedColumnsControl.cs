@@ -25,7 +25,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro.Properties_Controls
         private void InitDesigner()
         {
             // The editor offers every column, not only the default ones.
-            EditColumnsControl1 = new EditColumnsControl(isDefaultOnlyVisible: false);
+            EditColumnsControl1 = new EditColumnsControl(false);
             this.SuspendLayout();
             this.Controls.Add(EditColumnsControl1);
             this.ResumeLayout(false);
