@@ -1,4 +1,4 @@
-namespace TickerChartLive.Constants
+namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Controls
 {
     /// <summary>
     /// The names the TradeStation properties controls give themselves.

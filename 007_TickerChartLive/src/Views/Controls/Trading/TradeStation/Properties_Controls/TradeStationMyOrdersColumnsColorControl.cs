@@ -105,7 +105,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
             components = new Container();
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            Name = TickerChartLive.Constants.NameConstants.TradeStationMyOrdersColumnsColorControl;
+            Name = NameConstants.TradeStationMyOrdersColumnsColorControl;
             Size = new Size(506, 532);
             ResumeLayout(false);
             PerformLayout();

@@ -84,7 +84,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
             this.components = new System.ComponentModel.Container();
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Name = TickerChartLive.Constants.NameConstants.TradeStationMyOrdersEditSelectedColumnsControl;
+            this.Name = NameConstants.TradeStationMyOrdersEditSelectedColumnsControl;
             this.Size = new System.Drawing.Size(562, 532);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -104,7 +104,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
             SuspendLayout();
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            Name = TickerChartLive.Constants.NameConstants.TradeStationMyPortfolioColumnsColorControl;
+            Name = NameConstants.TradeStationMyPortfolioColumnsColorControl;
             Size = new Size(506, 532);
             ResumeLayout(false);
             PerformLayout();

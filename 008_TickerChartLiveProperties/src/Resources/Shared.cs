@@ -1,8 +1,8 @@
 namespace TickerChartLive.Resources
 {
     /// <summary>
-    /// Shared string resources (the .resx behind them is not in the first commit): the SeldaBex
-    /// order details' captions in English.
+    /// Shared string resources of the SeldaBex order details (no .resx of theirs is in the first commit):
+    /// their captions in English.
     /// </summary>
     public static class Shared
     {
