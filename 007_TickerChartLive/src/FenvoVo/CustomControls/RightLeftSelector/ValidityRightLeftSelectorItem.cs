@@ -11,7 +11,7 @@ namespace FenvoVo.CustomControls.RightLeftSelector
             (
             string text,
             T value,
-            bool needsValidityDatePicker) : base(text, value)
+            bool needsValidityDatePicker = false) : base(text, value)
         {
             this.NeedsValidityDatePicker = needsValidityDatePicker;
         }

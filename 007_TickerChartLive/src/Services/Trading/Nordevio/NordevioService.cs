@@ -1249,7 +1249,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             OpenBuySellScreen(parent, null, orderInfo, price);
         }
 
-        public void OpenBuySellScreen(Form parent, string portfolioId, TickerChartLive_Properties.cls_NordevioOrderInfo orderInfo, string price)
+        public void OpenBuySellScreen(Form parent, string portfolioId, TickerChartLive_Properties.cls_NordevioOrderInfo orderInfo, string price = null)
         {
             // When no portfolio is given, a portfolio picked once for buy is used and then
             // cleared; otherwise the last used portfolio is taken.

@@ -17,5 +17,20 @@ namespace TickerChartLive.Views.Screens.Trading
         }
 
         public abstract Trader TraderType { get; }
+
+        /// <summary>
+        /// True from the moment the window starts closing; a cancelled close clears it.
+        /// </summary>
+        protected bool IsClosing { get; private set; }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            IsClosing = true;
+            base.OnFormClosing(e);
+            if (e.Cancel)
+            {
+                IsClosing = false;
+            }
+        }
     }
 }

@@ -889,7 +889,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         /// </summary>
         public override void CloneScreen() {
             Common.UnAuthorizedFeatureReason reason = default(Common.UnAuthorizedFeatureReason);
-            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, ref reason)) {
+            if (!Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.Trading, out reason)) {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(Common.FeatureType.Trading, this, reason);
                 return;
             }

@@ -879,7 +879,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		{
 			FeatureType featureType = FeatureType.Trading;
 			UnAuthorizedFeatureReason reason = default(UnAuthorizedFeatureReason);
-			if (!AuthorizationService.Instance.IsAuthorized(featureType, ref reason))
+			if (!AuthorizationService.Instance.IsAuthorized(featureType, out reason))
 			{
 				FeatureReleatedMessages.ShowUnAuthorizedMessage(featureType, this, reason);
 				return;

@@ -1077,7 +1077,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             UnAuthorizedFeatureReason authorizationMessage = default(UnAuthorizedFeatureReason);
             // Cloning needs the same authorisation and screen limit as opening.
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthByPrice, ref authorizationMessage))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepthByPrice, out authorizationMessage))
             {
                 Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketDepthByPrice, this, authorizationMessage);
                 return;

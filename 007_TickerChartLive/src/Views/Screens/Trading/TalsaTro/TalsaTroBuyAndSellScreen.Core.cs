@@ -1085,7 +1085,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         public override void CloneScreen()
         {
             Common.UnAuthorizedFeatureReason unauthorizedReason = default(Common.UnAuthorizedFeatureReason);
-            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen, ref unauthorizedReason))
+            if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuyAndSellScreen, out unauthorizedReason))
             {
                 Services.AuthorizedFeatures.FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.TradingBuyAndSellScreen, this, unauthorizedReason);
                 return;
