@@ -19,6 +19,15 @@ namespace Common
         public const string COMMAS_FILTER_FORMAT = "#,##0";
 
         /// <summary>
+        /// Stand-in for a hidden text looked up by its number (the text is not in the first
+        /// commit): it decodes nothing and gives back the number as text, like StringTable.Get.
+        /// </summary>
+        public static string Translate(int textId)
+        {
+            return textId.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// A dialog's text with its number, as ArabicSupport gives it.
         /// </summary>
         public static string ArabizingFormText(string englishText, int textID)
