@@ -17,6 +17,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Comments;
 using TickerChartLive_Properties;
 using ArabicUtil = ChartControl4.FormTextLocalizer;
 using ChartControl4.Views.Dialogs.TechnicalDrawings;
+using CursorUtil = ChartControl4.clsCursor;
 
 namespace ChartControl4
 {
@@ -809,7 +810,7 @@ namespace ChartControl4
 
                     string fp;
                     string title = "TickerChart4.OpenFileDialogWindowTitles" + "_" + "SelectImage";
-                    string startupfolder = CustomAppSettings.DEFAULT_FILE_SELECTION_FOLDER;
+                    string startupfolder = FilesPaths.UserDocumentsPath;
                     string filter = TickerChartChartControl_Drawings.AllowedImageFormats;
                     if (FileUtils.TryOpenFileUsingOpenFileDialog
                         (_tickerChartChartControl, title, startupfolder, filter, out fp))
