@@ -609,10 +609,10 @@ namespace TickerChartLive
                         var toDate = DateTime.MaxValue;
 
                         if (duc.ChartWinControl1.Chart.DataProvider != null
-                            && duc.ChartWinControl1.Chart.DataProvider[3] != null
-                            && duc.ChartWinControl1.Chart.DataProvider[3].Length > 0)
+                            && duc.ChartWinControl1.Chart.DataProvider["DATE"] != null
+                            && duc.ChartWinControl1.Chart.DataProvider["DATE"].Length > 0)
                         {
-                            double[] arrRefDate = (double[])this.duc.ChartWinControl1.Chart.DataProvider[3];
+                            double[] arrRefDate = (double[])this.duc.ChartWinControl1.Chart.DataProvider["DATE"];
 
                             fromDate = DateTime.FromOADate((double)arrRefDate[0]);
                             toDate = DateTime.FromOADate((double)arrRefDate[arrRefDate.Length - 1]);

@@ -67,6 +67,8 @@ namespace FenvoVo.ToolTips
         DelayedMarketAnnotation = DelayedMarketToolTip,
         PublishedIdeaAuthorToolTip = PublishedIdeaAuthor,
         MarketDepth = ChartMarketDepth,
-        FinancialMoreInfoToolTip = FinancialFieldFullMertic
+        FinancialMoreInfoToolTip = FinancialFieldFullMertic,
+        StrategyActionTip = StrategyActions,
+        BaseObjectImageTooTip = ChartBaseObjectToolTip
     }
 }

@@ -315,13 +315,13 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 // this panel.
                 if (parts[1] == this._Properties.StrategyWatchProperties.WindowGUID)
                 {
-                    screenId.SetTabProperties(this._Properties.StrategyWatchProperties);
+                    screenId.SetTabProperties((TickerChartLive_Properties.clsTabProperties)this._Properties.StrategyWatchProperties);
                     ((IScreen)screenId).Properties = this._Properties.StrategyWatchProperties;
                     this.StrategyWatch = (StrategyBackTestingStrategyWatchScreen)screenId;
                 }
                 else if (parts[1] == this._Properties.ChartProperties.WindowGUID)
                 {
-                    screenId.SetTabProperties(this._Properties.ChartProperties);
+                    screenId.SetTabProperties((TickerChartLive_Properties.clsTabProperties)this._Properties.ChartProperties);
                     ((IScreen)screenId).Properties = this._Properties.ChartProperties;
                     this.ChartScreen = (ChartLiveBackTestingScreen)screenId;
                 }

@@ -243,9 +243,9 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             for (int i = 0; i < area.FormulaDataArray.Count; i++)
             {
-                if (area[i].RenderType == TickerChartLib.FormulaRenderType.Candle
-                    || area[i].RenderType == TickerChartLib.FormulaRenderType.HollowCandle
-                    || string.Equals(area[i].Name, "cls_Formula_TimeCandle", StringComparison.InvariantCultureIgnoreCase))
+                if (area.FormulaDataArray[i].RenderType == TickerChartLib.FormulaRenderType.Candle
+                    || area.FormulaDataArray[i].RenderType == TickerChartLib.FormulaRenderType.HollowCandle
+                    || string.Equals(area.FormulaDataArray[i].Name, "cls_Formula_TimeCandle", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return true;
                 }

@@ -220,7 +220,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     {
                         // WriteDefaultProperties takes a ref, so a local is passed, keeping the
                         // field from being reassigned by the call.
-                        var props = _Properties;
+                        TickerChartLive_Properties.clsProperties props = _Properties;
                         TickerChartLive_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref props);
                         cls_StrategyBackTesting_Operation.Instance.NotifyStrategiesSubscribers(_Properties);
                     }
@@ -257,7 +257,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     }
                     else
                     {
-                       var props = _Properties;
+                       TickerChartLive_Properties.clsProperties props = _Properties;
                        TickerChartLive_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref props);
                        cls_StrategyBackTesting_Operation.Instance.NotifyStrategiesSubscribers(_Properties);
                     }
