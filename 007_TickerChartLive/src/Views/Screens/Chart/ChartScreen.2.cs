@@ -110,22 +110,22 @@ namespace TickerChartLive.Views.Screens.Chart
 		{
 			switch (clickedChartDrawingType)
 			{
-				case ChartControlDrawingType.Alert:
+				case ChartControlDrawingType.Alerts:
 
 					HandleAlertIconClicked();
 					break;
 
-				case ChartControlDrawingType.MyDrawing:
+				case ChartControlDrawingType.Drawings:
 
 					HandleMyDrawingsIconClicked();
 					break;
 
-				case ChartControlDrawingType.PublishChart:
+				case ChartControlDrawingType.Publish:
                     
 					HandlePublishChartIconClicked();
 					break;
 
-				case ChartControlDrawingType.MyTrades:
+				case ChartControlDrawingType.Trades:
 
 					HandleMyTradesIconClicked();
 					break;
