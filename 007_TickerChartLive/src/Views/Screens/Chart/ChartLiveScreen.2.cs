@@ -182,7 +182,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				// The search box is built with ExcludedCompanies.CompaniesOnly. Its direction
 				// follows the language flag directly, not the toolbar's setting.
-				AutoCompleteTextBox = new FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl(FenvoVo.CustomControls.AutoCompleteTextBox.ExcludedCompanies.CompaniesOnly);
+				AutoCompleteTextBox = new FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl(FenvoVo.CustomControls.AutoCompleteTextBox.ExcludedCompanies.ExcludeIndexes);
 				AutoCompleteTextBox.RightToLeft = GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No;
 				// The width is fixed at 220, which takes up a set part of the 30-high toolbar no
 				// matter how long the translated placeholder text is.

@@ -275,7 +275,7 @@ namespace TickerChartLive.Views.Screens.Chart
             toolbarDockHolder.IsMouseDoubleClickAllowed = false;
             toolbarDockHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText("Technical Drawings", 222);
             toolbarDockHolder.AllowedBorders =
-                AllowedBorders.LeftOfTheToolBar | AllowedBorders.RightOfTheToolbar;
+                AllowedBorders.Left | AllowedBorders.Right;
             toolbarDockHolder.LineHolder = lineHolder;
             toolbarDockHolder.Tag = "TechnicalDrawings";
             var columnHolder = new ColumnHolder(0, toolbarDockHolder, 0);
