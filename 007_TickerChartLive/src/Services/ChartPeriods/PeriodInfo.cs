@@ -36,6 +36,22 @@ namespace TickerChartLive.Services.ChartPeriods
         }
 
         /// <summary>
+        /// The last year.
+        /// </summary>
+        public static PeriodInfo CreateAllYearPeriod()
+        {
+            return new PeriodInfo(EnumPeriods.OneYear);
+        }
+
+        /// <summary>
+        /// The last three years.
+        /// </summary>
+        public static PeriodInfo Create3YearsPeriod()
+        {
+            return new PeriodInfo(EnumPeriods.ThreeYears);
+        }
+
+        /// <summary>
         /// Sets the period type.
         /// </summary>
         public void UpdatePeriod(EnumPeriods period)
