@@ -187,10 +187,10 @@ namespace TickerChartDocking.Docking
 
 		public bool AutoLinkButtonVisible { get; set; }
 
-		public virtual bool IsOptionsContextMenuAllowedOnMouseRightClick
-		{
-			get { return false; }
-		}
+		/// <summary>
+		/// Whether a right click on the caption opens the options menu; off unless a screen sets it.
+		/// </summary>
+		public virtual bool IsOptionsContextMenuAllowedOnMouseRightClick { get; set; }
 
 		[Browsable(false)]
 		public IDockContentClosingReason ContentClosingReason { get; set; }

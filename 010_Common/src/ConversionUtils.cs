@@ -109,7 +109,7 @@ namespace Common
             return ToString(ParseDateTime(s), format);
         }
 
-        public static DateTime ParseOADate(double d) {
+        public static DateTime ParseOADate(this double d) {
             return DateTime.FromOADate(d);
         }
 

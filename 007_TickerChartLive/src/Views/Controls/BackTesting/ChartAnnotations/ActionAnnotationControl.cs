@@ -425,9 +425,9 @@ namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
             string dateFormat;
             // One-minute intervals show times as well as dates; others show the date only.
             if ( _CurCircularButton.ActionInfo.Interval == "1T" )
-                dateFormat = ConversionUtils.FullyDateWithTimeFormat;
+                dateFormat = ConversionUtils.DEFAULT_DATETIME_FORMAT;
             else
-                dateFormat = ConversionUtils.FullyDateFormat;
+                dateFormat = ConversionUtils.DEFAULT_DATE_FORMAT;
 
             var entryTimeStr = ConversionUtils.ToString(_CurCircularButton.ActionInfo.EntryTime, dateFormat);
             var exitTimeStr = ConversionUtils.ToString(_CurCircularButton.ActionInfo.ExitTime, dateFormat);
