@@ -1161,7 +1161,7 @@ namespace EvteRio.Windows.iGridLib
         /// <summary>Opens the text box over the current cell with its text, unless the cell is read-only.</summary>
         public bool RequestEditCurCell()
         {
-            if (curCell == null || FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet) == iGBool.True) return false;
+            if (curCell == null || (curCell.ReadOnly != iGBool.NotSet ? curCell.ReadOnly : FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet)) == iGBool.True) return false;
             editingCell = curCell;
             curCell.EnsureVisible();
             TextBox.Bounds = curCell.Bounds;

@@ -137,7 +137,17 @@ namespace EvteRio.Windows.iGridLib.Collections
             this.grid = grid;
         }
 
-        public int Count { get { return items.Count; } }
+        public int Count
+        {
+            get { return items.Count; }
+            set
+            {
+                while (items.Count < value)
+                    Add();
+                while (items.Count > value)
+                    RemoveAt(items.Count - 1);
+            }
+        }
 
         public iGCol this[int index] { get { return items[index]; } }
 
@@ -256,6 +266,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public object AuxValue;
         public object AuxValue2;
         public iGBool Enabled = iGBool.NotSet;
+        public iGBool ReadOnly = iGBool.NotSet;
         public int ImageIndex = -1;
         public iGCellStyle Style;
         public Color BackColor = Color.Empty;

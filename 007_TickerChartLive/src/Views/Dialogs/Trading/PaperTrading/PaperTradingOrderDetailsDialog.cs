@@ -542,17 +542,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     customGrid_GridOrderInformation.Rows[1].Cells["value2"].Value = PaperTradingService.TranslatePaperTradingOrderStatus(orderDetailsInfo.OrderStatus);
                     customGrid_GridOrderInformation.Rows[2].Cells["value1"].Value = PaperTradingService.TranslatePaperTradingOrderType(orderDetailsInfo.OrderType);
                     customGrid_GridOrderInformation.Rows[2].Cells["value1"].AuxValue = orderDetailsInfo.OrderType;
-                    customGrid_GridOrderInformation.Rows[2].Cells["value2"].Value = TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.Commission, "0");
+                    customGrid_GridOrderInformation.Rows[2].Cells["value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.Commission, "0");
                     customGrid_GridOrderInformation.Rows[3].Cells["value1"].Value = Common.ConversionUtils.ToString(orderDetailsInfo.OriginalQuantity, "0,0");
-                    customGrid_GridOrderInformation.Rows[3].Cells["value2"].Value = TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.Price, "0.00");
+                    customGrid_GridOrderInformation.Rows[3].Cells["value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.Price, "0.00");
                     // With "#.###", zero prints as an empty string, not "0".
-                    customGrid_GridOrderInformation.Rows[4].Cells["value1"].Value = TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.TotalCommission, "#.###");
-                    customGrid_GridOrderInformation.Rows[4].Cells["value2"].Value = TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.TotalValue, "#.###");
+                    customGrid_GridOrderInformation.Rows[4].Cells["value1"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.TotalCommission, "#.###");
+                    customGrid_GridOrderInformation.Rows[4].Cells["value2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, (double)orderDetailsInfo.TotalValue, "#.###");
                     // Optional prices show "-" when null. The null is still stored in AuxValue,
                     // which leaves the cell uncoloured by the formatter.
-                    customGrid_GridOrderInformation.Rows[5].Cells["value1"].Value = orderDetailsInfo.StopPrice.HasValue ? TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.StopPrice.Value, "0.00") : "-";
+                    customGrid_GridOrderInformation.Rows[5].Cells["value1"].Value = orderDetailsInfo.StopPrice.HasValue ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.StopPrice.Value, "0.00") : "-";
                     customGrid_GridOrderInformation.Rows[5].Cells["value1"].AuxValue = orderDetailsInfo.StopPrice;
-                    customGrid_GridOrderInformation.Rows[5].Cells["value2"].Value = orderDetailsInfo.TakeProfit.HasValue ? TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.TakeProfit.Value, "0.00") : "-";
+                    customGrid_GridOrderInformation.Rows[5].Cells["value2"].Value = orderDetailsInfo.TakeProfit.HasValue ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.TakeProfit.Value, "0.00") : "-";
                     customGrid_GridOrderInformation.Rows[5].Cells["value2"].AuxValue = orderDetailsInfo.TakeProfit;
                     customGrid_GridOrderInformation.Rows[6].Cells["value1"].Value = Common.ConversionUtils.ToString(orderDetailsInfo.PlacedDate, outFormat);
                     // Expiry shows only the date part. For the English format "dd/MM/yyyy h:mm:ss
@@ -563,7 +563,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                         customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = orderDetailsInfo.OrderExpiry.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.OrderExpiry.Value, dateArr[0]) : "-";
                     else
                         customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = orderDetailsInfo.OrderExpiry.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.OrderExpiry.Value, dateArr[1]) : "-";
-                    customGrid_GridOrderInformation.Rows[7].Cells["value1"].Value = orderDetailsInfo.ExecutionPrice.HasValue ? TickerChartLive.Services.Formatting.DefaultValueFormatter.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.ExecutionPrice.Value, "0.00") : "-";
+                    customGrid_GridOrderInformation.Rows[7].Cells["value1"].Value = orderDetailsInfo.ExecutionPrice.HasValue ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.ExecutionPrice.Value, "0.00") : "-";
                     customGrid_GridOrderInformation.Rows[7].Cells["value1"].AuxValue = orderDetailsInfo.ExecutionPrice;
                     customGrid_GridOrderInformation.Rows[7].Cells["value2"].Value = orderDetailsInfo.SubmitDate.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.SubmitDate.Value, outFormat) : "-";
                     foreach (cls_PaperTradingOrderActionInfo orderAction in orderDetailsInfo.OrderActions.Values)

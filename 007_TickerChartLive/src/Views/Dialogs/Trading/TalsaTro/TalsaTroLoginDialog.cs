@@ -42,8 +42,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
             // The theme colours are captured once, so a theme change while the dialog is open does
             // not repaint it.
-            _mColor1 = ObtaRia.ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor1;
-            _mColor2 = ObtaRia.ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor2;
+            _mColor1 = ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor1;
+            _mColor2 = ObtaRia.Main.CurrentTheme.MessageBox_BodyBackColor2;
 
             InitializeComponent();
             // The width must be set before InitDesigner, because the picture box is centred using
@@ -129,7 +129,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             pbGALDATRO.BackColor = Color.Transparent;
             pbGALDATRO.CausesValidation = false;
             // The banner image follows the interface language.
-            pbGALDATRO.Image = GlobalFlags.IsArabic ? ObtaRia.ObtaRia.Main.CurrentTheme.TalsaTroImage_Wide_Arabic : ObtaRia.ObtaRia.Main.CurrentTheme.TalsaTroImage_Wide_English;
+            pbGALDATRO.Image = GlobalFlags.IsArabic ? ObtaRia.Main.CurrentTheme.TalsaTroImage_Wide_Arabic : ObtaRia.Main.CurrentTheme.TalsaTroImage_Wide_English;
             // The picture box takes the image's own size, and Normal mode draws the image without
             // scaling.
             pbGALDATRO.Size = new Size(pbGALDATRO.Image.Width, pbGALDATRO.Image.Height);
