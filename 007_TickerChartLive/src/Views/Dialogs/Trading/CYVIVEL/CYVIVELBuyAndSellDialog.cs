@@ -130,9 +130,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // Keeps the sound button 10 pixels from the right edge in left-to-right layouts, or 10
             // pixels from the left edge in Arabic.
             if(!GlobalFlags.IsArabic)
-                buyAndSell.btnSound.Location = new Point(this.Width - buyAndSell.btnSound.Size.Width - 10, buyAndSell.btnSound.Location.Y);
+                buyAndSell.btnCloseWindow.Location = new Point(this.Width - buyAndSell.btnCloseWindow.Size.Width - 10, buyAndSell.btnCloseWindow.Location.Y);
             else
-                buyAndSell.btnSound.Location = new Point(10, buyAndSell.btnSound.Location.Y);
+                buyAndSell.btnCloseWindow.Location = new Point(10, buyAndSell.btnCloseWindow.Location.Y);
         }
 
         void buyAndSell_OrderSubmitted(object sender, EventArgs e)

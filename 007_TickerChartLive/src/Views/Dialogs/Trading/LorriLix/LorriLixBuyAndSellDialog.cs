@@ -97,9 +97,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
             // Dragging is wired to the hosted screen's top panel, because the dialog itself has no
             // caption bar once ControlBox is off.
-            BagItOne.PnlTop.MouseDown+=new MouseEventHandler(pnlCompanyInfo_MouseDown);
-            BagItOne.PnlTop.MouseUp += new MouseEventHandler(pnlCompanyInfo_MouseUp);
-            BagItOne.PnlTop.MouseMove+=new MouseEventHandler(pnlCompanyInfo_MouseMove);
+            BagItOne.pnlCompanySymbol.MouseDown+=new MouseEventHandler(pnlCompanyInfo_MouseDown);
+            BagItOne.pnlCompanySymbol.MouseUp += new MouseEventHandler(pnlCompanyInfo_MouseUp);
+            BagItOne.pnlCompanySymbol.MouseMove+=new MouseEventHandler(pnlCompanyInfo_MouseMove);
 
             BagItOne.Properties = systemProperties;
             BagItOne.Visible = true;
@@ -148,9 +148,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             // edge for Arabic (right-to-left) layout, since a fixed Location would not follow a
             // width change.
             if (!GlobalFlags.IsArabic)
-                BagItOne.InnerButtonContainer.Location = new Point(Width-BagItOne.InnerButtonContainer.Size.Width-10, BagItOne.InnerButtonContainer.Location.Y);
+                BagItOne.FormCloseBtn.Location = new Point(Width-BagItOne.FormCloseBtn.Size.Width-10, BagItOne.FormCloseBtn.Location.Y);
             else
-                BagItOne.InnerButtonContainer.Location = new Point(10, BagItOne.InnerButtonContainer.Location.Y);
+                BagItOne.FormCloseBtn.Location = new Point(10, BagItOne.FormCloseBtn.Location.Y);
         }
 
         /// <summary>

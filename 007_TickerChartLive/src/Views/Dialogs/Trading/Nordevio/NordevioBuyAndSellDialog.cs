@@ -76,9 +76,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             buyAndSell.CloseRequested += buyAndSell_CloseRequested;
             buyAndSell.OrderSubmitted += buyAndSell_OrderSubmitted;
             buyAndSell.FormBorderStyle = FormBorderStyle.None;
-            this.buyAndSell.pnlCompanyInfo.MouseDown += this.pnlCompanyInfo_MouseDown;
-            this.buyAndSell.pnlCompanyInfo.MouseUp += this.pnlCompanyInfo_MouseUp;
-            this.buyAndSell.pnlCompanyInfo.MouseMove += this.pnlCompanyInfo_MouseMove;
+            this.buyAndSell.pnlOrderInfoHeader.MouseDown += this.pnlCompanyInfo_MouseDown;
+            this.buyAndSell.pnlOrderInfoHeader.MouseUp += this.pnlCompanyInfo_MouseUp;
+            this.buyAndSell.pnlOrderInfoHeader.MouseMove += this.pnlCompanyInfo_MouseMove;
 
             // The order is cloned so that overriding the expiration below does not change the
             // caller's object.
@@ -123,11 +123,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             // right-to-left layout.
             if (!GlobalFlags.IsArabic)
             {
-                buyAndSell.btnClose.Location = new Point(Width - buyAndSell.btnClose.Size.Width - 10, buyAndSell.btnClose.Location.Y);
+                buyAndSell.btnCloseWindow.Location = new Point(Width - buyAndSell.btnCloseWindow.Size.Width - 10, buyAndSell.btnCloseWindow.Location.Y);
             }
             else
             {
-                buyAndSell.btnClose.Location = new Point(10, buyAndSell.btnClose.Location.Y);
+                buyAndSell.btnCloseWindow.Location = new Point(10, buyAndSell.btnCloseWindow.Location.Y);
             }            
         }
 

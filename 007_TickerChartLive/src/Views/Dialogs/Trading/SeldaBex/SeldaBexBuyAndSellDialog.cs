@@ -110,11 +110,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             // For example, a 400 wide form with a 20 wide button puts it at x = 370.
             if (!Common.GlobalFlags.IsArabic)
             {
-                buyAndSellScreen.btnClose.Location = new System.Drawing.Point(Width - buyAndSellScreen.btnClose.Size.Width - 10, buyAndSellScreen.btnClose.Location.Y);
+                buyAndSellScreen.btnCloseWindow.Location = new System.Drawing.Point(Width - buyAndSellScreen.btnCloseWindow.Size.Width - 10, buyAndSellScreen.btnCloseWindow.Location.Y);
             }
             else
             {
-                buyAndSellScreen.btnClose.Location = new System.Drawing.Point(10, buyAndSellScreen.btnClose.Location.Y);
+                buyAndSellScreen.btnCloseWindow.Location = new System.Drawing.Point(10, buyAndSellScreen.btnCloseWindow.Location.Y);
             }
         }
 

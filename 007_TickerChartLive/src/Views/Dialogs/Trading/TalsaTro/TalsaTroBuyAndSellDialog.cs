@@ -103,9 +103,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 			// Keeps button1 10 pixels from the right edge in left-to-right layout, or 10 pixels
 			// from the left in Arabic.
 			if (!GlobalFlags.IsArabic)
-				buyAndSell.button1.Location = new Point(Width - buyAndSell.button1.Size.Width - 10, buyAndSell.button1.Location.Y);
+				buyAndSell.btnCloseWindow.Location = new Point(Width - buyAndSell.btnCloseWindow.Size.Width - 10, buyAndSell.btnCloseWindow.Location.Y);
 			else
-				buyAndSell.button1.Location = new Point(10, buyAndSell.button1.Location.Y);
+				buyAndSell.btnCloseWindow.Location = new Point(10, buyAndSell.btnCloseWindow.Location.Y);
         }
 
         void buyAndSell_OrderSubmitted(object sender, EventArgs e)
