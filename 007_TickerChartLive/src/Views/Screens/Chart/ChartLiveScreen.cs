@@ -53,6 +53,7 @@ namespace TickerChartLive.Views.Screens.Chart
         private clsChartLiveProperties _ChartLiveProperties;
         private clsChartLiveProperties dvx => _ChartLiveProperties;
         private Lazy<ChartContextMenuControl> _ContextMenuChartLazy;
+        private bool customIntervalRemoved;
 
         protected CustomAutoHideToolbar CustomAutoHideToolbar1;
         protected FlatAutoHideToolbarItem Toolbar_PublishIdea;
@@ -156,7 +157,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 // An undocked drawings toolbar is saved as an empty layout string. On load, an
                 // empty string leaves the current toolbar layout unchanged, so a floating position
                 // is never restored.
-                _ChartLiveProperties.ToolbarsLayout = _TechnicalDrawingsToolbarControl.ParentDocking == DockingControl.DockableToolbarEnum.eStyle.eStyle_Undocked ? "" : _ToolBarManager.ToolBarsLayout;
+                _ChartLiveProperties.ToolbarsLayout = _TechnicalDrawingsToolbarControl.ParentDocking == DockStyle.None ? "" : _ToolBarManager.ToolBarsLayout;
                 _ChartLiveProperties.IsTechnicalDrawingsToolbarVisible = Toolbar_TechnicalDrawings.Checked;
                 // Position and size are captured only when the flag says the window is shown.
                 // Otherwise the previously saved values stay, and the window reopens where it last
@@ -173,7 +174,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
                 // The dock style is written only while docked. When the toolbar floats, the last
                 // docked style is kept, so it can be used again the next time the toolbar docks.
-                if (_TechnicalDrawingsToolbarControl.ParentDocking != DockingControl.DockableToolbarEnum.eStyle.eStyle_Undocked)
+                if (_TechnicalDrawingsToolbarControl.ParentDocking != DockStyle.None)
                     _ChartLiveProperties.TechnicalDrawingsToolBarDockStyle = _TechnicalDrawingsToolbarControl.ParentDocking;
                 _ChartLiveProperties.QuickTechnicalDrawingsToolbarUsageString = _TechnicalDrawingsToolbarControl.LayoutString;
                 // Tab state is gathered last, after all toolbar and helper-window fields are
@@ -224,7 +225,7 @@ namespace TickerChartLive.Views.Screens.Chart
             MaintainLastLoadedChartTemplatesProperty();
             
             Toolbar_AdvanceOptions_MoveChart.Checked = _ChartLiveProperties.MoveChart;
-            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.eCC_Move);
+            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Drag);
             Toolbar_AdvanceOptions_PriceLine.Checked = _ChartLiveProperties.PriceLine;
             Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked = _ChartLiveProperties.MarketDepthShown;
             Toolbar_Period.ItemText = IntervalPeriodMapper.MapPeriodToText(_ChartLiveProperties.Period);
@@ -353,7 +354,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // Every menu event is wired once, when the lazy factory first runs. Any handler added
             // here takes effect only on menus built afterwards.
-            var contextMenu  = new ChartContextMenuControl(interval: 175);
+            var contextMenu  = new ChartContextMenuControl(175, false);
             contextMenu.MBI_IntervalClick += MBI_Interval_Click;
             contextMenu.MBI_RemoveCustomIntervalClick += MBI_RemoveCustomIntervalClick;
             contextMenu.MBI_CustomIntervalClick += MBI_CustomInterval_Click;
