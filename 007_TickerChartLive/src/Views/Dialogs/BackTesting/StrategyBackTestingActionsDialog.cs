@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using TickerChartLive.Views.Screens.StrategyBackTesting;
 using TickerChartLive.Services.BackTesting;
 using TickerChartLib.TickerForm;
-using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {
