@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Common
@@ -23,6 +24,21 @@ namespace Common
         {
             foreach (Control control in parent.Controls)
             {
+                MirrorControl(control, false);
+            }
+        }
+
+        /// <summary>
+        /// Mirrors the children of the parent except the ones given, which keep their place.
+        /// </summary>
+        public static void MirrorChildren(Control parent, List<Control> exceptControls)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (exceptControls != null && exceptControls.Contains(control))
+                {
+                    continue;
+                }
                 MirrorControl(control, false);
             }
         }

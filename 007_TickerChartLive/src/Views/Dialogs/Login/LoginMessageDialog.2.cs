@@ -13,5 +13,8 @@ namespace TickerChartLive.Views.Dialogs.Login
       ClosingTheApplication,
       FeatureNotSupported,
       LoginClicked,
+      LoginOptional,
+      LoginRequiredForNotifications,
+      LoginRequiredForPreferencesSettings,
    }
 }

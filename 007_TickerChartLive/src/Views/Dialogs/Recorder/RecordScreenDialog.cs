@@ -233,7 +233,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                         // A non-zero result only means the point hits this window. The window's
                         // own handle is kept rather than the child's, so the whole float window is
                         // recorded.
-                        windowUnderMouse = Win32Functions.ChildWindowFromPointEx(fw.Handle, fw.PointToClient(MousePosition), Win32Functions.CWP_SKIPINVISIBLE | Win32Functions.CWP_SKIPDISABLED | Win32Functions.CWP_SKIPTRANSPARENT);
+                        windowUnderMouse = Win32Functions.ChildWindowFromPointEx(fw.Handle, fw.PointToClient(MousePosition), Win32Functions.clsWin32Flags.CWP_SKIPINVISIBLE | Win32Functions.clsWin32Flags.CWP_SKIPDISABLED | Win32Functions.clsWin32Flags.CWP_SKIPTRANSPARENT);
                         if (!Equals(windowUnderMouse, IntPtr.Zero))
                         {
                             windowUnderMouse = fw.Handle;
@@ -253,7 +253,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                             DockContent dockContent = content as DockContent;
                             if (dockContent != null && dockContent.Visible && dockContent.IsFloat == false)
                             {
-                                windowUnderMouse = Win32Functions.ChildWindowFromPointEx(dockContent.Handle, dockContent.PointToClient(MousePosition), Win32Functions.CWP_SKIPINVISIBLE | Win32Functions.CWP_SKIPDISABLED | Win32Functions.CWP_SKIPTRANSPARENT);
+                                windowUnderMouse = Win32Functions.ChildWindowFromPointEx(dockContent.Handle, dockContent.PointToClient(MousePosition), Win32Functions.clsWin32Flags.CWP_SKIPINVISIBLE | Win32Functions.clsWin32Flags.CWP_SKIPDISABLED | Win32Functions.clsWin32Flags.CWP_SKIPTRANSPARENT);
                                 if (!Equals(windowUnderMouse, IntPtr.Zero))
                                 {
                                     // As with floating windows, the whole dock content is the
