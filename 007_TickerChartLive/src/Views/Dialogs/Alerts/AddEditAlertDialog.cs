@@ -336,12 +336,12 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                 }
 
                 //Check AlertMethodType validation
-                if (!(ctrlMethodType.AlertMethodsControl.IsValidEmail() && ctrlMethodType.AlertMethodsControl.IsValidMobileNumber()))
+                if (!(ctrlMethodType.AlertMethods.IsValidEmail() && ctrlMethodType.AlertMethods.IsValidMobileNumber()))
                 {
                     return;
                 }
 
-                if (!(ctrlMethodType.AlertMethodsControl.IsValidAlertMehthods()))
+                if (!(ctrlMethodType.AlertMethods.IsValidAlertMehthods()))
                 {
                     MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Input error", 0), "", TcTextTranslation.ArabizingFormText("No alert method is chosen, please enter a valid email address and/or a valid mobile number", 209)), this);
                     return;

@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 
                 if (tmpConditionalFormat != null)
                 {
-                    this.conditionalFormattingControl.conditionalContainer.Controls.Clear();
+                    this.conditionalFormattingControl.pnlConditions.Controls.Clear();
                     foreach (FormatInfo eachCondition in tmpConditionalFormat.ConditionalFormats)
                     {
                         SingleConditionConditionalFormattingControl tmpSingleCondition = new SingleConditionConditionalFormattingControl();
@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
                 return;
             }
 
-            if (this.conditionalFormattingControl.conditionalContainer.Controls.Count == 0)
+            if (this.conditionalFormattingControl.pnlConditions.Controls.Count == 0)
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0),
                      @"",
@@ -157,9 +157,9 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 
             // As in the indicator dialog, only an unreadable first row aborts the save. Unreadable
             // later rows are skipped without a message.
-            for (var i = 0; i < this.conditionalFormattingControl.conditionalContainer.Controls.Count; i++)
+            for (var i = 0; i < this.conditionalFormattingControl.pnlConditions.Controls.Count; i++)
             {
-                FormatInfo tmpConFormat = (this.conditionalFormattingControl.conditionalContainer.Controls[i] as SingleConditionConditionalFormattingControl).GetData();
+                FormatInfo tmpConFormat = (this.conditionalFormattingControl.pnlConditions.Controls[i] as SingleConditionConditionalFormattingControl).GetData();
                 if (tmpConFormat != null)
                 {
                     tempConditionalFormatInfo.ConditionalFormats.Add(tmpConFormat);

@@ -116,7 +116,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
         {
             if (this.ConditionFormats != null && this.ConditionFormats.Count > 0)
             {
-                this.customIndicatorConditionalFormattingControl.conditionalContainer.Controls.Clear();
+                this.customIndicatorConditionalFormattingControl.stPanelFormatConditions.Controls.Clear();
                 foreach (CustomIndicatorFormatInfo eachCondition in this.ConditionFormats)
                 {
                     CustomIndicatorSingleConditionControl tmpSingleCondition = new CustomIndicatorSingleConditionControl();
@@ -134,7 +134,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
         /// </summary>
         private void BtnOK_Click(object sender, EventArgs e)
         {
-            if (this.customIndicatorConditionalFormattingControl.conditionalContainer.Controls.Count == 0)
+            if (this.customIndicatorConditionalFormattingControl.stPanelFormatConditions.Controls.Count == 0)
             {
                 MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0),
                 @"", TcTextTranslation.ArabizingFormText("يجب إضافة شرط واحد على الأقل.", 19)), this);
@@ -142,12 +142,12 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
             }
             List<CustomIndicatorFormatInfo> tmpConditions = new List<CustomIndicatorFormatInfo>();
 
-            for (int i = 0; i < this.customIndicatorConditionalFormattingControl.conditionalContainer.Controls.Count; i++)
+            for (int i = 0; i < this.customIndicatorConditionalFormattingControl.stPanelFormatConditions.Controls.Count; i++)
             {
                 // The cast assumes the container holds only CustomIndicatorSingleConditionControl
                 // rows. Any other child would make the cast null and throw on GetData.
                 CustomIndicatorFormatInfo eachCondition =
-                   (this.customIndicatorConditionalFormattingControl.conditionalContainer.Controls[i] as CustomIndicatorSingleConditionControl).GetData();
+                   (this.customIndicatorConditionalFormattingControl.stPanelFormatConditions.Controls[i] as CustomIndicatorSingleConditionControl).GetData();
                 if (eachCondition != null)
                 {
                     tmpConditions.Add(eachCondition);

@@ -469,15 +469,15 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 							if (customColumnInfo == null)
 								break;
 
-							ctrlCustomColumn.txtCustomColumnName.Text = customColumnInfo.Caption;
+							ctrlCustomColumn.txtEquationName.Text = customColumnInfo.Caption;
 							
 							if(string.IsNullOrEmpty(customColumnInfo.CustomColumnOriginalFormula))
 							    customColumnInfo.CustomColumnOriginalFormula = customColumnInfo.CustomColumnFormula;
 
-							ctrlCustomColumn.txtFormula.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
+							ctrlCustomColumn.customEquationAndOperationsCustomColumnControl.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
 							
 							string ConditionalFormatId = customColumnInfo.ConditionalFormatId;
-							ctrlCustomColumn.chkConditionalFormat.Checked = false;
+							ctrlCustomColumn.chkAddConditionalFormat.Checked = false;
 
 							// A column without a conditional format leaves the checkbox cleared by
 							// the line above.
@@ -488,7 +488,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 							{
 								if(obj_item.ItemValue==ConditionalFormatId)
 								{
-									ctrlCustomColumn.chkConditionalFormat.Checked = true;
+									ctrlCustomColumn.chkAddConditionalFormat.Checked = true;
 									ctrlCustomColumn.cmbConditionalFormat.SelectedItem = obj_item;
 								}
 							}
@@ -736,8 +736,8 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 					int removedIndex = lstCustomColumn.SelectedItem.Index;
 					lstCustomColumn.Items.RemoveAt(removedIndex);
 					
-					ctrlCustomColumn.txtCustomColumnName.Text = String.Empty;
-					ctrlCustomColumn.txtFormula.FormulaText = String.Empty;
+					ctrlCustomColumn.txtEquationName.Text = String.Empty;
+					ctrlCustomColumn.customEquationAndOperationsCustomColumnControl.FormulaText = String.Empty;
 
 					// _formulaID is cleared before reselecting, so the selection change below does
 					// not try to save the deleted column.
@@ -871,16 +871,16 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
                         if(string.IsNullOrEmpty(customColumnInfo.CustomColumnOriginalFormula))
 							customColumnInfo.CustomColumnOriginalFormula = customColumnInfo.CustomColumnFormula;
 
-						ctrlCustomColumn.txtCustomColumnName.Text = customColumnInfo.Caption;
-						ctrlCustomColumn.txtFormula.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
-						ctrlCustomColumn.chkConditionalFormat.Checked = false;
+						ctrlCustomColumn.txtEquationName.Text = customColumnInfo.Caption;
+						ctrlCustomColumn.customEquationAndOperationsCustomColumnControl.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
+						ctrlCustomColumn.chkAddConditionalFormat.Checked = false;
 
                         foreach (ExtendedComboBoxItem conitem in ctrlCustomColumn.cmbConditionalFormat.Items)
 						{
                             if (conitem.ItemValue == customColumnInfo.ConditionalFormatId)
                             {
                                 ctrlCustomColumn.cmbConditionalFormat.SelectedItem = conitem;
-                                ctrlCustomColumn.chkConditionalFormat.Checked=true;
+                                ctrlCustomColumn.chkAddConditionalFormat.Checked=true;
                                 break;
                             }
                         }
@@ -1013,13 +1013,13 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 		/// </summary>
 		private void FillCtrlCustomColumn(CustomColumnInfo customColumnInfo)
 		{
-			this.ctrlCustomColumn.txtCustomColumnName.Text = this.lstCustomColumn.SelectedItem.Text;
+			this.ctrlCustomColumn.txtEquationName.Text = this.lstCustomColumn.SelectedItem.Text;
 			_formulaID = this.lstCustomColumn.SelectedItem.Name;
 
 			if (customColumnInfo == null)
 			{
-				ctrlCustomColumn.txtFormula.FormulaText = String.Empty;
-				ctrlCustomColumn.chkConditionalFormat.Checked = false;
+				ctrlCustomColumn.customEquationAndOperationsCustomColumnControl.FormulaText = String.Empty;
+				ctrlCustomColumn.chkAddConditionalFormat.Checked = false;
 				return;
 			}
 						
@@ -1028,10 +1028,10 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 			if(string.IsNullOrEmpty(customColumnInfo.CustomColumnOriginalFormula))
 			    customColumnInfo.CustomColumnOriginalFormula = customColumnInfo.CustomColumnFormula;
 
-			ctrlCustomColumn.txtFormula.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
+			ctrlCustomColumn.customEquationAndOperationsCustomColumnControl.FormulaText = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(customColumnInfo.CustomColumnOriginalFormula);
 			// The conditional format is unchecked first, so a column without one does not keep the
 			// previous column's setting.
-			ctrlCustomColumn.chkConditionalFormat.Checked = false;
+			ctrlCustomColumn.chkAddConditionalFormat.Checked = false;
 
 			if (string.IsNullOrEmpty(customColumnInfo.ConditionalFormatId))
 				return;

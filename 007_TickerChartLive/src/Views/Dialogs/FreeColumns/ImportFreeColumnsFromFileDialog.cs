@@ -267,8 +267,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             columnTypeControl.Location = new Point(0, 7);
             // "now" is the combo inside the type control. Index 0 means numeric and any other
             // index means text, as used throughout this dialog.
-            columnTypeControl.now.Width = GlobalFlags.IsArabic ? 125 : 105;
-            columnTypeControl.now.ComboBox_SelectedIndexChanged += ComboColumnDataType_SelectedIndexChanged;
+            columnTypeControl.comboFreeColumnDataType.Width = GlobalFlags.IsArabic ? 125 : 105;
+            columnTypeControl.comboFreeColumnDataType.ComboBox_SelectedIndexChanged += ComboColumnDataType_SelectedIndexChanged;
 
             // 
             // chkFirstRowContainsColumnsNames
@@ -589,7 +589,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             }
 
             var hasHeaders = chkFirstRowContainsColumnsNames.Checked;
-            var isNumericColumn = columnTypeControl.now.SelectedIndex == 0;
+            var isNumericColumn = columnTypeControl.comboFreeColumnDataType.SelectedIndex == 0;
 
             mParsedFreeColumns = FreeColumnsService.Instance.ParseFreeColumnsCsvContent(mFileContent, delimiter, hasHeaders, isNumericColumn);
 
@@ -736,7 +736,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 freeColumnInfo.Caption = col.Key;
                 freeColumnInfo.Fields = freeColumnFieldsInfo;
                 // Every column gets the same type, taken from the single type selector.
-                freeColumnInfo.IsNumeric = columnTypeControl.now.SelectedIndex == 0;
+                freeColumnInfo.IsNumeric = columnTypeControl.comboFreeColumnDataType.SelectedIndex == 0;
 
                 freeColumns.Add(freeColumnInfo);
             }
@@ -805,13 +805,13 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
             // Numeric type: the first line is a header when no field after the company field is
             // numeric. Example: "Company,Price,PE" is a header, "2222,31.5,14" is not.
-            if (columnTypeControl.now.SelectedIndex == 0)
+            if (columnTypeControl.comboFreeColumnDataType.SelectedIndex == 0)
             {
                 for (var i = 1; i < firstLineFields.Length; i++)
                 {
                     var item = firstLineFields[i];
 
-                    if (columnTypeControl.now.SelectedIndex == 0)
+                    if (columnTypeControl.comboFreeColumnDataType.SelectedIndex == 0)
                     {
                         hasHeaderRow = hasHeaderRow && !ConversionUtils.IsNumeric(item);
                     }
@@ -870,7 +870,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
             // Changing the index raises the combo's change handler, which reparses with the
             // current header checkbox.
-            columnTypeControl.now.SelectedIndex = isIntegerColumn ? 0 : 1;
+            columnTypeControl.comboFreeColumnDataType.SelectedIndex = isIntegerColumn ? 0 : 1;
         }
 
         /// <summary>

@@ -418,7 +418,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			this.lstTechnicalStrategy.SelectedIndex = this.lstTechnicalStrategy.Items.IndexOf(customLBItem);
 
 			if (!String.IsNullOrEmpty(strategyFormula))
-				this.tcTechnicalStrategy.txtEquation.FormulaText = strategyFormula;
+				this.tcTechnicalStrategy.equationControl.FormulaText = strategyFormula;
 			if (!String.IsNullOrEmpty(templateDescription))
 				this.tcTechnicalStrategy.txtComment.Text = templateDescription;
 			this.Invalidate();
@@ -479,7 +479,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 				this.SelectedID = "";
 				this.tcTechnicalStrategy.txtName.Text = "";
 				this.tcTechnicalStrategy.txtComment.Text = "";
-				this.tcTechnicalStrategy.txtEquation.FormulaText = "";
+				this.tcTechnicalStrategy.equationControl.FormulaText = "";
 				this.oldIndex = -1;
 			}
 			this.Invalidate();
@@ -565,23 +565,23 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             SelectedID = ConversionUtils.ToString(lstTechnicalStrategy.SelectedItem.Tag);
 			this.tcTechnicalStrategy.txtName.Text = lstTechnicalStrategy.SelectedItem.Text;
 			this.tcTechnicalStrategy.txtName.Enabled = true;
-			this.tcTechnicalStrategy.cbxEnableCF.Checked = false;
+			this.tcTechnicalStrategy.chkAddConditionalFormat.Checked = false;
 			this.oldIndex = this.lstTechnicalStrategy.SelectedIndex;
 			if (technicalStrategyInfo == null)
 			{
-				this.tcTechnicalStrategy.txtEquation.FormulaText = "";
+				this.tcTechnicalStrategy.equationControl.FormulaText = "";
 				this.tcTechnicalStrategy.txtComment.Text = "";
-				this.tcTechnicalStrategy.cbxEnableCF.Checked = false;
+				this.tcTechnicalStrategy.chkAddConditionalFormat.Checked = false;
 				return;
 			}
 			this.tcTechnicalStrategy.txtComment.Text = technicalStrategyInfo.Note;
             string equation = technicalStrategyInfo.OriginalFormula;
             if (string.IsNullOrEmpty(equation))
                 equation = AvailableTechnicalFunctions.Instance.ConvertFormulaToClientFormat(technicalStrategyInfo.StrategyEquation);
-			this.tcTechnicalStrategy.txtEquation.FormulaText = equation;
+			this.tcTechnicalStrategy.equationControl.FormulaText = equation;
 			Common.ExtendedComboBoxItem selectedAvailbleInterval = new Common.ExtendedComboBoxItem(technicalStrategyInfo.StrategyInterval.Name
 				, technicalStrategyInfo.StrategyInterval.CurrentName());
-			this.tcTechnicalStrategy.cbxAvailbleIntervals.SelectedIndex = this.tcTechnicalStrategy.cbxAvailbleIntervals.Items.IndexOf(selectedAvailbleInterval);
+			this.tcTechnicalStrategy.cmbInterval.SelectedIndex = this.tcTechnicalStrategy.cmbInterval.Items.IndexOf(selectedAvailbleInterval);
 			if (!String.IsNullOrEmpty(technicalStrategyInfo.ConditionalFormatId))
 			{
 				if (TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.IsConditionalFormatExist(
