@@ -245,7 +245,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             if (this.columnsColorsControl != null)
             {
                 this.columnsColorsControl.GetProperties();
-                this.currentProperties.ColumnsColors = this.columnsColorsControl.lvp;
+                this.currentProperties.ColumnsColors = this.columnsColorsControl._columnsColors;
             }
             if (this.advanceFormatControl != null)
             {
@@ -344,7 +344,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             if (this.columnsColorsControl != null)
             {
                 this.columnsColorsControl.GetProperties();
-                this.currentProperties.ColumnsColors = this.columnsColorsControl.lvp;
+                this.currentProperties.ColumnsColors = this.columnsColorsControl._columnsColors;
             }
             if (this.advanceFormatControl != null)
             {

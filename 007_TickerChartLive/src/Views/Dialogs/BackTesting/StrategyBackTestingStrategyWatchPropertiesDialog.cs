@@ -313,7 +313,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             if (_editColumnsColors != null)
             {
                 _editColumnsColors.GetProperties();
-                _mainProperties.ColumnsColors = _editColumnsColors.NewSelectedColumns;
+                _mainProperties.ColumnsColors = _editColumnsColors._columnsColors;
             }
 
             if (_advanceSetting != null)
@@ -455,7 +455,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             if (_editColumnsColors != null)
             {
                 _editColumnsColors.GetProperties();
-                _mainProperties.ColumnsColors = _editColumnsColors.NewSelectedColumns;
+                _mainProperties.ColumnsColors = _editColumnsColors._columnsColors;
             }
 
             if (_advanceSetting != null)

@@ -248,7 +248,7 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
       // GetProperties is called first so that lvp holds the current colour choices before it is
       // read on the next line.
       this.m_ucEditColumnsColorsControl.GetProperties();
-      this.m_Properties.ColumnsColors = this.m_ucEditColumnsColorsControl.lvp;
+      this.m_Properties.ColumnsColors = this.m_ucEditColumnsColorsControl._columnsColors;
     }
     if (this.ucAdvanceFormatControl != null)
       this.ucAdvanceFormatControl.GetProperties();
@@ -353,7 +353,7 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     if (this.m_ucEditColumnsColorsControl != null)
     {
       this.m_ucEditColumnsColorsControl.GetProperties();
-      this.m_Properties.ColumnsColors = this.m_ucEditColumnsColorsControl.lvp;
+      this.m_Properties.ColumnsColors = this.m_ucEditColumnsColorsControl._columnsColors;
     }
     if (this.ucAdvanceFormatControl != null)
       this.ucAdvanceFormatControl.GetProperties();

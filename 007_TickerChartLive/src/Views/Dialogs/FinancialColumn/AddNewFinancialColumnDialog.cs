@@ -126,7 +126,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
         private void AddNewFinancialColumnDialog_Load(object sender, EventArgs e)
         {
             newFinancialColumnControl.LoadConditionalFormat();
-            newFinancialColumnControl.nqk.Checked = false;
+            newFinancialColumnControl.chkAddConditionalFormat.Checked = false;
         }
 
         /// <summary>

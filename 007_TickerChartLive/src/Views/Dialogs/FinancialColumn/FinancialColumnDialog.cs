@@ -366,7 +366,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 CustomListBoxItem item = new CustomListBoxItem(dialog.NewName, FinancialColumnService.Instance.GetNewID());
                 this.lstColumns.Items.Add(item);
                 this.SelectedID = ConversionUtils.ToString(item.Tag);
-                this.ctrlNewColumn.nqg.Text = item.Text;
+                this.ctrlNewColumn.txtFinancialColumnName.Text = item.Text;
                 // This is reset so that selecting the new item does not save it through the
                 // handler. The new column has only a name and an ID and no formula yet.
                 this.lastSelectedIndex = -1;
@@ -418,7 +418,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 if (this.lstColumns.Items.Count > 0)
                 {
                     this.SelectedID = ConversionUtils.ToString(this.lstColumns.Items[0].Tag);
-                    this.ctrlNewColumn.nqg.Text = this.lstColumns.Items[0].Text;
+                    this.ctrlNewColumn.txtFinancialColumnName.Text = this.lstColumns.Items[0].Text;
                     // Setting this to -1 before changing SelectedIndex makes the selection handler
                     // load the first row without calling Save. Otherwise the deleted column would
                     // be saved again from the editor.
@@ -428,8 +428,8 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 else
                 {
                     this.SelectedID = string.Empty;
-                    this.ctrlNewColumn.nqg.Text = "";
-                    this.ctrlNewColumn.nqi.FormulaText = "";
+                    this.ctrlNewColumn.txtFinancialColumnName.Text = "";
+                    this.ctrlNewColumn.pnlMain.FormulaText = "";
                     this.lastSelectedIndex = -1;
                 }
                 base.Invalidate();
@@ -532,17 +532,17 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
         private void FillCtrlNewColumn(TickerChartLive.Services.FinancialColumn.FinancialColumnInfo financialColumn)
         {
             this.SelectedID = ConversionUtils.ToString(this.lstColumns.SelectedItem.Tag);
-            this.ctrlNewColumn.nqg.Text = this.lstColumns.SelectedItem.Text;
-            this.ctrlNewColumn.nqg.Enabled = true;
-            this.ctrlNewColumn.nqk.Checked = false;
+            this.ctrlNewColumn.txtFinancialColumnName.Text = this.lstColumns.SelectedItem.Text;
+            this.ctrlNewColumn.txtFinancialColumnName.Enabled = true;
+            this.ctrlNewColumn.chkAddConditionalFormat.Checked = false;
             // This records the row that the next selection change or button press will save. It is
             // the only place that sets it to a real index, so every path that selects a row must
             // go through here.
             this.lastSelectedIndex = this.lstColumns.SelectedIndex;
             if (financialColumn == null)
             {
-                this.ctrlNewColumn.nqi.FormulaText = "";
-                this.ctrlNewColumn.nqk.Checked = false;
+                this.ctrlNewColumn.pnlMain.FormulaText = "";
+                this.ctrlNewColumn.chkAddConditionalFormat.Checked = false;
             }
             else
             {
@@ -553,7 +553,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 {
                     originalFormula = AvailableTechnicalFunctions.Instance.ConvertFormulaToClientFormat(financialColumn.Equation);
                 }
-                this.ctrlNewColumn.nqi.FormulaText = originalFormula;
+                this.ctrlNewColumn.pnlMain.FormulaText = originalFormula;
                 if (!string.IsNullOrEmpty(financialColumn.ConditionalFormatId))
                 {
                     if (ConditionalFormattingService.Instance.IsConditionalFormatExist(financialColumn.ConditionalFormatId))
