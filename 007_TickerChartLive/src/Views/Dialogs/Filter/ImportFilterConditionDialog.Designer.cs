@@ -23,7 +23,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 		{
 			get
 			{
-				return TcTextTranslation.ArabizingFormText(Resources.Msg_ImportInitializing_2B, 14);
+				return TcTextTranslation.ArabizingFormText(Properties.Resources.Msg_ImportInitializing_2B, 14);
 			}
 		}
 
@@ -31,7 +31,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 		{
 			get
 			{
-				return TcTextTranslation.ArabizingFormText(Resources.Msg_ImportSuccess_2B, 15);
+				return TcTextTranslation.ArabizingFormText(Properties.Resources.Msg_ImportSuccess_2B, 15);
 			}
 		}
 

@@ -111,8 +111,8 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
         }
         private void SetControlsText()
         {
-            this.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_SetControlsText_Downloading, 0);
-            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_SetControlsText_Hide, 9);
+            this.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_SetControlsText_Downloading, 0);
+            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_SetControlsText_Hide, 9);
         }
         private void UpdateLayout()
         {
@@ -175,10 +175,10 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
             switch (downloadFilesStatus)
             {
                 case  DownloadFilesHelper.DownloadFilesStatus.Preparing :
-                    this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_DownloadFlatFilesDialog_Preparing, 4), CurrentMarket.Name);
+                    this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_DownloadFlatFilesDialog_Preparing, 4), CurrentMarket.Name);
                     break;
                 case  DownloadFilesHelper.DownloadFilesStatus.Downloading :
-                    this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_DownloadFlatFilesDialog_DownloadingFlatFilesMarket, 8), CurrentMarket.Name);
+                    this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_DownloadFlatFilesDialog_DownloadingFlatFilesMarket, 8), CurrentMarket.Name);
                     break;
             }
         }
@@ -195,9 +195,9 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
                 return;
 
             this.btnClose.Enabled = true;
-            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_SetControlsText_Close, 15);
+            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_SetControlsText_Close, 15);
             this.progressBar.ProgressBarValue = this.progressBar.MaximumValue;
-            this.lblMain.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_DownloadFlatFiles_ErrorOccured_ErrorOccured, 6);
+            this.lblMain.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_DownloadFlatFiles_ErrorOccured_ErrorOccured, 6);
         }
         /// <summary>
         /// Runs when one market's file has finished downloading. If the file is missing the run
@@ -259,7 +259,7 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
             Invoke(new MethodInvoker(
                 () =>
                     {
-                        this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_ExtractFlatFiles_Inserting_market_history_data_to_database, 12), this.marketsThatNeedsNewFlatFiles[curIndex].Name);
+                        this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_ExtractFlatFiles_Inserting_market_history_data_to_database, 12), this.marketsThatNeedsNewFlatFiles[curIndex].Name);
                         // The bar is split into three phases of roughly 33 points each, and each
                         // phase is divided evenly among the markets. For 2 markets the step is
                         // 100/6 = 16 in integer division, so the import of the second market shows
@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
                                 // CurrentMarket relies on the archive order lining up with the
                                 // order of marketsThatNeedsNewFlatFiles; a mismatch shows the
                                 // wrong name, and an extra archive throws.
-                                this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_ExtractFlatFiles_Extracting, 11), CurrentMarket.Name);
+                                this.lblMain.Text = string.Format(TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_ExtractFlatFiles_Extracting, 11), CurrentMarket.Name);
                                 int progressValueStep = (100/((this.marketsThatNeedsNewFlatFiles.Count)*3));
                                 int progressValue = 33 * (this.stepNumber - 1) + (numOfCurrentMarketDownloaded)*progressValueStep;
                                 this.progressBar.ProgressBarValue = progressValue;
@@ -360,8 +360,8 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
             // reports OK and closes.
             HistoricalDataService.Instance.FinishMaintainingFlatFiles();
             this.btnClose.Enabled = true;
-            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_SetControlsText_Close, 15);
-            lblMain.Text = TcTextTranslation.ArabizingFormText(Resources.DownloadFlatFilesDialog_HandleFinishing_Download_Completed, 13);
+            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_SetControlsText_Close, 15);
+            lblMain.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.DownloadFlatFilesDialog_HandleFinishing_Download_Completed, 13);
             progressBar.ProgressBarValue = progressBar.MaximumValue;
             this.Invalidate();
             DialogResult = DialogResult.OK;

@@ -129,11 +129,11 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
         }
         private void SetControlsText()
         {
-            this.TitleText = TcTextTranslation.ArabizingFormText(Resources.FlatFilesMaintenanceDialog_SetControlsText_Data_Maintenance, 0);
-            this.lblTitle.Text = TcTextTranslation.ArabizingFormText(Resources.FlatFilesMaintenanceDialog_SetControlsText_There_is_New_Market__Data_Available_for_,1);
-            this.lblMarket.Text = TcTextTranslation.ArabizingFormText(Resources.FlatFilesMaintenanceDialog_SetControlsText_TickerChart_Server_Market_Data, 2);
-            this.lblMarketFlatFiles.Text = TcTextTranslation.ArabizingFormText(Resources.FlatFilesMaintenanceDialog_SetControlsText_Local_Application_Data, 3);
-            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Resources.FlatFilesMaintenanceDialog_SetControlsText_Close, 4);
+            this.TitleText = TcTextTranslation.ArabizingFormText(Properties.Resources.FlatFilesMaintenanceDialog_SetControlsText_Data_Maintenance, 0);
+            this.lblTitle.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.FlatFilesMaintenanceDialog_SetControlsText_There_is_New_Market__Data_Available_for_,1);
+            this.lblMarket.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.FlatFilesMaintenanceDialog_SetControlsText_TickerChart_Server_Market_Data, 2);
+            this.lblMarketFlatFiles.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.FlatFilesMaintenanceDialog_SetControlsText_Local_Application_Data, 3);
+            this.btnClose.Text = TcTextTranslation.ArabizingFormText(Properties.Resources.FlatFilesMaintenanceDialog_SetControlsText_Close, 4);
         }
         private void UpdateLayout()
         {
