@@ -10,6 +10,13 @@ namespace TickerChartLive_Properties
     [Serializable]
     public class clsTalsaTroOrdersSearchProperties : clsTabProperties, IThemeProperties
     {
+        /// <summary>
+        /// The keys of the settings pages of the orders search properties dialog.
+        /// </summary>
+        public const string EDIT_COLUMN_VISIBILITY_KEY = "EDIT_COLUMN_VISIBILITY";
+        public const string COLUMNS_COLORS_KEY = "COLUMNS_COLORS";
+        public const string COLUMNS_SUMMARY_KEY = "COLUMNS_SUMMARY";
+
         private clsMarketWatchColumnsColors mColumnsSettings;
 
         public clsMarketWatchColumnsColors ColumnsSettings
