@@ -53,7 +53,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                 lblStatus.Text = TcTextTranslation.ArabizingFormText(_TickerChartLiveResources.DELETING_ALERTS_WITH_DOTS, 6);
                 // Holds the bar one step short of its maximum while the alerts refresh, which
                 // signals that work is still running.
-                progressBar.ProgressBarValue = progressBar.MaximumValue - 1;
+                pbProgress.ProgressBarValue = pbProgress.MaximumValue - 1;
             });
             // Deleted ids are announced only when the whole batch succeeded, but the list is
             // refreshed either way so partial deletions still show up.

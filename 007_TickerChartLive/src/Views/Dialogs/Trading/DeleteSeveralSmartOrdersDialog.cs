@@ -128,7 +128,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
         {
             lblCurDelIndicator.Text = TcTextTranslation.ArabizingFormText("Smart Orders Successfully Deleted...", 6);
             // Sets the bar one below its maximum rather than at it.
-            pbDelIndicator.ProgressBarValue = pbDelIndicator.MaximumValue - 1;
+            pbProgress.ProgressBarValue = pbProgress.MaximumValue - 1;
         }
 
 

@@ -19,6 +19,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 {
     public partial class LorriLixCancelSeveralOrdersStatusDialog : CustomDialogBox
     {
+        // The keys of the orders grid's columns.
+        private const string _GridOrderCol_ClOrdId = "ClOrdId";
+        private const string _GridOrderCol_OrderStatus = "OrderStatus";
+        // The result is kept on the status cell, the one column drawn by the dialog.
+        private const string _GridOrderCol_OrderDetails = _GridOrderCol_OrderStatus;
 
         /// <summary>
         /// Lists the per-order outcome of a multi-order cancel, one row per result with the order

@@ -561,8 +561,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         private void DarwString(Graphics g, Rectangle stringRect, string stringType, string upperString, string lowerString)
         {
             float lowerStringRectangleHeight = stringRect.Height - 18;
-            StringFormat stringFormat1 = Common.StringFormatUtil.GetStringFormat(reference: Common.StringFormatUtil.StringFormatType.TextBox, align: StringAlignment.Center, lineAlign: StringAlignment.Center, format: Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
-            StringFormat stringFormat2 = Common.StringFormatUtil.GetStringFormat(reference: Common.StringFormatUtil.StringFormatType.TextBox, align: StringAlignment.Center, lineAlign: StringAlignment.Far, format: Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
+            StringFormat stringFormat1 = Common.StringFormatUtil.GetStringFormat(type: Common.StringFormatUtil.StringFormatType.TextBox, alignment: StringAlignment.Center, lineAlignment: StringAlignment.Center, flags: Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
+            StringFormat stringFormat2 = Common.StringFormatUtil.GetStringFormat(type: Common.StringFormatUtil.StringFormatType.TextBox, alignment: StringAlignment.Center, lineAlignment: StringAlignment.Far, flags: Common.GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
             switch (stringType)
             {
                 case TcAppConstants.BUY_FLAG:
@@ -638,7 +638,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         /// </summary>
         private void OpenBuyScreen()
         {
-            UnAuthorizedFeatureReason unAuthorizedFeatureReason = null;
+            UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             try
             {
                 if (!AuthorizationService.Instance.IsAuthorized(FeatureType.AJ_AllowBuyWithoutOrdebook, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv, out unAuthorizedFeatureReason))
@@ -659,7 +659,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
         private void OpenSellScreen()
         {
-            UnAuthorizedFeatureReason unAuthorizedFeatureReason = null;
+            UnAuthorizedFeatureReason unAuthorizedFeatureReason = default(UnAuthorizedFeatureReason);
             try
             {
                 // Uses the same feature check as the buy side.
