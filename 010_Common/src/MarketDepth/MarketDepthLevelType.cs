@@ -14,7 +14,7 @@ namespace Common.MarketDepth
 		/// <summary>
 		/// A market maker's quote rather than a price level of the book.
 		/// </summary>
-		MarketMaker
+		MarketMaker,
 		// A level that belongs to neither side alone.
 		Both
 	}

@@ -2335,7 +2335,7 @@ namespace Common.ServerLogger
         VolumeProfileVisibleRange_Clicked,
         WindowsMenuChartValues,
         WindowsMenuDataBos,
-        CompanySummaryBar_Hidden = company_summary_bar_hidden
+        CompanySummaryBar_Hidden = company_summary_bar_hidden,
         /// <summary>
         /// Named by the services of the application; appended so earlier values stay unchanged.
         /// </summary>

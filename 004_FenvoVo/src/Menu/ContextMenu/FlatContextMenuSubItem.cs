@@ -34,6 +34,10 @@ namespace FenvoVo.Menu.ContextMenu
             if (handler != null)
                 item.Click += handler;
             this.DropDownItems.Add(item);
+            return item;
+        }
+
+        /// <summary>
         /// An entry without image spacing keeps no slot for an image it does not have, so its
         /// text starts at its left edge.
         /// </summary>
