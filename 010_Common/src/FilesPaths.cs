@@ -64,6 +64,18 @@ namespace Common
 
         public static string LIVE_JSON_CONDITION_EXTENSION;
 
+        // The tags of a filter in the XML filters file, the field separator of a filter line in
+        // the files of older versions, and the mark that begins a filter's quote field id.
+        public const string LIVE_CONDITION_ID_XML_TAG = "ID";
+        public const string LIVE_CONDITION_EN_NAME_XML_TAG = "EnglishName";
+        public const string LIVE_CONDITION_AR_NAME_XML_TAG = "ArabicName";
+        public const string LIVE_CONDITION_FORMULA_XML_TAG = "Condition";
+        public const string LIVE_CONDITION_EXCLUDE_INDEX_XML_TAG = "ExcludeIndexes";
+        public const string LIVE_CONDITION_EXCLUDE_ETF_XML_TAG = "ExcludeETF";
+        public const string LIVE_CONDITION_EXCLUDE_PARALLEL_XML_TAG = "ExcludeParallelMarket";
+        public const string LIVE_CONDITION_INFO_SPLITTER = "|";
+        public const string MARKETWATCH_FILTER_KEYWORD_MARK = "FILTER_";
+
         public static string LIVE_CUSTOMCOLUMN_EXTENSION;
 
         public static string LIVE_JSON_CUSTOMCOLUMN_EXTENSION;

@@ -1310,8 +1310,8 @@ namespace TickerChartLive.Services.Filter
                 ImortConditionDialog.FileContent = importFileContent;
                 // Any extension other than the single-filter JSON one is treated as XML.
                 ImortConditionDialog.FileExtension = (importFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_FILTER_EXTENSION )
-                                                        ? FileExtension.json 
-                                                        : FileExtension.xml );
+                                                        ? FileExtension.Json 
+                                                        : FileExtension.Xml );
 
                 if (ImortConditionDialog.ShowDialog(parent) != DialogResult.OK)
                     return null;

@@ -421,9 +421,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 // is left.
                 int width = clientRect.Width / 4;
 
-                string buyText = StringUtil.ArabizingFormText("Buy",1);
-                string askText = StringUtil.ArabizingFormText("Bid", 2);
-                string sellText = StringUtil.ArabizingFormText("Sell",3);
+                string buyText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Buy",1);
+                string askText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Bid", 2);
+                string sellText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Sell",3);
 
                 m_buyRect = DrawingUtils.rtl(GlobalFlags.IsArabic, new System.Drawing.Rectangle(x, y, width, clientRect.Height), clientRect);
                 DarwString(e.Graphics, m_buyRect, CompanyInfo.BidColumn, askText, bidPrice);
@@ -500,8 +500,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         private void DarwString(System.Drawing.Graphics g, System.Drawing.Rectangle stringRect, string stringType, string upperString, string lowerString)
         {
             float lowerLabelHight = stringRect.Height - 18;
-            StringFormat upperLabelStringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.LEFT, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
-            StringFormat lowerLabelStringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.LEFT, StringAlignment.Center, StringAlignment.Far, GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
+            StringFormat upperLabelStringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
+            StringFormat lowerLabelStringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Far, GlobalFlags.IsArabic ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
 
             if (stringType == CompanyInfo.BidColumn)
             {
