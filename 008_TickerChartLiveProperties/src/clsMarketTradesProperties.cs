@@ -19,6 +19,9 @@ namespace TickerChartLive_Properties
     [Serializable]
     public class clsMarketTradesProperties : clsTabProperties,IThemeProperties
     {
+        // Name of the columns summary item of the market trades properties dialog.
+        public const string SETTINGS_COLUMNS_SUMMARY_TAB = "ColumnsSummary";
+
         #region MEMBERS
 
         private string m_WindowGUID;

@@ -25,6 +25,10 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
 {
     public partial class MarketWatchPropertiesDialog 
     {
+        // Names of the settings items that a caller can open the dialog on (see CurrentTab).
+        public const string MarketWatchColumnsSummaryTabTitle = "ColumnsSummaryGroup";
+        public const string MarketWatchLogTabTitle = "MarketWatchFilterLog";
+
         /// <summary>
         /// Assigning this property moves the ItemSelected handler to the new list. Selecting any
         /// section rebuilds and refreshes every settings panel.

@@ -38,6 +38,9 @@ namespace TickerChartLive.Views.Screens.BigTrades
 {
     public class BigTradesScreen : TCDockContent, IWatchlistSubscriber, IScreen, IContextMenuInfo, IBigTradesSubscriber
     {
+        // Name of the columns summary item of the big trades properties dialog.
+        private const string tabID_COLUMNS_SUMMARY = "SummaryRow";
+
         #region Init
 
         private delegate void DelegateFillHistoricalBigTradesData();

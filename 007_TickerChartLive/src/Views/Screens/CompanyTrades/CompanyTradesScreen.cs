@@ -449,10 +449,10 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			pnlHistoricalTrades.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			lblLoadingData.Visible = false;
 			NoteBarCtrl.Visible = false;
-			pnlTradesFilter.PriceFilter.SetProperties(companyTradeProperties.PriceCondition, companyTradeProperties.PriceValue, companyTradeProperties.ToPriceValue);
-			pnlTradesFilter.VolumeFilter.SetProperties(companyTradeProperties.VolumeCondition, companyTradeProperties.VolumeValue, companyTradeProperties.ToVolumeValue);
-			pnlTradesFilter.ValueFilter.SetProperties(companyTradeProperties.ValueCondition, companyTradeProperties.ValueValue, companyTradeProperties.ToValueValue);
-			pnlTradesFilter.SplitFilter.SetProperties(companyTradeProperties.SplitCondition, companyTradeProperties.SplitValue, companyTradeProperties.ToSplitValue);
+			pnlTradesFilter.ucTradeFilterItemPrice.SetProperties(companyTradeProperties.PriceCondition, companyTradeProperties.PriceValue, companyTradeProperties.ToPriceValue);
+			pnlTradesFilter.ucTradeFilterItemVolume.SetProperties(companyTradeProperties.VolumeCondition, companyTradeProperties.VolumeValue, companyTradeProperties.ToVolumeValue);
+			pnlTradesFilter.ucTradeFilterItemPower.SetProperties(companyTradeProperties.ValueCondition, companyTradeProperties.ValueValue, companyTradeProperties.ToValueValue);
+			pnlTradesFilter.ucTradeFilterItemImportance.SetProperties(companyTradeProperties.SplitCondition, companyTradeProperties.SplitValue, companyTradeProperties.ToSplitValue);
 			pnlHistoricalTrades.WatchHistoricalTrades = companyTradeProperties.WatchHistoricalTrades;
 			pnlHistoricalTrades.HistoricalTradesDate = companyTradeProperties.HistoricalTradesDate;
 			cntrlCompanySummaryBar.Visible = companyTradeProperties.ShowCompanySummaryBar;
@@ -1150,18 +1150,18 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			// After the values are copied, the panel closes and the data reloads so that both the
 			// history request and the live subscription use the filter.
 			companyTradeProperties.UseFilters = true;
-			companyTradeProperties.PriceValue = ConversionUtils.ToDouble(pnlTradesFilter.PriceFilter.Value);
-			companyTradeProperties.ToPriceValue = ConversionUtils.ToDouble(pnlTradesFilter.PriceFilter.ToValue);
-			companyTradeProperties.PriceCondition = pnlTradesFilter.PriceFilter.Condition;
-			companyTradeProperties.VolumeValue = ConversionUtils.ToDouble(pnlTradesFilter.VolumeFilter.Value);
-			companyTradeProperties.ToVolumeValue = ConversionUtils.ToDouble(pnlTradesFilter.VolumeFilter.ToValue);
-			companyTradeProperties.VolumeCondition = pnlTradesFilter.VolumeFilter.Condition;
-			companyTradeProperties.ValueValue = ConversionUtils.ToDouble(pnlTradesFilter.ValueFilter.Value);
-			companyTradeProperties.ToValueValue = ConversionUtils.ToDouble(pnlTradesFilter.ValueFilter.ToValue);
-			companyTradeProperties.ValueCondition = pnlTradesFilter.ValueFilter.Condition;
-			companyTradeProperties.SplitValue = ConversionUtils.ToDouble(pnlTradesFilter.SplitFilter.Value);
-			companyTradeProperties.ToSplitValue = ConversionUtils.ToDouble(pnlTradesFilter.SplitFilter.ToValue);
-			companyTradeProperties.SplitCondition = pnlTradesFilter.SplitFilter.Condition;
+			companyTradeProperties.PriceValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemPrice.Value);
+			companyTradeProperties.ToPriceValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemPrice.ToValue);
+			companyTradeProperties.PriceCondition = pnlTradesFilter.ucTradeFilterItemPrice.Condition;
+			companyTradeProperties.VolumeValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemVolume.Value);
+			companyTradeProperties.ToVolumeValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemVolume.ToValue);
+			companyTradeProperties.VolumeCondition = pnlTradesFilter.ucTradeFilterItemVolume.Condition;
+			companyTradeProperties.ValueValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemPower.Value);
+			companyTradeProperties.ToValueValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemPower.ToValue);
+			companyTradeProperties.ValueCondition = pnlTradesFilter.ucTradeFilterItemPower.Condition;
+			companyTradeProperties.SplitValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemImportance.Value);
+			companyTradeProperties.ToSplitValue = ConversionUtils.ToDouble(pnlTradesFilter.ucTradeFilterItemImportance.ToValue);
+			companyTradeProperties.SplitCondition = pnlTradesFilter.ucTradeFilterItemImportance.Condition;
 			Filter_Click(null, null);
 			UpdateChartData(currentSymbol);
 		}

@@ -840,10 +840,10 @@ namespace TickerChartLive.Views.Screens.MarketTrades
             _pnlFilter.Location = new Point(1, 30);
             _pnlFilter.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
-            this._pnlFilter.txtPrice.SetProperties(this._currentProperties.PriceCondition, this._currentProperties.PriceValue, this._currentProperties.ToPriceValue);
-            this._pnlFilter.txtVolume.SetProperties(this._currentProperties.VolumeCondition, this._currentProperties.VolumeValue, this._currentProperties.ToVolumeValue);
-            this._pnlFilter.txtValue.SetProperties(this._currentProperties.ValueCondition, this._currentProperties.ValueValue, this._currentProperties.ToValueValue);
-            this._pnlFilter.txtSplit.SetProperties(this._currentProperties.SplitCondition, this._currentProperties.SplitValue, this._currentProperties.ToSplitValue);
+            this._pnlFilter.ucTradeFilterItemPrice.SetProperties(this._currentProperties.PriceCondition, this._currentProperties.PriceValue, this._currentProperties.ToPriceValue);
+            this._pnlFilter.ucTradeFilterItemVolume.SetProperties(this._currentProperties.VolumeCondition, this._currentProperties.VolumeValue, this._currentProperties.ToVolumeValue);
+            this._pnlFilter.ucTradeFilterItemPower.SetProperties(this._currentProperties.ValueCondition, this._currentProperties.ValueValue, this._currentProperties.ToValueValue);
+            this._pnlFilter.ucTradeFilterItemImportance.SetProperties(this._currentProperties.SplitCondition, this._currentProperties.SplitValue, this._currentProperties.ToSplitValue);
         }
 
         #region Grid
@@ -1271,21 +1271,21 @@ namespace TickerChartLive.Views.Screens.MarketTrades
             ServerLogger.Instance.LogAction(ServerLogMessageType.FilterTradesInMarketTrares, "", "");
             _currentProperties.UseFilters = true;
 
-            _currentProperties.PriceValue = ConversionUtils.ToDouble(_pnlFilter.txtPrice.Value);
-            _currentProperties.PriceCondition = _pnlFilter.txtPrice.Condition;
-            _currentProperties.ToPriceValue = ConversionUtils.ToDouble(_pnlFilter.txtPrice.ToValue);
+            _currentProperties.PriceValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemPrice.Value);
+            _currentProperties.PriceCondition = _pnlFilter.ucTradeFilterItemPrice.Condition;
+            _currentProperties.ToPriceValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemPrice.ToValue);
 
-            _currentProperties.VolumeValue = ConversionUtils.ToDouble(_pnlFilter.txtVolume.Value);
-            _currentProperties.VolumeCondition = _pnlFilter.txtVolume.Condition;
-            _currentProperties.ToVolumeValue = ConversionUtils.ToDouble(_pnlFilter.txtVolume.ToValue);
+            _currentProperties.VolumeValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemVolume.Value);
+            _currentProperties.VolumeCondition = _pnlFilter.ucTradeFilterItemVolume.Condition;
+            _currentProperties.ToVolumeValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemVolume.ToValue);
 
-            _currentProperties.ValueValue = ConversionUtils.ToDouble(_pnlFilter.txtValue.Value);
-            _currentProperties.ValueCondition = _pnlFilter.txtValue.Condition;
-            _currentProperties.ToValueValue = ConversionUtils.ToDouble(_pnlFilter.txtValue.ToValue);
+            _currentProperties.ValueValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemPower.Value);
+            _currentProperties.ValueCondition = _pnlFilter.ucTradeFilterItemPower.Condition;
+            _currentProperties.ToValueValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemPower.ToValue);
 
-            _currentProperties.SplitValue = ConversionUtils.ToDouble(_pnlFilter.txtSplit.Value);
-            _currentProperties.SplitCondition = _pnlFilter.txtSplit.Condition;
-            _currentProperties.ToSplitValue = ConversionUtils.ToDouble(_pnlFilter.txtSplit.ToValue);
+            _currentProperties.SplitValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemImportance.Value);
+            _currentProperties.SplitCondition = _pnlFilter.ucTradeFilterItemImportance.Condition;
+            _currentProperties.ToSplitValue = ConversionUtils.ToDouble(_pnlFilter.ucTradeFilterItemImportance.ToValue);
 
             Filter_Click(null, null);
             // The filter values are only used when topics are subscribed. Re-applying the
