@@ -638,17 +638,17 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
             // so the last real value stays on screen.
             if (MarketsInfoService.Instance.IsGeneralIndexByCompanySymbol(symbol))
             {
-                if (update.ChangedData.ContainsKey(FieldInfo.Close) && !update.ChangedData[FieldInfo.Close].OriginalValue.IsValueSpecialSymbol())
+                if (update.ChangedData.ContainsKey(GridColumnKey.Close) && !update.ChangedData[GridColumnKey.Close].OriginalValue.IsValueSpecialSymbol())
                 {
-                    _mIndexCloseAndChangeControl.IndexClose = update.ChangedData[FieldInfo.Close];
+                    _mIndexCloseAndChangeControl.IndexClose = update.ChangedData[GridColumnKey.Close];
                 }
-                if (update.ChangedData.ContainsKey(FieldInfo.Change) && !update.ChangedData[FieldInfo.Change].OriginalValue.IsValueSpecialSymbol())
+                if (update.ChangedData.ContainsKey(GridColumnKey.Change) && !update.ChangedData[GridColumnKey.Change].OriginalValue.IsValueSpecialSymbol())
                 {
-                    _mIndexCloseAndChangeControl.IndexChange = update.ChangedData[FieldInfo.Change];
+                    _mIndexCloseAndChangeControl.IndexChange = update.ChangedData[GridColumnKey.Change];
                 }
-                if (update.ChangedData.ContainsKey(FieldInfo.ChangePercent) && !update.ChangedData[FieldInfo.ChangePercent].OriginalValue.IsValueSpecialSymbol())
+                if (update.ChangedData.ContainsKey(GridColumnKey.ChangePercent) && !update.ChangedData[GridColumnKey.ChangePercent].OriginalValue.IsValueSpecialSymbol())
                 {
-                    _mIndexCloseAndChangeControl.IndexChangePercent = update.ChangedData[FieldInfo.ChangePercent];
+                    _mIndexCloseAndChangeControl.IndexChangePercent = update.ChangedData[GridColumnKey.ChangePercent];
                 }
 
                 _mIndexCloseAndChangeControl.Invalidate();
@@ -694,14 +694,14 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
 
                 // Row visibility is checked again only when Volume changes, because
                 // IsPassCondition reads only the Volume cell.
-                if (update.ChangedData.ContainsKey(FieldInfo.Volume))
+                if (update.ChangedData.ContainsKey(GridColumnKey.Volume))
                 {
                     CheckRowVisibility(symbol);
                 }
 
                 // The bar scale is recomputed whenever a change field arrives, so every bar is
                 // drawn against the current largest absolute value.
-                if (update.ChangedData.ContainsKey(FieldInfo.ChangePercent) || update.ChangedData.ContainsKey(FieldInfo.ChangeSinceTheOpen))
+                if (update.ChangedData.ContainsKey(GridColumnKey.ChangePercent) || update.ChangedData.ContainsKey(GridColumnKey.ChangeSinceTheOpen))
                 {
                     GetMaxValue();
                 }
@@ -1014,7 +1014,7 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
         {
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
             {
-                RowChanged();
+                ChangedRow();
             }
         }
 
@@ -1027,7 +1027,7 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
 
             if (e.Button == MouseButtons.Left)
             {
-                RowChanged();
+                ChangedRow();
             }
         }
 
