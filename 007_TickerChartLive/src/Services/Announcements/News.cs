@@ -50,8 +50,8 @@ namespace TickerChartLive.Services.Announcements
         {
             // Images come from the theme current at construction and do not follow a later theme
             // change.
-            NotViewedImage = Main.CurrentTheme.MarketWatch_News_Not_Viewed;
-            ViewedImage = Main.CurrentTheme.MarketWatch_News_Viewed;
+            NotViewedImage = (Bitmap)Main.CurrentTheme.MarketWatch_News_Not_Viewed;
+            ViewedImage = (Bitmap)Main.CurrentTheme.MarketWatch_News_Viewed;
         }
         /// <summary>
         /// Title of the company's highest-ID daily item, or empty if it has none.
@@ -66,8 +66,8 @@ namespace TickerChartLive.Services.Announcements
     {
         public Analysis()
         {
-            NotViewedImage = Main.CurrentTheme.MarketWatch_Analysis_Not_Viewed;
-            ViewedImage = Main.CurrentTheme.MarketWatch_Analysis_Viewed;
+            NotViewedImage = (Bitmap)Main.CurrentTheme.MarketWatch_Analysis_Not_Viewed;
+            ViewedImage = (Bitmap)Main.CurrentTheme.MarketWatch_Analysis_Viewed;
         }
         public override string GetTitle(string symbol)
         {

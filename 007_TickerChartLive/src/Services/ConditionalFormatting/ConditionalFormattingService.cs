@@ -105,7 +105,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
             _defaultFormat.Name = "Default";
 
             FormatInfo positiveFormattingInfo = new FormatInfo();
-            positiveFormattingInfo.ConditionType = ConditionTypeEnum.Equals;
+            positiveFormattingInfo.ConditionType = ConditionTypeEnum.Equal;
             // An empty condition value is read as 0 by PrepareValue, so this rule matches a cell
             // whose value is 0.
             positiveFormattingInfo.ConditionValue1 = "";
@@ -118,7 +118,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
             _defaultFormat.ConditionalFormats.Add(positiveFormattingInfo);
 
             FormatInfo negativeFormattingInfo = new FormatInfo();
-            negativeFormattingInfo.ConditionType = ConditionTypeEnum.Equals;
+            negativeFormattingInfo.ConditionType = ConditionTypeEnum.Equal;
             negativeFormattingInfo.ConditionValue1 = "";
             negativeFormattingInfo.ConditionValue2 = "";
             negativeFormattingInfo.ApplyWay = FormattingTypeEnum.Image;
@@ -346,34 +346,34 @@ namespace TickerChartLive.Services.ConditionalFormatting
                 double value2;
                 switch (conditionFormat.ConditionType)
                 {
-                    case ConditionTypeEnum.IsGreaterThan:
+                    case ConditionTypeEnum.GreaterThan:
                         if (val > value1)
                             return conditionFormat;
                         break;
-                    case ConditionTypeEnum.IsGreaterThanOrEqualTo:
+                    case ConditionTypeEnum.GreaterEqual:
                         if (val >= value1)
                             return conditionFormat;
                         break;
-                    case ConditionTypeEnum.IsLessThan:
+                    case ConditionTypeEnum.LessThan:
                         if (val < value1)
                             return conditionFormat;
                         break;
-                    case ConditionTypeEnum.IsLessThanOrEqualTo:
+                    case ConditionTypeEnum.LessEqual:
                         if (val <= value1)
                             return conditionFormat;
                         break;
-                    case ConditionTypeEnum.Equals:
+                    case ConditionTypeEnum.Equal:
                         if (val == value1)
                             return conditionFormat;
                         break;
-                    case ConditionTypeEnum.IsNot:
+                    case ConditionTypeEnum.NotEqual:
                         if (val != value1)
                             return conditionFormat;
                         break;
                     // The range includes both ends: between 10 and 20 matches both 10 and 20.
                     // ConditionValue2 is read only for this type. Any other type falls through and
                     // never matches.
-                    case ConditionTypeEnum.IsBetween:
+                    case ConditionTypeEnum.FromTo:
                         value2 = PrepareValue(conditionFormat.ConditionValue2);
 
                         if (val >= value1 && val <= value2)

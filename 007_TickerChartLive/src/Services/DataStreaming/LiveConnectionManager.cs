@@ -276,11 +276,11 @@ namespace TickerChartLive.Services.DataStreaming
                                 MarketsInfoService.Instance.GetMarketName(marketWhichReachedTheLimit));
 
                         MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(
-                                        caption: TcTextTranslation.ArabizingFormText(
+                                        title: TcTextTranslation.ArabizingFormText(
                                           TextKeys.LBL_WARNING,
                                           0),
-                                        notes: string.Empty,
-                                        reason: warningMessage),
+                                        note: string.Empty,
+                                        message: warningMessage),
                                         TcAppSharedMethods.MainForm);
                     }));
                 }
@@ -303,11 +303,11 @@ namespace TickerChartLive.Services.DataStreaming
                                           SubscribedIndicatorsCountLogging.GetInstance.MAX_ALLOWED_SUBSCRIBED_TOPICS_PER_MARKET);
 
                         MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(
-                                               caption: TcTextTranslation.ArabizingFormText(
+                                               title: TcTextTranslation.ArabizingFormText(
                                                    TextKeys.LBL_WARNING,
                                                    0),
-                                               notes: string.Empty,
-                                               reason: warningMessage),
+                                               note: string.Empty,
+                                               message: warningMessage),
                                                TcAppSharedMethods.MainForm);
                     }));
                 }
@@ -442,11 +442,11 @@ namespace TickerChartLive.Services.DataStreaming
                                     MarketsInfoService.Instance.GetMarketName(marketWhichReachedTheLimit));
 
                             MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(
-                                            caption: TcTextTranslation.ArabizingFormText(
+                                            title: TcTextTranslation.ArabizingFormText(
                                               TextKeys.LBL_WARNING,
                                               0),
-                                            notes: string.Empty,
-                                            reason: warningMessage),
+                                            note: string.Empty,
+                                            message: warningMessage),
                                             TcAppSharedMethods.MainForm);
                         }));
                     }
@@ -467,11 +467,11 @@ namespace TickerChartLive.Services.DataStreaming
                                               SubscribedIndicatorsCountLogging.GetInstance.MAX_ALLOWED_SUBSCRIBED_TOPICS_PER_MARKET);
 
                             MessageBoxService.ShowMessageBox(new WarningMessageBoxParams(
-                                                   caption: TcTextTranslation.ArabizingFormText(
+                                                   title: TcTextTranslation.ArabizingFormText(
                                                        TextKeys.LBL_WARNING,
                                                        0),
-                                                   notes: string.Empty,
-                                                   reason: warningMessage),
+                                                   note: string.Empty,
+                                                   message: warningMessage),
                                                    TcAppSharedMethods.MainForm);
                         }));
                     }
