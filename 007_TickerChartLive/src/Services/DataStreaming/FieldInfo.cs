@@ -10,6 +10,10 @@ namespace TickerChartLive.Services.DataStreaming
     /// </summary>
     public class FieldInfo
     {
+        // The value a field shows when it has none, and while its value is still being worked out.
+        public const string NO_VALUE = "--";
+        public const string PENDING = "...";
+
         #region Fields
 
         private double doubleValue;
@@ -138,7 +142,7 @@ namespace TickerChartLive.Services.DataStreaming
         /// </summary>
         public FieldInfo(FieldType type, string key, string originalValue, string symbol) : this(type, key, originalValue)
         {
-            this.FormattedValue = TdcValueFormatterService.Instance.FormatField(this.Key, originalValue, symbol);
+            this.FormattedValue = Common.FormattingValuesUtilsForLive.Instance.FormatField(this.Key, originalValue, symbol);
         }
 
         #endregion
@@ -147,7 +151,7 @@ namespace TickerChartLive.Services.DataStreaming
         public void UpdateValue(string newValue, string symbol)
         {
             this.OriginalValue = newValue;
-            this.FormattedValue = TdcValueFormatterService.Instance.FormatField(this.Key, newValue, symbol);
+            this.FormattedValue = Common.FormattingValuesUtilsForLive.Instance.FormatField(this.Key, newValue, symbol);
             this.UpdateFieldInfoDependingOnType();
         }
 
@@ -166,7 +170,7 @@ namespace TickerChartLive.Services.DataStreaming
         {
             this.Type = newType;
             this.OriginalValue = newValue;
-            this.FormattedValue = TdcValueFormatterService.Instance.FormatField(this.Key, newValue, symbol);
+            this.FormattedValue = Common.FormattingValuesUtilsForLive.Instance.FormatField(this.Key, newValue, symbol);
             this.UpdateFieldInfoDependingOnType();
         }
 

@@ -192,7 +192,7 @@ namespace TickerChartLive.Services.Database
 
                         // Offers a flat-file download on the UI thread when end-of-day data is
                         // incomplete.
-                        if (result == FetchHistoricalDataErrorResult.EODDataIsNotCompleteForAllMarkets)
+                        if (result == FetchHistoricalDataErrorResult.NewFlatFilesNeeded)
                         {
                             TcAppSharedMethods.MainForm.Invoke(new MethodInvoker(TryToLoadFileFromServer));
                         }

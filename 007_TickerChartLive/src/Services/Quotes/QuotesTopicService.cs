@@ -513,7 +513,7 @@ namespace TickerChartLive.Services.Quotes
                                         // The Null filter result adds nothing. Any other result is
                                         // sent as its integer enum value in string form, under the
                                         // filter's own field ID.
-                                        if (customFilterValue != CustomFilterInfo.MarketWatchFilterCalculatedValue.Null)
+                                        if (customFilterValue != CustomFilterInfo.MarketWatchFilterCalculatedValue.Unchanged)
                                         {
                                             string filterFieldID = MarketWatchFilterService.Instance.GetFilterQuoteFieldID(current2.CustomFilterID());
                                             string doubleValue = ConversionUtils.ToString((int)customFilterValue);

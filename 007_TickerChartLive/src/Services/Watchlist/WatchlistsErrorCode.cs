@@ -13,5 +13,12 @@ namespace TickerChartLive.Services.Watchlist
       ERROR_GETTING_FOLLOWED_PREDEFINED_WATCHLISTS,
       ERROR_UPADTEING_FOLLOWED_PREDEFINED_WATCHLISTS,
       ERROR_SESSION_EXPIRED,
+      // The failures that the watchlists' error message tells apart.
+      CONNECTION_TIMED_OUT,
+      CONNECTION_LOST,
+      UNEXPECTED_SERVER_ERROR,
+      UNAUTHORIZED_USER,
+      SYMBOLS_NOT_FOUND,
+      USER_REACHED_WATCHLISTS_QUOTA,
    }
 }

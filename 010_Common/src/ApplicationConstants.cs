@@ -1,0 +1,11 @@
+namespace Common
+{
+    /// <summary>
+    /// Fixed names of the application: the folder, and the archive inside a downloaded or exported
+    /// workspace, of the default workspace.
+    /// </summary>
+    public static class ApplicationConstants
+    {
+        public const string DEFAULT_WORKSPACE_HASH = "DefaultWorkSpace";
+    }
+}
