@@ -1,4 +1,5 @@
 using Common;
+using ServerLogger = Common.ServerLogger;
 using System.Collections.Generic;
 using System.Linq;
 using TickerChartLive.Services.ImportExport;

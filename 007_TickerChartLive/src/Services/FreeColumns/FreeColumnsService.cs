@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Common;
+using ServerLogger = Common.ServerLogger;
 using Newtonsoft.Json.Linq;
 using TickerChartLive.Loaders.Free_Columns;
 using TickerChartLive.Services.ApplicationsSharedMethods;

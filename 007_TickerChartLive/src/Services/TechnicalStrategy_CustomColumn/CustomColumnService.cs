@@ -1,5 +1,6 @@
 using ChartControl4;
 using Common;
+using ServerLogger = Common.ServerLogger;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
