@@ -286,10 +286,10 @@ namespace TickerChartLive.Services.Database.FlatFiles
                     }
 
                     dDate[i] = recordInfo.Date;
-                    dOpen[i] = MarketsUtils.Instance.RoundAccordingToMarket(symbol, recordInfo.Open, 4);
-                    dHigh[i] = MarketsUtils.Instance.RoundAccordingToMarket(symbol, recordInfo.High, 4);
-                    dLow[i] = MarketsUtils.Instance.RoundAccordingToMarket(symbol, recordInfo.Low, 4);
-                    dClose[i] = MarketsUtils.Instance.RoundAccordingToMarket(symbol, recordInfo.Close, 4);
+                    dOpen[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.Open, 4);
+                    dHigh[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.High, 4);
+                    dLow[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.Low, 4);
+                    dClose[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.Close, 4);
                     dVolume[i] = (double)recordInfo.Volume;
                     dAmount[i] = (double)recordInfo.Amount;
 
