@@ -429,7 +429,7 @@ namespace TickerChartLive.Services.ADLine
         {
             ChartHistoricalData histData = HistoricalDataService.Instance.GetHistoricalData(this, generalIndexSymbol,
                                                                                             companyInterval,
-                                                                                            intervalRepeat, periodInfo);
+                                                                                            intervalRepeat, periodInfo, false);
 
             double dDateRaw = double.MaxValue;
             if (histData != null && histData.Dates != null && histData.Dates.Length > 0)
@@ -487,7 +487,7 @@ namespace TickerChartLive.Services.ADLine
                 ChartHistoricalData histData = HistoricalDataService.Instance.GetHistoricalData(this, symbol,
                                                                                                 companyInterval,
                                                                                                 intervalRepeat,
-                                                                                                periodInfo);
+                                                                                                periodInfo, false);
                 if (histData != null && histData.Dates != null && histData.Dates.Length > 0)
                     dDateRaw = histData.Dates[histData.Dates.Length - 1];
 

@@ -9,6 +9,10 @@ namespace TickerChartLive.Services.FreeColumns
     /// </summary>
     public class FreeColumnInfo : GenericColumnInfo
     {
+        // The id a caption is checked under before the server has given the column its own, so a
+        // caption clashes with every saved column that has it.
+        public const string IDENTIFIER = "FreeColumn";
+
         #region Properties
 
             private bool _isNumeric = false;
