@@ -672,7 +672,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 if (fullSnapshot.ContainsKey(field))
                     valueToTest = fullSnapshot[field].OriginalValue;
 
-                if (string.IsNullOrEmpty(valueToTest) || valueToTest == FieldValues.CELL_VALUE_NO_VALUE_REPRESENTATION)
+                if (string.IsNullOrEmpty(valueToTest) || valueToTest == FieldInfo.NO_VALUE)
                 {
                     fieldsExist = false;
                     break;
@@ -745,7 +745,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 
             // If key already exists, this TryAdd leaves the old value in place and that old value
             // is returned, not the marker.
-            fullSnapshot.TryAdd(key, new FieldInfo(FieldType.String, key, FieldValues.CELL_VALUE_NO_VALUE_REPRESENTATION));
+            fullSnapshot.TryAdd(key, new FieldInfo(FieldType.String, key, FieldInfo.NO_VALUE));
             return fullSnapshot[key];
         }
 
