@@ -296,10 +296,10 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         switch (applicationSettings.FormDirection)
                         {
                             case "LTR":
-                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.English;
+                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ENGLISH;
                                 break;
                             case "RTL":
-                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.Arabic;
+                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ARABIC;
                                 break;
                         }
 
