@@ -223,11 +223,45 @@ namespace TickerChartLib
             return DateToIndex(date.ToOADate());
         }
 
+        /// <summary>
+        /// The bar of a date inside the data (the last bar at or before it); notFoundIndex for a
+        /// date before the first bar or after the last one.
+        /// </summary>
+        public int DateToIndex(double oaDate, int notFoundIndex)
+        {
+            double[] dates = DataProvider == null ? null : DataProvider["DateTime"];
+            if (dates == null || dates.Length == 0 || oaDate < dates[0] || oaDate > dates[dates.Length - 1])
+                return notFoundIndex;
+            return DateToIndex(oaDate);
+        }
+
+        /// <summary>The date of the first bar shown.</summary>
+        public DateTime StartTime
+        {
+            get { return IndexToDate(StartBar); }
+        }
+
+        /// <summary>The date of the last bar shown.</summary>
+        public DateTime EndTime
+        {
+            get { return IndexToDate(EndBar); }
+        }
+
         /// <summary>The position of a date and a value of the main area.</summary>
         public PointF GetPointAt(DateTime date, double value)
         {
             FormulaArea area = MainArea;
             return new PointF(IndexToX(DateToIndex(date)), area == null ? 0 : area.AxisY.CalcY(value));
+        }
+
+        /// <summary>
+        /// The position of a date and a value of an area; a date of a chart of another data cycle
+        /// (fromDataCycle not null) is taken at this chart's bar that holds it.
+        /// </summary>
+        public PointF GetPointAt(FormulaArea area, DateTime date, string fromDataCycle, double value)
+        {
+            double oaDate = fromDataCycle == null ? date.ToOADate() : GetMappedCandleDate(date.ToOADate(), fromDataCycle);
+            return new PointF(IndexToX(DateToIndex(oaDate)), area.AxisY.CalcY(value));
         }
 
         /// <summary>The date of this chart's bar that holds a date of a chart of another data cycle.</summary>

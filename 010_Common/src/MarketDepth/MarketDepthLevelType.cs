@@ -11,6 +11,10 @@ namespace Common.MarketDepth
 		None,
 		Bid,
 		Ask,
+		/// <summary>
+		/// A market maker's quote rather than a price level of the book.
+		/// </summary>
+		MarketMaker,
 		// A level that belongs to neither side alone.
 		Both
 	}
