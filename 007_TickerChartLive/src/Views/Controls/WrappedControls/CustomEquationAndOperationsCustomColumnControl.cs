@@ -22,6 +22,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
     {
         private System.ComponentModel.IContainer components;
 
+        public CustomEquationAndOperationsCustomColumnControl()
+            : base(CustomColumn_CodeEditorService.Instance)
+        {
+        }
+
         #region Open Forms
 
         protected override void OpenFormAddCustomIndicatorField(

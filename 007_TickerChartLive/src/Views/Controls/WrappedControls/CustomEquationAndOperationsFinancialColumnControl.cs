@@ -23,6 +23,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
 	public class CustomEquationAndOperationsFinancialColumnControl : CustomEquationAndOperationsControl
 	{
 		private IContainer components;
+
+		public CustomEquationAndOperationsFinancialColumnControl()
+			: base(FinancialColumn_CodeEditorService.Instance)
+		{
+		}
 		/// <summary>
 		/// This override and the other empty ones do nothing, so those field kinds cannot be added
 		/// from this editor.

@@ -32,6 +32,21 @@ namespace TickerChartLive.Views.Controls.WrappedControls
         private bool isInitialized;
         private System.ComponentModel.IContainer components;
 
+        /// <summary>
+        /// The editor checks formulas through the strategy service, set for an exit or an entry
+        /// formula before the editor is built.
+        /// </summary>
+        public CustomEquationAndOperationsStrategyControl(bool isBackTestingExitFormula)
+            : base(StrategyCompilar(isBackTestingExitFormula))
+        {
+        }
+
+        private static Strategy_CodeEditorService StrategyCompilar(bool isBackTestingExitFormula)
+        {
+            Strategy_CodeEditorService.Instance.IsBackTesting_ExitFormula = isBackTestingExitFormula;
+            return Strategy_CodeEditorService.Instance;
+        }
+
         #region Open Forms
 
 

@@ -247,7 +247,7 @@ namespace TickerChartLive.Views.Controls.Community.PublishChart {
 	  // Passes the tree node as the sender, so SelectCategoryClicked takes its node branch and
 	  // toggles the checkbox off. The chip label text must therefore equal the node tag, which is
 	  // the dictionary key.
-	  this.SelectCategoryClicked(selectedCategories[categoryControl.lblCategory.Text], null);
+	  this.SelectCategoryClicked(selectedCategories[categoryControl.lbl_Category.Text], null);
 	  this.UpdateHeight();
 	}
 	private void AddCategoryToSelectedPanel(string categoryText) {

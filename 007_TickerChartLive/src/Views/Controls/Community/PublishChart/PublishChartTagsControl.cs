@@ -135,7 +135,7 @@ namespace TickerChartLive.Views.Controls.Community.PublishChart {
 			PublishChartTagControl selectedTag = (PublishChartTagControl)sender;
 			// Toggling a tag that is already present removes it, and the panel is rebuilt without
 			// it.
-			this.TagSelected(new List<string> {selectedTag.lblTag.Text});
+			this.TagSelected(new List<string> {selectedTag.lbl_Tag.Text});
 		}
 		private void AddTagToSelectedPanel(string tagText) {
 			PublishChartTagControl categoryControl = new PublishChartTagControl(tagText);
