@@ -36,6 +36,14 @@ namespace Common
             get { return ApplicationLanguage == ApplicationLanguage.ARABIC; }
         }
 
+        /// <summary>
+        /// The format of a ratio or other decimal figure: thousands separated, two decimals.
+        /// </summary>
+        public static string DecimalFigureFormat
+        {
+            get { return "#,##0.00"; }
+        }
+
         public static int StandardFunctionExecutionLimit
         {
             get

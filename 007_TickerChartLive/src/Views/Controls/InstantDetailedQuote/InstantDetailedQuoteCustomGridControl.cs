@@ -479,15 +479,15 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
                     switch (update[InstantDetailedDataSource.INSTANT_DETAILED_QUOTE_FIELD_DIRECTION].OriginalValue)
                     {
                         case MetaDataConstants.DIRECTION_HORIZONTAL:
-                            gridRowInfo.Directions.Add(new DirectionInfo((int)Directions.Equal));
+                            gridRowInfo.Directions.Add(new DirectionInfo { Direction = "=" });
                             break;
 
                         case MetaDataConstants.DIRECTION_UPWARD:
-                            gridRowInfo.Directions.Add(new DirectionInfo((int)Directions.Up));
+                            gridRowInfo.Directions.Add(new DirectionInfo { Direction = "+" });
                             break;
 
                         case MetaDataConstants.DIRECTION_DOWNWARD:
-                            gridRowInfo.Directions.Add(new DirectionInfo((int)Directions.Down));
+                            gridRowInfo.Directions.Add(new DirectionInfo { Direction = "-" });
                             break;
 
                         // An unrecognized direction leaves the arrow unchanged.

@@ -849,7 +849,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                             if (curCell.ColKey == ApplicationConst.Field_Col) { continue; }
                             var columnCaption = Common.ConversionUtils.ToString(curCell.Col.Text);
 
-                            double dataValue = ToDouble_WithHandlingSpecificValues(Common.ConversionUtils.ToString(curCell.Value));
+                            double dataValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(Common.ConversionUtils.ToString(curCell.Value));
                             StatisticsChart.AddPoint(curRowFieldInfo.ID, columnCaption, dataValue);
                         }
                     }
@@ -1061,7 +1061,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                 string curCellValue = Common.ConversionUtils.ToString(curCell.Value);
                 // An empty string, "-" or a value that parses to zero all count as no data. A row
                 // is kept only if at least one column has a non-zero value.
-                if (!string.IsNullOrEmpty(curCellValue) && curCellValue != "-" && ToDouble_WithHandlingSpecificValues(curCellValue) != 0)
+                if (!string.IsNullOrEmpty(curCellValue) && curCellValue != "-" && ConversionUtils.ToDouble_WithHandlingSpecificValues(curCellValue) != 0)
                 {
                     return true;
                 }
