@@ -1,0 +1,77 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using Common;
+using Common.Animation;
+using FenvoVo.Menu.ContextMenu;
+using ObtaRia;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The pieces that the controls of 007 (Views/Controls) build on: context menu sub-items,
+    // image scaling, the ticker tape's animation duration and the string formats their
+    // callers name.
+    public class ControlsTests
+    {
+        public ControlsTests()
+        {
+            Main.SetTheme(ApplicationTheme.DarkTheme);
+        }
+
+        [Fact]
+        public void SubItemWithoutImageSpacingCarriesItsTagAndRunsItsHandler()
+        {
+            FlatContextMenuSubItem speed = new FlatContextMenuSubItem("Speed");
+            object clickedTag = null;
+            FlatContextMenuSubItem fast = speed.AddMenuSubItemWithoutImageSpacing("Fast", "FAST",
+                (sender, e) => clickedTag = ((FlatContextMenuSubItem)sender).Tag);
+
+            fast.PerformClick();
+
+            Assert.Equal("FAST", clickedTag);
+            Assert.Equal(Size.Empty, fast.MinImageSize);
+            Assert.NotEqual(Size.Empty, speed.MinImageSize);
+        }
+
+        [Fact]
+        public void ScaledImageKeepsItsProportionsOnTheBackColour()
+        {
+            using (Bitmap wide = new Bitmap(40, 10))
+            {
+                using (Graphics g = Graphics.FromImage(wide))
+                    g.Clear(Color.Red);
+
+                Bitmap scaled = (Bitmap)DrawingUtils.ScaleImage(wide, new Size(20, 20), Color.Blue);
+
+                Assert.Equal(new Size(20, 20), scaled.Size);
+                // 40 x 10 fits a 20 x 20 square as 20 x 5, centred: blue above and below it.
+                Assert.Equal(Color.Blue.ToArgb(), scaled.GetPixel(10, 1).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), scaled.GetPixel(10, 10).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), scaled.GetPixel(10, 18).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void TapeCrossingTakesTheFramesItsSpeedNeeds()
+        {
+            // 800 pixels at 2 pixels a frame of 40 ms: 400 frames, 16 seconds.
+            Assert.Equal(16000, AnimationService.Instance.GetAnimationDuration(800, 2, 40));
+            // A speed below one pixel a frame moves one pixel a frame.
+            Assert.Equal(32000, AnimationService.Instance.GetAnimationDuration(-800, 0, 40));
+        }
+
+        [Fact]
+        public void StringFormatsOfTheOtherNamesKeepTheirFlags()
+        {
+            StringFormat lineLimit = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NoWrap_NoClip_LineLimit,
+                StringAlignment.Near, StringAlignment.Center);
+            StringFormat singleLine = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.SingleLine,
+                StringAlignment.Near, StringAlignment.Center);
+
+            Assert.True((lineLimit.FormatFlags & StringFormatFlags.NoWrap) != 0);
+            Assert.True((lineLimit.FormatFlags & StringFormatFlags.NoClip) != 0);
+            Assert.True((singleLine.FormatFlags & StringFormatFlags.NoWrap) != 0);
+            Assert.True((singleLine.FormatFlags & StringFormatFlags.NoClip) == 0);
+        }
+    }
+}
