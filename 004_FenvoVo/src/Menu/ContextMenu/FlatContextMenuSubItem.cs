@@ -37,6 +37,17 @@ namespace FenvoVo.Menu.ContextMenu
         }
 
         /// <summary>
+        /// Adds a sub-item with its text, image and tag at the end of this entry's sub-items; a
+        /// click on it runs the handler, where one is given.
+        /// </summary>
+        public FlatContextMenuSubItem AddMenuSubItem(string text, Image image, object tag, EventHandler handler)
+        {
+            FlatContextMenuSubItem item = NewSubItem(text, image, tag, handler);
+            MenuItems.Add(item);
+            return item;
+        }
+
+        /// <summary>
         /// Adds a sub-item with its text and tag, keeping no image slot; a click on it runs the
         /// handler, where one is given.
         /// </summary>
