@@ -11,7 +11,10 @@ namespace FenvoVo.CustomControls.CustomGridControl
         AccumualatedLoss=16,
         Company = 32,
         CompanyLogo = 64,
-        SymbolIcon = 128
+        SymbolIcon = 128,
+        Market = 256,
+        Sector = 512,
+        All_Companies = 1024
     }
 
 }

@@ -21,3 +21,17 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
         internal const string FinancialStatmentsOverview = "FinancialStatmentsOverview";
     }
 }
+
+namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
+{
+    /// <summary>
+    /// Keys of the columns of the market financial overview's indicator grid. Each key is the name
+    /// of its member.
+    /// </summary>
+    internal static class NavigationItem_Properties
+    {
+        internal const string Navigation_CompanyName = "Navigation_CompanyName";
+        internal const string FinancialReport_Value = "FinancialReport_Value";
+        internal const string FinancialReport_MarketCap = "FinancialReport_MarketCap";
+    }
+}
