@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Common;
@@ -72,6 +73,20 @@ namespace TickerChart.Tests
             Assert.True((lineLimit.FormatFlags & StringFormatFlags.NoClip) != 0);
             Assert.True((singleLine.FormatFlags & StringFormatFlags.NoWrap) != 0);
             Assert.True((singleLine.FormatFlags & StringFormatFlags.NoClip) == 0);
+        }
+
+        [Fact]
+        public void GridIconsAreListedByNameWithTheirImages()
+        {
+            DictionaryEntry[] icons = GridIconsManager.LoadAllNames();
+
+            Assert.NotEmpty(icons);
+            for (int i = 0; i < icons.Length; i++)
+            {
+                Assert.IsAssignableFrom<Image>(icons[i].Value);
+                if (i > 0)
+                    Assert.True(string.CompareOrdinal((string)icons[i - 1].Key, (string)icons[i].Key) < 0);
+            }
         }
     }
 }
