@@ -155,11 +155,11 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				// The note shows while any of the four lists is non-empty, that is, while any
 				// filter from the context menu is active.
 				if(((this.shownCompanies.Count > 0) || (this.hiddenCompanies.Count > 0)) || ((this.shownAlerts.Count > 0) || (this.hiddenAlerts.Count > 0))) {
-					this.alertsLog.lblFilterNote.Visible = true;
-					this.alertsLog.lblFilterNote.BringToFront();
+					this.alertsLog.NoteBarControl1.Visible = true;
+					this.alertsLog.NoteBarControl1.BringToFront();
 				}
 				else {
-					this.alertsLog.lblFilterNote.Visible = false;
+					this.alertsLog.NoteBarControl1.Visible = false;
 				}
 			}
 			catch(Exception exception1) {

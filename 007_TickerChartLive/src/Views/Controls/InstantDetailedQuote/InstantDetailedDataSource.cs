@@ -32,3 +32,14 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
         internal const string DIRECTION_HORIZONTAL = "DIRECTION_HORIZONTAL";
     }
 }
+
+namespace TickerChartLive.Views.Controls.InstantDetailedQuote
+{
+    /// <summary>
+    /// Text numbers of the instant quote's report links.
+    /// </summary>
+    internal static class eTranslationType
+    {
+        internal const int GeneralReport = 0;
+    }
+}

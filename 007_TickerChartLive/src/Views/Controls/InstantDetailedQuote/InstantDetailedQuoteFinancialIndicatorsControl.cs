@@ -17,6 +17,7 @@ using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;
 using ObtaRia;
 using Common;
+using FormattingUtilityAl = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.InstantDetailedQuote {
 	public class InstantDetailedQuoteFinancialIndicatorsControl : UserControl {
