@@ -22,3 +22,14 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
         internal const string MobileIsReplicated = "This mobile number is already registered";
     }
 }
+
+namespace TickerChartLive.Views.Controls.TickerChartAccount
+{
+    /// <summary>
+    /// Caption of the account forms' input error messages.
+    /// </summary>
+    internal static class TcResRec
+    {
+        internal const string Caption_ErrorInputLabel = "Input Error";
+    }
+}
