@@ -332,6 +332,17 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         }
 
         /// <summary>
+        /// Sends the analysis's company to the screens linked to the screen hosting this control.
+        /// </summary>
+        private void ApplyAutoLink(PreviewAnalysisControl analysisPreview)
+        {
+            if (analysisPreview.AnalysisInfo == null || analysisPreview.AnalysisInfo.CompanyInfo == null)
+                return;
+
+            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisPreview.AnalysisInfo.CompanyInfo.Symbol });
+        }
+
+        /// <summary>
         /// Handles the analysis_clicked event
         /// </summary>
         /// <param name="sender"></param>
