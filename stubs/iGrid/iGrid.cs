@@ -102,6 +102,8 @@ namespace EvteRio.Windows.iGridLib
         public event EventHandler SelectionChanged;
         public event EventHandler CurCellChanged;
         public event EventHandler HScrollBarValueChanged;
+        public event EventHandler VScrollBarValueChanged;
+        public event EventHandler VScrollBarVisibleChanged;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseDown;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseUp;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseMove;
@@ -145,6 +147,14 @@ namespace EvteRio.Windows.iGridLib
             hScrollBar.ValueChanged += delegate (object sender, EventArgs e)
             {
                 if (HScrollBarValueChanged != null) HScrollBarValueChanged(this, e);
+            };
+            vScrollBar.ValueChanged += delegate (object sender, EventArgs e)
+            {
+                if (VScrollBarValueChanged != null) VScrollBarValueChanged(this, e);
+            };
+            vScrollBar.Inner.VisibleChanged += delegate (object sender, EventArgs e)
+            {
+                if (VScrollBarVisibleChanged != null) VScrollBarVisibleChanged(this, e);
             };
             BackColor = SystemColors.Window;
             ForeColor = SystemColors.WindowText;

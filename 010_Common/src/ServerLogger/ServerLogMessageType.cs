@@ -2474,6 +2474,8 @@ namespace Common.ServerLogger
         WorkSpace_SecureWorkSpace_SecuredFile,
         WorkSpace_UpLoadWorkSpaceSilently,
         WorkSpace_UpLoadWorkSpaceSilently_Failed,
-        WorkSpace_UpLoadWorkSpaceSilently_Succeed
+        WorkSpace_UpLoadWorkSpaceSilently_Succeed,
+        MinimizeWindow,
+        ClickOnHeatBar
     }
 }
