@@ -39,6 +39,14 @@ namespace TickerChartLib.DataProvider
         {
         }
 
+        /// <summary>
+        /// A bar with no adjustment known: its adjusted close is its close.
+        /// </summary>
+        public DataPacket(string Symbol, DateTime Date, double Open, double High, double Low, double Close, double Volume, double Amount)
+            : this(Symbol, Date, Open, High, Low, Close, Volume, Amount, Close)
+        {
+        }
+
         public double DoubleDate
         {
             get { return Date.ToOADate(); }
