@@ -1,0 +1,72 @@
+// Stand-ins for more of the obfuscated string hiders of the program that are not in the first
+// commit, each called by one or a few files: Extension.S, etxtTranslation.tE1kD1vbB,
+// StringResource.Get, ProtectedStrings.Get, EncodedStrings.Decode and BackgroundCShard.tE1kD1vbB
+// (a number each), ManagedRuntime.ManagedProject.ToString (bytes) and ags.iie0JNxgVn (a field).
+// They decode nothing: each gives back what it was handed, as text (the number; the bytes in hex;
+// the field's own name).
+using System;
+using System.Globalization;
+
+public static class Extension
+{
+    public static string S(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class etxtTranslation
+{
+    public static string tE1kD1vbB(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class StringResource
+{
+    public static string Get(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class ProtectedStrings
+{
+    public static string Get(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class EncodedStrings
+{
+    public static string Decode(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class BackgroundCShard
+{
+    public static string tE1kD1vbB(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+public static class ags
+{
+    public static readonly string iie0JNxgVn = "iie0JNxgVn";
+}
+
+namespace ManagedRuntime
+{
+    public static class ManagedProject
+    {
+        public static string ToString(byte[] hidden)
+        {
+            return BitConverter.ToString(hidden);
+        }
+    }
+}
