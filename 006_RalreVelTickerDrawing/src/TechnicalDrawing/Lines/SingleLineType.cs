@@ -8,6 +8,6 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
     /// <summary>
     /// Vertical is zero, so a default value of this type is a vertical line.
     /// </summary>
-    public enum SingleLineType { Vertical = 0, Horizontal = 1, HorizontalRay = 2 }
+    public enum SingleLineType { Vertical = 0, Horizontal = 1, HorizontalRay = 2, Vertical_Line = Vertical }
 
 }//End of namespace
