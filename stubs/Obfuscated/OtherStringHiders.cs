@@ -70,3 +70,21 @@ namespace ManagedRuntime
         }
     }
 }
+
+// StringDecryptor.Decrypt hides a string the same way; it decodes nothing either.
+public static class StringDecryptor
+{
+    public static string Decrypt(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+// TickerChart_Auto_Obfuscation_Code.Black_TickerChart_Auto_Obfuscation() is an integrity call
+// that some dialogs make first in their constructors; it does nothing.
+public static class TickerChart_Auto_Obfuscation_Code
+{
+    public static void Black_TickerChart_Auto_Obfuscation()
+    {
+    }
+}
