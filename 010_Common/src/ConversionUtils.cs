@@ -224,7 +224,7 @@ namespace Common
 
         #region Parse bool
 
-        public static bool ToBoolean(string value) {
+        public static bool ToBoolean(this string value) {
             return Convert.ToBoolean(value, CultureUtils.AppInvariantCulture);
         }
 
@@ -440,7 +440,7 @@ namespace Common
         #endregion
 
         #region isNumeric
-        public static bool IsNumeric(string value)
+        public static bool IsNumeric(this string value)
         {
             // Null and empty return false before the type checks run.
             if (String.IsNullOrEmpty(value))
