@@ -72,7 +72,10 @@ namespace Common
             NoWrap_NoClip_LineLimit = NoWrapNoClip,
             OneLineString = NoWrap,
             SingleLine = NoWrap,
-            StringFormatType_ClientTrimmingWithoutWrap = NoWrap
+            StringFormatType_ClientTrimmingWithoutWrap = NoWrap,
+            Normal = DEFAULT,
+            // The format text is measured with.
+            TickerChartCalc = GenericTypographic
         }
 
         /// <summary>

@@ -198,7 +198,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
                         }
                     }
 
-                    if (this.Type == StreamerType.Indicator && !bi.acv.Instance.IsUSAStaticTopic(marketAbrv, topicIdentifier))
+                    if (this.Type == StreamerType.Indicator && !StaticColumnsService.Instance.IsUSAStaticTopic(marketAbrv, topicIdentifier))
                     {
                         // Historical technical columns are never counted against the indicator
                         // limit. Every other indicator topic is counted before the duplicate check
