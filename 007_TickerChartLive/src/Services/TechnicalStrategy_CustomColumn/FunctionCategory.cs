@@ -5,6 +5,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 	/// </summary>
 	public class FunctionCategory
 	{
+		// The English name of the category of the technical analysis functions.
+		public const string TechnicalCategory = "Analysis Tools";
+
 		private string m_ArName;
 
 		private string m_EnName;

@@ -1,0 +1,11 @@
+namespace TickerChartLive.Services.TimeAndSale
+{
+    /// <summary>
+    /// The streaming topics' types: a time and sales topic is this type, a dollar sign, then the
+    /// symbol.
+    /// </summary>
+    public static class QuoteStreamingTopic
+    {
+        public const string TIMEANDSALE = "TIMEANDSALE";
+    }
+}
