@@ -2663,7 +2663,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         }
 
                         var marketRow = MarketsInfoService.Instance.GetMarketInfo(connectionStreamer.MarketAbrv);
-                        if (marketRow == null || marketRow.Abrv == Constants.SAUDI_MARKET_ABRV || !marketRow.HasRealTimeData)
+                        if (marketRow == null || marketRow.Abrv == Common.Constants.SAUDI_MARKET_ABRV || !marketRow.HasRealTimeData)
                         {
                             continue;
                         }
