@@ -62,6 +62,8 @@ namespace TickerChartLib
         public string FormulaID = Guid.NewGuid().ToString();
         /// <summary>False for a series the user cannot select on the chart.</summary>
         public bool Selectable = true;
+        /// <summary>The user's conditional formats of the series' values.</summary>
+        public List<Common.CustomIndicatorFormatInfo> ConditionFormats = new List<Common.CustomIndicatorFormatInfo>();
 
         public FormulaData()
             : this(0)
@@ -85,6 +87,17 @@ namespace TickerChartLib
         {
             Data = new double[] { d };
             FormulaType = FormulaType.Const;
+        }
+
+        /// <summary>
+        /// Sets FillRegion from its saved name ("Above", "Below" ...); a name of no region leaves
+        /// it as it is.
+        /// </summary>
+        public void SetRegion(string region)
+        {
+            ConstFormulaFillRegion fillRegion;
+            if (Enum.TryParse(region, true, out fillRegion))
+                FillRegion = fillRegion;
         }
 
         /// <summary>
