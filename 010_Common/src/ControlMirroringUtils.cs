@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Common
@@ -47,6 +48,18 @@ namespace Common
             if ((anchorStyles & AnchorStyles.Left) != 0) anchor |= AnchorStyles.Right;
             if ((anchorStyles & AnchorStyles.Right) != 0) anchor |= AnchorStyles.Left;
             return anchor;
+        /// Mirrors the children of the parent except the ones given, which keep their place.
+        /// </summary>
+        public static void MirrorChildren(Control parent, List<Control> exceptControls)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (exceptControls != null && exceptControls.Contains(control))
+                {
+                    continue;
+                }
+                MirrorControl(control, false);
+            }
         }
 
         private static void MirrorControl(Control control, bool mirrorAnchors)

@@ -106,6 +106,8 @@ namespace EvteRio.Windows.iGridLib
         public event EventHandler SelectionChanged;
         public event EventHandler CurCellChanged;
         public event EventHandler HScrollBarValueChanged;
+        public event EventHandler VScrollBarValueChanged;
+        public event EventHandler VScrollBarVisibleChanged;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseDown;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseUp;
         public event iGCellBeforeMouseEventHandler CellBeforeMouseMove;
@@ -149,6 +151,14 @@ namespace EvteRio.Windows.iGridLib
             hScrollBar.ValueChanged += delegate (object sender, EventArgs e)
             {
                 if (HScrollBarValueChanged != null) HScrollBarValueChanged(this, e);
+            };
+            vScrollBar.ValueChanged += delegate (object sender, EventArgs e)
+            {
+                if (VScrollBarValueChanged != null) VScrollBarValueChanged(this, e);
+            };
+            vScrollBar.Inner.VisibleChanged += delegate (object sender, EventArgs e)
+            {
+                if (VScrollBarVisibleChanged != null) VScrollBarVisibleChanged(this, e);
             };
             BackColor = SystemColors.Window;
             ForeColor = SystemColors.WindowText;
@@ -1165,7 +1175,7 @@ namespace EvteRio.Windows.iGridLib
         /// <summary>Opens the text box over the current cell with its text, unless the cell is read-only.</summary>
         public bool RequestEditCurCell()
         {
-            if (curCell == null || FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet) == iGBool.True) return false;
+            if (curCell == null || (curCell.ReadOnly != iGBool.NotSet ? curCell.ReadOnly : FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet)) == iGBool.True) return false;
             editingCell = curCell;
             curCell.EnsureVisible();
             TextBox.Bounds = curCell.Bounds;
