@@ -48,6 +48,9 @@ namespace Common
             if ((anchorStyles & AnchorStyles.Left) != 0) anchor |= AnchorStyles.Right;
             if ((anchorStyles & AnchorStyles.Right) != 0) anchor |= AnchorStyles.Left;
             return anchor;
+        }
+
+        /// <summary>
         /// Mirrors the children of the parent except the ones given, which keep their place.
         /// </summary>
         public static void MirrorChildren(Control parent, List<Control> exceptControls)

@@ -185,7 +185,7 @@ namespace ChartControl4.RecognitionEngine
         {
             // Mirrors the child positions horizontally so the right-to-left layout matches the
             // left-to-right one.
-            Common.ControlMirroringUtils.MirrorChildren(this);
+            Common.ControlMirroringUtils.MirrorChildren(this, null);
         }
 
         /// <summary>
