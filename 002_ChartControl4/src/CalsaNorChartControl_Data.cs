@@ -8,6 +8,7 @@ using ChartControl4.DataProvider;
 using Common;
 using Common.Market;
 using TickerChartLive_Properties;
+using SessionTradingHours = Common.SessionTradingHours;
 
 namespace ChartControl4
 {

@@ -13,6 +13,14 @@ namespace Common.SessionTradingHours
         Normal,
         REGULAR,
         PRE_OPEN_MARKET_CLOSE,
-        Sod = Regular
+        Sod = Regular,
+        RegularSession = Regular,
+        /// <summary>
+        /// The extended session is traded but its bars carry no volume, so charts keep to the
+        /// regular session's hours.
+        /// </summary>
+        ExtSessionNoVolumeData = 6,
+        ExtSessionWithVolumeData = Extended,
+        RegularAndExtendedTradingSessions = Extended
     }
 }
