@@ -682,7 +682,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         /// the saved buy portfolio, or the first one when none is saved. Sell orders keep the
         /// portfolio they already have.
         /// </summary>
-        public void OpenBuySellScreen(Form parent, string securityAccountCode, CYVIVELNewOrderRequestInfo orderInfo, string price)
+        public void OpenBuySellScreen(Form parent, string securityAccountCode, CYVIVELNewOrderRequestInfo orderInfo, string price = null)
         {
             if (string.IsNullOrEmpty(securityAccountCode) && orderInfo != null && orderInfo.OrderSign == CYVIVELOrderSign.Buy)
             {

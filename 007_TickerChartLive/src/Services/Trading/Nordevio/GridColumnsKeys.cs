@@ -15,3 +15,16 @@ namespace TickerChartLive.Services.Trading.Nordevio
         public const string PercentSign = "%";
     }
 }
+
+namespace TickerChartLive.Services.Trading.Nordevio
+{
+    /// <summary>
+    /// Marks the Nordevio portfolio grid keeps in a cell's AuxValue: a cell fading after a price
+    /// change, and one back to its normal colours.
+    /// </summary>
+    public static class GridHighlightColors
+    {
+        public const string Fade = "Fade";
+        public const string Normal = "";
+    }
+}

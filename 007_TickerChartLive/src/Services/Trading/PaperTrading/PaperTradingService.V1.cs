@@ -19,6 +19,7 @@ using Newtonsoft.Json;
 using Common;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
+using TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl;
 using TickerChartLive.Views.Dialogs.Trading.PaperTrading;
 using Common.Market;
 using TickerChartLive.Services.Markets;

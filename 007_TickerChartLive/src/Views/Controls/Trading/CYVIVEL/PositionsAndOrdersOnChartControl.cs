@@ -258,8 +258,8 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
         {
             lock (_SyncRoot)
             {
-                if (update.ChangedData.ContainsKey(Quotes.clsServersideCodesForRequests.LAST_PRICE_COL))
-                    MarketPrice = update.ChangedData[Quotes.clsServersideCodesForRequests.LAST_PRICE_COL].DoubleValue;
+                if (update.ChangedData.ContainsKey(global::Common.FieldsConstants.FIELD_LAST_TRADE))
+                    MarketPrice = update.ChangedData[global::Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
             }
         }
 
@@ -941,7 +941,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
         public HashSet<string> QuoteRealTimeColumns()
         {
             var columns = new HashSet<string>();
-            columns.Add(Quotes.clsServersideCodesForRequests.LAST_PRICE_COL);
+            columns.Add(global::Common.FieldsConstants.FIELD_LAST_TRADE);
             return columns;
         }
 

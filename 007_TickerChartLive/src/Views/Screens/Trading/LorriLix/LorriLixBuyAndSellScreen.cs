@@ -826,7 +826,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             UpdateOrderInfoFromFields();
 
             double tick = MarketTickSize.Instance.GetTickSize
-                (_properties.OrderInfo.Symbol.GetMarketAbrvFromSymbol(), (double)price);
+                (StringSearchUtil.GetMarketAbrvFromSymbol(_properties.OrderInfo.Symbol), (double)price);
 
             _properties.OrderInfo.PortfolioNumber = _properties.PortfolioId;
 
@@ -1309,9 +1309,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         {
             set
             {
-                if (!string.IsNullOrEmpty(value) && value.IsNumeric())
+                if (!string.IsNullOrEmpty(value) && ConversionUtils.IsNumeric(value))
                 {
-                    this._suggestedPrice = value.ToDouble();
+                    this._suggestedPrice = ConversionUtils.ToDouble(value);
                 }
             }
         }
@@ -1805,7 +1805,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 return;
             }
 
-            string marketAbrv = _properties.OrderInfo.Symbol.GetMarketAbrvFromSymbol();
+            string marketAbrv = StringSearchUtil.GetMarketAbrvFromSymbol(_properties.OrderInfo.Symbol);
             ucrlOrderDetails.UpdateOrderPriceRangeAndStep(marketAbrv);
         }
 
@@ -2439,7 +2439,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         public HashSet<string> QuoteSymbols()
         {
             // No subscription is made until the symbol has a market abbreviation.
-            if (!string.IsNullOrEmpty(_properties.OrderInfo.Symbol.GetMarketAbrvFromSymbol()))
+            if (!string.IsNullOrEmpty(StringSearchUtil.GetMarketAbrvFromSymbol(_properties.OrderInfo.Symbol)))
             {
                 HashSet<string> hashSet = new HashSet<string> { _properties.OrderInfo.Symbol };
                 return hashSet;
@@ -2504,7 +2504,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
         public string MarketDepthSymbol()
         {
-            if (!string.IsNullOrEmpty(_properties.OrderInfo.Symbol.GetMarketAbrvFromSymbol()))
+            if (!string.IsNullOrEmpty(StringSearchUtil.GetMarketAbrvFromSymbol(_properties.OrderInfo.Symbol)))
             {
                 return _properties.OrderInfo.Symbol;
             }

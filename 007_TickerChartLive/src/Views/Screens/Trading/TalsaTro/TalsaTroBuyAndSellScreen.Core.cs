@@ -1158,9 +1158,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         {
             set
             {
-                if (!string.IsNullOrEmpty(value) && value.IsNumeric())
+                if (!string.IsNullOrEmpty(value) && ConversionUtils.IsNumeric(value))
                 {
-                    suggestedPrice = value.ToDouble();
+                    suggestedPrice = ConversionUtils.ToDouble(value);
                 }
             }
         }

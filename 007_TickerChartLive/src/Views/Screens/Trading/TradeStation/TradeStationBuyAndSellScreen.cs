@@ -841,7 +841,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 			// A zero or non-numeric quote means no live ask or bid is available, so the last trade
 			// price is used instead.
-			if (!UsedPrice.IsNumeric() || UsedPrice.ToDouble() == 0)
+			if (!ConversionUtils.IsNumeric(UsedPrice) || ConversionUtils.ToDouble(UsedPrice) == 0)
 				UsedPrice = this.tsBuyAndSellOrderDetails.RealTimeData.LastTradePrice;
 
 			return UsedPrice.ToDouble_WithHandlingSpecificValues();
