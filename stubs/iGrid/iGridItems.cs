@@ -77,13 +77,24 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
-        /// <summary>The current sort direction of the column in the grid's sort object.</summary>
+        /// <summary>
+        /// The current sort direction of the column in the grid's sort object; setting it puts the
+        /// column in the sort object with that direction.
+        /// </summary>
         public iGSortOrder SortOrder
         {
             get
             {
                 int position = Grid.SortObject.IndexOf(index);
                 return position < 0 ? iGSortOrder.None : Grid.SortObject[position].SortOrder;
+            }
+            set
+            {
+                int position = Grid.SortObject.IndexOf(index);
+                if (position < 0)
+                    Grid.SortObject.Add(index, value);
+                else
+                    Grid.SortObject[position].SortOrder = value;
             }
         }
 
@@ -137,7 +148,17 @@ namespace EvteRio.Windows.iGridLib.Collections
             this.grid = grid;
         }
 
-        public int Count { get { return items.Count; } }
+        public int Count
+        {
+            get { return items.Count; }
+            set
+            {
+                while (items.Count < value)
+                    Add();
+                while (items.Count > value)
+                    RemoveAt(items.Count - 1);
+            }
+        }
 
         public iGCol this[int index] { get { return items[index]; } }
 
@@ -166,6 +187,10 @@ namespace EvteRio.Windows.iGridLib.Collections
         public iGCol Insert(int index, string key, string text, int width)
         {
             iGCol col = new iGCol { Grid = grid, Key = key };
+            if (grid.DefaultCol.CellStyle != null)
+                col.CellStyle = grid.DefaultCol.CellStyle;
+            if (grid.DefaultCol.ColHdrStyle != null)
+                col.ColHdrStyle = grid.DefaultCol.ColHdrStyle;
             col.Width = width;
             foreach (iGCol other in items)
                 if (other.order >= index) other.order++;
@@ -256,6 +281,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public object AuxValue;
         public object AuxValue2;
         public iGBool Enabled = iGBool.NotSet;
+        public iGBool ReadOnly = iGBool.NotSet;
         public int ImageIndex = -1;
         public iGCellStyle Style;
         public Color BackColor = Color.Empty;
@@ -594,6 +620,16 @@ namespace EvteRio.Windows.iGridLib
             }
         }
 
+        public iGStringFormatFlags TextFormatFlags
+        {
+            get { return CellStyle.TextFormatFlags; }
+            set
+            {
+                CellStyle.TextFormatFlags = value;
+                Grid.Invalidate();
+            }
+        }
+
         /// <summary>Top of the row in the rows' area, counting the visible rows above it.</summary>
         public int Y
         {
@@ -750,6 +786,15 @@ namespace EvteRio.Windows.iGridLib
     public class iGDefaultRow
     {
         public int Height = 18;
+    }
+
+    /// <summary>
+    /// The styles of a kind of column; a style set here is shared by the columns added after.
+    /// </summary>
+    public class iGColPattern
+    {
+        public iGCellStyle CellStyle;
+        public iGColHdrStyle ColHdrStyle;
     }
 
     /// <summary>The column header above the cells.</summary>
