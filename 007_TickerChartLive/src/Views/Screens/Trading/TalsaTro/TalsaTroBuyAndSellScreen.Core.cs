@@ -34,7 +34,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         internal InnerButton btnCloseWindow;
         internal AutoHideToolbar.CustomAutoHideToolbar toolbarFlat;
-        internal CustomControls.ChartDrawingProperty.CustomPanel pnlMainContainer;
+        internal FenvoVo.CustomControls.ChartDrawingProperty.CustomPanel pnlMainContainer;
         internal TalsaTroBuyAndSellPriceVolumeControl pnlOrderType;
         internal TalsaTroBuyAndSellCompanyInfoControl pnlCompanyInfo;
         internal Controls.Trading.Common.TradingCompanySummaryControl.TradingCompanySummaryControl pnlCompanySummary;
@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         internal Menu.ContextMenu.FlatContextMenuSubItem autHide_ShowMarketDepth;
         internal Menu.ContextMenu.FlatContextMenuSubItem autHide_ShowAdvancedOptions;
         internal AutoHideToolbar.FlatAutoHideToolbarSeprator FlatAutoHideToolbarSeprator1;
-        internal CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl TBI_InputBox;
+        internal FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl TBI_InputBox;
         internal Menu.ContextMenu.FlatContextMenuSubItem autHide_Properties;
 
         private decimal currentMinPrice;
@@ -256,7 +256,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         {
             // Window controls
             btnCloseWindow = new InnerButton();
-            pnlMainContainer = new CustomControls.ChartDrawingProperty.CustomPanel();
+            pnlMainContainer = new FenvoVo.CustomControls.ChartDrawingProperty.CustomPanel();
 
             pnlCompanyInfo = new TalsaTroBuyAndSellCompanyInfoControl();
             pnlCompanySummary = new Controls.Trading.Common.TradingCompanySummaryControl.TradingCompanySummaryControl();
@@ -467,7 +467,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             FlatAutoHideToolbarSeprator1.TabStop = false;
             toolbarFlat.Controls.Add(FlatAutoHideToolbarSeprator1);
 
-            TBI_InputBox = new CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl(CustomControls.AutoCompleteTextBox.ExcludedCompanies.Equity);
+            TBI_InputBox = new FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl(FenvoVo.CustomControls.AutoCompleteTextBox.ExcludedCompanies.Equity);
             TBI_InputBox.IsStreched = true;
 
             if (GlobalFlags.IsArabic)
@@ -570,7 +570,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             }
         }
 
-        private void OrderValidityTypeChanged(object sender, CustomControls.RightLeftSelector.ItemValueChangedEventArgs<TalsaTroTimeParameterType> e)
+        private void OrderValidityTypeChanged(object sender, FenvoVo.CustomControls.RightLeftSelector.ItemValueChangedEventArgs<TalsaTroTimeParameterType> e)
         {
             properties.OrderInfo.TimeParameterType = e.Item.Value;
             BuildUI(true);
@@ -1773,16 +1773,16 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                         if (innnerControl.Visible
                             && innnerControl.Enabled)
                         {
-                            if (innnerControl is CustomControls.FlatDatePicker.FlatDatePicker)
+                            if (innnerControl is FenvoVo.CustomControls.FlatDatePicker.FlatDatePicker)
                             {
                                 if (innnerControl.Focused)
                                 {
                                     return innnerControl;
                                 }
                             }
-                            else if (innnerControl is CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)
+                            else if (innnerControl is FenvoVo.CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)
                             {
-                                CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType> selectorControl = (CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)innnerControl;
+                                FenvoVo.CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType> selectorControl = (FenvoVo.CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)innnerControl;
 
                                 if (innnerControl.Enabled && selectorControl.IsFocused())
                                 {
@@ -1895,12 +1895,12 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                         {
                             if (innnerControl.Visible && innnerControl.Enabled)
                             {
-                                if (innnerControl is CustomControls.FlatDatePicker.FlatDatePicker)
+                                if (innnerControl is FenvoVo.CustomControls.FlatDatePicker.FlatDatePicker)
                                 {
                                     controlsList.Add(GetControlKey(innnerControl), innnerControl);
                                 }
 
-                                if (innnerControl is CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)
+                                if (innnerControl is FenvoVo.CustomControls.RightLeftSelector.RightLeftSelectorControl<TalsaTroTimeParameterType>)
                                 {
                                     controlsList.Add(GetControlKey(innnerControl), innnerControl);
                                 }
