@@ -262,7 +262,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
             }
             catch (Exception exception)
             {
-                ServerLogger.ServerLogger.Instance.LogError(exception);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(exception);
             }
             finally
             {

@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             lblAvgVol.Top = top;
             lblAvgVol.Text = LC.G(OrderDetailsLang.MinLots);
             lblAvgVol.NonResizableFont = true;
-            lblAvgVol.SetFont(ObtaRia.Main.CurrentTheme.SmallFont);
+            lblAvgVol.SetFont(ObtaRia.Main.CurrentTheme.SmallFont.Font);
             lblAvgVol.TextAlign = ContentAlignment.MiddleLeft;
 
             lblStatus = new CustomLabel();
@@ -55,7 +55,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             lblStatus.Top = top;
             lblStatus.Text = LC.G(OrderDetailsLang.Status);
             lblStatus.NonResizableFont = true;
-            lblStatus.SetFont(ObtaRia.Main.CurrentTheme.SmallFont);
+            lblStatus.SetFont(ObtaRia.Main.CurrentTheme.SmallFont.Font);
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
 
             // The group box and the status text share this second row, directly below the labels.
@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             numQuantity.MaxValue = decimal.MaxValue;
             numQuantity.MinValue = 0;
             numQuantity.NumValue = 1;
-            numQuantity.Font = ObtaRia.Main.CurrentTheme.LargeNumberFont;
+            numQuantity.Font = ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont;
             numQuantity.ThousandsSeparator = true;
             numQuantity.ShowBorder = false;
             numQuantity.ValueChanged += numQuantity_ValueChanged;
@@ -103,7 +103,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             txtStatus.Height = 30;
             txtStatus.Text = LC.G(OrderDetailsLang.MarketOrder) +
                              TradeStationService.TranslateOrderType(TradeStationOrderType.MarketOrder);
-            txtStatus.Font = ObtaRia.Main.CurrentTheme.NormalFont;
+            txtStatus.Font = ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont;
             txtStatus.Readonly = true;
             // The panel's height follows the quantity group, which makes it the bottom of the
             // layout. This overrides the 200 px set in the constructor.

@@ -1012,10 +1012,10 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
                 // Only symbols held in the selected portfolio, and only messages that change the
                 // real-time price, affect the totals.
-                if (lorriLixPositionInfo != null && update.ChangedData.ContainsKey(CompanyProperties.RealTimePrice))
+                if (lorriLixPositionInfo != null && update.ChangedData.ContainsKey(global::Common.FieldsConstants.FIELD_LAST_TRADE))
                 {
 
-                    double dPrice = update.ChangedData[CompanyProperties.RealTimePrice].DoubleValue;
+                    double dPrice = update.ChangedData[global::Common.FieldsConstants.FIELD_LAST_TRADE].DoubleValue;
 
                     // This caches the latest real-time price per symbol. GetAccountTotals
                     // multiplies it by the position quantity, so a symbol only counts toward

@@ -735,7 +735,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             }
             catch (Exception ex)
             {
-                ServerLogger.ServerLogger.Instance.LogError(ex);
+                global::Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
         }
 
