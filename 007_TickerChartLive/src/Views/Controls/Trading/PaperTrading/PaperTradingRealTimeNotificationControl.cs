@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.timeValueLabel = new CustomLabel();
 			base.SuspendLayout();
 			this.headlineControl.Location = new Point(0, 0);
-			this.headlineControl.Name = BackgroundCShard.tE1kD1vbB(unchecked(-(805057894)) ^ -805146638);
+			this.headlineControl.Name = bv.ajj.tE1kD1vbB(unchecked(-(805057894)) ^ -805146638);
 			// Width here is the 412 set by InitializeComponent. The headline is sized once and
 			// does not follow later resizes.
 			this.headlineControl.Size = new Size(this.Width, 44);
@@ -179,12 +179,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		/// </summary>
 		private void SetControlsText()
 		{
-			this.orderIdCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
-			this.quantityCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1384818230 ^ 1384874274), 1);
-			this.priceCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
-			this.commissionCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
-			this.totalCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
-			this.timeCaptionLabel.Text = TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(1367462090 ^ 1367406558), 3);
+			this.orderIdCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1481031353 + -2120149399) ^ -639176138), 0);
+			this.quantityCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1384818230 ^ 1384874274), 1);
+			this.priceCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8089853), 8);
+			this.commissionCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(2055481476 - 60918629) ^ 1994635787), 7);
+			this.totalCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(603723631 << 2 ^ -1879999832), 2);
+			this.timeCaptionLabel.Text = TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1367462090 ^ 1367406558), 3);
 		}
 
 		private void SetControlsProperties()
@@ -226,23 +226,23 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				return;
 			}
 			this.orderIdValueLabel.Text = this.notificationInfo.Id;
-			this.quantityValueLabel.Text = ConversionUtils.ToString(this.notificationInfo.AchievedOrder.Quantity, BackgroundCShard.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739560805));
-			this.priceValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, BackgroundCShard.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
-			this.commissionValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(766298353 ^ 766265915));
+			this.quantityValueLabel.Text = ConversionUtils.ToString(this.notificationInfo.AchievedOrder.Quantity, bv.ajj.tE1kD1vbB(unchecked(-1882896407 + -1672498266) ^ 739560805));
+			this.priceValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price, bv.ajj.tE1kD1vbB(-232033548 ^ -56706886 ^ 246761604));
+			this.commissionValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.AchievedOrder.CommissionAmount, bv.ajj.tE1kD1vbB(766298353 ^ 766265915));
 			// The total is price times quantity plus commission. For example, 10.5 x 100 + 2 gives
 			// 1052. It is formatted with the same market rules as the price.
-			this.totalValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, BackgroundCShard.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
+			this.totalValueLabel.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.notificationInfo.Symbol, this.notificationInfo.Price * (double)this.notificationInfo.AchievedOrder.Quantity + this.notificationInfo.AchievedOrder.CommissionAmount, bv.ajj.tE1kD1vbB(unchecked(1799940252 - 291367419) ^ 1508539499));
 			// The time uses one format string by default and a different one for Arabic.
-			string text = BackgroundCShard.tE1kD1vbB(1138168209 >> 6 ^ 17779690);
+			string text = bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17779690);
 			if (GlobalFlags.IsArabic)
 			{
-				text = BackgroundCShard.tE1kD1vbB(-825697843 >> 3 ^ -103235909);
+				text = bv.ajj.tE1kD1vbB(-825697843 >> 3 ^ -103235909);
 			}
 			this.timeValueLabel.Text = ConversionUtils.ToString(this.notificationInfo.AchievedTime, text);
 			this.headlineControl.OrderSide = this.notificationInfo.AchievedOrder.Side;
 			// The localized template takes the translated order side as {0} and the company name
 			// as {1}.
-			this.headlineControl.Caption = string.Format(TcTextTranslation.ArabizingFormText(BackgroundCShard.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
+			this.headlineControl.Caption = string.Format(TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(-390272926 ^ -390213770), 4), PaperTradingService.TranslatePaperTradingOrderSide(this.notificationInfo.AchievedOrder.Side), MarketsInfoService.Instance.GetCompanyName(this.notificationInfo.Symbol));
 		}
 
 		protected override void Dispose(bool disposing)

@@ -445,7 +445,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
         private void ColumnsSummaryCellSettings_Click(int rowIndex, string colKey)
         {
-            OpenPropertiesScreen(PropertiesWindow.PropertiesWindow.TAB_NAME_ColumnsSummary, rowIndex, colKey);
+            OpenPropertiesScreen("ColumnsSummary", rowIndex, colKey);
         }
 
         private void CustomGridContainerColumnsSummaryVisibilityChanged()
@@ -1657,7 +1657,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void EditColumns_Click(object sender, EventArgs eventArgs)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.CONTEXT_MENU_EDIT_COLUMNS, "", "");
-            OpenPropertiesScreen(PropertiesWindow.PropertiesWindow.TAB_NAME_Columns);
+            OpenPropertiesScreen("EditColumns");
         }
 
         private void Properties_Click(object sender, EventArgs e)
@@ -1689,7 +1689,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                 dlg.CurrentTab = selectedTab;
             }
 
-            if (selectedTab == PropertiesWindow.PropertiesWindow.TAB_NAME_ColumnsSummary)
+            if (selectedTab == "ColumnsSummary")
             {
                 dlg.ColumnsSummaryCurrentColumn = columnsSummaryCurrentColumn;
                 dlg.ColumnsSummaryCurrentRow = columnsSummaryCurrentRow;

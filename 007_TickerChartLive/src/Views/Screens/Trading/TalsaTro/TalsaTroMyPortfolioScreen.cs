@@ -425,7 +425,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private void ColumnsSummaryCellSettings_Click(int rowIndex, string colKey)
         {
-            this.OpenPropertiesScreen(ColumnsSummaryHeader.ColumnsSummaryHeaderKey, rowIndex, colKey);
+            this.OpenPropertiesScreen(Common.Constants.COLUMNS_SUMMARY, rowIndex, colKey);
         }
 
         /// <summary>
@@ -1490,7 +1490,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             if (!string.IsNullOrEmpty(selectedTab))
                 form.CurrentTab = selectedTab;
 
-            if (selectedTab == ColumnsSummaryHeader.ColumnsSummaryHeaderKey)
+            if (selectedTab == Common.Constants.COLUMNS_SUMMARY)
             {
                 form.ColumnsSummaryCurrentColumn = columnsSummaryCurrentColumn;
                 form.ColumnsSummaryCurrentRow = columnsSummaryCurrentRow;
