@@ -312,7 +312,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
 				// Actions, which was added last.
 				this.ChartScreen.Activate();
 				this.ChartScreen.Pane.ActiveContent = this.ChartScreen;
-				ChartScreen.AutoHideToolbarExpansionState = ToolbarExpansionState.Collapsed;
+				ChartScreen.AutoHideToolbarExpansionState = AutoHideToolbarExpansionState.Collapse;
 				
 				ApplyPropertiesToScreens();
 				

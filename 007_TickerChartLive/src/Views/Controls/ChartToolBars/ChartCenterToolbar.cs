@@ -142,6 +142,22 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
     internal TechnicalDrawingsToolbarControl TechnicalDrawingsToolbarCtr;
 
     // The same items under the names the owning control's files read them.
+    internal FlatToolbarItem AddComparisonChartButton => mbiToolbarChartExtra_CompareWith;
+    internal FlatToolbarSubItem MenuItemCompareWithGeneralIndices => mbiToolbarChartExtra_CompareWith_GeneralIndex;
+    internal FlatToolbarSubItem MenuItemCompareWithOtherSymbols => mbiToolbarChartExtra_CompareWith_CompanyIndex;
+    internal FlatToolbarSubItem MenuItemCompareWithStockCashIndex => mbiToolbarChartExtra_CompareWith_SectorIndex;
+    internal FlatToolbarItem AnnouncementdropDownButton => mbiToolbarChartExtra_ShowCompanyAnnouncement;
+    internal FlatToolbarItem MarketDepthToolBarButton => mbiToolbarChartExtra_MarketDepth;
+    internal FlatToolbarItem MoveChartToolBarButton => mbiToolbarChartExtra_MoveChart;
+    internal FlatToolbarItem VolumeToolBarButton => mbiToolbarChartExtra_Volume;
+    internal FlatToolbarItem MenuItemExtendedSession => mbiToolbarChartExtra_ExtendedSession;
+    internal FlatToolbarItem MenuItemSessionBreaks => mbiToolbarChartExtra_SessionBreaks;
+    internal FlatToolbarItem MenuItemYearBreaks => mbiToolbarChartExtra_YearBreaks;
+    internal FlatToolbarItem MenuItemShowPriceLine => mbiToolbarChartExtra_PriceLine;
+    internal FlatToolbarSubItem MenuItemShowPositions => mbiToolbarChartExtra_Trading_ShowHidePositions;
+    internal FlatToolbarSubItem MenuItemShowOrders => mbiToolbarChartExtra_Trading_ShowHideOrders;
+    internal FlatToolbarSubItem MenuItemShowTransactions => mbiToolbarChartExtra_Trading_ShowHideTransactions;
+    internal FlatToolbarSubItem MenuItemShowSmartOrders => mbiToolbarChartExtra_Trading_ShowHideSmartOrders;
     internal FlatToolbarItem _CbTools => mbiToolbarChart_AdvancedTools;
     internal FlatToolbarItem _CbSymbolsViewer => mbiToolbarChart_AutoComplete;
     internal FlatToolbarItem _CbChartStyle => mbiToolbarChart_PriceStyle;

@@ -102,6 +102,7 @@ namespace TickerChartLive.Views.Screens.Chart
         public ChartControl4.TickerChartChartControl dChartControl => tickerChartControl;
         public ChartControl4.TickerChartChartControl chartScreenContainer => tickerChartControl;
         public ChartControl4.TickerChartChartControl Data_UltraChart => tickerChartControl;
+        public ChartControl4.TickerChartChartControl calsaNorControlMain => tickerChartControl;
         public TickerChartLib.TickerForm.ChartWinControl ChartWinControl1 => tickerChartControl.ChartWinControl1;
         public CompanySummaryBarControl CompanySummaryBar => companySummaryBarControl;
         internal CompanySummaryBarControl dum { get => companySummaryBarControl; set => companySummaryBarControl = value; }
