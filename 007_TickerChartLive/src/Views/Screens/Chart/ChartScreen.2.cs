@@ -167,7 +167,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 		private void TickerChartChartControl1_OpenTradingProperties()
 		{
-			OpenChartPropertiesDialog(ChartPropertiesDialog.TradingNodeName);
+			OpenChartPropertiesDialog(ChartScreenProperties.ChartTradingSettings);
 		}
 
 		private void OpenChartPropertiesDialog(string currentTab = "")
@@ -238,7 +238,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 		private void YAxisPrePostLabel_Click()
 		{
-			OpenChartPropertiesDialog(ChartPropertiesDialog.PrePostNodeName);
+			OpenChartPropertiesDialog(ChartScreenProperties.ChartTradingSessionSettings);
 		}
 
 		#region Chart DrawingObject
