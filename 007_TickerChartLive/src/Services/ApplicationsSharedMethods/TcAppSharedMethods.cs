@@ -296,10 +296,10 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         switch (applicationSettings.FormDirection)
                         {
                             case "LTR":
-                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.English;
+                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ENGLISH;
                                 break;
                             case "RTL":
-                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.Arabic;
+                                ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage = ApplicationLanguage.ARABIC;
                                 break;
                         }
 
@@ -2663,7 +2663,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         }
 
                         var marketRow = MarketsInfoService.Instance.GetMarketInfo(connectionStreamer.MarketAbrv);
-                        if (marketRow == null || marketRow.Abrv == GlobalFlags.TASI_MarketAbrev || !marketRow.HasRealTimeData)
+                        if (marketRow == null || marketRow.Abrv == Constants.SAUDI_MARKET_ABRV || !marketRow.HasRealTimeData)
                         {
                             continue;
                         }
