@@ -20,6 +20,8 @@ using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.CustomControls;
 using CustomGridControl = FenvoVo.CustomControls.CustomGridControl;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
+using TickerChartDockContent = TickerChartLive.Views.Screens.TickerChartDockContent;
 
 namespace TickerChartLive.Views.Dialogs.BackTesting
 {

@@ -378,7 +378,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 				return;
 			}
 
-			if (chooseAddingWayDialog.SelectedAddingWay == AddingWay.ManuallyStandards)
+			if (chooseAddingWayDialog.SelectedAddingWay == AddingObjectWay.New)
 			{
 				CreateNewNameDialog createNewNameDialog = new CreateNewNameDialog(ConditionalFormattingService.Instance);
 				if (createNewNameDialog.ShowDialog(this) != DialogResult.OK)

@@ -580,7 +580,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 				if (customColumnDialog.ShowDialog(this) == DialogResult.Cancel)
 					return;
 
-				if (customColumnDialog.SelectedAddingWay == ColumnAddingWay.New)
+				if (customColumnDialog.SelectedAddingWay == AddingObjectWay.New)
 				{
 					AddNewCustomColumn();
 				}
@@ -932,7 +932,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 		{
 			var flag = false;
 			// Finding one screen is enough, so the loop stops at the first match.
-			foreach (var item in MDI.Instance.dockPanel1.Contents)
+			foreach (var item in MDI.Instance.dockPanel.Contents)
 			{
 				var screen = item as MarketWatchScreen;
 				if (screen != null)

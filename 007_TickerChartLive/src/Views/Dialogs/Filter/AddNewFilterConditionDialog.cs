@@ -1478,7 +1478,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
             {
                 // Text such as "-" or "." passes the key filter but fails to parse here, and then
                 // null is returned.
-                if (!ConversionUtils.TryParseDouble(ConversionUtils.ToString(this.txtValue.Text), ref num))
+                if (!ConversionUtils.TryParseDouble(ConversionUtils.ToString(this.txtValue.Text), out num))
                 {
                     return null;
                 }

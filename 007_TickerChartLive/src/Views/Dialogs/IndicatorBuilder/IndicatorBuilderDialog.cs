@@ -1590,7 +1590,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
                 return;
             }
 
-            if (chooseDialog.SelectedAddingWay == AddingWay.FirstWay) //open on-line indicator builder wizard
+            if (chooseDialog.SelectedAddingWay == AddingObjectWay.New) //open on-line indicator builder wizard
             {
                 NewFormulaSourceDialog newFormulaSourceDialog = new NewFormulaSourceDialog();
                 if (newFormulaSourceDialog.ShowDialog(this) == DialogResult.OK)

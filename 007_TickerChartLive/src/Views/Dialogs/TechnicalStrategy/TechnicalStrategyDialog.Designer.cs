@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			this.lstTechnicalStrategy.ShowTick = false;
 			this.lstTechnicalStrategy.ShowVerticalScroll = true;
 			this.lstTechnicalStrategy.Size = new System.Drawing.Size(206, 421);
-			this.lstTechnicalStrategy.TickDisplayMode = CustomControls.TickDisplayMode.Image;
+			this.lstTechnicalStrategy.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
 			this.lstTechnicalStrategy.TickImage = null;
 			this.lstTechnicalStrategy.NonResizableFont = true;
 			this.lstTechnicalStrategy.Anchor =
@@ -295,7 +295,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 		private void ApplyTechnicalStrategyToAllMarketWatches(bool isNew, bool isUpdated)
 		{
 			bool marketWatchScreenExist = false;
-			foreach (TickerChartDocking.Docking.DockContent content in TickerChartMDI.MDI.Instance.dpnlTickerChart.Contents)
+			foreach (TickerChartDocking.Docking.DockContent content in Screens.TickerChartMDI.MDI.Instance.dockPanel.Contents)
 				if (content is MarketWatchScreen)
 				{
 					marketWatchScreenExist = true;
@@ -358,7 +358,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 			if (chooseAddingWayDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 				return;
 
-			if (chooseAddingWayDialog.SelectedAddingWay == ChooseAddingWayDialog.AddingWay.Manually)
+			if (chooseAddingWayDialog.SelectedAddingWay == AddingObjectWay.New)
 			{
 				AddNewTechnicalStrategy();
 			}
