@@ -488,7 +488,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
         {
             try
             {
-                StringFormat s = StringFormatUtil.GetStringFormat(StringFormatType.NoClip, StringAlignment.Near, StringAlignment.Center, GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
+                StringFormat s = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NoClip, StringAlignment.Near, StringAlignment.Center, GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap : StringFormatFlags.NoWrap);
 
                 SizeF dimension = e.Graphics.MeasureString(_companyName, Main.CurrentTheme.NormalBoldFont.Font, e.ClipRectangle.Location, s);
                 // The name is centered, then shifted left by the icon width plus 5 so that the
