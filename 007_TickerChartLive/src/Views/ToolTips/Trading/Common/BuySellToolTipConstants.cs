@@ -5,6 +5,6 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
     /// </summary>
     public static class BuySellToolTipConstants
     {
-        public const string QUANTITY = "QUANTITY";
+        public const string QUANTITY = "Quantity";
     }
 }
