@@ -24,6 +24,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public int MinWidth;
         public bool AllowSizing = true;
         public bool AllowMoving = true;
+        public bool AllowGrouping = true;
         public int GroupIndex = -1;
         public bool ShowWhenGrouped;
         public iGSortType SortType = iGSortType.Auto;

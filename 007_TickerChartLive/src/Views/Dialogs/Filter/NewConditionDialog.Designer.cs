@@ -1096,12 +1096,12 @@ namespace TickerChartLive.Views.Dialogs.Filter
 
 				var dialog = new Views.Dialogs.AddingObjectWays.ChooseAddingWayDialog(
 					title: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_Title.Text", 61),
-					description: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_Description.Text", 60),
-					newText: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_NewTip.Text", 61),
-					importText: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_ImportTip.Text", 59));
+					headline: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_Description.Text", 60),
+					btnAddNewObjectText: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_NewTip.Text", 61),
+					btnAddNewObjectFromFile: Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.AddNewCondition_ImportTip.Text", 59));
 				if (dialog.ShowDialog(this) == DialogResult.Cancel) return;
 
-				if (dialog.SelectedAddingWay == Views.AddingObjectWays.AddingWayType.New)
+				if (dialog.SelectedAddingWay == Views.Dialogs.AddingObjectWays.AddingObjectWay.New)
 				{
 					var newFilterDialog = new TickerChartLive.Views.Dailogs.NameValidator.CreateNewNameDialog(Services.Filter.MarketWatchFilterService.Instance);
 					if (newFilterDialog.ShowDialog(this) == DialogResult.Cancel) { return; }

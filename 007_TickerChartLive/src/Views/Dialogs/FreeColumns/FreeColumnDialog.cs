@@ -326,7 +326,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             IEnumerator<IDockContent> itr;
             // The enumerator is walked by hand and disposed in finally, the same cleanup a foreach
             // would do.
-            itr = MDI.Instance.StdDocking.Contents.GetEnumerator();
+            itr = MDI.Instance.dockPanel.Contents.GetEnumerator();
             try
             { 
                 while (itr.MoveNext())

@@ -22,6 +22,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
 	using System.Drawing;
 	using System.Windows.Forms;
 using TickerChartLive.Services.TextTranslation;
+using EvteRio.Windows.iGridLib.Collections;
 
 	public class TradeStationAccountTransactionsDialog : CustomForm, ITradeStationBuyAndSellScreen
 	{
