@@ -733,7 +733,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         // The text index is 74 plus the alert's AudioFile value, so each AudioFile
                         // value selects its own translated label. For example, AudioFile 2 reads
                         // entry 76.
-                        row.Cells["AudioFile"].Value = TcTextTranslation.ArabizingFormText(TcTextTranslation.TranslatableEnglishFormTexts.StrategyBackTesting_AlertsCenter_AudioFile, 74 + alertInfo.AudioFile);
+                        row.Cells["AudioFile"].Value = TcTextTranslation.ArabizingFormText(TcTextTranslation.TranslatableArabicFormTexts.StrategyBackTesting_AlertsCenter_AudioFile, 74 + alertInfo.AudioFile);
                     }
                 }
             }

@@ -56,7 +56,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 
 		private void SetControlsText()
 		{
-			base.Text = TcTextTranslation.ArabizingFormText(Resources._filters__pbd64_p + "\r\n" + Resources.Message_Menu_Filter_Import, 21);
+			base.Text = TcTextTranslation.ArabizingFormText(Properties.Resources._filters__pbd64_p + "\r\n" + Properties.Resources.Message_Menu_Filter_Import, 21);
 		}
 
 		private void HandleCustomFilterImporting()

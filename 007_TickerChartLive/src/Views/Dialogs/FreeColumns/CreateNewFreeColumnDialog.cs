@@ -116,7 +116,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
             // The first entry of the type combo means numeric; any other index yields a text
             // column.
-            IsNumericColumn = _columnTypeControl.ColumnTypeComboBox.SelectedIndex == 0;
+            IsNumericColumn = _columnTypeControl.comboFreeColumnDataType.SelectedIndex == 0;
             DialogResult = DialogResult.OK;
         }
 

@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         {
             this.LstFreeColumns.SuspendLayout();
             this.LstFreeColumns.Items.Clear();
-            foreach (FreeColumnInfo freeColumnInfo in FreeColumnsService.Instance.GetAllFreeColumnsInfo())
+            foreach (FreeColumnInfo freeColumnInfo in FreeColumnsService.Instance.GetAllFreeColumnsInfo(FreeColumnsIncludedType.SecuredFreeColumns | FreeColumnsIncludedType.NonSecuredFreeColumns | FreeColumnsIncludedType.NumericFreeColumns | FreeColumnsIncludedType.NonNumericFreeColumns))
             {
                 var newItem = new CustomListBoxItem(freeColumnInfo.Caption, freeColumnInfo.Id);
                 this.LstFreeColumns.Items.Add(newItem);
