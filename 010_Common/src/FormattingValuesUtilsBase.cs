@@ -15,6 +15,14 @@ namespace Common
         }
 
         /// <summary>
+        /// The value with the given number of decimal places.
+        /// </summary>
+        public string ToStringFormattedAccordingToMarket(string symbol, double value, int decimalPlaces)
+        {
+            return ToStringFormattedAccordingToMarket(symbol, value, "F" + ConversionUtils.ToString(decimalPlaces));
+        }
+
+        /// <summary>
         /// The value in the symbol market's default number format.
         /// </summary>
         public string ToStringFormattedAccordingToMarket(string symbol, double value)

@@ -384,16 +384,16 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
                 cls_SeldaBexAccountBalance objSeldaBexAccountBalance = SeldaBexService.Instance.Portfolios.GetCloneOfUpdatedAccountBalance(selectedPortfolioId);
                 string defaultSymbol = SeldaBexService.Instance.GetDefaultSymbol();
                 // Dirham
-                lblPurchasePowerDirham.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.DirhamBalances.PurchasePower, "defaultSymbol");
+                lblPurchasePowerDirham.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.DirhamBalances.PurchasePower, "defaultSymbol");
                 // The dollar balances may be null. In that case the dollar amounts stay blank
                 // while the dirham amounts are still shown.
-                lblPurchasePowerDollar.Text = objSeldaBexAccountBalance.DollarBalances != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.DollarBalances.PurchasePower, "USD/AED") : string.Empty;
+                lblPurchasePowerDollar.Text = objSeldaBexAccountBalance.DollarBalances != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.DollarBalances.PurchasePower, "USD/AED") : string.Empty;
                 // The dirham balances are used without a null check. If they are missing, the
                 // exception is caught below and the remaining labels stay empty.
-                lblCashBalanceDirham.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.DirhamBalances.CashBalance, "AED");
-                lblCashBalanceDollar.Text = objSeldaBexAccountBalance.DollarBalances != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.DollarBalances.CashBalance, "INDUS.DollarInd") : string.Empty;
-                lblPortfolioValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.PortfolioValue, "USD");
-                lblEquityValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, objSeldaBexAccountBalance.EquityValue, "PR&SHPR8");
+                lblCashBalanceDirham.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.DirhamBalances.CashBalance, "AED");
+                lblCashBalanceDollar.Text = objSeldaBexAccountBalance.DollarBalances != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.DollarBalances.CashBalance, "INDUS.DollarInd") : string.Empty;
+                lblPortfolioValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.PortfolioValue, "USD");
+                lblEquityValue.Text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(defaultSymbol, (double)objSeldaBexAccountBalance.EquityValue, "PR&SHPR8");
             }
             catch (Exception ex)
             {
