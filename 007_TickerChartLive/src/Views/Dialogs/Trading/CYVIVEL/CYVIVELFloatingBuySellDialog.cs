@@ -536,14 +536,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Buy, mActiveSymbol);
+                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Buy, mActiveSymbol, 0);
 
                 // A null order from the service means no order can be built, and the click does
                 // nothing.
                 if (orderInfo == null)
                     return;
 
-                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(),null, orderInfo);
+                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(),null, orderInfo, null);
             }
             catch (Exception ex)
             {
@@ -565,12 +565,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Sell, mActiveSymbol);
+                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Sell, mActiveSymbol, 0);
 
                 if (orderInfo == null)
                     return;
 
-                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderInfo);
+                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderInfo, null);
             }
             catch (Exception ex)
             {

@@ -648,8 +648,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 }
                 if (string.IsNullOrEmpty(_symbol))
                     return;
-                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.BUY, _symbol);
-                LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo);
+                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.BUY, _symbol, 0);
+                LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo, null);
             }
             catch (Exception ex)
             {
@@ -672,9 +672,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 if (string.IsNullOrEmpty(_symbol))
                     return;
 
-                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.SELL, _symbol);
+                var orderRequestInfo = LorriLixService.Instance.CreateNewOrder(LorriLixOrderSide.SELL, _symbol, 0);
 
-                LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo);
+                LorriLixService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderRequestInfo, null);
             }
             catch (Exception ex)
             {
