@@ -21,5 +21,13 @@ namespace Common
         {
             return ToStringFormattedAccordingToMarket(symbol, value, "");
         }
+
+        /// <summary>
+        /// The value rounded to the decimal places the caller prefers for the symbol's market.
+        /// </summary>
+        public double RoundAccordingToMarket(string symbol, double value, int preferredDecimalPlaces)
+        {
+            return System.Math.Round(value, preferredDecimalPlaces);
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace Common.SessionTradingHours
         Normal,
         REGULAR,
         PRE_OPEN_MARKET_CLOSE,
-        Sod = Regular
+        Sod = Regular,
+        // The session of a market that trades only within the day; tick charts are refused on it.
+        IntraDay = PRE_OPEN_MARKET_CLOSE + 1
     }
 }

@@ -211,7 +211,7 @@ namespace TickerChartLive.Services.Alerts
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Connection Issue", 0),
                         "",
-                        TradingTextTranslation.ArabizingFormText("You are not logged in to broker", 14)),
+                        TcTextTranslation.ArabizingFormText("You are not logged in to broker", 14)),
                         chartScreen, false);
                 return;
             }
@@ -262,7 +262,7 @@ namespace TickerChartLive.Services.Alerts
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Connection Issue", 0),
                         "",
-                        TradingTextTranslation.ArabizingFormText("You are not logged in to broker", 11)),
+                        TcTextTranslation.ArabizingFormText("You are not logged in to broker", 11)),
                         chartScreen, false);
                 return;
             }
@@ -312,7 +312,7 @@ namespace TickerChartLive.Services.Alerts
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("Connection Issue", 0),
                         "",
-                        TradingTextTranslation.ArabizingFormText("You are not logged in to broker", 11)),
+                        TcTextTranslation.ArabizingFormText("You are not logged in to broker", 11)),
                         chartScreen, false);
                 return;
             }
@@ -1789,7 +1789,7 @@ namespace TickerChartLive.Services.Alerts
                         return;
                     }
 
-                    tmpAlertRealTimeInfo.AchievedTime = ConversionUtils.ParseExactToDateTime(ConversionUtils.ToString(update.GetField("_time")), DateTimeUtils.DateTimeFormat_By_Spliting_Date_and_Time);
+                    tmpAlertRealTimeInfo.AchievedTime = ConversionUtils.ParseExactToDateTime(ConversionUtils.ToString(update.GetField("_time")), ConversionUtils.DEFAULT_DATETIME_FORMAT);
                     tmpAlertRealTimeInfo.AchievedPrice = ConversionUtils.ToString(update.GetField("last"));
                     tmpAlertRealTimeInfo.Symbol = ConversionUtils.ToString(update.GetField("instrument_id"));
 
@@ -1807,7 +1807,7 @@ namespace TickerChartLive.Services.Alerts
                         {
                             clsAlertRealTimeSymbolInfo tmpAlertRealTimeSymbolInfo = new clsAlertRealTimeSymbolInfo();
                             tmpAlertRealTimeSymbolInfo.Symbol = lstSymbols[i];
-                            tmpAlertRealTimeSymbolInfo.AchievedTime = ConversionUtils.ParseExactToDateTime(lstAchievedTimes[i], DateTimeUtils.DateTimeFormat_By_Spliting_Date_and_Time);
+                            tmpAlertRealTimeSymbolInfo.AchievedTime = ConversionUtils.ParseExactToDateTime(lstAchievedTimes[i], ConversionUtils.DEFAULT_DATETIME_FORMAT);
                             tmpAlertRealTimeInfo.AllSymbols.Add(tmpAlertRealTimeSymbolInfo);
                         }
                     }
@@ -1997,7 +1997,7 @@ namespace TickerChartLive.Services.Alerts
                     {
                         // Split is stored as a fraction and shown as a percent. Example: 0.618 *
                         // 100 = 61.8, rounded to 3 places for the symbol's market.
-                        string split = Common.ConversionUtils.ToString(MarketFormatter.Instance.RoundAccordingToMarket(tmpAlertInfo.Symbols[0], (double)((float)tmpEquation.Split * 100f), 3));
+                        string split = Common.ConversionUtils.ToString(FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(tmpAlertInfo.Symbols[0], (double)((float)tmpEquation.Split * 100f), 3));
                         switch (tmpEquation.Operation.ToLower())
                         {
                             case "<":

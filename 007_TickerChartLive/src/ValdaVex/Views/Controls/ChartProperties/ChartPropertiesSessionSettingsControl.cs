@@ -324,7 +324,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
         private void FillSessionsAvailableItems()
         {
             this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.Regular.ToString(), TcTextTranslation.ArabizingFormText("Regular Session", 144)));
-            this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.Combined.ToString(), TcTextTranslation.ArabizingFormText("Extended Session", 145)));
+            this.cmboChartSession.Items.Add(new ExtendedComboBoxItem(MarketTradingSessionType.Extended.ToString(), TcTextTranslation.ArabizingFormText("Extended Session", 145)));
             // The index is set without raising events, so no handler runs while the list is being
             // built.
             this.cmboChartSession.SelectedIndexWithoutEvetns = 0;
@@ -372,7 +372,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             // A disabled combo always shows Regular (index 0), whatever type is stored. Index 1 is
             // shown only when the combo is enabled and the stored type is Combined. The stored
             // value itself is not rewritten here.
-            this.cmboChartSession.SelectedIndex = ((!this.cmboChartSession.Enabled || this.GetChartControlProperties().TradingSessionType != MarketTradingSessionType.Combined) ? 0 : 1);
+            this.cmboChartSession.SelectedIndex = ((!this.cmboChartSession.Enabled || this.GetChartControlProperties().TradingSessionType != MarketTradingSessionType.Extended) ? 0 : 1);
             this.clrExtendedSessionPreRegion.Color = this.GetChartControlProperties().ExtendedSessionPreRegion_Color;
             this.clrExtendedSessionPostRegion.Color = this.GetChartControlProperties().ExtendedSessionPostRegion_Color;
             // The pre/post region pickers follow the stored session type, not the combo's current
@@ -444,8 +444,8 @@ namespace TickerChartLive.Views.Controls.ChartProperties
         {
             // The labels are greyed through MarkAsDisabled and the pickers through Enabled. Both
             // follow the same condition: the session type is Combined.
-            this.lblExtendedSessionPostRegion.MarkAsDisabled = (this.lblExtendedSessionPreRegion.MarkAsDisabled = (this.GetChartControlProperties().TradingSessionType != MarketTradingSessionType.Combined));
-            this.clrExtendedSessionPostRegion.Enabled = (this.clrExtendedSessionPreRegion.Enabled = (this.GetChartControlProperties().TradingSessionType == MarketTradingSessionType.Combined));
+            this.lblExtendedSessionPostRegion.MarkAsDisabled = (this.lblExtendedSessionPreRegion.MarkAsDisabled = (this.GetChartControlProperties().TradingSessionType != MarketTradingSessionType.Extended));
+            this.clrExtendedSessionPostRegion.Enabled = (this.clrExtendedSessionPreRegion.Enabled = (this.GetChartControlProperties().TradingSessionType == MarketTradingSessionType.Extended));
         }
 
         private void UpdateIntradaySessionControlsEnablityState()
