@@ -2335,7 +2335,6 @@ namespace Common.ServerLogger
         VolumeProfileVisibleRange_Clicked,
         WindowsMenuChartValues,
         WindowsMenuDataBos,
-        CompanySummaryBar_Hidden = company_summary_bar_hidden,
         /// <summary>
         /// Named by the services of the application; appended so earlier values stay unchanged.
         /// </summary>
@@ -2476,6 +2475,9 @@ namespace Common.ServerLogger
         WorkSpace_UpLoadWorkSpaceSilently_Failed,
         WorkSpace_UpLoadWorkSpaceSilently_Succeed,
         MinimizeWindow,
-        ClickOnHeatBar
+        ClickOnHeatBar,
+        // An alias stands last: a member after it would be numbered from it and repeat the
+        // number of the member that follows the one it names.
+        CompanySummaryBar_Hidden = company_summary_bar_hidden
     }
 }
