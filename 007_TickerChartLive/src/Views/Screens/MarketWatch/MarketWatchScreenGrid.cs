@@ -877,7 +877,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                                 return;
                             }
 
-                            BrokersController.OpenBuyScreen(_screen, cell.RowKey);
+                            BrokersController.OpenBuyScreen(_screen, cell.RowKey, null);
                             return;
                         case ColumnDoubleClickWindow.SendeOrderSell:
                             UnAuthorizedFeatureReason sellReason = default(UnAuthorizedFeatureReason);
@@ -887,7 +887,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                                 return;
                             }
 
-                            BrokersController.OpenSellScreen(_screen, cell.RowKey);
+                            BrokersController.OpenSellScreen(_screen, cell.RowKey, null);
                             return;
                         case ColumnDoubleClickWindow.FinancialData:
                             DockableScreensService.Instance.OpenDockableWindow(new CompanyFinancialDataScreenParams(key));

@@ -1321,7 +1321,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
 
         private void BuildContextMenuSymbol()
         {
-            this.ContextMenuSymbol = new ContextMenuSymbolControl(MainMenuID.SymbolsContextMenu, this);
+            this.ContextMenuSymbol = new ContextMenuSymbolControl(175, this);
 
             // Add opening event 
             this.ContextMenuSymbol.Opening += ContextMenuSymbol_Opening;
