@@ -1018,7 +1018,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    return;
 	                }
 
-	                Font columnFont = CustomIGrid1.GetColumnFont(e.RowIndex, e.ColIndex);
+	                Font columnFont = CustomIGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false);
 	                
 	                string s = ConversionUtils.ToString(this.CustomIGrid1.Cells[e.RowIndex, e.ColIndex].Value);
 	                

@@ -1093,7 +1093,7 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
                 if (cell.ColKey.Equals(GridColumnKey.Lock) || cell.ColKey.Equals(GridColumnKey.SingleBrokerGridImage))
                     return;
 
-                var font = CustomIGrid.GetColumnFont(e.RowIndex, e.ColIndex);
+                var font = CustomIGrid.GetColumnFont(e.RowIndex, e.ColIndex, false);
 
                 string realValue = ConversionUtils.ToString(cell.Value);
                 var cellVal = realValue.ToDouble_WithHandlingSpecificValues();

@@ -397,7 +397,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             String text = signal.SignalText;
             float textWidth;
 
-            SizeF textSize = e.G.MeasureString(text, _MarketWatchGrid.GetColumnFont(e.RowIndex, e.ColIndex));
+            SizeF textSize = e.G.MeasureString(text, _MarketWatchGrid.GetColumnFont(e.RowIndex, e.ColIndex, false));
 
             // The text width gets 30 px added for the signal circle and its left margin, plus 10
             // px of padding; for example, text 100 px wide gives a width of 140.

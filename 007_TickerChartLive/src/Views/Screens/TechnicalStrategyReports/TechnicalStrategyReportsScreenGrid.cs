@@ -275,9 +275,9 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			
 			this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Comapny].Value = CustomGridSharedMethods.CreateCellWithIconInfo(companyInfo, companyInfo.Name,FenvoVo.CustomControls.CustomGridControl.GridIconType.NationalIcon);
 			// The sorter is told about each value set, so a live sort can place the new row.
-			GridSorter.CellValueChanged(this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Comapny]);
+			GridSorter.CellValueChanged(this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Comapny], null);
 			this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Last_LST].Value = CustomGridSharedMethods.CreateCellWithIconInfo(companyInfo, companyInfo.SymbolWithoutAbrv, FenvoVo.CustomControls.CustomGridControl.GridIconType.NationalIcon);
-			GridSorter.CellValueChanged(this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Last_LST]);
+			GridSorter.CellValueChanged(this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Last_LST], null);
 			
 		}
 
@@ -401,7 +401,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 				// An empty change cell is given the not-available text once, and the sorter is
 				// notified so the row takes its sorted position.
 				cell.Value = TickerChartLive.Services.TextTranslation.LanguageKeys.General.NAA.GetText(this);
-				this.GridSorter.CellValueChanged(cell);
+				this.GridSorter.CellValueChanged(cell, null);
 			}
 			var columnInfo = TechnicalStrategyReportsService.Instance.GetColumnInfo(cell.ColKey);
 			if (columnInfo == null)

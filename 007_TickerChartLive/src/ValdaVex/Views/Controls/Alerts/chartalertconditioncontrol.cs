@@ -146,7 +146,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 {
                     // Exceptions are logged and not rethrown, so construction always returns, even
                     // if the controls are only partly set up.
-                    ServerLogger.ServerLogger.Instance.LogError(exception);
+                    Common.ServerLogger.ServerLogger.Instance.LogError(exception);
                 }
             }
         }
@@ -167,7 +167,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             }
             catch (Exception exception)
             {
-                ServerLogger.ServerLogger.Instance.LogError(exception);
+                Common.ServerLogger.ServerLogger.Instance.LogError(exception);
             }
         }
 
@@ -424,7 +424,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             }
             catch (Exception exception)
             {
-                ServerLogger.ServerLogger.Instance.LogError(exception);
+                Common.ServerLogger.ServerLogger.Instance.LogError(exception);
             }
         }
 
