@@ -164,7 +164,7 @@ namespace Common
 
         #region Parse double
 
-        public static double ToDouble(string value) {
+        public static double ToDouble(this string value) {
             return double.Parse(value, System.Globalization.NumberStyles.Any, CultureUtils.AppInvariantCulture);
         }
 
@@ -194,7 +194,7 @@ namespace Common
 
 
         // N/A, -N/A-, 20,070 M, 21,714 M, 671.937, 657.294
-        public static bool IsValueSpecialSymbol(string value) {
+        public static bool IsValueSpecialSymbol(this string value) {
             // "n/a" and "-n/a-" match case-sensitively, while FRX matches ignoring case, and any
             // text containing "saudi" in any case counts as special. "0" and empty also count.
             if (string.IsNullOrEmpty(value) || value == "0" || value == "n/a" || value == "-n/a-" || value == "&nbsp;" || value.Equals("FRX", StringComparison.OrdinalIgnoreCase) || value.IndexOf("saudi", StringComparison.OrdinalIgnoreCase) != -1) {

@@ -776,7 +776,7 @@ namespace TickerChartLive.Views.Screens.BigTrades
                     // The row key joins symbol, trade time and trade id, so a trade that arrives
                     // both in the history load and on the stream is shown only once; a second copy
                     // returns here without touching the grid.
-                    var key = record.Company.Symbol + Globals.Delimiter + record.DateTime + Globals.Delimiter + record.Id.FormattedValue;
+                    var key = record.Company.Symbol + TickerChartLive.Properties.Constants.ChartScreenPersistDelimiter + record.DateTime + TickerChartLive.Properties.Constants.ChartScreenPersistDelimiter + record.Id.FormattedValue;
                     if (CustomIGrid1.Rows.KeyExists(key))
                     {
                         return;
@@ -1346,7 +1346,7 @@ namespace TickerChartLive.Views.Screens.BigTrades
         /// </summary>
         protected override string GetPersistString()
         {
-            return GetType() + Globals.Delimiter + WindowGUID;
+            return GetType() + TickerChartLive.Properties.Constants.ChartScreenPersistDelimiter + WindowGUID;
         }
 
         private string GetWatchlistName()

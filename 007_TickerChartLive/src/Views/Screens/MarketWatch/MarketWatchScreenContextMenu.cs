@@ -985,8 +985,8 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             ConcurrentDictionary<string, FieldInfo> companySnapshot = QuotesTopicService.Instance.GetCompanySnapshot(clickedCompanyKey);
             double referenceValue = 0;
 
-            if (companySnapshot != null && companySnapshot.ContainsKey(Fields.LastPrice))
-                referenceValue = companySnapshot[Fields.LastPrice].DoubleValue;
+            if (companySnapshot != null && companySnapshot.ContainsKey(QuoteMessage.LAST_TRADE_PRICE_FIELD))
+                referenceValue = companySnapshot[QuoteMessage.LAST_TRADE_PRICE_FIELD].DoubleValue;
 
             AlertsService.Instance.AddNormalAlert(marketWatchScreen, clickedCompanyKey, referenceValue);
         }
@@ -1018,8 +1018,8 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
             double referenceValue = 0;
 
-            if(companySnapshot!=null && companySnapshot.ContainsKey(Fields.LastPrice))
-                referenceValue = companySnapshot[Fields.LastPrice].DoubleValue;
+            if(companySnapshot!=null && companySnapshot.ContainsKey(QuoteMessage.LAST_TRADE_PRICE_FIELD))
+                referenceValue = companySnapshot[QuoteMessage.LAST_TRADE_PRICE_FIELD].DoubleValue;
 
             // The login check comes after the snapshot read, so a user who is not logged in only
             // sees the message and no order is placed.

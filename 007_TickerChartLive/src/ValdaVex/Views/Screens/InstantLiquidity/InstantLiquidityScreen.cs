@@ -1216,7 +1216,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             double total = inValue + outValue;
 
             double diff = inValue - outValue;
-            this.SetValue(recordInfo.Key, "Diff", Common.Global.UqComServerConnFactory.UFormat.FormatField("Diff", Common.ConversionUtils.ToString(diff), this.companySymbol), true, true);
+            this.SetValue(recordInfo.Key, "Diff", Common.FormattingValuesUtilsForLive.Instance.FormatField("Diff", Common.ConversionUtils.ToString(diff), this.companySymbol), true, true);
 
             double percent = 0;
             // If both sides are zero, total is 0 and percent stays 0 to avoid dividing by zero.
@@ -1224,7 +1224,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             {
                 percent = inValue / total * 100;
             }
-            this.SetValue(recordInfo.Key, "LiquidityBar", Common.Global.UqComServerConnFactory.UFormat.FormatField("LiquidityBar", Common.ConversionUtils.ToString(percent), this.companySymbol), true, true);
+            this.SetValue(recordInfo.Key, "LiquidityBar", Common.FormattingValuesUtilsForLive.Instance.FormatField("LiquidityBar", Common.ConversionUtils.ToString(percent), this.companySymbol), true, true);
 
             // The chart point uses the formatted Diff text, so it follows whatever the formatter
             // outputs. Plotting again under the same key hands AddPoint an x value already in the
@@ -1244,7 +1244,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             double cellValue = cell.AuxValue2 != null ? Common.ConversionUtils.ToDouble(Common.ConversionUtils.ToString(cell.AuxValue2)) : 0;
 
             cell.AuxValue2 = cellValue + Common.ConversionUtils.ToDouble(newValue);
-            cell.Value = Common.Global.UqComServerConnFactory.UFormat.FormatField(colKey, Common.ConversionUtils.ToString(cell.AuxValue2), this.companySymbol);
+            cell.Value = Common.FormattingValuesUtilsForLive.Instance.FormatField(colKey, Common.ConversionUtils.ToString(cell.AuxValue2), this.companySymbol);
 
             if (isRealTime)
             {
