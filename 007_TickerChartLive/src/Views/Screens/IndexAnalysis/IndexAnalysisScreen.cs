@@ -1067,11 +1067,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                StringFormat format = null;
 	                if (GlobalFlags.IsArabic)
 	                {
-	                    format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DefaultFormat, StringAlignment.Center, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
+	                    format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
 	                }
 	                else
 	                {
-	                    format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DefaultFormat, StringAlignment.Center, StringAlignment.Center);
+	                    format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Center);
 	                }
 
 	                SolidBrush brush2 = new SolidBrush(transparent);
@@ -1803,7 +1803,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                }
 	            }
 
-	            StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DefaultFormat, StringAlignment.Far, StringAlignment.Near, StringFormatFlags.DirectionRightToLeft);
+	            StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Far, StringAlignment.Near, StringFormatFlags.DirectionRightToLeft);
 
 	            num = (int) (((_PnlChartIndexInfo.Width - ((int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont).Width)) / 2.0));
 	            SolidBrush brush4 = new SolidBrush(_IndexName_FontColor);
@@ -1972,7 +1972,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 
-	                StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DefaultFormat, StringAlignment.Far, StringAlignment.Near, StringFormatFlags.DirectionRightToLeft);
+	                StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Far, StringAlignment.Near, StringFormatFlags.DirectionRightToLeft);
 	                
 	                // The right-to-left layout puts the name against the right edge and draws the
 	                // value and its unit from the left edge.

@@ -355,7 +355,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             ChartOrderControl control = GetObjectAt((int)e.HitInfo.X, (int)e.HitInfo.Y);
             if (control != null)
             {
-                e.HitInfo.HitType = FormulaHitType.CalsaNorOrderDrawing;
+                e.HitInfo.HitType = FormulaHitType.htTradingOrder;
             }
         }
 
@@ -569,7 +569,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             // When no order is being dragged and the pointer is off every order, the hover and
             // tooltip state is cleared. The redraw is only requested when an order had been shown,
             // which avoids repainting on every move over empty chart.
-            if (currentlyMovingChartOrder == null && m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.CalsaNorOrderDrawing)
+            if (currentlyMovingChartOrder == null && m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.htTradingOrder)
             {
                 repaint = this.currentlyShownChartOrder != null;
                 this.HideToolTip();
@@ -656,7 +656,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
                 return;
             }
 
-            if (currentlyMovingChartOrder == null && m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.CalsaNorOrderDrawing)
+            if (currentlyMovingChartOrder == null && m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.htTradingOrder)
             {
                 return;
             }
@@ -853,7 +853,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
                 return;
             }
 
-            if (m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.CalsaNorOrderDrawing)
+            if (m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.htTradingOrder)
             {
                 return;
             }
@@ -902,7 +902,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
                 return;
             }
 
-            if (m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.CalsaNorOrderDrawing)
+            if (m_ChartControl.ChartWinControl1.Chart.GetHitInfo(e.X, e.Y).HitType != FormulaHitType.htTradingOrder)
             {
                 return;
             }
