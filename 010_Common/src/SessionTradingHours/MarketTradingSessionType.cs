@@ -22,5 +22,7 @@ namespace Common.SessionTradingHours
         ExtSessionNoVolumeData = 6,
         ExtSessionWithVolumeData = Extended,
         RegularAndExtendedTradingSessions = Extended
+        // The session of a market that trades only within the day; tick charts are refused on it.
+        IntraDay = PRE_OPEN_MARKET_CLOSE + 1
     }
 }
