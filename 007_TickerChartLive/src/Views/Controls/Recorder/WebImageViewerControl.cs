@@ -70,7 +70,7 @@ namespace TickerChartLive.Views.Controls.Recorder
             LoadingPanel.Dock = DockStyle.Fill;
             Controls.Add(LoadingPanel);
             WaitForUrlCreation = false;
-            uiInvoker = new UiInvokerUtils(this);
+            uiInvoker = new UiInvokerUtils(this, false);
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.OpenLinkInBrowser;
 using TickerChartLive.Services.TextTranslation;
-using TickerChartToolTip = TickerChartLive.Controls.Communications.TickerChartToolTip;
 
 namespace TickerChartLive.Views.Controls.ScreenShot
 {
@@ -212,7 +211,7 @@ namespace TickerChartLive.Views.Controls.ScreenShot
                     ObtaRia.Main.CurrentTheme.MainMenu_Toolbar_StatusbarItem_RecordingBackColor, 2);
             // "BackColor" is passed as the property name, but SetAnimatedPropertyValue ignores the
             // name and always drives the inner text box's BackColor. The animation lasts 500 ms.
-            _copyAnimation = new FlashingColorAnimationObject(this, "BackColor", 500, finalColor.ToArgb());
+            _copyAnimation = new FlashingColorAnimationObject(this, "BackColor", 500, finalColor.ToArgb(), null);
 
             Clipboard.Clear();
             Clipboard.SetText(_responseUrl);

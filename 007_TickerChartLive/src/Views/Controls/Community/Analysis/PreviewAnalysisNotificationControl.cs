@@ -780,7 +780,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 return;
 
             _flashingColorAnimationObject = new FlashingColorAnimationObject
-            (this, FlashingColorAnimationObject.PropertyNames.BACK_COLOR,
+            (this, AnimationProperty.Animation_BackColor,
             250, ObtaRia.Main.CurrentTheme.Community_NotificationColor.ToArgb(), null, 2);
 
             AnimationService.Instance.StartAnimation(_flashingColorAnimationObject);
