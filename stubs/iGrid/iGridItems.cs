@@ -137,7 +137,17 @@ namespace EvteRio.Windows.iGridLib.Collections
             this.grid = grid;
         }
 
-        public int Count { get { return items.Count; } }
+        public int Count
+        {
+            get { return items.Count; }
+            set
+            {
+                while (items.Count < value)
+                    Add();
+                while (items.Count > value)
+                    RemoveAt(items.Count - 1);
+            }
+        }
 
         public iGCol this[int index] { get { return items[index]; } }
 
