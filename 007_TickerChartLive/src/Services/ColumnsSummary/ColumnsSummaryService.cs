@@ -26,6 +26,11 @@ namespace TickerChartLive.Services.ColumnsSummary
         public const string FirstColumnRowKey = "riw/1";
         public const string SecondColumnRowKey = "riw/2";
 
+        /// <summary>
+        /// The text of a summary that has no value ("-", as its calculated values show it).
+        /// </summary>
+        public const string TextBlank = "-";
+
 
         //static variable
         private static ColumnsSummaryService _instance;
