@@ -49,6 +49,11 @@ namespace FenvoVo.TickerChartTextBox
         /// </summary>
         public event KeyPressEventHandler KeyPressed;
 
+        /// <summary>
+        /// Raised after the scroll range has been set anew for the text.
+        /// </summary>
+        public event EventHandler ScrollbarsUpdated;
+
         #region PROPERTIES
         public int CharWidth { get; set; }
         public int CharHeight { get; set; }
@@ -197,6 +202,22 @@ namespace FenvoVo.TickerChartTextBox
         /// <summary>
         /// Removes the selected text.
         /// </summary>
+        /// <summary>
+        /// Puts the selected text on the clipboard; with nothing selected the clipboard stays as
+        /// it is.
+        /// </summary>
+        public void Copy()
+        {
+            if (selectionLength > 0)
+                Clipboard.SetText(SelectedText);
+        }
+
+        public void SelectAll()
+        {
+            SelectionStart = 0;
+            SelectionLength = text.Length;
+        }
+
         public void ClearSelected()
         {
             if (selectionLength > 0) { InsertText(""); }
@@ -306,6 +327,8 @@ namespace FenvoVo.TickerChartTextBox
             }
             AutoScrollMinSize = new Size(LeftIndent + (longest + 1) * CharWidth, (LinesCount + 1) * CharHeight);
             Invalidate();
+            if (ScrollbarsUpdated != null)
+                ScrollbarsUpdated(this, EventArgs.Empty);
         }
 
         public void DoCaretVisible()

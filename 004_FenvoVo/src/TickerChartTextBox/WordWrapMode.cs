@@ -21,6 +21,7 @@ namespace FenvoVo.TickerChartTextBox
         /// <summary>
         /// Text will be wrapped on char boundaries.        
         /// </summary>
-        CharWrapPreferredWidth
+        CharWrapPreferredWidth,
+        Default = WordWrapControlWidth
     }
 }

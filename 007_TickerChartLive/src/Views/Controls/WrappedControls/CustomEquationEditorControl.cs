@@ -354,7 +354,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
 
                 // Only compilation is attempted; nothing is evaluated. Any parse exception means
                 // invalid math logic, and the text is lowered first.
-                Expression.Compile(temp.ToLower(), true, true);
+                Expression.Compile(temp.ToLower(), true);
                 return true;
             }
             catch (Exception) { return false; }
