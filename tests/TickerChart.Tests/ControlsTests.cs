@@ -1,9 +1,12 @@
 using System.Collections;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Common;
 using Common.Animation;
 using FenvoVo.Menu.ContextMenu;
+using FenvoVo.Menu.FlatMenu;
+using System.Windows.Forms;
 using ObtaRia;
 using Xunit;
 
@@ -87,6 +90,20 @@ namespace TickerChart.Tests
                 if (i > 0)
                     Assert.True(string.CompareOrdinal((string)icons[i - 1].Key, (string)icons[i].Key) < 0);
             }
+        }
+
+        [Fact]
+        public void ControlDropDownOpensUnderItsItemWithTheWholeControl()
+        {
+            ToolStripDropDownButton item = new ToolStripDropDownButton("Drawings");
+            Panel grid = new Panel { Size = new Size(120, 90) };
+
+            FlatMenuControlHostDropDown dropDown = new FlatMenuControlHostDropDown(item, grid);
+
+            Assert.Same(dropDown, item.DropDown);
+            ToolStripControlHost host = Assert.IsType<ToolStripControlHost>(Assert.Single(dropDown.Items.Cast<ToolStripItem>()));
+            Assert.Same(grid, host.Control);
+            Assert.Equal(new Size(120, 90), host.Size);
         }
     }
 }
