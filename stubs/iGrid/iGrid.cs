@@ -48,6 +48,10 @@ namespace EvteRio.Windows.iGridLib
         public readonly iGTreeLines TreeLines = new iGTreeLines();
         public readonly iGGroupBox GroupBox = new iGGroupBox();
         public readonly iGDefaultRow DefaultRow = new iGDefaultRow();
+        /// <summary>The styles new columns take.</summary>
+        public readonly iGColPattern DefaultCol = new iGColPattern();
+        /// <summary>The style of the row text cells.</summary>
+        public readonly iGColPattern RowTextCol = new iGColPattern();
         public readonly iGScrollBarSettings ScrollBarSettings = new iGScrollBarSettings();
         public readonly iGLayout LayoutObject;
 
@@ -1171,7 +1175,7 @@ namespace EvteRio.Windows.iGridLib
         /// <summary>Opens the text box over the current cell with its text, unless the cell is read-only.</summary>
         public bool RequestEditCurCell()
         {
-            if (curCell == null || FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet) == iGBool.True) return false;
+            if (curCell == null || (curCell.ReadOnly != iGBool.NotSet ? curCell.ReadOnly : FirstSet(curCell, style => style.ReadOnly, iGBool.NotSet)) == iGBool.True) return false;
             editingCell = curCell;
             curCell.EnsureVisible();
             TextBox.Bounds = curCell.Bounds;
