@@ -54,7 +54,7 @@ namespace ObtaRia
         /// <summary>
         /// The light-blue variant of the light theme, made once on first use.
         /// </summary>
-        private static cls_Theme LightBlueTheme
+        public static cls_Theme LightBlueTheme
         {
             get
             {

@@ -184,12 +184,12 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                     }
                 case 2:
                     {
-                        PicThemeImage.Image = BlueTheme.Application_Settings_Image_ThemeSettings_CurrentTheme;
+                        PicThemeImage.Image = LightBlueTheme.Application_Settings_Image_ThemeSettings_CurrentTheme;
                         break;
                     }
                 case 3:
                     {
-                        PicThemeImage.Image = WhiteTheme.Application_Settings_Image_ThemeSettings_CurrentTheme;
+                        PicThemeImage.Image = LightTheme.Application_Settings_Image_ThemeSettings_CurrentTheme;
                         break;
                     }
             }
