@@ -21,8 +21,8 @@ namespace Common.SessionTradingHours
         /// </summary>
         ExtSessionNoVolumeData = 6,
         ExtSessionWithVolumeData = Extended,
-        RegularAndExtendedTradingSessions = Extended
+        RegularAndExtendedTradingSessions = Extended,
         // The session of a market that trades only within the day; tick charts are refused on it.
-        IntraDay = PRE_OPEN_MARKET_CLOSE + 1
+        IntraDay = ExtSessionNoVolumeData + 1
     }
 }
