@@ -41,7 +41,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         /// </summary>
         public MessageFromTradeStationServerDialog(string errorMessage)
         {
-            Settings.Default.CheckLicense();
+            Properties.Settings.Default.CheckLicense();
 
             m_errorMessage   = errorMessage;
             m_errorImage     = Main.CurrentTheme.MessageBox_ErrorImage;

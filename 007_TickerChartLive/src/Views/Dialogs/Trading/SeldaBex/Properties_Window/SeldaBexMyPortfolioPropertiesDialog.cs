@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
         public SeldaBexMyPortfolioPropertiesDialog(clsSeldaBexMyPortfolioProperties properties)
             : base()
         {
-            Settings.Default.CheckLicense();
+            Properties.Settings.Default.CheckLicense();
             this.AutoScaleMode = AutoScaleMode.None;
             this.StartPosition = FormStartPosition.CenterParent;
             InitializeComponent();
