@@ -88,3 +88,49 @@ public static class TickerChart_Auto_Obfuscation_Code
     {
     }
 }
+
+// C.O[number] hides a string behind an indexer; it decodes nothing either: it gives back the
+// number as text.
+public static class C
+{
+    public sealed class HiddenTable
+    {
+        public object this[int id]
+        {
+            get { return id.ToString(CultureInfo.InvariantCulture); }
+        }
+    }
+
+    public static readonly HiddenTable O = new HiddenTable();
+}
+
+// clsAmp._ampSig() is an integrity call that the streamers make first in their constructors; it
+// does nothing.
+public static class clsAmp
+{
+    public static void _ampSig()
+    {
+    }
+}
+
+namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
+{
+    // Keys.Init() is an integrity call that the technical functions' catalogue makes first in its
+    // constructor; it does nothing.
+    public static class Keys
+    {
+        public static void Init()
+        {
+        }
+    }
+}
+
+// BearVsBull.tE1kD1vbB hides the formula utilities' strings; it decodes nothing: it gives back the
+// number as text.
+public static class BearVsBull
+{
+    public static string tE1kD1vbB(int id)
+    {
+        return id.ToString(CultureInfo.InvariantCulture);
+    }
+}
