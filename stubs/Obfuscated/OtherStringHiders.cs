@@ -113,18 +113,6 @@ public static class clsAmp
     }
 }
 
-namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
-{
-    // Keys.Init() is an integrity call that the technical functions' catalogue makes first in its
-    // constructor; it does nothing.
-    public static class Keys
-    {
-        public static void Init()
-        {
-        }
-    }
-}
-
 // BearVsBull.tE1kD1vbB hides the formula utilities' strings; it decodes nothing: it gives back the
 // number as text.
 public static class BearVsBull

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
-    public class AvailableTechnicalFunctions
+    public partial class AvailableTechnicalFunctions
     {
         #region Variables
 
