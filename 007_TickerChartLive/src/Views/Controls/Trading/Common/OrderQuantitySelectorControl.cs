@@ -116,8 +116,8 @@ namespace TickerChartLive.Views.Controls.Trading.Common
             btnCalculator.Size = new Size(Height - 5, Height);
             btnCalculator.Location = new Point(Width - btnCalculator.Width - 5, 0);
             btnCalculator.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | (GlobalFlags.IsArabic ? AnchorStyles.Left : AnchorStyles.Right);
-            btnCalculator.InactiveImage = ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Calc.SetImageOpacity(0.5f);
-            btnCalculator.ActiveImage = ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Calc.SetImageOpacity(0.5f);
+            btnCalculator.InactiveImage = global::Common.DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Calc, 0.5f);
+            btnCalculator.ActiveImage = global::Common.DrawingUtils.SetImageOpacity(ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Calc, 0.5f);
             btnCalculator.HighlightedImage = ObtaRia.Main.CurrentTheme.PaperTrading_OrderDetails_Calc;
 
             btnCalculator.MouseClick += BtnCalculator_MouseClick;

@@ -112,8 +112,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             imgQytCalc.Size = new Size(16, 20);
             // The inactive and active images are the same half-opacity icon. Only the highlighted
             // state shows it at full opacity.
-            imgQytCalc.InactiveImage = Main.CurrentTheme.TradeStation_OrderDetails_Calc.SetImageOpacity(0.5f);
-            imgQytCalc.ActiveImage = Main.CurrentTheme.TradeStation_OrderDetails_Calc.SetImageOpacity(0.5f);
+            imgQytCalc.InactiveImage = global::Common.DrawingUtils.SetImageOpacity(Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
+            imgQytCalc.ActiveImage = global::Common.DrawingUtils.SetImageOpacity(Main.CurrentTheme.TradeStation_OrderDetails_Calc, 0.5f);
             imgQytCalc.HighlightedImage = Main.CurrentTheme.TradeStation_OrderDetails_Calc;
             imgQytCalc.Tooltip = Messages.OpenQuantityCalculator;
             imgQytCalc.Click += ImgQytCalcOnClick;
