@@ -22,4 +22,12 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
         public static string Limit { get { return TcTextTranslation.ArabizingFormText("Limit"); } }
     }
+
+    /// <summary>
+    /// Tooltips of the TradeStation order details controls.
+    /// </summary>
+    public static class Messages
+    {
+        public static string OpenQuantityCalculator { get { return TcTextTranslation.ArabizingFormText("Open the quantity calculator"); } }
+    }
 }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TickerChartDocking.Docking;
 using TickerChartLive.Services;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
-using WinFormsControlResource = Properties.Resource;
 using TickerChartLive_Properties;
 namespace TickerChartLive.Views.Screens.Trading.TradeStation
 {
