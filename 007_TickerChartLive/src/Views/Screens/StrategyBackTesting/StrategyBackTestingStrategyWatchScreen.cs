@@ -24,6 +24,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 	using Services.ApplicationProperties;
 	using Services.ApplicationsSharedMethods;
 	using Services.AuthorizationSession;
+	using TcAppSDataStore = Common.FormattingValuesUtilsForLive;
 	using Services.Login;
 	using Services.Screens;
 	using Services.BackTesting;
