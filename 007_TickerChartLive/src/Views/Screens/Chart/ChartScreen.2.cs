@@ -83,8 +83,8 @@ namespace TickerChartLive.Views.Screens.Chart
 		private void ShowChartAnnouncementToolTipRequested(AnnotationOnChart annotationOnChart)
 		{
 			List<DateTime> announcementDates = duc.Annotations.GetNewsDatesInAPlotDate(annotationOnChart.PlotDate);
-			CompanyAnnouncementsToolTip.Instance.BuildAnnouncements(ChartAnnouncementsService.Instance.GetCompanyAnnouncementsByDate(this.CompanySymbol, announcementDates));
-			ToolTipService.Instance.Show(CompanyAnnouncementsToolTip.Instance, this.duc.ChartWinControl1, this.duc.RectangleToScreen(annotationOnChart.Rect));
+			Views.Controls.Announcement.ChartAnnouncementsToolTip.Instance.TickAnnouncementNodes = ChartAnnouncementsService.Instance.GetCompanyAnnouncementsByDate(this.CompanySymbol, announcementDates);
+			ToolTipService.Instance.Show(Views.Controls.Announcement.ChartAnnouncementsToolTip.Instance, this.duc.ChartWinControl1, this.duc.RectangleToScreen(annotationOnChart.Rect));
 		}
 
 		private void OpenAnnouncementDetailsDialog(string announcementId)
