@@ -72,7 +72,10 @@ namespace Common
             NoWrap_NoClip_LineLimit = NoWrapNoClip,
             OneLineString = NoWrap,
             SingleLine = NoWrap,
-            StringFormatType_ClientTrimmingWithoutWrap = NoWrap
+            StringFormatType_ClientTrimmingWithoutWrap = NoWrap,
+            Rtl = DEFAULT,
+            IGrid = DEFAULT,
+            NewLineEllipsis = Ellipsis
         }
 
         /// <summary>
