@@ -15,11 +15,27 @@ namespace Common
         }
 
         /// <summary>
+        /// The value with the given number of decimal places.
+        /// </summary>
+        public string ToStringFormattedAccordingToMarket(string symbol, double value, int decimalPlaces)
+        {
+            return ToStringFormattedAccordingToMarket(symbol, value, "F" + ConversionUtils.ToString(decimalPlaces));
+        }
+
+        /// <summary>
         /// The value in the symbol market's default number format.
         /// </summary>
         public string ToStringFormattedAccordingToMarket(string symbol, double value)
         {
             return ToStringFormattedAccordingToMarket(symbol, value, "");
+        }
+
+        /// <summary>
+        /// The value rounded to the decimal places the caller prefers for the symbol's market.
+        /// </summary>
+        public double RoundAccordingToMarket(string symbol, double value, int preferredDecimalPlaces)
+        {
+            return System.Math.Round(value, preferredDecimalPlaces);
         }
     }
 }

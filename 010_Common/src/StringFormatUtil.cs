@@ -73,6 +73,9 @@ namespace Common
             OneLineString = NoWrap,
             SingleLine = NoWrap,
             StringFormatType_ClientTrimmingWithoutWrap = NoWrap,
+            Normal = DEFAULT,
+            // The format text is measured with.
+            TickerChartCalc = GenericTypographic,
             Rtl = DEFAULT,
             IGrid = DEFAULT,
             NewLineEllipsis = Ellipsis

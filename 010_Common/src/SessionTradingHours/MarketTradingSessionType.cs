@@ -13,6 +13,16 @@ namespace Common.SessionTradingHours
         Normal,
         REGULAR,
         PRE_OPEN_MARKET_CLOSE,
-        Sod = Regular
+        Sod = Regular,
+        RegularSession = Regular,
+        /// <summary>
+        /// The extended session is traded but its bars carry no volume, so charts keep to the
+        /// regular session's hours.
+        /// </summary>
+        ExtSessionNoVolumeData = 6,
+        ExtSessionWithVolumeData = Extended,
+        RegularAndExtendedTradingSessions = Extended,
+        // The session of a market that trades only within the day; tick charts are refused on it.
+        IntraDay = ExtSessionNoVolumeData + 1
     }
 }
