@@ -57,6 +57,18 @@ namespace Common
             return Convert.ToString(value, CultureUtils.AppInvariantCulture);
         }
 
+        /// <summary>
+        /// The grouping a number is written with: ThousandOnly groups the thousands and shows no
+        /// decimals.
+        /// </summary>
+        public enum SeparatorType {
+            ThousandOnly
+        }
+
+        public static string ToString(double value, SeparatorType separatorType) {
+            return value.ToString("#,##0", CultureUtils.AppInvariantCulture);
+        }
+
         public static string ToString(double value, string format) {
             return value.ToString(format, CultureUtils.AppInvariantCulture);
         }
