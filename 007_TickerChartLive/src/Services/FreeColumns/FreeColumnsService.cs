@@ -30,6 +30,11 @@ namespace TickerChartLive.Services.FreeColumns
     {
         #region Data members
 
+        /// <summary>
+        /// The Id a new free column carries until its first save.
+        /// </summary>
+        public readonly string UnsavedIDSymbol = "*";
+
         private static FreeColumnsService instance;
 
         private FreeColumnsLoader mFreeColumnsLoader;
