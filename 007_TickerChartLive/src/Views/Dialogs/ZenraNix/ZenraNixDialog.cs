@@ -302,7 +302,7 @@ namespace TickerChartLive.Views.Dialogs.ZenraNix
                     return new MsClientSDK.SBarData[0];
                 }
                 // Get History
-                var chartHistoricalData = TickerChartLive.Services.Database.HistoricalDataService.Instance.GetHistoricalData(this, symbol, EnumIntervals, 1, new TickerChartLive.Services.ChartPeriods.PeriodInfo(Global.EnumPeriods.Ful), true, Common.SessionTradingHours.MarketTradingSessionType.Normal);
+                var chartHistoricalData = TickerChartLive.Services.Database.HistoricalDataService.Instance.GetHistoricalData(this, symbol, EnumIntervals, 1, new TickerChartLive.Services.ChartPeriods.PeriodInfo(Global.EnumPeriods.All), true, Common.SessionTradingHours.MarketTradingSessionType.Normal);
                 if (chartHistoricalData == null)
                 {
                     return new MsClientSDK.SBarData[0];
@@ -342,10 +342,10 @@ namespace TickerChartLive.Views.Dialogs.ZenraNix
                     try
                     {
                         MsClientSDK.SBarData sh = default(MsClientSDK.SBarData);
-                        sh.close = (float)TickerChartLive.Services.ApplicationSettings.MathematicOperations.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Closes[i], priceRNDF);
-                        sh.high = (float)TickerChartLive.Services.ApplicationSettings.MathematicOperations.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Highs[i], priceRNDF);
-                        sh.open = (float)TickerChartLive.Services.ApplicationSettings.MathematicOperations.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Opens[i], priceRNDF);
-                        sh.low = (float)TickerChartLive.Services.ApplicationSettings.MathematicOperations.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Lows[i], priceRNDF);
+                        sh.close = (float)FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Closes[i], priceRNDF);
+                        sh.high = (float)FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Highs[i], priceRNDF);
+                        sh.open = (float)FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Opens[i], priceRNDF);
+                        sh.low = (float)FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(symbol, chartHistoricalData.Lows[i], priceRNDF);
                         // The cast to uint drops fractions, for example 2500.9 becomes 2500.
                         sh.volume = (uint)(chartHistoricalData.Volumes[i] / volFactor);
                         if (EnumIntervals == Global.EnumIntervals.Minute)
