@@ -68,6 +68,11 @@ namespace ManagedRuntime
         {
             return BitConverter.ToString(hidden);
         }
+
+        public static string ToString(byte[] hidden, int first, int second)
+        {
+            return BitConverter.ToString(hidden);
+        }
     }
 }
 
