@@ -552,6 +552,12 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
         {
         }
 
+        // A company chosen in the search box becomes the screen's company.
+        private void AutoCompleteTextBox_ItemSelected(CompanyRowInfo company)
+        {
+            CompanySymbol = company.Symbol;
+        }
+
         public void UpdateAutoLinkScreen(string symbol)
         {
             CompanySymbol = symbol;

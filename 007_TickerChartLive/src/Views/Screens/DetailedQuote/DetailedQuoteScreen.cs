@@ -1384,6 +1384,12 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
 
         }
 
+        // A company chosen in the search box becomes the screen's company.
+        private void AutoCompleteTextBox_Item_Selected(CompanyRowInfo company)
+        {
+            CompanySymbol = company.Symbol;
+        }
+
         public void UpdateAutoLinkScreen(string symbol)
         {
             CompanySymbol = symbol;
