@@ -14,7 +14,15 @@ namespace Common.SessionTradingHours
         REGULAR,
         PRE_OPEN_MARKET_CLOSE,
         Sod = Regular,
+        RegularSession = Regular,
+        /// <summary>
+        /// The extended session is traded but its bars carry no volume, so charts keep to the
+        /// regular session's hours.
+        /// </summary>
+        ExtSessionNoVolumeData = 6,
+        ExtSessionWithVolumeData = Extended,
+        RegularAndExtendedTradingSessions = Extended,
         // The session of a market that trades only within the day; tick charts are refused on it.
-        IntraDay = PRE_OPEN_MARKET_CLOSE + 1
+        IntraDay = ExtSessionNoVolumeData + 1
     }
 }

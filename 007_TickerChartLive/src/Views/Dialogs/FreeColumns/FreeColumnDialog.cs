@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         {
             this.LstFreeColumns.SuspendLayout();
             this.LstFreeColumns.Items.Clear();
-            foreach (FreeColumnInfo freeColumnInfo in FreeColumnsService.Instance.GetAllFreeColumnsInfo())
+            foreach (FreeColumnInfo freeColumnInfo in FreeColumnsService.Instance.GetAllFreeColumnsInfo(FreeColumnsIncludedType.SecuredFreeColumns | FreeColumnsIncludedType.NonSecuredFreeColumns | FreeColumnsIncludedType.NumericFreeColumns | FreeColumnsIncludedType.NonNumericFreeColumns))
             {
                 var newItem = new CustomListBoxItem(freeColumnInfo.Caption, freeColumnInfo.Id);
                 this.LstFreeColumns.Items.Add(newItem);
@@ -326,7 +326,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             IEnumerator<IDockContent> itr;
             // The enumerator is walked by hand and disposed in finally, the same cleanup a foreach
             // would do.
-            itr = MDI.Instance.StdDocking.Contents.GetEnumerator();
+            itr = MDI.Instance.dockPanel.Contents.GetEnumerator();
             try
             { 
                 while (itr.MoveNext())
