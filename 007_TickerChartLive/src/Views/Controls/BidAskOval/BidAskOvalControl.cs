@@ -10,6 +10,7 @@ using FenvoVo.ToolTips;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.TextTranslation;
 using ObtaRia;
+using Market = Common.Market;
 namespace TickerChartLive.Views.Controls.BidAskOval
 {
 	/// <summary>

@@ -484,7 +484,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
                 TDT_MeasureCandle_Click);
 
             magnet = CreateMenuItem(
-                TcTextTranslation.ArabizingFormText(text: "magnet", userinterfaceId: 114),
+                TcTextTranslation.ArabizingFormText("magnet", 114),
                 ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_Without,
                 null,
                 TDT_Magnet_Click);

@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.MoreOptionsContextMenu
             // This item has no click handler of its own. It only opens the submenu that
             // LoadMovingAverages fills.
             movingAveragesMenuItem = AddMenuItem(
-                             TcTextTranslation.ArabizingFormText("Moving Averages", 313), Main.CurrentTheme.Chart_Toolbar_Chart_MovingAverages, null);
+                             TcTextTranslation.ArabizingFormText("Moving Averages", 313), Main.CurrentTheme.Chart_Toolbar_Chart_MovingAverages, null, null);
             LoadMovingAverages();
             #endregion
 
