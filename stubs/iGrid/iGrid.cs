@@ -105,6 +105,7 @@ namespace EvteRio.Windows.iGridLib
         public event EventHandler AfterContentsSorted;
         public event EventHandler SelectionChanged;
         public event EventHandler CurCellChanged;
+        public event EventHandler CurRowChanged;
         public event EventHandler HScrollBarValueChanged;
         public event EventHandler VScrollBarValueChanged;
         public event EventHandler VScrollBarVisibleChanged;
@@ -231,8 +232,10 @@ namespace EvteRio.Windows.iGridLib
             get { return curCell; }
             set
             {
+                iGRow oldRow = curCell != null ? curCell.Row : null;
                 curCell = value;
                 if (CurCellChanged != null) CurCellChanged(this, EventArgs.Empty);
+                if (CurRowChanged != null && (value != null ? value.Row : null) != oldRow) CurRowChanged(this, EventArgs.Empty);
                 Invalidate();
             }
         }
