@@ -8,7 +8,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
 
-    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row }
+    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended }
 
     public enum iGBool { NotSet, True, False }
 
@@ -24,9 +24,9 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine }
+    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat }
 
-    public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol }
+    public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol, CellArea = CellsArea, Extend = ExtendToLastCol, ExtendedSheet = ExtendToLastCol, Fill = Both }
 
     [Flags]
     public enum iGCustomDrawFlags { None = 0, Background = 1, Foreground = 2, DrawValue = 4, FillBackground = 8, ForeComplete = 16, Text = 32 }
@@ -48,7 +48,9 @@ namespace EvteRio.Windows.iGridLib
         CancelCurCellEdit,
         EndEditMode,
         NoSelection,
-        EndCurrentEdit
+        EndCurrentEdit,
+        UpLeft,
+        DeselectCurrentCell
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }
@@ -84,7 +86,7 @@ namespace EvteRio.Windows.iGridLib.ControlPaint
 
 namespace EvteRio.Windows.iGridLib.ScrollBar
 {
-    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto }
+    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide }
 }
 
 namespace EvteRio.Windows.iGridLib.Renderer
