@@ -89,6 +89,36 @@ namespace TickerChartLib
         public Color BorderColor = Color.DimGray;
         public Brush TextBrush = Brushes.White;
 
+        public FormulaLabel()
+        {
+        }
+
+        public FormulaLabel(Color backColor, Color borderColor)
+        {
+            BGColor = backColor;
+            BorderColor = borderColor;
+        }
+
+        /// <summary>
+        /// Draws the box and its text in the given brush, placed across the box by align and
+        /// centred down it; transpose writes the text top to bottom.
+        /// </summary>
+        public void DrawString(Graphics g, string text, Font font, Brush textBrush, FormulaAlign align, RectangleF rect, bool transpose)
+        {
+            using (Brush back = new SolidBrush(BGColor))
+                g.FillRectangle(back, rect);
+            using (Pen border = new Pen(BorderColor))
+                g.DrawRectangle(border, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = align == FormulaAlign.Left ? StringAlignment.Near : align == FormulaAlign.Right ? StringAlignment.Far : StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                if (transpose)
+                    format.FormatFlags |= StringFormatFlags.DirectionVertical;
+                g.DrawString(text, font, textBrush, rect, format);
+            }
+        }
+
         public void Draw(Graphics g, string text, Font font, RectangleF rect)
         {
             using (Brush back = new SolidBrush(BGColor))

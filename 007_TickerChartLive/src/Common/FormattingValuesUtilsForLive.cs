@@ -26,6 +26,23 @@ namespace Common
         }
 
         // Public members
+        /// <summary>
+        /// The value with at least numberOfForcedDecimals and at most decimalPlaces decimals.
+        /// </summary>
+        public string ToStringFormattedAccordingToDecimalPlaces(double value, int decimalPlaces, int numberOfForcedDecimals)
+        {
+            return value.ToString("0." + new string('0', numberOfForcedDecimals) + new string('#', Math.Max(0, decimalPlaces - numberOfForcedDecimals)));
+        }
+
+        /// <summary>
+        /// The value rounded to the nearest multiple of the tick size; a tick size of zero or less
+        /// leaves it as it is.
+        /// </summary>
+        public double RoundAccordingToTickSize(double tickSize, double value)
+        {
+            return tickSize > 0 ? Math.Round(Math.Round(value / tickSize) * tickSize, 10) : value;
+        }
+
         public string FormatField(string key, string value, string symbol)
         {
             try

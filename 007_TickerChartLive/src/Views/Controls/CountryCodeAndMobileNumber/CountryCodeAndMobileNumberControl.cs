@@ -7,6 +7,7 @@ using Common;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.TextTranslation;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 {
 	/// <summary>

@@ -8,6 +8,7 @@ using FenvoVo;
 using FenvoVo.CustomControls;
 using Theme = ObtaRia;
 using FontMapper = Common.FontMapper;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.Trading.Common
 {

@@ -28,6 +28,7 @@ using TickerChartLive_Properties;
 using ObtaRia;
 using Common;
 using Common.Market;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 {

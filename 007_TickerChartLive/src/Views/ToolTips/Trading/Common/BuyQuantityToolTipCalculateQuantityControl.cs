@@ -8,6 +8,7 @@ using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Views.ToolTips;
 using ObtaRia;
 using TickerChartLive.Services.TextTranslation;
+using NumberFormatter = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.ToolTips.Trading.Common
 {

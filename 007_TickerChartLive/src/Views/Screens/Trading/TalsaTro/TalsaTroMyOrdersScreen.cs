@@ -1,0 +1,166 @@
+namespace TickerChartLive.Views.Screens.Trading.TalsaTro
+{
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using Common;
+    using EvteRio.Windows.iGridLib;
+    using FenvoVo.CustomControls.CustomGridControl;
+    using TickerChartDocking.Docking;
+    using TickerChartLive.Services.AuthorizedFeatures;
+    using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Views.Screens.TickerChartDockContent;
+    using TickerChartLive_Properties;
+    using TickerChartLive.Loaders.Trading.TalsaTro;
+    using TickerChartLive.Services.Trading.TalsaTro;
+
+    /// <summary>
+    /// Singleton docked screen listing the TalsaTro customer's orders in a grid, one row per order
+    /// (symbol, quantity, price, status), as the TalsaTro service hands them out.
+    /// </summary>
+    public class TalsaTroMyOrdersScreen : BrokerDockContent
+    {
+        #region Fields
+        private const string COLUMN_KEY_SYMBOL = "colSymbol";
+        private const string COLUMN_KEY_QUANTITY = "colQuantity";
+        private const string COLUMN_KEY_PRICE = "colPrice";
+        private const string COLUMN_KEY_STATUS = "colStatus";
+
+        /// <summary>
+        /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
+        /// same as none.
+        /// </summary>
+        public static TalsaTroMyOrdersScreen _Instance;
+        private CustomGrid mGrid;
+        #endregion
+
+        #region Properties
+        public override ScreenType Type { get { return ScreenType.TalsaTroMyOrders; } }
+        public override Size DefaultSize { get { return new Size(780, 300); } }
+        public override string GetWatchlistID() { return null; }
+        public override Trader TraderType { get { return Trader.TalsaTro; } }
+        public override bool IsSingleInstance { get { return true; } }
+
+        protected override bool IsScreenSpecificFeaturesAreAuthorized
+        {
+            get
+            {
+                // Both the feature licence and the open-screens limit must pass.
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyOrdersScreen))
+                    return false;
+
+                if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
+                    return false;
+
+                return true;
+            }
+        }
+
+        public static bool IsInitialized
+        {
+            get { return (_Instance != null) && (!_Instance.IsDisposed); }
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Opens the single instance on first use or after disposal. Otherwise it only focuses the
+        /// existing window.
+        /// </summary>
+        public static void Instance(DockState dockSituation)
+        {
+            if (_Instance == null || _Instance.IsDisposed)
+            {
+                TalsaTroMyOrdersScreen form = new TalsaTroMyOrdersScreen();
+                form.AutoLink = AutoLinkColor.Green;
+                TCDockContent.OpenDockableWindow(form, dockSituation);
+                _Instance = form;
+            }
+            _Instance.FocusSingleInstanceWindow();
+        }
+
+        /// <summary>
+        /// Returns the existing instance, or builds one without docking it.
+        /// </summary>
+        public static TalsaTroMyOrdersScreen InternalInstance()
+        {
+            if (_Instance == null || _Instance.IsDisposed)
+                _Instance = new TalsaTroMyOrdersScreen();
+            return _Instance;
+        }
+
+        private TalsaTroMyOrdersScreen()
+        {
+            this.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
+            this.Text = TcTextTranslation.ArabizingFormText("أوامري", 0);
+
+            this.mGrid = new CustomGrid();
+            this.mGrid.Dock = DockStyle.Fill;
+            this.mGrid.RowHeader.Visible = false;
+            this.mGrid.Cols.Add(COLUMN_KEY_SYMBOL, TcTextTranslation.ArabizingFormText("الرمز", 1), 120);
+            this.mGrid.Cols.Add(COLUMN_KEY_QUANTITY, TcTextTranslation.ArabizingFormText("الكمية", 2), 90);
+            this.mGrid.Cols.Add(COLUMN_KEY_PRICE, TcTextTranslation.ArabizingFormText("السعر", 3), 90);
+            this.mGrid.Cols.Add(COLUMN_KEY_STATUS, TcTextTranslation.ArabizingFormText("الحالة", 4), 120);
+            this.Controls.Add(this.mGrid);
+
+            this.FillOrders();
+            this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
+        }
+
+        protected override String GetPersistString()
+        {
+            // Type name plus window GUID lets the docking layout restore this exact window.
+            return this.GetType() + ":" + this.WindowGUID;
+        }
+
+        /// <summary>
+        /// Called back after a portfolios refresh; the open orders come with it.
+        /// </summary>
+        public void HandlePortfoliosRefreshed(TalsaTroResponse response)
+        {
+            this.FillOrders();
+        }
+
+        /// <summary>
+        /// Called back after an orders refresh. A failed response is shown to the user only when
+        /// asked; the rows are rebuilt from the service either way.
+        /// </summary>
+        public void HandleOrdersRefreshed(TalsaTroResponse response, bool showMessageToUser)
+        {
+            TalsaTroService.Instance.ValidateResponse(response, this, showMessageToUser);
+            this.FillOrders();
+        }
+
+        /// <summary>
+        /// Drops all displayed orders, so nothing stale remains after the session ends.
+        /// </summary>
+        public void HandleSessionExpired()
+        {
+            this.mGrid.Rows.Clear();
+        }
+
+        /// <summary>
+        /// Rebuilds the rows from the orders the TalsaTro service holds now.
+        /// </summary>
+        private void FillOrders()
+        {
+            this.mGrid.Rows.Clear();
+            var orders = TalsaTroService.Instance.GetOpenOrders();
+            if (orders == null)
+                return;
+            foreach (var order in orders)
+                this.AddOrderRow(order.Symbol, order.Quantity, null, order.Status);
+        }
+
+        private void AddOrderRow(string symbol, int quantity, object price, object status)
+        {
+            iGRow row = this.mGrid.Rows.Add();
+            row.Cells[COLUMN_KEY_SYMBOL].Value = symbol;
+            row.Cells[COLUMN_KEY_QUANTITY].Value = quantity;
+            row.Cells[COLUMN_KEY_PRICE].Value = price;
+            row.Cells[COLUMN_KEY_STATUS].Value = status == null ? null : status.ToString();
+        }
+        #endregion
+    }
+}
