@@ -458,6 +458,8 @@ namespace EvteRio.Windows.iGridLib.Collections
         public int RowIndex { get { return rowIndex; } }
 
         public int ColIndex { get { return col.Index; } }
+
+        public string ColKey { get { return col.Key; } }
     }
 
     public class iGHdrRow

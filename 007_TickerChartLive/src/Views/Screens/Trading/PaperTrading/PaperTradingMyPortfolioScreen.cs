@@ -1025,13 +1025,13 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                         DateTime one = DateTime.MaxValue;
                         DateTime two = DateTime.MaxValue;
                         DateTime dt1 = default(DateTime);
-                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref dt1))
+                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out dt1))
                         {
                             one = dt1;
                         }
 
                         DateTime dt2 = default(DateTime);
-                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref dt2))
+                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out dt2))
                         {
                             two = dt2;
                         }
@@ -1042,13 +1042,13 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                         DateTime one = DateTime.MinValue;
                         DateTime two = DateTime.MinValue;
                         DateTime dt1 = default(DateTime);
-                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), ref dt1))
+                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out dt1))
                         {
                             one = dt1;
                         }
 
                         DateTime dt2 = default(DateTime);
-                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), ref dt2))
+                        if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out dt2))
                         {
                             two = dt2;
                         }

@@ -1288,7 +1288,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                             //Determin if the Date is invalid
                             DateTime dateVal1 = DateTime.MaxValue;
                             DateTime response = default(DateTime);
-                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), ref response)) //If it is invalid the value will stay at the MaxValue
+                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), out response)) //If it is invalid the value will stay at the MaxValue
                             {
                                 dateVal1 = response;
                             }
@@ -1296,7 +1296,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                             //Determin if the Date is invalid
                             DateTime dateVal2 = DateTime.MaxValue;
                             DateTime response2 = default(DateTime);
-                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), ref response2)) //If it is invalid the value will stay at the MaxValue
+                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), out response2)) //If it is invalid the value will stay at the MaxValue
                             {
                                 dateVal2 = response2;
                             }
@@ -1309,7 +1309,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                             //Determin if the Date is invalid
                             DateTime dateVal1 = DateTime.MinValue;
                             DateTime response3 = default(DateTime);
-                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), ref response3)) //If it is invalid the value will stay at the MinValue
+                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), out response3)) //If it is invalid the value will stay at the MinValue
                             {
                                 dateVal1 = response3;
                             }
@@ -1317,7 +1317,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                             //Determin if the Date is invalid
                             DateTime dateVal2 = DateTime.MinValue;
                             DateTime response4 = default(DateTime);
-                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), ref response4)) //If it is invalid the value will stay at the MinValue
+                            if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), out response4)) //If it is invalid the value will stay at the MinValue
                             {
                                 dateVal2 = response4;
                             }
