@@ -92,7 +92,10 @@ namespace Common
             StringFormatType_ClientTrimmingWithoutWrap = NoWrap,
             Normal = DEFAULT,
             // The format text is measured with.
-            TickerChartCalc = GenericTypographic
+            TickerChartCalc = GenericTypographic,
+            Rtl = DEFAULT,
+            IGrid = DEFAULT,
+            NewLineEllipsis = Ellipsis
         }
 
         /// <summary>
