@@ -845,7 +845,7 @@ namespace TickerChartLive.Services.Alerts
                 // The alert line for head and shoulders is the neckline returned by
                 // GetIntersectLine. It is in pixels, so it is converted back to date and price
                 // values through the drawing's area.
-                Line line = HSLine.GetIntersectLine();
+                GraphicsUtil.Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
                 ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
                 ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
@@ -890,7 +890,7 @@ namespace TickerChartLive.Services.Alerts
                     return;
                 }
                 price2 = price1;
-                openStart = sLine.LineType == SingleLineType.Ray;
+                openStart = sLine.LineType == SingleLineType.HorizontalRay;
                 extendRight = true;
             }
 
@@ -1045,7 +1045,7 @@ namespace TickerChartLive.Services.Alerts
             else if (baseObject.GetType() == typeof(HeadShoulderObject))
             {
                 HeadShoulderObject HSLine = (HeadShoulderObject)baseObject;
-                Line line = HSLine.GetIntersectLine();
+                GraphicsUtil.Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
                 ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
                 ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
@@ -1100,7 +1100,7 @@ namespace TickerChartLive.Services.Alerts
                 }
 
                 time2 = endDate.ToOADate();
-                extendLeft = sLine.LineType == SingleLineType.Ray;
+                extendLeft = sLine.LineType == SingleLineType.HorizontalRay;
                 extendRight = true;
                 ObjectPoint drawingPoint1 = new ObjectPoint(time1, price1);
                 ObjectPoint drawingPoint2 = new ObjectPoint(time2, price2);
@@ -1423,7 +1423,7 @@ namespace TickerChartLive.Services.Alerts
                         PointF tmpAlertPointAt1 = GetPointAt(chartScreen, tmpDrawing.AreaID, tmpAlertPoint1);
                         PointF tmpAlertPointAt2 = GetPointAt(chartScreen, tmpDrawing.AreaID, tmpAlertPoint2);
 
-                        if (!LineMatchAlertInfo(tmpDrawing.LineType == SingleLineType.Ray, true,
+                        if (!LineMatchAlertInfo(tmpDrawing.LineType == SingleLineType.HorizontalRay, true,
                                                   pointAt1, pointAt2,
                                                   tmpAlertEquation,
                                                   tmpAlertPointAt1, tmpAlertPointAt2))
@@ -1463,7 +1463,7 @@ namespace TickerChartLive.Services.Alerts
                 return PointF.Empty;
             }
 
-            return chartScreen.duc.ChartWinControl1.Chart.GetPointAt(chartScreen.duc.ChartWinControl1.Chart.Areas[areaID], obPoint.X, null, obPoint.Y);
+            return chartScreen.duc.ChartWinControl1.Chart.GetPointAt(chartScreen.duc.ChartWinControl1.Chart.Areas[areaID], DateTime.FromOADate(obPoint.X), null, obPoint.Y);
         }
 
         /// <summary>
@@ -2028,7 +2028,7 @@ namespace TickerChartLive.Services.Alerts
                     }
                     break;
                 case AlertType.SmartOrder:
-                    string priceToDisplay = Common.ConversionUtils.ToString(MarketFormatter.Instance.ToStringFormattedAccordingToMarket(tmpAlertInfo.Symbols[0], Common.ConversionUtils.ToDouble(tmpAlertInfo.EquationDescriptionInfo.Operands[1]), "Last"));
+                    string priceToDisplay = Common.ConversionUtils.ToString(FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(tmpAlertInfo.Symbols[0], Common.ConversionUtils.ToDouble(tmpAlertInfo.EquationDescriptionInfo.Operands[1]), "Last"));
                     res = string.Format(TcTextTranslation.ArabizingFormText("When price is {0}", 191), priceToDisplay);
                     break;
             }
