@@ -69,13 +69,33 @@ namespace Common
             Multiline = MultiLine,
             Tooltip = DEFAULT,
             EllipsisCharacter = TRIMMING_ELLIPSIS_CHAR,
+            CenterAligned = DEFAULT,
+            HorizontalCenter = DEFAULT,
+            MiddleLeftAligned = DEFAULT,
+            TextColumn = DEFAULT,
+            FromConstructor = DEFAULT,
+            RightToLeftForceLTRText = DEFAULT,
+            DateAndTime = DEFAULT,
+            Wrap = DEFAULT,
+            Label = DefaultText,
+            TextLabel = DefaultText,
+            CenterCenterNoWrap = NoWrap,
+            TextNoWrapping = NoWrap,
+            No_Trimming = TrimmingNone,
+            OnlySnippingAndTrimming = TrimEnd,
+            ListEllipsis = TRIMMING_ELLIPSIS_CHAR,
+            CenterElipsis = TRIMMING_ELLIPSIS_CHAR,
+            PathEllipsis = Ellipsis,
             NoWrap_NoClip_LineLimit = NoWrapNoClip,
             OneLineString = NoWrap,
             SingleLine = NoWrap,
             StringFormatType_ClientTrimmingWithoutWrap = NoWrap,
             Normal = DEFAULT,
             // The format text is measured with.
-            TickerChartCalc = GenericTypographic
+            TickerChartCalc = GenericTypographic,
+            Rtl = DEFAULT,
+            IGrid = DEFAULT,
+            NewLineEllipsis = Ellipsis
         }
 
         /// <summary>
