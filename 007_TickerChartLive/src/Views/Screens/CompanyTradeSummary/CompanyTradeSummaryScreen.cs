@@ -1431,6 +1431,12 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			this.OpenCompanyTradeSummaryPropertiesScreen(null, 0, null);
 		}
 
+		// A company chosen in the search box becomes the screen's company.
+		private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
+		{
+			CompanySymbol = company.Symbol;
+		}
+
 		public void UpdateAutoLinkScreen(string symbol)
 		{
 			this.CompanySymbol = symbol;

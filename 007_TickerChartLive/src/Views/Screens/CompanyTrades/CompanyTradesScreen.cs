@@ -671,6 +671,12 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			}
 		}
 
+		// A company chosen in the search box becomes the screen's company.
+		private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
+		{
+			CompanySymbol = company.Symbol;
+		}
+
 		public void UpdateAutoLinkScreen(string symbol)
 		{
 			CompanySymbol = symbol;

@@ -1488,6 +1488,12 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             //Nothing
         }
 
+        // A company chosen in the search box becomes the screen's company.
+        private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
+        {
+            CompanySymbol = company.Symbol;
+        }
+
         public void UpdateAutoLinkScreen(string symbol)
         {
             CompanySymbol = symbol;

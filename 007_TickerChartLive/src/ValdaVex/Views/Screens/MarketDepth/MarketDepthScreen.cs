@@ -1808,6 +1808,12 @@ namespace TickerChartLive.Views.Screens.MarketDepth
 
         #region IScreen Members
 
+        // A company chosen in the search box becomes the screen's company.
+        private void TBI_Item_selected(Common.Market.CompanyRowInfo company)
+        {
+            CompanySymbol = company.Symbol;
+        }
+
         public void UpdateAutoLinkScreen(string symbol)
         {
             this.CompanySymbol = symbol;

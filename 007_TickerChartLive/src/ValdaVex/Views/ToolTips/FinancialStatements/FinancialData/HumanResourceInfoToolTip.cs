@@ -244,11 +244,11 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.FinancialData
             // The title gets two thirds and each date gets a sixth, so the three columns add up to
             // about the grid width. For example, a 510-pixel grid gives 340, 85 and 85.
             int width = grdPositions.Width / 3;
-            var position = grdPositions.AddDefaultColumn(MCS.PositionTitle, TcTextTranslation.ArabizingFormText("Position", 49), width * 2);
+            var position = grdPositions.AddDefaultColumn(MCS.PositionTitle, TcTextTranslation.ArabizingFormText("Position", 49), width * 2, false);
             position.CellStyle.TextAlign = iGContentAlignment.MiddleRight;
             position.ColHdrStyle.TextAlign = iGContentAlignment.MiddleRight;
-            grdPositions.AddDefaultColumn(MCS.PositionStartDate, TcTextTranslation.ArabizingFormText("Start Date", 48), width / 2);
-            grdPositions.AddDefaultColumn(MCS.PositionEndData, TcTextTranslation.ArabizingFormText("End Date", 50), width / 2);
+            grdPositions.AddDefaultColumn(MCS.PositionStartDate, TcTextTranslation.ArabizingFormText("Start Date", 48), width / 2, false);
+            grdPositions.AddDefaultColumn(MCS.PositionEndData, TcTextTranslation.ArabizingFormText("End Date", 50), width / 2, false);
         }
 
         public override void HandleToolTipOnShown()
