@@ -385,11 +385,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.ucMarketFilter.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters = this._Properties.ShowOnlyCompaniesMeetAllFilters;
             this.ucMarketFilter.chkMeetAllFilters.Checked = this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters;
-            this.ucMarketFilter.filter1.FilterValues = this._Properties.FilterValues1;
-            this.ucMarketFilter.filter2.FilterValues = this._Properties.FilterValues2;
-            this.ucMarketFilter.filter3.FilterValues = this._Properties.FilterValues3;
-            this.ucMarketFilter.filter4.FilterValues = this._Properties.FilterValues4;
-            this.ucMarketFilter.filter5.FilterValues = this._Properties.FilterValues5;
+            this.ucMarketFilter.fltMarketScopeApply.FilterValues = this._Properties.FilterValues1;
+            this.ucMarketFilter.fltMarketScopeAuction.FilterValues = this._Properties.FilterValues2;
+            this.ucMarketFilter.fltMarketScopePB.FilterValues = this._Properties.FilterValues3;
+            this.ucMarketFilter.fltMarketScope1Y.FilterValues = this._Properties.FilterValues4;
+            this.ucMarketFilter.fltMarketScopeMarketCap.FilterValues = this._Properties.FilterValues5;
         }
 
         private void InitFlatToolbar()
@@ -829,11 +829,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.MarketScope_ApplyFilter, "", "");
             this._Properties.ShowOnlyCompaniesMeetAllFilters = this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters;
-            this._Properties.FilterValues1 = this.ucMarketFilter.filter1.FilterValues;
-            this._Properties.FilterValues2 = this.ucMarketFilter.filter2.FilterValues;
-            this._Properties.FilterValues3 = this.ucMarketFilter.filter3.FilterValues;
-            this._Properties.FilterValues4 = this.ucMarketFilter.filter4.FilterValues;
-            this._Properties.FilterValues5 = this.ucMarketFilter.filter5.FilterValues;
+            this._Properties.FilterValues1 = this.ucMarketFilter.fltMarketScopeApply.FilterValues;
+            this._Properties.FilterValues2 = this.ucMarketFilter.fltMarketScopeAuction.FilterValues;
+            this._Properties.FilterValues3 = this.ucMarketFilter.fltMarketScopePB.FilterValues;
+            this._Properties.FilterValues4 = this.ucMarketFilter.fltMarketScope1Y.FilterValues;
+            this._Properties.FilterValues5 = this.ucMarketFilter.fltMarketScopeMarketCap.FilterValues;
             // The toolbar filter counts as in use when at least one of the five filter values is
             // non-empty.
             this._Properties.IsAutoHideToolbarFilterUsed = (!string.IsNullOrEmpty(this._Properties.FilterValues1) | !string.IsNullOrEmpty(this._Properties.FilterValues2) || !string.IsNullOrEmpty(this._Properties.FilterValues3) || !string.IsNullOrEmpty(this._Properties.FilterValues4) || !string.IsNullOrEmpty(this._Properties.FilterValues5));
