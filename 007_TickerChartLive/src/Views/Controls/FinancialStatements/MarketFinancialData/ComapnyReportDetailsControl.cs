@@ -25,6 +25,9 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
     public partial class ComapnyReportDetailsControl : UserControl
     {
         private const string CONST_FIELD_CAPTION_COLUMN_KEY = "FieldCaption";
+        private const string CONST_MONTH_CAPTION_COLUMN_KEY = "Month";
+        private const string ENGLISH_GRID_CAPTION_PRELIMINARY_SUFFIX = "Preliminary";
+        private const string ENGLISH_GRID_CAPTION_YEAR_SUFFIX = "Year";
 
         /// <summary>
         /// Height changed event. Invoked during report loading when height changed during data load as fields creation takes place after the control was initially rendered.
