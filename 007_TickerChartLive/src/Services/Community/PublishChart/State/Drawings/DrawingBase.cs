@@ -31,6 +31,14 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         }
 
         /// <summary>
+        /// A call that a code tool put into some drawings' constructors, like Paths.enterMethod
+        /// above; the record needs nothing from it, so it does nothing.
+        /// </summary>
+        protected void InsertMyType()
+        {
+        }
+
+        /// <summary>
         /// Generates a JToken drawing based on this object properties
         /// </summary>
         /// <returns>JSON object</returns>
