@@ -57,7 +57,19 @@ namespace TickerChartLib
         public int VolumeProfile_VolumeProfileLine_Width;
         public DashStyle VolumeProfile_VolumeProfileLine_DashStyle;
         public Color VolumeProfile_VolumeProfileLine_Color;
+        /// <summary>A volume profile series' profiles, one per session, and the rectangles its bars were drawn in.</summary>
+        public List<Services.VolumeProfileTypes.VolumeProfilerData> VolumeProfilerData;
+        public List<Services.VolumeProfileTypes.VolumeProfilerRectangle> VolumeProfilerRectangles;
         public bool IsFinancialIndicatorSeries;
+        /// <summary>A financial indicator series' values by their dates (OLE automation dates).</summary>
+        public Dictionary<double, double> FinancialIndicatorData;
+        /// <summary>For each bar, the date of the financial value it shows, or 0 where none is mapped.</summary>
+        public double[] FinancialIndicatorChartDateMap;
+        /// <summary>For each bar, 1 where the bar holds a reported value itself, else 0.</summary>
+        public double[] FinancialIndicatorRealPointsMap;
+        /// <summary>The value axis the series is drawn against, and the canvas it is drawn on (for GetPoints).</summary>
+        public FormulaAxisY AxisY;
+        public FormulaCanvas Canvas;
         /// <summary>Tells this series apart from the others of the chart.</summary>
         public string FormulaID = Guid.NewGuid().ToString();
         /// <summary>False for a series the user cannot select on the chart.</summary>
@@ -109,6 +121,35 @@ namespace TickerChartLib
             if (Data != null)
                 clone.Data = (double[])Data.Clone();
             return clone;
+        }
+
+        /// <summary>True when the series was given a name of its own.</summary>
+        public bool HasInitialName
+        {
+            get { return !string.IsNullOrEmpty(Name); }
+        }
+
+        /// <summary>The values of the bars shown on Canvas that have one, from the last bar back to the first.</summary>
+        public double[] GetInViewData()
+        {
+            List<double> values = new List<double>();
+            for (int i = Math.Min(Canvas.Chart.EndBar, Length - 1); i >= Math.Max(0, Canvas.Chart.StartBar); i--)
+                if (!double.IsNaN(Data[i]))
+                    values.Add(Data[i]);
+            return values.ToArray();
+        }
+
+        /// <summary>
+        /// The points of the bars GetInViewData gives, in its order: x at the bar's middle (where
+        /// columns and points stand as well as lines, so forColumns changes nothing), y by AxisY.
+        /// </summary>
+        public PointF[] GetPoints(bool forColumns)
+        {
+            List<PointF> points = new List<PointF>();
+            for (int i = Math.Min(Canvas.Chart.EndBar, Length - 1); i >= Math.Max(0, Canvas.Chart.StartBar); i--)
+                if (!double.IsNaN(Data[i]))
+                    points.Add(new PointF(Canvas.Chart.IndexToX(i), AxisY == null ? float.NaN : AxisY.CalcY(Data[i])));
+            return points.ToArray();
         }
 
         public int Length

@@ -25,6 +25,12 @@ namespace TickerChartLib
                 List.Add(fd);
         }
 
+        /// <summary>A list of series (as an area's FormulaDataArray) read as one package.</summary>
+        public static implicit operator FormulaPackage(System.Collections.Generic.List<FormulaData> list)
+        {
+            return new FormulaPackage(list.ToArray());
+        }
+
         public void Add(FormulaData fd)
         {
             List.Add(fd);

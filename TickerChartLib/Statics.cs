@@ -33,5 +33,23 @@ namespace TickerChartLib
             result.Name = f.Name;
             return result;
         }
+
+        /// <summary>The number of NaN values at the start of values (the bars before a formula has any).</summary>
+        public static int GetFormulaNullValuesCount(double[] values)
+        {
+            int count = 0;
+            while (count < values.Length && double.IsNaN(values[count]))
+                count++;
+            return count;
+        }
+
+        /// <summary>A series of values whose first nullCount values are NaN.</summary>
+        public static FormulaData FillFormulaWithNans(double[] values, int nullCount)
+        {
+            FormulaData result = new FormulaData((double[])values.Clone());
+            for (int i = 0; i < nullCount && i < values.Length; i++)
+                result.Data[i] = double.NaN;
+            return result;
+        }
     }
 }

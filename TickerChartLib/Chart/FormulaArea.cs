@@ -22,12 +22,37 @@ namespace TickerChartLib
         public Color BrushColor;
         public Color BorderColor;
         public Color StickColor;
+        /// <summary>The pen of the bars' outlines; its width is the outline's width.</summary>
+        public Pen DrawPen;
 
         public BarSettings(Color color)
         {
             BrushColor = color;
             BorderColor = color;
             StickColor = color;
+            DrawPen = new Pen(color, 1);
+        }
+
+        /// <summary>The brush of the bodies: a solid brush of BrushColor; setting one sets BrushColor.</summary>
+        public Brush FillBrush
+        {
+            get { return new SolidBrush(BrushColor); }
+            set
+            {
+                if (value is SolidBrush)
+                    BrushColor = ((SolidBrush)value).Color;
+            }
+        }
+    }
+
+    /// <summary>The formulas of an area; one may be added by name.</summary>
+    public class FormulaCollection : List<FormulaBase>
+    {
+        public void Add(string formulaName)
+        {
+            FormulaBase formula = FormulaBase.GetFormulaByName(formulaName);
+            if (formula != null)
+                Add(formula);
         }
     }
 
@@ -56,7 +81,7 @@ namespace TickerChartLib
         public GradientAreaSettings GradientAreaSettings = new GradientAreaSettings();
         public List<FormulaAxisY> AxisYs = new List<FormulaAxisY>();
         public List<FormulaAxisX> AxisXs = new List<FormulaAxisX>();
-        public List<FormulaBase> Formulas = new List<FormulaBase>();
+        public FormulaCollection Formulas = new FormulaCollection();
         public List<FormulaPackage> Packages = new List<FormulaPackage>();
         public List<FormulaData> FormulaDataArray = new List<FormulaData>();
         public FormulaData SelectedData;
@@ -65,6 +90,12 @@ namespace TickerChartLib
         public BarSettings UpBarSettings = new BarSettings(FormulaRenderer.UpColor);
         public BarSettings DownBarSettings = new BarSettings(FormulaRenderer.DownColor);
         public StockColoringStyle StockColoringStyle = StockColoringStyle.Filled;
+        /// <summary>The colour of the title's texts for series with no colour of their own.</summary>
+        public Color LegendColor = Color.Empty;
+        /// <summary>The area's colours as the chart's settings give them (the first: the falling bars' colour).</summary>
+        public Color[] Colors = { FormulaRenderer.DownColor };
+        /// <summary>The pen of the last value's line and label (see GetLabelCurrentPen).</summary>
+        public Pen LinePen = new Pen(Color.RoyalBlue, 1);
         /// <summary>Draws the wicks in the body's colour instead of the wick colour.</summary>
         public bool ColorWickAsCandle = true;
         /// <summary>Vertical lines where a new day starts (on intraday data).</summary>
@@ -108,6 +139,12 @@ namespace TickerChartLib
             get { return FormulaDataArray.Count > 0 ? FormulaDataArray[0] : null; }
         }
 
+        /// <summary>The series at that position of FormulaDataArray.</summary>
+        public FormulaData this[int index]
+        {
+            get { return FormulaDataArray[index]; }
+        }
+
         public bool IsMain
         {
             get { return Parent != null && Parent.Areas.Count > 0 && Parent.Areas[0] == this; }
@@ -133,6 +170,31 @@ namespace TickerChartLib
         public void RemoveFormula(FormulaBase formula)
         {
             Formulas.Remove(formula);
+        }
+
+        /// <summary>The value axis of an area holding the price shows the prices as they are, with no multiply factor.</summary>
+        public void RemoveAutoMultiplyForStockYAxis()
+        {
+            if (FormulaDataArray.Exists(IsStock))
+                AxisY.MultiplyFactor = 1;
+        }
+
+        /// <summary>
+        /// The area's LinePen in the colour of a series' last value: for the price, the rising or
+        /// the falling bars' colour by the last bar; the axis's line colour when the value lies
+        /// outside the axis's range.
+        /// </summary>
+        public Pen GetLabelCurrentPen(FormulaData data, bool isAxisYContainsWithTheCombinedRange)
+        {
+            Color color = data.FormulaUpColor.IsEmpty ? Color.RoyalBlue : data.FormulaUpColor;
+            if (IsStock(data) && DataProvider != null && DataProvider.Count > 0)
+            {
+                double[] open = DataProvider["Open"], close = DataProvider["Close"];
+                int last = Math.Min(Parent.EndBar, close.Length - 1);
+                color = last < 0 || close[last] >= open[last] ? UpBarSettings.BrushColor : DownBarSettings.BrushColor;
+            }
+            LinePen.Color = isAxisYContainsWithTheCombinedRange ? color : AxisY.LineColor;
+            return LinePen;
         }
 
         /// <summary>Runs every formula of the area over the chart's data.</summary>
@@ -332,9 +394,8 @@ namespace TickerChartLib
             Canvas.Graphics = g;
             RecalculateAxesScale();
             Back.Render(g, Canvas.Rect);
-            AxisY.LabelValues = AxisY.CalculateLabelValues();
             if (Parent.ShowHorizontalGrid && AxisY.MajorGrid.Visible)
-                foreach (double value in AxisY.LabelValues)
+                foreach (double value in AxisY.CalculateLabelValues())
                 {
                     float y = AxisY.CalcY(value);
                     g.DrawLine(AxisY.MajorGrid.LinePen, Canvas.Rect.Left, y, Canvas.Rect.Right, y);
@@ -362,11 +423,24 @@ namespace TickerChartLib
 
             foreach (FormulaAxisY axis in AxisYs)
                 axis.Render(g, Canvas.Rect);
+            AxisY.LabelValues = PrependLastValueLabel(AxisY.LabelValues);
             if (showXAxis)
                 AxisX.Render(g, Parent);
             if (ShowAreaAxisLabel)
                 DrawTitle(g);
             AreaToolBarDrawer.Render(g);
+        }
+
+        /// <summary>The axis's labels with the main series' last value label first (null when it has none).</summary>
+        private AxisLabelSettings[] PrependLastValueLabel(AxisLabelSettings[] labels)
+        {
+            AxisLabelSettings[] result = new AxisLabelSettings[labels.Length + 1];
+            labels.CopyTo(result, 1);
+            bool inRange;
+            double lastValue = AxisY.GetLastValue(Canvas, this, 0, out inRange);
+            if (!double.IsNaN(lastValue))
+                result[0] = new AxisLabelSettings(lastValue, GetLabelCurrentPen(MainFormula, inRange).Color, AxisY.AxisPos == AxisPos.Right ? AxisY.Rect.Left : AxisY.Rect.Right);
+            return result;
         }
 
         /// <summary>Vertical lines before the first bar of each day (session breaks) and of each year.</summary>
@@ -421,7 +495,7 @@ namespace TickerChartLib
                 if (!data.TextVisible || data.RenderType == FormulaRenderType.None)
                     continue;
                 string text = texts[index++];
-                Color color = data.FormulaUpColor.IsEmpty ? AxisY.LabelStyle.ForeColor : data.FormulaUpColor;
+                Color color = !data.FormulaUpColor.IsEmpty ? data.FormulaUpColor : LegendColor.IsEmpty ? AxisY.LabelStyle.ForeColor : LegendColor;
                 using (Brush brush = new SolidBrush(color))
                     g.DrawString(text, AxisY.LabelFont, brush, x, Canvas.Rect.Top + 2);
                 x += g.MeasureString(text, AxisY.LabelFont).Width + 6;

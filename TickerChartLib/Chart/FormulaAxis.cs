@@ -23,9 +23,12 @@ namespace TickerChartLib
         public bool ShowCursor = true;
         public AxisPos AxisPos = AxisPos.Right;
         public Font LabelFont = new Font("Tahoma", 8f);
-        public Brush LabelBrush = Brushes.Black;
+        /// <summary>The labels' brush; left black, the labels take LabelStyle.ForeColor.</summary>
+        public SolidBrush LabelBrush = new SolidBrush(Color.Black);
         public Color TitleForeColor = Color.Black;
         public Color LineColor = Color.Gray;
+        /// <summary>Shows the extended session's (pre/post market) last value by the axis.</summary>
+        public bool ShowPrePostLastPrice = true;
         public double MultiplyFactor = 1;
         public int Decimals = 2;
         public FormulaBack Back = new FormulaBack();
@@ -35,8 +38,11 @@ namespace TickerChartLib
         public AxisLine MajorTick = new AxisLine();
         public AxisLine MinorTick = new AxisLine { Visible = false };
         public AxisLabelStyle LabelStyle = new AxisLabelStyle();
-        /// <summary>The values labelled at the last render.</summary>
-        public double[] LabelValues = new double[0];
+        /// <summary>
+        /// The labels of the last render: first the last value's label (null when there is none),
+        /// then the grid values' labels.
+        /// </summary>
+        public AxisLabelSettings[] LabelValues = new AxisLabelSettings[0];
 
         /// <summary>The canvas rectangle that values are mapped into; set when the area lays out.</summary>
         public Rectangle CanvasRect;
@@ -49,7 +55,7 @@ namespace TickerChartLib
         /// <summary>The extended session's value that the listeners give, or null when none is to be shown.</summary>
         public LastValueInExtendedMinutesUpdatesEventsArgs RequestLastValueInExtendedMinutes()
         {
-            if (LastValueInExtendedMinutesUpdatesRequested == null)
+            if (!ShowPrePostLastPrice || LastValueInExtendedMinutesUpdatesRequested == null)
                 return null;
             LastValueInExtendedMinutesUpdatesEventsArgs args = new LastValueInExtendedMinutesUpdatesEventsArgs();
             LastValueInExtendedMinutesUpdatesRequested(this, args);
@@ -129,13 +135,14 @@ namespace TickerChartLib
 
         public void Render(Graphics g, Rectangle canvasRect)
         {
-            LabelValues = CalculateLabelValues();
+            double[] labelValues = CalculateLabelValues();
+            LabelValues = Array.ConvertAll(labelValues, value => new AxisLabelSettings(value, LabelStyle.ForeColor, AxisPos == AxisPos.Right ? Rect.Left : Rect.Right));
             if (!Visible || Rect.Width <= 0)
                 return;
             Back.Render(g, Rect);
             using (Brush brush = new SolidBrush(LabelStyle.ForeColor))
             {
-                foreach (double value in LabelValues)
+                foreach (double value in labelValues)
                 {
                     float y = CalcY(value);
                     if (MajorTick.Visible && MajorTick.ShowLine)
@@ -148,7 +155,7 @@ namespace TickerChartLib
                         string text = FormatValue(value);
                         SizeF size = g.MeasureString(text, LabelFont);
                         float textX = AxisPos == AxisPos.Right ? Rect.Left + 5 : Rect.Right - 5 - size.Width;
-                        g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, textX, y - size.Height / 2);
+                        g.DrawString(text, LabelFont, LabelBrush.Color == Color.Black ? brush : LabelBrush, textX, y - size.Height / 2);
                     }
                 }
                 if (MultiplyFactor != 1 && MultiplyFactor != 0)
@@ -160,6 +167,26 @@ namespace TickerChartLib
                     g.DrawString(factor, LabelFont, brush, box.Left + 2, box.Top + 1);
                 }
             }
+        }
+
+        /// <summary>
+        /// The last value of the series at dataIndex of the area (the close for the price) at the
+        /// last bar shown, and whether it lies inside the axis's range.
+        /// </summary>
+        public double GetLastValue(FormulaCanvas canvas, FormulaArea area, int dataIndex, out bool isAxisYContainsWithTheCombinedRange)
+        {
+            isAxisYContainsWithTheCombinedRange = false;
+            if (dataIndex < 0 || dataIndex >= area.FormulaDataArray.Count || canvas.Chart == null)
+                return double.NaN;
+            FormulaData data = area.FormulaDataArray[dataIndex];
+            double[] values = data.IsStock && area.DataProvider != null ? area.DataProvider["Close"] : data.Data;
+            if (values == null)
+                return double.NaN;
+            double value = double.NaN;
+            for (int i = Math.Min(canvas.Chart.EndBar, values.Length - 1); i >= 0 && double.IsNaN(value); i--)
+                value = values[i];
+            isAxisYContainsWithTheCombinedRange = value >= Math.Min(MinY, MaxY) && value <= Math.Max(MinY, MaxY);
+            return value;
         }
 
         public string FormatValue(double value)
@@ -181,9 +208,14 @@ namespace TickerChartLib
         public bool AutoScale = true;
         public bool IsLabelAutoFit = true;
         public Font LabelFont = new Font("Tahoma", 8f);
-        public Brush LabelBrush = Brushes.Black;
+        /// <summary>The labels' brush; left black, the labels take LabelStyle.ForeColor.</summary>
+        public SolidBrush LabelBrush = new SolidBrush(Color.Black);
         public Color TitleForeColor = Color.Black;
         public Color LineColor = Color.Gray;
+        /// <summary>When set, a label stands at each bar that starts a new period of this cycle (e.g. each year).</summary>
+        public DataCycle DataCycle;
+        /// <summary>When set, the labels' date format, in place of LabelStyle.Format.</summary>
+        public string Format;
         public string CursorFormat = "dd/MM/yyyy";
         /// <summary>The date (OLE automation date) of the first visible bar, set by the area's Layout.</summary>
         public double StartValue;
@@ -194,9 +226,38 @@ namespace TickerChartLib
         public AxisLabelStyle LabelStyle = new AxisLabelStyle();
         public AxisXProvider AxisXProvider = new AxisXProvider();
 
-        /// <summary>The bars that get a label: about one per 80 pixels.</summary>
+        /// <summary>Takes the look and the settings of another date axis.</summary>
+        public void CopyFrom(FormulaAxisX axis)
+        {
+            Height = axis.Height;
+            StaticHeight = axis.StaticHeight;
+            Visible = axis.Visible;
+            AutoScale = axis.AutoScale;
+            IsLabelAutoFit = axis.IsLabelAutoFit;
+            LabelFont = axis.LabelFont;
+            LabelBrush = new SolidBrush(axis.LabelBrush.Color);
+            TitleForeColor = axis.TitleForeColor;
+            LineColor = axis.LineColor;
+            DataCycle = axis.DataCycle;
+            Format = axis.Format;
+            CursorFormat = axis.CursorFormat;
+            Back = axis.Back;
+            MajorGrid = new AxisLine { Visible = axis.MajorGrid.Visible, ShowLine = axis.MajorGrid.ShowLine, ShowText = axis.MajorGrid.ShowText, LinePen = (Pen)axis.MajorGrid.LinePen.Clone() };
+            MajorTick = new AxisLine { Visible = axis.MajorTick.Visible, ShowLine = axis.MajorTick.ShowLine, ShowText = axis.MajorTick.ShowText, LinePen = (Pen)axis.MajorTick.LinePen.Clone() };
+            LabelStyle = axis.LabelStyle;
+        }
+
+        /// <summary>The bars that get a label: about one per 80 pixels, or the first bar of each period of DataCycle.</summary>
         public int[] LabelBars(FormulaChart chart)
         {
+            if (DataCycle != null)
+            {
+                List<int> starts = new List<int>();
+                for (int bar = Math.Max(1, chart.StartBar); bar <= chart.EndBar; bar++)
+                    if (DataCycle.BarStart(chart.IndexToDate(bar)) != DataCycle.BarStart(chart.IndexToDate(bar - 1)))
+                        starts.Add(bar);
+                return starts.ToArray();
+            }
             int visible = chart.EndBar - chart.StartBar + 1;
             if (visible <= 0 || chart.ColumnWidth <= 0)
                 return new int[0];
@@ -235,12 +296,28 @@ namespace TickerChartLib
                         g.DrawLine(MajorTick.LinePen, x, Rect.Top, x, Rect.Top + 4);
                     if (MajorTick.ShowText)
                     {
-                        string text = chart.IndexToDate(bar).ToString(string.IsNullOrEmpty(LabelStyle.Format) ? chart.AllXFormats.FormatFor(LabelSpan(chart)) : LabelStyle.Format);
+                        string format = string.IsNullOrEmpty(Format) ? LabelStyle.Format : Format;
+                        string text = chart.IndexToDate(bar).ToString(string.IsNullOrEmpty(format) ? chart.AllXFormats.FormatFor(LabelSpan(chart)) : format);
                         SizeF size = g.MeasureString(text, LabelFont);
-                        g.DrawString(text, LabelFont, LabelBrush == Brushes.Black ? brush : LabelBrush, x - size.Width / 2, Rect.Top + 4);
+                        g.DrawString(text, LabelFont, LabelBrush.Color == Color.Black ? brush : LabelBrush, x - size.Width / 2, Rect.Top + 4);
                     }
                 }
             }
+        }
+    }
+
+    /// <summary>A label of a value axis: its value, its colour and the x where it stands.</summary>
+    public class AxisLabelSettings
+    {
+        public double LabelValue;
+        public Color LabelColor;
+        public float LabelX;
+
+        public AxisLabelSettings(double labelValue, Color labelColor, float labelX)
+        {
+            LabelValue = labelValue;
+            LabelColor = labelColor;
+            LabelX = labelX;
         }
     }
 

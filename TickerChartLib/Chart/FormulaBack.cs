@@ -111,5 +111,19 @@ namespace TickerChartLib
         public float X;
         public float Y;
         public double Value = double.NaN;
+        /// <summary>Over a volume profile: the rectangle hit, its session (profile) and its bar in that session; else -1.</summary>
+        public int VolumeProfilerRectangleIndex = -1;
+        public int SessionIndex = -1;
+        public int BarInSessionIndex = -1;
+
+        /// <summary>All the series the hit formula gave (its package in the area).</summary>
+        public FormulaPackage FormulaResult
+        {
+            get
+            {
+                int index = Area == null || Formula == null ? -1 : Area.Formulas.IndexOf(Formula);
+                return index >= 0 && index < Area.Packages.Count ? Area.Packages[index] : new FormulaPackage();
+            }
+        }
     }
 }

@@ -49,12 +49,30 @@ namespace TickerChartLib
         /// <summary>The bar under the mouse, or -1.</summary>
         public int CursorPos = -1;
         public Pen CursorPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
-        public Color CrossColor = Color.Gray;
+        /// <summary>The pen of the cross cursor's lines.</summary>
+        public Pen CrossColor = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
+        /// <summary>Puts a "+" sign before positive values in the value axes' labels.</summary>
+        public bool ShowYAxisPlusSign;
+        /// <summary>Raised when NeedRedraw is set, for the window that shows the chart to draw it again.</summary>
+        public event EventHandler RedrawRequested;
+        private bool _NeedRedraw;
         public string XCursorFormat = "dd/MM/yyyy";
         public XFormatCollection AllXFormats = XFormatCollection.Default;
         public FormulaArea SelectedArea;
         /// <summary>Raised by GetHitInfo with the answer, before it is returned.</summary>
         public event GetHitInfoHandler GetHitInfoEvent;
+
+        /// <summary>Set when the chart must be drawn again: the window showing it repaints.</summary>
+        public bool NeedRedraw
+        {
+            get { return _NeedRedraw; }
+            set
+            {
+                _NeedRedraw = value;
+                if (value && RedrawRequested != null)
+                    RedrawRequested(this, EventArgs.Empty);
+            }
+        }
 
         public FormulaArea MainArea
         {
@@ -345,6 +363,17 @@ namespace TickerChartLib
             const float tolerance = 4;
             foreach (FormulaData data in area.FormulaDataArray)
             {
+                if (data.VolumeProfilerRectangles != null)
+                {
+                    int index = data.VolumeProfilerRectangles.FindIndex(rectangle => rectangle.Rectangle.Contains(info.X, info.Y));
+                    if (index < 0)
+                        continue;
+                    info.VolumeProfilerRectangleIndex = index;
+                    info.SessionIndex = data.VolumeProfilerRectangles[index].SessionIndex;
+                    info.BarInSessionIndex = data.VolumeProfilerRectangles[index].BarInSessionIndex;
+                    SetHit(info, FormulaHitType.htData, data);
+                    return;
+                }
                 if (data.RenderType == FormulaRenderType.Stock || data.RenderType == FormulaRenderType.Candle
                     || data.RenderType == FormulaRenderType.HollowCandle)
                 {
@@ -422,6 +451,7 @@ namespace TickerChartLib
                 g.Clear(Color.White);
                 Render(g);
             }
+            NeedRedraw = false;
             return bitmap;
         }
     }

@@ -295,8 +295,8 @@ namespace TickerChartLib
                 return;
             }
 
-            using (Pen upPen = new Pen(upColor))
-            using (Pen downPen = new Pen(downColor))
+            using (Pen upPen = new Pen(upColor, area.UpBarSettings.DrawPen.Width))
+            using (Pen downPen = new Pen(downColor, area.DownBarSettings.DrawPen.Width))
             using (Pen upWickPen = new Pen(area.ColorWickAsCandle ? upColor : area.UpBarSettings.StickColor))
             using (Pen downWickPen = new Pen(area.ColorWickAsCandle ? downColor : area.DownBarSettings.StickColor))
             using (Brush upBrush = new SolidBrush(upColor))

@@ -105,4 +105,13 @@ namespace TickerChartLib.Services.VolumeProfileTypes
         public double FromDate { get; set; }
         public double ToDate { get; set; }
     }
+
+    /// <summary>A rectangle a volume profile was drawn in: one bar of one session's profile, or its profile line.</summary>
+    public class VolumeProfilerRectangle
+    {
+        public System.Drawing.RectangleF Rectangle { get; set; }
+        public int SessionIndex { get; set; }
+        public int BarInSessionIndex { get; set; }
+        public bool IsProfileLine { get; set; }
+    }
 }

@@ -75,6 +75,7 @@ namespace TickerChartLib.TickerForm
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
                      | ControlStyles.ResizeRedraw, true);
             BackColor = Color.White;
+            Chart.RedrawRequested += delegate { Invalidate(); };
         }
 
         public CommonDataProvider DataProvider
@@ -271,6 +272,24 @@ namespace TickerChartLib.TickerForm
             return Chart.GetMemBitmap();
         }
 
+        /// <summary>
+        /// The chart drawn into a new bitmap; with withExtras, what the NativePaint and ExtraPaint
+        /// handlers draw (drawings, logo, marks) is drawn into it too.
+        /// </summary>
+        public Bitmap GetBitmap(bool withExtras)
+        {
+            Bitmap bitmap = GetBitmap();
+            if (withExtras)
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    if (NativePaint != null)
+                        NativePaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
+                    if (ExtraPaint != null)
+                        ExtraPaint(this, new NativePaintArgs(g, null, Chart.Rect));
+                }
+            return bitmap;
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             Chart.Rect = ClientRectangle;
@@ -282,6 +301,7 @@ namespace TickerChartLib.TickerForm
                 {
                     g.Clear(BackColor);
                     Chart.Render(g);
+                    Chart.NeedRedraw = false;
                     if (NativePaint != null)
                         NativePaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
                 }
@@ -331,11 +351,11 @@ namespace TickerChartLib.TickerForm
             if (main == null)
                 return;
             float x = Chart.IndexToX(Chart.CursorPos);
-            g.DrawLine(Chart.CursorPen, x, Chart.Rect.Top, x, Chart.Rect.Bottom);
+            g.DrawLine(Chart.CrossColor, x, Chart.Rect.Top, x, Chart.Rect.Bottom);
             foreach (FormulaArea area in Chart.Areas)
                 if (area.Canvas.Rect.Contains(_MousePosition))
                 {
-                    g.DrawLine(Chart.CursorPen, area.Canvas.Rect.Left, _MousePosition.Y, area.Canvas.Rect.Right, _MousePosition.Y);
+                    g.DrawLine(Chart.CrossColor, area.Canvas.Rect.Left, _MousePosition.Y, area.Canvas.Rect.Right, _MousePosition.Y);
                     if (ShowCursorLabel && area.AxisY.Visible)
                     {
                         string text = area.AxisY.FormatValue(area.AxisY.GetValueFromY(_MousePosition.Y));

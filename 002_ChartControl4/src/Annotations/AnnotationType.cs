@@ -7,6 +7,10 @@ namespace ChartControl4.Annotations
         News = 1,
         CorporateActionDividend = 6,
         CorporateActionSplit = 7,
+        CorporateActionCashDividends = CorporateActionDividend,
+        CorporateActionCapitalDistributionDividends = 8,
+        CorporateEvent = 9,
+        Dividend = CorporateActionCashDividends,
 
         /// <summary>
         /// The Split kinds start at 1001 so they stay clear of the lower values above.
