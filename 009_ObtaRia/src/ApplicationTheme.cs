@@ -14,6 +14,8 @@ namespace ObtaRia
 		LightGray,
 		Black,
 		BlackOnYellow,
-		BlackandBrown
+		BlackandBrown,
+		Classic,
+		DarkArabic
 	}
 }

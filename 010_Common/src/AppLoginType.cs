@@ -45,6 +45,15 @@ namespace Common
 		SUBSCIBABLE = Subscribed,
 		WithSubscription = Subscribed,
 		MONTHLY_SUBSCRIPTION = Subscribed,
-		THREE_MONTHLY_SUBSCRIPTION = Subscribed
+		THREE_MONTHLY_SUBSCRIPTION = Subscribed,
+		Free = 65,
+		DelayedData = 66,
+		Paid = 67,
+		Retail = 68,
+		Pipit_Pro = 69,
+		Demo_Pro = 70,
+		Windows = 71,
+		NormalUser = Subscribed,
+		Normal = Subscribed
 	}
 }

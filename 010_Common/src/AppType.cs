@@ -10,6 +10,7 @@ namespace Common
 		TrendDelayed = 8,
 		TrendRealTime = 16,
 		TickerChartCommunity = 32,
-		TickerChart_Tablet_Release = 64
+		TickerChart_Tablet_Release = 64,
+		TrendPlus = 128
 	}
 }

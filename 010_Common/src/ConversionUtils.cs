@@ -36,6 +36,7 @@ namespace Common
 
         public const string DEFAULT_DATE_FORMAT = "yyyy-MM-dd";
         public const string DEFAULT_TIME_FORMAT = "HH:mm:ss";
+        public const string AdvConvertDateFormat = "yyyy-MM-dd HH:mm:ss"; // date and time of the chart state published to the community
         public const string DEFAULT_DATETIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
         /// <summary>
         /// A date with its month named short, and the time to the minute: "05 Jan 2026 14:30".

@@ -800,5 +800,11 @@ namespace Common
         /// a second write to the same name replaces the first.
         /// </summary>
         public static string PATH_TMP_ANALYSIS_DOWNLOAD_CHART_FILE_PATH => $"{PATH_TMP}{Path.DirectorySeparatorChar}AnalysisDownloadChart{ICHR_EXTENSION}";
+
+        // The flat files' archive downloaded beside Live.tar for the next start, and the file in
+        // the flat database that records its length and write time ("length_time").
+        public const string NEXT_FLAT_FILE_NAME = "LiveNext";
+        public const string FLAT_FILE_IDENTIFIFER_FILE_NAME = "FlatFileIdentifier.txt";
+        public const string NEED_NEW_FLAT_FILES_FILE_INFO_SEPARATOR = "_";
     }
 }

@@ -6,6 +6,8 @@ namespace Common
 	public enum TrendPlusSubscriptionType
 	{
 		Delayed,
-		RealTime
+		RealTime,
+		Previous = Delayed,
+		Realtime = RealTime
 	}
 }

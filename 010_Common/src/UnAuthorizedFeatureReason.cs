@@ -10,6 +10,12 @@ namespace Common
 		LoggedRegistered,
 		FeatureIsNotSupportedWithinDelayedMarket,
 		FeatureIsNotSupportedWithinApplication,
-		None
+		None,
+		EntitlementUpgradeNeeded,
+		EntitlementUpgradeNeededSignUp,
+		EntitlementUpgradeNeededRegular,
+		NOT_SUPPORT_FEATURE,
+		UN_AUTHORIZED_TIME_OUT,
+		EXCHANGE_NOT_SUPPORTED
 	}
 }

@@ -6,7 +6,7 @@ namespace EvteRio.Windows.iGridLib
 {
     public enum iGSortOrder { None, Ascending, Descending }
 
-    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
+    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic, String = ByText }
 
     public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended }
 

@@ -99,6 +99,12 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
+        /// <summary>The column's position in the grid's sort object, or -1 when it is not sorted.</summary>
+        public int SortIndex
+        {
+            get { return Grid.SortObject.IndexOf(index); }
+        }
+
         /// <summary>Moves the column to the given display position.</summary>
         public void Move(int order)
         {

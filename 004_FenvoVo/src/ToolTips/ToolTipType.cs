@@ -69,6 +69,8 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        CompanyAccumulatedLoss = CompanyAccumulatedLossToolTip,
+        DelayedCompanyAnnotation = DelayedCompanyToolTip
     }
 }

@@ -9,6 +9,8 @@ namespace Common.Market
 	{
 		None = 1,
 		Dow30 = 2,
-		USASupported = 4
+		USASupported = 4,
+		IsUSAlgoIndex = 8,
+		SupportHistory = 16
 	}
 }

@@ -9,6 +9,7 @@ namespace Common.Market
 		[EnumMember(Value = "real-time")]
 		RealTime,
 		[EnumMember(Value = "delayed")]
-		Delayed
+		Delayed,
+		DStream
 	}
 }

@@ -7,6 +7,8 @@ namespace Common.MarketDepth
 	{
 		ByPrice,
 		ByOrders,
-		Equity_Stock = ByPrice
+		Equity_Stock = ByPrice,
+		MarketDepth = 2,
+		UnderlyingMarketDepth = 3
 	}
 }

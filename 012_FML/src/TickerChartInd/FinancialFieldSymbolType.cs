@@ -6,6 +6,7 @@ namespace TickerChartInd
     public enum FinancialFieldSymbolType
     {
         MainChartSymbol,
-        OtherChartSymbol
+        OtherChartSymbol,
+        Current = MainChartSymbol
     }
 }

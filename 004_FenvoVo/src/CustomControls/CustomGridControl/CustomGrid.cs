@@ -16,6 +16,13 @@ namespace FenvoVo.CustomControls.CustomGridControl
     #region iGrid
     public class CustomGrid : iGrid
     {
+        // Texts a numeric cell shows for no value and for the smallest value, and the numbers they
+        // are sorted as (no value below everything, the smallest value just above it).
+        public const string UNSET_VALUE_KEY = "N/A";
+        public const string UNSET_VALUE_NUMBER = "-1.7976931348623157E+308";
+        public const string MIN_VALUE_KEY = "Min";
+        public const string MIN_VALUE_NUMBER = "-1E+308";
+
         #region events
         public event ExportedCellInfoRequestedEventHandler ExportedCellInfoRequested;
         #endregion

@@ -7,6 +7,9 @@ namespace FenvoVo.CustomControls.CustomGridControl
     {
         FarCellTextAtCenter,
         NearCellTextAtAbove,
-        NearCellTextAtCenter
+        NearCellTextAtCenter,
+        FarLeft = FarCellTextAtCenter,
+        NearCentered = NearCellTextAtCenter,
+        NearLeft = NearCellTextAtAbove
     }
 }

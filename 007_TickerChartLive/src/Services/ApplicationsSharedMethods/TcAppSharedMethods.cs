@@ -1508,7 +1508,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         }
                         else if (string.Equals(WorkSpaceUtils.GetOriginalTarPath, path) == false)
                         {
-                            mbi.CustomPurposeImage = new CustomPurposeImage();
+                            mbi.CustomPurposeImage = new FenvoVo.CustomPurposeImage();
                             mbi.CustomPurposeImage.HighlightedImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_RemoveRecent_MouseEnter;
                             mbi.CustomPurposeImage.InactiveImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_RemoveRecent;
                             mbi.OnCustomPurposeImageClickEvent += new EventHandler(RemoveRecentWorkSpace);

@@ -239,15 +239,15 @@ namespace TickerChartLive.Services.BackTesting
 
                 // Grouping all row changes into one update keeps the grid from repainting once per
                 // row.
-                strategyWatchScreen.Screen_Grid.BeginUpdate();
+                strategyWatchScreen.myGrid.BeginUpdate();
 
-                foreach (iGRow curRow in strategyWatchScreen.Screen_Grid.Rows)
+                foreach (iGRow curRow in strategyWatchScreen.myGrid.Rows)
                 {
 
                     // The row's record is carried in AuxValue under the screen's record info
                     // column. If the cast yields null, EvaluateConditions throws, logs the error,
                     // and leaves that row's visibility unchanged.
-                    clsStrategyWatchRecordInfo recordInfo = curRow.Cells[strategyWatchScreen.RecordInfoColumnKey].AuxValue as clsStrategyWatchRecordInfo;
+                    clsStrategyWatchRecordInfo recordInfo = curRow.Cells[articlesColumns.STGWATCH_UNREAD].AuxValue as clsStrategyWatchRecordInfo;
 
                     EvaluateConditions(curRow, recordInfo);
                 }
@@ -262,7 +262,7 @@ namespace TickerChartLive.Services.BackTesting
 
             // EndUpdate sits outside the try so that an exception in the loop cannot leave the
             // grid stuck in update mode.
-            strategyWatchScreen.Screen_Grid.EndUpdate();
+            strategyWatchScreen.myGrid.EndUpdate();
         }
 
         /// <summary>
@@ -280,11 +280,11 @@ namespace TickerChartLive.Services.BackTesting
                     showEnterSignals == false ||
                     showExitSignals == false)
                 {
-                    strategyWatchScreen.FilterNote.Visible = true;
+                    strategyWatchScreen.noteFilter.Visible = true;
                 }
                 else
                 {
-                    strategyWatchScreen.FilterNote.Visible = false;
+                    strategyWatchScreen.noteFilter.Visible = false;
                 }
             }
             catch(Exception ex)

@@ -671,7 +671,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
                                 FailedFormulaConversionDetails_Function function = (FailedFormulaConversionDetails_Function)response.FailedConversionDetails;
                                 // A function failure whose reason is still the enum default
                                 // carries no cause, so nothing is sent for it.
-                                if (function.ConvertFunctionFailReason == default(ConvertFunctionFailReasonType))
+                                if (function.ConvertFunctionFailReason == default(ZenraNixFunctionsVisitor.ConvertFunctionFailReasonType))
                                 {
                                     return;
                                 }

@@ -1,6 +1,7 @@
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using TickerChartLive.Loaders.Trading.CYVIVEL;
 using TickerChartLive.Loaders.Trading.CYVIVEL.Responses;
 using StreamHub;
 using TickerChartLive.Services.Trading.CYVIVEL;

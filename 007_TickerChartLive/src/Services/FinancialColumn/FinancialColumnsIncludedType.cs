@@ -6,6 +6,9 @@ namespace TickerChartLive.Services.FinancialColumn
 		NonSecuredFinancialColumns = 4,
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
-		FinancialColumnsOnly = 17
+		FinancialColumnsOnly = 17,
+		Local = NonSecuredFinancialColumns,
+		Global = SecuredFinancialColumns,
+		Shared = NonSecuredFinancialColumns
 	}
 }

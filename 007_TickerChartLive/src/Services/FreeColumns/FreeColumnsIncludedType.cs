@@ -8,6 +8,9 @@ namespace TickerChartLive.Services.FreeColumns
 		NonNumericFreeColumns = 16,
 		NumericColAndStrChangedPriceColumns = 17,
 		PropertiesMarketWatch = 18,
-		PropertiesLiveSheet = 19
+		PropertiesLiveSheet = 19,
+		Local = NonSecuredFreeColumns | NumericFreeColumns,
+		Global = NonNumericFreeColumns,
+		Shared = SecuredFreeColumns | NumericFreeColumns
 	}
 }

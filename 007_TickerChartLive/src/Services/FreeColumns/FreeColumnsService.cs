@@ -28,6 +28,9 @@ namespace TickerChartLive.Services.FreeColumns
     /// </summary>
     public class FreeColumnsService : INameValidator
     {
+        // Streamer topics of the free columns: "FreeColumn.<id>".
+        public const string FreeColumnTopicMode = Common.Constants.FREE_COLUMNS_TOPIC_PARAM + ".";
+
         #region Data members
 
         /// <summary>

@@ -29,6 +29,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
     public class CustomColumnService : INameValidator, IGenericColumnListener
     {
+        // Streamer topics of the indicator values that the custom columns are calculated from start with this.
+        public const string CustomColumnTopicMode = "root.QUOTES.";
+
         private const string CUSTOM_COLUMN_NEW_MODE_ID = "-1";
 
         private static CustomColumnService _instance;

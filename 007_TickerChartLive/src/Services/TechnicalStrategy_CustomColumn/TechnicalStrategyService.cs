@@ -27,6 +27,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 {
     public class TechnicalStrategyService : INameValidator, IGenericColumnListener
     {
+        // Streamer topics of the indicator values that the technical strategies are calculated from start with this.
+        public const string TechnicalStrategyTopicMode = "root.QUOTES.";
+
         private static TechnicalStrategyService _instance;
 
         #region Properties

@@ -7,7 +7,11 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       /// </summary>
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
-      NonSecuredStrategies = 5
+      NonSecuredStrategies = 5,
+      Local = NonSecuredTechnicalStrategies,
+      Global = SecuredTechnicalStrategies,
+      Shared = NonSecuredTechnicalStrategies,
+      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies
    }
 
    /// <summary>
@@ -17,6 +21,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
    public enum CustomColumnsIncludedType
    {
       SecuredCustomColumns = 2,
-      NonSecuredCustomColumns = 4
+      NonSecuredCustomColumns = 4,
+      Local = NonSecuredCustomColumns,
+      Global = SecuredCustomColumns,
+      Shared = NonSecuredCustomColumns
    }
 }

@@ -116,6 +116,14 @@ namespace TickerChartLive.Services.ChartIndicators
             LstTags = lstTags;
         }
 
+        /// <summary>
+        /// An indicator with no parameter tags.
+        /// </summary>
+        public ChartIndicatorInfo(string name, string nameWithParam)
+            : this(name, nameWithParam, new System.Collections.Generic.List<ChartIndicatorTagInfo>())
+        {
+        }
+
         #endregion
     }
     /// <summary>

@@ -115,7 +115,8 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
         public enum Types
         {
             VALID,
-            INVALID
+            INVALID,
+            SUCCESS = VALID
         }
 
         /// <summary>

@@ -23,6 +23,9 @@ namespace TickerChartLive.Services.FinancialColumn
 {
     public class FinancialColumnService : INameValidator
     {
+        // Streamer topics of the indicator values that the financial columns are calculated from start with this.
+        public const string FinancialColumnTopicMode = "root.QUOTES.";
+
         public static readonly List<string> DetailedQuoteDefaultFinancialIndicators = new List<string>();
         public static readonly List<string> CompanyFinancialOverviewDefaultFinancialIndicators = new List<string>();
 
