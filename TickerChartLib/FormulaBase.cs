@@ -26,6 +26,8 @@ namespace TickerChartLib
         public int AxisYIndex;
         public string CurrentFormulaLine = "";
         public bool Testing;
+        // Tells this formula from the others of the chart, also among formulas of one name.
+        public string UniqueID = Guid.NewGuid().ToString();
 
         public FormulaBase()
         {

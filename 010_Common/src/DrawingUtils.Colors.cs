@@ -14,6 +14,14 @@ namespace Common
         }
 
         /// <summary>
+        /// True when the colour is dark, so light marks read on it.
+        /// </summary>
+        public static bool IsDarkColor(Color color)
+        {
+            return !IsLightColor(color);
+        }
+
+        /// <summary>
         /// The colour with red, green and blue inverted; its alpha is kept.
         /// </summary>
         public static Color GetNegativeColor(Color color)

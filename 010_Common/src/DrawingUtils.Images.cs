@@ -30,6 +30,33 @@ namespace Common
         }
 
         /// <summary>
+        /// A picture of the control as it is drawn, scaled to fit the given size on the control's
+        /// back colour.
+        /// </summary>
+        public static Image CreateThumbnialOfControl(Control control, Size size)
+        {
+            using (Bitmap picture = new Bitmap(System.Math.Max(1, control.Width), System.Math.Max(1, control.Height)))
+            {
+                control.DrawToBitmap(picture, new Rectangle(Point.Empty, picture.Size));
+                return ScaleImage(picture, size, control.BackColor);
+            }
+        }
+
+        /// <summary>
+        /// The rectangle, given in units of 96 dots per inch, in the pixels of the screen's
+        /// display scale (the system's dots per inch).
+        /// </summary>
+        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
+        {
+            float factor;
+            using (Graphics g = Graphics.FromHwnd(System.IntPtr.Zero))
+            {
+                factor = g.DpiX / 96f;
+            }
+            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
+        }
+
+        /// <summary>
         /// Whether the control's style lets it take a transparent back colour.
         /// </summary>
         public static bool DoseControlSupportsTransparentBackColor(Control control)

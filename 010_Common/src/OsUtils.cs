@@ -77,5 +77,57 @@ namespace Common
             }
             return "v" + System.Environment.Version.ToString(2);
         }
+
+        /// <summary>
+        /// True on Windows 8 (version 6.2) or a later Windows.
+        /// </summary>
+        public static bool Is_Windows8_OrLater()
+        {
+            System.OperatingSystem os = System.Environment.OSVersion;
+            return os.Platform == System.PlatformID.Win32NT && os.Version >= new System.Version(6, 2);
+        }
+
+        /// <summary>
+        /// The Windows product name from the registry (for example "Windows 10 Pro"); where there
+        /// is none, the system's version text.
+        /// </summary>
+        public static string GetOSFriendlyName()
+        {
+            try
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion"))
+                {
+                    object productName = key == null ? null : key.GetValue("ProductName");
+                    if (productName != null)
+                    {
+                        return productName.ToString();
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            return System.Environment.OSVersion.VersionString;
+        }
+
+        /// <summary>
+        /// The version of the installed .NET (Core) host from the registry, or null where it is
+        /// not installed.
+        /// </summary>
+        public static string GetDotNetCoreVersion()
+        {
+            try
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\dotnet\Setup\InstalledVersions\x64\sharedhost"))
+                {
+                    object version = key == null ? null : key.GetValue("Version");
+                    return version == null ? null : version.ToString();
+                }
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+        }
     }
 }

@@ -257,12 +257,14 @@ namespace TickerChartLib
         public DateTime StartTime
         {
             get { return IndexToDate(StartBar); }
+            set { StartBar = DateToIndex(value); }
         }
 
         /// <summary>The date of the last bar shown.</summary>
         public DateTime EndTime
         {
             get { return IndexToDate(EndBar); }
+            set { EndBar = DateToIndex(value); }
         }
 
         /// <summary>The position of a date and a value of the main area.</summary>
@@ -453,6 +455,15 @@ namespace TickerChartLib
             }
             NeedRedraw = false;
             return bitmap;
+        }
+
+        /// <summary>The part of the chart's picture inside the given rectangle.</summary>
+        public Bitmap GetMemBitmap(Rectangle rect)
+        {
+            using (Bitmap whole = GetMemBitmap())
+            {
+                return whole.Clone(Rectangle.Intersect(new Rectangle(Point.Empty, whole.Size), new Rectangle(rect.X - Rect.X, rect.Y - Rect.Y, rect.Width, rect.Height)), whole.PixelFormat);
+            }
         }
     }
 }

@@ -1019,6 +1019,13 @@ namespace EvteRio.Windows.iGridLib
             Add(grid.Cols[colKey].Index, sortOrder);
         }
 
+        /// <summary>Sorts by the column in the given direction, comparing its cells the given way.</summary>
+        public void Add(string colKey, iGSortOrder sortOrder, iGSortType sortType)
+        {
+            grid.Cols[colKey].SortType = sortType;
+            Add(colKey, sortOrder);
+        }
+
         public void Add(int colIndex)
         {
             Add(colIndex, iGSortOrder.Ascending);

@@ -24,7 +24,7 @@ namespace StreamHub
 		* Throws an exception if Connecton connects to another server already.
 		* Connect can be called again after calling Disconnect.
 		*/
-		void Connect(string serverAddress, IUpdateListener updaterListener, IConnectionListener connectionListener);
+		System.Threading.Tasks.Task Connect(string serverAddress, IUpdateListener updaterListener, IConnectionListener connectionListener);
 		/// <summary>
 		/// Like the string overload, but takes an EndPoint and gives up after the connect timeout.
 		/// </summary>

@@ -172,6 +172,31 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
 			set { synchronizeID = value; }
 		}
 
+		/// <summary>
+		/// A new id for a drawing and its copies on synchronized charts.
+		/// </summary>
+		public static string GenerateUniqueID
+		{
+			get { return Guid.NewGuid().ToString(); }
+		}
+
+		/// <summary>
+		/// The data cycle, as text, of the chart the drawing is on.
+		/// </summary>
+		[XmlAttribute]
+		public string CurrentDataCycle { get; set; }
+
+		/// <summary>
+		/// Makes the drawing's control points equal to the other drawing's, each a new point.
+		/// </summary>
+		public void Synchronize(BaseObject source)
+		{
+			for (int i = 0; i < ControlPointNum && i < source.ControlPointNum; i++)
+			{
+				ControlPoints[i] = new ObjectPoint(source.ControlPoints[i].X, source.ControlPoints[i].Y);
+			}
+		}
+
 		[XmlAttribute]
 		public string ObjectTag
 		{

@@ -2,7 +2,7 @@ using System;
 using EvteRio.Windows.iGridLib;
 using Common;
 using EvteRio.Windows.iGridLib.Collections;
-using LanguageCulture = Common.Culture_And_Languages.Culture;
+using FieldFormatter = Common.FormattingValuesUtilsForLive;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive_Properties;
 using TickerChartLive.Services.TextTranslation;
@@ -154,7 +154,7 @@ namespace TickerChartLive.Services.ColumnsSummary
                     }
                     else
                     {
-                        formattedValue = LanguageCulture.FieldFormatter.Instance.FormatField(_ownerCell.ColKey, formattedValue, null);
+                        formattedValue = FieldFormatter.Instance.FormatField(_ownerCell.ColKey, formattedValue, null);
                     }
                 }
             }

@@ -231,7 +231,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
                 // Compiled without caching and with error checking; a parse failure leaves
                 // _expression null and records NCalcParsingFailed, so ToString must not be called
                 // when HasErrors is true.
-                _expression = Expression.Compile(serverFormatFormula, true, true);
+                _expression = Expression.Compile(serverFormatFormula, true);
             }
             catch (Exception ex)
             {

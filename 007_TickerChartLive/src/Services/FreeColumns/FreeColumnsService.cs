@@ -377,7 +377,7 @@ namespace TickerChartLive.Services.FreeColumns
         {
             // "&&" is folded into "&" before the non-word characters are replaced. For example, "A
             // && B " becomes "A & B" and then "A___B".
-            return caption.Trim().Replace("&&", "&").ReplaceNonWordCharsWithUnderScore();
+            return TextUtils.ReplaceNonWordCharsWithUnderScore(caption.Trim().Replace("&&", "&"));
         }
 
 

@@ -99,7 +99,7 @@ namespace TickerChartLive.Services.SnapShots
                 // is treated as empty.
                 if (objectManager.Objects.Count == 0)
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", iscalculationneededforcultures: 0), "", TcTextTranslation.ArabizingFormText("لا يمكن الحفظ : لايوجد رسم مسجل", 73)), chartScreen, false);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", TcTextTranslation.ArabizingFormText("لا يمكن الحفظ : لايوجد رسم مسجل", 73)), chartScreen, false);
                     return false;
                 }
 
@@ -110,7 +110,7 @@ namespace TickerChartLive.Services.SnapShots
 
                 if (identifiers.ContainsKey(identifier))
                 {
-                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", iscalculationneededforcultures: 0), "", TcTextTranslation.ArabizingFormText("لا يمكن الحفظ : الرسم مسجل في المكتبة", 72)), chartScreen, false);
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("خطأ", 0), "", TcTextTranslation.ArabizingFormText("لا يمكن الحفظ : الرسم مسجل في المكتبة", 72)), chartScreen, false);
                     return false;
                 }
 
@@ -198,7 +198,7 @@ namespace TickerChartLive.Services.SnapShots
                 if (saveTechnicalDrawingNames.Count > 0)
                 {
                     string saveMessage = string.Join(", ", saveTechnicalDrawingNames.ToArray());
-                    SuccessMessageBoxParams messageBoxParams = new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("نجاح", 33), "", TcTextTranslation.ArabizingFormText("تم حفظ الرسم في صفحة معدلاتي : ", 28) + saveMessage, iscalculationneededforcultures: true);
+                    SuccessMessageBoxParams messageBoxParams = new SuccessMessageBoxParams(TcTextTranslation.ArabizingFormText("نجاح", 33), "", TcTextTranslation.ArabizingFormText("تم حفظ الرسم في صفحة معدلاتي : ", 28) + saveMessage, true);
 
                     MessageBoxService.ShowMessageBox(messageBoxParams, chartScreen, false);
                     // Once the user ticks the do-not-show-again option, this dialog is turned off

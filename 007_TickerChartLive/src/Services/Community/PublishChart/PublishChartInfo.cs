@@ -49,7 +49,7 @@ namespace TickerChartLive.Services.Community.PublishChart
 
             // Platform is filled from the running application's settings, so callers need not set
             // it and an assigned value replaces this default.
-            this.Platform = TickerChartLive_Properties.Platform;
+            this.Platform = TickerChartLive_Properties.PlatformSettings.Platform;
         }
     }
 }

@@ -290,6 +290,24 @@ namespace TickerChartLive.Services.DataStreaming.WebSocket
         }
 
         /// <summary>
+        /// Connects to "ws://host:port" of the end point, waiting for the connection at most the
+        /// timeout.
+        /// </summary>
+        public void Connect(EndPoint serverAddress, TimeSpan timeout, IUpdateListener updaterListener, IConnectionListener connectionListener)
+        {
+            Connect("ws://" + serverAddress, updaterListener, connectionListener).Wait(timeout);
+        }
+
+        /// <summary>
+        /// Like the connect above, through the given proxy.
+        /// </summary>
+        public void Connect(EndPoint serverAddress, TimeSpan timeout, IUpdateListener updaterListener, IConnectionListener connectionListener, string proxyIP, int proxyPort, string username, string password)
+        {
+            SetProxy("http://" + proxyIP + ":" + proxyPort, username, password);
+            Connect(serverAddress, timeout, updaterListener, connectionListener);
+        }
+
+        /// <summary>
         /// A null url turns the proxy off but keeps the old values; settings apply at the next
         /// Connect.
         /// </summary>
