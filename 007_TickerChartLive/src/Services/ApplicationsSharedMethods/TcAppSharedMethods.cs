@@ -856,7 +856,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
         private static bool CheckFFmpegAvailable()
         {
             // check if the dlls are available
-            if (AppUtils.AreVideoRecording_Dlls_Exist() == true && Wrapper.Loader.Load(FilesPaths.PATH_VideoRecording_Dlls) == true)
+            if (AppUtils.AreVideoRecording_Dlls_Exist() == true && TickerChartMedia.Wrapper.Loader.Load(FilesPaths.PATH_VideoRecording_Dlls) == true)
             {
                 // video dlls are available
             }
@@ -1277,7 +1277,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
         /// resets the application styling and restarts all the opened screens.
         /// </summary>
         /// <param name="afterLogin">indicates whether the restarting is after login or not</param>
-        public static void RestartAllOpenedScreens(bool afterLogin)
+        public static void RestartAllOpenedScreens(bool afterLogin = false)
         {
             try
             {
@@ -1471,7 +1471,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
         {
             try
             {
-                MDI.Instance.MainMenu.RecentWorkSpacesMenuItem.Items.Clear();
+                MDI.Instance.MainMenu.mhe.Items.Clear();
 
                 // Iterates over a copy because missing files are removed from the live list inside
                 // the loop. Removing from the list being enumerated would throw.
@@ -1530,7 +1530,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         mbi.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_SaveWorkSpace;
                         mbi.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_SaveWorkSpace_MouseEnter;
                         mbi.Click += new EventHandler(MBI_OpenRecentWorkSpace_Activate);
-                        MDI.Instance.MainMenu.RecentWorkSpacesMenuItem.Items.Add(mbi);
+                        MDI.Instance.MainMenu.mhe.Items.Add(mbi);
                     }
                 }
             }
@@ -2072,7 +2072,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             }
 
             // Logged as available when either condition holds.
-            if (AppUtils.AreVideoRecording_Dlls_Exist() || !Wrapper.Loader.Load(FilesPaths.PATH_VideoRecording_Dlls))
+            if (AppUtils.AreVideoRecording_Dlls_Exist() || !TickerChartMedia.Wrapper.Loader.Load(FilesPaths.PATH_VideoRecording_Dlls))
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_VideoRecordingDllsAvailable, "", "");
             }
@@ -2093,7 +2093,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 if (!GlobalFlags.IsMac)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_TouchEnabled, Common.Win32Functions.Helpers.IsTouchEnabled().ToString(), "");
-                    ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ScreenScalingFactor, Common.ConversionUtils.ToString(MarketRoundingService.Instance.RoundAccordingToMarket(null, scalingFactor, 2)), "");
+                    ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ScreenScalingFactor, Common.ConversionUtils.ToString(Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(null, scalingFactor, 2)), "");
                 }
 
                 ServerLogger.Instance.LogAction(ServerLogMessageType.InitialSettings_ScreenResolution, Common.ConversionUtils.ToString(screenWidth), Common.ConversionUtils.ToString(screenHeight));

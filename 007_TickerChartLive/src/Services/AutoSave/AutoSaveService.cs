@@ -90,7 +90,7 @@ namespace TickerChartLive.Services.AutoSave
                 {
                     // With no loaded contents, the default page is left as it is rather than
                     // overwritten.
-                    if (MDI.Instance.ContentsLoadingOrder.Contents.Count > 0)
+                    if (MDI.Instance.dockPanel.Contents.Count > 0)
                     {
                         if (MDI.Instance.PageManager.CanDoSavePage == true)
                             MDI.Instance.PageManager.SavePage(clsPage.DEFAULT_PAGE_PATH);

@@ -143,21 +143,21 @@ namespace TickerChartLive.Services.DataStreaming
                         mHeartBeatDelegate);
                         break;
                     case LoaderStreamerType.Indicator:
-                        newMarket = new IndicatorMarketStreamer(
+                        newMarket = new IndicatorStreamer(
                         streamerResponseInfo.Abrv,
                         mConnectionChangeDelegate,
                         mConnectionLogDelegate,
                         mHeartBeatDelegate);
                         break;
                     case LoaderStreamerType.NumericalReport:
-                        newMarket = new NumericalReportMarketStreamer(
+                        newMarket = new NumericalReportStreamer(
                         streamerResponseInfo.Abrv,
                         mConnectionChangeDelegate,
                         mConnectionLogDelegate,
                         mHeartBeatDelegate);
                         break;
                     case LoaderStreamerType.Financial:
-                        newMarket = new FinancialMarketStreamer(
+                        newMarket = new DataStreamerLiveSessionMarsas(
                         streamerResponseInfo.Abrv,
                         mConnectionChangeDelegate,
                         mConnectionLogDelegate,

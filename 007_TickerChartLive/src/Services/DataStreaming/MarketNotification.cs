@@ -7,6 +7,6 @@ namespace TickerChartLive.Services.DataStreaming
     public static class MarketNotification
     {
         public const string NotifierServiceName = "notifier";
-        public const string StoredField = "stored";
+        public const string StoredField = StreamerCommunicationConstants.STORED;
     }
 }

@@ -136,7 +136,7 @@ namespace TickerChartLive.Services.DataStreaming
                 if (IsConnected)
                 {
                     _connection.Subscribe(new string[] { symbol });
-                    AvailableColumnsService.Instance.AddRequest(symbol);
+                    InactiveTopicsHandler.Instance.AddRequest(symbol);
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace TickerChartLive.Services.DataStreaming
                 if (IsConnected)
                 {
                     _connection.Unsubscribe(new string[] { symbol });
-                    AvailableColumnsService.Instance.RemoveRequest(symbol);
+                    InactiveTopicsHandler.Instance.RemoveRequest(symbol);
                 }
             }
         }

@@ -99,7 +99,7 @@ namespace TickerChartLive.Services.DockContentCreator
                 #endregion
                 #region Market Depth Screen
                 case TickerChartLive.Settings.ScreenKeyNames.MarketDepthScreen:
-                    return new MarketDepthScreen();
+                    return new MarketDepthByPriceScreen();
                 case TickerChartLive.Settings.ScreenKeyNames.MarketDepthByPriceScreen:
                     return new MarketDepthByPriceScreen();
                 case TickerChartLive.Settings.ScreenKeyNames.MarketDepthByOrderScreen:

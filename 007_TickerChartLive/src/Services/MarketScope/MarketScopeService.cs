@@ -15,7 +15,7 @@ namespace TickerChartLive.Services.MarketScope
     public class MarketScopeService
     {
         private static MarketScopeService _instance;
-        private TickerChartLive.Loaders.APIS.APILoader _apiLoader;
+        private TickerChartLive.Loaders.MarketScope.MarketScopeLoader _apiLoader;
 
         /// <summary>
         /// Retreive the instance of this class
@@ -38,7 +38,7 @@ namespace TickerChartLive.Services.MarketScope
         /// </summary>
         private MarketScopeService()
         {
-            _apiLoader = new TickerChartLive.Loaders.APIS.APILoader();
+            _apiLoader = new TickerChartLive.Loaders.MarketScope.MarketScopeLoader();
         }
 
         /// <summary>

@@ -328,7 +328,7 @@ namespace TickerChartLive.Services.Recorder
                 // The playback and output frame rate is measured, not configured: captured frames
                 // divided by elapsed seconds, then rounded. For example, 480 frames in 20 s gives
                 // 24.
-                m_fps = (int)RegistryTradeRounding.Instance.RoundAccordingToMarket(null, frames.Count / ElabsedTime.TotalSeconds, 1);
+                m_fps = (int)Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(null, frames.Count / ElabsedTime.TotalSeconds, 1);
                 
                 if (RecordingFinished != null)
                 {

@@ -1707,11 +1707,11 @@ namespace TickerChartLive.Services.Screens
 
         private void OpenSeldaBexBuyAndSell(SeldaBexBuyAndSellScreenParams screenParams)
         {
-            var curWindow = new SeldaBexBuyAndSellScreen(screenParams.PortfolioName);
+            var curWindow = new SeldaBexBuyAndSellScreen(screenParams.PortfolioId);
             // OrderInfo is set after the portfolio name is passed to the constructor and before
             // symbols are fetched.
             curWindow.OrderInfo = screenParams.OrderInfo; //This Line should be BEFORE fetching symbols comamnd, but after setting the portfolio ID
-            curWindow.SuggestedPrice = screenParams.SuggestedPrice;
+            curWindow.SuggestedPrice = screenParams.Price;
             curWindow.AutoLink = screenParams.AutoLink;
             curWindow.DockAreas = screenParams.DockAreas;
             if (screenParams.ParentForm is ChartCenterScreen)

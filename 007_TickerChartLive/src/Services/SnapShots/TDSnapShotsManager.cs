@@ -48,7 +48,7 @@ namespace TickerChartLive.Services.SnapShots
             public void UpdateChartDataOnThisThread()
             {
                 this.BeforeUpdateChartData(CompanySymbol);
-                this.SubscribeAndGetHistoricalData();
+                this.SubscribeAndGetHistoricalData(null);
                 this.PushHistoricalDataOnThisThread();
             }
 
@@ -308,7 +308,7 @@ namespace TickerChartLive.Services.SnapShots
             drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.MainArea.AreaToolBarDrawer.Visible = false;
 
             //remove all areas except main area
-            AreaCollection areas = drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.Areas;
+            FormulaAreaCollection areas = drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.Areas;
             // The IDs are collected first and removed afterwards, because removing areas while
             // enumerating the collection would invalidate the enumerator.
             List<string> indeicisToBeDeleted = new List<string>();

@@ -19,6 +19,10 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
         /// </summary>
         private const int _MaxIdleTimeInSeconds = 45;
         /// <summary>
+        /// Topics starting with this are the server's heartbeats, not market updates.
+        /// </summary>
+        private const string _HEARTBEAT_TOPIC = "heartbeat";
+        /// <summary>
         /// Base spacing of idle checks; each restart adds one second to the wait, so after 3
         /// restarts a check runs only once 8 seconds have passed since the last restart.
         /// </summary>
@@ -288,7 +292,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
         /// </summary>
         private void OnUpdate(string topic, JSONPayload data)
         {
-            AlertsCachingService.Instance.SnapShotReceived(topic);
+            InactiveTopicsHandler.Instance.SnapShotReceived(topic);
             IsNotIdle();
             if (TcAppSharedMethods.MainForm.IsDisposed == false)
             {

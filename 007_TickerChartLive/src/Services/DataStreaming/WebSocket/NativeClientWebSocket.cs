@@ -325,3 +325,15 @@ namespace TickerChartLive.Services.DataStreaming.WebSocket
         }
     }
 }
+
+namespace TickerChartLive.Services.DataStreaming.WebSocket
+{
+    /// <summary>
+    /// The stream hub connection used where the system is older than Windows 8. It talks to the
+    /// server over the same client web socket as NativeClientWebSocket, which the runtime provides
+    /// on every system this program runs on.
+    /// </summary>
+    public class WebSocketConnection : NativeClientWebSocket
+    {
+    }
+}

@@ -42,6 +42,11 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
     public class NordevioService : IBroker, IDisposable
     {
+        // The notification streamer's service: its topics start with this domain, and the
+        // streamer always subscribes the notifications topic.
+        public const string NotificationsServiceDomain = "mt";
+        public const string NotificationsTopic = "mt.notifications";
+
         private NordevioDataLoader _DataLoader;
 
         public static string NordevioBaseUrl { get; set; }

@@ -39,6 +39,20 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             set { portfolio = value; }
         }
 
+        /// <summary>
+        /// The portfolio, under the name the service sets it by.
+        /// </summary>
+        public string PortfolioId
+        {
+            get { return portfolio; }
+            set { portfolio = value; }
+        }
+
+        /// <summary>
+        /// The price the screen suggests for the order; empty for the live quote.
+        /// </summary>
+        public string Price { get; set; }
+
         public bool IsModifyMode
         {
             get { return isModifyMode; }

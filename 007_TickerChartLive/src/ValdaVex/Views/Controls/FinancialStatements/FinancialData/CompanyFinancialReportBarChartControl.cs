@@ -71,7 +71,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 		/// The returned series has already been added to the chart, so callers can adjust it
 		/// further; its border is transparent and 4 wide.
 		/// </summary>
-		public Series AddSeries(string seriesKey, string seriesCaption, Color seriesColor, X_AxisValueType xaxisValueType, SeriesChartType seriesChartType, AxisType axisType)
+		public Series AddSeries(string seriesKey, string seriesCaption, Color seriesColor, X_AxisValueType xaxisValueType, SeriesChartType seriesChartType = SeriesChartType.Column, AxisType axisType = AxisType.Primary)
 		{
 			Series series = barChartControl.AddSeries(seriesKey, seriesCaption, seriesColor, xaxisValueType);
 
