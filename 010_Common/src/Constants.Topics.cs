@@ -16,7 +16,7 @@ namespace Common {
         public const string FILTER_ELSE_JANUARY = "ELSE";
         public const string FILTER_ELSE = "else";
         public const string FILTER_IFF_JANUARY = "IIF";
-        public const string FILTER_IIF = "iif";
+        public const string FILTER_IIF = "if";
         public const string FILTER_LOWER_THAN_JANUARY = "LT";
         public const string FILTER_LOWER_THAN = "<";
         public const string FILTER_BIGGER_THAN_JANUARY = "GT";

@@ -229,3 +229,128 @@ namespace TickerChartLive.Services.Filter
         }
     }
 }
+
+namespace TickerChartLive.Services.Filter
+{
+    /// <summary>
+    /// Evaluates a filter's math condition formula (an NCalc expression such as
+    /// "if(Last > 10, true, false)") for one symbol: the formula's variables are column keys, each
+    /// given the symbol's latest value of that column. A formula that does not parse has no
+    /// variables and is never evaluated.
+    /// </summary>
+    public class ConditionalFunctionEvaluator
+    {
+        private readonly NCalc.Expression expression;
+        private readonly HashSet<string> variables = new HashSet<string>();
+        private readonly Dictionary<string, double> values = new Dictionary<string, double>();
+
+        public ConditionalFunctionEvaluator(string formula)
+        {
+            try
+            {
+                NCalc.Domain.LogicalExpression parsedFormula = NCalc.Expression.Compile(formula ?? string.Empty, true);
+                parsedFormula.Accept(new VariablesCollector(variables));
+                expression = new NCalc.Expression(parsedFormula);
+            }
+            catch (Exception)
+            {
+                variables.Clear();
+                expression = null;
+            }
+        }
+
+        /// <summary>
+        /// The column keys the formula reads.
+        /// </summary>
+        public HashSet<string> CheckFormulaVariables()
+        {
+            return variables;
+        }
+
+        public void UpdateValue(string variable, FieldInfo value)
+        {
+            values[variable] = value.DoubleValue;
+        }
+
+        /// <summary>
+        /// True when the formula parsed and every variable has a number.
+        /// </summary>
+        public bool CheckVariablesValidity()
+        {
+            return expression != null && variables.All(variable => values.ContainsKey(variable) && !double.IsNaN(values[variable]));
+        }
+
+        /// <summary>
+        /// The formula's result for the values given; a result that is not a condition (or an
+        /// evaluation error) counts as false.
+        /// </summary>
+        public bool CalculateFormula()
+        {
+            try
+            {
+                foreach (string variable in variables)
+                {
+                    expression.Parameters[variable] = values[variable];
+                }
+                object result = expression.Evaluate();
+                return result is bool && (bool)result;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Collects the names of the identifiers of a parsed formula.
+        /// </summary>
+        private class VariablesCollector : NCalc.Domain.LogicalExpressionVisitor
+        {
+            private readonly HashSet<string> names;
+
+            public VariablesCollector(HashSet<string> names)
+            {
+                this.names = names;
+            }
+
+            public override void Visit(NCalc.Domain.LogicalExpression expression)
+            {
+            }
+
+            public override void Visit(NCalc.Domain.TernaryExpression expression)
+            {
+                expression.LeftExpression.Accept(this);
+                expression.MiddleExpression.Accept(this);
+                expression.RightExpression.Accept(this);
+            }
+
+            public override void Visit(NCalc.Domain.BinaryExpression expression)
+            {
+                expression.LeftExpression.Accept(this);
+                expression.RightExpression.Accept(this);
+            }
+
+            public override void Visit(NCalc.Domain.UnaryExpression expression)
+            {
+                expression.Expression.Accept(this);
+            }
+
+            public override void Visit(NCalc.Domain.ValueExpression expression)
+            {
+            }
+
+            public override void Visit(NCalc.Domain.Function function)
+            {
+                foreach (NCalc.Domain.LogicalExpression argument in function.Expressions)
+                {
+                    argument.Accept(this);
+                }
+            }
+
+            public override void Visit(NCalc.Domain.Identifier identifier)
+            {
+                names.Add(identifier.Name);
+            }
+        }
+    }
+}

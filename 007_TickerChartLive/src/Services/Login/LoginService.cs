@@ -218,7 +218,7 @@ namespace TickerChartLive.Services.Login
 
                     // Any subscription type other than Monthly is mapped to the three-monthly
                     // login type.
-                    GlobalFlags.LoginType = CurrentSubscriptionsService.Instance.SubcriptionType == Common.Subscription.Monthly ? AppLoginType.MONTHLY_SUBSCRIPTION : AppLoginType.THREE_MONTHLY_SUBSCRIPTION;
+                    GlobalFlags.LoginType = CurrentSubscriptionsService.Instance.SubcriptionType == SubscriptionType.Monthly ? AppLoginType.MONTHLY_SUBSCRIPTION : AppLoginType.THREE_MONTHLY_SUBSCRIPTION;
                     ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.LastLoginType = GlobalFlags.LoginType;
                 }
 

@@ -138,7 +138,7 @@ namespace TickerChartLive.Services.Quotes
                 {
                     // The tokens are put into a HashSet, so a column that appears several times in
                     // the formula is counted once.
-                    return new HashSet<string>(new PostfixExpressionTokens(formula).GetTokens());
+                    return new HashSet<string>(new ConditionalFunctionEvaluator(formula).CheckFormulaVariables());
                 }
                 else
                 {

@@ -826,7 +826,7 @@ namespace TickerChartLive.Services.Quotes
                     string formula = MarketWatchFilterService.Instance.ConditionMathFormula(CustomFilterID());
                     if (!string.IsNullOrEmpty(formula))
                     {
-                        HashSet<string> filterColumns = new HashSet<string>(new EquationProcessor(formula).GetEquationVariables());
+                        HashSet<string> filterColumns = new HashSet<string>(new ConditionalFunctionEvaluator(formula).CheckFormulaVariables());
                         columns.UnionWith(filterColumns);
                     }
                 }

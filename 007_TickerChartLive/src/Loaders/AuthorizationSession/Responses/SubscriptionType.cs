@@ -4,7 +4,8 @@ namespace TickerChartLive.Loaders.AuthorizationSession.Responses
 	{
 		#region Properties
 		Plus,
-		Free
+		Free,
+		Monthly
 		#endregion
 	}
 }

@@ -1055,3 +1055,174 @@ namespace TickerChartLive.Services.Community.Analysis
         #endregion
     }
 }
+
+namespace TickerChartLive.Services.Community.Analysis
+{
+    /// <summary>
+    /// Keeps the user's analysis notifications, loaded from the server newest first, and tells
+    /// the notification subscribers about them and about their being read.
+    /// </summary>
+    public class AnalysisServiceNotificationHandler
+    {
+        private AnalysisLoader _loader;
+        private List<IAnalysisNotificationsSubscriber> _subscribers;
+        private List<AnalysisNotificationInfo> _lstAnalysisNotifications;
+
+        public List<AnalysisNotificationInfo> LstAnalysisNotifications
+        {
+            get { return _lstAnalysisNotifications; }
+        }
+
+        public AnalysisServiceNotificationHandler(AnalysisLoader loader)
+        {
+            _subscribers = new List<IAnalysisNotificationsSubscriber>();
+            _lstAnalysisNotifications = new List<AnalysisNotificationInfo>();
+            _loader = loader;
+        }
+
+        public void Init()
+        {
+            _lstAnalysisNotifications = new List<AnalysisNotificationInfo>();
+        }
+
+        /// <summary>
+        /// A reloaded workspace gets the notifications afresh.
+        /// </summary>
+        public void HandleRefreshWorkSpace()
+        {
+            RefreshAnalysisNotifications();
+        }
+
+        /// <summary>
+        /// Loads the notifications from the server and hands each to the subscribers; those a
+        /// subscriber asks to mark as read are marked on the server. A failed load keeps the
+        /// notifications already held.
+        /// </summary>
+        public void RefreshAnalysisNotifications()
+        {
+            try
+            {
+                foreach (IAnalysisNotificationsSubscriber subscriber in _subscribers.ToArray())
+                {
+                    subscriber.LoadingAnalysisNotificationsStarted();
+                }
+
+                LoaderResponse<Dictionary<string, AnalysisNotificationInfo>> response = _loader.AnalysisNotification();
+                if (response.IsSuccess && response.Data != null)
+                {
+                    List<AnalysisNotificationInfo> notifications = new List<AnalysisNotificationInfo>(response.Data.Values);
+                    notifications.Sort((first, second) => second.CreatedAt.CompareTo(first.CreatedAt));
+                    _lstAnalysisNotifications = notifications;
+
+                    List<string> lstToMarkAsRead = new List<string>();
+                    foreach (AnalysisNotificationInfo notification in notifications)
+                    {
+                        foreach (IAnalysisNotificationsSubscriber subscriber in _subscribers.ToArray())
+                        {
+                            bool needToMarkAsRead;
+                            subscriber.NewNotification(notification, out needToMarkAsRead);
+                            if (needToMarkAsRead && !notification.Read && !lstToMarkAsRead.Contains(notification.Identifier))
+                            {
+                                lstToMarkAsRead.Add(notification.Identifier);
+                            }
+                        }
+                    }
+
+                    MarkAsRead(lstToMarkAsRead);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+            }
+            finally
+            {
+                foreach (IAnalysisNotificationsSubscriber subscriber in _subscribers.ToArray())
+                {
+                    subscriber.LoadingAnalysisNotificationCompleted();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Marks every unread notification as read on the server; once it succeeds they are read
+        /// here too and the subscribers are told.
+        /// </summary>
+        public void MarkNotificationsAsRead()
+        {
+            List<string> lstUnread = new List<string>();
+            foreach (AnalysisNotificationInfo notification in _lstAnalysisNotifications)
+            {
+                if (!notification.Read)
+                {
+                    lstUnread.Add(notification.Identifier);
+                }
+            }
+
+            if (MarkAsRead(lstUnread))
+            {
+                foreach (IAnalysisNotificationsSubscriber subscriber in _subscribers.ToArray())
+                {
+                    subscriber.HandleAllNotificationsMarkedAsRead();
+                }
+            }
+        }
+
+        public string GetUnreadNotificationCountAsString()
+        {
+            int count = 0;
+            foreach (AnalysisNotificationInfo notification in _lstAnalysisNotifications)
+            {
+                if (!notification.Read)
+                {
+                    count++;
+                }
+            }
+            return ConversionUtils.ToString(count);
+        }
+
+        /// <summary>
+        /// An update on the user's analysis topic means new notifications: they are loaded again.
+        /// </summary>
+        public void PushRealTimeUserAnalysis(string topic, StreamHub.JSONPayload update)
+        {
+            RefreshAnalysisNotifications();
+        }
+
+        public void RegisterSubscriber(IAnalysisNotificationsSubscriber subscriber)
+        {
+            if (!_subscribers.Contains(subscriber))
+            {
+                _subscribers.Add(subscriber);
+            }
+        }
+
+        public void RemoveSubscriber(IAnalysisNotificationsSubscriber subscriber)
+        {
+            _subscribers.Remove(subscriber);
+        }
+
+        private bool MarkAsRead(List<string> lstIdentifiers)
+        {
+            if (lstIdentifiers.Count == 0)
+            {
+                return false;
+            }
+
+            LoaderResponse<bool> response = _loader.MarkNotificationsAsRead(lstIdentifiers);
+            if (!response.IsSuccess)
+            {
+                return false;
+            }
+
+            foreach (AnalysisNotificationInfo notification in _lstAnalysisNotifications)
+            {
+                if (lstIdentifiers.Contains(notification.Identifier))
+                {
+                    notification.Read = true;
+                }
+            }
+            return true;
+        }
+    }
+}
