@@ -14,7 +14,16 @@ namespace FenvoVo.CustomControls.CustomGridControl
         SymbolIcon = 128,
         Market = 256,
         Sector = 512,
-        All_Companies = 1024
+        All_Companies = 1024,
+        StrikerAndIcon = 1 << 20,
+        Frozen = 1 << 21,
+        NationalIcon = 1 << 22,
+        PassedTechSignalCondition = 1 << 23,
+        CompanyAbrv = 1 << 24,
+        AllIcons = 1 << 25,
+        Flash = 1 << 26,
+        Colorize = 1 << 27,
+        Documents = 1 << 28
     }
 
 }
