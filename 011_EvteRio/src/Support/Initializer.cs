@@ -73,6 +73,18 @@ namespace EvteRio.Windows.iGridLib.Printing {
         ScreenView,
         
         Custom,
+
+        // The names that the screens of another version set; they print as the screen shows.
+        Pages = ScreenView,
+        Report = ScreenView,
+        Mixed = ScreenView,
+        Style2 = ScreenView,
+        Scale = ScreenView,
+        StretchAllPages = ScreenView,
+        FitCellsWidth = ScreenView,
+        Condition = ScreenView,
+        AutoSizeToFit = ScreenView,
+        Html = ScreenView,
     }
     
     public enum iGPrintGroupBox {
