@@ -230,6 +230,19 @@ namespace TickerChartLib
     }
 
     /// <summary>
+    /// The names of the formulas (and of the areas holding them) that the chart fills with data of
+    /// other symbols: the market's and the sector's advance-decline lines, and the comparisons.
+    /// </summary>
+    public static class XIndicatorNames
+    {
+        public const string Breadth_Market = "ADLineGeneral";
+        public const string Breadth_Sector = "ADLineSector";
+        public const string General_Index = "CompareWithGeneral";
+        public const string Sector = "CompareWithSector";
+        public const string Comparison = "CompareWithCompany";
+    }
+
+    /// <summary>
     /// Marks a member of a formula class that the formula builder does not list.
     /// </summary>
     [System.AttributeUsage(System.AttributeTargets.All)]

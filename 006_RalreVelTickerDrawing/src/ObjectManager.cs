@@ -365,6 +365,17 @@ namespace RalreVel.TickerDrawing
 		}
 
 		/// <summary>
+		/// The top-most visible drawing at a screen point, or null; showSVGProperties tells
+		/// whether it is an SVG picture, whose own properties are shown for it.
+		/// </summary>
+		public BaseObject GetObjectAt(float x, float y, out bool showSVGProperties)
+		{
+			BaseObject baseObject = GetObjectAt(x, y);
+			showSVGProperties = baseObject is RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject;
+			return baseObject;
+		}
+
+		/// <summary>
 		/// Ends a drag: the drawing stays where it was dropped, or, when cancelled, goes back to
 		/// where the drag began.
 		/// </summary>

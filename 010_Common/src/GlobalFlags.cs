@@ -8,6 +8,12 @@ namespace Common
 {
     public class GlobalFlags
     {
+        /// <summary>The kinds of message by their number, as the form texts' numbers take them.</summary>
+        public static class LogEnums
+        {
+            public const int Info = 0;
+        }
+
         private static AppLoginType _LoginType;
         private static ApplicationLanguage _ApplicationLanguage;
         public static bool? _IsMac;

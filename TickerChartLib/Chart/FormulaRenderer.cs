@@ -12,6 +12,8 @@ namespace TickerChartLib
     {
         public static Color UpColor = Color.FromArgb(38, 166, 91);
         public static Color DownColor = Color.FromArgb(214, 69, 65);
+        /// <summary>The width, in pixels, of the diamonds a StepLineOuterDiamond series draws at its reported values.</summary>
+        public const float StepLineOuterDiamondWidth = 12;
 
         private enum StockLook { Candle, HollowCandle, Bar, HighLowClose, HighLow, Line, Area, Bricks, Kagi, PointAndFigure }
 
@@ -140,6 +142,8 @@ namespace TickerChartLib
                     DrawLine(g, chart, axis, data, start, end, upColor, data.RenderType == FormulaRenderType.LineStep
                         || data.RenderType == FormulaRenderType.LineStepEx || data.RenderType == FormulaRenderType.StepLine
                         || data.RenderType == FormulaRenderType.StepLineOuterDiamond);
+                    if (data.RenderType == FormulaRenderType.StepLineOuterDiamond && data.FinancialIndicatorRealPointsMap != null)
+                        DrawDiamonds(g, chart, axis, data, start, Math.Min(end, data.FinancialIndicatorRealPointsMap.Length - 1), upColor);
                     return;
             }
         }
@@ -177,6 +181,20 @@ namespace TickerChartLib
                         g.DrawLines(pen, segment);
                     else
                         g.FillEllipse(pen.Brush, segment[0].X - 1, segment[0].Y - 1, 2, 2);
+                }
+        }
+
+        /// <summary>An outlined diamond, StepLineOuterDiamondWidth wide, at each bar that holds a reported value.</summary>
+        private static void DrawDiamonds(Graphics g, FormulaChart chart, FormulaAxisY axis, FormulaData data, int start, int end, Color color)
+        {
+            float half = StepLineOuterDiamondWidth / 2;
+            using (Pen pen = new Pen(color, Math.Max(1, data.LineWidth)))
+                for (int i = start; i <= end; i++)
+                {
+                    if (data.FinancialIndicatorRealPointsMap[i] != 1.0d || double.IsNaN(data[i]))
+                        continue;
+                    float x = chart.IndexToX(i), y = axis.CalcY(data[i]);
+                    g.DrawPolygon(pen, new[] { new PointF(x, y - half), new PointF(x + half, y), new PointF(x, y + half), new PointF(x - half, y) });
                 }
         }
 

@@ -19,7 +19,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		private float[] dashPattern;
 		private byte alpha;
 		private bool hidePen;
-		private LineCap? endCap;
+		private PenEndCap endCap;
 		private DashCap dashCap;
 		#endregion
 
@@ -113,7 +113,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		/// <summary>
 		/// Set for a line that ends in an arrow; null for a plain line.
 		/// </summary>
-		public LineCap? EndCap
+		public PenEndCap EndCap
 		{
 			get { return endCap; }
 			set { endCap = value; }
@@ -133,9 +133,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			{
 				pen.DashPattern = dashPattern;
 			}
-			if (endCap.HasValue)
+			if (endCap != null)
 			{
-				pen.EndCap = endCap.Value;
+				pen.EndCap = endCap.Cap;
+				if (endCap.Cap == LineCap.Custom)
+					pen.CustomEndCap = new AdjustableArrowCap(endCap.Width, endCap.Height, endCap.Filled);
 			}
 			return pen;
 		}
@@ -150,5 +152,22 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			return clone;
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// The end of a line: a line cap (a LineCap converts to it), or with LineCap.Custom an arrow
+	/// of Width and Height, filled or not.
+	/// </summary>
+	public class PenEndCap
+	{
+		public LineCap Cap { get; set; }
+		public float Width { get; set; } = 3;
+		public float Height { get; set; } = 3;
+		public bool Filled { get; set; } = true;
+
+		public static implicit operator PenEndCap(LineCap cap)
+		{
+			return new PenEndCap { Cap = cap };
+		}
 	}
 }

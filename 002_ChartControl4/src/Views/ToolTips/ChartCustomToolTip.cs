@@ -147,7 +147,7 @@ namespace ChartControl4.Views.ToolTips
                             // The diamond marker spans several columns. Example: diamond width 12
                             // over column width 4 gives an offset of 3, so positions pos-3 through
                             // pos+4 are scanned.
-                            var diamondOffset = (int)Math.Round(FormulaAreaDataRenderer.StepLineOuterDiamondWidth / tickerChartChartControl.ChartWinControl1.Chart.ColumnWidth);
+                            var diamondOffset = (int)Math.Round(FormulaRenderer.StepLineOuterDiamondWidth / tickerChartChartControl.ChartWinControl1.Chart.ColumnWidth);
                             int diamondDisplayStart = myHitInfo.CursorPos - diamondOffset;
                             int diamondDisplayEnd = myHitInfo.CursorPos + diamondOffset + 1;
                             int i = diamondDisplayStart;
