@@ -13,6 +13,54 @@ namespace ChartControl4
 	public class OldFormatChartContentHandler
 	{
 		/// <summary>
+		/// True for chart or template settings saved in the old format: with the default formulas
+		/// written out, which the new format leaves empty (its areas are in ChartPersistor).
+		/// </summary>
+		public static bool UseOldFormatProperties(clsProperties properties)
+		{
+			clsChartProperties chartProperties = properties as clsChartProperties;
+			if (chartProperties != null)
+			{
+				return !string.IsNullOrEmpty(chartProperties.DefaultFormulas);
+			}
+			clsTemplateProperties templateProperties = properties as clsTemplateProperties;
+			return templateProperties != null && !string.IsNullOrEmpty(templateProperties.DefaultFormulas);
+		}
+
+		/// <summary>
+		/// Loads old-format settings into the chart: one area per ';'-separated default formula,
+		/// rebuilt from its name with its share of AreaPercent (';'-separated, 1 where missing),
+		/// then the old chart properties, drawings and per-series settings.
+		/// </summary>
+		public static void LoadOldFormatChartPersistor(TickerChartChartControl chartControl, clsTabProperties properties)
+		{
+			clsChartProperties chartProperties = properties as clsChartProperties;
+			clsTemplateProperties templateProperties = properties as clsTemplateProperties;
+			string defaultFormulas = chartProperties != null ? chartProperties.DefaultFormulas : templateProperties.DefaultFormulas;
+			string areaPercent = chartProperties != null ? chartProperties.AreaPercent : templateProperties.AreaPercent;
+			string indicatorsXml = chartProperties != null ? chartProperties.NewFormatIndicators : templateProperties.NewFormIndicators;
+			clsChartControlProperties chartControlProperties = chartProperties != null ? chartProperties.ChartControlProperties : templateProperties.ChartProperties;
+
+			clsChartPersistor chartPersistor = new clsChartPersistor();
+			if (chartControlProperties != null)
+			{
+				chartPersistor.ChartControlProperties = chartControlProperties;
+			}
+			chartPersistor.TechnicalDrawingsXml = chartProperties != null ? chartProperties.TechnicalDrawingsXml : string.Empty;
+			string[] areaNames = HandlingOldDefaultFormula(defaultFormulas).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] areaPercents = (areaPercent ?? string.Empty).Split(';');
+			for (int i = 0; i < areaNames.Length; i++)
+			{
+				FormulaAreaInfo areaInfo = new FormulaAreaInfo();
+				areaInfo.AreaName = areaNames[i];
+				areaInfo.AreaPercent = i < areaPercents.Length && areaPercents[i].Length > 0 ? ConversionUtils.ToDouble(areaPercents[i]) : 1.0;
+				chartPersistor.Areas.Add(areaInfo);
+			}
+			chartControl.ChartPersistor = chartPersistor;
+			OldIndicatorStringToAreas(chartControl, indicatorsXml ?? string.Empty);
+		}
+
+		/// <summary>
 		/// Rewrites each ';'-separated entry that starts with "chf": any '#' field starting with
 		/// "fid" that lacks "BaseArray" has "Open|High|Low|Close" replaced by "BaseArray". Example:
 		/// "chf#fid=Open|High|Low|Close" becomes "chf#fid=BaseArray". Other entries are returned
