@@ -361,7 +361,11 @@ namespace TickerChartLib
                     else
                         leftWidth += axis.Width;
                 }
-            int axisHeight = showXAxis && AxisX.Visible ? Math.Max(AxisX.Height, AxisX.StaticHeight) : 0;
+            // The date axes stand one under the other below the canvas.
+            int axisHeight = 0;
+            if (showXAxis)
+                foreach (FormulaAxisX axisX in AxisXs)
+                    axisHeight += axisX.Visible ? Math.Max(axisX.Height, axisX.StaticHeight) : 0;
             Rectangle canvas = new Rectangle(Rect.Left + leftWidth, Rect.Top, Rect.Width - leftWidth - rightWidth, Rect.Height - axisHeight);
             Canvas.Rect = canvas;
             Canvas.ClipRect = canvas;
@@ -382,8 +386,14 @@ namespace TickerChartLib
                     axis.Rect = new Rectangle(left, Rect.Top, axisWidth, canvas.Height);
                 }
             }
-            AxisX.Rect = new Rectangle(canvas.Left, canvas.Bottom, canvas.Width, axisHeight);
-            AxisX.StartValue = Parent.IndexToDate(Parent.StartBar).ToOADate();
+            int axisTop = canvas.Bottom;
+            foreach (FormulaAxisX axisX in AxisXs)
+            {
+                int height = showXAxis && axisX.Visible ? Math.Max(axisX.Height, axisX.StaticHeight) : 0;
+                axisX.Rect = new Rectangle(canvas.Left, axisTop, canvas.Width, height);
+                axisX.StartValue = Parent.IndexToDate(Parent.StartBar).ToOADate();
+                axisTop += height;
+            }
         }
 
         public void Render(Graphics g, bool showXAxis)
@@ -425,7 +435,8 @@ namespace TickerChartLib
                 axis.Render(g, Canvas.Rect);
             AxisY.LabelValues = PrependLastValueLabel(AxisY.LabelValues);
             if (showXAxis)
-                AxisX.Render(g, Parent);
+                foreach (FormulaAxisX axisX in AxisXs)
+                    axisX.Render(g, Parent);
             if (ShowAreaAxisLabel)
                 DrawTitle(g);
             AreaToolBarDrawer.Render(g);

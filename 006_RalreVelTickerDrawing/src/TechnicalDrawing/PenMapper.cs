@@ -149,6 +149,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 			{
 				clone.dashPattern = (float[])dashPattern.Clone();
 			}
+			if (endCap != null)
+			{
+				clone.endCap = new PenEndCap { Cap = endCap.Cap, Width = endCap.Width, Height = endCap.Height, Filled = endCap.Filled };
+			}
 			return clone;
 		}
 		#endregion
