@@ -51,7 +51,7 @@ namespace TickerChartLib
         public Pen CursorPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
         /// <summary>The pen of the cross cursor's lines.</summary>
         public Pen CrossColor = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
-        /// <summary>Puts a "+" sign before positive values in the value axes' labels.</summary>
+        /// <summary>The setting for the "+" sign at the cursor's value in the value axes (FormulaAxisY.PlusSignWidth wide), as ChartWinControl.ShowYAxisPlusSign.</summary>
         public bool ShowYAxisPlusSign;
         /// <summary>Raised when NeedRedraw is set, for the window that shows the chart to draw it again.</summary>
         public event EventHandler RedrawRequested;
