@@ -24,6 +24,9 @@ namespace FenvoVo.CustomControls.CustomGridControl
         Flash = 1 << 26,
         Colorize = 1 << 27,
         Documents = 1 << 28
+        Annotation = Delayed,
+        AccumulatedLoss = AccumualatedLoss,
+        AdvancedQuote = MarketWatchInstantDetailedQuote
     }
 
 }
