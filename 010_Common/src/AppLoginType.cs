@@ -45,6 +45,14 @@ namespace Common
 		SUBSCIBABLE = Subscribed,
 		WithSubscription = Subscribed,
 		MONTHLY_SUBSCRIPTION = Subscribed,
-		THREE_MONTHLY_SUBSCRIPTION = Subscribed
+		THREE_MONTHLY_SUBSCRIPTION = Subscribed,
+		NewDemo = 128,
+		IgniteUser = 256,
+		TickerChartURLPortocol = 512,
+		// A login with user name and password (MDI sets Registered for it).
+		UserName = Registered,
+		ProfessionalTrial = 1024,
+		CorporateTrial = 2048,
+		Personal_With_Trading = 4096
 	}
 }

@@ -64,6 +64,15 @@ namespace Common
         }
 
         /// <summary>
+        /// Decrypts a file written by the old Mac version. Its own key is not in the first commit,
+        /// so it reads with the same key as Decrypt.
+        /// </summary>
+        public static string OldMacVersionDecrypt(string encryptedText)
+        {
+            return Decrypt(encryptedText);
+        }
+
+        /// <summary>
         /// The text's UTF-8 bytes as base 64.
         /// </summary>
         public static string Base64Encode(string text)

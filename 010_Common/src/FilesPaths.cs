@@ -154,6 +154,8 @@ namespace Common
 
         public static string LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION ;
 
+        public static string LIVE_JSON_SETTING_EXTENSION;
+
         /// <summary>
         /// Cache for FlatDatabasePath. Null or empty means "not resolved yet", and the next read
         /// runs the folder lookup again.
@@ -284,6 +286,8 @@ namespace Common
             LIVE_JSON_SINGLE_FILTER_EXTENSION = ".csclsnflt";
 
             LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION = ".xcscljbcstncl";
+
+            LIVE_JSON_SETTING_EXTENSION = ".cljsstngs";
 
             // Clearing the cache here makes the first FlatDatabasePath read probe the disk.
             fu = null;
@@ -652,6 +656,11 @@ namespace Common
         public static string PATH_DEFAULT_PROPERTIES => string.Format(@"{0}CHARTCENTER{0}", Path.DirectorySeparatorChar);
 
         public static string PATH_DRAWING_DEFAULT_MANAGER => string.Format(@"{0}Drawings{0}", Path.DirectorySeparatorChar);
+
+        // Folder names inside a workspace folder; callers put the separators around them.
+        public static string PATH_CHARTCENTER_DEFAULT_FOLDER => "CHARTCENTER";
+
+        public static string PATH_DEFAULT_SAVE_DRAWING_FOLDER => "MyDrawings";
 
         public static string PATH_TD_SNAP_SHOT => string.Format(@"{0}TDSnapShot{0}", Path.DirectorySeparatorChar);
 

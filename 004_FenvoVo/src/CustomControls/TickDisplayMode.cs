@@ -17,7 +17,9 @@ namespace FenvoVo.CustomControls
         CheckBox = Always,
         TickAndText = Always,
         MouseHover = SelectedOnly,
-        SmoothImage = SelectedOnly
+        SmoothImage = SelectedOnly,
+        Full = Always,
+        BottomRightCorner = Always
     }
 
 }

@@ -69,6 +69,10 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        ChartAnnnouncementsToolTip = ChartAnnouncementsToolTip,
+        SmartOrdersTextToolTip_Instance = SmartOrdersTextToolTip,
+        // The full-details control shows the published idea author tooltip.
+        Analysis_Full_Details_Ticket = PublishedIdeaAuthor
     }
 }

@@ -2476,6 +2476,12 @@ namespace Common.ServerLogger
         WorkSpace_UpLoadWorkSpaceSilently_Succeed,
         MinimizeWindow,
         ClickOnHeatBar,
+        NordevioConnectNotification,
+        NordevioTryCreatePortoflioQueue,
+        NordevioErrorCreatePortoflioQueueAfterTrying,
+        NordevioSuccessCreatePortoflioQueue,
+        NordevioErrorCreatePortoflioQueue,
+        InvokeStreamingProxyConnectionSucceed,
         // An alias stands last: a member after it would be numbered from it and repeat the
         // number of the member that follows the one it names.
         CompanySummaryBar_Hidden = company_summary_bar_hidden

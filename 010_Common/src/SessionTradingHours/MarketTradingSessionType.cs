@@ -23,6 +23,10 @@ namespace Common.SessionTradingHours
         ExtSessionWithVolumeData = Extended,
         RegularAndExtendedTradingSessions = Extended,
         // The session of a market that trades only within the day; tick charts are refused on it.
-        IntraDay = ExtSessionNoVolumeData + 1
+        IntraDay = ExtSessionNoVolumeData + 1,
+        // The common session that historical requests use by default.
+        NameCommon = Regular,
+        MainSession = Regular,
+        ExtendedHours = Extended
     }
 }

@@ -19,7 +19,8 @@ namespace FenvoVo.CustomControls.DrawnControls
         Right = AlwaysShow,
         RoundedRect = AlwaysShow,
         Top = AlwaysShow,
-        WITH_LIGHT_DARK_SHADOW = AlwaysShow
+        WITH_LIGHT_DARK_SHADOW = AlwaysShow,
+        Normal = AlwaysShow
     }
 
 }

@@ -16,7 +16,9 @@ namespace FenvoVo.CustomControls.DrawnControls
         StretchToFit = StretchImage,
         FitToDrawingBounds = StretchImage,
         Adjust = StretchImage,
-        Tile = StretchImage
+        Tile = StretchImage,
+        Stretch = StretchImage,
+        AutoFit = StretchImage
     }
 
 }

@@ -175,7 +175,31 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
             NotSupportedFunction_VALUEWHEN_InvalidParameters,
             NotSupportedFunction_ROUND_InvalidParameters,
             NotSupportedFunction_FinancialIndicator,
-            NotSupportedIndicatorOrFunction
+            NotSupportedIndicatorOrFunction,
+            ParametersCountNotFit,
+            First_parameter_should_be_a_numeric_type,
+            Second_parameter_should_be_a_numeric_type,
+            Second_parameter_should_contain_period_numbers,
+            third_parameter_should_be_Numeric_Longs,
+            third_parameter_should_not_be_negative,
+            third_parameter_cannot_be_zero,
+            third_parameter_should_be_evenNumber,
+            third_parameter_should_be_a_number_between_0_and_100,
+            fourth_parameter_should_be_an_odd_Number,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_20_,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_033,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_100,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_033__0_035_,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_035,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_033_,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__10_20_,
+            fourth_parameter_should_be_an_odd_Number__exp__3_5_,
+            fourth_parameter_should_be_an_odd_number__exp_3_5___not_supported__7_20_,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__3_10_,
+            fourth_parameter_should_be_a_number_between_0_and_100__exp__0_22__0_23_,
+            not_supported_by_ncalc_language,
+            at_least_one_of_parameters_has_wrong_type,
+            not_supported_function
         }
 
         #endregion

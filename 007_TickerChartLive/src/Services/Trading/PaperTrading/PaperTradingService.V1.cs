@@ -16,6 +16,7 @@ using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.ApplicationProperties;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using StreamHub;
 using Common;
 using TickerChartLive.Views.Screens.TickerChartMDI;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;

@@ -144,6 +144,14 @@ namespace TickerChartLive.Views.Controls.MainMenu
         /// the other protected Tadawul entries.
         /// </summary>
         internal FlatMenuSubItem _MainMenuTadawul_ShowBuySellTape = null;
+        // The broker services name the same show-buy-sell-tape entry each in its own way.
+        internal FlatMenuSubItem mhg => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem evterioMenu_TalsaTro_MainMenu => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem mCYVIVEL_ShowBuySaleTape => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem miTapeTradeStation => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem IBrokerMenuItem => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem _PaperTradingShowBuySellTapeMenuItem => _MainMenuTadawul_ShowBuySellTape;
+        internal FlatMenuSubItem _ShowHideLorriLixBuySellFloatingToolbarMenuItem => _MainMenuTadawul_ShowBuySellTape;
         protected FlatMenuStripSeparator _MainMenuTadawul_ShowBuySellTape_Separator = null;
         protected FlatMenuSubItem _MainMenuTadawul_Setting = null;
 
