@@ -6,6 +6,11 @@ namespace Common {
     public static partial class Constants {
 
         /// <summary>
+        /// Joins the parts of a streamer topic (StringSearchUtil.GetTopicSplittedParts splits on it).
+        /// </summary>
+        public const char PartsDelimiterChar = '.';
+
+        /// <summary>
         /// Keys of the fields of a time and sales message of the streamer; each field holds one
         /// value per trade.
         /// </summary>

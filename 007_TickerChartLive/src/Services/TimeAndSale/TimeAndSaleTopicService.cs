@@ -366,7 +366,7 @@ namespace TickerChartLive.Services.TimeAndSale
                     StreamerSymbolInfo symbolTopic = new StreamerSymbolInfo(TimeAndSaleTopicService.Instance);
                     // The streamer symbol joins symbol and market with the parts delimiter, and
                     // the topic type becomes the mode.
-                    symbolTopic.Symbol = symbol + TickerChartLive_Properties.Constants.PartsDelimiterChar + marketAbrv;
+                    symbolTopic.Symbol = symbol + Common.Constants.PartsDelimiterChar + marketAbrv;
                     symbolTopic.Mode = type;
 
                     toSubscribe.Add(symbolTopic);

@@ -36,7 +36,6 @@ namespace TickerChartLive.Services.Trading.Nordevio
     using TickerChartLive.Views.Screens.TickerChartMDI;
     using TickerChartLive.Views.Screens.Trading.Nordevio;
     using static FenvoVo.Forms.MessageBox.Service.MessageBoxService;
-    using static FenvoVo.Grids.IGridControl.iGNordevioOrderDateColumn;
     using TickerChartLive.Views.Screens.Trading;
     using TickerChartLive.Views.Screens.Chart;
 

@@ -33,8 +33,6 @@ using TickerChartLive.Views.Screens.Trading.LorriLix;
 using TickerChartLive_Properties;
 using MiveDex;
 using ObtaRia;
-using Button = FenvoVo.Forms.MessageBox.Button;
-using LorriLixPosition = TickerChartLive_Properties.LorriLixPosition;
 
 namespace TickerChartLive.Services.Trading.LorriLix
 {
