@@ -15,7 +15,7 @@ namespace Common.Animation
         private int _initialValue;
         private int _numOfLoops;
         private int _curLoopNum;
-        public FlashingColorAnimationObject(IAnimatedControl control, string propertyName, int duration, int toValue, DelegateOnStopAnimationCallBack callBack,int flashingTimes=1)
+        public FlashingColorAnimationObject(IAnimatedControl control, string propertyName, int duration, int toValue, DelegateOnStopAnimationCallBack callBack = null,int flashingTimes=1)
             : base(control,propertyName,duration,toValue,callBack) 
         {
             _numOfLoops = flashingTimes;

@@ -746,7 +746,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
                 return true;
             }
 
-            foreach (TickerChartDocking.Docking.IDockContent content in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.dockPanel1.Contents)
+            foreach (TickerChartDocking.Docking.IDockContent content in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.dockPanel.Contents)
             {
                 // This cast assumes every docked content is a TCDockContent. Any other type throws
                 // an InvalidCastException, which the caller catches and logs.

@@ -26,6 +26,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 		internal AvailableColumnInfo[] visibleColumnsInfo;
 
 		internal clsMarketWatchColumnsColors marketWatchColumnsColors;
+		internal clsMarketWatchColumnsColors _columnsColors => marketWatchColumnsColors;
 
 		internal clsMarketWatchColumnDblClickScreen marketWatchColumnDblClickScreen;
 

@@ -12,6 +12,7 @@ using TickerChartLive_Properties;
 using TickerChartLib;
 
 using RalreVel.TickerDrawing;
+using static RalreVel.TickerDrawing.HarmonicsDetector;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile;
 
