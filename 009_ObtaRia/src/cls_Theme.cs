@@ -561,6 +561,11 @@ namespace ObtaRia
         }
 
         /// <summary>
+        /// The vertical gap, in pixels, between rows stacked in the community controls.
+        /// </summary>
+        public int Community_ControlsHeightStep { get; set; } = 5;
+
+        /// <summary>
         /// 版面的字型名稱
         /// </summary>
         private string _FontName;

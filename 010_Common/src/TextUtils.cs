@@ -228,6 +228,14 @@ namespace Common
             return System.Text.RegularExpressions.Regex.Replace(input, "<[^>]*>", string.Empty);
         }
 
+        /// <summary>
+        /// The text cut, with the ellipsis, to what fits in the given box.
+        /// </summary>
+        public static string TrimTextToASpecificSize(Graphics g, string text, Font font, Size size)
+        {
+            return TrimTextToASpecificSize(g, text, font, size, 1, ElipsisType.ThreeDots);
+        }
+
         public static string TrimTextToASpecificSize(Graphics g, string text, Font font, Size rowSize, int maximunNumberOfRows, ElipsisType elipsisType)
         {
             SizeF size = MeasureString(g, text, font, rowSize.Width);

@@ -18,7 +18,9 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
         {
             ShowAll,
             IgnoreCandleDelay,
-            IgnoreSourceAndCandleDelay
+            IgnoreSourceAndCandleDelay,
+            UI_FULL = ShowAll,
+            UI_IGNORE_SOURCE_PARAM = IgnoreSourceAndCandleDelay
         }
 
 
