@@ -55,5 +55,13 @@ namespace Common
 		Windows = 71,
 		NormalUser = Subscribed,
 		Normal = Subscribed
+		NewDemo = 128,
+		IgniteUser = 256,
+		TickerChartURLPortocol = 512,
+		// A login with user name and password (MDI sets Registered for it).
+		UserName = Registered,
+		ProfessionalTrial = 1024,
+		CorporateTrial = 2048,
+		Personal_With_Trading = 4096
 	}
 }

@@ -72,5 +72,9 @@ namespace FenvoVo.ToolTips
         BaseObjectImageTooTip = ChartBaseObjectToolTip,
         CompanyAccumulatedLoss = CompanyAccumulatedLossToolTip,
         DelayedCompanyAnnotation = DelayedCompanyToolTip
+        ChartAnnnouncementsToolTip = ChartAnnouncementsToolTip,
+        SmartOrdersTextToolTip_Instance = SmartOrdersTextToolTip,
+        // The full-details control shows the published idea author tooltip.
+        Analysis_Full_Details_Ticket = PublishedIdeaAuthor
     }
 }
