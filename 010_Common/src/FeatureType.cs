@@ -780,6 +780,10 @@ namespace Common
 		StrategyBacktestingScreen = StrategyBackTesting,
 		UseCustomizeIntervals = CustomInterval,
 		CustomedIntervalIndicator = CustomInterval,
-		IndicatorBuilder = CreateCustomIndicators
+		IndicatorBuilder = CreateCustomIndicators,
+		BrokerSmartOrdersCenterScreen = TradingSmartOrdersScreen,
+		CreateSmartOrderLink = TradingAddSmartOrders,
+		EditSmartOrderLink = TradingEditSmartOrders,
+		DeleteSmartOrderLink = TradingDeleteSmartOrders
 	}
 }

@@ -205,6 +205,8 @@ namespace Common
 
         [Description("tooltip-chart-setting")]
         TooltipChartSetting,
+        CompanyReports,
+        _General_Additional_52x,
         AddFilterAlertForm = filter_alert,
         ApplicationSettings_Themes = themes,
         GridColors = grid_colors,
@@ -219,6 +221,18 @@ namespace Common
         ApplicationSettings_DefaultChartValues_DefaultIntervalAndPeriods = chart_default_period_interval,
         ApplicationSettings_DefaultChartValues_CalcCountedValues = control_num_digits,
         MajorFeature_StyleSettings = candlestick_types,
-        C49B4909_431A_42fb_B7C2_8AA650C82290 = company_summary_toolbar
+        C49B4909_431A_42fb_B7C2_8AA650C82290 = company_summary_toolbar,
+        Strategies = technical_strategy,
+        StrategyCustomSettings = write_trading_strategy,
+        BackTestingWindow = technical_strategy,
+        Backtesting_Strategy = strategies_performance,
+        LifeBackTesting_StrategyCompanyPerformance = companies_performance,
+        BackTesting = strategy_watch,
+        BacktestingHistorical = strategy_historical_data,
+        _6x_Video = candlestick_scanner,
+        _9x_Video = harmonics_scanner,
+        _10x_Video = xabcd_drawer,
+        _11x_Video = abcd_drawer,
+        _General_Additional_54x = chart_comparison
     }
 }

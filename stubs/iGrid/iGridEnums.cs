@@ -8,7 +8,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
 
-    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended }
+    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended, MultiRangeWithClear = MultiExtended }
 
     public enum iGBool { NotSet, True, False }
 
@@ -24,7 +24,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat }
+    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat, HeaderSurrounded = 13 }
 
     public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol, CellArea = CellsArea, Extend = ExtendToLastCol, ExtendedSheet = ExtendToLastCol, Fill = Both }
 
@@ -36,7 +36,7 @@ namespace EvteRio.Windows.iGridLib
     public enum iGTreeBranchState { Undefined, None, Level, Middle, Last }
 
     [Flags]
-    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776 }
+    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776, ReverseColumns = 2199023255552, SetColumnText = 4398046511104, SplitCells = 8796093022208, DownFocus = 17592186044416, AlignImage = 35184372088832, SizableCols = 70368744177664, SizableRows = 140737488355328, ShowGridLines = 281474976710656, SplitterCols = 562949953421312, ExtendLastCol = 1125899906842624, ExtendLastRow = 2251799813685248, AllowResizeCols = 4503599627370496, AutoGrowCols = 9007199254740992, Columns = 18014398509481984, Rows = 36028797018963968, FlatInPlaceControls = 72057594037927936, DisableDragColumns = 144115188075855872, DisableArrowsOnActiveCell = 288230376151711744, AnimatedSorting = 576460752303423488 }
 
     public enum iGControlState { Normal, MouseOver, Pressed, Disabled }
 
@@ -50,7 +50,8 @@ namespace EvteRio.Windows.iGridLib
         NoSelection,
         EndCurrentEdit,
         UpLeft,
-        DeselectCurrentCell
+        DeselectCurrentCell,
+        SelectNone
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }
@@ -86,7 +87,7 @@ namespace EvteRio.Windows.iGridLib.ControlPaint
 
 namespace EvteRio.Windows.iGridLib.ScrollBar
 {
-    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide }
+    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide, Automatic = Auto }
 }
 
 namespace EvteRio.Windows.iGridLib.Renderer

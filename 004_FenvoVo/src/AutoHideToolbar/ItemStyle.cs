@@ -4,6 +4,6 @@ namespace FenvoVo.AutoHideToolbar
     /// This is a separate type from MovableToolbar.ItemStyle, and converting between them needs a
     /// cast.
     /// </summary>
-    public enum ItemStyle { Regular, Separator, AllRounded = Regular, CheckBox = Regular, EqualWordPadding = Regular, RoundButtons = Regular }
+    public enum ItemStyle { Regular, Separator, AllRounded = Regular, CheckBox = Regular, EqualWordPadding = Regular, RoundButtons = Regular, Text = Regular }
 
 }

@@ -17,7 +17,9 @@ namespace FenvoVo.CustomControls
         CheckBox = Always,
         TickAndText = Always,
         MouseHover = SelectedOnly,
-        SmoothImage = SelectedOnly
+        SmoothImage = SelectedOnly,
+        Never = 3,
+        TextOnly = Never
     }
 
 }

@@ -13,6 +13,8 @@ namespace FenvoVo.CustomControls
         Info = NotClickable,
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
-        Standard = NotClickable
+        Standard = NotClickable,
+        Information = Info,
+        WarningMessageType_Failure = NotClickable
     }
 }

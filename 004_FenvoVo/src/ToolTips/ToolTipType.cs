@@ -69,6 +69,10 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        HumanResourcesToolTip = CompanyHumanResourceDetails,
+        CompanyFinancialReportsToolTip = CompanyFinancialReportDetails,
+        PaperTradingOrder = PositionsAndOrdersTextToolTip,
+        StrategyPatternTip = StrategyActions
     }
 }

@@ -2476,6 +2476,11 @@ namespace Common.ServerLogger
         WorkSpace_UpLoadWorkSpaceSilently_Succeed,
         MinimizeWindow,
         ClickOnHeatBar,
+        TraderAlertsScreen_DoubleClick,
+        TraderHeatMap_Calculate_Start,
+        TraderAlerts_ContextMenuSymbol_Details_Click,
+        TraderAlerts_ContextMenuSymbol_Edit_Click,
+        TraderAlerts_ContextMenuSymbol_Delete_Click,
         // An alias stands last: a member after it would be numbered from it and repeat the
         // number of the member that follows the one it names.
         CompanySummaryBar_Hidden = company_summary_bar_hidden

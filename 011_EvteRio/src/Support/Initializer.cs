@@ -73,6 +73,12 @@ namespace EvteRio.Windows.iGridLib.Printing {
         ScreenView,
         
         Custom,
+        
+        Excel = PlainView,
+        
+        PageStyle = ScreenView,
+        
+        Advanced = Custom,
     }
     
     public enum iGPrintGroupBox {

@@ -14,7 +14,10 @@ namespace FenvoVo.CustomControls.CustomGridControl
         SymbolIcon = 128,
         Market = 256,
         Sector = 512,
-        All_Companies = 1024
+        All_Companies = 1024,
+        RelatedMarket = 2048,
+        DrillingThrough = 4096,
+        Information = 8192
     }
 
 }
