@@ -40,6 +40,9 @@ namespace TickerChartLive.Views.Controls.Alerts
 		internal CustomCheckBox chkSendSms;
 		internal CountryCodeAndMobileNumberControl CountryCodeAndMobileNumberControl;
 		internal FenvoVo.CustomControls.CustomCheckBox chkAllAlertsToMytradeMobileApplication;
+		internal FenvoVo.CustomControls.ComboBox.CustomComboBox CmbRepeat;
+		internal FenvoVo.CustomControls.CustomCheckBox ChkPlaySound;
+		internal FenvoVo.CustomControls.CustomCheckBox GroupBoxAlertMethods;
 
 		#endregion
 
@@ -328,6 +331,9 @@ namespace TickerChartLive.Views.Controls.Alerts
 			chkSendSms = new CustomCheckBox();
 			CountryCodeAndMobileNumberControl = new CountryCodeAndMobileNumberControl(true);
 			chkAllAlertsToMytradeMobileApplication = new FenvoVo.CustomControls.CustomCheckBox();
+			CmbRepeat = new FenvoVo.CustomControls.ComboBox.CustomComboBox();
+			ChkPlaySound = new FenvoVo.CustomControls.CustomCheckBox();
+			GroupBoxAlertMethods = new FenvoVo.CustomControls.CustomCheckBox();
 			SuspendLayout();
 			//
 			//chkApplicationPopUp
@@ -439,8 +445,33 @@ namespace TickerChartLive.Views.Controls.Alerts
 			chkAllAlertsToMytradeMobileApplication.UseVisualStyleBackColor = false;
 			chkAllAlertsToMytradeMobileApplication.NonResizableFont = true;
 			//
+			//CmbRepeat
+			//
+			CmbRepeat.Location = new Point(btnListen.Right + 6, cmboAudioFile.Location.Y);
+			CmbRepeat.Name = "CmbRepeat";
+			CmbRepeat.Size = new Size(80, 23);
+			//
+			//ChkPlaySound
+			//
+			ChkPlaySound.BackColor = Color.Transparent;
+			ChkPlaySound.Location = new Point(10, chkAllAlertsToMytradeMobileApplication.Bottom + 10);
+			ChkPlaySound.Name = "ChkPlaySound";
+			ChkPlaySound.Size = new Size(200, 22);
+			ChkPlaySound.NonResizableFont = true;
+			//
+			//GroupBoxAlertMethods
+			//
+			GroupBoxAlertMethods.BackColor = Color.Transparent;
+			GroupBoxAlertMethods.Location = new Point(220, ChkPlaySound.Location.Y);
+			GroupBoxAlertMethods.Name = "GroupBoxAlertMethods";
+			GroupBoxAlertMethods.Size = new Size(200, 22);
+			GroupBoxAlertMethods.NonResizableFont = true;
+			//
 			//CommonAlertMethodsControl
 			//
+			Controls.Add(CmbRepeat);
+			Controls.Add(ChkPlaySound);
+			Controls.Add(GroupBoxAlertMethods);
 			Controls.Add(btnListen);
 			Controls.Add(cmboAudioFile);
 			Controls.Add(CountryCodeAndMobileNumberControl);

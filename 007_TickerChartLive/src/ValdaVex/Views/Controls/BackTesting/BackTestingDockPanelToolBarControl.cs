@@ -167,6 +167,33 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal FlatToolbarItem FlatToolBar_Refresh_FlatToolbarItem;
         internal HelpButtonFlatToolBarItemControl FlatToolBar_LearnMore_FlatToolbarItem;
 
+        // The dock panels hide these items of the back-testing toolbars; none of them is shown here.
+        internal FlatToolbarSeparator ItemSeparator1ExportList;
+        internal FlatToolbarItem ItemComboBoxColumns;
+        internal FlatToolbarSeparator ItemSeparator1;
+        internal FlatToolbarSeparator tsSeparatorSort;
+        internal FlatToolbarSeparator ItemSeparator2ConsoleReport;
+        internal FlatToolbarItem ItemDropDownReportsType;
+        internal FlatToolbarItem ToolStripButtonBacktest;
+        internal FlatToolbarItem ToolStripButtonLabMode;
+        internal FlatToolbarItem SimpleToolbarTag;
+        internal FlatToolbarItem MenuToolbarTag;
+
+        // The dock panels name the tutorial button, the watchlists item and the symbol box so.
+        internal HelpButtonFlatToolBarItemControl VideoTutorialButton { get { return FlatToolBar_LearnMore_FlatToolbarItem; } }
+        internal HelpButtonFlatToolBarItemControl VideoTutorialItem { get { return FlatToolBar_LearnMore_FlatToolbarItem; } }
+        internal HelpButtonFlatToolBarItemControl VideoTutorialTag { get { return FlatToolBar_LearnMore_FlatToolbarItem; } }
+        internal HelpButtonFlatToolBarItemControl CommonClients { get { return FlatToolBar_LearnMore_FlatToolbarItem; } }
+        internal WatchlistsFlatToolbarItemControl WatchlistsButton { get { return _FlatToolbarItem_Watchlist; } }
+        internal WatchlistsFlatToolbarItemControl WatchlistsItem { get { return _FlatToolbarItem_Watchlist; } }
+        internal WatchlistsFlatToolbarItemControl CustomeToolbarWatchListsControl { get { return _FlatToolbarItem_Watchlist; } }
+        internal WatchlistsFlatToolbarItemControl WatchlistsFlatToolbarItemControl { get { return _FlatToolbarItem_Watchlist; } }
+        internal WatchlistsFlatToolbarItemControl MyWatchlistsMenu { get { return _FlatToolbarItem_Watchlist; } }
+        internal CustomAutoCompleteTextBoxHost AutoCompleteTextBox { get { return m_CustomTxtChart; } }
+        internal CustomAutoCompleteTextBoxHost SymbolAutoComplete { get { return m_CustomTxtChart; } }
+        internal CustomAutoCompleteTextBoxHost CustomAutoCompleteTextBoxHost { get { return m_CustomTxtChart; } }
+        internal CustomAutoCompleteTextBoxHost MyAutoComplete { get { return m_CustomTxtChart; } }
+
         public List<String> LstIndicators = new List<string>();
         private IContainer components;
 
@@ -605,6 +632,16 @@ namespace TickerChartLive.Views.Controls.BackTesting
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            this.ItemSeparator1ExportList = new FlatToolbarSeparator();
+            this.ItemComboBoxColumns = new FlatToolbarItem();
+            this.ItemSeparator1 = new FlatToolbarSeparator();
+            this.tsSeparatorSort = new FlatToolbarSeparator();
+            this.ItemSeparator2ConsoleReport = new FlatToolbarSeparator();
+            this.ItemDropDownReportsType = new FlatToolbarItem();
+            this.ToolStripButtonBacktest = new FlatToolbarItem();
+            this.ToolStripButtonLabMode = new FlatToolbarItem();
+            this.SimpleToolbarTag = new FlatToolbarItem();
+            this.MenuToolbarTag = new FlatToolbarItem();
         }
     }
 }
