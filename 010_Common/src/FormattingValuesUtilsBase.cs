@@ -37,5 +37,14 @@ namespace Common
         {
             return System.Math.Round(value, preferredDecimalPlaces);
         }
+
+        /// <summary>
+        /// The decimal places shown for the symbol's market: the ones the caller prefers, as the
+        /// rounding above uses.
+        /// </summary>
+        public int NumberOfDecimalPlaceForMarket(string symbol, int preferredDecimalPlaces)
+        {
+            return preferredDecimalPlaces;
+        }
     }
 }

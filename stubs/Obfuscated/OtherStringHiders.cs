@@ -127,3 +127,19 @@ public static class BearVsBull
         return id.ToString(CultureInfo.InvariantCulture);
     }
 }
+
+// LanguageManager.Instance.ToStr(number, key) hides the chart settings' captions (in the
+// namespace of the chart properties panels that call it, as the chart library names another
+// LanguageManager); it decodes nothing: it gives back the number as text.
+namespace TickerChartLive.Views.Controls.ChartProperties
+{
+    public sealed class LanguageManager
+    {
+        public static readonly LanguageManager Instance = new LanguageManager();
+
+        public string ToStr(int id, int key)
+        {
+            return id.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+}

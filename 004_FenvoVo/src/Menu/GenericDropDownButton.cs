@@ -561,6 +561,11 @@ namespace FenvoVo.Menu
             DrawMenuItemTextAndIcon(g, ClientRect, isMouseHover, isRightToLeft, alwaysRenderTextLeftToRight, mouseHoverBackColor1, mouseHoverBackColor2, mouseHoverBorderColor, arrowColor);
         }
 
+        public virtual void DrawMenuItem(Graphics g, System.Drawing.Rectangle ClientRect, bool isMouseHover, bool isRightToLeft, bool alwaysRenderTextLeftToRight, Color mouseHoverBackColor1, Color mouseHoverBackColor2, Color mouseHoverBorderColor)
+        {
+            DrawMenuItem(g, ClientRect, isMouseHover, isRightToLeft, alwaysRenderTextLeftToRight, mouseHoverBackColor1, mouseHoverBackColor2, mouseHoverBorderColor, ArrowColor);
+        }
+
         public virtual void DrawMenuItem(Graphics g, bool isMouseHover, bool isRightToLeft, bool alwaysRenderTextLeftToRight, Color mouseHoverBackColor1, Color mouseHoverBackColor2, Color mouseHoverBorderColor, Color arrowColor)
         {
             DrawMenuItem(g, ClientRect, isMouseHover, isRightToLeft, alwaysRenderTextLeftToRight, mouseHoverBackColor1, mouseHoverBackColor2, mouseHoverBorderColor, arrowColor);

@@ -163,4 +163,15 @@ namespace Common
         }
         //-------------------------------------------------------
     }
+
+    /// <summary>
+    /// A price rounded by its symbol's market, written as <c>symbol.RoundAccordingToMarket(price)</c>.
+    /// </summary>
+    public static class MarketRoundingExtensions
+    {
+        public static double RoundAccordingToMarket(this string symbol, double value)
+        {
+            return FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(symbol, value, FormattingValuesUtilsForLive.Instance.NumberOfDecimalPlaceForMarket(symbol, 3));
+        }
+    }
 }

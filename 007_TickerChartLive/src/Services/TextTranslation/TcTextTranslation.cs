@@ -52,6 +52,15 @@ namespace TickerChartLive.Services.TextTranslation
         {
             return text;
         }
+
+        /// <summary>
+        /// A text given with the resource set it came from: the set holds the English texts
+        /// only, so the text is shown as it stands.
+        /// </summary>
+        public static string ArabizingFormText(string text, System.Resources.ResourceManager resourceManager)
+        {
+            return text;
+        }
     }
 }
 

@@ -10,6 +10,7 @@ using ObtaRia;
 using static ObtaRia.Main;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using FinalClient = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.Alerts
 {

@@ -12,6 +12,7 @@ using FenvoVo.CustomControls.ComboBox;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive_Properties;
+using DecimalPlacesService = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.Alerts
 {

@@ -90,14 +90,14 @@ namespace TickerChartLive.Views.Controls.Alerts
             this.AlertParams = alertParams;
             // The price is rounded before any control exists. SetAlertCondition later copies this
             // rounded value into NumValue when no equation is stored.
-            this.AlertParams.Price = az.uz.Instance.RoundAccordingToMarket(alertParams.AlertInfo.Symbols[0], this.AlertParams.Price, 3);
+            this.AlertParams.Price = Common.FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(alertParams.AlertInfo.Symbols[0], this.AlertParams.Price, 3);
 			// InitializeComponent has to run first because it sets the 426x200 size. InitDesigner
 			// sizes the header from Width, and UpdateLayout mirrors against Width.
 			InitializeComponent();
 			InitDesigner();			
             // Replaces the fixed 4 decimal places set in InitDesigner with the market's own
             // precision. Symbols[0] must exist here, or this line and the rounding above fail.
-            this.NumValue.DecimalPlaces = az.uz.Instance.NumberOfDecimalPlaceForMarket(alertParams.AlertInfo.Symbols[0], 4);
+            this.NumValue.DecimalPlaces = Common.FormattingValuesUtilsForLive.Instance.NumberOfDecimalPlaceForMarket(alertParams.AlertInfo.Symbols[0], 4);
 
 			// Direction, text and mirroring run after InitDesigner because they act on the
 			// controls it creates.

@@ -14,6 +14,7 @@ namespace TickerChartLive.Views.Controls.Alerts {
 	using TickerChartLive.Services.Alerts;
 	using TickerChartLive.Services.Markets;
 	using TickerChartLive.Services.TextTranslation;
+	using MarketPriceRounder = Common.FormattingValuesUtilsForLive;
 public class TrendLineAlertConditionControl : AlertConditionControl
 	{
 		public sealed override event DelegateConditionChanged ConditionChangedEvent;
