@@ -20,6 +20,8 @@ namespace FenvoVo.CustomControls
         SmoothImage = SelectedOnly,
         Full = Always,
         BottomRightCorner = Always
+        Never = 3,
+        TextOnly = Never
     }
 
 }

@@ -76,5 +76,9 @@ namespace FenvoVo.ToolTips
         SmartOrdersTextToolTip_Instance = SmartOrdersTextToolTip,
         // The full-details control shows the published idea author tooltip.
         Analysis_Full_Details_Ticket = PublishedIdeaAuthor
+        HumanResourcesToolTip = CompanyHumanResourceDetails,
+        CompanyFinancialReportsToolTip = CompanyFinancialReportDetails,
+        PaperTradingOrder = PositionsAndOrdersTextToolTip,
+        StrategyPatternTip = StrategyActions
     }
 }

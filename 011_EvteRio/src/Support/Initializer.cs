@@ -85,6 +85,12 @@ namespace EvteRio.Windows.iGridLib.Printing {
         Condition = ScreenView,
         AutoSizeToFit = ScreenView,
         Html = ScreenView,
+        
+        Excel = PlainView,
+        
+        PageStyle = ScreenView,
+        
+        Advanced = Custom,
     }
     
     public enum iGPrintGroupBox {

@@ -27,6 +27,9 @@ namespace FenvoVo.CustomControls.CustomGridControl
         Annotation = Delayed,
         AccumulatedLoss = AccumualatedLoss,
         AdvancedQuote = MarketWatchInstantDetailedQuote
+        RelatedMarket = 2048,
+        DrillingThrough = 4096,
+        Information = 8192
     }
 
 }
