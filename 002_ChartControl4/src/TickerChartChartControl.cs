@@ -1524,6 +1524,10 @@ namespace ChartControl4
                 case ChartCursor.Drawing:
                     targetCursor = TickerChartControl_TechnicalDrawings.DrawingCursor;
                     break;
+
+                case ChartCursor.SizeNS:
+                    targetCursor = Cursors.SizeNS;
+                    break;
             }
             this.SetCurrentCursor(targetCursor);
 		}

@@ -55,6 +55,12 @@ namespace TickerChartLib
             NewBitmap = newBitmap;
             Rect = rect;
         }
+
+        /// <summary>The bitmap the chart was drawn into, as handed to the handler.</summary>
+        public Bitmap NativeBitmap
+        {
+            get { return NewBitmap; }
+        }
     }
 
     public delegate void NativePaintHandler(object sender, NativePaintArgs e);

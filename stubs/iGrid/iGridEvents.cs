@@ -259,6 +259,12 @@ namespace EvteRio.Windows.iGridLib
             RowIndex = rowIndex;
             ColIndex = colIndex;
         }
+
+        // The first and the last cell of the selection: a click selects one cell, so both are that cell.
+        public int RowIndex1 { get { return RowIndex; } }
+        public int ColIndex1 { get { return ColIndex; } }
+        public int RowIndex2 { get { return RowIndex; } }
+        public int ColIndex2 { get { return ColIndex; } }
     }
 
     /// <summary>A mouse button went down on a row's header.</summary>

@@ -13,6 +13,7 @@ namespace FenvoVo.CustomControls
         Info = NotClickable,
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
-        Standard = NotClickable
+        Standard = NotClickable,
+        Normal = NotClickable
     }
 }

@@ -69,6 +69,11 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        DisplayedOrderTooltipOnHover = OrderTotalSelectedQuantityByAskBidVolume,
+        ChartOrderText = PositionsAndOrdersTextToolTip,
+        OrdersOnChart = CustomTextToolTip,
+        PaperTradingChart = CustomTextToolTip,
+        ChartPriceToolTip = CustomTextToolTip
     }
 }

@@ -16,6 +16,8 @@ namespace Common.MarketDepth
 		/// </summary>
 		MarketMaker,
 		// A level that belongs to neither side alone.
-		Both
+		Both,
+		BID = Bid,
+		ASK = Ask
 	}
 }

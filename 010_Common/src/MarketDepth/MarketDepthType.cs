@@ -7,6 +7,8 @@ namespace Common.MarketDepth
 	{
 		ByPrice,
 		ByOrders,
-		Equity_Stock = ByPrice
+		Equity_Stock = ByPrice,
+		PRICE = ByPrice,
+		ORDER = ByOrders
 	}
 }
