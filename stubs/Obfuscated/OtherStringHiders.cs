@@ -127,3 +127,39 @@ public static class BearVsBull
         return id.ToString(CultureInfo.InvariantCulture);
     }
 }
+
+// Texts, TextNull, NCBCSR and CommonSR hide strings behind fields, as ags does; they decode
+// nothing: each field gives back its own name.
+public static class Texts
+{
+    public static readonly string YGJKXcMfBcSLtjBytLpbmmiRQYastfNeaZjPgaU = "YGJKXcMfBcSLtjBytLpbmmiRQYastfNeaZjPgaU";
+    public static readonly string SxCzbdCtjYIsqauEbkgiUXHywaquvAusNeLH = "SxCzbdCtjYIsqauEbkgiUXHywaquvAusNeLH";
+    public static readonly string ZenhCIMKaBzn = "ZenhCIMKaBzn";
+    public static readonly string XrVucOLNzZxdiFPrCszrkajn = "XrVucOLNzZxdiFPrCszrkajn";
+    public static readonly string zhwwCphjmVDS = "zhwwCphjmVDS";
+    public static readonly string qJuRvngJOzc = "qJuRvngJOzc";
+    public static readonly string ZirUQIhpNmJpkANaQZgsvvJe = "ZirUQIhpNmJpkANaQZgsvvJe";
+}
+
+public static class TextNull
+{
+    public static readonly string Text100 = "Text100";
+    public static readonly string Text138 = "Text138";
+    public static readonly string String85 = "String85";
+    public static readonly string String89 = "String89";
+    public static readonly string String160 = "String160";
+}
+
+public static class NCBCSR
+{
+    public static readonly string BuyOrder = "BuyOrder";
+    public static readonly string SellOrder = "SellOrder";
+}
+
+public static class CommonSR
+{
+    public static readonly string SendButtonText = "SendButtonText";
+    public static readonly string SendButtonText2 = "SendButtonText2";
+    public static readonly string SendButtonText3 = "SendButtonText3";
+    public static readonly string OpenSmartOrderDialogTitle = "OpenSmartOrderDialogTitle";
+}

@@ -70,4 +70,16 @@ public static class TextTranslationExtensions
     {
         return Common.ArabicSupport.ArabizingFormText(text, textID);
     }
+
+    /// <summary>A text named by its key rather than its number: shown as it stands, as one without a number.</summary>
+    public static string ArabizingFormText(this string text, UITranslationType translationType)
+    {
+        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
+    }
+}
+
+/// <summary>How a text is looked up: NameText by its key.</summary>
+public enum UITranslationType
+{
+    NameText
 }

@@ -9,6 +9,7 @@ using TickerChartLive.Services.ApplicationProperties;
 using FenvoVo.CustomControls;
 using ObtaRia;
 using NumberFormatter = Common.FormattingValuesUtilsForLive;
+using StringDecoder = q.StringDecoder;
 
 namespace TickerChartLive.Views.Controls.DetailedQuote
 {

@@ -14,6 +14,8 @@ using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Login
 {
+    using Resources = TickerChartLive.Properties.Resources;
+
     /// <summary>
     /// Second step of the forgotten-password flow: takes the new password twice, checks it locally,
     /// then sends the change off the UI thread and reports the result. The host listens to

@@ -15,6 +15,7 @@ using FenvoVo.CustomControls.RightLeftSelector;
 using FenvoVo.CustomControls.ValueChangedEventArg;
 using ObtaRia;
 using Common;
+using TickerChartLive.Services.Localization;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix
 {
