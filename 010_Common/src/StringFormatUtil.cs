@@ -129,6 +129,12 @@ namespace Common
             return GetStringFormat(type, alignment, lineAlignment, 0);
         }
 
+        /// <summary>A new StringFormat of the given kind, laid out from the left and centred vertically.</summary>
+        public static StringFormat GetStringFormat(StringFormatType type)
+        {
+            return GetStringFormat(type, StringAlignment.Near, StringAlignment.Center);
+        }
+
         private static StringFormatFlags GetTypeFlags(StringFormatType type)
         {
             switch (type)

@@ -6,7 +6,7 @@ namespace EvteRio.Windows.iGridLib
 {
     public enum iGSortOrder { None, Ascending, Descending }
 
-    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
+    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic, Template = Default }
 
     public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended }
 
@@ -50,7 +50,8 @@ namespace EvteRio.Windows.iGridLib
         NoSelection,
         EndCurrentEdit,
         UpLeft,
-        DeselectCurrentCell
+        DeselectCurrentCell,
+        UnselectAll = ClearSelection
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }

@@ -15,6 +15,12 @@ namespace Common.Animation
         {
 
         }
+
+        /// <summary>An animation with nothing to call when it stops.</summary>
+        public NumericAnimationObject(IAnimatedControl control, string propertyName, int duration, int toValue)
+            : this(control, propertyName, duration, toValue, null)
+        {
+        }
         public override void UpdateValue()
         {
             bool increase = FromValue < ToValue;

@@ -146,6 +146,11 @@ namespace TickerChartLive.Services.MarketDepthAnnotation
             this.Ask = new MarketDepthAnnotationBidAskInfo(this, MarketDepthLevelType.Ask, levelId);
 		}
 
+        /// <summary>A level named by its position (1 for the first).</summary>
+        public MarketDepthAnnotationLevelInfo(int position) : this(position.ToString())
+        {
+        }
+
         /// <summary>
         /// Bid is tested first, so where both inflated areas overlap the bid bar wins. Returns null
         /// when neither contains the point.

@@ -234,6 +234,19 @@ namespace TickerChartLive.Views.Controls.Trading.Common
                 ExpiryDateChanged(this, e);
         }
 
+        /// <summary>
+        /// The entry of the selected validity shows checked when the menu opens.
+        /// </summary>
+        private void ContextMenu_Opening(object sender, CancelEventArgs e)
+        {
+            for (int i = 0; i < _ValidityContextMenu.MenuItems.Count; i++)
+            {
+                FlatContextMenuSubItem subItem = _ValidityContextMenu.MenuItems[i] as FlatContextMenuSubItem;
+                if (subItem != null)
+                    subItem.Checked = subItem.Tag == _ValidityComboBox.SelectedItem;
+            }
+        }
+
         private void ContextMenuItem_Clicked(object sender, EventArgs e)
         {
             // The cast holds because AddItem stores the item as the menu entry's tag.

@@ -592,7 +592,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                             // order data changes and the labels are rebuilt.
                             OrderChanged.Invoke(_DraggingObject.Tag, _DraggingObject.ChartOrderType, _DraggingObject.OrderPrice);
 
-                            _Chart.ChartWinControl1.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
+                            _Chart.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
                         }
                     }
                     else
