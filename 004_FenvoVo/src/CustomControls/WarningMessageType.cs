@@ -16,5 +16,6 @@ namespace FenvoVo.CustomControls
         Standard = NotClickable,
         Information = Info,
         WarningMessageType_Failure = NotClickable
+        Normal = NotClickable
     }
 }

@@ -80,5 +80,10 @@ namespace FenvoVo.ToolTips
         CompanyFinancialReportsToolTip = CompanyFinancialReportDetails,
         PaperTradingOrder = PositionsAndOrdersTextToolTip,
         StrategyPatternTip = StrategyActions
+        DisplayedOrderTooltipOnHover = OrderTotalSelectedQuantityByAskBidVolume,
+        ChartOrderText = PositionsAndOrdersTextToolTip,
+        OrdersOnChart = CustomTextToolTip,
+        PaperTradingChart = CustomTextToolTip,
+        ChartPriceToolTip = CustomTextToolTip
     }
 }

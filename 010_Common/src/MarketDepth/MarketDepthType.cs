@@ -10,5 +10,7 @@ namespace Common.MarketDepth
 		Equity_Stock = ByPrice,
 		MarketDepth = 2,
 		UnderlyingMarketDepth = 3
+		PRICE = ByPrice,
+		ORDER = ByOrders
 	}
 }
