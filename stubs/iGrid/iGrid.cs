@@ -72,6 +72,8 @@ namespace EvteRio.Windows.iGridLib
         public Color CellCtrlBackColor = SystemColors.Window;
         public bool ColorizeRowLevelIndent;
         public bool StaySorted;
+        /// <summary>When set, Sort keeps every row under its parent (the nearest row above it with a lower level).</summary>
+        public bool SortByLevels;
         public bool AutoResizeCols;
         public bool ProcessEnter;
         public bool ProcessTab;
@@ -244,6 +246,11 @@ namespace EvteRio.Windows.iGridLib
         {
             get { return curCell == null ? null : curCell.Row; }
             set { CurCell = value == null ? null : value.Cells[cols.Count > 0 ? 0 : -1]; }
+        }
+
+        public void SetCurRow(int rowIndex)
+        {
+            CurRow = rows[rowIndex];
         }
 
         public IList<iGRow> SelectedRows { get { return selectedRows.AsReadOnly(); } }
@@ -613,6 +620,28 @@ namespace EvteRio.Windows.iGridLib
         #endregion
 
         #region Sorting
+        /// <summary>Orders the rows of one level among themselves; each row keeps the rows below it
+        /// with a higher level (its children) right after it, sorted the same way.</summary>
+        static List<iGRow> SortSiblings(List<iGRow> block, Comparison<iGRow> comparison)
+        {
+            if (block.Count == 0) return block;
+            int level = block[0].Level;
+            List<List<iGRow>> subtrees = new List<List<iGRow>>();
+            foreach (iGRow row in block)
+            {
+                if (row.Level <= level) subtrees.Add(new List<iGRow> { row });
+                else subtrees[subtrees.Count - 1].Add(row);
+            }
+            subtrees.Sort(delegate (List<iGRow> a, List<iGRow> b) { return comparison(a[0], b[0]); });
+            List<iGRow> result = new List<iGRow>();
+            foreach (List<iGRow> subtree in subtrees)
+            {
+                result.Add(subtree[0]);
+                result.AddRange(SortSiblings(subtree.GetRange(1, subtree.Count - 1), comparison));
+            }
+            return result;
+        }
+
         /// <summary>Sorts the rows by the columns of the sort object; equal rows keep their order.</summary>
         public void Sort()
         {
@@ -622,7 +651,7 @@ namespace EvteRio.Windows.iGridLib
             Dictionary<iGRow, int> oldIndex = new Dictionary<iGRow, int>();
             foreach (iGRow row in sorted)
                 oldIndex[row] = row.Index;
-            sorted.Sort(delegate (iGRow a, iGRow b)
+            Comparison<iGRow> comparison = delegate (iGRow a, iGRow b)
             {
                 foreach (iGSortItem item in sortObject)
                 {
@@ -630,7 +659,11 @@ namespace EvteRio.Windows.iGridLib
                     if (result != 0) return item.SortOrder == iGSortOrder.Descending ? -result : result;
                 }
                 return oldIndex[a].CompareTo(oldIndex[b]);
-            });
+            };
+            if (SortByLevels)
+                sorted = SortSiblings(sorted, comparison);
+            else
+                sorted.Sort(comparison);
             rows.items.Clear();
             rows.items.AddRange(sorted);
             rows.Reindex();

@@ -76,6 +76,8 @@ namespace TickerChartLive.Views.Controls.BackTesting
 
                 btnExitingTest = new CustomButton();
 
+                btnRunBackTestingStrategy = new CustomButton();
+
                 lblTimeInterval = new CustomLabel();
 
                 cmbTimeIntervals = new CustomComboBox((Font)null);
@@ -127,6 +129,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 this.grpTop.Controls.Add(this.pnlExiting);
                 this.grpTop.Controls.Add(this.lblTimeInterval);
                 this.grpTop.Controls.Add(this.cmbTimeIntervals);
+                this.grpTop.Controls.Add(this.btnRunBackTestingStrategy);
                 this.grpTop.Controls.Add(this.lblStrategyOperationSettings);
                 this.grpTop.Controls.Add(this.grpOperationSettings);
                 this.grpTop.Controls.Add(this.helpButtonMinimal1);
@@ -311,6 +314,16 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 this.cmbTimeIntervals.NonResizableFont = true; 
                 this.cmbTimeIntervals.TabIndex = 1;
                 this.cmbTimeIntervals.Anchor = ((System.Windows.Forms.AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Left)));
+                //
+                // btnRunBackTestingStrategy
+                //
+                this.btnRunBackTestingStrategy.Location = new Point(571, 428);
+                this.btnRunBackTestingStrategy.Name = "btnRunBackTestingStrategy";
+                this.btnRunBackTestingStrategy.Size = new Size(150, 22);
+                this.btnRunBackTestingStrategy.TabIndex = 2;
+                this.btnRunBackTestingStrategy.Text = "Run";
+                this.btnRunBackTestingStrategy.NonResizableFont = true;
+                this.btnRunBackTestingStrategy.Anchor = ((System.Windows.Forms.AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Right)));
                 //  
                 // lblStrategyOperationSettings
                 // 
@@ -801,6 +814,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal CustomEquationEditorControl tbxExitingStrategy;
         internal ChartControl4.GaldaTix.Coding.TCScrollableTextBox txtExitingStrategy;
         internal CustomButton btnExitingTest;
+        internal CustomButton btnRunBackTestingStrategy;
         internal CustomLabel lblTimeInterval;
         internal CustomComboBox cmbTimeIntervals;
         internal CustomHeadline lblStrategyOperationSettings;

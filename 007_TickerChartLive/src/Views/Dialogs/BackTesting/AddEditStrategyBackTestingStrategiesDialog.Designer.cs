@@ -107,8 +107,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 btnClose = new CustomButton();
                 btnClose.Click += btnClose_Click;
                 tpBackTestingStrategeyInfo = new BackTestingStrategyInfoControl();
-                tpBackTestingStrategeyInfo.BtnEditEnterEquation.Click += BtnEditEnterEquationOnClick;
-                tpBackTestingStrategeyInfo.btnEditExitEquation.Click += btnEditExitEquation_Click;
+                tpBackTestingStrategeyInfo.btnEnteringTest.Click += BtnEditEnterEquationOnClick;
+                tpBackTestingStrategeyInfo.btnExitingTest.Click += btnEditExitEquation_Click;
 
                 SuspendLayout();
 
@@ -357,10 +357,10 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     _SelectedListIndex = -1;
                     lstTechnicalStrategy.SelectedIndex = lstTechnicalStrategy.Items.IndexOf(newItem);
 
-                    tpBackTestingStrategeyInfo.lblInEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
-                    tpBackTestingStrategeyInfo.lblInEquation.Tag = strategyInfo.InEquation;
-                    tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
-                    tpBackTestingStrategeyInfo.lblOutEquation.Tag = strategyInfo.OutEquation;
+                    tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
+                    tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = strategyInfo.InEquation;
+                    tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
+                    tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = strategyInfo.OutEquation;
                     SetSelectedInterval(strategyInfo.DataInterval);
                 }
 
@@ -450,10 +450,10 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         _SelectedListIndex = -1;
                         lstTechnicalStrategy.SelectedIndex = lstTechnicalStrategy.Items.IndexOf(item);
                         
-                        tpBackTestingStrategeyInfo.lblInEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
-                        tpBackTestingStrategeyInfo.lblInEquation.Tag = strategyInfo.InEquation;
-                        tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
-                        tpBackTestingStrategeyInfo.lblOutEquation.Tag = strategyInfo.OutEquation;
+                        tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
+                        tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = strategyInfo.InEquation;
+                        tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
+                        tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = strategyInfo.OutEquation;
                     }
                     else
                     {
@@ -499,25 +499,25 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 				DrawingUtils.beginUpdate(this);
 				SelectedID = ConversionUtils.ToString(lstTechnicalStrategy.SelectedItem.Tag);
 				cls_BackTesting_Info strategyInfo = cls_StrategyBackTesting_Operation.Instance.GetStrategy(SelectedID);
-				tpBackTestingStrategeyInfo.lblStrategyTitle.Text = lstTechnicalStrategy.SelectedItem.Text;
+				tpBackTestingStrategeyInfo.txtName.Text = lstTechnicalStrategy.SelectedItem.Text;
 				_SelectedListIndex = lstTechnicalStrategy.SelectedIndex;
 
-				tpBackTestingStrategeyInfo.cbxStopLoss.Checked = false;
-				tpBackTestingStrategeyInfo.cbxTakeProfit.Checked = false;
-				tpBackTestingStrategeyInfo.cbxTrailingStopLoss.Checked = false;
-				tpBackTestingStrategeyInfo.cbxTrailingStopLoss2.Checked = false;
-				tpBackTestingStrategeyInfo.nudStopLossValue.Enabled = false;
-				tpBackTestingStrategeyInfo.nudTakeProfitValue.Enabled = false;
-				tpBackTestingStrategeyInfo.nudTrailingStopLossValue.Enabled = false;
-				tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.Enabled = false;
-				tpBackTestingStrategeyInfo.nudStopLossValue.NumValue = 1;
-				tpBackTestingStrategeyInfo.nudTakeProfitValue.NumValue = 1;
-				tpBackTestingStrategeyInfo.nudTrailingStopLossValue.NumValue = 1;
-				tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.NumValue = 1;
-				tpBackTestingStrategeyInfo.lblInEquation.FormulaText = "";
-				tpBackTestingStrategeyInfo.lblInEquation.Tag = null;
-				tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = "";
-				tpBackTestingStrategeyInfo.lblOutEquation.Tag = null;
+				tpBackTestingStrategeyInfo.chkLose.Checked = false;
+				tpBackTestingStrategeyInfo.chkProfit.Checked = false;
+				tpBackTestingStrategeyInfo.chkTrailing.Checked = false;
+				tpBackTestingStrategeyInfo.chkTradingBars.Checked = false;
+				tpBackTestingStrategeyInfo.txtLose.Enabled = false;
+				tpBackTestingStrategeyInfo.txtProfit.Enabled = false;
+				tpBackTestingStrategeyInfo.txtTrailing.Enabled = false;
+				tpBackTestingStrategeyInfo.txtTradingBars.Enabled = false;
+				tpBackTestingStrategeyInfo.txtLose.NumValue = 1;
+				tpBackTestingStrategeyInfo.txtProfit.NumValue = 1;
+				tpBackTestingStrategeyInfo.txtTrailing.NumValue = 1;
+				tpBackTestingStrategeyInfo.txtTradingBars.NumValue = 1;
+				tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = "";
+				tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = null;
+				tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = "";
+				tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = null;
 
                 FillStrategyToControls(strategyInfo);
             }
@@ -560,10 +560,10 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 return;
 
             SetSelectedInterval(strategyInfo.DataInterval);
-            tpBackTestingStrategeyInfo.lblInEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
-            tpBackTestingStrategeyInfo.lblInEquation.Tag = strategyInfo.InEquation;
-            tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
-            tpBackTestingStrategeyInfo.lblOutEquation.Tag = strategyInfo.OutEquation;
+            tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.InEquationDescription) ? strategyInfo.InEquationDescription : strategyInfo.InEquation;
+            tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = strategyInfo.InEquation;
+            tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = !string.IsNullOrEmpty(strategyInfo.OutEquationDescription) ? strategyInfo.OutEquationDescription : strategyInfo.OutEquation;
+            tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = strategyInfo.OutEquation;
             if (strategyInfo.Stops.Count < 1)
                 return;
 
@@ -573,30 +573,30 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 {
                     case TickerChartDocking.Docking.BackTesting_ExitSettings.STOP_LOSS:
                         {
-                            tpBackTestingStrategeyInfo.cbxStopLoss.Checked = true;
-                            tpBackTestingStrategeyInfo.nudStopLossValue.Enabled = true;
-                            tpBackTestingStrategeyInfo.nudStopLossValue.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
+                            tpBackTestingStrategeyInfo.chkLose.Checked = true;
+                            tpBackTestingStrategeyInfo.txtLose.Enabled = true;
+                            tpBackTestingStrategeyInfo.txtLose.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
                             break;
                         }
                     case TickerChartDocking.Docking.BackTesting_ExitSettings.TAKE_PROFIT:
                         {
-                            tpBackTestingStrategeyInfo.cbxTakeProfit.Checked = true;
-                            tpBackTestingStrategeyInfo.nudTakeProfitValue.Enabled = true;
-                            tpBackTestingStrategeyInfo.nudTakeProfitValue.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
+                            tpBackTestingStrategeyInfo.chkProfit.Checked = true;
+                            tpBackTestingStrategeyInfo.txtProfit.Enabled = true;
+                            tpBackTestingStrategeyInfo.txtProfit.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
                             break;
                         }
                     case TickerChartDocking.Docking.BackTesting_ExitSettings.TRAILING_TAKE_PROFIT:
                         {
-                            tpBackTestingStrategeyInfo.cbxTrailingStopLoss.Checked = true;
-                            tpBackTestingStrategeyInfo.nudTrailingStopLossValue.Enabled = true;
-                            tpBackTestingStrategeyInfo.nudTrailingStopLossValue.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
+                            tpBackTestingStrategeyInfo.chkTrailing.Checked = true;
+                            tpBackTestingStrategeyInfo.txtTrailing.Enabled = true;
+                            tpBackTestingStrategeyInfo.txtTrailing.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
                             break;
                         }
                     case TickerChartDocking.Docking.BackTesting_ExitSettings.TRAILING_STOP_LOSS:
                         {
-                            tpBackTestingStrategeyInfo.cbxTrailingStopLoss2.Checked = true;
-                            tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.Enabled = true;
-                            tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
+                            tpBackTestingStrategeyInfo.chkTradingBars.Checked = true;
+                            tpBackTestingStrategeyInfo.txtTradingBars.Enabled = true;
+                            tpBackTestingStrategeyInfo.txtTradingBars.NumValue = ConversionUtils.ToDecimal(stop.stop_value);
                             break;
                         }
                 }
@@ -607,11 +607,11 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             if (interval == "date")
             {
-                tpBackTestingStrategeyInfo.cmbDataInterval.SelectedIndex = 0;
+                tpBackTestingStrategeyInfo.cmbTimeIntervals.SelectedIndex = 0;
             }
             else if (interval == "intraday")
             {
-                tpBackTestingStrategeyInfo.cmbDataInterval.SelectedIndex = 1;
+                tpBackTestingStrategeyInfo.cmbTimeIntervals.SelectedIndex = 1;
             }
         }
 
@@ -667,20 +667,20 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     else
                     {
                         SelectedID = null;
-                        tpBackTestingStrategeyInfo.lblStrategyTitle.Text = "";
-                        tpBackTestingStrategeyInfo.cmbDataInterval.SelectedIndex = 0;
-                        tpBackTestingStrategeyInfo.cbxStopLoss.Checked = false;
-                        tpBackTestingStrategeyInfo.cbxTakeProfit.Checked = false;
-                        tpBackTestingStrategeyInfo.cbxTrailingStopLoss.Checked = false;
-                        tpBackTestingStrategeyInfo.cbxTrailingStopLoss2.Checked = false;
-                        tpBackTestingStrategeyInfo.nudStopLossValue.NumValue = 1;
-                        tpBackTestingStrategeyInfo.nudTakeProfitValue.NumValue = 1;
-                        tpBackTestingStrategeyInfo.nudTrailingStopLossValue.NumValue = 1;
-                        tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.NumValue = 1;
-                        tpBackTestingStrategeyInfo.lblInEquation.FormulaText = "";
-                        tpBackTestingStrategeyInfo.lblInEquation.Tag = null;
-                        tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = "";
-                        tpBackTestingStrategeyInfo.lblOutEquation.Tag = null;
+                        tpBackTestingStrategeyInfo.txtName.Text = "";
+                        tpBackTestingStrategeyInfo.cmbTimeIntervals.SelectedIndex = 0;
+                        tpBackTestingStrategeyInfo.chkLose.Checked = false;
+                        tpBackTestingStrategeyInfo.chkProfit.Checked = false;
+                        tpBackTestingStrategeyInfo.chkTrailing.Checked = false;
+                        tpBackTestingStrategeyInfo.chkTradingBars.Checked = false;
+                        tpBackTestingStrategeyInfo.txtLose.NumValue = 1;
+                        tpBackTestingStrategeyInfo.txtProfit.NumValue = 1;
+                        tpBackTestingStrategeyInfo.txtTrailing.NumValue = 1;
+                        tpBackTestingStrategeyInfo.txtTradingBars.NumValue = 1;
+                        tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = "";
+                        tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = null;
+                        tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = "";
+                        tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = null;
                         _SelectedListIndex = -1;
                     }
                     Invalidate();
@@ -745,40 +745,40 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                 var StrategyInfo = new cls_NewStrategy_StrategyBackTesting();
                 StrategyInfo.id = SelectedID;
-                StrategyInfo.title = tpBackTestingStrategeyInfo.lblStrategyTitle.Text.Trim();
-                StrategyInfo.in_equation = ConversionUtils.ToString(tpBackTestingStrategeyInfo.lblInEquation.Tag);
-                StrategyInfo.in_equation_description = tpBackTestingStrategeyInfo.lblInEquation.FormulaText.Trim();
-                StrategyInfo.out_equation = ConversionUtils.ToString(tpBackTestingStrategeyInfo.lblOutEquation.Tag);
-                StrategyInfo.out_equation_description = tpBackTestingStrategeyInfo.lblOutEquation.FormulaText.Trim();
-                StrategyInfo.data_interval = ((ExtendedComboBoxItem)tpBackTestingStrategeyInfo.cmbDataInterval.SelectedItem).ItemValue;
+                StrategyInfo.title = tpBackTestingStrategeyInfo.txtName.Text.Trim();
+                StrategyInfo.in_equation = ConversionUtils.ToString(tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag);
+                StrategyInfo.in_equation_description = tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText.Trim();
+                StrategyInfo.out_equation = ConversionUtils.ToString(tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag);
+                StrategyInfo.out_equation_description = tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText.Trim();
+                StrategyInfo.data_interval = ((ExtendedComboBoxItem)tpBackTestingStrategeyInfo.cmbTimeIntervals.SelectedItem).ItemValue;
                 StrategyInfo.run_on_open = 0;
                 StrategyInfo.stops = new List<cls_StrategyBackTesting_Stop>();
 
-                if (tpBackTestingStrategeyInfo.cbxStopLoss.Checked)
+                if (tpBackTestingStrategeyInfo.chkLose.Checked)
                 {
                     cls_StrategyBackTesting_Stop stop = new cls_StrategyBackTesting_Stop();
-                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.nudStopLossValue.NumValue);
+                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.txtLose.NumValue);
                     stop.stop_type = TickerChartDocking.Docking.BackTesting_ExitSettings.STOP_LOSS;
                     StrategyInfo.stops.Add(stop);
                 }
-                if (tpBackTestingStrategeyInfo.cbxTakeProfit.Checked)
+                if (tpBackTestingStrategeyInfo.chkProfit.Checked)
                 {
                     cls_StrategyBackTesting_Stop stop = new cls_StrategyBackTesting_Stop();
-                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.nudTakeProfitValue.NumValue);
+                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.txtProfit.NumValue);
                     stop.stop_type = TickerChartDocking.Docking.BackTesting_ExitSettings.TAKE_PROFIT;
                     StrategyInfo.stops.Add(stop);
                 }
-                if (tpBackTestingStrategeyInfo.cbxTrailingStopLoss.Checked)
+                if (tpBackTestingStrategeyInfo.chkTrailing.Checked)
                 {
                     cls_StrategyBackTesting_Stop stop = new cls_StrategyBackTesting_Stop();
-                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.nudTrailingStopLossValue.NumValue);
+                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.txtTrailing.NumValue);
                     stop.stop_type = TickerChartDocking.Docking.BackTesting_ExitSettings.TRAILING_TAKE_PROFIT;
                     StrategyInfo.stops.Add(stop);
                 }
-                if (tpBackTestingStrategeyInfo.cbxTrailingStopLoss2.Checked)
+                if (tpBackTestingStrategeyInfo.chkTradingBars.Checked)
                 {
                     cls_StrategyBackTesting_Stop stop = new cls_StrategyBackTesting_Stop();
-                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.nudTrailingStopLossValue2.NumValue);
+                    stop.stop_value = ConversionUtils.ToString(tpBackTestingStrategeyInfo.txtTradingBars.NumValue);
                     stop.stop_type = TickerChartDocking.Docking.BackTesting_ExitSettings.TRAILING_STOP_LOSS;
                     StrategyInfo.stops.Add(stop);
                 }
@@ -840,15 +840,15 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 EditTechnicalStrategyEquationDialog oFrm = new EditTechnicalStrategyEquationDialog(false);
-                oFrm.StrategyEquation = tpBackTestingStrategeyInfo.lblInEquation.FormulaText;
+                oFrm.StrategyEquation = tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText;
 
                 if (oFrm.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                 {
                     return;
                 }
 
-                tpBackTestingStrategeyInfo.lblInEquation.FormulaText = oFrm.StrategyEquation_Description;
-                tpBackTestingStrategeyInfo.lblInEquation.Tag = oFrm.StrategyEquation;
+                tpBackTestingStrategeyInfo.tbxEnteringStrategy.FormulaText = oFrm.StrategyEquation_Description;
+                tpBackTestingStrategeyInfo.tbxEnteringStrategy.Tag = oFrm.StrategyEquation;
             }
 
             catch (System.Exception ex)
@@ -862,15 +862,15 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 EditTechnicalStrategyEquationDialog oFrm = new EditTechnicalStrategyEquationDialog(true);
-                oFrm.StrategyEquation = tpBackTestingStrategeyInfo.lblOutEquation.FormulaText;
+                oFrm.StrategyEquation = tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText;
 
                 if (oFrm.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                 {
                     return;
                 }
 
-                tpBackTestingStrategeyInfo.lblOutEquation.FormulaText = oFrm.StrategyEquation_Description;
-                tpBackTestingStrategeyInfo.lblOutEquation.Tag = oFrm.StrategyEquation;
+                tpBackTestingStrategeyInfo.tbxExitingStrategy.FormulaText = oFrm.StrategyEquation_Description;
+                tpBackTestingStrategeyInfo.tbxExitingStrategy.Tag = oFrm.StrategyEquation;
             }
 
             catch (System.Exception ex)

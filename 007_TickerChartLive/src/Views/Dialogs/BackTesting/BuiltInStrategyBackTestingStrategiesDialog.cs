@@ -151,18 +151,18 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // The panel is reused in view-only mode. Formulas stay enabled but read-only, so
                 // their text stays readable instead of greyed.
-                this.TechnicalStrategySettingsControl1.ltl.Readonly = true;
-                this.TechnicalStrategySettingsControl1.ltx.MarkAsDisabled = true;
-                this.TechnicalStrategySettingsControl1.lty.Visible = false;
-                this.TechnicalStrategySettingsControl1.ltz.Visible = false;
-                this.TechnicalStrategySettingsControl1.lua.Visible = false;
-                this.TechnicalStrategySettingsControl1.ltr.Visible = false;
-                this.TechnicalStrategySettingsControl1.ltw.Visible = false;
-                this.TechnicalStrategySettingsControl1.ltp.Enabled = true;
-                this.TechnicalStrategySettingsControl1.ltp.ReadOnly = true;
-                this.TechnicalStrategySettingsControl1.ltu.Enabled = true;
-                this.TechnicalStrategySettingsControl1.ltu.ReadOnly = true;
-                this.TechnicalStrategySettingsControl1.ltk.Height = 428;
+                this.TechnicalStrategySettingsControl1.txtName.Readonly = true;
+                this.TechnicalStrategySettingsControl1.lblName.MarkAsDisabled = true;
+                this.TechnicalStrategySettingsControl1.cmbTimeIntervals.Visible = false;
+                this.TechnicalStrategySettingsControl1.lblTimeInterval.Visible = false;
+                this.TechnicalStrategySettingsControl1.grpOperationSettings.Visible = false;
+                this.TechnicalStrategySettingsControl1.btnEnteringTest.Visible = false;
+                this.TechnicalStrategySettingsControl1.btnExitingTest.Visible = false;
+                this.TechnicalStrategySettingsControl1.tbxEnteringStrategy.Enabled = true;
+                this.TechnicalStrategySettingsControl1.tbxEnteringStrategy.ReadOnly = true;
+                this.TechnicalStrategySettingsControl1.tbxExitingStrategy.Enabled = true;
+                this.TechnicalStrategySettingsControl1.tbxExitingStrategy.ReadOnly = true;
+                this.TechnicalStrategySettingsControl1.grpTop.Height = 428;
             }
             catch (System.Exception ex)
             {
@@ -208,23 +208,23 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 Common.DrawingUtils.beginUpdate(this);
                 var strategy = TickerChartLive.Services.BackTesting.cls_StrategyBackTesting_Operation.Instance.GetStrategy(Common.ConversionUtils.ToString(lstTechnicalStrategy.SelectedItem.Tag));
 
-                TechnicalStrategySettingsControl1.ltl.Text = lstTechnicalStrategy.SelectedItem.Text;
+                TechnicalStrategySettingsControl1.txtName.Text = lstTechnicalStrategy.SelectedItem.Text;
                 // Every field is reset before the lookup so that a missing strategy, or one
                 // without some stop type, never shows values left over from the previous
                 // selection.
-                TechnicalStrategySettingsControl1.lub.Checked = false;
-                TechnicalStrategySettingsControl1.lue.Checked = false;
-                TechnicalStrategySettingsControl1.luh.Checked = false;
-                TechnicalStrategySettingsControl1.luj.Checked = false;
+                TechnicalStrategySettingsControl1.chkProfit.Checked = false;
+                TechnicalStrategySettingsControl1.chkLose.Checked = false;
+                TechnicalStrategySettingsControl1.chkTrailing.Checked = false;
+                TechnicalStrategySettingsControl1.chkTradingBars.Checked = false;
                 // One is the neutral value shown for a stop that the strategy does not define.
-                TechnicalStrategySettingsControl1.luc.NumValue = decimal.One;
-                TechnicalStrategySettingsControl1.luf.NumValue = decimal.One;
-                TechnicalStrategySettingsControl1.lui.NumValue = decimal.One;
-                TechnicalStrategySettingsControl1.lul.NumValue = decimal.One;
-                TechnicalStrategySettingsControl1.ltp.FormulaText = "";
-                TechnicalStrategySettingsControl1.ltp.Tag = null;
-                TechnicalStrategySettingsControl1.ltu.FormulaText = "";
-                TechnicalStrategySettingsControl1.ltu.Tag = null;
+                TechnicalStrategySettingsControl1.txtProfit.NumValue = decimal.One;
+                TechnicalStrategySettingsControl1.txtLose.NumValue = decimal.One;
+                TechnicalStrategySettingsControl1.txtTrailing.NumValue = decimal.One;
+                TechnicalStrategySettingsControl1.txtTradingBars.NumValue = decimal.One;
+                TechnicalStrategySettingsControl1.tbxEnteringStrategy.FormulaText = "";
+                TechnicalStrategySettingsControl1.tbxEnteringStrategy.Tag = null;
+                TechnicalStrategySettingsControl1.tbxExitingStrategy.FormulaText = "";
+                TechnicalStrategySettingsControl1.tbxExitingStrategy.Tag = null;
 
                 // Returning here leaves the form cleared; the finally block still ends the drawing
                 // update.
@@ -237,13 +237,13 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 {
                     case var @case when @case == bv.ajj.tE1kD1vbB(896650702 ^ 896637144):
                         {
-                            TechnicalStrategySettingsControl1.lty.SelectedIndex = 0;
+                            TechnicalStrategySettingsControl1.cmbTimeIntervals.SelectedIndex = 0;
                             break;
                         }
 
                     case var case1 when case1 == bv.ajj.tE1kD1vbB(57449470 ^ 57462568):
                         {
-                            TechnicalStrategySettingsControl1.lty.SelectedIndex = 1;
+                            TechnicalStrategySettingsControl1.cmbTimeIntervals.SelectedIndex = 1;
                             break;
                         }
                 }
@@ -251,10 +251,10 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                 // The readable description is shown when present, while the raw equation is kept
                 // in Tag, so the formula itself is never lost behind its description.
-                TechnicalStrategySettingsControl1.ltp.FormulaText = !string.IsNullOrEmpty(strategy.InEquationDescription) ? strategy.InEquationDescription : strategy.InEquation;
-                TechnicalStrategySettingsControl1.ltp.Tag = strategy.InEquation;
-                TechnicalStrategySettingsControl1.ltu.FormulaText = !string.IsNullOrEmpty(strategy.OutEquationDescription) ? strategy.OutEquationDescription : strategy.OutEquation;
-                TechnicalStrategySettingsControl1.ltu.Tag = strategy.OutEquation;
+                TechnicalStrategySettingsControl1.tbxEnteringStrategy.FormulaText = !string.IsNullOrEmpty(strategy.InEquationDescription) ? strategy.InEquationDescription : strategy.InEquation;
+                TechnicalStrategySettingsControl1.tbxEnteringStrategy.Tag = strategy.InEquation;
+                TechnicalStrategySettingsControl1.tbxExitingStrategy.FormulaText = !string.IsNullOrEmpty(strategy.OutEquationDescription) ? strategy.OutEquationDescription : strategy.OutEquation;
+                TechnicalStrategySettingsControl1.tbxExitingStrategy.Tag = strategy.OutEquation;
                 // Each stop type turns on its own checkbox and value field. If a type appears
                 // twice, the later value wins.
                 if (strategy.Stops.Count > 0)
@@ -265,33 +265,33 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                         {
                             case TickerChartDocking.Docking.BackTesting_ExitSettings.Fixed_percentage:
                                 {
-                                    TechnicalStrategySettingsControl1.lub.Checked = true;
-                                    TechnicalStrategySettingsControl1.luc.Enabled = true;
-                                    TechnicalStrategySettingsControl1.luc.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
+                                    TechnicalStrategySettingsControl1.chkProfit.Checked = true;
+                                    TechnicalStrategySettingsControl1.txtProfit.Enabled = true;
+                                    TechnicalStrategySettingsControl1.txtProfit.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
                                     break;
                                 }
 
                             case TickerChartDocking.Docking.BackTesting_ExitSettings.Trailing_percentage:
                                 {
-                                    TechnicalStrategySettingsControl1.lue.Checked = true;
-                                    TechnicalStrategySettingsControl1.luf.Enabled = true;
-                                    TechnicalStrategySettingsControl1.luf.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
+                                    TechnicalStrategySettingsControl1.chkLose.Checked = true;
+                                    TechnicalStrategySettingsControl1.txtLose.Enabled = true;
+                                    TechnicalStrategySettingsControl1.txtLose.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
                                     break;
                                 }
 
                             case TickerChartDocking.Docking.BackTesting_ExitSettings.Fixed_points:
                                 {
-                                    TechnicalStrategySettingsControl1.luh.Checked = true;
-                                    TechnicalStrategySettingsControl1.lui.Enabled = true;
-                                    TechnicalStrategySettingsControl1.lui.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
+                                    TechnicalStrategySettingsControl1.chkTrailing.Checked = true;
+                                    TechnicalStrategySettingsControl1.txtTrailing.Enabled = true;
+                                    TechnicalStrategySettingsControl1.txtTrailing.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
                                     break;
                                 }
 
                             case TickerChartDocking.Docking.BackTesting_ExitSettings.Trailling_points:
                                 {
-                                    TechnicalStrategySettingsControl1.luj.Checked = true;
-                                    TechnicalStrategySettingsControl1.lul.Enabled = true;
-                                    TechnicalStrategySettingsControl1.lul.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
+                                    TechnicalStrategySettingsControl1.chkTradingBars.Checked = true;
+                                    TechnicalStrategySettingsControl1.txtTradingBars.Enabled = true;
+                                    TechnicalStrategySettingsControl1.txtTradingBars.NumValue = Common.ConversionUtils.ToDecimal(stop.stop_value);
                                     break;
                                 }
                         }

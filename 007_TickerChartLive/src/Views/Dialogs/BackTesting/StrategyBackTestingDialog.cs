@@ -470,7 +470,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 			{
 				return true;
 			}
-			if (DockPanel_StrategyHistory._strategyHistorySettingsPanel.StrategyWatchlistId == strategyWatchlistId)
+			if (DockPanel_StrategyHistory._StrategyWatchlistDialog.StrategyWatchlistId == strategyWatchlistId)
 			{
 				return true;
 			}
@@ -666,7 +666,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 				// properties are applied first and each panel then falls back to its own default
 				// page.
 				clsProperties LProperties = null;
-				bool flag = clsPropertiesReadWrite.ReadProperties(typeof(clsStrategyBackTestingProperties), text, ref LProperties);
+				bool flag = clsPropertiesReadWrite.ReadProperties(typeof(clsStrategyBackTestingProperties), text, out LProperties);
 				// The setter applies each non-null panel section and selects the saved screen;
 				// when LProperties comes back null the resulting exception is caught and logged
 				// below, so LoadDefaultPage is never reached on that path.
@@ -797,17 +797,17 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 		public static void ShowStrategyPerformance(string watchlistId, string sectorId, string symbol, string interval, string strategyWatchlist, string selectedStrategy)
 		{
 			ShowStrategyPerformance();
-			Instance.DockPanel_StrategiesPerformance.m_StrategiesPerformanceSettings.StrategyWatchlistId = strategyWatchlist;
-			Instance.DockPanel_StrategiesPerformance.m_StrategiesPerformanceSettings.Interval = interval;
-			Instance.DockPanel_StrategiesPerformance.m_StrategiesPerformanceSettings.WatchlistId = watchlistId;
-			Instance.DockPanel_StrategiesPerformance.m_StrategiesPerformanceSettings.SectorId = sectorId;
+			Instance.DockPanel_StrategiesPerformance.toolBar.StrategyWatchlistId = strategyWatchlist;
+			Instance.DockPanel_StrategiesPerformance.toolBar.Interval = interval;
+			Instance.DockPanel_StrategiesPerformance.toolBar.WatchlistId = watchlistId;
+			Instance.DockPanel_StrategiesPerformance.toolBar.SectorId = sectorId;
 			Instance.DockPanel_StrategiesPerformance.Company.WatchListId = watchlistId;
 			Instance.DockPanel_StrategiesPerformance.Company.SectorId = sectorId;
 			Instance.DockPanel_StrategiesPerformance.Company.SelectedSymbol = symbol;
 			Instance.DockPanel_StrategiesPerformance.Strategy.Interval = interval;
 			// The period list is refilled from the interval before the report loads, so the
 			// interval must be set first.
-			Instance.DockPanel_StrategiesPerformance.Strategy.Period = Instance.DockPanel_StrategiesPerformance.m_StrategiesPerformanceSettings.ReFillPeriods(interval);
+			Instance.DockPanel_StrategiesPerformance.Strategy.Period = Instance.DockPanel_StrategiesPerformance.toolBar.ReFillPeriods(interval);
 			Instance.DockPanel_StrategiesPerformance.Strategy.StrategyWatchlistID = strategyWatchlist;
 			Instance.DockPanel_StrategiesPerformance.Strategy.SelectedStrategy = selectedStrategy;
 			Instance.DockPanel_StrategiesPerformance.Strategy.LoadReport();
@@ -816,15 +816,15 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 		public static void ShowCompanyPerformance(string watchlistId, string sectorId, string symbol, string interval, string strategyWatchlist, string selectedStrategy)
 		{
 			ShowCompanyPerformance();
-			Instance.DockPanel_CompanyPerformance.m_CompanyPerformanceSettings.StrategyWatchlistId = strategyWatchlist;
-			Instance.DockPanel_CompanyPerformance.m_CompanyPerformanceSettings.Interval = interval;
-			Instance.DockPanel_CompanyPerformance.m_CompanyPerformanceSettings.WatchlistId = watchlistId;
-			Instance.DockPanel_CompanyPerformance.m_CompanyPerformanceSettings.SectorId = sectorId;
+			Instance.DockPanel_CompanyPerformance.toolbar.StrategyWatchlistId = strategyWatchlist;
+			Instance.DockPanel_CompanyPerformance.toolbar.Interval = interval;
+			Instance.DockPanel_CompanyPerformance.toolbar.WatchlistId = watchlistId;
+			Instance.DockPanel_CompanyPerformance.toolbar.SectorId = sectorId;
 			// Loading the company list must come before SelectedSymbol is set so the symbol can be
 			// found in the refreshed list.
 			Instance.DockPanel_CompanyPerformance.Watchlist.LoadWatchlistCompaniesList(watchlistId, sectorId);
 			Instance.DockPanel_CompanyPerformance.Strategy.Interval = interval;
-			Instance.DockPanel_CompanyPerformance.Strategy.Period = Instance.DockPanel_CompanyPerformance.m_CompanyPerformanceSettings.ReFillPeriods(interval);
+			Instance.DockPanel_CompanyPerformance.Strategy.Period = Instance.DockPanel_CompanyPerformance.toolbar.ReFillPeriods(interval);
 			Instance.DockPanel_CompanyPerformance.Strategy.StrategyWatchlistID = strategyWatchlist;
 			Instance.DockPanel_CompanyPerformance.Strategy.SelectedStrategy = selectedStrategy;
 			Instance.DockPanel_CompanyPerformance.Watchlist.SelectedSymbol = symbol;
@@ -835,14 +835,14 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 		public static void ShowChat(string watchlistId, string sectorId, string symbol, string interval, string strategyWatchlist, string selectedStrategy)
 		{
 			ShowChart();
-			Instance.DockPanel_Chart.m_ChartSettings.WatchlistId = watchlistId;
-			Instance.DockPanel_Chart.m_ChartSettings.SectorId = sectorId;
-			Instance.DockPanel_Chart.m_ChartSettings.Interval = interval;
+			Instance.DockPanel_Chart.CustomToolbar1.WatchlistId = watchlistId;
+			Instance.DockPanel_Chart.CustomToolbar1.SectorId = sectorId;
+			Instance.DockPanel_Chart.CustomToolbar1.Interval = interval;
 			Instance.DockPanel_Chart.Watchlist.LoadWatchlistCompaniesList(watchlistId, sectorId);
 			Instance.DockPanel_Chart.Watchlist.SelectedSymbol = symbol;
 			IntervalInfo intervalInfo = cls_StrategyBackTesting_Operation.StringToInterval(interval);
-			EnumPeriods periods = Instance.DockPanel_Chart.m_ChartSettings.ReFillPeriods(interval);
-			List<ChartLiveBackTestingStrategyChartScreen>.Enumerator enumerator = Instance.DockPanel_Chart.m_chartLivesScreens.GetEnumerator();
+			EnumPeriods periods = Instance.DockPanel_Chart.CustomToolbar1.ReFillPeriods(interval);
+			List<ChartLiveBackTestingStrategyChartScreen>.Enumerator enumerator = Instance.DockPanel_Chart.fChartScreens.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				ChartLiveBackTestingStrategyChartScreen chartLiveBackTestingStrategyChartScreen = enumerator.Current;
@@ -858,7 +858,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 				}
 				// The current screen is always emptied and reloaded with the selected strategy's
 				// indicators, even when its interval already matched.
-				if (Instance.DockPanel_Chart.m_currentChartLiveScreen == chartLiveBackTestingStrategyChartScreen)
+				if (Instance.DockPanel_Chart.ActiveStrategyChartScreen == chartLiveBackTestingStrategyChartScreen)
 				{
 					chartLiveBackTestingStrategyChartScreen.EmptyScreen(string.Empty);
 					chartLiveBackTestingStrategyChartScreen.SetStrategyIndicators(selectedStrategy);
@@ -870,16 +870,16 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 		public static void ShowStrategyHistory(string interval, string strategyWatchlist, string selectedStrategy)
 		{
 			ShowStrategyHistory();
-			Instance.DockPanel_StrategyHistory.m_StrategyHistorySettings.StrategyWatchlistId = strategyWatchlist;
-			Instance.DockPanel_StrategyHistory.m_StrategyHistorySettings.Interval = interval;
-			Instance.DockPanel_StrategyHistory._strategyHistorySettingsPanel.Interval = interval;
-			Instance.DockPanel_StrategyHistory._strategyHistorySettingsPanel.StrategyWatchlistId = strategyWatchlist;
+			Instance.DockPanel_StrategyHistory.CustomToolbar1.StrategyWatchlistId = strategyWatchlist;
+			Instance.DockPanel_StrategyHistory.CustomToolbar1.Interval = interval;
+			Instance.DockPanel_StrategyHistory._StrategyWatchlistDialog.Interval = interval;
+			Instance.DockPanel_StrategyHistory._StrategyWatchlistDialog.StrategyWatchlistId = strategyWatchlist;
 			Instance.DockPanel_StrategyHistory.HistoricalData.Interval = interval;
-			Instance.DockPanel_StrategyHistory.HistoricalData.Period = Instance.DockPanel_StrategyHistory.m_StrategyHistorySettings.ReFillPeriods(interval);
+			Instance.DockPanel_StrategyHistory.HistoricalData.Period = Instance.DockPanel_StrategyHistory.CustomToolbar1.ReFillPeriods(interval);
 			// The settings panel is reset before SelectedStrategy is assigned, so the selection is
 			// applied to the refreshed list rather than cleared by the reset.
-			Instance.DockPanel_StrategyHistory._strategyHistorySettingsPanel.Reset();
-			Instance.DockPanel_StrategyHistory._strategyHistorySettingsPanel.SelectedStrategy = selectedStrategy;
+			Instance.DockPanel_StrategyHistory._StrategyWatchlistDialog.Reset();
+			Instance.DockPanel_StrategyHistory._StrategyWatchlistDialog.SelectedStrategy = selectedStrategy;
 		}
 
 		[DebuggerNonUserCode]

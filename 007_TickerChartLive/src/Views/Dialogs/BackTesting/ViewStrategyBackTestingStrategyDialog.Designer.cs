@@ -22,6 +22,32 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 			}
 			base.Dispose(disposing);
 		}
+		private void InitDesigner()
+		{
+			this.closeButton = new CustomButton();
+			this.strategyInfoControl = new BackTestingStrategyInfoControl();
+			this.SuspendLayout();
+			// 
+			// strategyInfoControl
+			// 
+			this.strategyInfoControl.Location = new System.Drawing.Point(11, 39);
+			this.strategyInfoControl.Name = "strategyInfoControl";
+			this.strategyInfoControl.Size = new System.Drawing.Size(659, 432);
+			this.strategyInfoControl.TabIndex = 0;
+			this.strategyInfoControl.TabStop = false;
+			// 
+			// closeButton
+			// 
+			this.closeButton.DialogResult = DialogResult.Cancel;
+			this.closeButton.Location = new System.Drawing.Point(595, 486);
+			this.closeButton.Name = "closeButton";
+			this.closeButton.Size = new System.Drawing.Size(75, 22);
+			this.closeButton.TabIndex = 1;
+			this.closeButton.NonResizableFont = true;
+			this.Controls.Add(this.strategyInfoControl);
+			this.Controls.Add(this.closeButton);
+			this.ResumeLayout(false);
+		}
 		private void InitializeComponent()
 		{
 			this.SuspendLayout();

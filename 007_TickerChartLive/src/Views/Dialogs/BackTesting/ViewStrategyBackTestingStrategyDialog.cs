@@ -98,27 +98,27 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // The strategy name is shown but cannot be edited. Its label is styled as disabled
                 // to signal this.
-                strategyInfoControl.strategyNameTextBox.Readonly = true;
-                strategyInfoControl.strategyNameLabel.MarkAsDisabled = true;
+                strategyInfoControl.txtName.Readonly = true;
+                strategyInfoControl.lblName.MarkAsDisabled = true;
 
                 // The interval picker, period label and equation builder buttons are editing aids,
                 // so they are hidden in this view-only dialog.
-                strategyInfoControl.dataIntervalComboBox.Visible = false;
-                strategyInfoControl.dataIntervalLabel.Visible = false;
-                strategyInfoControl.periodLabel.Visible = false;
-                strategyInfoControl.entryEquationBuilderButton.Visible = false;
-                strategyInfoControl.exitEquationBuilderButton.Visible = false;
+                strategyInfoControl.cmbTimeIntervals.Visible = false;
+                strategyInfoControl.lblTimeInterval.Visible = false;
+                strategyInfoControl.grpOperationSettings.Visible = false;
+                strategyInfoControl.btnEnteringTest.Visible = false;
+                strategyInfoControl.btnExitingTest.Visible = false;
 
                 // The editors stay enabled but read-only, so the formulas stay viewable while
                 // edits are blocked.
-                strategyInfoControl.entryEquationEditor.Enabled = true;
-                strategyInfoControl.entryEquationEditor.ReadOnly = true;
-                strategyInfoControl.exitEquationEditor.Enabled = true;
-                strategyInfoControl.exitEquationEditor.ReadOnly = true;
+                strategyInfoControl.tbxEnteringStrategy.Enabled = true;
+                strategyInfoControl.tbxEnteringStrategy.ReadOnly = true;
+                strategyInfoControl.tbxExitingStrategy.Enabled = true;
+                strategyInfoControl.tbxExitingStrategy.ReadOnly = true;
 
                 // This fixed height fits the content once the hidden rows are gone. It is tied to
                 // the dialog's fixed client size.
-                strategyInfoControl.contentPanel.Height = 428;
+                strategyInfoControl.grpTop.Height = 428;
 
             }
             catch (Exception exception_)
@@ -158,24 +158,24 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 Common.DrawingUtils.beginUpdate(this);
                 cls_BackTesting_Info strategy = cls_StrategyBackTesting_Operation.Instance.GetStrategy(StrategyId);
                 
-                strategyInfoControl.strategyNameTextBox.Text = cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(StrategyId);
+                strategyInfoControl.txtName.Text = cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(StrategyId);
 
                 // Every field is reset before loading. A null strategy, or exit types that are not
                 // listed, then show unchecked boxes with a value of 1 rather than stale values.
-                this.strategyInfoControl.fivePercentStopLossCheckBox.Checked = false;
-                this.strategyInfoControl.fivePercentProfitTargetCheckBox.Checked = false;
-                this.strategyInfoControl.oneStopLossCheckBox.Checked = false;
-                this.strategyInfoControl.oneProfitTargetCheckBox.Checked = false;
-                this.strategyInfoControl.fivePercentStopLossNumeric.NumValue = decimal.One;
-                this.strategyInfoControl.fivePercentProfitTargetNumeric.NumValue = decimal.One;
-                this.strategyInfoControl.oneStopLossNumeric.NumValue = decimal.One;
-                this.strategyInfoControl.oneProfitTargetNumeric.NumValue = decimal.One;
+                this.strategyInfoControl.chkProfit.Checked = false;
+                this.strategyInfoControl.chkLose.Checked = false;
+                this.strategyInfoControl.chkTrailing.Checked = false;
+                this.strategyInfoControl.chkTradingBars.Checked = false;
+                this.strategyInfoControl.txtProfit.NumValue = decimal.One;
+                this.strategyInfoControl.txtLose.NumValue = decimal.One;
+                this.strategyInfoControl.txtTrailing.NumValue = decimal.One;
+                this.strategyInfoControl.txtTradingBars.NumValue = decimal.One;
 
-                this.strategyInfoControl.entryEquationEditor.FormulaText = "";
-                this.strategyInfoControl.entryEquationEditor.Tag = null;
+                this.strategyInfoControl.tbxEnteringStrategy.FormulaText = "";
+                this.strategyInfoControl.tbxEnteringStrategy.Tag = null;
 
-                this.strategyInfoControl.exitEquationEditor.FormulaText = "";
-                this.strategyInfoControl.exitEquationEditor.Tag = null;
+                this.strategyInfoControl.tbxExitingStrategy.FormulaText = "";
+                this.strategyInfoControl.tbxExitingStrategy.Tag = null;
 
 
                 // When no strategy matches StrategyId, the dialog shows only the title and the
@@ -187,19 +187,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                     // combo box is hidden in this dialog anyway.
                     if (text == bv.ajj.tE1kD1vbB(unchecked(-(-1494326397)) ^ 1494337899))
                     {
-                        this.strategyInfoControl.dataIntervalComboBox.SelectedIndex = 0;
+                        this.strategyInfoControl.cmbTimeIntervals.SelectedIndex = 0;
                     }
                     else if (text == bv.ajj.tE1kD1vbB(20027011 ^ -45226763 ^ -58972512))
                     {
-                        this.strategyInfoControl.dataIntervalComboBox.SelectedIndex = 1;
+                        this.strategyInfoControl.cmbTimeIntervals.SelectedIndex = 1;
                     }
                     // The readable description is shown when present. The raw equation stays in
                     // Tag, so the displayed text and the stored formula can differ.
-                    this.strategyInfoControl.entryEquationEditor.FormulaText = (string.IsNullOrEmpty(strategy.InEquationDescription) ? strategy.InEquation : strategy.InEquationDescription);
-                    this.strategyInfoControl.entryEquationEditor.Tag = strategy.InEquation;
+                    this.strategyInfoControl.tbxEnteringStrategy.FormulaText = (string.IsNullOrEmpty(strategy.InEquationDescription) ? strategy.InEquation : strategy.InEquationDescription);
+                    this.strategyInfoControl.tbxEnteringStrategy.Tag = strategy.InEquation;
 
-                    this.strategyInfoControl.exitEquationEditor.FormulaText = (string.IsNullOrEmpty(strategy.OutEquationDescription) ? strategy.OutEquation : strategy.OutEquationDescription);
-                    this.strategyInfoControl.exitEquationEditor.Tag = strategy.OutEquation;
+                    this.strategyInfoControl.tbxExitingStrategy.FormulaText = (string.IsNullOrEmpty(strategy.OutEquationDescription) ? strategy.OutEquation : strategy.OutEquationDescription);
+                    this.strategyInfoControl.tbxExitingStrategy.Tag = strategy.OutEquation;
 
                     if (strategy.Stops.Count >= 1)
                     {
@@ -214,26 +214,26 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                                 switch (cls_BackTesting_Exit.stop_type)
                                 {
                                     case BackTesting_ExitSettings._5pStopLoss:
-                                        this.strategyInfoControl.fivePercentStopLossCheckBox.Checked = true;
-                                        this.strategyInfoControl.fivePercentStopLossNumeric.Enabled = true;
+                                        this.strategyInfoControl.chkProfit.Checked = true;
+                                        this.strategyInfoControl.txtProfit.Enabled = true;
                                         // The numeric is enabled so the loaded value is shown as
                                         // active, while the checkbox marks the exit as in use.
-                                        this.strategyInfoControl.fivePercentStopLossNumeric.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
+                                        this.strategyInfoControl.txtProfit.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
                                         break;
                                     case BackTesting_ExitSettings._5pProfitTarget:
-                                        this.strategyInfoControl.fivePercentProfitTargetCheckBox.Checked = true;
-                                        this.strategyInfoControl.fivePercentProfitTargetNumeric.Enabled = true;
-                                        this.strategyInfoControl.fivePercentProfitTargetNumeric.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
+                                        this.strategyInfoControl.chkLose.Checked = true;
+                                        this.strategyInfoControl.txtLose.Enabled = true;
+                                        this.strategyInfoControl.txtLose.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
                                         break;
                                     case BackTesting_ExitSettings.OneStopLoss:
-                                        this.strategyInfoControl.oneStopLossCheckBox.Checked = true;
-                                        this.strategyInfoControl.oneStopLossNumeric.Enabled = true;
-                                        this.strategyInfoControl.oneStopLossNumeric.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
+                                        this.strategyInfoControl.chkTrailing.Checked = true;
+                                        this.strategyInfoControl.txtTrailing.Enabled = true;
+                                        this.strategyInfoControl.txtTrailing.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
                                         break;
                                     case BackTesting_ExitSettings.OneProfitTarget:
-                                        this.strategyInfoControl.oneProfitTargetCheckBox.Checked = true;
-                                        this.strategyInfoControl.oneProfitTargetNumeric.Enabled = true;
-                                        this.strategyInfoControl.oneProfitTargetNumeric.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
+                                        this.strategyInfoControl.chkTradingBars.Checked = true;
+                                        this.strategyInfoControl.txtTradingBars.Enabled = true;
+                                        this.strategyInfoControl.txtTradingBars.NumValue = Common.ConversionUtils.ToDecimal(cls_BackTesting_Exit.stop_value);
                                         break;
                                 }
                             }
