@@ -33,21 +33,20 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                 var customIndicatorStrategyInfo = CustomIndicatorAsStrategyService.Instance.
                     GetServerCustomIndicatorStrategyInfoByServerId(this._customIndicatorStrategyInfo.ServerUniqueID).Clone();
 
-                int lastIndex = cmboCandleDelay.Items.Count - 1;
+                int lastIndex = cmboValue.Items.Count - 1;
                 // The last combo item means a custom delay, taken from the numeric box. Any other
                 // index is used as the delay itself, so item n means n candles.
-                if (cmboCandleDelay.SelectedIndex == lastIndex)
-                    customIndicatorStrategyInfo.CandleDelay = (int)numUpDwnCandleDelay.NumValue;
+                if (cmboValue.SelectedIndex == lastIndex)
+                    customIndicatorStrategyInfo.CandleDelay = (int)cmboDelay.NumValue;
                 else
-                    customIndicatorStrategyInfo.CandleDelay = cmboCandleDelay.SelectedIndex;
+                    customIndicatorStrategyInfo.CandleDelay = cmboValue.SelectedIndex;
 
                 for (int i = 0; i < customIndicatorStrategyInfo.LstParams.Count; i++)
                 {
-                    // Relies on AddNewParameter naming its controls numUpDwnParam1, numUpDwnParam2
-                    // and so on, in parameter order.
-                    string controlName = "numUpDwnParam" + (i + 1);
+                    // Relies on AddNewParameter naming each control "txt" and the parameter's name.
+                    string controlName = "txt" + customIndicatorStrategyInfo.LstParams[i].Name;
                     // Values are stored as text with five decimals, so 14 becomes "14.00000".
-                    string value = ConversionUtils.ToString((double)(groupIndParemeters.Controls[controlName] as CustomNumericUpDown).NumValue, "0.00000");
+                    string value = ConversionUtils.ToString((double)(grpParameters.Controls[controlName] as CustomNumericUpDown).NumValue, "0.00000");
                     customIndicatorStrategyInfo.LstParams[i].Value = value;
                 }
 
@@ -65,11 +64,11 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             _customIndicatorStrategyInfo = customIndicatorStrategyInfo;
             _indicatorUIComponent = uiComponent;
 
-            this.groupSourceField.Visible = false;
-            this.groupSeries.Visible = false;
-            this.grpSourceParameter.Visible = false;
-            this.grpDescription.Visible = false;
-            this.grpLicense.Visible = false;
+            this.lblSource.Visible = false;
+            this.txtSource.Visible = false;
+            this.btnEditSource.Visible = false;
+            this.lblSeries.Visible = false;
+            this.cmboSeries.Visible = false;
 
             int customHeight = 0;
             if (_indicatorUIComponent == IndicatorUIComponent.IgnoreCandleDelay)
@@ -77,8 +76,8 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
             // When the candle delay is hidden, the form is 35 pixels shorter and the buttons move
             // up another 35 pixels to fill the gap.
             Height = Height - customHeight;
-            cmdOk.Location = new Point(cmdOk.Location.X, Height - 35 - customHeight);
-            cmdCancel.Location = new Point(cmdCancel.Location.X, Height - 35 - customHeight);
+            btnOK.Location = new Point(btnOK.Location.X, Height - 35 - customHeight);
+            btnCancel.Location = new Point(btnCancel.Location.X, Height - 35 - customHeight);
         }
 
 
@@ -145,13 +144,13 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
         protected override void InitGrpParameters()
         {
             List<Control> lstControlToRemove = new List<Control>();
-            foreach (Control control in groupIndParemeters.Controls)
+            foreach (Control control in grpParameters.Controls)
             {
                 lstControlToRemove.Add(control);
             }
             // Removed controls are disposed after clearing, because removing them from the group
             // does not release their handles.
-            groupIndParemeters.Controls.Clear();
+            grpParameters.Controls.Clear();
 
             foreach (Control control in lstControlToRemove)
             {
@@ -172,20 +171,20 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                     _customIndicatorStrategyInfo.LstParams[i].DataType == IndicatorParameter.ParameterType.Decimal);
                 // The next row starts at the group's height, which grows as AddNewParameter adds
                 // controls.
-                y = groupIndParemeters.Height;
+                y = grpParameters.Height;
             }
 
             // Delays 0 to 9 map straight to combo indices; 10 or more uses the last "custom" item
             // and puts the value in the numeric box.
             if (this._customIndicatorStrategyInfo.CandleDelay < 10)
             {
-                this.cmboCandleDelay.SelectedIndex = _customIndicatorStrategyInfo.CandleDelay;
+                this.cmboValue.SelectedIndex = _customIndicatorStrategyInfo.CandleDelay;
             }
             else
             {
-                int lastIndex = this.cmboCandleDelay.Items.Count - 1;
-                this.cmboCandleDelay.SelectedIndex = lastIndex;
-                this.numUpDwnCandleDelay.NumValue = _customIndicatorStrategyInfo.CandleDelay;
+                int lastIndex = this.cmboValue.Items.Count - 1;
+                this.cmboValue.SelectedIndex = lastIndex;
+                this.cmboDelay.NumValue = _customIndicatorStrategyInfo.CandleDelay;
             }
         }
 
@@ -195,11 +194,11 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
         /// </summary>
         protected override void HandleSeriesAndSourceParameters()
         {
-            this.groupSourceField.Visible = false;
-            this.groupSeries.Visible = false;
-            this.grpSourceParameter.Visible = false;
-            this.grpDescription.Visible = false;
-            this.grpLicense.Visible = false;
+            this.lblSource.Visible = false;
+            this.txtSource.Visible = false;
+            this.btnEditSource.Visible = false;
+            this.lblSeries.Visible = false;
+            this.cmboSeries.Visible = false;
         }
 
 

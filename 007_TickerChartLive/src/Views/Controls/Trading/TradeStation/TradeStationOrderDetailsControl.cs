@@ -8,7 +8,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
     using System.Collections.Generic;
     using System.Linq;
 
-    using FenvoVo.ComboDropDown;
+    using static FenvoVo.ComboDropDown;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.ComboBox;
     using FenvoVo.CustomControls.DatePicker;
@@ -1524,9 +1524,9 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         /// </summary>
         public void FillPriceSelectors(string fullSymbol)
         {
-            this.FillPriceSelector(this.pnlLimitOrder.LimitPriceSelector, fullSymbol);
-            this.FillPriceSelector(this.pnlStopOrder.LimitPriceSelector, fullSymbol);
-            this.FillPriceSelector(this.pnlStopOrder.StopPriceSelector, fullSymbol);
+            this.FillPriceSelector(this.pnlLimitOrder._numLimitPrice, fullSymbol);
+            this.FillPriceSelector(this.pnlStopOrder.limitPriceSelector, fullSymbol);
+            this.FillPriceSelector(this.pnlStopOrder.stopPriceSelector, fullSymbol);
         }
 
         /// <summary>
