@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-using Common;
 using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Views.Controls.Trading.TradeStation
@@ -24,18 +22,6 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         public static string G(string text)
         {
             return TcTextTranslation.ArabizingFormText(text);
-        }
-    }
-
-    public partial class TradeStationOrderDetailes_MarketOrder_Control
-    {
-        /// <summary>
-        /// Sets the control's reading direction from the interface language, so the controls
-        /// created after it take the same direction.
-        /// </summary>
-        private void InitLang()
-        {
-            RightToLeft = GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No;
         }
     }
 }

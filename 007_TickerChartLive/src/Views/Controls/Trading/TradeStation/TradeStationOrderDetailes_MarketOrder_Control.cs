@@ -36,6 +36,15 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             InitDesign();
         }
 
+        /// <summary>
+        /// Sets the control's reading direction from the interface language, so the controls
+        /// created after it take the same direction.
+        /// </summary>
+        private void InitLang()
+        {
+            RightToLeft = GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No;
+        }
+
         #region Controls
 
         private void InitDesign()
