@@ -54,7 +54,7 @@ namespace Common
 		Demo_Pro = 70,
 		Windows = 71,
 		NormalUser = Subscribed,
-		Normal = Subscribed
+		Normal = Subscribed,
 		NewDemo = 128,
 		IgniteUser = 256,
 		TickerChartURLPortocol = 512,

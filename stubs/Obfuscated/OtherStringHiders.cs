@@ -142,6 +142,8 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             return id.ToString(CultureInfo.InvariantCulture);
         }
     }
+}
+
 // Texts, TextNull, NCBCSR and CommonSR hide strings behind fields, as ags does; they decode
 // nothing: each field gives back its own name.
 public static class Texts

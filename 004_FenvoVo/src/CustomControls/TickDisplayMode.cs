@@ -19,7 +19,7 @@ namespace FenvoVo.CustomControls
         MouseHover = SelectedOnly,
         SmoothImage = SelectedOnly,
         Full = Always,
-        BottomRightCorner = Always
+        BottomRightCorner = Always,
         Never = 3,
         TextOnly = Never
     }

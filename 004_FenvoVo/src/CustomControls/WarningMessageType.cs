@@ -15,7 +15,7 @@ namespace FenvoVo.CustomControls
         NoPublishedAnalysis = NotClickable,
         Standard = NotClickable,
         Information = Info,
-        WarningMessageType_Failure = NotClickable
+        WarningMessageType_Failure = NotClickable,
         Normal = NotClickable
     }
 }

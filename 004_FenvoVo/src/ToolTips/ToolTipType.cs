@@ -71,15 +71,15 @@ namespace FenvoVo.ToolTips
         StrategyActionTip = StrategyActions,
         BaseObjectImageTooTip = ChartBaseObjectToolTip,
         CompanyAccumulatedLoss = CompanyAccumulatedLossToolTip,
-        DelayedCompanyAnnotation = DelayedCompanyToolTip
+        DelayedCompanyAnnotation = DelayedCompanyToolTip,
         ChartAnnnouncementsToolTip = ChartAnnouncementsToolTip,
         SmartOrdersTextToolTip_Instance = SmartOrdersTextToolTip,
         // The full-details control shows the published idea author tooltip.
-        Analysis_Full_Details_Ticket = PublishedIdeaAuthor
+        Analysis_Full_Details_Ticket = PublishedIdeaAuthor,
         HumanResourcesToolTip = CompanyHumanResourceDetails,
         CompanyFinancialReportsToolTip = CompanyFinancialReportDetails,
         PaperTradingOrder = PositionsAndOrdersTextToolTip,
-        StrategyPatternTip = StrategyActions
+        StrategyPatternTip = StrategyActions,
         DisplayedOrderTooltipOnHover = OrderTotalSelectedQuantityByAskBidVolume,
         ChartOrderText = PositionsAndOrdersTextToolTip,
         OrdersOnChart = CustomTextToolTip,

@@ -9,7 +9,7 @@ namespace Common.MarketDepth
 		ByOrders,
 		Equity_Stock = ByPrice,
 		MarketDepth = 2,
-		UnderlyingMarketDepth = 3
+		UnderlyingMarketDepth = 3,
 		PRICE = ByPrice,
 		ORDER = ByOrders
 	}

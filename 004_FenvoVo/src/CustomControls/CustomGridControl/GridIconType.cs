@@ -23,10 +23,10 @@ namespace FenvoVo.CustomControls.CustomGridControl
         AllIcons = 1 << 25,
         Flash = 1 << 26,
         Colorize = 1 << 27,
-        Documents = 1 << 28
+        Documents = 1 << 28,
         Annotation = Delayed,
         AccumulatedLoss = AccumualatedLoss,
-        AdvancedQuote = MarketWatchInstantDetailedQuote
+        AdvancedQuote = MarketWatchInstantDetailedQuote,
         RelatedMarket = 2048,
         DrillingThrough = 4096,
         Information = 8192
