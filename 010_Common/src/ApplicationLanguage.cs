@@ -7,6 +7,8 @@ namespace Common
 	{
 		Unset,
 		ARABIC,
-		ENGLISH
+		ENGLISH,
+		Hebrew,
+		Arabic = ARABIC
 	}
 }

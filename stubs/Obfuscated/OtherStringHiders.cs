@@ -127,3 +127,52 @@ public static class BearVsBull
         return id.ToString(CultureInfo.InvariantCulture);
     }
 }
+
+// DictionaryManager.GetString(r.io()) hides the Nordevio dialogs' strings: r, s, t, u and o hand
+// out the hidden keys and DictionaryManager looks them up. They decode nothing: each key is the
+// method's own name, and GetString gives back the key it was handed.
+public static class DictionaryManager
+{
+    public static string GetString(string key)
+    {
+        return key;
+    }
+}
+
+// The keys live in the Nordevio dialogs' namespace: a global r would clash with the alias r
+// that other files declare.
+namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
+{
+    public static class r
+    {
+        public static string hk() { return "hk"; }
+        public static string ik() { return "ik"; }
+        public static string im() { return "im"; }
+        public static string @in() { return "in"; }
+        public static string io() { return "io"; }
+        public static string jk() { return "jk"; }
+        public static string kj() { return "kj"; }
+    }
+
+    public static class s
+    {
+        public static string iw() { return "iw"; }
+        public static string jk() { return "jk"; }
+        public static string kk() { return "kk"; }
+    }
+
+    public static class t
+    {
+        public static string iw() { return "iw"; }
+    }
+
+    public static class u
+    {
+        public static string im() { return "im"; }
+    }
+
+    public static class o
+    {
+        public static string kj() { return "kj"; }
+    }
+}

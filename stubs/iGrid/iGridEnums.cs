@@ -8,7 +8,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic }
 
-    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended }
+    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended, MultiRectangle = MultiExtended }
 
     public enum iGBool { NotSet, True, False }
 
@@ -20,7 +20,7 @@ namespace EvteRio.Windows.iGridLib
         BottomLeft = 256, BottomCenter = 512, BottomRight = 1024,
     }
 
-    public enum iGCellType { NotSet, Text, Check, Default }
+    public enum iGCellType { NotSet, Text, Check, Default, TextBox = Text }
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
@@ -36,7 +36,7 @@ namespace EvteRio.Windows.iGridLib
     public enum iGTreeBranchState { Undefined, None, Level, Middle, Last }
 
     [Flags]
-    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776 }
+    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776, Layout = 2199023255552, ColumnNames = 4398046511104, ColumnProperties = 8796093022208, Styles = 17592186044416, StyleNames = 35184372088832, AllowDuplicateColKeys = 70368744177664, LayoutCols = 140737488355328, LayoutColNames = 281474976710656, DefaultRowHeight = Sizing, DefaultColWidth = AutoWidth }
 
     public enum iGControlState { Normal, MouseOver, Pressed, Disabled }
 
@@ -53,7 +53,7 @@ namespace EvteRio.Windows.iGridLib
         DeselectCurrentCell
     }
 
-    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }
+    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore, SingleRow }
 
     [Flags]
     public enum iGCellFlags { None = 0, DisplayText = 1, DisplayImage = 2 }
@@ -86,7 +86,7 @@ namespace EvteRio.Windows.iGridLib.ControlPaint
 
 namespace EvteRio.Windows.iGridLib.ScrollBar
 {
-    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide }
+    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide, Off = Never }
 }
 
 namespace EvteRio.Windows.iGridLib.Renderer

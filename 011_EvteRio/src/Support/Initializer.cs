@@ -73,6 +73,12 @@ namespace EvteRio.Windows.iGridLib.Printing {
         ScreenView,
         
         Custom,
+        
+        SizeToFit,
+        
+        FitWidth,
+        
+        ChildGridOrder,
     }
     
     public enum iGPrintGroupBox {

@@ -14,7 +14,9 @@ namespace FenvoVo.CustomControls.CustomGridControl
         SymbolIcon = 128,
         Market = 256,
         Sector = 512,
-        All_Companies = 1024
+        All_Companies = 1024,
+        MarketIcons = Market,
+        SymbolBrokerIcons = SymbolIcon
     }
 
 }

@@ -52,6 +52,14 @@ namespace TickerChartLive.Services.TextTranslation
         {
             return text;
         }
+
+        /// <summary>
+        /// A text passed by its number alone.
+        /// </summary>
+        public static string ArabizingFormText(int textID)
+        {
+            return TextTranslationService.ArabizeString(textID);
+        }
     }
 }
 
@@ -66,8 +74,8 @@ public static class TextTranslationExtensions
         return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
     }
 
-    public static string ArabizingFormText(this string text, int textID)
+    public static string ArabizingFormText(this string text, int customID)
     {
-        return Common.ArabicSupport.ArabizingFormText(text, textID);
+        return Common.ArabicSupport.ArabizingFormText(text, customID);
     }
 }

@@ -33,5 +33,14 @@ namespace TickerChartLive.Services.TextTranslation
         public const string WorkSpacesViewer_Title = "Work Spaces Viewer Title";
         public const string WorkSpacesViewer_WorkSpaceType_Title = "Work Spaces Viewer Work Space Type Title";
         public const string WorkSpacesViewer_WorkSpacesEmptyFilterResult = "Work Spaces Viewer Work Spaces Empty Filter Result";
+    
+        /// <summary>
+        /// A text given by its number alone: in Arabic the text stored under that number,
+        /// otherwise the number as text.
+        /// </summary>
+        public static string ArabizeString(int textID)
+        {
+            return Common.ArabicSupport.ArabizingFormText(textID.ToString(System.Globalization.CultureInfo.InvariantCulture), textID);
+        }
     }
 }

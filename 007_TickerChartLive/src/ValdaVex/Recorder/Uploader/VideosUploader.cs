@@ -27,6 +27,18 @@ namespace TickerChartLive.Recorder.Uploader
 
         #endregion
 
+        #region Video entry keys
+
+        // Keys of a video entry of the library list (as in the other "vid_" keys it reads).
+        public const string ID = "vid_server_id";
+        public const string MD5 = "vid_md5";
+        public const string TITLE = "vid_title";
+        public const string DESCRIPTION = "description";
+        public const string IS_PUBLIC = "vid_is_public";
+        public const string STARRED = "vid_starred";
+
+        #endregion
+
         #region Singletone properties
 
         private static VideosUploader _Instance;       

@@ -41,14 +41,14 @@ namespace TickerChartLive.Views.Dialogs.Recorder
         public void SetInfo(JToken jd)
         {
             _settignsObj = jd;
-            this.txtVideoName.Text = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.TITLE]);
-            this.textvideoDescription.Text = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.DESCRIPTION]);
+            this.txtVideoName.Text = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.TITLE]);
+            this.textvideoDescription.Text = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.DESCRIPTION]);
             // Only the exact string "1" counts as public; any other value, or a missing entry,
             // leaves the box unchecked.
-            this.txtChckBox.Checked = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.IS_PUBLIC]).Equals("1");
+            this.txtChckBox.Checked = ConversionUtils.ToString(jd[TickerChartLive.Recorder.Uploader.VideosUploader.IS_PUBLIC]).Equals("1");
             // Public sharing can be changed only when the token has a STARRED entry; without it
             // the checkbox is read-only and Save sends "0".
-            this.txtChckBox.Enabled = !(jd[Interface.VideosUploader.STARRED] == null);
+            this.txtChckBox.Enabled = !(jd[Interface.STARRED] == null);
             // Kept so that Save can tell a newly public video from one that was already public.
             wasPublicallyAvaialble = this.txtChckBox.Checked;
 
@@ -178,9 +178,9 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             string isPublic = (txtChckBox.Enabled && this.txtChckBox.Checked) ? "1" : "0";
             // The edited values are written back into the same token passed to SetInfo, so the
             // caller's object reflects the changes as well as the server.
-            jt[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.TITLE] = title;
-            jt[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.DESCRIPTION] = description;
-            jt[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.IS_PUBLIC] = isPublic;
+            jt[TickerChartLive.Recorder.Uploader.VideosUploader.TITLE] = title;
+            jt[TickerChartLive.Recorder.Uploader.VideosUploader.DESCRIPTION] = description;
+            jt[TickerChartLive.Recorder.Uploader.VideosUploader.IS_PUBLIC] = isPublic;
             // The shared action is logged only on a change from private to public; saving an
             // already public video again does not log it twice.
             if (isPublic == "1" && !wasPublicallyAvaialble)
@@ -188,7 +188,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             // The server update runs on a thread-pool thread through BeginInvoke with no callback,
             // so the dialog closes with OK before the update finishes and a server failure never
             // reaches this dialog.
-            new TickerChartLive.Recorder.Uploader.VideosUploader.DelegateUpdateVideo(TcDataLoader.UpdateVideo).BeginInvoke(ConversionUtils.ToString(jt[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.ID]), ConversionUtils.ToString(jt[TickerChartLive.Recorder.Uploader.VideosUploader.VideosUploader.MD5]), title, description, isPublic, null, null);
+            new TickerChartLive.Recorder.Uploader.VideosUploader.DelegateUpdateVideo(TcDataLoader.UpdateVideo).BeginInvoke(ConversionUtils.ToString(jt[TickerChartLive.Recorder.Uploader.VideosUploader.ID]), ConversionUtils.ToString(jt[TickerChartLive.Recorder.Uploader.VideosUploader.MD5]), title, description, isPublic, null, null);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

@@ -31,6 +31,7 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
         internal System.Windows.Forms.Panel pnlConditionalFormat;
         internal CustomLabel lblName;
         internal CustomTextBox txtName;
+        internal CustomTextBox txtComment;
         internal CustomLabel lblInterval;
         internal CustomComboBox cmbInterval;
         internal CustomCheckBox chkAddConditionalFormat;
@@ -72,6 +73,7 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
                 this.pnlConditionalFormat = new System.Windows.Forms.Panel();
                 this.lblName = new FenvoVo.CustomControls.CustomLabel();
                 this.txtName = new FenvoVo.CustomControls.CustomTextBox();
+                this.txtComment = new FenvoVo.CustomControls.CustomTextBox();
                 this.lblInterval = new FenvoVo.CustomControls.CustomLabel();
                 this.cmbInterval = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
                 this.chkAddConditionalFormat = new FenvoVo.CustomControls.CustomCheckBox();
@@ -218,6 +220,18 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
                 this.btnAddConditionFormat.Click += new System.EventHandler(this.btnAddConditionFormat_Click);
                 this.pnlConditionalFormat.Controls.Add(this.btnAddConditionFormat);
                 #endregion
+                //
+                // txtComment
+                //
+                this.txtComment.Location = new System.Drawing.Point(9, this.pnlConditionalFormat.Bottom + 3);
+                this.txtComment.Name = "txtComment";
+                this.txtComment.Size = new System.Drawing.Size(this.pnlConditionalFormat.Width, 40);
+                this.txtComment.InnerTextBox.Multiline = true;
+                this.txtComment.AutoSize = false;
+                this.txtComment.NonResizableFont = true;
+                this.txtComment.TabIndex = 2;
+                this.txtComment.Anchor = AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Right;
+                this.Controls.Add(this.txtComment);
 
                 this.Controls.Add(this.lblTitle);
                 this.Controls.Add(this.txtStrategyName);
