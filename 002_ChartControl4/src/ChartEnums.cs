@@ -9,7 +9,7 @@ namespace ChartControl4
 
     public enum DefaultApplyingMode { All, Colors, Parameters, HLines }
 
-    public enum IndicatorSettings { UserSettings, DefaultSettings, DefaultSettingsWithoutChangingParameters, NoSettings }
+    public enum IndicatorSettings { UserSettings, DefaultSettings, DefaultSettingsWithoutChangingParameters, NoSettings, DefaultWithNoReset = DefaultSettingsWithoutChangingParameters, SettingShow = DefaultSettingsWithoutChangingParameters }
 
     /// <summary>
     /// Raised with the alert behind a technical drawing when a smart order is requested from it.

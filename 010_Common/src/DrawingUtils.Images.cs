@@ -8,6 +8,16 @@ namespace Common
     public static partial class DrawingUtils
     {
         /// <summary>
+        /// The rectangle with its location and size multiplied by the screen's scaling factor,
+        /// e.g. 1920 x 1080 at 125% gives 2400 x 1350.
+        /// </summary>
+        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
+        {
+            float factor = Win32Functions.Helpers.GetScreenScalingFactor(screen);
+            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
+        }
+
+        /// <summary>
         /// The image drawn into a new bitmap of the given size on the given back colour, scaled to
         /// fit whole inside it with its proportions kept, and centred.
         /// </summary>

@@ -7,6 +7,15 @@ namespace FenvoVo.CustomControls
 	public partial class CustomDialogBox
 	{
 		/// <summary>
+		/// Lets the dialog mirror its whole layout once it is set right-to-left for an Arabic
+		/// interface.
+		/// </summary>
+		protected void AllowLayoutMirroringForRTLLanguage()
+		{
+			RightToLeftLayout = true;
+		}
+
+		/// <summary>
 		/// Hook into the OnPaint method.
 		/// paintMe is defined in DrawingUtils.
 		/// The only way to implement it through DrawingUtils is through an interface.

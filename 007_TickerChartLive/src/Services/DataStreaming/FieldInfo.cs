@@ -13,6 +13,8 @@ namespace TickerChartLive.Services.DataStreaming
         // The value a field shows when it has none, and while its value is still being worked out.
         public const string NO_VALUE = "--";
         public const string PENDING = "...";
+        // The snapshot key of a company's last traded price.
+        public const string LastPrice = "LASTPRICE";
 
         #region Fields
 

@@ -6,6 +6,11 @@ namespace TickerChartLive.Views.Controls.Filter
 		private System.ComponentModel.Container components;
 
 		internal System.Windows.Forms.Button btnClose;
+		// The remove button, as the filter dialog names it.
+		internal System.Windows.Forms.Button pnlRemoveCondition
+		{
+			get { return btnClose; }
+		}
 		internal System.Windows.Forms.Label lblComparison;
 
 		[System.Diagnostics.DebuggerNonUserCode()]

@@ -47,6 +47,11 @@ namespace TickerChartLive.Views.Controls.Filter
         private Color defaultControl;
 
         internal Button btnClose;
+        // The remove button, as the filter dialog names it.
+        internal System.Windows.Forms.Button pnlRemoveCondition
+        {
+            get { return btnClose; }
+        }
 
         internal System.Windows.Forms.Label lblConditionString;
 

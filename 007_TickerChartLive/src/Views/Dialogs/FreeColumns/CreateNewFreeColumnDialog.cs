@@ -108,7 +108,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             }
 
             string usedMsg;
-            if (NameValidatorService.Instance.IsNameUsed(FreeColumnsService.Instance, FreeColumnInfo.CATEGORY, ColumnName, out usedMsg))
+            if (NameValidatorService.Instance.IsNameUsed(FreeColumnsService.Instance, FreeColumnInfo.IDENTIFIER, ColumnName, out usedMsg))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Invalid Name", 0), "", usedMsg), this, false);
                 return;

@@ -11,6 +11,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartAccount
     using TickerChartLive.Views.Controls.TickerChartAccount;
     using TickerChartLive.Services.ApplicationsSharedMethods;
     using TickerChartLive.Services.ApplicationProperties;
+    using TickerChartLive.Services.TickerChartAccount;
 
     /// <summary>
     /// This Dialog will appear to allow the User to create a Ticker Chart Account
