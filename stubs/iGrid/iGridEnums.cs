@@ -9,6 +9,7 @@ namespace EvteRio.Windows.iGridLib
     public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic, String = ByText, Template = Default }
 
     public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended, MultiRangeWithClear = MultiExtended }
+    public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended, MultiRectangle = MultiExtended }
 
     public enum iGBool { NotSet, True, False }
 
@@ -20,7 +21,7 @@ namespace EvteRio.Windows.iGridLib
         BottomLeft = 256, BottomCenter = 512, BottomRight = 1024,
     }
 
-    public enum iGCellType { NotSet, Text, Check, Default }
+    public enum iGCellType { NotSet, Text, Check, Default, TextBox = Text }
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
@@ -37,6 +38,7 @@ namespace EvteRio.Windows.iGridLib
 
     [Flags]
     public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776, ReverseColumns = 2199023255552, SetColumnText = 4398046511104, SplitCells = 8796093022208, DownFocus = 17592186044416, AlignImage = 35184372088832, SizableCols = 70368744177664, SizableRows = 140737488355328, ShowGridLines = 281474976710656, SplitterCols = 562949953421312, ExtendLastCol = 1125899906842624, ExtendLastRow = 2251799813685248, AllowResizeCols = 4503599627370496, AutoGrowCols = 9007199254740992, Columns = 18014398509481984, Rows = 36028797018963968, FlatInPlaceControls = 72057594037927936, DisableDragColumns = 144115188075855872, DisableArrowsOnActiveCell = 288230376151711744, AnimatedSorting = 576460752303423488, NoTrackHeight = 1099511627809, NoColumnsAutoSize = 1099511627810, NoTrackCursorVisibility = 1099511627811, CellAutoHeighting = 1099511627812, ShrinkRightColSize = 1099511627813, ShrinkColSizeToRest = 1099511627814, DefaultColAutoWidths = 1099511627815, ContinuousRendering = 1099511627816, FirstVisibleRowTopAligned = 1099511627817, HotRowNoBorder = 1099511627818, LayoutCalcWidthEnabled = 1099511627819, FilterColButtonImage = 1099511627820, ColHdrTextRotateRedirect = 1099511627821, ColHdrAutoHeight = 1099511627822, AllowCustomDrawCellForeground = 1099511627823, AllowDynamicFormatting = 1099511627824, AllowHScroll = 1099511627825, AllowVScroll = 1099511627826, FrozenViewport3D = 1099511627827, Frozen = 1099511627828, FrozenViewportAnimations = 1099511627829, AutoResizeHeight = 1099511627830, DetailsEnabled = 1099511627831, NoSelNotifySetCurCell = 1099511627832, LeaveSelFocusRect = 1099511627833, FixedWidthNotifyResize = 1099511627834, SelCells = 1099511627835, RowCursor = 1099511627836, ColCursor = 1099511627837, TextTrimming = 1099511627838, FirstLastRowMargin = 1099511627839, TrailingGhostCols = 1099511627840, TrailingGhostRows = 1099511627841, ColHdrWordWrap = ColumnHeaderWordWrap, LayoutCols = AllowColsLayout, LayoutRows = AllowRowsLayout, HScroll = AllowHScroll, VScroll = AllowVScroll, HorizontalScrollBar = AllowHScroll }
+    public enum iGLayoutFlags : long { None = 0, RowHeader = 1, InfoBar = 2, FooterRow = 4, ClearEdges = 8, Default = 15, CellToolTipText = 16, ColToolTipText = 32, RowToolTipText = 64, FilteringVisibleColsOnly = 128, Sizing = 256, Dragging = 512, Moving = 1024, ColHdrSpanning = 2048, CellExpanding = 4096, AutoWidth = 8192, ColHdrRearranging = 16384, MergeSensitivity = 32768, FullRowSelect = 65536, FullColSelect = 131072, AutoResizeToHeaders = 262144, ColGroupMove = 524288, ColMove = 1048576, EmptyArea = 2097152, Header = 4194304, AutoVScrollPolicyHasVScrollBar = 8388608, HScrollPolicyAutoWhenOverLastColumn = 16777216, UseWindowsRightToLeftSetting = 33554432, HdrResizing = 67108864, FullRepaintOnResize = 134217728, Footer = 268435456, Grid = 536870912, ColumnSelect = 1073741824, RowReorder = 2147483648, RowSelect = 4294967296, ColumnHeaderWordWrap = 8589934592, HorizontalStacking = 17179869184, VerticalStacking = 34359738368, LineWidth_0 = 68719476736, AllowCellsLayout = 137438953472, AllowColsLayout = 274877906944, AllowRowsLayout = 549755813888, AllowColHdrsLayout = 1099511627776, Layout = 2199023255552, ColumnNames = 4398046511104, ColumnProperties = 8796093022208, Styles = 17592186044416, StyleNames = 35184372088832, AllowDuplicateColKeys = 70368744177664, LayoutCols = 140737488355328, LayoutColNames = 281474976710656, DefaultRowHeight = Sizing, DefaultColWidth = AutoWidth }
 
     public enum iGControlState { Normal, MouseOver, Pressed, Disabled }
 
@@ -55,7 +57,7 @@ namespace EvteRio.Windows.iGridLib
         UnselectAll = ClearSelection
     }
 
-    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore }
+    public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore, SingleRow }
 
     [Flags]
     public enum iGCellFlags { None = 0, DisplayText = 1, DisplayImage = 2 }
@@ -89,6 +91,7 @@ namespace EvteRio.Windows.iGridLib.ControlPaint
 namespace EvteRio.Windows.iGridLib.ScrollBar
 {
     public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide, Automatic = Auto }
+    public enum iGScrollBarVisibility { OnDemand, Always, Hide, Never, Auto, Hidden = Hide, Off = Never }
 }
 
 namespace EvteRio.Windows.iGridLib.Renderer

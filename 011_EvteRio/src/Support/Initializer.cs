@@ -91,6 +91,12 @@ namespace EvteRio.Windows.iGridLib.Printing {
         PageStyle = ScreenView,
         
         Advanced = Custom,
+        
+        SizeToFit,
+        
+        FitWidth,
+        
+        ChildGridOrder,
     }
     
     public enum iGPrintGroupBox {

@@ -30,6 +30,8 @@ namespace FenvoVo.CustomControls.CustomGridControl
         RelatedMarket = 2048,
         DrillingThrough = 4096,
         Information = 8192
+        MarketIcons = Market,
+        SymbolBrokerIcons = SymbolIcon
     }
 
 }

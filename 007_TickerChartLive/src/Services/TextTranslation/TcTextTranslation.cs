@@ -60,6 +60,11 @@ namespace TickerChartLive.Services.TextTranslation
         public static string ArabizingFormText(string text, System.Resources.ResourceManager resourceManager)
         {
             return text;
+        /// A text passed by its number alone.
+        /// </summary>
+        public static string ArabizingFormText(int textID)
+        {
+            return TextTranslationService.ArabizeString(textID);
         }
     }
 }
@@ -75,9 +80,9 @@ public static class TextTranslationExtensions
         return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
     }
 
-    public static string ArabizingFormText(this string text, int textID)
+    public static string ArabizingFormText(this string text, int customID)
     {
-        return Common.ArabicSupport.ArabizingFormText(text, textID);
+        return Common.ArabicSupport.ArabizingFormText(text, customID);
     }
 
     /// <summary>A text named by its key rather than its number: shown as it stands, as one without a number.</summary>
