@@ -178,6 +178,8 @@ public static class CommonSR
     public static readonly string SendButtonText2 = "SendButtonText2";
     public static readonly string SendButtonText3 = "SendButtonText3";
     public static readonly string OpenSmartOrderDialogTitle = "OpenSmartOrderDialogTitle";
+}
+
 // DictionaryManager.GetString(r.io()) hides the Nordevio dialogs' strings: r, s, t, u and o hand
 // out the hidden keys and DictionaryManager looks them up. They decode nothing: each key is the
 // method's own name, and GetString gives back the key it was handed.

@@ -29,7 +29,7 @@ namespace FenvoVo.CustomControls.CustomGridControl
         AdvancedQuote = MarketWatchInstantDetailedQuote,
         RelatedMarket = 2048,
         DrillingThrough = 4096,
-        Information = 8192
+        Information = 8192,
         MarketIcons = Market,
         SymbolBrokerIcons = SymbolIcon
     }

@@ -60,6 +60,9 @@ namespace TickerChartLive.Services.TextTranslation
         public static string ArabizingFormText(string text, System.Resources.ResourceManager resourceManager)
         {
             return text;
+        }
+
+        /// <summary>
         /// A text passed by its number alone.
         /// </summary>
         public static string ArabizingFormText(int textID)
