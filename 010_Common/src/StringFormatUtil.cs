@@ -95,7 +95,9 @@ namespace Common
             TickerChartCalc = GenericTypographic,
             Rtl = DEFAULT,
             IGrid = DEFAULT,
-            NewLineEllipsis = Ellipsis
+            NewLineEllipsis = Ellipsis,
+            NoFormatMeasure_Fit = 38,
+            Symbols = 39
         }
 
         /// <summary>

@@ -42,7 +42,25 @@ namespace Common
             Small = 7,
             Normal = 8,
             Large = 9,
-            XLarge = 10
+            XLarge = 10,
+            VerySmall = 11,
+            Medium = 12,
+            VeryLarge = 13,
+            ExtremelyLarge = 14,
+            Tiny = 15,
+            Medium2 = 16,
+            Large2 = 17,
+            Jumbo = 18,
+            Jumbo2 = 19,
+            Font_10 = 20,
+            Font_11 = 21,
+            Font_12 = 22,
+            Font_13 = 23,
+            Font_14 = 24,
+            Font_15 = 25,
+            Font_16 = 26,
+            Font_17 = 27,
+            Font_18 = 28
         }
 
         #endregion

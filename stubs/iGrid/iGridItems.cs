@@ -99,6 +99,9 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
+        /// <summary>The column's position in the grid's sort object, or -1 while it is not sorted.</summary>
+        public int SortIndex { get { return Grid.SortObject.IndexOf(index); } }
+
         /// <summary>Moves the column to the given display position.</summary>
         public void Move(int order)
         {
@@ -218,6 +221,11 @@ namespace EvteRio.Windows.iGridLib.Collections
             grid.OnColRemoved(index, col.Key);
         }
 
+        public void RemoveAt(string key)
+        {
+            RemoveAt(IndexOfKey(key));
+        }
+
         public void Clear()
         {
             while (items.Count > 0)
@@ -297,6 +305,8 @@ namespace EvteRio.Windows.iGridLib.Collections
             this.row = row;
             this.col = col;
         }
+
+        public iGrid Grid { get { return row.Grid; } }
 
         public iGRow Row { get { return row; } }
 
@@ -482,7 +492,19 @@ namespace EvteRio.Windows.iGridLib.Collections
             this.grid = grid;
         }
 
-        public int Count { get { return items.Count; } }
+        /// <summary>Setting it adds header rows at the bottom, or removes the last ones.</summary>
+        public int Count
+        {
+            get { return items.Count; }
+            set
+            {
+                while (items.Count < value)
+                    items.Add(new iGHdrRow { Height = 20, index = items.Count });
+                while (items.Count > value)
+                    items.RemoveAt(items.Count - 1);
+                grid.UpdateScrollBars();
+            }
+        }
 
         public iGHdrRow this[int index] { get { return items[index]; } }
 
@@ -507,7 +529,7 @@ namespace EvteRio.Windows.iGridLib.Collections
     }
 
     /// <summary>The header cells, by header row and column.</summary>
-    public class iGColHdrCollection
+    public class iGColHdrCollection : IEnumerable
     {
         readonly iGHeader header;
 
@@ -526,6 +548,13 @@ namespace EvteRio.Windows.iGridLib.Collections
             if (!header.Visible || y < header.Grid.HeaderTop || y >= header.Grid.HeaderTop + header.Height) return null;
             iGCol col = header.Grid.Cols.FromX(x);
             return col == null ? null : header.GetCell(0, col);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            for (int rowIndex = 0; rowIndex < header.Rows.Count; rowIndex++)
+                foreach (iGCol col in header.Grid.Cols)
+                    yield return header.GetCell(rowIndex, col);
         }
     }
 }
@@ -720,6 +749,14 @@ namespace EvteRio.Windows.iGridLib
             Reindex();
             grid.OnRowsChanged();
             return row;
+        }
+
+        public void InsertRange(int index, int count)
+        {
+            for (int i = 0; i < count; i++)
+                items.Insert(index, new iGRow(grid));
+            Reindex();
+            grid.OnRowsChanged();
         }
 
         internal void Move(iGRow row, int index)

@@ -17,7 +17,8 @@ namespace FenvoVo.CustomControls
         CheckBox = Always,
         TickAndText = Always,
         MouseHover = SelectedOnly,
-        SmoothImage = SelectedOnly
+        SmoothImage = SelectedOnly,
+        SelectedItem = 3
     }
 
 }

@@ -13,6 +13,9 @@ namespace FenvoVo.CustomControls
         Info = NotClickable,
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
-        Standard = NotClickable
+        Standard = NotClickable,
+        InfoMessage = 3,
+        AlertWarning = 4,
+        FeatureNotAvailable = 5
     }
 }

@@ -69,6 +69,11 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        InstantLiquidity = 50,
+        HistoricalLiquidity = 51,
+        DetailedQuote = 52,
+        UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
+        UnAuthorizedFeatureDialog_QuotesOnly = 54
     }
 }

@@ -7,6 +7,7 @@ namespace Common.MarketDepth
 	{
 		ByPrice,
 		ByOrders,
-		Equity_Stock = ByPrice
+		Equity_Stock = ByPrice,
+		MarketDepthByPrice = 2
 	}
 }

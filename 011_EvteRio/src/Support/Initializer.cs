@@ -73,6 +73,18 @@ namespace EvteRio.Windows.iGridLib.Printing {
         ScreenView,
         
         Custom,
+        ColorSingleLayout,
+        PageWidth,
+        OneColumn,
+        Visual,
+        Grid,
+        NoRowLines,
+        Better,
+        iGPrintAutoSize,
+        PrinterAndExport,
+        Simple,
+        ScrollAll,
+        iGPrintingStyleOffice2007Blue,
     }
     
     public enum iGPrintGroupBox {

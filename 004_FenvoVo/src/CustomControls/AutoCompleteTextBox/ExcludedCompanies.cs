@@ -19,6 +19,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
-        DisabledCompanies = ExcludeInactiveCompanies
+        DisabledCompanies = ExcludeInactiveCompanies,
+        Related = 2048,
+        IndicesAndFunds = 4096,
+        CompaniesOrShareHolders = 8192,
+        NonMarketCompanies = 16384,
+        ExcludeActions = 32768,
+        FilteredByWatchlist = 65536
     }
 }

@@ -14,7 +14,17 @@ namespace FenvoVo.CustomControls.CustomGridControl
         SymbolIcon = 128,
         Market = 256,
         Sector = 512,
-        All_Companies = 1024
+        All_Companies = 1024,
+        Exchange = 2048,
+        ShariaType = 4096,
+        ListingType = 8192,
+        ComapnyCategory = 16384,
+        MARKET_ICON = 32768,
+        Ticker = 65536,
+        Company_Flags_With_Titles = 131072,
+        Company_Flags = 262144,
+        EmptyColumn = 524288,
+        StackedColumnText = 1048576
     }
 
 }

@@ -46,6 +46,7 @@ namespace TickerChartLive.Services.AvailableColumns
 		Others = 41,
 		PortfolioData = 42,
 		SignalScreeningStrategy = 43,
-		SymbolColumn = 44
+		SymbolColumn = 44,
+		None = 45
 	}
 }

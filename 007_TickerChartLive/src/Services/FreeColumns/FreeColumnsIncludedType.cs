@@ -8,6 +8,7 @@ namespace TickerChartLive.Services.FreeColumns
 		NonNumericFreeColumns = 16,
 		NumericColAndStrChangedPriceColumns = 17,
 		PropertiesMarketWatch = 18,
-		PropertiesLiveSheet = 19
+		PropertiesLiveSheet = 19,
+		MarketWatchColumns = 20
 	}
 }

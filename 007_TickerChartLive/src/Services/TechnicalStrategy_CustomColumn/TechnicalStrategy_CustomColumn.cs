@@ -7,7 +7,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       /// </summary>
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
-      NonSecuredStrategies = 5
+      NonSecuredStrategies = 5,
+      PricingColumns = 6
    }
 
    /// <summary>
@@ -17,6 +18,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
    public enum CustomColumnsIncludedType
    {
       SecuredCustomColumns = 2,
-      NonSecuredCustomColumns = 4
+      NonSecuredCustomColumns = 4,
+      PricingColumns = 5
    }
 }
