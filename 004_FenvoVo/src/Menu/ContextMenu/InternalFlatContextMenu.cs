@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Common;
 
 namespace FenvoVo.Menu.ContextMenu
 {
@@ -36,6 +37,17 @@ namespace FenvoVo.Menu.ContextMenu
         public FlatContextMenuSubItem AddMenuItem(string text, Image image)
         {
             return AddMenuItem(text, image, null, null);
+        }
+
+        /// <summary>
+        /// Adds an entry with its text, image and tag that the given feature governs; a click on it
+        /// runs the handler, where one is given.
+        /// </summary>
+        public FlatContextMenuSubItem AddMenuItemWithFeatureType(string text, Image image, object tag, EventHandler handler, FeatureType featureType)
+        {
+            FlatContextMenuSubItem item = AddMenuItem(text, image, tag, handler);
+            item.FeatureType = featureType;
+            return item;
         }
     }
 }

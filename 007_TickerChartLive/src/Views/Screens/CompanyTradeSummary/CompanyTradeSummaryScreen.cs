@@ -28,6 +28,7 @@ using TickerChartLive.Services.CompanyTradeSummary;
 using TickerChartLive.Services.Grid;
 using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.Markets;
+using FieldFormatter = Common.FormattingValuesUtilsForLive;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Services.TimeAndSale;
@@ -1125,7 +1126,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 					{
 						iGRow iGRow = this.CustomIGrid1.Rows.Add();
 						iGRow.Key = record.Key;
-						using (IEnumerator enumerator = iGRow.Cells.GetEnumerator())
+						IEnumerator enumerator = iGRow.Cells.GetEnumerator();
+						using (enumerator as IDisposable)
 						{
 							while (enumerator.MoveNext())
 							{

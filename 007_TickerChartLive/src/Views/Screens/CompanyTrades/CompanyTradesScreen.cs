@@ -1221,7 +1221,7 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 
 		private void BtnHistoricalTrades_Apply(object sender, System.EventArgs e)
 		{
-			if (pnlHistoricalTrades.HistoricalDateOption.Checked)
+			if (pnlHistoricalTrades.chkWatchHistoricalTrades.Checked)
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.CompanyTradesHistoricalDate, "", "");
 			}

@@ -203,10 +203,10 @@ namespace TickerChartLive.Views.Screens.CustomColumn
         {
             try
             {
-                // The conditional formats load first, then mft is forced off so the dialog always
+                // The conditional formats load first, then the conditional-format check box is forced off so the dialog always
                 // opens with it unchecked.
                 this.ccColumn.LoadConditionalFormat();
-                this.ccColumn.mft.Checked = false;
+                this.ccColumn.chkAddConditionalFormat.Checked = false;
             }
             catch (Exception ex)
             {

@@ -564,11 +564,11 @@ namespace TickerChartLive.Views.Screens.FollowTickerChartCommunity
             switch (FollowCommunityOption)
             {
                 case TickerChartLive_Properties.FollowCommunityOption.Feed:
-                    return ctrlAnalysisFeed.FeedControl.Feed.GetCompanySymbol();
+                    return ctrlAnalysisFeed.ctrl_AnalysisFeedContainer.analysisContextMenu.GetCompanySymbol();
                 case TickerChartLive_Properties.FollowCommunityOption.Notifications:
-                    return ctrlAnalysisNotifications.NotificationsControl.Notifications.GetCompanySymbol();
+                    return ctrlAnalysisNotifications.ctrl_AnalysisNotificationContainer.notificationsContextMenu.GetCompanySymbol();
                 case TickerChartLive_Properties.FollowCommunityOption.MyAnalysis:
-                    return ctrlMyAnalysis.MyAnalysisListControl.MyAnalysis.GetCompanySymbol();
+                    return ctrlMyAnalysis.analysisContainer.analysisContextMenu.GetCompanySymbol();
                 default:
                     return null;
             }

@@ -38,6 +38,7 @@ using TickerChartLive.Views.Dailogs.InstantLiquidity;
 using TickerChartLive.Views.Dialogs.HistoricalLiquidity;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChartLive_Properties;
+using PenMapper = RalreVel.TickerDrawing.TechnicalDrawing.PenMapper;
 using ObtaRia;
 using TickerChartLib;
 using EvteRio.Windows.iGridLib;
@@ -653,6 +654,11 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
         /// reloads through HistoricalLiquidityPeriod. Cancelling the custom dialog leaves both the
         /// period and the date unchanged.
         /// </summary>
+        private void AHT_AutoCompleteTextBox_ItemSelected(Common.Market.CompanyRowInfo company)
+        {
+            CompanySymbol = company.Symbol;
+        }
+
         private void AHT_HistoricalLiquidityPeriod_SelectedValueChanged(object sender, EventArgs e)
         {
             var period = (HistoricalLiquidity_Period)((FlatToolbarSubItem)sender).Tag;

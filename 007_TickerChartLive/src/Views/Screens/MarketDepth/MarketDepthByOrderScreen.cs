@@ -155,9 +155,9 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             _Properties.Symbol = this.CompanySymbol;
             _Properties.AutoLink = this.AutoLink;
             _Properties.IGridLayout = this.CustomIGrid1.LayoutObject.Text;
-            _Properties.ShowColumnsSummary = this.ColumnsSummaryMenuItem.Checked;
-            ColumnsSummaryMenuItem.Checked = _Properties.ShowColumnsSummary;
-            _Properties.ColumnsSummaryProperties = ColumnsSummaryContainer.ColumnsSummary.Properties;
+            _Properties.ShowColumnsSummary = this.CtxMenuColumnsSummary.Checked;
+            CtxMenuColumnsSummary.Checked = _Properties.ShowColumnsSummary;
+            _Properties.ColumnsSummaryProperties = CustomGridContainerControl1.ColumnsSummary.Properties;
 
             return (clsMarketDepthByOrderProperties)_Properties;
         }
@@ -180,7 +180,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             PerformView();
             if (_Properties.ShowColumnsSummary)
             {
-                ColumnsSummaryContainer.ChangeColumnsSummaryVisibility();
+                CustomGridContainerControl1.ChangeColumnsSummaryVisibility();
             }
 
             if (_Properties.IGridLayout != null && _Properties.IGridLayout != "")
@@ -350,7 +350,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             }
             // Column summary settings are reapplied after the rebuild because they refer to the
             // columns just made visible.
-            ColumnsSummaryContainer.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
+            CustomGridContainerControl1.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
         }
 
         /// <summary>
@@ -764,8 +764,8 @@ namespace TickerChartLive.Views.Screens.MarketDepth
         protected override void ContextMenuSymbol_CompanySummaryBar_Click(object sender, EventArgs e)
         {
             _Properties.ShowCompanySummaryBar = !_Properties.ShowCompanySummaryBar;
-            this.panel1.Visible = _Properties.ShowCompanySummaryBar;
-            if (this.panel1.Visible)
+            this.CompanySummaryBar1.Visible = _Properties.ShowCompanySummaryBar;
+            if (this.CompanySummaryBar1.Visible)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ShowBar, "MarketDepthByOrderScreen", "");
             }

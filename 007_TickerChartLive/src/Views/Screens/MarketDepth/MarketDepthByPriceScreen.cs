@@ -132,9 +132,9 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             _Properties.AutoLink = AutoLink;
             _Properties.IGridLayout = CustomIGrid1.LayoutObject.Text;
 
-            _Properties.ShowColumnsSummary = _contextMenuShowColumnsSummary.Checked;
-            _contextMenuShowColumnsSummary.Checked = _Properties.ShowColumnsSummary;
-            _Properties.ColumnsSummaryProperties = _Properties_ColumnsSummary.ColumnsSummary.Properties;
+            _Properties.ShowColumnsSummary = CtxMenuColumnsSummary.Checked;
+            CtxMenuColumnsSummary.Checked = _Properties.ShowColumnsSummary;
+            _Properties.ColumnsSummaryProperties = CustomGridContainerControl1.ColumnsSummary.Properties;
             return (clsMarketDepthByPriceProperties)_Properties;
         }
 
@@ -154,7 +154,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             PerformView();
             // The summary bar is switched on only when the saved state asks for it, because the
             // call toggles it rather than setting it.
-            if (_Properties.ShowColumnsSummary) this._Properties_ColumnsSummary.ChangeColumnsSummaryVisibility();
+            if (_Properties.ShowColumnsSummary) this.CustomGridContainerControl1.ChangeColumnsSummaryVisibility();
             if (!string.IsNullOrEmpty(_Properties.IGridLayout)) CustomIGrid1.LayoutObject.Text = _Properties.IGridLayout;
         }
 
@@ -307,7 +307,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 SetGridDefaultView();
             // Summary settings are reapplied after the rebuild, since the visible columns have
             // changed.
-            _Properties_ColumnsSummary.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
+            CustomGridContainerControl1.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
         }
 
         private void InitGrid()
@@ -670,8 +670,8 @@ namespace TickerChartLive.Views.Screens.MarketDepth
         protected override void ContextMenuSymbol_CompanySummaryBar_Click(object sender, EventArgs e)
         {
             _Properties.ShowCompanySummaryBar = !_Properties.ShowCompanySummaryBar;
-            ctrlCompanySummaryBar.Visible = _Properties.ShowCompanySummaryBar;
-            if (ctrlCompanySummaryBar.Visible)
+            CompanySummaryBar1.Visible = _Properties.ShowCompanySummaryBar;
+            if (CompanySummaryBar1.Visible)
                 ServerLogger.Instance.LogAction(ServerLogMessageType.SummaryBarViewed, "Market Depth By Price", "");
             else
                 ServerLogger.Instance.LogAction(ServerLogMessageType.SummaryBarViewCancelled, "Market Depth By Price", "");

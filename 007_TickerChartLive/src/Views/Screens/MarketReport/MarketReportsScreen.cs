@@ -55,6 +55,9 @@ namespace TickerChartLive.Views.Screens.MarketReport
         private Dictionary<TechnicalStrategyInterval.Intervals, string> _ReportTradesColumnKeysDic = new Dictionary<TechnicalStrategyInterval.Intervals, string>();
         private Dictionary<TechnicalStrategyInterval.Intervals, string> _ReportTimeColumnKeysDic = new Dictionary<TechnicalStrategyInterval.Intervals, string>();
 
+		// The quote filter id of this screen's subscription.
+		private const string MODULE_ID = "MarketReportsScreen";
+
 		protected clsMarketReportProperties _Properties = null;
 		protected RealtimeSorter _GridSorter;
 
