@@ -28,6 +28,8 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
         // Names of the settings items that a caller can open the dialog on (see CurrentTab).
         public const string MarketWatchColumnsSummaryTabTitle = "ColumnsSummaryGroup";
         public const string MarketWatchLogTabTitle = "MarketWatchFilterLog";
+        public const string MarketWatchEditColumnsTabTitle = "EditSelectedColumns";
+        public const string MarketWatchColumnsColorTabTitle = "ColumnsColorSetting";
 
         /// <summary>
         /// Assigning this property moves the ItemSelected handler to the new list. Selecting any

@@ -1420,7 +1420,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			string selectedSymbol = this.GetSelectedSymbol();
 			if (!string.IsNullOrEmpty(selectedSymbol))
 			{
-				this.UpdateAutoLinkCompany(selectedSymbol);
+				this.PerformAutoLink(selectedSymbol);
 			}
 			this._Symbol = selectedSymbol;
 			this._SymbolArabicName = MarketsInfoService.Instance.GetCompanyName(_Symbol);

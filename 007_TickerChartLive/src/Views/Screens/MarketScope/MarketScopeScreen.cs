@@ -384,7 +384,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.ucMarketFilter.Visible = false;
             this.ucMarketFilter.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters = this._Properties.ShowOnlyCompaniesMeetAllFilters;
-            this.ucMarketFilter.chkMeetAllFilters.Checked = this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters;
+            this.ucMarketFilter.chkApplyAllFilters.Checked = this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters;
             this.ucMarketFilter.fltMarketScopeApply.FilterValues = this._Properties.FilterValues1;
             this.ucMarketFilter.fltMarketScopeAuction.FilterValues = this._Properties.FilterValues2;
             this.ucMarketFilter.fltMarketScopePB.FilterValues = this._Properties.FilterValues3;

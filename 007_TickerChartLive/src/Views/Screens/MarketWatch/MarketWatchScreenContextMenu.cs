@@ -37,6 +37,7 @@ using EvteRio.Windows.iGridLib;
 using EvteRio.Windows.iGridLib.Collections;
 using FenvoVo.Forms.MessageBox.Service;
 using System.Drawing;
+using TickerChartLive.Views.Dialogs.MarketWatch;
 
 namespace TickerChartLive.Views.Screens.MarketWatch
 {
@@ -1044,7 +1045,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             else
                 ServerLogger.Instance.LogAction(ServerLogMessageType.CornerContextMenu_SymbolMenu_ColumnsSettings_Click, "", "");
 
-            marketWatchScreen.OpenMarketWatchPropertiesScreen(MarketWatchProperties.ID_PAGE_COLUMNS, null, 0, null);
+            marketWatchScreen.OpenMarketWatchPropertiesScreen(MarketWatchPropertiesDialog.MarketWatchEditColumnsTabTitle, null, 0, null);
         }
 
         /// <summary>
@@ -1676,7 +1677,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             if (column == null)
                 return;
 
-            marketWatchScreen.OpenMarketWatchPropertiesScreen(MarketWatchProperties.ID_PAGE_COLORS, column.Key, 0, null);
+            marketWatchScreen.OpenMarketWatchPropertiesScreen(MarketWatchPropertiesDialog.MarketWatchColumnsColorTabTitle, column.Key, 0, null);
         }
 
         #endregion

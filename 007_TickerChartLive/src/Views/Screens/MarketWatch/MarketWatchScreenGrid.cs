@@ -950,9 +950,9 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                         ConcurrentDictionary<String, FieldInfo> data = QuotesTopicService.Instance.GetCompanySnapshot(cell.RowKey);
                         double lastTrade = 0.0d;
-                        if (data != null && data.ContainsKey(TickerChartLive_Properties.DactyleFieldNames.LastTradePrice))
+                        if (data != null && data.ContainsKey(QuoteMessage.LAST_TRADE_PRICE_FIELD))
                         {
-                            lastTrade = data[TickerChartLive_Properties.DactyleFieldNames.LastTradePrice].DoubleValue;
+                            lastTrade = data[QuoteMessage.LAST_TRADE_PRICE_FIELD].DoubleValue;
                         }
 
                         AlertsService.Instance.AddNormalAlert(_screen, cell.RowKey, lastTrade);
