@@ -1611,5 +1611,59 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
         }
 
         #endregion
+    
+        /// <summary>
+        /// Makes the screen's controls: the tool bar on top, the notes bar under it, the index's
+        /// close and change under that, and the grid with its columns summary filling the rest.
+        /// </summary>
+        private void InitDesign()
+        {
+            _mAutoHideTollbar = new CustomAutoHideToolbar();
+            _mNoteToolBar = new CustomAutoHideToolbar();
+            _mIndexCloseAndChangeControl = new MarketIndexCloseAndChangeControl();
+            _mCustomGridContainerControl = new CustomGridContainerControl();
+            SuspendLayout();
+
+            _mAutoHideTollbar.Dock = DockStyle.Top;
+            _mAutoHideTollbar.Location = new Point(0, 0);
+            _mAutoHideTollbar.Name = "_mAutoHideTollbar";
+            _mAutoHideTollbar.Padding = new Padding(5);
+            _mAutoHideTollbar.Size = new Size(1100, 30);
+            _mAutoHideTollbar.TabIndex = 0;
+
+            _mNoteToolBar.Dock = DockStyle.Top;
+            _mNoteToolBar.Location = new Point(0, 30);
+            _mNoteToolBar.Name = "_mNoteToolBar";
+            _mNoteToolBar.Padding = new Padding(5);
+            _mNoteToolBar.Size = new Size(1100, 30);
+            _mNoteToolBar.TabIndex = 1;
+
+            _mIndexCloseAndChangeControl.Dock = DockStyle.Top;
+            _mIndexCloseAndChangeControl.Location = new Point(0, 60);
+            _mIndexCloseAndChangeControl.Name = "_mIndexCloseAndChangeControl";
+            _mIndexCloseAndChangeControl.Size = new Size(1100, 40);
+            _mIndexCloseAndChangeControl.TabIndex = 2;
+
+            _mCustomGridContainerControl.Dock = DockStyle.Fill;
+            _mCustomGridContainerControl.Name = "_mCustomGridContainerControl";
+            _mCustomGridContainerControl.Size = new Size(1100, 550);
+            _mCustomGridContainerControl.TabIndex = 3;
+            _mCustomGridContainerControl.ColumnsSummary.SummaryCellSettingsOnClick += new TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryControl.SummmayCellSettingsEventHandler(ColumnsSummaryCellSettings_Click);
+            _mCustomGridContainerControl.ColumnsSummaryVisibilityChanged += new CustomGridContainerControl.ColumnsSummaryVisibilityChangedEventHandler(CustomGridContainer_ColumnsSummaryVisibilityChanged);
+
+            CustomIGrid.CellDynamicFormatting += new iGCellDynamicFormattingEventHandler(CustomIGrid_CellDynamicFormatting);
+            CustomIGrid.KeyUp += new KeyEventHandler(CustomIGrid_KeyUp);
+            CustomIGrid.MouseDown += new MouseEventHandler(CustomIGrid_MouseDown);
+            CustomIGrid.ColHdrClick += new iGColHdrClickEventHandler(CustomIGrid_ColHdrClick);
+            CustomIGrid.BeforeContentsSorted += new System.EventHandler(CustomIGrid_BeforeContentsSorted);
+            CustomIGrid.AfterContentsSorted += new System.EventHandler(CustomIGrid_AfterContentsSorted);
+            CustomIGrid.CustomDrawCellForeground += new iGCustomDrawCellEventHandler(CustomIGrid_CustomDrawCellForeground);
+
+            Controls.Add(_mCustomGridContainerControl);
+            Controls.Add(_mIndexCloseAndChangeControl);
+            Controls.Add(_mNoteToolBar);
+            Controls.Add(_mAutoHideTollbar);
+            ResumeLayout(false);
+        }
     }
 }

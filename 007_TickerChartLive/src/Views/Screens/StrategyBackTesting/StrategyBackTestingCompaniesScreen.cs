@@ -1791,5 +1791,46 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             this.Text = "";
             this.Disposed += new System.EventHandler(this.OnDisposed);
         }
+    
+        /// <summary>
+        /// Makes the grid and the loading panel, both filling the window, and wires the grid's
+        /// events to the screen's handlers.
+        /// </summary>
+        private void InitDesigner()
+        {
+            CustomLoadingPanel = new FenvoVo.CustomControls.CustomLoadingPanel();
+            CustomIGrid = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            CustomIGrid.CellDynamicFormatting += CustomIGrid_CellDynamicFormatting;
+            CustomIGrid.KeyUp += IGrid1_KeyUp;
+            CustomIGrid.MouseDown += IGrid1_MouseDown;
+            CustomIGrid.ColHdrClick += IGrid1_ColHdrClick;
+            CustomIGrid.BeforeContentsSorted += IGrid1_BeforeContentsSorted;
+            CustomIGrid.AfterContentsSorted += IGrid1_AfterContentsSorted;
+            CustomIGrid.RowHeightChanging += IGrid1_RowHeightChanging;
+            CustomIGrid.RowDividerDoubleClick += IGrid1_RowDividerDoubleClick;
+
+            ((System.ComponentModel.ISupportInitialize)CustomIGrid).BeginInit();
+            SuspendLayout();
+
+            CustomLoadingPanel.Location = new Point(0, 0);
+            CustomLoadingPanel.Dock = DockStyle.Fill;
+
+            CustomIGrid.Dock = DockStyle.Fill;
+            CustomIGrid.Location = new Point(0, 0);
+            CustomIGrid.Name = "CustomIGrid";
+            CustomIGrid.RowHeader.Visible = true;
+            CustomIGrid.RowHeader.Width = 19;
+            CustomIGrid.SelectionMode = iGSelectionMode.MultiExtended;
+            CustomIGrid.ShowHorizontalGridlines = true;
+            CustomIGrid.Size = new Size(1020, 750);
+            CustomIGrid.TabIndex = 0;
+
+            ((System.ComponentModel.ISupportInitialize)CustomIGrid).EndInit();
+
+            BackColor = Main.CurrentTheme.ChildForm_BackColor;
+            Controls.Add(CustomLoadingPanel);
+            Controls.Add(CustomIGrid);
+            ResumeLayout();
+        }
     }
 }

@@ -2910,5 +2910,50 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             this.Text = "StrategyBackTestingStrategyScreen";
             this.Disposed += new System.EventHandler(this.OnDisposed);
         }
+    
+        /// <summary>
+        /// Makes the grid and the loading panel, both filling the window, and wires the grid's
+        /// events to the screen's handlers.
+        /// </summary>
+        private void InitDesigner()
+        {
+            cls_LoadingPanel = new CustomLoadingPanel();
+            cg = new CustomGrid();
+            cg.CellDynamicFormatting += CustomIGrid_CellDynamicFormatting;
+            cg.CustomDrawCellForeground += IGrid1_CustomDrawCellForeground;
+            cg.CustomDrawColHdrBackground += IGrid1_CustomDrawColHdrBackground;
+            cg.CustomDrawColHdrForeground += IGrid1_CustomDrawColHdrForeground;
+            cg.MouseDoubleClick += IGrid1_MouseDoubleClick;
+            cg.KeyUp += IGrid1_KeyUp;
+            cg.MouseDown += IGrid1_MouseDown;
+            cg.ColHdrClick += IGrid1_ColHdrClick;
+            cg.BeforeContentsSorted += IGrid1_BeforeContentsSorted;
+            cg.AfterContentsSorted += IGrid1_AfterContentsSorted;
+            cg.RowHeightChanging += IGrid1_RowHeightChanging;
+            cg.RowDividerDoubleClick += IGrid1_RowDividerDoubleClick;
+
+            ((System.ComponentModel.ISupportInitialize)cg).BeginInit();
+            SuspendLayout();
+
+            cls_LoadingPanel.Location = new Point(0, 0);
+            cls_LoadingPanel.Dock = DockStyle.Fill;
+
+            cg.Dock = DockStyle.Fill;
+            cg.Location = new Point(0, 0);
+            cg.Name = "cg";
+            cg.RowHeader.Visible = true;
+            cg.RowHeader.Width = 19;
+            cg.SelectionMode = iGSelectionMode.MultiExtended;
+            cg.ShowHorizontalGridlines = true;
+            cg.Size = new Size(1020, 750);
+            cg.TabIndex = 0;
+
+            ((System.ComponentModel.ISupportInitialize)cg).EndInit();
+
+            BackColor = Main.CurrentTheme.ChildForm_BackColor;
+            Controls.Add(cls_LoadingPanel);
+            Controls.Add(cg);
+            ResumeLayout();
+        }
     }
 }
