@@ -89,6 +89,8 @@ namespace EvteRio.Windows.iGridLib
         public event iGCustomDrawCellEventHandler CustomDrawCellBackground;
         public event iGCustomDrawCellEventHandler CustomDrawCellForeground;
         public event iGCustomDrawCellGetWidthEventHandler CustomDrawCellGetWidth;
+        public event iGCustomDrawColHdrEventHandler CustomDrawColHdrBackground;
+        public event iGCustomDrawColHdrEventHandler CustomDrawColHdrForeground;
         public event iGCellMouseDownEventHandler CellMouseDown;
         public event iGCellMouseUpEventHandler CellMouseUp;
         public event iGCellMouseMoveEventHandler CellMouseMove;
@@ -846,7 +848,7 @@ namespace EvteRio.Windows.iGridLib
                 }
             Rectangle textBounds = Rectangle.Inflate(bounds, -3, 0);
             int position = sortObject.IndexOf(colIndex);
-            if (drawSortInfo && hdr.SortInfoVisible && position >= 0 && textBounds.Width > 12)
+            if (drawSortInfo && hdr.SortInfoVisible != iGBool.False && position >= 0 && textBounds.Width > 12)
             {
                 iGSortOrder order = sortObject[position].SortOrder;
                 int cx = textBounds.Right - 5, cy = y + height / 2;
@@ -862,10 +864,13 @@ namespace EvteRio.Windows.iGridLib
             Font font = style.Font ?? header.Font ?? GetCellFontFromStyles(-1, colIndex, null, null, style, true);
             iGContentAlignment align = hdr.TextAlign != iGContentAlignment.NotSet ? hdr.TextAlign : style.TextAlign == iGContentAlignment.NotSet ? iGContentAlignment.MiddleLeft : style.TextAlign;
             string text = Convert.ToString(hdr.Value);
-            if (string.IsNullOrEmpty(text) || textBounds.Width <= 0) return;
-            using (StringFormat format = CreateStringFormat(align, style.TextTrimming))
-            using (Brush brush = new SolidBrush(fore))
-                g.DrawString(text, font, brush, textBounds, format);
+            if (!string.IsNullOrEmpty(text) && textBounds.Width > 0)
+                using (StringFormat format = CreateStringFormat(align, style.TextTrimming))
+                using (Brush brush = new SolidBrush(fore))
+                    g.DrawString(text, font, brush, textBounds, format);
+            iGCustomDrawColHdrEventHandler foreground = CustomDrawColHdrForeground;
+            if (foreground != null && !isPrinting)
+                foreground(this, new iGCustomDrawColHdrEventArgs(g, bounds, rowIndex, colIndex));
         }
 
         /// <summary>Draws the row header cell of a row.</summary>
@@ -937,6 +942,9 @@ namespace EvteRio.Windows.iGridLib
 
         protected virtual void OnCustomDrawColHdrBackground(iGCustomDrawColHdrEventArgs e)
         {
+            iGCustomDrawColHdrEventHandler handler = CustomDrawColHdrBackground;
+            if (handler != null)
+                handler(this, e);
         }
 
         protected virtual void OnCustomDrawRowHdrBackground(iGCustomDrawRowHdrBackgroundEventArgs e)

@@ -556,6 +556,7 @@ namespace EvteRio.Windows.iGridLib
     public delegate void iGShowToolTip(object sender, iGToolTip e);
     public delegate void iGCellDynamicFormattingEventHandler(object sender, iGCellDynamicFormattingEventArgs e);
     public delegate void iGCustomDrawCellEventHandler(object sender, iGCustomDrawCellEventArgs e);
+    public delegate void iGCustomDrawColHdrEventHandler(object sender, iGCustomDrawColHdrEventArgs e);
     public delegate void iGCustomDrawCellGetWidthEventHandler(object sender, iGCustomDrawCellGetWidthEventArgs e);
     public delegate void iGCellMouseDownEventHandler(object sender, iGCellMouseDownEventArgs e);
     public delegate void iGCellMouseUpEventHandler(object sender, iGCellMouseUpEventArgs e);

@@ -459,7 +459,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public iGColHdrStyle Style;
         public int SpanRows = 1;
         public int SpanCols = 1;
-        public bool SortInfoVisible = true;
+        public iGBool SortInfoVisible = iGBool.NotSet;
         public iGContentAlignment TextAlign = iGContentAlignment.NotSet;
         public Color ForeColor = Color.Empty;
 

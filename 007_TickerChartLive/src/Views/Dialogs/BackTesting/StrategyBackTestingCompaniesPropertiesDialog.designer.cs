@@ -47,6 +47,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             get { return currentProperties; }
         }
 
+        // The name of the columns page in the settings list, for CurrentTab.
+        public const string tab_MarketPerformance_Global = "1";
+
         public string CurrentTab
         {
             set

@@ -52,6 +52,12 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
 
   public TickerChartLive_Properties.clsBackTesting_Screen_Strategy_Properties Properties => this.m_Properties;
 
+  /// <summary>The names of the pages in the settings list, for CurrentTab.</summary>
+  public static class strEnumPCRTabs
+  {
+    public const string tp_Columns = "الأعمدة";
+  }
+
   public string CurrentTab
   {
     set

@@ -385,7 +385,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
                 foreach (AvailableColumnInfo column in columnInfo)
                 {
-                    FixColumn FC = this.customGrid.AddDefaultColumn(column.Name, column.Caption, column.Width, column.NeedNumbersFont, false, false);
+                    iGCol FC = this.customGrid.AddDefaultColumn(column.Name, column.Caption, column.Width, column.NeedNumbersFont, false, false);
                     FC.AllowMoving = false;
                 }
 
