@@ -141,9 +141,13 @@ namespace TickerChartLib
             get { return GetType().Name; }
         }
 
+        private string name;
+
+        /// <summary>The formula's type name, unless a caller has given it another.</summary>
         public string Name
         {
-            get { return TypeName; }
+            get { return name ?? TypeName; }
+            set { name = value; }
         }
 
         public virtual string FormulaName

@@ -1,11 +1,12 @@
 using System.Collections;
+using System.Collections.Generic;
 
 namespace TickerChartLib
 {
     /// <summary>
     /// The lines that one run of a formula gives, in order, found by index or by name.
     /// </summary>
-    public class FormulaPackage : CollectionBase
+    public class FormulaPackage : CollectionBase, IEnumerable<FormulaData>
     {
         public string Name = "";
 
@@ -34,6 +35,12 @@ namespace TickerChartLib
         public void Add(FormulaData fd)
         {
             List.Add(fd);
+        }
+
+        IEnumerator<FormulaData> IEnumerable<FormulaData>.GetEnumerator()
+        {
+            foreach (FormulaData fd in List)
+                yield return fd;
         }
 
         public FormulaData this[int Index]
