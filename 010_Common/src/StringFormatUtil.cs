@@ -96,7 +96,9 @@ namespace Common
             Rtl = DEFAULT,
             IGrid = DEFAULT,
             NewLineEllipsis = Ellipsis,
-            Common = CommonText
+            Common = CommonText,
+            NoFormatMeasure_Fit = 38,
+            Symbols = 39
         }
 
         /// <summary>

@@ -233,6 +233,9 @@ namespace Common
         _9x_Video = harmonics_scanner,
         _10x_Video = xabcd_drawer,
         _11x_Video = abcd_drawer,
-        _General_Additional_54x = chart_comparison
+        _General_Additional_54x = chart_comparison,
+        Media_Type_Instant_Liquidity = 66,
+        IndexAnalysisScreen = 67,
+        DATA_MarketPreOpen = 68
     }
 }

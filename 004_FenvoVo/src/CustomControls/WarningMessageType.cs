@@ -16,6 +16,9 @@ namespace FenvoVo.CustomControls
         Standard = NotClickable,
         Information = Info,
         WarningMessageType_Failure = NotClickable,
-        Normal = NotClickable
+        Normal = NotClickable,
+        InfoMessage = 3,
+        AlertWarning = 4,
+        FeatureNotAvailable = 5
     }
 }

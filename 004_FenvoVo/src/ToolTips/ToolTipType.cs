@@ -84,6 +84,11 @@ namespace FenvoVo.ToolTips
         ChartOrderText = PositionsAndOrdersTextToolTip,
         OrdersOnChart = CustomTextToolTip,
         PaperTradingChart = CustomTextToolTip,
-        ChartPriceToolTip = CustomTextToolTip
+        ChartPriceToolTip = CustomTextToolTip,
+        InstantLiquidity = 50,
+        HistoricalLiquidity = 51,
+        DetailedQuote = 52,
+        UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
+        UnAuthorizedFeatureDialog_QuotesOnly = 54
     }
 }

@@ -11,6 +11,7 @@ namespace Common.MarketDepth
 		MarketDepth = 2,
 		UnderlyingMarketDepth = 3,
 		PRICE = ByPrice,
-		ORDER = ByOrders
+		ORDER = ByOrders,
+		MarketDepthByPrice = 2
 	}
 }

@@ -97,6 +97,18 @@ namespace EvteRio.Windows.iGridLib.Printing {
         FitWidth,
         
         ChildGridOrder,
+        ColorSingleLayout,
+        PageWidth,
+        OneColumn,
+        Visual,
+        Grid,
+        NoRowLines,
+        Better,
+        iGPrintAutoSize,
+        PrinterAndExport,
+        Simple,
+        ScrollAll,
+        iGPrintingStyleOffice2007Blue,
     }
     
     public enum iGPrintGroupBox {

@@ -31,7 +31,17 @@ namespace FenvoVo.CustomControls.CustomGridControl
         DrillingThrough = 4096,
         Information = 8192,
         MarketIcons = Market,
-        SymbolBrokerIcons = SymbolIcon
+        SymbolBrokerIcons = SymbolIcon,
+        Exchange = 2048,
+        ShariaType = 4096,
+        ListingType = 8192,
+        ComapnyCategory = 16384,
+        MARKET_ICON = 32768,
+        Ticker = 65536,
+        Company_Flags_With_Titles = 131072,
+        Company_Flags = 262144,
+        EmptyColumn = 524288,
+        StackedColumnText = 1048576
     }
 
 }

@@ -11,6 +11,7 @@ namespace TickerChartLive.Services.FreeColumns
 		PropertiesLiveSheet = 19,
 		Local = NonSecuredFreeColumns | NumericFreeColumns,
 		Global = NonNumericFreeColumns,
-		Shared = SecuredFreeColumns | NumericFreeColumns
+		Shared = SecuredFreeColumns | NumericFreeColumns,
+		MarketWatchColumns = 20
 	}
 }
