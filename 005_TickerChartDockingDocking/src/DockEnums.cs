@@ -92,7 +92,9 @@ namespace TickerChartDocking.Docking
 	public enum AutoHideToolbarExpansionState
 	{
 		Expand,
-		Collapse
+		Collapse,
+		SmallDimensions = Collapse,
+		Last = Expand
 	}
 
 	/// <summary>

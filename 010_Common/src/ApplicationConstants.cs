@@ -7,5 +7,10 @@ namespace Common
     public static class ApplicationConstants
     {
         public const string DEFAULT_WORKSPACE_HASH = "DefaultWorkSpace";
+
+        /// <summary>
+        /// The caption before a strategy template variable's name.
+        /// </summary>
+        public const string TECHNICAL_STRATEGY_TEMPLATE_VARIABLE_CONTROL_VARIABLE = "Variable";
     }
 }

@@ -17,6 +17,7 @@ using TickerChartLive.Services.BackTesting;
 using FenvoVo.CustomControls;
 using FenvoVo.Menu.Toolbar;
 using TickerChartLive.Services.DockContentCreator;
+using ToolbarExpansionState = TickerChartDocking.Docking.AutoHideToolbarExpansionState;
 
 namespace TickerChartLive.Views.Controls.BackTesting
 {

@@ -23,6 +23,7 @@ using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using TickerChartLive.Views.Screens.StrategyBackTesting;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
+using ToolbarExpansionState = TickerChartDocking.Docking.AutoHideToolbarExpansionState;
 
 namespace TickerChartLive.Views.Controls.BackTesting
 {
@@ -115,11 +116,11 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 autohideToolBarEditBackTestingStrategies =
                     this.toolbarControl.InsertMenuItem(
                         index: 0,
-                        text: TcTextTranslation.ArabizingFormText("Edit Backtesting Strategies", 28),
-                        toolTip: "",
-                        image: ObtaRia.Main.CurrentTheme.AutoHideToolbar_StrategyWatch_Image,
-                        tag: null,
-                        eventHandler: AutoHideToolBar_EditWatchStrategies_ItemClick);
+                        txt: TcTextTranslation.ArabizingFormText("Edit Backtesting Strategies", 28),
+                        toolTipText: "",
+                        img: ObtaRia.Main.CurrentTheme.AutoHideToolbar_StrategyWatch_Image,
+                        pTag: null,
+                        eventH: AutoHideToolBar_EditWatchStrategies_ItemClick);
                 toolbarControl.InsertSeparator(1);
 
 

@@ -17,6 +17,7 @@ using TickerChartLive.Services.BackTesting;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Dialogs.BackTesting;
 using ObtaRia;
+using BackTestingParser = Common.FormattingValuesUtilsForLive;
 namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
 {
     public class ActionAnnotationControl
