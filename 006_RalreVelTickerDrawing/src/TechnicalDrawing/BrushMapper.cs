@@ -92,6 +92,14 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		}
 
 		/// <summary>
+		/// The plain brush of GetBrush, where a chart part holds a SolidBrush.
+		/// </summary>
+		public static implicit operator SolidBrush(BrushMapper brushMapper)
+		{
+			return (SolidBrush)brushMapper.GetBrush();
+		}
+
+		/// <summary>
 		/// A brush for filling the given bounds: the gradient and circle styles shade across them,
 		/// Hatch hatches, any other style is the plain colour at Alpha.
 		/// </summary>

@@ -273,7 +273,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             Bitmap theBitMap = (Bitmap)ObtaRia.Main.CurrentTheme.VolumeProfile_FixedRange;
             // The init method is passed by nameof so that renaming it stays in step with this
             // call. The fixed range icon comes from the current theme.
-            MBI_TechnicalDrawings_Click(typeof(VolumeProfileObject), nameof(VolumeProfileObject.InitializeVolumeProfile), theBitMap, null);
+            MBI_TechnicalDrawings_Click(typeof(VolumeProfileObject), nameof(VolumeProfileObject.VolumeProfileInit), theBitMap, null);
         }
 
         /// <summary> Handles the event, in which the Volume Profile Visible Range is clicked </summary>

@@ -9,10 +9,12 @@ using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.TextTranslation;
 using AuthorizationService = Common.AuthorizationService;
 using FeatureType = Common.FeatureType;
-using Resources = TickerChartLive.Language.Resources;
 
 namespace TickerChartLive.Views.Controls.ChartToolBars
 {
+    // Inside the namespace, so that it is found before the namespace TickerChartLive.Resources.
+    using Resources = TickerChartLive.Language.Resources;
+
     public partial class ChartCenterToolBarsAndCMControl
     {
         void HandleContextMenuTradingItemsState()

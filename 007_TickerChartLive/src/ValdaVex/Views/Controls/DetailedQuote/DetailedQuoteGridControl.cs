@@ -20,6 +20,7 @@ using TickerChartLive.Services.Highlight;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
 using TickerChartLive.Services.TextTranslation;
+using FieldUtils = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.DetailedQuote
 {

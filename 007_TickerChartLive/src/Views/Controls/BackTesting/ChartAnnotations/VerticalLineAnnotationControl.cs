@@ -144,7 +144,7 @@ public class VerticalLineAnnotationControl
 		g.SetClip(new RectangleF(area.Rect.X, area.Rect.Y, area.Rect.Width - area.AxisY.Width, area.Rect.Height));
 		RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject singleLineObject = new RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject();
 		singleLineObject.LineType = SingleLineType.Vertical_Line;
-		TickerChartLib.PenMapper Pen = singleLineObject.TextFramePen.Clone();
+		RalreVel.TickerDrawing.TechnicalDrawing.PenMapper Pen = singleLineObject.TextFramePen.Clone();
 		Pen.DashStyle = DashStyle.Custom;
 		Pen.DashPattern = new float[2] { 4f, 2f };
 		singleLineObject.LinePen = Pen;
