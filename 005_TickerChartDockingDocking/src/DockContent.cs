@@ -472,11 +472,18 @@ namespace TickerChartDocking.Docking
 			set { IsToolbarExpanded = value == AutoHideToolbarExpansionState.Expand; }
 		}
 
+		/// <summary>
+		/// Raised after the toolbar is expanded or collapsed, so the screen can lay itself out again.
+		/// </summary>
+		public event Action ToolBarVisbilityChanged;
+
 		public virtual void Expand_Click(object sender, EventArgs e)
 		{
 			m_isToolbarExpanded = true;
 			if (m_toolbar != null)
 				m_toolbar.Visible = true;
+			if (ToolBarVisbilityChanged != null)
+				ToolBarVisbilityChanged();
 		}
 
 		public virtual void Collapse_Click(object sender, EventArgs e)
@@ -484,6 +491,8 @@ namespace TickerChartDocking.Docking
 			m_isToolbarExpanded = false;
 			if (m_toolbar != null)
 				m_toolbar.Visible = false;
+			if (ToolBarVisbilityChanged != null)
+				ToolBarVisbilityChanged();
 		}
 
 		#endregion

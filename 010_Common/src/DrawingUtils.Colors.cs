@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -19,6 +20,25 @@ namespace Common
         public static Color GetNegativeColor(Color color)
         {
             return Color.FromArgb(color.A, 255 - color.R, 255 - color.G, 255 - color.B);
+        }
+
+        /// <summary>
+        /// Count colours evenly spaced from the first colour to the last, both included (each
+        /// channel, alpha too, moves in equal steps).
+        /// </summary>
+        public static Color[] GetGradiantsColors(Color fromColor, Color toColor, int count)
+        {
+            Color[] colors = new Color[count];
+            for (int i = 0; i < count; i++)
+            {
+                double ratio = count > 1 ? (double)i / (count - 1) : 0;
+                colors[i] = Color.FromArgb(
+                    (int)Math.Round(fromColor.A + (toColor.A - fromColor.A) * ratio),
+                    (int)Math.Round(fromColor.R + (toColor.R - fromColor.R) * ratio),
+                    (int)Math.Round(fromColor.G + (toColor.G - fromColor.G) * ratio),
+                    (int)Math.Round(fromColor.B + (toColor.B - fromColor.B) * ratio));
+            }
+            return colors;
         }
 
         /// <summary>

@@ -84,6 +84,14 @@ namespace Common.ServerLogger
             Write("INFO", message);
         }
 
+        /// <summary>
+        /// Writes locally which member made the call (the compiler fills in its name).
+        /// </summary>
+        public void LogCaller([System.Runtime.CompilerServices.CallerMemberName] string callerName = "")
+        {
+            LogInfoLocally(callerName);
+        }
+
         public void LogAction(ServerLogMessageType messageType, params object[] details)
         {
             if (Application_EnableUsageLogs)

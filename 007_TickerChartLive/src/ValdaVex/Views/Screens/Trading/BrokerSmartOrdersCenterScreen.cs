@@ -743,7 +743,7 @@ namespace TickerChartLive.Views.Screens.Trading {
 
             if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Delete Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Please login to perform this action", 11));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
@@ -783,14 +783,14 @@ namespace TickerChartLive.Views.Screens.Trading {
             }
 
             UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrderLink, ref Reason) == false) {
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrderLink, out Reason) == false) {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.EditSmartOrderLink, this, Reason);
                 return;
             }
 
             if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Edit Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Edit Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Please login to perform this action", 14));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
@@ -1113,14 +1113,14 @@ namespace TickerChartLive.Views.Screens.Trading {
 
         private void Toolbar_AddSmartOrder_Click(object sender, System.EventArgs e) {
             UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.CreateSmartOrderLink, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv, ref Reason) == false) {
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.CreateSmartOrderLink, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv, out Reason) == false) {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.CreateSmartOrderLink, this, Reason, TickerChartLive.Services.Trading.BrokersController.TraderAuthorizedMarketAbrv);
                 return;
             }
 
             if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Add Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Add Smart Order", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Please login to perform this action", 11));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
@@ -1161,13 +1161,13 @@ namespace TickerChartLive.Views.Screens.Trading {
             try {
                 if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                     //Error message
-                    MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Clear Expired Smart Orders", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 11));
+                    MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Clear Expired Smart Orders", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Please login to perform this action", 11));
                     MessageBoxService.ShowMessageBox(lMessageInfo, this);
                     return;
                 }
 
                 UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-                if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.DeleteSmartOrderLink, ref Reason) == false) {
+                if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.DeleteSmartOrderLink, out Reason) == false) {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DeleteSmartOrderLink, this, Reason);
                     return;
                 }
@@ -1321,7 +1321,7 @@ namespace TickerChartLive.Views.Screens.Trading {
 
             if (TickerChartLive.Services.Trading.BrokersController.IsLoggedIn() == false) {
                 //Error message
-                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Order Details", 0), "", TickerChartLive.Services.TextTranslation.TcLangWords.ArabizingFormText("Please login to perform this action", 14));
+                MessageBoxParams lMessageInfo = new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Smart Order Details", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Please login to perform this action", 14));
                 MessageBoxService.ShowMessageBox(lMessageInfo, this);
                 return;
             }
@@ -1336,7 +1336,7 @@ namespace TickerChartLive.Views.Screens.Trading {
 
         private void ContextMenuSymbol_Edit_Click(object sender, System.EventArgs e) {
             UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrderLink, ref Reason) == false) {
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.EditSmartOrderLink, out Reason) == false) {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.EditSmartOrderLink, this, Reason);
                 return;
             }
@@ -1353,7 +1353,7 @@ namespace TickerChartLive.Views.Screens.Trading {
 
         private void ContextMenuSymbol_Delete_Click(object sender, System.EventArgs e) {
             UnAuthorizedFeatureReason Reason = default(UnAuthorizedFeatureReason);
-            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.DeleteSmartOrderLink, ref Reason) == false) {
+            if (Common.AuthorizationService.Instance.IsAuthorized(FeatureType.DeleteSmartOrderLink, out Reason) == false) {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.DeleteSmartOrderLink, this, Reason);
                 return;
             }
@@ -1392,6 +1392,13 @@ namespace TickerChartLive.Views.Screens.Trading {
 
         public CustomGrid GetGrid() {
             return CustomGrid1;
+        }
+
+        /// <summary>
+        /// Like GetCompanySymbol, the screen gives its context menus no symbol.
+        /// </summary>
+        public System.Collections.Generic.List<string> GetSelectedSymbols() {
+            return new System.Collections.Generic.List<string>();
         }
 
         public void SelectWatchlist(string watchlistID) {
