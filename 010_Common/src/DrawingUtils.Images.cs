@@ -30,6 +30,22 @@ namespace Common
         }
 
         /// <summary>
+        /// The image drawn into a new bitmap of the given height, its width scaled to keep the
+        /// image's proportions.
+        /// </summary>
+        public static Image ScaleImageToCertainHeight(Image image, int height)
+        {
+            int width = System.Math.Max(1, (int)System.Math.Round((double)image.Width * height / image.Height));
+            Bitmap result = new Bitmap(width, System.Math.Max(1, height));
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, 0, 0, result.Width, result.Height);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Whether the control's style lets it take a transparent back colour.
         /// </summary>
         public static bool DoseControlSupportsTransparentBackColor(Control control)

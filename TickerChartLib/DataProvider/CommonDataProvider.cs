@@ -111,6 +111,33 @@ namespace TickerChartLib.DataProvider
         }
 
         /// <summary>
+        /// Loads Count random daily bars ending today, a walk from a price of 100, for sample
+        /// charts that have no data of their own.
+        /// </summary>
+        public void LoadRandomBinary(int Count)
+        {
+            Random random = new Random();
+            double[][] ds = new double[Keys.Length][];
+            for (int i = 0; i < ds.Length; i++)
+                ds[i] = new double[Count];
+            DateTime firstDate = DateTime.Today.AddDays(1 - Count);
+            double close = 100;
+            for (int j = 0; j < Count; j++)
+            {
+                double open = close;
+                close = Math.Max(1, open + (random.NextDouble() - 0.5) * 4);
+                ds[0][j] = open;
+                ds[1][j] = Math.Max(open, close) + random.NextDouble() * 2;
+                ds[2][j] = Math.Max(0.5, Math.Min(open, close) - random.NextDouble() * 2);
+                ds[3][j] = close;
+                ds[4][j] = random.Next(1000, 100000);
+                ds[5][j] = firstDate.AddDays(j).ToOADate();
+                ds[6][j] = close;
+            }
+            LoadBinary(ds);
+        }
+
+        /// <summary>
         /// Adds a real-time packet: it updates the last bar when it falls in the same bar of the
         /// data cycle, otherwise it is appended as a new bar.
         /// </summary>

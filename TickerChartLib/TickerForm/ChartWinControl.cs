@@ -185,6 +185,13 @@ namespace TickerChartLib.TickerForm
             NeedRedraw();
         }
 
+        /// <summary>Binds the data again and shows its last bars bars.</summary>
+        public void Reset(int bars)
+        {
+            StockBars = bars;
+            BindData();
+        }
+
         /// <summary>Shows bars start..end (kept inside the data), and tells ViewChanged.</summary>
         public void SetView(int start, int end)
         {

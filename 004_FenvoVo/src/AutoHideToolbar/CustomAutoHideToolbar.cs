@@ -322,6 +322,7 @@ namespace FenvoVo.AutoHideToolbar
       SemiActive,
       Active,
       Maximized,
+      Show = Active,
     }
   }
 }

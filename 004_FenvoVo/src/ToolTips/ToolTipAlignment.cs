@@ -36,7 +36,8 @@ namespace FenvoVo.ToolTips
         LeftOfControl = Left,
         RightOfControl_OrBelow = Right,
         TopCenterToEachOther = TopCenterParent,
-        TopCenterToOpposite = TopCenterParent
+        TopCenterToOpposite = TopCenterParent,
+        LeftTop = Left
     }
 
 }

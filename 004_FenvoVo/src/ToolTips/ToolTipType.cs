@@ -69,6 +69,7 @@ namespace FenvoVo.ToolTips
         MarketDepth = ChartMarketDepth,
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
-        BaseObjectImageTooTip = ChartBaseObjectToolTip
+        BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        QuotesGridWithMarket = UserProfile + 1
     }
 }

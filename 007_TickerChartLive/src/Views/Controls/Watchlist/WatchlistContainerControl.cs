@@ -663,6 +663,133 @@ namespace TickerChartLive.Views.Controls.Watchlist
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Creates the child controls at the designer size of 570 x 525; the Load handler then
+        /// sizes and places them from the control's final size.
+        /// </summary>
+        private void InitDesigner()
+        {
+            mGroupBoxWatchlist = new FenvoVo.CustomControls.CustomGroupBox();
+            mLabelName = new FenvoVo.CustomControls.CustomLabel();
+            mTextBoxWatchlistName = new FenvoVo.CustomControls.CustomTextBox();
+            mButtonNameHelp = new FenvoVo.CustomControls.CustomHelpButton(VideoTutorialID.watchlist);
+            mLabelCompanies = new FenvoVo.CustomControls.CustomLabel();
+            mSeparatorCompanySelection = new FenvoVo.CustomControls.CustomHorizentalSeparator();
+            mAvailableCompaniesContainer = new Panel();
+            mGridAvailableCompanies = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            mLabelSelectedCompaniesCount = new FenvoVo.CustomControls.CustomLabel();
+            mButtonMoveCompanyDown = new FenvoVo.CustomControls.CustomTextButton();
+            mButtonMoveCompanyUp = new FenvoVo.CustomControls.CustomTextButton();
+            mButtonAdd = new FenvoVo.CustomControls.CustomTextButton();
+            mButtonRemove = new FenvoVo.CustomControls.CustomTextButton();
+            mLoadingPanel = new FenvoVo.CustomControls.CustomLoadingPanel();
+
+            this.SuspendLayout();
+            // 
+            // mLabelName
+            // 
+            mLabelName.BackColor = Color.Transparent;
+            mLabelName.Location = new Point(10, 18);
+            mLabelName.Name = "mLabelName";
+            mLabelName.Size = new Size(100, 18);
+            mLabelName.NonResizableFont = true;
+            // 
+            // mTextBoxWatchlistName
+            // 
+            mTextBoxWatchlistName.Location = new Point(160, 15);
+            mTextBoxWatchlistName.Name = "mTextBoxWatchlistName";
+            mTextBoxWatchlistName.Size = new Size(300, 24);
+            mTextBoxWatchlistName.TabIndex = 0;
+            mTextBoxWatchlistName.NonResizableFont = true;
+            // 
+            // mButtonNameHelp
+            // 
+            mButtonNameHelp.BackColor = Color.Transparent;
+            mButtonNameHelp.Location = new Point(470, 17);
+            mButtonNameHelp.Name = "mButtonNameHelp";
+            // 
+            // mLabelCompanies
+            // 
+            mLabelCompanies.BackColor = Color.Transparent;
+            mLabelCompanies.Location = new Point(10, 55);
+            mLabelCompanies.Name = "mLabelCompanies";
+            mLabelCompanies.Size = new Size(100, 18);
+            mLabelCompanies.NonResizableFont = true;
+            // 
+            // mSeparatorCompanySelection
+            // 
+            mSeparatorCompanySelection.Location = new Point(115, 64);
+            mSeparatorCompanySelection.Name = "mSeparatorCompanySelection";
+            mSeparatorCompanySelection.Size = new Size(443, 1);
+            // 
+            // mGridAvailableCompanies
+            // 
+            mGridAvailableCompanies.Dock = DockStyle.Fill;
+            mGridAvailableCompanies.Name = "mGridAvailableCompanies";
+            mGridAvailableCompanies.TabIndex = 1;
+            mGridAvailableCompanies.CellDynamicFormatting += GridAvailableCompanies_CellDynamicFormatting;
+            mGridAvailableCompanies.MouseDown += GridAvailableCompanies_MouseDown;
+            // 
+            // mAvailableCompaniesContainer
+            // 
+            mAvailableCompaniesContainer.Location = new Point(10, 80);
+            mAvailableCompaniesContainer.Name = "mAvailableCompaniesContainer";
+            mAvailableCompaniesContainer.Size = new Size(553, 410);
+            mAvailableCompaniesContainer.Controls.Add(mGridAvailableCompanies);
+            // 
+            // mLabelSelectedCompaniesCount
+            // 
+            mLabelSelectedCompaniesCount.BackColor = Color.Transparent;
+            mLabelSelectedCompaniesCount.Location = new Point(10, 498);
+            mLabelSelectedCompaniesCount.Name = "mLabelSelectedCompaniesCount";
+            mLabelSelectedCompaniesCount.Size = new Size(243, 18);
+            mLabelSelectedCompaniesCount.NonResizableFont = true;
+            // 
+            // company buttons
+            // 
+            mButtonMoveCompanyDown.Name = "mButtonMoveCompanyDown";
+            mButtonMoveCompanyDown.Size = new Size(65, 22);
+            mButtonMoveCompanyDown.ButtonClicked += BtnMoveCompanyDown_Click;
+            mButtonMoveCompanyUp.Name = "mButtonMoveCompanyUp";
+            mButtonMoveCompanyUp.Size = new Size(65, 22);
+            mButtonMoveCompanyUp.ButtonClicked += BtnMoveCompanyUp_Click;
+            mButtonAdd.Name = "mButtonAdd";
+            mButtonAdd.Size = new Size(65, 22);
+            mButtonAdd.ButtonClicked += BtnAdd_Click;
+            mButtonRemove.Name = "mButtonRemove";
+            mButtonRemove.Size = new Size(65, 22);
+            mButtonRemove.ButtonClicked += BtnRemove_Click;
+            // 
+            // mGroupBoxWatchlist
+            // 
+            mGroupBoxWatchlist.BackColor = Color.Transparent;
+            mGroupBoxWatchlist.Location = new Point(1, 0);
+            mGroupBoxWatchlist.Name = "mGroupBoxWatchlist";
+            mGroupBoxWatchlist.Size = new Size(569, 524);
+            mGroupBoxWatchlist.Controls.Add(mLabelName);
+            mGroupBoxWatchlist.Controls.Add(mTextBoxWatchlistName);
+            mGroupBoxWatchlist.Controls.Add(mButtonNameHelp);
+            mGroupBoxWatchlist.Controls.Add(mLabelCompanies);
+            mGroupBoxWatchlist.Controls.Add(mSeparatorCompanySelection);
+            mGroupBoxWatchlist.Controls.Add(mAvailableCompaniesContainer);
+            mGroupBoxWatchlist.Controls.Add(mLabelSelectedCompaniesCount);
+            mGroupBoxWatchlist.Controls.Add(mButtonMoveCompanyDown);
+            mGroupBoxWatchlist.Controls.Add(mButtonMoveCompanyUp);
+            mGroupBoxWatchlist.Controls.Add(mButtonAdd);
+            mGroupBoxWatchlist.Controls.Add(mButtonRemove);
+            // 
+            // mLoadingPanel
+            // 
+            mLoadingPanel.Location = new Point(1, 0);
+            mLoadingPanel.Name = "mLoadingPanel";
+            mLoadingPanel.Size = new Size(569, 524);
+            mLoadingPanel.Visible = false;
+
+            this.Controls.Add(mLoadingPanel);
+            this.Controls.Add(mGroupBoxWatchlist);
+            this.ResumeLayout(false);
+        }
+
         /// <summary> 
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.

@@ -2009,7 +2009,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
 
         private void AutoHideToolBar_HelpButon_OnClick(object sender, EventArgs eventArgs)
         {
-            GetInstance.StartTutorialVideo(VideoTutorialID.AlertsCenter, true);
+            MediaLibrary.GetInstance.StartTutorialVideo(VideoTutorialID.AlertsCenter, true);
         }
 
         private void AutoComplete_ItemSelected(CompanyRowInfo company)

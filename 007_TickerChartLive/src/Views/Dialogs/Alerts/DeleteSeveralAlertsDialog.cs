@@ -50,7 +50,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             List<string> ids = lstToDelete.ConvertAll(i => i.ToString());
             BeginInvoke((MethodInvoker)delegate
             {
-                lblStatus.Text = TcTextTranslation.ArabizingFormText(_TickerChartLiveResources.DELETING_ALERTS_WITH_DOTS, 6);
+                lbl_status.Text = TcTextTranslation.ArabizingFormText(_TickerChartLiveResources.DELETING_ALERTS_WITH_DOTS, 6);
                 // Holds the bar one step short of its maximum while the alerts refresh, which
                 // signals that work is still running.
                 pbProgress.ProgressBarValue = pbProgress.MaximumValue - 1;

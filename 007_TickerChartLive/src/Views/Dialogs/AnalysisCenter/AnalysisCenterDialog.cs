@@ -39,7 +39,7 @@ namespace TickerChartLive.Views.Dialogs.AnalysisCenter
             ShowMaxButton = false;
 
             // The toolbar is forced open so its tools are visible as soon as the dialog appears.
-            analysisCenterScreen.Toolbox1.Active = CustomAutoHideToolbar.ToolBarActiveState.Show;
+            analysisCenterScreen._flatToolbar.Active = CustomAutoHideToolbar.ToolBarActiveState.Show;
         }
         #endregion
 

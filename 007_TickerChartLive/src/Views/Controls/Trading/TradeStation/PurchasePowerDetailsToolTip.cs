@@ -213,8 +213,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         private void InitGrid()
         {
             // The value column takes the remaining width, 320 - 200 = 120 pixels.
-            CustomGrid1.AddDefaultColumn("Param", "", 200).CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
-            CustomGrid1.AddDefaultColumn("Value", "", CustomGrid1.Width - 200);
+            CustomGrid1.AddDefaultColumn("Param", "", 200, false).CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+            CustomGrid1.AddDefaultColumn("Value", "", CustomGrid1.Width - 200, true);
 
             // Row indexes 0 to 2 are used below and in HandleToolTipOnShown, and row 1 gets
             // special coloring, so the row order must stay fixed.

@@ -142,7 +142,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 				// test.
 				_helpImageRectangle = new Rectangle();
 				string titleText = TcTextTranslation.ArabizingFormText("القوة الشرائية :", 81);
-				string valueText = global::Common.ConversionUtils.ToString(PowerValue, TickerChartLive.NumberFormat.Default);
+				string valueText = global::Common.ConversionUtils.ToString(PowerValue, global::Common.GlobalConstants.FIELD_DECIMAL_FORMAT);
 
 				SizeF titleSize = global::Common.TextUtils.MeasureString(e.Graphics, titleText, Font);
 				SizeF valueSize = global::Common.TextUtils.MeasureString(e.Graphics, valueText, ObtaRia.Main.CurrentTheme.LargeNumberFont.NonResizableFont);

@@ -841,7 +841,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             {
                 // For a position, the text cell is sized by the profit or loss number in the
                 // numbers font, not by Text.
-                textWidthStr = global::ChartControl4.ApplicationProperties.Instance.StateService.ApplicationProperties.FontsOptions.ArabizeAndCheckMarketPriceDigitIfNeeded(ProfitLoss);
+                textWidthStr = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(ChartControl.CompanySymbol, ProfitLoss);
                 textFont = NumbersFont;
             }
             float textWidth = (float)Math.Ceiling(g.MeasureString(textWidthStr, textFont).Width);

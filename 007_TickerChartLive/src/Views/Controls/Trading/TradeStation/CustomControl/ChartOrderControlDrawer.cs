@@ -90,7 +90,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             {
                 var chartOrderControl = (ChartOrderControl)chartOrderDrawer;
                 text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol,
-                    chartOrderControl.ProfitLoss, TickerChartLiveProperties.TickerSettingProperty.NAME);
+                    chartOrderControl.ProfitLoss);
                 textColor = chartOrderControl.ProfitLoss > 0 ? chartOrderControl.PriceUpColor : chartOrderControl.PriceDownColor;
                 font = chartOrderDrawer.NumbersFont;
             }
@@ -180,7 +180,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             }
 
             var value = chartOrderDrawer.Price;
-            var str = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value, TickerChartLiveProperties.TickerSettingProperty.NAME);
+            var str = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(chartOrderDrawer.ChartControl.CompanySymbol, value);
             var font = axisY.LabelFont;
             // The label is vertically centred on the order price: its top sits half a font height
             // above CalcY(price). It is 2px narrower than the axis.
