@@ -38,6 +38,7 @@ namespace FenvoVo.ToolTips
         TopCenterToEachOther = TopCenterParent,
         TopCenterToOpposite = TopCenterParent,
         None = 0
+        LeftTop = Left
     }
 
 }

@@ -90,5 +90,6 @@ namespace FenvoVo.ToolTips
         DetailedQuote = 52,
         UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
         UnAuthorizedFeatureDialog_QuotesOnly = 54
+        QuotesGridWithMarket = UserProfile + 1
     }
 }
