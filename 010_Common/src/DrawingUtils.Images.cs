@@ -53,17 +53,6 @@ namespace Common
         }
 
         /// <summary>
-        /// The rectangle, given in units of 96 dots per inch, in the pixels of the screen's
-        /// display scale (the system's dots per inch).
-        /// </summary>
-        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
-        {
-            float factor;
-            using (Graphics g = Graphics.FromHwnd(System.IntPtr.Zero))
-            {
-                factor = g.DpiX / 96f;
-            }
-            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
         /// The image drawn into a new bitmap of the given height, its width scaled to keep the
         /// image's proportions.
         /// </summary>

@@ -98,7 +98,7 @@ namespace Common
             NewLineEllipsis = Ellipsis,
             Common = CommonText,
             NoFormatMeasure_Fit = 38,
-            Symbols = 39
+            Symbols = 39,
             DrawCustomGridCell = IGrid
         }
 

@@ -37,7 +37,7 @@ namespace FenvoVo.ToolTips
         RightOfControl_OrBelow = Right,
         TopCenterToEachOther = TopCenterParent,
         TopCenterToOpposite = TopCenterParent,
-        None = 0
+        None = 0,
         LeftTop = Left
     }
 

@@ -89,7 +89,7 @@ namespace FenvoVo.ToolTips
         HistoricalLiquidity = 51,
         DetailedQuote = 52,
         UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
-        UnAuthorizedFeatureDialog_QuotesOnly = 54
+        UnAuthorizedFeatureDialog_QuotesOnly = 54,
         QuotesGridWithMarket = UserProfile + 1
     }
 }
