@@ -219,6 +219,7 @@ namespace Common
         ApplicationSettings_DefaultChartValues_DefaultIntervalAndPeriods = chart_default_period_interval,
         ApplicationSettings_DefaultChartValues_CalcCountedValues = control_num_digits,
         MajorFeature_StyleSettings = candlestick_types,
-        C49B4909_431A_42fb_B7C2_8AA650C82290 = company_summary_toolbar
+        C49B4909_431A_42fb_B7C2_8AA650C82290 = company_summary_toolbar,
+        AlertList = AlertsCenter
     }
 }

@@ -19,6 +19,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
-        DisabledCompanies = ExcludeInactiveCompanies
+        DisabledCompanies = ExcludeInactiveCompanies,
+        CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }

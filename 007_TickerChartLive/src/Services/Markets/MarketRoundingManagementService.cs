@@ -41,6 +41,14 @@ namespace TickerChartLive.Services.Markets
             return ConversionUtils.ToString(value, "#,##0." + new string('0', numberOfForcedDecimals) + new string('#', Math.Max(0, decimalPlaces - numberOfForcedDecimals)));
         }
 
+        /// <summary>
+        /// The value rounded to the two decimals that prices are shown with.
+        /// </summary>
+        public double RoundAccordingToMarket(string symbol, double value)
+        {
+            return RoundAccordingToMarket(symbol, value, 2);
+        }
+
         public double RoundAccordingToMarket(string symbol, double value, int preferredDecimalPlaces)
         {
             return Math.Round(value, preferredDecimalPlaces);

@@ -28,6 +28,11 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
         private string conditionalFormatID;
         private bool isEditingMode;
 
+        /// <summary>
+        /// The formatting being made or edited, as its control holds it.
+        /// </summary>
+        internal ConditionalFormattingControl ObjNewFormatting => conditionalFormattingControl;
+
         public string ConditionalFormatID
         {
             get { return conditionalFormatID; }

@@ -10,6 +10,7 @@ namespace TickerChartLive.Views.Controls.Alerts
     using global::TickerChartLive.Services.TextTranslation;
     using FenvoVo.CustomControls;
     using FenvoVo.CustomControls.AutoCompleteTextBox;
+    using AutoCompleteTextBox = FenvoVo.CustomControls.AutoCompleteTextBox;
 
     /// <summary>
     /// Creates chart alert condition control.
@@ -127,7 +128,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                     }
                     // The price is rounded before the function control is built in InitDesigner,
                     // which receives these same params.
-                    alertParams.Price = Tcalc.Instance.RoundAccordingToMarket(symbol, alertParams.Price);
+                    alertParams.Price = MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, alertParams.Price);
                     InitializeComponent();
                     // Init form designer.
                     InitDesigner();
