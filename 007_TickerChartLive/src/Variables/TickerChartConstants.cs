@@ -176,5 +176,14 @@ namespace TickerChartLive.Variables
         public const string C_SIGNALEQUATION_TECHNICAL_SIGNAL_RAW = "";
         public const string C_SIGNALEQUATION_TECHNICAL_SIGNAL_TOP = "";
         public const string C_SIGNALEQUATION_TECHNICAL_SIGNAL_URI = "";
+
+        public static class Strings
+        {
+            /// <summary>
+            /// The Saudi market's general index, in the symbol-dot-market form of full symbols;
+            /// the symbol a Tadawul broker's windows open on until another is chosen.
+            /// </summary>
+            public const string EMapIndexSymbol = "TASI." + RcConstants.TadawulMarket;
+        }
     }
 }

@@ -15,6 +15,10 @@ using TickerChartLive_Properties;
 
 namespace TickerChartLive.Services.Trading.LorriLix
 {
+    using ChartCenter = TickerChartLive.Views.Screens.ChartCenter;
+    using TickerChartDockContent = TickerChartLive.Views.Screens.TickerChartDockContent;
+    using TickerChartMDI = TickerChartLive.Views.Screens.TickerChartMDI;
+
     public class LorriLixPortfolios
     {
         private List<LorriLixPortfolioInfo> lstPortfolios;
@@ -666,7 +670,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
             // trading or live chart screen must be docked.
             if (ChartCenter.ChartCenterScreen.IsInitialized)
                 return true;
-            foreach (TickerChartDockContent.TCDockContent curDockContent in TickerChartMDI.MDI.Instance.MDIDockPanel.Contents)
+            foreach (TickerChartDockContent.TCDockContent curDockContent in TickerChartMDI.MDI.Instance.dockPanel.Contents)
             {
                 if (curDockContent.Type == ScreenType.LorriLixMyOrders ||
                     curDockContent.Type == ScreenType.LorriLixMyPortfolio ||

@@ -21,6 +21,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 	using TickerChartLive.Services.Screens;
 	using TickerChartLive.Services.TextTranslation;
 	using TickerChartLive.Services.Watchlist;
+	using TickerChartLive.Variables;
 	using TickerChartLive.Views.Controls.Trading.TalsaTro;
 	using TickerChartLive.Views.Dialogs.Trading.TalsaTro;
 	using TickerChartLive.Views.Screens.Chart;
