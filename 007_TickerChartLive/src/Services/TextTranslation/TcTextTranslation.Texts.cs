@@ -37,6 +37,10 @@ namespace TickerChartLive.Services.TextTranslation
             public string TalsaTro_OrdersSearch_PropertiesWindow_Title { get { return "Orders Search Properties"; } }
         }
 
+        // The title and the question of the restore-to-default confirmation.
+        public const string g_DefaultIcon = "Restore Defaults";
+        public const string g_Yes = "Do you want to restore the default values?";
+
         /// <summary>
         /// The English texts of the back-testing alerts center, by name.
         /// </summary>
