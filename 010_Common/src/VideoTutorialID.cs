@@ -237,5 +237,6 @@ namespace Common
         Media_Type_Instant_Liquidity = 66,
         IndexAnalysisScreen = 67,
         DATA_MarketPreOpen = 68
+        AlertList = AlertsCenter
     }
 }

@@ -29,5 +29,6 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         NonMarketCompanies = 16384,
         ExcludeActions = 32768,
         FilteredByWatchlist = 65536
+        CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }
