@@ -19,6 +19,21 @@ namespace Common
             FormatText = "";
         }
 
+        /// <summary>A format as the condition dialog sets it: the choices' indices and the values.</summary>
+        public CustomIndicatorFormatInfo(int conditionType, string conditionValue1, string conditionValue2, int formatApplyWay,
+            Color formatBackColor, Color formatForeColor, string formatText, int formatImageIndex, int formatResultPosition)
+        {
+            ConditionType = (ConditionTypeEnum)conditionType;
+            ConditionValue1 = conditionValue1;
+            ConditionValue2 = conditionValue2;
+            FormatApplyWay = (CustomIndicatorFormatApplyWay)formatApplyWay;
+            FormatBackColor = formatBackColor;
+            FormatForeColor = formatForeColor;
+            FormatText = formatText;
+            FormatImageIndex = formatImageIndex;
+            FormatResultPosition = (CustomIndicatorFormatResultPosition)formatResultPosition;
+        }
+
         public ConditionTypeEnum ConditionType { get; set; }
         public string ConditionValue1 { get; set; }
         public string ConditionValue2 { get; set; }

@@ -482,6 +482,38 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			}
 		}
 
+		// The places in what CreateDropDownGrid returns: the grid, then its vertical scrollbar.
+		public const int GRID_LOC = 1;
+		public const int GRID_VERTICAL_LOC = 2;
+		public const int GRID_VERTICAL_SCROLL_LOC = 2;
+
+		/// <summary>
+		/// A panel to host the grid and its scrollbar; with ClipDrawings off, it paints beneath its
+		/// children rather than clipping them out.
+		/// </summary>
+		public class ToolStripPanelAlt : Panel
+		{
+			private bool _clipDrawings = true;
+
+			public bool ClipDrawings
+			{
+				get { return _clipDrawings; }
+				set { _clipDrawings = value; if (IsHandleCreated) RecreateHandle(); }
+			}
+
+			protected override CreateParams CreateParams
+			{
+				get
+				{
+					const int WS_CLIPCHILDREN = 0x02000000;
+					CreateParams createParams = base.CreateParams;
+					if (!_clipDrawings)
+						createParams.Style &= ~WS_CLIPCHILDREN;
+					return createParams;
+				}
+			}
+		}
+
 		public static Control[] CreateDropDownGrid(clsGridGroupInfo info, bool enableFavBar = true)
 		{
 			TechnicalDrawingGridDropDownControl technicalDrawingGridDropDownControl = new TechnicalDrawingGridDropDownControl(info);

@@ -363,6 +363,75 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
             this.components = new Container();
             this.AutoScaleMode = AutoScaleMode.Font;
         }
+
+        /// <summary>
+        /// The dividends chart above, and below it the "Corporate Actions" title over the grid,
+        /// with the loading panel over both.
+        /// </summary>
+        private void InitDesigner()
+        {
+            pnlLoadingContent = new FenvoVo.CustomControls.CustomLoadingPanel();
+            dataContentSplitContainer = new SplitContainer();
+            dividendsControl = new CompanyDividendsControl();
+            pnlGridContent = new Panel();
+            lblCorporateActions = new FenvoVo.CustomControls.CustomLabel();
+            gridCorporateActions = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            dataContentSplitContainer.Panel1.SuspendLayout();
+            dataContentSplitContainer.Panel2.SuspendLayout();
+            ((ISupportInitialize)gridCorporateActions).BeginInit();
+            SuspendLayout();
+
+            pnlLoadingContent.Dock = DockStyle.Fill;
+
+            dataContentSplitContainer.Dock = DockStyle.Fill;
+            dataContentSplitContainer.Location = new Point(0, 0);
+            dataContentSplitContainer.Orientation = Orientation.Horizontal;
+            dataContentSplitContainer.Panel1.BackColor = ObtaRia.Main.CurrentTheme.CompanyTradeSummary_BarChart_BackColor;
+            dataContentSplitContainer.Panel2.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
+            dataContentSplitContainer.Size = new Size(611, 515);
+            dataContentSplitContainer.IsSplitterFixed = true;
+
+            dividendsControl.Dock = DockStyle.Top;
+
+            pnlGridContent.Dock = DockStyle.Fill;
+            pnlGridContent.SizeChanged += PnlGridContent_SizeChanged;
+
+            lblCorporateActions.BackColor = Color.Transparent;
+            lblCorporateActions.TextAlign = ContentAlignment.MiddleLeft;
+            lblCorporateActions.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Corporate Actions");
+            lblCorporateActions.NonResizableFont = true;
+            lblCorporateActions.SetFont(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
+            lblCorporateActions.Location = new Point(10, 5);
+            lblCorporateActions.Size = new Size(200, 25);
+
+            gridCorporateActions.Location = new Point(0, lblCorporateActions.Bottom + 5);
+            gridCorporateActions.Size = new Size(611, 200);
+            gridCorporateActions.SelectionMode = EvteRio.Windows.iGridLib.iGSelectionMode.One;
+            gridCorporateActions.RowHeader.Visible = false;
+            gridCorporateActions.FollowGlobalSettings = false;
+            gridCorporateActions.NonResizableFont = true;
+            gridCorporateActions.Header.BackColor = Color.Transparent;
+            gridCorporateActions.CellDynamicFormatting += CorporateActionsGrid_CellDynamicFormatting;
+            gridCorporateActions.Resize += CorporateActionsGrid_Resize;
+            gridCorporateActions.ColHdrClick += CorporateActionsGrid_ColHdrClick;
+            gridCorporateActions.BeforeContentsSorted += CorporateActionsGrid_BeforeContentsSorted;
+            gridCorporateActions.AfterContentsSorted += CorporateActionsGrid_AfterContentsSorted;
+            gridCorporateActions.ExportedCellInfoRequested += GridCorporateActions_ExportedCellInfoRequested;
+
+            pnlGridContent.Controls.Add(lblCorporateActions);
+            pnlGridContent.Controls.Add(gridCorporateActions);
+            dataContentSplitContainer.Panel1.Controls.Add(dividendsControl);
+            dataContentSplitContainer.Panel2.Controls.Add(pnlGridContent);
+            dataContentSplitContainer.SplitterDistance = dividendsControl.Height;
+
+            Controls.Add(pnlLoadingContent);
+            Controls.Add(dataContentSplitContainer);
+            dataContentSplitContainer.Panel1.ResumeLayout(false);
+            dataContentSplitContainer.Panel2.ResumeLayout(false);
+            dataContentSplitContainer.ResumeLayout(false);
+            ((ISupportInitialize)gridCorporateActions).EndInit();
+            ResumeLayout(false);
+        }
         #endregion
     }
 }
