@@ -13,7 +13,7 @@ namespace Common
         /// <summary>
         /// A rounded rectangle inside rect, moved in by inset on every side.
         /// </summary>
-        public static GraphicsPath RoundedRectangle(Rectangle rect, int radius, int inset)
+        public static GraphicsPath RoundedRectangle(this Rectangle rect, int radius, int inset)
         {
             rect.Inflate(-inset, -inset);
             return RoundedRectangle(rect, radius);

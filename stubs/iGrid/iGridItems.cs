@@ -224,6 +224,13 @@ namespace EvteRio.Windows.iGridLib.Collections
                 RemoveAt(items.Count - 1);
         }
 
+        /// <summary>Removes count columns from index on.</summary>
+        public void RemoveRange(int index, int count)
+        {
+            for (int i = 0; i < count; i++)
+                RemoveAt(index);
+        }
+
         public bool KeyExists(string key)
         {
             return IndexOfKey(key) >= 0;
@@ -289,6 +296,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public Color ForeColor = Color.Empty;
         public Font Font;
         public iGContentAlignment TextAlign = iGContentAlignment.NotSet;
+        public iGContentAlignment ImageAlign = iGContentAlignment.NotSet;
         public int SpanRows = 1;
         public int SpanCols = 1;
 

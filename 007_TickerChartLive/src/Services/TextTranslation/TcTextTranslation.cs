@@ -52,6 +52,12 @@ namespace TickerChartLive.Services.TextTranslation
         {
             return text;
         }
+
+        /// <summary>The language part of the community portal's links: "ar" in Arabic, otherwise "en".</summary>
+        public static string GetTranslatableCultureNameForUrl()
+        {
+            return GlobalFlags.IsArabic ? "ar" : "en";
+        }
     }
 }
 

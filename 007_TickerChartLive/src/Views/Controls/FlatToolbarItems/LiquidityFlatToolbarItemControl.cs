@@ -4,6 +4,7 @@ using FenvoVo.Menu.Toolbar;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Views.Controls.MarketSummary;
 using ObtaRia;
+using GlobalStaticRepository = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.FlatToolbarItems
 {

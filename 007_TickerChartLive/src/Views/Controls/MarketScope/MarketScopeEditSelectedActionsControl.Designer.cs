@@ -29,6 +29,7 @@ namespace TickerChartLive.Views.Controls.MarketScope
 		internal CustomListBox lstSelectedActions;
 		internal CustomListBox lstAvailableActions;
 		private Container components;
+		private readonly ProfilerControl mobjProfilerControl = new ProfilerControl();
 		public MarketScopeEditSelectedActionsControl(clsMarketScopeProperties properties)
 		{
 			mobjProfilerControl.PrintCurrentStackTrace();

@@ -14,6 +14,7 @@ namespace TickerChartLive.Views.Controls.MarketScope
 		private CustomCheckBox CheckChecked;
 		//Required by the Windows Form Designer
 		private System.ComponentModel.IContainer components;
+		private readonly ProfilerControl mobjProfilerControl = new ProfilerControl();
 		public MarketScopeGeneralSettingsControl(clsMarketScopeProperties Properties)
 		{
 			mobjProfilerControl.PrintCurrentStackTrace();
