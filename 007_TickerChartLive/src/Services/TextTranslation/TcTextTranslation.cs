@@ -68,6 +68,10 @@ namespace TickerChartLive.Services.TextTranslation
         public static string ArabizingFormText(int textID)
         {
             return TextTranslationService.ArabizeString(textID);
+        /// <summary>The language part of the community portal's links: "ar" in Arabic, otherwise "en".</summary>
+        public static string GetTranslatableCultureNameForUrl()
+        {
+            return GlobalFlags.IsArabic ? "ar" : "en";
         }
     }
 }
