@@ -236,7 +236,7 @@ namespace Common
         _General_Additional_54x = chart_comparison,
         Media_Type_Instant_Liquidity = 66,
         IndexAnalysisScreen = 67,
-        DATA_MarketPreOpen = 68
+        DATA_MarketPreOpen = 68,
         AlertList = AlertsCenter
     }
 }

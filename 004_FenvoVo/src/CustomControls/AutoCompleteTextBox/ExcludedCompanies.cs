@@ -28,7 +28,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         CompaniesOrShareHolders = 8192,
         NonMarketCompanies = 16384,
         ExcludeActions = 32768,
-        FilteredByWatchlist = 65536
+        FilteredByWatchlist = 65536,
         CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }

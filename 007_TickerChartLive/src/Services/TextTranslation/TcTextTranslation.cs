@@ -68,6 +68,8 @@ namespace TickerChartLive.Services.TextTranslation
         public static string ArabizingFormText(int textID)
         {
             return TextTranslationService.ArabizeString(textID);
+        }
+
         /// <summary>The language part of the community portal's links: "ar" in Arabic, otherwise "en".</summary>
         public static string GetTranslatableCultureNameForUrl()
         {
