@@ -8,6 +8,16 @@ namespace Common
     public static partial class DrawingUtils
     {
         /// <summary>
+        /// The rectangle with its location and size multiplied by the screen's scaling factor,
+        /// e.g. 1920 x 1080 at 125% gives 2400 x 1350.
+        /// </summary>
+        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
+        {
+            float factor = Win32Functions.Helpers.GetScreenScalingFactor(screen);
+            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
+        }
+
+        /// <summary>
         /// The image drawn into a new bitmap of the given size on the given back colour, scaled to
         /// fit whole inside it with its proportions kept, and centred.
         /// </summary>
@@ -43,17 +53,19 @@ namespace Common
         }
 
         /// <summary>
-        /// The rectangle, given in units of 96 dots per inch, in the pixels of the screen's
-        /// display scale (the system's dots per inch).
+        /// The image drawn into a new bitmap of the given height, its width scaled to keep the
+        /// image's proportions.
         /// </summary>
-        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
+        public static Image ScaleImageToCertainHeight(Image image, int height)
         {
-            float factor;
-            using (Graphics g = Graphics.FromHwnd(System.IntPtr.Zero))
+            int width = System.Math.Max(1, (int)System.Math.Round((double)image.Width * height / image.Height));
+            Bitmap result = new Bitmap(width, System.Math.Max(1, height));
+            using (Graphics g = Graphics.FromImage(result))
             {
-                factor = g.DpiX / 96f;
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, 0, 0, result.Width, result.Height);
             }
-            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
+            return result;
         }
 
         /// <summary>

@@ -259,6 +259,12 @@ namespace EvteRio.Windows.iGridLib
             RowIndex = rowIndex;
             ColIndex = colIndex;
         }
+
+        // The first and the last cell of the selection: a click selects one cell, so both are that cell.
+        public int RowIndex1 { get { return RowIndex; } }
+        public int ColIndex1 { get { return ColIndex; } }
+        public int RowIndex2 { get { return RowIndex; } }
+        public int ColIndex2 { get { return ColIndex; } }
     }
 
     /// <summary>A mouse button went down on a row's header.</summary>
@@ -556,6 +562,7 @@ namespace EvteRio.Windows.iGridLib
     public delegate void iGShowToolTip(object sender, iGToolTip e);
     public delegate void iGCellDynamicFormattingEventHandler(object sender, iGCellDynamicFormattingEventArgs e);
     public delegate void iGCustomDrawCellEventHandler(object sender, iGCustomDrawCellEventArgs e);
+    public delegate void iGCustomDrawColHdrEventHandler(object sender, iGCustomDrawColHdrEventArgs e);
     public delegate void iGCustomDrawCellGetWidthEventHandler(object sender, iGCustomDrawCellGetWidthEventArgs e);
     public delegate void iGCellMouseDownEventHandler(object sender, iGCellMouseDownEventArgs e);
     public delegate void iGCellMouseUpEventHandler(object sender, iGCellMouseUpEventArgs e);

@@ -13,6 +13,12 @@ namespace FenvoVo.CustomControls
         Info = NotClickable,
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
-        Standard = NotClickable
+        Standard = NotClickable,
+        Information = Info,
+        WarningMessageType_Failure = NotClickable,
+        Normal = NotClickable,
+        InfoMessage = 3,
+        AlertWarning = 4,
+        FeatureNotAvailable = 5
     }
 }

@@ -9,6 +9,9 @@ namespace Common.MarketDepth
 		ByOrders,
 		Equity_Stock = ByPrice,
 		MarketDepth = 2,
-		UnderlyingMarketDepth = 3
+		UnderlyingMarketDepth = 3,
+		PRICE = ByPrice,
+		ORDER = ByOrders,
+		MarketDepthByPrice = 2
 	}
 }

@@ -9,6 +9,7 @@ namespace TickerChartLive.Services.FinancialColumn
 		FinancialColumnsOnly = 17,
 		Local = NonSecuredFinancialColumns,
 		Global = SecuredFinancialColumns,
-		Shared = NonSecuredFinancialColumns
+		Shared = NonSecuredFinancialColumns,
+		MarketWatchColumns = 18
 	}
 }
