@@ -6,6 +6,8 @@ namespace TickerChartLive.Services.FinancialColumn
 		NonSecuredFinancialColumns = 4,
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
-		FinancialColumnsOnly = 17
+		FinancialColumnsOnly = 17,
+		ShowFrequentTab = 32,
+		ShowRareTab = 64
 	}
 }

@@ -7,7 +7,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       /// </summary>
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
-      NonSecuredStrategies = 5
+      NonSecuredStrategies = 5,
+      // The strategies that the server-side formulas can name: secured and non-secured.
+      UsedInServerSide = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies
    }
 
    /// <summary>

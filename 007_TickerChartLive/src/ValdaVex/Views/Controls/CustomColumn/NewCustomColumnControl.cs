@@ -42,6 +42,12 @@ namespace TickerChartLive.Views.Controls.CustomColumn
 
         private IContainer components;
 
+        // The custom column service names the name box, the formula editor and the conditional
+        // format switch so.
+        internal CustomTextBox txtName => txtEquationName;
+        internal CustomEquationAndOperationsCustomColumnControl technicalStrategyIndicatorFormulaTextboxV2 => customEquationAndOperationsCustomColumnControl;
+        internal CustomCheckBox radioBtnConditionalFormatSelect => chkAddConditionalFormat;
+
         #endregion
 
         /// <summary>

@@ -38,6 +38,12 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
         internal CustomButton btnAddConditionFormat;
         private IContainer components;
 
+        // The technical strategy service names the formula editor and the conditional format
+        // controls so.
+        internal TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsStrategyControl txtCustomeStrategy => equationControl;
+        internal CustomCheckBox cchConditionalFormatting => chkAddConditionalFormat;
+        internal CustomComboBox cmbConditionalFormatting => cmbConditionalFormat;
+
         public NewTechnicalStrategyControl()
         {
             try
