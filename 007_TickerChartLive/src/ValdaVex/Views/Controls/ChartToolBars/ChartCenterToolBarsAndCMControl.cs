@@ -23,6 +23,7 @@ using TickerChartLib;
 using TickerChartLib.TickerForm;
 using RalreVel.TickerDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing;
+using Main = ObtaRia.Main;
 namespace TickerChartLive.Views.Controls.ChartToolBars
 {
     public partial class ChartCenterToolBarsAndCMControl
