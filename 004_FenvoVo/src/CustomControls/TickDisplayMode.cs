@@ -19,7 +19,10 @@ namespace FenvoVo.CustomControls
         MouseHover = SelectedOnly,
         SmoothImage = SelectedOnly,
         Full = Always,
-        BottomRightCorner = Always
+        BottomRightCorner = Always,
+        Never = 3,
+        TextOnly = Never,
+        SelectedItem = 3
     }
 
 }

@@ -15,11 +15,20 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         HighlightMovement = 256,
         ExcludeInactiveCompanies = 512,
         UserOrganizations = 1024,
+        Markets = 2048,
+        Premium = 4096,
+        OTC = 8192,
         Indexes = ExcludeIndexes,
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
         DisabledCompanies = ExcludeInactiveCompanies,
+        Related = 2048,
+        IndicesAndFunds = 4096,
+        CompaniesOrShareHolders = 8192,
+        NonMarketCompanies = 16384,
+        ExcludeActions = 32768,
+        FilteredByWatchlist = 65536,
         CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }

@@ -7,6 +7,10 @@ namespace TickerChartLive.Services.FinancialColumn
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
 		FinancialColumnsOnly = 17,
+		Local = NonSecuredFinancialColumns,
+		Global = SecuredFinancialColumns,
+		Shared = NonSecuredFinancialColumns,
+		MarketWatchColumns = 18,
 		ShowFrequentTab = 32,
 		ShowRareTab = 64
 	}

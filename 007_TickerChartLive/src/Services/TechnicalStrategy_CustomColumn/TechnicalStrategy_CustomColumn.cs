@@ -8,8 +8,13 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
       NonSecuredStrategies = 5,
+      Local = NonSecuredTechnicalStrategies,
+      Global = SecuredTechnicalStrategies,
+      Shared = NonSecuredTechnicalStrategies,
+      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies,
+      PricingColumns = 6,
       // The strategies that the server-side formulas can name: secured and non-secured.
-      UsedInServerSide = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies
+      UsedInServerSide = AllStrategies
    }
 
    /// <summary>
@@ -19,6 +24,10 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
    public enum CustomColumnsIncludedType
    {
       SecuredCustomColumns = 2,
-      NonSecuredCustomColumns = 4
+      NonSecuredCustomColumns = 4,
+      Local = NonSecuredCustomColumns,
+      Global = SecuredCustomColumns,
+      Shared = NonSecuredCustomColumns,
+      PricingColumns = 5
    }
 }
