@@ -5,7 +5,7 @@ namespace ChartControl4
     /// </summary>
     public enum ChartControlDrawingType { Alerts, Drawings, Delayed, Trades, Publish }
 
-    public enum ChartCursor { Arrow, Default, Hand, Drag, Drawing, SizeNS = 5, Grab = Hand, OpenedHand = Hand, Link = Hand, Grabbing = Drag, ClosedHand = Drag, ChartResizingOrDragging = Drag, ArrowChartCursor = Arrow, Normal = Default, ZoomInChartCursor = Default, ChartDrawDrawings = Drawing }
+    public enum ChartCursor { Arrow, Default, Hand, Drag, Drawing, SizeNS = 5, Grab = Hand, OpenedHand = Hand, Link = Hand, Grabbing = Drag, ClosedHand = Drag, ChartResizingOrDragging = Drag, ArrowChartCursor = Arrow, Normal = Default, ZoomInChartCursor = Default, ChartDrawDrawings = Drawing, Pointer = Arrow }
 
     public enum DefaultApplyingMode { All, Colors, Parameters, HLines }
 

@@ -33,15 +33,9 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal FenvoVo.CustomControls.CustomColorPicker clrHeaderForeColor;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnApplyToDefault;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnApplyToAll;
-        // The grid format settings that the companies grid's format control reads and sets.
+        // The historical capital setting of the companies grid's format control.
         internal FenvoVo.CustomControls.CustomLabel lblHistoricalCapital;
         internal FenvoVo.CustomControls.CustomNumericUpDown HistoricalCapitalItem;
-        internal FenvoVo.CustomControls.ComboBox.CustomComboBox RowModeComboBox;
-        internal FenvoVo.CustomControls.CustomNumericUpDown RowHeightNud;
-        internal FenvoVo.CustomControls.CustomColorPicker SetButtonColor;
-        internal FenvoVo.CustomControls.CustomColorPicker ColorPickerSetButtonColor;
-        internal FenvoVo.CustomControls.CustomColorPicker SetTextColor;
-        internal FenvoVo.CustomControls.CustomButton.CustomButton btnRestoreToDefault => btn_Reset;
         private IContainer components;
 
         // The grid format panels name the restore button and the header colour pickers so.
@@ -49,6 +43,12 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal FenvoVo.CustomControls.CustomColorPicker Header_BackColor1 { get { return clrHeaderBackColor1; } }
         internal FenvoVo.CustomControls.CustomColorPicker Header_BackColor2 { get { return clrHeaderBackColor2; } }
         internal FenvoVo.CustomControls.CustomColorPicker Header_ForeColor { get { return clrHeaderForeColor; } }
+        // The companies grid's format control names the same settings so.
+        internal FenvoVo.CustomControls.ComboBox.CustomComboBox RowModeComboBox { get { return cboRowMode; } }
+        internal FenvoVo.CustomControls.CustomNumericUpDown RowHeightNud { get { return numRowHeight; } }
+        internal FenvoVo.CustomControls.CustomColorPicker SetButtonColor { get { return clrHeaderBackColor1; } }
+        internal FenvoVo.CustomControls.CustomColorPicker ColorPickerSetButtonColor { get { return clrHeaderBackColor2; } }
+        internal FenvoVo.CustomControls.CustomColorPicker SetTextColor { get { return clrHeaderForeColor; } }
 
         
         /// <summary>
@@ -320,8 +320,8 @@ namespace TickerChartLive.Views.Controls.BackTesting
         }
 
         /// <summary>
-        /// Builds the grid format settings under the fill option, one row each, in unscaled
-        /// pixels like InitDesigner.
+        /// Builds the historical capital row above the buttons, in unscaled pixels like
+        /// InitDesigner.
         /// </summary>
         private void InitGridFormatDesigner()
         {
@@ -329,17 +329,12 @@ namespace TickerChartLive.Views.Controls.BackTesting
             {
                 lblHistoricalCapital = new FenvoVo.CustomControls.CustomLabel();
                 HistoricalCapitalItem = new FenvoVo.CustomControls.CustomNumericUpDown();
-                RowModeComboBox = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
-                RowHeightNud = new FenvoVo.CustomControls.CustomNumericUpDown();
-                SetButtonColor = new FenvoVo.CustomControls.CustomColorPicker();
-                ColorPickerSetButtonColor = new FenvoVo.CustomControls.CustomColorPicker();
-                SetTextColor = new FenvoVo.CustomControls.CustomColorPicker();
 
                 SuspendLayout();
 
                 lblHistoricalCapital.AutoSize = true;
                 lblHistoricalCapital.BackColor = Color.Transparent;
-                lblHistoricalCapital.Location = new Point(16, 258);
+                lblHistoricalCapital.Location = new Point(19, 462);
                 lblHistoricalCapital.Name = "lblHistoricalCapital";
                 lblHistoricalCapital.Size = new Size(134, 18);
                 lblHistoricalCapital.Text = "Historical Capital :";
@@ -347,58 +342,15 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 lblHistoricalCapital.NonResizableFont = true;
 
                 HistoricalCapitalItem.BackColor = Color.Transparent;
-                HistoricalCapitalItem.Location = new Point(171, 258);
+                HistoricalCapitalItem.Location = new Point(171, 460);
                 HistoricalCapitalItem.MaxValue = new decimal(1000000000);
                 HistoricalCapitalItem.MinValue = new decimal(0);
                 HistoricalCapitalItem.Name = "HistoricalCapitalItem";
-                HistoricalCapitalItem.Size = new Size(100, 23);
+                HistoricalCapitalItem.Size = new Size(100, 22);
                 HistoricalCapitalItem.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-
-                RowModeComboBox.BackColor = Color.Transparent;
-                RowModeComboBox.Location = new Point(171, 294);
-                RowModeComboBox.Name = "RowModeComboBox";
-                RowModeComboBox.Size = new Size(190, 22);
-                RowModeComboBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                RowModeComboBox.NonResizableFont = true;
-                // Index 0 is RowMode off and index 1 is RowMode on.
-                RowModeComboBox.Items.Add(new Common.ExtendedComboBoxItem("Normal", "Normal"));
-                RowModeComboBox.Items.Add(new Common.ExtendedComboBoxItem("RowMode", "Row Mode"));
-                RowModeComboBox.SelectedIndex = 0;
-
-                RowHeightNud.BackColor = Color.Transparent;
-                RowHeightNud.Location = new Point(171, 330);
-                RowHeightNud.MaxValue = new decimal(100);
-                RowHeightNud.MinValue = new decimal(10);
-                RowHeightNud.Name = "RowHeightNud";
-                RowHeightNud.NumValue = new decimal(22);
-                RowHeightNud.Size = new Size(60, 23);
-                RowHeightNud.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-
-                SetButtonColor.Color = Color.White;
-                SetButtonColor.Location = new Point(171, 366);
-                SetButtonColor.Name = "SetButtonColor";
-                SetButtonColor.Size = new Size(80, 22);
-                SetButtonColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-
-                ColorPickerSetButtonColor.Color = Color.White;
-                ColorPickerSetButtonColor.Location = new Point(171, 402);
-                ColorPickerSetButtonColor.Name = "ColorPickerSetButtonColor";
-                ColorPickerSetButtonColor.Size = new Size(80, 22);
-                ColorPickerSetButtonColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-
-                SetTextColor.Color = Color.Black;
-                SetTextColor.Location = new Point(171, 438);
-                SetTextColor.Name = "SetTextColor";
-                SetTextColor.Size = new Size(80, 22);
-                SetTextColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
                 Controls.Add(lblHistoricalCapital);
                 Controls.Add(HistoricalCapitalItem);
-                Controls.Add(RowModeComboBox);
-                Controls.Add(RowHeightNud);
-                Controls.Add(SetButtonColor);
-                Controls.Add(ColorPickerSetButtonColor);
-                Controls.Add(SetTextColor);
                 ResumeLayout(false);
                 PerformLayout();
             }
