@@ -10,6 +10,7 @@ using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.FinancialStatements.FinancialData;
 using TickerChartLive_Properties;
+using static TickerChartLive.Services.FinancialStatements.TcValueConvertorService;
 using ObtaRia;
 
 namespace TickerChartLive.Services.FinancialStatements
