@@ -392,7 +392,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 		{
 		    // Logging the active login is fire-and-forget on a thread-pool thread, and its result
 		    // is ignored.
-		    new MethodInvoker(SeldaBexDataLoader.LogActiveLogin).BeginInvoke(null, null);
+		    new Func<string>(SeldaBexDataLoader.LogActiveLogin).BeginInvoke(null, null);
 
             ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.ConnectWithBroker = true;
 			BrokersController.RefreshChartScreenDockedWindows();
@@ -943,7 +943,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 				var cybenixUrlsJobject = JToken.Parse(result);
 
 				SeldaBexDataLoader.SeldaBexBaseUrl = ConversionUtils.ToString(cybenixUrlsJobject["BaseUrl"]);
-                SeldaBexDataLoader.SeldaBexTickerChartUserRequestUrl = ConversionUtils.ToString(cybenixUrlsJobject["TickerChartUserRequestUrl"]);
+                SeldaBexDataLoader.SeldaBexCalsaNorUserRequestUrl = ConversionUtils.ToString(cybenixUrlsJobject["TickerChartUserRequestUrl"]);
                 SeldaBexDataLoader.SeldaBexConnectionLoggingUrl = ConversionUtils.ToString(cybenixUrlsJobject["ConnectionLoggingUrl"]);
 				AuthorizationSessionService.Instance.CurrentServerDate = new CurrentServerDateInfo();
 				AuthorizationSessionService.Instance.CurrentServerDate.StringDate = ConversionUtils.ToString(cybenixUrlsJobject["TickerChartServerTime"]);
@@ -962,7 +962,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 		{
 			try
 			{
-				var result = SeldaBexDataLoader.GetTickerChartLoginInfoUsingCybenixAccount();
+				var result = SeldaBexDataLoader.GetCalsaNorLoginInfoUsingCybenixAccount();
 				if (result == null)
 					return false;
 
@@ -1575,7 +1575,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 			if (companyInfo == null)
 				return false;
 
-			if (companyInfo.IsIndex == true)
+			if (companyInfo.IsIndex == "T")
 				return false;
 			// Only non-index companies on the two configured market abbreviations can be traded.
 			// The comparison ignores case.
