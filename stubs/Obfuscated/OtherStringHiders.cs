@@ -191,6 +191,30 @@ public static class DictionaryManager
     }
 }
 
+// The import/export handler's hiders: MtlBaseImporter gives back the text it was handed,
+// MtlNopSte the number as text.
+public static class MtlBaseImporter
+{
+    public static class MetaDataFactory
+    {
+        public static string atE37PF(string text)
+        {
+            return text;
+        }
+    }
+}
+
+public static class MtlNopSte
+{
+    public static class MetaDataFactory
+    {
+        public static string GG0xRbmN4(int id)
+        {
+            return id.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+}
+
 // The keys live in the Nordevio dialogs' namespace: a global r would clash with the alias r
 // that other files declare.
 namespace TickerChartLive.Views.Dialogs.Trading.Nordevio

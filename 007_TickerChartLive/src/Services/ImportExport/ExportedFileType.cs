@@ -7,6 +7,8 @@ namespace TickerChartLive.Services.ImportExport
 		FinancialColumn,
 		TechnicalStrategy,
 		CustomColumn,
-		Filter
+		Filter,
+		TS = TechnicalStrategy,
+		CC = CustomColumn
 	}
 }
