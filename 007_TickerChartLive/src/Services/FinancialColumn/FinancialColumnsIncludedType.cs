@@ -10,6 +10,8 @@ namespace TickerChartLive.Services.FinancialColumn
 		Local = NonSecuredFinancialColumns,
 		Global = SecuredFinancialColumns,
 		Shared = NonSecuredFinancialColumns,
-		MarketWatchColumns = 18
+		MarketWatchColumns = 18,
+		ShowFrequentTab = 32,
+		ShowRareTab = 64
 	}
 }
