@@ -633,6 +633,16 @@ namespace EvteRio.Windows.iGridLib
             }
         }
 
+        public iGCustomDrawFlags CustomDrawFlags
+        {
+            get { return CellStyle.CustomDrawFlags; }
+            set
+            {
+                CellStyle.CustomDrawFlags = value;
+                Grid.Invalidate();
+            }
+        }
+
         /// <summary>Top of the row in the rows' area, counting the visible rows above it.</summary>
         public int Y
         {

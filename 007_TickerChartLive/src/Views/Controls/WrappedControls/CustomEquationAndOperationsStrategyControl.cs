@@ -36,6 +36,14 @@ namespace TickerChartLive.Views.Controls.WrappedControls
         /// The editor checks formulas through the strategy service, set for an exit or an entry
         /// formula before the editor is built.
         /// </summary>
+        /// <summary>
+        /// The editor of an entry formula.
+        /// </summary>
+        public CustomEquationAndOperationsStrategyControl()
+            : this(false)
+        {
+        }
+
         public CustomEquationAndOperationsStrategyControl(bool isBackTestingExitFormula)
             : base(StrategyCompilar(isBackTestingExitFormula))
         {

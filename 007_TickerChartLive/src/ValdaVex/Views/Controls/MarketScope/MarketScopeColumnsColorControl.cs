@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Controls.MarketScope
         public void GetProperties()
         {
             // This replaces the stored column settings with the editor's current ones.
-            marketScopeProperties.ColumnsSettings = this.editColumnsColorControl.mjc;
+            marketScopeProperties.ColumnsSettings = this.editColumnsColorControl.ColumnsSettings;
         }
 
         protected override void Dispose(bool disposing)

@@ -601,6 +601,53 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 			base.Dispose(disposing);
 		}
+		/// <summary>
+		/// Builds the reports grid, the loading panel shown over it while a request runs, and the
+		/// message shown when no report is found, and wires the grid's handlers.
+		/// </summary>
+		private void InitDesinger()
+		{
+			_gridData = new CustomGrid();
+			_loadingPanel = new CustomLoadingPanel();
+			warnningMessage = new WarningMessageControl(WarningMessageType.NoRecordsFoundForSelectedCriteria);
+			SuspendLayout();
+			//
+			// _gridData
+			//
+			_gridData.Dock = DockStyle.Fill;
+			_gridData.Name = "_gridData";
+			_gridData.SizeChanged += GridData_SizeChanged;
+			_gridData.CustomDrawCellForeground += GridData_CustomDrawCellForeground;
+			_gridData.CellDynamicFormatting += GridData_CellDynamicFormatting;
+			_gridData.CellMouseDown += GridData_CellMouseDown;
+			_gridData.CellMouseMove += GridData_CellMouseMove;
+			_gridData.CellMouseLeave += GridData_CellMouseLeave;
+			_gridData.KeyUp += GridData_KeyUp;
+			_gridData.MouseDown += GridData_MouseDown;
+			_gridData.ColHdrClick += GridData_ColHdrClick;
+			_gridData.BeforeContentsSorted += GridData_BeforeContentsSorted;
+			_gridData.AfterContentsSorted += GridData_AfterContentsSorted;
+			//
+			// _loadingPanel
+			//
+			_loadingPanel.Dock = DockStyle.Fill;
+			_loadingPanel.Name = "_loadingPanel";
+			_loadingPanel.Visible = false;
+			//
+			// warnningMessage
+			//
+			warnningMessage.Dock = DockStyle.Top;
+			warnningMessage.Name = "warnningMessage";
+			warnningMessage.Size = new Size(500, 30);
+			warnningMessage.Visible = false;
+			//
+			// MarketFinancialDataLatestFinancialReportsControl
+			//
+			Controls.Add(_gridData);
+			Controls.Add(warnningMessage);
+			Controls.Add(_loadingPanel);
+			ResumeLayout(false);
+		}
 		private void InitializeComponent() {
 			components = new System.ComponentModel.Container();
 			this.AutoScaleMode = AutoScaleMode.Font;
