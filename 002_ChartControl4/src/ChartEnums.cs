@@ -12,6 +12,12 @@ namespace ChartControl4
     public enum IndicatorSettings { UserSettings, DefaultSettings, DefaultSettingsWithoutChangingParameters, NoSettings }
 
     /// <summary>
+    /// Indicators added by number: comparing the company with its company index or its sector
+    /// index, both drawn by the comparison indicator.
+    /// </summary>
+    public enum IndicatorTypes { indCompareToCompanyIndex, indCompareToSectorIndex }
+
+    /// <summary>
     /// Raised with the alert behind a technical drawing when a smart order is requested from it.
     /// </summary>
     public delegate void TechnicalDrawingSmartOrderEventHandler(TickerChartLive_Properties.clsAlertInfo alertInfo, TechnicalDrawingSmartOrderEventArgs eventArgs);

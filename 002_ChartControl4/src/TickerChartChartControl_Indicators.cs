@@ -1040,6 +1040,21 @@ namespace ChartControl4
             return null;
         }
 
+        /// <summary>
+        /// An indicator given by its IndicatorTypes number: both comparisons are the comparison
+        /// indicator, whose window then picks the index to compare with.
+        /// </summary>
+        public FormulaArea AddIndicatorDetectAreaAndShowPropertiesWindows(int indicatorType)
+        {
+            switch ((IndicatorTypes)indicatorType)
+            {
+                case IndicatorTypes.indCompareToCompanyIndex:
+                case IndicatorTypes.indCompareToSectorIndex:
+                    return this.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
+            }
+            return null;
+        }
+
         public FormulaArea AddIndicatorDetectAreaAndShowPropertiesWindows(string indicatorName)
         {
             TickerChartLive_Properties.clsChartPersistor persistor = null;

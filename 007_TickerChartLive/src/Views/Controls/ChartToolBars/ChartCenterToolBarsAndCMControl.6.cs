@@ -110,7 +110,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             Point o_PointMouse = this.ovz.ActiveChartScreen.duc.ChartWinControl1.PointToClient(this.ovz.CurrentMousePosition);
             bool b_IsTick = false; RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject o_LastObject =
                 this.ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
-                o_PointMouse.Y, ref b_IsTick);
+                o_PointMouse.Y, out b_IsTick);
 
 
             this.ovy.ContextMenuChart._MBI_Add_Alert.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.Alert);

@@ -93,6 +93,8 @@ namespace TickerChartLive.Views.Screens.Chart
         public ChartControl4.TickerChartChartControl TickerChartChartControl1 => tickerChartControl;
         public ChartControl4.TickerChartChartControl TickerChartControl => tickerChartControl;
         public ChartControl4.TickerChartChartControl TickerChartControl1 => tickerChartControl;
+        // The chart's state (its symbol) is held by its chart control.
+        public ChartControl4.TickerChartChartControl ChartStateService => tickerChartControl;
         public ChartControl4.TickerChartChartControl TickerChartChartControl => tickerChartControl;
         public ChartControl4.TickerChartChartControl ChartView => tickerChartControl;
         public ChartControl4.TickerChartChartControl ChartControl => tickerChartControl;

@@ -137,7 +137,7 @@ namespace TickerChartLive.Views.Controls.Trading.ContextMenu
 
                 // Price is overwritten with the rounded, market-formatted text, so the order
                 // screens receive the rounded value.
-                Price = Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, dPrice, "0");
+                Price = global::Common.FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyInfo.Symbol, dPrice, "0");
                 
                 // Each text reads as action, company name and price, joined with " - ".
                 BuyItem.ItemText = string.Format("{0} {1} - {2}", BuyItemText, companyInfo.Name, Price);
