@@ -18,8 +18,11 @@ namespace FenvoVo.CustomControls
         TickAndText = Always,
         MouseHover = SelectedOnly,
         SmoothImage = SelectedOnly,
+        Full = Always,
+        BottomRightCorner = Always,
         Never = 3,
-        TextOnly = Never
+        TextOnly = Never,
+        SelectedItem = 3
     }
 
 }

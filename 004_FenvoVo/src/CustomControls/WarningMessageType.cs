@@ -15,6 +15,10 @@ namespace FenvoVo.CustomControls
         NoPublishedAnalysis = NotClickable,
         Standard = NotClickable,
         Information = Info,
-        WarningMessageType_Failure = NotClickable
+        WarningMessageType_Failure = NotClickable,
+        Normal = NotClickable,
+        InfoMessage = 3,
+        AlertWarning = 4,
+        FeatureNotAvailable = 5
     }
 }

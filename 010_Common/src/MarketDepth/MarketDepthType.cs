@@ -7,6 +7,11 @@ namespace Common.MarketDepth
 	{
 		ByPrice,
 		ByOrders,
-		Equity_Stock = ByPrice
+		Equity_Stock = ByPrice,
+		MarketDepth = 2,
+		UnderlyingMarketDepth = 3,
+		PRICE = ByPrice,
+		ORDER = ByOrders,
+		MarketDepthByPrice = 2
 	}
 }

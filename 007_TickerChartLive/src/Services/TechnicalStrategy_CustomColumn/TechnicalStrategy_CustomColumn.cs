@@ -7,7 +7,12 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       /// </summary>
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
-      NonSecuredStrategies = 5
+      NonSecuredStrategies = 5,
+      Local = NonSecuredTechnicalStrategies,
+      Global = SecuredTechnicalStrategies,
+      Shared = NonSecuredTechnicalStrategies,
+      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies,
+      PricingColumns = 6
    }
 
    /// <summary>
@@ -17,6 +22,10 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
    public enum CustomColumnsIncludedType
    {
       SecuredCustomColumns = 2,
-      NonSecuredCustomColumns = 4
+      NonSecuredCustomColumns = 4,
+      Local = NonSecuredCustomColumns,
+      Global = SecuredCustomColumns,
+      Shared = NonSecuredCustomColumns,
+      PricingColumns = 5
    }
 }
