@@ -27,6 +27,11 @@ namespace Common
         /// side, along the bottom, up the right side and back along the top, with the tail's three
         /// points on its side.
         /// </summary>
+        public static GraphicsPath AddTailToRectangle(Rectangle rect, float tailSize, TailLocation tailLocation)
+        {
+            return AddTailToRectangle(rect, (int)System.Math.Round(tailSize), tailLocation);
+        }
+
         public static GraphicsPath AddTailToRectangle(Rectangle rect, int tailSize, TailLocation tailLocation)
         {
             int centerX = rect.Left + rect.Width / 2;

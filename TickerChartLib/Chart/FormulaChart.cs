@@ -282,6 +282,12 @@ namespace TickerChartLib
             return new PointF(IndexToX(DateToIndex(oaDate)), area.AxisY.CalcY(value));
         }
 
+        /// <summary>The same, for the area of the given AreaID and a date given as an OLE date.</summary>
+        public PointF GetPointAt(string areaId, double oaDate, string fromDataCycle, double value)
+        {
+            return GetPointAt(Areas[areaId], DateTime.FromOADate(oaDate), fromDataCycle, value);
+        }
+
         /// <summary>The date of this chart's bar that holds a date of a chart of another data cycle.</summary>
         public double GetMappedCandleDate(double oaDate, string fromDataCycle)
         {

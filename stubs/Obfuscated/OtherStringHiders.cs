@@ -163,3 +163,12 @@ public static class CommonSR
     public static readonly string SendButtonText3 = "SendButtonText3";
     public static readonly string OpenSmartOrderDialogTitle = "OpenSmartOrderDialogTitle";
 }
+
+// GlobalCode.EnsureStaticCLassInit() is a call the chart order markers make first in their
+// constructors, as the integrity calls are; it does nothing.
+public static class GlobalCode
+{
+    public static void EnsureStaticCLassInit()
+    {
+    }
+}

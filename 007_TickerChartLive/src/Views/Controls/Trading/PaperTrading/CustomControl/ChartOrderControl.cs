@@ -761,7 +761,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
                     // Example: last price 12, average 10, quantity 100 gives 200. A falling price
                     // gives a negative value.
                     double totalNumber = this.Quantity * diff;
-                    text = DataProvider.DataProvider.Instance.ToStringFormattedAccordingToMarket(this.ChartControl.CompanySymbol, totalNumber, "");
+                    text = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.ChartControl.CompanySymbol, totalNumber, "");
                     font = this.NumbersFont;
                 }
             }
