@@ -29,6 +29,12 @@ namespace TickerChartLive.Services.Localization
             return GetStringOrDefault(key, key);
         }
 
+        /// <summary>The text stored under the key, or the key itself.</summary>
+        public static string GetLocalizedWord(string key)
+        {
+            return Instance.Translate(key);
+        }
+
         public static string GetStringOrDefault(string key, string defaultText)
         {
             string text;

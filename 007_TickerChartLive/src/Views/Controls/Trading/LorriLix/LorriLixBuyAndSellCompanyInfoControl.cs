@@ -4,6 +4,7 @@ using TickerChartLive.Services.Trading;
 using Common;
 using Common.ServerLogger;
 using ObtaRia;
+using LanguageManager = TickerChartLive.Services.Localization.Localization;
 
 namespace TickerChartLive.Views.Controls.Trading.LorriLix
 {
