@@ -95,7 +95,11 @@ namespace Common
             TickerChartCalc = GenericTypographic,
             Rtl = DEFAULT,
             IGrid = DEFAULT,
-            NewLineEllipsis = Ellipsis
+            NewLineEllipsis = Ellipsis,
+            Common = CommonText,
+            NoFormatMeasure_Fit = 38,
+            Symbols = 39,
+            DrawCustomGridCell = IGrid
         }
 
         /// <summary>

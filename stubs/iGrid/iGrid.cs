@@ -72,6 +72,8 @@ namespace EvteRio.Windows.iGridLib
         public Color CellCtrlBackColor = SystemColors.Window;
         public bool ColorizeRowLevelIndent;
         public bool StaySorted;
+        /// <summary>When set, Sort keeps every row under its parent (the nearest row above it with a lower level).</summary>
+        public bool SortByLevels;
         public bool AutoResizeCols;
         public bool ProcessEnter;
         public bool ProcessTab;
@@ -89,6 +91,8 @@ namespace EvteRio.Windows.iGridLib
         public event iGCustomDrawCellEventHandler CustomDrawCellBackground;
         public event iGCustomDrawCellEventHandler CustomDrawCellForeground;
         public event iGCustomDrawCellGetWidthEventHandler CustomDrawCellGetWidth;
+        public event iGCustomDrawColHdrEventHandler CustomDrawColHdrBackground;
+        public event iGCustomDrawColHdrEventHandler CustomDrawColHdrForeground;
         public event iGCellMouseDownEventHandler CellMouseDown;
         public event iGCellMouseUpEventHandler CellMouseUp;
         public event iGCellMouseMoveEventHandler CellMouseMove;
@@ -244,6 +248,11 @@ namespace EvteRio.Windows.iGridLib
         {
             get { return curCell == null ? null : curCell.Row; }
             set { CurCell = value == null ? null : value.Cells[cols.Count > 0 ? 0 : -1]; }
+        }
+
+        public void SetCurRow(int rowIndex)
+        {
+            CurRow = rows[rowIndex];
         }
 
         public IList<iGRow> SelectedRows { get { return selectedRows.AsReadOnly(); } }
@@ -613,6 +622,28 @@ namespace EvteRio.Windows.iGridLib
         #endregion
 
         #region Sorting
+        /// <summary>Orders the rows of one level among themselves; each row keeps the rows below it
+        /// with a higher level (its children) right after it, sorted the same way.</summary>
+        static List<iGRow> SortSiblings(List<iGRow> block, Comparison<iGRow> comparison)
+        {
+            if (block.Count == 0) return block;
+            int level = block[0].Level;
+            List<List<iGRow>> subtrees = new List<List<iGRow>>();
+            foreach (iGRow row in block)
+            {
+                if (row.Level <= level) subtrees.Add(new List<iGRow> { row });
+                else subtrees[subtrees.Count - 1].Add(row);
+            }
+            subtrees.Sort(delegate (List<iGRow> a, List<iGRow> b) { return comparison(a[0], b[0]); });
+            List<iGRow> result = new List<iGRow>();
+            foreach (List<iGRow> subtree in subtrees)
+            {
+                result.Add(subtree[0]);
+                result.AddRange(SortSiblings(subtree.GetRange(1, subtree.Count - 1), comparison));
+            }
+            return result;
+        }
+
         /// <summary>Sorts the rows by the columns of the sort object; equal rows keep their order.</summary>
         public void Sort()
         {
@@ -622,7 +653,7 @@ namespace EvteRio.Windows.iGridLib
             Dictionary<iGRow, int> oldIndex = new Dictionary<iGRow, int>();
             foreach (iGRow row in sorted)
                 oldIndex[row] = row.Index;
-            sorted.Sort(delegate (iGRow a, iGRow b)
+            Comparison<iGRow> comparison = delegate (iGRow a, iGRow b)
             {
                 foreach (iGSortItem item in sortObject)
                 {
@@ -630,7 +661,11 @@ namespace EvteRio.Windows.iGridLib
                     if (result != 0) return item.SortOrder == iGSortOrder.Descending ? -result : result;
                 }
                 return oldIndex[a].CompareTo(oldIndex[b]);
-            });
+            };
+            if (SortByLevels)
+                sorted = SortSiblings(sorted, comparison);
+            else
+                sorted.Sort(comparison);
             rows.items.Clear();
             rows.items.AddRange(sorted);
             rows.Reindex();
@@ -846,7 +881,7 @@ namespace EvteRio.Windows.iGridLib
                 }
             Rectangle textBounds = Rectangle.Inflate(bounds, -3, 0);
             int position = sortObject.IndexOf(colIndex);
-            if (drawSortInfo && hdr.SortInfoVisible && position >= 0 && textBounds.Width > 12)
+            if (drawSortInfo && hdr.SortInfoVisible != iGBool.False && position >= 0 && textBounds.Width > 12)
             {
                 iGSortOrder order = sortObject[position].SortOrder;
                 int cx = textBounds.Right - 5, cy = y + height / 2;
@@ -862,10 +897,13 @@ namespace EvteRio.Windows.iGridLib
             Font font = style.Font ?? header.Font ?? GetCellFontFromStyles(-1, colIndex, null, null, style, true);
             iGContentAlignment align = hdr.TextAlign != iGContentAlignment.NotSet ? hdr.TextAlign : style.TextAlign == iGContentAlignment.NotSet ? iGContentAlignment.MiddleLeft : style.TextAlign;
             string text = Convert.ToString(hdr.Value);
-            if (string.IsNullOrEmpty(text) || textBounds.Width <= 0) return;
-            using (StringFormat format = CreateStringFormat(align, style.TextTrimming))
-            using (Brush brush = new SolidBrush(fore))
-                g.DrawString(text, font, brush, textBounds, format);
+            if (!string.IsNullOrEmpty(text) && textBounds.Width > 0)
+                using (StringFormat format = CreateStringFormat(align, style.TextTrimming))
+                using (Brush brush = new SolidBrush(fore))
+                    g.DrawString(text, font, brush, textBounds, format);
+            iGCustomDrawColHdrEventHandler foreground = CustomDrawColHdrForeground;
+            if (foreground != null && !isPrinting)
+                foreground(this, new iGCustomDrawColHdrEventArgs(g, bounds, rowIndex, colIndex));
         }
 
         /// <summary>Draws the row header cell of a row.</summary>
@@ -937,6 +975,9 @@ namespace EvteRio.Windows.iGridLib
 
         protected virtual void OnCustomDrawColHdrBackground(iGCustomDrawColHdrEventArgs e)
         {
+            iGCustomDrawColHdrEventHandler handler = CustomDrawColHdrBackground;
+            if (handler != null)
+                handler(this, e);
         }
 
         protected virtual void OnCustomDrawRowHdrBackground(iGCustomDrawRowHdrBackgroundEventArgs e)

@@ -70,10 +70,26 @@ namespace FenvoVo.ToolTips
         FinancialMoreInfoToolTip = FinancialFieldFullMertic,
         StrategyActionTip = StrategyActions,
         BaseObjectImageTooTip = ChartBaseObjectToolTip,
+        CompanyAccumulatedLoss = CompanyAccumulatedLossToolTip,
+        DelayedCompanyAnnotation = DelayedCompanyToolTip,
+        ChartAnnnouncementsToolTip = ChartAnnouncementsToolTip,
+        SmartOrdersTextToolTip_Instance = SmartOrdersTextToolTip,
+        // The full-details control shows the published idea author tooltip.
+        Analysis_Full_Details_Ticket = PublishedIdeaAuthor,
+        HumanResourcesToolTip = CompanyHumanResourceDetails,
+        CompanyFinancialReportsToolTip = CompanyFinancialReportDetails,
+        PaperTradingOrder = PositionsAndOrdersTextToolTip,
+        StrategyPatternTip = StrategyActions,
         DisplayedOrderTooltipOnHover = OrderTotalSelectedQuantityByAskBidVolume,
         ChartOrderText = PositionsAndOrdersTextToolTip,
         OrdersOnChart = CustomTextToolTip,
         PaperTradingChart = CustomTextToolTip,
-        ChartPriceToolTip = CustomTextToolTip
+        ChartPriceToolTip = CustomTextToolTip,
+        InstantLiquidity = 50,
+        HistoricalLiquidity = 51,
+        DetailedQuote = 52,
+        UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
+        UnAuthorizedFeatureDialog_QuotesOnly = 54,
+        QuotesGridWithMarket = UserProfile + 1
     }
 }

@@ -8,7 +8,10 @@ namespace Common.MarketDepth
 		ByPrice,
 		ByOrders,
 		Equity_Stock = ByPrice,
+		MarketDepth = 2,
+		UnderlyingMarketDepth = 3,
 		PRICE = ByPrice,
-		ORDER = ByOrders
+		ORDER = ByOrders,
+		MarketDepthByPrice = 2
 	}
 }

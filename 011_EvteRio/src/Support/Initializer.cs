@@ -73,6 +73,42 @@ namespace EvteRio.Windows.iGridLib.Printing {
         ScreenView,
         
         Custom,
+
+        // The names that the screens of another version set; they print as the screen shows.
+        Pages = ScreenView,
+        Report = ScreenView,
+        Mixed = ScreenView,
+        Style2 = ScreenView,
+        Scale = ScreenView,
+        StretchAllPages = ScreenView,
+        FitCellsWidth = ScreenView,
+        Condition = ScreenView,
+        AutoSizeToFit = ScreenView,
+        Html = ScreenView,
+        
+        Excel = PlainView,
+        
+        PageStyle = ScreenView,
+        
+        Advanced = Custom,
+        
+        SizeToFit,
+        
+        FitWidth,
+        
+        ChildGridOrder,
+        ColorSingleLayout,
+        PageWidth,
+        OneColumn,
+        Visual,
+        Grid,
+        NoRowLines,
+        Better,
+        iGPrintAutoSize,
+        PrinterAndExport,
+        Simple,
+        ScrollAll,
+        iGPrintingStyleOffice2007Blue,
     }
     
     public enum iGPrintGroupBox {

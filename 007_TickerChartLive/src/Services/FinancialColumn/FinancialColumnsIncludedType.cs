@@ -6,6 +6,10 @@ namespace TickerChartLive.Services.FinancialColumn
 		NonSecuredFinancialColumns = 4,
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
-		FinancialColumnsOnly = 17
+		FinancialColumnsOnly = 17,
+		Local = NonSecuredFinancialColumns,
+		Global = SecuredFinancialColumns,
+		Shared = NonSecuredFinancialColumns,
+		MarketWatchColumns = 18
 	}
 }

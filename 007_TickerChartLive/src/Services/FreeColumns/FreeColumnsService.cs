@@ -28,6 +28,9 @@ namespace TickerChartLive.Services.FreeColumns
     /// </summary>
     public class FreeColumnsService : INameValidator
     {
+        // Streamer topics of the free columns: "FreeColumn.<id>".
+        public const string FreeColumnTopicMode = Common.Constants.FREE_COLUMNS_TOPIC_PARAM + ".";
+
         #region Data members
 
         /// <summary>
@@ -374,7 +377,7 @@ namespace TickerChartLive.Services.FreeColumns
         {
             // "&&" is folded into "&" before the non-word characters are replaced. For example, "A
             // && B " becomes "A & B" and then "A___B".
-            return caption.Trim().Replace("&&", "&").ReplaceNonWordCharsWithUnderScore();
+            return TextUtils.ReplaceNonWordCharsWithUnderScore(caption.Trim().Replace("&&", "&"));
         }
 
 
