@@ -252,3 +252,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         public static string kj() { return "kj"; }
     }
 }
+
+// GlobalCode.EnsureStaticCLassInit() is a call the chart order markers make first in their
+// constructors, as the integrity calls are; it does nothing.
+public static class GlobalCode
+{
+    public static void EnsureStaticCLassInit()
+    {
+    }
+}
