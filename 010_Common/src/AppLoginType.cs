@@ -45,6 +45,23 @@ namespace Common
 		SUBSCIBABLE = Subscribed,
 		WithSubscription = Subscribed,
 		MONTHLY_SUBSCRIPTION = Subscribed,
-		THREE_MONTHLY_SUBSCRIPTION = Subscribed
+		THREE_MONTHLY_SUBSCRIPTION = Subscribed,
+		Free = 65,
+		DelayedData = 66,
+		Paid = 67,
+		Retail = 68,
+		Pipit_Pro = 69,
+		Demo_Pro = 70,
+		Windows = 71,
+		NormalUser = Subscribed,
+		Normal = Subscribed,
+		NewDemo = 128,
+		IgniteUser = 256,
+		TickerChartURLPortocol = 512,
+		// A login with user name and password (MDI sets Registered for it).
+		UserName = Registered,
+		ProfessionalTrial = 1024,
+		CorporateTrial = 2048,
+		Personal_With_Trading = 4096
 	}
 }

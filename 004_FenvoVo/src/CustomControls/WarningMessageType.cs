@@ -13,6 +13,9 @@ namespace FenvoVo.CustomControls
         Info = NotClickable,
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
-        Standard = NotClickable
+        Standard = NotClickable,
+        Information = Info,
+        WarningMessageType_Failure = NotClickable,
+        Normal = NotClickable
     }
 }

@@ -37,6 +37,7 @@ namespace FenvoVo.ToolTips
         RightOfControl_OrBelow = Right,
         TopCenterToEachOther = TopCenterParent,
         TopCenterToOpposite = TopCenterParent,
+        None = 0,
         LeftTop = Left
     }
 

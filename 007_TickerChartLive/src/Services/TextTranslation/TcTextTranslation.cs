@@ -52,6 +52,23 @@ namespace TickerChartLive.Services.TextTranslation
         {
             return text;
         }
+
+        /// <summary>
+        /// A text given with the resource set it came from: the set holds the English texts
+        /// only, so the text is shown as it stands.
+        /// </summary>
+        public static string ArabizingFormText(string text, System.Resources.ResourceManager resourceManager)
+        {
+            return text;
+        }
+
+        /// <summary>
+        /// A text passed by its number alone.
+        /// </summary>
+        public static string ArabizingFormText(int textID)
+        {
+            return TextTranslationService.ArabizeString(textID);
+        }
     }
 }
 
@@ -66,8 +83,20 @@ public static class TextTranslationExtensions
         return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
     }
 
-    public static string ArabizingFormText(this string text, int textID)
+    public static string ArabizingFormText(this string text, int customID)
     {
-        return Common.ArabicSupport.ArabizingFormText(text, textID);
+        return Common.ArabicSupport.ArabizingFormText(text, customID);
     }
+
+    /// <summary>A text named by its key rather than its number: shown as it stands, as one without a number.</summary>
+    public static string ArabizingFormText(this string text, UITranslationType translationType)
+    {
+        return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(text);
+    }
+}
+
+/// <summary>How a text is looked up: NameText by its key.</summary>
+public enum UITranslationType
+{
+    NameText
 }
