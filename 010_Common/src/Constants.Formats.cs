@@ -6,5 +6,15 @@ namespace Common {
         /// details dialogs show them.
         /// </summary>
         public const string CompletDateAndTimeFormat = "yyyy/MM/dd  hh:mm tt";
+
+        /// <summary>
+        /// A price with thousands separated by commas and two decimals after the dot.
+        /// </summary>
+        public const string DotAndCommaSeparatorBlockFormat = "#,##0.00";
+
+        // The key of the "all tabs" choice of a properties dialog (ApplyPropertiesTo.AllTabs as
+        // text) and the title of a confirmation question.
+        public const string APPLY_TO_ALL_TABS = "AllTabs";
+        public const string CONFIRMATION = "Confirmation";
     }
 }

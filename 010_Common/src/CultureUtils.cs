@@ -30,3 +30,20 @@ namespace Common
         static CultureInfo dt;
     }
 }
+
+namespace Common
+{
+    /// <summary>
+    /// The culture that imported files are read in.
+    /// </summary>
+    public static class customFilesCulture
+    {
+        /// <summary>
+        /// Makes the current thread's string and number conversions culture-independent.
+        /// </summary>
+        public static void SetCustomCulture()
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = CultureUtils.AppInvariantCulture;
+        }
+    }
+}

@@ -31,6 +31,11 @@ namespace Common
             set { _ApplicationLanguage = value; }
         }
 
+        /// <summary>
+        /// The format a date alone is shown in.
+        /// </summary>
+        public const string DateFormat = "yyyy/MM/dd";
+
         public static bool IsArabic
         {
             get { return ApplicationLanguage == ApplicationLanguage.ARABIC; }

@@ -205,6 +205,9 @@ namespace Common
 
         [Description("tooltip-chart-setting")]
         TooltipChartSetting,
+
+        [Description("custom-markets")]
+        CustomMarkets,
         AddFilterAlertForm = filter_alert,
         ApplicationSettings_Themes = themes,
         GridColors = grid_colors,

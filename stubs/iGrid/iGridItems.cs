@@ -713,6 +713,12 @@ namespace EvteRio.Windows.iGridLib
             return row;
         }
 
+        public void AddRange(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Insert(items.Count);
+        }
+
         public iGRow Insert(int index)
         {
             iGRow row = new iGRow(grid);

@@ -8,6 +8,8 @@ namespace Common.Market
         Delayed = 2, // Company has annotation however it's market is delayed and the user doesn't have delayed access
         Favourite = 4,
         WithDetails = 8,
-        AnnotDelayed = Delayed
+        AnnotDelayed = Delayed,
+        Analysis = 32,
+        COMPANY_ANNOUNCEMENTS = 64
 	}
 }

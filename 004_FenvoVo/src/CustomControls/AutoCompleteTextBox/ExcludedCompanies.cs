@@ -19,6 +19,8 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
-        DisabledCompanies = ExcludeInactiveCompanies
+        DisabledCompanies = ExcludeInactiveCompanies,
+        INDEX = ExcludeIndexes,
+        NotAllowed = ExcludeUSANonSupportedCompanies
     }
 }

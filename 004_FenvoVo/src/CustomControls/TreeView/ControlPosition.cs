@@ -7,6 +7,7 @@ namespace FenvoVo.CustomControls.TreeView
     {
         Start,
         End,
-        Left = Start
+        Left = Start,
+        FirstLeft = Start
     }
 }
