@@ -334,6 +334,44 @@ namespace TickerChartLive.Views.Dialogs.Filter
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// The title label, the grid of uploaded filters under it and the Close button at the
+        /// bottom; the grid's handlers stripe the rows, draw and run the delete buttons.
+        /// </summary>
+        private void InitDesigner()
+        {
+            this.lblUploadedFilters = new CustomLabel();
+            this.customGrid = new CustomGrid();
+            this.btnClose = new CustomButton();
+            base.SuspendLayout();
+
+            this.lblUploadedFilters.AutoSize = true;
+            this.lblUploadedFilters.BackColor = Color.Transparent;
+            this.lblUploadedFilters.Location = new Point(12, 40);
+            this.lblUploadedFilters.Name = "lblUploadedFilters";
+            this.lblUploadedFilters.NonResizableFont = true;
+
+            this.customGrid.Location = new Point(12, 65);
+            this.customGrid.Name = "customGrid";
+            this.customGrid.Size = new Size(636, 150);
+            this.customGrid.CellDynamicFormatting += this.customGrid_CellDynamicFormatting;
+            this.customGrid.CellMouseDown += this.CustomGridOnCellMouseDown;
+            this.customGrid.CellMouseEnter += this.customGrid_CellMouseEnter;
+            this.customGrid.CellMouseLeave += this.customGrid_CellMouseLeave;
+            this.customGrid.CustomDrawCellForeground += this.customGrid_CustomDrawCellForeground;
+
+            this.btnClose.DialogResult = DialogResult.Cancel;
+            this.btnClose.Location = new Point(12, 225);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new Size(80, 28);
+            this.btnClose.NonResizableFont = true;
+
+            this.Controls.Add(this.lblUploadedFilters);
+            this.Controls.Add(this.customGrid);
+            this.Controls.Add(this.btnClose);
+            base.ResumeLayout(false);
+        }
+
         [DebuggerStepThrough()]
         private void InitializeComponent()
         {

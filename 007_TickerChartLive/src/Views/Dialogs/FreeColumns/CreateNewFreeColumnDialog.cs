@@ -152,6 +152,60 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             this.ClientSize = new System.Drawing.Size(503, 170);
         }
 
+        /// <summary>
+        /// The name row, the column type row and the Ok and Cancel buttons, top to bottom.
+        /// </summary>
+        private void InitDesigner()
+        {
+            _lblColumnName = new CustomLabel();
+            _txtColumnName = new CustomTextBox();
+            _columnTypeControl = new FreeColumnTypeControl();
+            _btnOk = new CustomButton();
+            _btnCancel = new CustomButton();
+            SuspendLayout();
+
+            _lblColumnName.AutoSize = true;
+            _lblColumnName.BackColor = System.Drawing.Color.Transparent;
+            _lblColumnName.Location = new System.Drawing.Point(12, 20);
+            _lblColumnName.Name = "_lblColumnName";
+            _lblColumnName.NonResizableFont = true;
+
+            _txtColumnName.Location = new System.Drawing.Point(130, 16);
+            _txtColumnName.Name = "_txtColumnName";
+            _txtColumnName.Size = new System.Drawing.Size(360, 24);
+            _txtColumnName.NonResizableFont = true;
+            _txtColumnName.TabIndex = 0;
+            _txtColumnName.TextChanged += TxtColumnName_TextChanged;
+
+            _columnTypeControl.Location = new System.Drawing.Point(12, 56);
+            _columnTypeControl.Name = "_columnTypeControl";
+            _columnTypeControl.Size = new System.Drawing.Size(478, 30);
+            _columnTypeControl.TabIndex = 1;
+
+            // Ok waits for a name (TxtColumnName_TextChanged enables it).
+            _btnOk.Enabled = false;
+            _btnOk.Location = new System.Drawing.Point(320, 128);
+            _btnOk.Name = "_btnOk";
+            _btnOk.Size = new System.Drawing.Size(80, 28);
+            _btnOk.NonResizableFont = true;
+            _btnOk.TabIndex = 2;
+            _btnOk.Click += BtnOk_Click;
+
+            _btnCancel.DialogResult = DialogResult.Cancel;
+            _btnCancel.Location = new System.Drawing.Point(410, 128);
+            _btnCancel.Name = "_btnCancel";
+            _btnCancel.Size = new System.Drawing.Size(80, 28);
+            _btnCancel.NonResizableFont = true;
+            _btnCancel.TabIndex = 3;
+
+            Controls.Add(_lblColumnName);
+            Controls.Add(_txtColumnName);
+            Controls.Add(_columnTypeControl);
+            Controls.Add(_btnOk);
+            Controls.Add(_btnCancel);
+            ResumeLayout(false);
+        }
+
         #endregion
     }
 }

@@ -283,6 +283,37 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             base.ClientSize = new Size(400, 400);
         }
 
+        /// <summary>
+        /// The tree of uploaded indicators in a panel filling the dialog above the Close button.
+        /// </summary>
+        private void InitDesigner()
+        {
+            this.pnlUploadedCustomIndicator = new CustomPanel();
+            this.ctvUploadedCustomIndicator = new CustomTreeView();
+            this.btnClose = new CustomButton();
+            this.SuspendLayout();
+
+            this.pnlUploadedCustomIndicator.BackColor = Color.Transparent;
+            this.pnlUploadedCustomIndicator.Location = new Point(10, 40);
+            this.pnlUploadedCustomIndicator.Name = "pnlUploadedCustomIndicator";
+            this.pnlUploadedCustomIndicator.Size = new Size(base.ClientSize.Width - 20, base.ClientSize.Height - 90);
+
+            this.ctvUploadedCustomIndicator.Dock = DockStyle.Fill;
+            this.ctvUploadedCustomIndicator.Name = "ctvUploadedCustomIndicator";
+            this.ctvUploadedCustomIndicator.Paint += this.ctvUploadedCustomIndicator_Paint;
+            this.pnlUploadedCustomIndicator.Controls.Add(this.ctvUploadedCustomIndicator);
+
+            this.btnClose.DialogResult = DialogResult.Cancel;
+            this.btnClose.Location = new Point(10, base.ClientSize.Height - 40);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new Size(80, 28);
+            this.btnClose.NonResizableFont = true;
+
+            this.Controls.Add(this.pnlUploadedCustomIndicator);
+            this.Controls.Add(this.btnClose);
+            this.ResumeLayout(false);
+        }
+
         #endregion
 
         internal CustomTreeView ctvUploadedCustomIndicator;

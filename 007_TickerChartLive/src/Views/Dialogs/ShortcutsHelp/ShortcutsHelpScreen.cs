@@ -64,6 +64,32 @@ namespace TickerChartLive.Views.Dialogs.ShortcutsHelp
 
             btnClose.Location = new Point(this.Width - btnClose.Width - btnClose.Location.X, btnClose.Location.Y);
         }
+
+        /// <summary>
+        /// The shortcut list fills the dialog above a row for the Close button.
+        /// </summary>
+        private void InitDesign()
+        {
+            _shortcutsContainerControl = new ShortcutsContainerControl();
+            btnClose = new CustomButton();
+            SuspendLayout();
+
+            _shortcutsContainerControl.Location = new Point(10, 40);
+            _shortcutsContainerControl.Name = "_shortcutsContainerControl";
+            _shortcutsContainerControl.Size = new Size(this.ClientSize.Width - 20, this.ClientSize.Height - 90);
+            _shortcutsContainerControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+
+            btnClose.Location = new Point(10, this.ClientSize.Height - 40);
+            btnClose.Name = "btnClose";
+            btnClose.Size = new Size(90, 28);
+            btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            btnClose.NonResizableFont = true;
+            btnClose.Click += (sender, e) => Close();
+
+            Controls.Add(_shortcutsContainerControl);
+            Controls.Add(btnClose);
+            ResumeLayout(false);
+        }
         #endregion
 
         private void Form_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
