@@ -22,6 +22,16 @@ namespace FenvoVo.CustomControls
         }
 
         /// <summary>
+        /// A box laid out right-to-left or not, showing the given text while it is empty.
+        /// </summary>
+        public CustomSearchTextBox(bool isRightToLeft, string defaultText)
+            : this()
+        {
+            RightToLeft = isRightToLeft ? RightToLeft.Yes : RightToLeft.No;
+            DefaultText = defaultText;
+        }
+
+        /// <summary>
         /// Reads and writes the inner text box directly, so the value can be the placeholder text
         /// when the box is empty and unfocused.
         /// </summary>

@@ -6,6 +6,8 @@ namespace TickerChartLive.Services.CloudWorkSpaces
 		// Shared by its owner with chosen subscribers, and shared with a whole market.
 		Public, Market,
 		// The values the access change request sends.
-		PublicAcessType = Public, PrivateAccessType = Private
+		PublicAcessType = Public, PrivateAccessType = Private,
+		// A workspace shared with its subscriber for reading only.
+		Read = 4
 	}
 }

@@ -152,14 +152,14 @@ namespace TickerChartLive.Services.ZenraNix
 
         #region Iml
 
-        public void Update(bool isFullUpdate, Form l_Caller, StatusChangedDelegate l_StatusChangedDelegate, RequestCancelledDelegate l_RequestCancelledDelegate, ErrorOccuredDelegate l_ErrorOccuredDelegate, ProcessingProgressDelegate l_ProcessingProgressDelegate, CompletedProgressDelegate l_CompletedProgressDelegate)
+        public void Update(bool updateAll, Form l_Caller, StatusChangedDelegate l_StatusChangedDelegate, RequestCancelledDelegate l_RequestCancelledDelegate, ErrorOccuredDelegate l_ErrorOccuredDelegate, ProcessingProgressDelegate l_ProcessingProgressDelegate, CompletedProgressDelegate l_CompletedProgressDelegate)
         {
             try
             {
                 // The update runs on a thread-pool thread through BeginInvoke. This method returns
                 // at once, and progress arrives through the delegates.
                 var async = new UpdateDataDelegate(UpdateData);
-                async.BeginInvoke(isFullUpdate, ref l_Caller, l_StatusChangedDelegate, l_RequestCancelledDelegate, l_ErrorOccuredDelegate, l_ProcessingProgressDelegate, l_CompletedProgressDelegate, null, null);
+                async.BeginInvoke(updateAll, ref l_Caller, l_StatusChangedDelegate, l_RequestCancelledDelegate, l_ErrorOccuredDelegate, l_ProcessingProgressDelegate, l_CompletedProgressDelegate, null, null);
             }
             catch (Exception ex)
             {

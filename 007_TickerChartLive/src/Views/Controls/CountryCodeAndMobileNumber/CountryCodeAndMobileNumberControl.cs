@@ -59,10 +59,11 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 				this.txtMobileNumber.Focus();
 			}
 		}
-		public CountryCodeAndMobileNumberControl(bool isSaudiNumberOnlyAllowed)
+		public CountryCodeAndMobileNumberControl(bool isSaudiNumberOnlyAllowed = false, bool showMobileDefaultText = true)
 		{
 			ModuleBootstrap.AppBootstrap.adtl();
 			this.isSaudiNumberOnly = isSaudiNumberOnlyAllowed;
+			this.showMobileDefaultText = showMobileDefaultText;
 			this.InitializeComponent();
 			this.InitDesign();
 			this.SetControlsText();
@@ -102,9 +103,12 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 			base.Controls.Add(this.txtMobileNumber);
 			base.ResumeLayout(false);
 		}
+		// False leaves the mobile box without its placeholder text.
+		private readonly bool showMobileDefaultText;
 		private void SetControlsText()
 		{
-			this.txtMobileNumber.DefaultText = TcTextTranslation.ArabizingFormText(ResponseText.StringDecoder.tE1kD1vbB(1216118423 >> 6 ^ 18987572), 16);
+			if (this.showMobileDefaultText)
+				this.txtMobileNumber.DefaultText = TcTextTranslation.ArabizingFormText(ResponseText.StringDecoder.tE1kD1vbB(1216118423 >> 6 ^ 18987572), 16);
 		}
 		private void UpdateLayout()
 		{

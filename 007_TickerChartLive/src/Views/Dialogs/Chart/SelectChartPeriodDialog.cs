@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
 		private static void SetAllowedPeriodSymbols()
 		{
 			_periodSymbolMapTable = new Dictionary<EnumPeriods, List<string>>();
-			foreach (PeriodInfo info in PeriodsProfile.Instance.GetChartPeriods())
+			foreach (PeriodInfo info in ChartPeriodsService.Instance.GetChartPeriods())
 			{
 				EnumPeriods enumPeriods = info.Period;
 				switch (enumPeriods)

@@ -25,6 +25,7 @@ using FenvoVo.Menu;
 using FenvoVo.Menu.FlatMenu;
 using FenvoVo.Menu.Toolbar;
 using FenvoVo.Menu.ContextMenu;
+using WorkspacesAccessTypes = TickerChartLive.Services.CloudWorkSpaces.WorkSpace_AccessType;
 
 
 namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces

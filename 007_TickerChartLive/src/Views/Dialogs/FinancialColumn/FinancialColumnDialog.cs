@@ -283,7 +283,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
         private void ApplyFinancialColumnToAllMarketWatches(bool isNew, bool isUpdated)
         {
             bool flag = false;
-            foreach (DockContent content in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.cew.Contents)
+            foreach (DockContent content in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.dockPanel.Contents)
             {
                 if (content is MarketWatchScreen)
                 {

@@ -486,7 +486,7 @@ namespace TickerChartLive.Views.Dialogs.MarketWatch
 
             if (_editSelectedColumns != null)
             {
-                if (!AvailableColumnsService.Instance.IsColumnsAuthorized(_editSelectedColumns.lol.GetVisibleColumns().ToList())
+                if (!AvailableColumnsService.Instance.IsColumnsAuthorized(_editSelectedColumns.editColumnsControl1.GetVisibleColumns().ToList())
                     && !AuthorizationService.Instance.IsAuthorized(FeatureType.MarketWatchColumns, out reason))
                 {
                     FeatureReleatedMessages.ShowUnAuthorizedMessage(FeatureType.MarketWatchColumns, this, reason);

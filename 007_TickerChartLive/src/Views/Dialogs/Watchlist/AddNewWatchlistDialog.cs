@@ -56,7 +56,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
 
             // Runs after SetControlsText and UpdateLayout, so the suggested name is set on the
             // final, mirrored layout.
-            _watchlistContainerControl.NameTextBoxControl.nameTextBox.Text =
+            _watchlistContainerControl.mTextBoxWatchlistName.Text =
                 WatchlistsService.Instance.InsureUniqueName(TcTextTranslation.ArabizingFormText(Caption.CAPTION_Label_Placeholder_NewWatchlist, 24));
 
             if (symbols != null)

@@ -314,8 +314,15 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
         /// </summary>
         public void PerformAutoLink(string symbol)
         {
+            // A screen embedded in the company center only follows; it sends nothing on.
+            if (CompanyCenterLinkingMode == ShowCompanyCenterLinkingMode.ReceiverOnly)
+            {
+                return;
+            }
             TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { this, symbol });
         }
+
+        public ShowCompanyCenterLinkingMode CompanyCenterLinkingMode { get; set; }
 
         /// <summary>
         /// Runs when the user moves to another row of the screen's grid: the screens linked to
