@@ -20,6 +20,18 @@ namespace Common
             }
         }
 
+        /// <summary>
+        /// Mirrors the children of the parent, and theirs in turn, down to the last level.
+        /// </summary>
+        public static void DeepMirror(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                MirrorControl(control, false);
+                DeepMirror(control);
+            }
+        }
+
         public static void MirrorChildren(Control parent)
         {
             foreach (Control control in parent.Controls)

@@ -97,6 +97,14 @@ namespace Common
         }
 
         /// <summary>
+        /// Draws the rounded outline of rect; NONE leaves out no edge.
+        /// </summary>
+        public static void DrawBorder(Graphics g, Rectangle rect, Color borderColor, int radius, RectangleEdgeFlagsEnum edgesLeftOut)
+        {
+            DrawBorder(g, rect, borderColor, radius, 0, 0, 0, 0);
+        }
+
+        /// <summary>
         /// A copy of the image with its opacity multiplied by opacity (0 transparent, 1 as it is).
         /// </summary>
         public static Image SetImageOpacity(Image image, float opacity)
@@ -127,5 +135,13 @@ namespace Common
         {
             return Math.Max(0, Math.Min(255, (int)Math.Round(value * factor)));
         }
+    }
+
+    /// <summary>
+    /// The edges of a rectangle that a border leaves out.
+    /// </summary>
+    public enum RectangleEdgeFlagsEnum
+    {
+        NONE = 0
     }
 }

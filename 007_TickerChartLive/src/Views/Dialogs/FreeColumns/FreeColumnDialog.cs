@@ -598,7 +598,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                     return;
                 List<FreeColumnInfo> exportedFreeColumns = new List<FreeColumnInfo>();
                 string initDir = String.Empty;
-                if (chooseFreeColumnExportingWayDialog.ExportingWay == ExportFreeColumnInfoWay.Current)
+                if (chooseFreeColumnExportingWayDialog.ExportingWay == FreeColumnExportingWay.CurrentFreeColumn)
                 {
                     FreeColumnInfo selectedFreeColumn = FreeColumnsService.Instance.GetFreeColumnInfo(this.SelectedFreeColumnID);
                     exportedFreeColumns.Add(selectedFreeColumn);

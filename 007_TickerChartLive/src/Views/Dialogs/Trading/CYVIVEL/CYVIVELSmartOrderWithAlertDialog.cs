@@ -525,7 +525,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             
             // The entered value is snapped to a multiple of the tick size, so typed or pasted
             // prices always land on a tradable tick.
-            decimal newValue = (decimal) NumberUtils.Instance.RoundAccordingToTickSize(
+            decimal newValue = (decimal) MarketRoundingManagementService.Instance.RoundAccordingToTickSize(
                 tickSize,
                 (double) this.newOrder_NumPriceSelector.numPriceSelector.NumValue
             );

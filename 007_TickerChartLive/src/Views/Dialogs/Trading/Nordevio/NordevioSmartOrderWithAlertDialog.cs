@@ -588,7 +588,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 
             // Rounds the typed or stepped value onto the tick grid of the band it now falls in;
             // the Step set just above makes the next spin move by that tick.
-            decimal newValue = (decimal)TickSizeRoundingService.Instance.RoundAccordingToTickSize(tickSize, (double)cmbTradeLot.numPriceSelector.NumValue);
+            decimal newValue = (decimal)MarketRoundingManagementService.Instance.RoundAccordingToTickSize(tickSize, (double)cmbTradeLot.numPriceSelector.NumValue);
 
             decimal priceStep = cmbTradeLot.numPriceSelector.Step; //Equals to the tick size.
             decimal lastTickSize = (decimal)MarketTickSize.Instance.GetTickSize(company.Market.Abrv, (double)lastNumPriceSelectorPrice); //We need to get the lastTickSize, to determine whether we are in a border.
