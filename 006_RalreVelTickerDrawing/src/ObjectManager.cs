@@ -34,6 +34,8 @@ namespace RalreVel.TickerDrawing
 		private Cursor whileDrawingCursor;
 		private Cursor drawingHoveringCursor;
 		private bool movedSinceMouseDown;
+		// The drawing under the mouse whose tooltip was asked for, if any.
+		private BaseObject hoveredObject;
 		#endregion
 
 		#region Events
@@ -43,6 +45,11 @@ namespace RalreVel.TickerDrawing
 		public event ObjectEventHandler AfterDelete;
 		public event ObjectClickedEventHandler ObjectClicked;
 		public event ApplyDefaultCursorRequestedEventHandler ApplyDefaultCursorRequested;
+		public event ObjectImageDoubleClickEventHandler ObjectImageDoubleClicked;
+		public event ObjectCreatedEventHandler ObjectCreated;
+		public event ObjectPropertiesUpdatedEventHandler ObjectPropertiesUpdated;
+		public event ShowObjectToolTipRequestedEventHandler ShowObjectToolTipRequested;
+		public event HideObjectToolTipRequestedEventHandler HideObjectToolTipRequested;
 		#endregion
 
 		#region Constructors
@@ -62,6 +69,7 @@ namespace RalreVel.TickerDrawing
 			canvas.MouseDown += Canvas_MouseDown;
 			canvas.MouseMove += Canvas_MouseMove;
 			canvas.MouseUp += Canvas_MouseUp;
+			canvas.MouseDoubleClick += Canvas_MouseDoubleClick;
 		}
 		#endregion
 
@@ -365,6 +373,30 @@ namespace RalreVel.TickerDrawing
 		}
 
 		/// <summary>
+		/// The top-most visible drawing at a screen point, or null; isOverlapped tells whether
+		/// another drawing lies under it at that point.
+		/// </summary>
+		public BaseObject GetObjectAt(float x, float y, ref bool isOverlapped)
+		{
+			BaseObject found = null;
+			isOverlapped = false;
+			for (int i = objects.Count - 1; i >= 0; i--)
+			{
+				BaseObject baseObject = objects[i];
+				if (baseObject.Visible && baseObject.Area != null && baseObject.InObject(x, y))
+				{
+					if (found != null)
+					{
+						isOverlapped = true;
+						break;
+					}
+					found = baseObject;
+				}
+			}
+			return found;
+		}
+
+		/// <summary>
 		/// Ends a drag: the drawing stays where it was dropped, or, when cancelled, goes back to
 		/// where the drag began.
 		/// </summary>
@@ -379,8 +411,14 @@ namespace RalreVel.TickerDrawing
 				dragInfo.Object.ControlPoints = dragInfo.ControlPoints;
 			}
 			dragInfo.Object.InMove = false;
+			BaseObject moved = dragInfo.Object;
 			dragInfo = null;
 			Invalidate();
+			// A drawing moved or resized (not just placed) has new points to share.
+			if (!cancel && movedSinceMouseDown && !moved.InSetup && ObjectPropertiesUpdated != null)
+			{
+				ObjectPropertiesUpdated(moved);
+			}
 		}
 		#endregion
 
@@ -453,6 +491,7 @@ namespace RalreVel.TickerDrawing
 			if (dragInfo == null)
 			{
 				SetCursor(e.X, e.Y);
+				UpdateHoveredObject(objectType == null ? GetObjectAt(e.X, e.Y) : null);
 				return;
 			}
 			movedSinceMouseDown = true;
@@ -475,6 +514,43 @@ namespace RalreVel.TickerDrawing
 				baseObject.Move(e.X - dragInfo.StartPoint.X, e.Y - dragInfo.StartPoint.Y);
 			}
 			Invalidate();
+		}
+
+		/// <summary>
+		/// Asks for the tooltip of the drawing the mouse came onto, and for the old one to be hidden
+		/// when it left it.
+		/// </summary>
+		private void UpdateHoveredObject(BaseObject baseObject)
+		{
+			if (baseObject == hoveredObject)
+			{
+				return;
+			}
+			hoveredObject = baseObject;
+			if (baseObject == null)
+			{
+				if (HideObjectToolTipRequested != null)
+				{
+					HideObjectToolTipRequested();
+				}
+			}
+			else if (ShowObjectToolTipRequested != null)
+			{
+				ShowObjectToolTipRequested(baseObject);
+			}
+		}
+
+		private void Canvas_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left || objectType != null)
+			{
+				return;
+			}
+			BaseObject baseObject = GetObjectAt(e.X, e.Y);
+			if (baseObject != null && ObjectImageDoubleClicked != null)
+			{
+				ObjectImageDoubleClicked(baseObject);
+			}
 		}
 
 		private void Canvas_MouseUp(object sender, MouseEventArgs e)
@@ -581,9 +657,15 @@ namespace RalreVel.TickerDrawing
 			baseObject.InSetup = false;
 			objectType = null;
 			placedPoints = 0;
+			// A drawing just placed is announced as created, not as updated.
+			movedSinceMouseDown = false;
 			if (AfterCreateFinished != null)
 			{
 				AfterCreateFinished(this, baseObject);
+			}
+			if (ObjectCreated != null)
+			{
+				ObjectCreated(baseObject);
 			}
 		}
 		#endregion

@@ -276,6 +276,9 @@ namespace TickerChartLive.Services.Filter
             return ConversionUtils.ToString(Guid.NewGuid());
         }
 
+        // The id of a filter that has none yet.
+        public const string DefaultFilterID = "-1";
+
         public string InsureUniqueName(string originalName, string customFilterID = "-1")
         {
             int sufix = 0;
