@@ -164,3 +164,17 @@ namespace Common
         //-------------------------------------------------------
     }
 }
+
+namespace Common
+{
+    /// <summary>
+    /// A value formatted for the market of the symbol it is called on.
+    /// </summary>
+    static class FormattingValuesUtilsForLiveExtensions
+    {
+        public static string ToStringFormattedAccordingToMarket(this string symbol, double value)
+        {
+            return FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbol, value);
+        }
+    }
+}

@@ -59,6 +59,14 @@ namespace TickerChartLive.Services.Alerts
         /// </summary>
         public const int TREND_ALERT_INTRADAY_ALLOWED_YEARS = 3;
         public const int TREND_ALERT_DAILY_ALLOWED_YEARS = 5;
+
+        /// <summary>
+        /// The placeholder of a symbol box while no company is chosen.
+        /// </summary>
+        public static string SelectCompanyAccountText
+        {
+            get { return TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Select Company", 46); }
+        }
         private static AlertsService instance;
         public AlertsHolder Alerts;
         public AlertsHistoryHolder AlertsHistory;
