@@ -183,7 +183,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
                 // The status cell shows the server's ErrorMessage for failed results, so ErrorInfo
                 // must be non-null whenever IsSuccess is false.
-                foreach (LorriLixCancelOrderResultData message in _response.Result)
+                foreach (LorriLixCancelOrderResultData message in (System.Collections.IEnumerable)_response.Result)
                 {
 
                     iGRow row = _grdOrder.Rows.Add();

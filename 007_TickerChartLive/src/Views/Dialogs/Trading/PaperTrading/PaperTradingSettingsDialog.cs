@@ -321,7 +321,7 @@ using TickerChartLive.Services.TextTranslation;
                 this.paperTradingCreateAccountControl.BackColor = Color.Transparent;
                 this.paperTradingCreateAccountControl.Dock = DockStyle.None;
                 this.paperTradingCreateAccountControl.Location = new Point(0, 10);
-                this.paperTradingCreateAccountControl.btnReset.Visible = true;
+                this.paperTradingCreateAccountControl.btnResetAccount.Visible = true;
                 // Sized from the group box, 450x324, so this page is 413x316. The general settings
                 // page uses the same formula.
                 this.paperTradingCreateAccountControl.Size = new Size(this.ContentGroupBox.Width - 37, this.ContentGroupBox.Height - 8);
