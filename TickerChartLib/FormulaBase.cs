@@ -26,6 +26,8 @@ namespace TickerChartLib
         public int AxisYIndex;
         public string CurrentFormulaLine = "";
         public bool Testing;
+        // Tells this formula from the others of the chart, also among formulas of one name.
+        public string UniqueID = Guid.NewGuid().ToString();
 
         public FormulaBase()
         {
@@ -141,9 +143,13 @@ namespace TickerChartLib
             get { return GetType().Name; }
         }
 
+        private string name;
+
+        /// <summary>The formula's type name, unless a caller has given it another.</summary>
         public string Name
         {
-            get { return TypeName; }
+            get { return name ?? TypeName; }
+            set { name = value; }
         }
 
         public virtual string FormulaName

@@ -373,27 +373,14 @@ namespace RalreVel.TickerDrawing
 		}
 
 		/// <summary>
-		/// The top-most visible drawing at a screen point, or null; isOverlapped tells whether
-		/// another drawing lies under it at that point.
+		/// The top-most visible drawing at a screen point, or null; showSVGProperties tells
+		/// whether it is an SVG picture, whose own properties are shown for it.
 		/// </summary>
-		public BaseObject GetObjectAt(float x, float y, ref bool isOverlapped)
+		public BaseObject GetObjectAt(float x, float y, out bool showSVGProperties)
 		{
-			BaseObject found = null;
-			isOverlapped = false;
-			for (int i = objects.Count - 1; i >= 0; i--)
-			{
-				BaseObject baseObject = objects[i];
-				if (baseObject.Visible && baseObject.Area != null && baseObject.InObject(x, y))
-				{
-					if (found != null)
-					{
-						isOverlapped = true;
-						break;
-					}
-					found = baseObject;
-				}
-			}
-			return found;
+			BaseObject baseObject = GetObjectAt(x, y);
+			showSVGProperties = baseObject is RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject;
+			return baseObject;
 		}
 
 		/// <summary>

@@ -8,6 +8,11 @@ namespace Common {
         public const string CompletDateAndTimeFormat = "yyyy/MM/dd  hh:mm tt";
 
         /// <summary>
+        /// The decimal places of a value shown for a symbol whose market sets none.
+        /// </summary>
+        public const int SYMBOL_DEFAULT_DECIMAL_POINTS = 2;
+
+        /// <summary>
         /// A price with thousands separated by commas and two decimals after the dot.
         /// </summary>
         public const string DotAndCommaSeparatorBlockFormat = "#,##0.00";

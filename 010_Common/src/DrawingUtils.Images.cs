@@ -40,6 +40,35 @@ namespace Common
         }
 
         /// <summary>
+        /// A picture of the control as it is drawn, scaled to fit the given size on the control's
+        /// back colour.
+        /// </summary>
+        public static Image CreateThumbnialOfControl(Control control, Size size)
+        {
+            using (Bitmap picture = new Bitmap(System.Math.Max(1, control.Width), System.Math.Max(1, control.Height)))
+            {
+                control.DrawToBitmap(picture, new Rectangle(Point.Empty, picture.Size));
+                return ScaleImage(picture, size, control.BackColor);
+            }
+        }
+
+        /// <summary>
+        /// The image drawn into a new bitmap of the given height, its width scaled to keep the
+        /// image's proportions.
+        /// </summary>
+        public static Image ScaleImageToCertainHeight(Image image, int height)
+        {
+            int width = System.Math.Max(1, (int)System.Math.Round((double)image.Width * height / image.Height));
+            Bitmap result = new Bitmap(width, System.Math.Max(1, height));
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, 0, 0, result.Width, result.Height);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Whether the control's style lets it take a transparent back colour.
         /// </summary>
         public static bool DoseControlSupportsTransparentBackColor(Control control)

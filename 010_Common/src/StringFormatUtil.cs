@@ -96,7 +96,10 @@ namespace Common
             Rtl = DEFAULT,
             IGrid = DEFAULT,
             NewLineEllipsis = Ellipsis,
-            Common = CommonText
+            Common = CommonText,
+            NoFormatMeasure_Fit = 38,
+            Symbols = 39,
+            DrawCustomGridCell = IGrid
         }
 
         /// <summary>
@@ -128,6 +131,12 @@ namespace Common
         public static StringFormat GetStringFormat(StringFormatType type, StringAlignment alignment, StringAlignment lineAlignment)
         {
             return GetStringFormat(type, alignment, lineAlignment, 0);
+        }
+
+        /// <summary>A new StringFormat of the given kind, laid out from the left and centred vertically.</summary>
+        public static StringFormat GetStringFormat(StringFormatType type)
+        {
+            return GetStringFormat(type, StringAlignment.Near, StringAlignment.Center);
         }
 
         private static StringFormatFlags GetTypeFlags(StringFormatType type)

@@ -51,7 +51,7 @@ namespace TickerChartLib
         public Pen CursorPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
         /// <summary>The pen of the cross cursor's lines.</summary>
         public Pen CrossColor = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
-        /// <summary>Puts a "+" sign before positive values in the value axes' labels.</summary>
+        /// <summary>The setting for the "+" sign at the cursor's value in the value axes (FormulaAxisY.PlusSignWidth wide), as ChartWinControl.ShowYAxisPlusSign.</summary>
         public bool ShowYAxisPlusSign;
         /// <summary>Raised when NeedRedraw is set, for the window that shows the chart to draw it again.</summary>
         public event EventHandler RedrawRequested;
@@ -257,12 +257,14 @@ namespace TickerChartLib
         public DateTime StartTime
         {
             get { return IndexToDate(StartBar); }
+            set { StartBar = DateToIndex(value); }
         }
 
         /// <summary>The date of the last bar shown.</summary>
         public DateTime EndTime
         {
             get { return IndexToDate(EndBar); }
+            set { EndBar = DateToIndex(value); }
         }
 
         /// <summary>The position of a date and a value of the main area.</summary>
@@ -453,6 +455,15 @@ namespace TickerChartLib
             }
             NeedRedraw = false;
             return bitmap;
+        }
+
+        /// <summary>The part of the chart's picture inside the given rectangle.</summary>
+        public Bitmap GetMemBitmap(Rectangle rect)
+        {
+            using (Bitmap whole = GetMemBitmap())
+            {
+                return whole.Clone(Rectangle.Intersect(new Rectangle(Point.Empty, whole.Size), new Rectangle(rect.X - Rect.X, rect.Y - Rect.Y, rect.Width, rect.Height)), whole.PixelFormat);
+            }
         }
     }
 }

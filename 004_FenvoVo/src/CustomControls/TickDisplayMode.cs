@@ -17,7 +17,12 @@ namespace FenvoVo.CustomControls
         CheckBox = Always,
         TickAndText = Always,
         MouseHover = SelectedOnly,
-        SmoothImage = SelectedOnly
+        SmoothImage = SelectedOnly,
+        Full = Always,
+        BottomRightCorner = Always,
+        Never = 3,
+        TextOnly = Never,
+        SelectedItem = 3
     }
 
 }

@@ -9,6 +9,8 @@ namespace Common.Market
         Favourite = 4,
         WithDetails = 8,
         AnnotDelayed = Delayed,
+        ChartDelay = Delayed,
+        Simple = 16,
         Analysis = 32,
         COMPANY_ANNOUNCEMENTS = 64
 	}
