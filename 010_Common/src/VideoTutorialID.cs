@@ -207,6 +207,9 @@ namespace Common
         TooltipChartSetting,
         CompanyReports,
         _General_Additional_52x,
+
+        [Description("custom-markets")]
+        CustomMarkets,
         AddFilterAlertForm = filter_alert,
         ApplicationSettings_Themes = themes,
         GridColors = grid_colors,

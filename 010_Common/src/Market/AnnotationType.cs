@@ -10,6 +10,8 @@ namespace Common.Market
         WithDetails = 8,
         AnnotDelayed = Delayed,
         ChartDelay = Delayed,
-        Simple = 16
+        Simple = 16,
+        Analysis = 32,
+        COMPANY_ANNOUNCEMENTS = 64
 	}
 }

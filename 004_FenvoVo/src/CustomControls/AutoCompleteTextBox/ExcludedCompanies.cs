@@ -29,6 +29,8 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         NonMarketCompanies = 16384,
         ExcludeActions = 32768,
         FilteredByWatchlist = 65536,
-        CompaniesSectorsWithNoCalsaNorCompany = 2048
+        CompaniesSectorsWithNoCalsaNorCompany = 2048,
+        INDEX = ExcludeIndexes,
+        NotAllowed = ExcludeUSANonSupportedCompanies
     }
 }
