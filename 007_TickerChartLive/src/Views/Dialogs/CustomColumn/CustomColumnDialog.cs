@@ -390,6 +390,14 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 			}
 		}
 
+		/// <summary>
+		/// The column added in this dialog, read after it closes; null when none was added.
+		/// </summary>
+		public CustomColumnInfo ColumnInfo
+		{
+			get { return _IsColumnAdded ? CustomColumnService.Instance.GetCustomColumnInfo(_formulaID) : null; }
+		}
+
 		public bool AddNewColumn
 		{
 			get	{ return _addNewColumn;	}

@@ -108,6 +108,53 @@ namespace TickerChartLive.Views.Screens.MarketWatch
         List<Image> _currenttemImages;
 		#endregion
 
+		#region Constructor
+
+        /// <summary>
+        /// Takes the screen's grid, the images and colours it draws with from the current theme,
+        /// and wires the grid's events to this class's handlers.
+        /// </summary>
+        public MarketWatchScreenGrid(MarketWatchScreen screen)
+        {
+            _screen = screen;
+            _MarketWatchGrid = screen.CustomIGrid1;
+
+            _fontMapper = Main.CurrentTheme.NormalFont;
+            _cellUpBitmap = (Bitmap)Main.CurrentTheme.Grid_DirectionArrowImage_Up;
+            _cellDownBitmap = (Bitmap)Main.CurrentTheme.Grid_DirectionArrowImage_Down;
+            _greenArrowImage = (Bitmap)Main.CurrentTheme.Grid_DirectionArrowImage_Up;
+            _redArrowImage = (Bitmap)Main.CurrentTheme.Grid_DirectionArrowImage_Down;
+            _sectionArrowImage = (Bitmap)Main.CurrentTheme.ArrowDown;
+            AccumulatedLossesHeaderImage = (Bitmap)Main.CurrentTheme.Grid_Flag_Hdr;
+            NotesHeaderImage = (Bitmap)Main.CurrentTheme.Grid_Note_Hdr;
+            AlertsHeaderImage = (Bitmap)Main.CurrentTheme.Grid_Alert_Hdr;
+            NewsHeaderImage = (Bitmap)Main.CurrentTheme.Grid_News_Hdr;
+            _sectionRowBackColor = Main.CurrentTheme.ChartCenter_Watchlist_Grid_Sector_BackColor;
+            _sectionRowForeColor = Main.CurrentTheme.Grid_ForeColor;
+
+            _MarketWatchGrid.CellMouseMove += IGrid1_CellMouseMove;
+            _MarketWatchGrid.CellMouseLeave += IGrid1_CellMouseLeave;
+            _MarketWatchGrid.ColumRemoved += MarketWatchGrid_ColumRemoved;
+            _MarketWatchGrid.CustomDrawCellGetWidth += IGrid1_CustomDrawCellGetWidth;
+            _MarketWatchGrid.BeforeContentsSorted += IGrid1_BeforeContentsSorted;
+            _MarketWatchGrid.AfterContentsSorted += IGrid1_AfterContentsSorted;
+            _MarketWatchGrid.CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
+            _MarketWatchGrid.CellDynamicFormatting += IGrid1_CellDynamicFormatting;
+            _MarketWatchGrid.CellDynamicContents += IGrid_CellDynamicContents;
+            _MarketWatchGrid.CellDrawnImage += IGrid1_CellDrawnImage;
+            _MarketWatchGrid.RowHeightChanging += IGrid1_RowHeightChanging;
+            _MarketWatchGrid.SelectionStartChange += IGrid1_SelectionStartChange;
+            _MarketWatchGrid.RowDividerDoubleClick += IGrid1_RowDividerDoubleClick;
+            _MarketWatchGrid.ColHdrClick += IGrid1_ColHdrClick;
+            _MarketWatchGrid.CustomDrawColHdrBackground += IGrid1_CustomDrawColHdrBackground;
+            _MarketWatchGrid.CustomDrawColHdrForeground += IGrid1_CustomDrawColHdrForeground;
+            _MarketWatchGrid.KeyUp += IGrid1_KeyUp;
+            _MarketWatchGrid.MouseDown += IGrid1_MouseDown;
+            _MarketWatchGrid.MouseDoubleClick += IGrid1_MouseDoubleClick;
+        }
+
+		#endregion
+
 		#region Properties
         private Bitmap AccumulatedLossesHeaderImage
         {
