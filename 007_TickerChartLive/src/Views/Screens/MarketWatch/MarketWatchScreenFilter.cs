@@ -319,7 +319,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                 if (filterID != "0000")
                 {
-                    marketWatchScreen.ShowPopWindow(TcTextTranslation.ArabizingFormText("filter applied on this table.", 127), PopupIcons.Info);
+                    marketWatchScreen.ShowPopWindow(TcTextTranslation.ArabizingFormText("filter applied on this table.", 127), 3);
                 }
 
                 marketWatchScreen.UpdateWindowTitle();

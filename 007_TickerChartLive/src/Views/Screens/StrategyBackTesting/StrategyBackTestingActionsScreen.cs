@@ -788,7 +788,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             try
             {
-                mContextMenuSymbol = new ContextMenuSymbolControl(ControlCategory.StrategyBackTestingScreen, this);
+                mContextMenuSymbol = new ContextMenuSymbolControl(175, this);
                 CustomIGrid.ContextMenuStrip = mContextMenuSymbol;
 
                 mContextMenuSymbol.AddItem_ExportTo(false, true);

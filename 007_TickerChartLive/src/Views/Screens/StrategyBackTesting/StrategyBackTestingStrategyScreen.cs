@@ -620,7 +620,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 }
                 else
                 {
-                    WatchlistCategoryInfo info = WatchlistsService.Instance.GetWatchlist(WatchListId).GetSector(SectorId);
+                    List<CompanyRowInfo> info = WatchlistsService.Instance.GetWatchlist(WatchListId).GetSector(SectorId);
                     List<string> listSymbols = info.ToSymbols();
                     if (listSymbols.Count > 0)
                     {
