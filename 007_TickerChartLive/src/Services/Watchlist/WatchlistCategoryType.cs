@@ -1,11 +1,11 @@
 namespace TickerChartLive.Services.Watchlist
 {
     /// <summary>
-    /// Kinds of a watchlist's sector (category) choice. AllSymbols, by its name, stands for the
-    /// whole watchlist rather than one of its sectors.
+    /// Sector (category) ids of a watchlist that stand for a kind of choice rather than one
+    /// sector. AllSymbols is the whole watchlist, the id that GetSector reads as all sectors.
     /// </summary>
-    public enum WatchlistCategoryType
+    public static class WatchlistCategoryType
     {
-        AllSymbols
+        public const string AllSymbols = "-1";
     }
 }
