@@ -33,6 +33,16 @@ namespace TickerChartLive_Properties
 			set { _WindowGUID = value; }
 		}
 
+		/// <summary>
+		/// The name of the columns page in the properties dialog's settings list, which the
+		/// dialog opens on; it is not saved.
+		/// </summary>
+		[XmlIgnore]
+		public string arColTabDir
+		{
+			get { return "الأعمدة"; }
+		}
+
 		public string IGridLayout
 		{
 			get { return _IGridLayout; }
