@@ -99,8 +99,11 @@ namespace EvteRio.Windows.iGridLib.Collections
             }
         }
 
-        /// <summary>The column's position in the grid's sort object, or -1 while it is not sorted.</summary>
-        public int SortIndex { get { return Grid.SortObject.IndexOf(index); } }
+        /// <summary>The column's position in the grid's sort object, or -1 when it is not sorted.</summary>
+        public int SortIndex
+        {
+            get { return Grid.SortObject.IndexOf(index); }
+        }
 
         /// <summary>Moves the column to the given display position.</summary>
         public void Move(int order)
@@ -232,6 +235,13 @@ namespace EvteRio.Windows.iGridLib.Collections
                 RemoveAt(items.Count - 1);
         }
 
+        /// <summary>Removes count columns from index on.</summary>
+        public void RemoveRange(int index, int count)
+        {
+            for (int i = 0; i < count; i++)
+                RemoveAt(index);
+        }
+
         public bool KeyExists(string key)
         {
             return IndexOfKey(key) >= 0;
@@ -297,6 +307,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public Color ForeColor = Color.Empty;
         public Font Font;
         public iGContentAlignment TextAlign = iGContentAlignment.NotSet;
+        public iGContentAlignment ImageAlign = iGContentAlignment.NotSet;
         public int SpanRows = 1;
         public int SpanCols = 1;
 
@@ -1048,6 +1059,13 @@ namespace EvteRio.Windows.iGridLib
         public void Add(string colKey, iGSortOrder sortOrder)
         {
             Add(grid.Cols[colKey].Index, sortOrder);
+        }
+
+        /// <summary>Sorts by the column in the given direction, comparing its cells the given way.</summary>
+        public void Add(string colKey, iGSortOrder sortOrder, iGSortType sortType)
+        {
+            grid.Cols[colKey].SortType = sortType;
+            Add(colKey, sortOrder);
         }
 
         public void Add(int colIndex)

@@ -18,6 +18,10 @@ namespace FenvoVo.CustomControls
         TickAndText = Always,
         MouseHover = SelectedOnly,
         SmoothImage = SelectedOnly,
+        Full = Always,
+        BottomRightCorner = Always,
+        Never = 3,
+        TextOnly = Never,
         SelectedItem = 3
     }
 

@@ -14,6 +14,9 @@ namespace FenvoVo.CustomControls
         NoAnalysis = NotClickable,
         NoPublishedAnalysis = NotClickable,
         Standard = NotClickable,
+        Information = Info,
+        WarningMessageType_Failure = NotClickable,
+        Normal = NotClickable,
         InfoMessage = 3,
         AlertWarning = 4,
         FeatureNotAvailable = 5

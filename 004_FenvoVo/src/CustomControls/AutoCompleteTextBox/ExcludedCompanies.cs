@@ -15,6 +15,9 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         HighlightMovement = 256,
         ExcludeInactiveCompanies = 512,
         UserOrganizations = 1024,
+        Markets = 2048,
+        Premium = 4096,
+        OTC = 8192,
         Indexes = ExcludeIndexes,
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
@@ -25,6 +28,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         CompaniesOrShareHolders = 8192,
         NonMarketCompanies = 16384,
         ExcludeActions = 32768,
-        FilteredByWatchlist = 65536
+        FilteredByWatchlist = 65536,
+        CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }

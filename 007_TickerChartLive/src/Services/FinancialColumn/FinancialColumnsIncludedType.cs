@@ -7,6 +7,9 @@ namespace TickerChartLive.Services.FinancialColumn
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
 		FinancialColumnsOnly = 17,
+		Local = NonSecuredFinancialColumns,
+		Global = SecuredFinancialColumns,
+		Shared = NonSecuredFinancialColumns,
 		MarketWatchColumns = 18
 	}
 }

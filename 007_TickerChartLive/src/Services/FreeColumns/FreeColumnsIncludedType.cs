@@ -9,6 +9,9 @@ namespace TickerChartLive.Services.FreeColumns
 		NumericColAndStrChangedPriceColumns = 17,
 		PropertiesMarketWatch = 18,
 		PropertiesLiveSheet = 19,
+		Local = NonSecuredFreeColumns | NumericFreeColumns,
+		Global = NonNumericFreeColumns,
+		Shared = SecuredFreeColumns | NumericFreeColumns,
 		MarketWatchColumns = 20
 	}
 }

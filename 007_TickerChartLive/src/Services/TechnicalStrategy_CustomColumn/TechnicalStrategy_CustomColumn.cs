@@ -8,6 +8,10 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       SecuredTechnicalStrategies = 2,
       NonSecuredTechnicalStrategies = 4,
       NonSecuredStrategies = 5,
+      Local = NonSecuredTechnicalStrategies,
+      Global = SecuredTechnicalStrategies,
+      Shared = NonSecuredTechnicalStrategies,
+      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies,
       PricingColumns = 6
    }
 
@@ -19,6 +23,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
    {
       SecuredCustomColumns = 2,
       NonSecuredCustomColumns = 4,
+      Local = NonSecuredCustomColumns,
+      Global = SecuredCustomColumns,
+      Shared = NonSecuredCustomColumns,
       PricingColumns = 5
    }
 }
