@@ -385,7 +385,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
                 foreach (AvailableColumnInfo column in columnInfo)
                 {
-                    EvteRio.Windows.iGridLib.iGCol FC = this.customGrid.AddDefaultColumn(column.Name, column.Caption, column.Width, column.NeedNumbersFont, false, false);
+                    EvteRio.Windows.iGridLib.Collections.iGCol FC = this.customGrid.AddDefaultColumn(column.Name, column.Caption, column.Width, column.NeedNumbersFont, false, false);
                     FC.AllowMoving = false;
                 }
 
