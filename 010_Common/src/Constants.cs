@@ -458,6 +458,10 @@ namespace Common {
         /// </summary>
         public const string FOREX_MARKET_ABRV = "FRX";
 
+        // The market whose companies have no financial reports (as the detailed quote's financials
+        // control also skips it).
+        public const string txtMarket = "US_NY";
+
         public const string GENERAL_INDEX_CATEGORY_ID = "5";
 
         // The visitor account's stored credentials: a saved login equal to these (or empty) is a

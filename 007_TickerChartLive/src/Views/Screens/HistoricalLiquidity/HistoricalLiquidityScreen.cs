@@ -832,7 +832,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
                 // the line above.
                 HistoricalLiquidityTopicService.Instance.SubscribedTopicsUpdated(this);
 
-                if (companyInfo.Market.Abrv == InstantLiquidityInfoService.IndicesMarketAbrv || companyInfo.Market.Abrv == InstantLiquidityInfoService.FundMarketAbrv)
+                if (companyInfo.Market.Abrv == MarketConstants.TWSE_Index_Market_Abrv || companyInfo.Market.Abrv == MarketConstants.TWSE_EFT_Market_Abrv)
                 {
                     _WarningMessage.Visible = true;
                     _WarningMessage.Message = Services.TextTranslation.TcTextTranslation.ArabizingFormText("No data Found.", 22);
