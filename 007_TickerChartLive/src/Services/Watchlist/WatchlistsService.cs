@@ -32,6 +32,10 @@ namespace TickerChartLive.Services.Watchlist
     public class WatchlistsService : INameValidator, ISearchBox
     {
         #region Variables
+        // The predefined watchlist of the currency (forex) market; a market watch on it is the
+        // forex market watch.
+        public const string DEFAULT_FOREX_WATCHLIST_ID = "-4";
+
         private static WatchlistsService instance;
 
         private OrderedDictionary userWatchlists;
