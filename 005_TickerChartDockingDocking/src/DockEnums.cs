@@ -164,7 +164,9 @@ namespace TickerChartDocking.Docking
 		[XmlIgnore] AutoLinkRed = Red,
 		[XmlIgnore] AutoLinkBlue = Blue,
 		[XmlIgnore] AutoLinkBrown = Brown,
-		[XmlIgnore] AutoLinkYellow = Yellow
+		[XmlIgnore] AutoLinkYellow = Yellow,
+		[XmlIgnore] Link1 = Green,
+		[XmlIgnore] Color1 = Green
 	}
 
 	/// <summary>

@@ -95,7 +95,8 @@ namespace Common
             TickerChartCalc = GenericTypographic,
             Rtl = DEFAULT,
             IGrid = DEFAULT,
-            NewLineEllipsis = Ellipsis
+            NewLineEllipsis = Ellipsis,
+            LeftAndCenterAlign = DEFAULT
         }
 
         /// <summary>

@@ -16,6 +16,7 @@ namespace FenvoVo.CustomControls
         Standard = NotClickable,
         Information = Info,
         WarningMessageType_Failure = NotClickable,
-        Normal = NotClickable
+        Normal = NotClickable,
+        Warning = NotClickable
     }
 }

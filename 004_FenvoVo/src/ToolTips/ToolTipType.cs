@@ -84,6 +84,9 @@ namespace FenvoVo.ToolTips
         ChartOrderText = PositionsAndOrdersTextToolTip,
         OrdersOnChart = CustomTextToolTip,
         PaperTradingChart = CustomTextToolTip,
-        ChartPriceToolTip = CustomTextToolTip
+        ChartPriceToolTip = CustomTextToolTip,
+        CompanyAnnotationToolTip = DelayedCompanyToolTip,
+        HintAnnotationsModalityForm_Unauthorized_MarketWatch = DelayedCompanyToolTip,
+        CompanySupportQuotesOnlyTooltip = CompanySupportQuotesOnly
     }
 }

@@ -10,6 +10,8 @@ namespace Common.Market
         WithDetails = 8,
         AnnotDelayed = Delayed,
         ChartDelay = Delayed,
-        Simple = 16
+        Simple = 16,
+        RelatedArticles = 128,
+        Logo = 256
 	}
 }

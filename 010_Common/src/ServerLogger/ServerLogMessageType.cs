@@ -2489,6 +2489,34 @@ namespace Common.ServerLogger
         TraderAlerts_ContextMenuSymbol_Delete_Click,
         // An alias stands last: a member after it would be numbered from it and repeat the
         // number of the member that follows the one it names.
-        CompanySummaryBar_Hidden = company_summary_bar_hidden
+        CompanySummaryBar_Hidden = company_summary_bar_hidden,
+        CONTEXT_MENU_ADD_STOP = 2252,
+        CONTEXT_MENU_EDIT_COLUMNS = 2253,
+        CONTEXT_MENU_FREEZE_COLUMN = 2254,
+        CONTEXT_MENU_GRID_COLORS = 2255,
+        CONTEXT_MENU_PROPERTIES = 2256,
+        CONTEXT_MENU_SELL = 2257,
+        MENU_ITEM = 2258,
+        MarketWatchFreezeColumn = 2259,
+        PaperTradingAccountBalanceCloseChart = 2260,
+        PaperTradingAccountBalanceOpenSettingsDialog = 2261,
+        PaperTradingAccountBalanceOpenTransactionsDialog = 2262,
+        PortfolioAddStop = 2263,
+        PortfolioBuyToCover = 2264,
+        PortfolioCloseAllPositions = 2265,
+        PortfolioCloseLongPositions = 2266,
+        PortfolioCloseSelectedPosition = 2267,
+        PortfolioCloseSelectedPositions = 2268,
+        PortfolioCloseShortPositions = 2269,
+        PortfolioGridColors = 2270,
+        PortfolioProperties = 2271,
+        PortfolioReversePosition = 2272,
+        PortfolioSell = 2273,
+        PortfolioSettings = 2274,
+        Screen_Opened = 2275,
+        SendClick_PaperTrading = 2276,
+        TS_BuyAndSell_CalcQuantity = 2277,
+        TS_BuyAndSell_Send = 2278,
+        UI_Click_SeldaBex_MyPortfolio_FreezeColumn = 2279
     }
 }

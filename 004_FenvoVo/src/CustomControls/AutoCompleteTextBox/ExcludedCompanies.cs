@@ -22,6 +22,14 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         Indices = ExcludeIndexes,
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
-        DisabledCompanies = ExcludeInactiveCompanies
+        DisabledCompanies = ExcludeInactiveCompanies,
+        NoneSymbols = None,
+        Otc = OTC,
+        SectorIndices = ExcludeIndexes,
+        UNSUPPORTED_NON_LIVE = ExcludeUSANonSupportedCompanies,
+        OnlyIndices = 16384,
+        Watchlist = 32768,
+        Equity = 65536,
+        UnTradable = 131072
     }
 }

@@ -6,6 +6,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
 		Text,
 		Image,
 		BackgroundAndForegroundColor = Color,
-		BackAndForeColors = Color
+		BackAndForeColors = Color,
+		Back = Color
 	}
 }
