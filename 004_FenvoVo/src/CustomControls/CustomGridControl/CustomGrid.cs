@@ -580,7 +580,7 @@ namespace FenvoVo.CustomControls.CustomGridControl
         /// Registers the numeric flag before the column is created, so GetColumnFont picks the
         /// right font from the first paint. A repeated key replaces the earlier flag.
         /// </summary>
-        public iGCol AddDefaultColumn(string colKey, string colText, int colWidth, bool isNuermic, bool isSortable = true, bool alwaysRenderTextLeftToRight = false)
+        public iGCol AddDefaultColumn(string colKey, string colText, int colWidth, bool isNuermic, bool isSortable = true, bool alwaysRenderTextLeftToRight = false, bool lockColumn = false)
         {
             if (m_columnsIsNumericMapping.ContainsKey(colKey))
             {
@@ -608,7 +608,19 @@ namespace FenvoVo.CustomControls.CustomGridControl
             {
                 column.SortType = iGSortType.None;
             }
+            // A locked column keeps its place and width.
+            if (lockColumn)
+            {
+                column.AllowMoving = false;
+                column.AllowSizing = false;
+            }
             return column;
+        }
+
+        /// <summary>A text column: not numeric, sortable.</summary>
+        public iGCol AddDefaultColumn(string colKey, string colText, int colWidth)
+        {
+            return AddDefaultColumn(colKey, colText, colWidth, false);
         }
 
         public iGCol AddColumnWithIcons(string colKey, string colText, int colWidth, bool isNumeric, List<ColumIconDetails> columnsIcons, bool isSortable = true, bool alwaysRenderTextLeftToRight = false)

@@ -760,6 +760,9 @@ namespace TickerChartLive.Services.Trading
 			}
 		}
 		/*********************************************************************************/
+		/// <summary>Joins a symbol to its market abbreviation in a full symbol, as 1010.TAD.</summary>
+		public const string MarketAbrvSeparator = ".";
+		/*********************************************************************************/
 		public static string TraderAuthorizedMarketAbrv
 		{
 			get

@@ -108,7 +108,7 @@ namespace TickerChartLive.Views.Controls.ContextMenu
             ContextMenuSymbol_DeleteCompanyFromWatchList_Separator = AddSeparator();
         }
 
-        public void AddItem_ExportTo(bool showConnectWithExcelItems, bool addExportSeparator = true)
+        public void AddItem_ExportTo(bool showConnectWithExcelItems = false, bool addExportSeparator = true)
         {
             ContextMenuSymbol_ExportTo = new ExportContextMenuItemControl(_contextMenuInfo, showConnectWithExcelItems);
             MenuItems.Add(ContextMenuSymbol_ExportTo);

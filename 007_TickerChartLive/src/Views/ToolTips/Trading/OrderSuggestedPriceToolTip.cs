@@ -13,6 +13,7 @@ using TickerChartLive.Services.Quotes;
 using TickerChartLive.Views.Controls.Trading.Common;
 using FenvoVo.CustomControls.NumericPlusMinusControl;
 using ObtaRia;
+using StringUtils = Common.FormattingValuesUtilsForLive;
 namespace TickerChartLive.Views.ToolTips.Trading
 {
     public class OrderSuggestedPriceToolTip : CustomToolTipBase

@@ -101,6 +101,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         internal CustomLabel lblQuantityPower;
 
         internal CustomTextBox txtOrderLocationInfo;
+        internal CustomLabel lblTransactionValue;
         internal CustomTextButton btnShowDetails;
         internal CustomTextButton btnHideDetails;
 
@@ -147,6 +148,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             lblEnablePurchasingPower = new CustomLinkLabel();
             lblQuantityPower = new CustomLabel();
             txtOrderLocationInfo = new CustomTextBox();
+            lblTransactionValue = new CustomLabel();
             btnShowDetails = new CustomTextButton();
             btnHideDetails = new CustomTextButton();
             loadingPanel = new CustomLoadingPanel();
@@ -258,6 +260,16 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             top += (txtOrderLocationInfo.Height + 10);
 
             // 
+            // lblTransactionValue
+            // 
+            lblTransactionValue.Top = top;
+            lblTransactionValue.Size = new Size(250, 21);
+            lblTransactionValue.BackColor = Color.Transparent;
+            lblTransactionValue.TextAlign = ContentAlignment.MiddleLeft;
+            lblTransactionValue.LabelForeColor = ObtaRia.Main.CurrentTheme.TradingLabelForeColor;
+            top += (lblTransactionValue.Height + 1);
+
+            // 
             // btnShowDetails
             // 
             btnShowDetails.Top = top;
@@ -329,6 +341,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             Controls.Add(marketPrice);
             Controls.Add(quantitySelector);
             Controls.Add(txtOrderLocationInfo);
+            Controls.Add(lblTransactionValue);
             Controls.Add(btnShowDetails);
             Controls.Add(orderValidityControl);
             Controls.Add(orderDisclosedQty);

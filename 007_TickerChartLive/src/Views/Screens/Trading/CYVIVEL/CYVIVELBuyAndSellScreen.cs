@@ -1548,7 +1548,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             CYVIVELCashAccountBuyingPowerInfo cashAccount = CYVIVELService.Instance.GetPurchasePower(portfolioId);
             // Missing cash account data shows an empty currency and zero buying power.
             pnlOrderDetails.PowerCurrency = cashAccount == null ? string.Empty : cashAccount.CurrencyCode;
-            pnlOrderDetails.PowerValue = cashAccount == null ? 0 : cashAccount.BuyingPower;
+            pnlOrderDetails.PowerValue = cashAccount == null ? 0 : (decimal)cashAccount.BuyingPower;
             pnlOrderDetails.UpdatePurchasePower();
         }
 

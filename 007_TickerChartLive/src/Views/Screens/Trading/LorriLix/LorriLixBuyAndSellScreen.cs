@@ -47,6 +47,8 @@ using TickerChartLive.Views.ToolTips.Trading;
 using TickerChartLive.Views.ToolTips.Trading.Common;
 using TickerChartLive_Properties;
 using ObtaRia;
+using TickerChartLive.Views.Screens.TickerChartDockContent;
+using MarketFormatter = Common.FormattingValuesUtilsForLive;
 
 #endregion
 

@@ -282,9 +282,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             pnlOrderDetails.PriceToolTipRequested += PnlOrderDetails_PriceToolTipRequested;
             pnlOrderDetails.QuantityChanged += PnlOrderDetails_QuantityValueChanged;
             pnlOrderDetails.CalculatorClicked += PnlOrderDetails_CalculatorClick;
-            pnlOrderDetails.btnShowAdvancedOptions.Click += btnShowAdvancedOptions_Click;
-            pnlOrderDetails.btnHideAdvancedOptions.Click += btnHideAdvancedOptions_Click;
-            pnlOrderDetails.lnkShowPurchasePower.LinkClicked += LnkShowPurchasePower_LinkClicked;
+            pnlOrderDetails.btnShowDetails.Click += btnShowAdvancedOptions_Click;
+            pnlOrderDetails.btnHideDetails.Click += btnHideAdvancedOptions_Click;
+            pnlOrderDetails.lblEnablePurchasingPower.LinkClicked += LnkShowPurchasePower_LinkClicked;
             pnlOrderDetails.OrderValidityChanged += PnlOrderDetails_OrderValidityChanged;
             pnlOrderDetails.OrderValidityExpiryDateChanged += PnlOrderDetails_OrderValidityExpiryDateChanged;
             pnlOrderDetails.DisclosedQuantityChanged += PnlOrderDetails_DisclosedQuantityChanged;
@@ -1195,8 +1195,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                 }
             }
 
-            pnlOrderDetails.lblFreeQuantity.Invalidate();
-            pnlOrderDetails.lblFreeQuantityValue.Invalidate();
+            pnlOrderDetails.lblQuantityPower.Invalidate();
+            pnlOrderDetails.lblQuantityPower.Invalidate();
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using FenvoVo.Utils;
+using static FenvoVo.Utils;
 using FenvoVo.CustomControls;
 using FenvoVo.Forms.MessageBox.Service;
 using FenvoVo.Menu.Toolbar;
