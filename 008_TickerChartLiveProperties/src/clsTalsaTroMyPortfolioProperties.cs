@@ -11,6 +11,9 @@ namespace TickerChartLive_Properties
     [Serializable]
     public class clsTalsaTroMyPortfolioProperties : clsTabProperties, IThemeProperties
     {
+        /// <summary>The properties dialog's page of the columns to show.</summary>
+        public const string PROPERTIES_SCREEN_COLUMNS_TAB = Common.Constants.EDIT_COLUMNS;
+
         private string mWindowGUID;
 
         public override string WindowGUID

@@ -50,6 +50,15 @@ namespace Common
             get { return "#,##0.00"; }
         }
 
+        /// <summary>
+        /// The mark shown beside a value while its market waits for its session; readers strip it
+        /// before reading the value as a number.
+        /// </summary>
+        public static string MarketWaitingSymbol
+        {
+            get { return "*"; }
+        }
+
         public static int StandardFunctionExecutionLimit
         {
             get

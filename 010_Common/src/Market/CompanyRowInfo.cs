@@ -171,6 +171,12 @@ namespace Common.Market
 			}
 		}
 
+		/// <summary>The AuxValue of a grid's summary row, telling it from the company rows.</summary>
+		public const string IsACompanySummaryRow = "IsACompanySummaryRow";
+
+		/// <summary>The decimal places the company's prices are shown with.</summary>
+		public int NumberOfDecimalPlaces { get; set; } = Constants.SYMBOL_DEFAULT_DECIMAL_POINTS;
+
 		public CompanyRowInfo(string symbol, string isIndex, CategoryRowInfo category, MarketRowInfo market, string englishName, string arabicName, string companyId, string tags, string parentCompany)
 		{
 			Symbol = symbol;

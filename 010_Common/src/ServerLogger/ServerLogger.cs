@@ -84,6 +84,12 @@ namespace Common.ServerLogger
             Write("INFO", message);
         }
 
+        /// <summary>Notes in the local log that the calling function was entered.</summary>
+        public void EnterFunc([System.Runtime.CompilerServices.CallerMemberName] string functionName = "")
+        {
+            LogInfoLocally("Enter " + functionName);
+        }
+
         public void LogAction(ServerLogMessageType messageType, params object[] details)
         {
             if (Application_EnableUsageLogs)

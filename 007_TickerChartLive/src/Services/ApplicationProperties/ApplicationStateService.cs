@@ -20,6 +20,8 @@ namespace TickerChartLive.Services.ApplicationProperties
 		private string machineSerialNumber;
 		private bool isConnectedToInternet;
 		private static ApplicationStateService instance;
+		/// <summary>The marks the application puts in texts of one language.</summary>
+		public readonly LanguageSpecificTags LanguageSpecificTags = new LanguageSpecificTags();
 		public string TickerChartLoader_SName
 		{
 			get

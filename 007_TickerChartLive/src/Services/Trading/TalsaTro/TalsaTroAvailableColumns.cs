@@ -12,6 +12,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
     /// </summary>
     public class TalsaTroAvailableColumns : AvailableColumnsService
     {
+        /// <summary>The id of the quotes filter of the portfolio screen.</summary>
+        public const string QUOTE_FILTER_MY_PORTFOLIO = "TalsaTroMyPortfolio";
+
         #region Singelton
         /// <summary>
         /// Created lazily on first access and never reset, so every caller shares one catalogue.

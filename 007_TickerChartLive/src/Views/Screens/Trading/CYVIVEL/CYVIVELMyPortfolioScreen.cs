@@ -1469,7 +1469,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// </summary>
         public void HandlePositionsRefreshed(CYVIVELResponse response, bool showMessageToUser)
         {
-            CYVIVELService.Instance.ValidateResponse<CYVIVELResponse>(response, this, showMessageToUser);
+            CYVIVELService.Instance.ValidateResponse(response, this, showMessageToUser);
 
             FillPortfolios();
 

@@ -58,6 +58,21 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         private TradingRealTimeData mRealTimeData;
 
         /// <summary>
+        /// True from the moment the window starts closing; a cancelled close clears it.
+        /// </summary>
+        protected bool IsClosing { get; private set; }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            IsClosing = true;
+            base.OnFormClosing(e);
+            if (e.Cancel)
+            {
+                IsClosing = false;
+            }
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SeldaBexBuyAndSellScreen" /> class.
         /// </summary>
         public SeldaBexBuyAndSellScreen()
@@ -2314,7 +2329,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                         clsProperties lCloneProperties1 = clsPropertiesReadWrite.CloneProperties(mProperties);
                         clsPropertiesReadWrite.WriteDefaultProperties(ref lCloneProperties1);
                         //update all opened screens for this screen.                        
-                        foreach (TCDockContent lDock in MDI.Instance.mDockPanel.Contents)
+                        foreach (TCDockContent lDock in MDI.Instance.dockPanel.Contents)
                         {
                             if (lDock is SeldaBexBuyAndSellScreen)
                             {
