@@ -100,6 +100,7 @@ namespace Common
             NoFormatMeasure_Fit = 38,
             Symbols = 39,
             DrawCustomGridCell = IGrid
+            LeftAndCenterAlign = DEFAULT
         }
 
         /// <summary>

@@ -20,5 +20,6 @@ namespace FenvoVo.CustomControls
         InfoMessage = 3,
         AlertWarning = 4,
         FeatureNotAvailable = 5
+        Warning = NotClickable
     }
 }

@@ -91,5 +91,8 @@ namespace FenvoVo.ToolTips
         UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
         UnAuthorizedFeatureDialog_QuotesOnly = 54,
         QuotesGridWithMarket = UserProfile + 1
+        CompanyAnnotationToolTip = DelayedCompanyToolTip,
+        HintAnnotationsModalityForm_Unauthorized_MarketWatch = DelayedCompanyToolTip,
+        CompanySupportQuotesOnlyTooltip = CompanySupportQuotesOnly
     }
 }

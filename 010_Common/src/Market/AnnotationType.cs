@@ -13,5 +13,7 @@ namespace Common.Market
         Simple = 16,
         Analysis = 32,
         COMPANY_ANNOUNCEMENTS = 64
+        RelatedArticles = 128,
+        Logo = 256
 	}
 }

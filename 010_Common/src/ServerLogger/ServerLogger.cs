@@ -90,6 +90,10 @@ namespace Common.ServerLogger
         public void LogCaller([System.Runtime.CompilerServices.CallerMemberName] string callerName = "")
         {
             LogInfoLocally(callerName);
+        /// <summary>Notes in the local log that the calling function was entered.</summary>
+        public void EnterFunc([System.Runtime.CompilerServices.CallerMemberName] string functionName = "")
+        {
+            LogInfoLocally("Enter " + functionName);
         }
 
         public void LogAction(ServerLogMessageType messageType, params object[] details)

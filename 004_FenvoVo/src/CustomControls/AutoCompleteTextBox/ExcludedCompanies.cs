@@ -32,5 +32,13 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         CompaniesSectorsWithNoCalsaNorCompany = 2048,
         INDEX = ExcludeIndexes,
         NotAllowed = ExcludeUSANonSupportedCompanies
+        NoneSymbols = None,
+        Otc = OTC,
+        SectorIndices = ExcludeIndexes,
+        UNSUPPORTED_NON_LIVE = ExcludeUSANonSupportedCompanies,
+        OnlyIndices = 16384,
+        Watchlist = 32768,
+        Equity = 65536,
+        UnTradable = 131072
     }
 }

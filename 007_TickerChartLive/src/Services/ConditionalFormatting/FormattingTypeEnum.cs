@@ -9,5 +9,6 @@ namespace TickerChartLive.Services.ConditionalFormatting
 		BackAndForeColors = Color,
 		Both = 3,
 		BackGroundColor = Color
+		Back = Color
 	}
 }
