@@ -1529,6 +1529,12 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
             return true;
         }
 
+        /// <summary>The same checks for a response named by its type (any CYVIVELResponse).</summary>
+        public bool ValidateResponse<TResponse>(TResponse serviceResponse, IWin32Window form, bool showFeedBackMessage = true) where TResponse : CYVIVELResponse
+        {
+            return ValidateResponse((CYVIVELResponse)serviceResponse, form, showFeedBackMessage);
+        }
+
         public void ShowErrorMessage(IWin32Window form, CYVIVELResponse response)
         {
             string error = GetErrorMessage(response);
