@@ -99,7 +99,7 @@ namespace Common
             Common = CommonText,
             NoFormatMeasure_Fit = 38,
             Symbols = 39,
-            DrawCustomGridCell = IGrid
+            DrawCustomGridCell = IGrid,
             LeftAndCenterAlign = DEFAULT
         }
 

@@ -19,7 +19,7 @@ namespace FenvoVo.CustomControls
         Normal = NotClickable,
         InfoMessage = 3,
         AlertWarning = 4,
-        FeatureNotAvailable = 5
+        FeatureNotAvailable = 5,
         Warning = NotClickable
     }
 }

@@ -90,7 +90,7 @@ namespace FenvoVo.ToolTips
         DetailedQuote = 52,
         UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
         UnAuthorizedFeatureDialog_QuotesOnly = 54,
-        QuotesGridWithMarket = UserProfile + 1
+        QuotesGridWithMarket = UserProfile + 1,
         CompanyAnnotationToolTip = DelayedCompanyToolTip,
         HintAnnotationsModalityForm_Unauthorized_MarketWatch = DelayedCompanyToolTip,
         CompanySupportQuotesOnlyTooltip = CompanySupportQuotesOnly

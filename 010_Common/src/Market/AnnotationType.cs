@@ -12,7 +12,7 @@ namespace Common.Market
         ChartDelay = Delayed,
         Simple = 16,
         Analysis = 32,
-        COMPANY_ANNOUNCEMENTS = 64
+        COMPANY_ANNOUNCEMENTS = 64,
         RelatedArticles = 128,
         Logo = 256
 	}

@@ -90,6 +90,8 @@ namespace Common.ServerLogger
         public void LogCaller([System.Runtime.CompilerServices.CallerMemberName] string callerName = "")
         {
             LogInfoLocally(callerName);
+        }
+
         /// <summary>Notes in the local log that the calling function was entered.</summary>
         public void EnterFunc([System.Runtime.CompilerServices.CallerMemberName] string functionName = "")
         {

@@ -31,7 +31,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         FilteredByWatchlist = 65536,
         CompaniesSectorsWithNoCalsaNorCompany = 2048,
         INDEX = ExcludeIndexes,
-        NotAllowed = ExcludeUSANonSupportedCompanies
+        NotAllowed = ExcludeUSANonSupportedCompanies,
         NoneSymbols = None,
         Otc = OTC,
         SectorIndices = ExcludeIndexes,

@@ -8,7 +8,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
 		BackgroundAndForegroundColor = Color,
 		BackAndForeColors = Color,
 		Both = 3,
-		BackGroundColor = Color
+		BackGroundColor = Color,
 		Back = Color
 	}
 }
