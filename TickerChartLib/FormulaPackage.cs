@@ -32,6 +32,14 @@ namespace TickerChartLib
             return new FormulaPackage(list.ToArray());
         }
 
+        /// <summary>
+        /// The id of the formula that gave this package (its first line's formula), or "" when empty.
+        /// </summary>
+        public string FormulaPackageID
+        {
+            get { return Count > 0 && this[0].ParentFormula != null ? this[0].ParentFormula.UniqueID : ""; }
+        }
+
         public void Add(FormulaData fd)
         {
             List.Add(fd);

@@ -1302,6 +1302,11 @@ namespace EvteRio.Windows.iGridLib
         }
         #endregion
     }
+
+    /// <summary>The text box the grid edits a cell in.</summary>
+    public class iGTextBox : TextBox
+    {
+    }
 }
 
 namespace EvteRio.Windows.iGridLib.ScrollBar
@@ -1382,10 +1387,5 @@ namespace EvteRio.Windows.iGridLib.ScrollBar
         public int Width { get { return Inner is System.Windows.Forms.VScrollBar ? SystemInformation.VerticalScrollBarWidth : Inner.Width; } }
 
         public int Height { get { return Inner is System.Windows.Forms.HScrollBar ? SystemInformation.HorizontalScrollBarHeight : Inner.Height; } }
-    }
-
-    /// <summary>The text box the grid edits a cell in.</summary>
-    public class iGTextBox : TextBox
-    {
     }
 }

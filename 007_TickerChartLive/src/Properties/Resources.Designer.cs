@@ -249,6 +249,12 @@ namespace TickerChartLive.Properties {
             }
         }
         
+        internal static string ObjectTree {
+            get {
+                return ResourceManager.GetString("ObjectTree", global::My.Resources.Resources.Culture);
+            }
+        }
+        
         internal static string PlanScreen {
             get {
                 return ResourceManager.GetString("PlanScreen", global::My.Resources.Resources.Culture);

@@ -29,7 +29,14 @@ namespace TickerChartLive.Services.FinancialStatements
         public static string DividendPerShareID = "18771";
         public static string PayoutRatioID = "19078";
         public static string DividendsYieldID = "19081";
-        public static string PriceToEarningsID = "18887";
+        public const string PriceToEarningsID = "18887";
+        // The ids of the other price ratios are not held by any file: plain distinct stand-ins,
+        // matched only against the ratio rows' field ids.
+        public const string PriceToSalesID = "PriceToSales";
+        public const string PriceToBookValueID = "PriceToBookValue";
+        public const string PriceToTangibleBookValueID = "PriceToTangibleBookValue";
+        public const string PriceToCashFlowID = "PriceToCashFlow";
+        public const string PriceToFreeCashFlowID = "PriceToFreeCashFlow";
         public static string SalesPerShareID = "18882";
         public static string EPSID = "18888";
         public static string BookValuePerShareID = "18892_mpl";

@@ -110,8 +110,8 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
 
             // Report Data Chart
             this.m_controlReportData.BackColor = System.Drawing.Color.Transparent;
-            this.m_controlReportData.m_Chart.BackColor = System.Drawing.Color.Transparent;
-            this.m_controlReportData.m_Chart.ChartAreas[0].BackColor = System.Drawing.Color.Transparent;
+            this.m_controlReportData.barChartControl.BackColor = System.Drawing.Color.Transparent;
+            this.m_controlReportData.barChartControl.ChartAreas[0].BackColor = System.Drawing.Color.Transparent;
             this.m_controlReportData.Location = new System.Drawing.Point(0, m_comboReportType.Bottom + 5);
             // Height stays fixed at 180; only the width follows the control through SizeChanged.
             this.m_controlReportData.Size = new System.Drawing.Size(this.Width, 180);
@@ -211,7 +211,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
             }
 
             // Indexes and this market get no financial report; the chart stays empty.
-            if (CompanyInfo.IsIndex == true || 
+            if (CompanyInfo.IsIndex == "T" || 
                 CompanyInfo.Market.Abrv == "US_NY")
             {
                 return;

@@ -500,7 +500,7 @@ namespace TickerChartLive.Views.Controls.FreeColumns
     /// </summary>
     private void GridFreeColumnFieldsOnMouseDoubleClick(object sender, MouseEventArgs e)
     {
-      iGRow header = this.GridFreeColumnFields.Header.Rows.FromY(e.Y);
+      iGHdrRow header = this.GridFreeColumnFields.Header.Rows.FromY(e.Y);
       if (header != null)
       {
         return;
@@ -528,7 +528,7 @@ namespace TickerChartLive.Views.Controls.FreeColumns
     /// </summary>
     private void GridFreeColumnFields_MouseClick(object sender, MouseEventArgs e)
     {
-      iGRow header = this.GridFreeColumnFields.Header.Rows.FromY(e.Y);
+      iGHdrRow header = this.GridFreeColumnFields.Header.Rows.FromY(e.Y);
       if (header != null)
       {
         return;
@@ -630,7 +630,7 @@ namespace TickerChartLive.Views.Controls.FreeColumns
         double doubleValue = 0;
         // Numeric columns must parse as a double; the key filter alone still lets through text
         // such as "-" or ".".
-        if (!ConversionUtils.TryParseDouble(textContent, ref doubleValue))
+        if (!ConversionUtils.TryParseDouble(textContent, out doubleValue))
         {
           MessageBoxService.ShowMessageBox(
             new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Numeric Error", 0), "",
@@ -1131,7 +1131,7 @@ namespace TickerChartLive.Views.Controls.FreeColumns
       this.textBoxColumnName.Text = curFreeColumnInfo.Caption;
 
       // set the free column type.
-      this.freeColumnType.now.SelectedIndex = (curFreeColumnInfo.IsNumeric) ? 0 : 1;
+      this.freeColumnType.comboFreeColumnDataType.SelectedIndex = (curFreeColumnInfo.IsNumeric) ? 0 : 1;
 
       // set the free column values label caption.
       this.lblValueFieldsCaption.Text = (this._IsNumeric)
@@ -1253,6 +1253,132 @@ namespace TickerChartLive.Views.Controls.FreeColumns
       this.components = new System.ComponentModel.Container();
       this.AutoScaleMode = AutoScaleMode.Font;
       this.Size = new Size(844, 517);
+    }
+
+    /// <summary>
+    /// creates the controls: the headline, the column properties box (name, type and conditional
+    /// format) and the column fields box (market, sector and search filters over the fields grid),
+    /// with the loading panel over them.
+    /// </summary>
+    private void InitDesigner()
+    {
+      this.panel_LoadingImage = new CustomLoadingPanel();
+      this.headline_NewFreeColumnControl = new CustomHeadline();
+      this.groupBoxColumnProperties = new CustomGroupBox();
+      this.textBoxColumnName = new CustomTextBox();
+      this.freeColumnType = new FreeColumnTypeControl();
+      this.lblConditionalFormattingDecreasing = new CustomLabel();
+      this.chkAddConditionalFormat = new CustomCheckBox();
+      this.comboConditionalFormat = new CustomComboBox();
+      this.btnAddConditionFormat = new CustomButton();
+      this.groupBoxColumnFields = new CustomGroupBox();
+      this.lblFilter_CompanySector = new CustomLabel();
+      this.comboMarkets = new CustomComboBox();
+      this.lblFilter_MarketSector = new CustomLabel();
+      this.comboSector = new CustomComboBox();
+      this.lblFilter_SearchCompany = new CustomLabel();
+      this.txtSearch_TextBox = new CustomTextBox();
+      this.btnCancelSearch_TextBox = new CustomButton();
+      this.lblValueFieldsCaption = new CustomLabel();
+      this.panelColumnFields = new Panel();
+      this.GridFreeColumnFields = new CustomGrid();
+      ((ISupportInitialize)this.GridFreeColumnFields).BeginInit();
+      this.groupBoxColumnProperties.SuspendLayout();
+      this.groupBoxColumnFields.SuspendLayout();
+      this.panelColumnFields.SuspendLayout();
+      this.SuspendLayout();
+
+      this.panel_LoadingImage.Dock = DockStyle.Fill;
+
+      this.headline_NewFreeColumnControl.Location = new Point(0, 0);
+      this.headline_NewFreeColumnControl.Size = new Size(844, 30);
+
+      // column properties: name and type, then the conditional format.
+      this.groupBoxColumnProperties.Location = new Point(10, 35);
+      this.groupBoxColumnProperties.Size = new Size(824, 90);
+      this.textBoxColumnName.Location = new Point(10, 22);
+      this.textBoxColumnName.Size = new Size(250, 23);
+      this.freeColumnType.Location = new Point(280, 22);
+      this.freeColumnType.Size = new Size(270, 25);
+      this.lblConditionalFormattingDecreasing.BackColor = Color.Transparent;
+      this.lblConditionalFormattingDecreasing.Location = new Point(10, 57);
+      this.lblConditionalFormattingDecreasing.Size = new Size(150, 20);
+      this.chkAddConditionalFormat.Location = new Point(170, 55);
+      this.chkAddConditionalFormat.Size = new Size(200, 22);
+      this.chkAddConditionalFormat.CheckedChanged += this.ChkAddConditionalFormat_CheckedChanged;
+      this.comboConditionalFormat.Location = new Point(380, 53);
+      this.comboConditionalFormat.Size = new Size(200, 23);
+      this.btnAddConditionFormat.Location = new Point(590, 52);
+      this.btnAddConditionFormat.Size = new Size(80, 25);
+      this.btnAddConditionFormat.Click += this.BtnAddConditionFormat_Click;
+      this.groupBoxColumnProperties.Controls.Add(this.textBoxColumnName);
+      this.groupBoxColumnProperties.Controls.Add(this.freeColumnType);
+      this.groupBoxColumnProperties.Controls.Add(this.lblConditionalFormattingDecreasing);
+      this.groupBoxColumnProperties.Controls.Add(this.chkAddConditionalFormat);
+      this.groupBoxColumnProperties.Controls.Add(this.comboConditionalFormat);
+      this.groupBoxColumnProperties.Controls.Add(this.btnAddConditionFormat);
+
+      // column fields: the filters, then the grid of the symbols' values.
+      this.groupBoxColumnFields.Location = new Point(10, 130);
+      this.groupBoxColumnFields.Size = new Size(824, 377);
+      this.lblFilter_CompanySector.BackColor = Color.Transparent;
+      this.lblFilter_CompanySector.Location = new Point(10, 22);
+      this.lblFilter_CompanySector.Size = new Size(200, 20);
+      this.comboMarkets.Location = new Point(215, 20);
+      this.comboMarkets.Size = new Size(180, 23);
+      this.comboMarkets.ComboBox_SelectedIndexChanged += this.ComboMarkets_SelectedIndexChanged;
+      this.lblFilter_MarketSector.BackColor = Color.Transparent;
+      this.lblFilter_MarketSector.Location = new Point(410, 22);
+      this.lblFilter_MarketSector.Size = new Size(200, 20);
+      this.comboSector.Location = new Point(615, 20);
+      this.comboSector.Size = new Size(180, 23);
+      this.comboSector.ComboBox_SelectedIndexChanged += this.ComboSectors_SelectedIndexChanged;
+      this.lblFilter_SearchCompany.BackColor = Color.Transparent;
+      this.lblFilter_SearchCompany.Location = new Point(10, 52);
+      this.lblFilter_SearchCompany.Size = new Size(200, 20);
+      this.txtSearch_TextBox.Location = new Point(215, 50);
+      this.txtSearch_TextBox.Size = new Size(300, 23);
+      this.txtSearch_TextBox.TextChanged += this.TxtSearch_TextBox_TextChanged;
+      this.btnCancelSearch_TextBox.Location = new Point(525, 49);
+      this.btnCancelSearch_TextBox.Size = new Size(110, 25);
+      this.btnCancelSearch_TextBox.Click += this.BtnCancelSearch_Click;
+      this.lblValueFieldsCaption.BackColor = Color.Transparent;
+      this.lblValueFieldsCaption.Location = new Point(10, 80);
+      this.lblValueFieldsCaption.Size = new Size(780, 20);
+      this.panelColumnFields.Location = new Point(10, 105);
+      this.panelColumnFields.Size = new Size(804, 262);
+      this.GridFreeColumnFields.Dock = DockStyle.Fill;
+      this.GridFreeColumnFields.RowHeader.Visible = false;
+      this.GridFreeColumnFields.KeyPress += this.GridFreeColumnFields_KeyPress;
+      this.GridFreeColumnFields.TextBoxKeyDown += this.GridFreeColumnFields_TextBoxKeyDown;
+      this.GridFreeColumnFields.TextBoxKeyPress += this.GridFreeColumnFields_TextBoxKeyPress;
+      this.GridFreeColumnFields.VScrollBarVisibleChanged += this.GridFreeColumnFields_VScrollBarVisibleChanged;
+      this.GridFreeColumnFields.CustomDrawCellForeground += this.GridFreeColumnFields_CustomDrawCellForeground;
+      this.GridFreeColumnFields.MouseDoubleClick += this.GridFreeColumnFieldsOnMouseDoubleClick;
+      this.GridFreeColumnFields.MouseClick += this.GridFreeColumnFields_MouseClick;
+      this.GridFreeColumnFields.CellDynamicFormatting += this.GridFreeColumnFields_CellDynamicFormatting;
+      this.GridFreeColumnFields.BeforeCommitEdit += this.GridFreeColumnFields_BeforeCommitEdit;
+      this.GridFreeColumnFields.AfterCommitEdit += this.GridFreeColumnFields_AfterCommitEdit;
+      this.panelColumnFields.Controls.Add(this.GridFreeColumnFields);
+      this.groupBoxColumnFields.Controls.Add(this.lblFilter_CompanySector);
+      this.groupBoxColumnFields.Controls.Add(this.comboMarkets);
+      this.groupBoxColumnFields.Controls.Add(this.lblFilter_MarketSector);
+      this.groupBoxColumnFields.Controls.Add(this.comboSector);
+      this.groupBoxColumnFields.Controls.Add(this.lblFilter_SearchCompany);
+      this.groupBoxColumnFields.Controls.Add(this.txtSearch_TextBox);
+      this.groupBoxColumnFields.Controls.Add(this.btnCancelSearch_TextBox);
+      this.groupBoxColumnFields.Controls.Add(this.lblValueFieldsCaption);
+      this.groupBoxColumnFields.Controls.Add(this.panelColumnFields);
+
+      this.Controls.Add(this.panel_LoadingImage);
+      this.Controls.Add(this.headline_NewFreeColumnControl);
+      this.Controls.Add(this.groupBoxColumnProperties);
+      this.Controls.Add(this.groupBoxColumnFields);
+      ((ISupportInitialize)this.GridFreeColumnFields).EndInit();
+      this.panelColumnFields.ResumeLayout(false);
+      this.groupBoxColumnFields.ResumeLayout(false);
+      this.groupBoxColumnProperties.ResumeLayout(false);
+      this.ResumeLayout(false);
     }
   }
 }

@@ -64,7 +64,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
 			//Theme Initialization
 			this.BackColor = Main.CurrentTheme.TechnicalDrawingsSnapshot_BackColor;
-      TitleText = TcTextTranslation.ArabizingFormText(Resources.ObjectTree, 0);
+      TitleText = TcTextTranslation.ArabizingFormText(Properties.Resources.ObjectTree, 0);
 
 			//TreeView Initialization
 			this.treeView.TreeRenderer = new TreeRenderer(this.treeView.TreeView);
@@ -393,7 +393,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 					// be rebuilt whenever the pane's packages change.
 					FormulaPackage package = selectedArea.Packages[(int)node.EqualityObject];
 					FormulaData data = package[0]; ;
-					if (formulaData != null)
+					if ((object)formulaData != null)
 					{
 						FormulaHitInfo info = new FormulaHitInfo();
 						info.Area = selectedArea;
@@ -832,7 +832,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				}
 				using (Pen b = new Pen(clr))
 				{
-					g.DrawActualRect(node.ClientRectangle, b);
+					DrawingUtils.DrawActualRect(g, node.ClientRectangle, b);
 				}
 
 			}

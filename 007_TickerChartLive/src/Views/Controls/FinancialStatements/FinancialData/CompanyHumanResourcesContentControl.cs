@@ -247,7 +247,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
             if (cell.ColKey != "metaData") return;
 
             var text = cell.Text;
-            var size = e.G.MeasureString(text, GridCompanyHumanResources.GetColumnFont(e.RowIndex, e.ColIndex));
+            var size = e.G.MeasureString(text, GridCompanyHumanResources.GetColumnFont(e.RowIndex, e.ColIndex, false));
             // Reserves 40 pixels beyond the measured text for the icon and margins, so AutoWidth
             // leaves room for both.
             var width = size.Width + 40;
@@ -355,7 +355,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 
             contextMenuSymbolControl.AddItem_OpenInScreenItem();
 
-            contextMenuSymbolControl.AddItem_ExportTo(isMetaDataExporter: false, isGridExporter: true);
+            contextMenuSymbolControl.AddItem_ExportTo(false, true);
         }
 
         public AutoLinkColor GetAutoLinkColor()
@@ -406,6 +406,39 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
         {
             components = new System.ComponentModel.Container();
             this.AutoScaleMode = AutoScaleMode.Font;
+        }
+
+        /// <summary>
+        /// The human resources grid filling the control, with the loading panel over it.
+        /// </summary>
+        private void InitDesigner()
+        {
+            loadingPanel = new CustomLoadingPanel();
+            GridCompanyHumanResources = new CustomGrid();
+            ((System.ComponentModel.ISupportInitialize)GridCompanyHumanResources).BeginInit();
+            SuspendLayout();
+
+            loadingPanel.Dock = DockStyle.Fill;
+
+            GridCompanyHumanResources.Dock = DockStyle.Fill;
+            GridCompanyHumanResources.Location = new Point(0, 0);
+            GridCompanyHumanResources.Size = new Size(611, 300);
+            GridCompanyHumanResources.SelectionMode = iGSelectionMode.One;
+            GridCompanyHumanResources.RowHeader.Visible = false;
+            GridCompanyHumanResources.CellDynamicFormatting += CustomIGrid1_CellDynamicFormatting;
+            GridCompanyHumanResources.CustomDrawCellForeground += GridCompanyHumanResources_CustomDrawCellForeground;
+            GridCompanyHumanResources.CustomDrawCellGetWidth += GridCompanyHumanResources_CustomDrawCellGetWidth;
+            GridCompanyHumanResources.CellMouseMove += GridCompanyHumanResources_CellMouseMove;
+            GridCompanyHumanResources.CellMouseLeave += GridCompanyHumanResources_CellMouseLeave;
+            GridCompanyHumanResources.Resize += GridCompanyHumanResources_Resize;
+            GridCompanyHumanResources.ColHdrClick += CustomIGrid1_ColHdrClick;
+            GridCompanyHumanResources.BeforeContentsSorted += CustomIGrid1_BeforeContentsSorted;
+            GridCompanyHumanResources.AfterContentsSorted += CustomIGrid1_AfterContentsSorted;
+
+            Controls.Add(loadingPanel);
+            Controls.Add(GridCompanyHumanResources);
+            ((System.ComponentModel.ISupportInitialize)GridCompanyHumanResources).EndInit();
+            ResumeLayout(false);
         }
     }
 }
