@@ -215,7 +215,7 @@ namespace TickerChartLive.Services.Grid
       /// in a fixed order: simple annotations, then accumulated loss, then pre-open analysis. A
       /// null company gives an empty cell.
       /// </summary>
-      public static GridColumnWithIconsCellInfo CreateCellWithIconInfo(CompanyRowInfo companyInfo, string cellIdentifier, GridIconType includedAnnotations)
+      public static GridColumnWithIconsCellInfo CreateCellWithIconInfo(this CompanyRowInfo companyInfo, string cellIdentifier, GridIconType includedAnnotations)
       {
           GridColumnWithIconsCellInfo cell = new GridColumnWithIconsCellInfo(cellIdentifier);
 
