@@ -439,7 +439,7 @@ namespace TickerChartLive.Services.Community.PublishChart
         /// Returns each kept area's height as a fraction of the total height of all kept areas, in
         /// the order the areas appear in the collection.
         /// </summary>
-        public Dictionary<FormulaArea, double> GetAreasPercentages(AreaCollection areas)
+        public Dictionary<FormulaArea, double> GetAreasPercentages(FormulaAreaCollection areas)
         {
             double totalHeightPercent = 0.0;
 
@@ -583,7 +583,7 @@ namespace TickerChartLive.Services.Community.PublishChart
 
             var areaPercentages = GetAreasPercentages(chartScreen.ChartContainer.ChartWinControl1.Chart.Areas);
 
-            var areas = new AreasState(chartScreen, areaPercentages);
+            var areas = new PanelsState(chartScreen, areaPercentages);
             // Area heights are computed once and used for the areas and for the indicators, so
             // both refer to the same set of kept areas and the same fractions.
             chartStateJObject[SupportedChartStateKeys.ChartProperties.ToString()][SupportedChartPropertyStateKeys.Areas.ToString()] = areas.GetState();
