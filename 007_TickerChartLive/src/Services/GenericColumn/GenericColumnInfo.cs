@@ -13,6 +13,12 @@ namespace TickerChartLive.Services.GenericColumn
     /// </summary>
     public class GenericColumnHandler
     {
+        /// <summary>
+        /// The column type that a filter condition names after its #REQ= marker for a technical
+        /// strategy.
+        /// </summary>
+        public const string TECHNICAL_STRATEGY = "TECHNICAL_STRATEGY";
+
         private static GenericColumnHandler instance;
         private List<IGenericColumnListener> Listeners;
 
