@@ -37,6 +37,11 @@ namespace Common
             set { _ApplicationLanguage = value; }
         }
 
+        /// <summary>
+        /// The format a date alone is shown in.
+        /// </summary>
+        public const string DateFormat = "yyyy/MM/dd";
+
         public static bool IsArabic
         {
             get { return ApplicationLanguage == ApplicationLanguage.ARABIC; }
@@ -48,6 +53,15 @@ namespace Common
         public static string DecimalFigureFormat
         {
             get { return "#,##0.00"; }
+        }
+
+        /// <summary>
+        /// The mark shown beside a value while its market waits for its session; readers strip it
+        /// before reading the value as a number.
+        /// </summary>
+        public static string MarketWaitingSymbol
+        {
+            get { return "*"; }
         }
 
         public static int StandardFunctionExecutionLimit

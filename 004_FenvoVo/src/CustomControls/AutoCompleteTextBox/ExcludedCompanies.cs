@@ -29,6 +29,16 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         NonMarketCompanies = 16384,
         ExcludeActions = 32768,
         FilteredByWatchlist = 65536,
-        CompaniesSectorsWithNoCalsaNorCompany = 2048
+        CompaniesSectorsWithNoCalsaNorCompany = 2048,
+        INDEX = ExcludeIndexes,
+        NotAllowed = ExcludeUSANonSupportedCompanies,
+        NoneSymbols = None,
+        Otc = OTC,
+        SectorIndices = ExcludeIndexes,
+        UNSUPPORTED_NON_LIVE = ExcludeUSANonSupportedCompanies,
+        OnlyIndices = 16384,
+        Watchlist = 32768,
+        Equity = 65536,
+        UnTradable = 131072
     }
 }

@@ -7,6 +7,8 @@ namespace TickerChartLive.Services.ConditionalFormatting
 		Image,
 		BackgroundAndForegroundColor = Color,
 		BackAndForeColors = Color,
-		Both = 3
+		Both = 3,
+		BackGroundColor = Color,
+		Back = Color
 	}
 }
