@@ -18,6 +18,15 @@ namespace ChartControl4
     public enum IndicatorTypes { indCompareToCompanyIndex, indCompareToSectorIndex }
 
     /// <summary>
+    /// The indicator kinds under the names the chart center's menus use: comparing with the
+    /// general index is comparing with the company's index.
+    /// </summary>
+    public static class IndTools
+    {
+        public enum EIndType { GeneralIndex = IndicatorTypes.indCompareToCompanyIndex }
+    }
+
+    /// <summary>
     /// Raised with the alert behind a technical drawing when a smart order is requested from it.
     /// </summary>
     public delegate void TechnicalDrawingSmartOrderEventHandler(TickerChartLive_Properties.clsAlertInfo alertInfo, TechnicalDrawingSmartOrderEventArgs eventArgs);
