@@ -25,7 +25,12 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal FenvoVo.CustomControls.CustomHorizentalSeparator separator2;
         internal FenvoVo.CustomControls.CustomCheckBox chb_HollowCandles;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btn_Reset;
+        internal FenvoVo.CustomControls.ComboBox.CustomComboBox cboRowMode;
         internal FenvoVo.CustomControls.CustomCheckBox chkShowAlertsColumn;
+        internal FenvoVo.CustomControls.CustomNumericUpDown numRowHeight;
+        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderBackColor1;
+        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderBackColor2;
+        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderForeColor;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnApplyToDefault;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnApplyToAll;
         // The historical capital setting of the companies grid's format control.
@@ -44,15 +49,6 @@ namespace TickerChartLive.Views.Controls.BackTesting
         internal FenvoVo.CustomControls.CustomColorPicker SetButtonColor { get { return clrHeaderBackColor1; } }
         internal FenvoVo.CustomControls.CustomColorPicker ColorPickerSetButtonColor { get { return clrHeaderBackColor2; } }
         internal FenvoVo.CustomControls.CustomColorPicker SetTextColor { get { return clrHeaderForeColor; } }
-        // The strategy grids' format panels name the grid format settings so.
-        internal FenvoVo.CustomControls.ComboBox.CustomComboBox cboRowMode { get { return RowModeComboBox; } }
-        internal FenvoVo.CustomControls.CustomNumericUpDown numRowHeight { get { return RowHeightNud; } }
-        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderBackColor1 { get { return SetButtonColor; } }
-        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderBackColor2 { get { return ColorPickerSetButtonColor; } }
-        internal FenvoVo.CustomControls.CustomColorPicker clrHeaderForeColor { get { return SetTextColor; } }
-        internal FenvoVo.CustomControls.CustomColorPicker Header_BackColor1 { get { return SetButtonColor; } }
-        internal FenvoVo.CustomControls.CustomColorPicker Header_BackColor2 { get { return ColorPickerSetButtonColor; } }
-        internal FenvoVo.CustomControls.CustomColorPicker Header_ForeColor { get { return SetTextColor; } }
 
         
         /// <summary>
@@ -104,7 +100,12 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 separator2 = new FenvoVo.CustomControls.CustomHorizentalSeparator();
                 chb_HollowCandles = new FenvoVo.CustomControls.CustomCheckBox();
                 btn_Reset = new FenvoVo.CustomControls.CustomButton.CustomButton();
+                cboRowMode = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
                 chkShowAlertsColumn = new FenvoVo.CustomControls.CustomCheckBox();
+                numRowHeight = new FenvoVo.CustomControls.CustomNumericUpDown();
+                clrHeaderBackColor1 = new FenvoVo.CustomControls.CustomColorPicker();
+                clrHeaderBackColor2 = new FenvoVo.CustomControls.CustomColorPicker();
+                clrHeaderForeColor = new FenvoVo.CustomControls.CustomColorPicker();
                 btnApplyToDefault = new FenvoVo.CustomControls.CustomButton.CustomButton();
                 btnApplyToAll = new FenvoVo.CustomControls.CustomButton.CustomButton();
 
@@ -246,11 +247,36 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 btn_Reset.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 btn_Reset.NonResizableFont = true;
 
+                cboRowMode.Location = new Point(19, 256);
+                cboRowMode.Name = "cboRowMode";
+                cboRowMode.Size = new Size(190, 22);
+                cboRowMode.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+
                 chkShowAlertsColumn.BackColor = Color.Transparent;
-                chkShowAlertsColumn.Location = new Point(19, 464);
+                chkShowAlertsColumn.Location = new Point(19, 290);
                 chkShowAlertsColumn.Name = "chkShowAlertsColumn";
                 chkShowAlertsColumn.Size = new Size(222, 26);
                 chkShowAlertsColumn.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+
+                numRowHeight.Location = new Point(19, 326);
+                numRowHeight.Name = "numRowHeight";
+                numRowHeight.Size = new Size(80, 22);
+                numRowHeight.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+
+                clrHeaderBackColor1.Location = new Point(19, 362);
+                clrHeaderBackColor1.Name = "clrHeaderBackColor1";
+                clrHeaderBackColor1.Size = new Size(80, 22);
+                clrHeaderBackColor1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+
+                clrHeaderBackColor2.Location = new Point(19, 396);
+                clrHeaderBackColor2.Name = "clrHeaderBackColor2";
+                clrHeaderBackColor2.Size = new Size(80, 22);
+                clrHeaderBackColor2.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+
+                clrHeaderForeColor.Location = new Point(19, 430);
+                clrHeaderForeColor.Name = "clrHeaderForeColor";
+                clrHeaderForeColor.Size = new Size(80, 22);
+                clrHeaderForeColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
                 btnApplyToDefault.Location = new Point(19, 492);
                 btnApplyToDefault.Name = "btnApplyToDefault";
@@ -276,7 +302,12 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 Controls.Add(separator2);
                 Controls.Add(chb_HollowCandles);
                 Controls.Add(btn_Reset);
+                Controls.Add(cboRowMode);
                 Controls.Add(chkShowAlertsColumn);
+                Controls.Add(numRowHeight);
+                Controls.Add(clrHeaderBackColor1);
+                Controls.Add(clrHeaderBackColor2);
+                Controls.Add(clrHeaderForeColor);
                 Controls.Add(btnApplyToDefault);
                 Controls.Add(btnApplyToAll);
                 ResumeLayout(false);
@@ -398,6 +429,9 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 // Default averaging period, which lies within the 1 to 100 range set on the
                 // control.
                 nud_MovingAvgPeriod.NumValue = new decimal(21);
+                // The grid panels read index 0 as column mode and index 1 as row mode.
+                cboRowMode.Items.Add(new Common.ExtendedComboBoxItem("Columns", "Columns"));
+                cboRowMode.Items.Add(new Common.ExtendedComboBoxItem("Rows", "Rows"));
             }
             catch (Exception ex)
             {
