@@ -145,7 +145,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         }
     }
 
-    public class iGColCollection : IEnumerable
+    public class iGColCollection : IEnumerable<iGCol>
     {
         readonly iGrid grid;
         internal readonly List<iGCol> items = new List<iGCol>();
@@ -284,9 +284,14 @@ namespace EvteRio.Windows.iGridLib.Collections
                 items[i].index = i;
         }
 
-        public IEnumerator GetEnumerator()
+        public IEnumerator<iGCol> GetEnumerator()
         {
             return items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 
@@ -709,7 +714,7 @@ namespace EvteRio.Windows.iGridLib
         }
     }
 
-    public class iGRowCollection : IEnumerable
+    public class iGRowCollection : IEnumerable<iGRow>
     {
         readonly iGrid grid;
         internal readonly List<iGRow> items = new List<iGRow>();
@@ -827,9 +832,14 @@ namespace EvteRio.Windows.iGridLib
                 items[i].index = i;
         }
 
-        public IEnumerator GetEnumerator()
+        public IEnumerator<iGRow> GetEnumerator()
         {
             return items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 

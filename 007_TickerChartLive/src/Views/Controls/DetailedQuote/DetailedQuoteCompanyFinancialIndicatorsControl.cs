@@ -263,7 +263,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                             if (key == "MARKET_CAP" && !String.IsNullOrEmpty(newValue) && newValue != "N/A" && update.ChangedData[key].Type == TickerChartLive.Services.DataStreaming.FieldType.Double)
                             {
                                 double newValueNumber = update.ChangedData[key].DoubleValue / 1000000;
-                                newValue = TickerChartLive.Services.FieldFormatService.FieldFormatServiceLive.Instance.FormatField(key, Common.ConversionUtils.ToString(newValueNumber), symb);
+                                newValue = global::Common.FormattingValuesUtilsForLive.Instance.FormatField(key, Common.ConversionUtils.ToString(newValueNumber), symb);
                             }
                             // The old number is parsed back from the text currently displayed,
                             // because the cell stores only the formatted string and not the raw

@@ -17,6 +17,7 @@ using Common;
 using FenvoVo.CustomControls;
 using EvteRio.Windows.iGridLib.Collections;
 using System.Drawing;
+using FieldsConfigurationService = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 {

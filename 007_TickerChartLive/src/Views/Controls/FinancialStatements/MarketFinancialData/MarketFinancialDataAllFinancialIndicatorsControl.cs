@@ -28,6 +28,7 @@ using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.ContextMenu;
 using TickerChartLive.Views.Screens.FinancialStatements.FinancialData;
 using TickerChartLive_Properties;
+using format = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {

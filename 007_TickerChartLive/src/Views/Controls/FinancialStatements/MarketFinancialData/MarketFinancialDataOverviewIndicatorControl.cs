@@ -25,6 +25,7 @@ using TickerChartLive_Properties;
 using TickerChartDocking.Docking;
 using TickerChartLive.Services.DataStreaming;
 using ObtaRia;
+using FieldFormatingService = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {

@@ -85,7 +85,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
         {
             SuspendLayout();
 
-            lblQuantity = new CustomLabel {BackColor = Color.Transparent, Text = Language.T("Quantity"), TextAlign = ContentAlignment.MiddleLeft, RightToLeft = GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No, NonResizableFont = true};
+            lblQuantity = new CustomLabel {BackColor = Color.Transparent, Text = Language.Resources.of("Quantity"), TextAlign = ContentAlignment.MiddleLeft, RightToLeft = GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No, NonResizableFont = true};
             lblQuantity.SetFont(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
             lblQuantity.Location = new Point(5, 0);
             lblQuantity.Size = new Size(60, 35);
