@@ -99,7 +99,7 @@ namespace Common
         /// <summary>
         /// A copy of the image with its opacity multiplied by opacity (0 transparent, 1 as it is).
         /// </summary>
-        public static Image SetImageOpacity(Image image, float opacity)
+        public static Image SetImageOpacity(this Image image, float opacity)
         {
             var copy = new Bitmap(image.Width, image.Height);
             using (Graphics g = Graphics.FromImage(copy))

@@ -93,5 +93,21 @@ namespace Common
                 g.DrawPath(pen, path);
             }
         }
+
+        /// <summary>
+        /// The same outline with the top corners rounded by radius, drawn inside rect moved in by
+        /// the given insets on the left, top, right and bottom.
+        /// </summary>
+        public static void DrawBorderSemiRoundCorners(Graphics g, Rectangle rect, Color borderColor, int radius, int leftInset, int topInset, int rightInset, int bottomInset)
+        {
+            Rectangle area = new Rectangle(rect.X + leftInset, rect.Y + topInset, rect.Width - leftInset - rightInset - 1, rect.Height - topInset - bottomInset - 1);
+            if (area.Width <= 0 || area.Height <= 0)
+                return;
+            using (GraphicsPath path = RoundSpecificRectCorners(area, radius, true, true, false, false))
+            using (Pen pen = new Pen(borderColor))
+            {
+                g.DrawPath(pen, path);
+            }
+        }
     }
 }
