@@ -70,6 +70,15 @@ namespace TickerChartLive.Services.TextTranslation
             return TextTranslationService.ArabizeString(textID);
         }
 
+        /// <summary>
+        /// A hidden text given by its number, with its text number: the hidden number decodes to
+        /// nothing here, so it stands as text.
+        /// </summary>
+        public static string ArabizingFormText(int hiddenText, int textID)
+        {
+            return ArabizingFormText(hiddenText.ToString(System.Globalization.CultureInfo.InvariantCulture), textID);
+        }
+
         /// <summary>The language part of the community portal's links: "ar" in Arabic, otherwise "en".</summary>
         public static string GetTranslatableCultureNameForUrl()
         {
