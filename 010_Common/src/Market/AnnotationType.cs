@@ -10,6 +10,10 @@ namespace Common.Market
         WithDetails = 8,
         AnnotDelayed = Delayed,
         ChartDelay = Delayed,
-        Simple = 16
+        Simple = 16,
+        Analysis = 32,
+        COMPANY_ANNOUNCEMENTS = 64,
+        RelatedArticles = 128,
+        Logo = 256
 	}
 }
