@@ -234,9 +234,9 @@ namespace Common
         _10x_Video = xabcd_drawer,
         _11x_Video = abcd_drawer,
         _General_Additional_54x = chart_comparison,
-        Media_Type_Instant_Liquidity = 66,
-        IndexAnalysisScreen = 67,
-        DATA_MarketPreOpen = 68,
+        Media_Type_Instant_Liquidity = 68,
+        IndexAnalysisScreen = 69,
+        DATA_MarketPreOpen = 70,
         AlertList = AlertsCenter
     }
 }

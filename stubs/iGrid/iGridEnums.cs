@@ -6,7 +6,7 @@ namespace EvteRio.Windows.iGridLib
 {
     public enum iGSortOrder { None, Ascending, Descending }
 
-    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic, String = ByText, Template = Default, Generic }
+    public enum iGSortType { NotSet, None, Auto, ByValue, ByText, ByAuxValue, Custom, Default, Alphabetic, String = ByText, Template = Default, Generic = 9 }
 
     public enum iGSelectionMode { None, One, MultiSimple, MultiExtended, Row, Cell = One, Free = MultiExtended, MultiRangeWithClear = MultiExtended, MultiRectangle = MultiExtended, SingleRowAdvanced = 5 }
 
@@ -25,7 +25,7 @@ namespace EvteRio.Windows.iGridLib
 
     public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat, HeaderSurrounded = 13, System = 13, DefaultSolid = 14, Bevel = 15, Dark3d = 16, FixedDouble = 13 }
+    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat, HeaderSurrounded = 13, System = 17, DefaultSolid = 14, Bevel = 15, Dark3d = 16, FixedDouble = 13 }
 
     public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol, CellArea = CellsArea, Extend = ExtendToLastCol, ExtendedSheet = ExtendToLastCol, Fill = Both, ToVisibleAreaFilledWithEmptyCells = 6, Page = 7 }
 
@@ -54,15 +54,15 @@ namespace EvteRio.Windows.iGridLib
         DeselectCurrentCell,
         SelectNone,
         UnselectAll = ClearSelection,
-        UnSelectAll,
-        ScrollWheelDown,
-        UnloadCurrentContent,
-        LoadCurrentContent,
-        ClearCellSelection,
-        ClearRowSelection,
-        EnsureColumnVisible,
-        DeselectAllInGrid,
-        ClearSelections
+        UnSelectAll = ClearSelection,
+        ScrollWheelDown = 22,
+        UnloadCurrentContent = 23,
+        LoadCurrentContent = 24,
+        ClearCellSelection = 25,
+        ClearRowSelection = 26,
+        EnsureColumnVisible = 27,
+        DeselectAllInGrid = 28,
+        ClearSelections = 29
     }
 
     public enum iGRowSelectionInCellModeTypes { None, TextOrRowHeader, RowHeaderOnly, ReplaceCells, SameAsFirstSelectedRow, Ignore, SingleRow }

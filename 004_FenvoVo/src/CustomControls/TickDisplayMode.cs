@@ -22,7 +22,7 @@ namespace FenvoVo.CustomControls
         BottomRightCorner = Always,
         Never = 3,
         TextOnly = Never,
-        SelectedItem = 3
+        SelectedItem = SelectedOnly
     }
 
 }

@@ -17,8 +17,8 @@ namespace FenvoVo.CustomControls
         Information = Info,
         WarningMessageType_Failure = NotClickable,
         Normal = NotClickable,
-        InfoMessage = 3,
-        AlertWarning = 4,
-        FeatureNotAvailable = 5
+        InfoMessage = Info,
+        AlertWarning = 3,
+        FeatureNotAvailable = 4
     }
 }

@@ -12,6 +12,6 @@ namespace Common.MarketDepth
 		UnderlyingMarketDepth = 3,
 		PRICE = ByPrice,
 		ORDER = ByOrders,
-		MarketDepthByPrice = 2
+		MarketDepthByPrice = ByPrice
 	}
 }

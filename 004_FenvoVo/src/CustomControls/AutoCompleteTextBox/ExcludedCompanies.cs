@@ -23,12 +23,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
         DisabledCompanies = ExcludeInactiveCompanies,
-        Related = 2048,
-        IndicesAndFunds = 4096,
-        CompaniesOrShareHolders = 8192,
-        NonMarketCompanies = 16384,
-        ExcludeActions = 32768,
-        FilteredByWatchlist = 65536,
+        Related = 16384,
+        IndicesAndFunds = 32768,
+        CompaniesOrShareHolders = 65536,
+        NonMarketCompanies = 131072,
+        ExcludeActions = 262144,
+        FilteredByWatchlist = 524288,
         CompaniesSectorsWithNoCalsaNorCompany = 2048
     }
 }

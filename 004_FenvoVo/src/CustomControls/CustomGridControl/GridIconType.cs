@@ -32,16 +32,16 @@ namespace FenvoVo.CustomControls.CustomGridControl
         Information = 8192,
         MarketIcons = Market,
         SymbolBrokerIcons = SymbolIcon,
-        Exchange = 2048,
-        ShariaType = 4096,
-        ListingType = 8192,
-        ComapnyCategory = 16384,
-        MARKET_ICON = 32768,
-        Ticker = 65536,
-        Company_Flags_With_Titles = 131072,
-        Company_Flags = 262144,
-        EmptyColumn = 524288,
-        StackedColumnText = 1048576
+        Exchange = (1 << 28) + 1,
+        ShariaType = (1 << 28) + 2,
+        ListingType = (1 << 28) + 3,
+        ComapnyCategory = (1 << 28) + 4,
+        MARKET_ICON = (1 << 28) + 5,
+        Ticker = (1 << 28) + 6,
+        Company_Flags_With_Titles = (1 << 28) + 7,
+        Company_Flags = (1 << 28) + 8,
+        EmptyColumn = (1 << 28) + 9,
+        StackedColumnText = (1 << 28) + 10
     }
 
 }
