@@ -34,6 +34,8 @@ namespace RalreVel.TickerDrawing
 		private Cursor whileDrawingCursor;
 		private Cursor drawingHoveringCursor;
 		private bool movedSinceMouseDown;
+		// The drawing under the mouse whose tooltip was asked for, if any.
+		private BaseObject hoveredObject;
 		#endregion
 
 		#region Events
@@ -43,6 +45,11 @@ namespace RalreVel.TickerDrawing
 		public event ObjectEventHandler AfterDelete;
 		public event ObjectClickedEventHandler ObjectClicked;
 		public event ApplyDefaultCursorRequestedEventHandler ApplyDefaultCursorRequested;
+		public event ObjectImageDoubleClickEventHandler ObjectImageDoubleClicked;
+		public event ObjectCreatedEventHandler ObjectCreated;
+		public event ObjectPropertiesUpdatedEventHandler ObjectPropertiesUpdated;
+		public event ShowObjectToolTipRequestedEventHandler ShowObjectToolTipRequested;
+		public event HideObjectToolTipRequestedEventHandler HideObjectToolTipRequested;
 		#endregion
 
 		#region Constructors
@@ -62,6 +69,7 @@ namespace RalreVel.TickerDrawing
 			canvas.MouseDown += Canvas_MouseDown;
 			canvas.MouseMove += Canvas_MouseMove;
 			canvas.MouseUp += Canvas_MouseUp;
+			canvas.MouseDoubleClick += Canvas_MouseDoubleClick;
 		}
 		#endregion
 
@@ -390,8 +398,14 @@ namespace RalreVel.TickerDrawing
 				dragInfo.Object.ControlPoints = dragInfo.ControlPoints;
 			}
 			dragInfo.Object.InMove = false;
+			BaseObject moved = dragInfo.Object;
 			dragInfo = null;
 			Invalidate();
+			// A drawing moved or resized (not just placed) has new points to share.
+			if (!cancel && movedSinceMouseDown && !moved.InSetup && ObjectPropertiesUpdated != null)
+			{
+				ObjectPropertiesUpdated(moved);
+			}
 		}
 		#endregion
 
@@ -464,6 +478,7 @@ namespace RalreVel.TickerDrawing
 			if (dragInfo == null)
 			{
 				SetCursor(e.X, e.Y);
+				UpdateHoveredObject(objectType == null ? GetObjectAt(e.X, e.Y) : null);
 				return;
 			}
 			movedSinceMouseDown = true;
@@ -486,6 +501,43 @@ namespace RalreVel.TickerDrawing
 				baseObject.Move(e.X - dragInfo.StartPoint.X, e.Y - dragInfo.StartPoint.Y);
 			}
 			Invalidate();
+		}
+
+		/// <summary>
+		/// Asks for the tooltip of the drawing the mouse came onto, and for the old one to be hidden
+		/// when it left it.
+		/// </summary>
+		private void UpdateHoveredObject(BaseObject baseObject)
+		{
+			if (baseObject == hoveredObject)
+			{
+				return;
+			}
+			hoveredObject = baseObject;
+			if (baseObject == null)
+			{
+				if (HideObjectToolTipRequested != null)
+				{
+					HideObjectToolTipRequested();
+				}
+			}
+			else if (ShowObjectToolTipRequested != null)
+			{
+				ShowObjectToolTipRequested(baseObject);
+			}
+		}
+
+		private void Canvas_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left || objectType != null)
+			{
+				return;
+			}
+			BaseObject baseObject = GetObjectAt(e.X, e.Y);
+			if (baseObject != null && ObjectImageDoubleClicked != null)
+			{
+				ObjectImageDoubleClicked(baseObject);
+			}
 		}
 
 		private void Canvas_MouseUp(object sender, MouseEventArgs e)
@@ -592,9 +644,15 @@ namespace RalreVel.TickerDrawing
 			baseObject.InSetup = false;
 			objectType = null;
 			placedPoints = 0;
+			// A drawing just placed is announced as created, not as updated.
+			movedSinceMouseDown = false;
 			if (AfterCreateFinished != null)
 			{
 				AfterCreateFinished(this, baseObject);
+			}
+			if (ObjectCreated != null)
+			{
+				ObjectCreated(baseObject);
 			}
 		}
 		#endregion

@@ -207,6 +207,9 @@ namespace Common
         TooltipChartSetting,
         CompanyReports,
         _General_Additional_52x,
+
+        [Description("custom-markets")]
+        CustomMarkets,
         AddFilterAlertForm = filter_alert,
         ApplicationSettings_Themes = themes,
         GridColors = grid_colors,
@@ -234,9 +237,9 @@ namespace Common
         _10x_Video = xabcd_drawer,
         _11x_Video = abcd_drawer,
         _General_Additional_54x = chart_comparison,
-        Media_Type_Instant_Liquidity = 68,
-        IndexAnalysisScreen = 69,
-        DATA_MarketPreOpen = 70,
+        Media_Type_Instant_Liquidity = 69,
+        IndexAnalysisScreen = 70,
+        DATA_MarketPreOpen = 71,
         AlertList = AlertsCenter
     }
 }

@@ -673,6 +673,16 @@ namespace EvteRio.Windows.iGridLib
             }
         }
 
+        public iGCustomDrawFlags CustomDrawFlags
+        {
+            get { return CellStyle.CustomDrawFlags; }
+            set
+            {
+                CellStyle.CustomDrawFlags = value;
+                Grid.Invalidate();
+            }
+        }
+
         /// <summary>Top of the row in the rows' area, counting the visible rows above it.</summary>
         public int Y
         {
@@ -751,6 +761,12 @@ namespace EvteRio.Windows.iGridLib
             iGRow row = Insert(items.Count);
             row.Key = key;
             return row;
+        }
+
+        public void AddRange(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Insert(items.Count);
         }
 
         public iGRow Insert(int index)

@@ -19,6 +19,7 @@ namespace FenvoVo.CustomControls
         Normal = NotClickable,
         InfoMessage = Info,
         AlertWarning = 3,
-        FeatureNotAvailable = 4
+        FeatureNotAvailable = 4,
+        Warning = NotClickable
     }
 }

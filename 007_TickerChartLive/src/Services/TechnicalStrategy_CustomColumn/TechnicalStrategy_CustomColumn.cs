@@ -12,7 +12,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       Global = SecuredTechnicalStrategies,
       Shared = NonSecuredTechnicalStrategies,
       AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies,
-      PricingColumns = 6
+      PricingColumns = 6,
+      // The strategies that the server-side formulas can name: secured and non-secured.
+      UsedInServerSide = AllStrategies
    }
 
    /// <summary>
