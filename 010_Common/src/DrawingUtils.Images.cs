@@ -8,6 +8,16 @@ namespace Common
     public static partial class DrawingUtils
     {
         /// <summary>
+        /// The rectangle with its location and size multiplied by the screen's scaling factor,
+        /// e.g. 1920 x 1080 at 125% gives 2400 x 1350.
+        /// </summary>
+        public static Rectangle ScaleRectToScreenFactor(Screen screen, Rectangle rect)
+        {
+            float factor = Win32Functions.Helpers.GetScreenScalingFactor(screen);
+            return new Rectangle((int)(rect.X * factor), (int)(rect.Y * factor), (int)(rect.Width * factor), (int)(rect.Height * factor));
+        }
+
+        /// <summary>
         /// The image drawn into a new bitmap of the given size on the given back colour, scaled to
         /// fit whole inside it with its proportions kept, and centred.
         /// </summary>
@@ -25,6 +35,35 @@ namespace Common
                     g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     g.DrawImage(image, (result.Width - width) / 2, (result.Height - height) / 2, width, height);
                 }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A picture of the control as it is drawn, scaled to fit the given size on the control's
+        /// back colour.
+        /// </summary>
+        public static Image CreateThumbnialOfControl(Control control, Size size)
+        {
+            using (Bitmap picture = new Bitmap(System.Math.Max(1, control.Width), System.Math.Max(1, control.Height)))
+            {
+                control.DrawToBitmap(picture, new Rectangle(Point.Empty, picture.Size));
+                return ScaleImage(picture, size, control.BackColor);
+            }
+        }
+
+        /// <summary>
+        /// The image drawn into a new bitmap of the given height, its width scaled to keep the
+        /// image's proportions.
+        /// </summary>
+        public static Image ScaleImageToCertainHeight(Image image, int height)
+        {
+            int width = System.Math.Max(1, (int)System.Math.Round((double)image.Width * height / image.Height));
+            Bitmap result = new Bitmap(width, System.Math.Max(1, height));
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, 0, 0, result.Width, result.Height);
             }
             return result;
         }

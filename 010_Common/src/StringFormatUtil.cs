@@ -96,6 +96,10 @@ namespace Common
             Rtl = DEFAULT,
             IGrid = DEFAULT,
             NewLineEllipsis = Ellipsis,
+            Common = CommonText,
+            NoFormatMeasure_Fit = 38,
+            Symbols = 39,
+            DrawCustomGridCell = IGrid,
             LeftAndCenterAlign = DEFAULT
         }
 

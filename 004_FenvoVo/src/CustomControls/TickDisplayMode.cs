@@ -21,7 +21,8 @@ namespace FenvoVo.CustomControls
         Full = Always,
         BottomRightCorner = Always,
         Never = 3,
-        TextOnly = Never
+        TextOnly = Never,
+        SelectedItem = 3
     }
 
 }

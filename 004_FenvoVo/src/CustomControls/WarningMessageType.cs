@@ -17,6 +17,9 @@ namespace FenvoVo.CustomControls
         Information = Info,
         WarningMessageType_Failure = NotClickable,
         Normal = NotClickable,
+        InfoMessage = 3,
+        AlertWarning = 4,
+        FeatureNotAvailable = 5,
         Warning = NotClickable
     }
 }

@@ -85,6 +85,12 @@ namespace FenvoVo.ToolTips
         OrdersOnChart = CustomTextToolTip,
         PaperTradingChart = CustomTextToolTip,
         ChartPriceToolTip = CustomTextToolTip,
+        InstantLiquidity = 50,
+        HistoricalLiquidity = 51,
+        DetailedQuote = 52,
+        UnAuthorizedFeatureDialog_AnnotationsDelayed = 53,
+        UnAuthorizedFeatureDialog_QuotesOnly = 54,
+        QuotesGridWithMarket = UserProfile + 1,
         CompanyAnnotationToolTip = DelayedCompanyToolTip,
         HintAnnotationsModalityForm_Unauthorized_MarketWatch = DelayedCompanyToolTip,
         CompanySupportQuotesOnlyTooltip = CompanySupportQuotesOnly

@@ -84,10 +84,12 @@ namespace Common.ServerLogger
             Write("INFO", message);
         }
 
-        /// <summary>Notes in the local log that the calling function was entered.</summary>
-        public void EnterFunc([System.Runtime.CompilerServices.CallerMemberName] string functionName = "")
+        /// <summary>
+        /// Writes locally which member made the call (the compiler fills in its name).
+        /// </summary>
+        public void LogCaller([System.Runtime.CompilerServices.CallerMemberName] string callerName = "")
         {
-            LogInfoLocally("Enter " + functionName);
+            LogInfoLocally(callerName);
         }
 
         public void LogAction(ServerLogMessageType messageType, params object[] details)

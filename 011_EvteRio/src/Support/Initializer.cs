@@ -91,6 +91,24 @@ namespace EvteRio.Windows.iGridLib.Printing {
         PageStyle = ScreenView,
         
         Advanced = Custom,
+        
+        SizeToFit,
+        
+        FitWidth,
+        
+        ChildGridOrder,
+        ColorSingleLayout,
+        PageWidth,
+        OneColumn,
+        Visual,
+        Grid,
+        NoRowLines,
+        Better,
+        iGPrintAutoSize,
+        PrinterAndExport,
+        Simple,
+        ScrollAll,
+        iGPrintingStyleOffice2007Blue,
     }
     
     public enum iGPrintGroupBox {

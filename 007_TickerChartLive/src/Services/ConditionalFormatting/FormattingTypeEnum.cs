@@ -7,6 +7,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
 		Image,
 		BackgroundAndForegroundColor = Color,
 		BackAndForeColors = Color,
+		Both = 3,
 		Back = Color
 	}
 }

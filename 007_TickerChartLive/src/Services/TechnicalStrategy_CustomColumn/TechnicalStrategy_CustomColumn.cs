@@ -11,7 +11,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       Local = NonSecuredTechnicalStrategies,
       Global = SecuredTechnicalStrategies,
       Shared = NonSecuredTechnicalStrategies,
-      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies
+      AllStrategies = SecuredTechnicalStrategies | NonSecuredTechnicalStrategies,
+      PricingColumns = 6
    }
 
    /// <summary>
@@ -24,6 +25,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
       NonSecuredCustomColumns = 4,
       Local = NonSecuredCustomColumns,
       Global = SecuredCustomColumns,
-      Shared = NonSecuredCustomColumns
+      Shared = NonSecuredCustomColumns,
+      PricingColumns = 5
    }
 }
