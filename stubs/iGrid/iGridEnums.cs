@@ -63,7 +63,7 @@ namespace EvteRio.Windows.iGridLib
         EnsureColumnVisible,
         DeselectAllInGrid,
         ClearSelections,
-        DragSelect,
+        DragSelect = 22,
         FocusLastRow = GoLastRow,
         SelectionClear = ClearSelection,
         SelectionReset = ClearSelection
