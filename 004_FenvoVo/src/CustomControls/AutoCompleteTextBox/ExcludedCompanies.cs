@@ -32,6 +32,13 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         CompaniesSectorsWithNoCalsaNorCompany = 2048,
         INDEX = ExcludeIndexes,
         NotAllowed = ExcludeUSANonSupportedCompanies,
+        Related = 2048,
+        IndicesAndFunds = 4096,
+        CompaniesOrShareHolders = 8192,
+        NonMarketCompanies = 16384,
+        ExcludeActions = 32768,
+        FilteredByWatchlist = 65536,
+        CompaniesSectorsWithNoCalsaNorCompany = 2048,
         NoneSymbols = None,
         Otc = OTC,
         SectorIndices = ExcludeIndexes,
@@ -40,5 +47,9 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         Watchlist = 32768,
         Equity = 65536,
         UnTradable = 131072
+        OnlyIndices = 131072,
+        Watchlist = FilteredByWatchlist,
+        Equity = 262144,
+        UnTradable = 524288
     }
 }

@@ -272,7 +272,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         /// </summary>
         private PaperTradingMyPortfolioScreen()
         {
-            ServerLogger.Instance.EnterFunc();
+            ServerLogger.Instance.LogCaller();
             InitializeComponent();
             InitDesigner();
 
