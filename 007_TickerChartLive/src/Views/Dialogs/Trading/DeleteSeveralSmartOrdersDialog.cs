@@ -126,7 +126,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
 
         private void DeleteAlertsSuccessfully()
         {
-            lblCurDelIndicator.Text = TcTextTranslation.ArabizingFormText("Smart Orders Successfully Deleted...", 6);
+            lbl_status.Text = TcTextTranslation.ArabizingFormText("Smart Orders Successfully Deleted...", 6);
             // Sets the bar one below its maximum rather than at it.
             pbProgress.ProgressBarValue = pbProgress.MaximumValue - 1;
         }
