@@ -28,11 +28,8 @@ namespace EvteRio.Windows.iGridLib
     public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat, HeaderSurrounded = 13, System = 17, DefaultSolid = 14, Bevel = 15, Dark3d = 16, FixedDouble = 13, Office2010Input = FixedSingle, Simple3D = ThreeD }
 
 
-    public enum iGCellType { NotSet, Text, Check, Default, TextBox = Text, Image = 4, AutoType = Default }
 
-    public enum iGRowType { Undefined, Normal, ManualGroupRow, AutoGroupRow, Header, Footer, TextRow }
 
-    public enum iGBorderStyle { None, Flat, Sunken, Raised, Fixed, FixedSingle, Single, Standard, Simple, ThreeD, Fixed3D, Etched, OneSideLine, Flat3D = Fixed3D, Thick = Fixed3D, Solid = FixedSingle, StaticFlat = Flat, Style3D = ThreeD, Single3D = Fixed3D, Flat2 = Flat, HeaderSurrounded = 13, System = 13, DefaultSolid = 14, Bevel = 15, Dark3d = 16, FixedDouble = 13, Office2010Input = FixedSingle, Simple3D = ThreeD }
 
     public enum iGGridLinesMode { None, Horizontal, Vertical, Both, CellsArea, ExtendToLastCol, CellArea = CellsArea, Extend = ExtendToLastCol, ExtendedSheet = ExtendToLastCol, Fill = Both, ToVisibleAreaFilledWithEmptyCells = 6, Page = 7 }
 
@@ -70,15 +67,6 @@ namespace EvteRio.Windows.iGridLib
         EnsureColumnVisible = 28,
         DeselectAllInGrid = 29,
         ClearSelections = 30,
-        UnSelectAll,
-        ScrollWheelDown,
-        UnloadCurrentContent,
-        LoadCurrentContent,
-        ClearCellSelection,
-        ClearRowSelection,
-        EnsureColumnVisible,
-        DeselectAllInGrid,
-        ClearSelections,
         DragSelect = 22,
         FocusLastRow = GoLastRow,
         SelectionClear = ClearSelection,

@@ -20,9 +20,6 @@ namespace FenvoVo.CustomControls
         InfoMessage = Info,
         AlertWarning = 3,
         FeatureNotAvailable = 4,
-        InfoMessage = 3,
-        AlertWarning = 4,
-        FeatureNotAvailable = 5,
         Warning = NotClickable
     }
 }

@@ -32,13 +32,6 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         CompaniesSectorsWithNoCalsaNorCompany = 2048,
         INDEX = ExcludeIndexes,
         NotAllowed = ExcludeUSANonSupportedCompanies,
-        Related = 2048,
-        IndicesAndFunds = 4096,
-        CompaniesOrShareHolders = 8192,
-        NonMarketCompanies = 16384,
-        ExcludeActions = 32768,
-        FilteredByWatchlist = 65536,
-        CompaniesSectorsWithNoCalsaNorCompany = 2048,
         NoneSymbols = None,
         Otc = OTC,
         SectorIndices = ExcludeIndexes,
@@ -46,10 +39,6 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         OnlyIndices = 16384,
         Watchlist = 32768,
         Equity = 65536,
-        UnTradable = 131072
-        OnlyIndices = 131072,
-        Watchlist = FilteredByWatchlist,
-        Equity = 262144,
-        UnTradable = 524288
+        UnTradable = 131072,
     }
 }
