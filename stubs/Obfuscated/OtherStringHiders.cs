@@ -261,3 +261,14 @@ public static class GlobalCode
     {
     }
 }
+
+// BarsPatternStrings.a(text, key[, shift]) stands for the hider `l.a` of the bars pattern drawing
+// (its `l` clashes with a namespace `l` of the grid library, so that file names it through an
+// alias); it decodes nothing: it gives back the text it was handed.
+public static class BarsPatternStrings
+{
+    public static string a(string text, string key, int shift = 0)
+    {
+        return text;
+    }
+}

@@ -7,6 +7,7 @@ using ObtaRia;
 
 namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
 {
+    using l = global::BarsPatternStrings;
     public class BarsPatternObject : BaseObject
     {
         PatternTypes patternType;

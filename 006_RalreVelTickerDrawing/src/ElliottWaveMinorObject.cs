@@ -1,0 +1,20 @@
+using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
+
+namespace RalreVel.TickerDrawing
+{
+    /// <summary>
+    /// Elliott impulse wave of minor degree: six points, the five waves labelled 1 to 5.
+    /// </summary>
+    public class ElliottWaveMinorObject : ElliottWaveBase
+    {
+        public override string[] LabelsText
+        {
+            get { return new string[] { "", "1", "2", "3", "4", "5" }; }
+        }
+
+        public override int ControlPointNum
+        {
+            get { return 6; }
+        }
+    }
+}
