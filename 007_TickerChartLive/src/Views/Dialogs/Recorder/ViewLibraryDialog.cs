@@ -95,6 +95,110 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             this.Closing += OnClosing;
         }
 
+        // Creates the dialog's controls: the videos tree on the left; on the right the header
+        // (title, date, size), the preview, the description and the links box.
+        private void InitDesign()
+        {
+            pnlLeft = new CustomPanel();
+            cntrVideos = new CustomTreeView();
+            grpHeader = new CustomGroupBox();
+            lblTitle = new CustomLabel();
+            lblDate = new CustomLabel();
+            lblTotalSize = new CustomLabel();
+            lblClickToSeeDetails = new CustomLinkLabel();
+            lblClickToSeeDetails.LinkClicked += LnkVisitSettingsOnLinkClicked;
+            cntrImage = new WebImageViewerControl();
+            cntrImage.MouseClick += SurfaceOnClick;
+            cntrImage.PostPaint += SurfaceOnPostPaint;
+            lblDescription = new CustomLabel();
+            txtDescription = new CustomTextArea();
+            grpLinks = new CustomGroupBox();
+            lblLink = new CustomLabel();
+            txtLink = new CustomTextBox();
+            btnCopyLink = new CustomButton();
+            btnCopyLink.Click += LnkCopyLinkOnLinkClicked;
+            lblUploading = new CustomLabel();
+            pgbUploading = new CustomProgressBar();
+            lblUploadStatus = new CustomLabel();
+            lblOpenYoutubeLink = new CustomLinkLabel();
+            lblOpenYoutubeLink.LinkClicked += LnkUploadVideoOnLinkClicked;
+            lblOpenServerLink = new CustomLinkLabel();
+            lblOpenServerLink.LinkClicked += LnkUploadVideoOnLinkClicked;
+            btnOpenFolder = new CustomButton();
+            btnDownload = new CustomButton();
+            btnDownload.Click += BtnDownloadOnClick;
+            SuspendLayout();
+
+            cntrVideos.Dock = DockStyle.Fill;
+            pnlLeft.ContentContainer.Controls.Add(cntrVideos);
+            pnlLeft.Location = new Point(10, 40);
+            pnlLeft.Size = new Size(250, 530);
+
+            lblTitle.Location = new Point(10, 12);
+            lblTitle.Size = new Size(400, 20);
+            lblDate.Location = new Point(10, 36);
+            lblDate.Size = new Size(300, 18);
+            lblTotalSize.Location = new Point(10, 58);
+            lblTotalSize.Size = new Size(300, 18);
+            lblClickToSeeDetails.Size = new Size(150, 18);
+            grpHeader.Location = new Point(270, 40);
+            grpHeader.Size = new Size(520, 90);
+            grpHeader.Controls.Add(lblTitle);
+            grpHeader.Controls.Add(lblDate);
+            grpHeader.Controls.Add(lblTotalSize);
+            grpHeader.Controls.Add(lblClickToSeeDetails);
+
+            cntrImage.Location = new Point(270, 140);
+            cntrImage.Size = new Size(520, 250);
+            lblDescription.Location = new Point(270, 398);
+            lblDescription.Size = new Size(150, 18);
+            txtDescription.Location = new Point(270, 418);
+            txtDescription.Size = new Size(520, 50);
+
+            lblLink.Location = new Point(10, 12);
+            lblLink.Size = new Size(60, 18);
+            txtLink.Location = new Point(75, 10);
+            txtLink.Size = new Size(340, 24);
+            btnCopyLink.Location = new Point(425, 10);
+            btnCopyLink.Size = new Size(85, 22);
+            lblUploading.Location = new Point(10, 42);
+            lblUploading.Size = new Size(80, 18);
+            pgbUploading.Location = new Point(95, 43);
+            pgbUploading.Size = new Size(200, 16);
+            lblUploadStatus.Location = new Point(300, 42);
+            lblUploadStatus.Size = new Size(210, 18);
+            lblOpenYoutubeLink.Location = new Point(10, 42);
+            lblOpenYoutubeLink.Size = new Size(200, 18);
+            lblOpenServerLink.Location = new Point(220, 42);
+            lblOpenServerLink.Size = new Size(200, 18);
+            grpLinks.Location = new Point(270, 476);
+            grpLinks.Size = new Size(520, 66);
+            grpLinks.Controls.Add(lblLink);
+            grpLinks.Controls.Add(txtLink);
+            grpLinks.Controls.Add(btnCopyLink);
+            grpLinks.Controls.Add(lblUploading);
+            grpLinks.Controls.Add(pgbUploading);
+            grpLinks.Controls.Add(lblUploadStatus);
+            grpLinks.Controls.Add(lblOpenYoutubeLink);
+            grpLinks.Controls.Add(lblOpenServerLink);
+
+            btnOpenFolder.Location = new Point(270, 548);
+            btnOpenFolder.Size = new Size(100, 22);
+            btnDownload.Location = new Point(380, 548);
+            btnDownload.Size = new Size(100, 22);
+
+            Size = new Size(800, 580);
+            Controls.Add(pnlLeft);
+            Controls.Add(grpHeader);
+            Controls.Add(cntrImage);
+            Controls.Add(lblDescription);
+            Controls.Add(txtDescription);
+            Controls.Add(grpLinks);
+            Controls.Add(btnOpenFolder);
+            Controls.Add(btnDownload);
+            ResumeLayout(false);
+        }
+
         private void LnkCopyLinkOnLinkClicked(object sender, EventArgs e)
         {
             var c = DrawingUtils.AdjustColor(

@@ -798,6 +798,129 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             base.Dispose(disposing);
         }
 
+        // Creates the dialog's controls: the available companies (markets, sectors, search, grid)
+        // on the left, the add/remove buttons in the middle and the chosen companies on the right.
+        private void InitDesigner()
+        {
+            flatPanel1 = new Panel();
+            _lblUserWatchlistCompanies = new CustomLabel();
+            customHorizentalSeparator1 = new CustomHorizentalSeparator();
+            _lblMarkets = new CustomLabel();
+            _cmboAvailableMarkets = new CustomComboBox();
+            _cmboAvailableMarkets.ComboBox_SelectedIndexChanged += CmboAvailableMarkets_SelectedIndexChanged;
+            _lblMarketSectors = new CustomLabel();
+            _cmboMarketSectors = new CustomComboBox();
+            _cmboMarketSectors.ComboBox_SelectedIndexChanged += CmboMarketSectors_SelectedIndexChanged;
+            customHorizentalSeparator2 = new CustomHorizentalSeparator();
+            _lblSearch = new CustomLabel();
+            txtSearch = new CustomTextBox();
+            txtSearch.TextBox_TextChanged += TxtSearch_TextChanged;
+            _gridAvailableCompanies = new CustomGrid();
+            _gridAvailableCompanies.MouseDoubleClick += GridAvailableCompanies_MouseDoubleClick;
+            _gridAvailableCompanies.CellDynamicFormatting += GridAvailableCompanies_CellDynamicFormatting;
+            lbl_AvailableCompaniesCount = new CustomLabel();
+            btnSelectAllAvailableCompanies = new CustomTextButton();
+            btnSelectAllAvailableCompanies.ButtonClicked += BtnSelectAllAvailableCompanies_Click;
+            btnAddCompany = new FlatAutoHideToolbarItem();
+            btnAddCompany.Click += BtnAddCompany_Click;
+            btnRemoveCompany = new FlatAutoHideToolbarItem();
+            btnRemoveCompany.Click += BtnRemoveCompany_Click;
+            _grpUserWatchlistCompanies = new CustomGroupBox();
+            _lblAddedCompanies = new CustomLabel();
+            lstSelectedCompanies = new CustomListBox();
+            lstSelectedCompanies.ItemDoubleClicked += LstSelectedCompanies_ItemDoubleClicked;
+            btnSelectAllSelectedCompanies = new CustomTextButton();
+            btnSelectAllSelectedCompanies.ButtonClicked += BtnSelectAllSelectedCompanies_Click;
+            btnMoveCompanyUp = new CustomTextButton();
+            btnMoveCompanyUp.ButtonClicked += BtnMoveCompanyUp_Click;
+            btnMoveCompanyDown = new CustomTextButton();
+            btnMoveCompanyDown.ButtonClicked += BtnMoveCompanyDown_Click;
+            btnAdd = new CustomButton();
+            btnAdd.Click += BtnAdd_Click;
+            buttonCancel = new CustomButton();
+            buttonCancel.Click += BtnCancel_Click;
+            SuspendLayout();
+            flatPanel1.SuspendLayout();
+            _grpUserWatchlistCompanies.SuspendLayout();
+
+            _lblUserWatchlistCompanies.Location = new Point(0, 0);
+            _lblUserWatchlistCompanies.Size = new Size(200, 18);
+            customHorizentalSeparator1.Location = new Point(0, 22);
+            customHorizentalSeparator1.Size = new Size(530, 2);
+            _lblMarkets.Location = new Point(0, 32);
+            _lblMarkets.Size = new Size(60, 18);
+            _cmboAvailableMarkets.Location = new Point(65, 30);
+            _cmboAvailableMarkets.Size = new Size(180, 22);
+            _lblMarketSectors.Location = new Point(260, 32);
+            _lblMarketSectors.Size = new Size(60, 18);
+            _cmboMarketSectors.Location = new Point(325, 30);
+            _cmboMarketSectors.Size = new Size(205, 22);
+            customHorizentalSeparator2.Location = new Point(0, 60);
+            customHorizentalSeparator2.Size = new Size(530, 2);
+            _lblSearch.Location = new Point(0, 70);
+            _lblSearch.Size = new Size(60, 18);
+            txtSearch.Location = new Point(65, 68);
+            txtSearch.Size = new Size(465, 24);
+            _gridAvailableCompanies.Location = new Point(0, 100);
+            _gridAvailableCompanies.Size = new Size(530, 360);
+            lbl_AvailableCompaniesCount.Location = new Point(0, 470);
+            lbl_AvailableCompaniesCount.Size = new Size(200, 18);
+            btnSelectAllAvailableCompanies.Location = new Point(435, 468);
+            btnSelectAllAvailableCompanies.Size = new Size(95, 22);
+            flatPanel1.Location = new Point(10, 40);
+            flatPanel1.Size = new Size(530, 495);
+            flatPanel1.Controls.Add(_lblUserWatchlistCompanies);
+            flatPanel1.Controls.Add(customHorizentalSeparator1);
+            flatPanel1.Controls.Add(_lblMarkets);
+            flatPanel1.Controls.Add(_cmboAvailableMarkets);
+            flatPanel1.Controls.Add(_lblMarketSectors);
+            flatPanel1.Controls.Add(_cmboMarketSectors);
+            flatPanel1.Controls.Add(customHorizentalSeparator2);
+            flatPanel1.Controls.Add(_lblSearch);
+            flatPanel1.Controls.Add(txtSearch);
+            flatPanel1.Controls.Add(_gridAvailableCompanies);
+            flatPanel1.Controls.Add(lbl_AvailableCompaniesCount);
+            flatPanel1.Controls.Add(btnSelectAllAvailableCompanies);
+
+            btnAddCompany.Location = new Point(548, 230);
+            btnAddCompany.Size = new Size(24, 24);
+            btnRemoveCompany.Location = new Point(548, 270);
+            btnRemoveCompany.Size = new Size(24, 24);
+
+            _lblAddedCompanies.Location = new Point(8, 12);
+            _lblAddedCompanies.Size = new Size(200, 18);
+            lstSelectedCompanies.Location = new Point(8, 34);
+            lstSelectedCompanies.Size = new Size(214, 420);
+            btnSelectAllSelectedCompanies.Location = new Point(8, 464);
+            btnSelectAllSelectedCompanies.Size = new Size(70, 22);
+            btnMoveCompanyUp.Location = new Point(84, 464);
+            btnMoveCompanyUp.Size = new Size(66, 22);
+            btnMoveCompanyDown.Location = new Point(156, 464);
+            btnMoveCompanyDown.Size = new Size(66, 22);
+            _grpUserWatchlistCompanies.Location = new Point(580, 40);
+            _grpUserWatchlistCompanies.Size = new Size(230, 495);
+            _grpUserWatchlistCompanies.Controls.Add(_lblAddedCompanies);
+            _grpUserWatchlistCompanies.Controls.Add(lstSelectedCompanies);
+            _grpUserWatchlistCompanies.Controls.Add(btnSelectAllSelectedCompanies);
+            _grpUserWatchlistCompanies.Controls.Add(btnMoveCompanyUp);
+            _grpUserWatchlistCompanies.Controls.Add(btnMoveCompanyDown);
+
+            btnAdd.Location = new Point(650, 550);
+            btnAdd.Size = new Size(75, 22);
+            buttonCancel.Location = new Point(735, 550);
+            buttonCancel.Size = new Size(75, 22);
+
+            Controls.Add(flatPanel1);
+            Controls.Add(btnAddCompany);
+            Controls.Add(btnRemoveCompany);
+            Controls.Add(_grpUserWatchlistCompanies);
+            Controls.Add(btnAdd);
+            Controls.Add(buttonCancel);
+            _grpUserWatchlistCompanies.ResumeLayout(false);
+            flatPanel1.ResumeLayout(false);
+            ResumeLayout(false);
+        }
+
         #region Windows Form Designer generated code
 
         private void InitializeComponent()

@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 // hit test expects client coordinates.
                 Point mouseControlLocation = duc.ChartWinControl1.PointToClient(Control.MousePosition);
                 bool isOverlapped = false;
-                var baseTechnicalDrawing = duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(mouseControlLocation.X, mouseControlLocation.Y, ref isOverlapped);
+                var baseTechnicalDrawing = duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(mouseControlLocation.X, mouseControlLocation.Y, out isOverlapped);
                 // Resets the trend alert and its Tag on every pass so a drawing found last time is
                 // not reused.
                 withBlock._MBI_Add_TrendAlert.Visible = false;
