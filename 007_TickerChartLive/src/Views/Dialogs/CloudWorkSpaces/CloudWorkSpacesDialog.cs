@@ -1393,6 +1393,29 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 			}
 		}
 
+		// Creates the workspaces grid filling the viewer, with the columns of the selected tab
+		// (personal or shared) and the handlers that draw its buttons and keep its sorting.
+		private CustomGrid CreateGrid()
+		{
+			var grid = new CustomGrid();
+			grid.Dock = DockStyle.Fill;
+			if (cwtSharedWorkSpaces.Selected)
+				InitGrid_SharedWorkSpaces(grid);
+			else
+				InitGrid_PersonalWorkSpaces(grid);
+			grid.CellDynamicFormatting += IGrid1_CellDynamicFormatting;
+			grid.CustomDrawCellForeground += IGrid1_CustomDrawCellForeground;
+			grid.CustomDrawCellGetWidth += IGrid_CustomDrawCellGetWidth;
+			grid.CellMouseDown += IGrid1_CellMouseDown;
+			grid.CellMouseEnter += IGrid1_CellMouseEnter;
+			grid.CellMouseLeave += IGrid1_CellMouseLeave;
+			grid.CellMouseMove += IGrid1_CellMouseMove;
+			grid.RequestCellToolTipText += IGrid1_RequestCellToolTipText;
+			grid.ColHdrClick += IGrid1_ColHdrClick;
+			grid.BeforeContentsSorted += IGrid1_BeforeContentsSorted;
+			return grid;
+		}
+
 		private void InitGrid_PersonalWorkSpaces(CustomGrid grid)
 		{
 			AvailableColumnInfo columnInfo = AvailableColumnsService.Instance.GetColumnInfo(ControlsHeaderColumnInfo.ColumnName_CloudWorkSpaceGrid_Description, true);

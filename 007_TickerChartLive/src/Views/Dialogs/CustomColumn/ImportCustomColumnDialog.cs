@@ -90,7 +90,7 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
                     this.ImportedCustomColumn.Id = CustomColumnService.Instance.GetCustomColumn_NewID();
                     // The caption is made unique after the new Id is assigned, since
                     // InsureUniqueName receives that Id.
-                    this.ImportedCustomColumn.Caption = CustomColumnService.Instance.InsureUniqueName(this.ImportedCustomColumn.Caption, this.ImportedCustomColumn.Id, false);
+                    this.ImportedCustomColumn.Caption = CustomColumnService.Instance.InsureUniqueName(this.ImportedCustomColumn.Caption, this.ImportedCustomColumn.Id);
                     this.HandleFinishingImporting(ImportFileDialogResult.Success);
                 }
             }

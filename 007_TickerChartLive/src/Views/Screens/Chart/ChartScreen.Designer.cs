@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 var company = MarketsInfoService.Instance.GetCompanyInfo(symbol);
                 //verify that the company is in market which has a general index
-                if (company == null || company.Market.Abrv == TickerChartLib.Constants.KeyCSEIndex)
+                if (company == null || company.Market.Abrv == Common.Constants.KeyCSEIndex)
                 {
                     return new double[0][];
                 }

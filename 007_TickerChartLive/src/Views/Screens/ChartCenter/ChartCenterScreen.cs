@@ -560,7 +560,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
         {
             _Properties = GetChartCenterPageProperties();
             clsProperties properties = _Properties;
-            AppUtils.BackUpProperties(TickerChartLive.Constants.TcTextTranslationConstants.PAGES_TYPE_CHARTCENTER, clsPropertiesReadWrite.GetDefaultPropertiesPath(properties.GetType()));
+            AppUtils.BackUpProperties(TcTextTranslationConstants.PAGES_TYPE_CHARTCENTER, clsPropertiesReadWrite.GetDefaultPropertiesPath(properties.GetType()));
             clsPropertiesReadWrite.WriteDefaultProperties(ref properties);
         }
 

@@ -964,6 +964,12 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
             }
         }
 
+        // A company picked in the symbol box becomes the screen's company.
+        private void TBI_AutoCompleteTextBox_ItemSelected(CompanyRowInfo companyInfo)
+        {
+            UpdateChartData(companyInfo.Symbol);
+        }
+
         private void TBI_Interval_SelectedValueChanged(object sender, EventArgs e)
         {
             try

@@ -103,6 +103,11 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// </summary>
         public bool DoHaveAnalysis => pnlAnalysisContainer.Controls.Count > 0 && pnlAnalysisContainer.Controls[0].GetType() != typeof(WarningMessageControl);
 
+        /// <summary>
+        /// The analysis last opened in the context menu, which holds that analysis's information.
+        /// </summary>
+        internal ctrl_AnalysisContextMenu SelectedAnalysis => analysisContextMenu;
+
         #endregion
 
         #region Methods
