@@ -23,12 +23,12 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         IndexCompanies = ExcludeIndexes,
         USAUnSupportedCompanies = ExcludeUSANonSupportedCompanies,
         DisabledCompanies = ExcludeInactiveCompanies,
-        Related = 2048,
-        IndicesAndFunds = 4096,
-        CompaniesOrShareHolders = 8192,
-        NonMarketCompanies = 16384,
-        ExcludeActions = 32768,
-        FilteredByWatchlist = 65536,
+        Related = 262144,
+        IndicesAndFunds = 524288,
+        CompaniesOrShareHolders = 1048576,
+        NonMarketCompanies = 2097152,
+        ExcludeActions = 4194304,
+        FilteredByWatchlist = 8388608,
         CompaniesSectorsWithNoCalsaNorCompany = 2048,
         INDEX = ExcludeIndexes,
         NotAllowed = ExcludeUSANonSupportedCompanies,
@@ -39,6 +39,6 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
         OnlyIndices = 16384,
         Watchlist = 32768,
         Equity = 65536,
-        UnTradable = 131072
+        UnTradable = 131072,
     }
 }
