@@ -272,3 +272,14 @@ public static class BarsPatternStrings
         return text;
     }
 }
+
+// TickerChartLivePackage.CheckP() is a check of the program's package (its licence) that the
+// CYVIVEL order controls make first in their constructors. Its data and logic are not in the first
+// commit, so no licence is found: the check refuses, as a licence check with no licence does.
+public static class TickerChartLivePackage
+{
+    public static void CheckP()
+    {
+        throw new System.ComponentModel.LicenseException(typeof(TickerChartLivePackage));
+    }
+}

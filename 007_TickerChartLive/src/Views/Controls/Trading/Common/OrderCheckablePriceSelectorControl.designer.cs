@@ -232,7 +232,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
         public void ApplyAnimation()
         {
             _animationObject = new FlashingColorAnimationObject(
-                this, MiveDex.TickerProperties.Directives._IsBackColorBeingAnimated,
+                this, "BackColor",
                 100,
                 ObtaRia.Main.CurrentTheme.Community_NotificationColor.ToArgb());
 

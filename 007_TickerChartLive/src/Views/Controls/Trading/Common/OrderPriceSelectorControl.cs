@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
         /// </summary>
         public void ApplyAnimation()
         {
-            this.flashingAnimation = new FlashingColorAnimationObject(this, ObtaRia.Main.CurrentTheme.OrderPriceSelectorControl_CurrentLine_BorderColor.SerializeAsString(), 100, ObtaRia.Main.CurrentTheme.Community_NotificationColor.ToArgb(), null, 0 + 1);
+            this.flashingAnimation = new FlashingColorAnimationObject(this, "BackColor", 100, ObtaRia.Main.CurrentTheme.Community_NotificationColor.ToArgb(), null, 0 + 1);
             AnimationService.Instance.StartAnimation(this.flashingAnimation);
         }
         public bool IsControlSupportsTransparentBackColor()

@@ -55,6 +55,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
     /// </summary>
     public class CYVIVELBuyAndSellScreen : BrokerDockContent, IScreen, INCBCBuyAndSellScreen, IQuotesSubscriber, IMarketDepthSubscriber
     {
+        /// <summary>The order's sign as the price and volume panel holds it, read by the order details.</summary>
+        internal CYVIVELBuyAndSellPriceVolumeControl BuySellProperties { get { return pnlOrderType; } }
+
         #region Constructor
 
         public CYVIVELBuyAndSellScreen()

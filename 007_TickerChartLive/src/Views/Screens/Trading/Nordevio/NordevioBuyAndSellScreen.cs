@@ -39,6 +39,9 @@ using Common;
 
 namespace TickerChartLive.Views.Screens.Trading.Nordevio {
     public class NordevioBuyAndSellScreen : BrokerDockContent, IScreen, INordevioBuyAndSellScreen, IQuotesSubscriber, IMarketDepthSubscriber {
+        /// <summary>The order's type as the price and volume panel holds it, read by the order details.</summary>
+        internal NordevioBuyAndSellPriceVolumeControl OrderProperties { get { return pnlOrderType; } }
+
         private clsNordevioBuySellProperties screenProperties;
         private bool inEditMode;
         private bool isInitializing;

@@ -48,6 +48,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 {
 	public class PaperTradingBuyAndSellScreen : BrokerDockContent, IScreen, IPaperTradingBuyAndSellScreen, IQuotesSubscriber, IMarketDepthSubscriber
 	{
+		/// <summary>The order's side as the price and volume panel holds it, read by the order details.</summary>
+		internal PaperTradingBuyAndSellPriceVolumeControl eOnRequest { get { return _Header_PaperTradingBuyAndSellPriceVolume; } }
+
 		#region Public Properties
 
 		public delegate void DelegateHeightChanged(int height);
