@@ -8,5 +8,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
     {
         public const string TWSE_EFT_Market_Abrv = "TWSE_ETF";
         public const string TWSE_Index_Market_Abrv = "TWSE_IDX";
+        // The market whose companies the big trades screen leaves out.
+        public const string VelesWL_CELE = "CELE";
     }
 }

@@ -33,6 +33,7 @@ using TickerChartLive.Views.Controls.Watchlist;
 using TickerChartLive.Views.Dailogs.BigTrades;
 using TickerChartLive.Views.Screens.TickerChartDockContent;
 using TickerChart_Properties = TickerChartLive_Properties;
+using MarketConstants = TickerChartLive.Services.HistoricalLiquidity.MarketConstants;
 
 namespace TickerChartLive.Views.Screens.BigTrades
 {

@@ -55,6 +55,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
             lblTradingMarketsData = new FenvoVo.CustomControls.CustomLabel();
             comboTradingMarkets = new FenvoVo.CustomControls.ComboBox.CustomComboBox(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
             btnResetAccount = new FenvoVo.CustomControls.CustomButton.CustomButton();
+            lblHeader = new FenvoVo.CustomControls.CustomLabel();
 
             //lblAccountName
             lblAccountName.AutoSize = false;
@@ -197,7 +198,15 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
             btnResetAccount.NonResizableFont = true;
             btnResetAccount.Click += btnResetAccountOnClick;
 
+            //lblHeader
+            lblHeader.BackColor = System.Drawing.Color.Transparent;
+            lblHeader.Location = new System.Drawing.Point(10, 220);
+            lblHeader.Name = "lblHeader";
+            lblHeader.Size = new System.Drawing.Size(380, 18);
+            lblHeader.NonResizableFont = true;
+
             //Me
+            this.Controls.Add(lblHeader);
             this.Controls.Add(lblAccountName);
             this.Controls.Add(txtAccountName);
             this.Controls.Add(lblAccountUnits);
@@ -388,6 +397,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         internal FenvoVo.CustomControls.CustomLabel lblTradingMarketsData;
         internal FenvoVo.CustomControls.ComboBox.CustomComboBox comboTradingMarkets;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnResetAccount;
+        internal FenvoVo.CustomControls.CustomLabel lblHeader;
 
         /// <summary>
         /// Dispose used resources.

@@ -220,7 +220,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             RightToLeft = RightToLeft.Yes;
             // Only the listed controls are mirrored. Any control added to the form later must be
             // added here to follow the right-to-left layout.
-            ControlMirroringUtils.MirrorControls( new Control[] { _customAccountTransactionsToolbar , CustomGridAccountTransactions , _customLoadingPanel , _customButtonCancel } , mirrorAnchors: false , alignmentOfControlsWhileMirrored: false );
+            ControlMirroringUtils.MirrorControls( new Control[] { _customAccountTransactionsToolbar , CustomGridAccountTransactions , _customLoadingPanel , _customButtonCancel } , mirrorAnchors: false );
         }
 
         private void SetControlsText()
