@@ -280,7 +280,7 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             TickerChartLive.Views.ToolTips.Documentation.DocumentationDisplayer.Instance.RegisterForm(this);
-            var frm = new Views.Dialogs.Community.PublishChart.PublishChartDialog(this, this.PeriodInfo, unavailableParameterExists, chartIsWithdrawn);
+            var frm = new Views.Dialogs.Community.PublishChart.PublishChartDialog(this, null, unavailableParameterExists, chartIsWithdrawn);
             frm.ShowDialog(this);
             this.duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
         }

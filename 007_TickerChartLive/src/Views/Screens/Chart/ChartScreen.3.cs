@@ -236,18 +236,18 @@ namespace TickerChartLive.Views.Screens.Chart
                 //we have to check if the owner area is the main area or a child area, because the indicator will be created accroding to the owner properties area
                 if (IsMainTheDefaultArea(mainIndicatorToCreate))
                 {
-                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, duc.ChartWinControl1.Chart.MainArea.AreaID, mainIndicatorToCreate, -1, formulaPackage: null, onlyForInstrumentsThatContainsSymbols: null);
+                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, duc.ChartWinControl1.Chart.MainArea.AreaID, mainIndicatorToCreate, -1, userSettings: null);
                 }
                 else
                 {
-                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, "SecondryArea", mainIndicatorToCreate, -1, formulaPackage: null, onlyForInstrumentsThatContainsSymbols: null);
+                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, "SecondryArea", mainIndicatorToCreate, -1, userSettings: null);
                 }
 
                 // The sub-indicator is added to the same area that received the main indicator. It
                 // is skipped if the main one could not be created.
                 if (indicatorAndSubIndicators.Count != 1 && createdIndicatorHostingArea != null)
                 {
-                    duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, false, createdIndicatorHostingArea.AreaID, indicatorAndSubIndicators[1].ToUpper(), -1, formulaPackage: null, onlyForInstrumentsThatContainsSymbols: null);
+                    duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, false, createdIndicatorHostingArea.AreaID, indicatorAndSubIndicators[1].ToUpper(), -1, userSettings: null);
                 }
             }
 
