@@ -212,7 +212,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
             // 
             // lstSettings
             // 
-            this.lstSettings.BackColor = TickerChartLive.Views.Dialogs.Charts._2D.Properties_Panel.ccDataSeriesSettings.AvailableSettingsListBackColor;
+            this.lstSettings.BackColor = ObtaRia.Main.CurrentTheme.ListBox_BackColor;
             this.lstSettings.BorderStyle = BorderStyle.None;
             this.lstSettings.ItemWidth = 0;
             this.lstSettings.Location = new System.Drawing.Point(10, 39);

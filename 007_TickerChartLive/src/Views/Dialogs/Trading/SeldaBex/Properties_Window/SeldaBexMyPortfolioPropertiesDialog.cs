@@ -92,7 +92,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
         public SeldaBexMyPortfolioPropertiesDialog(clsSeldaBexMyPortfolioProperties properties)
             : base()
         {
-            Properties.Settings.Default.CheckLicense();
+            TickerChartLive.Properties.Settings.Default.CheckLicense();
             this.AutoScaleMode = AutoScaleMode.None;
             this.StartPosition = FormStartPosition.CenterParent;
             InitializeComponent();
