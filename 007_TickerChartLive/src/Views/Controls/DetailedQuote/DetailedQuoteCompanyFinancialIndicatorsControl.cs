@@ -228,6 +228,14 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         }
         #endregion
 
+        /// <summary>
+        /// The quote field whose value marks an update that changes nothing.
+        /// </summary>
+        private static class _NoUpdate
+        {
+            public const string Name = "NoUpdate";
+        }
+
         #region Handle Update
 
         public void HandleQuoteMessage(TickerChartLive.Services.Quotes.QuoteMessage update)

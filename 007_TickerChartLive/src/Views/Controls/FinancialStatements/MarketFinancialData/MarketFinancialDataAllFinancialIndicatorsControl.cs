@@ -949,6 +949,18 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 		}
 
 		// Token: 0x0600192F RID: 6447 RVA: 0x00152B58 File Offset: 0x0014F958
+		/// <summary>
+		/// The current row changed: its company goes to the screens linked to the screen that
+		/// holds this control.
+		/// </summary>
+		private void ChangedRow()
+		{
+		    TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent screen = FindForm() as TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent;
+		    string symbol = GetCompanySymbol();
+		    if (screen != null && symbol != null)
+		        screen.PerformAutoLink(symbol);
+		}
+
 		public string GetCompanySymbol()
 		{
 			if (this.xGridFinancialIndicators.Rows.Count < 1)

@@ -597,6 +597,18 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             return AutoLinkColor.Black;
         }
 
+        /// <summary>
+        /// The current row changed: its company goes to the screens linked to the screen that
+        /// holds this control.
+        /// </summary>
+        private void ChangedRow()
+        {
+            TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent screen = FindForm() as TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent;
+            string symbol = GetCompanySymbol();
+            if (screen != null && symbol != null)
+                screen.PerformAutoLink(symbol);
+        }
+
         public string GetCompanySymbol()
         {
             if (_grid.Rows.Count < 1) return null;
