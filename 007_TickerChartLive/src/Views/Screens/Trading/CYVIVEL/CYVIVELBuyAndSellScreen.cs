@@ -118,6 +118,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             pnlOrderDetails = new CYVIVELOrderDetailsControl(this);
             orderSendButtonControl = new CYVIVELBuyAndSellSendButtonControl();
             popupMessageContainerControl = new PopupMessageContainerControl();
+            tabsInfo = new FenvoVo.CustomControls.CustomTabControl.CustomTabControl();
             SuspendLayout();
 
             popupMessageContainerControl.Height = 40;
@@ -172,10 +173,13 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             orderSendButtonControl.Size = new Size(Width - 10, 50);
             orderSendButtonControl.TabStop = false;
             orderSendButtonControl.ContentContainer.Click += btnSend_Click;
+            tabsInfo.Location = new Point(5, orderSendButtonControl.Bottom + 5);
+            tabsInfo.Size = new Size(Width - 10, 150);
 
             pnlOrderInfo.Controls.Add(companySummaryControl);
             pnlOrderInfo.Controls.Add(pnlOrderDetails);
             pnlOrderInfo.Controls.Add(orderSendButtonControl);
+            pnlOrderInfo.Controls.Add(tabsInfo);
 
             Controls.Add(pnlOrderInfo);
             // Edit mode shows a close button and company header instead of the toolbar and the
@@ -296,6 +300,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         internal CYVIVELBuyAndSellPriceVolumeControl pnlOrderType;
         internal CYVIVELOrderDetailsControl pnlOrderDetails;
         internal CYVIVELBuyAndSellSendButtonControl orderSendButtonControl;
+        internal FenvoVo.CustomControls.CustomTabControl.CustomTabControl tabsInfo;
 
         internal CustomAutoHideToolbar autoHideToolbar;
         internal InnerButton btnCloseWindow;

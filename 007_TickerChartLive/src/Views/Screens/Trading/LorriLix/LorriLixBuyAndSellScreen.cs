@@ -82,6 +82,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         internal FlatContextMenuSubItem itemFastOrderWithNoConfirmationPopUpMenu;
         internal FlatAutoHideToolbarSeprator popUpSeprator;
         internal CustomAutoCompleteTextBoxControl TBI;
+        internal CustomComboBox BMExpertCombo;
 
         #endregion
 
@@ -577,6 +578,10 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             TBI.ItemSelected += TBI_Item_selected;
             TBI.TabIndex = 0;
             ucrlAutoHideToolBar.Controls.Add(TBI);
+
+            BMExpertCombo = new CustomComboBox();
+            BMExpertCombo.Width = 150;
+            ucrlAutoHideToolBar.Controls.Add(BMExpertCombo);
         }
 
         #endregion

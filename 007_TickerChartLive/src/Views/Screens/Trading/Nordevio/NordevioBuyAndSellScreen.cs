@@ -49,6 +49,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         internal NordevioBuyAndSellCompanyInfoControl pnlOrderInfoHeader;
         internal NordevioOrderDetailsControl pnlOrderDetails;
         internal NordevioBuyAndSellSendButtonControl btnSend;
+        internal CustomPanel ctlConditionButtons;
         internal PopupMessageContainerControl popupMessage;
         internal TradingCompanySummaryControl pnlCompanyMarketDepth;
         private FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem autoHideSettingsItem;
@@ -232,6 +233,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             pnlOrderDetails = new NordevioOrderDetailsControl(this);
             btnSend = new NordevioBuyAndSellSendButtonControl();
             popupMessage = new PopupMessageContainerControl();
+            ctlConditionButtons = new CustomPanel();
             SuspendLayout();
 
             // popupMessage
@@ -295,10 +297,15 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             btnSend.TabStop = false;
             btnSend.ContentContainer.Click += btnSend_Click;
 
+            // ctlConditionButtons
+            ctlConditionButtons.Location = new Point(5, btnSend.Bottom + 5);
+            ctlConditionButtons.Size = new Size(Width - 10, 30);
+
             //pnlOrderInfo
             pnlOrderInfo.Controls.Add(pnlCompanyMarketDepth);
             pnlOrderInfo.Controls.Add(pnlOrderDetails);
             pnlOrderInfo.Controls.Add(btnSend);
+            pnlOrderInfo.Controls.Add(ctlConditionButtons);
             Controls.Add(pnlOrderInfo);
 
             if (InEditMode) {
