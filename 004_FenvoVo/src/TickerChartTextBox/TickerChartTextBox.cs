@@ -113,6 +113,24 @@ namespace FenvoVo.TickerChartTextBox
             get { return Text.Split('\n').Length; }
         }
 
+        public string[] Lines
+        {
+            get { return Text.Split('\n'); }
+        }
+
+        /// <summary>
+        /// The range of the line's characters, from its start to its end (the line break left out).
+        /// </summary>
+        public Range GetLine(int iLine)
+        {
+            return new Range(this, new Place(0, iLine), new Place(GetLineLength(iLine), iLine));
+        }
+
+        public int GetLineLength(int iLine)
+        {
+            return Lines[iLine].Length;
+        }
+
         public Range Range
         {
             get { return new Range(this, new Place(0, 0), PositionToPlace(text.Length)); }
