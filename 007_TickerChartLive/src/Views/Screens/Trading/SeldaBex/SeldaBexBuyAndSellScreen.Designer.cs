@@ -136,6 +136,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         private CustomPanel pnlPreConfirmationButtons;
 
         /// <summary>
+        /// Place held below the buttons for the grid.
+        /// </summary>
+        internal CustomPanel btbGridPlaceHolder;
+
+        /// <summary>
         /// Cancel button.
         /// </summary>
         private CustomFlatButton btnCancel;

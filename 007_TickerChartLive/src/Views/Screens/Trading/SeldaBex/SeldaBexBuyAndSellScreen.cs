@@ -367,6 +367,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
 
             this.pnlOrderInfo.Controls.Add(this.pnlOrderDetails);
             this.pnlOrderInfo.Controls.Add(this.pnlPreConfirmationButtons);
+
+            this.btbGridPlaceHolder = new CustomPanel();
+            this.btbGridPlaceHolder.Location = new System.Drawing.Point(5, this.pnlPreConfirmationButtons.Bottom + 5);
+            this.btbGridPlaceHolder.Size = new System.Drawing.Size(this.pnlOrderInfo.Width - 10, 100);
+            this.pnlOrderInfo.Controls.Add(this.btbGridPlaceHolder);
             this.Controls.Add(this.pnlOrderInfo);
 
             // Edit mode shows a close button and the company header instead of the toolbar and the
