@@ -80,6 +80,17 @@ namespace ObtaRia
         }
 
         /// <summary>
+        /// Sets the current theme where none is set yet, for a dialog built before the main window.
+        /// </summary>
+        public static void EnsureThemesSet()
+        {
+            if (currentTheme == null)
+            {
+                SetTheme(currentThemeName);
+            }
+        }
+
+        /// <summary>
         /// Makes the given theme the current one. The white theme has no theme class of its own
         /// and paints with the light theme.
         /// </summary>

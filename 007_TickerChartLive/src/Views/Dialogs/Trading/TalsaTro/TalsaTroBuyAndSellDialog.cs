@@ -50,7 +50,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
         public TalsaTroBuyAndSellDialog(TalsaTroOrderRequestInfo orderInfo)
         {
-            SharedResources.EnsureThemesSet();
+            ObtaRia.Main.EnsureThemesSet();
             // Read defaults
             clsTalsaTroBuySellProperties props = (clsTalsaTroBuySellProperties)clsPropertiesReadWrite.ReadDefaultProperties(typeof(clsTalsaTroBuySellProperties));
             props.ShowAdvancedOptions = true;

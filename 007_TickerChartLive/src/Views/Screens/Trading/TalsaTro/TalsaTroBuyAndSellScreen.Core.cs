@@ -24,6 +24,12 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 {
     public partial class TalsaTroBuyAndSellScreen : BrokerDockContent, IScreen, ITalsaTroBuyAndSellScreen, Services.Quotes.IQuotesSubscriber, Services.MarketDepth.IMarketDepthSubscriber, Services.MarketSummary.IMarketSummarySubscriber
     {
+        /// <summary>
+        /// The accounts list that the buy and sell dialog locks; the screen takes its portfolio from its
+        /// properties.
+        /// </summary>
+        internal ComboBox dropDownAccountsList = new ComboBox();
+
         #region Private Data Members
 
         private clsTalsaTroBuySellProperties properties;
