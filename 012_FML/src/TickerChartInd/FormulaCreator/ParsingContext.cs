@@ -17,6 +17,11 @@ namespace TickerChartInd.FormulaCreator
         public int EndIndex { get; set; }
 
         /// <summary>
+        /// The zero-based line of the code where the error starts, set by the error display.
+        /// </summary>
+        public int ErrorLineIndex { get; set; }
+
+        /// <summary>
         /// The text of the statement that failed, as the error reports write it.
         /// </summary>
         public string ErrorLine { get { return Code; } }

@@ -28,6 +28,12 @@ namespace TickerChartLive.Views.Controls.IndicatorBuilder
         internal LineWidthBar lineWidthBar;
         private IContainer components;
 
+        public ChooseColorIconControl CmboSeriesColor { get { return upColorControl; } }
+        public ChooseColorIconControl CmboSeriesDownColor { get { return downColorControl; } }
+        public LineWidthBar CmboSeriesLineWidth { get { return lineWidthBar; } }
+        public CustomImagesComboBox CmboSeriesLineStyle { get { return lineStyleCombo; } }
+        public IndicatorRenderTypesControl RenderTypeSettings { get { return renderTypesControl; } }
+
         #region ctor
         public IndicatorBuilderFormulaColorAndStyleControl()
         {
