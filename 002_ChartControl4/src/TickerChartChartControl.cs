@@ -1654,6 +1654,11 @@ namespace ChartControl4
             CreateUndoRedoState();
         }
 
+        public void RestoreIndicatorToDefaultSettings(FormulaArea area, int formulaIndex, string indicatorName)
+        {
+            TickerChartChartControl_Indicators.RestoreIndicatorToDefaultSettings(this, area, formulaIndex, indicatorName);
+        }
+
         private void ContextMenu_OpenBuilder(object sender, EventArgs e)
         {
             // The leading '@' is removed so the builder receives the plain formula name.
