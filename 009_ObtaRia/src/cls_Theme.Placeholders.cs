@@ -1,0 +1,57 @@
+using System.Drawing;
+using System.Reflection;
+
+namespace ObtaRia
+{
+    public abstract partial class cls_Theme
+    {
+        /// <summary>
+        /// The values that the dark and light themes' constructors load are not in the first
+        /// commit. Each image, icon, brush and pen that a theme leaves unset is given its plainest
+        /// working form — a blank image, the application icon, an empty brush or pen — so that
+        /// reading one never gives null; its colours stay empty.
+        /// </summary>
+        protected void SetPlaceholdersForMissingValues()
+        {
+            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) != null)
+                {
+                    continue;
+                }
+                if (field.FieldType == typeof(Image) || field.FieldType == typeof(Bitmap))
+                {
+                    field.SetValue(this, new Bitmap(16, 16));
+                }
+                else if (field.FieldType == typeof(Icon))
+                {
+                    field.SetValue(this, SystemIcons.Application);
+                }
+                else if (field.FieldType == typeof(Brush))
+                {
+                    field.SetValue(this, new SolidBrush(Color.Empty));
+                }
+                else if (field.FieldType == typeof(Pen))
+                {
+                    field.SetValue(this, new Pen(Color.Empty));
+                }
+            }
+        }
+    }
+
+    public partial class cls_Theme_Dark
+    {
+        public cls_Theme_Dark()
+        {
+            SetPlaceholdersForMissingValues();
+        }
+    }
+
+    public partial class cls_Theme_Light
+    {
+        public cls_Theme_Light()
+        {
+            SetPlaceholdersForMissingValues();
+        }
+    }
+}
