@@ -19,44 +19,19 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
     /// Singleton docked screen listing the TalsaTro customer's orders in a grid, one row per order
     /// (symbol, quantity, price, status), as the TalsaTro service hands them out.
     /// </summary>
-    public class TalsaTroMyOrdersScreen : BrokerDockContent
+    public class TalsaTroMyOrdersScreen : BrokerOrdersScreen
     {
         #region Fields
-        private const string COLUMN_KEY_SYMBOL = "colSymbol";
-        private const string COLUMN_KEY_QUANTITY = "colQuantity";
-        private const string COLUMN_KEY_PRICE = "colPrice";
-        private const string COLUMN_KEY_STATUS = "colStatus";
-
         /// <summary>
         /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
         /// same as none.
         /// </summary>
         public static TalsaTroMyOrdersScreen _Instance;
-        private CustomGrid mGrid;
         #endregion
 
         #region Properties
         public override ScreenType Type { get { return ScreenType.TalsaTroMyOrders; } }
-        public override Size DefaultSize { get { return new Size(780, 300); } }
-        public override string GetWatchlistID() { return null; }
         public override Trader TraderType { get { return Trader.TalsaTro; } }
-        public override bool IsSingleInstance { get { return true; } }
-
-        protected override bool IsScreenSpecificFeaturesAreAuthorized
-        {
-            get
-            {
-                // Both the feature licence and the open-screens limit must pass.
-                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyOrdersScreen))
-                    return false;
-
-                if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
-                    return false;
-
-                return true;
-            }
-        }
-
         public static bool IsInitialized
         {
             get { return (_Instance != null) && (!_Instance.IsDisposed); }
@@ -92,26 +67,8 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
         private TalsaTroMyOrdersScreen()
         {
-            this.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
-            this.Text = TcTextTranslation.ArabizingFormText("أوامري", 0);
-
-            this.mGrid = new CustomGrid();
-            this.mGrid.Dock = DockStyle.Fill;
-            this.mGrid.RowHeader.Visible = false;
-            this.mGrid.Cols.Add(COLUMN_KEY_SYMBOL, TcTextTranslation.ArabizingFormText("الرمز", 1), 120);
-            this.mGrid.Cols.Add(COLUMN_KEY_QUANTITY, TcTextTranslation.ArabizingFormText("الكمية", 2), 90);
-            this.mGrid.Cols.Add(COLUMN_KEY_PRICE, TcTextTranslation.ArabizingFormText("السعر", 3), 90);
-            this.mGrid.Cols.Add(COLUMN_KEY_STATUS, TcTextTranslation.ArabizingFormText("الحالة", 4), 120);
-            this.Controls.Add(this.mGrid);
-
             this.FillOrders();
             this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
-        }
-
-        protected override String GetPersistString()
-        {
-            // Type name plus window GUID lets the docking layout restore this exact window.
-            return this.GetType() + ":" + this.WindowGUID;
         }
 
         /// <summary>
@@ -140,10 +97,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.mGrid.Rows.Clear();
         }
 
-        /// <summary>
-        /// Rebuilds the rows from the orders the TalsaTro service holds now.
-        /// </summary>
-        private void FillOrders()
+        protected override void FillOrders()
         {
             this.mGrid.Rows.Clear();
             var orders = TalsaTroService.Instance.GetOpenOrders();
@@ -151,15 +105,6 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 return;
             foreach (var order in orders)
                 this.AddOrderRow(order.Symbol, order.Quantity, null, order.Status);
-        }
-
-        private void AddOrderRow(string symbol, int quantity, object price, object status)
-        {
-            iGRow row = this.mGrid.Rows.Add();
-            row.Cells[COLUMN_KEY_SYMBOL].Value = symbol;
-            row.Cells[COLUMN_KEY_QUANTITY].Value = quantity;
-            row.Cells[COLUMN_KEY_PRICE].Value = price;
-            row.Cells[COLUMN_KEY_STATUS].Value = status == null ? null : status.ToString();
         }
         #endregion
     }

@@ -1,0 +1,88 @@
+namespace TickerChartLive.Views.Screens.Trading
+{
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using Common;
+    using EvteRio.Windows.iGridLib;
+    using FenvoVo.CustomControls.CustomGridControl;
+    using TickerChartLive.Services.AuthorizedFeatures;
+    using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Views.Screens.TickerChartDockContent;
+
+    /// <summary>
+    /// A broker's single-instance docked screen listing the customer's orders in a grid, one row
+    /// per order (symbol, quantity, price, status); each broker's screen fills it from its service
+    /// in FillOrders.
+    /// </summary>
+    public abstract class BrokerOrdersScreen : BrokerDockContent
+    {
+        #region Fields
+        private const string COLUMN_KEY_SYMBOL = "colSymbol";
+        private const string COLUMN_KEY_QUANTITY = "colQuantity";
+        private const string COLUMN_KEY_PRICE = "colPrice";
+        private const string COLUMN_KEY_STATUS = "colStatus";
+
+        protected CustomGrid mGrid;
+        #endregion
+
+        #region Properties
+        public override Size DefaultSize { get { return new Size(780, 300); } }
+        public override string GetWatchlistID() { return null; }
+        public override bool IsSingleInstance { get { return true; } }
+
+        protected override bool IsScreenSpecificFeaturesAreAuthorized
+        {
+            get
+            {
+                // Both the feature licence and the open-screens limit must pass.
+                if (!AuthorizationService.Instance.IsAuthorized(FeatureType.TradingMyOrdersScreen))
+                    return false;
+
+                if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
+                    return false;
+
+                return true;
+            }
+        }
+        #endregion
+
+        #region Methods
+        protected BrokerOrdersScreen()
+        {
+            this.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
+            this.Text = TcTextTranslation.ArabizingFormText("أوامري", 0);
+
+            this.mGrid = new CustomGrid();
+            this.mGrid.Dock = DockStyle.Fill;
+            this.mGrid.RowHeader.Visible = false;
+            this.mGrid.Cols.Add(COLUMN_KEY_SYMBOL, TcTextTranslation.ArabizingFormText("الرمز", 1), 120);
+            this.mGrid.Cols.Add(COLUMN_KEY_QUANTITY, TcTextTranslation.ArabizingFormText("الكمية", 2), 90);
+            this.mGrid.Cols.Add(COLUMN_KEY_PRICE, TcTextTranslation.ArabizingFormText("السعر", 3), 90);
+            this.mGrid.Cols.Add(COLUMN_KEY_STATUS, TcTextTranslation.ArabizingFormText("الحالة", 4), 120);
+            this.Controls.Add(this.mGrid);
+        }
+
+        protected override String GetPersistString()
+        {
+            // Type name plus window GUID lets the docking layout restore this exact window.
+            return this.GetType() + ":" + this.WindowGUID;
+        }
+
+        /// <summary>
+        /// Rebuilds the rows from the orders the broker's service holds now.
+        /// </summary>
+        protected abstract void FillOrders();
+
+        protected void AddOrderRow(string symbol, int quantity, object price, object status)
+        {
+            iGRow row = this.mGrid.Rows.Add();
+            row.Cells[COLUMN_KEY_SYMBOL].Value = symbol;
+            row.Cells[COLUMN_KEY_QUANTITY].Value = quantity;
+            row.Cells[COLUMN_KEY_PRICE].Value = price;
+            row.Cells[COLUMN_KEY_STATUS].Value = status == null ? null : status.ToString();
+        }
+        #endregion
+    }
+}
