@@ -41,7 +41,10 @@ namespace Common
 				// Also registers the bytes with GDI so GDI text rendering can use the font, not
 				// only GDI+. Where there is no GDI (Mono) the font serves GDI+ alone.
 				try { DroidSansFontLoader.AddFontMemResourceEx(intPtr, (uint)buffer.Length, IntPtr.Zero, ref num); } catch (EntryPointNotFoundException) { }
-				return privateFontCollection.Families[0];
+				FontFamily family = privateFontCollection.Families[0];
+				// Mono's GDI+ cannot take the height of a private collection's font; an installed
+				// family of the same name stands in for it there.
+				return Array.Find(FontFamily.Families, installed => installed.Name == family.Name) ?? family;
 			}
 			catch (Exception ex)
 			{

@@ -32,7 +32,9 @@ namespace Common
                 IntPtr memory = Marshal.AllocCoTaskMem(buffer.Length);
                 Marshal.Copy(buffer, 0, memory, buffer.Length);
                 _fontCollection.AddMemoryFont(memory, buffer.Length);
-                return _fontCollection.Families[0];
+                FontFamily family = _fontCollection.Families[0];
+                // As in DroidSansFontLoader: an installed family of the same name serves Mono's GDI+.
+                return Array.Find(FontFamily.Families, installed => installed.Name == family.Name) ?? family;
             }
             catch (Exception ex)
             {

@@ -649,23 +649,31 @@ namespace FenvoVo.CustomControls
             this.MaximizedBounds = Screen.FromControl(this).WorkingArea;
             this.MaximizedBounds = new System.Drawing.Rectangle(0, 0, this.MaximizedBounds.Width, this.MaximizedBounds.Height);
 
-            if (newState == FormWindowState.Maximized)
+            try
             {
-                // Each state change goes through WM_SYSCOMMAND instead of setting WindowState, so
-                // it follows the same path as the system menu. Capture is released first so that a
-                // mouse handler still holding it cannot get in the way.
-                ReleaseCapture();
-                SendMessage(this.Handle, WM_SYSCOMMAND, SC_MAXIMIZE, 0);
+                if (newState == FormWindowState.Maximized)
+                {
+                    // Each state change goes through WM_SYSCOMMAND instead of setting WindowState, so
+                    // it follows the same path as the system menu. Capture is released first so that a
+                    // mouse handler still holding it cannot get in the way.
+                    ReleaseCapture();
+                    SendMessage(this.Handle, WM_SYSCOMMAND, SC_MAXIMIZE, 0);
+                }
+                else if (newState == FormWindowState.Normal)
+                {
+                    ReleaseCapture();
+                    SendMessage(this.Handle, WM_SYSCOMMAND, SC_RESTORE, 0);
+                }
+                else if (newState == FormWindowState.Minimized)
+                {
+                    ReleaseCapture();
+                    SendMessage(this.Handle, WM_SYSCOMMAND, SC_MINIMIZE, 0);
+                }
             }
-            else if (newState == FormWindowState.Normal)
+            // Where there is no user32 (Mono), the form's own WindowState does it.
+            catch (EntryPointNotFoundException)
             {
-                ReleaseCapture();
-                SendMessage(this.Handle, WM_SYSCOMMAND, SC_RESTORE, 0);
-            }
-            else if (newState == FormWindowState.Minimized)
-            {
-                ReleaseCapture();
-                SendMessage(this.Handle, WM_SYSCOMMAND, SC_MINIMIZE, 0);
+                this.WindowState = newState;
             }
         }
 

@@ -17,6 +17,9 @@ namespace Startup
 			Initializer.Initialize();
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			// An error in a form's event handler is logged as the program logs its other errors, and
+			// the program goes on (Windows offers to continue; Mono would end the program).
+			Application.ThreadException += (sender, e) => Common.ServerLogger.ServerLogger.Instance.LogError(e.Exception);
 			Application.Run(new MDI { Args = args });
 		}
 	}

@@ -172,6 +172,8 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			// nested inside the old dialog's event handler, so the old ShowDialog returns only
 			// after the new one closes.
 			frm.DialogResult = frm.ShowDialog(m_prntForm);
+			if (frm != m_clsApplicationMainSettings.LastInstance)
+				frm.Dispose();
 			return frm;
 		}
 		
@@ -200,9 +202,11 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
         /// <remarks></remarks>
         public void OnKillLastForm(ref System.Windows.Forms.Form prntForm, ref ApplicationMainSettingsDialog newForm)
 		{
-			// Disposes the previous dialog, which also ends its ShowDialog loop, then records the
-			// new dialog as the one to dispose on the next reopen.
-			m_clsApplicationMainSettings.LastInstance.Dispose();
+			// Hides the previous dialog and ends its ShowDialog loop (Instance disposes it once that
+			// loop has returned: Mono's loop never ends for a form disposed inside it), then records
+			// the new dialog as the one to replace on the next reopen.
+			m_clsApplicationMainSettings.LastInstance.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			m_clsApplicationMainSettings.LastInstance.Hide();
 			m_clsApplicationMainSettings.LastInstance = null;
 			m_clsApplicationMainSettings.LastInstance = newForm;
 		}
