@@ -23,6 +23,8 @@ namespace TickerChart.Tests
             cls_Theme dark = Main.DarkTheme;
             Assert.Equal(Color.FromArgb(60, 60, 60), dark.SeldaBex_BuyAndSell_Form_BackColor);
             Assert.Equal(13f, dark.NormalFont.Font.Size);
+            // The Droid font comes from the program's resources; labels take its height to size.
+            Assert.True(dark.NormalFont.Font.Height > 0);
             Assert.Equal(new Size(16, 16), dark.SeldaBex_BuyAndSell_Calc.Size);
 
             cls_Theme light = Main.LightTheme;
