@@ -506,7 +506,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
                 }
                 // When the plain rules came from the old-format file, they are written straight
                 // back as JSON. The next start then picks the JSON file first.
-                if ((nonSecuredFileInfo != null) && (nonSecuredFileInfo.Exists) && (nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", Common.FilesPaths.LIVE_CONDITIONALFORMATTING_EXTENSION))))
+                if ((nonSecuredFileInfo != null) && (nonSecuredFileInfo.Exists) && (nonSecuredFileInfo.Extension.Equals(Common.FilesPaths.LIVE_CONDITIONALFORMATTING_EXTENSION)))
                 {
                     WriteConditionFormats();
                 }
@@ -539,7 +539,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
                     return new List<ConditionalFormattingInfo>();
                 }
 
-                if (securedFileInfo.Extension.Equals(string.Format(".{0}", Common.FilesPaths.LIVE_JSON_SECURED_CONDITIONALFORMATTING_EXTENSION)))
+                if (securedFileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_SECURED_CONDITIONALFORMATTING_EXTENSION))
                 {
                     // Everything before the first "[" (or "<" for the old format) is dropped
                     // before parsing. If that character is missing, Substring throws, the error is
@@ -566,7 +566,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
             {
                 string fileContent = File.ReadAllText(nonSecuredFileInfo.FullName);
 
-                if (nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", Common.FilesPaths.LIVE_JSON_CONDITIONALFORMATTING_EXTENSION)))
+                if (nonSecuredFileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_CONDITIONALFORMATTING_EXTENSION))
                 {
                     return GetConditionFormatsFromJsonContent(fileContent, false);
                 }

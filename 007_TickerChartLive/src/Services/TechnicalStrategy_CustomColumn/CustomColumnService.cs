@@ -869,7 +869,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 
                 // A non-secured file in the old extension format is rewritten once as JSON to the
                 // shared path. Later loads then read the JSON file first.
-                if (nonSecuredFileInfo != null && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(String.Format(".{0}", FilesPaths.LIVE_CUSTOMCOLUMN_EXTENSION)))
+                if (nonSecuredFileInfo != null && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_CUSTOMCOLUMN_EXTENSION))
                 {
                     // convert to json
                     WriteCustomColumns();
@@ -892,7 +892,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 if (!TickerChartFilesService.IsValidEncryptedFile(fileContent, out fileContent))
                     return new List<CustomColumnInfo>();
 
-                if (securedFileInfo.Extension.Equals(String.Format(".{0}", FilesPaths.LIVE_JSON_SECURED_CUSTOMCOLUMN_EXTENSION)))
+                if (securedFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SECURED_CUSTOMCOLUMN_EXTENSION))
                 {
                     // Text before the first "[" is skipped. If there is no "[", IndexOf returns
                     // -1, Substring throws, and the catch below returns an empty list.
@@ -917,7 +917,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             try
             {
                 string fileContent = File.ReadAllText(nonSecuredFileInfo.FullName);
-                if (nonSecuredFileInfo.Extension.Equals(String.Format(".{0}", FilesPaths.LIVE_JSON_CUSTOMCOLUMN_EXTENSION)))
+                if (nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_CUSTOMCOLUMN_EXTENSION))
                 {
                     return GetCustomColumnsFromJsonContent(fileContent, false);
                 }

@@ -120,7 +120,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy.Id = "-1472605575";
             techStrategy.IsSecure = false;
             techStrategy.Caption = "123";
-            techStrategy.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy.StrategyEquation = "CLOSE>20";
             techStrategy.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy.Id, techStrategy);
@@ -129,7 +129,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy2.Id = "111111";
             techStrategy2.IsSecure = false;
             techStrategy2.Caption = "SMA10";
-            techStrategy2.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy2.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy2.StrategyEquation = "BDECIW>1";
             techStrategy2.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy2.Id, techStrategy2);
@@ -138,7 +138,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy3.Id = "sdadsa";
             techStrategy3.IsSecure = false;
             techStrategy3.Caption = "SMA50";
-            techStrategy3.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy3.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy3.StrategyEquation = "CLOSE>CITY";
             techStrategy3.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy3.Id, techStrategy3);
@@ -147,7 +147,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy4.Id = "44444";
             techStrategy4.IsSecure = false;
             techStrategy4.Caption = "VWAP15";
-            techStrategy4.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy4.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy4.StrategyEquation = "CLOSE>15WVAP";
             techStrategy4.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy4.Id, techStrategy4);
@@ -156,7 +156,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy5.Id = "65465468";
             techStrategy5.IsSecure = false;
             techStrategy5.Caption = "VWAP40";
-            techStrategy5.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy5.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy5.StrategyEquation = "SYMB==\"AAPL\"";
             techStrategy5.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy5.Id, techStrategy5);
@@ -165,7 +165,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy6.Id = "21212123";
             techStrategy6.IsSecure = false;
             techStrategy6.Caption = "RSI_14";
-            techStrategy6.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy6.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy6.StrategyEquation = "CLOSE<CITY";
             techStrategy6.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy6.Id, techStrategy6);
@@ -174,7 +174,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy7.Id = "12313";
             techStrategy7.IsSecure = false;
             techStrategy7.Caption = "RSI_21";
-            techStrategy7.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy7.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy7.StrategyEquation = "VWAP15>23";
             techStrategy7.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy7.Id, techStrategy7);
@@ -183,7 +183,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             techStrategy8.Id = "8872335";
             techStrategy8.IsSecure = false;
             techStrategy8.Caption = "RSI_30";
-            techStrategy8.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("EOD");
+            techStrategy8.StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.GetIntervalInfoFromIntervalName("D");
             techStrategy8.StrategyEquation = "CLOSE>OPEN AND CLOSE<CITY";
             techStrategy8.ConditionalFormatId = "1233233";
             technicalStrategiesDic.Add(techStrategy8.Id, techStrategy8);
@@ -907,7 +907,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 // Migration step. Only after a legacy non-secured file was read, identified by its
                 // extension, the list is rewritten straight away, so the JSON file exists and is
                 // chosen on the next start.
-                if ((nonSecuredFileInfo != null) && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", FilesPaths.LIVE_TECHNICALSTRATEGY_EXTENSION)))
+                if ((nonSecuredFileInfo != null) && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_TECHNICALSTRATEGY_EXTENSION))
                 {
                     WriteTechnicalStrategies();
                 }
@@ -941,7 +941,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                     return new List<TechnicalStrategyInfo>();
                 }
 
-                if (securedFileInfo.Extension.Equals(string.Format(".{0}", FilesPaths.LIVE_JSON_SECURED_TECHNICALSTRATEGY_EXTENSION)))
+                if (securedFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SECURED_TECHNICALSTRATEGY_EXTENSION))
                 {
                     // Ignore the File Signature Bytes from the file, to read the xml or json as string
                     fileContent = fileContent.Substring(fileContent.IndexOf("\n"));
@@ -968,7 +968,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             {
                 string fileContent = File.ReadAllText(nonSecuredFileInfo.FullName);
 
-                if (nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", FilesPaths.LIVE_JSON_TECHNICALSTRATEGY_EXTENSION)))
+                if (nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_TECHNICALSTRATEGY_EXTENSION))
                 {
                     return GetTechnicalStrategiesFromJsonContent(fileContent, false);
                 }

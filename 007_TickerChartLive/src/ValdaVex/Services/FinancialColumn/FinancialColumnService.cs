@@ -666,7 +666,7 @@ namespace TickerChartLive.Services.FinancialColumn
 
                     // An older XML non-secured file is written straight back as JSON, so the next
                     // start finds the JSON path through ExistingNonSecuredFilePath.
-                    if (nonSecuredFinancialColumnFileInfo != null && nonSecuredFinancialColumnFileInfo.Exists && nonSecuredFinancialColumnFileInfo.Extension.Equals("." + Common.FilesPaths.LIVE_FINANCIALCOLUMNS_EXTENSION))
+                    if (nonSecuredFinancialColumnFileInfo != null && nonSecuredFinancialColumnFileInfo.Exists && nonSecuredFinancialColumnFileInfo.Extension.Equals(Common.FilesPaths.LIVE_FINANCIALCOLUMNS_EXTENSION))
                         WriteFinancialColumns();
                 }
             }
@@ -689,7 +689,7 @@ namespace TickerChartLive.Services.FinancialColumn
                     return new List<FinancialColumnInfo>();
                 fileContent = newFileContent;
 
-                if (securedFileInfo.Extension.Equals("." + Common.FilesPaths.LIVE_JSON_SECURED_FINANCIALCOLUMNS_EXTENSION))
+                if (securedFileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_SECURED_FINANCIALCOLUMNS_EXTENSION))
                 {
                     // Leading bytes before the JSON array are dropped. If no "[" is present,
                     // IndexOf gives -1, Substring throws, and the catch returns an empty list.
@@ -716,7 +716,7 @@ namespace TickerChartLive.Services.FinancialColumn
             try
             {
                 string fileContent = File.ReadAllText(nonSecuredFileInfo.FullName);
-                if (nonSecuredFileInfo.Extension.Equals("." + Common.FilesPaths.LIVE_JSON_FINANCIALCOLUMNS_EXTENSION))
+                if (nonSecuredFileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_FINANCIALCOLUMNS_EXTENSION))
                 {
                     return GetFinancialColumnsFromJsonContent(fileContent, false);
                 }
