@@ -712,7 +712,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
 
                 ImportConditionalFormattingDialog dlg = new ImportConditionalFormattingDialog();
                 dlg.FileContent = fileContent;
-                dlg.FileExtension = selectedFileInfo.Extension.Equals("." + Common.FilesPaths.LIVE_JSON_SINGLE_CONDITIONAL_FORMATTING_EXTENSION) ? FileExtension.Json : FileExtension.Xml;
+                dlg.FileExtension = selectedFileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_SINGLE_CONDITIONAL_FORMATTING_EXTENSION) ? FileExtension.Json : FileExtension.Xml;
                 if (dlg.ShowDialog(parent) == DialogResult.OK)
                     return dlg.ImportedFormat;
             }

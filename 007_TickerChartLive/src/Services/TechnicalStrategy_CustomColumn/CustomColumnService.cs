@@ -1079,7 +1079,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 
                 importCustomColumnDialog.FileContent = fileContent;
                 // Any extension other than the single JSON one is read as XML.
-                importCustomColumnDialog.FileExtension = fileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_CUSTOM_COLUMN_EXTENSION) ? Services.ImportExport.FileExtension.Json : Services.ImportExport.FileExtension.Xml;
+                importCustomColumnDialog.FileExtension = fileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_CUSTOM_COLUMN_EXTENSION) ? Services.ImportExport.FileExtension.Json : Services.ImportExport.FileExtension.Xml;
 
                 if (importCustomColumnDialog.ShowDialog(parent) == System.Windows.Forms.DialogResult.OK)
                 {

@@ -1166,7 +1166,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 importDailog.FileContent = fileContent;
                 // Any extension other than the single-strategy JSON one is passed to the dialog as
                 // the older format.
-                importDailog.FileExtension = (technicalStrategyFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_TECHNICAL_STRATEGY_EXTENSION) ? FileExtension.Json : FileExtension.Xml);
+                importDailog.FileExtension = (technicalStrategyFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_TECHNICAL_STRATEGY_EXTENSION) ? FileExtension.Json : FileExtension.Xml);
 
                 if (importDailog.ShowDialog(parent) == DialogResult.OK)
                 {

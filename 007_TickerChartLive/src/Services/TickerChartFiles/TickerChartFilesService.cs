@@ -155,7 +155,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 			// A workspace file is handled before the default workspace is opened because it takes
 			// the default workspace's place; opening both would load one workspace and then
 			// replace it.
-			if (tmpFileInfo.Extension.Equals("." + FilesPaths.WORKSPACE_EXTENSION,StringComparison.InvariantCultureIgnoreCase))
+			if (tmpFileInfo.Extension.Equals(FilesPaths.WORKSPACE_EXTENSION,StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleWorkSpaceFileOpening(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 				return;
@@ -169,45 +169,45 @@ namespace TickerChartLive.Services.TickerChartFiles
 				HandleOpeningDefaultWorkSpace();
 			}
 
-			if (tmpFileInfo.Extension.Equals("." + FilesPaths.ICHR_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			if (tmpFileInfo.Extension.Equals(FilesPaths.ICHR_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningICHRFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningSingleWatchlistFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_TECHNICAL_STRATEGY_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_TECHNICAL_STRATEGY_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_TECHNICAL_STRATEGY_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_TECHNICAL_STRATEGY_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningTechnicalStrategyFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_FINANCIAL_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_FINANCIAL_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_FINANCIAL_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_FINANCIAL_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningFinancialColumnFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_CUSTOM_COLUMN_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_CUSTOM_COLUMN_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_CUSTOM_COLUMN_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_CUSTOM_COLUMN_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningCustomColumnFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_FILTER_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_FILTER_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_FILTER_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_FILTER_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningFilterFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_CUSTOM_INDICATOR_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningCustomIndicatorFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_FREE_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_MULTI_JSON_FREE_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_FREE_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_MULTI_JSON_FREE_COLUMNS_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningFreeColumnFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}
-			else if (tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_SINGLE_CONDITIONAL_FORMATTING_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
-					 tmpFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_CONDITIONAL_FORMATTING_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+			else if (tmpFileInfo.Extension.Equals(FilesPaths.LIVE_SINGLE_CONDITIONAL_FORMATTING_EXTENSION, StringComparison.InvariantCultureIgnoreCase) ||
+					 tmpFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_CONDITIONAL_FORMATTING_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
 			{
 				HandleOpeningConditionalFormatFile(tmpFileInfo, isApplicationIsRunning, hasAnOpenModal);
 			}	

@@ -1014,7 +1014,7 @@ namespace TickerChartLive.Services.Filter
                 // Rewrites the filters as JSON when the non-secured file read was the legacy
                 // condition file. Later starts then find the JSON path first, so the old file is
                 // no longer read.
-                if (nonSecuredFileInfo != null && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", FilesPaths.LIVE_CONDITION_EXTENSION)))
+                if (nonSecuredFileInfo != null && nonSecuredFileInfo.Exists && nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_CONDITION_EXTENSION))
                 {
                     WriteFiltersToFile();
                 }
@@ -1038,7 +1038,7 @@ namespace TickerChartLive.Services.Filter
                 if (!TickerChartFilesService.IsValidEncryptedFile(fileContent, out fileContent))
                     return new List<CustomFilterInfo>();
 
-                if ( securedFileInfo.Extension.Equals( string.Format(".{0}", FilesPaths.LIVE_JSON_SECURED_CONDITION_EXTENSION)) )
+                if ( securedFileInfo.Extension.Equals( FilesPaths.LIVE_JSON_SECURED_CONDITION_EXTENSION) )
                 {
                     // Drops everything before the first '[' so that only the JSON array is parsed.
                     // If there is no '[', IndexOf returns -1, Substring throws, and the catch
@@ -1081,7 +1081,7 @@ namespace TickerChartLive.Services.Filter
             {
                 string fileContent = File.ReadAllText(nonSecuredFileInfo.FullName);
 
-                if (nonSecuredFileInfo.Extension.Equals(string.Format(".{0}", FilesPaths.LIVE_JSON_CONDITION_EXTENSION)))
+                if (nonSecuredFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_CONDITION_EXTENSION))
                 {
                     return GetCustomFiltersFromJsonContent(fileContent, false);
                 }
@@ -1312,7 +1312,7 @@ namespace TickerChartLive.Services.Filter
                 ImportFilterConditionDialog ImortConditionDialog = new ImportFilterConditionDialog();
                 ImortConditionDialog.FileContent = importFileContent;
                 // Any extension other than the single-filter JSON one is treated as XML.
-                ImortConditionDialog.FileExtension = (importFileInfo.Extension.Equals("." + FilesPaths.LIVE_JSON_SINGLE_FILTER_EXTENSION )
+                ImortConditionDialog.FileExtension = (importFileInfo.Extension.Equals(FilesPaths.LIVE_JSON_SINGLE_FILTER_EXTENSION )
                                                         ? FileExtension.Json 
                                                         : FileExtension.Xml );
 

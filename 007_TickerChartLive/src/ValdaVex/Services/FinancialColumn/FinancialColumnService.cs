@@ -866,7 +866,7 @@ namespace TickerChartLive.Services.FinancialColumn
                 ImportFinancialColumnDialog importDialog = new ImportFinancialColumnDialog();
                 importDialog.FileContent = fileContent;
                 // Any extension other than the single-column JSON one is treated as XML.
-                importDialog.FileExtension = fileInfo.Extension.Equals("." + Common.FilesPaths.LIVE_JSON_SINGLE_FINANCIAL_COLUMNS_EXTENSION) ? FileExtension.Json : FileExtension.Xml;
+                importDialog.FileExtension = fileInfo.Extension.Equals(Common.FilesPaths.LIVE_JSON_SINGLE_FINANCIAL_COLUMNS_EXTENSION) ? FileExtension.Json : FileExtension.Xml;
                 if (importDialog.ShowDialog(parent) != DialogResult.OK)
                     return null;
 

@@ -63,7 +63,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			if (!_nFI.Exists) return;
 			// This is an exact string comparison, so an extension that differs only in letter case
 			// is rejected.
-			if (_nFI.Extension != ("." + FilesPaths.ICHR_EXTENSION)) return;
+			if (_nFI.Extension != (FilesPaths.ICHR_EXTENSION)) return;
 			// The drop-down is hidden before the file is opened, so it does not stay on screen
 			// while the chart loads.
 			ovx.oso.HideDropDown();

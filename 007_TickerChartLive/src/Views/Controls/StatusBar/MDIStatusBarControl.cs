@@ -715,7 +715,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
                         // FileInfo.Extension includes the leading dot, so the dot is added before
                         // comparing. Any extension other than the page extension is opened as a
                         // tar workspace.
-                        if (fileInfo.Extension == "." + FilesPaths.LIVE_PAGE_EXTENSION)
+                        if (fileInfo.Extension == FilesPaths.LIVE_PAGE_EXTENSION)
                         {
                             // Opening a page remembers its folder in the page directory setting,
                             // marks it as the selected page and restarts the autosave countdown.

@@ -1059,7 +1059,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
             // Any extension other than the saved free-columns extension is treated as delimited
             // text, with auto-detection.
-            if (!fileInfo.Extension.Equals("." + FilesPaths.LIVE_MULTI_JSON_FREE_COLUMNS_EXTENSION))
+            if (!fileInfo.Extension.Equals(FilesPaths.LIVE_MULTI_JSON_FREE_COLUMNS_EXTENSION))
             {
                 UpdateControlsAfterGettingFileContent();
                 return;
