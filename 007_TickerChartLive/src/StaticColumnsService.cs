@@ -147,7 +147,7 @@ namespace TickerChartLive
             AddKey("skn", "skn", true);
             AddKey("srim", "srim", true);
             AddKey("svcrp", "svcrp", true);
-            AddKey("V_Diff", "d_Vol_Chng", true);
+            AddKey("d_Vol_Chng", "d_Vol_Chng", true);
             AddKey("sad", "sad", true);
             AddKey("scon", "scon", true);
         }

@@ -284,7 +284,19 @@ namespace Common
             {
                 // The DC of the window at the screen's top-left corner stands in for that screen's
                 // device.
-                IntPtr screenWindow = Win32Functions.WindowFromPoint(screen.Bounds.Location);
+                IntPtr screenWindow;
+                try
+                {
+                    screenWindow = Win32Functions.WindowFromPoint(screen.Bounds.Location);
+                }
+                // Where there is no user32 (Mono), the screen's DPI over the 96 of 100% does it.
+                catch (EntryPointNotFoundException)
+                {
+                    using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
+                    {
+                        return graphics.DpiY / 96f;
+                    }
+                }
                 IntPtr desktopDc = GetWindowDC(screenWindow);
                 int LogicalScreenHeight = GetDeviceCaps(desktopDc, (int) Win32Functions.DeviceCap.VERTRES);
                 int PhysicalScreenHeight = GetDeviceCaps(desktopDc, (int) Win32Functions.DeviceCap.DESKTOPVERTRES);
@@ -308,7 +320,15 @@ namespace Common
                 if (GlobalFlags.IsMac) return false;
                 // 149 is passed straight to GetSystemMetrics; any positive result counts as touch
                 // capable.
-                return GetSystemMetrics(149) > 0;
+                try
+                {
+                    return GetSystemMetrics(149) > 0;
+                }
+                // Where there is no user32 (Mono), no touch is reported, as under Wine.
+                catch (EntryPointNotFoundException)
+                {
+                    return false;
+                }
             }
         }
         public enum DeviceCap

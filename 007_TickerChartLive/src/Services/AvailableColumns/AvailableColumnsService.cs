@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using TickerChartLive.Services.TextTranslation;
 
 namespace TickerChartLive.Services.AvailableColumns
 {
@@ -31,10 +33,16 @@ namespace TickerChartLive.Services.AvailableColumns
 
 		/// <summary>
 		/// Fills _AvailableColumns with the built-in columns. Each broker's service overrides it with
-		/// its own; the first commit holds no list for this base, so it adds none.
+		/// its own. The first commit holds no list for this base: it holds the columns that the
+		/// program's screens read by a plain key, each with what its screen reads of it; a screen
+		/// that also lists its columns by owner is its owner.
 		/// </summary>
 		protected virtual void InitAvailableColumns()
 		{
+			// The chart center's watchlist grid.
+			_AvailableColumns.Add("Code", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Code", TcTextTranslation.ArabizingFormText("Code"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("Description", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Description", TcTextTranslation.ArabizingFormText("Description"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			_AvailableColumns.Add("Sector", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Sector", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 		}
 	}
 }
