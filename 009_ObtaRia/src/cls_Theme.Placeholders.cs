@@ -13,7 +13,10 @@ namespace ObtaRia
         /// </summary>
         protected void SetPlaceholdersForMissingValues()
         {
-            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            // Private fields are found on the type that declares them, so each type of the theme
+            // is walked, down to cls_Theme's own auto-properties.
+            for (System.Type type = GetType(); type != typeof(object); type = type.BaseType)
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 if (field.GetValue(this) != null)
                 {

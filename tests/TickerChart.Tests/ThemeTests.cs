@@ -26,6 +26,8 @@ namespace TickerChart.Tests
             // The Droid font comes from the program's resources; labels take its height to size.
             Assert.True(dark.NormalFont.Font.Height > 0);
             Assert.Equal(new Size(16, 16), dark.SeldaBex_BuyAndSell_Calc.Size);
+            // An image that only the light theme overrides is a blank placeholder in the dark one.
+            Assert.NotNull(dark.Delayed_Annotation);
 
             cls_Theme light = Main.LightTheme;
             Assert.IsType<cls_Theme_Light>(light);
