@@ -674,6 +674,12 @@ namespace FenvoVo.CustomControls
             catch (EntryPointNotFoundException)
             {
                 this.WindowState = newState;
+                // Mono asks the window manager to maximize, and with none (a bare X display)
+                // nothing does: the form takes MaximizedBounds itself, as Windows gives it.
+                if (newState == FormWindowState.Maximized)
+                {
+                    this.Bounds = this.MaximizedBounds;
+                }
             }
         }
 

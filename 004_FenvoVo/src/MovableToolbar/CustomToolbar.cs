@@ -311,6 +311,15 @@ namespace FenvoVo.MovableToolbar
                 }
             }
         }
+        /// <summary>
+        /// An empty colour stands for the default one, as Windows Forms takes it; Mono's ToolStrip
+        /// keeps it and clears the background with it, which shows black.
+        /// </summary>
+        public new Color BackColor
+        {
+            get { return base.BackColor; }
+            set { base.BackColor = value.IsEmpty ? Control.DefaultBackColor : value; }
+        }
         public Color ToolbarBackColor
         {
             set

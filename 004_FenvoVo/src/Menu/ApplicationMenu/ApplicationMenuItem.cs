@@ -101,9 +101,13 @@ namespace FenvoVo.Menu.ApplicationMenu
             }
 
             // The item resizes itself to its image plus 20 by 10 pixels during painting, so the
-            // size takes effect only after the first paint.
-            Width = Image.Width + 20;
-            Height = Image.Height + 10;
+            // size takes effect only after the first paint. Each is written only on change:
+            // Mono's setters invalidate even when the value is the same, which would repaint
+            // the item without end.
+            if (Width != Image.Width + 20)
+                Width = Image.Width + 20;
+            if (Height != Image.Height + 10)
+                Height = Image.Height + 10;
         }
 
         private void OnPopupSizeChanged(object sender, EventArgs e)

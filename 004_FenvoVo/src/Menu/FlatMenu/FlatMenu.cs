@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Common;
 using ObtaRia;
@@ -140,8 +141,22 @@ namespace FenvoVo.Menu.FlatMenu
             return _CalculatedSize;
         }
 
+        /// <summary>
+        /// A menu of a transparent colour shows its parent beneath it, as Windows Forms paints such
+        /// a control (the main window sets its menu transparent over its title bar); Mono's
+        /// ToolStrip does not, and the fill of a transparent colour left the menu black.
+        /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
+            if (this.BackColor.A < 255 && this.Parent != null)
+            {
+                GraphicsState state = e.Graphics.Save();
+                e.Graphics.TranslateTransform(-this.Left, -this.Top);
+                PaintEventArgs parentArgs = new PaintEventArgs(e.Graphics, new Rectangle(e.ClipRectangle.X + this.Left, e.ClipRectangle.Y + this.Top, e.ClipRectangle.Width, e.ClipRectangle.Height));
+                InvokePaintBackground(this.Parent, parentArgs);
+                InvokePaint(this.Parent, parentArgs);
+                e.Graphics.Restore(state);
+            }
             DoPaintMe(e);
         }
 
