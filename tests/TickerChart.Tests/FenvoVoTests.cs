@@ -17,6 +17,17 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void MainFormMaximizedWhereNoWindowManagerActsFillsTheScreensWorkingArea()
+        {
+            using (FenvoVo.CustomControls.CustomMainForm form = new FenvoVo.CustomControls.CustomMainForm())
+            {
+                form.Show();
+                form.SetWindowState(FormWindowState.Maximized);
+                Assert.Equal(new Rectangle(Point.Empty, Screen.FromControl(form).WorkingArea.Size), form.Bounds);
+            }
+        }
+
+        [Fact]
         public void SubItemOpensInTheFlatDropDownOfItsItemAndItsClickRunsItsHandler()
         {
             InternalFlatContextMenu menu = new InternalFlatContextMenu(150);
