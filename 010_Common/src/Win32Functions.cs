@@ -204,7 +204,20 @@ namespace Common
             public static Control GetFocusControl()
             {
                 Control focusControl = null;
-                IntPtr focusHandle = GetFocus();
+                IntPtr focusHandle;
+                try
+                {
+                    focusHandle = GetFocus();
+                }
+                // Where there is no user32 (Mono), the focus is the active form's innermost active
+                // control.
+                catch (EntryPointNotFoundException)
+                {
+                    Control active = Form.ActiveForm;
+                    while (active is ContainerControl container && container.ActiveControl != null)
+                        active = container.ActiveControl;
+                    focusHandle = active != null ? active.Handle : IntPtr.Zero;
+                }
                 if (focusHandle != IntPtr.Zero)
                     focusControl = Control.FromHandle(focusHandle);
 
