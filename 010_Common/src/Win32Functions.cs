@@ -204,7 +204,20 @@ namespace Common
             public static Control GetFocusControl()
             {
                 Control focusControl = null;
-                IntPtr focusHandle = GetFocus();
+                IntPtr focusHandle;
+                try
+                {
+                    focusHandle = GetFocus();
+                }
+                // Where there is no user32 (Mono), the focused control is found the managed way:
+                // the innermost active control of the active form.
+                catch (EntryPointNotFoundException)
+                {
+                    Control activeControl = Form.ActiveForm;
+                    while (activeControl is ContainerControl container && container.ActiveControl != null)
+                        activeControl = container.ActiveControl;
+                    focusHandle = activeControl != null ? activeControl.Handle : IntPtr.Zero;
+                }
                 if (focusHandle != IntPtr.Zero)
                     focusControl = Control.FromHandle(focusHandle);
 

@@ -101,9 +101,12 @@ namespace FenvoVo.Menu.ApplicationMenu
             }
 
             // The item resizes itself to its image plus 20 by 10 pixels during painting, so the
-            // size takes effect only after the first paint.
-            Width = Image.Width + 20;
-            Height = Image.Height + 10;
+            // size takes effect only after the first paint. Written only on change: Mono's
+            // ToolStripItem invalidates on every Width/Height write, which would paint again.
+            if (Width != Image.Width + 20)
+                Width = Image.Width + 20;
+            if (Height != Image.Height + 10)
+                Height = Image.Height + 10;
         }
 
         private void OnPopupSizeChanged(object sender, EventArgs e)
