@@ -218,9 +218,10 @@ namespace TickerChartLive.Services.WorkSpace
                 return false;
             }
 
-            // The archive extension must be ".tar" plus WORKSPACE_EXTENSION, compared without
-            // regard to case. Any other file is rejected before hashing.
-            if (!info4VerifyFile.Extension.Equals(@".tar" + Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+            // The archive extension (the last one, so "name.tar" + WORKSPACE_EXTENSION gives
+            // WORKSPACE_EXTENSION) must be WORKSPACE_EXTENSION, compared without regard to case.
+            // Any other file is rejected before hashing.
+            if (!info4VerifyFile.Extension.Equals(Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(@"Open SetupWorkSpace"), "", TcTextTranslation.ArabizingFormText(@"WrongWorkSpaceOpened")), TcAppSharedMethods.MainForm);
                 return false;
@@ -354,7 +355,7 @@ namespace TickerChartLive.Services.WorkSpace
                 return;
             }
 
-            if (!info4VerifyFile.Extension.Equals(@".tar" + Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+            if (!info4VerifyFile.Extension.Equals(Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(@"Open SetupWorkSpace"), "", TcTextTranslation.ArabizingFormText(@"WrongWorkSpaceOpened")), TcAppSharedMethods.MainForm);
                 return;
