@@ -354,7 +354,7 @@ namespace TickerChartLive.Services.WorkSpace
                 return;
             }
 
-            if (!info4VerifyFile.Extension.Equals(@".tar" + Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
+            if (!info4VerifyFile.Extension.Equals(Common.FilesPaths.WORKSPACE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(@"Open SetupWorkSpace"), "", TcTextTranslation.ArabizingFormText(@"WrongWorkSpaceOpened")), TcAppSharedMethods.MainForm);
                 return;
