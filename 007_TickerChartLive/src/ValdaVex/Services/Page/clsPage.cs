@@ -60,7 +60,9 @@ namespace TickerChartLive.Services.Page
         {
             bw.ajz.adtl();
             this.canDoSavePage = true;
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage);
+            // The draft fragment names the CHARTCENTER folder only; the page file in it is named
+            // after its properties class, as clsPropertiesReadWrite names the default properties files.
+            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             this.deserializeDockContent = new DeserializeDockContent(this.GetContentFromPersistString);
             try
             {
@@ -75,7 +77,7 @@ namespace TickerChartLive.Services.Page
         {
             // Recomputed on every call because the path depends on the current workspace. The
             // static field is shared by all instances.
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage);
+            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             if (!File.Exists(DEFAULT_PAGE_PATH))
             {
                 MDI.Instance.PageManager.LoadDefaultPage();

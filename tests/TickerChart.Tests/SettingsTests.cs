@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Common;
+using TickerChartLive.Services.Page;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The settings job: properties written through clsPropertiesReadWrite and read back.
+    public class SettingsTests
+    {
+        // The draft page path of the page manager names a file in the workspace's CHARTCENTER
+        // folder, so the page saved there is the page the next start reads.
+        [Fact]
+        public void DraftPageIsWrittenAndReadBackAtTheDraftPagePath()
+        {
+            string workSpaceName = WorkSpaceUtils.CurrentWorkingSpaceName;
+            WorkSpaceUtils.CurrentWorkingSpaceName = "settings-test-" + Guid.NewGuid().ToString("N");
+            try
+            {
+                new clsPage(null);
+                clsProperties page = new clsPageProperties { PageLayout = "<DockPanel FormatVersion=\"1\" />" };
+                clsPropertiesReadWrite.WriteProperties(ref page, clsPage.DEFAULT_PAGE_PATH);
+
+                clsProperties read;
+                Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsPageProperties), clsPage.DEFAULT_PAGE_PATH, out read));
+                Assert.Equal("<DockPanel FormatVersion=\"1\" />", ((clsPageProperties)read).PageLayout);
+            }
+            finally
+            {
+                string folder = WorkSpaceUtils.GetCurrentWorkSpaceFolderPath();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                WorkSpaceUtils.CurrentWorkingSpaceName = workSpaceName;
+            }
+        }
+    }
+}
