@@ -2233,7 +2233,6 @@ namespace TickerChartLive_Properties
 		MINUTE,
 		MONTHS,
 		Min,
-		Minute,
 		Minute1,
 		Minutes,
 		Month,
@@ -2275,7 +2274,8 @@ namespace TickerChartLive_Properties
 		Interval_Weekly = Weekly,
 		Interval_Yearly = Yearly,
 		eDaily = Daily,
-		eWeekly = Weekly
+		eWeekly = Weekly,
+		Minute = OneMinute
 	}
 
 	public enum EnumIntradayDataToUpdate
@@ -2384,7 +2384,6 @@ namespace TickerChartLive_Properties
 		Day1,
 		DayToDay,
 		Days,
-		Days_1,
 		Days_2,
 		Days_5,
 		Days_7,
@@ -2544,7 +2543,8 @@ namespace TickerChartLive_Properties
 		PERIOD_CUSTOM = Custom,
 		Period_YTD = YTD,
 		ThreeDay = ThreeDays,
-		ThreeMonth = ThreeMonths
+		ThreeMonth = ThreeMonths,
+		Days_1 = OneDay
 	}
 
 	public enum VideoUploadingSpeed
