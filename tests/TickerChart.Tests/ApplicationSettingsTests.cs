@@ -1,0 +1,33 @@
+using System.Linq;
+using static FenvoVo.ComboDropDown;
+using FenvoVo.CustomControls.ComboBox;
+using ObtaRia;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Views.Controls.ApplicationSettings;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The application settings dialog's pages (007 Views/Controls/ApplicationSettings).
+    public class ApplicationSettingsTests
+    {
+        // The chart defaults page offers the one-minute interval and the one-day period under the
+        // names that the default chart settings store them by, so it shows the stored default
+        // (with none selected, the settings dialog's OK stopped at the empty period).
+        [Fact]
+        public void ChartDefaultsPageSelectsTheStoredIntervalAndPeriod()
+        {
+            Main.SetTheme(ApplicationTheme.DarkTheme);
+            new clsChartGlobaleProperties();
+
+            CustomComboBox[] combos = new ApplicationChartDefaultValuesPropertiesControl(new clsApplicationProperties_ChartGlobaleSettings())
+                .Controls.OfType<CustomComboBox>().ToArray();
+
+            IntervalInfo interval = (IntervalInfo)((CustomComboBoxItem)combos[0].SelectedItem).Tag;
+            Assert.Equal(EnumIntervals.OneMinute, interval.Interval);
+            Assert.Equal(1, interval.IntervalRepeat);
+            Assert.Equal(EnumPeriods.OneDay, (EnumPeriods)((CustomComboBoxItem)combos[1].SelectedItem).Tag);
+        }
+    }
+}
