@@ -241,11 +241,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
         public void GetProperties()
         {
             TrackSelection();
-            // With no watchlist to choose (none came from the server), the stored one stays.
-            if (CmboSelectWatchlist.SelectedItem != null)
-            {
-                _properties.WatchlistID = ((Common.ExtendedComboBoxItem)CmboSelectWatchlist.SelectedItem).ItemValue;
-            }
+            _properties.WatchlistID = ((Common.ExtendedComboBoxItem)CmboSelectWatchlist.SelectedItem).ItemValue;
             _properties.Speed = (TickerTapeSpeed)Enum.Parse(typeof(TickerTapeSpeed), ((Common.ExtendedComboBoxItem)CmboRollSpeed.SelectedItem).ItemValue);
             _properties.DblClickScreen = (ColumnDoubleClickWindow)Enum.Parse(typeof(ColumnDoubleClickWindow), ((Common.ExtendedComboBoxItem)CmboDblClick.SelectedItem).ItemValue);
         }
