@@ -6,6 +6,7 @@ namespace TickerChartLive.Views.Screens.Trading
     using Common;
     using EvteRio.Windows.iGridLib;
     using FenvoVo.CustomControls.CustomGridControl;
+    using TickerChartDocking.Docking;
     using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.Screens;
     using TickerChartLive.Services.TextTranslation;
@@ -82,6 +83,70 @@ namespace TickerChartLive.Views.Screens.Trading
             row.Cells[COLUMN_KEY_QUANTITY].Value = quantity;
             row.Cells[COLUMN_KEY_PRICE].Value = price;
             row.Cells[COLUMN_KEY_STATUS].Value = status == null ? null : status.ToString();
+        }
+        #endregion
+    }
+
+    /// <summary>
+    /// The single instance of one broker's orders screen (TScreen): it is built on first use or
+    /// after disposal, fills its rows from the broker's service and forgets itself when disposed.
+    /// </summary>
+    public abstract class BrokerOrdersScreen<TScreen> : BrokerOrdersScreen where TScreen : BrokerOrdersScreen<TScreen>
+    {
+        #region Fields
+        /// <summary>
+        /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
+        /// same as none.
+        /// </summary>
+        public static TScreen _Instance;
+        #endregion
+
+        #region Properties
+        public static bool IsInitialized
+        {
+            get { return (_Instance != null) && (!_Instance.IsDisposed); }
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Opens the single instance on first use or after disposal. Otherwise it only focuses the
+        /// existing window.
+        /// </summary>
+        public static void Instance(DockState dockSituation)
+        {
+            if (_Instance == null || _Instance.IsDisposed)
+            {
+                TScreen form = CreateScreen();
+                form.AutoLink = AutoLinkColor.Green;
+                TCDockContent.OpenDockableWindow(form, dockSituation);
+                _Instance = form;
+            }
+            _Instance.FocusSingleInstanceWindow();
+        }
+
+        /// <summary>
+        /// Returns the existing instance, or builds one without docking it.
+        /// </summary>
+        public static TScreen InternalInstance()
+        {
+            if (_Instance == null || _Instance.IsDisposed)
+                _Instance = CreateScreen();
+            return _Instance;
+        }
+
+        /// <summary>
+        /// Each broker's screen keeps its constructor private, so it is built here through it.
+        /// </summary>
+        private static TScreen CreateScreen()
+        {
+            return (TScreen)Activator.CreateInstance(typeof(TScreen), true);
+        }
+
+        protected BrokerOrdersScreen()
+        {
+            this.FillOrders();
+            this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
         }
         #endregion
     }

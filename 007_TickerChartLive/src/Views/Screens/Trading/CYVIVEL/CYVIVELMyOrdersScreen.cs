@@ -1,16 +1,6 @@
 namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 {
-    using System;
-    using System.Drawing;
-    using System.Windows.Forms;
-    using Common;
-    using EvteRio.Windows.iGridLib;
-    using FenvoVo.CustomControls.CustomGridControl;
-    using TickerChartDocking.Docking;
-    using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.Screens;
-    using TickerChartLive.Services.TextTranslation;
-    using TickerChartLive.Views.Screens.TickerChartDockContent;
     using TickerChartLive_Properties;
     using TickerChartLive.Loaders.Trading.CYVIVEL;
     using TickerChartLive.Services.Trading.CYVIVEL;
@@ -19,56 +9,16 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
     /// Singleton docked screen listing the CYVIVEL customer's orders in a grid, one row per order
     /// (symbol, quantity, price, status), as the CYVIVEL service hands them out.
     /// </summary>
-    public class CYVIVELMyOrdersScreen : BrokerOrdersScreen
+    public class CYVIVELMyOrdersScreen : BrokerOrdersScreen<CYVIVELMyOrdersScreen>
     {
-        #region Fields
-        /// <summary>
-        /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
-        /// same as none.
-        /// </summary>
-        public static CYVIVELMyOrdersScreen _Instance;
-        #endregion
-
         #region Properties
         public override ScreenType Type { get { return ScreenType.CYVIVELMyOrders; } }
         public override Trader TraderType { get { return Trader.CYVIVEL; } }
-        public static bool IsInitialized
-        {
-            get { return (_Instance != null) && (!_Instance.IsDisposed); }
-        }
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Opens the single instance on first use or after disposal. Otherwise it only focuses the
-        /// existing window.
-        /// </summary>
-        public static void Instance(DockState dockSituation)
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-            {
-                CYVIVELMyOrdersScreen form = new CYVIVELMyOrdersScreen();
-                form.AutoLink = AutoLinkColor.Green;
-                TCDockContent.OpenDockableWindow(form, dockSituation);
-                _Instance = form;
-            }
-            _Instance.FocusSingleInstanceWindow();
-        }
-
-        /// <summary>
-        /// Returns the existing instance, or builds one without docking it.
-        /// </summary>
-        public static CYVIVELMyOrdersScreen InternalInstance()
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-                _Instance = new CYVIVELMyOrdersScreen();
-            return _Instance;
-        }
-
         private CYVIVELMyOrdersScreen()
         {
-            this.FillOrders();
-            this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
         }
 
         /// <summary>

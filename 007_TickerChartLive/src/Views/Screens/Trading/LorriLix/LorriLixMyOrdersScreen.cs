@@ -1,16 +1,6 @@
 namespace TickerChartLive.Views.Screens.Trading.LorriLix
 {
-    using System;
-    using System.Drawing;
-    using System.Windows.Forms;
-    using Common;
-    using EvteRio.Windows.iGridLib;
-    using FenvoVo.CustomControls.CustomGridControl;
-    using TickerChartDocking.Docking;
-    using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.Screens;
-    using TickerChartLive.Services.TextTranslation;
-    using TickerChartLive.Views.Screens.TickerChartDockContent;
     using TickerChartLive_Properties;
     using TickerChartLive.Loaders.Trading.LorriLix;
     using TickerChartLive.Services.Trading.LorriLix;
@@ -19,56 +9,16 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
     /// Singleton docked screen listing the LorriLix customer's orders in a grid, one row per order
     /// (symbol, quantity, price, status), as the LorriLix service hands them out.
     /// </summary>
-    public class LorriLixMyOrdersScreen : BrokerOrdersScreen
+    public class LorriLixMyOrdersScreen : BrokerOrdersScreen<LorriLixMyOrdersScreen>
     {
-        #region Fields
-        /// <summary>
-        /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
-        /// same as none.
-        /// </summary>
-        public static LorriLixMyOrdersScreen _Instance;
-        #endregion
-
         #region Properties
         public override ScreenType Type { get { return ScreenType.LorriLixMyOrders; } }
         public override Trader TraderType { get { return Trader.LorriLix; } }
-        public static bool IsInitialized
-        {
-            get { return (_Instance != null) && (!_Instance.IsDisposed); }
-        }
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Opens the single instance on first use or after disposal. Otherwise it only focuses the
-        /// existing window.
-        /// </summary>
-        public static void Instance(DockState dockSituation)
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-            {
-                LorriLixMyOrdersScreen form = new LorriLixMyOrdersScreen();
-                form.AutoLink = AutoLinkColor.Green;
-                TCDockContent.OpenDockableWindow(form, dockSituation);
-                _Instance = form;
-            }
-            _Instance.FocusSingleInstanceWindow();
-        }
-
-        /// <summary>
-        /// Returns the existing instance, or builds one without docking it.
-        /// </summary>
-        public static LorriLixMyOrdersScreen InternalInstance()
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-                _Instance = new LorriLixMyOrdersScreen();
-            return _Instance;
-        }
-
         private LorriLixMyOrdersScreen()
         {
-            this.FillOrders();
-            this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
         }
 
         /// <summary>

@@ -1,16 +1,6 @@
 namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 {
-    using System;
-    using System.Drawing;
-    using System.Windows.Forms;
-    using Common;
-    using EvteRio.Windows.iGridLib;
-    using FenvoVo.CustomControls.CustomGridControl;
-    using TickerChartDocking.Docking;
-    using TickerChartLive.Services.AuthorizedFeatures;
     using TickerChartLive.Services.Screens;
-    using TickerChartLive.Services.TextTranslation;
-    using TickerChartLive.Views.Screens.TickerChartDockContent;
     using TickerChartLive_Properties;
     using TickerChartLive.Services.Trading.PaperTrading;
 
@@ -18,56 +8,16 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
     /// Singleton docked screen listing the PaperTrading customer's orders in a grid, one row per order
     /// (symbol, quantity, price, status), as the PaperTrading service hands them out.
     /// </summary>
-    public class PaperTradingMyOrdersScreen : BrokerOrdersScreen
+    public class PaperTradingMyOrdersScreen : BrokerOrdersScreen<PaperTradingMyOrdersScreen>
     {
-        #region Fields
-        /// <summary>
-        /// Holds the one open instance. IsInitialized and Instance() treat a disposed instance the
-        /// same as none.
-        /// </summary>
-        public static PaperTradingMyOrdersScreen _Instance;
-        #endregion
-
         #region Properties
         public override ScreenType Type { get { return ScreenType.PaperTradingMyOrders; } }
         public override Trader TraderType { get { return Trader.None; } }
-        public static bool IsInitialized
-        {
-            get { return (_Instance != null) && (!_Instance.IsDisposed); }
-        }
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Opens the single instance on first use or after disposal. Otherwise it only focuses the
-        /// existing window.
-        /// </summary>
-        public static void Instance(DockState dockSituation)
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-            {
-                PaperTradingMyOrdersScreen form = new PaperTradingMyOrdersScreen();
-                form.AutoLink = AutoLinkColor.Green;
-                TCDockContent.OpenDockableWindow(form, dockSituation);
-                _Instance = form;
-            }
-            _Instance.FocusSingleInstanceWindow();
-        }
-
-        /// <summary>
-        /// Returns the existing instance, or builds one without docking it.
-        /// </summary>
-        public static PaperTradingMyOrdersScreen InternalInstance()
-        {
-            if (_Instance == null || _Instance.IsDisposed)
-                _Instance = new PaperTradingMyOrdersScreen();
-            return _Instance;
-        }
-
         private PaperTradingMyOrdersScreen()
         {
-            this.FillOrders();
-            this.Disposed += (sender, e) => { if (_Instance == this) _Instance = null; };
         }
 
         protected override void FillOrders()
