@@ -16,92 +16,21 @@ namespace TickerChartLive_Properties
         public const string _TabKey_Columns = "ColumnsBackColor";
         public const string _TabKey_ColumnsSummary = "ColumnsSummaryPropertiesControl";
 
-        private string _WindowGUID;
-        public override string WindowGUID
-        {
-            get { return _WindowGUID; }
-            set { _WindowGUID = value; }
-        }
-
-        private AutoLinkColor _AutoLink;
-        public AutoLinkColor AutoLink
-        {
-            get { return _AutoLink; }
-            set { _AutoLink = value; }
-        }
-
-        private string _Title;
-        public string Title
-        {
-            get { return _Title; }
-            set { _Title = value; }
-        }
-
-        private string _IGridLayout;
-        public string IGridLayout
-        {
-            get { return _IGridLayout; }
-            set { _IGridLayout = value; }
-        }
-
-        private string _CustomGridLayout;
-        public string CustomGridLayout
-        {
-            get { return _CustomGridLayout; }
-            set { _CustomGridLayout = value; }
-        }
-
-        private string _PortfolioID;
-        public string PortfolioID
-        {
-            get { return _PortfolioID; }
-            set { _PortfolioID = value; }
-        }
-
-        private clsMarketWatchColumnsColors _ColumnsSettings;
-        public clsMarketWatchColumnsColors ColumnsSettings
-        {
-            get { return _ColumnsSettings; }
-            set { _ColumnsSettings = value; }
-        }
-
-        private string[] _VisibleColumns;
-        public string[] VisibleColumns
-        {
-            get { return _VisibleColumns; }
-            set { _VisibleColumns = value; }
-        }
-
-        private int _FreezeColumnIndex;
-        public int FreezeColumnIndex
-        {
-            get { return _FreezeColumnIndex; }
-            set { _FreezeColumnIndex = value; }
-        }
-
+        public override string WindowGUID { get; set; }
+        public AutoLinkColor AutoLink { get; set; }
+        public string Title { get; set; }
+        public string IGridLayout { get; set; }
+        public string CustomGridLayout { get; set; }
+        public string PortfolioID { get; set; }
+        public clsMarketWatchColumnsColors ColumnsSettings { get; set; }
+        public string[] VisibleColumns { get; set; }
+        public int FreezeColumnIndex { get; set; }
         /// <summary>
         /// Stretches the columns to fill the grid's width; a column resized by hand turns it off.
         /// </summary>
-        private bool _ColumnsAutoFill;
-        public bool ColumnsAutoFill
-        {
-            get { return _ColumnsAutoFill; }
-            set { _ColumnsAutoFill = value; }
-        }
-
-        private clsColumnsSummaryProperties _ColumnsSummaryProperties;
-        public clsColumnsSummaryProperties ColumnsSummaryProperties
-        {
-            get { return _ColumnsSummaryProperties; }
-            set { _ColumnsSummaryProperties = value; }
-        }
-
-        private bool _ShowColumnsSummary;
-        public bool ShowColumnsSummary
-        {
-            get { return _ShowColumnsSummary; }
-            set { _ShowColumnsSummary = value; }
-        }
+        public bool ColumnsAutoFill { get; set; }
+        public clsColumnsSummaryProperties ColumnsSummaryProperties { get; set; }
+        public bool ShowColumnsSummary { get; set; }
 
         public clsNordevioMyPortfolioProperties()
         {
