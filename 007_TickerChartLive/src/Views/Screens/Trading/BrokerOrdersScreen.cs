@@ -2,6 +2,8 @@ namespace TickerChartLive.Views.Screens.Trading
 {
     using System;
     using System.Drawing;
+    using System.Reflection;
+    using System.Runtime.ExceptionServices;
     using System.Windows.Forms;
     using Common;
     using EvteRio.Windows.iGridLib;
@@ -136,11 +138,20 @@ namespace TickerChartLive.Views.Screens.Trading
         }
 
         /// <summary>
-        /// Each broker's screen keeps its constructor private, so it is built here through it.
+        /// Each broker's screen keeps its constructor private, so it is built here through it; an
+        /// exception of that constructor comes out as itself, as from a plain new.
         /// </summary>
         private static TScreen CreateScreen()
         {
-            return (TScreen)Activator.CreateInstance(typeof(TScreen), true);
+            try
+            {
+                return (TScreen)Activator.CreateInstance(typeof(TScreen), true);
+            }
+            catch (TargetInvocationException exception)
+            {
+                ExceptionDispatchInfo.Capture(exception.InnerException).Throw();
+                throw;
+            }
         }
 
         protected BrokerOrdersScreen()
