@@ -78,6 +78,14 @@ namespace TickerChartLive.Views.Screens.Trading
         /// </summary>
         protected abstract void FillOrders();
 
+        /// <summary>
+        /// Drops all displayed orders, so nothing stale remains after the session ends.
+        /// </summary>
+        public void HandleSessionExpired()
+        {
+            this.mGrid.Rows.Clear();
+        }
+
         protected void AddOrderRow(string symbol, int quantity, object price, object status)
         {
             iGRow row = this.mGrid.Rows.Add();

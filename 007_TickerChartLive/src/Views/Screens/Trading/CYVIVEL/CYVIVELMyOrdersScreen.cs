@@ -39,14 +39,6 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             this.FillOrders();
         }
 
-        /// <summary>
-        /// Drops all displayed orders, so nothing stale remains after the session ends.
-        /// </summary>
-        public void HandleSessionExpired()
-        {
-            this.mGrid.Rows.Clear();
-        }
-
         protected override void FillOrders()
         {
             this.mGrid.Rows.Clear();
