@@ -483,7 +483,9 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 			logScreen.LogScreenTextMessage += LogScreen_LogScreenTextMessage;
 			
 			splitContainer1.Panel2.Controls.Add(logScreen);
-			logScreen.Show();
+			// The log starts hidden (its pane has no height); ToggleFilterLog shows it with its
+			// pane. Under Mono a visible embedded form of no height maps itself without end.
+			logScreen.Hide();
 
 			
 			ctrl_CustomGridContainer = new CustomGridContainerControl();
@@ -877,6 +879,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 					splitContainer1.SplitterDistance = splitContainer1.Height-1;
 				}
 			}
+			logScreen.Visible = needToShow;
 		}
 		
 		/// <summary>
