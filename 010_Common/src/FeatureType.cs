@@ -227,10 +227,6 @@ namespace Common
 		/// New features go after this member so existing numeric values stay unchanged.
 		/// </summary>
 		TradingCashTransferFromPortfolio,
-		/// <summary>
-		/// Detaching a docked window into a floating one.
-		/// </summary>
-		DeattachingDockableWindow,
 		ExportDataFromGrid,
 		NewInAppBrowser,
 		TickAsBarType,
@@ -287,7 +283,6 @@ namespace Common
 		ChangingScreenTitle,
 		ChartAlerts,
 		ChartCenterAccess,
-		ClosingWindow,
 		CommunityPortal,
 		CompanyFinancialStatements,
 		CompanySummary,
@@ -757,6 +752,11 @@ namespace Common
 		Connect_Active_Trader_Live_Account_Desc = Trading,
 		MyScreen_ShowMyScreen = MyScreen,
 		DetailedQuoteScreen = DetailedQuote,
+		/// <summary>
+		/// Detaching a docked window into a floating one.
+		/// </summary>
+		DeattachingDockableWindow = DeatchScreen,
+		ClosingWindow = CloseScreen,
 		RealTime = RealTimeData,
 		TcWFilterEquation = UploadFilters,
 		TechnicalStrategyTemplate = TechnicaStrategyTemplates,
