@@ -14,7 +14,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     public partial class AnalysisFeedContainerControl : UserControl
     {
-        private bool isChartCenter;
+        protected bool isChartCenter;
         internal CustomPanel pnlAnalysisFeedContainer;
         internal PaginationBarControl paginationBar;
         private CustomLoadingPanel loadingPanel;
@@ -101,7 +101,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// Fills the loaded Analysis inside a Control Container
         /// </summary>
         /// <param name="lstAnalysis">The List of all the Analysis</param>
-        public void FillAnalysis(List<AnalysisInfo> lstAnalysis)
+        public virtual void FillAnalysis(List<AnalysisInfo> lstAnalysis)
         {
             //Clear All Controls
             ClearControls();
@@ -148,7 +148,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// Updates the analysis display information
         /// </summary>
         /// <param name="updatedAnalysisInfo">Information to be set in this analysis display</param>
-        public void UpdateAnalysisInfo(AnalysisInfo updatedAnalysisInfo)
+        public virtual void UpdateAnalysisInfo(AnalysisInfo updatedAnalysisInfo)
         {
             for (int i = 0; i < pnlAnalysisFeedContainer.Controls.Count; i++)
             {
@@ -168,7 +168,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// Errors while building or opening the portal link are logged and never reach the UI
         /// event.
         /// </summary>
-        private void WarningMessage_Click()
+        protected void WarningMessage_Click()
         {
             try
             {
@@ -186,7 +186,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// <summary>
         /// Updates the location of the analysis controls contained in the panel
         /// </summary>
-        private void UpdateControlsLocation()
+        protected virtual void UpdateControlsLocation()
         {
             // Reset to the top so y positions are absolute; OnSizeChanged restores the previous
             // scroll afterwards.
@@ -291,15 +291,20 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             analysisContextMenu.ShowContextMenu(analysisDisplay, location);
         }
 
+        private void ApplyAutoLink(PreviewAnalysisFeedControl analysisPreview)
+        {
+            ApplyAutoLink(analysisPreview.AnalysisInfo);
+        }
+
         /// <summary>
         /// Sends the analysis's company to the screens linked to the screen hosting this control.
         /// </summary>
-        private void ApplyAutoLink(PreviewAnalysisFeedControl analysisPreview)
+        protected void ApplyAutoLink(AnalysisInfo analysisInfo)
         {
-            if (analysisPreview.AnalysisInfo == null || analysisPreview.AnalysisInfo.CompanyInfo == null)
+            if (analysisInfo == null || analysisInfo.CompanyInfo == null)
                 return;
 
-            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisPreview.AnalysisInfo.CompanyInfo.Symbol });
+            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisInfo.CompanyInfo.Symbol });
         }
 
         /// <summary>

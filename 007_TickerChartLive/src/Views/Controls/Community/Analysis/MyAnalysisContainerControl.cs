@@ -1,113 +1,29 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Common.AsyncWorker;
-using Common.ServerLogger;
 using FenvoVo.CustomControls;
-using FenvoVo.CustomControls.ChartDrawingProperty;
 using TickerChartLive.Services.Community.Analysis;
-using TickerChartLive.Views.Controls.Community.Analysis.ContextMenu;
 
 namespace TickerChartLive.Views.Controls.Community.Analysis
 {
     /// <summary>
     /// Lists the signed-in user's own analyses, one PreviewMyAnalysisControl each, with a pagination
-    /// bar; MyAnalysisControl hosts it.
+    /// bar; MyAnalysisControl hosts it. The panel, loading image, resizing and context menu are
+    /// those of AnalysisFeedContainerControl; only the previews and the empty-page message differ.
     /// </summary>
-    public class MyAnalysisContainerControl : UserControl
+    public class MyAnalysisContainerControl : AnalysisFeedContainerControl
     {
-        private bool isChartCenter;
-        internal CustomPanel pnlMyAnalysisContainer;
-        internal PaginationBarControl paginationBar;
-        private CustomLoadingPanel loadingPanel;
-        private int lastContainerWidth;
-        private string requestGuid;
-        private clsRequestInfo requestInfo;
-        internal ctrl_AnalysisContextMenu analysisContextMenu;
-        private IContainer components;
-
-        #region Initialization
-
-        /// <summary>
-        /// isChartCenter is stored first because InitDesigner is followed by BuildContextMenu and
-        /// FillAnalysis, which read it.
-        /// </summary>
         public MyAnalysisContainerControl(bool isChartCenter = false)
+            : base(isChartCenter)
         {
-            this.isChartCenter = isChartCenter;
-
-            //This call is required by the Windows Form Designer.
-            InitializeComponent();
-
-
-
-            //Add any initialization after the InitializeComponent() call
-            InitDesigner();
-
-            SetControlsDirection();
-
-            BuildContextMenu();
-        }
-
-        /// <summary>
-        /// Init the user control after the call of InitializeComponent()
-        /// </summary>
-        /// <remarks>Enable to add logic before and after the creation of controls</remarks>
-        private void InitDesigner()
-        {
-            // Layout is suspended while the children are created and docked, so the layout pass
-            // runs once at ResumeLayout.
-            SuspendLayout();
-
-            //Create my analysis container
-            pnlMyAnalysisContainer = new CustomPanel();
-
-            //Create MessageBox panel
-            loadingPanel = new CustomLoadingPanel();
-
-            loadingPanel.Location = new Point(0, 0);
-            loadingPanel.Dock = DockStyle.Fill;
-
-            pnlMyAnalysisContainer.Dock = DockStyle.Fill;
-            pnlMyAnalysisContainer.BackColor = Color.Transparent;
-            paginationBar = new PaginationBarControl(7, Services.TextTranslation.TcTextTranslation.ArabizingFormText(LanguageKeys.Keys_PaginationPreText1, 1), Services.TextTranslation.TcTextTranslation.ArabizingFormText(LanguageKeys.Keys_PaginationPostText1, 0), true);
-            paginationBar.Dock = DockStyle.Bottom;
-
-            // The loading panel is added before the analysis panel, so it sits above it in z-order
-            // while loading.
-            Controls.Add(loadingPanel);
-            Controls.Add(pnlMyAnalysisContainer);
-
-            ResumeLayout();
-        }
-
-        private void SetControlsDirection()
-        {
-            if (!Common.GlobalFlags.IsArabic) return;
-
-            RightToLeft = RightToLeft.Yes;
-            pnlMyAnalysisContainer.RightToLeft = RightToLeft.Yes;
-        }
-        #endregion
-
-        #region Methods
-        /// <summary>
-        /// This Method will clear all the Controls from the container
-        /// </summary>
-        public void ClearControls()
-        {
-            pnlMyAnalysisContainer.Controls.Clear();
         }
 
         /// <summary>
         /// Fills the loaded Analysis inside a Control Container
         /// </summary>
         /// <param name="lstAnalysis">The List of all the Analysis</param>
-        public void FillAnalysis(List<AnalysisInfo> lstAnalysis)
+        public override void FillAnalysis(List<AnalysisInfo> lstAnalysis)
         {
-            //Clear All Controls
             ClearControls();
 
             // An empty page shows a clickable warning that opens the community portal; the
@@ -118,15 +34,14 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 wmc.Dock = DockStyle.Fill;
                 wmc.Message = Services.TextTranslation.TcTextTranslation.ArabizingFormText(LanguageKeys.Keys_AnalysisEmptyPageMessage, 97);
                 wmc.WarningMessageClick += WarningMessage_Click;
-                pnlMyAnalysisContainer.Controls.Add(wmc);
+                pnlAnalysisFeedContainer.Controls.Add(wmc);
 
                 if (paginationBar.SelectedPage > 1)
-                    pnlMyAnalysisContainer.Controls.Add(paginationBar);
+                    pnlAnalysisFeedContainer.Controls.Add(paginationBar);
 
                 return;
             }
 
-            //Add mew called analysis
             foreach (var analysisInfo in lstAnalysis)
             {
                 var previewAnalysis = new PreviewMyAnalysisControl(analysisInfo, isChartCenter);
@@ -136,226 +51,64 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 previewAnalysis.ContextMenuOpenRequested += previewAnalysis_ContextMenuOpenRequested;
                 previewAnalysis.MyAnalysisClicked += previewAnalysis_MyAnalysisClicked;
 
-                pnlMyAnalysisContainer.Controls.Add(previewAnalysis);
+                pnlAnalysisFeedContainer.Controls.Add(previewAnalysis);
             }
 
             UpdateControlsLocation();
-            // The bar is added for any non-empty page, even one with a single item.
-            if (lstAnalysis.Count > 0)
-                pnlMyAnalysisContainer.Controls.Add(paginationBar);
-
-
+            pnlAnalysisFeedContainer.Controls.Add(paginationBar);
         }
 
         /// <summary>
         /// Updates the analysis display information
         /// </summary>
         /// <param name="updatedAnalysisInfo">Information to be set in this analysis display</param>
-        public void UpdateAnalysisInfo(AnalysisInfo updatedAnalysisInfo)
+        public override void UpdateAnalysisInfo(AnalysisInfo updatedAnalysisInfo)
         {
-            for (int i = 0; i < pnlMyAnalysisContainer.Controls.Count; i++)
+            foreach (Control control in pnlAnalysisFeedContainer.Controls)
             {
-                if (pnlMyAnalysisContainer.Controls[i].GetType() == typeof(PreviewMyAnalysisControl))
+                if (control.GetType() == typeof(PreviewMyAnalysisControl) && control.Tag.Equals(updatedAnalysisInfo.Name))
                 {
-                    PreviewMyAnalysisControl analysisPreview = (PreviewMyAnalysisControl)pnlMyAnalysisContainer.Controls[i];
-                    if (analysisPreview.Tag.Equals(updatedAnalysisInfo.Name))
-                    {
-                        analysisPreview.UpdateMyAnalysisInfo(updatedAnalysisInfo);
-                        break;
-                    }
+                    ((PreviewMyAnalysisControl)control).UpdateMyAnalysisInfo(updatedAnalysisInfo);
+                    break;
                 }
             }
         }
 
         /// <summary>
-        /// Errors while building or opening the portal link are logged and never reach the UI
-        /// event.
+        /// Stacks the analysis controls from the top of the panel; the pagination bar keeps its
+        /// bottom docking.
         /// </summary>
-        private void WarningMessage_Click()
+        protected override void UpdateControlsLocation()
         {
-            try
-            {
-                // The configured portal link is a format string; the analysis path key fills its
-                // placeholder.
-                string url = string.Format(Common.AppConfiguration.GetInstance.Links.Link_Community_Portal, LanguageKeys.Keys_PortalPath_Analysis);
-                AnalysisService.Instance.PrepareLinkToOpenCommunityPortalOnNewThread(url);
-            }
-            catch (Exception ex)
-            {
-                ServerLogger.Instance.LogError(ex);
-            }
-        }
-
-        /// <summary>
-        /// Updates the location of the analysis controls contained in the panel
-        /// </summary>
-        private void UpdateControlsLocation()
-        {
-            // Reset to the top so y positions are absolute; OnSizeChanged restores the previous
-            // scroll afterwards.
-            pnlMyAnalysisContainer.VerticalScroll.Value = 0;
+            pnlAnalysisFeedContainer.VerticalScroll.Value = 0;
 
             int y = 0;
-            int yPadding = 0;
-            for (int i = 0; i < pnlMyAnalysisContainer.Controls.Count; i++)
+            foreach (Control control in pnlAnalysisFeedContainer.Controls)
             {
-                // Only analysis items are stacked; the pagination bar is skipped and keeps its bottom
-                // docking.
-                if (pnlMyAnalysisContainer.Controls[i].GetType() == typeof(PreviewMyAnalysisControl))
+                if (control.GetType() == typeof(PreviewMyAnalysisControl))
                 {
-                    ((PreviewMyAnalysisControl)pnlMyAnalysisContainer.Controls[i]).CurrentWidth = pnlMyAnalysisContainer.Width - 17;
-                    pnlMyAnalysisContainer.Controls[i].Location = new Point(0, y);
-                    y += pnlMyAnalysisContainer.Controls[i].Height + yPadding;
+                    ((PreviewMyAnalysisControl)control).CurrentWidth = pnlAnalysisFeedContainer.Width - 17;
+                    control.Location = new Point(0, y);
+                    y += control.Height;
                 }
             }
         }
 
-        /// <summary>
-        /// Displays the loading image for this control
-        /// </summary>
-        public void ShowLoadingImage()
+        private void previewAnalysis_MyAnalysisClicked(object sender, System.EventArgs e)
         {
-            loadingPanel.ShowLoadingImage();
+            ApplyAutoLink(((PreviewMyAnalysisControl)sender).AnalysisInfo);
         }
 
         /// <summary>
-        /// Hides the loading image for this control
+        /// The auto-link is applied before the menu opens, so both act on the same analysis.
         /// </summary>
-        public void HideLoadingImage()
-        {
-            loadingPanel.HideLoadingImage();
-        }
-
-        /// <summary>
-        /// Tells callers whether a load is in progress, read from the loading panel's visibility.
-        /// </summary>
-        public bool InLoadingState => loadingPanel.Visible;
-
-        /// <summary>
-        /// Handles the changes in the size of this control
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void OnSizeChanged(object sender, EventArgs e)
-        {
-            if (pnlMyAnalysisContainer == null)
-                return;
-
-            //Size the container so it takes the whole controll
-            pnlMyAnalysisContainer.Size = new Size(Width, Height);
-
-            if (pnlMyAnalysisContainer.Controls.Count < 1)
-            {
-                lastContainerWidth = pnlMyAnalysisContainer.Width;
-                return;
-            }
-
-            // The docked warning message needs no relayout on resize.
-            if (pnlMyAnalysisContainer.Controls[0] is WarningMessageControl)
-                return;
-
-            // Only width changes trigger relayout, because item widths depend on the panel width.
-            if (lastContainerWidth != pnlMyAnalysisContainer.Width)
-            {
-                //Save current vertical scroll position
-                var currentVerticalScrollPosition = pnlMyAnalysisContainer.VerticalScroll.Value;
-
-                //Just update the analysis location without resizing
-                UpdateControlsLocation();
-
-                lastContainerWidth = pnlMyAnalysisContainer.Width;
-
-                //Restore vertical scroll position for better UX
-                pnlMyAnalysisContainer.VerticalScroll.Value = currentVerticalScrollPosition;
-            }
-        }
-
-        /// <summary>
-        /// Handles the my analysis clicked event
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void previewAnalysis_MyAnalysisClicked(object sender, EventArgs e)
-        {
-            ApplyAutoLink((PreviewMyAnalysisControl)sender);
-        }
-
-        /// <summary>
-        /// Handles the preview's event of context menu open request
-        /// </summary>
-        /// <param name="location"></param>
         private void previewAnalysis_ContextMenuOpenRequested(object sender, Point location)
         {
-            // The auto-link is applied before the menu opens, so both act on the same analysis.
-            ApplyAutoLink((PreviewMyAnalysisControl)sender);
-
             PreviewMyAnalysisControl analysisDisplay = (PreviewMyAnalysisControl)sender;
+            ApplyAutoLink(analysisDisplay.AnalysisInfo);
+
             analysisContextMenu.AnalysisInfo = analysisDisplay.AnalysisInfo;
             analysisContextMenu.ShowContextMenu(analysisDisplay, location);
         }
-
-        /// <summary>
-        /// Sends the analysis's company to the screens linked to the screen hosting this control.
-        /// </summary>
-        private void ApplyAutoLink(PreviewMyAnalysisControl analysisPreview)
-        {
-            if (analysisPreview.AnalysisInfo == null || analysisPreview.AnalysisInfo.CompanyInfo == null)
-                return;
-
-            Services.ApplicationsSharedMethods.TcAppSharedMethods.UpdateAutoLinkedScreen(new object[] { FindForm(), analysisPreview.AnalysisInfo.CompanyInfo.Symbol });
-        }
-
-        /// <summary>
-        /// Gets the GUID of this control, created on first use
-        /// </summary>
-        private string RequestGuid
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(requestGuid))
-                    requestGuid = Common.ConversionUtils.ToString(System.Guid.NewGuid());
-                return requestGuid;
-            }
-        }
-
-        /// <summary>
-        /// Build the context menu
-        /// </summary>
-        private void BuildContextMenu()
-        {
-            analysisContextMenu = ctrl_AnalysisContextMenu.CreateContextMenu(isChartCenter);
-        }
-
-        #endregion
-
-        #region Windows Form Designer generated code
-
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (components != null)
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose(disposing);
-        }
-
-        /// <summary>
-        /// Required method for Designer support - do not modify
-        /// the contents of this method with the code editor.
-        /// </summary>
-        private void InitializeComponent()
-        {
-            components = new Container();
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.SizeChanged += OnSizeChanged;
-            this.Size = new Size(500, 500);
-        }
-        #endregion
     }
 }
