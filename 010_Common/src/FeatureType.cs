@@ -606,14 +606,12 @@ namespace Common
 		AnnouncementsOnChart,
 		CHART_REPLAY_WATCH,
 		ChartExtendedMinutesPeriod,
-		ChartScreen,
 		Chart_ChangeIntrevalControl,
 		Chart_ChangePeriodControl,
 		Chart_ExtendedSession,
 		Chart_Indicator_ComparisonCompanyIndex,
 		Chart_Indicator_ComparisonGeneral,
 		Chart_Indicator_ComparisonSectorIndex,
-		ChartingEngine,
 		DataBoxCopy,
 		DrawingSavePoints,
 		Feature_AlgoFx_Mgmt,
@@ -752,6 +750,8 @@ namespace Common
 		Connect_Active_Trader_Live_Account_Desc = Trading,
 		MyScreen_ShowMyScreen = MyScreen,
 		DetailedQuoteScreen = DetailedQuote,
+		ChartingEngine = Chart,
+		ChartScreen = Chart,
 		/// <summary>
 		/// Detaching a docked window into a floating one.
 		/// </summary>

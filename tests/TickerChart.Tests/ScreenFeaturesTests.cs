@@ -29,5 +29,19 @@ namespace TickerChart.Tests
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.ClosingWindow));
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.DeattachingDockableWindow));
         }
+
+        [Fact]
+        public void AChartScreenFollowsTheChartRule()
+        {
+            AuthorizationService.CreateInstance(new NoRealTimeMarkets());
+            GlobalFlags.LoginType = AppLoginType.Visitor;
+
+            GlobalFlags.SetAppType(AppType.Live);
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartingEngine));
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartScreen));
+
+            GlobalFlags.SetAppType(AppType.Quant);
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartScreen));
+        }
     }
 }
