@@ -43,6 +43,17 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("Code", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Code", TcTextTranslation.ArabizingFormText("Code"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 70));
 			_AvailableColumns.Add("Description", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Description", TcTextTranslation.ArabizingFormText("Description"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			_AvailableColumns.Add("Sector", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Sector", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			// The chart's company summary bar: the quote fields it shows (FieldNames), read by their keys
+			// for their captions (its percent change is the market watch's PercentChange below).
+			_AvailableColumns.Add("LastTradePrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTradePrice", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("Change", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Change", TcTextTranslation.ArabizingFormText("Change"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("VolumeWithCurrency", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "VolumeWithCurrency", TcTextTranslation.ArabizingFormText("Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
+			_AvailableColumns.Add("PreviousClosPrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "PreviousClosPrice", TcTextTranslation.ArabizingFormText("Previous Close"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("HighPrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "HighPrice", TcTextTranslation.ArabizingFormText("High"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("LowPrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LowPrice", TcTextTranslation.ArabizingFormText("Low"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("AvgVolume", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "AvgVolume", TcTextTranslation.ArabizingFormText("Avg. Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
+			_AvailableColumns.Add("OpenPrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "OpenPrice", TcTextTranslation.ArabizingFormText("Open"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
+			_AvailableColumns.Add("MarketCap", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "MarketCap", TcTextTranslation.ArabizingFormText("Market Cap"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
 			// The market watch: the columns of its default layout (clsMarketWatchProperties, with the
 			// legacy names that its default keeps) and the four icon columns it adds by their keys.
 			var marketWatch = new List<ColumnOwner>() { ColumnOwner.MarketWatch };
