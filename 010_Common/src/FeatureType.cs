@@ -227,10 +227,6 @@ namespace Common
 		/// New features go after this member so existing numeric values stay unchanged.
 		/// </summary>
 		TradingCashTransferFromPortfolio,
-		/// <summary>
-		/// Detaching a docked window into a floating one.
-		/// </summary>
-		DeattachingDockableWindow,
 		ExportDataFromGrid,
 		NewInAppBrowser,
 		TickAsBarType,
@@ -287,7 +283,6 @@ namespace Common
 		ChangingScreenTitle,
 		ChartAlerts,
 		ChartCenterAccess,
-		ClosingWindow,
 		CommunityPortal,
 		CompanyFinancialStatements,
 		CompanySummary,
@@ -611,14 +606,12 @@ namespace Common
 		AnnouncementsOnChart,
 		CHART_REPLAY_WATCH,
 		ChartExtendedMinutesPeriod,
-		ChartScreen,
 		Chart_ChangeIntrevalControl,
 		Chart_ChangePeriodControl,
 		Chart_ExtendedSession,
 		Chart_Indicator_ComparisonCompanyIndex,
 		Chart_Indicator_ComparisonGeneral,
 		Chart_Indicator_ComparisonSectorIndex,
-		ChartingEngine,
 		DataBoxCopy,
 		DrawingSavePoints,
 		Feature_AlgoFx_Mgmt,
@@ -757,6 +750,13 @@ namespace Common
 		Connect_Active_Trader_Live_Account_Desc = Trading,
 		MyScreen_ShowMyScreen = MyScreen,
 		DetailedQuoteScreen = DetailedQuote,
+		ChartingEngine = Chart,
+		ChartScreen = Chart,
+		/// <summary>
+		/// Detaching a docked window into a floating one.
+		/// </summary>
+		DeattachingDockableWindow = DeatchScreen,
+		ClosingWindow = CloseScreen,
 		RealTime = RealTimeData,
 		TcWFilterEquation = UploadFilters,
 		TechnicalStrategyTemplate = TechnicaStrategyTemplates,
