@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using RalreVel.TickerDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Lines;
 using TickerChartLib;
-using TickerChartLib.DataProvider;
 using TickerChartLib.TickerForm;
 using Xunit;
 
@@ -15,35 +13,6 @@ namespace TickerChart.Tests
     // memory copies and state identifiers.
     public class ChartControlTests
     {
-        // A chart window over ten bars, one a day from 1 January 2026, closing from 100 up.
-        static ChartWinControl Chart()
-        {
-            ObtaRia.cls_Theme theme = (ObtaRia.cls_Theme)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ObtaRia.cls_Theme_Light));
-            Common.FontInfo arial = new Common.FontInfo("Arial", 11, FontStyle.Regular);
-            theme.SmallFont = new Common.FontMapper(arial, arial);
-            typeof(ObtaRia.Main).GetField("currentTheme", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, theme);
-            FormulaBase.RegType(typeof(ChartTestPrice));
-            int n = 10;
-            double[] open = new double[n], high = new double[n], low = new double[n], close = new double[n], volume = new double[n], date = new double[n];
-            for (int i = 0; i < n; i++)
-            {
-                open[i] = 99 + i;
-                close[i] = 100 + i;
-                high[i] = close[i] + 1;
-                low[i] = open[i] - 1;
-                volume[i] = 1000;
-                date[i] = new DateTime(2026, 1, 1).AddDays(i).ToOADate();
-            }
-            CommonDataProvider provider = new CommonDataProvider();
-            provider.LoadBinary(new[] { open, high, low, close, volume, date });
-            ChartWinControl chart = new ChartWinControl { Size = new Size(400, 300) };
-            chart.Chart.AddArea("ChartTestPrice");
-            chart.DataProvider = provider;
-            chart.BindData();
-            chart.GetBitmap().Dispose();
-            return chart;
-        }
-
         static LineObject TrendLine(ChartWinControl chart)
         {
             LineObject line = (LineObject)new ObjectInit("Line", typeof(LineObject), "").Invoke();
@@ -57,7 +26,7 @@ namespace TickerChart.Tests
         [Fact]
         public void AMemoryCopyOfADrawingKeepsItsPointsAndAreaButNotItsPen()
         {
-            ChartWinControl chart = Chart();
+            ChartWinControl chart = DrawingTests.Chart(10);
             LineObject line = TrendLine(chart);
             LineObject copy = Assert.IsType<LineObject>(ObjectManager.MemoryCloneObject(line));
             Assert.Equal(line.ControlPoints, copy.ControlPoints);
@@ -70,7 +39,7 @@ namespace TickerChart.Tests
         [Fact]
         public void TheStateIdentifierFollowsTheAreasDrawingsOnly()
         {
-            ChartWinControl chart = Chart();
+            ChartWinControl chart = DrawingTests.Chart(10);
             ObjectManager manager = new ObjectManager(chart);
             LineObject line = TrendLine(chart);
             manager.AddObject(line);
@@ -86,7 +55,7 @@ namespace TickerChart.Tests
         [Fact]
         public void ADuplicateGetsItsOwnIdAndIsSelectedOnlyWhenAsked()
         {
-            ChartWinControl chart = Chart();
+            ChartWinControl chart = DrawingTests.Chart(10);
             ObjectManager manager = new ObjectManager(chart);
             LineObject line = TrendLine(chart);
             manager.AddObject(line);

@@ -15,13 +15,12 @@ namespace TickerChart.Tests
 {
     public class DrawingTests
     {
-        // A chart window laid out over twenty bars, one a day from 1 January 2026, each closing
-        // one higher than the last from 100.
-        static ChartWinControl Chart()
+        // A chart window laid out over twenty bars (or as many as asked), one a day from 1 January
+        // 2026, each closing one higher than the last from 100.
+        internal static ChartWinControl Chart(int n = 20)
         {
             UseLightThemeWithoutItsFonts();
             FormulaBase.RegType(typeof(ChartTestPrice));
-            int n = 20;
             double[] open = new double[n], high = new double[n], low = new double[n], close = new double[n], volume = new double[n], date = new double[n];
             for (int i = 0; i < n; i++)
             {

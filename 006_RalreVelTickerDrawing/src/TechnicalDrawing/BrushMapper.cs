@@ -10,12 +10,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 	/// with the drawing. GetBrush builds a new Brush from them on each call; the caller owns it.
 	/// </summary>
 	[Serializable]
-	public class BrushMapper
+	public class BrushMapper : ColorMapper
 	{
 		#region Member Variables
-		private Color color;
 		private Color color2;
-		private byte alpha;
 		private BrushMapperStyle brushStyle;
 		#endregion
 
@@ -33,23 +31,6 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		#endregion
 
 		#region Properties
-		[XmlIgnore]
-		public Color Color
-		{
-			get { return color; }
-			set { color = value; }
-		}
-
-		/// <summary>
-		/// The colour as saved: its ARGB value.
-		/// </summary>
-		[XmlAttribute("Color")]
-		public int ColorArgb
-		{
-			get { return color.ToArgb(); }
-			set { color = Color.FromArgb(value); }
-		}
-
 		/// <summary>
 		/// The second colour: where a gradient shades to, or the back of a label.
 		/// </summary>
@@ -65,13 +46,6 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		{
 			get { return color2.ToArgb(); }
 			set { color2 = Color.FromArgb(value); }
-		}
-
-		[XmlAttribute]
-		public byte Alpha
-		{
-			get { return alpha; }
-			set { alpha = value; }
 		}
 
 		[XmlAttribute]

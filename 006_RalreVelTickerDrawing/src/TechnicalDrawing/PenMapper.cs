@@ -10,14 +10,12 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 	/// the drawing and edited in its dialogs. GetPen builds a new Pen from them on each call.
 	/// </summary>
 	[Serializable]
-	public class PenMapper
+	public class PenMapper : ColorMapper
 	{
 		#region Member Variables
-		private Color color;
 		private int width;
 		private DashStyle dashStyle;
 		private float[] dashPattern;
-		private byte alpha;
 		private bool hidePen;
 		private PenEndCap endCap;
 		private DashCap dashCap;
@@ -46,23 +44,6 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		#endregion
 
 		#region Properties
-		[XmlIgnore]
-		public Color Color
-		{
-			get { return color; }
-			set { color = value; }
-		}
-
-		/// <summary>
-		/// The colour as saved: its ARGB value.
-		/// </summary>
-		[XmlAttribute("Color")]
-		public int ColorArgb
-		{
-			get { return color.ToArgb(); }
-			set { color = Color.FromArgb(value); }
-		}
-
 		[XmlAttribute]
 		public int Width
 		{
@@ -81,16 +62,6 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing
 		{
 			get { return dashPattern; }
 			set { dashPattern = value; }
-		}
-
-		/// <summary>
-		/// The opacity the pen draws with, over the colour's own.
-		/// </summary>
-		[XmlAttribute]
-		public byte Alpha
-		{
-			get { return alpha; }
-			set { alpha = value; }
 		}
 
 		[XmlAttribute]

@@ -20,8 +20,6 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
     {
         #region Vars
 
-        private System.ComponentModel.Container components;
-
         private TcpListener _listener;
 
         private Thread _listenThread;
@@ -35,15 +33,6 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
         /// form is disposed.
         /// </summary>
         private Dictionary<string, clsCompany> _companiesMap;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

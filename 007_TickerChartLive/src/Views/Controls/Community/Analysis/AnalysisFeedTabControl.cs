@@ -23,7 +23,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 
             TitleText = Services.TextTranslation.TcTextTranslation.ArabizingFormText(LanguageKeys.Keys_Analysis, 1);
         }
-        private void InitDesign()
+        protected virtual void InitDesign()
         {
             // true is passed to AnalysisFeedControl's constructor.
             analysisFeedControl = new AnalysisFeedControl(true);
@@ -42,7 +42,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// <summary>
         /// Resetting the tab reloads the feed data through the hosted control.
         /// </summary>
-        public void Reset()
+        public virtual void Reset()
         {
             analysisFeedControl.LoadData();
         }
