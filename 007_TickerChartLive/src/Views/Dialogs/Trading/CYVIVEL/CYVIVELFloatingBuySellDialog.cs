@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         private Font mFontLable;
         private Font mFontValue;
 
-        private string mActiveSymbol;
+        protected string mActiveSymbol;
 
         private string mSellPrice;
         private string mBuyPrice;
@@ -103,7 +103,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             // fillBackColor is the theme back colour at alpha 153. DoPaintMe fills with the opaque
             // theme colour instead.
-            fillBackColor = Color.FromArgb(153, ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BackColor);
+            fillBackColor = Color.FromArgb(153, FloatingBuySell_BackColor);
 
             AutoSize = false;
             FormBorderStyle = FormBorderStyle.None;
@@ -158,6 +158,35 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 _dockPanel = d;
         }
 
+        #region Broker
+
+        /// <summary>
+        /// The broker whose default symbol and tradable companies the bar follows.
+        /// </summary>
+        protected virtual IBroker BrokerService
+        {
+            get { return CYVIVELService.Instance; }
+        }
+
+        // The broker's floating buy/sell colours of the current theme.
+        protected virtual Color FloatingBuySell_BackColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BackColor;
+        protected virtual Color FloatingBuySell_BorderColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BorderColor;
+        protected virtual Color FloatingBuySell_DotsColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_DotsColor;
+        protected virtual Color FloatingBuySell_Buy_BackColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_BackColor;
+        protected virtual Color FloatingBuySell_Buy_HighlightBackColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_HighlightBackColor;
+        protected virtual Color FloatingBuySell_Buy_TextColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_TextColor;
+        protected virtual Color FloatingBuySell_Buy_ValueColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_ValueColor;
+        protected virtual Color FloatingBuySell_Buy_HighlightFontColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_HighlightFontColor;
+        protected virtual Color FloatingBuySell_Sell_BackColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_BackColor;
+        protected virtual Color FloatingBuySell_Sell_HighlightBackColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_HighlightBackColor;
+        protected virtual Color FloatingBuySell_Sell_TextColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_TextColor;
+        protected virtual Color FloatingBuySell_Sell_ValueColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_ValueColor;
+        protected virtual Color FloatingBuySell_Sell_HighlightFontColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_HighlightFontColor;
+        protected virtual Color FloatingBuySell_Symbol_TextColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Symbol_TextColor;
+        protected virtual Color FloatingBuySell_Symbol_ValueColor => ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Symbol_ValueColor;
+
+        #endregion
+
         #region Init Timer
 
         void InitTimer()
@@ -205,9 +234,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             string activeSymbol = TcAppSharedMethods.GetActiveSymbol(_activeScreen);
             if (String.IsNullOrEmpty(activeSymbol))
-                activeSymbol = CYVIVELService.Instance.GetDefaultSymbol();
+                activeSymbol = BrokerService.GetDefaultSymbol();
             // Update Only if the symbol not empty and not the same symbol and the symbol is allowed for trading
-            if (!String.IsNullOrEmpty(activeSymbol) && this.mActiveSymbol != activeSymbol && CYVIVELService.Instance.IsCompanyIsAllowedToTrade(activeSymbol))
+            if (!String.IsNullOrEmpty(activeSymbol) && this.mActiveSymbol != activeSymbol && BrokerService.IsCompanyIsAllowedToTrade(activeSymbol))
                 UpdateData(activeSymbol);
         }
 
@@ -220,6 +249,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             ApplicationStateService.Instance.ApplicationProperties.PreservedFormsValues.FloatingBuySell.Location = Location;
             StopTimer();
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
+            ClearInstance();
+        }
+
+        /// <summary>
+        /// Clears the static Instance of the bar's own class, so the next GetInstance builds a new bar.
+        /// </summary>
+        protected virtual void ClearInstance()
+        {
             Instance = null;
         }
 
@@ -398,10 +435,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             try
             {
-                using (SolidBrush b = new SolidBrush(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BackColor))
+                using (SolidBrush b = new SolidBrush(FloatingBuySell_BackColor))
                     e.Graphics.FillRectangle(b, this.ClientRectangle);
 
-                using (Pen p = new Pen(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BorderColor))
+                using (Pen p = new Pen(FloatingBuySell_BorderColor))
                     e.Graphics.DrawRectangle(p, new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1));
 
                 // The drag strip is the first 24 px inside the 1 px border. It is mirrored to the
@@ -443,7 +480,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 mSellRect = DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(x, y, rect.Width - mBuyRect.Width - mMidRect.Width, rect.Height), rect);
                 DarwString(e.Graphics, mSellRect, "Buy_", arabizingFormText3, mBuyPrice);
 
-                using (Pen p = new Pen(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_BorderColor))
+                using (Pen p = new Pen(FloatingBuySell_BorderColor))
                 {
                     // Dividers go on the inner edge of each mirrored cell: left edges for Arabic,
                     // right edges otherwise.
@@ -475,7 +512,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // the strip's centre.
             int y = dotsRect.Y + dotsRect.Height / 2 - 11;
             double x = dotsRect.X + (dotsRect.Width) / 2.0 - 2.0;
-            using (SolidBrush sb = new SolidBrush(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_DotsColor))
+            using (SolidBrush sb = new SolidBrush(FloatingBuySell_DotsColor))
             {
                 for (int i = 0; i < 6; i++)
                 {
@@ -496,25 +533,25 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             switch (stringType)
             {
                 case "Buy":
-                    using (SolidBrush b1 = new SolidBrush((stringRect.Contains(mMousePoint) || mIsBuyHighlighted) ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_HighlightBackColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_BackColor))
+                    using (SolidBrush b1 = new SolidBrush((stringRect.Contains(mMousePoint) || mIsBuyHighlighted) ? FloatingBuySell_Buy_HighlightBackColor : FloatingBuySell_Buy_BackColor))
                         g.FillRectangle(b1, mBuyRect);
-                    using (SolidBrush b2 = new SolidBrush(!mIsBuyHighlighted ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_TextColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_HighlightFontColor))
+                    using (SolidBrush b2 = new SolidBrush(!mIsBuyHighlighted ? FloatingBuySell_Buy_TextColor : FloatingBuySell_Buy_HighlightFontColor))
                         TextUtils.DrawString(g, upperString, mFontLable, b2, new RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), formatCenter);
-                    using (SolidBrush b2 = new SolidBrush(!mIsBuyHighlighted ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_ValueColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Buy_HighlightFontColor))
+                    using (SolidBrush b2 = new SolidBrush(!mIsBuyHighlighted ? FloatingBuySell_Buy_ValueColor : FloatingBuySell_Buy_HighlightFontColor))
                         TextUtils.DrawString(g, lowerString, mFontValue, b2, new RectangleF(stringRect.X, stringRect.Y + 18, stringRect.Width, height - 2), formatBottom);
                     break;
                 case "Buy_":
-                    using (SolidBrush b1 = new SolidBrush((stringRect.Contains(mMousePoint) || mIsSellHighlighted) ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_HighlightBackColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_BackColor))
+                    using (SolidBrush b1 = new SolidBrush((stringRect.Contains(mMousePoint) || mIsSellHighlighted) ? FloatingBuySell_Sell_HighlightBackColor : FloatingBuySell_Sell_BackColor))
                         g.FillRectangle(b1, mSellRect);
-                    using (SolidBrush b2 = new SolidBrush(!mIsSellHighlighted ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_TextColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_HighlightFontColor))
+                    using (SolidBrush b2 = new SolidBrush(!mIsSellHighlighted ? FloatingBuySell_Sell_TextColor : FloatingBuySell_Sell_HighlightFontColor))
                         TextUtils.DrawString(g, upperString, mFontLable, b2, new RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), formatCenter);
-                    using (SolidBrush b2 = new SolidBrush(!mIsSellHighlighted ? ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_ValueColor : ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Sell_HighlightFontColor))
+                    using (SolidBrush b2 = new SolidBrush(!mIsSellHighlighted ? FloatingBuySell_Sell_ValueColor : FloatingBuySell_Sell_HighlightFontColor))
                         TextUtils.DrawString(g, lowerString, mFontValue, b2, new RectangleF(stringRect.X, stringRect.Y + 18, stringRect.Width, height - 2), formatBottom);
                     break;
                 case "":
-                    using (SolidBrush b = new SolidBrush(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Symbol_TextColor))
+                    using (SolidBrush b = new SolidBrush(FloatingBuySell_Symbol_TextColor))
                         TextUtils.DrawString(g, upperString, mFontLable, b, new RectangleF(stringRect.X, stringRect.Y, stringRect.Width, 18), formatCenter);
-                    using (SolidBrush b = new SolidBrush(ObtaRia.Main.CurrentTheme.CYVIVEL_FloatingBuySell_Symbol_ValueColor))
+                    using (SolidBrush b = new SolidBrush(FloatingBuySell_Symbol_ValueColor))
                         TextUtils.DrawString(g, lowerString, mFontValue, b, new RectangleF(stringRect.X, stringRect.Y + 18, stringRect.Width, height - 2), formatBottom);
                     break;
             }
@@ -536,14 +573,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Buy, mActiveSymbol, 0);
-
-                // A null order from the service means no order can be built, and the click does
-                // nothing.
-                if (orderInfo == null)
-                    return;
-
-                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(),null, orderInfo, null);
+                OpenOrderScreen(true);
             }
             catch (Exception ex)
             {
@@ -565,12 +595,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 if (String.IsNullOrEmpty(mActiveSymbol))
                     return;
 
-                CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(CYVIVELOrderSign.Sell, mActiveSymbol, 0);
-
-                if (orderInfo == null)
-                    return;
-
-                CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderInfo, null);
+                OpenOrderScreen(false);
             }
             catch (Exception ex)
             {
@@ -578,7 +603,23 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             }
         }
 
-        private Form GetAParentForBuySellScreen()
+        /// <summary>
+        /// The broker's part of a Buy or Sell click: builds the new order for the active symbol and
+        /// opens the broker's order screen for it.
+        /// </summary>
+        protected virtual void OpenOrderScreen(bool isBuy)
+        {
+            CYVIVELNewOrderRequestInfo orderInfo = CYVIVELService.Instance.CreateNewOrder(isBuy ? CYVIVELOrderSign.Buy : CYVIVELOrderSign.Sell, mActiveSymbol, 0);
+
+            // A null order from the service means no order can be built, and the click does
+            // nothing.
+            if (orderInfo == null)
+                return;
+
+            CYVIVELService.Instance.OpenBuySellScreen(GetAParentForBuySellScreen(), null, orderInfo, null);
+        }
+
+        protected Form GetAParentForBuySellScreen()
         {
             // With no active screen, the order screen opens over the main form.
             if (_activeScreen == null)
