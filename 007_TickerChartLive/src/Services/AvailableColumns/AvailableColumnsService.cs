@@ -33,9 +33,9 @@ namespace TickerChartLive.Services.AvailableColumns
 
 		/// <summary>
 		/// Fills _AvailableColumns with the built-in columns. Each broker's service overrides it with
-		/// its own. The first commit holds no list for this base: it holds the columns that the
-		/// program's screens read by a plain key, each with what its screen reads of it; a screen
-		/// that also lists its columns by owner is its owner.
+		/// its own. The first commit holds no list for this base; these are the columns that the
+		/// program's screens read from it by a plain key, each with what its screen reads of it (a
+		/// screen that also lists its columns by owner is their owner).
 		/// </summary>
 		protected virtual void InitAvailableColumns()
 		{
