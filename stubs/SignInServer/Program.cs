@@ -1,0 +1,121 @@
+// A plain stand-in for the program's sign-in and market-data server, which is not here (sign-in
+// services are not rebuilt). It answers, on this machine, the requests that the program's start
+// and login make, from the files in its data folder (SignInServerData beside it). It is not part
+// of the program; the program finds it through the addresses of its "Lang" tables
+// (Lang/Api.lang and Lang/Ui.lang beside the program), which point at this machine.
+//
+//   mono SignInServer.exe [port]        (8780 when no port is given)
+//
+// Each handler is a static method with a [Path] attribute, in the files beside this one; it takes
+// the request (query, form or JSON body, headers) and returns the body of the answer.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Web;
+
+namespace SignInServer
+{
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class PathAttribute : Attribute
+    {
+        public PathAttribute(string path) { Path = path; }
+
+        public string Path { get; private set; }
+    }
+
+    public class Request
+    {
+        public HttpListenerRequest Http;
+        public Dictionary<string, string> Params = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public string Body = "";
+
+        /// <summary>This server's own address (scheme, host and port) as the program reached it, for the addresses it hands on.</summary>
+        public string BaseUrl { get { return Http.Url.GetLeftPart(UriPartial.Authority); } }
+
+        public string this[string name] { get { string value; return Params.TryGetValue(name, out value) ? value : null; } }
+    }
+
+    public static class Program
+    {
+        public static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
+
+        static readonly Dictionary<string, MethodInfo> Handlers = new Dictionary<string, MethodInfo>(StringComparer.OrdinalIgnoreCase);
+
+        public static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8780;
+            foreach (MethodInfo method in typeof(Program).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+                foreach (PathAttribute path in method.GetCustomAttributes(typeof(PathAttribute), false))
+                    Handlers[path.Path] = method;
+
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:" + port + "/");
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Console.WriteLine("SignInServer listening on port " + port);
+            while (true)
+            {
+                HttpListenerContext context = listener.GetContext();
+                System.Threading.ThreadPool.QueueUserWorkItem(_ => Answer(context));
+            }
+        }
+
+        static void Answer(HttpListenerContext context)
+        {
+            int status = 200;
+            byte[] body;
+            string path = context.Request.Url.AbsolutePath;
+            try
+            {
+                MethodInfo handler;
+                if (!Handlers.TryGetValue(path.TrimEnd('/'), out handler))
+                {
+                    status = 404;
+                    body = Encoding.UTF8.GetBytes("{\"Success\":false}");
+                }
+                else
+                {
+                    object answer = handler.Invoke(null, new object[] { Read(context.Request) });
+                    body = answer as byte[] ?? Encoding.UTF8.GetBytes(answer as string ?? "");
+                }
+            }
+            catch (Exception ex)
+            {
+                status = 500;
+                body = Encoding.UTF8.GetBytes((ex.InnerException ?? ex).Message);
+            }
+            Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " -> " + status);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        static Request Read(HttpListenerRequest http)
+        {
+            var request = new Request { Http = http };
+            foreach (string key in http.QueryString.AllKeys.Where(k => k != null))
+                request.Params[key] = http.QueryString[key];
+            using (var reader = new StreamReader(http.InputStream, Encoding.UTF8))
+                request.Body = reader.ReadToEnd();
+            if (request.Body.Length > 0 && !request.Body.TrimStart().StartsWith("{") && !request.Body.TrimStart().StartsWith("["))
+            {
+                var form = HttpUtility.ParseQueryString(request.Body);
+                foreach (string key in form.AllKeys.Where(k => k != null))
+                    request.Params[key] = form[key];
+            }
+            return request;
+        }
+
+        /// <summary>A file of the data folder, as text.</summary>
+        public static string Data(string name)
+        {
+            return File.ReadAllText(Path.Combine(DataFolder, name));
+        }
+    }
+}
