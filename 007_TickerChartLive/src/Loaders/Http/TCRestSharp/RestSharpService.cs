@@ -67,7 +67,7 @@ namespace TickerChartLive.Loaders.Http.TCRestSharp
         /// </summary>
         static RestRequest PrepareRequest(RestClient client, HttpDataRequest httpRequest)
         {
-            RestRequest request = new RestRequest();
+            RestRequest request = new RestRequest("{path}");
 
             #region - set headers and query parameters -
 
@@ -77,7 +77,7 @@ namespace TickerChartLive.Loaders.Http.TCRestSharp
 
             // The client holds only scheme and host, so the path and any query written into
             // BaseURL travel as the "path" segment without the leading slash.
-            request.AddUrlSegment("path", oURI.PathAndQuery.TrimStart(new char[] { '/' }));
+            request.AddUrlSegment("path", oURI.PathAndQuery.TrimStart(new char[] { '/' }), false);
 
             if (httpRequest.ExtraHeaders != null)
             {
