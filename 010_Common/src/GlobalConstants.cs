@@ -14,7 +14,9 @@ namespace Common
         // Marks a grid cell whose value is compared with an epsilon when it is highlighted.
         public const string ComparingEpsilonStringValue = "ComparingEpsilon";
 
-        public const string SYDETIA_TOKEN = "authorization";
+        // The key under which a loader hands the session token to its request; BaseDataRequest checks it
+        // under "token" when the request needs a valid token.
+        public const string SYDETIA_TOKEN = "token";
         public const string KEY_SYDETIA_IGNORE_SAUDI_MARKET = "ignoreSaudiMarket";
         public const string KEY_DATA = "Data";
         public const string KEY_TICKER = "Ticker";

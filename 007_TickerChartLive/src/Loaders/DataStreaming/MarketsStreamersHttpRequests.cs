@@ -8,8 +8,8 @@ namespace TickerChartLive.Loaders.DataStreaming
     public class MarketsStreamersHttpRequests
     {
         /// <summary>
-        /// Expects a "sessionId" entry in args; a missing key throws KeyNotFoundException before
-        /// any request is made.
+        /// Expects the token entry (GlobalConstants.SYDETIA_TOKEN) in args; a missing key throws
+        /// KeyNotFoundException before any request is made.
         /// </summary>
         public JToken GetMarketsStreamerData(Dictionary<string , object> args)
         {
@@ -26,7 +26,7 @@ namespace TickerChartLive.Loaders.DataStreaming
             // Allows the request to be sent before the application reports itself connected.
             httpRequest.NeedApplicationToBeConnected = false;
             httpRequest.BaseURL   = url;
-            httpRequest.Authorization = ConversionUtils.ToString(args["sessionId"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
 
             string response = httpRequest.Send();
             return ToJson(response);
