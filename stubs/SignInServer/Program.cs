@@ -43,7 +43,8 @@ namespace SignInServer
     {
         public static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
 
-        static readonly Dictionary<string, MethodInfo> Handlers = new Dictionary<string, MethodInfo>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The handlers by path (the login answer hands on the addresses of those it has).</summary>
+        public static readonly Dictionary<string, MethodInfo> Handlers = new Dictionary<string, MethodInfo>(StringComparer.OrdinalIgnoreCase);
 
         public static void Main(string[] args)
         {

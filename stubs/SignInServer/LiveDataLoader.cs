@@ -1,0 +1,81 @@
+// A part of the sign-in stand-in: the live login answer (LoginLoader.LoginLive), read by
+// LiveSubscribedLoadEesstionalDataService.LoadData and LiveSubscribedLogin. Plain values, no
+// subscription: the user is told nothing ends, is not a super user, gets no messages.
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace SignInServer
+{
+    public static class LiveDataLoader
+    {
+        /// <summary>
+        /// GET, the session token as the Authorization header, PT = the program's language.
+        /// Success is the capital "Success" flag; a failure carries Response.Message, which the
+        /// program shows.
+        /// </summary>
+        [Path("/LiveDataLoader")]
+        public static string Login(Request request)
+        {
+            string userName = Sessions.UserOf(request.Http.Headers["Authorization"]);
+            if (userName == null)
+                return new JObject { ["Success"] = false, ["Response"] = new JObject { ["Message"] = "Not signed in." } }.ToString();
+
+            string[] users = Program.Data("users.txt").Split('\n').Select(line => line.Trim())
+                .Where(line => line.Length > 0 && !line.StartsWith("#")).ToArray();
+            int userID = Array.FindIndex(users, line => line.StartsWith(userName + ":", StringComparison.Ordinal)) + 1;
+
+            return new JObject
+            {
+                ["Success"] = true,
+                ["DATA"] = new JObject
+                {
+                    ["Proxy"] = new JObject(),
+                    ["UserID"] = userID.ToString(),
+                    ["FlatFilesIsEnabled"] = "false",
+                    ["LeastEndDateMessage"] = "",
+                    ["AlertForSubscriptionEnds"] = "false",
+                    ["CompaniesNamesFlag"] = new JArray(),
+                    ["EXTERNAL_INFO"] = ExternalInfo(request),
+                    ["SendFiltersToDataServer"] = "false",
+                    ["WorkSpace_NeedToNotifyUserWhenUsingSharedWorkspaceIsEnabled"] = "false",
+                    ["UsageLogging"] = "false",
+                    ["ExceptionsLogging"] = "false",
+                    // The program's own defaults (GUIDService, SubscribedIndicatorsCountLogging).
+                    ["TimerInterval"] = "120000",
+                    ["MaximumAllowedSubscribedTopicsPerMarket"] = "300",
+                    ["TechnicalSupport"] = new JObject(),
+                    ["ContactInfo"] = new JObject(),
+                    ["Messages"] = new JArray(),
+                    ["AdvertisementsMessages"] = new JArray()
+                },
+                // LiveSubscribedLogin.HandleFlatFilesMaintenance reads Data[""][""] as a map of
+                // market ID to flat file: none.
+                [""] = new JObject { [""] = new JObject() }
+            }.ToString();
+        }
+
+        /// <summary>
+        /// The addresses of Data/ExternalUrls.txt whose handler this server has, the nested tables
+        /// the program walks (empty), and the brokers' refresh intervals (0: no auto refresh).
+        /// </summary>
+        static JObject ExternalInfo(Request request)
+        {
+            var info = new JObject();
+            foreach (string line in Program.Data("ExternalUrls.txt").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+            {
+                string key = line.Substring(0, line.IndexOf('=')).Trim();
+                string path = line.Substring(line.IndexOf('=') + 1).Trim().TrimStart('/');
+                if (Program.Handlers.ContainsKey("/" + path))
+                    info[key] = request.BaseUrl + "/" + path;
+            }
+            info["LAST_TRADING_DATE_PER_MARKET_URL"] = new JObject();
+            info["TICKETCHART_ALERTS"] = new JObject();
+            info["HISTORICAL_PRICE_LOADER_JSON"] = new JObject();
+            info["TRADES_HISTORY_JSON"] = new JObject();
+            info["NOTIFICATION_INTERUPTION_SECS"] = "0";
+            info["NOTIFICATION_INTERUPTION_JAZIRACAPITAL_INTERVAL"] = "0";
+            return info;
+        }
+    }
+}
