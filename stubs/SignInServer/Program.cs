@@ -33,14 +33,21 @@ namespace SignInServer
         public Dictionary<string, string> Params = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public string Body = "";
 
-        /// <summary>This server's own address (scheme, host and port) as the program reached it, for the addresses it hands on.</summary>
-        public string BaseUrl { get { return Http.Url.GetLeftPart(UriPartial.Authority); } }
+        /// <summary>This server's own address (scheme, host and port) as the program reached it, and the
+        /// folder its handlers answer under, for the addresses it hands on.</summary>
+        public string BaseUrl { get { return Http.Url.GetLeftPart(UriPartial.Authority) + Program.Folder; } }
 
         public string this[string name] { get { string value; return Params.TryGetValue(name, out value) ? value : null; } }
     }
 
     public static class Program
     {
+        /// <summary>
+        /// The program signs each request from the "dll" of its address on (RestSharpService.GetSigningParam),
+        /// so the addresses it is given stand under this folder; a handler answers with or without it.
+        /// </summary>
+        public const string Folder = "/SignInServer.dll";
+
         public static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
 
         /// <summary>The handlers by path (the login answer hands on the addresses of those it has).</summary>
@@ -70,6 +77,8 @@ namespace SignInServer
             int status = 200;
             byte[] body;
             string path = context.Request.Url.AbsolutePath;
+            if (path.StartsWith(Folder + "/", StringComparison.OrdinalIgnoreCase))
+                path = path.Substring(Folder.Length);
             try
             {
                 MethodInfo handler;
