@@ -11,9 +11,6 @@ namespace SignInServer
         /// (Data/CompaniesAndCategoriesData.json).
         /// </summary>
         [Path("/PredefinedWatchlists")]
-        // The program signs each request over its address from "dll" on (RestSharpService.GetSigningParam),
-        // so the address handed on holds "/SignInServer.dll/".
-        [Path("/SignInServer.dll/PredefinedWatchlists")]
         public static string PredefinedWatchlists(Request request)
         {
             return Program.Data("PredefinedWatchlists.json");
@@ -25,7 +22,6 @@ namespace SignInServer
         /// Authorization header.
         /// </summary>
         [Path("/FollowedPredefinedWatchlists")]
-        [Path("/SignInServer.dll/FollowedPredefinedWatchlists")]
         public static string FollowedPredefinedWatchlists(Request request)
         {
             return "{\"success\":true,\"response\":{\"default_watchlist\":null,\"watchlists\":[]}}";
