@@ -4,7 +4,7 @@
 // of the program; the program finds it through the addresses of its "Lang" tables
 // (Lang/Api.lang and Lang/Ui.lang beside the program), which point at this machine.
 //
-//   mono SignInServer.exe [port]        (8780 when no port is given)
+//   mono SignInServer.exe [port]        (8780 when no port is given; the market streamer on port + 100)
 //
 // Each handler is a static method with a [Path] attribute, in the files beside this one; it takes
 // the request (query, form or JSON body, headers) and returns the body of the answer.
@@ -57,6 +57,7 @@ namespace SignInServer
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Console.WriteLine("SignInServer listening on port " + port);
+            Streamer.Start(port + 100);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
