@@ -10,9 +10,6 @@ namespace SignInServer
         /// the columns, "DataFormatted" maps each company ID to its row), made up in the data file.
         /// </summary>
         [Path("/CompaniesAndCategoriesData")]
-        // The program signs each request over its address from "dll" on (RestSharpService.GetSigningParam),
-        // so the address handed on holds "/SignInServer.dll/".
-        [Path("/SignInServer.dll/CompaniesAndCategoriesData")]
         public static string Answer(Request request)
         {
             return Program.Data("CompaniesAndCategoriesData.json");
