@@ -39,9 +39,9 @@ namespace SignInServer
                     ["EXTERNAL_INFO"] = ExternalInfo(request),
                     ["SendFiltersToDataServer"] = "false",
                     ["WorkSpace_NeedToNotifyUserWhenUsingSharedWorkspaceIsEnabled"] = "false",
-                    ["UsageLogging"] = "false",
-                    ["ExceptionsLogging"] = "false",
-                    // The program's own defaults (GUIDService, SubscribedIndicatorsCountLogging).
+                    // The program's own defaults (ServerLogger, GUIDService, SubscribedIndicatorsCountLogging).
+                    ["UsageLogging"] = "true",
+                    ["ExceptionsLogging"] = "true",
                     ["TimerInterval"] = "120000",
                     ["MaximumAllowedSubscribedTopicsPerMarket"] = "300",
                     ["TechnicalSupport"] = new JObject(),

@@ -28,8 +28,8 @@ namespace TickerChartLive.Loaders.Login.Login
             request.BaseURL = baseURL;
             // The token and the credentials are optional, so the freemium login can go out without
             // authorization.
-            if (args.ContainsKey("AUT"))
-                request.Authorization = ConversionUtils.ToString(args["AUT"]);
+            if (args.ContainsKey("token"))
+                request.Authorization = ConversionUtils.ToString(args["token"]);
 
             // "PT" is read without a ContainsKey check, so every caller has to supply it or the
             // lookup throws KeyNotFoundException.

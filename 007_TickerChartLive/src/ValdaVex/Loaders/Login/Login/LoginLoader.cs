@@ -67,7 +67,7 @@ namespace TickerChartLive.Loaders.Login.Login
                 DataRequest request = new DataRequest();
                 request.MethodName = httpRequests.Login;
                 request.SuccessResultType = DataRequestSuccessResultType.CAPITAL_SUCCESS_TRUE_FALSE;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 request.Parameters.Add("BaseURL", AppConfiguration.GetInstance.Links.Link_LiveLoaderData);
                 request.Parameters.Add("PT", GlobalFlags.ApplicationLanguageString);
                 JToken jsonResult = request.Perform();
@@ -92,7 +92,7 @@ namespace TickerChartLive.Loaders.Login.Login
                 DataRequest request = new DataRequest();
                 request.MethodName = httpRequests.Login;
                 request.SuccessResultType = DataRequestSuccessResultType.CAPITAL_SUCCESS_TRUE_FALSE;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // This differs from LoginLive only in the base URL, so the same parameters and
                 // success rules apply.
                 request.Parameters.Add("BaseURL", AppConfiguration.GetInstance.Links.Link_TrendPlusLoaderData);
@@ -118,7 +118,7 @@ namespace TickerChartLive.Loaders.Login.Login
                 DataRequest request = new DataRequest();
                 request.MethodName = httpRequests.Login;
                 request.SuccessResultType = DataRequestSuccessResultType.CAPITAL_SUCCESS_TRUE_FALSE;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // The back-testing login uses its own link but the same request and success
                 // handling.
                 request.Parameters.Add("BaseURL", AppConfiguration.GetInstance.Links.Link_BackTestingLoaderLink);
