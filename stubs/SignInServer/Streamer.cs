@@ -6,7 +6,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -62,9 +61,6 @@ namespace SignInServer
         private static List<CompanyQuote> ReadCompanies()
         {
             var companies = new List<CompanyQuote>();
-            if (!File.Exists(Path.Combine(Program.DataFolder, "CompaniesAndCategoriesData.json")))
-                return companies;
-
             JToken metaData = JObject.Parse(Program.Data("CompaniesAndCategoriesData.json"))["Data"]["CompaniesMetaData"];
             List<string> keys = metaData["MappingKeys"].Select(key => (string)key).ToList();
             foreach (JProperty row in ((JObject)metaData["DataFormatted"]).Properties())
