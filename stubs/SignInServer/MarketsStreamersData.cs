@@ -9,8 +9,8 @@ namespace SignInServer
     {
         /// <summary>
         /// GET, the session's token in the Authorization header. Every streamer points at this
-        /// machine: the stand-in's own host and the streaming stand-in's port (Streamer.Port), with no
-        /// domain. One market streamer per market of the data file, plus the general purpose and
+        /// machine (the stand-in's own host and port, no domain). No streamer stands there: the
+        /// program builds a stream's address from a hidden string, so no stream connects here. One market streamer per market of the data file, plus the general purpose and
         /// financial streamers that the parser reads without a check.
         /// </summary>
         [Path("/MarketsStreamersData")]
@@ -36,7 +36,7 @@ namespace SignInServer
             var streamer = new Dictionary<string, string>
             {
                 { "Host", request.Http.Url.Host },
-                { "Port", Streamer.Port.ToString() },
+                { "Port", request.Http.Url.Port.ToString() },
                 { "Domain", "" },
             };
             if (market != null)

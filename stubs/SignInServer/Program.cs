@@ -4,10 +4,10 @@
 // of the program; the program finds it through the addresses of its "Lang" tables
 // (Lang/Api.lang and Lang/Ui.lang beside the program), which point at this machine.
 //
-//   mono SignInServer.exe [port]        (8780 when no port is given; the market streamer on port + 100)
+//   mono SignInServer.exe [port]        (8780 when no port is given)
 //
 // Each handler is a static method with a [Path] attribute, in the files beside this one; it takes
-// the request (query, form or JSON body, headers) and returns the body of the answer.
+// the request (its body and headers) and returns the body of the answer.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
-using System.Web;
 
 namespace SignInServer
 {
@@ -30,14 +29,11 @@ namespace SignInServer
     public class Request
     {
         public HttpListenerRequest Http;
-        public Dictionary<string, string> Params = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public string Body = "";
 
         /// <summary>This server's own address (scheme, host and port) as the program reached it, and the
         /// folder its handlers answer under, for the addresses it hands on.</summary>
         public string BaseUrl { get { return Http.Url.GetLeftPart(UriPartial.Authority) + Program.Folder; } }
-
-        public string this[string name] { get { string value; return Params.TryGetValue(name, out value) ? value : null; } }
     }
 
     public static class Program
@@ -65,7 +61,6 @@ namespace SignInServer
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Console.WriteLine("SignInServer listening on port " + port);
-            Streamer.Start(port + 100);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
@@ -110,16 +105,8 @@ namespace SignInServer
         static Request Read(HttpListenerRequest http)
         {
             var request = new Request { Http = http };
-            foreach (string key in http.QueryString.AllKeys.Where(k => k != null))
-                request.Params[key] = http.QueryString[key];
             using (var reader = new StreamReader(http.InputStream, Encoding.UTF8))
                 request.Body = reader.ReadToEnd();
-            if (request.Body.Length > 0 && !request.Body.TrimStart().StartsWith("{") && !request.Body.TrimStart().StartsWith("["))
-            {
-                var form = HttpUtility.ParseQueryString(request.Body);
-                foreach (string key in form.AllKeys.Where(k => k != null))
-                    request.Params[key] = form[key];
-            }
             return request;
         }
 
