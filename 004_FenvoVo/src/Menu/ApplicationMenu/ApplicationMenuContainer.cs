@@ -17,5 +17,15 @@ namespace FenvoVo.Menu.ApplicationMenu
             Margin = Padding.Empty;
             Padding = Padding.Empty;
         }
+
+        /// <summary>
+        /// The host takes the menu's size whenever the menu resizes, as Windows Forms' host does;
+        /// Mono's host only re-centres the menu in its old size, which cut the menu off.
+        /// </summary>
+        protected override void OnHostedControlResize(System.EventArgs e)
+        {
+            Size = Control.Size;
+            base.OnHostedControlResize(e);
+        }
     }
 }
