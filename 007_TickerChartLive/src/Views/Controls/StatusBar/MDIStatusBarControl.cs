@@ -697,7 +697,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
                 var title = TcTextTranslation.ArabizingFormText("Open WorkSpace", 113);
                 // The filter string lists both supported extensions, so one dialog can open either
                 // a page or a workspace.
-                var filter = string.Format("Supported Page/Workspaces ([{0}], [{1}])", FilesPaths.WORKSPACE_EXTENSION, FilesPaths.LIVE_PAGE_EXTENSION);
+                var filter = string.Format("Supported Page/Workspaces ([{0}], [{1}])|*{0};*{1}", FilesPaths.WORKSPACE_EXTENSION, FilesPaths.LIVE_PAGE_EXTENSION);
 
 
                 var defaultFolderPath = Common.AppConfiguration.GetInstance.MdiWorkSpaceDir;
