@@ -223,6 +223,18 @@ namespace FenvoVo.MovableToolbar
             _DockManager.DragTo(this, this.PointToScreen(new Point(e.X - _DragStart.X, e.Y - _DragStart.Y)));
         }
 
+        /// <summary>
+        /// A holder dragged into another area is moved into that area; Mono drops the mouse
+        /// capture of a control moved to another parent, so the holder takes it again once it
+        /// stands there (as Windows keeps it), or the drag would never see its mouse up.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (_MouseIsDown && this.Parent != null && this.IsHandleCreated)
+                this.BeginInvoke((MethodInvoker)delegate { this.Capture = false; this.Capture = true; });
+        }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);

@@ -219,13 +219,16 @@ namespace FenvoVo.MovableToolbar
 
         /// <summary>
         /// The dragged holder goes to the area under the point (the area's own rectangle, or a
-        /// strip of one line along an empty area's edge) and wants the point as its location.
+        /// strip of one line along an empty area's edge) and wants the point as its location;
+        /// only the areas of the borders the holder allows take it.
         /// </summary>
         internal void DragTo(ToolBarDockHolder holder, Point screenLocation)
         {
             ToolBarDockArea target = null;
             foreach (ToolBarDockArea area in _Areas.Values)
             {
+                if ((holder.AllowedBorders & GetBorder(area.Dock)) == 0)
+                    continue;
                 if (GetDropRectangle(area, holder.Control.LineSize).Contains(screenLocation))
                 {
                     target = area;
@@ -248,12 +251,28 @@ namespace FenvoVo.MovableToolbar
             target.InvaildateArea();
         }
 
+        /// <summary>
+        /// The first pass makes the slot the holder was dropped in a column of its own (the area
+        /// skips a slot while it is still one); the second lays the area out with it.
+        /// </summary>
         internal void EndDrag(ToolBarDockHolder holder)
         {
             _Dragged = null;
             holder.Dragged = false;
             holder.PreferredDockedArea.InvaildateArea();
+            holder.PreferredDockedArea.InvaildateArea();
             holder.PreferredDockedArea.Invalidate();
+        }
+
+        private static AllowedBorders GetBorder(DockStyle dock)
+        {
+            switch (dock)
+            {
+                case DockStyle.Top: return AllowedBorders.Top;
+                case DockStyle.Bottom: return AllowedBorders.Bottom;
+                case DockStyle.Left: return AllowedBorders.Left;
+                default: return AllowedBorders.Right;
+            }
         }
 
         private Rectangle GetDropRectangle(ToolBarDockArea area, int lineSize)
