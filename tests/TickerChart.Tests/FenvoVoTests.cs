@@ -105,6 +105,43 @@ namespace TickerChart.Tests
             form.Close();
         }
 
+        static readonly Point Grip = new Point(3, 5);
+
+        static void Mouse(ToolBarDockHolder holder, string name, Point screenTopLeft)
+        {
+            // The holder is dragged by its grip, so its top left follows the mouse less the grip.
+            Point location = holder.PointToClient(screenTopLeft);
+            typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(holder, new object[] { new MouseEventArgs(MouseButtons.Left, 1, location.X + Grip.X, location.Y + Grip.Y, 0) });
+        }
+
+        [Fact]
+        public void DraggedHolderStaysOutOfTheBorderItDoesNotAllowAndKeepsItsLineWhenDroppedBack()
+        {
+            Form form = new Form { ClientSize = new Size(600, 400) };
+            ToolBarManager manager = new ToolBarManager(form, form, RightToLeft.No);
+            Dock(manager, DockStyle.Top, new LineHolder(0));
+            ToolBarDockHolder summary = Dock(manager, DockStyle.Top, new LineHolder(1));
+            summary.AllowedBorders = AllowedBorders.All & ~AllowedBorders.Bottom;
+            form.Show();
+            manager.InvalidateDockAreas();
+            ToolBarDockArea top = manager.GetDockArea(DockStyle.Top);
+
+            // Up onto the first line, back to its own, then down to the bottom edge, where its
+            // holder may not go.
+            Mouse(summary, "OnMouseDown", summary.PointToScreen(Point.Empty));
+            Mouse(summary, "OnMouseMove", form.PointToScreen(new Point(150, 5)));
+            Mouse(summary, "OnMouseMove", form.PointToScreen(new Point(150, 30)));
+            Mouse(summary, "OnMouseMove", form.PointToScreen(new Point(150, 390)));
+            Mouse(summary, "OnMouseUp", summary.PointToScreen(Point.Empty));
+
+            Assert.False(manager.IsDragging);
+            Assert.Same(top, summary.Parent);
+            Assert.Equal(60, top.Height);
+            Assert.Equal(new Rectangle(0, 30, top.Width, 30), summary.Bounds);
+            form.Close();
+        }
+
         [Fact]
         public void LayoutTextPutsAHolderBackInTheAreaItNames()
         {
