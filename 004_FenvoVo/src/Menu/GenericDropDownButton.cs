@@ -602,8 +602,12 @@ namespace FenvoVo.Menu
             // avoids extra invalidation.
             int width = Math.Max(size.Width, minWidth);
             int height = Math.Max(size.Height, minHeight);
+            bool resized = Width != width || this.Height != height;
             if (Width != width) { Width = width; }
             if (this.Height != height) { this.Height = height; }
+            // Windows Forms lays the owner out again when an item's size changes; Mono does not,
+            // so the items after a resized one stayed where its old size ended.
+            if (resized && Owner != null) { Owner.PerformLayout(); }
         }
 
         protected virtual void DrawMenuItemTextAndIcon(Graphics g, Rectangle ClientRect, bool isMouseHover, bool isRightToLeft, bool alwaysRenderTextLeftToRight, Color backColor1, Color backColor2, Color borderColor, Color arrowColor)
