@@ -331,12 +331,18 @@ namespace FenvoVo.Menu
       {
          int width = Math.Max(size.Width, _MinWidth);
          int height = Math.Max(size.Height, _MinHeight);
+         bool resized = this.Width != width || this.Height != height;
 
          if (this.Width != width)
             this.Width = width;
 
          if (this.Height != height)
             this.Height = height;
+
+         // Windows Forms lays the owner out again when an item's size changes; Mono does not,
+         // so the items after a resized one stayed where its old size ended.
+         if (resized && this.Owner != null)
+            this.Owner.PerformLayout();
       }
 
       /// <summary>
