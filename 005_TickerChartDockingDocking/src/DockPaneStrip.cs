@@ -7,7 +7,8 @@ namespace TickerChartDocking.Docking
 {
 	/// <summary>
 	/// The tabs of a pane: a click activates a content, the cross on a document's active tab
-	/// closes it, and the arrow at the end lists the contents that have no room.
+	/// closes it, the arrow at the end lists the contents that have no room, and a tab dragged
+	/// away takes its content out as the caption's drag does.
 	/// </summary>
 	internal class DockPaneStrip : Control
 	{
@@ -21,6 +22,8 @@ namespace TickerChartDocking.Docking
 		private Rectangle m_closeBounds = Rectangle.Empty;
 		private Rectangle m_overflowBounds = Rectangle.Empty;
 		private IDockContent m_hoverContent;
+		private IDockContent m_pressedContent;
+		private Point m_pressedLocation;
 
 		public DockPaneStrip(DockPane pane)
 		{
@@ -181,11 +184,14 @@ namespace TickerChartDocking.Docking
 			IDockContent content = HitTest(e.Location);
 			if (content != null)
 				content.DockHandler.Activate();
+			m_pressedContent = content;
+			m_pressedLocation = e.Location;
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			m_pressedContent = null;
 			if (e.Button == MouseButtons.Left && !m_closeBounds.IsEmpty && m_closeBounds.Contains(e.Location))
 			{
 				m_pane.CloseActiveContent(IDockContentClosingReason.UserClosingReason);
@@ -210,6 +216,15 @@ namespace TickerChartDocking.Docking
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
+			if (m_pressedContent != null && (e.Button & MouseButtons.Left) != 0 &&
+				(Math.Abs(e.X - m_pressedLocation.X) > SystemInformation.DragSize.Width || Math.Abs(e.Y - m_pressedLocation.Y) > SystemInformation.DragSize.Height))
+			{
+				DockContent dragged = m_pressedContent.DockHandler;
+				m_pressedContent = null;
+				if (m_pane.DockPanel.AllowEndUserDocking && m_pane.AllowDockDragAndDrop && dragged.AllowEndUserDocking && Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.DeattachingDockableWindow))
+					m_pane.DockPanel.BeginDrag(dragged);
+				return;
+			}
 			IDockContent content = HitTest(e.Location);
 			if (content != m_hoverContent)
 			{

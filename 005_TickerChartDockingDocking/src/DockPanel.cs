@@ -725,6 +725,37 @@ namespace TickerChartDocking.Docking
 				floatWindow.BeginMove(Cursor.Position);
 		}
 
+		/// <summary>
+		/// Ends a drag: a floating window let go on the edge of the panel docks its panes to that
+		/// side; let go anywhere else, it stays floating there.
+		/// </summary>
+		internal void EndDrag(FloatWindow floatWindow, Point cursor)
+		{
+			const int edgeWidth = 32;
+			Rectangle area = RectangleToScreen(ClientRectangle);
+			if (!area.Contains(cursor))
+				return;
+			DockState state;
+			if (cursor.X < area.Left + edgeWidth)
+				state = DockState.DockLeft;
+			else if (cursor.X >= area.Right - edgeWidth)
+				state = DockState.DockRight;
+			else if (cursor.Y < area.Top + edgeWidth)
+				state = DockState.DockTop;
+			else if (cursor.Y >= area.Bottom - edgeWidth)
+				state = DockState.DockBottom;
+			else
+				return;
+			foreach (DockPane pane in new List<DockPane>(floatWindow.NestedPanes))
+			{
+				bool accepted = true;
+				foreach (IDockContent content in pane.Contents)
+					accepted &= DockHelper.IsDockStateValid(state, content.DockHandler.DockAreas);
+				if (accepted)
+					pane.DockState = state;
+			}
+		}
+
 		#endregion
 
 		protected override void Dispose(bool disposing)

@@ -160,7 +160,8 @@ namespace TickerChartDocking.Docking
 		}
 
 		/// <summary>
-		/// Moves the window with the mouse until the left button is let go.
+		/// Moves the window with the mouse until the left button is let go, then lets the panel dock
+		/// it where it was let go.
 		/// </summary>
 		internal void BeginMove(Point cursor)
 		{
@@ -175,6 +176,7 @@ namespace TickerChartDocking.Docking
 			if ((MouseButtons & MouseButtons.Left) == 0)
 			{
 				m_moveTimer.Stop();
+				DockPanel.EndDrag(this, Cursor.Position);
 				return;
 			}
 			Point cursor = Cursor.Position;
