@@ -143,6 +143,32 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void EndDrag_DocksAFloatingScreenLetGoOnAnEdgeOfThePanel()
+        {
+            Form form;
+            DockPanel panel = NewPanel(out form);
+            using (form)
+            {
+                var chart = new Screen("Chart");
+                var quote = new Screen("Quote");
+                chart.Show(panel, DockState.Document);
+                quote.Show(panel, DockState.Float);
+                var endDrag = typeof(DockPanel).GetMethod("EndDrag", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Rectangle area = panel.RectangleToScreen(panel.ClientRectangle);
+
+                // Let go in the middle of the panel, the screen stays floating.
+                endDrag.Invoke(panel, new object[] { quote.FloatWindow, new Point(area.Left + area.Width / 2, area.Top + area.Height / 2) });
+                Assert.True(quote.IsFloat);
+
+                // Let go on the left edge, it docks to the left and its floating window closes.
+                endDrag.Invoke(panel, new object[] { quote.FloatWindow, new Point(area.Left + 5, area.Top + area.Height / 2) });
+                Assert.Equal(DockState.DockLeft, quote.DockState);
+                Assert.Empty(panel.FloatWindows);
+                Assert.Same(chart, panel.ActiveDocument);
+            }
+        }
+
+        [Fact]
         public void LoadFromXml_RebuildsTheSavedLayout()
         {
             Form form;
