@@ -377,7 +377,7 @@ namespace TickerChartDocking.Docking
 
 			DockPane target = null;
 			if (state == DockState.Document)
-				target = m_activeDocumentPane != null && !m_activeDocumentPane.IsDisposed ? m_activeDocumentPane : FirstPane(state);
+				target = m_activeDocumentPane != null && !m_activeDocumentPane.IsDisposed && m_activeDocumentPane.DockState == DockState.Document ? m_activeDocumentPane : FirstPane(state);
 			else if (state != DockState.Float)
 				target = FirstPane(state);
 

@@ -165,6 +165,16 @@ namespace TickerChart.Tests
                 Assert.Equal(DockState.DockLeft, quote.DockState);
                 Assert.Empty(panel.FloatWindows);
                 Assert.Same(chart, panel.ActiveDocument);
+
+                // The lone document taken to the right side; the screen opened next is a document
+                // again, not a tab of that side's pane.
+                chart.DockState = DockState.Float;
+                endDrag.Invoke(panel, new object[] { chart.FloatWindow, new Point(area.Right - 5, area.Top + area.Height / 2) });
+                Assert.Equal(DockState.DockRight, chart.DockState);
+                var watch = new Screen("Watch");
+                watch.Show(panel, DockState.Document);
+                Assert.Equal(DockState.Document, watch.Pane.DockState);
+                Assert.NotSame(chart.Pane, watch.Pane);
             }
         }
 
