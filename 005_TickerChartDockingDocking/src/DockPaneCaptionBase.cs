@@ -601,8 +601,11 @@ namespace TickerChartDocking.Docking
 		protected virtual void OnRefreshChanges()
 		{
 			// Re-evaluates the hover highlights at the current cursor position, because the layout
-			// or state may have moved buttons under a stationary cursor.
-			MoveForm(PointToClient(MousePosition));
+			// or state may have moved buttons under a stationary cursor. Before the caption has a
+			// window there is nothing to highlight; asking PointToClient then would make one that
+			// Mono leaves outside the pane, and the caption would never show.
+			if (IsHandleCreated)
+				MoveForm(PointToClient(MousePosition));
 			this.Invalidate();
 		}
 
