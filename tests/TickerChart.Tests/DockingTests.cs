@@ -143,6 +143,42 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void EndDrag_DocksAFloatingScreenLetGoOnAnEdgeOfThePanel()
+        {
+            Form form;
+            DockPanel panel = NewPanel(out form);
+            using (form)
+            {
+                var chart = new Screen("Chart");
+                var quote = new Screen("Quote");
+                chart.Show(panel, DockState.Document);
+                quote.Show(panel, DockState.Float);
+                var endDrag = typeof(DockPanel).GetMethod("EndDrag", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Rectangle area = panel.RectangleToScreen(panel.ClientRectangle);
+
+                // Let go in the middle of the panel, the screen stays floating.
+                endDrag.Invoke(panel, new object[] { quote.FloatWindow, new Point(area.Left + area.Width / 2, area.Top + area.Height / 2) });
+                Assert.True(quote.IsFloat);
+
+                // Let go on the left edge, it docks to the left and its floating window closes.
+                endDrag.Invoke(panel, new object[] { quote.FloatWindow, new Point(area.Left + 5, area.Top + area.Height / 2) });
+                Assert.Equal(DockState.DockLeft, quote.DockState);
+                Assert.Empty(panel.FloatWindows);
+                Assert.Same(chart, panel.ActiveDocument);
+
+                // The lone document taken to the right side; the screen opened next is a document
+                // again, not a tab of that side's pane.
+                chart.DockState = DockState.Float;
+                endDrag.Invoke(panel, new object[] { chart.FloatWindow, new Point(area.Right - 5, area.Top + area.Height / 2) });
+                Assert.Equal(DockState.DockRight, chart.DockState);
+                var watch = new Screen("Watch");
+                watch.Show(panel, DockState.Document);
+                Assert.Equal(DockState.Document, watch.Pane.DockState);
+                Assert.NotSame(chart.Pane, watch.Pane);
+            }
+        }
+
+        [Fact]
         public void LoadFromXml_RebuildsTheSavedLayout()
         {
             Form form;
