@@ -661,7 +661,7 @@ namespace TickerChartLive.Services.Screens
                     openedInstancesRelatedToScreenType++;
                 }
             }
-            if (openedInstancesRelatedToScreenType > allowedInstancesCount)
+            if (allowedInstancesCount != -1 && openedInstancesRelatedToScreenType > allowedInstancesCount)
                 return true;
             return false;
         }
@@ -961,7 +961,7 @@ namespace TickerChartLive.Services.Screens
             // The total count of docked contents is checked before the per-type count. When both
             // limits are reached, the user sees the overall screens message rather than the
             // per-type one.
-            if (TcAppSharedMethods.MainForm_DockPanel.Contents.Count >= MaximumAllowedScreens)
+            if (MaximumAllowedScreens != -1 && TcAppSharedMethods.MainForm_DockPanel.Contents.Count >= MaximumAllowedScreens)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(
                                                         FeatureType.OpenedScreenFeature_WillBeReplaced,
@@ -969,7 +969,7 @@ namespace TickerChartLive.Services.Screens
                                                         message);
                 return false;
             }
-            else if (openedInstancesRelatedToScreenType >= allowedInstancesCount)
+            else if (allowedInstancesCount != -1 && openedInstancesRelatedToScreenType >= allowedInstancesCount)
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(
                     GetMaximumAllowedInstancesFeaturePerScreenType(screenType),
