@@ -257,7 +257,7 @@ namespace TickerChartLive_Properties
             // VisibleColumns setter. Because of that, the old names "High", "Low" and "Open" stay
             // in the default list. They are only renamed when a value is assigned through the
             // property, for example when the XML is deserialized.
-            _VisibleColumns = new string[] { "Symbol", "Trend", "CompanyName", "Last", "NetChange", "PercentChange", "Volume", "High", "Low", "Open", "Ask", "Bid", "BidVol", "AskVol", "YearHigh", "YearLow", "TradesNo", "Value", "Notes", "Alerts" };
+            _VisibleColumns = new string[] { "symbol", "Trend", "name", "Last", "NetChange", "PercentChange", "Volume", "High", "Low", "Open", "Ask", "Bid", "BidVol", "AskVol", "YearHigh", "YearLow", "TradesNo", "Value", "Notes", "Alerts" };
             WindowGUID = "";
             AutoLink = AutoLinkColor.Green;
             Title = "";

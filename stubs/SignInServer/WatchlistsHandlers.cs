@@ -18,13 +18,14 @@ namespace SignInServer
 
         /// <summary>
         /// The ready-made lists the user follows, as FollowedPredefinedWatchlistsResponse reads them:
-        /// the stand-in's user follows none and has no default list. GET, the session token as the
-        /// Authorization header.
+        /// the stand-in's user follows the made-up market's list (its ID is the market's
+        /// abbreviation, as the program opens a market's watch by it) and the banks list, and the
+        /// market's list is the default. GET, the session token as the Authorization header.
         /// </summary>
         [Path("/FollowedPredefinedWatchlists")]
         public static string FollowedPredefinedWatchlists(Request request)
         {
-            return "{\"success\":true,\"response\":{\"default_watchlist\":null,\"watchlists\":[]}}";
+            return "{\"success\":true,\"response\":{\"default_watchlist\":\"SMP\",\"watchlists\":[\"SMP\",\"1\"]}}";
         }
     }
 }

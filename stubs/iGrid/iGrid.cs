@@ -808,6 +808,8 @@ namespace EvteRio.Windows.iGridLib
             }
             iGCellDynamicFormattingEventArgs formatting = new iGCellDynamicFormattingEventArgs(rowIndex, colIndex, backColor, foreColor, GetEffectiveFont(cell));
             if (CellDynamicFormatting != null) CellDynamicFormatting(this, formatting);
+            // An empty colour set by a handler is an unset one: the cell keeps its own.
+            if (formatting.ForeColor.IsEmpty) formatting.ForeColor = foreColor;
             Rectangle background = new Rectangle(backgroundX, y, backgroundWidth, backgroundHeight);
             Rectangle bounds = new Rectangle(x, y, width, height);
             if (fillBackColor && !formatting.BackColor.IsEmpty)
