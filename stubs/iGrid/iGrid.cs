@@ -1048,7 +1048,7 @@ namespace EvteRio.Windows.iGridLib
             if (CellBeforeMouseDown != null) CellBeforeMouseDown(this, e.Button);
             iGCellMouseDownEventArgs args = new iGCellMouseDownEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, e.Location, e.Button);
             if (CellMouseDown != null) CellMouseDown(this, args);
-            if (!args.DoDefault || !cell.Row.Selectable || FirstSet(cell, style => style.Selectable, iGBool.NotSet) == iGBool.False) return;
+            if (!args.DoDefault || !cell.Row.Selectable || (!RowMode && FirstSet(cell, style => style.Selectable, iGBool.NotSet) == iGBool.False)) return;
             iGSelectionStartEndChangeEventArgs start = new iGSelectionStartEndChangeEventArgs(cell.RowIndex, cell.ColIndex);
             if (SelectionStartChange != null) SelectionStartChange(this, start);
             if (!start.DoDefault) return;
