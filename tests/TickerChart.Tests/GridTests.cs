@@ -112,6 +112,19 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void InRowModeAClickOnAnUnselectableCellSelectsItsRow()
+        {
+            ClickableGrid grid = NewGrid();
+            grid.RowMode = true;
+            grid.Cols[1].CellStyle.Selectable = iGBool.False;
+
+            Rectangle bounds = grid.Cells[2, 1].Bounds;
+            grid.Press(bounds.X + 5, bounds.Y + 5);
+            Assert.True(grid.Rows[2].Selected);
+            Assert.False(grid.Rows[0].Selected);
+        }
+
+        [Fact]
         public void PrintManagerBreaksPagesWhereAsked()
         {
             ClickableGrid grid = NewGrid();
