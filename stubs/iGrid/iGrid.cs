@@ -1018,7 +1018,13 @@ namespace EvteRio.Windows.iGridLib
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // The grid takes the click (current cell, selection) before its MouseDown handlers see it.
+            PressAt(e);
             base.OnMouseDown(e);
+        }
+
+        void PressAt(MouseEventArgs e)
+        {
             Focus();
             resizingCol = e.Button == MouseButtons.Left ? HeaderDividerAt(e.Location) : null;
             resizingRow = e.Button == MouseButtons.Left && resizingCol == null ? RowDividerAt(e.Location) : null;

@@ -112,16 +112,19 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void InRowModeAClickOnAnUnselectableCellSelectsItsRow()
+        public void InRowModeAClickOnAnUnselectableCellSelectsItsRowBeforeMouseDownIsRaised()
         {
             ClickableGrid grid = NewGrid();
             grid.RowMode = true;
             grid.Cols[1].CellStyle.Selectable = iGBool.False;
+            int curRowAtMouseDown = -1;
+            grid.MouseDown += (sender, e) => curRowAtMouseDown = grid.CurRow == null ? -1 : grid.CurRow.Index;
 
             Rectangle bounds = grid.Cells[2, 1].Bounds;
             grid.Press(bounds.X + 5, bounds.Y + 5);
             Assert.True(grid.Rows[2].Selected);
             Assert.False(grid.Rows[0].Selected);
+            Assert.Equal(2, curRowAtMouseDown);
         }
 
         [Fact]
