@@ -808,6 +808,8 @@ namespace EvteRio.Windows.iGridLib
             }
             iGCellDynamicFormattingEventArgs formatting = new iGCellDynamicFormattingEventArgs(rowIndex, colIndex, backColor, foreColor, GetEffectiveFont(cell));
             if (CellDynamicFormatting != null) CellDynamicFormatting(this, formatting);
+            // An empty colour set by a handler is an unset one: the cell keeps its own.
+            if (formatting.ForeColor.IsEmpty) formatting.ForeColor = foreColor;
             Rectangle background = new Rectangle(backgroundX, y, backgroundWidth, backgroundHeight);
             Rectangle bounds = new Rectangle(x, y, width, height);
             if (fillBackColor && !formatting.BackColor.IsEmpty)
@@ -1016,7 +1018,13 @@ namespace EvteRio.Windows.iGridLib
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // The grid takes the click (current cell, selection) before its MouseDown handlers see it.
+            PressAt(e);
             base.OnMouseDown(e);
+        }
+
+        void PressAt(MouseEventArgs e)
+        {
             Focus();
             resizingCol = e.Button == MouseButtons.Left ? HeaderDividerAt(e.Location) : null;
             resizingRow = e.Button == MouseButtons.Left && resizingCol == null ? RowDividerAt(e.Location) : null;
@@ -1046,7 +1054,7 @@ namespace EvteRio.Windows.iGridLib
             if (CellBeforeMouseDown != null) CellBeforeMouseDown(this, e.Button);
             iGCellMouseDownEventArgs args = new iGCellMouseDownEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, e.Location, e.Button);
             if (CellMouseDown != null) CellMouseDown(this, args);
-            if (!args.DoDefault || !cell.Row.Selectable || FirstSet(cell, style => style.Selectable, iGBool.NotSet) == iGBool.False) return;
+            if (!args.DoDefault || !cell.Row.Selectable || (!RowMode && FirstSet(cell, style => style.Selectable, iGBool.NotSet) == iGBool.False)) return;
             iGSelectionStartEndChangeEventArgs start = new iGSelectionStartEndChangeEventArgs(cell.RowIndex, cell.ColIndex);
             if (SelectionStartChange != null) SelectionStartChange(this, start);
             if (!start.DoDefault) return;
