@@ -514,9 +514,10 @@ namespace TickerChartDocking.Docking
 			return true;
 		}
 
+		// A screen that cannot print overrides this with false (as every override in the program does).
 		public virtual bool NeedToShowPrintOptions()
 		{
-			return false;
+			return true;
 		}
 
 		public virtual bool ShowChartCenterScreenOption()
