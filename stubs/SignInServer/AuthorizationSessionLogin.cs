@@ -42,9 +42,7 @@ namespace SignInServer
             string userName = (string)body["UserName"] ?? "";
             string password = Encoding.UTF8.GetString(Convert.FromBase64String((string)body["UserPW"] ?? ""));
 
-            bool known = Program.Data("users.txt").Split('\n').Select(line => line.Trim())
-                .Where(line => line.Length > 0 && !line.StartsWith("#"))
-                .Any(line => string.Equals(line, userName + ":" + password, StringComparison.Ordinal));
+            bool known = Program.DataLines("users.txt").Any(line => string.Equals(line, userName + ":" + password, StringComparison.Ordinal));
             if (!known)
                 return new JObject { ["success"] = false, ["ErrorCode"] = "invalid username/password" }.ToString();
 

@@ -21,8 +21,7 @@ namespace SignInServer
             if (userName == null)
                 return new JObject { ["Success"] = false, ["Response"] = new JObject { ["Message"] = "Not signed in." } }.ToString();
 
-            string[] users = Program.Data("users.txt").Split('\n').Select(line => line.Trim())
-                .Where(line => line.Length > 0 && !line.StartsWith("#")).ToArray();
+            string[] users = Program.DataLines("users.txt");
             int userID = Array.FindIndex(users, line => line.StartsWith(userName + ":", StringComparison.Ordinal)) + 1;
 
             return new JObject
@@ -62,7 +61,7 @@ namespace SignInServer
         static JObject ExternalInfo(Request request)
         {
             var info = new JObject();
-            foreach (string line in Program.Data("ExternalUrls.txt").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+            foreach (string line in Program.DataLines("ExternalUrls.txt"))
             {
                 string key = line.Substring(0, line.IndexOf('=')).Trim();
                 string path = line.Substring(line.IndexOf('=') + 1).Trim().TrimStart('/');

@@ -17,7 +17,7 @@ namespace SignInServer
         public static string Answer(Request request)
         {
             var marketsStreamers = new Dictionary<string, object>();
-            foreach (string market in Program.Data("StreamerMarkets.txt").Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
+            foreach (string market in Program.DataLines("StreamerMarkets.txt"))
             {
                 marketsStreamers[market] = StreamerEntry(request, market);
             }

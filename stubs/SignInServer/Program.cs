@@ -18,7 +18,7 @@ using System.Text;
 
 namespace SignInServer
 {
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Method)]
     public class PathAttribute : Attribute
     {
         public PathAttribute(string path) { Path = path; }
@@ -114,6 +114,12 @@ namespace SignInServer
         public static string Data(string name)
         {
             return File.ReadAllText(Path.Combine(DataFolder, name));
+        }
+
+        /// <summary>The lines of a data file, trimmed, without empty lines and "#" comments.</summary>
+        public static string[] DataLines(string name)
+        {
+            return Data(name).Split('\n').Select(line => line.Trim()).Where(line => line.Length > 0 && !line.StartsWith("#")).ToArray();
         }
     }
 }
