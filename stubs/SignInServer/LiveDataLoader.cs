@@ -55,23 +55,32 @@ namespace SignInServer
         }
 
         /// <summary>
-        /// The addresses of Data/ExternalUrls.txt whose handler this server has, the nested tables
-        /// the program walks (empty), and the brokers' refresh intervals (0: no auto refresh).
+        /// The addresses of Data/ExternalUrls.txt whose handler this server has (a "KEY.name" line
+        /// fills the nested table KEY), the nested tables the program walks (empty when no line
+        /// fills them), and the brokers' refresh intervals (0: no auto refresh).
         /// </summary>
         static JObject ExternalInfo(Request request)
         {
-            var info = new JObject();
+            var info = new JObject
+            {
+                ["LAST_TRADING_DATE_PER_MARKET_URL"] = new JObject(),
+                ["TICKETCHART_ALERTS"] = new JObject(),
+                ["HISTORICAL_PRICE_LOADER_JSON"] = new JObject(),
+                ["TRADES_HISTORY_JSON"] = new JObject()
+            };
             foreach (string line in Program.DataLines("ExternalUrls.txt"))
             {
                 string key = line.Substring(0, line.IndexOf('=')).Trim();
                 string path = line.Substring(line.IndexOf('=') + 1).Trim().TrimStart('/');
-                if (Program.Handlers.ContainsKey("/" + path))
-                    info[key] = request.BaseUrl + "/" + path;
+                string rest;
+                if (Program.Find("/" + path.Split('?')[0], out rest) == null)
+                    continue;
+                string[] names = key.Split('.');
+                JObject table = info;
+                for (int i = 0; i < names.Length - 1; i++)
+                    table = (JObject)(table[names[i]] ?? (table[names[i]] = new JObject()));
+                table[names[names.Length - 1]] = request.BaseUrl + "/" + path;
             }
-            info["LAST_TRADING_DATE_PER_MARKET_URL"] = new JObject();
-            info["TICKETCHART_ALERTS"] = new JObject();
-            info["HISTORICAL_PRICE_LOADER_JSON"] = new JObject();
-            info["TRADES_HISTORY_JSON"] = new JObject();
             info["NOTIFICATION_INTERUPTION_SECS"] = "0";
             info["NOTIFICATION_INTERUPTION_JAZIRACAPITAL_INTERVAL"] = "0";
             return info;

@@ -31,6 +31,9 @@ namespace SignInServer
         public HttpListenerRequest Http;
         public string Body = "";
 
+        /// <summary>The part of the path after the handler's own path ("" when the path is the handler's).</summary>
+        public string Rest = "";
+
         /// <summary>This server's own address (scheme, host and port) as the program reached it, and the
         /// folder its handlers answer under, for the addresses it hands on.</summary>
         public string BaseUrl { get { return Http.Url.GetLeftPart(UriPartial.Authority) + Program.Folder; } }
@@ -77,15 +80,18 @@ namespace SignInServer
                 path = path.Substring(Folder.Length);
             try
             {
-                MethodInfo handler;
-                if (!Handlers.TryGetValue(path.TrimEnd('/'), out handler))
+                string rest;
+                MethodInfo handler = Find(path, out rest);
+                if (handler == null)
                 {
                     status = 404;
                     body = Encoding.UTF8.GetBytes("{\"Success\":false}");
                 }
                 else
                 {
-                    object answer = handler.Invoke(null, new object[] { Read(context.Request) });
+                    Request request = Read(context.Request);
+                    request.Rest = rest;
+                    object answer = handler.Invoke(null, new object[] { request });
                     body = answer as byte[] ?? Encoding.UTF8.GetBytes(answer as string ?? "");
                 }
             }
@@ -100,6 +106,26 @@ namespace SignInServer
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// The handler of a path: the one of that path, else the one whose path is the longest that
+        /// the path starts with (followed by "/"), which gets the rest; null when there is none.
+        /// </summary>
+        public static MethodInfo Find(string path, out string rest)
+        {
+            path = path.TrimEnd('/');
+            for (string head = path; head.Length > 0; head = head.Substring(0, Math.Max(0, head.LastIndexOf('/'))))
+            {
+                MethodInfo handler;
+                if (Handlers.TryGetValue(head, out handler))
+                {
+                    rest = path.Substring(head.Length).TrimStart('/');
+                    return handler;
+                }
+            }
+            rest = "";
+            return null;
         }
 
         static Request Read(HttpListenerRequest http)
