@@ -75,7 +75,7 @@ namespace SignInServer
                 string rest;
                 if (Program.Find("/" + path.Split('?')[0], out rest) == null)
                     continue;
-                string[] names = key.Split('.');
+                string[] names = key.Split(new[] { '.' }, 2);
                 JObject table = info;
                 for (int i = 0; i < names.Length - 1; i++)
                     table = (JObject)(table[names[i]] ?? (table[names[i]] = new JObject()));

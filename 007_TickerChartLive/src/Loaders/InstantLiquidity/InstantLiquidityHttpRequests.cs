@@ -8,8 +8,8 @@ namespace TickerChartLive.Loaders.InstantLiquidity
     public class InstantLiquidityHttpRequests
     {
         /// <summary>
-        /// Builds the request from the args dictionary; all of "market_abrv", "userName" and "code"
-        /// must be present or the indexer throws.
+        /// Builds the request from the args dictionary; all of "market_abrv", "userName", "code" and
+        /// "symbol" must be present or the indexer throws.
         /// </summary>
         public string GetHistoricalInstantLiquidityData(Dictionary<string, object> args)
         {
@@ -29,6 +29,7 @@ namespace TickerChartLive.Loaders.InstantLiquidity
             httpRequest.Params.Add(new clsHttpRequestParamsInfo("user", ConversionUtils.ToString(args["userName"])));
             httpRequest.Params.Add(new clsHttpRequestParamsInfo("code", ConversionUtils.ToString(args["code"])));
             httpRequest.Params.Add(new clsHttpRequestParamsInfo("market_abrv", ConversionUtils.ToString(args["market_abrv"])));
+            httpRequest.Params.Add(new clsHttpRequestParamsInfo("symbol", ConversionUtils.ToString(args["symbol"])));
             // The server gets fixed type and days values here, not the "type" or "interval" the
             // caller put in args.
             httpRequest.Params.Add(new clsHttpRequestParamsInfo("type", "5"));

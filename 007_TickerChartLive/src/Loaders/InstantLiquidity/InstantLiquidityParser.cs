@@ -16,8 +16,8 @@ namespace TickerChartLive.Loaders.InstantLiquidity
         public List<InstantLiquidityRecordInfo> ParseHistoricalInstantLiquidityData(InstantLiquidityRequestInfo requestInfo, string response)
         {
             // Each row gives, in order, time, action, last, volume, value, record id, number of
-            // trades, and one further cell; the group numbers used below depend on this exact
-            // order of parentheses.
+            // trades, and one further cell; each cell's text is the inner group of its own (2, 4,
+            // 6, 8, 10, 13 and 17), the group numbers used below.
             Regex regEx = new Regex("(<td .*?><.*?>(.*?)</.*?></td>.*?)" + // Time
                                     "(.*?<td .*?><.*?>(.*?)</.*?></td>.*?)" + // Action
                                     "(<td .*?><.*?>(.*?)</.*?></td>.*?)" + // Last
@@ -35,26 +35,26 @@ namespace TickerChartLive.Loaders.InstantLiquidity
             {
                 // The trades cell may read like "3x..."; only the part before the first "x" is
                 // used as the trade count.
-                string[] tradesSplit = Strings.Split(match.Groups[12].Value, "x", -1, Microsoft.VisualBasic.CompareMethod.Binary);
+                string[] tradesSplit = Strings.Split(match.Groups[17].Value, "x", -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
-                string action = match.Groups[9].Value.ToLower();
+                string action = match.Groups[4].Value.ToLower();
                 InstantLiquidityRecordInfo info = new InstantLiquidityRecordInfo();
                 info.Company = requestInfo.CompanyInfo;
                 info.Time = match.Groups[2].Value;
-                info.Id = ConversionUtils.ToInt(match.Groups[10].Value);
+                info.Id = ConversionUtils.ToInt(match.Groups[13].Value);
                 info.Last = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[6].Value);
                 // Rows whose action equals this text count as money out; every other action counts
                 // as money in.
                 if (action == "كسكون")
                 {
-                    info.OutVolume = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[7].Value);
-                    info.OutValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    info.OutVolume = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    info.OutValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[10].Value);
                     info.OutTrades = ConversionUtils.ToDouble_WithHandlingSpecificValues(tradesSplit[0]);
                 }
                 else
                 {
-                    info.InVolume = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[7].Value);
-                    info.InValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    info.InVolume = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    info.InValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[10].Value);
                     info.InTrades = ConversionUtils.ToDouble_WithHandlingSpecificValues(tradesSplit[0]);
                 }
                 historicalRecords.Add(info);
