@@ -1722,9 +1722,9 @@ namespace TickerChartLive_Properties
 		Local,
 		News,
 		Official,
-		StockEX,
 		TC,
-		TradingView
+		StockEX = Market,
+		TradingView = Torrotra
 	}
 
 	public enum FinancialIndicatorsCategory

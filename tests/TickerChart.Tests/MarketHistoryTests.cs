@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Common;
 using Common.Authorizations;
 using TickerChartLive.Loaders.Announcements;
@@ -10,6 +12,7 @@ using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.HistoricalLiquidity;
 using TickerChartLive.Services.InstantLiquidity;
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Views.Controls.Announcement;
 using TickerChartLive_Properties;
 using Xunit;
 
@@ -35,6 +38,11 @@ namespace TickerChart.Tests
             Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
         }
 
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
         [Fact]
         public void AnnouncementsOfTheMarketByPageAndOfACompanyByMonth()
         {
@@ -49,6 +57,12 @@ namespace TickerChart.Tests
             Assert.Equal(MarketsInfoService.Instance.GetGeneralMarketSymbol("101"), notice.Symbol);
             Assert.StartsWith(StandIn.Folder + "AnnouncementDetails/", notice.ContentLink);
             Assert.Equal(AnnouncementSource.TradingView, market.Data["7"].AnnouncementSource);
+            // The center's list: a card an announcement, as its source's card.
+            var center = new AnnouncementContainerControl();
+            Assert.NotEqual(IntPtr.Zero, center.Handle);
+            center.FillAnnouncements(market.Data);
+            Assert.Equal(7, All(center).OfType<PreviewMarketAnnouncementControl>().Count());
+            Assert.Equal(3, All(center).OfType<PreviewTorrotraAnnouncementControl>().Count());
 
             var company = loader.GetAnnouncements("SMP", "1010.SMP", DateTime.Today.AddDays(-6), DateTime.Today.AddDays(-6), "");
             Assert.True(company.Data.Values.All(a => a.Symbol == "1010.SMP" && a.DateTime.Month == DateTime.Today.AddDays(-6).Month));

@@ -13,6 +13,12 @@ namespace Common.TimeUtilites
             return CorrectDateAccordingToTheTimeZone(StringSearchUtil.GetMarketAbrvFromSymbol(companySymbol), time).ToOADate();
         }
 
+        /// <summary>The IANA names of the Windows time zones that the markets below use.</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> IanaNames = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "Arabian Standard Time", "Asia/Dubai" }, { "Arab Standard Time", "Asia/Riyadh" }, { "Egypt Standard Time", "Africa/Cairo" }
+        };
+
         /// <summary>
         /// Input is treated as UTC; unknown market abbreviations return the time unchanged.
         /// </summary>
@@ -42,7 +48,10 @@ namespace Common.TimeUtilites
                 default:
                     return time;
             }
-            // FindSystemTimeZoneById throws if the id is absent from the machine's registry.
+            // FindSystemTimeZoneById throws if the id is absent from the machine's registry. Off
+            // Windows the machine knows the zones by their IANA names.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                timeZoneName = IanaNames[timeZoneName];
             var timezone = TimeZoneInfo.FindSystemTimeZoneById(timeZoneName);
             return TimeZoneInfo.ConvertTimeFromUtc(time, timezone);
 
