@@ -1,4 +1,5 @@
 using System;
+using Common.AppProperties.Constants.Base.Client;
 using Newtonsoft.Json.Linq;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Services.Alerts;
@@ -109,7 +110,7 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.SaveAlertHttpRequest;
                 dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("alertInfo", (object)alertInfoAsJson);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, (object)alertInfoAsJson);
                 JToken jToken = dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
@@ -131,7 +132,7 @@ namespace TickerChartLive.Loaders.Alerts
         }
 
         /// <summary>
-        /// The ID travels twice: as its own alertID parameter and inside the serialized alertInfo.
+        /// The ID travels twice: as its own CRITERIA_ID parameter and inside the serialized alert info.
         /// </summary>
         public LoaderResponse<bool> UpdateAlert(TickerChartLive_Properties.clsAlertInfo alertInfo)
         {
@@ -141,8 +142,8 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.UpdateAlertHttpRequest;
                 dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("alertID", (object)alertInfo.ID);
-                dataRequest.Parameters.Add("alertInfo", (object)alertInfoAsJson);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)alertInfo.ID);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, (object)alertInfoAsJson);
                 // The reply body is ignored; only IsSuccess and IsSessionExpired decide the
                 // result.
                 dataRequest.Perform();
@@ -174,7 +175,7 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.PauseAlertHttpRequest;
                 dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("alertID", (object)id);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
@@ -201,7 +202,7 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.ResumeAlertHttpRequest;
                 dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("alertID", (object)id);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
@@ -229,7 +230,7 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.DeleteAlertHttpRequest;
                 dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("alertID", (object)id);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {

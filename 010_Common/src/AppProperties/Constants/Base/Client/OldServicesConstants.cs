@@ -8,7 +8,7 @@ namespace Common.AppProperties.Constants.Base.Client
     {
         public static class RequestParameter
         {
-            public const string AUTHORIZATION_TOKEN = "AUTHORIZATION_TOKEN";
+            public const string AUTHORIZATION_TOKEN = GlobalConstants.SYDETIA_TOKEN;
             public const string CRITERIA_ID = "CRITERIA_ID";
             public const string REQUEST_DATA = "REQUEST_DATA";
         }
