@@ -7,7 +7,7 @@ namespace Common
     public static partial class Constants
     {
         // Keys that a loader puts in a request's parameters and its HTTP request sends.
-        public const string AUTHORIZATION_KEY = "authorization";
+        public const string AUTHORIZATION_KEY = GlobalConstants.SYDETIA_TOKEN;
         public const string USER_SIGNATURE_KEY = "signature";
         public const string RECEIVER_EMAIL_KEY = "receiverEmail";
         public const string REQUEST_NAME_KEY = "requestName";

@@ -3,10 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Common;
 using TickerChartLive.Loaders.Alerts;
+using TickerChartLive.Loaders.CustomIndicatorStrategy;
+using TickerChartLive.Loaders.Filter;
 using TickerChartLive.Loaders.Free_Columns;
+using TickerChartLive.Loaders.OpenLinkInBrowser;
+using TickerChartLive.Loaders.SmartOrder;
+using TickerChartLive.Loaders.UploadFilterEquation;
+using TickerChartLive.Loaders.WatchList;
+using TickerChartLive.Loaders.WorkSpace;
+using TickerChartLive.Services.CustomIndicatorStrategy;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartInd.FormulaCreator;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive_Properties;
 using Xunit;
@@ -62,6 +73,12 @@ namespace TickerChart.Tests
             get { StandIn.SignIn(); return AuthorizationSessionService.Instance.AuthorizationToken; }
         }
 
+        // Request i reached `start` ("METHOD /path", the query aside) with the session token.
+        static void Reached(Listener server, int i, string start, string token)
+        {
+            Assert.Matches("^" + Regex.Escape(start) + "([?&][^|]*)?\\|" + Regex.Escape(token) + "\\|", server.Seen[i]);
+        }
+
         [Fact]
         public void AlertsAreSavedAndPausedWithTheTokenTheirIdAndTheirBody()
         {
@@ -74,8 +91,9 @@ namespace TickerChart.Tests
                 var loader = new AlertsLoader();
                 Assert.Equal("77", loader.SaveAlert(info).Data);
                 Assert.True(loader.PauseAlert("77").IsSuccess);
-                Assert.Matches("^POST /api/alerts\\?[^|]*\\|" + token + "\\|{\"alert_type\":\"NORMAL\"", server.Seen[0]);
-                Assert.Matches("^GET /api/v2/alerts/77/pause\\?[^|]*\\|" + token + "\\|", server.Seen[1]);
+                Reached(server, 0, "POST /api/alerts", token);
+                Assert.Contains("|{\"alert_type\":\"NORMAL\"", server.Seen[0]);
+                Reached(server, 1, "GET /api/v2/alerts/77/pause", token);
             }
         }
 
@@ -88,7 +106,98 @@ namespace TickerChart.Tests
                 AppConfiguration.GetInstance.Links.Link_FreeColumnsBase = server.Url;
                 var columns = new FreeColumnsLoader().GetFreeColumns();
                 Assert.Equal("Mine", columns.Data[0].Caption);
-                Assert.Matches("^GET /api/freecolumns/get\\?[^|]*\\|" + token + "\\|", server.Seen[0]);
+                Reached(server, 0, "GET /api/freecolumns/get", token);
+            }
+        }
+
+        [Fact]
+        public void UploadedFiltersAreListedAndAddedWithTheToken()
+        {
+            string token = Token;
+            using (var server = new Listener(r => r.HttpMethod == "GET" ? "[{\"id\":\"3\",\"title\":\"Up\",\"equation\":\"[last] > 5\"}]" : "{\"success\":true}"))
+            {
+                AppConfiguration.GetInstance.Links.UserFiltersURL = server.Url + "filters";
+                AppConfiguration.GetInstance.Links.UserFilterAddURL = server.Url + "filters/add";
+                Assert.True(new FilterLoader().GetUserUploadedFilters().Data.ContainsKey("3"));
+                Assert.True(new UploadFilterEquationLoader().UploadUserFilter("Up", "", "[last] > 5", "", "").IsSuccess);
+                Reached(server, 0, "GET /filters", token);
+                Reached(server, 1, "POST /filters/add", token);
+            }
+        }
+
+        [Fact]
+        public void WorkspaceIsUploadedSilentlyWithTheToken()
+        {
+            string token = Token, file = Path.GetTempFileName();
+            File.WriteAllText(file, "workspace");
+            using (var server = new Listener(r => "{\"success\":true}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_UploadWorkSpaceSilently = server.Url + "upload";
+                Assert.True(new WorkSpaceLoader().UploadWorkSpaceSilently(file, File.ReadAllBytes(file)).IsSuccess);
+                Reached(server, 0, "POST /upload", token);
+                Assert.Contains("workspace", server.Seen[0]);
+            }
+        }
+
+        [Fact]
+        public void WebsiteRedirectTokenIsAskedWithTheToken()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"response\":{\"redirect\":\"R1\"}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_RedirectTokenURL = server.Url + "redirect";
+                Assert.Equal("R1", new OpenLinkInBrowserLoader().GetRedirectAuthenticationToken().Data);
+                Reached(server, 0, "POST /redirect", token);
+            }
+        }
+
+        [Fact]
+        public void SmartOrdersAreLoadedWithTheToken()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "[]"))
+            {
+                AppConfiguration.GetInstance.Links.Link_SmartOrder = server.Url + "smart";
+                Assert.True(new SmartOrderLoader().LoadSmartOrders().IsSuccess);
+                Reached(server, 0, "GET /smart/user/alert/orders", token);
+            }
+        }
+
+        [Fact]
+        public void CloudWatchlistsAreLoadedAndFollowedWatchlistsSavedWithTheToken()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"watchlists\":{\"data\":[{\"id\":\"w1\",\"name\":\"Mine\",\"companies\":[\"1010.SMP\"]}]}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_CloudWatchlistsBase = server.Url + "cloud";
+                AppConfiguration.GetInstance.Links.SaveFollowingWatchlists = server.Url + "follow";
+                var loader = new WatchlistsLoader();
+                Assert.Equal("1010.SMP", loader.LoadCloudWatchlists().Data["w1"].Companies[0]);
+                Assert.True(loader.SaveFollowedWatchlistsMarkets(new List<string> { "a", "b" }).IsSuccess);
+                Reached(server, 0, "GET /cloud/?req=get_all", token);
+                Reached(server, 1, "POST /follow", token);
+                Assert.EndsWith("|{\"watchlistIDs\":\"a,b\"}", server.Seen[1]);
+            }
+        }
+
+        [Fact]
+        public void CustomIndicatorsAreListedUploadedAndDeletedWithTheKeysTheirRequestsRead()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"result\":\"s1\",\"resultData\":[{\"tag\":\"Mine\",\"clientId\":\"MyInd\",\"serverId\":\"s1\",\"jsonRequest\":\"[]\"}]}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_ZenraNix_ListFormulas = server.Url + "list";
+                AppConfiguration.GetInstance.Links.Link_ZenraNix_ServerBaseURL = server.Url + "formulas";
+                AppConfiguration.GetInstance.Links.Link_ZenraNix_JavaServerBaseURL = server.Url + "java";
+                var loader = new CustomIndicatorStrategyLoader();
+                Assert.Equal("MyInd", loader.GetAllCustomIndicatorsFromServer().Data["s1"].ClientUniqueID);
+                var formula = new ConvertedFormulaInfo("x", "CLOSE", new List<IndicatorParameter> { new IndicatorParameter { Name = "n", Value = "3" } });
+                Assert.True(loader.UploadZenraNixIndicatorToServer(new ZenraNixFormula("Mine", "", "MyInd"), formula).IsSuccess);
+                Assert.True(loader.DeleteZenraNixIndicatorJava("s1").IsSuccess);
+                Reached(server, 0, "GET /list", token);
+                Reached(server, 1, "POST /formulas", token);
+                Assert.Contains("|{\"MID\":\"MyInd\",\"Title\":\"Mine\",\"Web Formula\":\"CLOSE\",\"Parameters\":\"[{\\\"Name\\\":\\\"n\\\"", server.Seen[1]);
+                Reached(server, 2, "GET /java/deleteZenranixIndicator?indicatorId=s1", token);
             }
         }
     }

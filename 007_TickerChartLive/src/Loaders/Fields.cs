@@ -2,14 +2,14 @@ namespace TickerChartLive.Loaders
 {
     /// <summary>
     /// Keys of the requests and JSON replies of the watchlist and subscription services. The keys
-    /// of a request's parameters are the ones its loader puts in them (authorization, watchlists,
+    /// of a request's parameters are the ones its loader puts in them (token, watchlists,
     /// watchlistid, name, companies).
     /// </summary>
     public static class Fields
     {
-        public const string AUTHORIZATION = "authorization";
-        public const string Authorization_Token = "authorization";
-        public const string WATCHLIST_SESSION_TOKEN = "authorization";
+        public const string AUTHORIZATION = "token";
+        public const string Authorization_Token = "token";
+        public const string WATCHLIST_SESSION_TOKEN = "token";
         public const string LANG_ = "lang";
 
         public const string WATCHLIST_IDS = "watchlists";

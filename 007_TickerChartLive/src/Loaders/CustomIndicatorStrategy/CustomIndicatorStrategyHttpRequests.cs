@@ -27,7 +27,7 @@ public class CustomIndicatorStrategyHttpRequests
             RequestMethod = RequestMethod.POST,
             ContentType = RequestContentType.JSON,
             BaseURL = string.Format("{0}/submit/validate/syntax", AppConfiguration.GetInstance.Links.Link_ZenraNix_JavaServerBaseURL),
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
         // The keys hold spaces and capitals, as in "Column Definition", and must match what the
         // server reads exactly.
@@ -51,7 +51,7 @@ public class CustomIndicatorStrategyHttpRequests
         {
             RequestMethod = RequestMethod.POST,
             BaseURL = AppConfiguration.GetInstance.Links.Link_ZenraNix_ServerBaseURL,
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         var map = new Dictionary<string, string>
@@ -98,7 +98,7 @@ public class CustomIndicatorStrategyHttpRequests
         {
             RequestMethod = RequestMethod.POST,
             BaseURL = string.Format("{0}/FormulaId/{1}", AppConfiguration.GetInstance.Links.Link_ZenraNix_ServerBaseURL, ConversionUtils.ToString(args[Constants.HTTP_SERVER_FORMULA_ID])),
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         var map = new Dictionary<string, string>
@@ -138,7 +138,7 @@ public class CustomIndicatorStrategyHttpRequests
         var request = new HttpDataRequest()
         {
             BaseURL = string.Format("{0}/updateZenranixIndicator", AppConfiguration.GetInstance.Links.Link_ZenraNix_JavaServerBaseURL),
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         // This request sends only the indicator MID as a request parameter and has no JSON body.
@@ -152,7 +152,7 @@ public class CustomIndicatorStrategyHttpRequests
         var request = new HttpDataRequest()
         {
             BaseURL = AppConfiguration.GetInstance.Links.Link_ZenraNix_ListFormulas,
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         var output = request.Send();
@@ -166,7 +166,7 @@ public class CustomIndicatorStrategyHttpRequests
         var request = new HttpDataRequest()
         {
             BaseURL = string.Format("{0}/FormulaId/{1}", AppConfiguration.GetInstance.Links.Link_ZenraNix_ServerBaseURL, ConversionUtils.ToString(args[Constants.HTTP_SERVER_FORMULA_ID])),
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         var output = request.Send();
@@ -178,7 +178,7 @@ public class CustomIndicatorStrategyHttpRequests
         var request = new HttpDataRequest()
         {
             BaseURL = string.Format("{0}/deleteZenranixIndicator", AppConfiguration.GetInstance.Links.Link_ZenraNix_JavaServerBaseURL),
-            Authorization = ConversionUtils.ToString(args["authorization"]),
+            Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]),
         };
 
         // The "mID" argument is sent under the HTTP_INDICATOR_ID key, so the Java side identifies

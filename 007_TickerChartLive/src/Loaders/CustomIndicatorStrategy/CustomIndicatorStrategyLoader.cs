@@ -38,7 +38,7 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 // is told to read success that way.
                 dataRequest.SuccessResultType = DataRequestSuccessResultType.IS_VALID_TRUE_FALSE;
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.ValidateZenraNixServerFormatHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("formulaServerFormat", formulaServerFormat);
                 dataRequest.Parameters.Add("paramsInServerFormat", paramsInServerFormat);
 
@@ -75,11 +75,11 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.UploadZenraNixIndicatorToServerHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("formula", formulaInfo.Formula);
-                dataRequest.Parameters.Add("formulaFriendlyName", zenraNixFormula.Name);
-                dataRequest.Parameters.Add("formulaJavaCode", zenraNixFormula.ClassName);
-                dataRequest.Parameters.Add("formulaParams", formulaInfo.FormulaParams);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("webFormula", formulaInfo.Formula);
+                dataRequest.Parameters.Add("title", zenraNixFormula.Name);
+                dataRequest.Parameters.Add("mID", zenraNixFormula.ClassName);
+                dataRequest.Parameters.Add("parameters", formulaInfo.FormulaParams);
 
                 JToken result = dataRequest.Perform();
 
@@ -114,11 +114,11 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.UpdateZenraNixIndicatorToServerHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("formula", formulaInfo.Formula);
-                dataRequest.Parameters.Add("formulaFriendlyName", zenraNixFormula.Name);
-                dataRequest.Parameters.Add("formulaJavaCode", zenraNixFormula.ClassName);
-                dataRequest.Parameters.Add("formulaParams", formulaInfo.FormulaParams);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("webFormula", formulaInfo.Formula);
+                dataRequest.Parameters.Add("title", zenraNixFormula.Name);
+                dataRequest.Parameters.Add("mID", zenraNixFormula.ClassName);
+                dataRequest.Parameters.Add("parameters", formulaInfo.FormulaParams);
                 // Server ids are sent lower-cased, so an id stored in any letter case reaches the
                 // same record. A null id throws here, and the exception path reports
                 // UPDATE_FAILED.
@@ -166,8 +166,8 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.UpdateZenraNixIndicatorJavaHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("id", formulaServerId.ToLower());
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("currentIndicatorMID", formulaServerId.ToLower());
 
                 JToken result = dataRequest.Perform();
 
@@ -208,7 +208,7 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.GetAllCustomIndicatorsFromServerHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 
                 JToken result = dataRequest.Perform();
 
@@ -243,7 +243,7 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.DeleteZenraNixIndicatorHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("id", formulaServerId.ToLower());
 
                 JToken result = dataRequest.Perform();
@@ -280,8 +280,8 @@ namespace TickerChartLive.Loaders.CustomIndicatorStrategy
                 DataRequest dataRequest = new DataRequest();
 
                 dataRequest.MethodName = this.customIndicatorStrategyHttpRequests.DeleteZenraNixIndicatorJavaHttpRequest;
-                dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("id", formulaServerId.ToLower());
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("mID", formulaServerId.ToLower());
 
                 JToken result = dataRequest.Perform();
 

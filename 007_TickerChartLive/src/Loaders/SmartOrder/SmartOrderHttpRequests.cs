@@ -29,7 +29,7 @@ namespace TickerChartLive.Loaders.SmartOrder
             loHttpDataRequest.BaseURL = string.Format("{0}/user/alert/orders", AppConfiguration.GetInstance.Links.Link_SmartOrder);
             // Every key read from args must be present, or the dictionary indexer throws
             // KeyNotFoundException before anything is sent.
-            loHttpDataRequest.Authorization = ConversionUtils.ToString(args["AuthorizationToken"]);
+            loHttpDataRequest.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
 
             // All values go out as JSON strings, so numbers such as quantity and price reach the
             // service quoted, for example "10" and "1.5".
@@ -63,7 +63,7 @@ namespace TickerChartLive.Loaders.SmartOrder
 
             loHttpDataRequest.RequestMethod = RequestMethod.POST;
             loHttpDataRequest.BaseURL = string.Format("{0}/user/alert/orders/update", AppConfiguration.GetInstance.Links.Link_SmartOrder);
-            loHttpDataRequest.Authorization = ConversionUtils.ToString(args["AuthorizationToken"]);
+            loHttpDataRequest.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
 
 
             Dictionary<string, string> postData = new Dictionary<string, string>();
@@ -105,7 +105,7 @@ namespace TickerChartLive.Loaders.SmartOrder
             HttpDataRequest loHttpDataRequest = new HttpDataRequest();
             loHttpDataRequest.RequestMethod = RequestMethod.POST;
             loHttpDataRequest.BaseURL = string.Format("{0}/user/alert/orders/remove", AppConfiguration.GetInstance.Links.Link_SmartOrder);
-            loHttpDataRequest.Authorization = ConversionUtils.ToString(args["AuthorizationToken"]);
+            loHttpDataRequest.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
 
             Dictionary<string, string> postData = new Dictionary<string, string>();
             // Removal is keyed on the smart order's own id, not on the alert id or the broker
@@ -135,7 +135,7 @@ namespace TickerChartLive.Loaders.SmartOrder
             // No RequestMethod is set, so this call uses HttpDataRequest's default method against
             // the same path that create posts to.
             loHttpDataRequest.BaseURL = string.Format("{0}/user/alert/orders", AppConfiguration.GetInstance.Links.Link_SmartOrder);
-            loHttpDataRequest.Authorization = ConversionUtils.ToString(args["AuthorizationToken"]);
+            loHttpDataRequest.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
 
             // send request
             string loResponseText = loHttpDataRequest.Send();

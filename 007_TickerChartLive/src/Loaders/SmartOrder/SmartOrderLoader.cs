@@ -46,7 +46,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                     MethodName = mHttpRequests.AddSmartOrderHttpRequest,
                 };
 
-                loRequest.Parameters.Add("AuthorizationToken", TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
+                loRequest.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
                 loRequest.Parameters.Add("AccountId", smartOrder.AccountId);
                 // Enum values are lower-cased before sending, for example a BUY side goes out as
                 // "buy"; the parser reads them back case-insensitively.
@@ -101,7 +101,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                     MethodName = mHttpRequests.UpdateSmartOrderHttpRequests,
                 };
 
-                loRequest.Parameters.Add("AuthorizationToken", TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
+                loRequest.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
                 loRequest.Parameters.Add("AccountId", smartOrder.AccountId);
                 loRequest.Parameters.Add("TraderType", ConversionUtils.ToString(smartOrder.TraderType).ToLower());
                 loRequest.Parameters.Add("Quantity", ConversionUtils.ToString(smartOrder.Quantity));
@@ -162,7 +162,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                     MethodName = mHttpRequests.DeleteSmartOrderHttpRequests,
                 };
 
-                loRequest.Parameters.Add("AuthorizationToken", TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
+                loRequest.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
                 // This is the smart order's ID, the same value SmartOrderParser gathers in
                 // LstSmartOrdersToDelete.
                 loRequest.Parameters.Add("ID", smartOrderId);
@@ -205,7 +205,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                 loRequest.SuccessResultType = DataRequestSuccessResultType.IS_ARRAY_RESPONSE;
 
                 loRequest.MethodName = mHttpRequests.LoadSmartOrdersHttpRequests;
-                loRequest.Parameters.Add("AuthorizationToken", TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
+                loRequest.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, TickerChartLive.Services.AuthorizationSession.AuthorizationSessionService.Instance.AuthorizationToken);
 
                 // send request
                 JToken loResponseText = loRequest.Perform();

@@ -86,7 +86,7 @@ namespace TickerChartLive.Loaders.WatchList
                 dataRequest.MethodName = new BaseDataRequest<JToken>.DelegateMethodName(m_httpRequests.GetFollowedPredefinedWatchlists);
                 dataRequest.NeedAValidToken = false;
 
-                dataRequest.Parameters.Add("authorization", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken serverResponse = dataRequest.Perform();
 
                 if (dataRequest.IsSessionExpired)
@@ -123,7 +123,7 @@ namespace TickerChartLive.Loaders.WatchList
                 dataRequest.SuccessResultType = DataRequestSuccessResultType.SUCCESS_TRUE_FALSE;
                 dataRequest.MethodName = new BaseDataRequest<JToken>.DelegateMethodName(m_httpRequests.SaveFollowedWatchlists);
 
-                dataRequest.Parameters.Add("authorization", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // The IDs are sent as one comma-joined string, for example ["A","B"] becomes
                 // "A,B". An empty list sends an empty string, and a null list throws inside the
                 // try block and is reported as a failed update.
@@ -162,7 +162,7 @@ namespace TickerChartLive.Loaders.WatchList
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = new BaseDataRequest<JToken>.DelegateMethodName(m_httpRequests.LoadCloudWatchlists);
 
-                dataRequest.Parameters.Add("authorization", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken serverResponse = dataRequest.Perform();
 
                 if (dataRequest.IsSessionExpired)
@@ -198,7 +198,7 @@ namespace TickerChartLive.Loaders.WatchList
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = new BaseDataRequest<JToken>.DelegateMethodName(m_httpRequests.DeleteCloudWatchlist);
 
-                dataRequest.Parameters.Add("authorization", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("watchlistid", watchlistId);
                 JToken serverResponse = dataRequest.Perform();
 
@@ -232,7 +232,7 @@ namespace TickerChartLive.Loaders.WatchList
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = new BaseDataRequest<JToken>.DelegateMethodName(m_httpRequests.AddEditCloudWatchlist);
 
-                dataRequest.Parameters.Add("authorization", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("watchlistid", watchlistId);
                 dataRequest.Parameters.Add("name", name);
                 // The list itself is passed as the parameter rather than a joined string, unlike

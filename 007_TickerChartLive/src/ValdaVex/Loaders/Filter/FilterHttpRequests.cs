@@ -30,7 +30,7 @@ namespace TickerChartLive.Loaders.Filter
             // The filter requests turn off the connected-application check, so filters can be
             // listed, saved or deleted without that connection.
             request.NeedApplicationToBeConnected = false;
-            request.Authorization = ConversionUtils.ToString(args["AUT"]);
+            request.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
             string result = request.Send();
             return ToJson(result);
         }
@@ -49,7 +49,7 @@ namespace TickerChartLive.Loaders.Filter
             request.RequestMethod = RequestMethod.POST;
             request.ContentType = RequestContentType.JSON;
             request.NeedApplicationToBeConnected = false;
-            request.Authorization = ConversionUtils.ToString(args["AUT"]);
+            request.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
             // The loader keys "sortColumn", "sortEquation" and "sortColumnID" become the JSON
             // fields "sortingColumn", "sortingEquation" and "sortingColumnID".
             Dictionary<string, string> data = new Dictionary<string, string>();
@@ -82,7 +82,7 @@ namespace TickerChartLive.Loaders.Filter
             request.RequestMethod = RequestMethod.POST;
             request.ContentType = RequestContentType.JSON;
             request.NeedApplicationToBeConnected = false;
-            request.Authorization = ConversionUtils.ToString(args["AUT"]);
+            request.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
             string result = request.Send();
             return ToJson(result);
         }

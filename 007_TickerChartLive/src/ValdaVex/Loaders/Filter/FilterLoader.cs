@@ -39,7 +39,7 @@ namespace TickerChartLive.Loaders.Filter
                 // Success is judged by the response being an array, not by a success flag.
                 request.SuccessResultType = DataRequestSuccessResultType.IS_ARRAY_RESPONSE;
                 request.MethodName = httpRequests.GetUserUploadedFiltersHttpRequest;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken jsonResult = request.Perform();
                 if (!request.IsSuccess)
                     // It return le fail
@@ -75,7 +75,7 @@ namespace TickerChartLive.Loaders.Filter
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = httpRequests.UploadUserFilterHttpRequest;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 // Parameter keys must match those read in FilterHttpRequests; the sort keys are
                 // renamed there.
                 request.Parameters.Add("id", identifier);
@@ -113,7 +113,7 @@ namespace TickerChartLive.Loaders.Filter
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = httpRequests.DeleteUserFilterHttpRequest;
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 request.Parameters.Add("id", id);
                 request.Perform();
                 // The success flag is also used as the value, so the value equals IsSuccess.

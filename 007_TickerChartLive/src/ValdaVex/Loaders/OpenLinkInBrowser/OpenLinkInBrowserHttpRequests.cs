@@ -24,7 +24,7 @@ namespace TickerChartLive.Loaders.OpenLinkInBrowser
             // The token is sent only as the authorization value, and the request has no body or
             // parameters.
             request.BaseURL = AppConfiguration.GetInstance.Links.Link_RedirectTokenURL;
-            request.Authorization = ConversionUtils.ToString(args["AUT"]);
+            request.Authorization = ConversionUtils.ToString(args[GlobalConstants.SYDETIA_TOKEN]);
             // An empty reply yields null instead of a parse error.
             string result = request.Send();
             return ToJson(result);

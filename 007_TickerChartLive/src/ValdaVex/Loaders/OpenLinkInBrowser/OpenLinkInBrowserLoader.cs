@@ -38,7 +38,7 @@ namespace TickerChartLive.Loaders.OpenLinkInBrowser
                 request.MethodName = httpRequests.GetRedirectAuthenticationTokenHttpRequest;
                 // The token is read when the request is built, so a token refreshed later is not
                 // used.
-                request.Parameters.Add("AUT", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add(GlobalConstants.SYDETIA_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken jsonResult = request.Perform();
                 if (!request.IsSuccess)
                     return new LoaderResponse<string>(false, request.IsSessionExpired, null);
