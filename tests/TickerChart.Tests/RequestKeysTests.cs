@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Common;
 using TickerChartLive.Loaders.Alerts;
+using TickerChartLive.Loaders.Community.Analysis;
 using TickerChartLive.Loaders.CustomIndicatorStrategy;
 using TickerChartLive.Loaders.Filter;
 using TickerChartLive.Loaders.Free_Columns;
@@ -198,6 +199,18 @@ namespace TickerChart.Tests
                 Reached(server, 1, "POST /formulas", token);
                 Assert.Contains("|{\"MID\":\"MyInd\",\"Title\":\"Mine\",\"Web Formula\":\"CLOSE\",\"Parameters\":\"[{\\\"Name\\\":\\\"n\\\"", server.Seen[1]);
                 Reached(server, 2, "GET /java/deleteZenranixIndicator?indicatorId=s1", token);
+            }
+        }
+
+        [Fact]
+        public void MarketAnalystsAreAskedWithTheTokenAndTheMarket()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"response\":{\"profiles\":[{\"name\":\"Ann\",\"nick_name\":\"ann1\"}]}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_Community_API_AnalystsByMarket = server.Url + "analysts/{0}";
+                Assert.Equal("ann1", new AnalysisLoader().GetAnalystsByMarketId("101").Data[0].NickName);
+                Reached(server, 0, "GET /analysts/101", token);
             }
         }
     }

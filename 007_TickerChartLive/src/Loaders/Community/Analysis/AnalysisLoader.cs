@@ -55,9 +55,9 @@ namespace TickerChartLive.Loaders.Community.Analysis
                 request.MethodName = analysisLoaderHttpRequests.MyAnalysisHttpRequest;
                 // The token is read from the session singleton on every call rather than cached. A
                 // token renewed between calls is therefore picked up automatically.
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 request.Parameters.Add("UNREADABLE_NICKNAME_KEY", PublishChartService.PublisherProfileNickName);
-                request.Parameters.Add("UNREADABLE_PAGE_KEY", pageNumber);
+                request.Parameters.Add("Page", pageNumber);
 
                 JToken response = request.Perform();
                 // Session expiry is checked before success and before the null response. An
@@ -103,8 +103,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.GetAnalystsByMarketIdHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_MARKET_ID_KEY", marketId);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("MarketId", marketId);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -139,10 +139,10 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.GetCompanyAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_COMPANY_ID_KEY", companyId);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("CompanyId", companyId);
                 request.Parameters.Add("UNREADABLE_ORDER_BY_KEY", orderBy);
-                request.Parameters.Add("UNREADABLE_PAGE_KEY", page);
+                request.Parameters.Add("Page", page);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -176,10 +176,10 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.MarketAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_MARKET_ID_KEY", marketId);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("MarketId", marketId);
                 request.Parameters.Add("UNREADABLE_ORDER_BY_KEY", orderBy);
-                request.Parameters.Add("UNREADABLE_PAGE_KEY", pageNumber);
+                request.Parameters.Add("Page", pageNumber);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -214,10 +214,10 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.AnalystAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_ANALYST_ID_KEY", analystID);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("AuthorId", analystID);
                 request.Parameters.Add("UNREADABLE_ORDER_BY_KEY", orderBy);
-                request.Parameters.Add("UNREADABLE_PAGE_KEY", pageNumber);
+                request.Parameters.Add("Page", pageNumber);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -252,8 +252,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.AnalysisFeedHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_PAGE_KEY", pageNumber);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Page", pageNumber);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -286,7 +286,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.AnalysisNotificationHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -319,8 +319,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.MarkNotificationsAsReadHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_NOTIFICATIONS_KEY", lstNotificationsIdentifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("ScreenerIds", lstNotificationsIdentifier);
 
                 JToken response = request.Perform();
                 // Nothing is parsed from a successful response. The bool payload mirrors the
@@ -351,8 +351,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.LoadPublisherProfileByIdHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -387,8 +387,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.LikeAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -423,8 +423,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.UnLikeAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -456,8 +456,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.FollowAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -489,8 +489,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.UnFollowAnalysisHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -523,8 +523,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.FollowAuthortHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -553,8 +553,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.UnFollowAnalystHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -584,8 +584,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.AnalysisCommentsHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -618,10 +618,10 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.AddCommentHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
-                request.Parameters.Add("UNREADABLE_COMMENT_KEY", comment);
-                request.Parameters.Add("UNREADABLE_PARENT_IDENTIFIER_KEY", parentIdentifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("AnalysisId", identifier);
+                request.Parameters.Add("CommentContext", comment);
+                request.Parameters.Add("Id", parentIdentifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -655,8 +655,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.DeleteCommentHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)
@@ -686,8 +686,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             {
                 DataRequest request = new DataRequest();
                 request.MethodName = analysisLoaderHttpRequests.UpVoteCommentHttpRequest;
-                request.Parameters.Add("UNREADABLE_TOKEN_KEY", AuthorizationSessionService.Instance.AuthorizationToken);
-                request.Parameters.Add("UNREADABLE_IDENTIFIER_KEY", identifier);
+                request.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                request.Parameters.Add("Id", identifier);
 
                 JToken response = request.Perform();
                 if (request.IsSessionExpired)

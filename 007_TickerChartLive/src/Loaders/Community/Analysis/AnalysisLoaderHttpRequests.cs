@@ -8,7 +8,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
 {
     /// <summary>
     /// Each method builds one HttpDataRequest from args and sends it synchronously. Every method
-    /// reads args["Authorization"], and a missing key throws KeyNotFoundException before any
+    /// reads args["token"], and a missing key throws KeyNotFoundException before any
     /// request is made. The result is the parsed JSON, or null when nothing came back.
     /// </summary>
     public class AnalysisLoaderHttpRequests
@@ -20,7 +20,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // placeholder order of the configured link, and this order differs between the
             // endpoints in this class.
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_MyIdeas, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -33,7 +33,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalystsByMarket, ConversionUtils.ToString(args["MarketId"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -46,7 +46,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // The order is Page, PageSize, CompanyId. The company id comes last, unlike the market
             // request where the id comes first.
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByCompany, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["CompanyId"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -60,7 +60,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // order of the company and analyst links, so keep it in step with the configured
             // format string.
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByMarket, ConversionUtils.ToString(args["MarketId"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["Page"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -72,7 +72,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             // The order is Page, PageSize, AuthorId, matching the company request's layout.
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByAnalyst, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["AuthorId"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -83,7 +83,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisFeed, ConversionUtils.ToString(args["PublisherGroupId"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -95,7 +95,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             // This endpoint takes no URL arguments, only the caller's authorization.
             dataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisNotifications;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -113,7 +113,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             dataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_Community_API_MarkNotificationsAsRead;
             // A POST that lists the notification ids to mark as read in the body.
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             Dictionary<string, List<string>> postData = new Dictionary<string, List<string>>();
@@ -130,7 +130,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_PublisherProfileInfo, ConversionUtils.ToString(args["Id"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -144,7 +144,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // Like, unlike, follow and unfollow carry the analysis or author id only in the URL,
             // and the POST has no body.
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -156,7 +156,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_UnLikeAnalysis, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -168,7 +168,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_FollowAnalysis, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -180,7 +180,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_UnFollowAnalysis, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -192,7 +192,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_FollowAuthor, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -204,7 +204,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_UnFollowAnalyst, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -215,7 +215,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisComments, ConversionUtils.ToString(args["Id"]));
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -229,7 +229,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // brace in the configured value would make Format throw.
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_Analysis_AddComment);
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             Dictionary<string, string> postData = new Dictionary<string, string>();
@@ -254,7 +254,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_Analysis_DeleteComment, ConversionUtils.ToString(args["Id"]));
             // Deleting is sent as a POST with the id in the URL, not as a DELETE.
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
@@ -266,7 +266,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_Analysis_UpVoteComment, ConversionUtils.ToString(args["Id"]));
             dataRequest.RequestMethod = RequestMethod.POST;
-            dataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
             var data = dataRequest.Send();
