@@ -8,6 +8,10 @@ using System.Threading;
 using Common;
 using TickerChartLive.Loaders.Alerts;
 using TickerChartLive.Loaders.Community.Analysis;
+using TickerChartLive.Loaders.CompanyTradesSummary;
+using TickerChartLive.Loaders.TechnicalSignals;
+using TickerChartLive.Services.CompanyTradeSummary;
+using TickerChartLive.Services.Markets;
 using TickerChartLive.Loaders.CustomIndicatorStrategy;
 using TickerChartLive.Loaders.Filter;
 using TickerChartLive.Loaders.Free_Columns;
@@ -72,6 +76,21 @@ namespace TickerChart.Tests
         static string Token
         {
             get { StandIn.SignIn(); return AuthorizationSessionService.Instance.AuthorizationToken; }
+        }
+
+        // The stand-in's markets and companies, as the program's login loads them.
+        static void Companies()
+        {
+            StandIn.SignIn();
+            // As the program's start sets a theme before the market service is made.
+            if (ObtaRia.Main.CurrentTheme == null)
+                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            if (MarketsInfoService.Instance.GetCompanyInfo("1010.SMP") == null)
+            {
+                AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+                MarketsInfoService.Instance.GetMarketsDataOnThisThread(false);
+                MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread();
+            }
         }
 
         // Request i reached `start` ("METHOD /path", the query aside) with the session token.
@@ -211,6 +230,49 @@ namespace TickerChart.Tests
                 AppConfiguration.GetInstance.Links.Link_Community_API_AnalystsByMarket = server.Url + "analysts/{0}";
                 Assert.Equal("ann1", new AnalysisLoader().GetAnalystsByMarketId("101").Data[0].NickName);
                 Reached(server, 0, "GET /analysts/101", token);
+            }
+        }
+
+        [Fact]
+        public void TechnicalSignalsRowsAreReadForTheMarketsCompanies()
+        {
+            Companies();
+            using (var server = new Listener(r => "[\"DAILY,20240101100000,1010,BUY,12.5\"]"))
+            {
+                AppConfiguration.GetInstance.Links.Link_HistoricalNumericalAlerts = server.Url + "signals";
+                var rows = new TechnicalSignalsLoader().GetMarketHistoricalTechnicalSignalsData("SMP", "DAILY").Data;
+                Assert.Equal("1010.SMP", rows[0].Company.Symbol);
+                Assert.Equal("BUY", rows[0].Signal);
+            }
+        }
+
+        [Fact]
+        public void MarketScopeRowsAreReadWithTheirText()
+        {
+            Companies();
+            using (var server = new Listener(r => "202401011000 JSON 0 h\n202401011030 1010.SMP 12 crossed its average\n"))
+            {
+                AppConfiguration.GetInstance.Links.ht_Links_HistoricalMaAndBT = new Dictionary<string, string> { { "SMP", server.Url + "scope" } };
+                List<TickerChartLive.Services.MarketScope.MarketScopeRecordInfo> rows = null;
+                TickerChartLive.Services.MarketScope.MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, r => rows = r);
+                for (int i = 0; rows == null && i < 100; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Equal("12", rows[0].Type);
+                Assert.Equal("crossed its average", rows[0].AchievedValue);
+            }
+        }
+
+        [Fact]
+        public void TradesSummaryRowsAreReadFromTheirCells()
+        {
+            Companies();
+            using (var server = new Listener(r => "<table><tr>\"Down\">4<div class=\"font_small\">x</div></td><td class=\"colPrice\">10.5</td><td class=\"colVolume\">1000</td><td class=\"colValue\">10500</td></tr></table>"))
+            {
+                AppConfiguration.GetInstance.Links.ht_Links_HistoricalPrices["SMP"] = server.Url + "summary";
+                var request = new CompanyTradesSummaryRequsetInfo { Company = MarketsInfoService.Instance.GetCompanyInfo("1010.SMP") };
+                var row = new CompanyTradesSummaryLoader().GetHistoricalCompanyTradesSummaryData(request).Data[0];
+                Assert.Equal("10.500", row.Key);
+                Assert.Equal(1000, row.OutVolume);
+                Assert.Equal(10500, row.OutValue);
             }
         }
     }

@@ -30,27 +30,27 @@ namespace TickerChartLive.Loaders.CompanyTradesSummary
             {
                 // The trade-count cell may hold extra parts after this separator, and only the
                 // first part is used as the count.
-                var trades = Strings.Split(match.Groups[12].Value, "&#160;&#184;&#160;");
+                var trades = Strings.Split(match.Groups[2].Value, "&#160;&#184;&#160;");
                 var tradeCol = trades[0];
 
                 CompanyTradeSummaryRecordInfo record = new CompanyTradeSummaryRecordInfo();
                 record.Company = companyInfo;
-                record.Last = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[6].Value);
+                record.Last = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[4].Value);
                 // The key is the price rounded to three decimals, so 10.2504 and 10.2496 both give
                 // "10.250" and are merged into one row.
                 record.Key = Common.ConversionUtils.ToString(record.Last, "0.000");
                 // A "Down" row counts as selling (Out); every other direction counts as buying
                 // (In).
-                if (match.Groups[9].Value == "Down")
+                if (match.Groups[1].Value == "Down")
                 {
-                    record.OutVolume = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[7].Value);
-                    record.OutValue = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    record.OutVolume = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[5].Value);
+                    record.OutValue = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[6].Value);
                     record.OutTrades = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(tradeCol);
                 }
                 else
                 {
-                    record.InVolume = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[7].Value);
-                    record.InValue = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[8].Value);
+                    record.InVolume = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[5].Value);
+                    record.InValue = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(match.Groups[6].Value);
                     record.InTrades = Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(tradeCol);
                 }
 

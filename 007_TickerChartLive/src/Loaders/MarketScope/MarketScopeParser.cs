@@ -29,10 +29,9 @@ namespace TickerChartLive.Loaders.MarketScope
             }
 
             // Group 1 is a 12-digit yyyyMMddHHmm time, group 2 the symbol, group 3 a number with
-            // an optional currency, and group 4 the rest of the line. Group 4 of the inner
-            // optional group is overwritten because only the fourth parenthesised capture counts,
-            // so the record's AchievedValue is the currency part.
-            Regex _regex = new Regex(@"(\d{12})\s+([\w#?=&.-]+)\s+(\d+(\s+[€$£CHF]{1,3})?)\s(.*)\s*\n?", RegexOptions.Compiled);
+            // an optional currency (not captured on its own), and group 4 the rest of the line,
+            // which becomes the record's AchievedValue.
+            Regex _regex = new Regex(@"(\d{12})\s+([\w#?=&.-]+)\s+(\d+(?:\s+[€$£CHF]{1,3})?)\s(.*)\s*\n?", RegexOptions.Compiled);
 
             var _list = new List<MarketScopeRecordInfo>();
 

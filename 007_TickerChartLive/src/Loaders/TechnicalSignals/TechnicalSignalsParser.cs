@@ -32,8 +32,9 @@ namespace TickerChartLive.Loaders.TechnicalSignals
                 // Each line needs at least five fields; fewer make the index lookups throw.
                 var split = ConversionUtils.ToString(jsonArray[i]).Split(new char[] { ',' });
 
-                // The lookup symbol is built as "{symbol}?P={market}", for example "ABC?P=XY".
-                string symbol = string.Format("{0}?P={1}", split[2], marketAbrv);
+                // The lookup symbol is built as "{symbol}.{market}", for example "1010.SMP", the
+                // form the market service keys its companies by.
+                string symbol = string.Format("{0}.{1}", split[2], marketAbrv);
                 
                 CompanyRowInfo curCompanyInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
 
