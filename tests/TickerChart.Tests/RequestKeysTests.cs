@@ -43,7 +43,10 @@ namespace TickerChart.Tests
             public readonly List<string> Seen = new List<string>();
             public readonly string Url;
 
-            public Listener(Func<HttpListenerRequest, string> answer)
+            public Listener(Func<HttpListenerRequest, string> answer) : this((r, w) => answer(r)) { }
+
+            // `answer` may also set the response's status and headers.
+            public Listener(Func<HttpListenerRequest, HttpListenerResponse, string> answer)
             {
                 var probe = new TcpListener(IPAddress.Loopback, 0);
                 probe.Start();
@@ -61,7 +64,7 @@ namespace TickerChart.Tests
                             var c = http.GetContext();
                             string body = new StreamReader(c.Request.InputStream).ReadToEnd();
                             lock (Seen) Seen.Add(c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery.Replace("/Keys.dll", "") + "|" + c.Request.Headers["Authorization"] + "|" + body);
-                            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(answer(c.Request));
+                            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(answer(c.Request, c.Response));
                             c.Response.OutputStream.Write(bytes, 0, bytes.Length);
                             c.Response.Close();
                         }
@@ -273,6 +276,32 @@ namespace TickerChart.Tests
                 Assert.Equal("10.500", row.Key);
                 Assert.Equal(1000, row.OutVolume);
                 Assert.Equal(10500, row.OutValue);
+            }
+        }
+
+        [Fact]
+        public void NordevioRetriesWithTheRenewedToken()
+        {
+            StandIn.Start();
+            using (var server = new Listener((r, w) =>
+            {
+                if (r.Url.AbsolutePath.EndsWith("/token"))
+                    return "{\"access_token\":\"new\",\"refresh_token\":\"r2\"}";
+                if (r.Headers["Authorization"] == "Bearer new")
+                    return "{\"isSuccess\":true,\"data\":[{\"portfolioNumber\":\"P1\"}]}";
+                w.StatusCode = 401;
+                w.AddHeader("WWW-Authenticate", "Bearer error=\"invalid_token\"");
+                return "";
+            }))
+            {
+                TickerChartLive.Services.Trading.Nordevio.NordevioService.NordevioBaseUrl = server.Url + "nordevio";
+                TickerChartLive.Services.Trading.Nordevio.NordevioService.NordevioTokenUrl = server.Url + "token";
+                var loader = new TickerChartLive.Loaders.Trading.Nordevio.NordevioDataLoader();
+                loader.NordevioTokenInfo = new NordevioTokenInfo("old", "r1");
+                Assert.True(loader.GetPortfolios().IsSuccess);
+                Assert.Equal("GET /nordevio/portfolio/list|Bearer old|", server.Seen[0]);
+                Assert.StartsWith("POST /token|", server.Seen[1]);
+                Assert.Equal("GET /nordevio/portfolio/list|Bearer new|", server.Seen[2]);
             }
         }
     }

@@ -146,11 +146,11 @@ public class NordevioHttpDataRequest
 
         this.SessionExpired?.Invoke(this, args);
         
-        // The token is replaced only when the call already carries "tokenid". It is never added
-        // otherwise.
-        if (this.Parameters.ContainsKey("tokenid") == true)
+        // The token is replaced only when the call already carries one (under the key the
+        // requests read it by). It is never added otherwise.
+        if (this.Parameters.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey) == true)
         {
-            this.Parameters["tokenid"] = args.Token;
+            this.Parameters[NordevioConstantsHolder.BearerAuthorizationKey] = args.Token;
         }
 
         return args.IsSuccess;
