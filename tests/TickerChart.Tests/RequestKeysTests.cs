@@ -304,5 +304,20 @@ namespace TickerChart.Tests
                 Assert.Equal("GET /nordevio/portfolio/list|Bearer new|", server.Seen[2]);
             }
         }
+
+        [Fact]
+        public void CloudWorkspacesAreListedAndDeletedWithTheTokenAndTheirName()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"data\":{\"items\":[]}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase = server.Url + "cloud/";
+                var loader = new TickerChartLive.Loaders.CloudWorkSpace.CloudWorkSpacesLoader();
+                Assert.Empty(loader.RefreshWorkSpacesListRequest().Data);
+                Assert.True(loader.DeleteWorkSpaceRequest(new TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpaceInfo { Name = "ws1" }).IsSuccess);
+                Reached(server, 0, "GET /cloud/workspaces?status=published", token);
+                Reached(server, 1, "GET /cloud/workspaces/ws1", token);
+            }
+        }
     }
 }

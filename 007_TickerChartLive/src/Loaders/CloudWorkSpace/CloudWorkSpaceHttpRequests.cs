@@ -13,13 +13,13 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
     public class CloudWorkSpaceHttpRequests
     {
         /// <summary>
-        /// Lists the caller's published workspaces, newest upload first. Only the "Authorization"
+        /// Lists the caller's published workspaces, newest upload first. Only the "token"
         /// key is read from args; a missing key throws KeyNotFoundException from the dictionary
         /// indexer.
         /// </summary>
         public JToken RefreshCloudWorkSpacesListHttpRequest(Dictionary<string, object> args)
         {
-            String Authorization = ConversionUtils.ToString(args["Authorization"]);
+            String Authorization = ConversionUtils.ToString(args["token"]);
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces?status=published&sortby=uploadDate&orderBy=Desc";
             DataRequest.Authorization = Authorization;
@@ -34,7 +34,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
         /// </summary>
         public JToken RefreshSharedWithMeCloudWorkSpacesListHttpRequest(Dictionary<string, object> args)
         {
-            String Authorization = ConversionUtils.ToString(args["Authorization"]);
+            String Authorization = ConversionUtils.ToString(args["token"]);
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "subscribed?sortby=uploadDate&orderBy=Desc";
             DataRequest.Authorization = Authorization;
@@ -59,7 +59,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = ConversionUtils.ToString(args["URL"]);
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             DataRequest.CancellationTokenSource = (CancellationTokenSource)args["CancellationTokenSource"];
             String FilePath = ConversionUtils.ToString(args["FilePath"]);
             if (DataRequest.Download(FilePath))
@@ -87,7 +87,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             DataRequest.RequestMethod = RequestMethod.POST;
             DataRequest.ContentType = RequestContentType.MULTI_PART;
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces/update";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             DataRequest.CancellationTokenSource = (CancellationTokenSource)args["CancellationTokenSource"];
             DataRequest.MultiPartParameters = new MultiPartParameters();
             DataRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String() { Name = "Id", Value = ConversionUtils.ToString(args["Id"]) });
@@ -123,7 +123,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             DataRequest.RequestMethod = RequestMethod.POST;
             DataRequest.ContentType = RequestContentType.MULTI_PART;
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             DataRequest.CancellationTokenSource = (CancellationTokenSource)args["CancellationTokenSource"];
             DataRequest.MultiPartParameters = new MultiPartParameters();
             DataRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String() { Name = "Title", Value = ConversionUtils.ToString(args["Title"]) });
@@ -159,7 +159,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             DataRequest.RequestMethod = RequestMethod.POST;
             DataRequest.ContentType = RequestContentType.JSON;
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces/fields";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             Dictionary<String, String> DataParams = new Dictionary<String, String>();
             DataParams.Add("id", ConversionUtils.ToString(args["Id"]));
@@ -187,7 +187,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + string.Format("workspaces/{0}", ConversionUtils.ToString(args["Id"]));
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             String Response = DataRequest.Send();
 
             return ToJson(Response);
@@ -209,7 +209,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             DataRequest.RequestMethod = RequestMethod.POST;
             DataRequest.ContentType = RequestContentType.MULTI_PART;
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "portfolio";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             DataRequest.CancellationTokenSource = (CancellationTokenSource)args["CancellationTokenSource"];
             DataRequest.MultiPartParameters = new MultiPartParameters();
             DataRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String() { Name = "name", Value = info.Name });
@@ -248,7 +248,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "portfolio";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             String Response = DataRequest.Send();
 
             return ToJson(Response);
@@ -265,7 +265,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + string.Format("portfolio/{0}", ConversionUtils.ToString(args["identifier"]));
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             String Response = DataRequest.Send();
 
             return ToJson(Response);
@@ -279,7 +279,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + string.Format("workspaces/{0}/users/list", ConversionUtils.ToString(args["Id"]));
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             String Response = DataRequest.Send();
 
             return ToJson(Response);
@@ -299,7 +299,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.RequestMethod = RequestMethod.POST;
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces/users";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             var subscribers = (WorkSpace_AccessType)args["Access"];
             List<Dictionary<string, string>> subscriptions = new List<Dictionary<string, string>>();
@@ -344,7 +344,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             }
             HttpDataRequest DataRequest = new HttpDataRequest();
             DataRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_WorkSpaceOnCloudBase + "workspaces/ownerusers";
-            DataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            DataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             String Response = DataRequest.Send();
 
             return ToJson(Response);

@@ -29,7 +29,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.RefreshCloudWorkSpacesListHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			JToken jtokenResult = dataRequest.Perform();
 			// On failure the payload is null; IsSessionExpired is passed through so the caller can
 			// tell an expired session apart from other errors.
@@ -49,7 +49,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.RefreshSharedWithMeCloudWorkSpacesListHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -68,7 +68,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.GetMyProfileInfoHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -88,9 +88,9 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.AddEditPortfolioHttpRequest;
 			// The cancellation token source is added to the parameters so the request itself can
 			// see it; this method never cancels it.
-			dataRequest.Parameters.Add("cancellationTokenSource", cancellationTokenSource);
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("profileInfo", profileInfo);
+			dataRequest.Parameters.Add("CancellationTokenSource", cancellationTokenSource);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Info", profileInfo);
 			dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -106,7 +106,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.GetProfileByIdentifierHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			dataRequest.Parameters.Add("identifier", identifier);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
@@ -121,11 +121,11 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.UpdateWorkSpaceInfoHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("name", workSpaceInfo.Name);
-			dataRequest.Parameters.Add("title", workSpaceInfo.Title);
-			dataRequest.Parameters.Add("description", workSpaceInfo.Description);
-			dataRequest.Parameters.Add("lastUpdatedDate", workSpaceInfo.LastUpdatedDate);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Id", workSpaceInfo.Name);
+			dataRequest.Parameters.Add("Title", workSpaceInfo.Title);
+			dataRequest.Parameters.Add("Description", workSpaceInfo.Description);
+			dataRequest.Parameters.Add("DateTime", workSpaceInfo.LastUpdatedDate);
 			// The source parameter always carries the TICKERCHARTLIVE value, whatever workspace is
 			// being updated.
 			dataRequest.Parameters.Add("source", Source.TICKERCHARTLIVE);
@@ -144,8 +144,8 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.DeleteCloudWorkSpaceHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("name", workSpaceInfo.Name);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Id", workSpaceInfo.Name);
 			dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -165,12 +165,12 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.ChangeWorkSpaceAccessInfoHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("name", workspaceInfo.Name);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Id", workspaceInfo.Name);
 			// An empty subscriber list sends the private access type and any non-empty list sends
 			// the public one, so clearing every subscriber also makes the workspace private.
-			dataRequest.Parameters.Add("accessType", lstSubscribers.Count > 0 ? WorkSpace_AccessType.PublicAcessType : WorkSpace_AccessType.PrivateAccessType);
-			dataRequest.Parameters.Add("subscribers", lstSubscribers);
+			dataRequest.Parameters.Add("Access", lstSubscribers.Count > 0 ? WorkSpace_AccessType.PublicAcessType : WorkSpace_AccessType.PrivateAccessType);
+			dataRequest.Parameters.Add("Subscribers", lstSubscribers);
 			dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -186,8 +186,8 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.GetWorkSpaceAccessInfoHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("name", workspaceInfo.Name);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Id", workspaceInfo.Name);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -206,7 +206,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.GetSubscribersAcrossWorkSpacesHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -225,13 +225,13 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.ReUploadWorkSpaceHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("name", name);
-			dataRequest.Parameters.Add("lastUpdateDate", lastUpdateDate);
-			dataRequest.Parameters.Add("filePath", filePath);
-			dataRequest.Parameters.Add("thumbnailPath", thumbnailPath);
-			dataRequest.Parameters.Add("thumbnailExtension", thumbnailExtension);
-			dataRequest.Parameters.Add("cancellationTokenSource", cancellationTokenSource);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Id", name);
+			dataRequest.Parameters.Add("UploadDateTime", lastUpdateDate);
+			dataRequest.Parameters.Add("WorkSpaceFilePath", filePath);
+			dataRequest.Parameters.Add("WorkSpaceImagePath", thumbnailPath);
+			dataRequest.Parameters.Add("WorkSpaceImageExtention", thumbnailExtension);
+			dataRequest.Parameters.Add("CancellationTokenSource", cancellationTokenSource);
 			dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -246,13 +246,13 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.UploadWorkSpaceHttpRequest;
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
-			dataRequest.Parameters.Add("title", title);
-			dataRequest.Parameters.Add("description", description);
-			dataRequest.Parameters.Add("filePath", filePath);
-			dataRequest.Parameters.Add("thumbnailPath", thumbnailPath);
-			dataRequest.Parameters.Add("thumbnailExtension", thumbnailExtension);
-			dataRequest.Parameters.Add("cancellationTokenSource", cancellationTokenSource);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("Title", title);
+			dataRequest.Parameters.Add("Description", description);
+			dataRequest.Parameters.Add("WorkSpaceFilePath", filePath);
+			dataRequest.Parameters.Add("WorkSpaceImagePath", thumbnailPath);
+			dataRequest.Parameters.Add("WorkSpaceImageExtention", thumbnailExtension);
+			dataRequest.Parameters.Add("CancellationTokenSource", cancellationTokenSource);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
@@ -272,10 +272,10 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			// Only this call replaces the Parameters dictionary before adding to it; every other
 			// method adds to the one the new DataRequest already holds.
 			dataRequest.Parameters = new Dictionary<string, object>();
-			dataRequest.Parameters.Add("downloadUrl", downloadUrl);
-			dataRequest.Parameters.Add("outputFile", outputPath);
-			dataRequest.Parameters.Add("cancellationTokenSource", cancellationTokenSource);
-			dataRequest.Parameters.Add("authorizationToken", AuthorizationSessionService.Instance.AuthorizationToken);
+			dataRequest.Parameters.Add("URL", downloadUrl);
+			dataRequest.Parameters.Add("FilePath", outputPath);
+			dataRequest.Parameters.Add("CancellationTokenSource", cancellationTokenSource);
+			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			JToken jtokenResult = dataRequest.Perform();
 			if (!dataRequest.IsSuccess)
 			{
