@@ -319,5 +319,17 @@ namespace TickerChart.Tests
                 Reached(server, 1, "GET /cloud/workspaces/ws1", token);
             }
         }
+
+        [Fact]
+        public void PublisherNickNameIsCheckedWithTheToken()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"results\":{\"exists\":\"true\"}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_PublishChart_CheckIfNickNameExists = server.Url + "nick/{0}";
+                Assert.True(new TickerChartLive.Loaders.Community.PublishChart.PublishChartLoader().CheckIfNickNameExists("ann1").Data);
+                Reached(server, 0, "GET /nick/ann1", token);
+            }
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.PublishChartHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("title", publishChartInfo.Title);
                 dataRequest.Parameters.Add("companyId", publishChartInfo.companyID);
                 // The enum name is lower-cased, so renaming an AccessType member changes the value
@@ -126,7 +126,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.SavePublisherProfileHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("nickName", publisherProfile.NickName);
                 dataRequest.Parameters.Add("name", publisherProfile.Name);
                 dataRequest.Parameters.Add("experiences", publisherProfile.Experiences);
@@ -163,7 +163,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.LoadPublisherProfileHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 
                 var jObjectResponse = dataRequest.Perform();
 
@@ -187,7 +187,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.GetPublishChartCategoriesHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // Sends a fixed key value alongside the token. GetIdeaInfo sends the same value.
                 dataRequest.Parameters.Add("key", "dCVT-KSfhb_");
 
@@ -213,7 +213,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.CheckIfNickNameExistsHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("nickName", nickName);
 
                 var jObjectResponse = dataRequest.Perform();
@@ -248,7 +248,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.GetTagsHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // Here key is the caller's search text, not the fixed key used by the categories
                 // and idea-info calls.
                 dataRequest.Parameters.Add("key", key);
@@ -275,7 +275,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.UpdateIdeaHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("name", updatedIdeaInfo.Name);
                 dataRequest.Parameters.Add("title", updatedIdeaInfo.Title);
                 // Unlike publish, the description is sent under "text", and only the editable
@@ -318,7 +318,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.CanUpdateIdeaHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("name", ideaName);
 
                 var jObjectResponse = dataRequest.Perform();
@@ -347,7 +347,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.GetIdeaInfoHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("name", ideaName);
                 dataRequest.Parameters.Add("key", "dCVT-KSfhb_");
 
@@ -373,7 +373,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 var dataRequest = new DataRequest();
                 dataRequest.MethodName = publishChartLoaderHttpRequests.DeleteIdeaHttpRequest;
 
-                dataRequest.Parameters.Add("authToken", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add("name", ideaName);
 
                 // The response body is ignored, and the outcome rests only on IsSuccess and

@@ -21,7 +21,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
             httpRequest.ContentType = RequestContentType.MULTI_PART;
             httpRequest.RequestMethod = RequestMethod.POST;
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             httpRequest.MultiPartParameters = new MultiPartParameters();
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "ideaID", Value = ConversionUtils.ToString(args["ideaID"]) });
@@ -58,7 +58,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
             httpRequest.ContentType = RequestContentType.MULTI_PART;
             httpRequest.RequestMethod = RequestMethod.POST;
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             httpRequest.MultiPartParameters = new MultiPartParameters();
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "appID", Value = ConversionUtils.ToString(args["appID"]) });
@@ -116,7 +116,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
             httpRequest.ContentType = RequestContentType.MULTI_PART;
             httpRequest.RequestMethod = RequestMethod.POST;
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             httpRequest.MultiPartParameters = new MultiPartParameters();
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "appID", Value = ConversionUtils.ToString(args["appID"]) });
@@ -153,7 +153,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
             // No method or content type is set here, so the request uses the HttpDataRequest
             // defaults; only the authorization travels with it.
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
@@ -165,7 +165,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
             // The configured link is a format string, and appID fills its {0} placeholder.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_PublishChart_LoadCategories, ConversionUtils.ToString(args["appID"]));
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
@@ -178,7 +178,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             // The nickname is put into the URL as it stands, with no escaping here, so any
             // encoding it needs comes from the link format or HttpDataRequest.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_PublishChart_CheckIfNickNameExists, ConversionUtils.ToString(args["nickName"]));
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
@@ -189,7 +189,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             HttpDataRequest httpRequest = new HttpDataRequest();
 
             httpRequest.BaseURL = AppConfiguration.GetInstance.Links.Link_PublishChart_GetTags;
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
             // Unlike the categories call, appID is passed as a request parameter rather than
             // formatted into the link.
             httpRequest.Params.Add(new clsHttpRequestParamsInfo("appID", ConversionUtils.ToString(args["appID"])));
@@ -206,7 +206,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             // body parameters.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_PublishChart_DeleteIdea, ConversionUtils.ToString(args["id"]));
             httpRequest.RequestMethod = RequestMethod.POST;
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
@@ -219,7 +219,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             // The reply is returned unparsed by meaning; callers read the result from the returned
             // token.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_PublishChart_CanUpdateIdea, ConversionUtils.ToString(args["ideaID"]));
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
@@ -230,7 +230,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             HttpDataRequest httpRequest = new HttpDataRequest();
             // The link needs two placeholders in this order: {0} for ideaID and {1} for appID.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_PublishChart_GetIdeaInfo, ConversionUtils.ToString(args["ideaID"]), ConversionUtils.ToString(args["appID"]));
-            httpRequest.Authorization = ConversionUtils.ToString(args["authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
 
             string result = httpRequest.Send();
             return ToJson(result);
