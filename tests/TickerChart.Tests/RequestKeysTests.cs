@@ -331,5 +331,22 @@ namespace TickerChart.Tests
                 Reached(server, 0, "GET /nick/ann1", token);
             }
         }
+
+        [Fact]
+        public void LorriLixPortfoliosPositionsAndBuyingPowerAreAskedWithTheirNumbers()
+        {
+            StandIn.Start();
+            using (var server = new Listener(r => "{}"))
+            {
+                AppConfiguration.GetInstance.Links.LorriLix_BaseURL = server.Url.TrimEnd('/');
+                var loader = new TickerChartLive.Loaders.Trading.LorriLix.LorriLixLoader();
+                loader.GetPortfolios("C1");
+                loader.GetPositions("P1");
+                loader.GetPortfolioPurshasePower("P1");
+                Assert.StartsWith("GET /Portfolio/GetPortfolios?customerId=C1|", server.Seen[0]);
+                Assert.StartsWith("GET /Portfolio/GetPositions?portfolioNumber=P1|", server.Seen[1]);
+                Assert.StartsWith("GET /Portfolio/Purchasepower?portfoliono=P1&", server.Seen[2]);
+            }
+        }
     }
 }

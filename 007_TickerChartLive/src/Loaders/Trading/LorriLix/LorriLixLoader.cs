@@ -358,7 +358,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 var dataRequest = new LorriLixHttpDataRequest<LorriLixPortfolioInfoResponse[]>();
                 dataRequest.MethodName = lorriLixHttpRequests.GetPortfoliosHttpRequest;
 
-                dataRequest.Parameters.Add("CustomerNumber", customerNumber);
+                dataRequest.Parameters.Add("customerId", customerNumber);
 
                 LorriLixBaseResponse<LorriLixPortfolioInfoResponse[]> lorriLixBaseResponse = dataRequest.Perform();
 
@@ -413,7 +413,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 var dataRequest = new LorriLixHttpDataRequest<LorriLixPositionInfoResponse[]>();
                 dataRequest.MethodName = lorriLixHttpRequests.GetPositionsHttpRequest;
 
-                dataRequest.Parameters.Add("Portfolio", portfolioNumber);
+                dataRequest.Parameters.Add("portfolioNumber", portfolioNumber);
 
                 LorriLixBaseResponse<LorriLixPositionInfoResponse[]> lorriLixBaseResponse = dataRequest.Perform();
 
@@ -469,7 +469,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 var dataRequest = new LorriLixHttpDataRequest<LorriLixPurchasePowerResponse>();
                 dataRequest.MethodName = lorriLixHttpRequests.GetPortfolioPurchasePowerHttpRequest;
 
-                dataRequest.Parameters.Add("Portfolio", portfolioNumber);
+                dataRequest.Parameters.Add("portfoliono", portfolioNumber);
 
                 LorriLixBaseResponse<LorriLixPurchasePowerResponse> lorriLixBaseResponse = dataRequest.Perform();
 
