@@ -15,6 +15,7 @@ namespace TickerChart.Tests
         public void LorriLixLogMarksErrorsButNotInformation()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string dataFolder = FilesPaths._UserLocalAppDataPath;
             FilesPaths._UserLocalAppDataPath = folder;
 
             LorriLixServerLogger.Instance.LogInfoLocally("login sent");
@@ -27,6 +28,7 @@ namespace TickerChart.Tests
             Assert.DoesNotContain("ERROR:\tlogin sent", log);
             Assert.StartsWith("[Live_API_LorriLix]", log);
             Directory.Delete(folder, true);
+            FilesPaths._UserLocalAppDataPath = dataFolder;
         }
     }
 }
