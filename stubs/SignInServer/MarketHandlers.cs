@@ -146,11 +146,13 @@ namespace SignInServer
             var html = new StringBuilder("<table>\n");
             if (Query(request, "Sym") != "")
             {
-                // A row a price and direction, in the cells CompanyTradesSummaryParser's pattern reads:
-                // "<tr>" then the direction (Up, Down, Unch) as ' "Up">', the trades, price, volume and value.
-                foreach (var g in MarketTape.Day(company, MarketTape.Date(Query(request, "TradeDate"), DateTime.Today)).GroupBy(t => new { t.Price, t.Direction }).OrderByDescending(g => g.Key.Price))
-                    html.Append("<tr> class=\"" + (g.Key.Direction == "UP" ? "Up" : g.Key.Direction == "DOWN" ? "Down" : "Unch") + "\"><td><div class=\"font_small\">" + g.Count()
-                        + "</div></td><td class=\"colPrice\">" + MarketTape.Num(g.Key.Price) + "</td><td class=\"colVolume\">" + g.Sum(t => t.Volume)
+                // A row a price and direction, as CompanyTradesSummaryParser's pattern reads it: "<tr>",
+                // the direction (Up, Down, Unch) as ' "Up">', the number of trades, a small note (their
+                // share of the day's trades), then the price, volume and value cells.
+                List<Trade> trades = MarketTape.Day(company, MarketTape.Date(Query(request, "TradeDate"), DateTime.Today));
+                foreach (var g in trades.GroupBy(t => new { t.Price, t.Direction }).OrderByDescending(g => g.Key.Price))
+                    html.Append("<tr> class=\"" + (g.Key.Direction == "UP" ? "Up" : g.Key.Direction == "DOWN" ? "Down" : "Unch") + "\">" + g.Count() + "<div class=\"font_small\">"
+                        + MarketTape.Num(Math.Round(100.0 * g.Count() / trades.Count, 1)) + "%</div></td><td class=\"colPrice\">" + MarketTape.Num(g.Key.Price) + "</td><td class=\"colVolume\">" + g.Sum(t => t.Volume)
                         + "</td><td class=\"colValue\">" + MarketTape.Num(g.Sum(t => t.Value)) + "</td></tr>\n");
             }
             else if (Query(request, "type") == "5")
@@ -243,7 +245,10 @@ namespace SignInServer
         /// market: the market is the rest of the path). GET nif, lang, market, json=1. An alarm
         /// where a company's trade first goes above its high of the 5 days before (ATH5), below
         /// their low (ATL5), or above their average close (ATMA5). The request keeps an answer whose
-        /// first line holds "JSON"; MarketScopeParser reads each line after it with its pattern.
+        /// first line holds "JSON" (here a line of the pattern whose symbol, JSON, is no company's,
+        /// with the number of alarms); MarketScopeParser reads each line with its pattern:
+        /// the time (yyyyMMddHHmm), the symbol, a whole number (the alarm's type; here the volume
+        /// of the trade that set it off) and the rest (the achieved value: the alarm and the price).
         /// </summary>
         [Path("/MarketScope")]
         public static string MarketScope(Request request)
@@ -257,9 +262,11 @@ namespace SignInServer
                 List<Trade> today = MarketTape.Day(company, DateTime.Today);
                 foreach (var alarm in new[] { new { Type = "ATH5", Trade = today.FirstOrDefault(t => t.Price > high) }, new { Type = "ATL5", Trade = today.FirstOrDefault(t => t.Price < low) },
                     new { Type = "ATMA5", Trade = today.FirstOrDefault(t => t.Price > average) } }.Where(a => a.Trade != null))
-                    lines.Add(alarm.Trade.Time.ToString("yyyyMMddHHmm") + " " + company.Symbol + " " + alarm.Type + " " + MarketTape.Num(alarm.Trade.Price));
+                    lines.Add(alarm.Trade.Time.ToString("yyyyMMddHHmm") + " " + company.Symbol + " " + alarm.Trade.Volume + " " + alarm.Type + " " + MarketTape.Num(alarm.Trade.Price));
             }
-            return "JSON\n" + string.Join("\n", lines.OrderByDescending(l => l));
+            lines = lines.OrderByDescending(l => l).ToList();
+            lines.Insert(0, DateTime.Today.ToString("yyyyMMddHHmm") + " JSON " + lines.Count + " alarms");
+            return string.Join("\n", lines);
         }
     }
 }

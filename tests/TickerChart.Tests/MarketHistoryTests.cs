@@ -1,17 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Common;
 using Common.Authorizations;
 using TickerChartLive.Loaders.Announcements;
+using TickerChartLive.Loaders.CompanyTradesSummary;
+using TickerChartLive.Loaders.TechnicalSignals;
 using TickerChartLive.Services.Announcements;
 using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.CompanyTradeSummary;
 using TickerChartLive.Services.CurrentSubscriptions;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.HistoricalLiquidity;
 using TickerChartLive.Services.InstantLiquidity;
 using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.MarketScope;
 using TickerChartLive.Views.Controls.Announcement;
 using TickerChartLive_Properties;
 using Xunit;
@@ -110,6 +115,52 @@ namespace TickerChart.Tests
             Assert.Equal(DateTime.Today.AddDays(-9), first.DateTime.DateTimeValue);
             Assert.Equal(first.InflowValue.DoubleValue - first.OutflowValue.DoubleValue, first.NetValue.DoubleValue, 2);
             Assert.Equal(100 * first.InflowValue.DoubleValue / first.TotalValue.DoubleValue, first.InflowPercent.DoubleValue, 1);
+        }
+
+        [Fact]
+        public void MarketScopeAlarmsOfTheDay()
+        {
+            SignIn();
+            List<MarketScopeRecordInfo> alarms = null;
+            MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, records => alarms = records);
+            for (int i = 0; alarms == null && i < 200; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.NotEmpty(alarms);
+            Assert.All(alarms, a => Assert.Equal("SMP", a.Company.Market.Abrv));
+            Assert.All(alarms, a => Assert.StartsWith(DateTime.Today.ToString("yyyyMMdd"), a.Time));
+            Assert.All(alarms, a => Assert.Matches(@"^AT(H5|L5|MA5) \d+(\.\d+)?$", a.AchievedValue));
+            Assert.Equal(alarms.OrderByDescending(a => a.GMTTime), alarms);
+        }
+
+        [Fact]
+        public void TradesSummaryOfACompanyOnADay()
+        {
+            SignIn();
+            var request = new CompanyTradesSummaryRequsetInfo { Company = MarketsInfoService.Instance.GetCompanyInfo("2020.SMP"), HistoricalTradesDate = DateTime.Today.AddDays(-1) };
+            var response = new CompanyTradesSummaryLoader().GetHistoricalCompanyTradesSummaryData(request);
+            Assert.True(response.IsSuccess);
+            Assert.Contains(StandIn.Log, l => l.Contains("/HistoricalPrices/SMP?") && l.Contains("Sym=2020.SMP") && l.ToLowerInvariant().Contains("tradedate=" + Uri.EscapeDataString(DateTime.Today.AddDays(-1).ToString("yyyy,MMMM,dd", System.Globalization.CultureInfo.InvariantCulture)).ToLowerInvariant()));
+            // A row a price: what was bought and sold at it.
+            Assert.Equal(response.Data.Count, response.Data.Select(r => r.Key).Distinct().Count());
+            Assert.All(response.Data, r => Assert.Equal(double.Parse(r.Key), (r.InValue + r.OutValue) / (r.InVolume + r.OutVolume), 2));
+            Assert.True(response.Data.Sum(r => r.InTrades + r.OutTrades) >= 35);
+            Assert.Contains(response.Data, r => r.OutTrades > 0);
+        }
+
+        [Fact]
+        public void TechnicalSignalsOfAMarketOnARealTimeMarket()
+        {
+            SignIn();
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"), "the stand-in's market is delayed");
+            AuthorizationService.CreateInstance(new RealTimeMarket());
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"));
+
+            var signals = new TechnicalSignalsLoader().GetMarketHistoricalTechnicalSignalsData("SMP", "60").Data;
+            Assert.NotEmpty(signals);
+            Assert.All(signals, s => Assert.Equal("60", s.Interval));
+            Assert.All(signals, s => Assert.Equal(s.Signal + (s.Signal.EndsWith("UP") ? "_TOP" : "_BOTTOM"), s.AchievedValue));
+            Assert.Contains(signals, s => s.Company.Symbol == "2010.SMP");
         }
     }
 }

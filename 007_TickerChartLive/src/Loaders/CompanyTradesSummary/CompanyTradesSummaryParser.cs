@@ -17,7 +17,7 @@ namespace TickerChartLive.Loaders.CompanyTradesSummary
         /// </summary>
         public List<CompanyTradeSummaryRecordInfo> ParseHistoricalCompanyTradesSummaryData(CompanyRowInfo companyInfo, string response)
         {
-            string regxStatement = @"<tr>[^<]*?""(Up|Down|Unch)"">(.*?)[^<]*?[^<]*?[^<]*?[^<]*?<div class=""font_small"">(.*?)[^<]*?\s*?</div>[^<]*?</td>[^<]*?<td class=""colPrice"">(.*?)</td>[^<]*?<td class=""colVolume"">(.+?)</td>[^<]*?<td class=""colValue"">(.+?)</td>[^<]*?</tr>";
+            string regxStatement = @"<tr>[^<]*?""(Up|Down|Unch)"">([^<]*)[^<]*?[^<]*?[^<]*?[^<]*?<div class=""font_small"">(.*?)[^<]*?\s*?</div>[^<]*?</td>[^<]*?<td class=""colPrice"">(.*?)</td>[^<]*?<td class=""colVolume"">(.+?)</td>[^<]*?<td class=""colValue"">(.+?)</td>[^<]*?</tr>";
 
             Regex rgx = new Regex(regxStatement, RegexOptions.None);
 
@@ -28,8 +28,9 @@ namespace TickerChartLive.Loaders.CompanyTradesSummary
 
             foreach (Match match in rgx.Matches(response))
             {
-                // The trade-count cell may hold extra parts after this separator, and only the
-                // first part is used as the count.
+                // The trade-count text (group 2, up to the next tag: a lazy group there would stay
+                // empty) may hold extra parts after this separator, and only the first part is used
+                // as the count.
                 var trades = Strings.Split(match.Groups[2].Value, "&#160;&#184;&#160;");
                 var tradeCol = trades[0];
 
