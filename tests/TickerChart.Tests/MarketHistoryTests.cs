@@ -17,7 +17,10 @@ using TickerChartLive.Services.HistoricalLiquidity;
 using TickerChartLive.Services.InstantLiquidity;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.MarketScope;
+using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Announcement;
+using TickerChartLive.Views.Screens.MarketScope;
+using EvteRio.Windows.iGridLib;
 using TickerChartLive_Properties;
 using Xunit;
 
@@ -41,6 +44,11 @@ namespace TickerChart.Tests
                 TcAppSharedMethods.StreamHubUpdate.StartService();
             }
             Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
+            // As the login leaves them: a subscription login, the markets' data as the stand-in gives it.
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
+            Assert.True(WatchlistsService.Instance.GetFollowedPredefinedWatchlistsOnThisThread().IsSuccess);
         }
 
         static IEnumerable<Control> All(Control control)
@@ -101,8 +109,6 @@ namespace TickerChart.Tests
         public void HistoricalLiquidityOfACompanyDayByDayOnARealTimeMarket()
         {
             SignIn();
-            GlobalFlags.LoginType = AppLoginType.Subscribed;
-            CurrentSubscriptionsService.Instance.Init();
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.HistoricalLiquidity, "SMP"), "the stand-in's market is delayed");
             AuthorizationService.CreateInstance(new RealTimeMarket());
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.HistoricalLiquidity, "SMP"));
@@ -121,6 +127,12 @@ namespace TickerChart.Tests
         public void MarketScopeAlarmsOfTheDay()
         {
             SignIn();
+            // The screen opens on the default list (the market's) and fills a row an alarm.
+            var screen = new MarketScopeScreen();
+            Assert.NotEqual(IntPtr.Zero, screen.Handle);
+            var grids = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("MarketAlarm_Action")).ToList();
+            for (int i = 0; grids.All(g => g.Rows.Count == 0) && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            var grid = grids.OrderByDescending(g => g.Rows.Count).First();
             List<MarketScopeRecordInfo> alarms = null;
             MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, records => alarms = records);
             for (int i = 0; alarms == null && i < 200; i++) { Application.DoEvents(); Thread.Sleep(10); }
@@ -129,6 +141,8 @@ namespace TickerChart.Tests
             Assert.All(alarms, a => Assert.StartsWith(DateTime.Today.ToString("yyyyMMdd"), a.Time));
             Assert.All(alarms, a => Assert.Matches(@"^AT(H5|L5|MA5) \d+(\.\d+)?$", a.AchievedValue));
             Assert.Equal(alarms.OrderByDescending(a => a.GMTTime), alarms);
+            Assert.Equal(alarms.Count, grid.Rows.Count);
+            Assert.Equal(alarms[0].Time, grid.Cells[0, "MarketAlarm_LongTrunRawSymbol"].Value);
         }
 
         [Fact]
@@ -150,8 +164,6 @@ namespace TickerChart.Tests
         public void TechnicalSignalsOfAMarketOnARealTimeMarket()
         {
             SignIn();
-            GlobalFlags.LoginType = AppLoginType.Subscribed;
-            CurrentSubscriptionsService.Instance.Init();
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"), "the stand-in's market is delayed");
             AuthorizationService.CreateInstance(new RealTimeMarket());
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"));

@@ -323,6 +323,10 @@ namespace TickerChartLive.Services.MarketScope
                     // Each topic must split into at least three parts: mode, exchange and market.
                     // For example, the parts ["M", "NY", "MKT"] give Symbol "NY:MKT" and Mode "M".
                     string[] topicParts = StringSearchUtil.GetTopicSplittedParts(topicName);
+                    // A topic that will not split (the extractor's "SCOPE_" form) is skipped, as the
+                    // numerical alerts' topics are.
+                    if (topicParts == null)
+                        continue;
                     string mode = topicParts[0];
                     string exchange = topicParts[1];
                     string market = topicParts[2];
