@@ -45,6 +45,7 @@ namespace TickerChart.Tests
             }
             Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
             // As the login leaves them: a subscription login, the markets' data as the stand-in gives it.
+            GlobalFlags.SetAppType(AppType.Live);
             GlobalFlags.LoginType = AppLoginType.Subscribed;
             CurrentSubscriptionsService.Instance.Init();
             Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
