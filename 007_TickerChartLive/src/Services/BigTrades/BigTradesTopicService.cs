@@ -164,6 +164,10 @@ namespace TickerChartLive.Services.BigTrades
                     // A topic needs at least three parts: the first two form the mode and the
                     // third is the symbol.
                     string[] splittedTopic = StringSearchUtil.GetTopicSplittedParts(topic);
+                    // A topic that will not split (the extractor's "BIGTRADES_" form) is skipped, as
+                    // the numerical alerts' topics are.
+                    if (splittedTopic == null)
+                        continue;
                     string mode = string.Format("{0}.{1}", splittedTopic[0], splittedTopic[1]);
                     string symbol = splittedTopic[2];
 
