@@ -1928,19 +1928,32 @@ namespace TickerChartLive_Properties
 		[XmlEnum(Name = "none")]
 		[EnumMember(Value = "none")]
 		None,
-		Between,
-		BetweenExclusive,
-		EqualTo,
-		EqualsGreater,
-		EqualsLess,
-		Greater,
-		GreaterOrEqual,
-		GreaterThanOrEqual,
-		Less,
-		LessThanOrEqual,
-		Smaller,
-		SmallerOrEqual,
-		Equals
+		[EnumMember(Value = "fvtv")]
+		Between = FromTo,
+		[EnumMember(Value = "fvtv")]
+		BetweenExclusive = FromTo,
+		[EnumMember(Value = "eq")]
+		EqualTo = Equal,
+		[EnumMember(Value = "ge")]
+		EqualsGreater = GreaterThanEqual,
+		[EnumMember(Value = "le")]
+		EqualsLess = LessThanEqual,
+		[EnumMember(Value = "gt")]
+		Greater = GreaterThan,
+		[EnumMember(Value = "ge")]
+		GreaterOrEqual = GreaterThanEqual,
+		[EnumMember(Value = "ge")]
+		GreaterThanOrEqual = GreaterThanEqual,
+		[EnumMember(Value = "lt")]
+		Less = LessThan,
+		[EnumMember(Value = "le")]
+		LessThanOrEqual = LessThanEqual,
+		[EnumMember(Value = "lt")]
+		Smaller = LessThan,
+		[EnumMember(Value = "le")]
+		SmallerOrEqual = LessThanEqual,
+		[EnumMember(Value = "eq")]
+		Equals = Equal
 	}
 
 	public enum CompanyTradeSummary_Type

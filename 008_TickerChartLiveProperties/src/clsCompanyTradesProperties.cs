@@ -404,7 +404,8 @@ namespace TickerChartLive_Properties
 
         public clsCompanyTradeProperties()
         {
-            this.mdVisibleColumns = new string[] { "Time", "Price", "Va", "Vol", "St" };
+            // The keys of the time and sales grid's five columns that InitGrid does not hide.
+            this.mdVisibleColumns = new string[] { "TIME", "LAST", "LASTVALUE", "LASTVOLUME", "DOWN_UP" };
             this.HistoricalTradesDate = DateTime.Now;
             SplitCondition = CompanyTradesFilterOperation.GreaterThanEqual;
             ValueCondition = CompanyTradesFilterOperation.GreaterThanEqual;

@@ -101,7 +101,7 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("LastVolume", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastVolume", TcTextTranslation.ArabizingFormText("Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, bigTrades, 90));
 			_AvailableColumns.Add("last", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "last", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, bigTrades, 70, ColumnColor.PriceColor));
 			_AvailableColumns.Add("LastValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastValue", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, bigTrades, 90));
-			_AvailableColumns.Add("SPLIT", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "SPLIT", TcTextTranslation.ArabizingFormText("Split"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, bigTrades, 60));
+			_AvailableColumns.Add("SPLIT", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "SPLIT", TcTextTranslation.ArabizingFormText("Split"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>() { ColumnOwner.BigTrades, ColumnOwner.CompanyTrades }, 60));
 			_AvailableColumns.Add("UpDownSymbol", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "UpDownSymbol", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, bigTrades, 30));
 			_AvailableColumns.Add("state", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "state", TcTextTranslation.ArabizingFormText("State"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, bigTrades, 60));
 			// The pre-open's grid (MarketPreOpenScreen.InitGrid lists its owner's columns; its keys in
@@ -116,6 +116,28 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("ChangeSinceTheOpen", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ChangeSinceTheOpen", TcTextTranslation.ArabizingFormText("Change since the open"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, preOpen, 90, ColumnColor.PriceColor));
 			_AvailableColumns.Add("TotalBuyTradesValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "TotalBuyTradesValue", TcTextTranslation.ArabizingFormText("Buy Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, preOpen, 90));
 			_AvailableColumns.Add("TotalSaleTradesValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "TotalSaleTradesValue", TcTextTranslation.ArabizingFormText("Sell Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, preOpen, 90));
+			// The market movers' grid (MarketReports_VisibleColumns.GetAllColumns; its Symbol, Name,
+			// Volume, Value and Change stand above).
+			var movers = new List<ColumnOwner>();
+			_AvailableColumns.Add("LastTrade", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrade", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, movers, 70, ColumnColor.PriceColor));
+			_AvailableColumns.Add("PercentChanged", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "PercentChanged", TcTextTranslation.ArabizingFormText("% Change"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, movers, 70, ColumnColor.PriceColor));
+			_AvailableColumns.Add("Trades", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Trades", TcTextTranslation.ArabizingFormText("Trades"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, movers, 70));
+			// The technical signals' grid (TechnicalSignalsScreen.InitGrid; its Symbol and Name stand
+			// above): the signal's mark, time, signal and chart.
+			var technicalSignals = new List<ColumnOwner>() { ColumnOwner.TechnicalSignals };
+			_AvailableColumns.Add("Actions", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Actions", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, technicalSignals, 30));
+			_AvailableColumns.Add("Time", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Time", TcTextTranslation.ArabizingFormText("Time"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, technicalSignals, 110));
+			_AvailableColumns.Add("Signal", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Signal", TcTextTranslation.ArabizingFormText("Signal"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, technicalSignals, 250, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.settings, ColumnFont.AlwaysNumberFont));
+			_AvailableColumns.Add("Chart", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Chart", TcTextTranslation.ArabizingFormText("Chart"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, technicalSignals, 60, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart));
+			// The time and sales' grid (CompanyTradesScreen.InitGrid; its SPLIT stands with the big
+			// trades').
+			var companyTrades = new List<ColumnOwner>() { ColumnOwner.CompanyTrades };
+			_AvailableColumns.Add("TIME", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "TIME", TcTextTranslation.ArabizingFormText("Time"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, companyTrades, 80));
+			_AvailableColumns.Add("LASTVOLUME", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LASTVOLUME", TcTextTranslation.ArabizingFormText("Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, companyTrades, 90));
+			_AvailableColumns.Add("LAST", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LAST", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, companyTrades, 70, ColumnColor.PriceColor));
+			_AvailableColumns.Add("LASTVALUE", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LASTVALUE", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, companyTrades, 90));
+			_AvailableColumns.Add("DOWN_UP", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "DOWN_UP", string.Empty, ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, companyTrades, 30));
+			_AvailableColumns.Add("ODDLOT", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ODDLOT", TcTextTranslation.ArabizingFormText("State"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, companyTrades, 80));
 		}
 	}
 }

@@ -353,12 +353,14 @@ namespace TickerChartLive.Services.TimeAndSale
             {
                 List<StreamerSymbolInfo> toSubscribe = new List<StreamerSymbolInfo>();
 
-                // Each topic must split into at least type, symbol and market parts, or the
-                // indexing below throws.
                 foreach (String topic in topics)
                 {
                     // topic is in the form of $QUOTE$SYMBOL#MARKETABBRIV
                     string[] parts = StringSearchUtil.GetTopicSplittedParts(topic);
+                    // A topic that will not split (the extractor's "<type>$<symbol>" form) is
+                    // skipped, as the numerical alerts' topics are.
+                    if (parts == null)
+                        continue;
                     string type = parts[0];
                     string symbol = parts[1];
                     string marketAbrv = parts[2];
