@@ -1,5 +1,8 @@
 // Part of the sign-in stand-in: the ready-made ("predefined") watchlists that the program asks for at
 // the end of its login (WatchlistsLoader.GetPredefinedWatchlists / GetFollowedPredefinedWatchlists).
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
 namespace SignInServer
 {
     public static class WatchlistsHandlers
@@ -18,14 +21,20 @@ namespace SignInServer
 
         /// <summary>
         /// The ready-made lists the user follows, as FollowedPredefinedWatchlistsResponse reads them:
-        /// the stand-in's user follows the made-up market's list (its ID is the market's
-        /// abbreviation, as the program opens a market's watch by it) and the banks list, and the
-        /// market's list is the default. GET, the session token as the Authorization header.
+        /// those the user last saved, else those of Data/FollowedWatchlists.txt (the made-up market's
+        /// list, whose ID is the market's abbreviation as the program opens a market's watch by it,
+        /// and the banks list); the first is the default. GET, the session token as the
+        /// Authorization header.
         /// </summary>
         [Path("/FollowedPredefinedWatchlists")]
         public static string FollowedPredefinedWatchlists(Request request)
         {
-            return "{\"success\":true,\"response\":{\"default_watchlist\":\"SMP\",\"watchlists\":[\"SMP\",\"1\"]}}";
+            string[] followed = UserListsHandlers.FollowedBy(Sessions.UserOf(request.Http.Headers["Authorization"]));
+            return new JObject
+            {
+                ["success"] = true,
+                ["response"] = new JObject { ["default_watchlist"] = followed.FirstOrDefault() ?? "", ["watchlists"] = new JArray(followed) }
+            }.ToString();
         }
     }
 }
