@@ -62,6 +62,7 @@ namespace Common
 		UserName = Registered,
 		ProfessionalTrial = 1024,
 		CorporateTrial = 2048,
-		Personal_With_Trading = 4096
+		// A personal subscription (the watchlists' limits name it): this version's subscribed login.
+		Personal_With_Trading = Subscribed
 	}
 }

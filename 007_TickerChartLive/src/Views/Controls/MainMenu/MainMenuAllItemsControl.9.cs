@@ -308,10 +308,8 @@ namespace TickerChartLive.Views.Controls.MainMenu
         private void MarketSelect_Activated(object sender, System.EventArgs e)
         {
             Common.UnAuthorizedFeatureReason reason;
-            // Substring(13) drops a fixed 13-character prefix from the sender's string form before
-            // comparing it with the translated caption. It throws if that string is shorter than
-            // 13 characters. The throw happens before the try block, so it is not logged.
-            if (Common.ConversionUtils.ToString(sender).Substring(13) == TcTextTranslation.ArabizingFormText("NEW WATCH LIST...", 23))
+            // The item's own text is compared with the translated caption.
+            if (((GenericMenuItem)sender).ItemText == TcTextTranslation.ArabizingFormText("NEW WATCH LIST...", 23))
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.AddWatch_NewMarketWatchList);
             else
                 Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.MarketWatchList_NewDock);
