@@ -8,9 +8,8 @@ using Common;
 namespace FenvoVo.CustomControls
 {
     /// <summary>
-    /// Image followed by text, drawn by hand and mirrored for right-to-left layouts. ButtonImage
-    /// has to be set before the first paint, because its size is read even when no hover image is
-    /// used.
+    /// Image followed by text, drawn by hand and mirrored for right-to-left layouts. A button
+    /// without a ButtonImage (the watchlist editors' text buttons) draws its text alone.
     /// </summary>
     public class CustomTextButton : UserControl, IPainter
     {
@@ -290,7 +289,8 @@ namespace FenvoVo.CustomControls
                 int textWidth = (int)Math.Ceiling((double)e.Graphics.MeasureString(this.ButtonText, this.GetButtonFont()).Width);
                 // The image is centred vertically and placed XPadding pixels from the leading
                 // edge.
-                Rectangle rect = new Rectangle(this.XPadding, (this.ClientRectangle.Height / 2) - (this.ButtonImage.Height / 2), this.ButtonImage.Width, this.ButtonImage.Height);
+                Size imageSize = this.ButtonImage == null ? Size.Empty : this.ButtonImage.Size;
+                Rectangle rect = new Rectangle(this.XPadding, (this.ClientRectangle.Height / 2) - (imageSize.Height / 2), imageSize.Width, imageSize.Height);
                 // The text starts 4 pixels after the image and fills the full height, and the
                 // string format centres it vertically.
                 Rectangle textRect = new Rectangle(rect.Right + 4, 1, textWidth, this.ClientRectangle.Height);

@@ -43,6 +43,11 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("Code", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Code", TcTextTranslation.ArabizingFormText("Code"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 70));
 			_AvailableColumns.Add("Description", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Description", TcTextTranslation.ArabizingFormText("Description"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			_AvailableColumns.Add("Sector", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Sector", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			// The company grids of the watchlist editors (WatchlistContainerControl, EditWatchlistCompaniesDialog),
+			// also read for the name column of the market trades and technical signals screens.
+			_AvailableColumns.Add("Name", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			_AvailableColumns.Add("CategoryName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "CategoryName", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			_AvailableColumns.Add("SectorName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "SectorName", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			// The chart's company summary bar: the quote fields it shows (FieldNames), read by their keys
 			// for their captions (its percent change is the market watch's PercentChange below).
 			_AvailableColumns.Add("LastTradePrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTradePrice", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));

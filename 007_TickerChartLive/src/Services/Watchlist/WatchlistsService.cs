@@ -128,7 +128,7 @@ namespace TickerChartLive.Services.Watchlist
                     exportedFilePath = FilesPaths.UserDeskTopPath;
                 }
 
-                string filter = String.Format("ملف قائمة عرض (*.{0})|*.{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
+                string filter = String.Format("ملف قائمة عرض (*{0})|*{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
                 if (!FileUtils.TrySaveFileUsingSaveFileDialog(parent, watchlistInfo.Name, exportedFilePath, filter, out exportedFilePath))
                 {
                     return false;
@@ -173,7 +173,7 @@ namespace TickerChartLive.Services.Watchlist
             string singlewatchlistFilePath = "";
 
             string watchlistTitle = TcTextTranslation.ArabizingFormText("WatchListPathTitle", 113);
-            string filter = String.Format("ملف قائمة عرض (*.{0})|*.{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
+            string filter = String.Format("ملف قائمة عرض (*{0})|*{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
             string currentDirectory = AppConfiguration.GetInstance.SingleWatchlistSaveDir;
             if (!FileUtils.TryOpenFileUsingOpenFileDialog(parentForm, watchlistTitle, currentDirectory, filter, out singlewatchlistFilePath))
             {

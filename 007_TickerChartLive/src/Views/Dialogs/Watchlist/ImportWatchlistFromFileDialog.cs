@@ -391,9 +391,9 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             if (!File.Exists(filePath)) return;
 
             string fileExtension = Path.GetExtension(filePath);
-            // The extension comparison is case-sensitive: ".ext" is matched, but an upper-case
+            // The extension (it starts with its dot) is compared case-sensitively: an upper-case
             // variant goes to the user-text path.
-            if (fileExtension == string.Format("{0}{1}", ".", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION))
+            if (fileExtension == FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION)
                 ImportTickerChartLiveWatchlistFile(filePath);
             else
                 ImportUserFile(filePath);
@@ -882,9 +882,9 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
 
             var title = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Import Watchlist", 113);
             var startupDirectory = FilesPaths.UserDeskTopPath;
-            // The filter shows only the program's own watchlist extension; the "{0}|{0}" format
+            // The filter shows only the program's own watchlist extension; the "*{0}|*{0}" format
             // uses it as both the label and the pattern.
-            var extensions = string.Format("{0}|{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
+            var extensions = string.Format("*{0}|*{0}", FilesPaths.SINGLE_LIVE_WATCHLIST_EXTENSION);
             if (!Common.FileUtils.TryOpenFileUsingOpenFileDialog(this, title, startupDirectory, extensions, out filePath))
                 return;
 

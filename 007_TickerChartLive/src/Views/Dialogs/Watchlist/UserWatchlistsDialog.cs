@@ -171,7 +171,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             this._btnExport.Click += this.BtnExport_Click;
 
             // watchlistsDetails
-            this._watchlistsDetails.Location = new System.Drawing.Point(this._btnAddWatchlist.Right + 5, this._btnAddWatchlist.Top);
+            this._watchlistsDetails.Location = new System.Drawing.Point(this._treeAvailableWatchlists.Right + 5, this._btnAddWatchlist.Top);
             this._watchlistsDetails.BackColor = Color.Transparent;
 
             // btnCancel
