@@ -29,11 +29,12 @@ namespace TickerChartLive.Loaders.Filter
                 // dereferenced.
                 string id = ConversionUtils.ToString(items[i]["id"]);
                 string title = ConversionUtils.ToString(items[i]["title"]);
+                // The sorting equation of a plain column is its key, which the filter dialog
+                // selects the sorting column by.
                 string sortingEquation = ConversionUtils.ToString(items[i]["sortingEquation"]);
-                string equation = ConversionUtils.ToString(items[i]["equation"]);
-                // Filters are keyed by id, so a repeated id keeps the last item; sorting column
-                // fields are not read.
-                result[id] = new UploadedFilterInfo(id, equation, title, sortingEquation);
+                // Filters are keyed by id, so a repeated id keeps the last item; the answer
+                // carries no upload date (an upload made here stamps its own).
+                result[id] = new UploadedFilterInfo(id, title, sortingEquation, "");
              }
             return result;
         }

@@ -1840,7 +1840,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 				}
 
 				// all replacement are finished
-				condition = string.Join("|", tmpCondSplit);
+				condition = string.Join("", tmpCondSplit);
 
 				return TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.IsValidFormula(condition);
 			}
