@@ -281,8 +281,9 @@ namespace TickerChartLive.Services.Filter
         }
 
         /// <summary>
-        /// The formula's result for the values given; a result that is not a condition (or an
-        /// evaluation error) counts as false.
+        /// The formula's result for the values given. The filter dialog joins its conditions with
+        /// '&amp;' and '|', which NCalc evaluates bitwise to 1 or 0: a number counts as met when it is
+        /// not 0; any other result (or an evaluation error) counts as false.
         /// </summary>
         public bool CalculateFormula()
         {
@@ -293,7 +294,7 @@ namespace TickerChartLive.Services.Filter
                     expression.Parameters[variable] = values[variable];
                 }
                 object result = expression.Evaluate();
-                return result is bool && (bool)result;
+                return result is bool ? (bool)result : Convert.ToDouble(result) != 0;
             }
             catch (Exception)
             {
