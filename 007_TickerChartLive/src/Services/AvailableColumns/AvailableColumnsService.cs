@@ -48,6 +48,9 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("Name", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			_AvailableColumns.Add("CategoryName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "CategoryName", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			_AvailableColumns.Add("SectorName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "SectorName", TcTextTranslation.ArabizingFormText("Sector"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			// The market financial report's indicator grids: the company and its value (QuoteRealTimeColumnKeys).
+			_AvailableColumns.Add("Navigation_CompanyName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Navigation_CompanyName", TcTextTranslation.ArabizingFormText("Company"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
+			_AvailableColumns.Add("FinancialReport_Value", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "FinancialReport_Value", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>(), 80));
 			// The chart's company summary bar: the quote fields it shows (FieldNames), read by their keys
 			// for their captions (its percent change is the market watch's PercentChange below).
 			_AvailableColumns.Add("LastTradePrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTradePrice", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));
