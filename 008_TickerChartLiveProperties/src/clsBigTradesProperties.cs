@@ -26,7 +26,8 @@ namespace TickerChartLive_Properties
         /// Default column order for a new window; a saved list replaces the whole array rather than
         /// merging with it.
         /// </summary>
-        private string[] _visibleColumns = new string[] { "Symbol", "Price", "Change", "Change%", "Quantity", "ValueTraded", "Bid", "BidQuantity", "Ask", "AskQuantity", "TotalBuy", "TotalSell", "Balance" };
+        // The keys of the big trades grid's columns that its InitGrid does not hide (KeysAQ).
+        private string[] _visibleColumns = new string[] { "time", "Name", "LastVolume", "last", "LastValue", "SPLIT", "UpDownSymbol" };
         private bool _usefilters = false;
         private double _ValueValue = 0;
         private double _ToValueValue = 0;

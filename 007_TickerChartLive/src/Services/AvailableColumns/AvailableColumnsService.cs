@@ -124,11 +124,11 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("ChangeSinceTheOpen", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ChangeSinceTheOpen", TcTextTranslation.ArabizingFormText("Change since the open"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, preOpen, 90, ColumnColor.PriceColor));
 			_AvailableColumns.Add("TotalBuyTradesValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "TotalBuyTradesValue", TcTextTranslation.ArabizingFormText("Buy Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, preOpen, 90));
 			_AvailableColumns.Add("TotalSaleTradesValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "TotalSaleTradesValue", TcTextTranslation.ArabizingFormText("Sell Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, preOpen, 90));
-			// The market movers' grid (MarketReports_VisibleColumns.GetAllColumns; its Symbol, Name,
-			// Volume, Value and Change stand above).
+			// The market movers' grid (MarketReports_VisibleColumns.GetAllColumns, its keys in
+			// MarketReportColumns; its Symbol, Name, LastPrice, ChangePercent, Volume and Value stand
+			// above).
 			var movers = new List<ColumnOwner>();
-			_AvailableColumns.Add("LastTrade", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrade", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, movers, 70, ColumnColor.PriceColor));
-			_AvailableColumns.Add("PercentChanged", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "PercentChanged", TcTextTranslation.ArabizingFormText("% Change"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, movers, 70, ColumnColor.PriceColor));
+			_AvailableColumns.Add("ChangePoint", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ChangePoint", TcTextTranslation.ArabizingFormText("Change"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, movers, 70, ColumnColor.PriceColor));
 			_AvailableColumns.Add("Trades", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Trades", TcTextTranslation.ArabizingFormText("Trades"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, movers, 70));
 			// The technical signals' grid (TechnicalSignalsScreen.InitGrid; its Symbol and Name stand
 			// above): the signal's mark, time, signal and chart.

@@ -50,12 +50,12 @@ namespace TickerChartLive.Services.MarketReports
             return new string[] { 
                     "Symbol", 
                     "Name", 
-                    "LastTrade", 
+                    "LastPrice", 
                     "Volume", 
-                    "PercentChanged", 
+                    "ChangePercent", 
                     "Value", 
                     "Trades",  
-                    "Change" 
+                    "ChangePoint" 
             };
         }
 
@@ -71,9 +71,9 @@ namespace TickerChartLive.Services.MarketReports
                     {
                         "Symbol", 
                         "Name", 
-                        "LastTrade", 
+                        "LastPrice", 
                         "Volume", 
-                        "PercentChanged"
+                        "ChangePercent"
                     };
 
                 case TickerChartLive_Properties.MarketReport_Type.HaveBestVolume:
@@ -81,9 +81,9 @@ namespace TickerChartLive.Services.MarketReports
                     { 
                         "Symbol", 
                         "Name", 
-                        "LastTrade", 
+                        "LastPrice", 
                         "Volume", 
-                        "PercentChanged"
+                        "ChangePercent"
                     };
 
 
@@ -92,7 +92,7 @@ namespace TickerChartLive.Services.MarketReports
                     { 
                         "Symbol", 
                         "Name", 
-                        "LastTrade",
+                        "LastPrice",
                         "Value"
                     };
 
@@ -101,7 +101,7 @@ namespace TickerChartLive.Services.MarketReports
                     { 
                         "Symbol", 
                         "Name", 
-                        "LastTrade",
+                        "LastPrice",
                         "Trades"
                     };
 
@@ -110,8 +110,8 @@ namespace TickerChartLive.Services.MarketReports
                     { 
                         "Symbol", 
                         "Name", 
-                        "LastTrade", 
-                        "Change" 
+                        "LastPrice", 
+                        "ChangePoint" 
                     };
 
                 case TickerChartLive_Properties.MarketReport_Type.HaveMostDecreasingPercent:
@@ -119,9 +119,9 @@ namespace TickerChartLive.Services.MarketReports
                     { 
                         "Symbol", 
                         "Name", 
-                        "LastTrade", 
+                        "LastPrice", 
                         "Volume", 
-                        "PercentChanged"
+                        "ChangePercent"
                     };
             }
 

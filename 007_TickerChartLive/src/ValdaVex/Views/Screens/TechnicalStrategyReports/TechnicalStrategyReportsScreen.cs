@@ -522,10 +522,12 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			row.Key = "NewRow";
 
 			row.CustomDrawFlags = EvteRio.Windows.iGridLib.iGCustomDrawFlags.Background;
-			row.Cells["#"].Value = TcTextTranslation.ArabizingFormText("Add_New_Company",24);
+			// The grid's first column (InitGrid) takes the placeholder's text; the other version's
+			// grid named it "#", which this grid has not.
+			row.Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Last_LST].Value = TcTextTranslation.ArabizingFormText("Add_New_Company",24);
 
 			// Notifies the sorter of the new cell value before the row is marked unsortable.
-			TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(row.Cells["#"],null);
+			TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(row.Cells[TickerChartLive_Properties.clsCommon.ConstsColumnKeys.Last_LST],null);
 			row.Sortable = false;
 		}
 
