@@ -146,6 +146,16 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("LASTVALUE", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LASTVALUE", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, companyTrades, 90));
 			_AvailableColumns.Add("DOWN_UP", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "DOWN_UP", string.Empty, ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, companyTrades, 30));
 			_AvailableColumns.Add("ODDLOT", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ODDLOT", TcTextTranslation.ArabizingFormText("State"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, companyTrades, 80));
+			// The market depth by order's grid (MarketDepthByOrderScreen.InitGrid lists its owner's
+			// columns; side by side the bid's two and the ask's two in this order, vertically N and V).
+			var depthByOrder = new List<ColumnOwner>() { ColumnOwner.MarketDepthByOrder };
+			foreach (string key in new[] { "Bid Orders Count", "Bid Orders Volume", "Ask Orders Volume", "Ask Orders Count", "N", "V" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.EndsWith("Count") || key == "N" ? "Count" : "Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, depthByOrder, 90));
+			// The market depth by price's grid (MarketDepthByPriceScreen.InitGrid: side by side the bid's
+			// number, volume and price, then the ask's price, volume and number; vertically three).
+			var depthByPrice = new List<ColumnOwner>() { ColumnOwner.MarketDepthByPrice };
+			foreach (string key in new[] { "col_bidNumber", "col_bidVol", "col_bidPrice", "col_askPrice", "col_sellVol", "col_askNumber", "col_number", "col_price", "col_vol" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.EndsWith("Price") || key == "col_price" ? "Price" : key.EndsWith("Vol") || key == "col_vol" ? "Volume" : "Count"), ColumnValueType.NumberValue, key.EndsWith("Price") || key == "col_price" ? ColumnValueFormat.PriceValue : ColumnValueFormat.IntegerValue, depthByPrice, 90));
 		}
 	}
 }

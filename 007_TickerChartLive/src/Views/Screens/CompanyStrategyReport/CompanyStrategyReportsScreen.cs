@@ -737,8 +737,10 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
         {
             var row_bottom = grid.Rows.Add();
             row_bottom.Key = "bottom";
-            row_bottom.Cells["column_caption"].Value = TcTextTranslation.ArabizingFormText("Strategy", 14);
-            row_bottom.Cells["column_Value"].Value = TcTextTranslation.ArabizingFormText("Counter", 15);
+            // The caption and counter go in the first two cells by position, as the cells below are
+            // found: the moving averages' grid names its columns column_caption1, column_Value1 ...
+            row_bottom.Cells[0].Value = TcTextTranslation.ArabizingFormText("Strategy", 14);
+            row_bottom.Cells[1].Value = TcTextTranslation.ArabizingFormText("Counter", 15);
 
             // The summation row cells are keyed by grid name instead of a column key, so they
             // can't clash with report columns. Cell 1 is the value cell and cell 3 is the summary
@@ -836,14 +838,14 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
                                 row.Key = columnKey;
                                 cell = grid.Cells[row.Index, 1];
                                 row.Cells["column_caption"].Value = colInfo.Caption;
-                                row.Cells["column_Status"].AuxValue2 = columnKey;
+                                row.Cells["column_Value"].AuxValue2 = columnKey;
                             }
                             else
                             {
                                 row = grid.Rows[index - 4];
                                 cell = grid.Cells[row.Index, 3];
                                 row.Cells["column_caption2"].Value = colInfo.Caption;
-                                row.Cells["column_Status2"].AuxValue2 = columnKey;
+                                row.Cells["column_Value2"].AuxValue2 = columnKey;
                             }
 
                             break;
@@ -855,14 +857,14 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
                                 row.Key = columnKey;
                                 cell = grid.Cells[row.Index, 1];
                                 row.Cells["column_caption"].Value = colInfo.Caption;
-                                row.Cells["column_Value"].AuxValue2 = columnKey;
+                                row.Cells["column_Status"].AuxValue2 = columnKey;
                             }
                             else
                             {
                                 row = grid.Rows[index - 6];
                                 cell = grid.Cells[row.Index, 3];
                                 row.Cells["column_caption2"].Value = colInfo.Caption;
-                                row.Cells["column_Value2"].AuxValue2 = columnKey;
+                                row.Cells["column_Status2"].AuxValue2 = columnKey;
                             }
 
                             break;
