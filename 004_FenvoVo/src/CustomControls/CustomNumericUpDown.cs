@@ -459,8 +459,11 @@ namespace FenvoVo.CustomControls
                 this.AutoSize = false;
 
                 // Removes the first child so the base class's own arrow buttons are neither shown
-                // nor hit-tested; Controls[0] is then the text box used below.
+                // nor hit-tested; Controls[0] is then the text box used below. Its width is set by
+                // OnTextBoxResize alone: docked to fill (Mono's base lays it out so), the layout
+                // and OnTextBoxResize would set it in turn without end.
                 this.Controls.RemoveAt(0);
+                this.Controls[0].Dock = DockStyle.None;
 
                 timer1 = new System.Windows.Forms.Timer();
                 timer1.Tick += new EventHandler(Timer_Tick);

@@ -82,26 +82,26 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         {
             _TradingMarkets.Clear();
 
-            cls_CurrencyInfo USDollarCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.USDollar, TextTranslation.TcTextTranslation.ArabizingFormText("US Dollar", 24), TextTranslation.TcTextTranslation.ArabizingFormText("USD", 6), "USD");
+            cls_CurrencyInfo USDollarCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.USDollar, TextTranslation.TcTextTranslation.ArabizingFormText("US Dollar", 24), TextTranslation.TcTextTranslation.ArabizingFormText("USD", 6), "Ameritrade");
             cls_TradingMarket USmarket = new cls_TradingMarket("Ameritrade", TextTranslation.TcTextTranslation.ArabizingFormText("US Market", 34), USDollarCurrency);
             _TradingMarkets.Add(USmarket);
 
-            cls_CurrencyInfo SaudiArabiaRiyalCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.ArabiaRiyal, TextTranslation.TcTextTranslation.ArabizingFormText("Saudi Arabia Riyal", 28), TextTranslation.TcTextTranslation.ArabizingFormText("SR", 97), "SR");
+            cls_CurrencyInfo SaudiArabiaRiyalCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.ArabiaRiyal, TextTranslation.TcTextTranslation.ArabizingFormText("Saudi Arabia Riyal", 28), TextTranslation.TcTextTranslation.ArabizingFormText("SR", 97), "TDWL");
             _TradingMarkets.Add(new cls_TradingMarket("TDWL", TextTranslation.TcTextTranslation.ArabizingFormText("Tadawul", 33), SaudiArabiaRiyalCurrency));
 
-            cls_CurrencyInfo EuroCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.Euro, TextTranslation.TcTextTranslation.ArabizingFormText("Euro", 27), TextTranslation.TcTextTranslation.ArabizingFormText("€", 101), "€");
+            cls_CurrencyInfo EuroCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.Euro, TextTranslation.TcTextTranslation.ArabizingFormText("Euro", 27), TextTranslation.TcTextTranslation.ArabizingFormText("€", 101), "EURONEXT");
             _TradingMarkets.Add(new cls_TradingMarket("EURONEXT", TextTranslation.TcTextTranslation.ArabizingFormText("EURONEXT", 36), EuroCurrency));
 
-            cls_CurrencyInfo UKPoundCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.Pound, TextTranslation.TcTextTranslation.ArabizingFormText("UK Pound", 26), TextTranslation.TcTextTranslation.ArabizingFormText("£", 99), "£");
+            cls_CurrencyInfo UKPoundCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.Pound, TextTranslation.TcTextTranslation.ArabizingFormText("UK Pound", 26), TextTranslation.TcTextTranslation.ArabizingFormText("£", 99), "LSE");
             _TradingMarkets.Add(new cls_TradingMarket("LSE", TextTranslation.TcTextTranslation.ArabizingFormText("London Stock Exchange", 37), UKPoundCurrency));
 
-            cls_CurrencyInfo QatarRialCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.QatarRial, TextTranslation.TcTextTranslation.ArabizingFormText("Qatar Rial", 29), TextTranslation.TcTextTranslation.ArabizingFormText("QRD", 100), "QRD");
+            cls_CurrencyInfo QatarRialCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.QatarRial, TextTranslation.TcTextTranslation.ArabizingFormText("Qatar Rial", 29), TextTranslation.TcTextTranslation.ArabizingFormText("QRD", 100), "DSM");
             _TradingMarkets.Add(new cls_TradingMarket("DSM", TextTranslation.TcTextTranslation.ArabizingFormText("Qatar - Doha Stock Market", 38), QatarRialCurrency));
 
-            cls_CurrencyInfo EmirateDirhamCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.UAEDirham, TextTranslation.TcTextTranslation.ArabizingFormText("Emirate Dirham", 25), TextTranslation.TcTextTranslation.ArabizingFormText("DHS", 98), "DHS");
+            cls_CurrencyInfo EmirateDirhamCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.UAEDirham, TextTranslation.TcTextTranslation.ArabizingFormText("Emirate Dirham", 25), TextTranslation.TcTextTranslation.ArabizingFormText("DHS", 98), "DFM");
             _TradingMarkets.Add(new cls_TradingMarket("DFM", TextTranslation.TcTextTranslation.ArabizingFormText("Dubai Financial Market", 35), EmirateDirhamCurrency));
 
-            cls_CurrencyInfo EgyptianPoundCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.EgyptianPound, TextTranslation.TcTextTranslation.ArabizingFormText("Egyptian Pound", 52), TextTranslation.TcTextTranslation.ArabizingFormText("EGP", 116), "EGP");
+            cls_CurrencyInfo EgyptianPoundCurrency = new cls_CurrencyInfo(PaperTradingCurrencyType.EgyptianPound, TextTranslation.TcTextTranslation.ArabizingFormText("Egyptian Pound", 52), TextTranslation.TcTextTranslation.ArabizingFormText("EGP", 116), "EGX");
             _TradingMarkets.Add(new cls_TradingMarket("EGX", TextTranslation.TcTextTranslation.ArabizingFormText("Egyptian Exchange (EGX)", 51), EgyptianPoundCurrency));
         }
         /// <summary>
@@ -438,6 +438,9 @@ namespace TickerChartLive.Services.Trading.PaperTrading
 
             MDI.Instance.ToolsToolBar.UpdateItemsVisibililtyState(false);
 
+            // The server's sign-out request, sent off the UI thread with the token being dropped.
+            string token = this._AuthorizationToken;
+            new MethodInvoker(delegate { new DataRequest { RequestData = SignOutHttpRequest, Parameters = { { "AuthToken", token } } }.Perform(); }).BeginInvoke(null, null);
             this._AuthorizationToken = null;
             ApplicationStateService.Instance.ApplicationProperties.PaperTradingInfo.ConnectWithBroker = false;
             ClosePaperTradingOpenedScreen();
