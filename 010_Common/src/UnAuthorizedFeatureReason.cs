@@ -16,6 +16,8 @@ namespace Common
 		EntitlementUpgradeNeededRegular,
 		NOT_SUPPORT_FEATURE,
 		UN_AUTHORIZED_TIME_OUT,
-		EXCHANGE_NOT_SUPPORTED
+		// The name the messages (FeatureReleatedMessages) give the refusal of a market without
+		// real-time data.
+		EXCHANGE_NOT_SUPPORTED = FeatureIsNotSupportedWithinDelayedMarket
 	}
 }

@@ -86,13 +86,34 @@ namespace TickerChartLive.Views.Screens.Trading
             this.mGrid.Rows.Clear();
         }
 
-        protected void AddOrderRow(string symbol, int quantity, object price, object status)
+        /// <summary>The row keeps its order (Tag), which the order actions are given.</summary>
+        protected void AddOrderRow(string symbol, int quantity, object price, object status, object order = null)
         {
             iGRow row = this.mGrid.Rows.Add();
             row.Cells[COLUMN_KEY_SYMBOL].Value = symbol;
             row.Cells[COLUMN_KEY_QUANTITY].Value = quantity;
             row.Cells[COLUMN_KEY_PRICE].Value = price;
             row.Cells[COLUMN_KEY_STATUS].Value = status == null ? null : status.ToString();
+            row.Tag = order;
+        }
+
+        /// <summary>
+        /// Adds an action on the order of the row clicked to the rows' context menu (shown on a row
+        /// that holds an order); a double-click on such a row runs the first action added.
+        /// </summary>
+        protected void AddOrderAction(string text, Action<object> action)
+        {
+            if (this.mGrid.ContextMenuStrip == null)
+            {
+                this.mGrid.ContextMenuStrip = new ContextMenuStrip();
+                this.mGrid.ContextMenuStrip.Opening += (sender, e) => e.Cancel = this.mGrid.CurRow == null || this.mGrid.CurRow.Tag == null;
+                this.mGrid.CellDoubleClick += (sender, e) =>
+                {
+                    if (this.mGrid.Rows[e.RowIndex].Tag != null)
+                        this.mGrid.ContextMenuStrip.Items[0].PerformClick();
+                };
+            }
+            this.mGrid.ContextMenuStrip.Items.Add(text, null, (sender, e) => action(this.mGrid.CurRow.Tag));
         }
         #endregion
     }

@@ -45,7 +45,6 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
         public PaperTradingOrderDetailsDialog(string accountID, cls_PaperTradingOrderInfo orderInfo)
         {
-            LanguageSwitcher.LanguageSwitcher.UpdateForms(this);
 
             _AccountId = accountID;
             _PaperTradingOrderInfo = orderInfo;
