@@ -1,0 +1,343 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Trading.PaperTrading;
+using TickerChartLive.Views.Dialogs.Trading.PaperTrading;
+using TickerChartLive.Views.Screens.Trading.PaperTrading;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // Paper trading through PaperTradingService and its dialogs and screens, against the stand-in's
+    // paper trading server (stubs/SignInServer/PaperTradingHandlers.cs), signed in as demo.
+    public class PaperTradingTests
+    {
+        static PaperTradingService Paper { get { return PaperTradingService.Instance; } }
+
+        // The program's login on the stand-in, as a subscribed Live user, with the main form made on
+        // this test's thread (the service shows its dialogs and refreshes its screens through it).
+        static void SignIn()
+        {
+            StandIn.SignIn();
+            if (ObtaRia.Main.CurrentTheme == null)
+                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            TcAppSharedMethods.MainForm = new Form();
+            Assert.NotEqual(IntPtr.Zero, TcAppSharedMethods.MainForm.Handle);
+        }
+
+        // Runs `act` while `drive` is handed, every 50 ms on this thread, each form the program shows.
+        static void Driving(Action act, Action<Form> drive)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) drive(form); };
+                timer.Start();
+                act();
+            }
+        }
+
+        static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T;
+                if (found != null && (match == null || match(found)))
+                    return found;
+                found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // A paper trading session on a fresh service: a request made before the session signs in
+        // first (the service's rule); with no account, the create-account dialog is filled by `fill`,
+        // then Create and, once the account is made, Finish.
+        static void Connect(Action<PaperTradingCreateAccountDialog> fill = null)
+        {
+            Paper.Dispose();
+            Driving(() => Paper.DeleteOrder("", ""), form =>
+            {
+                var dialog = form as PaperTradingCreateAccountDialog;
+                if (dialog == null || !dialog.Visible)
+                    return;
+                var create = Find<Button>(dialog, b => b.Left == 250);
+                if (create.Visible && create.Enabled)
+                {
+                    Find<FenvoVo.CustomControls.CustomTextBox>(dialog, t => t.Name == "txtAccountName").Text = "Paper Test";
+                    if (fill != null)
+                        fill(dialog);
+                    create.PerformClick();
+                }
+                else if (!create.Visible)
+                    Find<Button>(dialog, b => b.Left == 330 && b.Visible).PerformClick();
+            });
+            Assert.True(Paper.IsLoggedIn());
+        }
+
+        // The test's own market data: the markets list with the stand-in's SMP (delayed) and TDWL,
+        // paper trading's riyal market (real-time unless told otherwise), and two TDWL companies,
+        // loaded by the program's market loaders from a listener on this machine.
+        static void RealTimeMarket(string feed = "real-time")
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string root = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
+            string markets = File.ReadAllText(Path.Combine(data, "MarketsData.json")).Replace("\"markets\": [", "\"markets\": [ { \"market_id\": \"102\", \"abb\": \"TDWL\", \"name\": \"Riyal Market\", "
+                + "\"short_name\": \"Riyal\", \"a_name\": \"Riyal Market\", \"short_a_name\": \"Riyal\", \"data_feed\": { \"streamer\": \"" + feed + "\" }, "
+                + "\"time_sheet\": { \"start\": \"2000-01-01T10:00:00\", \"end\": \"2000-01-01T15:00:00\" } },");
+            string companies = File.ReadAllText(Path.Combine(data, "CompaniesAndCategoriesData.json")).Replace("\"Categories\": [", "\"Categories\": [ { \"ID\": \"9\", \"Abrv\": \"TDWL\", \"tAbrv\": \"Banks\", \"AName\": \"Banks\" },")
+                .Replace("\"DataFormatted\": {", "\"DataFormatted\": { \"91\": [ \"1010\", \"TDWL\", \"F\", \"9\", \"Riyal Bank\", \"Riyal Bank\", \"\", \"\" ], \"92\": [ \"2010\", \"TDWL\", \"F\", \"9\", \"Riyal Industries\", \"Riyal Industries\", \"\", \"\" ],");
+            using (var http = new HttpListener())
+            {
+                http.Prefixes.Add(root);
+                http.Start();
+                new Thread(() =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        var context = http.GetContext();
+                        byte[] body = System.Text.Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.Contains("Markets") ? markets : companies);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }) { IsBackground = true }.Start();
+                AppConfiguration.GetInstance.Links.MarketsDataUrl = root + "Own.dll/MarketsData";
+                AppConfiguration.GetInstance.Links.CompaniesAndCategoriesDataUrl = root + "Own.dll/Companies";
+                Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+                Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            }
+        }
+
+        // A riyal account (market TDWL) with the given capital, made the last used one.
+        static string RiyalAccount(double capital)
+        {
+            var account = new cls_PaperTradingAccountInfo { Name = "Riyal Test", Capital = capital, Commission = 0.001, Currency = "ArabiaRiyal" };
+            var added = Paper.AddTradingAccount(account);
+            Assert.True(added.IsSuccess);
+            string id = (string)added.Result;
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+            TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.PaperTradingInfo.LastUsedAccountID = id;
+            return id;
+        }
+
+        // The account's order of the given ID.
+        static cls_PaperTradingOrderInfo Get(string account, string id)
+        {
+            return Paper.Accounts.GetSortedOrders(account).Single(o => o.ID == id);
+        }
+
+        static cls_PaperTradingOrderInfo Order(PaperTradingOrderSide side, string symbol, double price, int quantity)
+        {
+            cls_PaperTradingOrderInfo order = Paper.CreateNewOrder(side, symbol, quantity);
+            order.Price = price;
+            return order;
+        }
+
+        // The first connect finds no account, so the create-account dialog asks for one: a capital
+        // typed as text (or left empty) is not taken, the box keeps its value, and the account is
+        // made with it, in the market of its currency (US dollars: the US market).
+        [Fact]
+        public void FirstConnectCreatesTheAccountInTheDialogWhichRefusesAWrongCapital()
+        {
+            SignIn();
+            Connect();
+            foreach (cls_PaperTradingAccountInfo account in Paper.Accounts.ListAccounts.Cast<cls_PaperTradingAccountInfo>().ToList())
+                Assert.True(Paper.DeleteAccount(account.ID).IsSuccess);
+
+            decimal kept = 0;
+            Connect(dialog =>
+            {
+                var capital = Find<FenvoVo.CustomControls.CustomNumericUpDown>(dialog, n => n.Name == "numAccountUnits");
+                capital.Controls[0].Text = "";
+                capital.Controls[0].Text = "abc";
+                kept = capital.NumValue;
+            });
+
+            Assert.Equal(100000m, kept);
+            var created = Paper.Accounts.ListAccounts.Cast<cls_PaperTradingAccountInfo>().Single();
+            Assert.Equal("Paper Test", created.Name);
+            Assert.Equal(100000, created.Capital);
+            Assert.Equal(100000, created.PurchasePower);
+            Assert.Equal("Ameritrade", Paper.Accounts.GetAccountMarket(created.ID));
+            Assert.True(created.AlertMethods.Application_Method.ShowPopUp, "the dialog turns the account's pop-ups on");
+            var deposit = Paper.Accounts.GetSortedTransactions(created.ID).Single();
+            Assert.Equal(100000, deposit.TransactionValue);
+        }
+
+        // On a market with real-time data: an order at or better than the company's last price
+        // (25.40) fills there, into a position, and the cash pays its value and commission; one below
+        // stays open and holds its value of the purchase power; a sell needs the free quantity.
+        [Fact]
+        public void OrdersAtOrBetterThanTheLastPriceFillOthersStayOpen()
+        {
+            SignIn();
+            RealTimeMarket();
+            Connect();
+            string account = RiyalAccount(10000);
+            Assert.Equal("TDWL", Paper.AuthorizedMarketAbrv);
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, Paper.AuthorizedMarketAbrv));
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, "SMP"));
+            Assert.True(Paper.IsCompanyIsAllowedToTrade("1010.TDWL"));
+            Assert.False(Paper.IsCompanyIsAllowedToTrade("1010.SMP"));
+
+            string filled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "1010.TDWL", 26, 100)).Result;
+            string open = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).Result;
+            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.SELL, "1010.TDWL", 20, 101)).IsSuccess, "more than the free quantity");
+            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 1000)).IsSuccess, "beyond the purchase power");
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+
+            var position = Paper.Accounts.GetPositionInfoBySymbol(account, "1010.TDWL");
+            Assert.Equal(100, position.Quantity);
+            Assert.Equal(25.40, position.AveragePrice, 6);
+            Assert.Null(Paper.Accounts.GetPositionInfoBySymbol(account, "2010.TDWL"));
+            Assert.Equal(PaperTradingOrderStatus.EXECUTED, Get(account, filled).Status);
+            Assert.Equal(25.40, Get(account, filled).ExecutionPrice.Value, 6);
+            Assert.Equal(PaperTradingOrderStatus.ACTIVE, Get(account, open).Status);
+            var info = Paper.Accounts.GetAccountInfo(account);
+            Assert.Equal(10000 - 2540 * 1.001, info.Capital, 6);
+            Assert.Equal(10000 - 2540 * 1.001 - 400 * 1.001, info.PurchasePower, 6);
+            Assert.Equal(-2540 * 1.001, Paper.Accounts.GetSortedTransactions(account).Last().TransactionValue, 6);
+        }
+
+        // Behind the real-time check, an open order is edited to the last price and fills, another
+        // is cancelled (its purchase power comes back), and the order's details tell its actions.
+        [Fact]
+        public void AnOpenOrderIsEditedIntoAFillAnotherCancelledAndTheDetailsTellTheirActions()
+        {
+            SignIn();
+            RealTimeMarket();
+            Connect();
+            string account = RiyalAccount(10000);
+            string edited = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).Result;
+            string cancelled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 41, 10)).Result;
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+
+            var order = Get(account, edited);
+            order.Price = 42.10;
+            Assert.True(Paper.UpdateOrder(account, order).IsSuccess);
+            Assert.True(Paper.DeleteOrder(account, cancelled).IsSuccess);
+            Assert.False(Paper.DeleteOrder(account, edited).IsSuccess, "a filled order is not cancelled");
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+
+            Assert.Equal(PaperTradingOrderStatus.EXECUTED, Get(account, edited).Status);
+            Assert.Equal(PaperTradingOrderStatus.DELETED, Get(account, cancelled).Status);
+            Assert.Equal(10, Paper.Accounts.GetPositionInfoBySymbol(account, "2010.TDWL").Quantity);
+            var info = Paper.Accounts.GetAccountInfo(account);
+            Assert.Equal(info.Capital, info.PurchasePower, 6);
+            var details = (cls_PaperTradingOrderDetailsInfo)Paper.GetOrderDetails(account, edited).Result;
+            Assert.Equal(new[] { PaperTradingActionType.Created, PaperTradingActionType.Updated, PaperTradingActionType.Matched }, details.OrderActions.Values.Select(a => a.ActionType).ToArray());
+            Assert.Equal(42.10, details.ExecutionPrice.Value, 6);
+        }
+
+        // The account's name, commission, capital (a deposit, a payment to the bank beyond the cash
+        // is refused) and notifications change; a second account is added and one deleted.
+        [Fact]
+        public void AccountSettingsChangeAndASecondAccountIsAddedAndDeleted()
+        {
+            SignIn();
+            Connect();
+            string first = Paper.Accounts.GetFirstAccountID();
+            double capital = Paper.Accounts.GetCapital(first);
+            Assert.True(Paper.UpdateAccountName(first, "Renamed").IsSuccess);
+            Assert.True(Paper.UpdateAccountCommission(first, 0.002).IsSuccess);
+            Assert.True(Paper.UpdateAccountCapital(first, "Deposit", 500, DateTime.Now).IsSuccess);
+            Assert.False(Paper.UpdateAccountCapital(first, "PayBank", capital + 1000, DateTime.Now).IsSuccess);
+            var alerts = new clsAlertMethods { Application_Method = new clsAlertMethodParam_APP { ShowPopUp = false, Alert = 3 }, Email_Method = new clsAlertMethodParam_EMAIL { Email = "demo@example.com" } };
+            Assert.True(Paper.UpdateAccountNotifications(first, alerts).IsSuccess);
+            var second = Paper.AddTradingAccount(new cls_PaperTradingAccountInfo { Name = "Second", Capital = 5000, Commission = 0, Currency = "Euro" });
+            Assert.True(second.IsSuccess);
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+
+            var info = Paper.Accounts.GetAccountInfo(first);
+            Assert.Equal("Renamed", info.Name);
+            Assert.Equal(0.002, info.Commission);
+            Assert.Equal(capital + 500, info.Capital);
+            Assert.False(info.AlertMethods.Application_Method.ShowPopUp);
+            Assert.Equal(3, info.AlertMethods.Application_Method.Alert);
+            Assert.Equal("demo@example.com", info.AlertMethods.Email_Method.Email);
+            Assert.Equal("EURONEXT", Paper.Accounts.GetAccountMarket((string)second.Result));
+
+            Assert.True(Paper.DeleteAccount((string)second.Result).IsSuccess);
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+            Assert.Null(Paper.Accounts.GetAccountInfo((string)second.Result));
+            Assert.NotNull(Paper.Accounts.GetAccountInfo(first));
+        }
+
+        // My Orders lists the account's orders; on a delayed market its Cancel is refused with the
+        // program's own message (nothing reaches the server); behind the real-time check it cancels
+        // through the several-orders dialog, and the screen fills again from the refresh.
+        [Fact]
+        public void MyOrdersCancelsAnOrderOnlyOnAMarketWithRealTimeData()
+        {
+            SignIn();
+            RealTimeMarket();
+            Connect();
+            string account = RiyalAccount(10000);
+            Assert.True(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).IsSuccess);
+            Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+            var screen = PaperTradingMyOrdersScreen.InternalInstance();
+            var grid = Find<EvteRio.Windows.iGridLib.iGrid>(screen);
+            Assert.Equal(1, grid.Rows.Count);
+            grid.SetCurRow(0);
+            ToolStripItem cancel = grid.ContextMenuStrip.Items[2];
+
+            var refusals = new List<Form>();
+            RealTimeMarket("delayed");
+            Driving(() => cancel.PerformClick(), form =>
+            {
+                if (form is TickerChartLive.Views.Controls.Login.UnAuthorizedFeatureDialog && form.Visible && !refusals.Contains(form)) { refusals.Add(form); form.Close(); }
+            });
+            Assert.Single(refusals);
+            Assert.Equal(PaperTradingOrderStatus.ACTIVE, Paper.Accounts.GetSortedOrders(account).Single().Status);
+
+            RealTimeMarket();
+            Driving(() => cancel.PerformClick(), form =>
+            {
+                var ok = form.Visible ? Find<Button>(form, b => b.Enabled && b.Visible) : null;
+                if (form is TickerChartLive.Views.Dialogs.DeleteSeveral.DeleteSeveralDialog && ok != null) ok.PerformClick();
+            });
+            Assert.Equal(PaperTradingOrderStatus.DELETED, Paper.Accounts.GetSortedOrders(account).Single().Status);
+            Assert.Equal(PaperTradingOrderStatus.DELETED.ToString(), grid.Rows[0].Cells[3].Value);
+            screen.Dispose();
+        }
+
+        // The create-account dialog's capital box (a numeric box) settles: its text box keeps the
+        // width the box gives it (under Mono the base docked it to fill, and the layout and the box
+        // set its width in turn without end, which froze the dialog).
+        [Fact]
+        public void ANumericBoxTextBoxKeepsItsWidth()
+        {
+            if (ObtaRia.Main.CurrentTheme == null)
+                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            using (var form = new Form())
+            {
+                var box = new FenvoVo.CustomControls.CustomNumericUpDown { Size = new System.Drawing.Size(160, 26) };
+                form.Controls.Add(box);
+                form.Show();
+                Control text = box.Controls[0].Controls[0];
+                int resized = 0;
+                text.Resize += (s, e) => { if (++resized > 50) throw new InvalidOperationException("the text box's width never settles"); };
+                for (DateTime end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; Thread.Sleep(10))
+                    Application.DoEvents();
+                Assert.InRange(resized, 0, 2);
+                Assert.Equal(136, text.Width);
+            }
+        }
+    }
+}
