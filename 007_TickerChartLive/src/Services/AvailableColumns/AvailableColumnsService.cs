@@ -86,6 +86,14 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("colAlertsValue", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "colAlertsValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Alerts, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("colNewsValue", new AvailableColumnInfo(ColumnCategory.NewsColumn, "colNewsValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Announcements, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("colColumnsWithAccumulatedLossesValue", new AvailableColumnInfo(ColumnCategory.FinancialInformationColumn, "colColumnsWithAccumulatedLossesValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.settings, ColumnFont.AlwaysNumberFont));
+			// The index analysis lists its columns by owner: the company (with its icon), the impact
+			// on the index (its bar), the last price and the year-to-date progress, whose cells it
+			// reads and fills by these keys (its second header row spans the four).
+			var indexAnalysis = new List<ColumnOwner>() { ColumnOwner.IndexAnalysis };
+			_AvailableColumns.Add("Company", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Company", TcTextTranslation.ArabizingFormText("Company"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, indexAnalysis, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
+			_AvailableColumns.Add("indexchange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "indexchange", TcTextTranslation.ArabizingFormText("Index Impact"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 140, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			_AvailableColumns.Add("LastTrading", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrading", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, indexAnalysis, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			_AvailableColumns.Add("ProgressYTDPrcnt", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ProgressYTDPrcnt", TcTextTranslation.ArabizingFormText("YTD %"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 80, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 		}
 	}
 }

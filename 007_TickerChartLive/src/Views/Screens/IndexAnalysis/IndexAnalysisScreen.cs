@@ -1376,11 +1376,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			CustomIGrid1.Header.Rows.Count = 2;
 			CustomIGrid1.Header.Cells[1, 0].SpanCols = 4;
 			CustomIGrid1.Header.Cells[1, 0].TextAlign = iGContentAlignment.MiddleCenter;
+			// An empty form text (the forms' table is keyed by hidden strings) strips nothing;
+			// String.Replace throws on it.
+			string previousEvent = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("الحدث السابق", 188);
 			foreach (iGColHdr cell in CustomIGrid1.Header.Cells)
 			{
-				if (!object.Equals(cell.Value, null))
+				if (!object.Equals(cell.Value, null) && previousEvent != "")
 				{
-					cell.Value = ConversionUtils.ToString(cell.Value).Replace(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("الحدث السابق", 188), "");
+					cell.Value = ConversionUtils.ToString(cell.Value).Replace(previousEvent, "");
 				}
 			}
 			CustomIGrid1.Header.Cells[0, 1].Value = TcTextTranslation.ArabizingFormText("تأثير أداء مكونات السوق", 51);
