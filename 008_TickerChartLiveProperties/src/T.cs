@@ -1958,17 +1958,17 @@ namespace TickerChartLive_Properties
 		NINETY_DAY_SUMMARY,
 		ONE_DAY,
 		Sector,
-		TRADES_NO,
 		TS,
 		TS_TOP_DOWN,
 		TS_TOP_UP,
-		TotalTrades,
-		TotalValues,
-		TotalVolumes,
 		Unknown,
 		Watchlist,
 		Yearly,
-		TRADE_SUMMARY = Trades
+		TRADE_SUMMARY = Trades,
+		TRADES_NO = Trades,
+		TotalTrades = Trades,
+		TotalVolumes = Volume,
+		TotalValues = Value
 	}
 
 	public enum HistoricalLiquidity_Interval

@@ -94,6 +94,11 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("indexchange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "indexchange", TcTextTranslation.ArabizingFormText("Index Impact"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 140, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("LastTrading", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrading", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, indexAnalysis, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("ProgressYTDPrcnt", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ProgressYTDPrcnt", TcTextTranslation.ArabizingFormText("YTD %"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 80, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			// The trades summary creates its columns by key (CompanyTradeSummaryVisibleColumns, which
+			// gives their captions) and reads their caption, width and font; "Last" stands above.
+			foreach (string key in TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetAllColumns())
+				if (!_AvailableColumns.Contains(key))
+					_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetColumnCaption(key), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
 		}
 	}
 }

@@ -1,8 +1,7 @@
 namespace TickerChartLive.Services.TimeAndSale
 {
     /// <summary>
-    /// The streaming topics' types: a time and sales topic is this type, a dollar sign, then the
-    /// symbol.
+    /// The streaming topics' types: a time and sales topic is this type, a dot, then the symbol.
     /// </summary>
     public static class QuoteStreamingTopic
     {

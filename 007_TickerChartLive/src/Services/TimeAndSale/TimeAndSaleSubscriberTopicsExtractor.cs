@@ -23,8 +23,9 @@ namespace TickerChartLive.Services.TimeAndSale
                 Common.Market.CompanyRowInfo symbolInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
                 if (symbolInfo != null && symbolInfo.Market.Abrv != "INDEX" && symbolInfo.IsIndex != "1")
                 {
-                    // Topic is the time-and-sale prefix, a dollar sign, then the symbol as given.
-                    string topic = string.Format("{0}${1}", QuoteStreamingTopic.TIMEANDSALE, symbol);
+                    // Topic is the time-and-sale prefix, a dot, then the symbol as given (its
+                    // market after its own dot), the type.symbol.market form that the service splits.
+                    string topic = string.Format("{0}.{1}", QuoteStreamingTopic.TIMEANDSALE, symbol);
                     allTopics.Add(topic);
                 }
             } //end for

@@ -269,7 +269,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			CompanyTradeSummary_Type companyTradeSummaryType = this.companyTradesSummaryProperties.CompanyTradeSummaryType;
 			CompanyTradeSummary_Type companyTradeSummary_Type = companyTradeSummaryType;
 			// Each summary type has its own set of three series (total, buy, sell), with
-			// translated captions and the colours from the properties.
+			// translated captions and the colours from the properties, under the keys that the
+			// show/hide items read.
 			if (companyTradeSummary_Type != CompanyTradeSummary_Type.TotalTrades)
 			{
 				if (companyTradeSummary_Type != CompanyTradeSummary_Type.TotalVolumes)
@@ -283,16 +284,16 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				}
 				else
 				{
-					this.barChartControl.AddSeries("TotalVolumes", TcTextTranslation.ArabizingFormText("compnaytradessummary", 4), this.companyTradesSummaryProperties.TotalBarsColor, X_AxisValueType.Time);
-					this.barChartControl.AddSeries("BuyVolumes", TcTextTranslation.ArabizingFormText("compnaytradessummary", 5), this.companyTradesSummaryProperties.BuyBarsColor, X_AxisValueType.Time);
-					this.barChartControl.AddSeries("SellVolumes", TcTextTranslation.ArabizingFormText("compnaytradessummary", 6), this.companyTradesSummaryProperties.SellBarsColor, X_AxisValueType.Time);
+					this.barChartControl.AddSeries("Totals", TcTextTranslation.ArabizingFormText("compnaytradessummary", 4), this.companyTradesSummaryProperties.TotalBarsColor, X_AxisValueType.Time);
+					this.barChartControl.AddSeries("Buys", TcTextTranslation.ArabizingFormText("compnaytradessummary", 5), this.companyTradesSummaryProperties.BuyBarsColor, X_AxisValueType.Time);
+					this.barChartControl.AddSeries("Sells", TcTextTranslation.ArabizingFormText("compnaytradessummary", 6), this.companyTradesSummaryProperties.SellBarsColor, X_AxisValueType.Time);
 				}
 			}
 			else
 			{
-				this.barChartControl.AddSeries("TotalTrades", TcTextTranslation.ArabizingFormText("compnaytradessummary", 1), this.companyTradesSummaryProperties.TotalBarsColor, X_AxisValueType.Time);
-				this.barChartControl.AddSeries("BuyTrades", TcTextTranslation.ArabizingFormText("compnaytradessummary", 2), this.companyTradesSummaryProperties.BuyBarsColor, X_AxisValueType.Time);
-				this.barChartControl.AddSeries("SellTrades", TcTextTranslation.ArabizingFormText("compnaytradessummary", 3), this.companyTradesSummaryProperties.SellBarsColor, X_AxisValueType.Time);
+				this.barChartControl.AddSeries("Totals", TcTextTranslation.ArabizingFormText("compnaytradessummary", 1), this.companyTradesSummaryProperties.TotalBarsColor, X_AxisValueType.Time);
+				this.barChartControl.AddSeries("Buys", TcTextTranslation.ArabizingFormText("compnaytradessummary", 2), this.companyTradesSummaryProperties.BuyBarsColor, X_AxisValueType.Time);
+				this.barChartControl.AddSeries("Sells", TcTextTranslation.ArabizingFormText("compnaytradessummary", 3), this.companyTradesSummaryProperties.SellBarsColor, X_AxisValueType.Time);
 			}
 			this.barChartControl.Series["Totals"].Enabled = this.companyTradesSummaryProperties.ShowTotalBars;
 			this.barChartControl.Series["Buys"].Enabled = this.companyTradesSummaryProperties.ShowBuyBars;
@@ -347,6 +348,9 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			this.pendingRecords = new List<CompanyTradeSummaryRecordInfo>();
 			this.InitializeComponent();
 			this.InitDesigner();
+			// The columns exist before the texts are set: under Mono a text's layout resizes the
+			// grid there, and its resize handler sizes the last column.
+			this.InitGrid();
 			this.companyTradesSummaryProperties = (clsCompanyTradeSummaryProperties)clsPropertiesReadWrite.ReadDefaultProperties(typeof(clsCompanyTradeSummaryProperties));
 			this.SetControlsDirection();
 			this.SetControlsText();
@@ -355,7 +359,6 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			base.Toolbar = this.CustomAutoHideToolbar1;
 			this.realtimeSorter = new iGridSorter(this.CustomIGrid1);
 			this.BuildContextMenuSymbol();
-			this.InitGrid();
 			TimeAndSaleTopicService.Instance.RegisterSubscriber(this);
 		}
 
