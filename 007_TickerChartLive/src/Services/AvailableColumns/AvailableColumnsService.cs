@@ -94,6 +94,10 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("indexchange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "indexchange", TcTextTranslation.ArabizingFormText("Index Impact"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 140, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("LastTrading", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrading", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, indexAnalysis, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("ProgressYTDPrcnt", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ProgressYTDPrcnt", TcTextTranslation.ArabizingFormText("YTD %"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 80, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			// The historical liquidity grid creates its columns by key (InstantLiquidityVisibleColumns)
+			// and reads their font and theme colour.
+			foreach (string key in TickerChartLive.Services.InstantLiquidity.InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(TickerChartLive_Properties.InstantLiquidity_Type.HistoricalLiquidity))
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.Replace('_', ' ')), key == AvailableColumnsKeys.Time ? ColumnValueType.StringValue : ColumnValueType.NumberValue, key == AvailableColumnsKeys.Time ? ColumnValueFormat.StringValue : ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 80));
 			// The trades summary creates its columns by key (CompanyTradeSummaryVisibleColumns, which
 			// gives their captions) and reads their caption, width and font; "Last" stands above.
 			foreach (string key in TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetAllColumns())

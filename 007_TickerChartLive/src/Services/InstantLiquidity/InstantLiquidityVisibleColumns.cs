@@ -76,6 +76,22 @@ namespace TickerChartLive.Services.InstantLiquidity
                         "Change_High_Low",
                         "NumberOfTrades",
                     };
+                case TickerChartLive_Properties.InstantLiquidity_Type.HistoricalLiquidity:
+                    // The historical liquidity grid: the time, then the totals, inflow, outflow and
+                    // net pairs and the liquidity percent, which its rows fill by these keys.
+                    return new string[]
+                    {
+                        AvailableColumns.AvailableColumnsKeys.Time,
+                        AvailableColumns.AvailableColumnsKeys.Total_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Total_Value,
+                        AvailableColumns.AvailableColumnsKeys.Inflow_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Inflow_Value,
+                        AvailableColumns.AvailableColumnsKeys.Outflow_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Outflow_Value,
+                        AvailableColumns.AvailableColumnsKeys.Net_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Net_Value,
+                        AvailableColumns.AvailableColumnsKeys.Liquidity_percent,
+                    };
                 default:
                     break;
             }

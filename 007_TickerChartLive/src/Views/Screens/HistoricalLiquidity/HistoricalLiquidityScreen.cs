@@ -292,6 +292,9 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
         {
             InitializeComponent();
             InitDesigner();
+            // The columns exist before the texts are set: under Mono a text's layout resizes the
+            // grid there, and its resize handler sizes the last column.
+            InitGrid();
 
             _Properties = (clsHistoricalLiquidityProperties)clsPropertiesReadWrite.ReadDefaultProperties(typeof(clsHistoricalLiquidityProperties));
             SetControlsDirection();
@@ -304,7 +307,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             BuildContextMenuSymbol();
 
             HistoricalLiquidityTopicService.Instance.RegisterSubscriber(this);
-            LoadReport(_Properties, true);
+            LoadReport(_Properties, false);
             // Toggled on only when saved as shown, which pairs with the toggle-off in
             // SetProperties.
             if (_Properties.ShowColumnsSummary)
@@ -1615,14 +1618,14 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
 
                 // Chart coordinates are relative until GetAbsolutePoint converts them. The chart
                 // area name must match the one BarChartControl creates.
-                float Y1 = (float)e.ChartGraphics.GetPositionFromAxis("ChartArea1", System.Windows.Forms.DataVisualization.Charting.AxisName.Y, yValue);
+                float Y1 = (float)e.ChartGraphics.GetPositionFromAxis("mainChartArea", System.Windows.Forms.DataVisualization.Charting.AxisName.Y, yValue);
 
                 if (Double.IsInfinity(Y1) || Double.IsNaN(Y1))
                     return;
 
-                var X1 = (float)e.ChartGraphics.GetPositionFromAxis("ChartArea1", System.Windows.Forms.DataVisualization.Charting.AxisName.X, _BarChart.ChartAreas[0].AxisX.Minimum);
+                var X1 = (float)e.ChartGraphics.GetPositionFromAxis("mainChartArea", System.Windows.Forms.DataVisualization.Charting.AxisName.X, _BarChart.ChartAreas[0].AxisX.Minimum);
 
-                var X2 = (float)e.ChartGraphics.GetPositionFromAxis("ChartArea1", System.Windows.Forms.DataVisualization.Charting.AxisName.X, _BarChart.ChartAreas[0].AxisX.Maximum);
+                var X2 = (float)e.ChartGraphics.GetPositionFromAxis("mainChartArea", System.Windows.Forms.DataVisualization.Charting.AxisName.X, _BarChart.ChartAreas[0].AxisX.Maximum);
 
                 PointF Point1 = new PointF(X1, Y1);
                 PointF Point2 = new PointF(X2, Y1);
