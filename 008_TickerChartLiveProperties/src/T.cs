@@ -2295,11 +2295,7 @@ namespace TickerChartLive_Properties
 		BUY_INSTANT_LIQUIDITY,
 		Below1750,
 		ByOrders,
-		ByPrice,
-		ByTime,
 		Instant,
-		InstantLiquidity_InTrades,
-		InstantLiquidity_OutTrades,
 		Instant_Liquidity,
 		Liquidity,
 		Market,
@@ -2307,7 +2303,11 @@ namespace TickerChartLive_Properties
 		OverView,
 		SELL_INSTANT_LIQUIDITY,
 		Table,
-		HistoricalLiquidity = Historical
+		HistoricalLiquidity = Historical,
+		ByTime = Time,
+		InstantLiquidity_InTrades = Time,
+		ByPrice = Price,
+		InstantLiquidity_OutTrades = Price
 	}
 
 	public enum InstantLiquidity_Interval

@@ -103,6 +103,10 @@ namespace TickerChartLive.Services.AvailableColumns
 			foreach (string key in TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetAllColumns())
 				if (!_AvailableColumns.Contains(key))
 					_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetColumnCaption(key), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
+			// The instant liquidity creates its columns by key (InstantLiquidityVisibleColumns); the
+			// in and out ones stand above.
+			foreach (string key in new[] { "Date", "Diff", "LiquidityBar" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key), key == "Date" ? ColumnValueType.StringValue : ColumnValueType.NumberValue, key == "Date" ? ColumnValueFormat.StringValue : ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
 		}
 	}
 }

@@ -76,6 +76,23 @@ namespace TickerChartLive.Services.InstantLiquidity
                         "Change_High_Low",
                         "NumberOfTrades",
                     };
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades:
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades:
+                    // The instant liquidity by time (its rows keyed by time under "Date") or by price
+                    // (under "Key"): the in and out volume, value and trades, their difference and the
+                    // liquidity bar, which its rows fill by these keys.
+                    return new string[]
+                    {
+                        reportType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades ? "Date" : "Key",
+                        "InVolume",
+                        "InValue",
+                        "InTrades",
+                        "OutVolume",
+                        "OutValue",
+                        "OutTrades",
+                        "Diff",
+                        "LiquidityBar",
+                    };
                 case TickerChartLive_Properties.InstantLiquidity_Type.HistoricalLiquidity:
                     // The historical liquidity grid: the time, then the totals, inflow, outflow and
                     // net pairs and the liquidity percent, which its rows fill by these keys.
