@@ -63,7 +63,7 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("symbol", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "symbol", TcTextTranslation.ArabizingFormText("Symbol"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 70, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("Trend", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Trend", TcTextTranslation.ArabizingFormText("Trend"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, marketWatch, 40, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("CompanyName", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "CompanyName", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
-			_AvailableColumns.Add("name", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
+			_AvailableColumns.Add("name", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>() { ColumnOwner.MarketWatch, ColumnOwner.CompanyHumanResourcesContentControl }, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("Last", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Last", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("NetChange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "NetChange", TcTextTranslation.ArabizingFormText("Change"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("PercentChange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "PercentChange", TcTextTranslation.ArabizingFormText("% Change"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
@@ -103,6 +103,13 @@ namespace TickerChartLive.Services.AvailableColumns
 			// price and ask volume, in that order.
 			foreach (string key in new[] { "BidPrice", "AskPrice", "AskVolume" })
 				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key), ColumnValueType.NumberValue, key == "AskVolume" ? ColumnValueFormat.IntegerValue : ColumnValueFormat.PriceValue, new List<ColumnOwner>() { ColumnOwner.MarketDepthByOrder }, 90));
+			// The financial statements' human resources grid lists its columns by owner: the name
+			// ("name" above), the instant-quote icon ("metaData", drawn by the grid), position and
+			// age, which its rows fill by key.
+			var humanResources = new List<ColumnOwner>() { ColumnOwner.CompanyHumanResourcesContentControl };
+			_AvailableColumns.Add("metaData", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "metaData", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, humanResources, 22));
+			foreach (string key in new[] { "position", "age" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.EssentialColumn, key, TcTextTranslation.ArabizingFormText(key), ColumnValueType.StringValue, ColumnValueFormat.StringValue, humanResources, 120));
 			// The trades summary creates its columns by key (CompanyTradeSummaryVisibleColumns, which
 			// gives their captions) and reads their caption, width and font; "Last" stands above.
 			foreach (string key in TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetAllColumns())
