@@ -1,16 +1,20 @@
 using System.Drawing;
 using System.Linq;
 using ObtaRia;
+using TickerChartLive.Services.AvailableColumns;
+using TickerChartLive.Services.CompanyTradeSummary;
+using TickerChartLive.Services.InstantLiquidity;
+using TickerChartLive_Properties;
 using TickerChartLive.Views.Controls.ChartControl.BarChart;
 using TickerChartLive.Views.Controls.Trading.PaperTrading;
 using Xunit;
-using X_AxisValueType = TickerChartLive_Properties.X_AxisValueType;
 
 namespace TickerChart.Tests
 {
     // The program's chart controls (007's BarChartControl, the hub of the trades summary, liquidity,
     // index analysis and financial charts, and the paper trading balance's PieChartControl), given
-    // values, draw them: read back from a bitmap.
+    // values, draw them: read back from a bitmap. Then the columns that the chart screens' grids
+    // are built from.
     public class BarPieChartTests
     {
         public BarPieChartTests()
@@ -83,6 +87,26 @@ namespace TickerChart.Tests
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(centerX + 20, centerY - 20).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(centerX - 20, centerY + 20).ToArgb());
             }
+        }
+
+        // The chart screens' grids come from the visible-columns lists for the mode that the
+        // menus hand them (menus, properties and screens name the same modes differently), and
+        // each key stands in the built-in column list that the grids read their captions from.
+        [Fact]
+        public void ChartScreensModesGiveTheirColumnsAndEachIsKnown()
+        {
+            Assert.Equal(new[] { "Key", "InTrades", "OutTrades", "Last" }, CompanyTradeSummaryVisibleColumns.GetVisibleColumns(CompanyTradeSummary_Type.TRADES_NO));
+            Assert.Equal(CompanyTradeSummaryVisibleColumns.GetVisibleColumns(CompanyTradeSummary_Type.Volume), CompanyTradeSummaryVisibleColumns.GetVisibleColumns(CompanyTradeSummary_Type.TotalVolumes));
+            Assert.Equal("Date", InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(InstantLiquidity_Type.Time)[0]);
+            Assert.Equal("Key", InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(InstantLiquidity_Type.ByPrice)[0]);
+            Assert.Equal(10, InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(InstantLiquidity_Type.HistoricalLiquidity).Length);
+
+            var keys = CompanyTradeSummaryVisibleColumns.GetAllColumns()
+                .Concat(InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(InstantLiquidity_Type.Price))
+                .Concat(InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(InstantLiquidity_Type.HistoricalLiquidity));
+            Assert.All(keys, key => Assert.NotNull(AvailableColumnsService.Instance.GetColumnInfo(key)));
+            Assert.Equal(new[] { "Company", "indexchange", "LastTrading", "ProgressYTDPrcnt" },
+                AvailableColumnsService.Instance.GetAllColumnsInfo(ColumnOwner.IndexAnalysis).Select(c => c.Name));
         }
     }
 }
