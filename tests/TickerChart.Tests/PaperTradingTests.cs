@@ -29,8 +29,7 @@ namespace TickerChart.Tests
         static void SignIn()
         {
             StandIn.SignIn();
-            if (ObtaRia.Main.CurrentTheme == null)
-                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
             GlobalFlags.SetAppType(AppType.Live);
             GlobalFlags.LoginType = AppLoginType.Subscribed;
             CurrentSubscriptionsService.Instance.Init();
@@ -315,6 +314,20 @@ namespace TickerChart.Tests
             Assert.Equal(PaperTradingOrderStatus.DELETED, Paper.Accounts.GetSortedOrders(account).Single().Status);
             Assert.Equal(PaperTradingOrderStatus.DELETED.ToString(), grid.Rows[0].Cells[3].Value);
             screen.Dispose();
+        }
+
+        // The brokers' user registration after their own login goes, with the session token, to the
+        // address the Ui table gives (Url_BrokerRegisterAPI); the unpaid user's subscriptions stay.
+        [Fact]
+        public void ABrokerUserIsRegisteredAtTheUiTablesAddress()
+        {
+            StandIn.SignIn();
+            var links = AppConfiguration.GetInstance.Links;
+            Assert.EndsWith("/SignInServer.dll/BrokerRegisterUser", links.BrokerRegisterAPI);
+            links.BrokerRegisterAPI = StandIn.Folder + "BrokerRegisterUser";
+            var answer = TickerChartLive.Loaders.Trading.Common.BrokerDataLoader.RegisterBrokerUser("lorrilix", "trader1");
+            Assert.True(answer.IsSuccess);
+            Assert.False(answer.SubscriptionsChanged);
         }
 
         // The create-account dialog's capital box (a numeric box) settles: its text box keeps the

@@ -32,6 +32,9 @@ namespace TickerChartLive.Loaders.Trading.Common
                     borokerUsername)).ToLower());
                 dataRequest.Parameters.Add(TickerChartLive.clsTickerChartLive.dlOEd9EEV2rub91aAMU("\u0004\u000B\u0003\u000F\u0004\u000F\u000C\u000F\u0009\u0005\u0009\u0006\u0004"),
                     AuthorizationSessionService.Instance.AuthorizationToken);
+                // The session token also under "token", the entry the request is sent only with
+                // (BaseDataRequest.Perform).
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 dataRequest.Parameters.Add(TickerChartLive.clsTickerChartLive.dlOEd9EEV2rub91aAMU("\u0006\u0001\u0004\u0006\u0009\u000D\u0001\u0008\u0009\u0001\u0004"), brokerName);
                 dataRequest.Parameters.Add(TickerChartLive.clsTickerChartLive.dlOEd9EEV2rub91aAMU("\u000A\u000E\u000A\u000B\u0009\u000D\u0004\u000F\u0007\u0008\u0006\u0008\u000A\u000F\u0009\u0008\u0006\u0001\u0008\u000E\u0002\u000A\u0009\u0008"),
                     borokerUsername);
