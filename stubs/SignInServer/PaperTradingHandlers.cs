@@ -94,7 +94,10 @@ namespace SignInServer
                         Transactions.RemoveAll(t => t.AccountID == account.ID);
                         return Success(new JObject());
                     case "POST name": return Change(account, body, "Name", () => account.Name = (string)body["Name"]);
-                    case "POST commission": return Change(account, body, "Commission", () => account.Commission = Number(body["Commission"]));
+                    case "POST commission":
+                        if (Number(body["Commission"]) < 0)
+                            return Failed("INVALID_UPDATE_ACCOUNT_COMMISSION");
+                        return Change(account, body, "Commission", () => account.Commission = Number(body["Commission"]));
                     case "POST capital": return ChangeCapital(account, body);
                     case "POST notifications": return Change(account, body, "Methods", () => account.Alerts = Alerts((JArray)body["Methods"]));
                 }
