@@ -14,9 +14,9 @@ namespace TickerChart.Tests
         [Fact]
         public void LorriLixLogMarksErrorsButNotInformation()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            string dataFolder = FilesPaths._UserLocalAppDataPath;
-            FilesPaths._UserLocalAppDataPath = folder;
+            // The logger keeps the log's path of its first use: the data folder's file, emptied first.
+            Directory.CreateDirectory(FilesPaths.UserLocalAppDataPath);
+            File.Delete(FilesPaths.LorriLix_PATH_LOG_FILE);
 
             LorriLixServerLogger.Instance.LogInfoLocally("login sent");
             LorriLixServerLogger.Instance.LogErrorMessage("order refused");
@@ -27,8 +27,6 @@ namespace TickerChart.Tests
             Assert.True(info > 0 && error > info);
             Assert.DoesNotContain("ERROR:\tlogin sent", log);
             Assert.StartsWith("[Live_API_LorriLix]", log);
-            Directory.Delete(folder, true);
-            FilesPaths._UserLocalAppDataPath = dataFolder;
         }
     }
 }
