@@ -14,8 +14,9 @@ namespace Common
 		EntitlementUpgradeNeeded,
 		EntitlementUpgradeNeededSignUp,
 		EntitlementUpgradeNeededRegular,
-		NOT_SUPPORT_FEATURE,
 		UN_AUTHORIZED_TIME_OUT,
-		EXCHANGE_NOT_SUPPORTED
+		// The reasons under the names that the refusal messages (FeatureReleatedMessages) read.
+		NOT_SUPPORT_FEATURE = FeatureIsNotSupportedWithinApplication,
+		EXCHANGE_NOT_SUPPORTED = FeatureIsNotSupportedWithinDelayedMarket
 	}
 }
