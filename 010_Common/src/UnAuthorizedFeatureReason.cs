@@ -14,10 +14,9 @@ namespace Common
 		EntitlementUpgradeNeeded,
 		EntitlementUpgradeNeededSignUp,
 		EntitlementUpgradeNeededRegular,
-		NOT_SUPPORT_FEATURE,
 		UN_AUTHORIZED_TIME_OUT,
-		// The name the messages (FeatureReleatedMessages) give the refusal of a market without
-		// real-time data.
+		// The reasons under the names that the refusal messages (FeatureReleatedMessages) read.
+		NOT_SUPPORT_FEATURE = FeatureIsNotSupportedWithinApplication,
 		EXCHANGE_NOT_SUPPORTED = FeatureIsNotSupportedWithinDelayedMarket
 	}
 }
