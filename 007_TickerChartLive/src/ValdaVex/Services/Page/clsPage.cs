@@ -34,7 +34,8 @@ namespace TickerChartLive.Services.Page
     {
         private MDI mdiForm;
 
-        public static string DEFAULT_PAGE_PATH;
+        // The draft page of the current workspace: worked out on each read, since the workspace changes.
+        public static string DEFAULT_PAGE_PATH => WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
         // The name under which the previous draft page is backed up before it is overwritten.
         public const string DEFAULT_PAGE_FILENAME = "LiveDraftPage";
         private bool canDoSavePage;
@@ -60,9 +61,6 @@ namespace TickerChartLive.Services.Page
         {
             bw.ajz.adtl();
             this.canDoSavePage = true;
-            // The draft fragment names the CHARTCENTER folder only; the page file in it is named
-            // after its properties class, as clsPropertiesReadWrite names the default properties files.
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             this.deserializeDockContent = new DeserializeDockContent(this.GetContentFromPersistString);
             try
             {
@@ -75,9 +73,6 @@ namespace TickerChartLive.Services.Page
         }
         public void OpenDraftPage()
         {
-            // Recomputed on every call because the path depends on the current workspace. The
-            // static field is shared by all instances.
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             if (!File.Exists(DEFAULT_PAGE_PATH))
             {
                 MDI.Instance.PageManager.LoadDefaultPage();

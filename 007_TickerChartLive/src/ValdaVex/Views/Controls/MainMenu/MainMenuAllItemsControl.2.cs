@@ -153,7 +153,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
         if (!_fileInfo.Exists)
           return;
 
-        if (_fileInfo.Extension == ".wpx")
+        if (_fileInfo.Extension.Equals(FilesPaths.LIVE_PAGE_EXTENSION, StringComparison.InvariantCultureIgnoreCase))
         {
           AppConfiguration.GetInstance.MdiPageSaveDir = Path.GetDirectoryName(_workSpacePath);
 
