@@ -352,12 +352,14 @@ namespace Common
             //TickerChartCommunity & Quant are authorized since they have login with no subscriptions.
             if (GlobalFlags.AppType == AppType.Live)
             {
+                // A new account's (Retail) and a browser token's login are a registered user's login.
+                AppLoginType loginType = GlobalFlags.LoginType == AppLoginType.Retail || GlobalFlags.LoginType == AppLoginType.TickerChartURLPortocol ? AppLoginType.Registered : GlobalFlags.LoginType;
                 // For Live, a login type that is not allowed gives a reason naming the kind of
                 // login. For example, a Registered user opening a Subscribed-only feature gets
                 // LoggedRegistered.
-                if (!allowedLoginTypes.HasFlag(GlobalFlags.LoginType))
+                if (!allowedLoginTypes.HasFlag(loginType))
                 {
-                    switch (GlobalFlags.LoginType)
+                    switch (loginType)
                     {
                         case AppLoginType.Visitor:
                             unAuthorizedReason = UnAuthorizedFeatureReason.LoggedVisitor;

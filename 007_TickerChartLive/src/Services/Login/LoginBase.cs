@@ -58,6 +58,8 @@ namespace TickerChartLive.Services.Login
                     case AppLoginType.Visitor:
                         return new LiveVisitorLogin(delLoginStatusChanged, delShowMessage, delShowMessageWithAction);
                     case AppLoginType.RegisteredUser:
+                    case AppLoginType.Retail:
+                    case AppLoginType.TickerChartURLPortocol:
                         return new LiveRegisterdLogin(delLoginStatusChanged, delShowMessage, delShowMessageWithAction);
                     case AppLoginType.SubscribedUser:
                         return new LiveSubscribedLogin(delLoginStatusChanged, delShowMessage, delShowMessageWithAction);

@@ -363,10 +363,11 @@ namespace TickerChartLive.Services.Login
         public void ShowLoginDialog(LoginProcess processType)
         {
             // The auto dialog is shown only when there is a saved password or a URL-protocol
-            // token; otherwise the request falls back to the manual dialog.
+            // token, or for a visitor, who signs in without one; otherwise the request falls back
+            // to the manual dialog.
             if (GlobalFlags.IsLive && processType == LoginProcess.Auto)//auto login
             {
-                bool needToLogInWithUserCredentials = string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword);
+                bool needToLogInWithUserCredentials = GlobalFlags.LoginType != AppLoginType.Visitor && string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword);
                 bool isTokenTakenFromTickerChartURLPortocol = !string.IsNullOrEmpty(TcAppSharedMethods.TokenTakenFromTickerChartURLPortocol);
 
                 if (needToLogInWithUserCredentials && !isTokenTakenFromTickerChartURLPortocol)
