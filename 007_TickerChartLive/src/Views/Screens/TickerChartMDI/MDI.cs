@@ -307,7 +307,7 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
             try
             {
                 if (!Common.OsUtils.IsAdminstratorUser()) return;
-                string productCode = "tlr";
+                string productCode = "tickerchartlive";
                 RegistryKey key = Registry.ClassesRoot.CreateSubKey(productCode);
 
                 key.SetValue("", "URL:" + productCode);
