@@ -878,10 +878,10 @@ namespace FenvoVo.CustomControls.CustomGridControl
                         }
                         else
                         {
-                            // The cell is written as a reference built from the row key and column
-                            // key rather than its displayed value. Row key "A1" and column key
-                            // "Bid" give "RS/A1/Bid/SD".
-                            exportedCellInfo.Value = "RS/" + rowCell.RowKey + "/" + rowCell.ColKey + "/SD";
+                            // The cell is written as the DDE server's item (nDdeServer: topic "$"
+                            // column) rather than its displayed value. Row key "1010.SMP" and column
+                            // key "LAST" give "RS.1010.SMP$LAST".
+                            exportedCellInfo.Value = "RS." + rowCell.RowKey + "$" + rowCell.ColKey;
                         }
                     }
                     // When a handler is attached it replaces the whole cell info, including
