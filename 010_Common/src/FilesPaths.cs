@@ -342,15 +342,16 @@ namespace Common
         #region Updaters
         /// <summary>
         /// Updater and helper executables are resolved beside the running executable, so they
-        /// follow the install folder and not the user data folder.
+        /// follow the install folder and not the user data folder. The hash file, the update folder
+        /// and its actions file are those the updater (TickerChartUpdater, frmUpdater) reads.
         /// </summary>
-        public static string PATH_HASH_FILE => $"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}VelbeZo.exe";
+        public static string PATH_HASH_FILE => $"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}HashFiles.txt";
 
         public static string PATH_CYVIVEL_USE_PUBLIC => $"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}TC-CYVIVEL.exe";
 
-        public static string PATH_NEW_UPDATERS_FOLDER => $"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}Updaters";
+        public static string PATH_NEW_UPDATERS_FOLDER => $"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}newupdates";
 
-        public static string PATH_ACTIONS_FILE => $@"{PATH_NEW_UPDATERS_FOLDER}{Path.DirectorySeparatorChar}Actions.zip";
+        public static string PATH_ACTIONS_FILE => $@"{PATH_NEW_UPDATERS_FOLDER}{Path.DirectorySeparatorChar}actionsFile.txt";
 
         public static string PATH_TICKERCHART_UPDATER =>
         $@"{ApplicationStartUpPath}{Path.DirectorySeparatorChar}TickerChartUpdater.exe";

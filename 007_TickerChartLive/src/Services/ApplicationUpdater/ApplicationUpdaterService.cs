@@ -64,12 +64,11 @@ namespace TickerChartLive.Services.ApplicationUpdater
 			}
 			try
 			{
-				string newUpdatersFolder = Common.FilesPaths.PATH_NEW_UPDATERS_FOLDER;
-				char directorySeparatorChar = System.IO.Path.DirectorySeparatorChar;
-				string newUpdaterFilePath = newUpdatersFolder + directorySeparatorChar.ToString() + bv.ajj.tE1kD1vbB(1503303668 ^ 1501840296);
+				// The actions file that the upgrade dialog writes last, once every file is downloaded.
+				string newUpdaterFilePath = Common.FilesPaths.PATH_ACTIONS_FILE;
 				if (System.IO.Directory.Exists(Common.FilesPaths.PATH_NEW_UPDATERS_FOLDER))
 				{
-					// A pending updater file means an update is waiting. The updater is started
+					// A pending actions file means an update is waiting. The updater is started
 					// and the mutex released so the updater can take over. A folder without that
 					// file is deleted.
 					if (System.IO.File.Exists(newUpdaterFilePath))

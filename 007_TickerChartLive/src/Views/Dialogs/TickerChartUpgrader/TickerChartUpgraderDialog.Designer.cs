@@ -412,10 +412,11 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                     {
                         string str = (string)enumerator.Current;
                         Hashtable hashtable = (Hashtable)dictionary[str];
-                        if (hashtable.ContainsKey("updater"))
+                        // A line's file (D, as the updater reads it) is downloaded from its address (U).
+                        if (hashtable.ContainsKey("U"))
                         {
-                            string sourcePath = ConversionUtils.ToString(hashtable["destination"]);
-                            string destPath = FilesPaths.PATH_NEW_UPDATERS_FOLDER + Path.DirectorySeparatorChar + ConversionUtils.ToString(hashtable["updater"]);
+                            string sourcePath = ConversionUtils.ToString(hashtable["U"]);
+                            string destPath = FilesPaths.PATH_NEW_UPDATERS_FOLDER + Path.DirectorySeparatorChar + ConversionUtils.ToString(hashtable["D"]);
                             if (!IsInsideFolder(FilesPaths.PATH_NEW_UPDATERS_FOLDER, destPath) || !this.Download(sourcePath, destPath))
                             {
                                 flag = true;
