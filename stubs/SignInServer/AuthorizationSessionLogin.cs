@@ -13,12 +13,32 @@ namespace SignInServer
     {
         static readonly ConcurrentDictionary<string, string> Users = new ConcurrentDictionary<string, string>();
 
+        /// <summary>
+        /// A new session for the user; it ends the user's older sessions, whose token the server
+        /// then tells expired (a login elsewhere ends this one).
+        /// </summary>
         public static string Open(string userName)
         {
             string token = Guid.NewGuid().ToString("N");
+            string other;
+            foreach (string old in Users.Keys.Where(key => Users[key] == userName).ToArray())
+                Users.TryRemove(old, out other);
             Users[token] = userName;
+            Starts[userName] = DateTime.Now;
             return token;
         }
+
+        /// <summary>When the user's current session began (now when the user has none).</summary>
+        public static DateTime Started(string userName)
+        {
+            DateTime started;
+            return Starts.TryGetValue(userName, out started) ? started : DateTime.Now;
+        }
+
+        static readonly ConcurrentDictionary<string, DateTime> Starts = new ConcurrentDictionary<string, DateTime>();
+
+        /// <summary>The answer to a request whose token is no session (DataRequest.CheckIsSessionExpired).</summary>
+        public const string Expired = "{\"success\":\"REQUIRES_AUTHORIZATION\"}";
 
         /// <summary>The user of a token, or null when the token was not given by this server.</summary>
         public static string UserOf(string token)

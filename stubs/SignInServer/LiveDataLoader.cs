@@ -17,7 +17,10 @@ namespace SignInServer
         [Path("/LiveDataLoader")]
         public static string Login(Request request)
         {
-            string userName = Sessions.UserOf(request.Http.Headers["Authorization"]);
+            string token = request.Http.Headers["Authorization"];
+            if (string.IsNullOrEmpty(token))
+                return Visitor(request);
+            string userName = Sessions.UserOf(token);
             if (userName == null)
                 return new JObject { ["Success"] = false, ["Response"] = new JObject { ["Message"] = "Not signed in." } }.ToString();
 
@@ -27,10 +30,34 @@ namespace SignInServer
             return new JObject
             {
                 ["Success"] = true,
-                ["DATA"] = new JObject
+                ["DATA"] = Options(request, userID.ToString()),
+                // LiveSubscribedLogin.HandleFlatFilesMaintenance reads Data[""][""] as a map of
+                // market ID to flat file: none.
+                [""] = new JObject { [""] = new JObject() }
+            }.ToString();
+        }
+
+        /// <summary>
+        /// The visitor's login (LoginLoader.LoginLiveFreemium, no token): the same settings under
+        /// "ServerOptions", the addresses of its "ExternalUrls" table (the ExternalUrls.* lines of
+        /// Data/ExternalUrls.txt) and the server's date, read by LiveVisitorLoadEssentialDataService;
+        /// no flat files (Data.FlatFilesIsEnabled, LiveVisitorLogin).
+        /// </summary>
+        static string Visitor(Request request)
+        {
+            JObject options = Options(request, "0");
+            options["ExternalUrls"] = options["EXTERNAL_INFO"]["ExternalUrls"] ?? new JObject();
+            options.Remove("EXTERNAL_INFO");
+            options["ServerCurrentDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            return new JObject { ["Success"] = true, ["ServerOptions"] = options, ["Data"] = new JObject { ["FlatFilesIsEnabled"] = new JObject() } }.ToString();
+        }
+
+        static JObject Options(Request request, string userID)
+        {
+            return new JObject
                 {
                     ["Proxy"] = new JObject(),
-                    ["UserID"] = userID.ToString(),
+                    ["UserID"] = userID,
                     ["FlatFilesIsEnabled"] = "false",
                     ["LeastEndDateMessage"] = "",
                     ["AlertForSubscriptionEnds"] = "false",
@@ -47,11 +74,7 @@ namespace SignInServer
                     ["ContactInfo"] = new JObject(),
                     ["Messages"] = new JArray(),
                     ["AdvertisementsMessages"] = new JArray()
-                },
-                // LiveSubscribedLogin.HandleFlatFilesMaintenance reads Data[""][""] as a map of
-                // market ID to flat file: none.
-                [""] = new JObject { [""] = new JObject() }
-            }.ToString();
+                };
         }
 
         /// <summary>

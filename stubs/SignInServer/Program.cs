@@ -31,6 +31,12 @@ namespace SignInServer
         public HttpListenerRequest Http;
         public string Body = "";
 
+        /// <summary>The answer's content type (a handler of a page sets its own).</summary>
+        public string ContentType = "application/json; charset=utf-8";
+
+        /// <summary>The body as it came (a multipart upload carries files).</summary>
+        public byte[] Raw = new byte[0];
+
         /// <summary>The part of the path after the handler's own path ("" when the path is the handler's).</summary>
         public string Rest = "";
 
@@ -75,6 +81,7 @@ namespace SignInServer
         {
             int status = 200;
             byte[] body;
+            string contentType = "application/json; charset=utf-8";
             string path = context.Request.Url.AbsolutePath;
             if (path.StartsWith(Folder + "/", StringComparison.OrdinalIgnoreCase))
                 path = path.Substring(Folder.Length);
@@ -93,6 +100,7 @@ namespace SignInServer
                     request.Rest = rest;
                     object answer = handler.Invoke(null, new object[] { request });
                     body = answer as byte[] ?? Encoding.UTF8.GetBytes(answer as string ?? "");
+                    contentType = request.ContentType;
                 }
             }
             catch (Exception ex)
@@ -102,7 +110,7 @@ namespace SignInServer
             }
             Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " -> " + status);
             context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentType = contentType;
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
@@ -131,8 +139,12 @@ namespace SignInServer
         static Request Read(HttpListenerRequest http)
         {
             var request = new Request { Http = http };
-            using (var reader = new StreamReader(http.InputStream, Encoding.UTF8))
-                request.Body = reader.ReadToEnd();
+            using (var body = new MemoryStream())
+            {
+                http.InputStream.CopyTo(body);
+                request.Raw = body.ToArray();
+            }
+            request.Body = Encoding.UTF8.GetString(request.Raw);
             return request;
         }
 
