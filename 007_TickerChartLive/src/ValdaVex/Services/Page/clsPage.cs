@@ -242,13 +242,15 @@ namespace TickerChartLive.Services.Page
 
         private IDockContent GetContentFromPersistString(string persistString)
         {
-            // A persist string is expected as "type|guid". Anything that does not split into
-            // exactly two parts returns null, which leaves that entry unrestored.
-            string[] strArray = persistString.Split(new char[] { '|' });
-            if (strArray.Length != 2)
+            // A persist string is the screen's type and its GUID, joined by the delimiter the
+            // screen writes ("|", ",", ";", ":", "-" ...). Anything else returns null, which leaves
+            // that entry unrestored.
+            System.Text.RegularExpressions.Match persisted = System.Text.RegularExpressions.Regex.Match(persistString ?? "", @"^([\w.+`]+)\W.*?([0-9a-fA-F]{8}(-[0-9a-fA-F]{4}){3}-[0-9a-fA-F]{12})$");
+            if (!persisted.Success)
             {
                 return null;
             }
+            string[] strArray = { persisted.Groups[1].Value, persisted.Groups[2].Value };
             string strType = strArray[0];
             // These two screen types are always skipped when a layout is restored, even if a saved
             // layout still names them.
