@@ -287,7 +287,8 @@ namespace TickerChartLive.Services.TickerChartFiles
 		#region HandleOpeningDefaultWorkSpace
 		private static void HandleOpeningDefaultWorkSpace()
 		{
-			// Login types other than the three listed open no workspace at all.
+			// A visitor opens the visitor workspace, a user (by user name, by a browser token, or
+			// subscribed, as the last login stored it) the last workspace or "my workspace".
 			switch (GlobalFlags.LoginType)
 			{
 				case AppLoginType.Visitor:
@@ -295,6 +296,7 @@ namespace TickerChartLive.Services.TickerChartFiles
 					break;
 				case AppLoginType.UserName:
 				case AppLoginType.TickerChartURLPortocol:
+				case AppLoginType.Subscribed:
 					var lastUsedWorkSpaceName = GetUserDefaultWorkSpaceName();
 					if (!string.IsNullOrEmpty(lastUsedWorkSpaceName))
 					{
