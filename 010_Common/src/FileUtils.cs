@@ -84,7 +84,8 @@ namespace Common
 
         /// <summary>
         /// Archives the files under the folder (the archive itself left out, where it is written
-        /// inside it) as a tar file.
+        /// inside it) as a tar file, each under its path below the folder (the program's paths
+        /// carry a doubled separator, which the archive's root has not).
         /// </summary>
         public static bool CreateTARArchive(string sourceFolder, string tarPath)
         {
@@ -98,7 +99,7 @@ namespace Common
                     {
                         if (Path.GetFullPath(file) == Path.GetFullPath(tarPath))
                             continue;
-                        archive.WriteEntry(TarEntry.CreateEntryFromFile(file), false);
+                        archive.WriteEntry(TarEntry.CreateEntryFromFile(Path.GetFullPath(file)), false);
                     }
                 }
                 return true;
