@@ -65,9 +65,8 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
             if (DataRequest.Download(FilePath))
             {
                 // The file has already been written to FilePath by Download, so there is no server
-                // body to parse. The literal "true" parses to a boolean JToken, which makes
-                // success non-null and distinct from the null failure result.
-                return ToJson("true");
+                // body to parse: the success is told as DataRequest reads it ("success": true).
+                return ToJson("{\"success\":true}");
             }
             return null;
         }
@@ -353,15 +352,15 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
         /// <summary>
         /// Turns a response body into a JToken. A null or empty body gives null rather than an
         /// exception, so callers see "offline", "failed download" and "empty reply" the same way. A
-        /// non-empty body that is not valid JSON makes JToken.Parse throw out of every public
-        /// method here.
+        /// non-empty body that is not valid JSON throws out of every public method here. Dates stay
+        /// the texts the server sent, which the parser reads with its own formats.
         /// </summary>
         private JToken ToJson(String data)
         {
             JToken Json = null;
             if (String.IsNullOrEmpty(data) == false)
             {
-                Json = JToken.Parse(data);
+                Json = JsonConvert.DeserializeObject<JToken>(data, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
             }
             return Json;
         }

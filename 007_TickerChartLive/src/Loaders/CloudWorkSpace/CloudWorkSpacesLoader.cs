@@ -241,13 +241,14 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			return new CloudWorkSpacesResponse<string>(true, false, name, CloudWorkSpacesErrorCode.NONE);
 		}
 
-		public CloudWorkSpacesResponse<string> UploadWorkSpaceRequest(string title, string description, string filePath, string thumbnailPath, string thumbnailExtension, CancellationTokenSource cancellationTokenSource)
+		public CloudWorkSpacesResponse<string> UploadWorkSpaceRequest(string title, string description, string filePath, string thumbnailPath, string thumbnailExtension, CancellationTokenSource cancellationTokenSource, string nickName = "")
 		{
 			DataRequest dataRequest = new DataRequest();
 
 			dataRequest.MethodName = this.cloudWorkSpaceHttpRequests.UploadWorkSpaceHttpRequest;
 			dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
 			dataRequest.Parameters.Add("Title", title);
+			dataRequest.Parameters.Add("NickName", nickName);
 			dataRequest.Parameters.Add("Description", description);
 			dataRequest.Parameters.Add("WorkSpaceFilePath", filePath);
 			dataRequest.Parameters.Add("WorkSpaceImagePath", thumbnailPath);

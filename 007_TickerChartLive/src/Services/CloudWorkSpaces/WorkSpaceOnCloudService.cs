@@ -669,7 +669,8 @@ namespace TickerChartLive.Services.CloudWorkSpaces
                                                                                             readyWorkSpacePath, 
                                                                                             ThumbnailPath,
                                                                                             AssemblyInfo.TC_VERSION,
-                                                                                            cancellationTokenSource
+                                                                                            cancellationTokenSource,
+                                                                                            mMyProfileInfo?.NickName ?? ""
                                                                                           );
                 if (!response.IsSessionExpired)
                 {
