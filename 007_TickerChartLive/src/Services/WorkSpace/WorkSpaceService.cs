@@ -1290,7 +1290,7 @@ namespace TickerChartLive.Services.WorkSpace
         /// </summary>
         private void UpdateApplicationProperties()
         {
-            var path = Common.FilesPaths.TMP_PATH_CURRENT_WORKSPACE_APPLICATION_PROPERTIES;
+            var path = Common.FilesPaths.TMP_APPLICATION_PROPERTIES_OUTPUT_FILE;
             if (File.Exists(path))
             {
                 // Captured before reading so the theme change can be detected and reported once in

@@ -34,8 +34,10 @@ namespace TickerChartLive.Services.Page
     {
         private MDI mdiForm;
 
-        // The draft page of the current workspace: worked out on each read, since the workspace changes.
-        public static string DEFAULT_PAGE_PATH => WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
+        // The draft page of the current workspace, under the name that a workspace's export gives
+        // its page (WorkSpaceService, TMP_PATH_PAGE_OUTPUT_FILE): worked out on each read, since the
+        // workspace changes.
+        public static string DEFAULT_PAGE_PATH => WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + Path.GetFileName(FilesPaths.TMP_PATH_PAGE_OUTPUT_FILE);
         // The name under which the previous draft page is backed up before it is overwritten.
         public const string DEFAULT_PAGE_FILENAME = "LiveDraftPage";
         private bool canDoSavePage;
