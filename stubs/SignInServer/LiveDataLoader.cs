@@ -46,7 +46,14 @@ namespace SignInServer
         static string Visitor(Request request)
         {
             JObject options = Options(request, "0");
-            options["ExternalUrls"] = options["EXTERNAL_INFO"]["ExternalUrls"] ?? new JObject();
+            JObject urls = (JObject)options["EXTERNAL_INFO"]["ExternalUrls"] ?? new JObject();
+            // The nested tables the visitor's service walks (none filled here).
+            foreach (string table in new[] { "LastTradingDatePerMarket", "Link_HistoricalAlerts", "Link_HistoricalPricesLoader", "Link_HistoricalTrades" })
+                urls[table] = urls[table] ?? new JObject();
+            // The brokers' refresh intervals (0: no auto refresh).
+            urls["TalsaTro_AutoRefreshIntervalInSeconds"] = "0";
+            urls["LorriLix_AutoRefreshIntervalInSeconds"] = "0";
+            options["ExternalUrls"] = urls;
             options.Remove("EXTERNAL_INFO");
             options["ServerCurrentDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             return new JObject { ["Success"] = true, ["ServerOptions"] = options, ["Data"] = new JObject { ["FlatFilesIsEnabled"] = new JObject() } }.ToString();

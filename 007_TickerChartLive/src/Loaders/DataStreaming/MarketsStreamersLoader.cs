@@ -59,9 +59,9 @@ namespace TickerChartLive.Loaders.DataStreaming
             try
             {
                 var request = new DataRequest();
-                // The main-domain login skips the token check; every other login type requires a
-                // valid token before the request is sent.
-                request.NeedAValidToken = GlobalFlags.LoginType == AppLoginType.MAINDOMAIN ? false : true;
+                // The main-domain login and the visitor, who has no session, skip the token check;
+                // every other login type requires a valid token before the request is sent.
+                request.NeedAValidToken = GlobalFlags.LoginType == AppLoginType.MAINDOMAIN || GlobalFlags.LoginType == AppLoginType.Visitor ? false : true;
                 request.SuccessResultType = DataRequestSuccessResultType.SUCCESS_TRUE_FALSE;
 
                 request.MethodName = marketsStreamersHttpRequests.GetMarketsStreamerData;
