@@ -12,9 +12,9 @@ namespace TickerChartLive.Loaders.CurrentSubscriptions
             HttpDataRequest httpRequest = new HttpDataRequest();
 
             // The user ID is substituted into the configured link's format placeholder; args must
-            // contain "userID" and "Authorization" or the indexer throws KeyNotFoundException.
+            // contain "userID" and the session token ("token") or the indexer throws KeyNotFoundException.
             httpRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_CurrentSubscriptions, ConversionUtils.ToString(args["userID"]));
-            httpRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpRequest.Authorization = ConversionUtils.ToString(args["token"]);
             string jsonData = httpRequest.Send();
             return ToJson(jsonData);
         }

@@ -32,9 +32,10 @@ namespace TickerChartLive.Loaders.CurrentSubscriptions
             {
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = currentSubscriptionsHttpRequests.GetCurrentSubscriptionsDetails;
-                // The request carries the current session token and a language code chosen from
-                // the Arabic flag, "ar" or "en".
-                dataRequest.Parameters.Add(Fields.AUTHORIZATION, AuthorizationSessionService.Instance.AuthorizationToken);
+                // The request carries the current session token, the user's ID and a language code
+                // chosen from the Arabic flag, "ar" or "en".
+                dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add("userID", TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.UserID);
                 dataRequest.Parameters.Add(Fields.LANG_, Common.GlobalFlags.IsArabic ? "ar":"en");
 
                 JToken JsonData = dataRequest.Perform();
