@@ -98,6 +98,15 @@ namespace NDde.Server
             return data;
         }
 
+        /// <summary>
+        /// Asks for item's value once, as a DDE client's request does: the data of the server's
+        /// OnRequest (null when it does not answer the item).
+        /// </summary>
+        public byte[] Request(DdeConversation conversation, string item, int format)
+        {
+            return OnRequest(conversation, item, format).Data;
+        }
+
         protected virtual bool OnStartAdvise(DdeConversation conversation, string item, int format)
         {
             return false;
