@@ -1,6 +1,5 @@
 // A part of the sign-in stand-in: the account's requests after the login. The current
-// subscriptions (CurrentSubscriptionsHttpRequests), the followed markets' lists
-// (WatchlistHttpRequests.SaveFollowedWatchlists), technical support's messages
+// subscriptions (CurrentSubscriptionsHttpRequests), technical support's messages
 // (TechnicalSupportHttpRequests), and the website the program opens in the browser
 // (OpenLinkInBrowserHttpRequests' redirect token, the page of WEBSITE_REDIRECT_URL, and the
 // browser token that the URL protocol hands back, AuthorizationSessionHttpRequests.RenewBrowserTempTokenHttpRequest).
@@ -37,28 +36,6 @@ namespace SignInServer
             var markets = JObject.Parse(Program.Data("MarketsData.json")).Descendants().OfType<JProperty>().Where(p => p.Name == "abb").Select(p => (string)p.Value).Distinct();
             var subscriptions = new JArray(markets.Select(market => new JObject { ["market"] = market, ["type"] = "Free", ["paid"] = "false", ["start"] = Sessions.Started(user).ToString("yyyy-MM-dd") }));
             return new JObject { ["success"] = true, ["data"] = new JObject { ["subscriptionsInfo"] = subscriptions } }.ToString();
-        }
-
-        /// <summary>The lists each user follows, as saved (see WatchlistsHandlers.FollowedPredefinedWatchlists).</summary>
-        public static readonly ConcurrentDictionary<string, string[]> Followed = new ConcurrentDictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
-
-        /// <summary>
-        /// POST {"watchlistIDs": "id,id,..."}, the session token as the Authorization header: the
-        /// ready-made lists (Data/PredefinedWatchlists.json) the user now follows; an unknown id
-        /// is refused.
-        /// </summary>
-        [Path("/SaveFollowingWatchlists")]
-        public static string SaveFollowingWatchlists(Request request)
-        {
-            string user = Sessions.UserOf(request.Http.Headers["Authorization"]);
-            if (user == null)
-                return Sessions.Expired;
-            string[] ids = ((string)JObject.Parse(request.Body)["watchlistIDs"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => id.Trim()).ToArray();
-            var known = JObject.Parse(Program.Data("PredefinedWatchlists.json")).Descendants().OfType<JProperty>().Where(p => p.Name == "identifier").Select(p => (string)p.Value).ToList();
-            if (ids.Any(id => !known.Contains(id)))
-                return "{\"success\":false}";
-            Followed[user] = ids;
-            return "{\"success\":true}";
         }
 
         /// <summary>The messages sent to technical support, in order.</summary>

@@ -73,7 +73,7 @@ namespace SignInServer
 
         /// <summary>
         /// The session token as the Authorization header; below this path: GET Market/{market}
-        /// (the market's ideas), Company/{companyId}, Analyst/{analyst}, Analysts/{market} (the
+        /// (the market's ideas), Analyst/{analyst}, Analysts/{market} (the
         /// analysts with ideas there), MyIdeas, Feed (the followed analysts' ideas), Notifications,
         /// POST Notifications/Read (JSON "ScreenerIds"), GET Profile/{analyst}, POST Follow/{analyst}
         /// and Unfollow/{analyst} (a follow tells the analyst's user, UserFollow). Lists take the
@@ -103,8 +103,6 @@ namespace SignInServer
                 {
                     case "Market":
                         return Answer("ideas", Page(ideas.Where(i => InMarket((string)i["company_id"], arg)), data, user, page, size)).ToString();
-                    case "Company":
-                        return Answer("ideas", Page(ideas.Where(i => (string)i["company_id"] == arg), data, user, page, size)).ToString();
                     case "Analyst":
                         return Answer("ideas", Page(ideas.Where(i => (string)i["analyst"] == arg), data, user, page, size)).ToString();
                     case "MyIdeas":
