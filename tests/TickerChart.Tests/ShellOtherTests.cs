@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using EvteRio.Windows.iGridLib;
+using FenvoVo.CustomControls.CustomGridControl;
+using TickerChartLive.Loaders.CloudWorkSpace;
+using TickerChartLive.Loaders.Community.Analysis;
+using TickerChartLive.Loaders.CurrentSubscriptions;
+using TickerChartLive.Loaders.DataStreaming;
+using TickerChartLive.Loaders.OpenLinkInBrowser;
+using TickerChartLive.Loaders.TechnicalSupport;
+using TickerChartLive.Loaders.TickerChartAccount;
+using TickerChartLive.Loaders.WorkSpace;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.Login;
+using TickerChartLive.Services.Page;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.Server;
+using TickerChartLive.Services.TickerChartFiles;
+using TickerChartLive.Services.WorkSpace;
+using TickerChartLive.Views.Dialogs.TickerChartUpgrader;
+using Xunit;
+using Args = System.Collections.Generic.Dictionary<string, object>;
+
+namespace TickerChart.Tests
+{
+    // The main window's other jobs (workspaces, the account, updates, the login's other paths, the
+    // URL protocol, DDE), through the program's services, loaders and dialogs, against the sign-in
+    // stand-in (StandIn).
+    public class ShellOtherTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        class DelayedMarkets : Common.Authorizations.IMarketsSubscriptionInfo
+        {
+            public bool HasRealTimeData(string marketAbrv) => false;
+        }
+
+        static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, Private).Invoke(target, args);
+        }
+
+        static string TempFile(string name, string text)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tcshell-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name), text);
+            return Path.Combine(dir, name);
+        }
+
+        // Save As writes each workspace's folder to its archive; Open extracts an archive into its
+        // own folder and makes it current, and the draft page is then read from that folder.
+        [Fact]
+        public void TwoWorkspacesSavedAndOpenedEachBringBackItsOwnPage()
+        {
+            WorkSpaceService service = WorkSpaceService.Manager;
+            service.Init();
+            string current = WorkSpaceUtils.CurrentWorkingSpaceName;
+            string dir = Path.GetDirectoryName(TempFile("x", ""));
+            try
+            {
+                foreach (string name in new[] { "A", "B" })
+                {
+                    WorkSpaceUtils.CurrentWorkingSpaceName = "shell-" + name + Guid.NewGuid().ToString("N");
+                    Directory.CreateDirectory(Path.GetDirectoryName(clsPage.DEFAULT_PAGE_PATH));
+                    File.WriteAllText(clsPage.DEFAULT_PAGE_PATH, "screens of " + name);
+                    Call(service, "CreateWorkSpaceFolderImTmp", WorkSpaceUtils.GetCurrentWorkSpaceFolderPath(), true);
+                    Call(service, "InternalSaveWorkSpace_To_TAR", FilesPaths.PATH_TMP, Path.Combine(dir, name + FilesPaths.WORKSPACE_EXTENSION));
+                }
+                foreach (string name in new[] { "A", "B" })
+                {
+                    string archive = Path.Combine(dir, name + FilesPaths.WORKSPACE_EXTENSION);
+                    Call(service, "Extract_TAR_To_Folder", archive);
+                    WorkSpaceUtils.CurrentWorkingSpaceName = WorkSpaceUtils.GetWorkspaceTarHash(archive);
+                    Assert.Equal("screens of " + name, File.ReadAllText(clsPage.DEFAULT_PAGE_PATH));
+                }
+            }
+            finally
+            {
+                WorkSpaceUtils.CurrentWorkingSpaceName = current;
+            }
+        }
+
+        // A cloud workspace uploaded is listed with its download address, gives back its file, and
+        // is gone from the list once deleted; a secured workspace goes to a receiver's e-mail.
+        [Fact]
+        public void CloudAndSecuredWorkspacesAreKeptOnTheServer()
+        {
+            StandIn.SignIn();
+            var loader = new CloudWorkSpacesLoader();
+            string file = TempFile("ws" + FilesPaths.WORKSPACE_EXTENSION, "workspace " + Guid.NewGuid());
+            string title = "Cloud " + Guid.NewGuid().ToString("N");
+            Assert.True(loader.UploadWorkSpaceRequest(title, "two screens", file, "", "png", new CancellationTokenSource(), "demo").IsSuccess);
+            var uploaded = loader.RefreshWorkSpacesListRequest().Data.Values.Single(w => w.Title == title);
+            string copy = file + ".down";
+            Assert.True(loader.DownloadWorkSpaceRequest(uploaded.URL, uploaded.Name, copy, new CancellationTokenSource()).IsSuccess);
+            Assert.Equal(File.ReadAllText(file), File.ReadAllText(copy));
+            Assert.True(loader.DeleteWorkSpaceRequest(uploaded).IsSuccess);
+            Assert.DoesNotContain(loader.RefreshWorkSpacesListRequest().Data.Values, w => w.Title == title);
+
+            var secured = new WorkSpaceLoader();
+            Assert.True(secured.UploadSecuredWorkSpaceFile(file, "Secured", File.ReadAllBytes(file), "friend@mail.test").IsSuccess);
+            Assert.False(secured.UploadSecuredWorkSpaceFile(file, "Secured", File.ReadAllBytes(file), "no address").IsSuccess);
+        }
+
+        // Help → Upgrade: the check sends the program's hash file, the update of another version
+        // is downloaded where the updater (part 001) reads it, with its actions file.
+        [Fact]
+        public void UpgradeDownloadsTheServersUpdateWhereTheUpdaterReadsIt()
+        {
+            StandIn.SignIn();
+            string updates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData", "Updates");
+            Directory.CreateDirectory(updates);
+            File.WriteAllText(Path.Combine(updates, "HashFiles.txt"), "4.0.0.9");
+            File.WriteAllText(Path.Combine(updates, "Data.dll"), "new data");
+            bool ownHashFile = !File.Exists(FilesPaths.PATH_HASH_FILE);
+            if (ownHashFile)
+                File.WriteAllText(FilesPaths.PATH_HASH_FILE, "4.0.0.0");
+            try
+            {
+                Assert.Equal(TickerChartUpdater.frmUpdater.m_HashFilePath, FilesPaths.PATH_HASH_FILE);
+                Assert.Equal(TickerChartUpdater.frmUpdater.m_ActionsFilePath, FilesPaths.PATH_ACTIONS_FILE);
+                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+                TickerChartUpgraderDialog dialog = TickerChartUpgraderDialog.Instance;
+                Assert.NotEqual(IntPtr.Zero, dialog.Handle);
+                dialog.CheckForNewUpdate();
+                for (int i = 0; i < 300 && !File.Exists(FilesPaths.PATH_ACTIONS_FILE); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                Assert.Contains("CCOPY_FILE|DData.dll|H", File.ReadAllText(FilesPaths.PATH_ACTIONS_FILE));
+                Assert.Equal("new data", File.ReadAllText(Path.Combine(FilesPaths.PATH_NEW_UPDATERS_FOLDER, "Data.dll")));
+            }
+            finally
+            {
+                Directory.Delete(updates, true);
+                if (Directory.Exists(FilesPaths.PATH_NEW_UPDATERS_FOLDER))
+                    Directory.Delete(FilesPaths.PATH_NEW_UPDATERS_FOLDER, true);
+                if (ownHashFile)
+                    File.Delete(FilesPaths.PATH_HASH_FILE);
+            }
+        }
+
+        // My Account → current subscriptions; the same user signing in elsewhere ends this
+        // session, which the next request tells as expired.
+        [Fact]
+        public void CurrentSubscriptionsThenASessionEndedElsewhereIsToldExpired()
+        {
+            StandIn.SignIn();
+            var subscriptions = new CurrentSubscriptionsLoader().GetCurrentSubscriptionsDetails();
+            Assert.True(subscriptions.IsSuccess);
+            Assert.Contains(subscriptions.Data, s => s.Market == "SMP" && s.Type == "Free" && s.PaidStatus == "false");
+
+            string token = AuthorizationSessionService.Instance.AuthorizationToken;
+            Assert.True(AuthorizationSessionService.Instance.LoginInThisThread().IsSuccess);
+            string newer = AuthorizationSessionService.Instance.AuthorizationToken;
+            AuthorizationSessionService.Instance.AuthorizationToken = token;
+            var expired = new CurrentSubscriptionsLoader().GetCurrentSubscriptionsDetails();
+            // Offline before the queued disconnect runs (a second later), which then does nothing.
+            ApplicationStateService.Instance.IsConnectedToInternet = false;
+            Thread.Sleep(1500);
+            ApplicationStateService.Instance.IsConnectedToInternet = true;
+            AuthorizationSessionService.Instance.AuthorizationToken = newer;
+            Assert.False(expired.IsSuccess);
+            Assert.True(expired.IsSessionExpired);
+        }
+
+        // Help → technical support: a message is sent; one without text is refused.
+        [Fact]
+        public void TechnicalSupportTakesAMessageAndRefusesAnEmptyOne()
+        {
+            StandIn.SignIn();
+            var support = new TechnicalSupportLoader();
+            Assert.True(support.SendMessageToSupport("966500000001", "Charts do not open", "demo@mail.test", "demo").IsSuccess);
+            Assert.False(support.SendMessageToSupport("966500000001", "", "demo@mail.test", "demo").IsSuccess);
+        }
+
+        // The analysis center: a market's analysts, an analyst's profile, following one, and the
+        // notifications.
+        [Fact]
+        public void CommunityListsAnalystsAndFollowsOne()
+        {
+            StandIn.SignIn();
+            var community = new AnalysisLoader();
+            var analysts = community.GetAnalystsByMarketId("SMP");
+            Assert.True(analysts.IsSuccess);
+            Assert.Contains(analysts.Data, a => a.NickName == "sampleanalyst");
+            Assert.Equal("Sample Analyst", community.LoadPublisherProfileById("a1").Data.Name);
+            Assert.True(community.FollowAuthor("a1").IsSuccess);
+            Assert.True(community.AnalysisNotification().IsSuccess);
+        }
+
+        // A new account's login (Retail, set after sign-up) and the URL protocol's are a
+        // registered user's: the registered login, and a subscribers' feature refused as to a
+        // registered user (it threw for these kinds).
+        [Fact]
+        public void SignUpAndBrowserTokenLoginsAreRegisteredLogins()
+        {
+            AuthorizationService.CreateInstance(new DelayedMarkets());
+            GlobalFlags.SetAppType(AppType.Live);
+            AppLoginType kind = GlobalFlags.LoginType;
+            try
+            {
+                foreach (AppLoginType login in new[] { AppLoginType.Retail, AppLoginType.TickerChartURLPortocol })
+                {
+                    GlobalFlags.LoginType = login;
+                    Assert.IsType<LiveRegisterdLogin>(LoginBase.CreateLoginObject(null, null, null));
+                    Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.ProfileInTickerChartCommunity));
+                    Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.SubscriptionExpiryInStatusBar, out UnAuthorizedFeatureReason reason));
+                    Assert.Equal(UnAuthorizedFeatureReason.LoggedRegistered, reason);
+                }
+            }
+            finally
+            {
+                GlobalFlags.LoginType = kind;
+            }
+        }
+
+        // Cancel in the login dialog: the visitor's login answer (no session token) is applied and
+        // the markets' streamers load without a token.
+        [Fact]
+        public void VisitorSignsInWithoutASessionToken()
+        {
+            StandIn.SignIn();
+            AppLoginType kind = GlobalFlags.LoginType;
+            string token = AuthorizationSessionService.Instance.AuthorizationToken;
+            try
+            {
+                GlobalFlags.LoginType = AppLoginType.Visitor;
+                AuthorizationSessionService.Instance.AuthorizationToken = "";
+                var info = LoginService.Instance.GetLiveFreemiumLoginInfo();
+                Assert.True(info.IsSuccess);
+                LiveVisitorLoadEssentialDataService.Instance.LoadData(info.Data);
+                Assert.True(new MarketsStreamersLoader().GetStreamersData().IsSuccess);
+            }
+            finally
+            {
+                GlobalFlags.LoginType = kind;
+                AuthorizationSessionService.Instance.AuthorizationToken = token;
+            }
+        }
+
+        // Forgot password: a code is sent to the user's mobile (the stand-in's log), a wrong code
+        // is refused, the right one lets the password be set.
+        [Fact]
+        public void ForgotPasswordCodeIsCheckedBeforeThePasswordChanges()
+        {
+            StandIn.SignIn();
+            var account = new TickerChartAccountHttpRequest();
+            var sent = account.ForgetPasswordSendOTP(new Args { ["uid"] = "", ["mobile"] = "966500000001", ["email"] = "", ["username"] = "", ["email_otp_verified"] = false });
+            Assert.True((bool)sent["success"]);
+            string code;
+            lock (StandIn.Log)
+                code = Regex.Match(StandIn.Log.Last(l => l.StartsWith("Code for 966500000001")), @"\d+$").Value;
+            string uid = (string)sent["token"];
+            Assert.False((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code == "1000" ? "1001" : "1000" })["success"]);
+            Assert.True((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code })["success"]);
+            Assert.True((bool)account.ChangePassword(new Args { ["uid"] = uid, ["password"] = "demo" })["success"]);
+        }
+
+        // A link of the website (tickerchartlive:?token=...) given at the start: the registered
+        // scheme is the one handled, its token is taken for the login and renewed as the user's.
+        [Fact]
+        public void UrlProtocolLinkGivesTheLoginItsBrowserToken()
+        {
+            StandIn.SignIn();
+            AppLoginType kind = GlobalFlags.LoginType;
+            var redirect = new OpenLinkInBrowserLoader().GetRedirectAuthenticationToken();
+            Assert.True(redirect.IsSuccess);
+            string token = redirect.Data;
+            string link = "tickerchartlive:?token=" + token;
+            // As the forms' table (Ui.lang) gives it, at this run's stand-in.
+            AppConfiguration.GetInstance.Links.Link_AuthorizationSession_RenewBrowserToken = StandIn.Folder + "RenewBrowserToken/{0}";
+            try
+            {
+                var mdi = FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
+                mdi.GetType().GetMethod("RegisterApplicationURLPortocol").Invoke(mdi, null);
+                Assert.NotNull(Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(new Uri(link).Scheme + @"\Shell\open\Command"));
+
+                TickerChartFilesService.ProcessApplicationParameters(new[] { link }, false, false);
+                Assert.Equal(token, TcAppSharedMethods.TokenTakenFromTickerChartURLPortocol);
+                Assert.Equal(AppLoginType.TickerChartURLPortocol, GlobalFlags.LoginType);
+                Assert.Equal("demo", AuthorizationSessionService.Instance.RenewBrowserTempToken(token).Data.UserName);
+            }
+            finally
+            {
+                TcAppSharedMethods.TokenTakenFromTickerChartURLPortocol = null;
+                GlobalFlags.LoginType = kind;
+            }
+        }
+
+        // A grid's To Excel writes each cell as the DDE server's item, which the server answers
+        // from the symbol's quote.
+        [Fact]
+        public void GridToExcelItemIsAnsweredByTheDdeServer()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var grid = new CustomGrid();
+            grid.Cols.Add("Last", "Last", 80);
+            grid.Rows.Add("1010.SMP").Cells[0].Value = 12.5;
+            var exported = Call(grid, "GetExportedData", GridExportingData.ExportGridDataOption.ExportToExcel);
+            string item = ((string)exported.GetType().GetMethod("ExportDataString").Invoke(exported, null)).Trim();
+            Assert.Equal("RS.1010.SMP$Last", item);
+
+            QuotesTopicService.Instance.Start();
+            var quote = new ConcurrentDictionary<string, TickerChartLive.Services.DataStreaming.FieldInfo>();
+            quote["Last"] = new TickerChartLive.Services.DataStreaming.FieldInfo(TickerChartLive.Services.DataStreaming.FieldType.Double, "Last", "12.5");
+            object snapshots = typeof(QuotesTopicService).GetField("_snapshotManager", Private).GetValue(QuotesTopicService.Instance);
+            snapshots.GetType().GetMethod("Add").Invoke(snapshots, new object[] { "/0.1010.SMP", quote });
+            var server = (nDdeServer)FormatterServices.GetUninitializedObject(typeof(nDdeServer));
+            typeof(nDdeServer).GetField("quoteColumns", Private).SetValue(server, new System.Collections.Generic.HashSet<string> { "Last" });
+            byte[] answer = server.Request(null, item, (int)NDde.Server.NDdeFormats.CF_TEXT);
+            Assert.Equal(quote["Last"].FormattedValue, System.Text.Encoding.ASCII.GetString(answer));
+        }
+    }
+}
