@@ -40,13 +40,15 @@ namespace TickerChartLive.Services.Recorder
         public bool PlayVideoWhenDone { get; set; }
         private bool canAudioRecord;
 
-        public static bool MicConnected { get { return WaveInEvent.DeviceCount > 0; } }
+        // Where the sound input library (winmm) is missing, as under Mono on Linux, there is no
+        // microphone: the recording goes on without sound.
+        public static bool MicConnected { get { try { return WaveInEvent.DeviceCount > 0; } catch (DllNotFoundException) { return false; } } }
         public bool CanAudioRecord
         {
             get
             {
                 // This reports false whenever no input device exists, whatever value was stored.
-                if (WaveInEvent.DeviceCount > 0)
+                if (MicConnected)
                     return canAudioRecord;
                 else
                     return false;

@@ -77,7 +77,7 @@ namespace TickerChartLive.Services.Recorder
 		{
 			get
 			{
-				if (WaveInEvent.DeviceCount <= 0)
+				if (!ScreenRecorder.MicConnected)
 				{
 					return false;
 				}
