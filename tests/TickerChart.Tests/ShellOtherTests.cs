@@ -323,5 +323,16 @@ namespace TickerChart.Tests
             byte[] answer = server.Request(null, item, (int)NDde.Server.NDdeFormats.CF_TEXT);
             Assert.Equal(quote["Last"].FormattedValue, System.Text.Encoding.ASCII.GetString(answer));
         }
+
+        // The title bar's record button: the record dialog opens on a machine without the sound
+        // input library (winmm), with the microphone off (its constructor threw there).
+        [Fact]
+        public void RecordDialogOpensWithoutASoundInputLibrary()
+        {
+            StandIn.Start();
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            using (var dialog = new TickerChartLive.Views.Dialogs.Recorder.RecordScreenDialog(TcAppSharedMethods.MainForm, null))
+                Assert.False(TickerChartLive.Services.Recorder.ScreenRecorder.MicConnected);
+        }
     }
 }
