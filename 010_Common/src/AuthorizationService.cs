@@ -352,8 +352,11 @@ namespace Common
             //TickerChartCommunity & Quant are authorized since they have login with no subscriptions.
             if (GlobalFlags.AppType == AppType.Live)
             {
-                // A new account's (Retail) and a browser token's login are a registered user's login.
-                AppLoginType loginType = GlobalFlags.LoginType == AppLoginType.Retail || GlobalFlags.LoginType == AppLoginType.TickerChartURLPortocol ? AppLoginType.Registered : GlobalFlags.LoginType;
+                // A new account's (Retail) and a browser token's login are a registered user's login;
+                // the login dialog's login under way (Silent, until the server has answered) is
+                // granted no more than a visitor.
+                AppLoginType loginType = GlobalFlags.LoginType == AppLoginType.Retail || GlobalFlags.LoginType == AppLoginType.TickerChartURLPortocol ? AppLoginType.Registered
+                    : GlobalFlags.LoginType == AppLoginType.Silent ? AppLoginType.Visitor : GlobalFlags.LoginType;
                 // For Live, a login type that is not allowed gives a reason naming the kind of
                 // login. For example, a Registered user opening a Subscribed-only feature gets
                 // LoggedRegistered.

@@ -203,7 +203,8 @@ namespace TickerChart.Tests
 
         // A new account's login (Retail, set after sign-up) and the URL protocol's are a
         // registered user's: the registered login, and a subscribers' feature refused as to a
-        // registered user (it threw for these kinds).
+        // registered user (it threw for these kinds); the login dialog's login under way (Silent)
+        // is refused as a visitor (it threw, so after a wrong password Connect sent nothing).
         [Fact]
         public void SignUpAndBrowserTokenLoginsAreRegisteredLogins()
         {
@@ -220,6 +221,10 @@ namespace TickerChart.Tests
                     Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.SubscriptionExpiryInStatusBar, out UnAuthorizedFeatureReason reason));
                     Assert.Equal(UnAuthorizedFeatureReason.LoggedRegistered, reason);
                 }
+                // A retry after a wrong password: the login under way is refused as a visitor.
+                GlobalFlags.LoginType = AppLoginType.Silent;
+                Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.ADVANCED_CHARTS, out UnAuthorizedFeatureReason silent));
+                Assert.Equal(UnAuthorizedFeatureReason.LoggedVisitor, silent);
             }
             finally
             {
