@@ -34,7 +34,10 @@ namespace TickerChartLive.Services.Page
     {
         private MDI mdiForm;
 
-        public static string DEFAULT_PAGE_PATH;
+        // The draft page of the current workspace, under the name that a workspace's export gives
+        // its page (WorkSpaceService, TMP_PATH_PAGE_OUTPUT_FILE): worked out on each read, since the
+        // workspace changes.
+        public static string DEFAULT_PAGE_PATH => WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + Path.GetFileName(FilesPaths.TMP_PATH_PAGE_OUTPUT_FILE);
         // The name under which the previous draft page is backed up before it is overwritten.
         public const string DEFAULT_PAGE_FILENAME = "LiveDraftPage";
         private bool canDoSavePage;
@@ -60,9 +63,6 @@ namespace TickerChartLive.Services.Page
         {
             bw.ajz.adtl();
             this.canDoSavePage = true;
-            // The draft fragment names the CHARTCENTER folder only; the page file in it is named
-            // after its properties class, as clsPropertiesReadWrite names the default properties files.
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             this.deserializeDockContent = new DeserializeDockContent(this.GetContentFromPersistString);
             try
             {
@@ -75,9 +75,6 @@ namespace TickerChartLive.Services.Page
         }
         public void OpenDraftPage()
         {
-            // Recomputed on every call because the path depends on the current workspace. The
-            // static field is shared by all instances.
-            DEFAULT_PAGE_PATH = WorkSpaceUtils.GetPathAccordingToWorkSpace(FilesPaths.PATH_DEFAULT_LiveDraftPage) + typeof(clsPageProperties).Name + TickerChartLive.Resources.FileExtensions.Xml;
             if (!File.Exists(DEFAULT_PAGE_PATH))
             {
                 MDI.Instance.PageManager.LoadDefaultPage();
@@ -247,13 +244,15 @@ namespace TickerChartLive.Services.Page
 
         private IDockContent GetContentFromPersistString(string persistString)
         {
-            // A persist string is expected as "type|guid". Anything that does not split into
-            // exactly two parts returns null, which leaves that entry unrestored.
-            string[] strArray = persistString.Split(new char[] { '|' });
-            if (strArray.Length != 2)
+            // A persist string is the screen's type and its GUID, joined by the delimiter the
+            // screen writes ("|", ",", ";", ":", "-" ...). Anything else returns null, which leaves
+            // that entry unrestored.
+            System.Text.RegularExpressions.Match persisted = System.Text.RegularExpressions.Regex.Match(persistString ?? "", @"^([\w.+`]+)\W.*?([0-9a-fA-F]{8}(-[0-9a-fA-F]{4}){3}-[0-9a-fA-F]{12})$");
+            if (!persisted.Success)
             {
                 return null;
             }
+            string[] strArray = { persisted.Groups[1].Value, persisted.Groups[2].Value };
             string strType = strArray[0];
             // These two screen types are always skipped when a layout is restored, even if a saved
             // layout still names them.
