@@ -1302,33 +1302,35 @@ namespace TickerChartLive_Properties
 		MarketActiveByValue,
 		MarketActiveByTrades,
 		MarketUnchanged,
-		AnalysisCenterGainers,
 		Company,
-		HaveBestTrades,
-		HaveBestValue,
-		HaveBestVolume,
-		HaveMostDecreasingPercent,
-		HaveMostIncreasingPercent,
 		Index,
 		Industry,
 		Market,
-		Most_Active_By_Trades,
-		Most_Active_By_Value,
 		Most_Active_In_Morejeb,
-		NoTrade,
 		PriceIndex,
 		Sector,
-		TOP_GAINERS,
-		TopLosers,
-		TopMovers,
-		TopTrades,
-		TopValue,
-		TopVolume,
-		Top_Gainers_By_Change,
-		Top_Losers_By_Change,
-		active_trades,
-		active_value,
-		active_volume,
+		// The same reports under the names that the movers screen, its toolbar button, its menu
+		// items and its visible columns use (the other versions' names).
+		AnalysisCenterGainers = MarketGainers,
+		HaveBestTrades = MarketActiveByTrades,
+		HaveBestValue = MarketActiveByValue,
+		HaveBestVolume = MarketActiveByVolume,
+		HaveMostDecreasingPercent = MarketLosers,
+		HaveMostIncreasingPercent = MarketGainers,
+		Most_Active_By_Trades = MarketActiveByTrades,
+		Most_Active_By_Value = MarketActiveByValue,
+		NoTrade = MarketUnchanged,
+		TOP_GAINERS = MarketGainers,
+		TopLosers = MarketLosers,
+		TopMovers = MarketGainers,
+		TopTrades = MarketActiveByTrades,
+		TopValue = MarketActiveByValue,
+		TopVolume = MarketActiveByVolume,
+		Top_Gainers_By_Change = MarketGainers,
+		Top_Losers_By_Change = MarketLosers,
+		active_trades = MarketActiveByTrades,
+		active_value = MarketActiveByValue,
+		active_volume = MarketActiveByVolume,
 		gainers = MarketGainers,
 		losers = MarketLosers
 	}
@@ -1722,9 +1724,9 @@ namespace TickerChartLive_Properties
 		Local,
 		News,
 		Official,
-		StockEX,
 		TC,
-		TradingView
+		StockEX = Market,
+		TradingView = Torrotra
 	}
 
 	public enum FinancialIndicatorsCategory
@@ -1928,19 +1930,32 @@ namespace TickerChartLive_Properties
 		[XmlEnum(Name = "none")]
 		[EnumMember(Value = "none")]
 		None,
-		Between,
-		BetweenExclusive,
-		EqualTo,
-		EqualsGreater,
-		EqualsLess,
-		Greater,
-		GreaterOrEqual,
-		GreaterThanOrEqual,
-		Less,
-		LessThanOrEqual,
-		Smaller,
-		SmallerOrEqual,
-		Equals
+		[EnumMember(Value = "fvtv")]
+		Between = FromTo,
+		[EnumMember(Value = "fvtv")]
+		BetweenExclusive = FromTo,
+		[EnumMember(Value = "eq")]
+		EqualTo = Equal,
+		[EnumMember(Value = "ge")]
+		EqualsGreater = GreaterThanEqual,
+		[EnumMember(Value = "le")]
+		EqualsLess = LessThanEqual,
+		[EnumMember(Value = "gt")]
+		Greater = GreaterThan,
+		[EnumMember(Value = "ge")]
+		GreaterOrEqual = GreaterThanEqual,
+		[EnumMember(Value = "ge")]
+		GreaterThanOrEqual = GreaterThanEqual,
+		[EnumMember(Value = "lt")]
+		Less = LessThan,
+		[EnumMember(Value = "le")]
+		LessThanOrEqual = LessThanEqual,
+		[EnumMember(Value = "lt")]
+		Smaller = LessThan,
+		[EnumMember(Value = "le")]
+		SmallerOrEqual = LessThanEqual,
+		[EnumMember(Value = "eq")]
+		Equals = Equal
 	}
 
 	public enum CompanyTradeSummary_Type
