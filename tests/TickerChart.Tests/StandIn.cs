@@ -37,7 +37,9 @@ namespace TickerChart.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "SignInServer.exe") + "\" " + port) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
             server = Process.Start(start);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (InvalidOperationException) { } };
+            EventHandler stop = (s, e) => { try { server.Kill(); } catch (InvalidOperationException) { } };
+            AppDomain.CurrentDomain.ProcessExit += stop;
+            AppDomain.CurrentDomain.DomainUnload += stop;
             Assert.StartsWith("SignInServer listening", server.StandardOutput.ReadLine());
             // The rest of its log ("METHOD path -> status" a request) is kept, and read on so the
             // server never blocks on a full pipe.
