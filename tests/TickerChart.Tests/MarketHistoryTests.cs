@@ -6,9 +6,13 @@ using System.Windows.Forms;
 using Common;
 using Common.Authorizations;
 using TickerChartLive.Loaders.Announcements;
+using TickerChartLive.Loaders.BigTrades;
+using TickerChartLive.Loaders.CompanyTrades;
 using TickerChartLive.Loaders.CompanyTradesSummary;
 using TickerChartLive.Loaders.TechnicalSignals;
 using TickerChartLive.Services.Announcements;
+using TickerChartLive.Services.BigTrades;
+using TickerChartLive.Services.CompanyTrades;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.CompanyTradeSummary;
 using TickerChartLive.Services.CurrentSubscriptions;
@@ -174,6 +178,40 @@ namespace TickerChart.Tests
             Assert.All(signals, s => Assert.Equal("60", s.Interval));
             Assert.All(signals, s => Assert.Equal(s.Signal + (s.Signal.EndsWith("UP") ? "_TOP" : "_BOTTOM"), s.AchievedValue));
             Assert.Contains(signals, s => s.Company.Symbol == "2010.SMP");
+        }
+
+        // The loader's keys wait for issue 18's mend; the request and parser run as the loader calls them.
+        [Fact]
+        public void TimeAndSalesOfACompanyOnADayPageByPage()
+        {
+            SignIn();
+            var company = MarketsInfoService.Instance.GetCompanyInfo("1020.SMP");
+            string day = DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
+            Func<string, List<CompanyTradeRecordInfo>> page = number => new CompanyTradesParser().ParseCompanyTradesRecords(new CompanyTradesHttpRequests().GetHistoricalCompanyTradesInfoHttpRequest(new Dictionary<string, object>
+                { { "symbol", company.Symbol }, { "live", "0" }, { "page", number }, { "pagesize", "10" }, { "sort", "TradeTime" }, { "sortdirection", "DESC" }, { "startdate", day }, { "enddate", day } }), company);
+            List<CompanyTradeRecordInfo> first = page("1"), second = page("2");
+            Assert.Equal(10, first.Count);
+            Assert.True(string.CompareOrdinal(first[9].Time.OriginalValue, second[0].Time.OriginalValue) >= 0, "newest first, page after page");
+            Assert.All(first.Concat(second), t => Assert.StartsWith(day, t.Id.OriginalValue));
+            Assert.All(first, t => Assert.Equal(Math.Round(t.Last.DoubleValue * t.LastVolume.DoubleValue, 2), t.LastValue.DoubleValue, 2));
+            Assert.All(first, t => Assert.Contains(t.TradeState.OriginalValue, new[] { "BUYERPROVIDED", "SELLERPROVIDED" }));
+            Assert.All(first, t => Assert.Contains(t.Direction.OriginalValue, new[] { "UP", "DOWN", "EQUAL" }));
+        }
+
+        // The loader's keys wait for issue 18's mend; the request and parser run as the loader calls them.
+        [Fact]
+        public void BigTradesOfTheMarketOfTheDay()
+        {
+            SignIn();
+            string today = DateTime.Today.ToString("yyyyMMdd");
+            var answer = new BigTradesHttpRequests().GetMarketHistoricalBigTradesDataHttpRequest(new Dictionary<string, object>
+                { { "type", "hist" }, { "symbol", "SMP" }, { "dateFrom", today }, { "dateTo", today }, { "marketId", "101" } });
+            List<BigTradeRecordInfo> trades = new BigTradesParser().ParseCompanyHistoricalBigTradesData(answer);
+            Assert.NotEmpty(trades);
+            Assert.Equal(4, trades.Select(t => t.Company.Symbol).Distinct().Count());
+            Assert.All(trades, t => Assert.Equal(DateTime.Today, t.DateTime.Date));
+            Assert.All(trades, t => Assert.True(t.LastVolume.DoubleValue >= 2000, "a big trade"));
+            Assert.All(trades, t => Assert.Equal(t.Last.DoubleValue * t.LastVolume.DoubleValue, t.LastValue.DoubleValue, 2));
         }
     }
 }
