@@ -1139,10 +1139,10 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 								((iGCell)obj).Value = "...";
 							}
 						}
-						iGRow.Cells["Time"].Value = record.Key;
+						iGRow.Cells["Key"].Value = record.Key;
 						// Tells the sorter the Time cell changed, so a new row takes its ordered
 						// place without a full re-sort.
-						this.realtimeSorter.CellValueChanged(iGRow.Cells["Time"], null);
+						this.realtimeSorter.CellValueChanged(iGRow.Cells["Key"], null);
 					}
 					bool flag3 = this.CustomIGrid1.Cols.KeyExists("TradeCount") && this.CustomIGrid1.Cols["TradeCount"].Visible;
 					if (flag3)
@@ -1161,20 +1161,20 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 					{
 						this.UpdateValue(record.Key, "TradeTotalValue", ConversionUtils.ToString(record.OutValue + record.InValue));
 					}
-					bool flag6 = this.CustomIGrid1.Cols.KeyExists("IntraTradeCount") && this.CustomIGrid1.Cols["IntraTradeCount"].Visible;
+					bool flag6 = this.CustomIGrid1.Cols.KeyExists("InTrades") && this.CustomIGrid1.Cols["InTrades"].Visible;
 					if (flag6)
 					{
-						this.UpdateValue(record.Key, "IntraTradeCount", ConversionUtils.ToString(record.InTrades));
+						this.UpdateValue(record.Key, "InTrades", ConversionUtils.ToString(record.InTrades));
 					}
-					bool flag7 = this.CustomIGrid1.Cols.KeyExists("IntraVolume") && this.CustomIGrid1.Cols["IntraVolume"].Visible;
+					bool flag7 = this.CustomIGrid1.Cols.KeyExists("InVolume") && this.CustomIGrid1.Cols["InVolume"].Visible;
 					if (flag7)
 					{
-						this.UpdateValue(record.Key, "IntraVolume", ConversionUtils.ToString(record.InVolume));
+						this.UpdateValue(record.Key, "InVolume", ConversionUtils.ToString(record.InVolume));
 					}
-					bool flag8 = this.CustomIGrid1.Cols.KeyExists("IntraTradeValue") && this.CustomIGrid1.Cols["IntraTradeValue"].Visible;
+					bool flag8 = this.CustomIGrid1.Cols.KeyExists("InValue") && this.CustomIGrid1.Cols["InValue"].Visible;
 					if (flag8)
 					{
-						this.UpdateValue(record.Key, "IntraTradeValue", ConversionUtils.ToString(record.InValue));
+						this.UpdateValue(record.Key, "InValue", ConversionUtils.ToString(record.InValue));
 					}
 					bool flag9 = this.CustomIGrid1.Cols.KeyExists("OutTrades") && this.CustomIGrid1.Cols["OutTrades"].Visible;
 					if (flag9)
@@ -1186,10 +1186,10 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 					{
 						this.UpdateValue(record.Key, "OutVolume", ConversionUtils.ToString(record.OutVolume));
 					}
-					bool flag11 = this.CustomIGrid1.Cols.KeyExists("OutTradeValue") && this.CustomIGrid1.Cols["OutTradeValue"].Visible;
+					bool flag11 = this.CustomIGrid1.Cols.KeyExists("OutValue") && this.CustomIGrid1.Cols["OutValue"].Visible;
 					if (flag11)
 					{
-						this.UpdateValue(record.Key, "OutTradeValue", ConversionUtils.ToString(record.OutValue));
+						this.UpdateValue(record.Key, "OutValue", ConversionUtils.ToString(record.OutValue));
 					}
 				}
 				catch (Exception ex)
@@ -1218,8 +1218,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		}
 
 		/// <summary>
-		/// Maps a grid column to a chart series and adds a point at the row's time. Columns not
-		/// listed add no point.
+		/// Maps a grid column to a chart series (the In columns to Buys, the Out columns to Sells)
+		/// and adds a point at the row's key. Columns not listed add no point.
 		/// </summary>
 		private void AddPointToChart(string colKey, string xValue, string yValue)
 		{
@@ -1227,20 +1227,15 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			double yValue2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(yValue);
 			switch (colKey)
 			{
-			case "Value":
-			case "Trades":
-			case "Volume":
-				this.barChartControl.AddPoint("TradeTotalValue", xValue2, yValue2, true, TcTextTranslation.ArabizingFormText("compnaytradessummary", 0));
-				break;
-			case "OutVolume":
-			case "IntraVolume":
 			case "OutTrades":
-				this.barChartControl.AddPoint("TradeTotalVolume", xValue2, yValue2, true, TcTextTranslation.ArabizingFormText("compnaytradessummary", 0));
+			case "OutVolume":
+			case "OutValue":
+				this.barChartControl.AddPoint("Sells", xValue2, yValue2, true, TcTextTranslation.ArabizingFormText("compnaytradessummary", 0));
 				break;
+			case "InTrades":
 			case "InVolume":
-			case "IntraTrades":
 			case "InValue":
-				this.barChartControl.AddPoint("BuyTrades", xValue2, yValue2, true, TcTextTranslation.ArabizingFormText("compnaytradessummary", 0));
+				this.barChartControl.AddPoint("Buys", xValue2, yValue2, true, TcTextTranslation.ArabizingFormText("compnaytradessummary", 0));
 				break;
 			}
 		}
