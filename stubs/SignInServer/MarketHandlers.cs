@@ -180,8 +180,9 @@ namespace SignInServer
         /// {0}/{1}/{2}/{3} are the market, the ticker, the interval code and the first day,
         /// yyyyMMdd). Interval codes: "1" days, "5" weeks, "1MN" months, "240", "60", "30", "15",
         /// "5M", "1M" minutes; days for any other. HistoricalLiquidityParser reads a JSON array: its
-        /// column names, then a row a bar; the program takes the columns time ("dd/MM/yyyy
-        /// HH:mm:ss"), id, size, price, mic, higher, NumShares, lower as the inflow value and volume,
+        /// column names, then a row a bar; the program takes the columns time ("yyyyMMdd" for days,
+        /// weeks and months, else "dd/MM/yyyy HH:mm:ss"), id, size, price, mic, higher, NumShares,
+        /// lower as the inflow value and volume,
         /// the outflow value and volume, the inflow's percent, the net value and volume. Inflow is
         /// the trades up, outflow the trades down.
         /// </summary>
@@ -201,7 +202,7 @@ namespace SignInServer
             {
                 double inValue = bar.Where(t => t.Direction == "UP").Sum(t => t.Value), outValue = bar.Where(t => t.Direction == "DOWN").Sum(t => t.Value);
                 long inVolume = bar.Where(t => t.Direction == "UP").Sum(t => t.Volume), outVolume = bar.Where(t => t.Direction == "DOWN").Sum(t => t.Volume);
-                rows.Add(new JArray(bar.Key.ToString("dd/MM/yyyy HH:mm:ss"), MarketTape.Num(inValue), inVolume, MarketTape.Num(outValue), outVolume,
+                rows.Add(new JArray(bar.Key.ToString(length < 0 ? "yyyyMMdd" : "dd/MM/yyyy HH:mm:ss"), MarketTape.Num(inValue), inVolume, MarketTape.Num(outValue), outVolume,
                     MarketTape.Num(inValue + outValue > 0 ? Math.Round(100 * inValue / (inValue + outValue), 2) : 0), inVolume - outVolume, MarketTape.Num(inValue - outValue)));
             }
             return rows.ToString();

@@ -21,9 +21,13 @@ using TickerChartLive.Services.HistoricalLiquidity;
 using TickerChartLive.Services.InstantLiquidity;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.MarketScope;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Announcement;
+using TickerChartLive.Views.Screens.HistoricalLiquidity;
 using TickerChartLive.Views.Screens.MarketScope;
+using TickerChartLive.Views.Screens.TechnicalSignals;
 using EvteRio.Windows.iGridLib;
 using TickerChartLive_Properties;
 using Xunit;
@@ -46,6 +50,11 @@ namespace TickerChart.Tests
             {
                 TcAppSharedMethods.StreamHubUpdate = new StreamHubUpdate();
                 TcAppSharedMethods.StreamHubUpdate.StartService();
+                // As the program's start does (MDI) for the screens' quote subscriptions.
+                CustomColumnService.Instance.Init();
+                TechnicalStrategyService.Instance.Init();
+                TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
+                QuotesTopicService.Instance.Start();
             }
             Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
             // As the login leaves them: a subscription login, the markets' data as the stand-in gives it.
@@ -118,12 +127,21 @@ namespace TickerChart.Tests
             AuthorizationService.CreateInstance(new RealTimeMarket());
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.HistoricalLiquidity, "SMP"));
 
+            // The screen loads its period's history (its default: a month of days) for its company
+            // and fills a row a day.
+            var screen = new HistoricalLiquidityScreen();
+            Assert.NotEqual(IntPtr.Zero, screen.Handle);
+            screen.CompanySymbol = "1020.SMP";
+            var grid = All(screen).OfType<iGrid>().OrderByDescending(g => g.Cols.Count).First();
+            for (int i = 0; grid.Rows.Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.InRange(grid.Rows.Count, 28, 32);
+
             var request = new HistoricalLiquidityRequestInfo(MarketsInfoService.Instance.GetCompanyInfo("1010.SMP"), HistoricalLiquidity_Interval.Days, DateTime.Today.AddDays(-9));
             var response = HistoricalLiquidityService.Instance.GetCompanyHistoricalLiquidityData(request);
             Assert.True(response.IsSuccess);
             Assert.Equal(10, response.Data.Count);
             HistoricalLiquidityRecordInfo first = response.Data[0];
-            Assert.Equal(DateTime.Today.AddDays(-9), first.DateTime.DateTimeValue);
+            Assert.Equal(DateTime.Today.AddDays(-9), first.DateTime.DateValue);
             Assert.Equal(first.InflowValue.DoubleValue - first.OutflowValue.DoubleValue, first.NetValue.DoubleValue, 2);
             Assert.Equal(100 * first.InflowValue.DoubleValue / first.TotalValue.DoubleValue, first.InflowPercent.DoubleValue, 1);
         }
@@ -172,6 +190,13 @@ namespace TickerChart.Tests
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"), "the stand-in's market is delayed");
             AuthorizationService.CreateInstance(new RealTimeMarket());
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"));
+
+            // The screen, on the default list (the market's), fills a row a signal of its interval.
+            var screen = new TechnicalSignalsScreen();
+            Assert.NotEqual(IntPtr.Zero, screen.Handle);
+            var grid = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("Signal")).OrderByDescending(g => g.Rows.Count).First();
+            for (int i = 0; grid.Rows.Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.NotEmpty(grid.Rows);
 
             var signals = new TechnicalSignalsLoader().GetMarketHistoricalTechnicalSignalsData("SMP", "60").Data;
             Assert.NotEmpty(signals);

@@ -70,9 +70,9 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                     case TickerChartLive_Properties.HistoricalLiquidity_Interval.Weekly:
                     case TickerChartLive_Properties.HistoricalLiquidity_Interval.Monthly:
                         // Daily, weekly and monthly dates arrive as yyyyMMdd and are normalised to
-                        // yyyy-MM-dd, matching the record constructors.
+                        // dd/MM/yyyy, the form FieldInfo reads a date in, as the record constructors do.
                         DateTime dt = ConversionUtils.ParseExactToDateTime(dateTimeValue, "yyyyMMdd");
-                        messageInfo.DateTime = new FieldInfo(FieldType.Date, FeedServiceMessage.Key_DateTimeValue, ConversionUtils.ToString(dt, "yyyy-MM-dd"));
+                        messageInfo.DateTime = new FieldInfo(FieldType.Date, FeedServiceMessage.Key_DateTimeValue, ConversionUtils.ToString(dt, "dd/MM/yyyy"));
                         break;
 
                     case TickerChartLive_Properties.HistoricalLiquidity_Interval.OneMinute:

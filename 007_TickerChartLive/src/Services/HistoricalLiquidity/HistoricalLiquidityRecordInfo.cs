@@ -97,13 +97,14 @@ namespace TickerChartLive.Services.HistoricalLiquidity
             this.Interval = interval;
 
             // Daily, weekly and monthly records carry only a date, so the time of day in the
-            // DateTime argument is dropped. For example, 2020-03-05 14:30 becomes "2020-03-05".
+            // DateTime argument is dropped. For example, 2020-03-05 14:30 becomes "05/03/2020", in
+            // the forms FieldInfo reads a date and a time in.
             switch (interval)
             {
                 case TickerChartLive_Properties.HistoricalLiquidity_Interval.Daily:
                 case TickerChartLive_Properties.HistoricalLiquidity_Interval.Weekly:
                 case TickerChartLive_Properties.HistoricalLiquidity_Interval.Monthly:
-                    this.DateTime = new FieldInfo(FieldType.Date, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(datetime, "yyyy-MM-dd"));
+                    this.DateTime = new FieldInfo(FieldType.Date, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(datetime, "dd/MM/yyyy"));
                     this.OADate = DateTime.DateValue.ToOADate();
                     break;
 
@@ -115,7 +116,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                 // Any interval not listed, including new enum members, is treated as intraday and
                 // keeps full seconds precision.
                 default:
-                    this.DateTime = new FieldInfo(FieldType.DateTime, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(datetime, "yyyy-MM-dd HH:mm:ss"));
+                    this.DateTime = new FieldInfo(FieldType.DateTime, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(datetime, "dd/MM/yyyy HH:mm:ss"));
                     this.OADate = DateTime.DateTimeValue.ToOADate(); ;
                     break;
             }
@@ -164,7 +165,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                     // An exact parse, so a date like "2020-03-05" in this branch fails instead of
                     // being guessed.
                     DateTime dt = Common.ConversionUtils.ParseExactToDateTime(datetime, "yyyyMMdd");
-                    this.DateTime = new FieldInfo(FieldType.Date, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(dt, "yyyy-MM-dd"));
+                    this.DateTime = new FieldInfo(FieldType.Date, FeedServiceProtocol.Key_DateTimeValue, Common.ConversionUtils.ToString(dt, "dd/MM/yyyy"));
                     this.OADate = DateTime.DateValue.ToOADate();
                     break;
 
