@@ -26,6 +26,7 @@ using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.Announcement;
 using TickerChartLive.Views.Screens.HistoricalLiquidity;
+using TickerChartLive.Views.Screens.MarketDepth;
 using TickerChartLive.Views.Screens.MarketScope;
 using TickerChartLive.Views.Screens.TechnicalSignals;
 using EvteRio.Windows.iGridLib;
@@ -237,6 +238,27 @@ namespace TickerChart.Tests
             Assert.All(trades, t => Assert.Equal(DateTime.Today, t.DateTime.Date));
             Assert.All(trades, t => Assert.True(t.LastVolume.DoubleValue >= 2000, "a big trade"));
             Assert.All(trades, t => Assert.Equal(t.Last.DoubleValue * t.LastVolume.DoubleValue, t.LastValue.DoubleValue, 2));
+        }
+
+        // Market depth comes only from the stream; its screen tells a delayed market it is not
+        // authorized, and on a real-time market (the test's own) subscribes with its grid laid out.
+        [Fact]
+        public void MarketDepthIsRefusedOnTheDelayedMarketAndOpensOnARealTimeOne()
+        {
+            SignIn();
+            Func<bool> warned = () =>
+            {
+                using (var screen = new MarketDepthByPriceScreen())
+                {
+                    screen.Show();
+                    screen.CompanySymbol = "1010.SMP";
+                    Assert.Equal(9, All(screen).OfType<iGrid>().Max(g => g.Cols.Count));
+                    return All(screen).OfType<FenvoVo.CustomControls.WarningMessageControl>().Any(w => w.Visible);
+                }
+            };
+            Assert.True(warned(), "the stand-in's market is delayed");
+            AuthorizationService.CreateInstance(new RealTimeMarket());
+            Assert.False(warned());
         }
     }
 }

@@ -345,6 +345,10 @@ namespace TickerChartLive.Services.MarketDepth
                     // Each topic is split into service, symbol and market; Mode gets the service
                     // and Symbol gets "symbol.market".
                     string[] topicParts = StringSearchUtil.GetTopicSplittedParts(topic);
+                    // A topic that will not split (no prefix for the screens' ByPrice / ByOrders
+                    // types) is skipped, as the numerical alerts' topics are.
+                    if (topicParts == null)
+                        continue;
                     var subscriptionInfo = new StreamerSymbolInfo(MarketDepthTopicService.Instance);
                     string service = topicParts[0];
                     string symbol = topicParts[1];
