@@ -836,11 +836,12 @@ namespace TickerChartLive_Properties
 		Default,
 		Error,
 		INVALID_SESSION,
-		LorriLix_ERROR,
 		NoErrorCode,
 		TRADING_SERVICE_UNAVAILABLE,
 		InvalidXMLContent = InvalidDataReceived,
 		ServerError = ErrorResponse,
+		// The server's own error (LorriLixErrorInfo), which the loader returns as ServerError.
+		LorriLix_ERROR = ErrorResponse,
 		ServerSessionExpired = SessionExpired,
 		Sucessful = NONE
 	}

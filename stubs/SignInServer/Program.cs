@@ -31,6 +31,11 @@ namespace SignInServer
         public HttpListenerRequest Http;
         public string Body = "";
 
+        /// <summary>The answer's status (200 unless the handler sets another), and the answer itself,
+        /// on which a handler may set cookies or a redirect's Location.</summary>
+        public int Status = 200;
+        public HttpListenerResponse Response;
+
         /// <summary>The part of the path after the handler's own path ("" when the path is the handler's).</summary>
         public string Rest = "";
 
@@ -91,8 +96,10 @@ namespace SignInServer
                 {
                     Request request = Read(context.Request);
                     request.Rest = rest;
+                    request.Response = context.Response;
                     object answer = handler.Invoke(null, new object[] { request });
                     body = answer as byte[] ?? Encoding.UTF8.GetBytes(answer as string ?? "");
+                    status = request.Status;
                 }
             }
             catch (Exception ex)

@@ -302,7 +302,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                 var dataRequest = new LorriLixHttpDataRequest<LorriLixCustomerDataResponse>();
                 dataRequest.MethodName = lorriLixHttpRequests.GetCustomerInfoHttpRequest;
 
-                dataRequest.Parameters.Add("UserName", userName);
+                dataRequest.Parameters.Add("SymbolCheck", userName);
 
                 LorriLixBaseResponse<LorriLixCustomerDataResponse> lorriLixBaseResponse = dataRequest.Perform();
 

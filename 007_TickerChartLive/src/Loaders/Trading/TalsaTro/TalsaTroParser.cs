@@ -96,10 +96,10 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
 
                     foreach (TalsaTroPortfolioPositionsHoldingsResponse portfolioPositionsResponse in portfolioResponse.HoldingDetails)
                     {
-                        // The lookup key is "<broker symbol>_<authorised market abbreviation>".
-                        // Holdings whose key is not found in the market info are silently left out
-                        // of Positions.
-                        string symbol = string.Format("{0}_{1}", portfolioPositionsResponse.Symbol, BrokersController.TraderAuthorizedMarketAbrv);
+                        // The lookup key is "<broker symbol>.<authorised market abbreviation>", the
+                        // form the market service keys companies by. Holdings whose key is not found
+                        // in the market info are silently left out of Positions.
+                        string symbol = string.Format("{0}.{1}", portfolioPositionsResponse.Symbol, BrokersController.TraderAuthorizedMarketAbrv);
 
                         CompanyRowInfo company = MarketsInfoService.Instance.GetCompanyInfo(symbol);
                         if (company != null)
@@ -176,9 +176,9 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
         /// </summary>
         private TalsaTroOrderInfo ParseOrderResponse(TalsaTroOrderResponse orderResponse)
         {
-            // Same key format as the portfolio holdings: "<broker symbol>_<authorised market
+            // Same key format as the portfolio holdings: "<broker symbol>.<authorised market
             // abbreviation>". A null return here means the order is skipped by the caller.
-            string symbol = string.Format("{0}_{1}", orderResponse.Symbol, BrokersController.TraderAuthorizedMarketAbrv);
+            string symbol = string.Format("{0}.{1}", orderResponse.Symbol, BrokersController.TraderAuthorizedMarketAbrv);
 
             CompanyRowInfo company = MarketsInfoService.Instance.GetCompanyInfo(symbol);
             if (company == null)
@@ -280,8 +280,9 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 orderInfo.OrderDate = ConversionUtils.ParseExactToDateTime(orderResponse.OrderDate, "yyyy-MM-dd");
                 orderInfo.Side = ParseOrderSideResponse(orderResponse.Side);
                 // Unlike the search path, this symbol gets no company lookup, so an order for an
-                // unknown symbol is still returned with the suffixed symbol.
-                orderInfo.Symbol = orderResponse.Symbol + "_" + SAUDIMARKETDATA.Constants.SaudiMarketMicCode;
+                // unknown symbol is still returned with the suffixed symbol (the key form of the
+                // search path, which the details dialog looks the company up by).
+                orderInfo.Symbol = orderResponse.Symbol + "." + BrokersController.TraderAuthorizedMarketAbrv;
                 orderInfo.Quantity = orderResponse.Quantity;
                 orderInfo.PriceType = ParseOrderPriceTypeResponse(orderResponse.PriceType);
                 orderInfo.Price = orderResponse.Price;
@@ -468,6 +469,8 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                     return TalsaTroOrderStatus.VALIDATED_WAITING_FOR_APPROVAL;
                 case "EX":
                     return TalsaTroOrderStatus.Expired;
+                case "FILLED":
+                    return TalsaTroOrderStatus.Filled;
                 default:
                     return TalsaTroOrderStatus.Unknown;
             }

@@ -288,8 +288,9 @@ namespace TickerChartLive.Views.Dialogs.Trading
             List<Trader> brokers = new List<Trader>();
             Trader ftrader = ApplicationStateService.Instance.ApplicationProperties.GeneralSettings.FavouriteBroker;
 
-            //Show PaperTrader first if the user has not favourite broker in the application properties.
-            if (ftrader == Trader.Invalid)
+            //Show PaperTrader first if the user has not favourite broker in the application properties
+            //(the settings' default is None).
+            if (ftrader == Trader.Invalid || ftrader == Trader.None)
             {
                 // Paper trading leads when no favourite is set; otherwise the favourite leads.
                 brokers.Add(Trader.Paper);
