@@ -1959,17 +1959,17 @@ namespace TickerChartLive_Properties
 		NINETY_DAY_SUMMARY,
 		ONE_DAY,
 		Sector,
-		TRADES_NO,
 		TS,
 		TS_TOP_DOWN,
 		TS_TOP_UP,
-		TotalTrades,
-		TotalValues,
-		TotalVolumes,
 		Unknown,
 		Watchlist,
 		Yearly,
-		TRADE_SUMMARY = Trades
+		TRADE_SUMMARY = Trades,
+		TRADES_NO = Trades,
+		TotalTrades = Trades,
+		TotalVolumes = Volume,
+		TotalValues = Value
 	}
 
 	public enum HistoricalLiquidity_Interval
@@ -2296,11 +2296,7 @@ namespace TickerChartLive_Properties
 		BUY_INSTANT_LIQUIDITY,
 		Below1750,
 		ByOrders,
-		ByPrice,
-		ByTime,
 		Instant,
-		InstantLiquidity_InTrades,
-		InstantLiquidity_OutTrades,
 		Instant_Liquidity,
 		Liquidity,
 		Market,
@@ -2308,7 +2304,11 @@ namespace TickerChartLive_Properties
 		OverView,
 		SELL_INSTANT_LIQUIDITY,
 		Table,
-		HistoricalLiquidity = Historical
+		HistoricalLiquidity = Historical,
+		ByTime = Time,
+		InstantLiquidity_InTrades = Time,
+		ByPrice = Price,
+		InstantLiquidity_OutTrades = Price
 	}
 
 	public enum InstantLiquidity_Interval

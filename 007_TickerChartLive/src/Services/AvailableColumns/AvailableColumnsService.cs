@@ -71,11 +71,11 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("symbol", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "symbol", TcTextTranslation.ArabizingFormText("Symbol"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 70, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("Trend", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Trend", TcTextTranslation.ArabizingFormText("Trend"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, marketWatch, 40, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("CompanyName", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "CompanyName", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
-			_AvailableColumns.Add("name", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
+			_AvailableColumns.Add("name", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>() { ColumnOwner.MarketWatch, ColumnOwner.CompanyHumanResourcesContentControl }, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("Last", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Last", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("NetChange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "NetChange", TcTextTranslation.ArabizingFormText("Change"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("PercentChange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "PercentChange", TcTextTranslation.ArabizingFormText("% Change"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
-			_AvailableColumns.Add("Volume", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Volume", TcTextTranslation.ArabizingFormText("Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, marketWatch, 90, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.CompanyTrades, ColumnFont.Default));
+			_AvailableColumns.Add("Volume", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Volume", TcTextTranslation.ArabizingFormText("Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>() { ColumnOwner.MarketWatch, ColumnOwner.MarketDepthByOrder }, 90, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.CompanyTrades, ColumnFont.Default));
 			_AvailableColumns.Add("High", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "High", TcTextTranslation.ArabizingFormText("High"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("Low", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Low", TcTextTranslation.ArabizingFormText("Low"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
 			_AvailableColumns.Add("Open", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Open", TcTextTranslation.ArabizingFormText("Open"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, marketWatch, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
@@ -94,6 +94,39 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("colAlertsValue", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "colAlertsValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Alerts, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("colNewsValue", new AvailableColumnInfo(ColumnCategory.NewsColumn, "colNewsValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Announcements, ColumnFont.AlwaysNumberFont));
 			_AvailableColumns.Add("colColumnsWithAccumulatedLossesValue", new AvailableColumnInfo(ColumnCategory.FinancialInformationColumn, "colColumnsWithAccumulatedLossesValue", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, marketWatch, 22, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.settings, ColumnFont.AlwaysNumberFont));
+			// The index analysis lists its columns by owner: the company (with its icon), the impact
+			// on the index (its bar), the last price and the year-to-date progress, whose cells it
+			// reads and fills by these keys (its second header row spans the four).
+			var indexAnalysis = new List<ColumnOwner>() { ColumnOwner.IndexAnalysis };
+			_AvailableColumns.Add("Company", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Company", TcTextTranslation.ArabizingFormText("Company"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, indexAnalysis, 160, ColumnColor.DefaultColor, TickerChartLive_Properties.ColumnDoubleClickWindow.DetailedQuote, ColumnFont.AlwaysNumberFont));
+			_AvailableColumns.Add("indexchange", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "indexchange", TcTextTranslation.ArabizingFormText("Index Impact"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 140, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			_AvailableColumns.Add("LastTrading", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTrading", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, indexAnalysis, 70, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			_AvailableColumns.Add("ProgressYTDPrcnt", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "ProgressYTDPrcnt", TcTextTranslation.ArabizingFormText("YTD %"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, indexAnalysis, 80, ColumnColor.PriceColor, TickerChartLive_Properties.ColumnDoubleClickWindow.Chart, ColumnFont.Default));
+			// The historical liquidity grid creates its columns by key (InstantLiquidityVisibleColumns)
+			// and reads their font and theme colour.
+			foreach (string key in TickerChartLive.Services.InstantLiquidity.InstantLiquidityVisibleColumns.Instance.GetVisibleColumns(TickerChartLive_Properties.InstantLiquidity_Type.HistoricalLiquidity))
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.Replace('_', ' ')), key == AvailableColumnsKeys.Time ? ColumnValueType.StringValue : ColumnValueType.NumberValue, key == AvailableColumnsKeys.Time ? ColumnValueFormat.StringValue : ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 80));
+			// The detailed quote's market depth (TradingCompanySummaryMarketDepthControl) lists the
+			// market-depth-by-order columns and shows the bid volume ("Volume" above), bid price, ask
+			// price and ask volume, in that order.
+			foreach (string key in new[] { "BidPrice", "AskPrice", "AskVolume" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key), ColumnValueType.NumberValue, key == "AskVolume" ? ColumnValueFormat.IntegerValue : ColumnValueFormat.PriceValue, new List<ColumnOwner>() { ColumnOwner.MarketDepthByOrder }, 90));
+			// The financial statements' human resources grid lists its columns by owner: the name
+			// ("name" above), the instant-quote icon ("metaData", drawn by the grid), position and
+			// age, which its rows fill by key.
+			var humanResources = new List<ColumnOwner>() { ColumnOwner.CompanyHumanResourcesContentControl };
+			_AvailableColumns.Add("metaData", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "metaData", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, humanResources, 22));
+			foreach (string key in new[] { "position", "age" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.EssentialColumn, key, TcTextTranslation.ArabizingFormText(key), ColumnValueType.StringValue, ColumnValueFormat.StringValue, humanResources, 120));
+			// The trades summary creates its columns by key (CompanyTradeSummaryVisibleColumns, which
+			// gives their captions) and reads their caption, width and font; "Last" stands above.
+			foreach (string key in TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetAllColumns())
+				if (!_AvailableColumns.Contains(key))
+					_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TickerChartLive.Services.CompanyTradeSummary.CompanyTradeSummaryVisibleColumns.GetColumnCaption(key), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
+			// The instant liquidity creates its columns by key (InstantLiquidityVisibleColumns); the
+			// in and out ones stand above.
+			foreach (string key in new[] { "Date", "Diff", "LiquidityBar" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key), key == "Date" ? ColumnValueType.StringValue : ColumnValueType.NumberValue, key == "Date" ? ColumnValueFormat.StringValue : ColumnValueFormat.IntegerValue, new List<ColumnOwner>(), 90));
 		}
 	}
 }
