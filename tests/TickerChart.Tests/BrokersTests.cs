@@ -9,7 +9,12 @@ using TickerChartLive.Services.CurrentSubscriptions;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading;
 using TickerChartLive.Services.Trading.LorriLix;
+using TickerChartLive.Services.Trading.Nordevio;
 using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive.Services.Trading.TradeStation;
+using TickerChartLive.Loaders.Http;
+using TickerChartLive.Loaders.Trading.Nordevio;
+using TickerChartLive.Loaders.Trading.TradeStation;
 using TickerChartLive_Properties;
 using Xunit;
 
@@ -69,6 +74,22 @@ namespace TickerChart.Tests
             broker.GetType().GetField(loggedInField, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(broker, true);
             connect(ApplicationStateService.Instance.ApplicationProperties);
             BrokersController.SetCurrentBroker();
+        }
+
+        // The program's browser sign-in (OAuth2): `start` opens the broker's authorize page in the
+        // user's browser (xdg-open's, a text browser where the desktop has none), whose answer sends
+        // it back to the program's listener with a code, which the program trades for a token.
+        static CompletedEventArgs Browse(Action<EventHandler<CompletedEventArgs>> start)
+        {
+            if (Environment.GetEnvironmentVariable("BROWSER") == null)
+                Environment.SetEnvironmentVariable("BROWSER", "lynx -dump %s");
+            CompletedEventArgs signedIn = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                start((sender, e) => { signedIn = e; done.Set(); });
+                Assert.True(done.Wait(60000), "the browser came back to the program with a code");
+            }
+            return signedIn;
         }
 
         // The program refuses orders on the stand-in's delayed market; the test's own market data
@@ -200,6 +221,109 @@ namespace TickerChart.Tests
             {
                 ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
                 talsaTro.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TradeStationSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            Assert.Equal(StandIn.Folder + "TradeStation/", PropertyValues.BaseUrlSimulation);
+            TradeStationService tradeStation = TradeStationService.Instance;
+            ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.SelectedAccountType = TradeStationSelectAccountType.Demo;
+            CompletedEventArgs signedIn = Browse(done => tradeStation.VerifiyLogin(done));
+            Assert.True(signedIn.IsSuccessed);
+            ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.ConnectWithBroker = true;
+            BrokersController.SetCurrentBroker();
+            try
+            {
+                Assert.True(tradeStation.LoginInternallyCompleted(null, signedIn).IsSuccess);
+                Assert.Equal(40, tradeStation.Accounts.GetPositionInfoBySymbol("SIM1001", "SMPL.US").Quantity);
+                Assert.Equal(50000, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                BehindTheRealTimeCheck("US", () =>
+                {
+                    var buy = new TradeStationOrderInfo { AccountName = "SIM1001", Symbol = "ACME", OrderType = TradeStationOrderType.Limit, TradeAction = TradeStationOrderAction.Buy, LimitPrice = 60, Quantity = 10, Duration = TradeStationAddOrderDuration.DAY, Route = "Intelligent" };
+                    var confirmed = (TradeStationConfirmOrderResultInfo)tradeStation.ConfirmOrder(buy).Result;
+                    Assert.Equal(600, confirmed.EstimatedCost);
+                    var submitted = tradeStation.SubmitOrderFromServer(buy, confirmed.OrderConfirmId);
+                    Assert.True(submitted.IsSuccess);
+                    buy.OrderId = ((TradeStationSubmitOrderResultInfo)submitted.Result).OrderID;
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsActiveOrder(tradeStation.Accounts.GetOrder(buy.OrderId).Status));
+                    Assert.Equal(50000 - 600, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                    buy.LimitPrice = 65;
+                    Assert.True(tradeStation.UpdateOrderFromServer(buy).IsSuccess);
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsFilledOrder(tradeStation.Accounts.GetOrder(buy.OrderId).Status));
+                    Assert.Equal(10, tradeStation.Accounts.GetPositionInfoBySymbol("SIM1001", "ACME.US").Quantity);
+                    Assert.Equal(50000 - 641, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                    var sell = new TradeStationOrderInfo { AccountName = "SIM1001", Symbol = "SMPL", OrderType = TradeStationOrderType.Limit, TradeAction = TradeStationOrderAction.SellToClose, LimitPrice = 130, Quantity = 40, Duration = TradeStationAddOrderDuration.DAY, Route = "Intelligent" };
+                    string sold = ((TradeStationSubmitOrderResultInfo)tradeStation.SubmitOrderFromServer(sell, ((TradeStationConfirmOrderResultInfo)tradeStation.ConfirmOrder(sell).Result).OrderConfirmId).Result).OrderID;
+                    tradeStation.DeleteOrderFromServer(sold);
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsCancelledOrder(tradeStation.Accounts.GetOrder(sold).Status));
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.ConnectWithBroker = false;
+            }
+        }
+
+        [Fact]
+        public void NordevioSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            NordevioService nordevio = NordevioService.Instance;
+            var dataLoader = new NordevioDataLoader();
+            CompletedEventArgs signedIn = Browse(done =>
+            {
+                var request = new NordevioOAuth2HttpRequest(dataLoader.ClientId, dataLoader.ClientSecret, dataLoader.Scope, NordevioService.NordevioAuthorizationUrl, NordevioService.NordevioTokenUrl);
+                request.Completed += done;
+                request.Start();
+            });
+            Assert.True(nordevio.LoginInternallyCompleted(null, signedIn).IsSuccess);
+            Assert.True(nordevio.IsLoggedIn());
+            ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ConnectWithBroker = true;
+            BrokersController.SetCurrentBroker();
+            try
+            {
+                Assert.True(nordevio.Portfolios.UpdatePortfoliosDataFromServer().IsSuccess);
+                Assert.Equal(150, nordevio.Portfolios.GetPositions("3301").Single(p => p.Symbol == "2222").Quantity);
+                var power = nordevio.GetPurchasePower("3301", "98", "2222");
+                Assert.Equal(60000m, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)power.Result).PowerValue);
+
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    var buy = new cls_NordevioOrderInfo { Id = "0", Type = NordevioOrderType.Buy, PortfolioNumber = "3301", Symbol = "7010", ExchangeCode = "98", ExecutionType = NordevioOrderExecutionType.Limit, Quantity = 100, Price = 40, ExpirationType = NordevioOrderExpirationType.Day };
+                    Assert.True(nordevio.PreConfirmOrder(buy).IsSuccess);
+                    Assert.True(nordevio.ConfirmOrder(buy).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    cls_NordevioOrderInfo open = nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding.Values.Single();
+                    Assert.Equal(60000m - 4000, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)nordevio.GetPurchasePower("3301", "98", "7010").Result).PowerValue);
+
+                    open.Price = 42;
+                    Assert.True(nordevio.PreConfirmOrder(open).IsSuccess);
+                    Assert.True(nordevio.ConfirmOrder(open).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    Assert.Equal(100, nordevio.Portfolios.GetPositions("3301").Single(p => p.Symbol == "7010").Quantity);
+                    Assert.True(nordevio.Portfolios.GetOrderDetails(open).IsSuccess);
+
+                    var sell = new cls_NordevioOrderInfo { Id = "0", Type = NordevioOrderType.Sell, PortfolioNumber = "3301", Symbol = "2222", ExchangeCode = "98", ExecutionType = NordevioOrderExecutionType.Limit, Quantity = 50, Price = 30, ExpirationType = NordevioOrderExpirationType.Day };
+                    Assert.True(nordevio.ConfirmOrder(sell).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    cls_NordevioOrderInfo selling = nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding.Values.Single();
+                    Assert.True(nordevio.DeleteOrder(selling).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    Assert.Empty(nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding);
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ConnectWithBroker = false;
             }
         }
     }

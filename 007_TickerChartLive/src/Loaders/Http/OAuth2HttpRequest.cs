@@ -109,7 +109,16 @@ namespace TickerChartLive.Loaders.Http
             // the separator depends on whether the URL already has a query.
             authorizationRequestUrl += (authorizationRequestUrl.Contains("?") ? "&" : "?") + "state=" + Uri.EscapeDataString(m_state);
 
-            Process.Start(authorizationRequestUrl);
+            // The user's browser opens the address. Where the runtime opens no address itself
+            // (Mono on Linux throws "Cannot find the specified file"), the desktop's opener does.
+            try
+            {
+                Process.Start(authorizationRequestUrl);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                Process.Start("xdg-open", "\"" + authorizationRequestUrl + "\"");
+            }
 
             // Accepts a single request only; after it the listener is either stopped by WriteAsync
             // or left waiting, so a second redirect is not handled.

@@ -235,6 +235,8 @@ namespace TickerChartLive.Services.Login
             TickerChartLive.Loaders.Trading.SeldaBex.SeldaBexDataLoader.SeldaBexInfoUrl = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_SELDABEX_INFO_URL]);
 
             TickerChartLive.Services.Trading.TradeStation.TradeStationService.TradeStationInfoUrl = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_TRADESTATION_INFO_URL]);
+            TickerChartLive.Loaders.Trading.TradeStation.PropertyValues.BaseUrlProduction = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_TRADESTATION_BASE_URL]);
+            TickerChartLive.Loaders.Trading.TradeStation.PropertyValues.BaseUrlSimulation = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_TRADESTATION_SIMULATION_BASE_URL]);
 
             Common.AppConfiguration.GetInstance.Links.TalsaTro_InfoUrl = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_TALSATRO_INFO]);
             Common.AppConfiguration.GetInstance.Links.TalsaTro_BaseURL = Common.ConversionUtils.ToString(ExternalInfoData[AppValuesHashtableKeysMobile.LINK_TALSATRO_BASE]);

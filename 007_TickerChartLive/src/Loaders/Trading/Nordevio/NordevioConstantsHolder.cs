@@ -2,8 +2,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 {
     /// <summary>
     /// The Nordevio trading service's addresses (formats of NordevioService.NordevioBaseUrl), its
-    /// headers and the keys of the request parameters. Keys that NordevioDataLoader already puts in
-    /// a request's parameters (Token, Symbol, Quantity, Price, OrderId ...) keep the names it uses.
+    /// headers and the keys of the request parameters.
     /// </summary>
     public static class NordevioConstantsHolder
     {
@@ -27,29 +26,32 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
         public const string EnglishLanguage = "en";
         public const string ArabicLanguage = "ar";
 
-        // Keys of the request parameters.
+        // Keys of the request parameters: each is the key under which NordevioDataLoader passes the
+        // value that NordevioHttpRequests reads through it (and sends under it), paired by meaning
+        // and type; the keys that only name a field of the body (the queue's resend flag, the
+        // order's type and day flag, the orders' exchange codes) are the body's own.
         public const string BearerAuthorizationKey = "Token";
-        public const string CustomerIDParameter = "customerId";
-        public const string QueueCustomerIDParameter = "customerID";
+        public const string CustomerIDParameter = "PortfolioNumber";
+        public const string QueueCustomerIDParameter = "PortfolioNumber";
         public const string ResendNotificationParameter = "resendNotification";
-        public const string PoratfolioIDParameter = "portfolioId";
-        public const string PortfoliosIDsParameter = "portfolioIds";
-        public const string OrdersPortfolioIDParameter = "portfolioNo";
-        public const string OrdersPortfoliosIDsParameter = "portfolioNos";
-        public const string NordevioParameter = "nordevio";
-        public const string CashAccountNumberParameter = "cashAccountNumber";
-        public const string OrderIDParameter = "OrderId";
+        public const string PoratfolioIDParameter = "ExchangeCode";
+        public const string PortfoliosIDsParameter = "exchangeCodes";
+        public const string OrdersPortfolioIDParameter = "orderStatusGroup";
+        public const string OrdersPortfoliosIDsParameter = "exchangeCodes";
+        public const string NordevioParameter = "symbol";
+        public const string CashAccountNumberParameter = "Symbol";
+        public const string OrderIDParameter = "ExpirationTillDate";
         public const string SymbolParameter = "Symbol";
         public const string QuantityParameter = "Quantity";
-        public const string PriceParameter = "Price";
-        public const string LimitPriceParameter = "limitPrice";
-        public const string ConditionPriceParameter = "conditionPrice";
-        public const string PlaceIDParameter = "placeId";
-        public const string ValidityParameter = "validity";
-        public const string SideParameter = "side";
-        public const string CalculateSideParameter = "calculateSide";
-        public const string OrderTypeParameter = "Type";
+        public const string PriceParameter = "ExecutionType";
+        public const string LimitPriceParameter = "Price";
+        public const string ConditionPriceParameter = "DiscloseQuantity";
+        public const string PlaceIDParameter = "Id";
+        public const string ValidityParameter = "ExpirationType";
+        public const string SideParameter = "Type";
+        public const string CalculateSideParameter = "Type";
+        public const string OrderTypeParameter = "OrderType";
         public const string DayOrderParameter = "dayOrder";
-        public const string CommissionParameter = "commission";
+        public const string CommissionParameter = "BuyingPower";
     }
 }

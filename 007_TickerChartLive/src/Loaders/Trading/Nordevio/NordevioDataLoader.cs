@@ -78,7 +78,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             {
                 NordevioHttpDataRequest request = new NordevioHttpDataRequest();
                 request.MethodName = NordevioHttpRequests.CreatePortfolioQueueIDHttpRequest;
-                request.Parameters.Add("portfolioNumber", portfolioNumber);
+                request.Parameters.Add("PortfolioNumber", portfolioNumber);
                 // The handler must be attached before Perform, because a session-expired result
                 // during Perform raises it so the token can be renewed. Every request method below
                 // follows the same order.
@@ -191,8 +191,8 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             {
                 NordevioHttpDataRequest request = new NordevioHttpDataRequest();
                 request.MethodName = NordevioHttpRequests.GetPurchasePowerHttpRequest;
-                request.Parameters.Add("portfolioNumber", portfolioNumber);
-                request.Parameters.Add("exchangeCode", exchangeCode);
+                request.Parameters.Add("PortfolioNumber", portfolioNumber);
+                request.Parameters.Add("ExchangeCode", exchangeCode);
                 // The symbol is sent under both the lower-case and the capitalised key. The
                 // parameter keys are case-sensitive strings, so both entries go out.
                 request.Parameters.Add("symbol", symbol);
@@ -244,7 +244,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             {
                 NordevioHttpDataRequest request = new NordevioHttpDataRequest();
                 request.MethodName = NordevioHttpRequests.GetPositionsHttpRequest;
-                request.Parameters.Add("portfolioNumber", portfolioInfo.PortfolioNumber);
+                request.Parameters.Add("PortfolioNumber", portfolioInfo.PortfolioNumber);
                 request.Parameters.Add("exchangeCodes", portfolioInfo.ExchangeCodes);
                 request.SessionExpired += Request_SessionExpired;
                 if (NordevioTokenInfo != null)
@@ -293,7 +293,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             {
                 NordevioHttpDataRequest request = new NordevioHttpDataRequest();
                 request.MethodName = NordevioHttpRequests.GetOrdersHttpRequest;
-                request.Parameters.Add("portfolioNumber", portfolioInfo.PortfolioNumber);
+                request.Parameters.Add("PortfolioNumber", portfolioInfo.PortfolioNumber);
                 request.Parameters.Add("exchangeCodes", portfolioInfo.ExchangeCodes);
                 request.Parameters.Add("orderStatusGroup", orderStatusGroup);
                 request.SessionExpired += Request_SessionExpired;
@@ -685,7 +685,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
                 NordevioHttpDataRequest request = new NordevioHttpDataRequest();
                 request.MethodName = NordevioHttpRequests.GetOrderDetailsHttpRequest;
                 // This call names the order key OrderId, while the order calls above use Id.
-                request.Parameters.Add("OrderId", ConversionUtils.ToInt(order.Id));
+                request.Parameters.Add("Id", ConversionUtils.ToInt(order.Id));
                 request.Parameters.Add("PortfolioNumber", ConversionUtils.ToInt(order.PortfolioNumber));
                 request.Parameters.Add("ExchangeCode", ConversionUtils.ToInt(order.ExchangeCode));
                 request.SessionExpired += Request_SessionExpired;

@@ -347,10 +347,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.OrderTypeParameter, 1);
 			parameters.Add(NordevioConstantsHolder.ValidityParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.ValidityParameter])));
 			parameters.Add(NordevioConstantsHolder.PriceParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PriceParameter])));
-			// The limit price is read from the literal key "TickerChartLimitPrice", not from
-			// LimitPriceParameter. The args for this call must carry that key or the indexer
-			// throws. It is still written to the body under LimitPriceParameter.
-			parameters.Add(NordevioConstantsHolder.LimitPriceParameter, ConversionUtils.ToDouble(ConversionUtils.ToString(args["TickerChartLimitPrice"])));
+			// The limit price is read under LimitPriceParameter, the key the loader passes it by
+			// (as the pre-confirmation reads it).
+			parameters.Add(NordevioConstantsHolder.LimitPriceParameter, ConversionUtils.ToDouble(ConversionUtils.ToString(args[NordevioConstantsHolder.LimitPriceParameter])));
 			parameters.Add(NordevioConstantsHolder.ConditionPriceParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.ConditionPriceParameter])));
 			if (args.ContainsKey(NordevioConstantsHolder.OrderIDParameter))
 			{

@@ -35,8 +35,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
         protected override string GetAuthorizationUrl(string authorizationUrl, string clientId, string redirectUrl, string scope)
         {
             // Only the redirect URL is escaped; the scope and client id go in as given, so they
-            // must already be URL-safe.
-            string authorizationRequestURI = string.Format("{0}?response_type=code&scope={1}&redirect_uri={2}&client_id={3}&state={4}&code_challenge={5}&code_challenge_method={6}", authorizationUrl, scope, Uri.EscapeDataString(redirectUrl), clientId, nonce, codeChallenge, codeChallengeMethod);
+            // must already be URL-safe. The nonce goes as OpenID's nonce: the state is the one
+            // OAuth2HttpRequest.Start appends and checks on the way back.
+            string authorizationRequestURI = string.Format("{0}?response_type=code&scope={1}&redirect_uri={2}&client_id={3}&nonce={4}&code_challenge={5}&code_challenge_method={6}", authorizationUrl, scope, Uri.EscapeDataString(redirectUrl), clientId, nonce, codeChallenge, codeChallengeMethod);
             return authorizationRequestURI;
         }
 

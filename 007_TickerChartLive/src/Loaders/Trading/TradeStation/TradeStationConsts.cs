@@ -18,9 +18,9 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
 
         /// <summary>
         /// The order status of an accepted order, in lower case as the replies' statuses are
-        /// compared.
+        /// compared: "ord001", the status the parser reads as success (TradeStationParser).
         /// </summary>
-        public const string Success = "ok";
+        public const string Success = "ord001";
 
         public const string TokenResponseKey = "access_token";
         public const string RefreshToeknResponseKey = "refresh_token";

@@ -1,13 +1,16 @@
 namespace TickerChartLive.Views.Screens.Trading.LorriLix
 {
     using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Views.Dialogs.Trading.LorriLix;
     using TickerChartLive_Properties;
     using TickerChartLive.Loaders.Trading.LorriLix;
     using TickerChartLive.Services.Trading.LorriLix;
 
     /// <summary>
     /// Singleton docked screen listing the LorriLix customer's orders in a grid, one row per order
-    /// (symbol, quantity, price, status), as the LorriLix service hands them out.
+    /// (symbol, quantity, price, status), as the LorriLix service hands them out. A row's menu (a
+    /// double-click runs it) shows the order's details in the broker's own dialog.
     /// </summary>
     public class LorriLixMyOrdersScreen : BrokerOrdersScreen<LorriLixMyOrdersScreen>
     {
@@ -19,6 +22,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         #region Methods
         private LorriLixMyOrdersScreen()
         {
+            this.AddOrderAction(TcTextTranslation.ArabizingFormText("{{OrderDetails}}"), order => new LorriLixOrderDetailsDialog((LorriLixOrderInfo)order).ShowDialog(this));
         }
 
         /// <summary>
@@ -46,7 +50,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             if (orders == null)
                 return;
             foreach (var order in orders)
-                this.AddOrderRow(order.Symbol, order.Quantity, order.Price, order.Status);
+                this.AddOrderRow(order.Symbol, order.Quantity, order.Price, order.Status, order);
         }
         #endregion
     }

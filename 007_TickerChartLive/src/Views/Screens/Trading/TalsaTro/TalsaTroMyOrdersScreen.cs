@@ -1,13 +1,16 @@
 namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 {
     using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Views.Dialogs.Trading.TalsaTro;
     using TickerChartLive_Properties;
     using TickerChartLive.Loaders.Trading.TalsaTro;
     using TickerChartLive.Services.Trading.TalsaTro;
 
     /// <summary>
     /// Singleton docked screen listing the TalsaTro customer's orders in a grid, one row per order
-    /// (symbol, quantity, price, status), as the TalsaTro service hands them out.
+    /// (symbol, quantity, price, status), as the TalsaTro service hands them out. A row's menu (a
+    /// double-click runs it) shows the order's details in the broker's own dialog.
     /// </summary>
     public class TalsaTroMyOrdersScreen : BrokerOrdersScreen<TalsaTroMyOrdersScreen>
     {
@@ -19,6 +22,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         #region Methods
         private TalsaTroMyOrdersScreen()
         {
+            this.AddOrderAction(TcTextTranslation.ArabizingFormText("{{OrderDetails}}"), order => new TalsaTroOrderDetailsDialog((TalsaTroOrderInfo)order).ShowDialog(this));
         }
 
         /// <summary>
@@ -46,7 +50,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             if (orders == null)
                 return;
             foreach (var order in orders)
-                this.AddOrderRow(order.Symbol, order.Quantity, null, order.Status);
+                this.AddOrderRow(order.Symbol, order.Quantity, null, order.Status, order);
         }
         #endregion
     }
