@@ -211,11 +211,14 @@ namespace TickerChartLive_Properties
 		ResponseCodeEqualsZero,
 		ContainsEnablePasswordEncryption,
 		ResponseContainspagLoginOk,
-		ErrorFieldValidation,
-		Full,
-		LastRequestTimeStamp,
-		LoginOnly,
-		ResponseContainsEnablePasswordEncryptionValidation,
+		// The names the loader and VerifyResponse give these four checks: the error field of every
+		// other reply, the login's return code, the logout's return to the login page's encryption
+		// settings, the verification's pagLoginOK.
+		ErrorFieldValidation = ErrorResponseScript,
+		LoginOnly = ResponseCodeEqualsZero,
+		LastRequestTimeStamp = ContainsEnablePasswordEncryption,
+		Full = ResponseContainspagLoginOk,
+		ResponseContainsEnablePasswordEncryptionValidation = ContainsEnablePasswordEncryption,
 		ResponseCodeEqualsZeroValidation = ResponseCodeEqualsZero,
 		ResponseContainspagLoginOkValidation = ResponseContainspagLoginOk
 	}

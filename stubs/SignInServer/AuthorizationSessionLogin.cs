@@ -60,7 +60,8 @@ namespace SignInServer
                         ["IxrinexUserName"] = "",
                         ["IxrinexMemberSubscribed"] = false,
                         ["IxrinexCanEditUsername"] = false,
-                        ["IxrinexDomain"] = "",
+                        // CYVIVEL's server (the Api table's Url_CYVIVEL_Base takes it): this one.
+                        ["IxrinexDomain"] = request.Http.Url.Authority,
                         ["IxrinexStreamingServerDomainURL"] = ""
                     }
                 }

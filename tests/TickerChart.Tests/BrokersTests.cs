@@ -8,6 +8,7 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.CurrentSubscriptions;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.Trading.CYVIVEL;
 using TickerChartLive.Services.Trading.LorriLix;
 using TickerChartLive.Services.Trading.Nordevio;
 using TickerChartLive.Services.Trading.TalsaTro;
@@ -324,6 +325,94 @@ namespace TickerChart.Tests
             finally
             {
                 ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ConnectWithBroker = false;
+            }
+        }
+
+        // CYVIVEL's server is the one the session login names (its Ixrinex domain, in the Api
+        // table's Url_CYVIVEL_Base); each request is a form to that one address, told by its fields.
+        [Fact]
+        public void CYVIVELSignsInWithItsCodeAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            // The session login again, now that the subscriptions service hears its answer.
+            StandIn.SignIn();
+            var links = AppConfiguration.GetInstance.Links;
+            Assert.Equal(StandIn.Folder + "CYVIVEL", links.CYVIVEL_BaseURL);
+            links.BrokerRegisterAPI = StandIn.Folder + "BrokerRegisterUser";
+            CYVIVELService cyvivel = CYVIVELService.Instance;
+            Assert.True(cyvivel.GetEncryptionKeyOnThisThread().IsSuccess);
+            var wrong = cyvivel.LoginOnThisThread("trader", "wrong");
+            Assert.Equal(new object[] { false, CYVIVELErrorCode.InvalidLogin }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            int seen = Logged();
+            var login = cyvivel.LoginOnThisThread("trader", "trade123");
+            Assert.True(login.IsSuccess && ((CYVIVELLoginInfo)login.Result).NeedTheVerifyStep);
+            Assert.False(cyvivel.VerifyOnThisThread("trader", "trade123", "0000").IsSuccess);
+            Assert.True(cyvivel.VerifyOnThisThread("trader", "trade123", Otp("CYVIVEL", seen)).IsSuccess);
+            Assert.True(cyvivel.RegisterALNORACapitalUser("trader").IsSuccess);
+            Connected(cyvivel, "m_LoggedIn", p => p.CYVIVELInfo.ConnectWithBroker = true);
+            var book = (CYVIVELPortfolios)typeof(CYVIVELService).GetMethod("GetCYVIVELPortfolios", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cyvivel, null);
+            try
+            {
+                Assert.True(book.RefreshPortfolios().IsSuccess);
+                Assert.Equal(new[] { "9001", "9002" }, cyvivel.GetAllPortfolios().Select(p => p.PortfolioId));
+                Assert.Equal(new[] { "1120.TDWL:100", "2222.TDWL:200" }, cyvivel.GetPositions("9001").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
+                Assert.Equal(90000, cyvivel.GetPurchasePower("9001").BuyingPower);
+                Assert.True(cyvivel.KeepAliveOnThisThread().IsSuccess);
+
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    CYVIVELPortfolioInfo main = cyvivel.GetPortfolio("9001");
+                    CYVIVELNewOrderRequestInfo buy = cyvivel.CreateNewOrder(CYVIVELOrderSign.Buy, "7010.TDWL", 100);
+                    buy.PortfolioId = "9001";
+                    buy.LimitPrice = 40;
+                    var checkedBuy = cyvivel.ValidateNewOrderOnThisThread(main, buy);
+                    Assert.True(checkedBuy.IsSuccess);
+                    Assert.Equal(4000, ((CYVIVELNewOrderValidationInfo)checkedBuy.Result).NetAmount);
+                    Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedBuy.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
+                    book.RefreshPortfolios();
+                    CYVIVELOrderInfo open = cyvivel.GetOpenOrders().Single();
+                    Assert.Equal(new object[] { CYVIVELOrderStatus.Accepted, CYVIVELOrderSign.Buy, 40.0, 100 }, new object[] { open.OrderStatus, open.OrderSignType, open.LimitPrice, open.Quantity });
+                    Assert.Equal(90000 - 4000, cyvivel.GetPurchasePower("9001").BuyingPower);
+
+                    var toModify = (CYVIVELOrderToModifyInfo)cyvivel.GetOrderToModifyInfoOnThisThread("9001", main.SecurityAccountBranchCode, open.GBSOrderNumber).Result;
+                    var edit = new CYVIVELModifyOrderRequestInfo
+                    {
+                        GBSCustomerCode = main.GBSCustomerCode, GBSOrderNumber = open.GBSOrderNumber, PortfolioId = "9001", SecurityAccountBranchCode = main.SecurityAccountBranchCode,
+                        OriginalPriceType = toModify.Order.PriceType, PriceType = toModify.Order.PriceType, OriginalLimitPrice = toModify.Order.LimitPrice, LimitPrice = 42,
+                        OriginalQuantity = toModify.Order.Quantity, Quantity = toModify.Order.Quantity,
+                        OriginalTimeParameterType = toModify.Order.TimeParameter, TimeParameterType = toModify.Order.TimeParameter, OriginalExpiryDate = toModify.Order.ExpiryDate, ExpiryDate = toModify.Order.ExpiryDate
+                    };
+                    Assert.True(cyvivel.ModifyOrderOnThisThread(edit).IsSuccess);
+                    book.RefreshPortfolios();
+                    Assert.Empty(cyvivel.GetOpenOrders());
+                    Assert.Equal(100, cyvivel.GetPositionInfo("9001", "7010.TDWL").Quantity);
+                    Assert.Equal(90000 - 4120, cyvivel.GetPurchasePower("9001").BuyingPower);
+                    var details = (CYVIVELOrderDetailsInfo)cyvivel.GetOrderDetailsOnThisThread(main, open).Result;
+                    Assert.Equal(new object[] { CYVIVELOrderStatus.Executed, 41.2 }, new object[] { details.Order.OrderStatus, details.Executions.Single().Price });
+
+                    CYVIVELNewOrderRequestInfo sell = cyvivel.CreateNewOrder(CYVIVELOrderSign.Sell, "2222.TDWL", 50);
+                    sell.PortfolioId = "9001";
+                    sell.LimitPrice = 30;
+                    var checkedSell = cyvivel.ValidateNewOrderOnThisThread(main, sell);
+                    Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedSell.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
+                    book.RefreshPortfolios();
+                    CYVIVELOrderInfo selling = cyvivel.GetOpenOrders().Single();
+                    Assert.Equal(50, cyvivel.GetPositionInfo("9001", "2222.TDWL").BlockedQuantityForSellOrders);
+                    var cancelled = cyvivel.CancelOrderConfirmationOnThisThread(main, selling);
+                    Assert.Equal(CYVIVELOrderStatus.Cancelled, ((CYVIVELCancelOrderConfirmationInfo)cancelled.Result).Orders.Single().OrderStatus);
+                    book.RefreshPortfolios();
+                    Assert.Empty(cyvivel.GetOpenOrders());
+
+                    sell.Quantity = 500;
+                    var refused = cyvivel.ValidateNewOrderOnThisThread(main, sell);
+                    Assert.Equal("Not enough shares to sell.", ((CYVIVELErrorInfo)refused.Result).ErrorMessage);
+                });
+            }
+            finally
+            {
+                cyvivel.LogoutFromServerOnThisThread();
+                Assert.False(cyvivel.KeepAliveOnThisThread().IsSuccess && ((CYVIVELKeepAliveInfo)cyvivel.KeepAliveOnThisThread().Result).Status == 0);
+                ApplicationStateService.Instance.ApplicationProperties.CYVIVELInfo.ConnectWithBroker = false;
             }
         }
     }

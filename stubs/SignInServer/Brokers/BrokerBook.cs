@@ -210,6 +210,16 @@ namespace SignInServer
             }
         }
 
+        /// <summary>Why such an order would be refused (see Place), else null: for a broker that checks an order before it is sent.</summary>
+        public static string Refused(BrokerUser user, string portfolioId, string symbol, bool buy, bool atMarket, int quantity, decimal price)
+        {
+            lock (Lock)
+            {
+                BrokerPortfolio portfolio = Portfolio(user, portfolioId);
+                return Check(user, portfolio, new BrokerOrder { Symbol = symbol, Buy = buy, AtMarket = atMarket }, quantity, price);
+            }
+        }
+
         /// <summary>An open order's new quantity and price (then filled if it now may be), or the reason refused.</summary>
         public static string Modify(BrokerUser user, BrokerOrder order, int quantity, decimal price)
         {
