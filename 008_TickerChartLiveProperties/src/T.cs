@@ -236,13 +236,16 @@ namespace TickerChartLive_Properties
 		EmptyResult,
 		FailToParse,
 		GeneralError,
-		GenericError,
-		InvalidLogin,
-		InvalidRequest,
 		RegisterALNORAUserError,
 		RequestError,
 		Unknown,
-		UsernameRegisteredInAnotherService
+		UsernameRegisteredInAnotherService,
+		// The loader's names for the codes the service tells apart (ShowErrorMessage, the session
+		// checks): a refused login with the server's description, and a refused request with its
+		// error data (the session's end among them).
+		InvalidLogin = InvalidResponse,
+		InvalidRequest = ErrorResponse,
+		GenericError = ErrorResponse
 	}
 
 	public enum CYVIVELOrderCancellationModificationType
@@ -993,12 +996,14 @@ namespace TickerChartLive_Properties
 		ErrorResponse,
 		SessionExpired,
 		InvalidDataReceived,
-		APIError,
 		APIFailure,
 		MobileNumberIsBlocked,
-		Unauthorized,
 		Undefined,
 		VideoTradingUnexpectedError,
+		// The service's names (TalsaTroService.GetErrorMessage) for the loader's: the trading
+		// server's refusal, whose message it shows, and the ended session.
+		APIError = ErrorResponse,
+		Unauthorized = SessionExpired,
 		VideoTradingErrorCodeNone = NONE,
 		VideoTradingErrorTradingServer = ErrorResponse,
 		VideoTradingParsingError = InvalidDataReceived,

@@ -139,7 +139,7 @@ namespace TickerChart.Tests
                     buy.Price = 30;
                     Assert.True(lorriLix.PlaceOrderOnThisThread(buy, false).IsSuccess);
                     lorriLix.RefreshPortfolios();
-                    LorriLixOrderInfo open = lorriLix.GetAllOpenOrders().Single();
+                    LorriLixOrderInfo open = lorriLix.GetAllOpenOrders().Single(o => o.Status == LorriLixOrderStatus.New);
                     Assert.Equal(new object[] { LorriLixOrderStatus.New, LorriLixOrderPriceType.LIMIT, 30.0 }, new object[] { open.Status, open.PriceType, open.Price });
                     Assert.Equal(100000 - 300, lorriLix.GetPurchasePower("7001").PurchasingPower);
 
@@ -178,7 +178,10 @@ namespace TickerChart.Tests
             SignIn();
             TalsaTroService talsaTro = TalsaTroService.Instance;
             Assert.True(talsaTro.GetEncryptionKeyOnThisThread().IsSuccess);
-            Assert.False(talsaTro.LoginOnThisThread("trader", "wrong").IsSuccess);
+            // Refused with the server's message, which the service shows (APIError).
+            var wrong = talsaTro.LoginOnThisThread("trader", "wrong");
+            Assert.Equal(new object[] { false, TalsaTroErrorCode.APIError }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            Assert.Equal("The user name or password is wrong.", ((TalsaTroErrorInfo)wrong.Result).ErrorMessage);
             int seen = Logged();
             Assert.True(talsaTro.LoginOnThisThread("trader", "trade123").IsSuccess);
             Assert.False(talsaTro.VerifyOtpOnThisThread("0000").IsSuccess);
@@ -196,7 +199,7 @@ namespace TickerChart.Tests
                     var buy = new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.BUY, Symbol = "2380.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, Quantity = 100 };
                     Assert.True(talsaTro.PlaceOrderOnThisThread(buy, false).IsSuccess);
                     talsaTro.RefreshPortfolios();
-                    TalsaTroOrderInfo open = talsaTro.GetOpenOrders().Single();
+                    TalsaTroOrderInfo open = talsaTro.GetOpenOrders().Single(o => o.Status == TalsaTroOrderStatus.IN_QUEU);
                     Assert.Equal(new object[] { TalsaTroOrderStatus.IN_QUEU, TalsaTroOrderSide.BUY, 12.0 }, new object[] { open.Status, open.Side, open.Price });
                     Assert.Equal(80000 - 1200, talsaTro.GetPurchasePower("5101").BuyingPower);
 
@@ -342,7 +345,9 @@ namespace TickerChart.Tests
             CYVIVELService cyvivel = CYVIVELService.Instance;
             Assert.True(cyvivel.GetEncryptionKeyOnThisThread().IsSuccess);
             var wrong = cyvivel.LoginOnThisThread("trader", "wrong");
-            Assert.Equal(new object[] { false, CYVIVELErrorCode.InvalidLogin }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            // Refused with the server's description, which the service shows (its InvalidResponse).
+            Assert.Equal(new object[] { false, CYVIVELErrorCode.InvalidResponse }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            Assert.Equal("The user name or the password is wrong.", ((TickerChartLive.Loaders.Trading.CYVIVEL.CYVIVELInvalidResponse)wrong.Result).MessageDescription);
             int seen = Logged();
             var login = cyvivel.LoginOnThisThread("trader", "trade123");
             Assert.True(login.IsSuccess && ((CYVIVELLoginInfo)login.Result).NeedTheVerifyStep);
@@ -405,7 +410,7 @@ namespace TickerChart.Tests
 
                     sell.Quantity = 500;
                     var refused = cyvivel.ValidateNewOrderOnThisThread(main, sell);
-                    Assert.Equal("Not enough shares to sell.", ((CYVIVELErrorInfo)refused.Result).ErrorMessage);
+                    Assert.Equal(new object[] { CYVIVELErrorCode.ErrorResponse, "Not enough shares to sell." }, new object[] { refused.ErrorCode, ((CYVIVELErrorInfo)refused.Result).ErrorMessage });
                 });
             }
             finally

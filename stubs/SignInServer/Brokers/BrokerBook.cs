@@ -1,7 +1,8 @@
 // Part of the sign-in stand-in: what the brokers' stand-ins (the other files of this folder, one a
 // broker) share, each for its own broker: its users, their sign-in (password, then a one-time code
 // that it "sends" by printing it to its log) and sessions (a cookie), their portfolios' cash and
-// positions (Data/Brokers.json), and the orders they send, kept while it runs. An order at or
+// positions (Data/Brokers.json) and orders (those of earlier today from Brokers.json, filled, and
+// those they send, kept while it runs). An order at or
 // better than the company's last price (Brokers.json "prices") fills at that price; another stays
 // open until it is modified to such a price or cancelled. A buy needs the purchase power (the cash
 // less what the open buys hold), a sell the shares not already held by open sells.
@@ -74,6 +75,19 @@ namespace SignInServer
                     foreach (JToken position in p["positions"])
                         portfolio.Positions[(string)position["symbol"]] = new[] { (decimal)position["quantity"], (decimal)position["quantity"] * (decimal)position["cost"] };
                     user.Portfolios.Add(portfolio);
+                }
+                // The orders of earlier today, filled (their shares already among the positions).
+                DateTime earlier = DateTime.Now.AddHours(-1) < DateTime.Today ? DateTime.Today : DateTime.Now.AddHours(-1);
+                foreach (JToken o in data["orders"] ?? new JArray())
+                {
+                    var order = new BrokerOrder
+                    {
+                        Id = (++lastOrder).ToString(), Portfolio = (string)o["portfolio"], Symbol = (string)o["symbol"], Buy = (bool)o["buy"], Quantity = (int)o["quantity"],
+                        Price = (decimal)o["price"], FillPrice = (decimal)o["price"], Status = (string)o["status"], TimeInForce = 4, Created = earlier, Updated = earlier.AddSeconds(1), Expiry = DateTime.Today
+                    };
+                    order.History.Add(Tuple.Create("Open", order.Created, order.Quantity, order.Price));
+                    order.History.Add(Tuple.Create(order.Status, order.Updated, order.Quantity, order.Price));
+                    user.Orders.Add(order);
                 }
                 return Users[broker + "/" + name] = user;
             }

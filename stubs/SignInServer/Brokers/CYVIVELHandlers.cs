@@ -44,61 +44,68 @@ namespace SignInServer
             Dictionary<string, List<string>> form = Form(request.Body);
             var fields = new HashSet<string>(form.Keys);
             if (fields.SetEquals(new[] { "clientKey", "applicationType" }))
-                return new JObject { ["EnablePasswordEncryption"] = false }.ToString();
+                return Logged("encryption key", new JObject { ["EnablePasswordEncryption"] = false }.ToString());
             if (fields.Contains("userName") && fields.Contains("verifyCode"))
-                return Verify(form);
+                return Logged("verification", Verify(form));
             if (fields.Contains("userName"))
-                return Login(form);
+                return Logged("login", Login(form));
             if (fields.SetEquals(new[] { "lang", "clientKey", "applicationType" }))
             {
                 signedIn = null;
-                return new JObject { [LogoutKey] = "false", ["ReturnCode"] = 0, ["msg"] = "", ["msgDescription"] = "", ["EnablePasswordEncryption"] = "false", ["loginType"] = "1" }.ToString();
+                return Logged("logout", new JObject { [LogoutKey] = "false", ["ReturnCode"] = 0, ["msg"] = "", ["msgDescription"] = "", ["EnablePasswordEncryption"] = "false", ["loginType"] = "1" }.ToString());
             }
             BrokerUser user = signedIn;
             bool keepAlive = fields.SetEquals(new[] { "referrer", "applicationType", "gBSCustomerCode" });
             if (user == null)
-                return keepAlive ? new JObject { ["status"] = 1 }.ToString() : Error("Your session has ended. Please sign in again.", "SessionExpired");
+                return Logged("no session", keepAlive ? new JObject { ["status"] = 1 }.ToString() : Error("Your session has ended. Please sign in again.", "SessionExpired"));
             if (fields.Contains("gBSCustomerCode") && Value(form, "gBSCustomerCode") != Customer(user))
                 return Error("No such customer.");
             if (keepAlive)
-                return new JObject { ["status"] = 0 }.ToString();
+                return Logged("keep alive", new JObject { ["status"] = 0 }.ToString());
             return BrokerBook.Locked(() => Answer(user, form, fields));
         }
 
         static string Answer(BrokerUser user, Dictionary<string, List<string>> form, HashSet<string> fields)
         {
             if (fields.SetEquals(new[] { "referrer", "applicationType" }))
-                return Portfolios(user);
+                return Logged("portfolios", Portfolios(user));
             if (fields.Contains("customerIdentityNo"))
-                return Holdings(user, Part(Value(form, "securitySubAccountIdCombination"), 1));
+                return Logged("holdings", Holdings(user, Part(Value(form, "securitySubAccountIdCombination"), 1)));
             if (fields.Contains("accountIdCombination"))
-                return BuyingPower(user, Part(Value(form, "accountIdCombination"), 1));
+                return Logged("buying power", BuyingPower(user, Part(Value(form, "accountIdCombination"), 1)));
             if (fields.Contains("searchCustomerAccountInf"))
-                return Search(user, form);
+                return Logged("order search", Search(user, form));
             if (fields.Contains("searchParamsOrderStatus"))
-                return Orders(user.Orders.Where(o => o.IsOpen));
+                return Logged("open orders", Orders(user.Orders.Where(o => o.IsOpen)));
             if (fields.Contains("cancelOrderEditVal"))
-                return Cancel(user, Value(form, "gBSOrderNumber"));
+                return Logged("cancel", Cancel(user, Value(form, "gBSOrderNumber")));
             if (fields.Contains("gBSOrderNumber") && fields.Contains("orderInsertionDate"))
-                return Details(user, Value(form, "gBSOrderNumber"));
+                return Logged("order details", Details(user, Value(form, "gBSOrderNumber")));
             if (fields.Contains("confirmNewOrderResult"))
-                return Confirm(user, form);
+                return Logged("confirm order", Confirm(user, form));
             if (fields.Contains("orderStock") && fields.Contains("orderSource"))
-                return Validate(user, form);
+                return Logged("check order", Validate(user, form));
             if (fields.Contains("orderStock"))
-                return MaximumQuantity(user, form);
+                return Logged("maximum quantity", MaximumQuantity(user, form));
             if (fields.Contains("modifiedOrderGBSOrderNumber") && Value(form, "referrer") == "orderModificationReferrerValue")
-                return Modify(user, form);
+                return Logged("modify", Modify(user, form));
             if (fields.Contains("modifiedOrderGBSOrderNumber"))
             {
                 BrokerOrder order = BrokerBook.Order(user, Value(form, "modifiedOrderGBSOrderNumber"));
-                return order == null ? Error("No such order.") : new JObject { ["order"] = Order(order) }.ToString();
+                return Logged("order to modify", order == null ? Error("No such order.") : new JObject { ["order"] = Order(order) }.ToString());
             }
             if (fields.Contains("fundTransferFromValue"))
-                return Transfer(user, Value(form, "fundTransferFromAccountID"), null, BrokerBook.Decimal(Value(form, "fundTransferFromValue")));
+                return Logged("cash out", Transfer(user, Value(form, "fundTransferFromAccountID"), null, BrokerBook.Decimal(Value(form, "fundTransferFromValue"))));
             if (fields.Contains("fundTransferInternalValue"))
-                return Transfer(user, Value(form, "fundTransferInternalFromAccountID"), Value(form, "fundTransferInternalToAccountID"), BrokerBook.Decimal(Value(form, "fundTransferInternalValue")));
-            return Error("Unknown request.");
+                return Logged("cash between portfolios", Transfer(user, Value(form, "fundTransferInternalFromAccountID"), Value(form, "fundTransferInternalToAccountID"), BrokerBook.Decimal(Value(form, "fundTransferInternalValue"))));
+            return Logged("unknown request", Error("Unknown request."));
+        }
+
+        /// <summary>Prints which request this was (they share one address) and whether it was refused.</summary>
+        static string Logged(string request, string answer)
+        {
+            Console.WriteLine("  CYVIVEL: " + request + (answer.Contains(ErrorKey) || answer.Contains("LOGIN_FAILED") || answer.Contains("WRONG_CODE") ? " (refused)" : ""));
+            return answer;
         }
 
         // The password (unencrypted: the answers say EnablePasswordEncryption false), then a code
