@@ -42,6 +42,8 @@ namespace SignInServer
             if (market != null)
             {
                 streamer["Abrv"] = market;
+                // The market's historical prices address (MarketsStreamersParser; Links.ht_Links_HistoricalPrices).
+                streamer["HistoricalPricesUrl"] = request.BaseUrl + "/HistoricalPrices/" + market;
             }
             return streamer;
         }

@@ -24,6 +24,10 @@ namespace SignInServer
         public PathAttribute(string path) { Path = path; }
 
         public string Path { get; private set; }
+
+        /// <summary>A query parameter that the requests of this handler carry: a handler with one answers
+        /// its path before the one without, when the request has that parameter (one address, several requests).</summary>
+        public string Query { get; set; }
     }
 
     public class Request
@@ -57,7 +61,7 @@ namespace SignInServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 8780;
             foreach (MethodInfo method in typeof(Program).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 foreach (PathAttribute path in method.GetCustomAttributes(typeof(PathAttribute), false))
-                    Handlers[path.Path] = method;
+                    Handlers[path.Query == null ? path.Path : path.Path + "?" + path.Query] = method;
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
@@ -81,7 +85,7 @@ namespace SignInServer
             try
             {
                 string rest;
-                MethodInfo handler = Find(path, out rest);
+                MethodInfo handler = Find(path, out rest, context.Request.QueryString);
                 if (handler == null)
                 {
                     status = 404;
@@ -110,15 +114,20 @@ namespace SignInServer
 
         /// <summary>
         /// The handler of a path: the one of that path, else the one whose path is the longest that
-        /// the path starts with (followed by "/"), which gets the rest; null when there is none.
+        /// the path starts with (followed by "/"), which gets the rest; null when there is none. Of a
+        /// path's handlers, one whose query parameter the request has comes first.
         /// </summary>
-        public static MethodInfo Find(string path, out string rest)
+        public static MethodInfo Find(string path, out string rest, System.Collections.Specialized.NameValueCollection query = null)
         {
             path = path.TrimEnd('/');
             for (string head = path; head.Length > 0; head = head.Substring(0, Math.Max(0, head.LastIndexOf('/'))))
             {
-                MethodInfo handler;
-                if (Handlers.TryGetValue(head, out handler))
+                MethodInfo handler = null;
+                if (query != null)
+                    foreach (string name in query.AllKeys)
+                        if (name != null && Handlers.TryGetValue(head + "?" + name, out handler))
+                            break;
+                if (handler != null || Handlers.TryGetValue(head, out handler))
                 {
                     rest = path.Substring(head.Length).TrimStart('/');
                     return handler;
