@@ -8,10 +8,13 @@ namespace TickerChartLib
         public SolidBrush BackGround = new SolidBrush(Color.White);
         public Color FrameColor = Color.Gray;
         public int FrameWidth = 1;
-        public Pen TopPen;
-        public Pen LeftPen;
-        public Pen RightPen;
-        public Pen BottomPen;
+        Pen topPen, leftPen, rightPen, bottomPen;
+        /// <summary>A side's own pen, made (in the frame's colour and width) when it is first read,
+        /// so a caller sets its colour and width; a side whose pen was never read draws in the frame's.</summary>
+        public Pen TopPen { get { return topPen ?? (topPen = new Pen(FrameColor, FrameWidth)); } set { topPen = value; } }
+        public Pen LeftPen { get { return leftPen ?? (leftPen = new Pen(FrameColor, FrameWidth)); } set { leftPen = value; } }
+        public Pen RightPen { get { return rightPen ?? (rightPen = new Pen(FrameColor, FrameWidth)); } set { rightPen = value; } }
+        public Pen BottomPen { get { return bottomPen ?? (bottomPen = new Pen(FrameColor, FrameWidth)); } set { bottomPen = value; } }
         /// <summary>When set, only the frame's bottom line is drawn.</summary>
         public bool MinimumBorders;
 
@@ -22,12 +25,12 @@ namespace TickerChartLib
                 return;
             using (Pen framePen = new Pen(FrameColor, FrameWidth))
             {
-                g.DrawLine(BottomPen ?? framePen, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
+                g.DrawLine(bottomPen ?? framePen, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
                 if (MinimumBorders)
                     return;
-                g.DrawLine(TopPen ?? framePen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
-                g.DrawLine(LeftPen ?? framePen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
-                g.DrawLine(RightPen ?? framePen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
+                g.DrawLine(topPen ?? framePen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+                g.DrawLine(leftPen ?? framePen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+                g.DrawLine(rightPen ?? framePen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
             }
         }
     }

@@ -71,11 +71,12 @@ namespace TickerChartLive.Services.CurrentMinuteDay
                         break;
                 }
 
-                // Uses the market data's symbol, not the detail's. Example: Day mode for "ABC"
-                // gives "/DAY/ABC".
+                // Uses the market data's symbol, not the detail's. Example: Day mode for "ABC.SMP"
+                // gives "DAY.ABC.SMP", the mode, symbol and market that the topic service and the
+                // message parser split it into (StringSearchUtil.GetTopicSplittedParts).
                 allTopics.Add(
                     string.Format(
-                    "/{0}/{1}", modeName, companyInfo.Symbol));
+                    "{0}.{1}", modeName, companyInfo.Symbol));
             }
 
             return allTopics;

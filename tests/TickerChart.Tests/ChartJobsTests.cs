@@ -1,0 +1,208 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Common;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.Announcements;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Services.ChartPeriods;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.Database;
+using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.FinancialStatements;
+using TickerChartLive.Services.FreeColumns;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive_Properties;
+using TickerChartLib;
+using TickerChartLib.DataProvider;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The chart jobs, behind the chart control's check (ChartBehindCheck), on bars that the program's
+    // HistoricalDataService fetches from the sign-in stand-in (BarsHandlers.cs).
+    public class ChartJobsTests
+    {
+        static bool started;
+
+        // Signs in as demo and loads the markets, companies and streamers as the login does, then
+        // starts the services the main window starts (MDI.StartTicketChartLiveNeededComponents).
+        static void SignIn()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            // The login writes the addresses into the data folder (another test may have removed it).
+            Directory.CreateDirectory(FilesPaths.UserLocalAppDataPath);
+            StandIn.SignIn();
+            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            if (TcAppSharedMethods.StreamHubUpdate == null)
+            {
+                TcAppSharedMethods.StreamHubUpdate = new StreamHubUpdate();
+                TcAppSharedMethods.StreamHubUpdate.StartService();
+            }
+            Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
+            if (started)
+                return;
+            started = true;
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
+            TickerChartInd.Main.LoadFormulas();
+            TickerChartLive.Services.ChartIndicators.ChartIndicatorsService.Instance.Init();
+            ChartIntervalsService.Instance.Init();
+            AvailableTechnicalIndicators.Instance.Init();
+            AvailableTechnicalFunctions.Instance.Init();
+            CustomColumnService.Instance.Init();
+            TechnicalStrategyService.Instance.Init();
+            ConditionalFormattingService.Instance.Init();
+            FreeColumnsService.Instance.Init();
+            FinancialColumnService.Instance.Init();
+            FinancialIndicatorsService.Instance.Init();
+            AlertsService.Instance.Init();
+            AnnouncementsService.Instance.Init();
+            WatchlistsService.Instance.Init();
+            QuotesTopicService.Instance.Start();
+        }
+
+        // The stand-in's daily bars of a company: date, open, high, low, close.
+        static double[][] FileBars(string ticker)
+        {
+            return File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData", "Bars", ticker + ".txt"))
+                .Where(line => !line.StartsWith("#")).Select(line => line.Split(','))
+                .Select(p => new[] { DateTime.ParseExact(p[0], "yyyyMMdd", null).ToOADate(), double.Parse(p[1]), double.Parse(p[2]), double.Parse(p[3]), double.Parse(p[4]) }).ToArray();
+        }
+
+        static int Requests(string query)
+        {
+            lock (StandIn.Log)
+                return StandIn.Log.Count(line => line.Contains("/HistoricalPrices/SMP?") && line.Contains(query));
+        }
+
+        // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the
+        // whole history), in a window of its own, its bars pushed.
+        static ChartLiveScreen Open(string symbol)
+        {
+            SignIn();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var screen = new ChartLiveScreen();
+            screen.CompanySymbol = symbol;
+            screen.CompanyInterval = EnumIntervals.Daily;
+            screen.PeriodInfo = new PeriodInfo(EnumPeriods.All);
+            var form = new Form { Size = new Size(900, 600) };
+            screen.TopLevel = false;
+            screen.Parent = form;
+            screen.Dock = DockStyle.Fill;
+            screen.Show();
+            form.Show();
+            // The chart's start layout: its default panes are named by strings that the first commit
+            // withholds, which name no formula; the price (012's MAIN) and volume (VOL) panes are added.
+            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
+            screen.TickerChartControl.ChartWinControl1.Chart.Areas.Clear();
+            indicators.AddIndicatorOnNewArea("MAIN", 3);
+            indicators.AddIndicatorOnNewArea("VOL", 1);
+            // The themes' chart colours are not in the first commit: the candles get theirs as the
+            // chart properties dialog gives them.
+            var properties = screen.ChartControlProperties;
+            properties.Chart_PriceStyle_UpColor = properties.ChartPriceStyleUpWickColor = Color.Green;
+            properties.Chart_PriceStyle_DownColor = properties.ChartPriceStyleDownWickColor = Color.Red;
+            screen.ChartControlProperties = properties;
+            Reload(screen, screen.UpdateChartData);
+            return screen;
+        }
+
+        // Runs a job that reloads the chart and waits until its bars are pushed again.
+        static void Reload(ChartScreen screen, Action job)
+        {
+            var control = screen.TickerChartControl.ChartWinControl1;
+            IDataProvider before = control.DataProvider;
+            job();
+            Pump(() => control.DataProvider != before && control.DataProvider.Count > 0);
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.True(done());
+        }
+
+        // Calls a screen's menu handler as its menu item does (the item's Tag carries the choice).
+        static void Click(object screen, string handler, object tag = null)
+        {
+            MethodInfo method = null;
+            for (Type type = screen.GetType(); method == null; type = type.BaseType)
+                method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            method.Invoke(screen, new object[] { new ToolStripMenuItem { Tag = tag }, EventArgs.Empty });
+        }
+
+        static double[] Closes(ChartScreen screen)
+        {
+            return screen.TickerChartControl.ChartWinControl1.DataProvider["CLOSE"].Where(c => !double.IsNaN(c)).ToArray();
+        }
+
+        [Fact]
+        public void BarsComeFromTheStandInForTheAskedIntervalAndPeriod()
+        {
+            SignIn();
+            double[][] days = FileBars("1010");
+            var daily = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false);
+            Assert.Equal(days.Select(d => d[4]), daily.Closes);
+            Assert.Equal(days.Select(d => d[0]), daily.Dates);
+
+            // Weeks end on the last day of theirs; the chart's Week is the first commit's Weekly.
+            var weekly = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Week, 1, new PeriodInfo(EnumPeriods.All), false);
+            Assert.Equal(days.GroupBy(d => DateTime.FromOADate(d[0]).AddDays(-(int)DateTime.FromOADate(d[0]).DayOfWeek)).Count(), weekly.Closes.Length);
+            Assert.Equal(days.Last()[4], weekly.Closes.Last());
+            Assert.Equal(days.Max(d => d[2]), weekly.Highs.Max());
+
+            // Five-minute bars of the last session (10:05 to 15:00), from its open to its close.
+            var minutes = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Intraday, 5, new PeriodInfo(EnumPeriods.OneDay), false);
+            Assert.Equal(60, minutes.Dates.Length);
+            Assert.Equal(DateTime.FromOADate(days.Last()[0]).AddHours(15), DateTime.FromOADate(minutes.Dates.Last()));
+            Assert.Equal(days.Last()[1], minutes.Opens[0]);
+            Assert.Equal(days.Last()[4], minutes.Closes.Last());
+            Assert.Equal(1, Requests("interval=5m"));
+
+            Assert.Empty(HistoricalDataService.Instance.GetHistoricalData(null, "9999.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false).Closes ?? new double[0]);
+        }
+
+        [Fact]
+        public void AChartShowsASymbolsBarsAndFollowsItsIntervalAndPeriod()
+        {
+            ChartLiveScreen screen = Open("1020.SMP");
+            double[][] days = FileBars("1020");
+            Assert.Equal(days.Select(d => d[4]), Closes(screen));
+            using (Bitmap picture = screen.TickerChartControl.ChartWinControl1.GetBitmap())
+            {
+                // The last bar's candle is drawn at its x, between its high and low.
+                FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
+                int x = (int)chart.IndexToX(days.Length - 1);
+                int top = (int)chart.MainArea.AxisY.CalcY(days.Last()[2]), bottom = (int)chart.MainArea.AxisY.CalcY(days.Last()[3]);
+                Assert.Contains(Enumerable.Range(top, bottom - top + 1), y => picture.GetPixel(x, y).GetBrightness() < 0.9f);
+            }
+
+            Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Weekly, 1)));
+            Assert.Equal(EnumIntervals.Weekly, screen.CompanyInterval);
+            Assert.True(Requests("symbol=1020.SMP&interval=w") > 0);
+            Assert.Equal(days.Last()[4], Closes(screen).Last());
+            Assert.True(Closes(screen).Length < days.Length / 4);
+
+            Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.ThreeMonths)));
+            Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
+        }
+    }
+}
