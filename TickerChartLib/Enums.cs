@@ -7,26 +7,28 @@ namespace TickerChartLib
     public enum FormulaParamType
     {
         Double,
-        INT,
-        NUMBER,
         Numeric,
-        FPT_NUMERIC,
         ShortText,
         LONGTIME,
         String,
         STRING,
         STRLIST,
         LIST,
-        CMBX,
-        ComboBox,
         Combo,
-        FPT_COMBOBOX,
         RadioButtonList,
         STDINPUT,
         STDMA,
         ComboBoxBKTestRes,
         SymbolWithVariables,
         FormulaData,
+        // The other version's names of the same kinds: a number the properties dialog edits in a
+        // numeric box, a choice it offers in a list.
+        NUMBER = Numeric,
+        INT = Numeric,
+        FPT_NUMERIC = Numeric,
+        CMBX = Combo,
+        ComboBox = Combo,
+        FPT_COMBOBOX = Combo,
     }
 
     /// <summary>

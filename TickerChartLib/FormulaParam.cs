@@ -38,10 +38,7 @@ namespace TickerChartLib
                 switch (ParamType)
                 {
                     case FormulaParamType.Double:
-                    case FormulaParamType.INT:
-                    case FormulaParamType.NUMBER:
                     case FormulaParamType.Numeric:
-                    case FormulaParamType.FPT_NUMERIC:
                     case FormulaParamType.ShortText:
                     case FormulaParamType.LONGTIME:
                         return true;

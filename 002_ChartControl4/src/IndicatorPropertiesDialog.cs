@@ -1185,8 +1185,9 @@ namespace ChartControl4
                 _Chart.ChartWinControl1.NeedRedraw();
                 _Chart.ChartWinControl1.Invalidate();
             };
-            string val = _FormulaArea.Formulas[_SelectedFormulaIndex].Params["RowsLayout"].Value;
-            // Any stored value other than "Rows" is shown as Columns.
+            string val = _FormulaArea.Formulas[_SelectedFormulaIndex].Params["RowsLayout"]?.Value;
+            // Any stored value other than "Rows" is shown as Columns, as is a formula that stores
+            // none (most indicators have no RowsLayout parameter).
             cmb.SelectedIndex = val == "Rows" ? 0 : 1;
             cmb.Location = location;
             return new List<Control>() { cmb };

@@ -65,10 +65,8 @@ namespace TickerChartLib
         KagiStick,
         LineBreak,
         LB,
-        ThreeLines,
         LineBreakStick,
         PointAndFigure,
-        PF,
         PointFigure,
         Point_Figure,
         PointAnsFigureStick,
@@ -76,7 +74,10 @@ namespace TickerChartLib
         Equivolume,
         MacleodEquivolume,
         HistoricalData,
-        CHART_2
+        CHART_2,
+        // The other version's names that the chart screen checks before rebuilding the bars.
+        ThreeLines = LineBreak,
+        PF = PointAndFigure
     }
 
     /// <summary>What a point of the chart window lies on (FormulaChart.GetHitInfo).</summary>

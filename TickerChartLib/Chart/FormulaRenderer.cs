@@ -69,7 +69,6 @@ namespace TickerChartLib
                 case StockRenderType.RenkoStick:
                 case StockRenderType.LineBreak:
                 case StockRenderType.LB:
-                case StockRenderType.ThreeLines:
                 case StockRenderType.LineBreakStick:
                     return StockLook.Bricks;
                 case StockRenderType.Kagi:
@@ -77,7 +76,6 @@ namespace TickerChartLib
                 case StockRenderType.KagiStick:
                     return StockLook.Kagi;
                 case StockRenderType.PointAndFigure:
-                case StockRenderType.PF:
                 case StockRenderType.PointFigure:
                 case StockRenderType.Point_Figure:
                 case StockRenderType.PointAnsFigureStick:

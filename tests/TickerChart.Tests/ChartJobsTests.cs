@@ -204,5 +204,106 @@ namespace TickerChart.Tests
             Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.ThreeMonths)));
             Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
         }
+
+        static Bitmap Picture(ChartScreen screen)
+        {
+            return screen.TickerChartControl.ChartWinControl1.GetBitmap();
+        }
+
+        static bool SamePicture(Bitmap a, Bitmap b)
+        {
+            for (int x = 0; x < a.Width; x += 3)
+                for (int y = 0; y < a.Height; y += 3)
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                        return false;
+            return true;
+        }
+
+        // The mouse on the chart, as Windows Forms hands it to the control's handlers.
+        static void Mouse(Control control, string what, PointF at)
+        {
+            typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)at.X, (int)at.Y, 0) });
+        }
+
+        [Fact]
+        public void EachChartTypeDrawsThePriceItsOwnWay()
+        {
+            ChartLiveScreen screen = Open("2010.SMP");
+            var control = screen.TickerChartControl.ChartWinControl1;
+            var pictures = new System.Collections.Generic.List<Bitmap> { Picture(screen) };
+            foreach (var type in new[] { "Line", "OHLC", "HLC", "HollowCandleStick", "RenkoStick", "KagiStick", "PointAndFigureStick", "LineBreakStick", "CandleStick" })
+            {
+                Click(screen, "MBI_" + type + "_Activate");
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); }
+                Pump(() => control.DataProvider.Count > 0);
+                Bitmap picture = Picture(screen);
+                if (type != "CandleStick")
+                    Assert.DoesNotContain(pictures, before => SamePicture(before, picture));
+                pictures.Add(picture);
+            }
+            // Back to candles, the first picture again.
+            Assert.True(SamePicture(pictures[0], pictures.Last()));
+        }
+
+        // Runs a job that shows a modal window, and acts on that window (of type T) once it shows.
+        static void WhenShown<T>(Action<T> act, Action job) where T : Form
+        {
+            bool done = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T shown = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                if (shown == null || done)
+                    return;
+                done = true;
+                timer.Stop();
+                act(shown);
+            };
+            timer.Start();
+            job();
+            timer.Stop();
+            Assert.True(done, typeof(T).Name + " showed");
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
+        }
+
+        [Fact]
+        public void AnIndicatorIsAddedEditedInItsPropertiesDialogAndRemoved()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
+            FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
+            int areas = chart.Areas.Count;
+            FormulaArea area = indicators.AddIndicatorOnNewArea("RSI");
+            Assert.Equal(areas + 1, chart.Areas.Count);
+            double[] rsi14 = area.Packages[0][0].Data.ToArray();
+            Assert.InRange(rsi14.Last(), 0, 100);
+
+            // Its properties dialog shows the period in a numeric box; 5 and OK recompute it.
+            WhenShown<ChartControl4.IndicatorPropertiesDialog>(dialog =>
+            {
+                All(dialog).OfType<FenvoVo.CustomControls.CustomNumericUpDown>().Single(box => box.Name == "Period").NumValue = 5;
+                All(dialog).OfType<Button>().Single(button => button.Name == "btnOK").PerformClick();
+            }, () => Assert.True(indicators.UpdateIndicator(area.AreaID, 0)));
+            area = chart.Areas[area.AreaID];
+            Assert.Equal("5", area.Formulas[0].GetParam("Period"));
+            double[] rsi5 = area.Packages[0][0].Data.ToArray();
+            Assert.InRange(rsi5.Last(), 0, 100);
+            Assert.NotEqual(rsi14.Last(), rsi5.Last());
+
+            chart.SelectedArea = area;
+            indicators.RemoveSelectedArea();
+            Assert.Equal(areas, chart.Areas.Count);
+            Assert.DoesNotContain(chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+        }
     }
 }
