@@ -205,11 +205,12 @@ namespace TickerChartLive_Properties
                     // returns automatically for line, bar chart, close, high/low
                     return TickerChartLib.StockColoringStyle.ColoringStyle_Solid;
                 }
-                // Every other render type indexes the coloring array by its enum value, so the
-                // array needs one entry per StockRenderType value up to the highest one used. A
-                // type whose value is past the array end throws IndexOutOfRangeException, and a
-                // null array (possible after XML loading sets it to null) throws
-                // NullReferenceException.
+                // Every other render type indexes the coloring array by its enum value. The chart
+                // library names more render types than the array's seven entries; one past its
+                // end draws solid, as the four above. A null array (possible after XML loading
+                // sets it to null) throws NullReferenceException.
+                if ((int)Chart_PriceStyle_Type >= Chart_PriceStyle_ColoringStyles.Length)
+                    return TickerChartLib.StockColoringStyle.ColoringStyle_Solid;
                 return Chart_PriceStyle_ColoringStyles[(int)Chart_PriceStyle_Type];
 
             }

@@ -141,12 +141,17 @@ namespace TickerChart.Tests
         }
 
         // Calls a screen's menu handler as its menu item does (the item's Tag carries the choice).
-        static void Click(object screen, string handler, object tag = null)
+        static void Click(object screen, string handler, object tag = null, object sender = null)
+        {
+            Call(screen, handler, sender ?? new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
+        }
+
+        static object Call(object target, string name, params object[] args)
         {
             MethodInfo method = null;
-            for (Type type = screen.GetType(); method == null; type = type.BaseType)
-                method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            method.Invoke(screen, new object[] { new ToolStripMenuItem { Tag = tag }, EventArgs.Empty });
+            for (Type type = target.GetType(); method == null; type = type.BaseType)
+                method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            return method.Invoke(target, args);
         }
 
         static double[] Closes(ChartScreen screen)
@@ -304,6 +309,120 @@ namespace TickerChart.Tests
             indicators.RemoveSelectedArea();
             Assert.Equal(areas, chart.Areas.Count);
             Assert.DoesNotContain(chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+        }
+
+        [Fact]
+        public void ATrendLineIsDrawnMovedDeletedAndTheDeleteUndone()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var control = screen.TickerChartControl;
+            var win = control.ChartWinControl1;
+            var drawings = control.TickerChartControl_TechnicalDrawings;
+            FormulaChart chart = win.Chart;
+            Picture(screen).Dispose();
+            FormulaAxisY axis = chart.MainArea.AxisY;
+            double[][] days = FileBars("1010");
+            PointF from = new PointF(chart.IndexToX(100), axis.CalcY(days[100][4])), to = new PointF(chart.IndexToX(130), axis.CalcY(days[130][4]));
+
+            // The trend line tool, then a click at each end.
+            drawings.AddTechnicalDrawing(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.LineObject), "", null);
+            Mouse(win, "OnMouseDown", from);
+            Mouse(win, "OnMouseUp", from);
+            Mouse(win, "OnMouseMove", to);
+            Mouse(win, "OnMouseDown", to);
+            Mouse(win, "OnMouseUp", to);
+            var line = Assert.Single(drawings.ObjectManager.Objects);
+            Assert.Equal(days[100][0], line.ControlPoints[0].X, 3);
+            Assert.Equal(days[130][0], line.ControlPoints[1].X, 3);
+            Assert.Equal(days[130][4], line.ControlPoints[1].Y, 1);
+            PointF middle = new PointF((from.X + to.X) / 2, (from.Y + to.Y) / 2);
+            using (Bitmap picture = Picture(screen))
+                Assert.Contains(Enumerable.Range(-2, 5), dy => picture.GetPixel((int)middle.X, (int)middle.Y + dy).GetBrightness() < 0.8f);
+
+            // Dragged by its middle 40 pixels up: both ends go up by the same price.
+            double before = line.ControlPoints[0].Y, end = line.ControlPoints[1].Y;
+            Mouse(win, "OnMouseDown", middle);
+            Mouse(win, "OnMouseMove", new PointF(middle.X, middle.Y - 40));
+            Mouse(win, "OnMouseUp", new PointF(middle.X, middle.Y - 40));
+            double rise = line.ControlPoints[0].Y - before;
+            Assert.True(rise > 0);
+            Assert.Equal(end + rise, line.ControlPoints[1].Y, 6);
+
+            drawings.ObjectManager.SelectedObject = line;
+            drawings.DeleteCurrentTechnicalDrawing();
+            Assert.Empty(drawings.ObjectManager.Objects);
+            control.Undo();
+            Assert.Equal(line.ControlPoints, Assert.Single(drawings.ObjectManager.Objects).ControlPoints);
+        }
+
+        [Fact]
+        public void ATemplateSavedFromOneChartIsAppliedToAnother()
+        {
+            ChartLiveScreen first = Open("1010.SMP");
+            first.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
+            Click(first, "MBI_Line_Activate");
+            Pump(() => first.TickerChartControl.ChartWinControl1.StockRenderType == StockRenderType.Line);
+            string path = Path.Combine(Path.GetTempPath(), "chart-" + Guid.NewGuid().ToString("N") + FilesPaths.CHART_TEMPLATE_EXTENSION);
+            first.CurrentChartTemplatePath = path;
+            // Templates are a feature of the Quant and Community editions: the test begins in one.
+            Click(first, "MBI_SaveChartTemplate_Activate");
+            Assert.False(File.Exists(path));
+            GlobalFlags.SetAppType(AppType.Quant);
+            try { Click(first, "MBI_SaveChartTemplate_Activate"); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
+            Assert.True(File.Exists(path));
+
+            ChartLiveScreen second = Open("2020.SMP");
+            Assert.DoesNotContain(second.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+            // Its recent-templates menu item carries the template's path.
+            GlobalFlags.SetAppType(AppType.Quant);
+            try { Click(second, "MBI_ChartTemplateLastLoaded_Click", sender: new FenvoVo.Menu.FlatMenu.FlatMenuSubItem { Tag = path }); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
+            FormulaChart chart = second.TickerChartControl.ChartWinControl1.Chart;
+            Assert.Contains(chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+            Assert.Equal(path, second.CurrentChartTemplatePath);
+            // Still the second company's bars.
+            Assert.Equal(FileBars("2020").Select(d => d[4]), Closes(second));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ThePropertiesDialogAppliesWhatItsPagesChange()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            Assert.False(screen.ChartControlProperties.ShowCompanySummaryBar);
+            WhenShown<TickerChartLive.Views.Dialogs.ChartProperties.ChartPropertiesDialog>(dialog =>
+            {
+                dialog.CurrentTab = TickerChartLive.Views.Dialogs.ChartProperties.ChartScreenProperties.ChartSettings;
+                Call(All(dialog).OfType<CheckBox>().Single(box => box.Name == "_chkShowCompanySummaryBar"), "OnClick", EventArgs.Empty);
+                All(dialog).OfType<Button>().Single(button => button.Name == "btnOK").PerformClick();
+            }, () => Call(screen, "OpenChartPropertiesDialog", ""));
+            Assert.True(screen.ChartControlProperties.ShowCompanySummaryBar);
+            Assert.True(screen.CompanySummaryBar.Visible);
+        }
+
+        [Fact]
+        public void ThePrintPreviewShowsTheChart()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            WhenShown<PrintPreviewDialog>(preview =>
+            {
+                var controller = new System.Drawing.Printing.PreviewPrintController();
+                preview.Document.PrintController = controller;
+                preview.Document.Print();
+                using (var page = new Bitmap(controller.GetPreviewPageInfo()[0].Image))
+                    Assert.True(HasColour(page, Color.Green) && HasColour(page, Color.Red));
+                preview.Close();
+            }, screen.PrintPreview);
+        }
+
+        static bool HasColour(Bitmap picture, Color colour)
+        {
+            for (int x = 0; x < picture.Width; x += 2)
+                for (int y = 0; y < picture.Height; y += 2)
+                    if (picture.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                        return true;
+            return false;
         }
     }
 }
