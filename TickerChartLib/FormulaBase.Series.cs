@@ -321,9 +321,9 @@ namespace TickerChartLib
 
         /// <summary>
         /// Lays values given at other dates onto the bars: each bar gets the value of the last
-        /// date at or before it.
+        /// date at or before it. The dates come first, as the chart control hands them.
         /// </summary>
-        public double[] AdjustDateTime(double[] Values, double[] Dates)
+        public double[] AdjustDateTime(double[] Dates, double[] Values)
         {
             double[] dates = DataProvider["DateTime"];
             double[] result = new double[dates.Length];

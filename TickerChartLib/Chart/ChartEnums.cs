@@ -84,8 +84,10 @@ namespace TickerChartLib
     public enum FormulaHitType
     {
         ChartBody,
-        AreaBack,
-        AreaTitle,
+        // The back of an area, where no series is hit, is the chart's body, which the replay of
+        // bars takes its clicks on.
+        AreaBack = ChartBody,
+        AreaTitle = 2,
         AreaText,
         AreaTextTailing,
         Border,
