@@ -76,6 +76,39 @@ namespace TickerChartLive.Services.InstantLiquidity
                         "Change_High_Low",
                         "NumberOfTrades",
                     };
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades:
+                case TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_OutTrades:
+                    // The instant liquidity by time (its rows keyed by time under "Date") or by price
+                    // (under "Key"): the in and out volume, value and trades, their difference and the
+                    // liquidity bar, which its rows fill by these keys.
+                    return new string[]
+                    {
+                        reportType == TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades ? "Date" : "Key",
+                        "InVolume",
+                        "InValue",
+                        "InTrades",
+                        "OutVolume",
+                        "OutValue",
+                        "OutTrades",
+                        "Diff",
+                        "LiquidityBar",
+                    };
+                case TickerChartLive_Properties.InstantLiquidity_Type.HistoricalLiquidity:
+                    // The historical liquidity grid: the time, then the totals, inflow, outflow and
+                    // net pairs and the liquidity percent, which its rows fill by these keys.
+                    return new string[]
+                    {
+                        AvailableColumns.AvailableColumnsKeys.Time,
+                        AvailableColumns.AvailableColumnsKeys.Total_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Total_Value,
+                        AvailableColumns.AvailableColumnsKeys.Inflow_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Inflow_Value,
+                        AvailableColumns.AvailableColumnsKeys.Outflow_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Outflow_Value,
+                        AvailableColumns.AvailableColumnsKeys.Net_Volume,
+                        AvailableColumns.AvailableColumnsKeys.Net_Value,
+                        AvailableColumns.AvailableColumnsKeys.Liquidity_percent,
+                    };
                 default:
                     break;
             }
