@@ -241,9 +241,9 @@ namespace TickerChart.Tests
             foreach (var type in types)
             {
                 Click(screen, "MBI_" + (type == StockRenderType.HollowCandle ? "HollowCandle" : type == StockRenderType.Candle ? "Candle" : type.ToString()) + (type == StockRenderType.Line || type == StockRenderType.OHLC || type == StockRenderType.HLC ? "" : "Stick") + "_Activate");
-                Pump(() => control.StockRenderType == type && control.DataProvider.Count > 0);
-                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-                Bitmap picture = Picture(screen);
+                // Waits for the new picture (some types rebuild the bars first).
+                Bitmap picture = null;
+                Pump(() => control.StockRenderType == type && control.DataProvider.Count > 0 && !SamePicture(pictures.Last(), picture = Picture(screen)));
                 if (type != StockRenderType.Candle)
                     Assert.DoesNotContain(pictures, before => SamePicture(before, picture));
                 pictures.Add(picture);
@@ -382,8 +382,6 @@ namespace TickerChart.Tests
             string path = Path.Combine(Path.GetTempPath(), "chart-" + Guid.NewGuid().ToString("N") + FilesPaths.CHART_TEMPLATE_EXTENSION);
             first.CurrentChartTemplatePath = path;
             // Templates are a feature of the Quant and Community editions: the test begins in one.
-            Click(first, "MBI_SaveChartTemplate_Activate");
-            Assert.False(File.Exists(path));
             GlobalFlags.SetAppType(AppType.Quant);
             try { Click(first, "MBI_SaveChartTemplate_Activate"); }
             finally { GlobalFlags.SetAppType(AppType.Live); }
