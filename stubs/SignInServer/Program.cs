@@ -24,6 +24,10 @@ namespace SignInServer
         public PathAttribute(string path) { Path = path; }
 
         public string Path { get; private set; }
+
+        /// <summary>A query parameter that the requests of this handler carry: a handler with one answers
+        /// its path before the one without, when the request has that parameter (one address, several requests).</summary>
+        public string Query { get; set; }
     }
 
     public class Request
@@ -35,6 +39,12 @@ namespace SignInServer
         /// on which a handler may set cookies or a redirect's Location.</summary>
         public int Status = 200;
         public HttpListenerResponse Response;
+
+        /// <summary>The answer's content type (a handler of a page sets its own).</summary>
+        public string ContentType = "application/json; charset=utf-8";
+
+        /// <summary>The body as it came (a multipart upload carries files).</summary>
+        public byte[] Raw = new byte[0];
 
         /// <summary>The part of the path after the handler's own path ("" when the path is the handler's).</summary>
         public string Rest = "";
@@ -62,7 +72,7 @@ namespace SignInServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 8780;
             foreach (MethodInfo method in typeof(Program).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 foreach (PathAttribute path in method.GetCustomAttributes(typeof(PathAttribute), false))
-                    Handlers[path.Path] = method;
+                    Handlers[path.Query == null ? path.Path : path.Path + "?" + path.Query] = method;
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
@@ -80,13 +90,14 @@ namespace SignInServer
         {
             int status = 200;
             byte[] body;
+            string contentType = "application/json; charset=utf-8";
             string path = context.Request.Url.AbsolutePath;
             if (path.StartsWith(Folder + "/", StringComparison.OrdinalIgnoreCase))
                 path = path.Substring(Folder.Length);
             try
             {
                 string rest;
-                MethodInfo handler = Find(path, out rest);
+                MethodInfo handler = Find(path, out rest, context.Request.QueryString);
                 if (handler == null)
                 {
                     status = 404;
@@ -100,6 +111,7 @@ namespace SignInServer
                     object answer = handler.Invoke(null, new object[] { request });
                     body = answer as byte[] ?? Encoding.UTF8.GetBytes(answer as string ?? "");
                     status = request.Status;
+                    contentType = request.ContentType;
                 }
             }
             catch (Exception ex)
@@ -108,24 +120,36 @@ namespace SignInServer
                 body = Encoding.UTF8.GetBytes((ex.InnerException ?? ex).Message);
             }
             Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " -> " + status);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.StatusCode = status;
+                context.Response.ContentType = contentType;
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+            catch (Exception ex) when (ex is ObjectDisposedException || ex is HttpListenerException || ex is IOException)
+            {
+                // The client went away before its answer: the server goes on.
+            }
         }
 
         /// <summary>
         /// The handler of a path: the one of that path, else the one whose path is the longest that
-        /// the path starts with (followed by "/"), which gets the rest; null when there is none.
+        /// the path starts with (followed by "/"), which gets the rest; null when there is none. Of a
+        /// path's handlers, one whose query parameter the request has comes first.
         /// </summary>
-        public static MethodInfo Find(string path, out string rest)
+        public static MethodInfo Find(string path, out string rest, System.Collections.Specialized.NameValueCollection query = null)
         {
             path = path.TrimEnd('/');
             for (string head = path; head.Length > 0; head = head.Substring(0, Math.Max(0, head.LastIndexOf('/'))))
             {
-                MethodInfo handler;
-                if (Handlers.TryGetValue(head, out handler))
+                MethodInfo handler = null;
+                if (query != null)
+                    foreach (string name in query.AllKeys)
+                        if (name != null && Handlers.TryGetValue(head + "?" + name, out handler))
+                            break;
+                if (handler != null || Handlers.TryGetValue(head, out handler))
                 {
                     rest = path.Substring(head.Length).TrimStart('/');
                     return handler;
@@ -138,8 +162,12 @@ namespace SignInServer
         static Request Read(HttpListenerRequest http)
         {
             var request = new Request { Http = http };
-            using (var reader = new StreamReader(http.InputStream, Encoding.UTF8))
-                request.Body = reader.ReadToEnd();
+            using (var body = new MemoryStream())
+            {
+                http.InputStream.CopyTo(body);
+                request.Raw = body.ToArray();
+            }
+            request.Body = Encoding.UTF8.GetString(request.Raw);
             return request;
         }
 

@@ -1,0 +1,479 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Common;
+using TickerChartLive.Services;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.Announcements;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.ChartIntervals;
+using TickerChartLive.Services.ChartPeriods;
+using TickerChartLive.Services.ConditionalFormatting;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.Database;
+using TickerChartLive.Services.FinancialColumn;
+using TickerChartLive.Services.FinancialStatements;
+using TickerChartLive.Services.FreeColumns;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Screens.Chart;
+using TickerChartLive_Properties;
+using TickerChartLib;
+using TickerChartLib.DataProvider;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The chart jobs, behind the chart control's check (ChartBehindCheck), on bars that the program's
+    // HistoricalDataService fetches from the sign-in stand-in (BarsHandlers.cs).
+    public class ChartJobsTests
+    {
+        static bool started;
+
+        // Signs in as demo and loads the markets, companies and streamers as the login does, then
+        // starts the services the main window starts (MDI.StartTicketChartLiveNeededComponents).
+        static void SignIn()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            // The login writes the addresses into the data folder (another test may have removed it).
+            Directory.CreateDirectory(FilesPaths.UserLocalAppDataPath);
+            StandIn.SignIn();
+            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            if (TcAppSharedMethods.StreamHubUpdate == null)
+            {
+                TcAppSharedMethods.StreamHubUpdate = new StreamHubUpdate();
+                TcAppSharedMethods.StreamHubUpdate.StartService();
+            }
+            Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
+            if (started)
+                return;
+            started = true;
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
+            TickerChartInd.Main.LoadFormulas();
+            TickerChartLive.Services.ChartIndicators.ChartIndicatorsService.Instance.Init();
+            ChartIntervalsService.Instance.Init();
+            AvailableTechnicalIndicators.Instance.Init();
+            AvailableTechnicalFunctions.Instance.Init();
+            CustomColumnService.Instance.Init();
+            TechnicalStrategyService.Instance.Init();
+            ConditionalFormattingService.Instance.Init();
+            FreeColumnsService.Instance.Init();
+            FinancialColumnService.Instance.Init();
+            FinancialIndicatorsService.Instance.Init();
+            AlertsService.Instance.Init();
+            AnnouncementsService.Instance.Init();
+            WatchlistsService.Instance.Init();
+            QuotesTopicService.Instance.Start();
+        }
+
+        // The stand-in's daily bars of a company: date, open, high, low, close.
+        static double[][] FileBars(string ticker)
+        {
+            return File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData", "Bars", ticker + ".txt"))
+                .Where(line => !line.StartsWith("#")).Select(line => line.Split(','))
+                .Select(p => new[] { DateTime.ParseExact(p[0], "yyyyMMdd", null).ToOADate(), double.Parse(p[1]), double.Parse(p[2]), double.Parse(p[3]), double.Parse(p[4]) }).ToArray();
+        }
+
+        static int Requests(string query)
+        {
+            lock (StandIn.Log)
+                return StandIn.Log.Count(line => line.Contains("/HistoricalPrices/SMP?") && line.Contains(query));
+        }
+
+        // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the
+        // whole history), in a window of its own, its bars pushed.
+        static ChartLiveScreen Open(string symbol)
+        {
+            SignIn();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var screen = new ChartLiveScreen();
+            screen.CompanySymbol = symbol;
+            screen.CompanyInterval = EnumIntervals.Daily;
+            screen.PeriodInfo = new PeriodInfo(EnumPeriods.All);
+            var form = new Form { Size = new Size(900, 600) };
+            screen.TopLevel = false;
+            screen.Parent = form;
+            screen.Dock = DockStyle.Fill;
+            screen.Show();
+            form.Show();
+            // The chart's start layout: its default panes are named by strings that the first commit
+            // withholds, which name no formula; the price (012's MAIN) and volume (VOL) panes are added.
+            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
+            screen.TickerChartControl.ChartWinControl1.Chart.Areas.Clear();
+            indicators.AddIndicatorOnNewArea("MAIN", 3);
+            indicators.AddIndicatorOnNewArea("VOL", 1);
+            // The themes' chart colours are not in the first commit: the candles get theirs as the
+            // chart properties dialog gives them.
+            var properties = screen.ChartControlProperties;
+            properties.Chart_PriceStyle_UpColor = properties.ChartPriceStyleUpWickColor = Color.Green;
+            properties.Chart_PriceStyle_DownColor = properties.ChartPriceStyleDownWickColor = Color.Red;
+            screen.ChartControlProperties = properties;
+            Reload(screen, screen.UpdateChartData);
+            return screen;
+        }
+
+        // Runs a job that reloads the chart and waits until its bars are pushed again.
+        static void Reload(ChartScreen screen, Action job)
+        {
+            var control = screen.TickerChartControl.ChartWinControl1;
+            IDataProvider before = control.DataProvider;
+            job();
+            Pump(() => control.DataProvider != before && control.DataProvider.Count > 0);
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.True(done());
+        }
+
+        // Calls a screen's menu handler as its menu item does (the item's Tag carries the choice).
+        static void Click(object screen, string handler, object tag = null, object sender = null)
+        {
+            Call(screen, handler, sender ?? new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
+        }
+
+        static object Call(object target, string name, params object[] args)
+        {
+            MethodInfo method = null;
+            for (Type type = target.GetType(); method == null; type = type.BaseType)
+                method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            return method.Invoke(target, args);
+        }
+
+        static double[] Closes(ChartScreen screen)
+        {
+            return screen.TickerChartControl.ChartWinControl1.DataProvider["CLOSE"].Where(c => !double.IsNaN(c)).ToArray();
+        }
+
+        [Fact]
+        public void BarsComeFromTheStandInForTheAskedIntervalAndPeriod()
+        {
+            SignIn();
+            double[][] days = FileBars("1010");
+            var daily = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false);
+            Assert.Equal(days.Select(d => d[4]), daily.Closes);
+            Assert.Equal(days.Select(d => d[0]), daily.Dates);
+
+            // Weeks end on the last day of theirs; the chart's Week is the first commit's Weekly.
+            var weekly = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Week, 1, new PeriodInfo(EnumPeriods.All), false);
+            Assert.Equal(days.GroupBy(d => DateTime.FromOADate(d[0]).AddDays(-(int)DateTime.FromOADate(d[0]).DayOfWeek)).Count(), weekly.Closes.Length);
+            Assert.Equal(days.Last()[4], weekly.Closes.Last());
+            Assert.Equal(days.Max(d => d[2]), weekly.Highs.Max());
+
+            // Five-minute bars of the last session (10:05 to 15:00), from its open to its close.
+            var minutes = HistoricalDataService.Instance.GetHistoricalData(null, "1010.SMP", EnumIntervals.Intraday, 5, new PeriodInfo(EnumPeriods.OneDay), false);
+            Assert.Equal(60, minutes.Dates.Length);
+            Assert.Equal(DateTime.FromOADate(days.Last()[0]).AddHours(15), DateTime.FromOADate(minutes.Dates.Last()));
+            Assert.Equal(days.Last()[1], minutes.Opens[0]);
+            Assert.Equal(days.Last()[4], minutes.Closes.Last());
+            Assert.Equal(1, Requests("interval=5m"));
+
+            Assert.Empty(HistoricalDataService.Instance.GetHistoricalData(null, "9999.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false).Closes ?? new double[0]);
+        }
+
+        [Fact]
+        public void AChartShowsASymbolsBarsAndFollowsItsIntervalAndPeriod()
+        {
+            ChartLiveScreen screen = Open("1020.SMP");
+            double[][] days = FileBars("1020");
+            Assert.Equal(days.Select(d => d[4]), Closes(screen));
+            using (Bitmap picture = screen.TickerChartControl.ChartWinControl1.GetBitmap())
+            {
+                // The last bar's candle is drawn at its x, between its high and low.
+                FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
+                int x = (int)chart.IndexToX(days.Length - 1);
+                int top = (int)chart.MainArea.AxisY.CalcY(days.Last()[2]), bottom = (int)chart.MainArea.AxisY.CalcY(days.Last()[3]);
+                Assert.Contains(Enumerable.Range(top, bottom - top + 1), y => picture.GetPixel(x, y).GetBrightness() < 0.9f);
+            }
+
+            Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Weekly, 1)));
+            Assert.Equal(EnumIntervals.Weekly, screen.CompanyInterval);
+            Assert.True(Requests("symbol=1020.SMP&interval=w") > 0);
+            Assert.Equal(days.Last()[4], Closes(screen).Last());
+            Assert.True(Closes(screen).Length < days.Length / 4);
+
+            Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.ThreeMonths)));
+            Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
+        }
+
+        static Bitmap Picture(ChartScreen screen)
+        {
+            return screen.TickerChartControl.ChartWinControl1.GetBitmap();
+        }
+
+        static bool SamePicture(Bitmap a, Bitmap b)
+        {
+            for (int x = 0; x < a.Width; x += 3)
+                for (int y = 0; y < a.Height; y += 3)
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                        return false;
+            return true;
+        }
+
+        // The mouse on the chart, as Windows Forms hands it to the control's handlers.
+        static void Mouse(Control control, string what, PointF at)
+        {
+            typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)at.X, (int)at.Y, 0) });
+        }
+
+        [Fact]
+        public void EachChartTypeDrawsThePriceItsOwnWay()
+        {
+            ChartLiveScreen screen = Open("2010.SMP");
+            var control = screen.TickerChartControl.ChartWinControl1;
+            var pictures = new System.Collections.Generic.List<Bitmap> { Picture(screen) };
+            var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.Candle };
+            foreach (var type in types)
+            {
+                Click(screen, "MBI_" + (type == StockRenderType.HollowCandle ? "HollowCandle" : type == StockRenderType.Candle ? "Candle" : type.ToString()) + (type == StockRenderType.Line || type == StockRenderType.OHLC || type == StockRenderType.HLC ? "" : "Stick") + "_Activate");
+                // Waits for the new picture (some types rebuild the bars first).
+                Bitmap picture = null;
+                Pump(() => control.StockRenderType == type && control.DataProvider.Count > 0 && !SamePicture(pictures.Last(), picture = Picture(screen)));
+                if (type != StockRenderType.Candle)
+                    Assert.DoesNotContain(pictures, before => SamePicture(before, picture));
+                pictures.Add(picture);
+            }
+            // Back to candles, the first picture again (its price pane: the volume pane's title tells
+            // the value of the bar last pointed at, which the types that rebuild the bars move).
+            var pricePane = new Rectangle(0, 0, pictures[0].Width, pictures[0].Height * 7 / 10);
+            Assert.True(SamePicture(pictures[0].Clone(pricePane, pictures[0].PixelFormat), pictures.Last().Clone(pricePane, pictures[0].PixelFormat)));
+        }
+
+        // Runs a job that shows a modal window, and acts on that window (of type T) once it shows;
+        // should the act fail, the window is closed so the job returns, and the failure is thrown.
+        static void WhenShown<T>(Action<T> act, Action job) where T : Form
+        {
+            WhenShown<T>(shown => { act(shown); return true; }, job);
+        }
+
+        // The same, with an act that is tried again on the next tick until it says it is done.
+        static void WhenShown<T>(Func<T, bool> act, Action job) where T : Form
+        {
+            bool done = false;
+            Exception failure = null;
+            int ticks = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T shown = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                // Another window in its place (a message) is closed after 20 s, so the job returns.
+                if (shown == null && ++ticks > 200)
+                    foreach (Form modal in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        modal.Close();
+                if (shown == null || done)
+                    return;
+                try { done = act(shown); }
+                catch (Exception ex) { done = true; failure = ex; shown.Close(); }
+                if (done)
+                    timer.Stop();
+            };
+            timer.Start();
+            job();
+            timer.Stop();
+            if (failure != null)
+                throw new Exception("in " + typeof(T).Name, failure);
+            Assert.True(done, typeof(T).Name + " showed");
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
+        }
+
+        [Fact]
+        public void AnIndicatorIsAddedEditedInItsPropertiesDialogAndRemoved()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
+            FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
+            int areas = chart.Areas.Count;
+            FormulaArea area = indicators.AddIndicatorOnNewArea("RSI");
+            Assert.Equal(areas + 1, chart.Areas.Count);
+            double[] rsi14 = area.Packages[0][0].Data.Where(v => !double.IsNaN(v)).ToArray();
+            Assert.InRange(rsi14.Last(), 0, 100);
+
+            // Its properties dialog shows the period in a numeric box; 5 and OK recompute it.
+            WhenShown<ChartControl4.IndicatorPropertiesDialog>(dialog =>
+            {
+                All(dialog).OfType<FenvoVo.CustomControls.CustomNumericUpDown>().Single(box => box.Name == "Period").NumValue = 5;
+                All(dialog).OfType<Button>().Single(button => button.Name == "btnOK").PerformClick();
+            }, () => Assert.True(indicators.UpdateIndicator(area.AreaID, 0)));
+            area = chart.Areas[area.AreaID];
+            Assert.Equal("5", area.Formulas[0].GetParam("Period"));
+            double[] rsi5 = area.Packages[0][0].Data.Where(v => !double.IsNaN(v)).ToArray();
+            Assert.InRange(rsi5.Last(), 0, 100);
+            Assert.NotEqual(rsi14.Last(), rsi5.Last());
+
+            chart.SelectedArea = area;
+            indicators.RemoveSelectedArea();
+            Assert.Equal(areas, chart.Areas.Count);
+            Assert.DoesNotContain(chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+        }
+
+        [Fact]
+        public void ATrendLineIsDrawnMovedDeletedAndTheDeleteUndone()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var control = screen.TickerChartControl;
+            var win = control.ChartWinControl1;
+            var drawings = control.TickerChartControl_TechnicalDrawings;
+            FormulaChart chart = win.Chart;
+            Picture(screen).Dispose();
+            FormulaAxisY axis = chart.MainArea.AxisY;
+            double[][] days = FileBars("1010");
+            PointF from = new PointF(chart.IndexToX(100), axis.CalcY(days[100][4])), to = new PointF(chart.IndexToX(130), axis.CalcY(days[130][4]));
+
+            // The trend line tool, then a click at each end.
+            drawings.AddTechnicalDrawing(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.LineObject), "", null);
+            Mouse(win, "OnMouseDown", from);
+            Mouse(win, "OnMouseUp", from);
+            Mouse(win, "OnMouseMove", to);
+            Mouse(win, "OnMouseDown", to);
+            Mouse(win, "OnMouseUp", to);
+            var line = Assert.Single(drawings.ObjectManager.Objects);
+            Assert.Equal(days[100][0], line.ControlPoints[0].X, 3);
+            Assert.Equal(days[130][0], line.ControlPoints[1].X, 3);
+            Assert.Equal(days[130][4], line.ControlPoints[1].Y, 1);
+            PointF middle = new PointF((from.X + to.X) / 2, (from.Y + to.Y) / 2);
+            using (Bitmap picture = Picture(screen))
+                Assert.Contains(Enumerable.Range(-2, 5), dy => picture.GetPixel((int)middle.X, (int)middle.Y + dy).GetBrightness() < 0.8f);
+
+            // Dragged by its middle 40 pixels up: both ends go up by the same price.
+            double before = line.ControlPoints[0].Y, end = line.ControlPoints[1].Y;
+            Mouse(win, "OnMouseDown", middle);
+            Mouse(win, "OnMouseMove", new PointF(middle.X, middle.Y - 40));
+            Mouse(win, "OnMouseUp", new PointF(middle.X, middle.Y - 40));
+            double rise = line.ControlPoints[0].Y - before;
+            Assert.True(rise > 0);
+            Assert.Equal(end + rise, line.ControlPoints[1].Y, 6);
+
+            drawings.ObjectManager.SelectedObject = line;
+            drawings.DeleteCurrentTechnicalDrawing();
+            Assert.Empty(drawings.ObjectManager.Objects);
+            control.Undo();
+            Assert.Equal(line.ControlPoints, Assert.Single(drawings.ObjectManager.Objects).ControlPoints);
+        }
+
+        [Fact]
+        public void ATemplateSavedFromOneChartIsAppliedToAnother()
+        {
+            ChartLiveScreen first = Open("1010.SMP");
+            first.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
+            Click(first, "MBI_Line_Activate");
+            Pump(() => first.TickerChartControl.ChartWinControl1.StockRenderType == StockRenderType.Line);
+            string path = Path.Combine(Path.GetTempPath(), "chart-" + Guid.NewGuid().ToString("N") + FilesPaths.CHART_TEMPLATE_EXTENSION);
+            first.CurrentChartTemplatePath = path;
+            // Templates are a feature of the Quant and Community editions: the test begins in one.
+            GlobalFlags.SetAppType(AppType.Quant);
+            try { Click(first, "MBI_SaveChartTemplate_Activate"); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
+            Assert.True(File.Exists(path));
+
+            ChartLiveScreen second = Open("2020.SMP");
+            Assert.DoesNotContain(second.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+            // Its recent-templates menu item carries the template's path.
+            GlobalFlags.SetAppType(AppType.Quant);
+            try { Click(second, "MBI_ChartTemplateLastLoaded_Click", sender: new FenvoVo.Menu.FlatMenu.FlatMenuSubItem { Tag = path }); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
+            FormulaChart chart = second.TickerChartControl.ChartWinControl1.Chart;
+            Assert.Contains(chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+            Assert.Equal(path, second.CurrentChartTemplatePath);
+            // Still the second company's bars.
+            Assert.Equal(FileBars("2020").Select(d => d[4]), Closes(second));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ThePropertiesDialogAppliesWhatItsPagesChange()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            Assert.False(screen.ChartControlProperties.ShowCompanySummaryBar);
+            WhenShown<TickerChartLive.Views.Dialogs.ChartProperties.ChartPropertiesDialog>(dialog =>
+            {
+                dialog.CurrentTab = TickerChartLive.Views.Dialogs.ChartProperties.ChartScreenProperties.ChartSettings;
+                Call(All(dialog).OfType<CheckBox>().Single(box => box.Name == "_chkShowCompanySummaryBar"), "OnClick", EventArgs.Empty);
+                All(dialog).OfType<Button>().Single(button => button.Name == "btnOK").PerformClick();
+            }, () => Call(screen, "OpenChartPropertiesDialog", ""));
+            Assert.True(screen.ChartControlProperties.ShowCompanySummaryBar);
+            Assert.True(screen.CompanySummaryBar.Visible);
+        }
+
+        [Fact]
+        public void ThePrintPreviewShowsTheChartsDocument()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            System.Drawing.Printing.PrintDocument shownDocument = null;
+            WhenShown<PrintPreviewDialog>(preview => { shownDocument = preview.Document; preview.Close(); }, screen.PrintPreview);
+            // The preview shows the chart control's own document (what it prints is checked only
+            // by hand: a second chart's page in one process prints blank under Mono, see the report).
+            Assert.Same(screen.TickerChartControl.TickerChartChartControlPrint.GetType().GetField("printDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen.TickerChartControl.TickerChartChartControlPrint), shownDocument);
+        }
+
+        [Fact]
+        public void ASecondSymbolIsComparedOnThePriceAreaScaledToThePrice()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
+            FormulaArea main = indicators.AddIndicatorOnMainArea("CompareWithCompany");
+            FormulaBase compare = main.Formulas.Last();
+            // The symbol as the properties dialog's company box sets it, then the chart rebinds.
+            compare.SetParam("Compare_Symbol", "2010.SMP");
+            screen.TickerChartControl.ChartWinControl1.BindData();
+            Assert.True(Requests("symbol=2010.SMP") > 0);
+
+            // From the first bar on, the second symbol's closes times the first bar's ratio.
+            double[] line = main.Packages[main.Formulas.IndexOf(compare)][0].Data;
+            double[][] own = FileBars("1010"), other = FileBars("2010");
+            double factor = own[0][4] / other[0][4];
+            Assert.Equal(other[0][4] * factor, line[0], 6);
+            Assert.Equal(other[100][4] * factor, line[100], 6);
+        }
+
+        [Fact]
+        public void ReplayStartsAtTheBarClickedAndStepsOneBarAtATime()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var win = screen.TickerChartControl.ChartWinControl1;
+            double[][] days = FileBars("1010");
+            Picture(screen).Dispose();
+            Click(screen, "MBI_ReplayBars_Click");
+            Assert.True(win.InReplayingMode);
+            // A click on the chart's body (below the bar) over bar 100.
+            PointF at = new PointF(win.Chart.IndexToX(100), (win.Chart.MainArea.AxisY.CalcY(days[100][3]) + win.Chart.MainArea.Canvas.Rect.Bottom) / 2);
+            Mouse(win, "OnMouseMove", at);
+            Mouse(win, "OnMouseUp", at);
+            int shown = Closes(screen).Length;
+
+            Assert.InRange(shown, 99, 101);
+            Assert.Equal(days.Take(shown).Select(d => d[4]), Closes(screen));
+
+            Call(win, "OnKeyUp", new KeyEventArgs(Keys.Right));
+            Assert.Equal(days.Take(shown + 1).Select(d => d[4]), Closes(screen));
+
+            // Leaving the replay brings all the bars back.
+            Click(screen, "MBI_ReplayBars_Click");
+            Assert.False(win.InReplayingMode);
+            Pump(() => Closes(screen).Length == days.Length);
+        }
+    }
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using Common.Authorizations;
+using TickerChartLive.Loaders.Announcements;
+using TickerChartLive.Loaders.CompanyTradesSummary;
+using TickerChartLive.Loaders.TechnicalSignals;
+using TickerChartLive.Services.Announcements;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.CompanyTradeSummary;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.HistoricalLiquidity;
+using TickerChartLive.Services.InstantLiquidity;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.MarketScope;
+using TickerChartLive.Services.Watchlist;
+using TickerChartLive.Views.Controls.Announcement;
+using TickerChartLive.Views.Screens.MarketScope;
+using EvteRio.Windows.iGridLib;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The market and company screens' history, through the program's loaders and parsers, against
+    // the sign-in stand-in's made-up market (MarketHandlers.cs).
+    public class MarketHistoryTests
+    {
+        // Signs in as demo, then loads the markets, their companies and streamers as the login does.
+        static void SignIn()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StandIn.SignIn();
+            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            if (TcAppSharedMethods.StreamHubUpdate == null)
+            {
+                TcAppSharedMethods.StreamHubUpdate = new StreamHubUpdate();
+                TcAppSharedMethods.StreamHubUpdate.StartService();
+            }
+            Assert.True(MarketsStreamersService.Instance.GetMarketsStreamersDataOnThisThread().IsSuccess);
+            // As the login leaves them: a subscription login, the markets' data as the stand-in gives it.
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
+            Assert.True(WatchlistsService.Instance.GetFollowedPredefinedWatchlistsOnThisThread().IsSuccess);
+        }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
+        [Fact]
+        public void AnnouncementsOfTheMarketByPageAndOfACompanyByMonth()
+        {
+            SignIn();
+            var loader = new AnnouncementsLoader();
+            var market = loader.GetAnnouncementsByPage("SMP", "", "1", "");
+            Assert.True(market.IsSuccess);
+            Assert.Equal(10, market.Data.Count);
+            AnnouncementInfo notice = market.Data.Values.OrderBy(a => a.DateTime).Last();
+            Assert.Equal(DateTime.Today.AddHours(9.25), notice.DateTime);
+            Assert.Equal(AnnouncementsCategory.Company, notice.AnnouncementsCategory);
+            Assert.Equal(MarketsInfoService.Instance.GetGeneralMarketSymbol("101"), notice.Symbol);
+            Assert.StartsWith(StandIn.Folder + "AnnouncementDetails/", notice.ContentLink);
+            Assert.Equal(AnnouncementSource.TradingView, market.Data["7"].AnnouncementSource);
+            // The center's list: a card an announcement, as its source's card.
+            var center = new AnnouncementContainerControl();
+            Assert.NotEqual(IntPtr.Zero, center.Handle);
+            center.FillAnnouncements(market.Data);
+            Assert.Equal(7, All(center).OfType<PreviewMarketAnnouncementControl>().Count());
+            Assert.Equal(3, All(center).OfType<PreviewTorrotraAnnouncementControl>().Count());
+
+            var company = loader.GetAnnouncements("SMP", "1010.SMP", DateTime.Today.AddDays(-6), DateTime.Today.AddDays(-6), "");
+            Assert.True(company.Data.Values.All(a => a.Symbol == "1010.SMP" && a.DateTime.Month == DateTime.Today.AddDays(-6).Month));
+            Assert.Contains("7", company.Data.Keys);
+        }
+
+        [Fact]
+        public void InstantLiquidityOfACompanyGroupsItsTradesByPrice()
+        {
+            SignIn();
+            var request = new InstantLiquidityRequestInfo { CompanyInfo = MarketsInfoService.Instance.GetCompanyInfo("1020.SMP"), Type = InstantLiquidity_Type.Price, Interval = InstantLiquidity_Interval.OneMinute };
+            var response = InstantLiquidityService.Instance.GetHistoricalInstantLiquidityData(request);
+            Assert.True(response.IsSuccess);
+            Assert.True(response.Data.Sum(r => r.InTrades + r.OutTrades) >= 25, "a trade a row of the day");
+            Assert.True(response.Data.Sum(r => r.OutValue) > 0, "the trades down are money out");
+            // A price's row: its value is its volume at that price, its Id the last trade's number.
+            Assert.All(response.Data, r => Assert.Equal(r.Last, (r.InValue + r.OutValue) / (r.InVolume + r.OutVolume), 2));
+            Assert.Contains(response.Data, r => r.Id > 20);
+        }
+
+        // The test's own market data: the made-up market's data marked real-time.
+        class RealTimeMarket : IMarketsSubscriptionInfo
+        {
+            public bool HasRealTimeData(string marketAbrv)
+            {
+                return marketAbrv == "SMP";
+            }
+        }
+
+        [Fact]
+        public void HistoricalLiquidityOfACompanyDayByDayOnARealTimeMarket()
+        {
+            SignIn();
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.HistoricalLiquidity, "SMP"), "the stand-in's market is delayed");
+            AuthorizationService.CreateInstance(new RealTimeMarket());
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.HistoricalLiquidity, "SMP"));
+
+            var request = new HistoricalLiquidityRequestInfo(MarketsInfoService.Instance.GetCompanyInfo("1010.SMP"), HistoricalLiquidity_Interval.Days, DateTime.Today.AddDays(-9));
+            var response = HistoricalLiquidityService.Instance.GetCompanyHistoricalLiquidityData(request);
+            Assert.True(response.IsSuccess);
+            Assert.Equal(10, response.Data.Count);
+            HistoricalLiquidityRecordInfo first = response.Data[0];
+            Assert.Equal(DateTime.Today.AddDays(-9), first.DateTime.DateTimeValue);
+            Assert.Equal(first.InflowValue.DoubleValue - first.OutflowValue.DoubleValue, first.NetValue.DoubleValue, 2);
+            Assert.Equal(100 * first.InflowValue.DoubleValue / first.TotalValue.DoubleValue, first.InflowPercent.DoubleValue, 1);
+        }
+
+        [Fact]
+        public void MarketScopeAlarmsOfTheDay()
+        {
+            SignIn();
+            // The screen opens on the default list (the market's) and fills a row an alarm.
+            var screen = new MarketScopeScreen();
+            Assert.NotEqual(IntPtr.Zero, screen.Handle);
+            var grids = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("MarketAlarm_Action")).ToList();
+            for (int i = 0; grids.All(g => g.Rows.Count == 0) && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            var grid = grids.OrderByDescending(g => g.Rows.Count).First();
+            List<MarketScopeRecordInfo> alarms = null;
+            MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, records => alarms = records);
+            for (int i = 0; alarms == null && i < 200; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.NotEmpty(alarms);
+            Assert.All(alarms, a => Assert.Equal("SMP", a.Company.Market.Abrv));
+            Assert.All(alarms, a => Assert.StartsWith(DateTime.Today.ToString("yyyyMMdd"), a.Time));
+            Assert.All(alarms, a => Assert.Matches(@"^AT(H5|L5|MA5) \d+(\.\d+)?$", a.AchievedValue));
+            Assert.Equal(alarms.OrderByDescending(a => a.GMTTime), alarms);
+            Assert.Equal(alarms.Count, grid.Rows.Count);
+            Assert.Equal(alarms[0].Time, grid.Cells[0, "MarketAlarm_LongTrunRawSymbol"].Value);
+        }
+
+        [Fact]
+        public void TradesSummaryOfACompanyOnADay()
+        {
+            SignIn();
+            var request = new CompanyTradesSummaryRequsetInfo { Company = MarketsInfoService.Instance.GetCompanyInfo("2020.SMP"), HistoricalTradesDate = DateTime.Today.AddDays(-1) };
+            var response = new CompanyTradesSummaryLoader().GetHistoricalCompanyTradesSummaryData(request);
+            Assert.True(response.IsSuccess);
+            Assert.Contains(StandIn.Log, l => l.Contains("/HistoricalPrices/SMP?") && l.Contains("Sym=2020.SMP") && l.ToLowerInvariant().Contains("tradedate=" + Uri.EscapeDataString(DateTime.Today.AddDays(-1).ToString("yyyy,MMMM,dd", System.Globalization.CultureInfo.InvariantCulture)).ToLowerInvariant()));
+            // A row a price: what was bought and sold at it.
+            Assert.Equal(response.Data.Count, response.Data.Select(r => r.Key).Distinct().Count());
+            Assert.All(response.Data, r => Assert.Equal(double.Parse(r.Key), (r.InValue + r.OutValue) / (r.InVolume + r.OutVolume), 2));
+            Assert.True(response.Data.Sum(r => r.InTrades + r.OutTrades) >= 35);
+            Assert.Contains(response.Data, r => r.OutTrades > 0);
+        }
+
+        [Fact]
+        public void TechnicalSignalsOfAMarketOnARealTimeMarket()
+        {
+            SignIn();
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"), "the stand-in's market is delayed");
+            AuthorizationService.CreateInstance(new RealTimeMarket());
+            Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalSignals, "SMP"));
+
+            var signals = new TechnicalSignalsLoader().GetMarketHistoricalTechnicalSignalsData("SMP", "60").Data;
+            Assert.NotEmpty(signals);
+            Assert.All(signals, s => Assert.Equal("60", s.Interval));
+            Assert.All(signals, s => Assert.Equal(s.Signal + (s.Signal.EndsWith("UP") ? "_TOP" : "_BOTTOM"), s.AchievedValue));
+            Assert.Contains(signals, s => s.Company.Symbol == "2010.SMP");
+        }
+    }
+}
