@@ -1127,7 +1127,16 @@ namespace TickerChartLive.Views.Screens.TickerChartMDI
                 pnlStatusBar.UpdateAccountTypeText();
 
                 TcAppSharedMethods.ApplyApplicationProperties();
-                TcAppSharedMethods.OpenDraftPage();
+                // A screen of the page that cannot be built (the default page's chart, whose
+                // control checks its password) is logged, and the start goes on to show the form.
+                try
+                {
+                    TcAppSharedMethods.OpenDraftPage();
+                }
+                catch (Exception ex)
+                {
+                    ServerLogger.Instance.LogError(ex);
+                }
 
                 // Form.Opacity runs from 0.0 to 1.0, and any larger value is held at 1, so this
                 // shows the form fully once startup work is done.
