@@ -211,11 +211,14 @@ namespace TickerChartLive_Properties
 		ResponseCodeEqualsZero,
 		ContainsEnablePasswordEncryption,
 		ResponseContainspagLoginOk,
-		ErrorFieldValidation,
-		Full,
-		LastRequestTimeStamp,
-		LoginOnly,
-		ResponseContainsEnablePasswordEncryptionValidation,
+		// The names the loader and VerifyResponse give these four checks: the error field of every
+		// other reply, the login's return code, the logout's return to the login page's encryption
+		// settings, the verification's pagLoginOK.
+		ErrorFieldValidation = ErrorResponseScript,
+		LoginOnly = ResponseCodeEqualsZero,
+		LastRequestTimeStamp = ContainsEnablePasswordEncryption,
+		Full = ResponseContainspagLoginOk,
+		ResponseContainsEnablePasswordEncryptionValidation = ContainsEnablePasswordEncryption,
 		ResponseCodeEqualsZeroValidation = ResponseCodeEqualsZero,
 		ResponseContainspagLoginOkValidation = ResponseContainspagLoginOk
 	}
@@ -233,13 +236,16 @@ namespace TickerChartLive_Properties
 		EmptyResult,
 		FailToParse,
 		GeneralError,
-		GenericError,
-		InvalidLogin,
-		InvalidRequest,
 		RegisterALNORAUserError,
 		RequestError,
 		Unknown,
-		UsernameRegisteredInAnotherService
+		UsernameRegisteredInAnotherService,
+		// The loader's names for the codes the service tells apart (ShowErrorMessage, the session
+		// checks): a refused login with the server's description, and a refused request with its
+		// error data (the session's end among them).
+		InvalidLogin = InvalidResponse,
+		InvalidRequest = ErrorResponse,
+		GenericError = ErrorResponse
 	}
 
 	public enum CYVIVELOrderCancellationModificationType
@@ -358,14 +364,12 @@ namespace TickerChartLive_Properties
 		BrokerRejectedOrder,
 		BrokerRejectedReplaceRequest,
 		CancelRequestReceived,
-		Canceled,
 		CanceledChangedToAfterHours,
 		ChangeScheduled,
 		ClosedTriggedByTrader,
 		Conditional,
 		MebeTodayPartlyFilled,
 		ModuleRecalculatingAssignments,
-		NewOrder,
 		Ordered,
 		PartialFillComplete,
 		Pending,
@@ -382,6 +386,8 @@ namespace TickerChartLive_Properties
 		Accepted = ACK,
 		CanceledByBroker = TSC,
 		Cancelled = CAN,
+		// The parser's name for a cancelled order ("cnc"), which the service reads as Cancelled.
+		Canceled = CAN,
 		Expired = Exp,
 		Filled = FLL,
 		FilledCompleted = FLL,
@@ -389,6 +395,8 @@ namespace TickerChartLive_Properties
 		PartiallyFilled = FPR,
 		PendingCancel = UCN,
 		Placed = OPN,
+		// The parser's name for a new working order ("new"), which the service reads as Placed.
+		NewOrder = OPN,
 		Queued = DON,
 		ReceivedPartialExecution = FPR,
 		Rejected = REJ,
@@ -836,11 +844,12 @@ namespace TickerChartLive_Properties
 		Default,
 		Error,
 		INVALID_SESSION,
-		LorriLix_ERROR,
 		NoErrorCode,
 		TRADING_SERVICE_UNAVAILABLE,
 		InvalidXMLContent = InvalidDataReceived,
 		ServerError = ErrorResponse,
+		// The server's own error (LorriLixErrorInfo), which the loader returns as ServerError.
+		LorriLix_ERROR = ErrorResponse,
 		ServerSessionExpired = SessionExpired,
 		Sucessful = NONE
 	}
@@ -987,12 +996,14 @@ namespace TickerChartLive_Properties
 		ErrorResponse,
 		SessionExpired,
 		InvalidDataReceived,
-		APIError,
 		APIFailure,
 		MobileNumberIsBlocked,
-		Unauthorized,
 		Undefined,
 		VideoTradingUnexpectedError,
+		// The service's names (TalsaTroService.GetErrorMessage) for the loader's: the trading
+		// server's refusal, whose message it shows, and the ended session.
+		APIError = ErrorResponse,
+		Unauthorized = SessionExpired,
 		VideoTradingErrorCodeNone = NONE,
 		VideoTradingErrorTradingServer = ErrorResponse,
 		VideoTradingParsingError = InvalidDataReceived,
@@ -2227,10 +2238,8 @@ namespace TickerChartLive_Properties
 		Yearly,
 		CustomIncreasingVolumeIntervals,
 		DAYS,
-		Day,
 		DayIntervals,
 		Days,
-		EnumInterval_Minutes,
 		FULLMINUTE,
 		Favourite,
 		FourHourly,
@@ -2242,23 +2251,16 @@ namespace TickerChartLive_Properties
 		Interval1440,
 		Interval_Min1,
 		Interval_Seasonal,
-		IntraDay,
-		Intraday,
 		IntrayIntervals,
 		Kagi,
 		MINS,
-		MINUTE,
 		MONTHS,
-		Min,
 		Minute1,
-		Minutes,
-		Month,
 		MonthIntervals,
 		OneForAllIntervals,
 		OneMonth,
 		OneWeek,
 		OneYear,
-		Quarter,
 		Renko,
 		SECS,
 		Secondary,
@@ -2267,18 +2269,13 @@ namespace TickerChartLive_Properties
 		TimeTicks,
 		VolumeTicks,
 		WEEKS,
-		Week,
 		WeekIntervals,
-		Year,
 		YearHalf,
 		day,
 		eFifteenMinutes,
 		ePeriods1Minute,
 		ePeriods30Minute,
 		ePeriods5Minute,
-		eiDaily,
-		eiIntraday,
-		intraday,
 		kKagi,
 		kMinutes,
 		kPeriodic,
@@ -2292,7 +2289,22 @@ namespace TickerChartLive_Properties
 		Interval_Yearly = Yearly,
 		eDaily = Daily,
 		eWeekly = Weekly,
-		Minute = OneMinute
+		Minute = OneMinute,
+		// The other version's names of the same intervals (the chart intervals, the server's bars and their grouping).
+		Intraday = OneMinute,
+		IntraDay = OneMinute,
+		intraday = OneMinute,
+		eiIntraday = OneMinute,
+		Minutes = OneMinute,
+		MINUTE = OneMinute,
+		Min = OneMinute,
+		EnumInterval_Minutes = OneMinute,
+		Day = Daily,
+		eiDaily = Daily,
+		Week = Weekly,
+		Month = Monthly,
+		Quarter = Quarterly,
+		Year = Yearly
 	}
 
 	public enum EnumIntradayDataToUpdate

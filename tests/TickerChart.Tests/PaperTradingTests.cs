@@ -87,8 +87,8 @@ namespace TickerChart.Tests
             Assert.True(Paper.IsLoggedIn());
         }
 
-        // The test's own market data: the markets list with the stand-in's SMP (delayed) and TDWL,
-        // paper trading's riyal market (real-time unless told otherwise), and two TDWL companies,
+        // The test's own market data: the stand-in's markets list with its TDWL, paper trading's riyal
+        // market, real-time (unless told otherwise), and two more TDWL companies,
         // loaded by the program's market loaders from a listener on this machine.
         static void RealTimeMarket(string feed = "real-time")
         {
@@ -97,9 +97,7 @@ namespace TickerChart.Tests
             string root = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
-            string markets = File.ReadAllText(Path.Combine(data, "MarketsData.json")).Replace("\"markets\": [", "\"markets\": [ { \"market_id\": \"102\", \"abb\": \"TDWL\", \"name\": \"Riyal Market\", "
-                + "\"short_name\": \"Riyal\", \"a_name\": \"Riyal Market\", \"short_a_name\": \"Riyal\", \"data_feed\": { \"streamer\": \"" + feed + "\" }, "
-                + "\"time_sheet\": { \"start\": \"2000-01-01T10:00:00\", \"end\": \"2000-01-01T15:00:00\" } },");
+            string markets = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Path.Combine(data, "MarketsData.json")), "(\"abb\": \"TDWL\"[^}]*\"streamer\": \")delayed", "${1}" + feed);
             string companies = File.ReadAllText(Path.Combine(data, "CompaniesAndCategoriesData.json")).Replace("\"Categories\": [", "\"Categories\": [ { \"ID\": \"9\", \"Abrv\": \"TDWL\", \"tAbrv\": \"Banks\", \"AName\": \"Banks\" },")
                 .Replace("\"DataFormatted\": {", "\"DataFormatted\": { \"91\": [ \"1010\", \"TDWL\", \"F\", \"9\", \"Riyal Bank\", \"Riyal Bank\", \"\", \"\" ], \"92\": [ \"2010\", \"TDWL\", \"F\", \"9\", \"Riyal Industries\", \"Riyal Industries\", \"\", \"\" ],");
             using (var http = new HttpListener())

@@ -1,0 +1,424 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Common;
+using Common.Authorizations;
+using TickerChartLive.Services.ApplicationProperties;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Trading;
+using TickerChartLive.Services.Trading.CYVIVEL;
+using TickerChartLive.Services.Trading.LorriLix;
+using TickerChartLive.Services.Trading.Nordevio;
+using TickerChartLive.Services.Trading.TalsaTro;
+using TickerChartLive.Services.Trading.TradeStation;
+using TickerChartLive.Loaders.Http;
+using TickerChartLive.Loaders.Trading.Nordevio;
+using TickerChartLive.Loaders.Trading.TradeStation;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // The brokers through their services against their stand-ins (stubs/SignInServer/Brokers), signed
+    // in as demo: the broker's own sign-in (a wrong password, a wrong one-time code, then the code the
+    // stand-in sent to its log), the portfolios, positions and purchase power, and behind the program's
+    // real-time check (the test's own market data marks the broker's market real-time) an order placed,
+    // modified until it fills at the company's last price, and another cancelled.
+    public class BrokersTests
+    {
+        // The market data the test begins with: the broker's market has real-time data.
+        class RealTimeMarket : IMarketsSubscriptionInfo
+        {
+            public string Abrv;
+            public bool HasRealTimeData(string marketAbrv) { return marketAbrv == Abrv; }
+        }
+
+        // demo signed in, the stand-in's markets and companies loaded (the brokers' markets among them).
+        static void SignIn()
+        {
+            if (ObtaRia.Main.CurrentTheme == null)
+                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StandIn.SignIn();
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+        }
+
+        static int Logged()
+        {
+            lock (StandIn.Log)
+                return StandIn.Log.Count;
+        }
+
+        // The one-time code the broker's stand-in sent (to its log) after the first `after` lines.
+        static string Otp(string broker, int after)
+        {
+            for (int i = 0; i < 50; i++, Thread.Sleep(100))
+                lock (StandIn.Log)
+                {
+                    string line = StandIn.Log.Skip(after).LastOrDefault(l => l.Contains(broker + ": one-time code"));
+                    if (line != null)
+                        return line.Substring(line.LastIndexOf(' ') + 1);
+                }
+            throw new TimeoutException("no code from " + broker);
+        }
+
+        // What the service's AfterLogin sets before it refreshes the main window's toolbars (which a
+        // test has not): logged in, connected, the current broker.
+        static void Connected(IBroker broker, string loggedInField, Action<clsApplicationProperties> connect)
+        {
+            broker.GetType().GetField(loggedInField, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(broker, true);
+            connect(ApplicationStateService.Instance.ApplicationProperties);
+            BrokersController.SetCurrentBroker();
+        }
+
+        // The program's browser sign-in (OAuth2): `start` opens the broker's authorize page in the
+        // user's browser (xdg-open's, a text browser where the desktop has none), whose answer sends
+        // it back to the program's listener with a code, which the program trades for a token.
+        static CompletedEventArgs Browse(Action<EventHandler<CompletedEventArgs>> start)
+        {
+            if (Environment.GetEnvironmentVariable("BROWSER") == null)
+                Environment.SetEnvironmentVariable("BROWSER", "lynx -dump %s");
+            CompletedEventArgs signedIn = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                start((sender, e) => { signedIn = e; done.Set(); });
+                Assert.True(done.Wait(60000), "the browser came back to the program with a code");
+            }
+            return signedIn;
+        }
+
+        // The program refuses orders on the stand-in's delayed market; the test's own market data
+        // then marks it real-time, and `trade` runs behind the check.
+        static void BehindTheRealTimeCheck(string market, Action trade)
+        {
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, market), market + " is delayed");
+            AuthorizationService.CreateInstance(new RealTimeMarket { Abrv = market });
+            try
+            {
+                Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, market));
+                Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingEditOrders, market));
+                Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingDeleteOrders, market));
+                trade();
+            }
+            finally
+            {
+                CurrentSubscriptionsService.Instance.Init();
+            }
+        }
+
+        [Fact]
+        public void LorriLixSignsInWithItsCodeAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            LorriLixService lorriLix = LorriLixService.Instance;
+            Assert.False(lorriLix.LoginOnThisThread("trader", "wrong").IsSuccess);
+            int seen = Logged();
+            var login = lorriLix.LoginOnThisThread("trader", "trade123");
+            Assert.True(login.IsSuccess && ((LorriLixLoginInfo)login.Result).IsOTPRequired);
+            Assert.False(lorriLix.VerifyOtpOnThisThread("trader", "0000").IsSuccess);
+            Assert.True(lorriLix.VerifyOtpOnThisThread("trader", Otp("LorriLix", seen)).IsSuccess);
+            Assert.Equal("Sample Trader", lorriLix.LorriLixUserInfo.EnglishName);
+            Connected(lorriLix, "_isLoggedIn", p => p.LorriLixInfo.ConnectWithBroker = true);
+            try
+            {
+                Assert.True(lorriLix.RefreshPortfolios().IsSuccess);
+                Assert.Equal(new[] { "7001", "7002" }, lorriLix.GetAllPortfolios().Select(p => p.PortfolioNumber));
+                Assert.Equal(300, lorriLix.GetPositionInfo("7001", "1120.TDWL").Quantity);
+                Assert.Equal(100000, lorriLix.GetPurchasePower("7001").PurchasingPower);
+
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    var buy = lorriLix.CreateNewOrder(LorriLixOrderSide.BUY, "1120.TDWL", 10);
+                    buy.PortfolioNumber = "7001";
+                    buy.Price = 30;
+                    Assert.True(lorriLix.PlaceOrderOnThisThread(buy, false).IsSuccess);
+                    lorriLix.RefreshPortfolios();
+                    LorriLixOrderInfo open = lorriLix.GetAllOpenOrders().Single(o => o.Status == LorriLixOrderStatus.New);
+                    Assert.Equal(new object[] { LorriLixOrderStatus.New, LorriLixOrderPriceType.LIMIT, 30.0 }, new object[] { open.Status, open.PriceType, open.Price });
+                    Assert.Equal(100000 - 300, lorriLix.GetPurchasePower("7001").PurchasingPower);
+
+                    LorriLixOrderRequestInfo edit = lorriLix.CreateNewOrder(open);
+                    edit.Price = 33;
+                    Assert.True(lorriLix.EditOrderOnThisThread(edit).IsSuccess);
+                    lorriLix.RefreshPortfolios();
+                    Assert.Equal(LorriLixOrderStatus.Filled, lorriLix.GetOpenInfo(open.OrderClordId).Status);
+                    Assert.Equal(310, lorriLix.GetPositionInfo("7001", "1120.TDWL").Quantity);
+                    Assert.Equal(100000 - 325, lorriLix.GetPurchasePower("7001").PurchasingPower);
+                    var details = (System.Collections.Generic.List<LorriLixOrderExecutionInfo>)lorriLix.GetOrderDetailsOnThisThread(open).Result;
+                    Assert.Equal(32.5, details.First().LastPrice);
+
+                    var sell = lorriLix.CreateNewOrder(LorriLixOrderSide.SELL, "1120.TDWL", 20);
+                    sell.PortfolioNumber = "7001";
+                    sell.Price = 40;
+                    Assert.True(lorriLix.PlaceOrderOnThisThread(sell, false).IsSuccess);
+                    lorriLix.RefreshPortfolios();
+                    LorriLixOrderInfo cancelling = lorriLix.GetAllOpenOrders().Single(o => o.Side == LorriLixOrderSide.SELL);
+                    Assert.Equal(20, lorriLix.GetPositionInfo("7001", "1120.TDWL").BlockedQuantity);
+                    Assert.True(lorriLix.CancelOrderOnThisThread(cancelling, false).IsSuccess);
+                    lorriLix.RefreshPortfolios();
+                    Assert.Equal(LorriLixOrderStatus.Canceled, lorriLix.GetOpenInfo(cancelling.OrderClordId).Status);
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
+                lorriLix.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TalsaTroTellsItsRequestsByTheirBodiesAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            TalsaTroService talsaTro = TalsaTroService.Instance;
+            Assert.True(talsaTro.GetEncryptionKeyOnThisThread().IsSuccess);
+            // Refused with the server's message, which the service shows (APIError).
+            var wrong = talsaTro.LoginOnThisThread("trader", "wrong");
+            Assert.Equal(new object[] { false, TalsaTroErrorCode.APIError }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            Assert.Equal("The user name or password is wrong.", ((TalsaTroErrorInfo)wrong.Result).ErrorMessage);
+            int seen = Logged();
+            Assert.True(talsaTro.LoginOnThisThread("trader", "trade123").IsSuccess);
+            Assert.False(talsaTro.VerifyOtpOnThisThread("0000").IsSuccess);
+            Assert.True(talsaTro.VerifyOtpOnThisThread(Otp("TalsaTro", seen)).IsSuccess);
+            Connected(talsaTro, "_IsLoggedIn", p => p.TalsaTroInfo.ConnectWithBroker = true);
+            try
+            {
+                Assert.True(talsaTro.RefreshPortfolios().IsSuccess);
+                Assert.Equal("5101", talsaTro.GetAllPortfolios().Single().PortfolioNumber);
+                Assert.Equal(new[] { "1150.TAD:400", "4001.TAD:20" }, talsaTro.GetPositions("5101").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
+                Assert.Equal(80000, talsaTro.GetPurchasePower("5101").BuyingPower);
+
+                BehindTheRealTimeCheck("TAD", () =>
+                {
+                    var buy = new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.BUY, Symbol = "2380.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, Quantity = 100 };
+                    Assert.True(talsaTro.PlaceOrderOnThisThread(buy, false).IsSuccess);
+                    talsaTro.RefreshPortfolios();
+                    TalsaTroOrderInfo open = talsaTro.GetOpenOrders().Single(o => o.Status == TalsaTroOrderStatus.IN_QUEU);
+                    Assert.Equal(new object[] { TalsaTroOrderStatus.IN_QUEU, TalsaTroOrderSide.BUY, 12.0 }, new object[] { open.Status, open.Side, open.Price });
+                    Assert.Equal(80000 - 1200, talsaTro.GetPurchasePower("5101").BuyingPower);
+
+                    buy.OrderRefrenceNumber = open.OrderRefrenceNumber;
+                    buy.Price = 13;
+                    Assert.True(talsaTro.EditOrderOnThisThread(buy).IsSuccess);
+                    talsaTro.RefreshPortfolios();
+                    Assert.Equal(100, talsaTro.GetPositions("5101").Single(p => p.Symbol == "2380.TAD").Quantity);
+                    Assert.Equal(80000 - 1290, talsaTro.GetPurchasePower("5101").BuyingPower);
+                    var details = (TalsaTroOrderDetailsInfo)talsaTro.GetOrderDetailsOnThisThread(open).Result;
+                    Assert.Equal(new object[] { TalsaTroOrderStatus.Filled, 12.9 }, new object[] { details.Status, details.ExecutionDetails.Single().ExectionPrice });
+
+                    var sell = new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.SELL, Symbol = "4001.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 60, Quantity = 20 };
+                    Assert.True(talsaTro.PlaceOrderOnThisThread(sell, false).IsSuccess);
+                    talsaTro.RefreshPortfolios();
+                    TalsaTroOrderInfo cancelling = talsaTro.GetOpenOrders().Single(o => o.Status == TalsaTroOrderStatus.IN_QUEU);
+                    Assert.True(talsaTro.CancelOrderOnThisThread(cancelling, false).IsSuccess);
+                    talsaTro.RefreshPortfolios();
+                    Assert.DoesNotContain(talsaTro.GetOpenOrders(), o => o.Status == TalsaTroOrderStatus.IN_QUEU);
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
+                talsaTro.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TradeStationSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            Assert.Equal(StandIn.Folder + "TradeStation/", PropertyValues.BaseUrlSimulation);
+            TradeStationService tradeStation = TradeStationService.Instance;
+            ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.SelectedAccountType = TradeStationSelectAccountType.Demo;
+            CompletedEventArgs signedIn = Browse(done => tradeStation.VerifiyLogin(done));
+            Assert.True(signedIn.IsSuccessed);
+            ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.ConnectWithBroker = true;
+            BrokersController.SetCurrentBroker();
+            try
+            {
+                Assert.True(tradeStation.LoginInternallyCompleted(null, signedIn).IsSuccess);
+                Assert.Equal(40, tradeStation.Accounts.GetPositionInfoBySymbol("SIM1001", "SMPL.US").Quantity);
+                Assert.Equal(50000, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                BehindTheRealTimeCheck("US", () =>
+                {
+                    var buy = new TradeStationOrderInfo { AccountName = "SIM1001", Symbol = "ACME", OrderType = TradeStationOrderType.Limit, TradeAction = TradeStationOrderAction.Buy, LimitPrice = 60, Quantity = 10, Duration = TradeStationAddOrderDuration.DAY, Route = "Intelligent" };
+                    var confirmed = (TradeStationConfirmOrderResultInfo)tradeStation.ConfirmOrder(buy).Result;
+                    Assert.Equal(600, confirmed.EstimatedCost);
+                    var submitted = tradeStation.SubmitOrderFromServer(buy, confirmed.OrderConfirmId);
+                    Assert.True(submitted.IsSuccess);
+                    buy.OrderId = ((TradeStationSubmitOrderResultInfo)submitted.Result).OrderID;
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsActiveOrder(tradeStation.Accounts.GetOrder(buy.OrderId).Status));
+                    Assert.Equal(50000 - 600, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                    buy.LimitPrice = 65;
+                    Assert.True(tradeStation.UpdateOrderFromServer(buy).IsSuccess);
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsFilledOrder(tradeStation.Accounts.GetOrder(buy.OrderId).Status));
+                    Assert.Equal(10, tradeStation.Accounts.GetPositionInfoBySymbol("SIM1001", "ACME.US").Quantity);
+                    Assert.Equal(50000 - 641, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+
+                    var sell = new TradeStationOrderInfo { AccountName = "SIM1001", Symbol = "SMPL", OrderType = TradeStationOrderType.Limit, TradeAction = TradeStationOrderAction.SellToClose, LimitPrice = 130, Quantity = 40, Duration = TradeStationAddOrderDuration.DAY, Route = "Intelligent" };
+                    string sold = ((TradeStationSubmitOrderResultInfo)tradeStation.SubmitOrderFromServer(sell, ((TradeStationConfirmOrderResultInfo)tradeStation.ConfirmOrder(sell).Result).OrderConfirmId).Result).OrderID;
+                    tradeStation.DeleteOrderFromServer(sold);
+                    tradeStation.RefreshAccounts(false);
+                    Assert.True(tradeStation.Accounts.IsCancelledOrder(tradeStation.Accounts.GetOrder(sold).Status));
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.TradeStationInfo.ConnectWithBroker = false;
+            }
+        }
+
+        [Fact]
+        public void NordevioSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            NordevioService nordevio = NordevioService.Instance;
+            var dataLoader = new NordevioDataLoader();
+            CompletedEventArgs signedIn = Browse(done =>
+            {
+                var request = new NordevioOAuth2HttpRequest(dataLoader.ClientId, dataLoader.ClientSecret, dataLoader.Scope, NordevioService.NordevioAuthorizationUrl, NordevioService.NordevioTokenUrl);
+                request.Completed += done;
+                request.Start();
+            });
+            Assert.True(nordevio.LoginInternallyCompleted(null, signedIn).IsSuccess);
+            Assert.True(nordevio.IsLoggedIn());
+            ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ConnectWithBroker = true;
+            BrokersController.SetCurrentBroker();
+            try
+            {
+                Assert.True(nordevio.Portfolios.UpdatePortfoliosDataFromServer().IsSuccess);
+                Assert.Equal(150, nordevio.Portfolios.GetPositions("3301").Single(p => p.Symbol == "2222").Quantity);
+                var power = nordevio.GetPurchasePower("3301", "98", "2222");
+                Assert.Equal(60000m, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)power.Result).PowerValue);
+
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    var buy = new cls_NordevioOrderInfo { Id = "0", Type = NordevioOrderType.Buy, PortfolioNumber = "3301", Symbol = "7010", ExchangeCode = "98", ExecutionType = NordevioOrderExecutionType.Limit, Quantity = 100, Price = 40, ExpirationType = NordevioOrderExpirationType.Day };
+                    Assert.True(nordevio.PreConfirmOrder(buy).IsSuccess);
+                    Assert.True(nordevio.ConfirmOrder(buy).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    cls_NordevioOrderInfo open = nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding.Values.Single();
+                    Assert.Equal(60000m - 4000, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)nordevio.GetPurchasePower("3301", "98", "7010").Result).PowerValue);
+
+                    open.Price = 42;
+                    Assert.True(nordevio.PreConfirmOrder(open).IsSuccess);
+                    Assert.True(nordevio.ConfirmOrder(open).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    Assert.Equal(100, nordevio.Portfolios.GetPositions("3301").Single(p => p.Symbol == "7010").Quantity);
+                    Assert.True(nordevio.Portfolios.GetOrderDetails(open).IsSuccess);
+
+                    var sell = new cls_NordevioOrderInfo { Id = "0", Type = NordevioOrderType.Sell, PortfolioNumber = "3301", Symbol = "2222", ExchangeCode = "98", ExecutionType = NordevioOrderExecutionType.Limit, Quantity = 50, Price = 30, ExpirationType = NordevioOrderExpirationType.Day };
+                    Assert.True(nordevio.ConfirmOrder(sell).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    cls_NordevioOrderInfo selling = nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding.Values.Single();
+                    Assert.True(nordevio.DeleteOrder(selling).IsSuccess);
+                    nordevio.Portfolios.UpdatePortfoliosDataFromServer();
+                    Assert.Empty(nordevio.Portfolios.GetPortfolioInfo("3301").Orders.OutStanding);
+                });
+            }
+            finally
+            {
+                ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ConnectWithBroker = false;
+            }
+        }
+
+        // CYVIVEL's server is the one the session login names (its Ixrinex domain, in the Api
+        // table's Url_CYVIVEL_Base); each request is a form to that one address, told by its fields.
+        [Fact]
+        public void CYVIVELSignsInWithItsCodeAndTradesOnARealTimeMarket()
+        {
+            SignIn();
+            // The session login again, now that the subscriptions service hears its answer.
+            StandIn.SignIn();
+            var links = AppConfiguration.GetInstance.Links;
+            Assert.Equal(StandIn.Folder + "CYVIVEL", links.CYVIVEL_BaseURL);
+            links.BrokerRegisterAPI = StandIn.Folder + "BrokerRegisterUser";
+            CYVIVELService cyvivel = CYVIVELService.Instance;
+            Assert.True(cyvivel.GetEncryptionKeyOnThisThread().IsSuccess);
+            var wrong = cyvivel.LoginOnThisThread("trader", "wrong");
+            // Refused with the server's description, which the service shows (its InvalidResponse).
+            Assert.Equal(new object[] { false, CYVIVELErrorCode.InvalidResponse }, new object[] { wrong.IsSuccess, wrong.ErrorCode });
+            Assert.Equal("The user name or the password is wrong.", ((TickerChartLive.Loaders.Trading.CYVIVEL.CYVIVELInvalidResponse)wrong.Result).MessageDescription);
+            int seen = Logged();
+            var login = cyvivel.LoginOnThisThread("trader", "trade123");
+            Assert.True(login.IsSuccess && ((CYVIVELLoginInfo)login.Result).NeedTheVerifyStep);
+            Assert.False(cyvivel.VerifyOnThisThread("trader", "trade123", "0000").IsSuccess);
+            Assert.True(cyvivel.VerifyOnThisThread("trader", "trade123", Otp("CYVIVEL", seen)).IsSuccess);
+            Assert.True(cyvivel.RegisterALNORACapitalUser("trader").IsSuccess);
+            Connected(cyvivel, "m_LoggedIn", p => p.CYVIVELInfo.ConnectWithBroker = true);
+            var book = (CYVIVELPortfolios)typeof(CYVIVELService).GetMethod("GetCYVIVELPortfolios", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cyvivel, null);
+            try
+            {
+                Assert.True(book.RefreshPortfolios().IsSuccess);
+                Assert.Equal(new[] { "9001", "9002" }, cyvivel.GetAllPortfolios().Select(p => p.PortfolioId));
+                Assert.Equal(new[] { "1120.TDWL:100", "2222.TDWL:200" }, cyvivel.GetPositions("9001").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
+                Assert.Equal(90000, cyvivel.GetPurchasePower("9001").BuyingPower);
+                Assert.True(cyvivel.KeepAliveOnThisThread().IsSuccess);
+
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    CYVIVELPortfolioInfo main = cyvivel.GetPortfolio("9001");
+                    CYVIVELNewOrderRequestInfo buy = cyvivel.CreateNewOrder(CYVIVELOrderSign.Buy, "7010.TDWL", 100);
+                    buy.PortfolioId = "9001";
+                    buy.LimitPrice = 40;
+                    var checkedBuy = cyvivel.ValidateNewOrderOnThisThread(main, buy);
+                    Assert.True(checkedBuy.IsSuccess);
+                    Assert.Equal(4000, ((CYVIVELNewOrderValidationInfo)checkedBuy.Result).NetAmount);
+                    Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedBuy.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
+                    book.RefreshPortfolios();
+                    CYVIVELOrderInfo open = cyvivel.GetOpenOrders().Single();
+                    Assert.Equal(new object[] { CYVIVELOrderStatus.Accepted, CYVIVELOrderSign.Buy, 40.0, 100 }, new object[] { open.OrderStatus, open.OrderSignType, open.LimitPrice, open.Quantity });
+                    Assert.Equal(90000 - 4000, cyvivel.GetPurchasePower("9001").BuyingPower);
+
+                    var toModify = (CYVIVELOrderToModifyInfo)cyvivel.GetOrderToModifyInfoOnThisThread("9001", main.SecurityAccountBranchCode, open.GBSOrderNumber).Result;
+                    var edit = new CYVIVELModifyOrderRequestInfo
+                    {
+                        GBSCustomerCode = main.GBSCustomerCode, GBSOrderNumber = open.GBSOrderNumber, PortfolioId = "9001", SecurityAccountBranchCode = main.SecurityAccountBranchCode,
+                        OriginalPriceType = toModify.Order.PriceType, PriceType = toModify.Order.PriceType, OriginalLimitPrice = toModify.Order.LimitPrice, LimitPrice = 42,
+                        OriginalQuantity = toModify.Order.Quantity, Quantity = toModify.Order.Quantity,
+                        OriginalTimeParameterType = toModify.Order.TimeParameter, TimeParameterType = toModify.Order.TimeParameter, OriginalExpiryDate = toModify.Order.ExpiryDate, ExpiryDate = toModify.Order.ExpiryDate
+                    };
+                    Assert.True(cyvivel.ModifyOrderOnThisThread(edit).IsSuccess);
+                    book.RefreshPortfolios();
+                    Assert.Empty(cyvivel.GetOpenOrders());
+                    Assert.Equal(100, cyvivel.GetPositionInfo("9001", "7010.TDWL").Quantity);
+                    Assert.Equal(90000 - 4120, cyvivel.GetPurchasePower("9001").BuyingPower);
+                    var details = (CYVIVELOrderDetailsInfo)cyvivel.GetOrderDetailsOnThisThread(main, open).Result;
+                    Assert.Equal(new object[] { CYVIVELOrderStatus.Executed, 41.2 }, new object[] { details.Order.OrderStatus, details.Executions.Single().Price });
+
+                    CYVIVELNewOrderRequestInfo sell = cyvivel.CreateNewOrder(CYVIVELOrderSign.Sell, "2222.TDWL", 50);
+                    sell.PortfolioId = "9001";
+                    sell.LimitPrice = 30;
+                    var checkedSell = cyvivel.ValidateNewOrderOnThisThread(main, sell);
+                    Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedSell.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
+                    book.RefreshPortfolios();
+                    CYVIVELOrderInfo selling = cyvivel.GetOpenOrders().Single();
+                    Assert.Equal(50, cyvivel.GetPositionInfo("9001", "2222.TDWL").BlockedQuantityForSellOrders);
+                    var cancelled = cyvivel.CancelOrderConfirmationOnThisThread(main, selling);
+                    Assert.Equal(CYVIVELOrderStatus.Cancelled, ((CYVIVELCancelOrderConfirmationInfo)cancelled.Result).Orders.Single().OrderStatus);
+                    book.RefreshPortfolios();
+                    Assert.Empty(cyvivel.GetOpenOrders());
+
+                    sell.Quantity = 500;
+                    var refused = cyvivel.ValidateNewOrderOnThisThread(main, sell);
+                    Assert.Equal(new object[] { CYVIVELErrorCode.ErrorResponse, "Not enough shares to sell." }, new object[] { refused.ErrorCode, ((CYVIVELErrorInfo)refused.Result).ErrorMessage });
+                });
+            }
+            finally
+            {
+                cyvivel.LogoutFromServerOnThisThread();
+                Assert.False(cyvivel.KeepAliveOnThisThread().IsSuccess && ((CYVIVELKeepAliveInfo)cyvivel.KeepAliveOnThisThread().Result).Status == 0);
+                ApplicationStateService.Instance.ApplicationProperties.CYVIVELInfo.ConnectWithBroker = false;
+            }
+        }
+    }
+}
