@@ -134,8 +134,8 @@ namespace SignInServer
         /// rest of the path. Trades summary (ComapnyTradesSummaryHttpRequests): GET UserName,
         /// LanguageId, Sym, Bycol, UI, TradeDate ("yyyy,MMMM,dd"; today when none). Instant liquidity
         /// (InstantLiquidityHttpRequests): GET user, code, market_abrv, symbol, type=5, days=5. Both
-        /// answers start "&lt;t" (TimeAndSaleDataRequest). Chart bars (the other requests of this
-        /// address) are not answered here.
+        /// answers start "&lt;t" (TimeAndSaleDataRequest). Chart bars (the requests of this address
+        /// that carry "interval") are BarsHandlers'.
         /// </summary>
         [Path("/HistoricalPrices")]
         public static string HistoricalPrices(Request request)
