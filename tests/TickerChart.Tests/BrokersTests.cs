@@ -38,8 +38,7 @@ namespace TickerChart.Tests
         // demo signed in, the stand-in's markets and companies loaded (the brokers' markets among them).
         static void SignIn()
         {
-            if (ObtaRia.Main.CurrentTheme == null)
-                ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
             StandIn.SignIn();
             GlobalFlags.SetAppType(AppType.Live);
             GlobalFlags.LoginType = AppLoginType.Subscribed;
