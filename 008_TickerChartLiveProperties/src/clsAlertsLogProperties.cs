@@ -115,7 +115,7 @@ namespace TickerChartLive_Properties
             // list.
             SectorID = Filtering.strFilteringListItem_Sector;
             IGridLayout = "";
-            FilterAlertType = "All";
+            FilterAlertType = "-1";
             // The history filter defaults to 1.
             FilterHistory = 1;
             Filter_FilterAlertID = Filtering.strFilteringListItem_AllAlerts;

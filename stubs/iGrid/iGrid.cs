@@ -724,7 +724,7 @@ namespace EvteRio.Windows.iGridLib
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            g.Clear(BackColor);
+            OnPaintBackground(e);
             Rectangle area = CellsArea;
             int x0 = area.X - hScrollBar.Value;
             if (header.Visible && header.Height > 0)

@@ -204,7 +204,10 @@ namespace FenvoVo.CustomControls.FlatDatePicker
 
         void _BackColorChanged(object sender, EventArgs e)
         {
-            dateEditor.ChangeTextBackColor(BackColor);
+            // A picker without a colour of its own shows its parent's, which may be transparent;
+            // the editor's text boxes take only an opaque colour.
+            if (BackColor.A == 255)
+                dateEditor.ChangeTextBackColor(BackColor);
         }
 
         void DropDownClosing(object sender, ToolStripDropDownClosingEventArgs e)

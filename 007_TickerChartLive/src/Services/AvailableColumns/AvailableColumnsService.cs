@@ -143,6 +143,8 @@ namespace TickerChartLive.Services.AvailableColumns
 			_AvailableColumns.Add("last", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "last", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, bigTrades, 70, ColumnColor.PriceColor));
 			_AvailableColumns.Add("LastValue", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastValue", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, bigTrades, 90));
 			_AvailableColumns.Add("SPLIT", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "SPLIT", TcTextTranslation.ArabizingFormText("Split"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>() { ColumnOwner.BigTrades, ColumnOwner.CompanyTrades }, 60));
+			// The market trades' split column (MarketTradesScreen.InitGrid keys it "Sect").
+			_AvailableColumns.Add("Sect", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "Sect", TcTextTranslation.ArabizingFormText("Split"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>() { ColumnOwner.MarketTrades }, 50));
 			_AvailableColumns.Add("UpDownSymbol", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "UpDownSymbol", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, bigTrades, 30));
 			_AvailableColumns.Add("state", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "state", TcTextTranslation.ArabizingFormText("State"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, bigTrades, 60));
 			// The pre-open's grid (MarketPreOpenScreen.InitGrid lists its owner's columns; its keys in

@@ -273,6 +273,9 @@ namespace TickerChartLive.Views.Screens.FollowTickerChartCommunity
         {
             TickerChartLive.Trial.TrialManager.AddObject(this); // this to help in fooling
             
+            // The designer gives the screen a transparent back colour, which a control takes only
+            // with this style.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             this.InitializeComponent();
             InitDesigner();
 

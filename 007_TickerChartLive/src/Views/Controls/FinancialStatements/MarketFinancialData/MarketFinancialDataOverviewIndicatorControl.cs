@@ -499,7 +499,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             int width = _grid.Width;
             int val = 80;
             int com = width - val;
-            _grid.Cols["Value_Column"].Width = val;
+            _grid.Cols[NavigationItem_Properties.FinancialReport_Value].Width = val;
             _grid.Cols[NavigationItem_Properties.Navigation_CompanyName].Width = com;
         }
 

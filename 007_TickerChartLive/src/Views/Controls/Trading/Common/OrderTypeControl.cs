@@ -197,7 +197,11 @@ namespace TickerChartLive.Views.Controls.Trading.Common
         /// </summary>
         private void OrderTypeControl_BackColorChanged(object sender, EventArgs e)
         {
-            this.rightLeftSelector.BackColor = this.BackColor;
+            // Without a colour of its own (the themes' OrderDetailsControls_BackColor is empty) the
+            // control shows its parent's, transparent in the buy and sell screens, which the
+            // selector's text box cannot take.
+            if (this.BackColor.A == 255)
+                this.rightLeftSelector.BackColor = this.BackColor;
         }
         /// <summary>
         /// Both the selector and the menu come through here. Setting OrderType moves the selector
