@@ -214,6 +214,10 @@ namespace Common
                 catch (EntryPointNotFoundException)
                 {
                     Control active = Form.ActiveForm;
+                    // Mono learns the active form from the window manager; without one, it is the
+                    // open form that holds the keyboard focus.
+                    foreach (Form form in Application.OpenForms)
+                        if (active == null && form.ContainsFocus) active = form;
                     while (active is ContainerControl container && container.ActiveControl != null)
                         active = container.ActiveControl;
                     focusHandle = active != null ? active.Handle : IntPtr.Zero;

@@ -162,5 +162,26 @@ namespace TickerChart.Tests
             Assert.StartsWith("Drawings," + (int)DockStyle.Left + ",0,", manager.ToolBarsLayout);
             form.Close();
         }
+
+        [Fact]
+        public void LayoutTextPutsBackEachOfTheHoldersThatShareATag()
+        {
+            // As the main window's ticker tape (top) and announcements tape (bottom), one tag.
+            Form form = new Form { ClientSize = new Size(600, 400) };
+            ToolBarManager manager = new ToolBarManager(form, form, RightToLeft.No);
+            ToolBarDockHolder ticker = Dock(manager, DockStyle.Top, new LineHolder(0));
+            ToolBarDockHolder news = Dock(manager, DockStyle.Bottom, new LineHolder(2));
+            ticker.Tag = news.Tag = "Live";
+            form.Show();
+            manager.InvalidateDockAreas();
+
+            manager.ToolBarsLayout = "Live," + (int)DockStyle.Top + ",0,0,1;Live," + (int)DockStyle.Bottom + ",0,0,0;";
+
+            Assert.Same(manager.GetDockArea(DockStyle.Top), ticker.Parent);
+            Assert.True(ticker.Shown);
+            Assert.Same(manager.GetDockArea(DockStyle.Bottom), news.Parent);
+            Assert.False(news.Shown);
+            form.Close();
+        }
     }
 }

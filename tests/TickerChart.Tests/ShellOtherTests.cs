@@ -329,6 +329,27 @@ namespace TickerChart.Tests
             Assert.Equal(quote["Last"].FormattedValue, System.Text.Encoding.ASCII.GetString(answer));
         }
 
+        // Ctrl+S (saving the workspace) and the other keys find their form through the focused
+        // control; without a window manager Mono knows no active form, so the form holding the
+        // keyboard focus stands for it (none was found, and every key did nothing).
+        [Fact]
+        public void ShortcutKeysFindTheFocusedControlOfTheFormThatHoldsTheFocus()
+        {
+            var form = new Form();
+            var box = new TextBox { Name = "box" };
+            form.Controls.Add(box);
+            form.Show();
+            try
+            {
+                box.Focus();
+                Assert.Same(box, Win32Functions.Helpers.GetFocusControl());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
         // The title bar's record button: the record dialog opens on a machine without the sound
         // input library (winmm), with the microphone off (its constructor threw there).
         [Fact]

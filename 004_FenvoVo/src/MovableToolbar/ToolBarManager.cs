@@ -104,14 +104,18 @@ namespace FenvoVo.MovableToolbar
             set
             {
                 Dictionary<string, LineHolder> lines = new Dictionary<string, LineHolder>();
+                // Holders may share a tag (the ticker and announcements tapes): the n-th record of
+                // a tag is the n-th holder with it, as the getter wrote them.
+                List<ToolBarDockHolder> placed = new List<ToolBarDockHolder>();
                 foreach (string record in (value ?? "").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] fields = record.Split(',');
                     if (fields.Length != 5)
                         continue;
-                    ToolBarDockHolder holder = _Holders.Find(h => h.Tag != null && h.Tag.ToString() == fields[0]);
+                    ToolBarDockHolder holder = _Holders.Find(h => h.Tag != null && h.Tag.ToString() == fields[0] && !placed.Contains(h));
                     if (holder == null)
                         continue;
+                    placed.Add(holder);
                     DockStyle dock = (DockStyle)int.Parse(fields[1]);
                     if (!_Areas.ContainsKey(dock))
                         continue;
