@@ -11,7 +11,7 @@ namespace TickerChartLib
 
     public delegate void GetHitInfoHandler(object sender, GetHitInfoArgs e);
 
-    /// <summary>The visible range before (StartBar..EndBar) and after (FirstBar..LastBar) a scroll or zoom.</summary>
+    /// <summary>The visible range (StartBar..EndBar) after a scroll or zoom, and the bars there are (FirstBar..LastBar), as the chart control's scroll bar reads them.</summary>
     public class ViewChangedArgs : EventArgs
     {
         public int StartBar;

@@ -20,6 +20,12 @@ namespace TickerChartLib.DataProvider
 
         private static readonly string[] Keys = { Open, High, Low, Close, Volume, Date, AdjClose };
 
+        // The other names the chart control reads the fields under (its data box, zoom, tool tip, harmonics).
+        private static readonly Dictionary<string, string> Names = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "Dates", Date }, { "Time", Date }, { "DateTimeExtValue", Date }, { "OpenPrice", Open }, { "HighPrice", High }, { "LowPrice", Low }, { "ClosePrice", Close }
+        };
+
         private Dictionary<string, double[]> data = new Dictionary<string, double[]>(StringComparer.OrdinalIgnoreCase);
         private DataCycle dataCycle = DataCycle.Day;
 
@@ -43,7 +49,7 @@ namespace TickerChartLib.DataProvider
             get
             {
                 double[] values;
-                if (data.TryGetValue(Name, out values))
+                if (data.TryGetValue(Name, out values) || (Names.ContainsKey(Name) && data.TryGetValue(Names[Name], out values)))
                     return values;
                 if (string.Equals(Name, "DATE", StringComparison.OrdinalIgnoreCase))
                     return data[Date];

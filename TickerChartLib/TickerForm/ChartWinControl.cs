@@ -203,7 +203,7 @@ namespace TickerChartLib.TickerForm
             Chart.StartBar = start;
             Chart.EndBar = end;
             if ((oldStart != start || oldEnd != end) && ViewChanged != null)
-                ViewChanged(this, new ViewChangedArgs(oldStart, oldEnd, start, end));
+                ViewChanged(this, new ViewChangedArgs(start, end, 0, last));
         }
 
         /// <summary>Scrolls the view by a number of bars (positive: towards the newer bars).</summary>

@@ -108,8 +108,9 @@ namespace EvteRio.Windows.iGridLib
             this.maximum = Math.Max(minimum, maximum);
             this.largeChange = Math.Max(1, largeChange);
             this.smallChange = Math.Max(1, smallChange);
-            this.value = Math.Max(minimum, Math.Min(LastValue, this.value));
-            Value = value;
+            // Set as it is given, without ValueChanged: its callers (the chart's zoom) keep the value
+            // they set as the one a later change is measured from.
+            this.value = Math.Max(minimum, Math.Min(LastValue, value));
             Invalidate();
         }
 

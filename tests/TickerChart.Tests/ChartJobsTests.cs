@@ -450,6 +450,40 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void TheDataBoxListsTheBarsNewestFirst()
+        {
+            ChartLiveScreen screen = Open("2020.SMP");
+            double[][] days = FileBars("2020");
+            Click(screen, "MBI_DataBox_Click");
+            var box = (ChartControl4.DataBoxForm)typeof(ChartLiveScreen).GetField("_DataBoxScreen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var grid = (EvteRio.Windows.iGridLib.iGrid)typeof(ChartControl4.DataBoxForm).GetField("iGrid1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            Assert.Equal(days.Length, grid.Rows.Count);
+            // Close, high, low, open of the last bar, then of the first.
+            Assert.Equal(new[] { days.Last()[4], days.Last()[2], days.Last()[3], days.Last()[1] }, Enumerable.Range(1, 4).Select(c => double.Parse((string)grid.Rows[0].Cells[c].Value)));
+            Assert.Equal(days[0][4], double.Parse((string)grid.Rows[days.Length - 1].Cells[1].Value));
+        }
+
+        [Fact]
+        public void ZoomShowsFewerBarsAndScrollMovesThemBack()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var win = screen.TickerChartControl.ChartWinControl1;
+            Func<int> shown = () => win.Chart.DateToIndex(win.Chart.EndTime) - win.Chart.DateToIndex(win.Chart.StartTime);
+            Bitmap before = Picture(screen);
+            int all = shown();
+            screen.TickerChartControl.TickerChartControl_Zoom.Chart_ZoomIn();
+            Bitmap zoomed = Picture(screen);
+            Assert.InRange(shown(), 1, all - 1);
+            Assert.False(SamePicture(before, zoomed));
+
+            int end = win.Chart.DateToIndex(win.Chart.EndTime), bars = shown();
+            screen.TickerChartControl.TickerChartControl_Zoom.ScrollChart(clsChartGlobaleProperties.ScrollLeft);
+            Pump(() => win.Chart.DateToIndex(win.Chart.EndTime) < end);
+            Assert.Equal(bars, shown());
+            Assert.False(SamePicture(zoomed, Picture(screen)));
+        }
+
+        [Fact]
         public void ReplayStartsAtTheBarClickedAndStepsOneBarAtATime()
         {
             ChartLiveScreen screen = Open("1010.SMP");
