@@ -11,7 +11,7 @@ namespace SignInServer
 {
     public static class BarsHandlers
     {
-        class Bar
+        internal class Bar
         {
             public DateTime Date;
             public double Open, High, Low, Close, Volume;
@@ -33,14 +33,9 @@ namespace SignInServer
         public static string Bars(Request request)
         {
             var query = request.Http.QueryString;
-            string ticker = (query["symbol"] ?? "").Split('.')[0];
-            if (ticker.Length == 0 || ticker.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || !File.Exists(Path.Combine(Program.DataFolder, "Bars", ticker + ".txt")))
+            List<Bar> days = Days((query["symbol"] ?? "").Split('.')[0]);
+            if (days == null)
                 return "";
-            List<Bar> days = Program.DataLines(Path.Combine("Bars", ticker + ".txt")).Select(line => line.Split(',')).Select(p => new Bar
-            {
-                Date = DateTime.ParseExact(p[0], "yyyyMMdd", CultureInfo.InvariantCulture),
-                Open = Num(p[1]), High = Num(p[2]), Low = Num(p[3]), Close = Num(p[4]), Volume = Num(p[5])
-            }).ToList();
 
             string interval = query["interval"] ?? "1y";
             bool minutes = interval.EndsWith("m") && interval.Length > 1 && char.IsDigit(interval[0]);
@@ -69,6 +64,18 @@ namespace SignInServer
                     prices.Append(Row(new Bar { Date = bars.Last().Date, Open = bars.First().Open, High = bars.Max(b => b.High), Low = bars.Min(b => b.Low), Close = bars.Last().Close, Volume = bars.Sum(b => b.Volume) }, "yyMMdd"));
             }
             return "{\"histPrices\":\"" + prices + "\n\",\"splits\":\"\n\"}";
+        }
+
+        /// <summary>The daily bars of a company (Data/Bars/<ticker>.txt); null when it has none.</summary>
+        internal static List<Bar> Days(string ticker)
+        {
+            if (ticker.Length == 0 || ticker.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || !File.Exists(Path.Combine(Program.DataFolder, "Bars", ticker + ".txt")))
+                return null;
+            return Program.DataLines(Path.Combine("Bars", ticker + ".txt")).Select(line => line.Split(',')).Select(p => new Bar
+            {
+                Date = DateTime.ParseExact(p[0], "yyyyMMdd", CultureInfo.InvariantCulture),
+                Open = Num(p[1]), High = Num(p[2]), Low = Num(p[3]), Close = Num(p[4]), Volume = Num(p[5])
+            }).ToList();
         }
 
         /// <summary>The days of the period, counted back from the last day of the file.</summary>

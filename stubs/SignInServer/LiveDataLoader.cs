@@ -32,8 +32,12 @@ namespace SignInServer
                 ["Success"] = true,
                 ["DATA"] = Options(request, userID.ToString()),
                 // LiveSubscribedLogin.HandleFlatFilesMaintenance reads Data[""][""] as a map of
-                // market ID to flat file: none.
-                [""] = new JObject { [""] = new JObject() }
+                // market ID to flat file: each market with bars has its package (FlatFilesHandlers).
+                [""] = new JObject { [""] = new JObject(FlatFilesHandlers.Markets().Select(m => new JProperty(m[0], new JObject
+                {
+                    ["url"] = request.BaseUrl + "/FlatFiles/" + m[1],
+                    ["size"] = (FlatFilesHandlers.Package(new Request { Rest = m[1] }).Length / 1024.0).ToString("0.0 KB", System.Globalization.CultureInfo.InvariantCulture)
+                }))) }
             }.ToString();
         }
 
@@ -65,7 +69,7 @@ namespace SignInServer
                 {
                     ["Proxy"] = new JObject(),
                     ["UserID"] = userID,
-                    ["FlatFilesIsEnabled"] = "false",
+                    ["FlatFilesIsEnabled"] = "true",
                     ["LeastEndDateMessage"] = "",
                     ["AlertForSubscriptionEnds"] = "false",
                     ["CompaniesNamesFlag"] = new JArray(),

@@ -530,7 +530,7 @@ namespace TickerChartLive.Services.Database
                     return ProcessLiveDataResult.NeedNewFlatFiles;
                 }
 
-                if (socketLog.Substring(0, 13) == "<ResponseBag" && socketLog.IndexOf("<Error>") != -1) 
+                if (socketLog.Substring(0, 12) == "<ResponseBag" && socketLog.IndexOf("<Error>") != -1) 
                 {
                     int startPos = -1;
                     int endPartLength = 0;

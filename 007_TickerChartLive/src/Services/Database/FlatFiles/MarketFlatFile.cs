@@ -175,7 +175,7 @@ namespace TickerChartLive.Services.Database.FlatFiles
                         sb.Append(market.UpdateOneMinuteTag).Append((char)124);
                         sb.Append(market.HaveFifteenMinutesData).Append((char)124);
                         sb.Append(market.HaveOneMinuteData).Append((char)124);
-                        sb.Append(market.LastAction).Append((char)124);
+                        sb.Append(market.LastAction).AppendLine();
                     }
                 }
                 data = sb.ToString();

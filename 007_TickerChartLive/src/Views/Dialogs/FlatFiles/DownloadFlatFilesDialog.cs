@@ -334,11 +334,11 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
                     );
                     
                     // Example: for ".../X" followed by the zip extension, the archive is extracted
-                    // into ".../X". The tar inside, named after the archive without its last
-                    // extension, is then extracted into ".../X/X".
+                    // into ".../X". The tar inside, named after the archive with the tar
+                    // extension (".../X/X.trd"), is then extracted into ".../X/X".
                     string extractFolder = marketFile.Replace(ZipFilesControl.DataZipExtension, string.Empty);
                     string flatFilesFolder = extractFolder + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(extractFolder);
-                    string unZippedFile = extractFolder + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(marketFile);
+                    string unZippedFile = extractFolder + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(marketFile) + FilesPaths.TAR_EXTENSION;
                     if (!FileUtils.ExtractZipArchive(marketFile, extractFolder))
                     {
                         // This is called off the UI thread, and the method returns normally, so
