@@ -233,7 +233,6 @@ namespace Common
 		ACCESS_ALERTS,
 		ALERT_INVESTOR_SMART_ORDERS,
 		InternetPriceData,
-		StrategyBackTesting,
 		PriceAlert,
 		/// <summary>
 		/// Named by the screens and menus of the application; appended so earlier values stay unchanged.
@@ -422,8 +421,6 @@ namespace Common
 		SoundAlert,
 		StockBroking,
 		StockNews,
-		StrategyBackTestingCompanies,
-		StrategyBackTesting_Screens_StrategyOrByMarket,
 		TechnicalScreenerHeatMap_Trend_Plus,
 		TickerTrade,
 		Trader,
@@ -452,6 +449,10 @@ namespace Common
 		Announcements_Center = AnnouncementsCenter,
 		AutoSave = ShowAutoSave,
 		Backtesting = BackTesting,
+		// The back-testing screens' and services' own names of the feature (Quant only).
+		StrategyBackTesting = BackTesting,
+		StrategyBackTestingCompanies = BackTesting,
+		StrategyBackTesting_Screens_StrategyOrByMarket = BackTesting,
 		BigTransactions = BigTrades,
 		Market_Big_Trades = BigTrades,
 		ChartFromFile = OpeningICHRFile,

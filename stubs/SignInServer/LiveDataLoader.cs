@@ -59,7 +59,7 @@ namespace SignInServer
             return new JObject { ["Success"] = true, ["ServerOptions"] = options, ["Data"] = new JObject { ["FlatFilesIsEnabled"] = new JObject() } }.ToString();
         }
 
-        static JObject Options(Request request, string userID)
+        internal static JObject Options(Request request, string userID)
         {
             return new JObject
                 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TickerChartLive.Loaders.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -85,22 +86,14 @@ namespace TickerChartLive.Loaders.BackTesting
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
             httpDataRequest.RequestMethod = TickerChartLive.Loaders.Http.RequestMethod.POST;
-            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_StrategiesSearchByMarket, ConversionUtils.ToString(args["UserID"]), ConversionUtils.ToString(args["Token"]));
+            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_StrategiesSearchByMarket, ConversionUtils.ToString(args["user_id"]), ConversionUtils.ToString(args["authorizationToken"]));
             httpDataRequest.ContentType = RequestContentType.JSON;
-            httpDataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
 
-            // Every value here is already a string, so Skip, PSize and ShowBest reach the server
-            // as JSON strings rather than numbers or booleans. For example, a PSize of 20 is sent
-            // as "20".
-            Dictionary<string, string> postData = new Dictionary<string, string>
-            {
-                { "StrategyFilter", ConversionUtils.ToString(args["StrategyFilter"]) },
-                { "StrategyFilterOption", ConversionUtils.ToString(args["StrategyFilterOption"]) },
-                { "Skip", ConversionUtils.ToString(args["Skip"]) },
-                { "PSize", ConversionUtils.ToString(args["PSize"]) },
-                { "ShowBest", ConversionUtils.ToString(args["ShowBest"]) }
-            };
+            // The search's values as the loader names them, each sent as a JSON string.
+            Dictionary<string, string> postData = new[] { "interval", "from_date", "initial_capital", "commission", "watchlist_symbols", "market_abbriviation" }
+                .ToDictionary(key => key, key => ConversionUtils.ToString(args[key]));
 
             httpDataRequest.PostData = JsonConvert.SerializeObject(postData, new JsonSerializerSettings() { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii });
             string result = httpDataRequest.Send();
@@ -201,8 +194,8 @@ namespace TickerChartLive.Loaders.BackTesting
 
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
-            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_GetAllStrategies, ConversionUtils.ToString(args["UserID"]));
-            httpDataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_GetAllStrategies, ConversionUtils.ToString(args["user_id"]));
+            httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
             string result = httpDataRequest.Send();
 
@@ -216,8 +209,8 @@ namespace TickerChartLive.Loaders.BackTesting
 
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
-            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_LoadBackTestingUserStrategies, ConversionUtils.ToString(args["UserID"]));
-            httpDataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_LoadBackTestingUserStrategies, ConversionUtils.ToString(args["user_id"]));
+            httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
             string result = httpDataRequest.Send();
 
@@ -231,11 +224,11 @@ namespace TickerChartLive.Loaders.BackTesting
 
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
-            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_StrategyBackTesting_Login, ConversionUtils.ToString(args["UserID"]));
+            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_StrategyBackTesting_Login, ConversionUtils.ToString(args["username"]));
             // Only this login request turns off NeedApplicationToBeConnected. Every other request
             // in this class keeps the default set by HttpDataRequest.
             httpDataRequest.NeedApplicationToBeConnected = false;
-            httpDataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
             string result = httpDataRequest.Send();
 
@@ -348,8 +341,8 @@ namespace TickerChartLive.Loaders.BackTesting
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
             // This link takes only StrategyID as {0}, with no UserID or Token in the URL.
-            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_GetStrategyRunningProgress_StrategyBackTesting, ConversionUtils.ToString(args["StrategyID"]));
-            httpDataRequest.Authorization = ConversionUtils.ToString(args["Authorization"]);
+            httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_GetStrategyRunningProgress_StrategyBackTesting, ConversionUtils.ToString(args["user_id"]));
+            httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
             string result = httpDataRequest.Send();
 

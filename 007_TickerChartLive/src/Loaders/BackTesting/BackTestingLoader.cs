@@ -387,7 +387,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
                 if (httpRequestWrapper.IsSuccess)
                 {
-                    var result = parser.ParseAllStrategiesResponse(data, dicSecuredTradingStrategiesTracking);
+                    var result = parser.ParseAllStrategiesResponse(data["data"], dicSecuredTradingStrategiesTracking);
 
                     return new LoaderResponse<GetAllStrategiesResponseInfo>(isSuccess: true, isExpiredSession: false, result: result);
                 }

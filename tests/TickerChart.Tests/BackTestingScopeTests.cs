@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using Newtonsoft.Json.Linq;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.BackTesting;
+using TickerChartLive.Services.Login;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Watchlist;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // Back-testing, the market scope's jobs and the strategy templates, through the program's
+    // services and screens against the sign-in stand-in (BackTestingHandlers.cs, MarketHandlers.cs).
+    public class BackTestingScopeTests
+    {
+        static void SignIn()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StandIn.SignIn();
+            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            GlobalFlags.SetAppType(AppType.Live);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
+            Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
+            // As the program's start does (MDI), before the screens look their columns up.
+            TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
+            TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();
+            TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
+        }
+
+        static object Call(object target, string name)
+        {
+            return target.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(target, null);
+        }
+
+        // Back-testing is the Quant edition's (its addresses come only from the Quant login): the
+        // test begins in that edition, logs in to back-testing as its login does, restores the
+        // strategies screen as a workspace brings it back, and keeps an alert of a strategy.
+        [Fact]
+        public void BackTestingBehindTheQuantEditionRunsItsStrategiesAndKeepsItsAlerts()
+        {
+            SignIn();
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.StrategyBackTesting_Screens_StrategyOrByMarket), "back-testing is not the Live edition's");
+            GlobalFlags.SetAppType(AppType.Quant);
+            try
+            {
+                Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.StrategyBackTesting_Screens_StrategyOrByMarket));
+                AppConfiguration.GetInstance.Links.Link_BackTestingLoaderLink = StandIn.Folder + "BackTestingLoader";
+                LoginBase login = LoginBase.CreateLoginObject(message => { }, (message, type) => { }, (message, button, link) => { });
+                Assert.IsType<BackTestingLogin>(login);
+                var info = (LoaderResponse<JToken>)Call(login, "GetLoaderResponseLoginInfo");
+                Assert.True(info.IsSuccess);
+                BackTestingLoadEsstionalDataService.Instance.LoadData(info.Data);
+                Call(login, "HandleQuantStrategies");
+                var operation = cls_StrategyBackTesting_Operation.Instance;
+                Assert.Equal("BTdemo", operation.UserID);
+                Assert.Equal("Close over its average of 10", operation.GetStrategy("2").Title);
+
+                // The strategies' results on the companies of a list, as the strategies screen asks for them.
+                List<cls_BackTestingValues_Info> results = operation.StrategiesSearchByMarket("Daily", DateTime.Today.AddYears(-1), "100000", "0", "1010.SMP|2020.SMP", "");
+                Assert.All(results, r => Assert.Equal(200000, r.InitialCapital));
+                Assert.All(results, r => Assert.Equal(100 * r.NetProfit / r.InitialCapital, r.AbsolutePerformance, 1));
+                Assert.Contains(results, r => r.TotalTransactions > 0);
+
+                // An alert of a strategy is kept; one of a strategy the user has not is refused.
+                clsStrategyBackTestingAlertsOperation.CreateInstance();
+                var alerts = clsStrategyBackTestingAlertsOperation.Instance;
+                var alert = new clsStrategyBackTestingAlertInfo { ID = "", StrategyId = "2", Email = "demo@example.com", SelectedSymbols = new[] { "1010.SMP" }, Send_Application = true, AudioFile = 3 };
+                Assert.True(alerts.SaveBackTestingStrategyAlert(alert).IsSuccess);
+                Assert.False(alerts.SaveBackTestingStrategyAlert(new clsStrategyBackTestingAlertInfo { ID = "", StrategyId = "99", Email = "", SelectedSymbols = new string[0] }).IsSuccess);
+                alerts.Init();
+                for (int i = 0; alerts.GetAllBackTestingAlerts().Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                clsStrategyBackTestingAlertInfo kept = alerts.GetAllBackTestingAlerts().Single();
+                Assert.Equal(new object[] { "2", "demo@example.com", true, 3, "1010.SMP" }, new object[] { kept.StrategyId, kept.Email, kept.Send_Application, kept.AudioFile, kept.SelectedSymbols.Single() });
+                Assert.True(alerts.DoStrategyHaveAlerts("2"));
+                Assert.True(alerts.DeleteBackTestingStrategyAlert(kept.ID).IsSuccess);
+            }
+            finally
+            {
+                GlobalFlags.SetAppType(AppType.Live);
+            }
+        }
+    }
+}
