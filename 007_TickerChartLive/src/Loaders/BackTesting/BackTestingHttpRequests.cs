@@ -340,7 +340,7 @@ namespace TickerChartLive.Loaders.BackTesting
 
 
             HttpDataRequest httpDataRequest = new HttpDataRequest();
-            // This link takes only StrategyID as {0}, with no UserID or Token in the URL.
+            // This link takes only the user's ID as {0}, with no token in the URL.
             httpDataRequest.BaseURL = string.Format(AppConfiguration.GetInstance.Links.Link_GetStrategyRunningProgress_StrategyBackTesting, ConversionUtils.ToString(args["user_id"]));
             httpDataRequest.Authorization = ConversionUtils.ToString(args["authorizationToken"]);
 
