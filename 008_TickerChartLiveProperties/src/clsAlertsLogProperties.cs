@@ -115,7 +115,7 @@ namespace TickerChartLive_Properties
             // list.
             SectorID = Filtering.strFilteringListItem_Sector;
             IGridLayout = "";
-            FilterAlertType = "All";
+            FilterAlertType = Filtering.strFilteringListItem_AllAlerts;
             // The history filter defaults to 1.
             FilterHistory = 1;
             Filter_FilterAlertID = Filtering.strFilteringListItem_AllAlerts;

@@ -31,7 +31,7 @@ namespace TickerChartLive.Loaders.Alerts
         {
             HttpDataRequest httpRequest = new HttpDataRequest
             {
-                BaseURL = string.Format("{0}/api/alerts/trigger/histories?pageNo=1&pageSize=300&latestFirst=1", AppConfiguration.GetInstance.Links.Link_AlertsBase),
+                BaseURL = string.Format("{0}api/alerts/trigger/histories?pageNo=1&pageSize=300&latestFirst=1", AppConfiguration.GetInstance.Links.Link_AlertsBase),
                 Authorization = ConversionUtils.ToString(args[OldServicesConstants.RequestParameter.AUTHORIZATION_TOKEN])
             };
 

@@ -43,7 +43,7 @@ namespace TickerChartLive.Loaders.Alerts
                 // Enum.Parse throws on an alert type it does not know, and that stops parsing of
                 // the whole list.
                 alertInfo.AlertType = (AlertType)Enum.Parse(typeof(AlertType), strAlertType);
-                if (GlobalFlags.IsTrendPlusRealTime && (alertInfo.AlertType == AlertType.FILTER || alertInfo.AlertType == AlertType.Price))
+                if (GlobalFlags.IsTrendPlusRealTime && (alertInfo.AlertType == AlertType.FILTER || alertInfo.AlertType == AlertType.NORMAL))
                     continue;
 
                 alertInfo.ID = ConversionUtils.ToString(jobj["alert_id"]);
@@ -74,10 +74,10 @@ namespace TickerChartLive.Loaders.Alerts
                         case AlertType.FILTER:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<FilterAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
-                        case AlertType.Price:
+                        case AlertType.NORMAL:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<NormalAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
-                        case AlertType.ValueInYourHands:
+                        case AlertType.ORDER:
                             alertInfo.EquationDescriptionInfo = JsonConvert.DeserializeObject<OrderAlertEquation>(ConversionUtils.ToString(jobj["condition"]));
                             break;
                         default:
@@ -98,11 +98,7 @@ namespace TickerChartLive.Loaders.Alerts
                 alertInfo.Symbols = new string[jSymbols.Count];
                 for (int j = 0; j < jSymbols.Count; j++)
                 {
-                    string symbol = ConversionUtils.ToString(jSymbols[j]["symbol"]);
-                    string name = ConversionUtils.ToString(jSymbols[j]["name"]);
-
-                    // Each symbol is stored as "symbol=name".
-                    alertInfo.Symbols[j] = symbol + "=" + name;
+                    alertInfo.Symbols[j] = ConversionUtils.ToString(jSymbols[j]["symbol"]);
                 }
                 alertInfo.Message = ConversionUtils.ToString(jobj["message"]);
 

@@ -113,7 +113,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                 loRequest.Parameters.Add("ID", smartOrder.ID);
                 // The format matches the one SmartOrderParser parses with, so a date keeps the
                 // same shape both ways; its last part is tenths of a second.
-                loRequest.Parameters.Add("AchievedDate", smartOrder.AchievedDate.HasValue ? ConversionUtils.ToString(smartOrder.AchievedDate.Value, "yyyy-MM-dd HH:mm:ss.t") : null);
+                loRequest.Parameters.Add("AchievedDate", smartOrder.AchievedDate.HasValue ? ConversionUtils.ToString(smartOrder.AchievedDate.Value, "yyyy-MM-dd HH:mm:ss.f") : null);
                 loRequest.Parameters.Add("OrderID", smartOrder.OrderID);
                 // AchievedPrice is passed as it is; the request class turns it into a string.
                 loRequest.Parameters.Add("AchievedPrice", smartOrder.AchievedPrice);

@@ -83,7 +83,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                 // parsing fails.
                 if (achievedDateText != "0000-00-00 00:00:00.0")
                 {
-                    loSmartOrderInfo.AchievedDate = ConversionUtils.ParseExactToDateTime(achievedDateText, "yyyy-MM-dd HH:mm:ss.t");
+                    loSmartOrderInfo.AchievedDate = ConversionUtils.ParseExactToDateTime(achievedDateText, "yyyy-MM-dd HH:mm:ss.f");
                 }
 
                 string updateDateText = ConversionUtils.ToString(item["updateDate"]);
@@ -91,13 +91,13 @@ namespace TickerChartLive.Loaders.SmartOrder
                 // for the other dates.
                 if (updateDateText != "2016-01-04 14:23:59.0")
                 {
-                    loSmartOrderInfo.UpdateDate = ConversionUtils.ParseExactToDateTime(updateDateText, "yyyy-MM-dd HH:mm:ss.t");
+                    loSmartOrderInfo.UpdateDate = ConversionUtils.ParseExactToDateTime(updateDateText, "yyyy-MM-dd HH:mm:ss.f");
                 }
 
                 string createDateText = ConversionUtils.ToString(item["createDate"]);
                 if (createDateText != "0000-00-00 00:00:00.0")
                 {
-                    loSmartOrderInfo.CreateDate = ConversionUtils.ParseExactToDateTime(createDateText, "yyyy-MM-dd HH:mm:ss.t");
+                    loSmartOrderInfo.CreateDate = ConversionUtils.ParseExactToDateTime(createDateText, "yyyy-MM-dd HH:mm:ss.f");
                 }
 
                 loSmartOrderInfo.AchievedPrice = ConversionUtils.ToString(item["achievedPrice"]);

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using EvteRio.Windows.iGridLib;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Services.Alerts;
+using TickerChartLive.Services.ApplicationsSharedMethods;
+using TickerChartLive.Services.CurrentSubscriptions;
+using TickerChartLive.Services.Markets;
+using TickerChartLive.Services.Screens;
+using TickerChartLive.Services.SmartOrder;
+using TickerChartLive.Views.Dialogs.Alerts;
+using TickerChartLive.Views.Screens.Alerts;
+using TickerChartLive.Views.Screens.Trading;
+using TickerChartLive_Properties;
+using Xunit;
+
+namespace TickerChart.Tests
+{
+    // Alerts and smart orders through AlertsService and SmartOrdersService against the stand-in's
+    // alerts and smart orders servers (stubs/SignInServer/AlertsHandlers.cs). Alerts belong to the
+    // Community and Quant editions (AuthorizationService): each test begins behind that check, in
+    // the Quant edition with a subscription login, as such a login leaves the program.
+    public class AlertsSmartOrdersTests
+    {
+        static void BehindTheCheck(Action test)
+        {
+            StandIn.SignIn();
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            if (MarketsInfoService.Instance.GetCompanyInfo("1010.SMP") == null)
+            {
+                AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
+                Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
+                Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
+            }
+            TcAppSharedMethods.MainForm = new Form();
+            Assert.NotEqual(IntPtr.Zero, TcAppSharedMethods.MainForm.Handle);
+            GlobalFlags.SetAppType(AppType.Quant);
+            GlobalFlags.LoginType = AppLoginType.Subscribed;
+            CurrentSubscriptionsService.Instance.Init();
+            AlertsService.Instance.Init();
+            try { test(); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
+        }
+
+        // Pumps the main form's messages until `done` (the services answer on it).
+        static void Until(Func<bool> done)
+        {
+            for (int i = 0; !done() && i < 500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.True(done());
+        }
+
+        static iGrid Grid(Control control)
+        {
+            return control.Controls.Cast<Control>().Select(c => c as iGrid ?? Grid(c)).FirstOrDefault(g => g != null);
+        }
+
+        // A price alert on 1010.SMP (its trades move around 25.50 on the stand-in): "last > value".
+        static clsAlertInfo PriceAlert(string value)
+        {
+            var alert = new clsAlertInfo { AlertType = AlertType.NORMAL, Interval = "DAILY", Symbols = new[] { "1010.SMP" }, Market = "SMP", ReactivateOption = "None", ExpiryTime = DateTime.Now.AddDays(30) };
+            alert.AlertMethods = new clsAlertMethods { Application_Method = new clsAlertMethodParam_APP() };
+            alert.EquationDescriptionInfo = new NormalAlertEquation { Operation = ">", Operands = new List<string> { "last", value } };
+            return alert;
+        }
+
+        static clsAlertInfo Saved(clsAlertInfo alert)
+        {
+            LoaderResponse<string> saved = null;
+            AlertsService.Instance.SaveAlert(alert, response => saved = response);
+            Until(() => saved != null);
+            Assert.True(saved.IsSuccess);
+            return AlertsService.Instance.Alerts.GetAlertInfoById(saved.Data);
+        }
+
+        [Fact]
+        public void AlertsCenterListsAnAlertCreatedEditedPausedResumedAndDeleted()
+        {
+            BehindTheCheck(() =>
+            {
+                AlertsCenterDialog center = AlertsCenterDialog.Instance;
+                Assert.NotEqual(IntPtr.Zero, center.Handle);
+                iGrid grid = Grid(center);
+                clsAlertInfo alert = Saved(PriceAlert("100"));
+                Assert.Equal(new[] { "1010.SMP" }, alert.Symbols);
+                Assert.Equal(new[] { "last", "100" }, alert.EquationDescriptionInfo.Operands);
+                Assert.Single(grid.Rows.Cast<iGRow>(), row => row.Key == alert.ID);
+
+                alert.EquationDescriptionInfo.Operands[1] = "200";
+                LoaderResponse<bool> updated = null;
+                AlertsService.Instance.UpdateAlert(alert, response => updated = response);
+                Until(() => updated != null && AlertsService.Instance.Alerts.GetAlertInfoById(alert.ID).EquationDescriptionInfo.Operands[1] == "200");
+
+                AlertsService.Instance.ChangeAlertStatus(alert.ID);
+                Until(() => AlertsService.Instance.Alerts.GetAlertInfoById(alert.ID).IsPaused);
+                AlertsService.Instance.ChangeAlertStatus(alert.ID);
+                Until(() => !AlertsService.Instance.Alerts.GetAlertInfoById(alert.ID).IsPaused);
+
+                AlertsService.Instance.DeleteAlert(alert.ID);
+                Until(() => AlertsService.Instance.Alerts.GetAlertInfoById(alert.ID) == null && grid.Rows.Cast<iGRow>().All(row => row.Key != alert.ID));
+                center.Dispose();
+            });
+        }
+
+        [Fact]
+        public void AlertsLogShowsTheAlertsThatTheLastTradeMet()
+        {
+            BehindTheCheck(() =>
+            {
+                var log = (AlertsLogScreen)Activator.CreateInstance(typeof(AlertsLogScreen), true);
+                Assert.NotEqual(IntPtr.Zero, log.Handle);
+                clsAlertInfo met = Saved(PriceAlert("5"));
+                clsAlertInfo unmet = Saved(PriceAlert("1000"));
+                AlertsService.Instance.RefreshAlertsHistoryOnThisThread();
+                Assert.Equal(new[] { met.ID + ":1010.SMP" }, AlertsService.Instance.AlertsHistory.GetAllAlerts().Where(h => h.Parent.ID == met.ID || h.Parent.ID == unmet.ID).Select(h => h.Parent.ID + ":" + h.Symbol));
+                Assert.Single(Grid(log).Rows.Cast<iGRow>(), row => row.Key.StartsWith(met.ID + "_1010.SMP_"));
+                log.Dispose();
+            });
+        }
+
+        [Fact]
+        public void SmartOrdersAreAddedOnAnAlertListedUpdatedAndRemoved()
+        {
+            BehindTheCheck(() =>
+            {
+                clsAlertInfo alert = Saved(PriceAlert("100"));
+                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
+                LoaderResponse<bool> added = null;
+                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
+                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                clsSmartOrderInfo listed = SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID);
+                Assert.Equal(new object[] { 10, SmartOrderSide.BUY, 25.5, SmartOrderStatus.PENDING }, new object[] { listed.Quantity, listed.OrderSide, listed.OrderPrice, listed.OrderStatus });
+
+                listed.Quantity = 20;
+                listed.AchievedDate = DateTime.Now;
+                LoaderResponse<bool> updated = null;
+                SmartOrdersService.Instance.UpdateSmartOrder(listed, response => updated = response);
+                Until(() => updated != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID).Quantity == 20);
+                Assert.NotNull(SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID).AchievedDate);
+
+                SmartOrdersService.Instance.DeleteSmartOrder(listed.ID);
+                Until(() => SmartOrdersService.Instance.GetSmartOrder(listed.ID) == null);
+            });
+        }
+
+        [Fact]
+        public void SmartOrdersCenterOpensThroughTheScreensService()
+        {
+            BehindTheCheck(() =>
+            {
+                GlobalFlags.SetAppType(AppType.Live);
+                Assert.True(DockableScreensService.Instance.IsAllowToOpenScreen(ScreenType.BrokerSmartOrdersCenter));
+            });
+        }
+    }
+}
