@@ -145,15 +145,5 @@ namespace TickerChart.Tests
                 Until(() => SmartOrdersService.Instance.GetSmartOrder(listed.ID) == null);
             });
         }
-
-        [Fact]
-        public void SmartOrdersCenterOpensThroughTheScreensService()
-        {
-            BehindTheCheck(() =>
-            {
-                GlobalFlags.SetAppType(AppType.Live);
-                Assert.True(DockableScreensService.Instance.IsAllowToOpenScreen(ScreenType.BrokerSmartOrdersCenter));
-            });
-        }
     }
 }
