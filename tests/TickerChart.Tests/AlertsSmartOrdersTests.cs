@@ -10,11 +10,9 @@ using TickerChartLive.Services.Alerts;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.CurrentSubscriptions;
 using TickerChartLive.Services.Markets;
-using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Screens.Alerts;
-using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive_Properties;
 using Xunit;
 
