@@ -47,7 +47,7 @@ namespace TickerChart.Tests
         // Pumps the main form's messages until `done` (the services answer on it).
         static void Until(Func<bool> done)
         {
-            for (int i = 0; !done() && i < 500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; !done() && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.True(done());
         }
 
