@@ -13,6 +13,7 @@ using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.SmartOrder;
 using TickerChartLive.Views.Dialogs.Alerts;
 using TickerChartLive.Views.Screens.Alerts;
+using TickerChartLive.Views.Screens.Trading;
 using TickerChartLive_Properties;
 using Xunit;
 
@@ -141,6 +142,34 @@ namespace TickerChart.Tests
 
                 SmartOrdersService.Instance.DeleteSmartOrder(listed.ID);
                 Until(() => SmartOrdersService.Instance.GetSmartOrder(listed.ID) == null);
+            });
+        }
+
+        // A smart order's alert as the paper trading dialog makes it (ORDER, "LastPrice EQUAL
+        // price"): the smart orders centre (its "All" filter) shows its condition and status.
+        [Fact]
+        public void SmartOrdersCentreShowsTheOrdersAlertConditionAndStatus()
+        {
+            BehindTheCheck(() =>
+            {
+                clsAlertInfo alert = PriceAlert("0");
+                alert.AlertType = AlertType.ORDER;
+                alert.EquationDescriptionInfo = new clsEquationDescriptionInfo { Operation = "EQUAL", Operands = new List<string> { "LastPrice", "25.5" } };
+                alert = Saved(alert);
+                var center = BrokerSmartOrdersCenterScreen.InternalInstance();
+                Assert.NotEqual(IntPtr.Zero, center.Handle);
+                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
+                LoaderResponse<bool> added = null;
+                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
+                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                center.FilterSmartOrderStatus = "ALL";
+                center.PopulateSmartOrders();
+                iGRow row = Grid(center).Rows.Cast<iGRow>().Single(r => r.Key == alert.ID);
+                // Both texts come from the forms' text table, keyed by a hidden string, so they read
+                // "" here; a kind or status under another name gives none (null).
+                Assert.NotNull(row.Cells["Alert_Condition"].Value);
+                Assert.NotNull(row.Cells["Status"].Value);
+                center.Dispose();
             });
         }
     }

@@ -440,7 +440,7 @@ namespace TickerChartLive.Services.SmartOrder
             var smartOrder = GetSmartOrderByAlertId(alertInfo.ID);
             string orderId;
             var smartOrderOrderStatus = BrokersController.ApplySmartOrder(alertInfo, ref smartOrder, out orderId)
-                ? SmartOrderStatus.OrderCreatedSuccessfully
+                ? SmartOrderStatus.SUCCESS
                 : SmartOrderStatus.FAILED;
             smartOrder.OrderStatus = smartOrderOrderStatus;
             smartOrder.OrderID = orderId;
@@ -495,11 +495,11 @@ namespace TickerChartLive.Services.SmartOrder
 
         public static string TranslateSmartOrderStatus(SmartOrderStatus status)
         {
-            if (status == SmartOrderStatus.OnWaiting)
+            if (status == SmartOrderStatus.PENDING)
             {
                 return TcTextTranslation.ArabizingFormText("OnWaitingStatus", 16);
             }
-            if (status == SmartOrderStatus.OrderCreatedSuccessfully)
+            if (status == SmartOrderStatus.SUCCESS)
             {
                 return TcTextTranslation.ArabizingFormText("OrderCreatedSuccessfullyStatus", 17);
             }

@@ -209,7 +209,7 @@ namespace TickerChartLive.Services.Alerts
                 return;
             }
 
-            if (alertInfo.AlertType != AlertType.SmartOrder)
+            if (alertInfo.AlertType != AlertType.ORDER)
             {
                 return;
             }
@@ -260,7 +260,7 @@ namespace TickerChartLive.Services.Alerts
                 return;
             }
             clsAlertInfo clone = (clsAlertInfo)ObjectUtils.CloneObject(alertInfo);
-            if (clone.AlertType != AlertType.SmartOrder)
+            if (clone.AlertType != AlertType.ORDER)
             {
                 return;
             }
@@ -310,7 +310,7 @@ namespace TickerChartLive.Services.Alerts
             }
 
             clsAlertInfo clone = (clsAlertInfo)ObjectUtils.CloneObject(alertInfo);
-            if (clone.AlertType != AlertType.SmartOrder)
+            if (clone.AlertType != AlertType.ORDER)
             {
                 return;
             }
@@ -476,7 +476,7 @@ namespace TickerChartLive.Services.Alerts
 
             clsAlertInfo clone = (clsAlertInfo)ObjectUtils.CloneObject(alertInfo);
             // Only technical chart alerts carry FunctionParameters; other types are ignored.
-            if (clone.AlertType != AlertType.TechnicalChart)
+            if (clone.AlertType != AlertType.TECHNICAL)
             {
                 return;
             }
@@ -750,7 +750,7 @@ namespace TickerChartLive.Services.Alerts
             }
 
             clsAlertInfo alertInfo = new clsAlertInfo();
-            alertInfo.AlertType = AlertType.TechnicalChart;
+            alertInfo.AlertType = AlertType.TECHNICAL;
             alertInfo.Symbols = new string[] { symbol };
             alertInfo.Interval = interval;
             alertInfo.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
@@ -1938,7 +1938,7 @@ namespace TickerChartLive.Services.Alerts
             string res = null;
             switch (tmpAlertInfo.AlertType)
             {
-                case AlertType.TechnicalChart:
+                case AlertType.TECHNICAL:
                     StringBuilder sbEquation = new StringBuilder();
                     sbEquation.Append(tmpAlertInfo.EquationDescriptionInfo.Operands[0]);
                     sbEquation.Append(HtmlColorCode.OpenedTagPattern);
@@ -2035,7 +2035,7 @@ namespace TickerChartLive.Services.Alerts
                              + " " + GetOperationCaption(tmpAlertInfo.EquationDescriptionInfo.Operation) + " " + tmpAlertInfo.EquationDescriptionInfo.Operands[1];
                     }
                     break;
-                case AlertType.SmartOrder:
+                case AlertType.ORDER:
                     string priceToDisplay = Common.ConversionUtils.ToString(FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(tmpAlertInfo.Symbols[0], Common.ConversionUtils.ToDouble(tmpAlertInfo.EquationDescriptionInfo.Operands[1]), "Last"));
                     res = string.Format(TcTextTranslation.ArabizingFormText("When price is {0}", 191), priceToDisplay);
                     break;
@@ -2213,7 +2213,7 @@ namespace TickerChartLive.Services.Alerts
                     return false;
                 }
 
-                if (alertInfo.AlertType == AlertType.TechnicalChart)
+                if (alertInfo.AlertType == AlertType.TECHNICAL)
                 {
                     TechnicalAlertEquation technicalAlert = (TechnicalAlertEquation)alertInfo.EquationDescriptionInfo;
                     chartScreen = GetChartByGuid(technicalAlert.ChartGuid);
@@ -2439,7 +2439,7 @@ namespace TickerChartLive.Services.Alerts
         {
             switch (alertType)
             {
-                case AlertType.TechnicalChart:
+                case AlertType.TECHNICAL:
                     return TcTextTranslation.ArabizingFormText("Technical chart", 104);
                 case AlertType.FILTER:
                     return TcTextTranslation.ArabizingFormText("Filter", 105);
@@ -2447,7 +2447,7 @@ namespace TickerChartLive.Services.Alerts
                     return TcTextTranslation.ArabizingFormText("Drawing", 139);
                 case AlertType.NORMAL:
                     return TcTextTranslation.ArabizingFormText("Normal", 103);
-                case AlertType.SmartOrder:
+                case AlertType.ORDER:
                     return TcTextTranslation.ArabizingFormText("Smart order", 188);
                 default:
                     return TcTextTranslation.ArabizingFormText("Normal", 103);
@@ -2745,7 +2745,7 @@ namespace TickerChartLive.Services.Alerts
         /// </summary>
         public bool CanShowAlertOnChart(clsAlertInfo alertInfo, out List<double> prices)
         {
-            if (alertInfo.AlertType != AlertType.TechnicalChart)
+            if (alertInfo.AlertType != AlertType.TECHNICAL)
             {
                 prices = new List<double>();
                 return false;
@@ -2879,7 +2879,7 @@ namespace TickerChartLive.Services.Alerts
                     string symbol = alertInfo.Symbols[0];
                     // The per-symbol list keeps only single-symbol alerts that are live and not
                     // smart orders. GetCompanyAlertsMessages reads this list.
-                    if (!alertInfo.IsDeleted && !alertInfo.IsPaused && !alertInfo.IsExpired && alertInfo.AlertType != AlertType.SmartOrder)
+                    if (!alertInfo.IsDeleted && !alertInfo.IsPaused && !alertInfo.IsExpired && alertInfo.AlertType != AlertType.ORDER)
                     {
                         if (!mapAlertInformationBySymbol.ContainsKey(symbol))
                         {
@@ -2900,10 +2900,10 @@ namespace TickerChartLive.Services.Alerts
                         mapFilterAlertInformationByFilterID.Add(filterId, alertInfo);
                     }
                 }
-                else if (alertInfo.AlertType == AlertType.TechnicalChart || alertInfo.AlertType == AlertType.TREND)
+                else if (alertInfo.AlertType == AlertType.TECHNICAL || alertInfo.AlertType == AlertType.TREND)
                 {
                     string symbol;
-                    if (alertInfo.AlertType == AlertType.TechnicalChart)
+                    if (alertInfo.AlertType == AlertType.TECHNICAL)
                     {
                         symbol = ((TechnicalAlertEquation)alertInfo.EquationDescriptionInfo).Symbol;
                     }
@@ -2927,7 +2927,7 @@ namespace TickerChartLive.Services.Alerts
 
                 if (!alertInfo.IsDeleted && !alertExpiredAndAchieved && alertInfo.ExpiryTime > AuthorizationSessionService.Instance.CurrentServerDate.Date)
                 {
-                    if (alertInfo.AlertType == AlertType.TechnicalChart)
+                    if (alertInfo.AlertType == AlertType.TECHNICAL)
                     {
                         string tmpChartGuid = ((TechnicalAlertEquation)alertInfo.EquationDescriptionInfo).ChartGuid;
                         if (!string.IsNullOrEmpty(tmpChartGuid))
@@ -2947,7 +2947,7 @@ namespace TickerChartLive.Services.Alerts
                             mapChartTechnicalAlertsToGuid[tmpChartGuid].Add(alertInfo);
                         }
                     }
-                    else if (alertInfo.AlertType == AlertType.SmartOrder)
+                    else if (alertInfo.AlertType == AlertType.ORDER)
                     {
                         // Smart-order alerts are indexed only while neither achieved nor expired.
                         if (!alertInfo.IsAchived && !alertInfo.IsExpired && !mapChartOrderAlertsById.ContainsKey(alertInfo.ID))
@@ -3129,9 +3129,9 @@ namespace TickerChartLive.Services.Alerts
                 clsAlertInfo tmpAlertInfo = GetAlertInfoById(alertRealTimeInfo.AlertId);
                 // Filter alerts stay active after triggering. Technical alerts expire only for the
                 // two reactivate options checked below. All other types expire on first trigger.
-                tmpAlertInfo.IsExpired = (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.TechnicalChart) ? false : true;
+                tmpAlertInfo.IsExpired = (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.TECHNICAL) ? false : true;
 
-                if (tmpAlertInfo.AlertType == AlertType.TechnicalChart)
+                if (tmpAlertInfo.AlertType == AlertType.TECHNICAL)
                 {
                     tmpAlertInfo.IsExpired = tmpAlertInfo.ReactivateOption == "REACTIVATE_OPTION_PLACEHOLDER" || tmpAlertInfo.ReactivateOption == "DontReactivate";
                 }
@@ -3166,10 +3166,10 @@ namespace TickerChartLive.Services.Alerts
                             }
                         }
                     }
-                    else if (tmpAlertInfo.AlertType == AlertType.TechnicalChart || tmpAlertInfo.AlertType == AlertType.TREND)
+                    else if (tmpAlertInfo.AlertType == AlertType.TECHNICAL || tmpAlertInfo.AlertType == AlertType.TREND)
                     {
                         string symbol;
-                        if (tmpAlertInfo.AlertType == AlertType.TechnicalChart)
+                        if (tmpAlertInfo.AlertType == AlertType.TECHNICAL)
                         {
                             symbol = ((TechnicalAlertEquation)tmpAlertInfo.EquationDescriptionInfo).Symbol;
                         }
@@ -3189,7 +3189,7 @@ namespace TickerChartLive.Services.Alerts
                         }
                     }
 
-                    if (tmpAlertInfo.AlertType == AlertType.TechnicalChart)
+                    if (tmpAlertInfo.AlertType == AlertType.TECHNICAL)
                     {
                         string tmpChartGuid = ((TechnicalAlertEquation)tmpAlertInfo.EquationDescriptionInfo).ChartGuid;
                         if (mapChartAlertsToGuid.ContainsKey(tmpChartGuid) && mapChartAlertsToGuid[tmpChartGuid].Contains(tmpAlertInfo))
@@ -3210,7 +3210,7 @@ namespace TickerChartLive.Services.Alerts
                             }
                         }
                     }
-                    else if (tmpAlertInfo.AlertType == AlertType.SmartOrder)
+                    else if (tmpAlertInfo.AlertType == AlertType.ORDER)
                     {
                         if (mapChartOrderAlertsById.ContainsKey(tmpAlertInfo.ID))
                         {

@@ -84,7 +84,7 @@ namespace TickerChartLive.Views.Dialogs.Trading
             // The order is deleted first; its alert is deleted only when that succeeded and the
             // alert is a smart-order alert, so the result reflects the last step attempted.
             var res = SmartOrdersService.Instance.DeleteSmartOrderOnThisThreadWithoutActions(soID);
-            if (res.IsSuccess && SOAlert.AlertType == TickerChartLive_Properties.AlertType.SmartOrderAlert)
+            if (res.IsSuccess && SOAlert.AlertType == TickerChartLive_Properties.AlertType.ORDER)
                 res = AlertsService.Instance.DeleteAlertOnThisThread(SOAlert.ID);
 
             return res.IsSuccess;

@@ -528,7 +528,7 @@ namespace TickerChartLive.Views.Screens.Alerts
 
                     CustomGridButton tmpButton = null;
 
-                    if (tmpAlertInfo.AlertType == AlertType.TREND || tmpAlertInfo.AlertType == AlertType.Chart)
+                    if (tmpAlertInfo.AlertType == AlertType.TREND || tmpAlertInfo.AlertType == AlertType.TECHNICAL)
                     {
                         // One button per row key is kept so that its hover state lasts across
                         // repaints. The dictionary is replaced whenever the rows are cleared.
@@ -564,7 +564,7 @@ namespace TickerChartLive.Views.Screens.Alerts
 
                     switch (tmpAlertInfo.AlertType)
                     {
-                        case AlertType.Chart:
+                        case AlertType.TECHNICAL:
                             tmpAlertIcon = ObtaRia.Main.CurrentTheme.ChartAlert_12;
                             break;
                         case AlertType.FILTER:
@@ -758,7 +758,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             string tmpAlertID = tmpCell.RowKey.Split('_')[0];
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
             if (tmpAlertInfo == null ||
-                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.TREND))
+                (tmpAlertInfo.AlertType != AlertType.TECHNICAL && tmpAlertInfo.AlertType != AlertType.TREND))
             {
                 return;
             }
@@ -782,7 +782,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             string tmpAlertID = tmpCell.RowKey.Split('_')[0];
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
             if (tmpAlertInfo == null ||
-                (tmpAlertInfo.AlertType != AlertType.Chart && tmpAlertInfo.AlertType != AlertType.TREND))
+                (tmpAlertInfo.AlertType != AlertType.TECHNICAL && tmpAlertInfo.AlertType != AlertType.TREND))
             {
                 return;
             }
@@ -921,7 +921,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                     AlertType.FILTER.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.FilterAlert_16);
             }
             FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Chart Alert", 8),
-                AlertType.Chart.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.ChartAlert_16);
+                AlertType.TECHNICAL.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.ChartAlert_16);
             FlatToolbarItem_AlertType.AddMenuSubItem(TcTextTranslation.ArabizingFormText("Trend Alert", 14),
                 AlertType.TREND.ToString(), Toolbar_AlertType_Click, Main.CurrentTheme.TrendAlert_16);
 
@@ -1181,7 +1181,7 @@ namespace TickerChartLive.Views.Screens.Alerts
             AlertType tmpAlertType = (AlertType) Enum.Parse(typeof (AlertType), _Properties.FilterAlertType);
             switch (tmpAlertType)
             {
-                case AlertType.Chart:
+                case AlertType.TECHNICAL:
                     FlatToolbarItem_AlertType.ItemText = TcTextTranslation.ArabizingFormText("Chart Alert", 8);
                     FlatToolbarItem_AlertType.ItemImage = Main.CurrentTheme.ChartAlert_16;
                     break;
@@ -1314,7 +1314,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                 case AlertType.TREND:
                     Row.Cells["5"].Value = TcTextTranslation.ArabizingFormText("Trend", 139);
                     break;
-                case AlertType.Chart:
+                case AlertType.TECHNICAL:
                     Row.Cells["5"].Value = TcTextTranslation.ArabizingFormText("Chart", 104);
                     break;
             }

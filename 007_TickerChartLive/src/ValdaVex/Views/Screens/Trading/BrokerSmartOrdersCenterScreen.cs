@@ -535,7 +535,7 @@ namespace TickerChartLive.Views.Screens.Trading {
                     case AlertType.Manual:
                         Image = ObtaRia.Main.CurrentTheme.NormalAlert_12;
                         break;
-                    case AlertType.SmartOrder:
+                    case AlertType.ORDER:
                         Image = ObtaRia.Main.CurrentTheme.SmartOrder_12;
                         break;
                 }
@@ -757,7 +757,7 @@ namespace TickerChartLive.Views.Screens.Trading {
                 // Orders whose alert is itself a smart-order alert are deleted together with that
                 // alert in the background. For other alert types only the smart order is removed,
                 // and the alert stays.
-                if (alert.AlertType == AlertType.SmartOrder) {
+                if (alert.AlertType == AlertType.ORDER) {
                     TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.DeleteSmartOrderWithAlertInNewThread(alert);
                 } else {
                     var smartOrderInfo = TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(rowKey);
@@ -801,7 +801,7 @@ namespace TickerChartLive.Views.Screens.Trading {
                 return;
             }
 
-            if (alert.AlertType == AlertType.SmartOrder) {
+            if (alert.AlertType == AlertType.ORDER) {
                 // The alert is cloned before editing, so changes made in the dialog do not reach
                 // the cached alert unless the edit is saved.
                 var chedkAlert = (clsAlertInfo)Common.ObjectUtils.CloneObject(alert);

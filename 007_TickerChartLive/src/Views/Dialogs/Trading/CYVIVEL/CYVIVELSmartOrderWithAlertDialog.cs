@@ -740,7 +740,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 // save response, see AfterSaveAlert.
                 alertInfo.ID = "-1";
 
-                alertInfo.AlertType = AlertType.P_SIMPLE;
+                alertInfo.AlertType = AlertType.ORDER;
                 alertInfo.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
                 alertInfo.Symbols = new string[] {Symbol};
 

@@ -764,7 +764,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 // symbols, market, interval and methods. The ID "0" is sent for a new alert, and
                 // the real ID comes back in AfterSaveAlert.
                 myAlert.ID = "0";
-                myAlert.AlertType = TickerChartLive_Properties.AlertType.Price;
+                myAlert.AlertType = TickerChartLive_Properties.AlertType.ORDER;
                 myAlert.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
                 myAlert.Symbols = new string[] { Symbol };
                 CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(myAlert.Symbols[0]);

@@ -738,7 +738,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 alert = new clsAlertInfo();
                 alert.ID = "NZ";
-                alert.AlertType = AlertType.StockPriceAlert;
+                alert.AlertType = AlertType.ORDER;
                 alert.CreatedAt = AuthorizationSessionService.Instance.CurrentServerDate.Date;
                 alert.Symbols = new string[] { Symbol };
                 CompanyRowInfo companyRowInfo = MarketsInfoService.Instance.GetCompanyInfo(alert.Symbols[0]);
