@@ -127,19 +127,18 @@ namespace TickerChartLive_Properties
 
 			ShowAlertsColumn = true;
 
-			// Default column set, in display order; these names must match the grid's column keys
-			// or the columns stay hidden.
+			// Default column set, in display order: the keys the screen writes its cells under.
 			VisibleColumns = new string[] {
-				"StrategyName" ,
-				"OptimalParameters" ,
-				"OptimisedReturn" ,
-				"PreOptimisedReturn" ,
-				"OptimalSharpRatio" ,
-				"PreOptimaSharpRatio" ,
-				"OptimalMaxDrawDown%" ,
-				"PreOptimalMaxDrawDown%" ,
-				"OptimalRecoveryPeriod" ,
-				"PreOptimalRecoveryPeriod"
+				"title" ,
+				"Total_Transactions" ,
+				"Win_Transactions" ,
+				"Loss_Transactions" ,
+				"Net_Profit" ,
+				"Absolute_Performance" ,
+				"BuyAndHold_Performance" ,
+				"Avg_Bars_Held" ,
+				"Profit_Factor" ,
+				"CAR"
 			};
 
 			// Runs last so header colours and column colours come from the theme that is active

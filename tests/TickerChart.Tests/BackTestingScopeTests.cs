@@ -87,5 +87,49 @@ namespace TickerChart.Tests
                 GlobalFlags.SetAppType(AppType.Live);
             }
         }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        // The strategies screen as a restored workspace brings it back (its saved default
+        // properties, then the panel's list, interval and period) fills a row a strategy with its
+        // results on the list's companies.
+        [Fact]
+        public void RestoredStrategiesScreenFillsItsRowsBehindTheQuantEdition()
+        {
+            SignIn();
+            GlobalFlags.SetAppType(AppType.Quant);
+            try
+            {
+                AppConfiguration.GetInstance.Links.Link_BackTestingLoaderLink = StandIn.Folder + "BackTestingLoader";
+                LoginBase login = LoginBase.CreateLoginObject(message => { }, (message, type) => { }, (message, button, link) => { });
+                BackTestingLoadEsstionalDataService.Instance.LoadData(((LoaderResponse<JToken>)Call(login, "GetLoaderResponseLoginInfo")).Data);
+                Call(login, "HandleQuantStrategies");
+                clsStrategyBackTestingAlertsOperation.CreateInstance();
+
+                var screen = (TickerChartLive.Views.Screens.StrategyBackTesting.StrategyBackTestingStrategyScreen)TickerChartLive.Services.DockContentCreator.DockContentCreationHelper.Instance.GetDockContent(TickerChartLive.Settings.StrategyKeyNames.StrategyBackTestingStrategyScreen, null, TickerChartDocking.Docking.DockState.Unknown);
+                ((TickerChartLive.Services.Screens.IScreen)screen).Properties = new TickerChartLive_Properties.clsBackTesting_Screen_Strategy_Properties();
+                screen.StrategyWatchlistID = "AllStrategies";
+                screen.Interval = "Daily";
+                screen.Period = TickerChartLive_Properties.EnumPeriods.Year;
+                screen.WatchListId = "SMP";
+                screen.SectorId = "AllSymbols";
+                Assert.NotEqual(IntPtr.Zero, screen.Handle);
+                screen.LoadReport();
+                var grid = All(screen).OfType<EvteRio.Windows.iGridLib.iGrid>().First();
+                for (int i = 0; grid.Rows.Count == 0 && i < 500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.NotEmpty(grid.Rows);
+                Assert.Equal(new[] { "title", "Total_Transactions", "column_alerts" }, new[] { grid.Cols[0].Key, grid.Cols[1].Key, grid.Cols[grid.Cols.Count - 1].Key });
+                var operation = cls_StrategyBackTesting_Operation.Instance;
+                Assert.Equal(operation.GetStrategyTitle("2"), grid.Cells[grid.Rows["2"].Index, "title"].Value);
+                Assert.All(grid.Rows.Cast<EvteRio.Windows.iGridLib.iGRow>(), r => Assert.Equal(ConversionUtils.ToDouble(r.Cells["Win_Transactions"].Value) + ConversionUtils.ToDouble(r.Cells["Loss_Transactions"].Value), ConversionUtils.ToDouble(r.Cells["Total_Transactions"].Value)));
+            }
+            finally
+            {
+                GlobalFlags.SetAppType(AppType.Live);
+            }
+        }
     }
 }

@@ -184,6 +184,15 @@ namespace TickerChartLive.Services.AvailableColumns
 			var depthByOrder = new List<ColumnOwner>() { ColumnOwner.MarketDepthByOrder };
 			foreach (string key in new[] { "Bid Orders Count", "Bid Orders Volume", "Ask Orders Volume", "Ask Orders Count", "N", "V" })
 				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.EndsWith("Count") || key == "N" ? "Count" : "Volume"), ColumnValueType.NumberValue, ColumnValueFormat.IntegerValue, depthByOrder, 90));
+			// The back-testing strategies screen (StrategyBackTestingStrategyScreen.PublishBulkRealTimeData
+			// writes its cells by these keys; its symbol stands above): the alerts mark, the strategy and
+			// its results.
+			var strategies = new List<ColumnOwner>() { ColumnOwner.StrategyBackTestingStrategy };
+			_AvailableColumns.Add("column_alerts", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "column_alerts", string.Empty, ColumnValueType.StringValue, ColumnValueFormat.StringValue, strategies, 22));
+			_AvailableColumns.Add("title", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "title", TcTextTranslation.ArabizingFormText("Strategy"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, strategies, 200));
+			_AvailableColumns.Add("Company_name", new AvailableColumnInfo(ColumnCategory.EssentialColumn, "Company_name", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, strategies, 160));
+			foreach (string key in new[] { "Total_Transactions", "Win_Transactions", "Loss_Transactions", "Initial_Capital", "Current_Capital", "Net_Profit", "Absolute_Performance", "Index_Performance", "BuyAndHold_Performance", "Strategy_Market_Performance", "Strategy_BuyAntHold_Performance", "Avg_Bars_Held", "Expectancy", "Payoff_Ratio", "Profit_Factor", "CAR", "Strategy_Companies_Count" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.Replace('_', ' ')), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, strategies, 90));
 			// The market depth by price's grid (MarketDepthByPriceScreen.InitGrid: side by side the bid's
 			// number, volume and price, then the ask's price, volume and number; vertically three).
 			var depthByPrice = new List<ColumnOwner>() { ColumnOwner.MarketDepthByPrice };

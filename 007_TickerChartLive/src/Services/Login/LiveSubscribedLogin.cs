@@ -125,6 +125,8 @@ namespace TickerChartLive.Services.Login
 				throw new Exception(string.Format("You have no Quantitative Strategies Package; therefore you cannot run your strategies at the moment, ", TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName));
 			}
 			TickerChartLive.Services.BackTesting.cls_StrategyBackTesting_Operation.Instance.GetAllStrategiesFromServer();
+			// The user's strategy watchlists, which the strategies screen filters its rows by.
+			TickerChartLive.Services.BackTesting.cls_StrategiesWatchlistOperation.Instance.Init();
 			bool flag = true;
 			// Trial users skip importing when they hold more strategies than
 			// USER_STRATEGIES_COUNT_LIMIT, or when they have neither own nor followed strategies;

@@ -8,6 +8,6 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting.StringConstants
     {
         public const string EmptyStringValue = "";
         public const string StarStringValue = "*";
-        public const string SATIC_ALERTS_COLUMN_NAME = "SATIC_ALERTS_COLUMN_NAME";
+        public const string SATIC_ALERTS_COLUMN_NAME = "column_alerts";
     }
 }
