@@ -131,5 +131,45 @@ namespace TickerChart.Tests
                 GlobalFlags.SetAppType(AppType.Live);
             }
         }
+
+        // Add's company strategy report opens on a company and builds its grids (moving averages,
+        // oscillators, indicators' status ...); their values come from the numerical reports'
+        // stream, which it joins only where CompanyTechnicalStrategyReport is given (not in Live).
+        [Fact]
+        public void CompanyStrategyReportBuildsItsGridsAndWaitsForItsFeature()
+        {
+            SignIn();
+            var screen = new TickerChartLive.Views.Screens.CompanyStrategyReport.CompanyStrategyReportsScreen();
+            Assert.NotEqual(IntPtr.Zero, screen.Handle);
+            screen.Show();
+            screen.CompanySymbol = "1010.SMP";
+            Application.DoEvents();
+            Assert.Equal(new[] { "1010.SMP" }, screen.NumericalReportSymbols());
+            Assert.Contains(screen.dic_CellsByStrategyId.Keys, k => k.EndsWith("_valueCell"));
+            Assert.True(screen.dic_CellsByStrategyId.Count > 10);
+            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.CompanyTechnicalStrategyReport, "SMP"));
+            Assert.False((bool)typeof(TickerChartLive.Views.Screens.CompanyStrategyReport.CompanyStrategyReportsScreen).GetField("isSubscribed", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen));
+            screen.Close();
+        }
+
+        // A strategy template kept by the templates' service is written to the workspace's file
+        // and read back; an equation with an empty call is refused (no parameters), as the
+        // templates dialog checks before it saves.
+        [Fact]
+        public void StrategyTemplateIsKeptInItsFileAndABadEquationIsRefused()
+        {
+            SignIn();
+            var templates = TickerChartLive.Services.TechnicalStrategyTemplate.TechnicalStrategyTemplateService.Manager;
+            var bad = new TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplateInfo { Name = "Bad" };
+            bad.Equation = "RSI() gt 70";
+            Assert.Null(bad.Parameters);
+            var info = new TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplateInfo { ID = templates.GetNewID(), Name = "Close over level", Category = "Trend" };
+            info.Equation = "[CLOSE] gt 10";
+            Assert.NotNull(info.Parameters);
+            templates.AddNewTechnicalStrategyTemplate(info, out bool existing);
+            templates.ReadTechnicalStrategyTemplatesFromFile();
+            Assert.Contains(templates.GetAllTechnicalStrategyTemplate(), t => t.ID == info.ID && t.Name == "Close over level" && t.Category == "Trend");
+            templates.DeleteStrategyTemplate(info.ID);
+        }
     }
 }
