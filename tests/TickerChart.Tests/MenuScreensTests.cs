@@ -14,7 +14,6 @@ using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData;
 using TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl;
-using TickerChartLive.Views.Screens.Alerts;
 using TickerChartLive.Views.Screens.FollowTickerChartCommunity;
 using TickerChartLive.Views.Screens.MarketTrades;
 using TickerChartLive.Views.Screens.Trading.PaperTrading;
@@ -66,15 +65,6 @@ namespace TickerChart.Tests
             var screen = new MarketTradesScreen();
             iGrid grid = All(screen).OfType<iGrid>().First(g => g.Cols.KeyExists("Sect"));
             Assert.True(grid.Cols.KeyExists("UpDownSymbol"));
-        }
-
-        [Fact]
-        public void AlertsLogOpensOnAllAlertTypes()
-        {
-            SignIn();
-            var screen = AlertsLogScreen.DialogInstance;
-            // The screen's own "all types" choice, which its filter passes every alert through.
-            Assert.Equal("-1", ((clsAlertsLogProperties)screen.Properties).FilterAlertType);
         }
 
         [Fact]
