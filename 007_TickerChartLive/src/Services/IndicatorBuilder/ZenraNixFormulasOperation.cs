@@ -151,8 +151,12 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 sb.Append(string.Format("using System.CodeDom.Compiler;{0}", Environment.NewLine));
                 sb.Append(string.Format("using System.Windows.Forms;{0}", Environment.NewLine));
                 sb.Append(string.Format("using System.Collections;{0}", Environment.NewLine));
+                sb.Append(string.Format("using System.Drawing;{0}", Environment.NewLine));
+                sb.Append(string.Format("using System.Drawing.Drawing2D;{0}", Environment.NewLine));
                 sb.Append(string.Format("using System.Collections.Generic;{0}", Environment.NewLine));
                 sb.Append(string.Format("using TickerChartLib;{0}", Environment.NewLine));
+                sb.Append(string.Format("using TickerChartLib.DataProvider;{0}", Environment.NewLine));
+                sb.Append(string.Format("using TickerChartInd;{0}", Environment.NewLine));
 
                 Dictionary<int[], ZenraNixFormula> FormulaLinesStartingAndEndingPoints = new Dictionary<int[], ZenraNixFormula>();
 
@@ -237,9 +241,11 @@ namespace TickerChartLive.Services.IndicatorBuilder
                 else
                     parameters.GenerateInMemory = true;
 
-                parameters.ReferencedAssemblies.Add(Application.StartupPath + Path.DirectorySeparatorChar + "TickerChartInd.dll");
-                parameters.ReferencedAssemblies.Add(Application.StartupPath + Path.DirectorySeparatorChar + "TickerChartCalc.dll");
+                // The indicators (TickerChartInd) and the formula engine are built into the program itself.
+                parameters.ReferencedAssemblies.Add(typeof(TickerChartInd.ZenraNixFormulaBase).Assembly.Location);
                 parameters.ReferencedAssemblies.Add("System.dll");
+                parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
+                parameters.ReferencedAssemblies.Add("System.Drawing.dll");
 
 
                 CompilerResults results = codeProvider.CompileAssemblyFromSource(parameters, Code);
