@@ -1,4 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Common;
+using TickerChartLive.Loaders.Base;
+using TickerChartLive.Loaders.Free_Columns;
+using TickerChartLive.Services.FreeColumns;
 using TickerChartInd.FormulaCreator;
 using TickerChartLive.Services.IndicatorBuilder;
 using Xunit;
@@ -8,6 +15,44 @@ namespace TickerChart.Tests
     // The user's columns and the indicator builder, through the program's services and dialogs.
     public class UserColumnsTests
     {
+        // Runs a service call whose answer comes back on the main form's thread, and waits for it.
+        static T Await<T>(Action<Action<T>> call)
+        {
+            T result = default(T);
+            bool done = false;
+            call(r => { result = r; done = true; });
+            for (DateTime end = DateTime.Now.AddSeconds(20); !done && DateTime.Now < end;)
+                Application.DoEvents();
+            Assert.True(done, "the service called back");
+            return result;
+        }
+
+        // A free column is uploaded, renamed and deleted as the free column dialog does it, on the
+        // stand-in, which keeps it for the user; one without a caption is refused.
+        [Fact]
+        public void AFreeColumnIsSavedUpdatedAndDeletedOnTheServer()
+        {
+            StandIn.SignIn();
+            FreeColumnsService service = FreeColumnsService.Instance;
+            service.Init();
+            var column = new FreeColumnInfo { Caption = "Target", IsNumeric = true, Fields = new Dictionary<string, FreeColumnFieldInfo> { { "2", new FreeColumnFieldInfo { CompanyID = "2", Value = "41.5" } } } };
+            LoaderResponse<string> saved = Await<LoaderResponse<string>>(back => service.SaveFreeColumn(column, (state, r) => back(r), null));
+            Assert.True(saved.IsSuccess);
+            Assert.Same(column, service.GetFreeColumnInfo(saved.Data));
+
+            column.Caption = "Target 2";
+            Assert.True(Await<LoaderResponse<bool>>(back => service.UpdateFreeColumn(column, (state, r) => back(r), null)).IsSuccess);
+            FreeColumnInfo onServer = new FreeColumnsLoader().GetFreeColumns().Data.Single(c => c.Id == saved.Data);
+            Assert.Equal("Target 2", onServer.Caption);
+            Assert.True(onServer.IsNumeric);
+            Assert.Equal("41.5", onServer.Fields["2"].Value);
+
+            Assert.True(Await<LoaderResponse<bool>>(back => service.DeleteFreeColumn(saved.Data, r => back(r))).IsSuccess);
+            Assert.Null(service.GetFreeColumnInfo(saved.Data));
+            Assert.DoesNotContain(new FreeColumnsLoader().GetFreeColumns().Data, c => c.Id == saved.Data);
+            Assert.False(new FreeColumnsLoader().SaveFreeColumn(new FreeColumnInfo { Caption = "", Fields = new Dictionary<string, FreeColumnFieldInfo>() }).IsSuccess);
+        }
+
         // The indicator builder's check before saving: a script is compiled against the program
         // itself (its indicators and formula engine are in TickerChartLive.exe); a script calling
         // what does not exist is refused.

@@ -301,8 +301,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
         private void SetSelectedItem(string freeColumnID)
         {
-            // With a single item it is selected whatever Id is passed, which covers a freshly
-            // added item whose Tag is -1 and never equals UnsavedIDSymbol.
+            // With a single item it is selected whatever Id is passed.
             if (this.LstFreeColumns.Items.Count == 1)
             {
                 this.LstFreeColumns.SelectedIndexWithoutEvetns = 0;
@@ -471,10 +470,9 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 return;
             }
             freeColumnInfo.Caption = columnName;
-            // The new column keeps the unsaved Id until its first save, and the list item is
-            // tagged -1 rather than that Id.
+            // The new column and its list item keep the unsaved Id until its first save.
             freeColumnInfo.Id = FreeColumnsService.Instance.UnsavedIDSymbol;
-            CustomListBoxItem item = new CustomListBoxItem(columnName, -1);
+            CustomListBoxItem item = new CustomListBoxItem(columnName, freeColumnInfo.Id);
 
             this.LstFreeColumns.Items.Add(item);
             // Clearing clickedItemID drops any selection still pending from an earlier click.
