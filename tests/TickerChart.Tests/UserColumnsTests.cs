@@ -5,9 +5,12 @@ using System.Windows.Forms;
 using Common;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.Free_Columns;
+using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.FreeColumns;
 using TickerChartInd.FormulaCreator;
 using TickerChartLive.Services.IndicatorBuilder;
+using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
+using TickerChartLive.Views.Controls.CustomColumn;
 using Xunit;
 
 namespace TickerChart.Tests
@@ -51,6 +54,42 @@ namespace TickerChart.Tests
             Assert.Null(service.GetFreeColumnInfo(saved.Data));
             Assert.DoesNotContain(new FreeColumnsLoader().GetFreeColumns().Data, c => c.Id == saved.Data);
             Assert.False(new FreeColumnsLoader().SaveFreeColumn(new FreeColumnInfo { Caption = "", Fields = new Dictionary<string, FreeColumnFieldInfo>() }).IsSuccess);
+        }
+
+        const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+        // As the program's start does (MDI) before the formulas' columns are looked up.
+        static void SignInWithColumns()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StandIn.SignIn();
+            TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
+            AvailableTechnicalIndicators.Instance.Init();
+            AvailableTechnicalFunctions.Instance.Init();
+            CustomColumnService.Instance.Init();
+            TechnicalStrategyService.Instance.Init();
+            TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.Init();
+            FreeColumnsService.Instance.Init();
+            TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
+        }
+
+        // A custom column typed in the custom column dialog's editor passes the dialog's check and is
+        // kept (its values come from the live stream); a formula with a mistake is refused by the check.
+        [Fact]
+        public void ACustomColumnTypedInTheEditorIsCheckedAndSaved()
+        {
+            SignInWithColumns();
+            var editor = new NewCustomColumnControl();
+            ((FenvoVo.CustomControls.CustomTextBox)typeof(NewCustomColumnControl).GetField("txtEquationName", Internal).GetValue(editor)).Text = "Double last";
+            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + Change";
+            string id = Guid.NewGuid().ToString(), name = null, raw = null, formula = null, format = null;
+            Assert.True(CustomColumnService.Instance.CanSave(editor, id, ref name, ref raw, ref formula, ref format));
+            CustomColumnService.Instance.UpdateCustomColumn(id, name, format, raw, formula);
+
+            CustomColumnInfo column = CustomColumnService.Instance.GetCustomColumnInfo(id);
+            Assert.Equal("Double last", column.Caption);
+            Assert.Equal(new[] { "change", "last" }, column.Variables.OrderBy(v => v));
+            Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
         }
 
         // The indicator builder's check before saving: a script is compiled against the program

@@ -126,7 +126,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				{
 					return this._cachedFunctionNames;
 				}
-				FunctionCategory[] byCategory = AvailableTechnicalFunctions.Instance.GetByCategory("#All");
+				FunctionCategory[] byCategory = AvailableTechnicalFunctions.Instance.GetAllFunctions();
                 System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				FunctionCategory[] array = byCategory;
 				for (int i = 0; i < array.Length; i++)

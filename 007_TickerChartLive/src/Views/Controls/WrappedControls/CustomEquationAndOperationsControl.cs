@@ -577,7 +577,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 this.Controls.Add(this.btnAddTradeField);
                 this.Controls.Add(this.btnAddFinancialField);
                 this.Controls.Add(this.grpEquationBody);
-                ((ISupportInitialize)this.txtEquationBody).EndInit();
+                (this.txtEquationBody as ISupportInitialize)?.EndInit();
                 this.grpEquationBody.ResumeLayout(false);
                 this.ResumeLayout(false);
             }

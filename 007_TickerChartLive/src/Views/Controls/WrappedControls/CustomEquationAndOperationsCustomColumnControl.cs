@@ -90,7 +90,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
             {
                 FunctionCategory[] availableFunctions =
                     AvailableTechnicalFunctions.Instance.GetByCategory(
-                        "Math Functions");
+                        "Math");
 
                 // The dialog is bound to the custom column editor service, so the function it
                 // builds matches custom column formula syntax.

@@ -131,9 +131,8 @@ namespace TickerChartLive.Views.Controls.WrappedControls
         {
             try
             {
-                // The category is the literal "{0}"; this string is passed through as it stands.
                 FunctionCategory[] availableFunctions =
-                    AvailableTechnicalFunctions.Instance.GetByCategory("{0}");
+                    AvailableTechnicalFunctions.Instance.GetByCategory(FunctionCategory.TechnicalCategory);
 
                 // The dialog is bound to the strategy editor service, unlike the custom column
                 // control.
@@ -217,7 +216,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
             try
             {
                 FunctionCategory[] availableFunctions =
-                    AvailableTechnicalFunctions.Instance.GetByCategory("Math Functions");
+                    AvailableTechnicalFunctions.Instance.GetByCategory("Math");
 
                 var frm =
                     new AddTechnicalFunctionDialog(
@@ -318,9 +317,9 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 functionInfo =
                     AvailableTechnicalFunctions.Instance.UpdateFunctionParamters(functionInfo, e.Keyword);
 
-                // Math functions get a dialog limited to the "Math Functions" category; every
+                // Math functions get a dialog limited to the "Math" category; every
                 // other function uses the general dialog.
-                if (functionInfo.EnCategoryName == "Math_Functions")
+                if (functionInfo.EnCategoryName == "Math")
                 {
                     OpenFormAddMathFunction(functionInfo, s => ReplaceClickable(e.SelectionStart, e.Keyword, s.SelectedFunction));
                     return;
