@@ -92,6 +92,28 @@ namespace TickerChart.Tests
             Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
         }
 
+        // The technical strategy dialog's indicator, picked without its source (as a strategy's
+        // field is: the strategy names its own source), is a valid server formula; a strategy on it
+        // passes the dialog's check and is kept; a formula with a mistake is refused.
+        [Fact]
+        public void ATechnicalStrategyOnAnIndicatorIsCheckedAndSaved()
+        {
+            SignInWithColumns();
+            IndicatorSeries average = AvailableTechnicalIndicators.Instance.CreateIndicatorFromText("MA_CLOSE_14");
+            string field = average.GetFormulaString(true);
+            Assert.Equal("MA_14", field);
+            Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat(field));
+
+            var strategy = new TechnicalStrategyInfo { Id = TechnicalStrategyService.Instance.GetStrategy_NewID(), Caption = "Above average", OriginalFormula = field + " > 10", StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.OneDay };
+            strategy.StrategyEquation = FormulaUtilities.ConvertFormulaToServerFormat(strategy.OriginalFormula);
+            Assert.True(FormulaUtilities.IsValidFormula(strategy.StrategyEquation), strategy.StrategyEquation);
+            bool isNew = false, isUpdated = false;
+            TechnicalStrategyService.Instance.SaveTechnicalStrategy(strategy.Id, strategy, ref isNew, ref isUpdated);
+            Assert.True(isNew);
+            Assert.True(TechnicalStrategyService.Instance.IsTechnicalStrategyColumn(strategy.Id));
+            Assert.False(FormulaUtilities.IsValidFormula(FormulaUtilities.ConvertFormulaToServerFormat(field + " > (10")));
+        }
+
         // The indicator builder's check before saving: a script is compiled against the program
         // itself (its indicators and formula engine are in TickerChartLive.exe); a script calling
         // what does not exist is refused.

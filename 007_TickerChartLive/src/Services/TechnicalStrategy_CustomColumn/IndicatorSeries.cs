@@ -102,9 +102,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				while (num < count)
 				{
 					IndicatorParameter indicatorParameter = ParentIndicator.Parameters[num];
-					// A naked indicator leaves out the "inputsource" parameter; the name is
+					// A naked indicator leaves out the "DATA ARRAY" (source) parameter; the name is
 					// compared ignoring case.
-					if (!isNakedIndicator || !string.Equals(indicatorParameter.Name, "inputsource", StringComparison.OrdinalIgnoreCase))
+					if (!isNakedIndicator || !string.Equals(indicatorParameter.Name, "DATA ARRAY", StringComparison.OrdinalIgnoreCase))
 					{
 						// A "source" parameter is wrapped as "_{UsedColumns: value}" so its value
 						// can hold column names; the editor lists "_{" and "}" as keywords.

@@ -228,7 +228,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
         }
 
         /// <summary>
-        /// True when any parameter is named "Source", ignoring case.
+        /// True when any parameter is the source, "DATA ARRAY" (the catalogue's name), ignoring case.
         /// </summary>
         public bool HasSourceParameter
         {
@@ -236,7 +236,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             {
                 foreach (IndicatorParameter param in Parameters)
                 {
-                    if (string.Equals("Source", param.Name, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("DATA ARRAY", param.Name, StringComparison.OrdinalIgnoreCase))
                     {
                         return true;
                     }
