@@ -61,7 +61,8 @@ namespace TickerChart.Tests
             TickerChartInd.Main.LoadFormulas();
             TickerChartLive.Services.ChartIndicators.ChartIndicatorsService.Instance.Init();
             ChartIntervalsService.Instance.Init();
-            AvailableTechnicalIndicators.Instance.Init();
+            if (AvailableTechnicalIndicators.Instance.GetSeriesInfo("MA") == null) // another test may have loaded the catalogue, which loads once
+                AvailableTechnicalIndicators.Instance.Init();
             AvailableTechnicalFunctions.Instance.Init();
             CustomColumnService.Instance.Init();
             TechnicalStrategyService.Instance.Init();

@@ -58,13 +58,14 @@ namespace TickerChart.Tests
 
         const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 
-        // As the program's start does (MDI) before the formulas' columns are looked up.
+        // As the program's start does (MDI) before the formulas' columns are looked up (the indicators' catalogue loads once).
         static void SignInWithColumns()
         {
             ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
             StandIn.SignIn();
             TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
-            AvailableTechnicalIndicators.Instance.Init();
+            if (AvailableTechnicalIndicators.Instance.GetSeriesInfo("MA") == null)
+                AvailableTechnicalIndicators.Instance.Init();
             AvailableTechnicalFunctions.Instance.Init();
             CustomColumnService.Instance.Init();
             TechnicalStrategyService.Instance.Init();
