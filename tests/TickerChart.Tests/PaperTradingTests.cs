@@ -330,7 +330,8 @@ namespace TickerChart.Tests
 
         // The create-account dialog's capital box (a numeric box) settles: its text box keeps the
         // width the box gives it (under Mono the base docked it to fill, and the layout and the box
-        // set its width in turn without end, which froze the dialog).
+        // set its width in turn without end, which froze the dialog), and lies inside the box (left
+        // where the base had placed it, it lay below the box's edge, unseen and out of the mouse's reach).
         [Fact]
         public void ANumericBoxTextBoxKeepsItsWidth()
         {
@@ -348,6 +349,7 @@ namespace TickerChart.Tests
                     Application.DoEvents();
                 Assert.InRange(resized, 0, 2);
                 Assert.Equal(136, text.Width);
+                Assert.True(box.Controls[0].ClientRectangle.Contains(text.Bounds), "the text box lies inside the box");
             }
         }
     }

@@ -461,9 +461,11 @@ namespace FenvoVo.CustomControls
                 // Removes the first child so the base class's own arrow buttons are neither shown
                 // nor hit-tested; Controls[0] is then the text box used below. Its width is set by
                 // OnTextBoxResize alone: docked to fill (Mono's base lays it out so), the layout
-                // and OnTextBoxResize would set it in turn without end.
+                // and OnTextBoxResize would set it in turn without end. Undocked it keeps the place the
+                // base gave it, below the spinner's edge, so it goes to the corner.
                 this.Controls.RemoveAt(0);
                 this.Controls[0].Dock = DockStyle.None;
+                this.Controls[0].Location = Point.Empty;
 
                 timer1 = new System.Windows.Forms.Timer();
                 timer1.Tick += new EventHandler(Timer_Tick);
