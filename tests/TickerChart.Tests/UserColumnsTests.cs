@@ -81,14 +81,15 @@ namespace TickerChart.Tests
         {
             SignInWithColumns();
             var editor = new NewCustomColumnControl();
-            ((FenvoVo.CustomControls.CustomTextBox)typeof(NewCustomColumnControl).GetField("txtEquationName", Internal).GetValue(editor)).Text = "Double last";
-            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + Change";
             string id = Guid.NewGuid().ToString(), name = null, raw = null, formula = null, format = null;
+            // A caption of its own: a column of the same caption kept by an earlier run is refused.
+            ((FenvoVo.CustomControls.CustomTextBox)typeof(NewCustomColumnControl).GetField("txtEquationName", Internal).GetValue(editor)).Text = "Double last " + id;
+            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + Change";
             Assert.True(CustomColumnService.Instance.CanSave(editor, id, ref name, ref raw, ref formula, ref format));
             CustomColumnService.Instance.UpdateCustomColumn(id, name, format, raw, formula);
 
             CustomColumnInfo column = CustomColumnService.Instance.GetCustomColumnInfo(id);
-            Assert.Equal("Double last", column.Caption);
+            Assert.Equal("Double last " + id, column.Caption);
             Assert.Equal(new[] { "change", "last" }, column.Variables.OrderBy(v => v));
             Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
         }
