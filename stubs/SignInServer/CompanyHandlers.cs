@@ -105,7 +105,7 @@ namespace SignInServer
         }
 
         /// <summary>
-        /// GET, the address's own query: page, pagesize and company (the program's format of
+        /// GET, the address's own query: page, pagesize (10 when empty) and company (the program's format of
         /// LINK_COMMUNITY_API_GET_ANALYSIS_BY_COMPANY puts them in). The ideas on the company from
         /// Data/CompanyAnalysis.json, newest first, the asked page of them, as CompanyAnalysisFullReponse
         /// reads them: {"success": true, "response": {"ideas": [...]}}.
@@ -115,7 +115,7 @@ namespace SignInServer
         {
             var query = request.Http.QueryString;
             int page = Math.Max(1, int.Parse(query["page"] ?? "1"));
-            int size = Math.Max(1, int.Parse(query["pagesize"] ?? "10"));
+            int size = Math.Max(1, int.Parse(string.IsNullOrEmpty(query["pagesize"]) ? "10" : query["pagesize"]));
             var ideas = JArray.Parse(Program.Data("CompanyAnalysis.json")).Children<JObject>()
                 .Where(idea => (string)idea["company_id"] == query["company"])
                 .OrderByDescending(idea => DateTime.Parse((string)idea["created"], CultureInfo.InvariantCulture))

@@ -152,6 +152,18 @@ namespace TickerChart.Tests
             Assert.Equal(CustomFilterInfo.MarketWatchFilterCalculatedValue.Negative, apply("9.5", "300"));
         }
 
+        // The company analysis screen's load (AnalysisService, as the screen calls it with the
+        // company's ID): the ideas on the company from the stand-in.
+        [Fact]
+        public void TheCompanyAnalysisScreenLoadsTheIdeasOnItsCompany()
+        {
+            SignIn();
+            var ideas = new TickerChartLive.Loaders.Community.Analysis.AnalysisLoader().GetCompanyAnalysis("2", "A.creationtime", 1);
+            Assert.True(ideas.IsSuccess, "the request reaches the stand-in and its answer is read");
+            Assert.NotEmpty(ideas.Data);
+            Assert.Contains("/CompanyAnalysis", StandIn.Log.Last(l => l.Contains("CompanyAnalysis")));
+        }
+
         // Shareholders are given only with a real-time market (the View menu enables them when a
         // followed market has real-time data): the test begins with its own market data, the
         // made-up market marked real-time, and runs the program's shareholders service

@@ -44,8 +44,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
             // The order is Page, PageSize, CompanyId. The company id comes last, unlike the market
-            // request where the id comes first.
-            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByCompany, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["CompanyId"]));
+            // request where the id comes first. The loader gives no page size: the server's is used.
+            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByCompany, ConversionUtils.ToString(args["Page"]), "", ConversionUtils.ToString(args["CompanyId"]));
             dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
