@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using FenvoVo.Menu.ContextMenu;
 using FenvoVo.Menu.FlatMenu;
@@ -101,7 +103,7 @@ namespace TickerChart.Tests
             Assert.Equal(60, bottom.Height);
             Assert.Equal(new Rectangle(0, 0, bottom.Width, 30), first.Bounds);
             Assert.Equal(new Rectangle(0, 30, bottom.Width, 30), second.Bounds);
-            Assert.Equal(0, manager.GetDockArea(DockStyle.Top).Height);
+            Assert.Equal(1, manager.GetDockArea(DockStyle.Top).Height);
             form.Close();
         }
 
@@ -157,7 +159,7 @@ namespace TickerChart.Tests
             ToolBarDockArea left = manager.GetDockArea(DockStyle.Left);
             Assert.Same(left, holder.Parent);
             Assert.False(holder.Control.IsHorizontal);
-            Assert.Equal(0, manager.GetDockArea(DockStyle.Top).Height);
+            Assert.Equal(1, manager.GetDockArea(DockStyle.Top).Height);
             Assert.Equal(holder.Control.LineSize, left.Width);
             Assert.StartsWith("Drawings," + (int)DockStyle.Left + ",0,", manager.ToolBarsLayout);
             form.Close();
@@ -181,6 +183,25 @@ namespace TickerChart.Tests
             Assert.True(ticker.Shown);
             Assert.Same(manager.GetDockArea(DockStyle.Bottom), news.Parent);
             Assert.False(news.Shown);
+            form.Close();
+        }
+        [Fact]
+        public void EmptyAreaKeepsItsWindowMappedWhenASavedLayoutIsRestored()
+        {
+            // Mono unmaps a window of no width; the main window's children stacked after an
+            // unmapped empty area then went over the ones before it (its MDI client over the
+            // docking panel) at each start with a saved layout.
+            Form form = new Form { ClientSize = new Size(600, 400) };
+            ToolBarManager manager = new ToolBarManager(form, form, RightToLeft.No);
+            Dock(manager, DockStyle.Top, new LineHolder(0)).Tag = "Live";
+            manager.InvalidateDockAreas();
+            form.Show();
+
+            manager.ToolBarsLayout = "Live," + (int)DockStyle.Top + ",0,0,1;";
+
+            Type hwnd = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+            object left = hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { manager.GetDockArea(DockStyle.Left).Handle });
+            Assert.True((bool)hwnd.GetField("mapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(left));
             form.Close();
         }
     }

@@ -51,6 +51,16 @@ namespace FenvoVo.MovableToolbar
             _Manager.InvalidateArea();
         }
 
+        /// <summary>
+        /// An empty area keeps one pixel: Mono unmaps a window of no width or height, and the
+        /// form's children stacked after it then went over the ones before it (the grey MDI
+        /// client over the docking panel).
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, System.Math.Max(width, 1), System.Math.Max(height, 1), specified);
+        }
+
         protected override void OnSizeChanged(System.EventArgs e)
         {
             base.OnSizeChanged(e);
