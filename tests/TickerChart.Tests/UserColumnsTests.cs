@@ -115,6 +115,79 @@ namespace TickerChart.Tests
             Assert.False(FormulaUtilities.IsValidFormula(FormulaUtilities.ConvertFormulaToServerFormat(field + " > (10")));
         }
 
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Internal).GetValue(owner);
+        }
+
+        static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, Internal).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        // Shows a column dialog as the Tools menu does. Every 100 ms the forms the program shows are
+        // driven: the add flow's "new" is chosen and the next of `names` typed, and `step` is handed
+        // its count when the dialog is on top.
+        static void ShowDriven(Form dialog, Queue<string> names, Action<int> step)
+        {
+            int steps = 0;
+            bool busy = false;
+            Exception failure = null;
+            // Once the dialog's own Shown handler (its add flow when it has no column) is done.
+            bool shown = false;
+            dialog.Shown += (s, e) => shown = true;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().Last(f => f.Visible);
+                    // Run after this tick returns (a click may show a modal form, which the timer
+                    // must keep driving), one at a time.
+                    if (busy)
+                        return;
+                    Action act = null;
+                    if (top is TickerChartLive.Views.Dialogs.AddingObjectWays.ChooseAddingWayDialog)
+                        act = () => Click(top, "BtnAddNewObject_Click");
+                    else if (top is TickerChartLive.Views.Dailogs.NameValidator.CreateNewNameDialog)
+                        act = () =>
+                        {
+                            Field<FenvoVo.CustomControls.CustomTextBox>(top, "txtNewName").Text = names.Dequeue();
+                            Click(top, "btnOk_Click");
+                        };
+                    else if (top == dialog && shown)
+                        act = () => step(steps++);
+                    if (act == null)
+                        return;
+                    busy = true;
+                    top.BeginInvoke((Action)(() =>
+                    {
+                        busy = false;
+                        try { act(); }
+                        catch (Exception ex) { failure = ex; dialog.Close(); }
+                    }));
+                };
+                timer.Start();
+                dialog.ShowDialog();
+            }
+            if (failure != null)
+                throw new Exception("step " + steps, failure);
+        }
+
+        // The financial column dialog from the Tools menu, with no column yet, opens its add flow:
+        // "new" and a name make a new column in its list (the choice was read as the file import).
+        [Fact]
+        public void TheFinancialColumnDialogMakesANewColumn()
+        {
+            SignInWithColumns();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            ShowDriven(dialog, new Queue<string>(new[] { "Doubled last" }), step =>
+            {
+                Assert.Equal("Doubled last", Field<FenvoVo.CustomControls.CustomListBox>(dialog, "lstColumns").SelectedItem.Text);
+                Assert.StartsWith("Live_FCI_", Field<string>(dialog, "selectedId"));
+                dialog.Close();
+            });
+        }
+
         // The indicator builder's check before saving: a script is compiled against the program
         // itself (its indicators and formula engine are in TickerChartLive.exe); a script calling
         // what does not exist is refused.

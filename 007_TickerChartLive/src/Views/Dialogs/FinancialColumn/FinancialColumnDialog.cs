@@ -335,7 +335,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 ChooseAddingWayDialog dialog = new ChooseAddingWayDialog(TcTextTranslation.ArabizingFormText("Add Financial Column...", 10), TcTextTranslation.ArabizingFormText("Create a new Financial Column:", 12), TcTextTranslation.ArabizingFormText("Share Column with others", 10), TcTextTranslation.ArabizingFormText("Import existing Financial Column File", 11));
                 if (dialog.ShowDialog() != DialogResult.Cancel)
                 {
-                    if (dialog.SelectedAddingWay == AddingObjectWay.CreateNew)
+                    if (dialog.SelectedAddingWay == AddingObjectWay.New)
                     {
                         this.AddNewFinancialColumn();
                     }
