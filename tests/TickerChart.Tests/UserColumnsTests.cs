@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Common;
 using TickerChartLive.Loaders.Base;
 using TickerChartLive.Loaders.Free_Columns;
+using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.DataStreaming;
 using TickerChartLive.Services.FreeColumns;
 using TickerChartInd.FormulaCreator;
@@ -187,6 +188,27 @@ namespace TickerChart.Tests
                 Assert.StartsWith("Live_FCI_", Field<string>(dialog, "selectedId"));
                 dialog.Close();
             });
+        }
+
+        // A custom column built on a financial column is exported with it and imported back: the
+        // financial column comes along as a new column, and the imported formula names it.
+        [Fact]
+        public void ACustomColumnIsExportedAndImportedWithTheColumnItIsBuiltOn()
+        {
+            SignInWithColumns();
+            if (TcAppSharedMethods.MainForm == null)
+                TcAppSharedMethods.MainForm = new Form();
+            Assert.NotEqual(IntPtr.Zero, TcAppSharedMethods.MainForm.Handle);
+            var financial = new TickerChartLive.Services.FinancialColumn.FinancialColumnInfo { Id = TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetNewID(), Caption = "Doubled", OriginalFormula = "Last * 2", Equation = "last * 2" };
+            TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.AddFinancialColumn(financial.Id, financial, out bool _);
+            var column = new CustomColumnInfo { Id = CustomColumnService.Instance.GetCustomColumn_NewID(), Caption = "On doubled", CustomColumnOriginalFormula = financial.Id + " + 1", CustomColumnFormula = financial.Id + " + 1" };
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".json");
+            TickerChartLive.Services.ImportExport.ImportExportHandler.ExportCustomColumn(column, path);
+
+            CustomColumnInfo imported = Await<CustomColumnInfo>(back => TickerChartLive.Services.ImportExport.ImportExportHandler.ImportCustomColumn(System.IO.File.ReadAllText(path), (result, info) => back(info)));
+            string dependent = imported.Variables.Single();
+            Assert.NotEqual(financial.Id, dependent);
+            Assert.Equal("last * 2", TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetFinancialColumn(dependent).Equation);
         }
 
         // The indicator builder's check before saving: a script is compiled against the program

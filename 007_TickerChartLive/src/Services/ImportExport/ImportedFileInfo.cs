@@ -19,12 +19,12 @@ namespace TickerChartLive.Services.ImportExport
         /// The set is shared across the whole recursion and keeps nested and repeated dependencies
         /// from being handled twice; an id is added before recursing, so a cycle ends rather than
         /// looping. Properties are found by name through reflection, so renaming
-        /// DependentIncludedFiles or ConditionalFormat on an exported type silently stops its
+        /// DependentVariables or ConditionalFormat on an exported type silently stops its
         /// dependencies from importing.
         /// </summary>
         protected void HandleFileComponents(HashSet<string> handledComponontsIds, ExportedFileInfo fileInfo)
         {
-            var p = fileInfo.GetType().GetProperty("DependentIncludedFiles");
+            var p = fileInfo.GetType().GetProperty("DependentVariables");
             if (p != null)
             {
                 // The property must be of type List<ExportedFileInfo>, or this cast throws; a null
