@@ -130,10 +130,13 @@ namespace TickerChart.Tests
         // Shows a column dialog as the Tools menu does. Every 100 ms the forms the program shows are
         // driven: the add flow's "new" is chosen and the next of `names` typed, and `step` is handed
         // its count when the dialog is on top.
+        static int refusals;
+
         static void ShowDriven(Form dialog, Queue<string> names, Action<int> step)
         {
             int steps = 0;
-            bool busy = false;
+            // A step may show a modal box, which is driven while the step waits on it.
+            bool busy = false, stepping = false;
             Exception failure = null;
             // Once the dialog's own Shown handler (its add flow when it has no column) is done.
             bool shown = false;
@@ -156,8 +159,10 @@ namespace TickerChart.Tests
                             Field<FenvoVo.CustomControls.CustomTextBox>(top, "txtNewName").Text = names.Dequeue();
                             Click(top, "btnOk_Click");
                         };
-                    else if (top == dialog && shown)
-                        act = () => step(steps++);
+                    else if (top is FenvoVo.Forms.MessageBox.MessageBoxDialog)
+                        act = () => { refusals++; top.Close(); };
+                    else if (top == dialog && shown && !stepping)
+                        act = () => { stepping = true; try { step(steps++); } finally { stepping = false; } };
                     if (act == null)
                         return;
                     busy = true;
@@ -209,6 +214,65 @@ namespace TickerChart.Tests
             string dependent = imported.Variables.Single();
             Assert.NotEqual(financial.Id, dependent);
             Assert.Equal("last * 2", TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetFinancialColumn(dependent).Equation);
+        }
+
+        // A financial column typed in the financial column dialog passes the check its save makes
+        // and is kept; one with a mistake is refused. Its editor takes financial indicators (none in
+        // the first commit's catalogue), numbers and functions: quote fields such as Last are refused.
+        [Fact]
+        public void TheFinancialColumnDialogSavesAColumnAndRefusesAMistake()
+        {
+            SignInWithColumns();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            string name = "Quarter " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            bool saved = false, refused = false;
+            ShowDriven(dialog, new Queue<string>(new[] { name }), step =>
+            {
+                var control = Field<TickerChartLive.Views.Controls.FinancialColumn.NewFinancialColumnControl>(dialog, "ctrlNewColumn");
+                var editor = Field<TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsFinancialColumnControl>(control, "pnlMain");
+                var column = new TickerChartLive.Services.FinancialColumn.FinancialColumnInfo { Id = Field<string>(dialog, "selectedId") };
+                bool isNew = false, isUpdated = false;
+                editor.FormulaText = "1000 / (4";
+                refused = !TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.SaveFinancialColumn(column, control, ref isNew, ref isUpdated);
+                editor.FormulaText = "1000 / 4";
+                saved = TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.SaveFinancialColumn(column, control, ref isNew, ref isUpdated) && isNew;
+                dialog.Close();
+            });
+            Assert.True(refused);
+            Assert.True(saved);
+            var column = TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetFinancialColumn(Field<string>(dialog, "selectedId"));
+            Assert.Equal(name, column.Caption);
+            Assert.Equal(250, Convert.ToDouble(new NCalc.Expression(column.Equation).Evaluate()));
+        }
+
+        // A conditional format made in its dialog (as the market watch's "add new conditional format"
+        // opens it) is saved with its condition's value; a value that is not a number is refused
+        // with the dialog's box.
+        [Fact]
+        public void TheConditionalFormattingDialogSavesAFormatAndRefusesAMistake()
+        {
+            SignInWithColumns();
+            var dialog = new TickerChartLive.Views.Dialogs.ConditionalFormatting.ConditionalFormattingDialog { AddNewConditionalFormat = true };
+            string name = "Above ten " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            bool saved = false, refused = false;
+            refusals = 0;
+            ShowDriven(dialog, new Queue<string>(new[] { name }), step =>
+            {
+                var condition = (TickerChartLive.Views.Controls.ConditionalFormatting.SingleConditionConditionalFormattingControl)Field<FenvoVo.CustomControls.ChartDrawingProperty.CustomPanel>(Field<Control>(dialog, "ctrlConditionalFormatting"), "pnlConditions").Controls[0];
+                var value = Field<FenvoVo.CustomControls.CustomTextBox>(condition, "customTextBoxValue1");
+                value.Text = "ten";
+                refused = !(bool)dialog.GetType().GetMethod("Save", Internal).Invoke(dialog, null);
+                value.Text = "10";
+                saved = (bool)dialog.GetType().GetMethod("Save", Internal).Invoke(dialog, null);
+                dialog.Close();
+            });
+            Assert.True(saved);
+            Assert.True(refused);
+            // The refusal's box and the "done" box of the new format.
+            Assert.Equal(2, refusals);
+            var format = TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.GetConditionalFormatFromID(dialog.ID);
+            Assert.Equal(name, format.Name);
+            Assert.Equal("10", format.ConditionalFormats.Single().ConditionValue1);
         }
 
         // The indicator builder's check before saving: a script is compiled against the program
