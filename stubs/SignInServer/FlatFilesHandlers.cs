@@ -88,8 +88,8 @@ namespace SignInServer
         /// day the program has, yyyyMMdd>&UserName&AppVer&LangId: the days after it. The program reads
         /// the parts at fixed steps after the tags that end them (LiveDataUpdater.ProcessLiveData), so
         /// each tag is padded to its step: the error ("Success"), the script ("<market id>|<action>",
-        /// the new last action), the daily bars ("yyyy/MM/dd|company id|volume|value|open|close|high|
-        /// low|1|sequence" a line), no minute bars, and "<market id>|<the market's last day>".
+        /// the new last action), the daily bars ("yyyy/MM/dd|company id|volume|value|open|high|low|
+        /// close|1|sequence" a line, the prices in the order InsertDataForLive stores them), no minute bars, and "<market id>|<the market's last day>".
         /// </summary>
         [Path("/HistoricalPricesLoader")]
         public static string Update(Request request)
@@ -103,7 +103,7 @@ namespace SignInServer
                 foreach (var bar in company.Value.Where(b => b.Date > from))
                 {
                     rows.Append(string.Join("|", bar.Date.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture), company.Key, Text(bar.Volume), Text(Math.Round(bar.Volume * bar.Close, 2)),
-                        Text(bar.Open), Text(bar.Close), Text(bar.High), Text(bar.Low), "1", (++sequence).ToString(CultureInfo.InvariantCulture))).Append("\r\n");
+                        Text(bar.Open), Text(bar.High), Text(bar.Low), Text(bar.Close), "1", (++sequence).ToString(CultureInfo.InvariantCulture))).Append("\r\n");
                     last = bar.Date > last ? bar.Date : last;
                 }
             string day = market[0] + "|" + last.ToString("yyyyMMdd");

@@ -86,7 +86,7 @@ namespace TickerChart.Tests
         static int Requests(string query)
         {
             lock (StandIn.Log)
-                return StandIn.Log.Count(line => line.Contains("/HistoricalPrices/SMP?") && line.Contains(query));
+                return StandIn.Log.Count(line => (query.StartsWith("/") || line.Contains("/HistoricalPrices/SMP?")) && line.Contains(query));
         }
 
         // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the
@@ -183,6 +183,37 @@ namespace TickerChart.Tests
             Assert.Equal(1, Requests("interval=5m"));
 
             Assert.Empty(HistoricalDataService.Instance.GetHistoricalData(null, "9999.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false).Closes ?? new double[0]);
+        }
+
+        [Fact]
+        public void HelpsFlatFilesItemDownloadsTheMarketAndTheUpdateStoresItsBarsInTheDataFolder()
+        {
+            SignIn();
+            // The main window's status bar, which the update tells its state.
+            if (TcAppSharedMethods.MainForm_StatusBar == null)
+                TcAppSharedMethods.MainForm_StatusBar = new TickerChartLive.Views.Controls.StatusBar.MDIStatusBarControl();
+            // No flat files yet (as on a first start).
+            if (Directory.Exists(FilesPaths.FlatDatabasePath))
+                Directory.Delete(FilesPaths.FlatDatabasePath, true);
+            // The live login's answer gives each market its package (the login's HandleFlatFilesMaintenance).
+            Call(new TickerChartLive.Services.Login.LiveSubscribedLogin(null, null, null), "HandleFlatFilesMaintenance", TickerChartLive.Services.Login.LoginService.Instance.GetLiveLoginInfo());
+            // As after the login: the update makes the flat files' reader (no market in it yet).
+            Call(HistoricalDataService.Instance, "UpdateHistoricalDataFromServer", false);
+            // Help's item lists the markets; the sample market's link (its text a hidden string) is clicked.
+            WhenShown<TickerChartLive.Views.Dialogs.FlatFiles.FlatFilesMaintenanceDialog>(dialog =>
+                Call(All(dialog).OfType<TickerChartLive.Views.Controls.FlatFiles.FlatFilesMaintenanceMarketControl>().Single(row => row.MarketInfo.Abrv == "SMP"), "LblActionOnLinkClicked", null, null),
+                HistoricalDataService.Instance.FlatFilesMaintenanceProcessRequested);
+            Assert.Equal(1, Requests("/FlatFiles/SMP"));
+            // The package holds all but the last 20 days; the update that follows fetches them.
+            string file = Path.Combine(FilesPaths.FlatDatabasePath, TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils.MD5("eod"), TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils.MD5("SMP"), "2.dat");
+            double[][] days = FileBars("1010");
+            Pump(() => File.Exists(file) && new FileInfo(file).Length == days.Length * 40);
+            Assert.True(Requests("/HistoricalPricesLoader/SMP?") > 0);
+            byte[] bars = File.ReadAllBytes(file);
+            Assert.Equal(days.Last()[0], BitConverter.ToDouble(bars, bars.Length - 40));
+            Assert.Equal((float)days.Last()[4], BitConverter.ToSingle(bars, bars.Length - 20));
+            // The market's line is in the database too, where the next start reads it.
+            Assert.True(new TickerChartLive.Services.Database.FlatFiles.FlatFilesManager().IsMarketExistInFlatFiles("SMP"));
         }
 
         [Fact]

@@ -494,10 +494,10 @@ namespace TickerChartLive.Services.Database.FlatFiles
             {
                 Directory.CreateDirectory(info.DirectoryName);
             }
-            // The copy is written before the main file, using a lower-cased path.
+            // The copy is written before the main file, beside it.
             if (copy)
             {
-                FileUtils.WriteAllBytesAndBlockTillFinished(filePath.ToLower() + ".copy", bytes);
+                FileUtils.WriteAllBytesAndBlockTillFinished(filePath + ".copy", bytes);
             }
             FileUtils.WriteAllBytesAndBlockTillFinished(filePath, bytes);
         }
