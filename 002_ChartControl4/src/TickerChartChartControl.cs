@@ -1446,6 +1446,7 @@ namespace ChartControl4
             if (lastVisibleBarIndex >= totalDataLength)
                 lastVisibleBarIndex = totalDataLength - 1;
 
+            Analyzer.SetChart(this);
             Analyzer.Run(this, ChartWinControl1.Chart.DataProvider, 0, lastVisibleBarIndex, finishCallback);
         }
 

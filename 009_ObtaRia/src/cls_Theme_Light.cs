@@ -1665,10 +1665,11 @@ namespace ObtaRia
         private Image lorriLixBuyAndSellHideAdvancedOptionsMouseHover = null;
         private Image cyviVelImageArabic = null;
         /// <summary>
-        /// Same shape as the other two-entry Color array: Length 2 at start, both entries
-        /// Color.Empty. It is a separate array, so writing into one never changes the other.
+        /// One entry a pattern colour the patterns read (indexes 0 to 19), each Color.Empty (the
+        /// colours are not in the first commit). It is a separate array, so writing into one never
+        /// changes the other.
         /// </summary>
-        private Color[] patternBackColors = new Color[2];
+        private Color[] patternBackColors = new Color[20];
         private Color seldaBexBuyAndSellSellButtonsContinueAndEditForeColor = default(Color);
         private Color seldaBexBuyAndSellSellButtonCancelBackColor = default(Color);
         private Color seldaBexBuyAndSellSellButtonCancelHoverBackColor = default(Color);

@@ -515,6 +515,32 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void PatternRecognitionFindsTheEngulfingBarsAndListsThem()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            double[][] d = FileBars("1010");
+            // The chart center's patterns item: the search form over the chart, which runs the recognition when shown.
+            var form = new ChartControl4.RecognitionEngine.SearchChartForm();
+            form.SetChart(screen.TickerChartControl);
+            form.Show();
+            // It lists the patterns found (its results).
+            var results = (ChartControl4.RecognitionEngine.PatternCollection)typeof(ChartControl4.RecognitionEngine.SearchChartForm).GetField("_results", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Func<ChartControl4.RecognitionEngine.Pattern> listed = () => Enumerable.Range(0, results.Count).Select(i => results[i]).OfType<ChartControl4.RecognitionEngine.Patterns.EngulfingPattern>().SingleOrDefault();
+            Pump(() => listed() != null);
+            var engulfing = listed();
+            // A white bar whose body covers the black bar before it, or the other way round.
+            Func<int, int> colour = i => Math.Sign(d[i][4] - d[i][1]);
+            int[] bars = Enumerable.Range(1, d.Length - 1).Where(i => colour(i) == -colour(i - 1) && colour(i) != 0
+                && Math.Max(d[i][1], d[i][4]) > Math.Max(d[i - 1][1], d[i - 1][4]) && Math.Min(d[i][1], d[i][4]) < Math.Min(d[i - 1][1], d[i - 1][4])).ToArray();
+            Assert.NotEmpty(bars);
+            var matches = engulfing.LastExecutionResult.Matches;
+            Assert.Equal(bars, matches.Select(m => m.EndCandle));
+            Assert.Equal(bars.Select(i => i - 1), matches.Select(m => m.StartCandle));
+            Assert.Equal(bars.Select(i => colour(i) > 0 ? ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bullish : ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bearish), matches.Select(m => m.MatchType));
+            form.Close();
+        }
+
+        [Fact]
         public void ReplayStartsAtTheBarClickedAndStepsOneBarAtATime()
         {
             ChartLiveScreen screen = Open("1010.SMP");

@@ -424,7 +424,7 @@ namespace ChartControl4.RecognitionEngine
         /// </summary>
         public static Pattern CreatePattern(string classname){
             try{
-                return (Pattern)Activator.CreateInstance(typeof(Pattern).Assembly.GetType("ChartControl4.RecognitionEngine." + classname));
+                return (Pattern)Activator.CreateInstance(typeof(Pattern).Assembly.GetType("ChartControl4.RecognitionEngine.Patterns." + classname));
             }catch{
                 return null;
             }
