@@ -245,6 +245,36 @@ namespace TickerChart.Tests
             Assert.Equal(250, Convert.ToDouble(new NCalc.Expression(column.Equation).Evaluate()));
         }
 
+        // A conditional format made in its dialog (as the market watch's "add new conditional format"
+        // opens it) is saved with its condition's value; a value that is not a number is refused
+        // with the dialog's box.
+        [Fact]
+        public void TheConditionalFormattingDialogSavesAFormatAndRefusesAMistake()
+        {
+            SignInWithColumns();
+            var dialog = new TickerChartLive.Views.Dialogs.ConditionalFormatting.ConditionalFormattingDialog { AddNewConditionalFormat = true };
+            string name = "Above ten " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            bool saved = false, refused = false;
+            refusals = 0;
+            ShowDriven(dialog, new Queue<string>(new[] { name }), step =>
+            {
+                var condition = (TickerChartLive.Views.Controls.ConditionalFormatting.SingleConditionConditionalFormattingControl)Field<FenvoVo.CustomControls.ChartDrawingProperty.CustomPanel>(Field<Control>(dialog, "ctrlConditionalFormatting"), "pnlConditions").Controls[0];
+                var value = Field<FenvoVo.CustomControls.CustomTextBox>(condition, "customTextBoxValue1");
+                value.Text = "ten";
+                refused = !(bool)dialog.GetType().GetMethod("Save", Internal).Invoke(dialog, null);
+                value.Text = "10";
+                saved = (bool)dialog.GetType().GetMethod("Save", Internal).Invoke(dialog, null);
+                dialog.Close();
+            });
+            Assert.True(saved);
+            Assert.True(refused);
+            // The refusal's box and the "done" box of the new format.
+            Assert.Equal(2, refusals);
+            var format = TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.GetConditionalFormatFromID(dialog.ID);
+            Assert.Equal(name, format.Name);
+            Assert.Equal("10", format.ConditionalFormats.Single().ConditionValue1);
+        }
+
         // The indicator builder's check before saving: a script is compiled against the program
         // itself (its indicators and formula engine are in TickerChartLive.exe); a script calling
         // what does not exist is refused.

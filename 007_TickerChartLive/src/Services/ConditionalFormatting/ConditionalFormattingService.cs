@@ -106,9 +106,9 @@ namespace TickerChartLive.Services.ConditionalFormatting
 
             FormatInfo positiveFormattingInfo = new FormatInfo();
             positiveFormattingInfo.ConditionType = ConditionTypeEnum.Equal;
-            // An empty condition value is read as 0 by PrepareValue, so this rule matches a cell
-            // whose value is 0.
-            positiveFormattingInfo.ConditionValue1 = "";
+            // "N/A", the stored mark of an empty value, is read as 0 by PrepareValue (and shown as
+            // "0" by the editor), so this rule matches a cell whose value is 0.
+            positiveFormattingInfo.ConditionValue1 = "N/A";
             positiveFormattingInfo.ConditionValue2 = "";
             positiveFormattingInfo.ApplyWay = FormattingTypeEnum.Image;
             positiveFormattingInfo.BackColorValue = ObtaRia.Main.CurrentTheme.Positive_BackColor;
@@ -119,7 +119,7 @@ namespace TickerChartLive.Services.ConditionalFormatting
 
             FormatInfo negativeFormattingInfo = new FormatInfo();
             negativeFormattingInfo.ConditionType = ConditionTypeEnum.Equal;
-            negativeFormattingInfo.ConditionValue1 = "";
+            negativeFormattingInfo.ConditionValue1 = "N/A";
             negativeFormattingInfo.ConditionValue2 = "";
             negativeFormattingInfo.ApplyWay = FormattingTypeEnum.Image;
             negativeFormattingInfo.BackColorValue = ObtaRia.Main.CurrentTheme.Negative_BackColor;
