@@ -11,6 +11,10 @@ namespace Common
         /// </summary>
         public string ToStringFormattedAccordingToMarket(string symbol, double value, string format)
         {
+            // A format named after the value ("PB_CashFormat", "LastTradPrice", a currency) is no
+            // number format (it would print its own letters): the market's default is used.
+            if (!System.Text.RegularExpressions.Regex.IsMatch(format ?? "", @"^([A-Za-z]\d{0,2}|[^A-Za-z]*)$"))
+                format = "";
             return ConversionUtils.ToString(value, format);
         }
 

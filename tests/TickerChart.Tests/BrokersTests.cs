@@ -192,6 +192,17 @@ namespace TickerChart.Tests
                 Assert.Equal("5101", talsaTro.GetAllPortfolios().Single().PortfolioNumber);
                 Assert.Equal(new[] { "1150.TAD:400", "4001.TAD:20" }, talsaTro.GetPositions("5101").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
                 Assert.Equal(80000, talsaTro.GetPurchasePower("5101").BuyingPower);
+                // The balance screen shows the amounts: their format is a name ("PB_CashFormat").
+                // The quote subscriptions, as the program's start makes them (MDI).
+                TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
+                TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();
+                TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
+                TickerChartLive.Services.Quotes.QuotesTopicService.Instance.Start();
+                var balance = TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroAccountBalanceScreen.InternalInstance();
+                balance.HandlePortfoliosRefreshed();
+                var amounts = (FenvoVo.CustomControls.CustomGridControl.CustomGrid)balance.GetType().GetField("gridAccountDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(balance);
+                Assert.Equal(new object[] { "80000", "80000" }, new[] { amounts.Rows[1].Cells["Value"].Value, amounts.Rows[4].Cells["Value"].Value });
+                balance.Dispose();
 
                 BehindTheRealTimeCheck("TAD", () =>
                 {
