@@ -87,7 +87,7 @@ namespace TickerChart.Tests
         static int Requests(string query)
         {
             lock (StandIn.Log)
-                return StandIn.Log.Count(line => line.Contains("/HistoricalPrices/SMP?") && line.Contains(query));
+                return StandIn.Log.Count(line => (query.StartsWith("/") || line.Contains("/HistoricalPrices/SMP?")) && line.Contains(query));
         }
 
         // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the
@@ -184,6 +184,37 @@ namespace TickerChart.Tests
             Assert.Equal(1, Requests("interval=5m"));
 
             Assert.Empty(HistoricalDataService.Instance.GetHistoricalData(null, "9999.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All), false).Closes ?? new double[0]);
+        }
+
+        [Fact]
+        public void HelpsFlatFilesItemDownloadsTheMarketAndTheUpdateStoresItsBarsInTheDataFolder()
+        {
+            SignIn();
+            // The main window's status bar, which the update tells its state.
+            if (TcAppSharedMethods.MainForm_StatusBar == null)
+                TcAppSharedMethods.MainForm_StatusBar = new TickerChartLive.Views.Controls.StatusBar.MDIStatusBarControl();
+            // No flat files yet (as on a first start).
+            if (Directory.Exists(FilesPaths.FlatDatabasePath))
+                Directory.Delete(FilesPaths.FlatDatabasePath, true);
+            // The live login's answer gives each market its package (the login's HandleFlatFilesMaintenance).
+            Call(new TickerChartLive.Services.Login.LiveSubscribedLogin(null, null, null), "HandleFlatFilesMaintenance", TickerChartLive.Services.Login.LoginService.Instance.GetLiveLoginInfo());
+            // As after the login: the update makes the flat files' reader (no market in it yet).
+            Call(HistoricalDataService.Instance, "UpdateHistoricalDataFromServer", false);
+            // Help's item lists the markets; the sample market's link (its text a hidden string) is clicked.
+            WhenShown<TickerChartLive.Views.Dialogs.FlatFiles.FlatFilesMaintenanceDialog>(dialog =>
+                Call(All(dialog).OfType<TickerChartLive.Views.Controls.FlatFiles.FlatFilesMaintenanceMarketControl>().Single(row => row.MarketInfo.Abrv == "SMP"), "LblActionOnLinkClicked", null, null),
+                HistoricalDataService.Instance.FlatFilesMaintenanceProcessRequested);
+            Assert.Equal(1, Requests("/FlatFiles/SMP"));
+            // The package holds all but the last 20 days; the update that follows fetches them.
+            string file = Path.Combine(FilesPaths.FlatDatabasePath, TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils.MD5("eod"), TickerChartLive.Services.Database.FlatFiles.FlatFilesUtils.MD5("SMP"), "2.dat");
+            double[][] days = FileBars("1010");
+            Pump(() => File.Exists(file) && new FileInfo(file).Length == days.Length * 40);
+            Assert.True(Requests("/HistoricalPricesLoader/SMP?") > 0);
+            byte[] bars = File.ReadAllBytes(file);
+            Assert.Equal(days.Last()[0], BitConverter.ToDouble(bars, bars.Length - 40));
+            Assert.Equal((float)days.Last()[4], BitConverter.ToSingle(bars, bars.Length - 20));
+            // The market's line is in the database too, where the next start reads it.
+            Assert.True(new TickerChartLive.Services.Database.FlatFiles.FlatFilesManager().IsMarketExistInFlatFiles("SMP"));
         }
 
         [Fact]
@@ -482,6 +513,32 @@ namespace TickerChart.Tests
             Pump(() => win.Chart.DateToIndex(win.Chart.EndTime) < end);
             Assert.Equal(bars, shown());
             Assert.False(SamePicture(zoomed, Picture(screen)));
+        }
+
+        [Fact]
+        public void PatternRecognitionFindsTheEngulfingBarsAndListsThem()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            double[][] d = FileBars("1010");
+            // The chart center's patterns item: the search form over the chart, which runs the recognition when shown.
+            var form = new ChartControl4.RecognitionEngine.SearchChartForm();
+            form.SetChart(screen.TickerChartControl);
+            form.Show();
+            // It lists the patterns found (its results).
+            var results = (ChartControl4.RecognitionEngine.PatternCollection)typeof(ChartControl4.RecognitionEngine.SearchChartForm).GetField("_results", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Func<ChartControl4.RecognitionEngine.Pattern> listed = () => Enumerable.Range(0, results.Count).Select(i => results[i]).OfType<ChartControl4.RecognitionEngine.Patterns.EngulfingPattern>().SingleOrDefault();
+            Pump(() => listed() != null);
+            var engulfing = listed();
+            // A white bar whose body covers the black bar before it, or the other way round.
+            Func<int, int> colour = i => Math.Sign(d[i][4] - d[i][1]);
+            int[] bars = Enumerable.Range(1, d.Length - 1).Where(i => colour(i) == -colour(i - 1) && colour(i) != 0
+                && Math.Max(d[i][1], d[i][4]) > Math.Max(d[i - 1][1], d[i - 1][4]) && Math.Min(d[i][1], d[i][4]) < Math.Min(d[i - 1][1], d[i - 1][4])).ToArray();
+            Assert.NotEmpty(bars);
+            var matches = engulfing.LastExecutionResult.Matches;
+            Assert.Equal(bars, matches.Select(m => m.EndCandle));
+            Assert.Equal(bars.Select(i => i - 1), matches.Select(m => m.StartCandle));
+            Assert.Equal(bars.Select(i => colour(i) > 0 ? ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bullish : ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bearish), matches.Select(m => m.MatchType));
+            form.Close();
         }
 
         [Fact]
