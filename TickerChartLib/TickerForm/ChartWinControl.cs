@@ -127,8 +127,8 @@ namespace TickerChartLib.TickerForm
         }
 
         /// <summary>
-        /// The bar under the cursor as "key=value" items joined by ';' (DATE, O, H, L, C and
-        /// VOLUME); empty when the cursor is over no bar.
+        /// The bar under the cursor as "key=value" items joined by ';' (Time as an OLE date, O, H,
+        /// L, C and VOLUME), as the chart values window reads them; empty when the cursor is over no bar.
         /// </summary>
         public string StatisticData
         {
@@ -138,7 +138,7 @@ namespace TickerChartLib.TickerForm
                 int bar = Chart.CursorPos;
                 if (provider == null || bar < 0 || bar >= provider.Count)
                     return "";
-                return "DATE=" + Chart.IndexToDate(bar).ToString(Chart.XCursorFormat)
+                return "Time=" + Chart.IndexToDate(bar).ToOADate()
                     + ";O=" + provider[CommonDataProvider.Open][bar]
                     + ";H=" + provider[CommonDataProvider.High][bar]
                     + ";L=" + provider[CommonDataProvider.Low][bar]

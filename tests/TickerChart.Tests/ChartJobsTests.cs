@@ -567,5 +567,41 @@ namespace TickerChart.Tests
             Assert.False(win.InReplayingMode);
             Pump(() => Closes(screen).Length == days.Length);
         }
+    
+
+        [Fact]
+        public void TheCrossHairsValuesWindowShowsTheBarUnderTheMouse()
+        {
+            ChartLiveScreen screen = Open("2010.SMP");
+            var win = screen.TickerChartControl.ChartWinControl1;
+            double[][] days = FileBars("2010");
+            Picture(screen).Dispose();
+            Click(screen, "MBI_CrossHair_Click");
+            Assert.True(win.ShowCrossCursor);
+            Click(screen, "MBI_ChartValues_Click");
+            var values = (ChartControl4.ChartValuesForm)typeof(ChartLiveScreen).GetField("_ChartValuesScreen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            Mouse(win, "OnMouseMove", new PointF(win.Chart.IndexToX(100), win.Chart.MainArea.AxisY.CalcY(days[100][4])));
+            // Its rows: the bar's time, then its open (the other rows' titles are hidden strings, all
+            // blank here, and the window keeps one row per title).
+            var shown = (System.Collections.Generic.List<string>)typeof(ChartControl4.ChartValuesForm).GetField("kw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(values);
+            Assert.Equal(DateTime.FromOADate(days[100][0]).ToString("dd MMM yy"), shown[0]);
+            Assert.Equal(days[100][1], double.Parse(shown[1]));
+        }
+
+        [Fact]
+        public void TheChartCentersPagesEachShowTheirSymbol()
+        {
+            SignIn();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
+            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP"));
+            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP"));
+            Pump(() => new[] { first, second }.All(chart => chart.TickerChartControl.ChartWinControl1.DataProvider?.Count > 0));
+            Assert.Same(second, center.ActiveChartScreen);
+            first.Activate();
+            Assert.Same(first, center.ActiveChartScreen);
+            Assert.Equal(FileBars("1010").Select(d => d[4]), Closes(first));
+            Assert.Equal(FileBars("2020").Select(d => d[4]), Closes(second));
+        }
     }
 }
