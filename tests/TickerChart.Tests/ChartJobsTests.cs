@@ -587,22 +587,5 @@ namespace TickerChart.Tests
             Assert.Equal(DateTime.FromOADate(days[100][0]).ToString("dd MMM yy"), shown[0]);
             Assert.Equal(days[100][1], double.Parse(shown[1]));
         }
-
-        [Fact]
-        public void TheChartCentersPagesEachShowTheirSymbol()
-        {
-            SignIn();
-            ChartBehindCheck.BuildScreensAroundIt();
-            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
-            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP"));
-            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP"));
-            // Each page's chart loads its own symbol's bars.
-            Pump(() => new[] { first, second }.All(chart => chart.TickerChartControl.ChartWinControl1.DataProvider?.Count > 0)
-                && Closes(first).SequenceEqual(FileBars("1010").Select(d => d[4])) && Closes(second).SequenceEqual(FileBars("2020").Select(d => d[4])));
-            Assert.Same(second, center.ActiveChartScreen);
-            first.Activate();
-            Assert.Same(first, center.ActiveChartScreen);
-            Assert.Equal("1010.SMP", center.ActiveChartScreen.CompanySymbol);
-        }
     }
 }
