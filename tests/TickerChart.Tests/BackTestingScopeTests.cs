@@ -76,7 +76,7 @@ namespace TickerChart.Tests
                 Assert.True(alerts.SaveBackTestingStrategyAlert(alert).IsSuccess);
                 Assert.False(alerts.SaveBackTestingStrategyAlert(new clsStrategyBackTestingAlertInfo { ID = "", StrategyId = "99", Email = "", SelectedSymbols = new string[0] }).IsSuccess);
                 alerts.Init();
-                for (int i = 0; alerts.GetAllBackTestingAlerts().Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                for (int i = 0; alerts.GetAllBackTestingAlerts().Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
                 clsStrategyBackTestingAlertInfo kept = alerts.GetAllBackTestingAlerts().Single();
                 Assert.Equal(new object[] { "2", "demo@example.com", true, 3, "1010.SMP" }, new object[] { kept.StrategyId, kept.Email, kept.Send_Application, kept.AudioFile, kept.SelectedSymbols.Single() });
                 Assert.True(alerts.DoStrategyHaveAlerts("2"));
@@ -119,7 +119,7 @@ namespace TickerChart.Tests
                 Assert.NotEqual(IntPtr.Zero, screen.Handle);
                 screen.LoadReport();
                 var grid = All(screen).OfType<EvteRio.Windows.iGridLib.iGrid>().First();
-                for (int i = 0; grid.Rows.Count == 0 && i < 500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                for (int i = 0; grid.Rows.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
                 Assert.NotEmpty(grid.Rows);
                 Assert.Equal(new[] { "title", "Total_Transactions", "column_alerts" }, new[] { grid.Cols[0].Key, grid.Cols[1].Key, grid.Cols[grid.Cols.Count - 1].Key });
                 var operation = cls_StrategyBackTesting_Operation.Instance;

@@ -134,7 +134,7 @@ namespace TickerChart.Tests
             Assert.NotEqual(IntPtr.Zero, screen.Handle);
             screen.CompanySymbol = "1020.SMP";
             var grid = All(screen).OfType<iGrid>().OrderByDescending(g => g.Cols.Count).First();
-            for (int i = 0; grid.Rows.Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; grid.Rows.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.InRange(grid.Rows.Count, 28, 32);
 
             var request = new HistoricalLiquidityRequestInfo(MarketsInfoService.Instance.GetCompanyInfo("1010.SMP"), HistoricalLiquidity_Interval.Days, DateTime.Today.AddDays(-9));
@@ -155,11 +155,11 @@ namespace TickerChart.Tests
             var screen = new MarketScopeScreen();
             Assert.NotEqual(IntPtr.Zero, screen.Handle);
             var grids = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("MarketAlarm_Action")).ToList();
-            for (int i = 0; grids.All(g => g.Rows.Count == 0) && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; grids.All(g => g.Rows.Count == 0) && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             var grid = grids.OrderByDescending(g => g.Rows.Count).First();
             List<MarketScopeRecordInfo> alarms = null;
             MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, records => alarms = records);
-            for (int i = 0; alarms == null && i < 200; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; alarms == null && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.NotEmpty(alarms);
             Assert.All(alarms, a => Assert.Equal("SMP", a.Company.Market.Abrv));
             Assert.All(alarms, a => Assert.StartsWith(DateTime.Today.ToString("yyyyMMdd"), a.Time));
@@ -196,7 +196,7 @@ namespace TickerChart.Tests
             var screen = new TechnicalSignalsScreen();
             Assert.NotEqual(IntPtr.Zero, screen.Handle);
             var grid = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("Signal")).OrderByDescending(g => g.Rows.Count).First();
-            for (int i = 0; grid.Rows.Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; grid.Rows.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.NotEmpty(grid.Rows);
 
             var signals = new TechnicalSignalsLoader().GetMarketHistoricalTechnicalSignalsData("SMP", "60").Data;

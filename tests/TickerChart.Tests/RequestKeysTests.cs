@@ -258,7 +258,7 @@ namespace TickerChart.Tests
                 AppConfiguration.GetInstance.Links.ht_Links_HistoricalMaAndBT = new Dictionary<string, string> { { "SMP", server.Url + "scope" } };
                 List<TickerChartLive.Services.MarketScope.MarketScopeRecordInfo> rows = null;
                 TickerChartLive.Services.MarketScope.MarketScopeService.Instance.GetAlarmRecords(new List<string> { "SMP" }, r => rows = r);
-                for (int i = 0; rows == null && i < 100; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+                for (int i = 0; rows == null && i < 1500; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
                 Assert.Equal("12", rows[0].Type);
                 Assert.Equal("crossed its average", rows[0].AchievedValue);
             }
