@@ -40,7 +40,7 @@ namespace TickerChart.Tests
     public class MarketHistoryTests
     {
         // Signs in as demo, then loads the markets, their companies and streamers as the login does.
-        static void SignIn()
+        internal static void SignIn()
         {
             ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
             StandIn.SignIn();
@@ -66,7 +66,7 @@ namespace TickerChart.Tests
             Assert.True(WatchlistsService.Instance.GetFollowedPredefinedWatchlistsOnThisThread().IsSuccess);
         }
 
-        static IEnumerable<Control> All(Control control)
+        internal static IEnumerable<Control> All(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }

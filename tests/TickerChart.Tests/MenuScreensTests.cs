@@ -27,36 +27,15 @@ namespace TickerChart.Tests
     // order details and grid colours the first commit leaves empty).
     public class MenuScreensTests
     {
+        // As the market screens' tests sign in (the login's chain), with a main form for the dialogs.
         static void SignIn()
         {
-            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
-            StandIn.SignIn();
-            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
-            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
-            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
-            if (TcAppSharedMethods.StreamHubUpdate == null)
-            {
-                TcAppSharedMethods.StreamHubUpdate = new StreamHubUpdate();
-                TcAppSharedMethods.StreamHubUpdate.StartService();
-                // As the program's start does (MDI) for the screens' quote subscriptions.
-                CustomColumnService.Instance.Init();
-                TechnicalStrategyService.Instance.Init();
-                TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
-                QuotesTopicService.Instance.Start();
-            }
-            GlobalFlags.SetAppType(AppType.Live);
-            GlobalFlags.LoginType = AppLoginType.Subscribed;
-            CurrentSubscriptionsService.Instance.Init();
-            Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
-            Assert.True(WatchlistsService.Instance.GetFollowedPredefinedWatchlistsOnThisThread().IsSuccess);
+            MarketHistoryTests.SignIn();
             if (TcAppSharedMethods.MainForm == null)
                 TcAppSharedMethods.MainForm = new Form();
         }
 
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-        }
+        static IEnumerable<Control> All(Control control) => MarketHistoryTests.All(control);
 
         [Fact]
         public void MarketTradesBuildsItsGridWithTheSplitColumn()
