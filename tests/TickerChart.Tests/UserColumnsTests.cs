@@ -19,17 +19,7 @@ namespace TickerChart.Tests
     // The user's columns and the indicator builder, through the program's services and dialogs.
     public class UserColumnsTests
     {
-        // Runs a service call whose answer comes back on the main form's thread, and waits for it.
-        static T Await<T>(Action<Action<T>> call)
-        {
-            T result = default(T);
-            bool done = false;
-            call(r => { result = r; done = true; });
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done && DateTime.Now < end;)
-                Application.DoEvents();
-            Assert.True(done, "the service called back");
-            return result;
-        }
+        static T Await<T>(Action<Action<T>> call) => WatchlistsFiltersCompanyTests.Await(call);
 
         // A free column is uploaded, renamed and deleted as the free column dialog does it, on the
         // stand-in, which keeps it for the user; one without a caption is refused.

@@ -40,7 +40,7 @@ namespace TickerChart.Tests
         const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 
         // Runs a service call whose answer comes back on the main form's thread, and waits for it.
-        static T Await<T>(Action<Action<T>> call)
+        internal static T Await<T>(Action<Action<T>> call)
         {
             T result = default(T);
             bool done = false;
