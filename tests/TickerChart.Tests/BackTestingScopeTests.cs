@@ -18,22 +18,8 @@ namespace TickerChart.Tests
     // services and screens against the sign-in stand-in (BackTestingHandlers.cs, MarketHandlers.cs).
     public class BackTestingScopeTests
     {
-        static void SignIn()
-        {
-            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
-            StandIn.SignIn();
-            AppConfiguration.GetInstance.Links.MarketsDataUrl = StandIn.Folder + "MarketsData";
-            Assert.True(MarketsInfoService.Instance.GetMarketsDataOnThisThread(false).IsSuccess);
-            Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
-            GlobalFlags.SetAppType(AppType.Live);
-            GlobalFlags.LoginType = AppLoginType.Subscribed;
-            TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
-            Assert.True(WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
-            // As the program's start does (MDI), before the screens look their columns up.
-            TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
-            TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();
-            TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
-        }
+        // As the market screens' tests sign in: the login's chain, the columns' services started.
+        static void SignIn() => MarketHistoryTests.SignIn();
 
         static object Call(object target, string name)
         {
