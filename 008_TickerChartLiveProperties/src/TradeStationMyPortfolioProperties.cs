@@ -55,11 +55,11 @@ namespace TickerChartLive_Properties
             this.AutoLink = AutoLinkColor.Automatic;
             this.Title = "";
 
-            this.VisibleColumns = new string[] { "BSym", "BLast", "BNetChange", "BPrcntChange", "BBid",
-                                                 "BAsk", "Scol_quantity", "SPrice", "Trade_profitLoss",
-                                                 "Trade_profitLoss_withCost", "SMarkPrice", "BClose" };
+            this.VisibleColumns = new string[] { "Position_Symbol", "Position_Name", "Position_LongShort", "Position_Quantity", "Position_AveragePrice",
+                                                 "Position_LastPrice", "Position_BidPrice", "Position_AskPrice", "Position_MarkToMarketPrice",
+                                                 "Account_MarketValue", "Account_UnrealizedPL", "Account_UnrealizedPercent" };
 
-            // At 5, the columns up to "BAsk", the sixth key, stay fixed. Changing the list order
+            // At 5, the columns up to "Position_LastPrice", the sixth key, stay fixed. Changing the list order
             // changes which columns freeze.
             this.FreezeColumnIndex = 5;
 

@@ -39,7 +39,8 @@ namespace TickerChartLive_Properties
             IGridLayout = "";
             CustomGridLayout = "";
             PortfolioID = "";
-            VisibleColumns = new string[0];
+            VisibleColumns = new string[] { "NordevioMyPortfolioSymbol", "NordevioMyPortfolioName", "NordevioMyPortfolioQuantity", "NordevioMyPortfolioFreeQuantity", "NordevioMyPortfolioAverageCost",
+                                             "NordevioMyPortfolioCost", "NordevioMyPortfolioPrice", "NordevioMyPortfolioMarketValue", "NordevioMyPortfolioProfitLoss", "NordevioMyPortfolioTodaysProfitLossPercent" };
             ColumnsAutoFill = true;
             ColumnsSummaryProperties = new clsColumnsSummaryProperties();
             ShowColumnsSummary = true;

@@ -118,19 +118,11 @@ namespace TickerChartLive_Properties
             PortfolioId = "800";
             VisibleColumns = new string[]
             {
-                "TradingMarket_DescA",
-                "Pric_Number",
-                "NetChange_Number",
-                "NetChangePcnt_Formatted",
-                "MarketImg",
-                "PreviousClosePrice_Number",
-                "PreviousClosePriceAdjusted_Number",
-                "HighPrice_Number",
-                "CellOrderID",
-                "SecSymbol_Short"
+                "colSymbol", "colStockCompanyName", "colPortfolioName", "colQuantity", "colCost", "colOpenPositionCostBaseCurrency",
+                "colUnSettledSellQuantity", "colTradingPrice", "colMarketValue", "colGainOpen", "colGainOpenPercentage"
             };
 
-            // The grid is frozen up to index 5, counted among the ten default visible columns. If
+            // The grid is frozen up to index 5, counted among the eleven default visible columns. If
             // this list is shortened, this index may point past its end.
             FreezeColumnIndex = 5;
             // This must be created before FillDefaultSettingsForColumnsSummary and SetThemeColors,

@@ -48,6 +48,15 @@ namespace TickerChart.Tests
             Assert.True(MarketsInfoService.Instance.GetMarketsCategoriesAndCompaniesDataOnThisThread().IsSuccess);
         }
 
+        // The quote subscriptions, as the program's start makes them (MDI).
+        static void StartQuotes()
+        {
+            TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
+            TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();
+            TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
+            TickerChartLive.Services.Quotes.QuotesTopicService.Instance.Start();
+        }
+
         static int Logged()
         {
             lock (StandIn.Log)
@@ -193,16 +202,17 @@ namespace TickerChart.Tests
                 Assert.Equal(new[] { "1150.TAD:400", "4001.TAD:20" }, talsaTro.GetPositions("5101").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
                 Assert.Equal(80000, talsaTro.GetPurchasePower("5101").BuyingPower);
                 // The balance screen shows the amounts: their format is a name ("PB_CashFormat").
-                // The quote subscriptions, as the program's start makes them (MDI).
-                TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
-                TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();
-                TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.Init();
-                TickerChartLive.Services.Quotes.QuotesTopicService.Instance.Start();
+                StartQuotes();
                 var balance = TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroAccountBalanceScreen.InternalInstance();
                 balance.HandlePortfoliosRefreshed();
                 var amounts = (FenvoVo.CustomControls.CustomGridControl.CustomGrid)balance.GetType().GetField("gridAccountDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(balance);
                 Assert.Equal(new object[] { "80000", "80000" }, new[] { amounts.Rows[1].Cells["Value"].Value, amounts.Rows[4].Cells["Value"].Value });
                 balance.Dispose();
+                // My Portfolio as the program opens it: the first portfolio's positions, a row each.
+                var portfolio = TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroMyPortfolioScreen.InternalInstance();
+                portfolio.HandlePositionsRefreshed(talsaTro.RefreshPortfolios(), false);
+                Assert.Equal(new[] { "5101#1150.TAD:400", "5101#4001.TAD:20" }, portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells["colQuantity"].Value).OrderBy(s => s));
+                portfolio.Dispose();
 
                 BehindTheRealTimeCheck("TAD", () =>
                 {
@@ -254,6 +264,11 @@ namespace TickerChart.Tests
                 Assert.True(tradeStation.LoginInternallyCompleted(null, signedIn).IsSuccess);
                 Assert.Equal(40, tradeStation.Accounts.GetPositionInfoBySymbol("SIM1001", "SMPL.US").Quantity);
                 Assert.Equal(50000, tradeStation.Accounts.GetPurchasePower("SIM1001"));
+                // My Portfolio as the program opens it, told of the accounts as the service does.
+                var portfolio = TickerChartLive.Views.Screens.Trading.TradeStation.TradeStationMyPortfolioScreen.InternalInstance();
+                tradeStation.AccountsRefreshed();
+                Assert.Equal(new[] { "SMPL.US:40.00", "WIDG.US:100.00" }, portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells[TradeStationAvailableColumns.COL_KEY_QUANTITY].Value).OrderBy(s => s));
+                portfolio.Dispose();
 
                 BehindTheRealTimeCheck("US", () =>
                 {
@@ -307,6 +322,12 @@ namespace TickerChart.Tests
             {
                 Assert.True(nordevio.Portfolios.UpdatePortfoliosDataFromServer().IsSuccess);
                 Assert.Equal(150, nordevio.Portfolios.GetPositions("3301").Single(p => p.Symbol == "2222").Quantity);
+                StartQuotes();
+                // My Portfolio as the program opens it, refreshed as the service does: the first portfolio's positions.
+                var portfolio = TickerChartLive.Views.Screens.Trading.Nordevio.NordevioMyPortfolioScreen.InternalInstance();
+                portfolio.RefreshData();
+                Assert.Equal("2222.TDWL:150", portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells[AvailableColumnKeys.Quantity].Value).Single());
+                portfolio.Dispose();
                 var power = nordevio.GetPurchasePower("3301", "98", "2222");
                 Assert.Equal(60000m, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)power.Result).PowerValue);
 

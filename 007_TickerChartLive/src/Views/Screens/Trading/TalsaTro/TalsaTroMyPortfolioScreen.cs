@@ -713,14 +713,14 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 }
                 else
                 {
-                    mProperties.PortfolioId = TickerChartLive.Services.Trading.TalsaTro.TalsaTroService.Instance.InvalidatePortfolioId(mProperties.PortfolioId);
+                    portfolioId = mProperties.PortfolioId = TickerChartLive.Services.Trading.TalsaTro.TalsaTroService.Instance.InvalidatePortfolioId(mProperties.PortfolioId);
                     portfoliosToolbarItem.ItemText = TickerChartLive.Services.Trading.TalsaTro.TalsaTroService.Instance.GetPortfolioName(portfolioId);
                     this.sellAllToolbarItem.Visible = true;
                     this.sellAllToolbarItemSeparator.Visible = true;
                 }
 
-                // Tagged with the id as passed, not the id returned by the service. GetProperties
-                // reads it back from here.
+                // Tagged with the id the service gave (or "#All"). GetProperties reads it back
+                // from here.
                 this.portfoliosToolbarItem.Tag = portfolioId;
                 
                 if (ApplicationStateService.Instance.IsConnectedToInternet)
