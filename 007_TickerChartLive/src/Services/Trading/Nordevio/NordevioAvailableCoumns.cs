@@ -231,46 +231,17 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 ColumnDoubleClickWindow.AllWatchlists));
 
             // The rest of the keys the portfolio screen fills (AvailableColumnKeys).
-            _AvailableColumns.Add(AvailableColumnKeys.AverageCost, new AvailableColumnInfo(
-                ColumnCategory.Orders,
-                AvailableColumnKeys.AverageCost,
-                TcTextTranslation.ArabizingFormText(AvailableColumnKeys.AverageCost),
-                ColumnValueType.Other,
-                ColumnValueFormat.Number,
-                new List<ColumnOwner>() { ColumnOwner.NordevioMyPortfolio },
-                80,
-                ColumnColor.DefaultColor,
-                ColumnDoubleClickWindow.AllWatchlists));
-            _AvailableColumns.Add(AvailableColumnKeys.AverageCostCurr, new AvailableColumnInfo(
-                ColumnCategory.Orders,
-                AvailableColumnKeys.AverageCostCurr,
-                TcTextTranslation.ArabizingFormText(AvailableColumnKeys.AverageCostCurr),
-                ColumnValueType.Other,
-                ColumnValueFormat.Number,
-                new List<ColumnOwner>() { ColumnOwner.NordevioMyPortfolio },
-                80,
-                ColumnColor.DefaultColor,
-                ColumnDoubleClickWindow.AllWatchlists));
-            _AvailableColumns.Add(AvailableColumnKeys.FreeQty, new AvailableColumnInfo(
-                ColumnCategory.Orders,
-                AvailableColumnKeys.FreeQty,
-                TcTextTranslation.ArabizingFormText(AvailableColumnKeys.FreeQty),
-                ColumnValueType.Other,
-                ColumnValueFormat.Number,
-                new List<ColumnOwner>() { ColumnOwner.NordevioMyPortfolio },
-                80,
-                ColumnColor.DefaultColor,
-                ColumnDoubleClickWindow.AllWatchlists));
-            _AvailableColumns.Add(AvailableColumnKeys.TodaysPL_Percent, new AvailableColumnInfo(
-                ColumnCategory.Orders,
-                AvailableColumnKeys.TodaysPL_Percent,
-                TcTextTranslation.ArabizingFormText(AvailableColumnKeys.TodaysPL_Percent),
-                ColumnValueType.Other,
-                ColumnValueFormat.Number,
-                new List<ColumnOwner>() { ColumnOwner.NordevioMyPortfolio },
-                80,
-                ColumnColor.DefaultColor,
-                ColumnDoubleClickWindow.AllWatchlists));
+            foreach (string key in new[] { AvailableColumnKeys.AverageCost, AvailableColumnKeys.AverageCostCurr, AvailableColumnKeys.FreeQty, AvailableColumnKeys.TodaysPL_Percent })
+                _AvailableColumns.Add(key, new AvailableColumnInfo(
+                    ColumnCategory.Orders,
+                    key,
+                    TcTextTranslation.ArabizingFormText(key),
+                    ColumnValueType.Other,
+                    ColumnValueFormat.Number,
+                    new List<ColumnOwner>() { ColumnOwner.NordevioMyPortfolio },
+                    80,
+                    ColumnColor.DefaultColor,
+                    ColumnDoubleClickWindow.AllWatchlists));
 
         }
     }
