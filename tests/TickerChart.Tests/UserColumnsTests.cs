@@ -67,6 +67,8 @@ namespace TickerChart.Tests
 
         // A custom column typed in the custom column dialog's editor passes the dialog's check and is
         // kept (its values come from the live stream); a formula with a mistake is refused by the check.
+        // The editor takes the market watch's quote values as its fields (it knew none, so every
+        // typed field was refused as an unknown name).
         [Fact]
         public void ACustomColumnTypedInTheEditorIsCheckedAndSaved()
         {
@@ -75,13 +77,14 @@ namespace TickerChart.Tests
             string id = Guid.NewGuid().ToString(), name = null, raw = null, formula = null, format = null;
             // A caption of its own: a column of the same caption kept by an earlier run is refused.
             ((FenvoVo.CustomControls.CustomTextBox)typeof(NewCustomColumnControl).GetField("txtEquationName", Internal).GetValue(editor)).Text = "Double last " + id;
-            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + Change";
+            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + NetChange";
             Assert.True(CustomColumnService.Instance.CanSave(editor, id, ref name, ref raw, ref formula, ref format));
             CustomColumnService.Instance.UpdateCustomColumn(id, name, format, raw, formula);
 
             CustomColumnInfo column = CustomColumnService.Instance.GetCustomColumnInfo(id);
             Assert.Equal("Double last " + id, column.Caption);
-            Assert.Equal(new[] { "change", "last" }, column.Variables.OrderBy(v => v));
+            Assert.Equal(new[] { "last", "netchange" }, column.Variables.OrderBy(v => v));
+            Assert.True(CustomColumn_CodeEditorService.Instance.IsValidField("Last") && CustomColumn_CodeEditorService.Instance.IsValidField("NetChange"));
             Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
         }
 

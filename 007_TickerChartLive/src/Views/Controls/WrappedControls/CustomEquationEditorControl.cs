@@ -113,9 +113,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
             {
                 _SetClickables = new SetClickableItemsHandler(SetClickableItems);
             }
-            // Validation runs on a thread-pool thread so typing is not blocked; UI updates inside
-            // it go through Invoke.
-            _SetClickables.BeginInvoke(this.Text, null, null);
+            // Validation is posted to the box's own thread so typing is not blocked (from a
+            // thread-pool thread it styled and repainted the box off its thread, which under Mono
+            // corrupted the heap and ended the program).
+            if (IsHandleCreated)
+                BeginInvoke(_SetClickables, this.Text);
         }
 
         bool _IsValid;
