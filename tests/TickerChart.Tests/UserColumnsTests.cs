@@ -173,13 +173,14 @@ namespace TickerChart.Tests
                 throw new Exception("step " + steps, failure);
         }
 
-        // The financial column dialog from the Tools menu, with no column yet, opens its add flow:
-        // "new" and a name make a new column in its list (the choice was read as the file import).
+        // The financial column dialog asked to add a column (as the market watch's "add new financial
+        // column" opens it) opens its add flow: "new" and a name make a new column in its list (the
+        // choice was read as the file import).
         [Fact]
         public void TheFinancialColumnDialogMakesANewColumn()
         {
             SignInWithColumns();
-            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog { AddNewColumn = true };
             ShowDriven(dialog, new Queue<string>(new[] { "Doubled last" }), step =>
             {
                 Assert.Equal("Doubled last", Field<FenvoVo.CustomControls.CustomListBox>(dialog, "lstColumns").SelectedItem.Text);
@@ -216,7 +217,7 @@ namespace TickerChart.Tests
         public void TheFinancialColumnDialogSavesAColumnAndRefusesAMistake()
         {
             SignInWithColumns();
-            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog { AddNewColumn = true };
             string name = "Quarter " + Guid.NewGuid().ToString("N").Substring(0, 6);
             bool saved = false, refused = false;
             ShowDriven(dialog, new Queue<string>(new[] { name }), step =>
@@ -236,6 +237,8 @@ namespace TickerChart.Tests
             var column = TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetFinancialColumn(Field<string>(dialog, "selectedId"));
             Assert.Equal(name, column.Caption);
             Assert.Equal(250, Convert.ToDouble(new NCalc.Expression(column.Equation).Evaluate()));
+            // The dialog lists the user's columns when it opens again (it asked for none).
+            Assert.Contains(TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetAllFinancialColumns(TickerChartLive.Services.FinancialColumn.FinancialColumnsIncludedType.FinancialColumnsOnly), c => c.Id == column.Id);
         }
 
         // A conditional format made in its dialog (as the market watch's "add new conditional format"

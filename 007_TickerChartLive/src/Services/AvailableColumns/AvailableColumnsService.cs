@@ -203,6 +203,12 @@ namespace TickerChartLive.Services.AvailableColumns
 			var depthByPrice = new List<ColumnOwner>() { ColumnOwner.MarketDepthByPrice };
 			foreach (string key in new[] { "col_bidNumber", "col_bidVol", "col_bidPrice", "col_askPrice", "col_sellVol", "col_askNumber", "col_number", "col_price", "col_vol" })
 				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key.EndsWith("Price") || key == "col_price" ? "Price" : key.EndsWith("Vol") || key == "col_vol" ? "Volume" : "Count"), ColumnValueType.NumberValue, key.EndsWith("Price") || key == "col_price" ? ColumnValueFormat.PriceValue : ColumnValueFormat.IntegerValue, depthByPrice, 90));
+			// The free column editor's grid of values (NewFreeColumnControl.InitFreeColumnsGrid reads these
+			// keys' captions and widths): the company's symbol and name and its text or numeric value.
+			_AvailableColumns.Add("SymbolCol", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "SymbolCol", TcTextTranslation.ArabizingFormText("Symbol"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 180));
+			_AvailableColumns.Add("CompanyCol", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "CompanyCol", TcTextTranslation.ArabizingFormText("Company Name"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 286));
+			_AvailableColumns.Add("FreeColumnTextCol", new AvailableColumnInfo(ColumnCategory.FreeColumn, "FreeColumnTextCol", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 120));
+			_AvailableColumns.Add("FreeColumnPercentCol", new AvailableColumnInfo(ColumnCategory.FreeColumn, "FreeColumnPercentCol", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>(), 120));
 		}
 	}
 }

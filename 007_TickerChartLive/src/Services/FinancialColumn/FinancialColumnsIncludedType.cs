@@ -6,7 +6,7 @@ namespace TickerChartLive.Services.FinancialColumn
 		NonSecuredFinancialColumns = 4,
 		DefaultFinancialColumns = 8,
 		NonDefaultFinancialColumns = 16,
-		FinancialColumnsOnly = 17,
+		FinancialColumnsOnly = NonSecuredFinancialColumns | NonDefaultFinancialColumns,
 		Local = NonSecuredFinancialColumns,
 		Global = SecuredFinancialColumns,
 		Shared = NonSecuredFinancialColumns,
