@@ -175,7 +175,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             _txtColumnName.Size = new System.Drawing.Size(360, 24);
             _txtColumnName.NonResizableFont = true;
             _txtColumnName.TabIndex = 0;
-            _txtColumnName.TextChanged += TxtColumnName_TextChanged;
+            _txtColumnName.TextBox_TextChanged += TxtColumnName_TextChanged;
 
             _columnTypeControl.Location = new System.Drawing.Point(12, 56);
             _columnTypeControl.Name = "_columnTypeControl";

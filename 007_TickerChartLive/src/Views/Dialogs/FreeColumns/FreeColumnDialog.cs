@@ -451,8 +451,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             if (chooseAddingWayDialog.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            // WayOne means create new; any other choice imports.
-            if (chooseAddingWayDialog.SelectedAddingWay == AddingObjectWay.WayOne)
+            // "New" (the way the choose dialog sets) creates a column; the file choice imports.
+            if (chooseAddingWayDialog.SelectedAddingWay == AddingObjectWay.New)
             {
                 CreateNewFreeColumnDialog newColumnDialog = new CreateNewFreeColumnDialog();
                 if (newColumnDialog.ShowDialog(this) != DialogResult.OK)
