@@ -281,6 +281,9 @@ namespace TickerChart.Tests
             Assert.False(formula.ReadMetaCode("k := Input(\"Periods\", 1, 10, 2); Mov(C, k, E); MA(C, k);").HasErrors);
             string error;
             Assert.True(ZenraNixFormulasOperation.TestFormula(formula, out error), error);
+            // The builder's dialog, as the technical strategy editor opens it, builds its function lists.
+            SignInWithColumns();
+            new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDialog(new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDetails()).Dispose();
         }
     }
 }

@@ -1867,9 +1867,11 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             {
                  string name = names[i];
 
-                // Every name here must exist in _functions. If one is missing, the lookup result
-                // is null and building the copy throws.
+                // A name the formula base does not hold (the rebuilt engine lacks most of these) is
+                // left out; the dialog's constructor threw on it and the builder never opened.
                 ZenraNixFunction function = this._functions[name];
+                if (function == null)
+                    continue;
 
                 // The copy differs only in its category, "Most Used", so the function appears
                 // under both categories.
