@@ -587,5 +587,23 @@ namespace TickerChart.Tests
             Assert.Equal(DateTime.FromOADate(days[100][0]).ToString("dd MMM yy"), shown[0]);
             Assert.Equal(days[100][1], double.Parse(shown[1]));
         }
+
+        [Fact]
+        public void AChartFileIsWrittenAndOpensTheChartItHolds()
+        {
+            ChartLiveScreen screen = Open("1020.SMP");
+            Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Weekly, 1)));
+            screen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
+            // Publishing writes the chart's state and its file (.ichr); the chart center opens the file.
+            TickerChartLive.Services.Community.PublishChart.PublishChartService.Instance.PrePublish(screen, out _, out _, out _, out _);
+            Assert.Equal("1020.SMP", (string)Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath))["symbol"]);
+            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
+            center.OpenICHRFile(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartPersistorXMLFilePath);
+            ChartScreen opened = center.ActiveChartScreen;
+            Assert.NotSame(screen, opened);
+            Assert.Equal("1020.SMP", opened.CompanySymbol);
+            Assert.Equal(EnumIntervals.Weekly, opened.CompanyInterval);
+            Assert.Contains(opened.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+        }
     }
 }
