@@ -605,5 +605,38 @@ namespace TickerChart.Tests
             Assert.Equal(EnumIntervals.Weekly, opened.CompanyInterval);
             Assert.Contains(opened.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
         }
+
+        [Fact]
+        public void APictureSavedUnderTheNameChosenInTheSaveDialogHoldsTheChartsPixels()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var control = screen.TickerChartControl;
+            // The picture with a title reads the last price under a field name that the first commit
+            // withholds (""), so the job begins at the chart's picture that it puts under the title.
+            Bitmap chart = control.TickerChartChartControlPrint.GetChartBitmap(false, true);
+            string path = Path.Combine(Path.GetTempPath(), "chart-" + Guid.NewGuid().ToString("N") + ".png");
+            // The save dialog (Mono's own form): the file name typed, then its Save button.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form files = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (files == null)
+                    return;
+                timer.Stop();
+                All(files).OfType<ComboBox>().First(box => box.Text.Contains("Snapshot")).Text = path;
+                ((Button)files.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            // The screenshot's question: save on the device.
+            WhenShown<TickerChartLive.Views.Dialogs.ScreenShot.ScreenShotQuestionDialog>(dialog => Call(All(dialog).OfType<TickerChartLive.Views.Controls.ScreenShot.ScreenShotQuestionControl>().Single(), "btn_SaveScreenShotOnDevice_OnClick", null, EventArgs.Empty),
+                () => new TickerChartLive.Views.Dialogs.ScreenShot.ScreenShotQuestionDialog(control, chart, screen.CompanySymbol, MarketsInfoService.Instance.GetCompanyName(screen.CompanySymbol)).ShowDialog());
+            timer.Stop();
+            using (var saved = new Bitmap(path))
+            {
+                Assert.Equal(chart.Size, saved.Size);
+                Assert.True(SamePicture(chart, saved));
+            }
+            File.Delete(path);
+        }
     }
 }
