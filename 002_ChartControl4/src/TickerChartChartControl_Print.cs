@@ -261,6 +261,7 @@ namespace ChartControl4
                 // bitmap stays unchanged.
                 var copy = new Bitmap(bitmap);
                 var graph = Graphics.FromImage(copy);
+                copy.SetResolution(graph.DpiX, graph.DpiY);
                 graph.DrawImage(bitmap, 0, 0);
                 graph.DrawLine(System.Drawing.Pens.Black, 0, 0, copy.Width, 0);
                 return copy;

@@ -451,14 +451,26 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void ThePrintPreviewShowsTheChartsDocument()
+        public void ThePrintPreviewsPageShowsTheChartsCandles()
         {
             ChartLiveScreen screen = Open("1010.SMP");
-            System.Drawing.Printing.PrintDocument shownDocument = null;
-            WhenShown<PrintPreviewDialog>(preview => { shownDocument = preview.Document; preview.Close(); }, screen.PrintPreview);
-            // The preview shows the chart control's own document (what it prints is checked only
-            // by hand: a second chart's page in one process prints blank under Mono, see the report).
-            Assert.Same(screen.TickerChartControl.TickerChartChartControlPrint.GetType().GetField("printDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen.TickerChartControl.TickerChartChartControlPrint), shownDocument);
+            WhenShown<PrintPreviewDialog>(preview =>
+            {
+                // The preview's document printed to pages as the preview does.
+                var controller = new System.Drawing.Printing.PreviewPrintController();
+                preview.Document.PrintController = controller;
+                preview.Document.Print();
+                using (var page = new Bitmap(controller.GetPreviewPageInfo()[0].Image))
+                {
+                    var colours = new System.Collections.Generic.HashSet<int>();
+                    for (int x = 0; x < page.Width; x += 2)
+                        for (int y = 0; y < page.Height; y += 2)
+                            colours.Add(page.GetPixel(x, y).ToArgb());
+                    // The rising candles' green (the company's name above the chart is red).
+                    Assert.Contains(Color.Green.ToArgb(), colours);
+                }
+                preview.Close();
+            }, screen.PrintPreview);
         }
 
         [Fact]
