@@ -247,7 +247,17 @@ namespace EvteRio.Windows.iGridLib
         public iGRow CurRow
         {
             get { return curCell == null ? null : curCell.Row; }
-            set { CurCell = value == null ? null : value.Cells[cols.Count > 0 ? 0 : -1]; }
+            set
+            {
+                // As in the grid, the row made current becomes the selection.
+                if (value != null && SelectionMode != iGSelectionMode.None && !selectedRows.Contains(value))
+                {
+                    selectedRows.Clear();
+                    selectedCells.Clear();
+                    SelectRow(value, true);
+                }
+                CurCell = value == null ? null : value.Cells[cols.Count > 0 ? 0 : -1];
+            }
         }
 
         public void SetCurRow(int rowIndex)
