@@ -269,7 +269,7 @@ namespace TickerChart.Tests
             ChartLiveScreen screen = Open("2010.SMP");
             var control = screen.TickerChartControl.ChartWinControl1;
             var pictures = new System.Collections.Generic.List<Bitmap> { Picture(screen) };
-            var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.Candle };
+            var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.HeikinAshi, StockRenderType.Candle };
             foreach (var type in types)
             {
                 Click(screen, "MBI_" + (type == StockRenderType.HollowCandle ? "HollowCandle" : type == StockRenderType.Candle ? "Candle" : type.ToString()) + (type == StockRenderType.Line || type == StockRenderType.OHLC || type == StockRenderType.HLC ? "" : "Stick") + "_Activate");
@@ -649,6 +649,32 @@ namespace TickerChart.Tests
                 Assert.True(SamePicture(chart, saved));
             }
             File.Delete(path);
+        }
+
+        [Fact]
+        public void TheChartCentersPagesEachShowTheirSymbol()
+        {
+            SignIn();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
+            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP"));
+            // A watchlist of both picked in the center's watchlist panel: the active chart's row is selected.
+            var service = TickerChartLive.Services.Watchlist.WatchlistsService.Instance;
+            var list = new UserWatchlistInfo { ID = service.GetNewID(), Name = "Pages", Symbols = new System.Collections.Generic.List<string> { "1010.SMP", "2020.SMP" } };
+            service.UpdateWatchlist(list);
+            var watchlist = All(center).OfType<TickerChartLive.Views.Controls.ChartCenter.ChartCenterWatchlistControl>().First();
+            watchlist.WatchlistID = list.ID;
+            Assert.Equal("1010.SMP", watchlist.SelectedSymbol);
+            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP"));
+            Assert.Equal("2020.SMP", watchlist.SelectedSymbol);
+            // Each page's chart loads its own symbol's bars.
+            Pump(() => new[] { first, second }.All(chart => chart.TickerChartControl.ChartWinControl1.DataProvider?.Count > 0)
+                && Closes(first).SequenceEqual(FileBars("1010").Select(d => d[4])) && Closes(second).SequenceEqual(FileBars("2020").Select(d => d[4])));
+            Assert.Same(second, center.ActiveChartScreen);
+            first.Activate();
+            Assert.Same(first, center.ActiveChartScreen);
+            Assert.Equal("1010.SMP", center.ActiveChartScreen.CompanySymbol);
+            service.DeleteWatchlist(list.ID);
         }
     }
 }
