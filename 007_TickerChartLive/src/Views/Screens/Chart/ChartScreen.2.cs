@@ -541,11 +541,12 @@ namespace TickerChartLive.Views.Screens.Chart
             bool oldThreeLineBreakStatus    = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.ThreeLines;
             bool oldRangeCandlestickStatus = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.RangeCandlestick;
             
-            // Line, range, point-and-figure, three-line-break and range-candlestick styles change
-            // how the bars are built. Switching to or from any of them needs a full data refresh.
+            // Line, range, point-and-figure, three-line-break, range-candlestick and Heikin-Ashi
+            // styles change how the bars are built. Switching to or from any of them needs a full data refresh.
             // Other style changes only re-render from properties.
             if (curTypeIsLineStatus | curTypeIsRangeStatus | oldLineStatus | oldRangeStatus | oldPfStatus | curTypeIsPointFigureStatus | 
-                oldThreeLineBreakStatus| curTypeIsThreeLineBreakStatus | oldRangeCandlestickStatus | curTypeIsRangeCandlestickStatus)
+                oldThreeLineBreakStatus| curTypeIsThreeLineBreakStatus | oldRangeCandlestickStatus | curTypeIsRangeCandlestickStatus |
+                newStockRenderType == StockRenderType.HeikinAshi | duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.HeikinAshi)
             {
                 // On this path the type is set on the data object and not in
                 // ChartControlProperties. The refresh reads it from there.
