@@ -306,7 +306,7 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void CloudWorkspacesAreListedAndDeletedWithTheTokenAndTheirName()
+        public void CloudWorkspacesAreListedUpdatedAndDeletedWithTheTokenAndTheirName()
         {
             string token = Token;
             using (var server = new Listener(r => "{\"success\":true,\"data\":{\"items\":[]}}"))
@@ -315,8 +315,11 @@ namespace TickerChart.Tests
                 var loader = new TickerChartLive.Loaders.CloudWorkSpace.CloudWorkSpacesLoader();
                 Assert.Empty(loader.RefreshWorkSpacesListRequest().Data);
                 Assert.True(loader.DeleteWorkSpaceRequest(new TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpaceInfo { Name = "ws1" }).IsSuccess);
+                Assert.True(loader.UpdateWorkSpaceInfoRequest(new TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpaceInfo { Name = "ws1", Title = "T" }).IsSuccess);
                 Reached(server, 0, "GET /cloud/workspaces?status=published", token);
                 Reached(server, 1, "GET /cloud/workspaces/ws1", token);
+                Reached(server, 2, "POST /cloud/workspaces/fields", token);
+                Assert.Contains("\"title\":\"T\",\"description\":\"\",\"accessibility\":\"Private", server.Seen[2]);
             }
         }
 
@@ -329,6 +332,28 @@ namespace TickerChart.Tests
                 AppConfiguration.GetInstance.Links.Link_PublishChart_CheckIfNickNameExists = server.Url + "nick/{0}";
                 Assert.True(new TickerChartLive.Loaders.Community.PublishChart.PublishChartLoader().CheckIfNickNameExists("ann1").Data);
                 Reached(server, 0, "GET /nick/ann1", token);
+            }
+        }
+
+        [Fact]
+        public void AnIdeasCategoriesUpdateCheckInfoAndDeleteAreAskedWithTheIdeaAndTheAppId()
+        {
+            string token = Token;
+            using (var server = new Listener(r => "{\"success\":true,\"results\":{\"canUpdate\":\"true\"}}"))
+            {
+                AppConfiguration.GetInstance.Links.Link_PublishChart_LoadCategories = server.Url + "categories/{0}";
+                AppConfiguration.GetInstance.Links.Link_PublishChart_CanUpdateIdea = server.Url + "canupdate/{0}";
+                AppConfiguration.GetInstance.Links.Link_PublishChart_GetIdeaInfo = server.Url + "idea/{0}/{1}";
+                AppConfiguration.GetInstance.Links.Link_PublishChart_DeleteIdea = server.Url + "delete/{0}";
+                var loader = new TickerChartLive.Loaders.Community.PublishChart.PublishChartLoader();
+                loader.GetPublishChartCategories();
+                Assert.True(loader.CanUpdateIdea("i1").Data);
+                loader.GetIdeaInfo("i1");
+                Assert.True(loader.DeleteIdea("i1").IsSuccess);
+                Reached(server, 0, "GET /categories/dCVT-KSfhb_", token);
+                Reached(server, 1, "GET /canupdate/i1", token);
+                Reached(server, 2, "GET /idea/i1/dCVT-KSfhb_", token);
+                Reached(server, 3, "POST /delete/i1", token);
             }
         }
 

@@ -126,6 +126,7 @@ namespace TickerChartLive.Loaders.CloudWorkSpace
 			dataRequest.Parameters.Add("Title", workSpaceInfo.Title);
 			dataRequest.Parameters.Add("Description", workSpaceInfo.Description);
 			dataRequest.Parameters.Add("DateTime", workSpaceInfo.LastUpdatedDate);
+			dataRequest.Parameters.Add("Accessibility", workSpaceInfo.AccessType);
 			// The source parameter always carries the TICKERCHARTLIVE value, whatever workspace is
 			// being updated.
 			dataRequest.Parameters.Add("source", Source.TICKERCHARTLIVE);

@@ -189,7 +189,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
                 // Sends a fixed key value alongside the token. GetIdeaInfo sends the same value.
-                dataRequest.Parameters.Add("key", "dCVT-KSfhb_");
+                dataRequest.Parameters.Add("appID", "dCVT-KSfhb_");
 
                 var jObjectResponse = dataRequest.Perform();
 
@@ -319,7 +319,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.CanUpdateIdeaHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("name", ideaName);
+                dataRequest.Parameters.Add("ideaID", ideaName);
 
                 var jObjectResponse = dataRequest.Perform();
 
@@ -348,8 +348,8 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.GetIdeaInfoHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("name", ideaName);
-                dataRequest.Parameters.Add("key", "dCVT-KSfhb_");
+                dataRequest.Parameters.Add("ideaID", ideaName);
+                dataRequest.Parameters.Add("appID", "dCVT-KSfhb_");
 
                 var jObjectResponse = dataRequest.Perform();
 
@@ -374,7 +374,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.DeleteIdeaHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("name", ideaName);
+                dataRequest.Parameters.Add("id", ideaName);
 
                 // The response body is ignored, and the outcome rests only on IsSuccess and
                 // IsSessionExpired.
