@@ -657,7 +657,7 @@ namespace TickerChart.Tests
             SignIn();
             ChartBehindCheck.BuildScreensAroundIt();
             var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
-            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP"));
+            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All)));
             // A watchlist of both picked in the center's watchlist panel: the active chart's row is selected.
             var service = TickerChartLive.Services.Watchlist.WatchlistsService.Instance;
             var list = new UserWatchlistInfo { ID = service.GetNewID(), Name = "Pages", Symbols = new System.Collections.Generic.List<string> { "1010.SMP", "2020.SMP" } };
@@ -665,7 +665,7 @@ namespace TickerChart.Tests
             var watchlist = All(center).OfType<TickerChartLive.Views.Controls.ChartCenter.ChartCenterWatchlistControl>().First();
             watchlist.WatchlistID = list.ID;
             Assert.Equal("1010.SMP", watchlist.SelectedSymbol);
-            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP"));
+            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All)));
             Assert.Equal("2020.SMP", watchlist.SelectedSymbol);
             // Each page's chart loads its own symbol's bars.
             Pump(() => new[] { first, second }.All(chart => chart.TickerChartControl.ChartWinControl1.DataProvider?.Count > 0)
