@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Common;
 using EvteRio.Windows.iGridLib;
@@ -15,6 +16,11 @@ using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData;
 using TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryControl;
 using TickerChartLive.Views.Screens.FollowTickerChartCommunity;
+using TickerChartLive.Views.Screens.IndexAnalysis;
+using TickerChartLive.Views.Screens.MarketPreOpen;
+using TickerChartLive.Views.Screens.MarketReport;
+using TickerChartLive.Views.Screens.MyScreen;
+using TickerChartLive.Views.Screens.TechnicalStrategyReports;
 using TickerChartLive.Views.Screens.MarketTrades;
 using TickerChartLive.Views.Screens.Trading.PaperTrading;
 using TickerChartLive_Properties;
@@ -88,6 +94,71 @@ namespace TickerChart.Tests
             Assert.True(ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor.IsEmpty);
             using (var screen = new PaperTradingBuyAndSellScreen())
                 Assert.NotEmpty(All(screen).OfType<FenvoVo.CustomControls.FlatDatePicker.FlatDatePicker>());
+        }
+
+        // The rows of a screen's main grid once it is shown (its values come only from the live
+        // stream, whose address is a hidden string).
+        static iGRow[] Rows(Form screen, string column)
+        {
+            screen.Show();
+            Func<iGrid> grid = () => All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists(column)).OrderByDescending(g => g.Rows.Count).First();
+            for (int i = 0; grid().Rows.Count == 0 && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            return grid().Rows.Cast<iGRow>().ToArray();
+        }
+
+        static readonly string[] Market = { "SMPI.SMP", "1010.SMP", "1020.SMP", "2010.SMP", "2020.SMP" };
+
+        [Fact]
+        public void PreOpenOpensWithARowACompanyOfTheMarket()
+        {
+            SignIn();
+            using (var screen = new MarketPreOpenScreen())
+                Assert.Equal(Market, Rows(screen, "CompanySymbol").Select(r => r.Key));
+        }
+
+        [Fact]
+        public void TheNumericalAnalyzerOpensWithARowACompanyOfTheMarket()
+        {
+            SignIn();
+            using (var screen = new TechnicalStrategyReportsScreen())
+                Assert.Equal(Market, Rows(screen, "Symbol").Select(r => r.Key).Take(5));
+        }
+
+        // A row a company of the market (not its index), shown from its first quote on.
+        [Fact]
+        public void IndexAnalysisOfAMarketHasAHiddenRowACompany()
+        {
+            SignIn();
+            using (var screen = new IndexAnalysisScreen())
+            {
+                screen.SelectWatchlist("SMP");
+                iGRow[] rows = Rows(screen, "indexchange");
+                Assert.Equal(Market.Skip(1), rows.Select(r => r.Key));
+                Assert.All(rows, r => Assert.False(r.Visible));
+            }
+        }
+
+        // The movers are ranked from the quotes: their grid has no row before the first one.
+        [Fact]
+        public void MoversOpenWithTheirColumnsAndNoRowBeforeTheQuotes()
+        {
+            SignIn();
+            using (var screen = new MarketReportsScreen())
+            {
+                Assert.Empty(Rows(screen, "ChangePercent"));
+            }
+        }
+
+        [Fact]
+        public void MyScreenOpensOnItsCompany()
+        {
+            SignIn();
+            using (var screen = new MyScreenScreen())
+            {
+                screen.Show();
+                screen.CompanySymbol = "2020.SMP";
+                Assert.Contains("Sample Cement Co", screen.Text);
+            }
         }
     }
 }

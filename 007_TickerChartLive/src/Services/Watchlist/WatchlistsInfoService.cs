@@ -81,8 +81,8 @@ namespace TickerChartLive.Services.Watchlist
         public static List<CompanyRowInfo> IgnoreIndexes(this List<CompanyRowInfo> companies)
         {
             // IsIndex is a string flag, and the comparison is exact and case-sensitive: only
-            // "true" counts as an index, while "True" or null are kept.
-            return companies.Where(curCompany => curCompany.IsIndex != "true").ToList();
+            // "T" (as the markets' data give it) counts as an index, while "t" or null are kept.
+            return companies.Where(curCompany => curCompany.IsIndex != "T").ToList();
         }
 
         /// <summary>
