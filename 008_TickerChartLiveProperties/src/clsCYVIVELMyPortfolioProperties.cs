@@ -17,11 +17,10 @@ namespace TickerChartLive_Properties
             // "-1" is the default portfolio id string used by both brokers' order and portfolio
             // windows.
             PortfolioId = "-1";
-            // "TotalField1" is also the target of a Sum summary cell. Keep the two names in step
-            // if one is renamed.
-            VisibleColumns = new string[] { "Symbol", "Name", "AverageCost", "Quantity", "PercentChange", "SellBestPrice", "BuyBestPrice", "TotalField1" };
-            // The index counts from 0, so 5 refers to the sixth visible column, "SellBestPrice" in
-            // the default list below. If VisibleColumns is reordered or shortened, this index no
+            // The keys the portfolio screen fills.
+            VisibleColumns = new string[] { "COMPANYSYMBOL", "COMPANYNAME", "PORTFOLIO", "QUANTITY", "AVAILABLE_QUANTITY", "BLOCKED_QUANTITY", "TOTAL_COST", "CURRENT_VALUE", "LASTTRADE", "CHANGE", "PERCENTCHANGE" };
+            // The index counts from 0, so 5 refers to the sixth visible column, "BLOCKED_QUANTITY" in
+            // the default list above. If VisibleColumns is reordered or shortened, this index no
             // longer points at the same column.
             FreezeColumnIndex = 5;
             ColumnsSummaryProperties = new clsColumnsSummaryProperties();

@@ -63,6 +63,13 @@ namespace TickerChart.Tests
                 return StandIn.Log.Count;
         }
 
+        // A broker's My Orders screen as the program builds it: a row's cells (symbol, quantity, price, status).
+        static string[] Orders(TickerChartLive.Views.Screens.Trading.BrokerOrdersScreen screen)
+        {
+            var grid = (FenvoVo.CustomControls.CustomGridControl.CustomGrid)typeof(TickerChartLive.Views.Screens.Trading.BrokerOrdersScreen).GetField("mGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+            return grid.Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => string.Join(" ", r.Cells.Cast<EvteRio.Windows.iGridLib.Collections.iGCell>().Select(c => c.Value))).ToArray();
+        }
+
         // The one-time code the broker's stand-in sent (to its log) after the first `after` lines.
         static string Otp(string broker, int after)
         {
@@ -213,6 +220,10 @@ namespace TickerChart.Tests
                 portfolio.HandlePositionsRefreshed(talsaTro.RefreshPortfolios(), false);
                 Assert.Equal(new[] { "5101#1150.TAD:400", "5101#4001.TAD:20" }, portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells["colQuantity"].Value).OrderBy(s => s));
                 portfolio.Dispose();
+                // My Orders: the order filled earlier today, with its price.
+                var orders = TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroMyOrdersScreen.InternalInstance();
+                Assert.Equal(new[] { "1150.TAD 100 17.25 FullExecution" }, Orders(orders));
+                orders.Dispose();
 
                 BehindTheRealTimeCheck("TAD", () =>
                 {
@@ -328,6 +339,10 @@ namespace TickerChart.Tests
                 portfolio.RefreshData();
                 Assert.Equal("2222.TDWL:150", portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells[AvailableColumnKeys.Quantity].Value).Single());
                 portfolio.Dispose();
+                // My Orders: the day's orders the service loads, the filled one among them, with its status.
+                var orders = TickerChartLive.Views.Screens.Trading.Nordevio.NordevioMyOrdersScreen.InternalInstance();
+                Assert.Equal(new[] { "2222 50 26.4 FrontEndExecution" }, Orders(orders));
+                orders.Dispose();
                 var power = nordevio.GetPurchasePower("3301", "98", "2222");
                 Assert.Equal(60000m, ((TickerChartLive_Properties.cls_NordevioPurchasePowerInfo)power.Result).PowerValue);
 
@@ -394,6 +409,12 @@ namespace TickerChart.Tests
                 Assert.Equal(new[] { "1120.TDWL:100", "2222.TDWL:200" }, cyvivel.GetPositions("9001").Select(p => p.Symbol + ":" + p.Quantity).OrderBy(s => s));
                 Assert.Equal(90000, cyvivel.GetPurchasePower("9001").BuyingPower);
                 Assert.True(cyvivel.KeepAliveOnThisThread().IsSuccess);
+                // My Portfolio as the program opens it, told of the refresh as the service does: the first portfolio's positions.
+                StartQuotes();
+                var portfolio = TickerChartLive.Views.Screens.Trading.CYVIVEL.CYVIVELMyPortfolioScreen.InternalInstance();
+                portfolio.HandlePositionsRefreshed(book.RefreshPortfolios(), false);
+                Assert.Equal(new[] { "9001_1120.TDWL:100", "9001_2222.TDWL:200" }, portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells["QUANTITY"].Value).OrderBy(s => s));
+                portfolio.Dispose();
 
                 BehindTheRealTimeCheck("TDWL", () =>
                 {

@@ -344,6 +344,10 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                     ColumnColor.DefaultColor,
                     ColumnDoubleClickWindow.TradeTicket,
                     ColumnFont.Default));
+            // The keys the portfolio screen fills (CYVIVELMyPortfolioScreen).
+            foreach (string key in new[] { "COMPANYSYMBOL", "COMPANYNAME", "PORTFOLIO", "QUANTITY", "AVAILABLE_QUANTITY", "BLOCKED_QUANTITY", "TOTAL_COST", "CURRENCY", "CURRENT_VALUE", "FINANCIAL_STATUS", "LASTTRADE", "CHANGE", "PERCENTCHANGE" })
+                _AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.OrderDetails, key, ArabizingFormText(key), ColumnValueType.Other, ColumnValueFormat.Default,
+                    new List<ColumnOwner> { ColumnOwner.CYVIVELMyPortfolio }, 100, ColumnColor.DefaultColor, ColumnDoubleClickWindow.TradeTicket, ColumnFont.Default));
         }
     }
 }

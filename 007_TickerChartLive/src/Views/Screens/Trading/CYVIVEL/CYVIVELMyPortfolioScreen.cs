@@ -781,9 +781,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                     AutoHideToolBarPortfolio.ItemText = TcTextTranslation.ArabizingFormText("All Portfolios", 20);
                 else
                 {
-                    _Properties.PortfolioId = CYVIVELService.Instance.InvalidatePortfolioId(_Properties.PortfolioId);
-                    // The caption uses the id as passed in, while _Properties keeps the id after
-                    // InvalidatePortfolioId. The toolbar Tag below also stores the id as passed.
+                    _Properties.PortfolioId = portfolioId = CYVIVELService.Instance.InvalidatePortfolioId(_Properties.PortfolioId);
                     AutoHideToolBarPortfolio.ItemText = CYVIVELService.Instance.GetPortfolioName(portfolioId);
                 }
 

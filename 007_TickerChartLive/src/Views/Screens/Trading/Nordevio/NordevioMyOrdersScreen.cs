@@ -37,8 +37,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             {
                 if (portfolio.Orders == null)
                     continue;
-                foreach (var order in portfolio.Orders.OutStanding.Values)
-                    this.AddOrderRow(order.Symbol, order.Quantity, order.Price, order.Type);
+                foreach (var order in portfolio.Orders.All.Values)
+                    this.AddOrderRow(order.Symbol, order.Quantity, order.Price, order.StatusType);
             }
         }
         #endregion

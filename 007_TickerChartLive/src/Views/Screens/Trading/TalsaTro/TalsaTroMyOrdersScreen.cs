@@ -50,7 +50,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             if (orders == null)
                 return;
             foreach (var order in orders)
-                this.AddOrderRow(order.Symbol, order.Quantity, null, order.Status, order);
+                this.AddOrderRow(order.Symbol, order.Quantity, order.Price, order.Status, order);
         }
         #endregion
     }
