@@ -75,10 +75,10 @@ namespace SignInServer
         }
 
         /// <summary>
-        /// A company's time and sales of a day (CompanyTradesHttpRequests; TRADES_HISTORY_JSON, an
+        /// A company's time and sales of the days asked (CompanyTradesHttpRequests; TRADES_HISTORY_JSON, an
         /// address a symbol: the symbol is the rest of the path). GET live, page (from 1), pagesize
-        /// (all when none), sort, sortdirection (DESC newest first, the default), startdate (the
-        /// day; today when none). The answer starts "&lt;t" (TimeAndSaleDataRequest), then a trade a
+        /// (all when none or -1), sort, sortdirection (DESC newest first, the default), startdate
+        /// and enddate (the days; today when none). The answer starts "&lt;t" (TimeAndSaleDataRequest), then a trade a
         /// line as CompanyTradesParser reads it: date and time, then the symbol, the market and
         /// the trade's number of the day (not read), price, volume, value, trade state, ID,
         /// direction, and its volume against the trade before ("&amp;#8734;" for the first).
@@ -89,7 +89,8 @@ namespace SignInServer
             Company company = MarketTape.Find(request.Rest);
             if (company == null)
                 return "";
-            List<Trade> trades = MarketTape.Day(company, MarketTape.Date(Query(request, "startdate"), DateTime.Today));
+            DateTime start = MarketTape.Date(Query(request, "startdate"), DateTime.Today);
+            List<Trade> trades = MarketTape.Days(company, start, MarketTape.Date(Query(request, "enddate"), start));
             var lines = new List<string>();
             for (int i = 0; i < trades.Count; i++)
             {

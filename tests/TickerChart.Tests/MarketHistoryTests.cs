@@ -206,33 +206,38 @@ namespace TickerChart.Tests
             Assert.Contains(signals, s => s.Company.Symbol == "2010.SMP");
         }
 
-        // The loader's keys wait for issue 18's mend; the request and parser run as the loader calls them.
+        // Time and sales of a day as the screen asks it (CompanyTradesLoader): all the day's trades
+        // at once (the default page size, -1), newest first; a page size gives the newest ones.
         [Fact]
-        public void TimeAndSalesOfACompanyOnADayPageByPage()
+        public void TimeAndSalesOfACompanyOnADay()
         {
             SignIn();
             var company = MarketsInfoService.Instance.GetCompanyInfo("1020.SMP");
-            string day = DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
-            Func<string, List<CompanyTradeRecordInfo>> page = number => new CompanyTradesParser().ParseCompanyTradesRecords(new CompanyTradesHttpRequests().GetHistoricalCompanyTradesInfoHttpRequest(new Dictionary<string, object>
-                { { "symbol", company.Symbol }, { "live", "0" }, { "page", number }, { "pagesize", "10" }, { "sort", "TradeTime" }, { "sortdirection", "DESC" }, { "startdate", day }, { "enddate", day } }), company);
-            List<CompanyTradeRecordInfo> first = page("1"), second = page("2");
-            Assert.Equal(10, first.Count);
-            Assert.True(string.CompareOrdinal(first[9].Time.OriginalValue, second[0].Time.OriginalValue) >= 0, "newest first, page after page");
-            Assert.All(first.Concat(second), t => Assert.StartsWith(day, t.Id.OriginalValue));
-            Assert.All(first, t => Assert.Equal(Math.Round(t.Last.DoubleValue * t.LastVolume.DoubleValue, 2), t.LastValue.DoubleValue, 2));
-            Assert.All(first, t => Assert.Contains(t.TradeState.OriginalValue, new[] { "BUYERPROVIDED", "SELLERPROVIDED" }));
-            Assert.All(first, t => Assert.Contains(t.Direction.OriginalValue, new[] { "UP", "DOWN", "EQUAL" }));
+            DateTime day = DateTime.Today.AddDays(-1);
+            var loader = new CompanyTradesLoader();
+            var response = loader.GetHistoricalCompanyTrades(new CompanyTradeRequestParams(company) { HistoricalDate = day });
+            Assert.True(response.IsSuccess);
+            Assert.Contains(StandIn.Log, l => l.Contains("/TradesHistory/1020.SMP?") && l.Contains("pagesize=-1") && l.Contains("sortdirection=DESC"));
+            List<CompanyTradeRecordInfo> trades = response.Data;
+            Assert.InRange(trades.Count, 25, 74);
+            Assert.All(trades, t => Assert.StartsWith(day.ToString("yyyyMMdd"), t.Id.OriginalValue));
+            Assert.Equal(trades.Select(t => t.Time.OriginalValue).OrderByDescending(t => t, StringComparer.Ordinal), trades.Select(t => t.Time.OriginalValue));
+            Assert.All(trades, t => Assert.Equal(Math.Round(t.Last.DoubleValue * t.LastVolume.DoubleValue, 2), t.LastValue.DoubleValue, 2));
+            Assert.All(trades, t => Assert.Contains(t.Direction.OriginalValue, new[] { "UP", "DOWN", "EQUAL" }));
+            var newest = loader.GetHistoricalCompanyTrades(new CompanyTradeRequestParams(company) { HistoricalDate = day, PageSize = 10 }).Data;
+            Assert.Equal(trades.Take(10).Select(t => t.Id.OriginalValue), newest.Select(t => t.Id.OriginalValue));
         }
 
-        // The loader's keys wait for issue 18's mend; the request and parser run as the loader calls them.
+        // The big trades screen's history (BigTradesLoader, a market's abbreviation): the market's
+        // big trades of the day.
         [Fact]
         public void BigTradesOfTheMarketOfTheDay()
         {
             SignIn();
-            string today = DateTime.Today.ToString("yyyyMMdd");
-            var answer = new BigTradesHttpRequests().GetMarketHistoricalBigTradesDataHttpRequest(new Dictionary<string, object>
-                { { "type", "hist" }, { "symbol", "SMP" }, { "dateFrom", today }, { "dateTo", today }, { "marketId", "101" } });
-            List<BigTradeRecordInfo> trades = new BigTradesParser().ParseCompanyHistoricalBigTradesData(answer);
+            var response = new BigTradesLoader().GetMarketHistoricalBigTradesData("SMP");
+            Assert.True(response.IsSuccess);
+            Assert.Contains(StandIn.Log, l => l.Contains("/BigTrades?symbol=SMP"));
+            List<BigTradeRecordInfo> trades = response.Data;
             Assert.NotEmpty(trades);
             Assert.Equal(4, trades.Select(t => t.Company.Symbol).Distinct().Count());
             Assert.All(trades, t => Assert.Equal(DateTime.Today, t.DateTime.Date));

@@ -32,9 +32,10 @@ namespace TickerChartLive.Loaders.BigTrades
             // The request is only sent while the application is connected.
             request.NeedApplicationToBeConnected = true;
             request.Params.Add(new clsHttpRequestParamsInfo("symbol", ConversionUtils.ToString(args["symbol"])));
-            request.Params.Add(new clsHttpRequestParamsInfo("dateFrom", ConversionUtils.ToString(args["dateFrom"])));
-            request.Params.Add(new clsHttpRequestParamsInfo("dateTo", ConversionUtils.ToString(args["dateTo"])));
-            request.Params.Add(new clsHttpRequestParamsInfo("marketId", ConversionUtils.ToString(args["marketId"])));
+            // No loader gives the period or the market's id: the server's are used.
+            request.Params.Add(new clsHttpRequestParamsInfo("dateFrom", ""));
+            request.Params.Add(new clsHttpRequestParamsInfo("dateTo", ""));
+            request.Params.Add(new clsHttpRequestParamsInfo("marketId", ""));
             
             string response = request.Send();
             if (string.IsNullOrEmpty(response))

@@ -46,7 +46,8 @@ namespace TickerChartLive.Loaders.BigTrades
 				request.SuccessResultType = DataRequestSuccessResultType.STRING_RESPONSE;
                 request.Parameters.Add("sUser", ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName);
                 request.Parameters.Add("serverView", Common.GlobalFlags.ApplicationLanguageString);
-                request.Parameters.Add("marketAbrv", marketAbrv);
+                // The request asks the market's big trades by its symbol (its abbreviation).
+                request.Parameters.Add("symbol", marketAbrv);
                 // "type" is the key the request builder uses to choose the "hist" address from its
                 // link table.
                 request.Parameters.Add("type", "hist");

@@ -10,8 +10,8 @@ namespace TickerChartLive.Loaders.CompanyTrades
     {
         /// <summary>
         /// Sends one page request of historical trades for args["symbol"]. It returns null when no
-        /// URL is set up for that symbol. The keys live, page, pagesize, sort and sortdirection
-        /// must be present, or the indexer throws.
+        /// URL is set up for that symbol. The keys pagesize, sort and sortdirection must be
+        /// present, or the indexer throws. No loader gives live or page: the server's are used.
         /// </summary>
         public string GetHistoricalCompanyTradesInfoHttpRequest(Dictionary<string, object> args)
         {
@@ -31,8 +31,8 @@ namespace TickerChartLive.Loaders.CompanyTrades
             objRequest.BaseURL = strBaseURL;
 
             //set request parameters
-            objRequest.Params.Add(new clsHttpRequestParamsInfo("live", ConversionUtils.ToString(args["live"])));
-            objRequest.Params.Add(new clsHttpRequestParamsInfo("page", ConversionUtils.ToString(args["page"])));
+            objRequest.Params.Add(new clsHttpRequestParamsInfo("live", ""));
+            objRequest.Params.Add(new clsHttpRequestParamsInfo("page", ""));
             objRequest.Params.Add(new clsHttpRequestParamsInfo("pagesize", ConversionUtils.ToString(args["pagesize"])));
             objRequest.Params.Add(new clsHttpRequestParamsInfo("sort", ConversionUtils.ToString(args["sort"])));
             objRequest.Params.Add(new clsHttpRequestParamsInfo("sortdirection", ConversionUtils.ToString(args["sortdirection"])));

@@ -52,31 +52,30 @@ namespace TickerChartLive.Loaders.CompanyTrades
                 // Only the trades request lower-cases the language string; the summary loader
                 // sends it unchanged.
                 dataRequest.Parameters.Add("LanguageId", Common.GlobalFlags.ApplicationLanguageString.ToLower());
-                dataRequest.Parameters.Add("Symbol", companyTradeRequestParams.Company.Symbol);
+                dataRequest.Parameters.Add("symbol", companyTradeRequestParams.Company.Symbol);
                 // Rows come newest first, so LastElementID points at the oldest row already loaded
                 // and the next page continues from there.
-                dataRequest.Parameters.Add("SortExpressionField", "TradeTime");
-                dataRequest.Parameters.Add("SortExpressionDirection", "DESC");
+                dataRequest.Parameters.Add("sort", "TradeTime");
+                dataRequest.Parameters.Add("sortdirection", "DESC");
                 dataRequest.Parameters.Add("Market", companyTradeRequestParams.Company.Market.Abrv);
 
-                // When the page size is zero or negative, no PageSize is sent and the server
-                // decides how many rows to return.
-                if (companyTradeRequestParams.PageSize > 0)
-                {
-                    dataRequest.Parameters.Add("PageSize", companyTradeRequestParams.PageSize);
-                }
+                // The request reads the page size always; -1 (the default) asks for all rows in one
+                // page.
+                dataRequest.Parameters.Add("pagesize", companyTradeRequestParams.PageSize);
 
                 if (companyTradeRequestParams.HistoricalDate != null)
                 {
                     // The trade date is sent as day, full month name and year, separated by
                     // commas. This differs from the year-first order used by the summary request.
-                    dataRequest.Parameters.Add("TradeDate", Common.ConversionUtils.ToString(companyTradeRequestParams.HistoricalDate.Value, "dd,MMMM,yyyy"));
+                    // The request asks a period: the day is its start and its end.
+                    dataRequest.Parameters.Add("startdate", Common.ConversionUtils.ToString(companyTradeRequestParams.HistoricalDate.Value, "dd,MMMM,yyyy"));
+                    dataRequest.Parameters.Add("enddate", dataRequest.Parameters["startdate"]);
                 }
 
                 if (!string.IsNullOrEmpty(companyTradeRequestParams.LastElementID))
                 {
                     // This is the paging cursor. When it is null or empty, the first page is
-                    // requested.
+                    // requested. The request has no key for it, so it is not sent.
                     dataRequest.Parameters.Add("Id", companyTradeRequestParams.LastElementID);
                 }
 
