@@ -201,6 +201,21 @@ namespace TickerChart.Tests
             Assert.True(community.AnalysisNotification().IsSuccess);
         }
 
+        // The analysis center's lists of ideas (its requests read a page size or a publisher group
+        // that no loader gives): the market's, an analyst's, the user's own and the followed
+        // analysts' (the feed).
+        [Fact]
+        public void AnalysisCenterListsTheIdeasOfTheMarketAnAnalystTheUserAndTheFeed()
+        {
+            MarketHistoryTests.SignIn();
+            var community = new AnalysisLoader();
+            Assert.Equal(4, community.MarketAnalysis("SMP", "", 1).Data.Count);
+            Assert.Equal(new[] { "sampleanalyst", "sampleanalyst" }, community.AnalystAnalysis("a1", "", 1).Data.Select(idea => idea.AuthorNickName));
+            Assert.Single(community.MyAnalysis(1).Data);
+            Assert.True(community.FollowAuthor("a2").IsSuccess);
+            Assert.Contains(community.AnalysisFeed(1).Data, idea => idea.AuthorNickName == "secondanalyst");
+        }
+
         // A new account's login (Retail, set after sign-up) and the URL protocol's are a
         // registered user's: the registered login, and a subscribers' feature refused as to a
         // registered user (it threw for these kinds); the login dialog's login under way (Silent)

@@ -18,8 +18,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             // The format arguments go in the order Page, PageSize. They must follow the
             // placeholder order of the configured link, and this order differs between the
-            // endpoints in this class.
-            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_MyIdeas, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]));
+            // endpoints in this class. The loader gives no page size: the server's is used.
+            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_MyIdeas, ConversionUtils.ToString(args["Page"]), "");
             dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
@@ -58,8 +58,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             HttpDataRequest dataRequest = new HttpDataRequest();
             // This link takes MarketId, PageSize, Page. The page arguments come in the reverse
             // order of the company and analyst links, so keep it in step with the configured
-            // format string.
-            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByMarket, ConversionUtils.ToString(args["MarketId"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["Page"]));
+            // format string. The loader gives no page size: the server's is used.
+            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByMarket, ConversionUtils.ToString(args["MarketId"]), "", ConversionUtils.ToString(args["Page"]));
             dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
@@ -70,8 +70,9 @@ namespace TickerChartLive.Loaders.Community.Analysis
         public JToken AnalystAnalysisHttpRequest(Dictionary<string, object> args)
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
-            // The order is Page, PageSize, AuthorId, matching the company request's layout.
-            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByAnalyst, ConversionUtils.ToString(args["Page"]), ConversionUtils.ToString(args["PageSize"]), ConversionUtils.ToString(args["AuthorId"]));
+            // The order is Page, PageSize, AuthorId, matching the company request's layout. The
+            // loader gives no page size: the server's is used.
+            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisByAnalyst, ConversionUtils.ToString(args["Page"]), "", ConversionUtils.ToString(args["AuthorId"]));
             dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
@@ -82,7 +83,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
         public JToken AnalysisFeedHttpRequest(Dictionary<string, object> args)
         {
             HttpDataRequest dataRequest = new HttpDataRequest();
-            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisFeed, ConversionUtils.ToString(args["PublisherGroupId"]));
+            // No loader gives a publisher group: the server's is used.
+            dataRequest.BaseURL = String.Format(AppConfiguration.GetInstance.Links.Link_Community_API_AnalysisFeed, "");
             dataRequest.Authorization = ConversionUtils.ToString(args["token"]);
             dataRequest.ContentType = RequestContentType.JSON;
 
