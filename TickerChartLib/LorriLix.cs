@@ -6,9 +6,10 @@ namespace TickerChartLib
     public static class LorriLix
     {
         /// <summary>
-        /// The analysis list of every analyst (no analyst chosen).
+        /// The analysis list of every analyst (no analyst chosen): the analysis center's value for
+        /// it (AnalysisCenterScreen.OLK_PROJECT_ID_MARKET); any other is read as an analyst.
         /// </summary>
-        public const string AllAnalyst = "";
+        public const string AllAnalyst = "E2nC8PpKP8p65vWcXXrnNZ5dn9lqHL+n";
 
         /// <summary>
         /// The orders of the portfolio chosen in the window; none is chosen at first.

@@ -202,12 +202,18 @@ namespace TickerChart.Tests
         }
 
         // The analysis center's lists of ideas (its requests read a page size or a publisher group
-        // that no loader gives): the market's, an analyst's, the user's own and the followed
-        // analysts' (the feed).
+        // that no loader gives): the market's (the center's default: every analyst's), an
+        // analyst's, the user's own and the followed analysts' (the feed).
         [Fact]
         public void AnalysisCenterListsTheIdeasOfTheMarketAnAnalystTheUserAndTheFeed()
         {
             MarketHistoryTests.SignIn();
+            using (var center = new TickerChartLive.Views.Screens.AnalysisCenter.AnalysisCenterScreen())
+            {
+                Assert.NotEqual(IntPtr.Zero, center.Handle);
+                for (int i = 0; !StandIn.Log.ToArray().Any(l => l.Contains("/Community/Market/101?")) && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            }
+            Assert.Contains(StandIn.Log.ToArray(), l => l.Contains("/Community/Market/101?"));
             var community = new AnalysisLoader();
             Assert.Equal(4, community.MarketAnalysis("SMP", "", 1).Data.Count);
             Assert.Equal(new[] { "sampleanalyst", "sampleanalyst" }, community.AnalystAnalysis("a1", "", 1).Data.Select(idea => idea.AuthorNickName));
