@@ -2365,8 +2365,8 @@ namespace TickerChartLive_Properties
 		Text,
 		Time,
 		Undefined,
-		X_AxisValueType_Number,
-		X_AxisValueType_Time
+		X_AxisValueType_Number = Number,
+		X_AxisValueType_Time = Time
 	}
 
 	public enum EnumPeriods

@@ -111,6 +111,21 @@ namespace TickerChart.Tests
             Assert.Contains(response.Data, r => r.Id > 20);
         }
 
+        // By time, the screen's chart puts a bar at each row's minute of the day (a date axis).
+        [Fact]
+        public void InstantLiquidityByTimeChartsItsRowsOnATimeAxis()
+        {
+            SignIn();
+            var screen = new TickerChartLive.Views.Screens.InstantLiquidity.InstantLiquidityScreen { InstantLiquidityType = TickerChartLive_Properties.InstantLiquidity_Type.InstantLiquidity_InTrades };
+            screen.Show();
+            screen.CompanySymbol = "1010.SMP";
+            var chart = All(screen).OfType<TickerChartLive.Views.Controls.ChartControl.BarChart.BarChartControl>().Single();
+            for (int i = 0; chart.Series["Diff"].Points.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.Equal(System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime, chart.Series["Diff"].XValueType);
+            Assert.Equal("hh:mm:ss", chart.ChartAreas[0].AxisX.LabelStyle.Format);
+            Assert.NotEmpty(chart.Series["Diff"].Points);
+        }
+
         // The test's own market data: the made-up market's data marked real-time.
         class RealTimeMarket : IMarketsSubscriptionInfo
         {
