@@ -269,7 +269,7 @@ namespace TickerChart.Tests
             ChartLiveScreen screen = Open("2010.SMP");
             var control = screen.TickerChartControl.ChartWinControl1;
             var pictures = new System.Collections.Generic.List<Bitmap> { Picture(screen) };
-            var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.Candle };
+            var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.HeikinAshi, StockRenderType.Candle };
             foreach (var type in types)
             {
                 Click(screen, "MBI_" + (type == StockRenderType.HollowCandle ? "HollowCandle" : type == StockRenderType.Candle ? "Candle" : type.ToString()) + (type == StockRenderType.Line || type == StockRenderType.OHLC || type == StockRenderType.HLC ? "" : "Stick") + "_Activate");
@@ -451,14 +451,26 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void ThePrintPreviewShowsTheChartsDocument()
+        public void ThePrintPreviewsPageShowsTheChartsCandles()
         {
             ChartLiveScreen screen = Open("1010.SMP");
-            System.Drawing.Printing.PrintDocument shownDocument = null;
-            WhenShown<PrintPreviewDialog>(preview => { shownDocument = preview.Document; preview.Close(); }, screen.PrintPreview);
-            // The preview shows the chart control's own document (what it prints is checked only
-            // by hand: a second chart's page in one process prints blank under Mono, see the report).
-            Assert.Same(screen.TickerChartControl.TickerChartChartControlPrint.GetType().GetField("printDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen.TickerChartControl.TickerChartChartControlPrint), shownDocument);
+            WhenShown<PrintPreviewDialog>(preview =>
+            {
+                // The preview's document printed to pages as the preview does.
+                var controller = new System.Drawing.Printing.PreviewPrintController();
+                preview.Document.PrintController = controller;
+                preview.Document.Print();
+                using (var page = new Bitmap(controller.GetPreviewPageInfo()[0].Image))
+                {
+                    var colours = new System.Collections.Generic.HashSet<int>();
+                    for (int x = 0; x < page.Width; x += 2)
+                        for (int y = 0; y < page.Height; y += 2)
+                            colours.Add(page.GetPixel(x, y).ToArgb());
+                    // The rising candles' green (the company's name above the chart is red).
+                    Assert.Contains(Color.Green.ToArgb(), colours);
+                }
+                preview.Close();
+            }, screen.PrintPreview);
         }
 
         [Fact]
@@ -586,6 +598,83 @@ namespace TickerChart.Tests
             var shown = (System.Collections.Generic.List<string>)typeof(ChartControl4.ChartValuesForm).GetField("kw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(values);
             Assert.Equal(DateTime.FromOADate(days[100][0]).ToString("dd MMM yy"), shown[0]);
             Assert.Equal(days[100][1], double.Parse(shown[1]));
+        }
+
+        [Fact]
+        public void AChartFileIsWrittenAndOpensTheChartItHolds()
+        {
+            ChartLiveScreen screen = Open("1020.SMP");
+            Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Weekly, 1)));
+            screen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
+            // Publishing writes the chart's state and its file (.ichr); the chart center opens the file.
+            TickerChartLive.Services.Community.PublishChart.PublishChartService.Instance.PrePublish(screen, out _, out _, out _, out _);
+            Assert.Equal("1020.SMP", (string)Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath))["symbol"]);
+            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
+            center.OpenICHRFile(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartPersistorXMLFilePath);
+            ChartScreen opened = center.ActiveChartScreen;
+            Assert.NotSame(screen, opened);
+            Assert.Equal("1020.SMP", opened.CompanySymbol);
+            Assert.Equal(EnumIntervals.Weekly, opened.CompanyInterval);
+            Assert.Contains(opened.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
+        }
+
+        [Fact]
+        public void APictureSavedUnderTheNameChosenInTheSaveDialogHoldsTheChartsPixels()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var control = screen.TickerChartControl;
+            // The picture with a title reads the last price under a field name that the first commit
+            // withholds (""), so the job begins at the chart's picture that it puts under the title.
+            Bitmap chart = control.TickerChartChartControlPrint.GetChartBitmap(false, true);
+            string path = Path.Combine(Path.GetTempPath(), "chart-" + Guid.NewGuid().ToString("N") + ".png");
+            // The save dialog (Mono's own form): the file name typed, then its Save button.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form files = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (files == null)
+                    return;
+                timer.Stop();
+                All(files).OfType<ComboBox>().First(box => box.Text.Contains("Snapshot")).Text = path;
+                ((Button)files.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            // The screenshot's question: save on the device.
+            WhenShown<TickerChartLive.Views.Dialogs.ScreenShot.ScreenShotQuestionDialog>(dialog => Call(All(dialog).OfType<TickerChartLive.Views.Controls.ScreenShot.ScreenShotQuestionControl>().Single(), "btn_SaveScreenShotOnDevice_OnClick", null, EventArgs.Empty),
+                () => new TickerChartLive.Views.Dialogs.ScreenShot.ScreenShotQuestionDialog(control, chart, screen.CompanySymbol, MarketsInfoService.Instance.GetCompanyName(screen.CompanySymbol)).ShowDialog());
+            timer.Stop();
+            using (var saved = new Bitmap(path))
+            {
+                Assert.Equal(chart.Size, saved.Size);
+                Assert.True(SamePicture(chart, saved));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void TheChartCentersPagesEachShowTheirSymbol()
+        {
+            SignIn();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
+            ChartScreen first = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("1010.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All)));
+            // A watchlist of both picked in the center's watchlist panel: the active chart's row is selected.
+            var service = TickerChartLive.Services.Watchlist.WatchlistsService.Instance;
+            var list = new UserWatchlistInfo { ID = service.GetNewID(), Name = "Pages", Symbols = new System.Collections.Generic.List<string> { "1010.SMP", "2020.SMP" } };
+            service.UpdateWatchlist(list);
+            var watchlist = All(center).OfType<TickerChartLive.Views.Controls.ChartCenter.ChartCenterWatchlistControl>().First();
+            watchlist.WatchlistID = list.ID;
+            Assert.Equal("1010.SMP", watchlist.SelectedSymbol);
+            ChartScreen second = center.ShowChartInNewTab(new TickerChartLive.Views.Screens.ChartCenter.NewChartCenterTabParams("2020.SMP", EnumIntervals.Daily, 1, new PeriodInfo(EnumPeriods.All)));
+            Assert.Equal("2020.SMP", watchlist.SelectedSymbol);
+            // Each page's chart loads its own symbol's bars.
+            Pump(() => new[] { first, second }.All(chart => chart.TickerChartControl.ChartWinControl1.DataProvider?.Count > 0)
+                && Closes(first).SequenceEqual(FileBars("1010").Select(d => d[4])) && Closes(second).SequenceEqual(FileBars("2020").Select(d => d[4])));
+            Assert.Same(second, center.ActiveChartScreen);
+            first.Activate();
+            Assert.Same(first, center.ActiveChartScreen);
+            Assert.Equal("1010.SMP", center.ActiveChartScreen.CompanySymbol);
+            service.DeleteWatchlist(list.ID);
         }
     }
 }
