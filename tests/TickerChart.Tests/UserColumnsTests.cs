@@ -159,7 +159,7 @@ namespace TickerChart.Tests
                     if (act == null)
                         return;
                     busy = true;
-                    top.BeginInvoke((Action)(() =>
+                    dialog.BeginInvoke((Action)(() =>
                     {
                         busy = false;
                         try { act(); }
