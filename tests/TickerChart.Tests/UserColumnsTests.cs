@@ -152,6 +152,12 @@ namespace TickerChart.Tests
                             Field<FenvoVo.CustomControls.CustomTextBox>(top, "txtNewName").Text = names.Dequeue();
                             Click(top, "btnOk_Click");
                         };
+                    else if (top is TickerChartLive.Views.Dialogs.FreeColumns.CreateNewFreeColumnDialog)
+                        act = () =>
+                        {
+                            Field<FenvoVo.CustomControls.CustomTextBox>(top, "_txtColumnName").Text = names.Dequeue();
+                            Click(top, "BtnOk_Click");
+                        };
                     else if (top is FenvoVo.Forms.MessageBox.MessageBoxDialog)
                         act = () => { refusals++; top.Close(); };
                     else if (top == dialog && shown && !stepping)
@@ -171,6 +177,38 @@ namespace TickerChart.Tests
             }
             if (failure != null)
                 throw new Exception("step " + steps, failure);
+        }
+
+        // The free column dialog (Tools menu) lists the market's companies in its values grid (its
+        // "all sectors" item named no sector, so every row stayed hidden and nothing could be typed):
+        // values typed for two of them pass the dialog's check and are uploaded with the column.
+        [Fact]
+        public void TheFreeColumnDialogUploadsValuesTypedForTwoCompanies()
+        {
+            SignInWithColumns();
+            WatchlistsFiltersCompanyTests.SignIn();
+            Assert.True(TickerChartLive.Services.Watchlist.WatchlistsService.Instance.GetPredefinedWatchlistsOnThisThread().IsSuccess);
+            var dialog = new TickerChartLive.Views.Dialogs.FreeColumns.FreeColumnDialog { IsNewColumnsAdded = true };
+            FreeColumnInfo column = null;
+            ShowDriven(dialog, new Queue<string>(new[] { "Target " + Guid.NewGuid().ToString("N").Substring(0, 6) }), step =>
+            {
+                var editor = Field<TickerChartLive.Views.Controls.FreeColumns.NewFreeColumnControl>(dialog, "CtrlFreeColumn");
+                var grid = Field<FenvoVo.CustomControls.CustomGridControl.CustomGrid>(editor, "GridFreeColumnFields");
+                var shown = grid.Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Where(r => r.Visible).Take(2).ToList();
+                Assert.Equal(2, shown.Count);
+                foreach (var row in shown)
+                {
+                    grid.CurCell = row.Cells["FreeColumnPercentCol"];
+                    grid.RequestEditCurCell();
+                    grid.TextBox.Text = "12.5";
+                    grid.CommitEditCurCell();
+                }
+                Assert.True(editor.TrySaveFreeColumn(FreeColumnsService.Instance.UnsavedIDSymbol, out column));
+                dialog.Close();
+            });
+            LoaderResponse<string> saved = Await<LoaderResponse<string>>(back => FreeColumnsService.Instance.SaveFreeColumn(column, (state, r) => back(r), null));
+            Assert.True(saved.IsSuccess);
+            Assert.Equal(2, new FreeColumnsLoader().GetFreeColumns().Data.Single(c => c.Id == saved.Data).Fields.Count);
         }
 
         // The financial column dialog asked to add a column (as the market watch's "add new financial

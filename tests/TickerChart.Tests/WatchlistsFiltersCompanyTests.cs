@@ -25,7 +25,7 @@ namespace TickerChart.Tests
     public class WatchlistsFiltersCompanyTests
     {
         // Signs in as demo (a subscribed login) and loads the made-up market's companies.
-        static void SignIn()
+        internal static void SignIn()
         {
             ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
             StandIn.SignIn();

@@ -869,12 +869,12 @@ namespace TickerChartLive.Views.Controls.FreeColumns
       // for world markets, add only the "All" item.
       if (marketAbrv == "WM")
       {
-        this.comboSector.Items.Add(new ExtendedComboBoxItem("All", TcTextTranslation.ArabizingFormText("All", 19)));
+        this.comboSector.Items.Add(new ExtendedComboBoxItem("-1", TcTextTranslation.ArabizingFormText("All", 19)));
 
         return;
       }
 
-      this.comboSector.Items.Add(new ExtendedComboBoxItem("All", TcTextTranslation.ArabizingFormText("All", 19)));
+      this.comboSector.Items.Add(new ExtendedComboBoxItem("-1", TcTextTranslation.ArabizingFormText("All", 19)));
 
       foreach (CategoryRowInfo category in MarketsInfoService.Instance.GetMarketCategories(marketAbrv))
       {
