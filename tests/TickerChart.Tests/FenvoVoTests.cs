@@ -72,6 +72,32 @@ namespace TickerChart.Tests
             }
         }
 
+        [Fact]
+        public void MenuOpenedAgainKeepsTheWidthOfTheTextItsOpeningSets()
+        {
+            InternalFlatContextMenu menu = new InternalFlatContextMenu(175);
+            FlatContextMenuSubItem name = new FlatContextMenuSubItemHeader();
+            menu.MenuItems.Add(name);
+            menu.AddSeparator();
+            menu.AddMenuItem("Open in screen", null);
+            // As the market watch's symbol menu does, its opening names the company.
+            menu.Opening += (sender, e) => name.ItemText = "Sample Market Index Company";
+            Form form = new Form();
+            form.Show();
+
+            int[] widths = new int[3];
+            for (int i = 0; i < widths.Length; i++)
+            {
+                ((ContextMenuStrip)menu).Show(form, new Point(10, 10));
+                widths[i] = menu.Width;
+                menu.Close();
+            }
+            form.Close();
+
+            Assert.True(widths[0] > 175);
+            Assert.Equal(new[] { widths[0], widths[0], widths[0] }, widths);
+        }
+
         static ToolBarDockHolder Dock(ToolBarManager manager, DockStyle dock, LineHolder line)
         {
             CustomToolbar bar = new CustomToolbar();

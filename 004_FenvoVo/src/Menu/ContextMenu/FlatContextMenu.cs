@@ -120,8 +120,8 @@ namespace FenvoVo.Menu.ContextMenu
 
         protected override void OnOpening(CancelEventArgs e)
         {
-            ComputeSize();
             base.OnOpening(e);
+            ComputeSize();
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace FenvoVo.Menu.ContextMenu
         }
 
         /// <summary>
-        /// Width: the widest visible item with its margins plus ExtraWidthValue, at least the
+        /// Width: the widest visible item but separators with its margins plus ExtraWidthValue, at least the
         /// minimum width; every item is then stretched to that width. Height: the items' heights
         /// with their margins. The menu's padding is added around both.
         /// </summary>
@@ -167,7 +167,7 @@ namespace FenvoVo.Menu.ContextMenu
                 if (item is GenericMenuItem)
                     size = ((GenericMenuItem)item).CalculateSizeWithPaddingAndMargin(g);
                 else
-                    size = new Size(item.Width + item.Margin.Horizontal, item.Height + item.Margin.Vertical);
+                    size = new Size(item is ToolStripSeparator ? 0 : item.Width + item.Margin.Horizontal, item.Height + item.Margin.Vertical);
 
                 width = Math.Max(width, size.Width);
                 height += size.Height;
