@@ -9,7 +9,7 @@ namespace ObtaRia
         /// The values that the dark and light themes' constructors load are not in the first
         /// commit. Each image, icon, brush and pen that a theme leaves unset is given its plainest
         /// working form — a blank image, the application icon, an empty brush or pen — so that
-        /// reading one never gives null; its colours stay empty.
+        /// reading one never gives null; its colours stay empty, but for the grids' text colours.
         /// </summary>
         protected void SetPlaceholdersForMissingValues()
         {
@@ -39,6 +39,12 @@ namespace ObtaRia
                     field.SetValue(this, new Pen(Color.Empty));
                 }
             }
+            // The grids' text colours are the grid's own default text colour: the settings keep
+            // it, where an empty colour is written as 0 and read back at the next start as
+            // transparent (the grids' texts vanished from the second start on).
+            Grid_DefaultColumnFontColor = Grid_UpColumnFontColor = Grid_DownColumnFontColor = Grid_PriceColumnFontColor =
+                Grid_Highlight_Up_FontColor = Grid_Highlight_Down_FontColor = Grid_SelectedRow_FontColor =
+                Grid_Price_Up_FontColor = Grid_Price_Down_FontColor = Grid_Index_ForeColor = SystemColors.WindowText;
         }
     }
 

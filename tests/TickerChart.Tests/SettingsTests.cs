@@ -34,5 +34,28 @@ namespace TickerChart.Tests
                 WorkSpaceUtils.CurrentWorkingSpaceName = workSpaceName;
             }
         }
+
+        // The grids' text colour that the first run takes from the Blue theme is written with the
+        // settings and read back at the next start as a colour the texts paint in, not transparent.
+        [Fact]
+        public void GridTextColourOfTheThemeIsReadBackAtTheNextStart()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            var applicationProperties = new clsApplicationProperties();
+            applicationProperties.SetThemeColors();
+            clsProperties properties = applicationProperties;
+            string path = Path.Combine(Path.GetTempPath(), "settings-test-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                clsPropertiesReadWrite.WriteProperties(ref properties, path);
+                clsProperties read;
+                Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsApplicationProperties), path, out read));
+                Assert.Equal(255, ((clsApplicationProperties)read).GridColors.DefaultColumnFontColor.A);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
