@@ -67,6 +67,8 @@ namespace TickerChart.Tests
 
         // A custom column typed in the custom column dialog's editor passes the dialog's check and is
         // kept (its values come from the live stream); a formula with a mistake is refused by the check.
+        // The editor takes the market watch's quote values as its fields (it knew none, so every
+        // typed field was refused as an unknown name).
         [Fact]
         public void ACustomColumnTypedInTheEditorIsCheckedAndSaved()
         {
@@ -75,13 +77,14 @@ namespace TickerChart.Tests
             string id = Guid.NewGuid().ToString(), name = null, raw = null, formula = null, format = null;
             // A caption of its own: a column of the same caption kept by an earlier run is refused.
             ((FenvoVo.CustomControls.CustomTextBox)typeof(NewCustomColumnControl).GetField("txtEquationName", Internal).GetValue(editor)).Text = "Double last " + id;
-            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + Change";
+            ((TickerChartLive.Views.Controls.WrappedControls.CustomEquationAndOperationsControl)typeof(NewCustomColumnControl).GetField("customEquationAndOperationsCustomColumnControl", Internal).GetValue(editor)).FormulaText = "Last * 2 + NetChange";
             Assert.True(CustomColumnService.Instance.CanSave(editor, id, ref name, ref raw, ref formula, ref format));
             CustomColumnService.Instance.UpdateCustomColumn(id, name, format, raw, formula);
 
             CustomColumnInfo column = CustomColumnService.Instance.GetCustomColumnInfo(id);
             Assert.Equal("Double last " + id, column.Caption);
-            Assert.Equal(new[] { "change", "last" }, column.Variables.OrderBy(v => v));
+            Assert.Equal(new[] { "last", "netchange" }, column.Variables.OrderBy(v => v));
+            Assert.True(CustomColumn_CodeEditorService.Instance.IsValidField("Last") && CustomColumn_CodeEditorService.Instance.IsValidField("NetChange"));
             Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
         }
 
@@ -156,7 +159,7 @@ namespace TickerChart.Tests
                     if (act == null)
                         return;
                     busy = true;
-                    top.BeginInvoke((Action)(() =>
+                    dialog.BeginInvoke((Action)(() =>
                     {
                         busy = false;
                         try { act(); }
@@ -170,13 +173,14 @@ namespace TickerChart.Tests
                 throw new Exception("step " + steps, failure);
         }
 
-        // The financial column dialog from the Tools menu, with no column yet, opens its add flow:
-        // "new" and a name make a new column in its list (the choice was read as the file import).
+        // The financial column dialog asked to add a column (as the market watch's "add new financial
+        // column" opens it) opens its add flow: "new" and a name make a new column in its list (the
+        // choice was read as the file import).
         [Fact]
         public void TheFinancialColumnDialogMakesANewColumn()
         {
             SignInWithColumns();
-            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog { AddNewColumn = true };
             ShowDriven(dialog, new Queue<string>(new[] { "Doubled last" }), step =>
             {
                 Assert.Equal("Doubled last", Field<FenvoVo.CustomControls.CustomListBox>(dialog, "lstColumns").SelectedItem.Text);
@@ -213,7 +217,7 @@ namespace TickerChart.Tests
         public void TheFinancialColumnDialogSavesAColumnAndRefusesAMistake()
         {
             SignInWithColumns();
-            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog();
+            var dialog = new TickerChartLive.Views.Dialogs.FinancialColumn.FinancialColumnDialog { AddNewColumn = true };
             string name = "Quarter " + Guid.NewGuid().ToString("N").Substring(0, 6);
             bool saved = false, refused = false;
             ShowDriven(dialog, new Queue<string>(new[] { name }), step =>
@@ -233,6 +237,8 @@ namespace TickerChart.Tests
             var column = TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetFinancialColumn(Field<string>(dialog, "selectedId"));
             Assert.Equal(name, column.Caption);
             Assert.Equal(250, Convert.ToDouble(new NCalc.Expression(column.Equation).Evaluate()));
+            // The dialog lists the user's columns when it opens again (it asked for none).
+            Assert.Contains(TickerChartLive.Services.FinancialColumn.FinancialColumnService.Instance.GetAllFinancialColumns(TickerChartLive.Services.FinancialColumn.FinancialColumnsIncludedType.FinancialColumnsOnly), c => c.Id == column.Id);
         }
 
         // A conditional format made in its dialog (as the market watch's "add new conditional format"
@@ -275,6 +281,9 @@ namespace TickerChart.Tests
             Assert.False(formula.ReadMetaCode("k := Input(\"Periods\", 1, 10, 2); Mov(C, k, E); MA(C, k);").HasErrors);
             string error;
             Assert.True(ZenraNixFormulasOperation.TestFormula(formula, out error), error);
+            // The builder's dialog, as the technical strategy editor opens it, builds its function lists.
+            SignInWithColumns();
+            new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDialog(new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDetails()).Dispose();
         }
     }
 }
