@@ -277,6 +277,40 @@ namespace TickerChart.Tests
             }
         }
 
+        // A login after a visitor's start: the login chain's workspace step leaves the visitor's
+        // workspace for the user's own archive (MyWorkspace). The test has no main window, so the
+        // switch stops at the status bar's update (the step logs that error) before the load.
+        [Fact]
+        public void LoginAfterVisitorStartSwitchesToTheUsersWorkspace()
+        {
+            StandIn.Start();
+            WorkSpaceService service = WorkSpaceService.Manager;
+            service.Init();
+            var properties = ApplicationStateService.Instance.ApplicationProperties;
+            AppLoginType kind = GlobalFlags.LoginType;
+            string current = WorkSpaceUtils.CurrentWorkingSpaceName, currentName = properties.CurrentWorkSpaceName, last = properties.LastSubcribedWorkSpaceName;
+            try
+            {
+                // As MDI_Load and the visitor's start leave them.
+                if (!File.Exists(service.MY_WORKSPACE_TAR_PATH)) service.CreateDefaultWorkSpaceTAR();
+                Call(service, "Extract_TAR_To_Folder", service.MY_WORKSPACE_TAR_PATH);
+                WorkSpaceUtils.CurrentWorkingSpaceName = properties.CurrentWorkSpaceName = "visitor-" + Guid.NewGuid().ToString("N");
+                properties.LastSubcribedWorkSpaceName = "";
+                // The signed-in user's login type, as LoginService.Login sets it.
+                AuthorizationService.CreateInstance(new DelayedMarkets());
+                GlobalFlags.LoginType = AppLoginType.Subscribed;
+                Call(LiveSubscribedAfterLoginService.Instance, "LoadLastLoadedWorkspace");
+                Assert.Equal(WorkSpaceUtils.GetWorkspaceTarHash(service.MY_WORKSPACE_TAR_PATH), properties.CurrentWorkSpaceName);
+            }
+            finally
+            {
+                GlobalFlags.LoginType = kind;
+                WorkSpaceUtils.CurrentWorkingSpaceName = current;
+                properties.CurrentWorkSpaceName = currentName;
+                properties.LastSubcribedWorkSpaceName = last;
+            }
+        }
+
         // Forgot password: a code is sent to the user's mobile (the stand-in's log), a wrong code
         // is refused, the right one lets the password be set.
         [Fact]
