@@ -63,7 +63,7 @@ namespace EvteRio.Windows.iGridLib.Collections
             set
             {
                 width = Math.Max(value, MinWidth);
-                if (Grid != null) Grid.Invalidate();
+                if (Grid != null) Grid.UpdateScrollBars();
             }
         }
 
@@ -206,7 +206,7 @@ namespace EvteRio.Windows.iGridLib.Collections
             Reindex();
             grid.Header.Cells[0, index].Value = text;
             grid.OnColsAdded(index, 1);
-            grid.Invalidate();
+            grid.UpdateScrollBars();
             return col;
         }
 

@@ -153,5 +153,20 @@ namespace TickerChart.Tests
                 Assert.True(red);
             }
         }
+
+        // The market watch adds its columns one by one (CustomGrid.AddDefaultColumn sets the width
+        // after adding); with more than fit, the horizontal scroll bar reaches the last one.
+        [Fact]
+        public void MarketWatchColumnsPastTheRightEdgeCanBeScrolledIntoView()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var grid = new FenvoVo.CustomControls.CustomGridControl.CustomGrid { Size = new Size(400, 200), BorderStyle = iGBorderStyle.Dark3d };
+            grid.RowHeader.Width = 19;
+            for (int i = 0; i < 8; i++)
+                grid.AddDefaultColumn("col" + i, "Col " + i, 100, true, true);
+
+            grid.HScrollBar.Value = int.MaxValue;
+            Assert.Same(grid.Cols[7], grid.Cols.FromX(grid.ClientSize.Width - 5));
+        }
     }
 }
