@@ -41,8 +41,9 @@ namespace ObtaRia
             }
             // The grids' text colours are the grid's own default text colour: the settings keep
             // it, where an empty colour is written as 0 and read back at the next start as
-            // transparent (the grids' texts vanished from the second start on).
-            Grid_DefaultColumnFontColor = Grid_UpColumnFontColor = Grid_DownColumnFontColor = Grid_PriceColumnFontColor =
+            // transparent (the grids' texts vanished from the second start on); the grid's fore
+            // colour, empty, painted the free column's typed values transparent.
+            Grid_ForeColor = Grid_DefaultColumnFontColor = Grid_UpColumnFontColor = Grid_DownColumnFontColor = Grid_PriceColumnFontColor =
                 Grid_Highlight_Up_FontColor = Grid_Highlight_Down_FontColor = Grid_SelectedRow_FontColor =
                 Grid_Price_Up_FontColor = Grid_Price_Down_FontColor = Grid_Index_ForeColor = SystemColors.WindowText;
         }
