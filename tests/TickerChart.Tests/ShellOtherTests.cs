@@ -300,7 +300,8 @@ namespace TickerChart.Tests
                 AuthorizationService.CreateInstance(new DelayedMarkets());
                 GlobalFlags.LoginType = AppLoginType.Subscribed;
                 Call(LiveSubscribedAfterLoginService.Instance, "LoadLastLoadedWorkspace");
-                Assert.Equal(WorkSpaceUtils.GetWorkspaceTarHash(service.MY_WORKSPACE_TAR_PATH), properties.CurrentWorkSpaceName);
+                // The settings in use now (a settings read may have replaced them meanwhile).
+                Assert.Equal(WorkSpaceUtils.GetWorkspaceTarHash(service.MY_WORKSPACE_TAR_PATH), ApplicationStateService.Instance.ApplicationProperties.CurrentWorkSpaceName);
             }
             finally
             {

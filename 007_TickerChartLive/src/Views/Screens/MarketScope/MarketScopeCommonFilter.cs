@@ -259,8 +259,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 this.marketScope.CustomIGrid1.BeginUpdate();
                 foreach (iGRow row in this.marketScope.CustomIGrid1.Rows)
                 {
-                    string symbol = Common.ConversionUtils.ToString(row.Cells["MarketScopeGridID"].AuxValue);
-                    string actionKey = Common.ConversionUtils.ToString(row.Cells["ActionKey"].AuxValue);
+                    string symbol = Common.ConversionUtils.ToString(row.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
+                    string actionKey = Common.ConversionUtils.ToString(row.Cells["MarketAlarm_Action"].AuxValue);
 
                     EvaluateConditions(row, symbol, actionKey);
                 }
@@ -404,8 +404,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
                         foreach (var otherRowKey in lstRowKeysMeet1Filter)
                         {
                             var otherRow = GetRow(otherRowKey);
-                            string otherSymbol = Common.ConversionUtils.ToString(otherRow.Cells["MarketScopeGridID"].AuxValue);
-                            string otherActionKey = Common.ConversionUtils.ToString(otherRow.Cells["ActionKey"].AuxValue);
+                            string otherSymbol = Common.ConversionUtils.ToString(otherRow.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
+                            string otherActionKey = Common.ConversionUtils.ToString(otherRow.Cells["MarketAlarm_Action"].AuxValue);
 
                             bool ContextMenuVisiStatus = IsPass_ContextMenuFilter(otherSymbol, otherActionKey);
                             if (GetRow(otherRowKey).Visible != ContextMenuVisiStatus)
