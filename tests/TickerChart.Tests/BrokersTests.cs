@@ -427,7 +427,7 @@ namespace TickerChart.Tests
                     Assert.Equal(4000, ((CYVIVELNewOrderValidationInfo)checkedBuy.Result).NetAmount);
                     Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedBuy.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
                     book.RefreshPortfolios();
-                    CYVIVELOrderInfo open = cyvivel.GetOpenOrders().Single();
+                    CYVIVELOrderInfo open = cyvivel.GetOpenOrders().Single(o => o.PortfolioId == "9001");
                     Assert.Equal(new object[] { CYVIVELOrderStatus.Accepted, CYVIVELOrderSign.Buy, 40.0, 100 }, new object[] { open.OrderStatus, open.OrderSignType, open.LimitPrice, open.Quantity });
                     Assert.Equal(90000 - 4000, cyvivel.GetPurchasePower("9001").BuyingPower);
 
@@ -441,7 +441,7 @@ namespace TickerChart.Tests
                     };
                     Assert.True(cyvivel.ModifyOrderOnThisThread(edit).IsSuccess);
                     book.RefreshPortfolios();
-                    Assert.Empty(cyvivel.GetOpenOrders());
+                    Assert.Equal(new[] { "9002" }, cyvivel.GetOpenOrders().Select(o => o.PortfolioId));
                     Assert.Equal(100, cyvivel.GetPositionInfo("9001", "7010.TDWL").Quantity);
                     Assert.Equal(90000 - 4120, cyvivel.GetPurchasePower("9001").BuyingPower);
                     var details = (CYVIVELOrderDetailsInfo)cyvivel.GetOrderDetailsOnThisThread(main, open).Result;
@@ -453,12 +453,12 @@ namespace TickerChart.Tests
                     var checkedSell = cyvivel.ValidateNewOrderOnThisThread(main, sell);
                     Assert.True(cyvivel.ConfirmNewOrderOnThisThread(((CYVIVELNewOrderValidationInfo)checkedSell.Result).Referrer, "9001", main.SecurityAccountBranchCode).IsSuccess);
                     book.RefreshPortfolios();
-                    CYVIVELOrderInfo selling = cyvivel.GetOpenOrders().Single();
+                    CYVIVELOrderInfo selling = cyvivel.GetOpenOrders().Single(o => o.PortfolioId == "9001");
                     Assert.Equal(50, cyvivel.GetPositionInfo("9001", "2222.TDWL").BlockedQuantityForSellOrders);
                     var cancelled = cyvivel.CancelOrderConfirmationOnThisThread(main, selling);
                     Assert.Equal(CYVIVELOrderStatus.Cancelled, ((CYVIVELCancelOrderConfirmationInfo)cancelled.Result).Orders.Single().OrderStatus);
                     book.RefreshPortfolios();
-                    Assert.Empty(cyvivel.GetOpenOrders());
+                    Assert.Equal(new[] { "9002" }, cyvivel.GetOpenOrders().Select(o => o.PortfolioId));
 
                     sell.Quantity = 500;
                     var refused = cyvivel.ValidateNewOrderOnThisThread(main, sell);

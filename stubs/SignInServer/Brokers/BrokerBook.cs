@@ -1,7 +1,7 @@
 // Part of the sign-in stand-in: what the brokers' stand-ins (the other files of this folder, one a
 // broker) share, each for its own broker: its users, their sign-in (password, then a one-time code
 // that it "sends" by printing it to its log) and sessions (a cookie), their portfolios' cash and
-// positions (Data/Brokers.json) and orders (those of earlier today from Brokers.json, filled, and
+// positions (Data/Brokers.json) and orders (those of earlier today from Brokers.json, filled or open, and
 // those they send, kept while it runs). An order at or
 // better than the company's last price (Brokers.json "prices") fills at that price; another stays
 // open until it is modified to such a price or cancelled. A buy needs the purchase power (the cash
@@ -76,7 +76,7 @@ namespace SignInServer
                         portfolio.Positions[(string)position["symbol"]] = new[] { (decimal)position["quantity"], (decimal)position["quantity"] * (decimal)position["cost"] };
                     user.Portfolios.Add(portfolio);
                 }
-                // The orders of earlier today, filled (their shares already among the positions).
+                // The orders of earlier today: filled (their shares already among the positions) or open.
                 DateTime earlier = DateTime.Now.AddHours(-1) < DateTime.Today ? DateTime.Today : DateTime.Now.AddHours(-1);
                 foreach (JToken o in data["orders"] ?? new JArray())
                 {
