@@ -415,6 +415,10 @@ namespace TickerChart.Tests
                 portfolio.HandlePositionsRefreshed(book.RefreshPortfolios(), false);
                 Assert.Equal(new[] { "9001_1120.TDWL:100", "9001_2222.TDWL:200" }, portfolio.GetGrid().Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(r => r.Key + ":" + r.Cells["QUANTITY"].Value).OrderBy(s => s));
                 portfolio.Dispose();
+                // My Orders: the open orders the service asks for, Savings' order of earlier today.
+                var orders = TickerChartLive.Views.Screens.Trading.CYVIVEL.CYVIVELMyOrdersScreen.InternalInstance();
+                Assert.Equal(new[] { "2222.TDWL 100 26 Accepted" }, Orders(orders));
+                orders.Dispose();
 
                 BehindTheRealTimeCheck("TDWL", () =>
                 {

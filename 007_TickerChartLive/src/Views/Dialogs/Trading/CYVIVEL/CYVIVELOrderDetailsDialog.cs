@@ -557,7 +557,7 @@ using TickerChartLive.Services.TextTranslation;
                         }
 
                         this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = (averagePriceOfExecution != 0) ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, averagePriceOfExecution) : "-";
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = orderDetailsInfo.ExecutedAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 18, 2) : "-";
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = orderDetailsInfo.ExecutedAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 2) : "-";
                         this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = orderDetailsInfo.VATamtCharged != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamtCharged.Value, 4) : "-";
                         this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ChargedCommissions.Commission);
                         this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.TotalAmountOfExecutions);

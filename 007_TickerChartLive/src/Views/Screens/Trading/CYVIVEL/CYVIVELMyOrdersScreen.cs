@@ -1,6 +1,8 @@
 namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 {
     using TickerChartLive.Services.Screens;
+    using TickerChartLive.Services.TextTranslation;
+    using TickerChartLive.Views.Dialogs.Trading.CYVIVEL;
     using TickerChartLive_Properties;
     using TickerChartLive.Loaders.Trading.CYVIVEL;
     using TickerChartLive.Services.Trading.CYVIVEL;
@@ -19,6 +21,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         #region Methods
         private CYVIVELMyOrdersScreen()
         {
+            this.AddOrderAction(TcTextTranslation.ArabizingFormText("{{OrderDetails}}"), order => new CYVIVELOrderDetailsDialog((CYVIVELOrderInfo)order).ShowDialog(this));
         }
 
         /// <summary>
@@ -46,7 +49,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (orders == null)
                 return;
             foreach (var order in orders)
-                this.AddOrderRow(order.Symbol, order.Quantity, order.LimitPrice, order.OrderStatus);
+                this.AddOrderRow(order.Symbol, order.Quantity, order.LimitPrice, order.OrderStatus, order);
         }
         #endregion
     }
