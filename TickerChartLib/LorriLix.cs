@@ -7,7 +7,7 @@ namespace TickerChartLib
     {
         /// <summary>
         /// The analysis list of every analyst (no analyst chosen): the analysis center's value for
-        /// it (AnalysisCenterScreen.OLK_PROJECT_ID_MARKET); any other is read as an analyst.
+        /// it (AnalysisCenterScreen.OLK_PROJECT_ID_MARKET reads it); any other is read as an analyst.
         /// </summary>
         public const string AllAnalyst = "E2nC8PpKP8p65vWcXXrnNZ5dn9lqHL+n";
 

@@ -30,7 +30,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		/// Doubles as the "All Analysts" sentinel held in SelectedAnalyst and as the first format
 		/// argument of the market page link.
 		/// </summary>
-		private const string OLK_PROJECT_ID_MARKET  = "E2nC8PpKP8p65vWcXXrnNZ5dn9lqHL+n";
+		private const string OLK_PROJECT_ID_MARKET  = TickerChartLib.LorriLix.AllAnalyst;
 		private string _watchListID;
 		private string _selectedAnalyst;
 		private TickerChartLive_Properties.AnalysisOrderBy _orderBy;
