@@ -56,7 +56,8 @@ namespace TickerChart.Tests
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartScreen));
 
             GlobalFlags.SetAppType(AppType.Quant);
-            Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartScreen));
+            try { Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.ChartScreen)); }
+            finally { GlobalFlags.SetAppType(AppType.Live); }
         }
 
         class Markets : IMarketsSubscriptionInfo

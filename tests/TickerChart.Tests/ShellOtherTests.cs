@@ -296,8 +296,9 @@ namespace TickerChart.Tests
                 Call(service, "Extract_TAR_To_Folder", service.MY_WORKSPACE_TAR_PATH);
                 WorkSpaceUtils.CurrentWorkingSpaceName = properties.CurrentWorkSpaceName = "visitor-" + Guid.NewGuid().ToString("N");
                 properties.LastSubcribedWorkSpaceName = "";
-                // The signed-in user's login type, as LoginService.Login sets it.
+                // The signed-in user's login type, as LoginService.Login sets it, in this program's edition.
                 AuthorizationService.CreateInstance(new DelayedMarkets());
+                GlobalFlags.SetAppType(AppType.Live);
                 GlobalFlags.LoginType = AppLoginType.Subscribed;
                 Call(LiveSubscribedAfterLoginService.Instance, "LoadLastLoadedWorkspace");
                 // The settings in use now (a settings read may have replaced them meanwhile).
