@@ -86,8 +86,7 @@ namespace TickerChart.Tests
 
         static int Requests(string query)
         {
-            lock (StandIn.Log)
-                return StandIn.Log.Count(line => (query.StartsWith("/") || line.Contains("/HistoricalPrices/SMP?")) && line.Contains(query));
+            return StandIn.Lines().Count(line => (query.StartsWith("/") || line.Contains("/HistoricalPrices/SMP?")) && line.Contains(query));
         }
 
         // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the

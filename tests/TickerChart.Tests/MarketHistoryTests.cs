@@ -191,7 +191,7 @@ namespace TickerChart.Tests
             var request = new CompanyTradesSummaryRequsetInfo { Company = MarketsInfoService.Instance.GetCompanyInfo("2020.SMP"), HistoricalTradesDate = DateTime.Today.AddDays(-1) };
             var response = new CompanyTradesSummaryLoader().GetHistoricalCompanyTradesSummaryData(request);
             Assert.True(response.IsSuccess);
-            Assert.Contains(StandIn.Log, l => l.Contains("/HistoricalPrices/SMP?") && l.Contains("Sym=2020.SMP") && l.ToLowerInvariant().Contains("tradedate=" + Uri.EscapeDataString(DateTime.Today.AddDays(-1).ToString("yyyy,MMMM,dd", System.Globalization.CultureInfo.InvariantCulture)).ToLowerInvariant()));
+            Assert.Contains(StandIn.Lines(), l => l.Contains("/HistoricalPrices/SMP?") && l.Contains("Sym=2020.SMP") && l.ToLowerInvariant().Contains("tradedate=" + Uri.EscapeDataString(DateTime.Today.AddDays(-1).ToString("yyyy,MMMM,dd", System.Globalization.CultureInfo.InvariantCulture)).ToLowerInvariant()));
             // A row a price: what was bought and sold at it.
             Assert.Equal(response.Data.Count, response.Data.Select(r => r.Key).Distinct().Count());
             Assert.All(response.Data, r => Assert.Equal(double.Parse(r.Key), (r.InValue + r.OutValue) / (r.InVolume + r.OutVolume), 2));
@@ -232,7 +232,7 @@ namespace TickerChart.Tests
             var loader = new CompanyTradesLoader();
             var response = loader.GetHistoricalCompanyTrades(new CompanyTradeRequestParams(company) { HistoricalDate = day });
             Assert.True(response.IsSuccess);
-            Assert.Contains(StandIn.Log, l => l.Contains("/TradesHistory/1020.SMP?") && l.Contains("pagesize=-1") && l.Contains("sortdirection=DESC"));
+            Assert.Contains(StandIn.Lines(), l => l.Contains("/TradesHistory/1020.SMP?") && l.Contains("pagesize=-1") && l.Contains("sortdirection=DESC"));
             List<CompanyTradeRecordInfo> trades = response.Data;
             Assert.InRange(trades.Count, 25, 74);
             Assert.All(trades, t => Assert.StartsWith(day.ToString("yyyyMMdd"), t.Id.OriginalValue));
@@ -251,7 +251,7 @@ namespace TickerChart.Tests
             SignIn();
             var response = new BigTradesLoader().GetMarketHistoricalBigTradesData("SMP");
             Assert.True(response.IsSuccess);
-            Assert.Contains(StandIn.Log, l => l.Contains("/BigTrades?symbol=SMP"));
+            Assert.Contains(StandIn.Lines(), l => l.Contains("/BigTrades?symbol=SMP"));
             List<BigTradeRecordInfo> trades = response.Data;
             Assert.NotEmpty(trades);
             Assert.Equal(4, trades.Select(t => t.Company.Symbol).Distinct().Count());

@@ -211,9 +211,9 @@ namespace TickerChart.Tests
             using (var center = new TickerChartLive.Views.Screens.AnalysisCenter.AnalysisCenterScreen())
             {
                 Assert.NotEqual(IntPtr.Zero, center.Handle);
-                for (int i = 0; !StandIn.Log.ToArray().Any(l => l.Contains("/Community/Market/101?")) && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                for (int i = 0; !StandIn.Lines().Any(l => l.Contains("/Community/Market/101?")) && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             }
-            Assert.Contains(StandIn.Log.ToArray(), l => l.Contains("/Community/Market/101?"));
+            Assert.Contains(StandIn.Lines(), l => l.Contains("/Community/Market/101?"));
             var community = new AnalysisLoader();
             Assert.Equal(4, community.MarketAnalysis("SMP", "", 1).Data.Count);
             Assert.Equal(new[] { "sampleanalyst", "sampleanalyst" }, community.AnalystAnalysis("a1", "", 1).Data.Select(idea => idea.AuthorNickName));
@@ -323,8 +323,7 @@ namespace TickerChart.Tests
             var sent = account.ForgetPasswordSendOTP(new Args { ["uid"] = "", ["mobile"] = "966500000001", ["email"] = "", ["username"] = "", ["email_otp_verified"] = false });
             Assert.True((bool)sent["success"]);
             string code;
-            lock (StandIn.Log)
-                code = Regex.Match(StandIn.Log.Last(l => l.StartsWith("Code for 966500000001")), @"\d+$").Value;
+            code = Regex.Match(StandIn.Lines().Last(l => l.StartsWith("Code for 966500000001")), @"\d+$").Value;
             string uid = (string)sent["token"];
             Assert.False((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code == "1000" ? "1001" : "1000" })["success"]);
             Assert.True((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code })["success"]);

@@ -26,6 +26,22 @@ namespace TickerChart.Tests
         /// <summary>The requests the stand-in has answered, a line each.</summary>
         public static readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
 
+        /// <summary>
+        /// The stand-in's log up to now. It is read on another thread, so a request of the test's own
+        /// marks its end and is waited for.
+        /// </summary>
+        public static string[] Lines()
+        {
+            string mark = "logmark-" + Guid.NewGuid().ToString("N");
+            try { new WebClient { Proxy = null }.DownloadString(Folder + mark); }
+            catch (WebException) { }
+            for (int i = 0; i < 1000; i++, System.Threading.Thread.Sleep(10))
+                lock (Log)
+                    if (Log.Exists(line => line.Contains(mark)))
+                        return Log.ToArray();
+            throw new TimeoutException("the stand-in's log");
+        }
+
         public static string Start()
         {
             if (server != null)

@@ -161,7 +161,7 @@ namespace TickerChart.Tests
             var ideas = new TickerChartLive.Loaders.Community.Analysis.AnalysisLoader().GetCompanyAnalysis("2", "A.creationtime", 1);
             Assert.True(ideas.IsSuccess, "the request reaches the stand-in and its answer is read");
             Assert.NotEmpty(ideas.Data);
-            Assert.Contains("/CompanyAnalysis", StandIn.Log.Last(l => l.Contains("CompanyAnalysis")));
+            Assert.Contains("/CompanyAnalysis", StandIn.Lines().Last(l => l.Contains("CompanyAnalysis")));
         }
 
         // Shareholders are given only with a real-time market (the View menu enables them when a
