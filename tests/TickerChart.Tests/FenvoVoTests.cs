@@ -23,6 +23,10 @@ namespace TickerChart.Tests
         {
             using (FenvoVo.CustomControls.CustomMainForm form = new FenvoVo.CustomControls.CustomMainForm())
             {
+                // Its control box, as the main window (MDI) builds it before its Load lays it out:
+                // without it the Load throws, and the test host (no handler, not interactive) then
+                // quits the message loops, so the next modal dialog of the run ends at once.
+                typeof(FenvoVo.CustomControls.CustomMainForm).GetMethod("InitControlBox", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
                 form.Show();
                 form.SetWindowState(FormWindowState.Maximized);
                 Assert.Equal(new Rectangle(Point.Empty, Screen.FromControl(form).WorkingArea.Size), form.Bounds);
