@@ -293,7 +293,9 @@ namespace TickerChart.Tests
             {
                 // As MDI_Load and the visitor's start leave them.
                 if (!File.Exists(service.MY_WORKSPACE_TAR_PATH)) service.CreateDefaultWorkSpaceTAR();
-                Call(service, "Extract_TAR_To_Folder", service.MY_WORKSPACE_TAR_PATH);
+                // Its folder, extracted once as OpenTarWorkSpace extracts it (an earlier run or test may have made it).
+                if (!Directory.Exists(WorkSpaceUtils.GetPathWorkSpaces() + Path.DirectorySeparatorChar + WorkSpaceUtils.GetWorkspaceTarHash(service.MY_WORKSPACE_TAR_PATH)))
+                    Call(service, "Extract_TAR_To_Folder", service.MY_WORKSPACE_TAR_PATH);
                 WorkSpaceUtils.CurrentWorkingSpaceName = properties.CurrentWorkSpaceName = "visitor-" + Guid.NewGuid().ToString("N");
                 properties.LastSubcribedWorkSpaceName = "";
                 // The signed-in user's login type, as LoginService.Login sets it, in this program's edition.
