@@ -61,8 +61,9 @@ namespace TickerChart.Tests
                 var alert = new clsStrategyBackTestingAlertInfo { ID = "", StrategyId = "2", Email = "demo@example.com", SelectedSymbols = new[] { "1010.SMP" }, Send_Application = true, AudioFile = 3 };
                 Assert.True(alerts.SaveBackTestingStrategyAlert(alert).IsSuccess);
                 Assert.False(alerts.SaveBackTestingStrategyAlert(new clsStrategyBackTestingAlertInfo { ID = "", StrategyId = "99", Email = "", SelectedSymbols = new string[0] }).IsSuccess);
-                alerts.Init();
-                for (int i = 0; alerts.GetAllBackTestingAlerts().Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                // Listed by the refresh; asked again if a refresh's request was cut off (a disconnect
+                // that an earlier test's services still make disposes the clients with their requests).
+                for (int i = 0; alerts.GetAllBackTestingAlerts().Count == 0 && i < 3000; i++) { if (i % 500 == 0) alerts.Init(); Application.DoEvents(); Thread.Sleep(10); }
                 clsStrategyBackTestingAlertInfo kept = alerts.GetAllBackTestingAlerts().Single();
                 Assert.Equal(new object[] { "2", "demo@example.com", true, 3, "1010.SMP" }, new object[] { kept.StrategyId, kept.Email, kept.Send_Application, kept.AudioFile, kept.SelectedSymbols.Single() });
                 Assert.True(alerts.DoStrategyHaveAlerts("2"));
