@@ -46,10 +46,6 @@ namespace TickerChart.Tests
         {
             if (server != null)
                 return Folder;
-            // As the program's start (Program.Main) has it: an error in a window's event is logged.
-            // Without it Mono's non-interactive default runs Application.Exit, which closes every open
-            // window of the run (a chart a test is working on) and ends the next modal dialog at once.
-            Application.ThreadException += (sender, e) => Common.ServerLogger.ServerLogger.Instance.LogError(e.Exception);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
