@@ -73,14 +73,8 @@ namespace TickerChart.Tests
         // The one-time code the broker's stand-in sent (to its log) after the first `after` lines.
         static string Otp(string broker, int after)
         {
-            for (int i = 0; i < 50; i++, Thread.Sleep(100))
-                lock (StandIn.Log)
-                {
-                    string line = StandIn.Log.Skip(after).LastOrDefault(l => l.Contains(broker + ": one-time code"));
-                    if (line != null)
-                        return line.Substring(line.LastIndexOf(' ') + 1);
-                }
-            throw new TimeoutException("no code from " + broker);
+            string line = StandIn.Lines().Skip(after).Last(l => l.Contains(broker + ": one-time code"));
+            return line.Substring(line.LastIndexOf(' ') + 1);
         }
 
         // What the service's AfterLogin sets before it refreshes the main window's toolbars (which a
