@@ -21,6 +21,7 @@ using TickerChartLive.Loaders.WorkSpace;
 using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizationSession;
+using TickerChartLive.Services.AutoSave;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.Page;
 using TickerChartLive.Services.Quotes;
@@ -28,6 +29,7 @@ using TickerChartLive.Services.Server;
 using TickerChartLive.Services.TickerChartFiles;
 using TickerChartLive.Services.WorkSpace;
 using TickerChartLive.Views.Dialogs.TickerChartUpgrader;
+using TickerChartLive.Views.Screens.TickerChartMDI;
 using Xunit;
 using Args = System.Collections.Generic.Dictionary<string, object>;
 
@@ -330,6 +332,48 @@ namespace TickerChart.Tests
             Assert.False((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code == "1000" ? "1001" : "1000" })["success"]);
             Assert.True((bool)account.ForgetPasswordVerfiyOTP(new Args { ["uid"] = uid, ["username"] = "", ["otp"] = code })["success"]);
             Assert.True((bool)account.ChangePassword(new Args { ["uid"] = uid, ["password"] = "demo" })["success"]);
+        }
+
+        // The auto-save as the main window's Load starts it: once its interval has passed, its
+        // timer's handler writes the settings (a registered user's; the page is a subscriber's).
+        [Fact]
+        public void AutoSaveWritesTheSettingsOnceItsIntervalHasPassed()
+        {
+            AuthorizationService.CreateInstance(new DelayedMarkets());
+            GlobalFlags.SetAppType(AppType.Live);
+            AppLoginType kind = GlobalFlags.LoginType;
+            GlobalFlags.LoginType = AppLoginType.Registered;
+            // The settings and the main window's parts that the handler reads for a registered
+            // user, as the program's start gives them (BuildToolbarMarketSummary, the ticker tape).
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            if (ApplicationStateService.Instance.ApplicationProperties == null)
+                ApplicationStateService.Instance.ApplicationProperties = TickerChartLive_Properties.clsPropertiesReadWrite.ReadApplicationProperties();
+            ApplicationStateService.Instance.ApplicationProperties.MarketsSummariesSettings.SelectedMarkets = new System.Collections.Generic.List<string>();
+            TcAppSharedMethods.InitPropertiesInExternalComponents();
+            var mdi = (MDI)FormatterServices.GetUninitializedObject(typeof(MDI));
+            mdi.ToolbarMarketSummaries = new System.Collections.Generic.List<TickerChartLive.Views.Controls.MarketSummary.MarketSummaryControl>();
+            mdi.CustomTickerTape = new TickerChartLive.Views.Controls.TickerTape.TickerTapeControl();
+            typeof(MDI).GetProperty("Instance").SetValue(null, mdi);
+            string settings = WorkSpaceUtils.GetApplicationPropertiesPath();
+            if (File.Exists(settings))
+                File.SetLastWriteTimeUtc(settings, new DateTime(2000, 1, 1));
+            try
+            {
+                AutoSaveService.Instance.InitAutoSaveTimer();
+                AutoSaveService.Instance.StartAutoSaveTimer();
+                // Its 5 minutes, made short.
+                var timer = (System.Windows.Forms.Timer)typeof(AutoSaveService).GetField("AutoSaveInternalTimer", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                timer.Interval = 50;
+                for (int i = 0; i < 300 && !(File.Exists(settings) && File.GetLastWriteTimeUtc(settings).Year > 2000); i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.True(File.Exists(settings) && File.GetLastWriteTimeUtc(settings).Year > 2000, "the auto-save wrote the settings");
+            }
+            finally
+            {
+                AutoSaveService.Instance.StopAutoSaveTimer();
+                typeof(MDI).GetProperty("Instance").SetValue(null, null);
+                mdi.CustomTickerTape.Dispose();
+                GlobalFlags.LoginType = kind;
+            }
         }
 
         // A link of the website (tickerchartlive:?token=...) given at the start: the registered

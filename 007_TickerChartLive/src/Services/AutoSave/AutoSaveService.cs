@@ -57,6 +57,7 @@ namespace TickerChartLive.Services.AutoSave
 
         public void StartAutoSaveTimer()
         {
+            AutoSaveInternalTimer.Start();
         }
 
         public  void StopAutoSaveTimer()
