@@ -12,6 +12,7 @@ using EvteRio.Windows.iGridLib;
 using FenvoVo.CustomControls.CustomGridControl;
 using TickerChartLive.Loaders.CloudWorkSpace;
 using TickerChartLive.Loaders.Community.Analysis;
+using TickerChartLive.Loaders.Community.PublishChart;
 using TickerChartLive.Loaders.CurrentSubscriptions;
 using TickerChartLive.Loaders.DataStreaming;
 using TickerChartLive.Loaders.OpenLinkInBrowser;
@@ -22,6 +23,7 @@ using TickerChartLive.Services.ApplicationProperties;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.AuthorizationSession;
 using TickerChartLive.Services.AutoSave;
+using TickerChartLive.Services.Community.PublishChart;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.Page;
 using TickerChartLive.Services.Quotes;
@@ -186,6 +188,18 @@ namespace TickerChart.Tests
             var support = new TechnicalSupportLoader();
             Assert.True(support.SendMessageToSupport("966500000001", "Charts do not open", "demo@mail.test", "demo").IsSuccess);
             Assert.False(support.SendMessageToSupport("966500000001", "", "demo@mail.test", "demo").IsSuccess);
+        }
+
+        // The publisher profile dialog's Save: the profile is kept by the server and given back.
+        [Fact]
+        public void PublisherProfileIsSavedAndGivenBack()
+        {
+            StandIn.SignIn();
+            var loader = new PublishChartLoader();
+            Assert.True(loader.SavePublisherProfile(new PublisherProfile { NickName = "demo", Name = "demo", Experiences = "Ten years of charts" }).IsSuccess);
+            var profile = loader.LoadPublisherProfile().Data;
+            Assert.Equal("demo", profile.NickName);
+            Assert.Equal("Ten years of charts", profile.Experiences);
         }
 
         // The analysis center: a market's analysts, an analyst's profile, following one, and the

@@ -127,9 +127,11 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.SavePublisherProfileHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("nickName", publisherProfile.NickName);
+                // The same fixed key value that the categories and idea-info calls send.
+                dataRequest.Parameters.Add("appID", "dCVT-KSfhb_");
+                dataRequest.Parameters.Add("publisherNickName", publisherProfile.NickName);
                 dataRequest.Parameters.Add("name", publisherProfile.Name);
-                dataRequest.Parameters.Add("experiences", publisherProfile.Experiences);
+                dataRequest.Parameters.Add("publisherExperience", publisherProfile.Experiences);
                 dataRequest.Parameters.Add("email", publisherProfile.Email);
                 dataRequest.Parameters.Add("mobile", publisherProfile.Mobile);
                 dataRequest.Parameters.Add("website", publisherProfile.Website);
@@ -137,7 +139,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.Parameters.Add("facebook", publisherProfile.Facebook);
                 dataRequest.Parameters.Add("youtube", publisherProfile.Youtube);
                 dataRequest.Parameters.Add("snapChat", publisherProfile.SnapChat);
-                dataRequest.Parameters.Add("profilePicture", publisherProfile.ProfilePicture);
+                dataRequest.Parameters.Add("file", publisherProfile.ProfilePicture);
 
                 dataRequest.Perform();
 

@@ -121,20 +121,22 @@ namespace TickerChartLive.Loaders.Community.PublishChart
             httpRequest.MultiPartParameters = new MultiPartParameters();
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "appID", Value = ConversionUtils.ToString(args["appID"]) });
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherNickName", Value = ConversionUtils.ToString(args["publisherNickName"]) });
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherAbout", Value = ConversionUtils.ToString(args["publisherAbout"]) });
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherStrategy", Value = ConversionUtils.ToString(args["publisherStrategy"]) });
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherInstrument", Value = ConversionUtils.ToString(args["publisherInstrument"]) });
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherPortfolioManager", Value = ConversionUtils.ToString(args["publisherPortfolioManager"]) });
+            // No loader gives the about, strategy, instrument, portfolio manager, portfolio or the
+            // temporary file's name, nor removes an image: the server's are used.
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherAbout", Value = "" });
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherStrategy", Value = "" });
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherInstrument", Value = "" });
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherPortfolioManager", Value = "" });
 
-            // ExistIn and Experience are posted as strings whatever type the caller put in args,
-            // through ConversionUtils.ToString.
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherPortfolioExistIn", Value = ConversionUtils.ToString(args["publisherPortfolioExistIn"]) });
+            // Experience is posted as a string whatever type the caller put in args, through
+            // ConversionUtils.ToString.
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherPortfolioExistIn", Value = "" });
             httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "publisherExperience", Value = ConversionUtils.ToString(args["publisherExperience"]) });
 
             // tempFileName and isImageRemoved are always sent, even with no new image, so the
             // server gets both alongside the optional file part.
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "tempFileName", Value = ConversionUtils.ToString(args["tempFileName"]) });
-            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "isImageRemoved", Value = ConversionUtils.ToString(args["isImageRemoved"]) });
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "tempFileName", Value = "" });
+            httpRequest.MultiPartParameters.LstParamter.Add(new MultiPartParamters_String { Name = "isImageRemoved", Value = ConversionUtils.ToString(false) });
 
             // The image may be null, in which case no file part is sent; the cast still requires
             // the "file" key to exist.
