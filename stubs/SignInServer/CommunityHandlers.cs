@@ -73,10 +73,10 @@ namespace SignInServer
 
         /// <summary>
         /// The session token as the Authorization header; below this path: GET Market/{market}
-        /// (the market's ideas), Analyst/{analyst}, Analysts/{market} (the
+        /// (the market's ideas), Analyst/{nick name}, Analysts/{market} (the
         /// analysts with ideas there), MyIdeas, Feed (the followed analysts' ideas), Notifications,
-        /// POST Notifications/Read (JSON "ScreenerIds"), GET Profile/{analyst}, POST Follow/{analyst}
-        /// and Unfollow/{analyst} (a follow tells the analyst's user, UserFollow). Lists take the
+        /// POST Notifications/Read (JSON "ScreenerIds"), GET Profile/{nick name}, POST Follow/{nick
+        /// name} and Unfollow/{nick name} (a follow tells the analyst's user, UserFollow). Lists take the
         /// query's page and pageSize (1 and 10 when absent).
         /// </summary>
         [Path("/Community")]
@@ -91,6 +91,9 @@ namespace SignInServer
             JObject data = Data;
             var ideas = data["ideas"].Cast<JObject>();
             var analysts = data["analysts"].Cast<JObject>();
+            // Analyst, Profile, Follow and Unfollow name the analyst by its nick name, as the program
+            // shows it; its identifier keys its ideas and follows.
+            string analystId = analysts.Where(a => string.Equals((string)a["nick_name"], arg, StringComparison.OrdinalIgnoreCase)).Select(a => (string)a["identifier"]).FirstOrDefault();
             lock (Follows)
             {
                 HashSet<string> follows;
@@ -104,7 +107,7 @@ namespace SignInServer
                     case "Market":
                         return Answer("ideas", Page(ideas.Where(i => InMarket((string)i["company_id"], arg)), data, user, page, size)).ToString();
                     case "Analyst":
-                        return Answer("ideas", Page(ideas.Where(i => (string)i["analyst"] == arg), data, user, page, size)).ToString();
+                        return Answer("ideas", Page(ideas.Where(i => (string)i["analyst"] == analystId), data, user, page, size)).ToString();
                     case "MyIdeas":
                         return Answer("ideas", Page(ideas.Where(i => string.Equals((string)i["analyst"], user, StringComparison.OrdinalIgnoreCase)), data, user, page, size)).ToString();
                     case "Feed":
@@ -121,22 +124,22 @@ namespace SignInServer
                         }
                         return Answer("notifications", new JArray(notes)).ToString();
                     case "Profile":
-                        var analyst = analysts.FirstOrDefault(a => string.Equals((string)a["identifier"], arg, StringComparison.OrdinalIgnoreCase));
+                        var analyst = analysts.FirstOrDefault(a => (string)a["identifier"] == analystId);
                         if (analyst == null)
                             return "{\"success\":false}";
-                        int followers = Follows.Values.Count(f => f.Contains(arg));
-                        return Answer("profile", new JObject { ["identifier"] = analyst["identifier"], ["name"] = analyst["name"], ["nick_name"] = analyst["nick_name"], ["bio"] = analyst["bio"], ["user_type"] = analyst["user_type"], ["join_date"] = analyst["joined"], ["topics"] = ideas.Count(i => (string)i["analyst"] == arg), ["likes"] = ideas.Where(i => (string)i["analyst"] == arg).Sum(i => (int)i["likes"]), ["followers"] = followers, ["following"] = follows.Contains(arg) }).ToString();
+                        int followers = Follows.Values.Count(f => f.Contains(analystId));
+                        return Answer("profile", new JObject { ["identifier"] = analyst["identifier"], ["name"] = analyst["name"], ["nick_name"] = analyst["nick_name"], ["bio"] = analyst["bio"], ["user_type"] = analyst["user_type"], ["join_date"] = analyst["joined"], ["topics"] = ideas.Count(i => (string)i["analyst"] == analystId), ["likes"] = ideas.Where(i => (string)i["analyst"] == analystId).Sum(i => (int)i["likes"]), ["followers"] = followers, ["following"] = follows.Contains(analystId) }).ToString();
                     case "Follow":
                     case "Unfollow":
-                        if (!analysts.Any(a => (string)a["identifier"] == arg) || string.Equals(arg, user, StringComparison.OrdinalIgnoreCase))
+                        if (analystId == null || string.Equals(analystId, user, StringComparison.OrdinalIgnoreCase))
                             return "{\"success\":false}";
                         if (route[0] == "Unfollow")
-                            return follows.Remove(arg) ? "{\"success\":true}" : "{\"success\":false}";
-                        if (follows.Add(arg))
+                            return follows.Remove(analystId) ? "{\"success\":true}" : "{\"success\":false}";
+                        if (follows.Add(analystId))
                         {
                             List<JObject> theirs;
-                            if (!Notifications.TryGetValue(arg, out theirs))
-                                Notifications[arg] = theirs = new List<JObject>();
+                            if (!Notifications.TryGetValue(analystId, out theirs))
+                                Notifications[analystId] = theirs = new List<JObject>();
                             theirs.Add(new JObject { ["identifier"] = Guid.NewGuid().ToString("N"), ["created"] = DateTime.Now.ToString("M/d/yyyy h:mm:ss tt", CultureInfo.InvariantCulture), ["nick_name"] = user, ["profile_name"] = user, ["user_type"] = "user", ["notification_type"] = "UserFollow", ["read"] = false });
                         }
                         return "{\"success\":true}";

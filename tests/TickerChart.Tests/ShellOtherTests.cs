@@ -212,8 +212,8 @@ namespace TickerChart.Tests
             var analysts = community.GetAnalystsByMarketId("SMP");
             Assert.True(analysts.IsSuccess);
             Assert.Contains(analysts.Data, a => a.NickName == "sampleanalyst");
-            Assert.Equal("Sample Analyst", community.LoadPublisherProfileById("a1").Data.Name);
-            Assert.True(community.FollowAuthor("a1").IsSuccess);
+            Assert.Equal("Sample Analyst", community.LoadPublisherProfileById("sampleanalyst").Data.Name);
+            Assert.True(community.FollowAuthor("sampleanalyst").IsSuccess);
             Assert.True(community.AnalysisNotification().IsSuccess);
         }
 
@@ -232,9 +232,9 @@ namespace TickerChart.Tests
             Assert.Contains(StandIn.Lines(), l => l.Contains("/Community/Market/101?"));
             var community = new AnalysisLoader();
             Assert.Equal(4, community.MarketAnalysis("SMP", "", 1).Data.Count);
-            Assert.Equal(new[] { "sampleanalyst", "sampleanalyst" }, community.AnalystAnalysis("a1", "", 1).Data.Select(idea => idea.AuthorNickName));
+            Assert.Equal(new[] { "sampleanalyst", "sampleanalyst" }, community.AnalystAnalysis("sampleanalyst", "", 1).Data.Select(idea => idea.AuthorNickName));
             Assert.Single(community.MyAnalysis(1).Data);
-            Assert.True(community.FollowAuthor("a2").IsSuccess);
+            Assert.True(community.FollowAuthor("secondanalyst").IsSuccess);
             Assert.Contains(community.AnalysisFeed(1).Data, idea => idea.AuthorNickName == "secondanalyst");
         }
 
