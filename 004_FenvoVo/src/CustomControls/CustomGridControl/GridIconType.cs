@@ -38,8 +38,8 @@ namespace FenvoVo.CustomControls.CustomGridControl
         ComapnyCategory = (1 << 28) + 4,
         MARKET_ICON = (1 << 28) + 5,
         Ticker = (1 << 28) + 6,
-        Company_Flags_With_Titles = (1 << 28) + 7,
-        Company_Flags = (1 << 28) + 8,
+        Company_Flags_With_Titles = Annotation | AdvancedQuote,
+        Company_Flags = Annotation | AdvancedQuote,
         EmptyColumn = (1 << 28) + 9,
         StackedColumnText = (1 << 28) + 10
     }
