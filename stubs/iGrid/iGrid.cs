@@ -828,9 +828,13 @@ namespace EvteRio.Windows.iGridLib
             iGCustomDrawFlags flags = FirstSet(cell, style => style.CustomDrawFlags, iGCustomDrawFlags.None);
             if ((flags & iGCustomDrawFlags.Background) != 0 && CustomDrawCellBackground != null)
                 CustomDrawCellBackground(this, new iGCustomDrawCellEventArgs(g, background, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor, formatting.Font));
-            if ((flags & iGCustomDrawFlags.Foreground) != 0 && CustomDrawCellForeground != null)
+            if ((flags & (iGCustomDrawFlags.Foreground | iGCustomDrawFlags.DrawValue)) != 0 && CustomDrawCellForeground != null)
             {
+                // The handler draws the cell's value itself, within the cell.
+                Region clip = g.Clip;
+                g.SetClip(bounds, System.Drawing.Drawing2D.CombineMode.Intersect);
                 CustomDrawCellForeground(this, new iGCustomDrawCellEventArgs(g, bounds, rowIndex, colIndex, formatting.BackColor, formatting.ForeColor, formatting.Font));
+                g.Clip = clip;
                 return;
             }
             if (!isPrinting && UseGridCustomSelectionSettings && !SelCellsBorderColor.IsEmpty && IsCellSelected(cell))
