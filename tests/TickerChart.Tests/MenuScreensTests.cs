@@ -149,6 +149,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // Hovering a company's name in a market watch shows its instant detailed quote: the name
+        // cell carries the quote's icon, drawn where the mouse finds it.
+        [Fact]
+        public void AMarketWatchNameCellDrawsItsInstantQuoteIcon()
+        {
+            SignIn();
+            using (var screen = new TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen())
+            {
+                screen.MarketWatch_Watchlist.SetWatchList(WatchlistsService.Instance.GetDefaultWatchlistID());
+                iGRow row = Rows(screen, "name").First(r => r.Key == "1010.SMP");
+                var cell = (TickerChartLive.Views.Controls.CustomGridContainer.GridColumnWithIconsCellInfo)row.Cells["name"].Value;
+                var quote = cell.Icons.OfType<TickerChartLive.Services.Grid.MarketWatchInstantDetailedQuoteIconInfo>().Single();
+                using (var bitmap = new Bitmap(screen.CustomIGrid1.Width, screen.CustomIGrid1.Height))
+                    screen.CustomIGrid1.DrawToBitmap(bitmap, screen.CustomIGrid1.ClientRectangle);
+                Assert.True(row.Cells["name"].Bounds.Contains(quote.Bounds) && !quote.Bounds.IsEmpty);
+            }
+        }
+
         [Fact]
         public void MyScreenOpensOnItsCompany()
         {

@@ -1517,6 +1517,10 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                                 addedCol = noteCol;
                             }
+                            else if (key.Equals(CompanyStaticValuesColumnID.COMPANY_NAME))
+                            {
+                                addedCol = _screen.CustomIGrid1.AddColumnWithIcons(key, columnInfo.Caption, colWidth, columnInfo.NeedNumbersFont, new List<ColumIconDetails>() { new ColumIconDetails(GridIconType.Annotation, 1), new ColumIconDetails(GridIconType.AdvancedQuote, 1) }, true);
+                            }
                             else
                             {
                                 addedCol = _screen.CustomIGrid1.AddDefaultColumn(key, columnInfo.Caption, colWidth, columnInfo.NeedNumbersFont, true);
