@@ -113,6 +113,44 @@ namespace TickerChart.Tests
             Assert.False(secured.UploadSecuredWorkSpaceFile(file, "Secured", File.ReadAllBytes(file), "no address").IsSuccess);
         }
 
+        // The start's cloud check asks to download the workspace only when the cloud copy is newer
+        // than the one the local record came from: not right after its upload (the cloud list's
+        // dates carry milliseconds, which the record dropped), once another upload changed it.
+        [Fact]
+        public void TheCloudCheckAsksOnlyWhenTheCloudCopyChangedSinceTheRecord()
+        {
+            StandIn.SignIn();
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var service = TickerChartLive.Services.CloudWorkSpaces.WorkSpaceOnCloudService.Instance;
+            var loader = new CloudWorkSpacesLoader();
+            string file = TempFile("ws" + FilesPaths.WORKSPACE_EXTENSION, "workspace");
+            string title = "Checked " + Guid.NewGuid().ToString("N");
+            Assert.True(loader.UploadWorkSpaceRequest(title, "", file, "", "png", new CancellationTokenSource()).IsSuccess);
+            service.LoginInternally();
+            var uploaded = service.GetCloudWorkSpaces().Single(w => w.Title == title);
+            // As the upload records it (UpdateCloudWorkSpaceInfoFile).
+            Call(service, "WriteCloudWorkSpaceInfoFile", new TickerChartLive.Services.CloudWorkSpaces.LocalCloudWorkSpaceFileInfo { Name = uploaded.Name, LastUpdatedDate = uploaded.LastUpdatedDate, Title = title });
+            int questions = 0;
+            try
+            {
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) => { foreach (Form box in Application.OpenForms.OfType<FenvoVo.Forms.MessageBox.MessageBoxDialog>().ToList()) { questions++; box.Close(); } };
+                    timer.Start();
+                    service.CheckForUpdateForCurrentWorkspace();
+                    Assert.Equal(0, questions);
+                    Assert.True(loader.ReUploadWorkSpaceRequest(uploaded.Name, uploaded.LastUpdatedDate, file, "", "png", new CancellationTokenSource()).IsSuccess);
+                    service.LoginInternally();
+                    service.CheckForUpdateForCurrentWorkspace();
+                    Assert.Equal(1, questions);
+                }
+            }
+            finally
+            {
+                service.DeleteCloudWorkSpaceInfoFile();
+            }
+        }
+
         // Help → Upgrade: the check sends the program's hash file, the update of another version
         // is downloaded where the updater (part 001) reads it, with its actions file.
         [Fact]

@@ -200,9 +200,9 @@ namespace TickerChartLive.Services.CloudWorkSpaces
                     writer.WriteStartDocument();
                     writer.WriteStartElement("CloudWorkSpaceFile");
                     writer.WriteElementString("Name", this.Name);
-                    // The date is written with its UTC offset ("zzz") and an abbreviated day and
-                    // month name. The setter parses it back with exactly this pattern.
-                    writer.WriteElementString("LastUpdatedDate", Common.ConversionUtils.ToString(this.LastUpdatedDate,"ddd, MMM d, yyyy HH:mm:ss zzz"));
+                    // The date is written to the cloud list's millisecond, with its UTC offset ("zzz")
+                    // and abbreviated day and month names. The setter parses it back with this pattern.
+                    writer.WriteElementString("LastUpdatedDate", Common.ConversionUtils.ToString(this.LastUpdatedDate,"ddd, MMM d, yyyy HH:mm:ss.FFF zzz"));
                     writer.WriteElementString("Title", this.Title);
                     writer.WriteEndElement();
                     writer.Flush();
@@ -238,7 +238,7 @@ namespace TickerChartLive.Services.CloudWorkSpaces
                                     // The format string must stay identical to the one the getter
                                     // writes. Otherwise a record written here can no longer be
                                     // read back.
-                                    this.LastUpdatedDate = Common.ConversionUtils.ParseExactToDateTime(reader.ReadString(), "ddd, MMM d, yyyy HH:mm:ss zzz");
+                                    this.LastUpdatedDate = Common.ConversionUtils.ParseExactToDateTime(reader.ReadString(), "ddd, MMM d, yyyy HH:mm:ss.FFF zzz");
                                     break;
 
                                 case "Title":
