@@ -151,6 +151,16 @@ namespace TickerChart.Tests
             }
         }
 
+        // Help → About shows the program's version as its build states it (the hash file's), which
+        // the cloud workspaces carry too (AssemblyInfo.TC_VERSION reads the same); it was 0.0.0.0.
+        [Fact]
+        public void AboutShowsTheVersionTheBuildStates()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            using (var about = new TickerChartLive.Views.Dialogs.ApplicationSettings.AboutTickerChartDialog())
+                Assert.Contains(about.Controls.OfType<Label>(), label => label.Text == "4.0.0.0");
+        }
+
         // Help → Upgrade: the check sends the program's hash file, the update of another version
         // is downloaded where the updater (part 001) reads it, with its actions file.
         [Fact]
