@@ -125,7 +125,7 @@ namespace TickerChartLive.Services.Community.PublishChart
                 // The handler declares, through a public static property that may be inherited,
                 // the full type name of the indicator it handles. Handlers without this property
                 // are skipped.
-                var pSupportedIndicatorType = supportedIndicatorType.GetProperty("SupportedIndicatorType", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+                var pSupportedIndicatorType = supportedIndicatorType.GetProperty("EquivalentFML", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
 
                 if (pSupportedIndicatorType == null)
                 {
@@ -193,8 +193,8 @@ namespace TickerChartLive.Services.Community.PublishChart
 
             foreach (var supportedIndicatorType in _supportedDrawingTypes)
             {
-                var pSupportedIndicatorType = supportedIndicatorType.GetProperty("SupportedDrawType", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
-                var pSupportedInitMethod = supportedIndicatorType.GetProperty("SupportedInitMethods", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+                var pSupportedIndicatorType = supportedIndicatorType.GetProperty("EquivalentDrawing", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+                var pSupportedInitMethod = supportedIndicatorType.GetProperty("AllowedInitMethods", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
 
                 if (pSupportedIndicatorType == null || pSupportedInitMethod == null)
                 {
@@ -202,7 +202,7 @@ namespace TickerChartLive.Services.Community.PublishChart
                 }
 
                 var supportedIndicatorTypeStr = ConversionUtils.ToString(pSupportedIndicatorType.GetValue(null, null));
-                // This cast requires the handler's SupportedInitMethods to be a List<string>; any
+                // This cast requires the handler's AllowedInitMethods to be a List<string>; any
                 // other value type throws here.
                 var lstSupportedInitMethod = (List<string>)pSupportedInitMethod.GetValue(null, null);
 
