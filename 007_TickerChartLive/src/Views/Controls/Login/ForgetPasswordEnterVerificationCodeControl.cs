@@ -13,6 +13,8 @@ using TcTheme = ObtaRia;
 
 namespace TickerChartLive.Views.Controls.Login
 {
+    using Resources = TickerChartLive.Properties.Resources;
+
     /// <summary>
     /// First step of the flow: shows the user id read-only and takes the verification code, with a
     /// link for asking for the code again. It raises no events itself; the host reads the internal

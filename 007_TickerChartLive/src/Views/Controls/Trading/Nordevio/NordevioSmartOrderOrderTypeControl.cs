@@ -10,6 +10,7 @@ using ObtaRia;
 using static ObtaRia.Main;
 using System.Drawing.Drawing2D;
 using TickerChartLive;
+using TickerChartLive.Services.TextTranslation;
 
 
 
@@ -142,8 +143,8 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         {
             try
             {
-                string buyText = ArabizingStrings.TReading(Strings.Buy);
-                string sellText = ArabizingStrings.TReading(Strings.Sell);
+                string buyText = TcTextTranslation.ArabizingFormText(Strings.Buy);
+                string sellText = TcTextTranslation.ArabizingFormText(Strings.Sell);
 
                 // Tab rectangles are rebuilt each paint so they follow resizes; for odd widths
                 // Sell takes the extra pixel, e.g. Width 101 gives Buy 50 and Sell 51.

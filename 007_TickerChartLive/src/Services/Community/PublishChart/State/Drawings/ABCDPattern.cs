@@ -45,8 +45,8 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
 
             // Head and tail share the single brush and are both switched off when the brush style
             // is NoBrush.
-            themeInfo["head"]["enabled"] = !(((ABCDPatternObject) _BaseObject).Brush.BrushStyle == TickerChartLib.BrushMapperStyle.NoBrush);
-            themeInfo["tail"]["enabled"] = !(((ABCDPatternObject) _BaseObject).Brush.BrushStyle == TickerChartLib.BrushMapperStyle.NoBrush);
+            themeInfo["head"]["enabled"] = !(((ABCDPatternObject) _BaseObject).Brush.BrushStyle == RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.NoBrush);
+            themeInfo["tail"]["enabled"] = !(((ABCDPatternObject) _BaseObject).Brush.BrushStyle == RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.NoBrush);
 
             // The fill colour is written to extents regardless of brush style. The head and tail
             // background colours remain the template defaults.

@@ -6,6 +6,7 @@ using Common;
 using Newtonsoft.Json.Linq;
 
 using TickerChartLib;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Lines;
 

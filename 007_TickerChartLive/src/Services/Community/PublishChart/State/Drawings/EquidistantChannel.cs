@@ -72,7 +72,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
 
             // The fill is enabled unless the brush style is NoBrush. Brush alpha is handled
             // separately, in the RGBA colour below.
-            themeInfo["extents"]["enabled"] = !(((EquidistantChannelObject)_BaseObject).Brush.BrushStyle == TickerChartLib.BrushMapperStyle.NoBrush);
+            themeInfo["extents"]["enabled"] = !(((EquidistantChannelObject)_BaseObject).Brush.BrushStyle == RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.NoBrush);
 
             var color = Color.FromArgb((int)((EquidistantChannelObject)_BaseObject).Brush.Alpha, ((EquidistantChannelObject)_BaseObject).Brush.Color);
             themeInfo["extents"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(color);

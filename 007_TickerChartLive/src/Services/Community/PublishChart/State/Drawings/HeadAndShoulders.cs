@@ -5,6 +5,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
     using System.Drawing;
     using TickerChartLib;
     using RalreVel.TickerDrawing;
+    using RalreVel.TickerDrawing.TechnicalDrawing;
     using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 
     /// <summary>

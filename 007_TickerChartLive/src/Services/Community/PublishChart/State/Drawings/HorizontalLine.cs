@@ -84,7 +84,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         protected override void FillObjectSpecificParams(JToken json)
         {
             // The line's formatted label text is published as the single extra setting.
-            json["ExtParam0"] = ((SingleLineObject)(_BaseObject)).GetFormattedString();
+            json["ExtParam0"] = ((SingleLineObject)(_BaseObject)).GetStr();
          
         }
 

@@ -65,7 +65,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         protected override void FillObjectSpecificParams(JToken json)
         {
             // "c" carries the line's own formatted text, as produced by the drawing itself.
-            json["c"] = ((SingleLineObject)_BaseObject).GetFormattedString();
+            json["c"] = ((SingleLineObject)_BaseObject).GetStr();
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using Newtonsoft.Json.Linq;

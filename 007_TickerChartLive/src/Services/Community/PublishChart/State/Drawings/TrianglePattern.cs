@@ -56,7 +56,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((TrianglePatternObject)_BaseObject).LinePen.DashStyle);
             // The web fill takes one default colour, so a gradient brush is published with its
             // fill hidden.
-            tokenTemplate["fill"]["visible"] = ((TrianglePatternObject)_BaseObject).Brush.BrushStyle != TickerChartLib.BrushMapperStyle.Gradient;
+            tokenTemplate["fill"]["visible"] = ((TrianglePatternObject)_BaseObject).Brush.BrushStyle != RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.Gradient;
             tokenTemplate["fill"]["default_color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((TrianglePatternObject)_BaseObject).Brush.Alpha, ((TrianglePatternObject)_BaseObject).Brush.Color));
 
             return tokenTemplate;

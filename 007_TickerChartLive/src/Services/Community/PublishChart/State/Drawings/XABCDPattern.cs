@@ -52,7 +52,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((XABCDPatternObject)_BaseObject).LinePen.DashStyle);
             // The web fill takes one default colour, so a gradient brush is published with its
             // fill hidden.
-            tokenTemplate["fill"]["visible"] = ((XABCDPatternObject)_BaseObject).Brush.BrushStyle != TickerChartLib.BrushMapperStyle.Gradient;
+            tokenTemplate["fill"]["visible"] = ((XABCDPatternObject)_BaseObject).Brush.BrushStyle != RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.Gradient;
             tokenTemplate["fill"]["default_color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((XABCDPatternObject)_BaseObject).Brush.Alpha, ((XABCDPatternObject)_BaseObject).Brush.Color));
 
             return tokenTemplate;

@@ -89,6 +89,7 @@ using FML;
     }
   }
 
+#if FML_SAR // left out of the build: this version's formula library has no parabolic SAR formula (FML.ColorSar colours the bars)
   /// <summary>
   /// Publishes Parabolic SAR. The chart stores its settings as percentages, and the website takes
   /// fractions.
@@ -129,6 +130,7 @@ using FML;
       return 17;
     }
   }
+#endif
 
   /// <summary>
   /// Publishes the Performance Index: one output series and the price source as its only setting.
@@ -240,6 +242,7 @@ using FML;
     }
   }
 
+#if FML_ROC // left out of the build: this version's formula library has no price rate of change (FML.RC is a smoothed ratio)
   /// <summary>
   /// Publishes the Price Rate of Change with a period and a source key.
   /// </summary>
@@ -274,6 +277,7 @@ using FML;
       return 39;
     }
   }
+#endif
 
   /// <summary>
   /// Publishes the Price Volume Trend: one output series and the price source as its only setting.
@@ -567,7 +571,7 @@ using FML;
       formulaInputs[ "Source" ] = PublishChartService.Instance.ConvertSourceToWebSource( tvi.SOURCE );
       // MINTICKVALUE gets the same conversion as the SAR settings: it is divided by 100 and 2 is
       // passed as the precision argument. A value of 5 becomes 0.05.
-      formulaInputs[ "MinTick" ] = MarketHelper.Instance.RoundAccordingToMarket( null , ( Common.ConversionUtils.ToDouble( tvi.MINTICKVALUE ) ) / 100.0, 2 );
+      formulaInputs[ "MinTick" ] = Common.FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket( null , ( Common.ConversionUtils.ToDouble( tvi.MINTICKVALUE ) ) / 100.0, 2 );
     }
 
     protected override int GetTaIndicator() {

@@ -135,9 +135,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
         private void InitDesigner()
         {
             this.cmboApplyPropertiesTo = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
-            this.btnOK = new CustomButton(null);
+            this.btnOK = new CustomButton();
             this.btnOK.Click += new System.EventHandler(this.BtnOK_Click);
-            this.btnCancel = new CustomButton(null);
+            this.btnCancel = new CustomButton();
             this.btnCancel.Click += new System.EventHandler(this.BtnCancel_Click);
             this.grpSettingsAreaGroupBox = new CustomGroupBox();
             this.lstSettings = new CustomListBox();
