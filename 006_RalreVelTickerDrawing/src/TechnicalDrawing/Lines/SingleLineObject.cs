@@ -46,6 +46,15 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 		#endregion
 
 		#region Methods
+		/// <summary>
+		/// The drawing toolbar's horizontal line: ObjectInit calls the method that its init method
+		/// names.
+		/// </summary>
+		public void SinglePointLine()
+		{
+			lineType = SingleLineType.Horizontal;
+		}
+
 		public override void CalcPoint()
 		{
 			PointF point = ToPointF(ControlPoints[0]);

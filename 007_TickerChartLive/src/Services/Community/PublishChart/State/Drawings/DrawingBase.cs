@@ -168,7 +168,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         private static String DrawingTemplate
         {
-            get { return ""; }
+            get { return "{}"; }
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         private static String OptionsTemplate
         {
-            get { return ""; }
+            get { return "{}"; }
         }
 
         /// <summary>

@@ -35,6 +35,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             { 
                 List<string> AllowedInitMethods = new List<string>();
                 AllowedInitMethods.Add("InitSingleLine");
+                AllowedInitMethods.Add("SinglePointLine");
                 return AllowedInitMethods;
             }
         }
@@ -93,7 +94,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         protected override string ThemeTemplate
         {
-            get { return "HorizontalLineTemplate"; }
+            get { return "{'default': {}}"; }
         }
     }
 }

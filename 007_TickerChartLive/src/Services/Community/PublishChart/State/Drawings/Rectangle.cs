@@ -26,6 +26,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             {
                 var methods = new List<string>();
                 methods.Add("PolyRect");
+                methods.Add("Style1");
                 return methods;
             }
         }

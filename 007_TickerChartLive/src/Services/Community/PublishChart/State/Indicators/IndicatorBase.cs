@@ -69,34 +69,34 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators {
         }
 
         /// <summary>
-        /// Copies series styles into the template by key count. With one key it uses "Line", with
-        /// two it adds "Signal", and with three it adds "Band". A subclass whose keys differ in
-        /// name must therefore override this method or supply an empty dictionary. The subclass
-        /// parameters are written last, so they override the shared style values.
+        /// Copies series styles into the template by position: the first series gives the line's
+        /// style, a second the signal's (the "2" keys), a third the band's (the "3" keys), whatever
+        /// each subclass names them. The subclass parameters are written last, so they override the
+        /// shared style values.
         /// </summary>
         protected virtual JToken GetIndicatorStyleAndParameters() {
             JToken result = JToken.Parse(IndicatorParametersTemplate);
 
             // Applying the style from the FORMULA for each _Package value
             if (SeriesInPackage.Keys.Count >= 1) {
-                result["lineWidth"] = SeriesInPackage["Line"].LineWidth;
-                result["dashStyle"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage["Line"].DashStyle);
-                result["colorForVisualCuesNone"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Line"].FormulaUpColor);
-                result["colorForVisualCuesSark"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Line"].FormulaDownColor);
+                result["lineWidth"] = SeriesInPackage.Values.ElementAt(0).LineWidth;
+                result["dashStyle"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage.Values.ElementAt(0).DashStyle);
+                result["colorForVisualCuesNone"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(0).FormulaUpColor);
+                result["colorForVisualCuesSark"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(0).FormulaDownColor);
             }
 
             if (SeriesInPackage.Keys.Count >= 2) {
-                result["lineWidth2"] = SeriesInPackage["Signal"].LineWidth;
-                result["dashStyle2"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage["Signal"].DashStyle);
-                result["colorForVisualCuesBullMkt"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Signal"].FormulaUpColor);
-                result["colorForVisualCuesBearMkt"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Signal"].FormulaDownColor);
+                result["lineWidth2"] = SeriesInPackage.Values.ElementAt(1).LineWidth;
+                result["dashStyle2"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage.Values.ElementAt(1).DashStyle);
+                result["colorForVisualCuesBullMkt"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(1).FormulaUpColor);
+                result["colorForVisualCuesBearMkt"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(1).FormulaDownColor);
             }
 
             if (SeriesInPackage.Keys.Count >= 3) {
-                result["lineWidth3"] = SeriesInPackage["Band"].LineWidth;
-                result["dashStyle3"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage["Band"].DashStyle);
-                result["colorForVisualCuesConfusion"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Band"].FormulaUpColor);
-                result["colorForVisualCuesYellowAlert"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage["Band"].FormulaDownColor);
+                result["lineWidth3"] = SeriesInPackage.Values.ElementAt(2).LineWidth;
+                result["dashStyle3"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(SeriesInPackage.Values.ElementAt(2).DashStyle);
+                result["colorForVisualCuesConfusion"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(2).FormulaUpColor);
+                result["colorForVisualCuesYellowAlert"] = PublishChartService.Instance.ConvertToHex(SeriesInPackage.Values.ElementAt(2).FormulaDownColor);
             }
 
             UpdateIndicatorParameters(result);
