@@ -219,7 +219,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 return;
             }
 
-            Services.Community.PublishChart.PublishChartService.Instance.PrePublish(this, out List<string> lstIndicatorNamesOnPanels, out List<string> lstIndicatorNamesOnPriceChart, out List<string> lstStudyNamesOnChart, out bool chartIsWithdrawn);
+            Services.Community.PublishChart.PublishChartService.Instance.PrePublish(this, out List<string> lstChartPredefinedTags, out List<string> lstIndicatorNamesOnPanels, out List<string> lstStudyNamesOnChart, out bool chartIsWithdrawn);
             var pricescale = this.duc.ChartControlProperties.Y_Axis_Options_Scale;
             var renderType = this.duc.ChartControlProperties.Chart_PriceStyle_Type;
             bool intervalRepeatNotAllowed = this.CompanyInterval == TickerChartLive_Properties.EnumIntervals.Minute && !Services.Community.PublishChart.PublishChartService.Instance.LstAllowedIntradayIntervalRepeatForPublishChart.Contains(this.CompanyIntervalRepeat);
@@ -280,7 +280,7 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             TickerChartLive.Views.ToolTips.Documentation.DocumentationDisplayer.Instance.RegisterForm(this);
-            var frm = new Views.Dialogs.Community.PublishChart.PublishChartDialog(this, null, unavailableParameterExists, chartIsWithdrawn);
+            var frm = new Views.Dialogs.Community.PublishChart.PublishChartDialog(this, lstChartPredefinedTags, unavailableParameterExists, chartIsWithdrawn);
             frm.ShowDialog(this);
             this.duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
         }
