@@ -4,7 +4,11 @@
 // follow and unfollow) and the user's analyst profile (PublishChartLoaderHttpRequests on
 // LINK_PUBLISH_CHART_LOAD/SAVE_PUBLISHER_PROFILE and _CHECK_IF_NICKNAME_EXISTS). The analysts
 // and their ideas are those of Data/CommunityAnalysis.json (an analyst whose identifier is a
-// user's name is that user); follows, notifications and profiles are kept in memory.
+// user's name is that user); follows, notifications and profiles are kept in memory. It also
+// keeps the ideas that a user publishes (PublishChartLoaderHttpRequests on
+// LINK_COMMUNITY_PORTAL_ADD_ANALYSIS, deleted on LINK_DELETE_ANALYSIS) in memory, listed with the
+// data file's, and gives the categories that an idea is published under (LINK_LOAD_CATEGORIES,
+// the data file's categories).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,8 +22,20 @@ namespace SignInServer
         static readonly Dictionary<string, HashSet<string>> Follows = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, List<JObject>> Notifications = new Dictionary<string, List<JObject>>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, JObject> PublisherProfiles = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
+        static readonly List<JObject> Published = new List<JObject>();
 
-        static JObject Data { get { return JObject.Parse(Program.Data("CommunityAnalysis.json")); } }
+        /// <summary>The data file, its ideas joined by those published while the server runs.</summary>
+        static JObject Data
+        {
+            get
+            {
+                JObject data = JObject.Parse(Program.Data("CommunityAnalysis.json"));
+                lock (Published)
+                    foreach (JObject idea in Published)
+                        ((JArray)data["ideas"]).Add(idea);
+                return data;
+            }
+        }
 
         static JObject Answer(string key, JToken value)
         {
@@ -190,6 +206,48 @@ namespace SignInServer
                 return Sessions.Expired;
             lock (PublisherProfiles)
                 return new JObject { ["success"] = true, ["results"] = new JObject { ["exists"] = NickNameTaken(Uri.UnescapeDataString(request.Rest), user) } }.ToString();
+        }
+
+        /// <summary>
+        /// POST multipart (the session token as the Authorization header) ideaTitle, ideaDescription,
+        /// symbolID (the company's id) and the chart's state file chartStateFile: keeps the idea as
+        /// the user's, newest, and answers its name ("results" "permalink"). An idea without a title
+        /// or a chart is refused.
+        /// </summary>
+        [Path("/Ideas")]
+        public static string Ideas(Request request)
+        {
+            string user = Sessions.UserOf(request.Http.Headers["Authorization"]);
+            if (user == null)
+                return Sessions.Expired;
+            var parts = Multipart.Parts(request);
+            string title = Multipart.Text(parts, "ideaTitle").Trim();
+            if (title == "" || Multipart.Text(parts, "chartStateFile") == "")
+                return "{\"success\":false}";
+            string name = Guid.NewGuid().ToString("N");
+            lock (Published)
+                Published.Add(new JObject { ["identifier"] = name, ["analyst"] = user, ["company_id"] = Multipart.Text(parts, "symbolID"), ["title"] = title, ["description"] = Multipart.Text(parts, "ideaDescription"), ["created"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), ["likes"] = 0, ["views"] = 0 });
+            return new JObject { ["success"] = true, ["results"] = new JObject { ["permalink"] = name } }.ToString();
+        }
+
+        /// <summary>POST IdeaDelete/{name}: deletes an idea that the user published.</summary>
+        [Path("/IdeaDelete")]
+        public static string IdeaDelete(Request request)
+        {
+            string user = Sessions.UserOf(request.Http.Headers["Authorization"]);
+            if (user == null)
+                return Sessions.Expired;
+            lock (Published)
+                return Published.RemoveAll(i => (string)i["identifier"] == request.Rest && (string)i["analyst"] == user) > 0 ? "{\"success\":true}" : "{\"success\":false}";
+        }
+
+        /// <summary>GET IdeaCategories/{application}: the categories and their sub-categories ("GetCategories" "CategoriesInfo").</summary>
+        [Path("/IdeaCategories")]
+        public static string IdeaCategories(Request request)
+        {
+            if (Sessions.UserOf(request.Http.Headers["Authorization"]) == null)
+                return Sessions.Expired;
+            return new JObject { ["success"] = true, ["GetCategories"] = new JObject { ["CategoriesInfo"] = Data["categories"] } }.ToString();
         }
     }
 }

@@ -34,24 +34,36 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.PublishChartHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("title", publishChartInfo.Title);
-                dataRequest.Parameters.Add("companyId", publishChartInfo.companyID);
+                dataRequest.Parameters.Add("appID", "dCVT-KSfhb_");
+                dataRequest.Parameters.Add("isUpdate", false);
+                dataRequest.Parameters.Add("ideaTitle", publishChartInfo.Title);
+                dataRequest.Parameters.Add("symbolID", publishChartInfo.companyID);
+                dataRequest.Parameters.Add("lstRelatedSymbolIDs", new List<string> { publishChartInfo.companyID });
                 // The enum name is lower-cased, so renaming an AccessType member changes the value
                 // sent to the server.
                 dataRequest.Parameters.Add("accessType", publishChartInfo.AccessType.ToString().ToLower());
+                dataRequest.Parameters.Add("ideaIsLocked", publishChartInfo.AccessType == AccessType.Private);
                 dataRequest.Parameters.Add("relatedIdeaURL", publishChartInfo.RelatedIdeaURL);
                 dataRequest.Parameters.Add("youtubeURL", publishChartInfo.YoutubeVideoURL);
-                dataRequest.Parameters.Add("description", publishChartInfo.Description);
+                dataRequest.Parameters.Add("ideaDescription", publishChartInfo.Description);
                 dataRequest.Parameters.Add("platform", publishChartInfo.Platform);
                 // The file paths for the thumbnail, chart JSON and persisted chart are passed as
-                // parameters. They are passed as paths, not file contents.
-                dataRequest.Parameters.Add("chartThumbnailBitmap", publishChartInfo.ChartBitmapFilePath);
+                // parameters. They are passed as paths, not file contents; the thumbnail is the
+                // idea's main and preview image.
+                dataRequest.Parameters.Add("mainImagePath", publishChartInfo.ChartBitmapFilePath);
+                dataRequest.Parameters.Add("previewImagePath", publishChartInfo.ChartBitmapFilePath);
                 dataRequest.Parameters.Add("containsUnsupportedStuff", publishChartInfo.ContainsUnsupportedStuff);
-                dataRequest.Parameters.Add("chartJson", publishChartInfo.ChartJsonFilePath);
+                dataRequest.Parameters.Add("chartStateFilePath", publishChartInfo.ChartJsonFilePath);
                 dataRequest.Parameters.Add("containsCustomIndicators", publishChartInfo.ContainsCustomIndicators);
                 dataRequest.Parameters.Add("chartPresentBinary", publishChartInfo.ChartPersistorFilePath);
                 dataRequest.Parameters.Add("categories", publishChartInfo.Categories);
-                dataRequest.Parameters.Add("tags", publishChartInfo.Tags);
+                dataRequest.Parameters.Add("lstRelatedTagIDs", publishChartInfo.Tags);
+                // What no code gives a value for is left to the server.
+                dataRequest.Parameters.Add("isMainImageUsed", false);
+                dataRequest.Parameters.Add("isPreviewImageUsed", false);
+                dataRequest.Parameters.Add("ideaIsLockedEarlier", false);
+                dataRequest.Parameters.Add("ideaLinkedSubTitle", "");
+                dataRequest.Parameters.Add("symbolDetails", "");
 
                 // Defaults of "day" and "1" apply to any interval not matched below. In that case
                 // the chart's own IntervalRepeat is ignored and a repeat of 1 is always sent.
@@ -276,16 +288,21 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                 dataRequest.MethodName = publishChartLoaderHttpRequests.UpdateIdeaHttpRequest;
 
                 dataRequest.Parameters.Add("token", AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add("name", updatedIdeaInfo.Name);
-                dataRequest.Parameters.Add("title", updatedIdeaInfo.Title);
-                // Unlike publish, the description is sent under "text", and only the editable
-                // fields are resent; the chart files and interval are not.
-                dataRequest.Parameters.Add("text", updatedIdeaInfo.Description);
+                dataRequest.Parameters.Add("appID", "dCVT-KSfhb_");
+                dataRequest.Parameters.Add("ideaID", updatedIdeaInfo.Name);
+                dataRequest.Parameters.Add("ideaTitle", updatedIdeaInfo.Title);
+                // Unlike publish, only the editable fields are resent; the chart files and interval
+                // are not.
+                dataRequest.Parameters.Add("ideaDescription", updatedIdeaInfo.Description);
                 dataRequest.Parameters.Add("youtubeURL", updatedIdeaInfo.YoutubeVideoURL);
                 dataRequest.Parameters.Add("relatedIdeaURL", updatedIdeaInfo.RelatedIdeaURL);
                 dataRequest.Parameters.Add("accessType", updatedIdeaInfo.AccessType.ToString().ToLower());
+                dataRequest.Parameters.Add("ideaIsLocked", updatedIdeaInfo.AccessType == AccessType.Private);
                 dataRequest.Parameters.Add("categories", updatedIdeaInfo.Categories);
-                dataRequest.Parameters.Add("tags", updatedIdeaInfo.Tags);
+                dataRequest.Parameters.Add("lstRelatedTagIDs", updatedIdeaInfo.Tags);
+                // What no code gives a value for is left to the server.
+                dataRequest.Parameters.Add("lstRelatedSymbolIDs", new List<string>());
+                dataRequest.Parameters.Add("ideaLinkedSubTitle", "");
 
                 var jObjectResponse = dataRequest.Perform();
 
