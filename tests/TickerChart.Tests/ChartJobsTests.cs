@@ -600,19 +600,75 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void AChartFileIsWrittenAndOpensTheChartItHolds()
+        public void APublishedChartHoldsItsIndicatorsAndDrawingsIsListedAndItsFileOpensTheChart()
         {
-            ChartLiveScreen screen = Open("1020.SMP");
+            ChartLiveScreen screen = Open("1010.SMP");
             Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Weekly, 1)));
-            screen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
-            // Publishing writes the chart's state and its file (.ichr); the chart center opens the file.
-            TickerChartLive.Services.Community.PublishChart.PublishChartService.Instance.PrePublish(screen, out _, out _, out _, out _);
-            Assert.Equal("1020.SMP", (string)Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath))["symbol"]);
+            // A period of those that publishing allows (PublishChartService.LstAllowedPeriodsForPublishChart).
+            Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.YTD)));
+            var control = screen.TickerChartControl;
+            var win = control.ChartWinControl1;
+            var drawings = control.TickerChartControl_TechnicalDrawings;
+            control.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
+            control.TickerChartControl_Indicators.AddIndicatorOnMainArea("MA");
+            Picture(screen).Dispose();
+            FormulaChart chart = win.Chart;
+            double[] closes = Closes(screen);
+            Func<int, PointF> bar = i => new PointF(chart.IndexToX(closes.Length - i), chart.MainArea.AxisY.CalcY(closes[closes.Length - i]));
+            // The drawing toolbar's trend line, rectangle and horizontal line, each drawn by its clicks.
+            foreach (var tool in new[] { Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.LineObject), "", new[] { bar(20), bar(5) }),
+                Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Shapes.RectangleObject), "Style1", new[] { bar(15), bar(10) }),
+                Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject), "SinglePointLine", new[] { bar(8) }) })
+            {
+                drawings.AddTechnicalDrawing(tool.Item1, tool.Item2, null);
+                foreach (PointF at in tool.Item3)
+                {
+                    Mouse(win, "OnMouseMove", at);
+                    Mouse(win, "OnMouseDown", at);
+                    Mouse(win, "OnMouseUp", at);
+                }
+            }
+            var line = (RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject)drawings.ObjectManager.Objects.Last();
+            // As the live login gives a user who has a publisher profile.
+            TickerChartLive.Services.Community.PublishChart.PublishChartService.PublisherProfileNickName = "demo";
+            string title = "A weekly chart of 1010 " + Guid.NewGuid().ToString("N");
+            // The chart's publish button: everything on it is supported, so its dialog opens without a
+            // warning; an empty title is refused by the dialog's own check; then the idea is published.
+            WhenShown<TickerChartLive.Views.Dialogs.Community.PublishChart.PublishChartSuccessMessageDialog>(done => done.Close(),
+                () => WhenShown<TickerChartLive.Views.Dialogs.Community.PublishChart.PublishChartDialog>(dialog =>
+                {
+                    Func<string, object> field = name => dialog.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    if (!((Control)field("btnPublish")).Enabled) // the categories are still asked
+                        return false;
+                    WhenShown<FenvoVo.Forms.MessageBox.MessageBoxDialog>(error => error.Close(), () => Call(dialog, "btnPublish_Click", null, EventArgs.Empty));
+                    ((FenvoVo.CustomControls.CustomTextBox)field("txt_IdeaTitle")).Text = title;
+                    ((FenvoVo.CustomControls.CustomTextBox)field("txt_IdeaDescription")).Text = "Above its moving average, the RSI rising, a box under the trend line.";
+                    var categories = field("ctrlIdeaCategories");
+                    Call(categories, "SelectCategoryClicked", ((FenvoVo.CustomControls.TreeView.CustomTreeView)categories.GetType().GetField("ctvCategories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(categories)).Nodes[0].ChildNodes[0], null);
+                    Call(dialog, "btnPublish_Click", null, EventArgs.Empty);
+                    return true;
+                }, () => Click(screen, "MBI_PublishIdea_Click")));
+            Assert.Single(StandIn.Lines(), l => l.StartsWith("POST /SignInServer.dll/Ideas?") && l.EndsWith("-> 200"));
+            // The chart's state holds its indicators and drawings with their parameters.
+            var state = Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath));
+            Assert.Equal("1010.SMP", (string)state["symbol"]);
+            var indicators = state["Indicators"]["Indicators"];
+            Assert.Equal(new[] { 0, 54, 1000 }, indicators.Select(i => (int)i["TAIndex"]).OrderBy(i => i));
+            Assert.Equal(chart.Areas.SelectMany(a => a.Formulas).OfType<FML.RSI>().Single().PERIOD, (double)indicators.Single(i => (int)i["TAIndex"] == 54)["style"]["Period"]);
+            Assert.Equal(chart.MainArea.Formulas.OfType<FML.MA>().Single().PERIOD, (double)indicators.Single(i => (int)i["TAIndex"] == 0)["style"]["TimePeriod"]);
+            var drawn = state["Drawings"]["Drawings"];
+            Assert.Equal(new[] { "HorizontalLine", "LineGroup", "RectangleGroup" }, drawn.Select(d => (string)d["classname"]).OrderBy(c => c));
+            Assert.All(drawn, d => Assert.NotEmpty(d["options"]["points"]));
+            Assert.Equal(line.GetStr(), (string)drawn.Single(d => (string)d["classname"] == "HorizontalLine")["options"]["ExtParam0"]);
+            // The analysis center's list of the market's ideas shows it; it is deleted again.
+            var idea = new TickerChartLive.Loaders.Community.Analysis.AnalysisLoader().MarketAnalysis("SMP", "", 1).Data.Single(i => i.Title == title);
+            Assert.True(new TickerChartLive.Loaders.Community.PublishChart.PublishChartLoader().DeleteIdea(idea.Name).IsSuccess);
+            // Its chart file (.ichr) opens in the chart center with the symbol, interval and indicators.
             var center = TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.GetInstance(true);
             center.OpenICHRFile(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartPersistorXMLFilePath);
             ChartScreen opened = center.ActiveChartScreen;
             Assert.NotSame(screen, opened);
-            Assert.Equal("1020.SMP", opened.CompanySymbol);
+            Assert.Equal("1010.SMP", opened.CompanySymbol);
             Assert.Equal(EnumIntervals.Weekly, opened.CompanyInterval);
             Assert.Contains(opened.TickerChartControl.ChartWinControl1.Chart.Areas, a => a.Formulas.Any(f => f is FML.RSI));
         }
