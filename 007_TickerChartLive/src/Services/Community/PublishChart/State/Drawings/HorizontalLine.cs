@@ -35,6 +35,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             { 
                 List<string> AllowedInitMethods = new List<string>();
                 AllowedInitMethods.Add("InitSingleLine");
+                AllowedInitMethods.Add("SinglePointLine");
                 return AllowedInitMethods;
             }
         }
@@ -84,7 +85,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         protected override void FillObjectSpecificParams(JToken json)
         {
             // The line's formatted label text is published as the single extra setting.
-            json["ExtParam0"] = ((SingleLineObject)(_BaseObject)).GetFormattedString();
+            json["ExtParam0"] = ((SingleLineObject)(_BaseObject)).GetStr();
          
         }
 
@@ -93,7 +94,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         protected override string ThemeTemplate
         {
-            get { return "HorizontalLineTemplate"; }
+            get { return "{'default': {}}"; }
         }
     }
 }

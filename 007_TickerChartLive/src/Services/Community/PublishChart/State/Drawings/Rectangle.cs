@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using TickerChartLib;
 using RalreVel.TickerDrawing;
+using RalreVel.TickerDrawing.TechnicalDrawing;
 using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 using RalreVel.TickerDrawing.TechnicalDrawing.Shapes;
 using Newtonsoft.Json.Linq;
@@ -25,6 +26,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             {
                 var methods = new List<string>();
                 methods.Add("PolyRect");
+                methods.Add("Style1");
                 return methods;
             }
         }
