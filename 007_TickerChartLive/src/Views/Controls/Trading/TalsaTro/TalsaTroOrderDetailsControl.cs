@@ -497,13 +497,15 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         /// <summary>
         /// Rebuilds the validity list on every call because the choices depend on the market
         /// status: pre-open offers AtOpening, any other status offers AtTheClose and IOC instead.
-        /// GTD, GTT and GoodTillCancel are always present.
+        /// DAY (a new order's validity, and the screen's fallback), GTD, GTT and GoodTillCancel are
+        /// always present.
         /// </summary>
         public void SetExpirationTypes(TalsaTroOrderPriceType priceType, TalsaTroTimeParameterType expirationType, DateTime expirationDate)
         {
             ctrlValidity.Clear();
 
             MarketSummaryStatus marketStatus = MarketSummaryTopicService.Instance.GetMarketStatus(TalsaTroService.Instance.AuthorizedMarketAbrv);
+            ctrlValidity.AddItem(CreateValidityItem(TalsaTroTimeParameterType.DAY));
             ctrlValidity.AddItem(CreateValidityItem(TalsaTroTimeParameterType.GTD));
             ctrlValidity.AddItem(CreateValidityItem(TalsaTroTimeParameterType.GTT));
 
