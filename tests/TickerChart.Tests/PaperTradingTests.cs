@@ -88,7 +88,7 @@ namespace TickerChart.Tests
         }
 
         // The test's own market data: the stand-in's markets list with its TDWL, paper trading's riyal
-        // market, real-time (unless told otherwise), and two more TDWL companies,
+        // market, real-time (unless told otherwise), and the stand-in's companies,
         // loaded by the program's market loaders from a listener on this machine.
         static void RealTimeMarket(string feed = "real-time")
         {
@@ -98,8 +98,7 @@ namespace TickerChart.Tests
             probe.Stop();
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignInServerData");
             string markets = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Path.Combine(data, "MarketsData.json")), "(\"abb\": \"TDWL\"[^}]*\"streamer\": \")delayed", "${1}" + feed);
-            string companies = File.ReadAllText(Path.Combine(data, "CompaniesAndCategoriesData.json")).Replace("\"Categories\": [", "\"Categories\": [ { \"ID\": \"9\", \"Abrv\": \"TDWL\", \"tAbrv\": \"Banks\", \"AName\": \"Banks\" },")
-                .Replace("\"DataFormatted\": {", "\"DataFormatted\": { \"91\": [ \"1010\", \"TDWL\", \"F\", \"9\", \"Riyal Bank\", \"Riyal Bank\", \"\", \"\" ], \"92\": [ \"2010\", \"TDWL\", \"F\", \"9\", \"Riyal Industries\", \"Riyal Industries\", \"\", \"\" ],");
+            string companies = File.ReadAllText(Path.Combine(data, "CompaniesAndCategoriesData.json"));
             using (var http = new HttpListener())
             {
                 http.Prefixes.Add(root);
@@ -178,7 +177,7 @@ namespace TickerChart.Tests
         }
 
         // On a market with real-time data: an order at or better than the company's last price
-        // (25.40) fills there, into a position, and the cash pays its value and commission; one below
+        // (32.50) fills there, into a position, and the cash pays its value and commission; one below
         // stays open and holds its value of the purchase power; a sell needs the free quantity.
         [Fact]
         public void OrdersAtOrBetterThanTheLastPriceFillOthersStayOpen()
@@ -190,26 +189,26 @@ namespace TickerChart.Tests
             Assert.Equal("TDWL", Paper.AuthorizedMarketAbrv);
             Assert.True(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, Paper.AuthorizedMarketAbrv));
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.TradingBuySellStock, "SMP"));
-            Assert.True(Paper.IsCompanyIsAllowedToTrade("1010.TDWL"));
+            Assert.True(Paper.IsCompanyIsAllowedToTrade("1120.TDWL"));
             Assert.False(Paper.IsCompanyIsAllowedToTrade("1010.SMP"));
 
-            string filled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "1010.TDWL", 26, 100)).Result;
-            string open = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).Result;
-            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.SELL, "1010.TDWL", 20, 101)).IsSuccess, "more than the free quantity");
-            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 1000)).IsSuccess, "beyond the purchase power");
+            string filled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "1120.TDWL", 33, 100)).Result;
+            string open = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "7010.TDWL", 40, 10)).Result;
+            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.SELL, "1120.TDWL", 20, 101)).IsSuccess, "more than the free quantity");
+            Assert.False(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "7010.TDWL", 40, 1000)).IsSuccess, "beyond the purchase power");
             Assert.True(Paper.RefreshAccounts(false).IsSuccess);
 
-            var position = Paper.Accounts.GetPositionInfoBySymbol(account, "1010.TDWL");
+            var position = Paper.Accounts.GetPositionInfoBySymbol(account, "1120.TDWL");
             Assert.Equal(100, position.Quantity);
-            Assert.Equal(25.40, position.AveragePrice, 6);
-            Assert.Null(Paper.Accounts.GetPositionInfoBySymbol(account, "2010.TDWL"));
+            Assert.Equal(32.50, position.AveragePrice, 6);
+            Assert.Null(Paper.Accounts.GetPositionInfoBySymbol(account, "7010.TDWL"));
             Assert.Equal(PaperTradingOrderStatus.EXECUTED, Get(account, filled).Status);
-            Assert.Equal(25.40, Get(account, filled).ExecutionPrice.Value, 6);
+            Assert.Equal(32.50, Get(account, filled).ExecutionPrice.Value, 6);
             Assert.Equal(PaperTradingOrderStatus.ACTIVE, Get(account, open).Status);
             var info = Paper.Accounts.GetAccountInfo(account);
-            Assert.Equal(10000 - 2540 * 1.001, info.Capital, 6);
-            Assert.Equal(10000 - 2540 * 1.001 - 400 * 1.001, info.PurchasePower, 6);
-            Assert.Equal(-2540 * 1.001, Paper.Accounts.GetSortedTransactions(account).Last().TransactionValue, 6);
+            Assert.Equal(10000 - 3250 * 1.001, info.Capital, 6);
+            Assert.Equal(10000 - 3250 * 1.001 - 400 * 1.001, info.PurchasePower, 6);
+            Assert.Equal(-3250 * 1.001, Paper.Accounts.GetSortedTransactions(account).Last().TransactionValue, 6);
         }
 
         // Behind the real-time check, an open order is edited to the last price and fills, another
@@ -221,12 +220,12 @@ namespace TickerChart.Tests
             RealTimeMarket();
             Connect();
             string account = RiyalAccount(10000);
-            string edited = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).Result;
-            string cancelled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 41, 10)).Result;
+            string edited = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "7010.TDWL", 40, 10)).Result;
+            string cancelled = (string)Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "7010.TDWL", 41, 10)).Result;
             Assert.True(Paper.RefreshAccounts(false).IsSuccess);
 
             var order = Get(account, edited);
-            order.Price = 42.10;
+            order.Price = 41.20;
             Assert.True(Paper.UpdateOrder(account, order).IsSuccess);
             Assert.True(Paper.DeleteOrder(account, cancelled).IsSuccess);
             Assert.False(Paper.DeleteOrder(account, edited).IsSuccess, "a filled order is not cancelled");
@@ -234,12 +233,12 @@ namespace TickerChart.Tests
 
             Assert.Equal(PaperTradingOrderStatus.EXECUTED, Get(account, edited).Status);
             Assert.Equal(PaperTradingOrderStatus.DELETED, Get(account, cancelled).Status);
-            Assert.Equal(10, Paper.Accounts.GetPositionInfoBySymbol(account, "2010.TDWL").Quantity);
+            Assert.Equal(10, Paper.Accounts.GetPositionInfoBySymbol(account, "7010.TDWL").Quantity);
             var info = Paper.Accounts.GetAccountInfo(account);
             Assert.Equal(info.Capital, info.PurchasePower, 6);
             var details = (cls_PaperTradingOrderDetailsInfo)Paper.GetOrderDetails(account, edited).Result;
             Assert.Equal(new[] { PaperTradingActionType.Created, PaperTradingActionType.Updated, PaperTradingActionType.Matched }, details.OrderActions.Values.Select(a => a.ActionType).ToArray());
-            Assert.Equal(42.10, details.ExecutionPrice.Value, 6);
+            Assert.Equal(41.20, details.ExecutionPrice.Value, 6);
         }
 
         // The account's name, commission, capital (a deposit, a payment to the bank beyond the cash
@@ -286,7 +285,7 @@ namespace TickerChart.Tests
             RealTimeMarket();
             Connect();
             string account = RiyalAccount(10000);
-            Assert.True(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "2010.TDWL", 40, 10)).IsSuccess);
+            Assert.True(Paper.AddOrder(account, Order(PaperTradingOrderSide.BUY, "7010.TDWL", 40, 10)).IsSuccess);
             Assert.True(Paper.RefreshAccounts(false).IsSuccess);
             var screen = PaperTradingMyOrdersScreen.InternalInstance();
             var grid = Find<EvteRio.Windows.iGridLib.iGrid>(screen);
