@@ -181,6 +181,49 @@ namespace TickerChart.Tests
             }
         }
 
+        // The floating tape's Buy, as a user clicks it with a company of the broker's market on it,
+        // opens the broker's order screen in the main window's dock panel (a main window whose
+        // constructor is not run: it holds only its dock panel). The light theme left the order
+        // details' colours empty, and their text boxes refused the transparent colour the screen
+        // set, so the screen never opened.
+        [Fact]
+        public void TheFloatingTapesBuyOpensTheOrderScreen()
+        {
+            SignIn();
+            LorriLixService lorriLix = LorriLixService.Instance;
+            int seen = Logged();
+            Assert.True(lorriLix.LoginOnThisThread("trader", "trade123").IsSuccess);
+            Assert.True(lorriLix.VerifyOtpOnThisThread("trader", Otp("LorriLix", seen)).IsSuccess);
+            Connected(lorriLix, "_isLoggedIn", p => p.LorriLixInfo.ConnectWithBroker = true);
+            StartQuotes();
+            var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };
+            var window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(800, 600) };
+            window.Controls.Add(panel);
+            window.Show();
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
+            var tape = TickerChartLive.Views.Dialogs.Trading.LorriLix.LorriLixFloatingBuySellDialog.GetInstance;
+            try
+            {
+                tape.Show();
+                tape.UpdateData("1120.TDWL");
+                tape.Refresh();
+                var buy = (System.Drawing.Rectangle)tape.GetType().GetField("_buyRectangle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tape);
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
+                var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
+                Assert.Equal("1120.TDWL", screen.GetActiveSymbol());
+            }
+            finally
+            {
+                tape.Close();
+                window.Close();
+                typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
+                ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
+                lorriLix.Dispose();
+            }
+        }
+
         [Fact]
         public void TalsaTroTellsItsRequestsByTheirBodiesAndTradesOnARealTimeMarket()
         {
