@@ -207,7 +207,8 @@ namespace TickerChartLib
         public DateTime IndexToDate(int index)
         {
             double[] dates = DataProvider == null ? null : DataProvider["DateTime"];
-            if (dates == null || dates.Length == 0)
+            // The empty bars that a chart holds until its data comes (LoadNullBinary) have no date.
+            if (dates == null || dates.Length == 0 || double.IsNaN(dates[dates.Length - 1]))
                 return DateTime.MinValue;
             if (index < 0)
                 index = 0;
