@@ -84,10 +84,13 @@ namespace TickerChartLib
             return DataProvider == null ? 0 : DataProvider.Count;
         }
 
-        /// <summary>Adds an area holding the formulas named (space separated, e.g. "MAIN MA(14)").</summary>
+        /// <summary>
+        /// Adds an area holding the formulas named (space separated, e.g. "MAIN MA(14)"); a
+        /// negative height share (the chart control's default, -1) is the share a new area gets.
+        /// </summary>
         public FormulaArea AddArea(string formulas, double heightPercent = 1)
         {
-            FormulaArea area = new FormulaArea(this) { AreaID = NewAreaId(formulas), Name = formulas, HeightPercent = heightPercent };
+            FormulaArea area = new FormulaArea(this) { AreaID = NewAreaId(formulas), Name = formulas, HeightPercent = heightPercent < 0 ? GetNewAreaHeightPercent() : heightPercent };
             if (!string.IsNullOrEmpty(formulas))
                 foreach (string name in formulas.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     area.AddFormula(name);
