@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using TickerChartLib.DataProvider;
 
 namespace TickerChartLib
@@ -51,6 +52,11 @@ namespace TickerChartLib
         {
             string formulaName, lineName, cycle;
             string[] args;
+            // The chart toolbar's moving averages (ChartLiveScreen) name the simple (MA) or the
+            // exponential (EMA) average of the close and its period: "SimpleMoving10", "ExponetialMoving20".
+            Match preset = Regex.Match(Name, "^(Simple|Exponetial)Moving(\\d*)$");
+            if (preset.Success)
+                Name = (preset.Groups[1].Value == "Simple" ? "MA" : "EMA") + (preset.Groups[2].Length > 0 ? "(CLOSE," + preset.Groups[2].Value + ")" : "");
             ParseFormulaName(Name, out formulaName, out args, out lineName, out cycle);
             Type t;
             if (!formulaTypes.TryGetValue(formulaName, out t))
