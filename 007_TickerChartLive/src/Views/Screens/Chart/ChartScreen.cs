@@ -427,6 +427,14 @@ namespace TickerChartLive.Views.Screens.Chart {
 		}
 		
 		private void ChartScreen_Shown(object sender, EventArgs e) {
+			// Mono raises Shown as the screen is made visible, before its window is made (a new
+			// screen's pane is not in the dock panel yet); the bars are pushed to the window
+			// (PushHistoricalData), so they are asked for once it is there.
+			HandleCreated -= ChartScreen_Shown;
+			if (!IsHandleCreated) {
+				HandleCreated += ChartScreen_Shown;
+				return;
+			}
 			UpdateChartData();
 		}
 		
