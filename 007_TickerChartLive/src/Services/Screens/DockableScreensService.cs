@@ -1038,6 +1038,7 @@ namespace TickerChartLive.Services.Screens
             var curWindow = new ChartLiveScreen();
             curWindow.CompanySymbol = screenParams.CompanySymbol;
             curWindow.CompanyInterval = screenParams.Interval;
+            curWindow.CompanyIntervalRepeat = screenParams.IntervalRepeat;
             curWindow.PeriodInfo = screenParams.Period;
             curWindow.AutoLink = screenParams.AutoLink;
             curWindow.ChartSpecific.ExtendRatio = screenParams.ExtendRatio;
