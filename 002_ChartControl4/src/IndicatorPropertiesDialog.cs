@@ -1335,9 +1335,9 @@ namespace ChartControl4
                     continue;
                 else if (string.Equals(cmbItem.Name, "MassIndex", StringComparison.CurrentCultureIgnoreCase))
                     cmbItem.Name = FormTextLocalizer.ArabizingFormText("From_Homepage_Chart_Analysis_2", 79);
-                // Assumes every listed area holds at least one formula. Formulas[0] would throw on
-                // an empty area.
-                if (currentArea.Formulas[0] is CompanyFinancialIndicator)
+                // An area may hold no formula (the chart's default panes, whose names the first
+                // commit withholds); it is listed under its name.
+                if (currentArea.Formulas.Count > 0 && currentArea.Formulas[0] is CompanyFinancialIndicator)
                 {
                     CompanyFinancialIndicator financialIndicator = (CompanyFinancialIndicator)currentArea.Formulas[0];
                     cmbItem.Name = financialIndicator.FieldCaption;

@@ -97,7 +97,9 @@ namespace ChartControl4
                     FormulaArea area = this.tickerChartChartControl.ChartWinControl1.Chart.Areas[index];
                     TickerChartLive_Properties.FormulaAreaInfo info = new TickerChartLive_Properties.FormulaAreaInfo
                     {
-                        AreaName = area.Formulas[0].CreateName,
+                        // An area with no formula (the default panes, whose names the first
+                        // commit withholds) is saved by the name it was made from, as it is rebuilt.
+                        AreaName = area.Formulas.Count > 0 ? area.Formulas[0].CreateName : area.Name,
                         AreaPercent = area.HeightPercent,
                         AreaID = area.AreaID
                     };
