@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace ObtaRia
 {
@@ -9,7 +10,8 @@ namespace ObtaRia
         /// The values that the dark and light themes' constructors load are not in the first
         /// commit. Each image, icon, brush and pen that a theme leaves unset is given its plainest
         /// working form — a blank image, the application icon, an empty brush or pen — so that
-        /// reading one never gives null; its colours stay empty, but for the grids' text colours.
+        /// reading one never gives null; its text colours are the default text colour, and its
+        /// other colours stay empty but for those set below.
         /// </summary>
         protected void SetPlaceholdersForMissingValues()
         {
@@ -18,6 +20,13 @@ namespace ObtaRia
             for (System.Type type = GetType(); type != typeof(object); type = type.BaseType)
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
+                // A text colour left empty paints nothing: it is the default text colour, which the
+                // settings also keep (an empty colour is written as 0 and read back at the next
+                // start as transparent: the grids' texts vanished from the second start on).
+                if (field.FieldType == typeof(Color) && ((Color)field.GetValue(this)).IsEmpty && Regex.IsMatch(field.Name, "(Fore|Font|Text)Color", RegexOptions.IgnoreCase))
+                {
+                    field.SetValue(this, SystemColors.WindowText);
+                }
                 if (field.GetValue(this) != null)
                 {
                     continue;
@@ -39,13 +48,18 @@ namespace ObtaRia
                     field.SetValue(this, new Pen(Color.Empty));
                 }
             }
-            // The grids' text colours are the grid's own default text colour: the settings keep
-            // it, where an empty colour is written as 0 and read back at the next start as
-            // transparent (the grids' texts vanished from the second start on); the grid's fore
-            // colour, empty, painted the free column's typed values transparent.
-            Grid_ForeColor = Grid_DefaultColumnFontColor = Grid_UpColumnFontColor = Grid_DownColumnFontColor = Grid_PriceColumnFontColor =
-                Grid_Highlight_Up_FontColor = Grid_Highlight_Down_FontColor = Grid_SelectedRow_FontColor =
-                Grid_Price_Up_FontColor = Grid_Price_Down_FontColor = Grid_Index_ForeColor = SystemColors.WindowText;
+            // The order screens' details and their sides' back colours are the controls' default
+            // back colour (empty, their text boxes took the transparent colour that the screens set
+            // and refused it, so the screens never opened); the balance pie's cash slice (and the
+            // option buttons) the highlight colour, which stands out on it; the chart's candles and
+            // their wicks the chart's own up and down colours.
+            OrderDetailsControls_BackColor =
+                LorriLix_BuyAndSell_PriceVolume_BuyNotSelected_BackColor = LorriLix_BuyAndSell_PriceVolume_SellNotSelected_BackColor =
+                TalsaTro_BuyAndSell_PriceVolume_BuyNotSelected_BackColor = TalsaTro_BuyAndSell_PriceVolume_SellNotSelected_BackColor =
+                PaperTradingBuyAndSell_PriceVolume_BuyNotSelected_BackColor = PaperTradingBuyAndSell_PriceVolume_SellNotSelected_BackColor = SystemColors.Control;
+            PaperTrading_MyOrders_Options_BackColor = SystemColors.Highlight;
+            Chart_Candle_UpColor = Chart_Candle_UpStickColor = TickerChartLib.FormulaRenderer.UpColor;
+            Chart_Candle_DownColor = Chart_Candle_DownStickColor = TickerChartLib.FormulaRenderer.DownColor;
         }
     }
 

@@ -88,10 +88,9 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void PaperTradingBuyAndSellOpensWithTheEmptyOrderDetailsColour()
+        public void PaperTradingBuyAndSellOpens()
         {
             SignIn();
-            Assert.True(ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor.IsEmpty);
             using (var screen = new PaperTradingBuyAndSellScreen())
                 Assert.NotEmpty(All(screen).OfType<FenvoVo.CustomControls.FlatDatePicker.FlatDatePicker>());
         }
