@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Common;
 using TickerChartLive.Services;
@@ -19,12 +20,14 @@ using TickerChartLive.Services.FinancialStatements;
 using TickerChartLive.Services.FreeColumns;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Quotes;
+using TickerChartLive.Services.Screens;
 using TickerChartLive.Services.TechnicalStrategy_CustomColumn;
 using TickerChartLive.Services.Watchlist;
 using TickerChartLive.Views.Screens.Chart;
 using TickerChartLive_Properties;
 using TickerChartLib;
 using TickerChartLib.DataProvider;
+using TickerChartDocking.Docking;
 using Xunit;
 
 namespace TickerChart.Tests
@@ -55,6 +58,8 @@ namespace TickerChart.Tests
             if (started)
                 return;
             started = true;
+            // The chart settings as MDI's constructor hands them to the charts (the default interval).
+            TcAppSharedMethods.InitPropertiesInExternalComponents();
             GlobalFlags.SetAppType(AppType.Live);
             GlobalFlags.LoginType = AppLoginType.Subscribed;
             TickerChartLive.Services.CurrentSubscriptions.CurrentSubscriptionsService.Instance.Init();
@@ -89,36 +94,51 @@ namespace TickerChart.Tests
             return StandIn.Lines().Count(line => (query.StartsWith("/") || line.Contains("/HistoricalPrices/SMP?")) && line.Contains(query));
         }
 
-        // A chart screen opened as DockableScreensService.OpenChartLive opens one (daily bars, the
-        // whole history), in a window of its own, its bars pushed.
-        static ChartLiveScreen Open(string symbol)
+        // The main window's dock panel (MDI.dockPanel, which TcAppSharedMethods.MainForm_DockPanel
+        // reads), in a shown window: the tests make no main window of their own.
+        static DockPanel MainDockPanel()
+        {
+            var type = typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI);
+            if (TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance == null)
+            {
+                var form = new Form { Size = new Size(1000, 700) };
+                var panel = new DockPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                object mdi = FormatterServices.GetUninitializedObject(type);
+                type.GetField("dockPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mdi, panel);
+                type.GetProperty("Instance").SetValue(null, mdi);
+            }
+            return TcAppSharedMethods.MainForm_DockPanel;
+        }
+
+        // A chart opened as the program opens one (Add's Chart, the tools toolbar's chart button):
+        // DockableScreensService.OpenDockableWindow with the chart's params (here daily bars, the
+        // whole history); it holds its default panes until its bars come.
+        static ChartLiveScreen Opened(string symbol)
         {
             SignIn();
             ChartBehindCheck.BuildScreensAroundIt();
-            var screen = new ChartLiveScreen();
-            screen.CompanySymbol = symbol;
-            screen.CompanyInterval = EnumIntervals.Daily;
-            screen.PeriodInfo = new PeriodInfo(EnumPeriods.All);
-            var form = new Form { Size = new Size(900, 600) };
-            screen.TopLevel = false;
-            screen.Parent = form;
-            screen.Dock = DockStyle.Fill;
-            screen.Show();
-            form.Show();
-            // The chart's start layout: its default panes are named by strings that the first commit
-            // withholds, which name no formula; the price (012's MAIN) and volume (VOL) panes are added.
-            var indicators = screen.TickerChartControl.TickerChartControl_Indicators;
-            screen.TickerChartControl.ChartWinControl1.Chart.Areas.Clear();
-            indicators.AddIndicatorOnNewArea("MAIN", 3);
-            indicators.AddIndicatorOnNewArea("VOL", 1);
-            // The themes' chart colours are not in the first commit: the candles get theirs as the
-            // chart properties dialog gives them.
-            var properties = screen.ChartControlProperties;
-            properties.Chart_PriceStyle_UpColor = properties.ChartPriceStyleUpWickColor = Color.Green;
-            properties.Chart_PriceStyle_DownColor = properties.ChartPriceStyleDownWickColor = Color.Red;
-            screen.ChartControlProperties = properties;
-            Reload(screen, screen.UpdateChartData);
+            DockPanel panel = MainDockPanel();
+            DockableScreensService.Instance.OpenDockableWindow(new ChartScreenParams(symbol) { Interval = EnumIntervals.Daily, Period = new PeriodInfo(EnumPeriods.All) });
+            return panel.Contents.OfType<ChartLiveScreen>().Last();
+        }
+
+        static ChartLiveScreen Open(string symbol)
+        {
+            ChartLiveScreen screen = Opened(symbol);
+            Pump(() => Closes(screen).Length > 0);
             return screen;
+        }
+
+        // The price pane (012's MAIN), added as a user adds an indicator, through the indicator
+        // menu's handler (its item's tag names the formula; the handler logs the item's text past
+        // its 13th letter): the chart's default panes are named by withheld strings and hold no
+        // formula, and no item of the indicators' lists names the price.
+        static FormulaArea AddPricePane(ChartLiveScreen screen)
+        {
+            Click(screen, "MBI_Indicator_Activate", sender: new FenvoVo.Menu.Toolbar.FlatToolbarSubItem { ItemText = "Price (MAIN)", Tag = "MAIN" });
+            return screen.TickerChartControl.ChartWinControl1.Chart.Areas.Single(area => area.Formulas.Any(f => f is FML.MAIN));
         }
 
         // Runs a job that reloads the chart and waits until its bars are pushed again.
@@ -222,12 +242,13 @@ namespace TickerChart.Tests
             ChartLiveScreen screen = Open("1020.SMP");
             double[][] days = FileBars("1020");
             Assert.Equal(days.Select(d => d[4]), Closes(screen));
+            FormulaArea price = AddPricePane(screen);
             using (Bitmap picture = screen.TickerChartControl.ChartWinControl1.GetBitmap())
             {
                 // The last bar's candle is drawn at its x, between its high and low.
                 FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
                 int x = (int)chart.IndexToX(days.Length - 1);
-                int top = (int)chart.MainArea.AxisY.CalcY(days.Last()[2]), bottom = (int)chart.MainArea.AxisY.CalcY(days.Last()[3]);
+                int top = (int)price.AxisY.CalcY(days.Last()[2]), bottom = (int)price.AxisY.CalcY(days.Last()[3]);
                 Assert.Contains(Enumerable.Range(top, bottom - top + 1), y => picture.GetPixel(x, y).GetBrightness() < 0.9f);
             }
 
@@ -239,6 +260,52 @@ namespace TickerChart.Tests
 
             Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.ThreeMonths)));
             Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
+        }
+
+        // From the program's entry, a chart of each symbol draws its axes and its bars' dates: right
+        // after it opens, on the empty bars (no dates) its default panes are built on, and with its
+        // bars; with the price pane, its candles in the theme's colours.
+        [Fact]
+        public void AChartOpenedFromTheProgramsEntryDrawsItsAxesDatesAndCandles()
+        {
+            foreach (string ticker in new[] { "1010", "2020" })
+            {
+                ChartLiveScreen screen = Opened(ticker + ".SMP");
+                FormulaChart chart = screen.TickerChartControl.ChartWinControl1.Chart;
+                Assert.Empty(Closes(screen));
+                Picture(screen).Dispose();
+                Pump(() => Closes(screen).Length > 0);
+                Picture(screen).Dispose();
+                // The date axis begins at the date of the first bar shown.
+                Assert.Equal(FileBars(ticker)[chart.StartBar][0], chart.Areas.Last().AxisX.StartValue);
+                FormulaArea price = AddPricePane(screen);
+                using (Bitmap picture = Picture(screen))
+                {
+                    var colours = new System.Collections.Generic.HashSet<int>();
+                    for (int x = price.Canvas.Rect.Left; x < price.Canvas.Rect.Right; x++)
+                        for (int y = price.Canvas.Rect.Top; y < price.Canvas.Rect.Bottom; y++)
+                            colours.Add(picture.GetPixel(x, y).ToArgb());
+                    Assert.Contains(ObtaRia.Main.CurrentTheme.Chart_Candle_UpColor.ToArgb(), colours);
+                    Assert.Contains(ObtaRia.Main.CurrentTheme.Chart_Candle_DownColor.ToArgb(), colours);
+                }
+            }
+        }
+
+        // The chart toolbar's moving averages: Simple 10 and Exponential 20 of the close, on the price area.
+        [Fact]
+        public void TheToolbarsSimple10AndExponential20AddTheirMovingAverages()
+        {
+            ChartLiveScreen screen = Open("2020.SMP");
+            double[] closes = FileBars("2020").Select(d => d[4]).ToArray();
+            Click(screen, "MBI_Simple10_Activate");
+            Click(screen, "MBI_Exponential20_Activate");
+            FormulaArea main = screen.TickerChartControl.ChartWinControl1.Chart.MainArea;
+            FormulaBase simple = main.Formulas.OfType<FML.MA>().Single(), exponential = main.Formulas.OfType<FML.EMA>().Single();
+            Assert.Equal("10", simple.GetParam("Period"));
+            Assert.Equal("20", exponential.GetParam("Period"));
+            double[] ma = main.Packages[main.Formulas.IndexOf(simple)][0].Data, ema = main.Packages[main.Formulas.IndexOf(exponential)][0].Data;
+            Assert.Equal(closes.Skip(closes.Length - 10).Average(), ma[closes.Length - 1], 6);
+            Assert.Equal(closes.Skip(1).Aggregate(closes[0], (e, c) => c * 2 / 21 + e * 19 / 21), ema[closes.Length - 1], 6);
         }
 
         static Bitmap Picture(ChartScreen screen)
@@ -266,6 +333,7 @@ namespace TickerChart.Tests
         public void EachChartTypeDrawsThePriceItsOwnWay()
         {
             ChartLiveScreen screen = Open("2010.SMP");
+            FormulaArea price = AddPricePane(screen);
             var control = screen.TickerChartControl.ChartWinControl1;
             var pictures = new System.Collections.Generic.List<Bitmap> { Picture(screen) };
             var types = new[] { StockRenderType.Line, StockRenderType.OHLC, StockRenderType.HLC, StockRenderType.HollowCandle, StockRenderType.Renko, StockRenderType.Kagi, StockRenderType.PointAndFigure, StockRenderType.LineBreak, StockRenderType.HeikinAshi, StockRenderType.Candle };
@@ -279,9 +347,8 @@ namespace TickerChart.Tests
                     Assert.DoesNotContain(pictures, before => SamePicture(before, picture));
                 pictures.Add(picture);
             }
-            // Back to candles, the first picture again (its price pane: the volume pane's title tells
-            // the value of the bar last pointed at, which the types that rebuild the bars move).
-            var pricePane = new Rectangle(0, 0, pictures[0].Width, pictures[0].Height * 7 / 10);
+            // Back to candles, the first picture again (its price pane).
+            var pricePane = price.Canvas.Rect;
             Assert.True(SamePicture(pictures[0].Clone(pricePane, pictures[0].PixelFormat), pictures.Last().Clone(pricePane, pictures[0].PixelFormat)));
         }
 
@@ -369,8 +436,8 @@ namespace TickerChart.Tests
             var win = control.ChartWinControl1;
             var drawings = control.TickerChartControl_TechnicalDrawings;
             FormulaChart chart = win.Chart;
+            FormulaAxisY axis = AddPricePane(screen).AxisY;
             Picture(screen).Dispose();
-            FormulaAxisY axis = chart.MainArea.AxisY;
             double[][] days = FileBars("1010");
             PointF from = new PointF(chart.IndexToX(100), axis.CalcY(days[100][4])), to = new PointF(chart.IndexToX(130), axis.CalcY(days[130][4]));
 
@@ -384,7 +451,8 @@ namespace TickerChart.Tests
             var line = Assert.Single(drawings.ObjectManager.Objects);
             Assert.Equal(days[100][0], line.ControlPoints[0].X, 3);
             Assert.Equal(days[130][0], line.ControlPoints[1].X, 3);
-            Assert.Equal(days[130][4], line.ControlPoints[1].Y, 1);
+            // At the clicked price, to a pixel of the price pane (the mouse is at whole pixels).
+            Assert.Equal(days[130][4], line.ControlPoints[1].Y, axis.GetValueFromY(0) - axis.GetValueFromY(1));
             PointF middle = new PointF((from.X + to.X) / 2, (from.Y + to.Y) / 2);
             using (Bitmap picture = Picture(screen))
                 Assert.Contains(Enumerable.Range(-2, 5), dy => picture.GetPixel((int)middle.X, (int)middle.Y + dy).GetBrightness() < 0.8f);
@@ -453,6 +521,7 @@ namespace TickerChart.Tests
         public void ThePrintPreviewsPageShowsTheChartsCandles()
         {
             ChartLiveScreen screen = Open("1010.SMP");
+            AddPricePane(screen);
             WhenShown<PrintPreviewDialog>(preview =>
             {
                 // The preview's document printed to pages as the preview does.
@@ -465,8 +534,8 @@ namespace TickerChart.Tests
                     for (int x = 0; x < page.Width; x += 2)
                         for (int y = 0; y < page.Height; y += 2)
                             colours.Add(page.GetPixel(x, y).ToArgb());
-                    // The rising candles' green (the company's name above the chart is red).
-                    Assert.Contains(Color.Green.ToArgb(), colours);
+                    // The rising candles' colour, the theme's.
+                    Assert.Contains(ObtaRia.Main.CurrentTheme.Chart_Candle_UpColor.ToArgb(), colours);
                 }
                 preview.Close();
             }, screen.PrintPreview);
@@ -510,6 +579,7 @@ namespace TickerChart.Tests
         public void ZoomShowsFewerBarsAndScrollMovesThemBack()
         {
             ChartLiveScreen screen = Open("1010.SMP");
+            AddPricePane(screen);
             var win = screen.TickerChartControl.ChartWinControl1;
             Func<int> shown = () => win.Chart.DateToIndex(win.Chart.EndTime) - win.Chart.DateToIndex(win.Chart.StartTime);
             Bitmap before = Picture(screen);
@@ -556,13 +626,14 @@ namespace TickerChart.Tests
         public void ReplayStartsAtTheBarClickedAndStepsOneBarAtATime()
         {
             ChartLiveScreen screen = Open("1010.SMP");
+            FormulaArea price = AddPricePane(screen);
             var win = screen.TickerChartControl.ChartWinControl1;
             double[][] days = FileBars("1010");
             Picture(screen).Dispose();
             Click(screen, "MBI_ReplayBars_Click");
             Assert.True(win.InReplayingMode);
             // A click on the chart's body (below the bar) over bar 100.
-            PointF at = new PointF(win.Chart.IndexToX(100), (win.Chart.MainArea.AxisY.CalcY(days[100][3]) + win.Chart.MainArea.Canvas.Rect.Bottom) / 2);
+            PointF at = new PointF(win.Chart.IndexToX(100), (price.AxisY.CalcY(days[100][3]) + price.Canvas.Rect.Bottom) / 2);
             Mouse(win, "OnMouseMove", at);
             Mouse(win, "OnMouseUp", at);
             int shown = Closes(screen).Length;
@@ -584,6 +655,7 @@ namespace TickerChart.Tests
         public void TheCrossHairsValuesWindowShowsTheBarUnderTheMouse()
         {
             ChartLiveScreen screen = Open("2010.SMP");
+            FormulaArea price = AddPricePane(screen);
             var win = screen.TickerChartControl.ChartWinControl1;
             double[][] days = FileBars("2010");
             Picture(screen).Dispose();
@@ -591,7 +663,7 @@ namespace TickerChart.Tests
             Assert.True(win.ShowCrossCursor);
             Click(screen, "MBI_ChartValues_Click");
             var values = (ChartControl4.ChartValuesForm)typeof(ChartLiveScreen).GetField("_ChartValuesScreen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-            Mouse(win, "OnMouseMove", new PointF(win.Chart.IndexToX(100), win.Chart.MainArea.AxisY.CalcY(days[100][4])));
+            Mouse(win, "OnMouseMove", new PointF(win.Chart.IndexToX(100), price.AxisY.CalcY(days[100][4])));
             // Its rows: the bar's time, then its open (the other rows' titles are hidden strings, all
             // blank here, and the window keeps one row per title).
             var shown = (System.Collections.Generic.List<string>)typeof(ChartControl4.ChartValuesForm).GetField("kw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(values);
