@@ -681,6 +681,11 @@ namespace TickerChart.Tests
             var control = screen.TickerChartControl;
             var win = control.ChartWinControl1;
             var drawings = control.TickerChartControl_TechnicalDrawings;
+            // The price as the main pane's first formula, which publishing takes for the price and
+            // skips (the withheld default main pane holds none, and the indicator menu puts a price
+            // on a pane of its own, which publishing warns of); the volume through the indicator menu.
+            screen.AddIndicatorOnMainArea("MAIN");
+            Click(screen, "MBI_Indicator_Activate", sender: new FenvoVo.Menu.Toolbar.FlatToolbarSubItem { ItemText = "Volume (VOL)", Tag = "VOL" });
             control.TickerChartControl_Indicators.AddIndicatorOnNewArea("RSI");
             control.TickerChartControl_Indicators.AddIndicatorOnMainArea("MA");
             Picture(screen).Dispose();
