@@ -23,7 +23,7 @@ namespace ObtaRia
                 // A text colour left empty paints nothing: it is the default text colour, which the
                 // settings also keep (an empty colour is written as 0 and read back at the next
                 // start as transparent: the grids' texts vanished from the second start on).
-                if (field.FieldType == typeof(Color) && ((Color)field.GetValue(this)).IsEmpty && Regex.IsMatch(field.Name, "(Fore|Font|Text)Color", RegexOptions.IgnoreCase))
+                if (field.FieldType == typeof(Color) && ((Color)field.GetValue(this)).IsEmpty && Regex.IsMatch(field.Name, "(Fore|Font|Text|Value)Color", RegexOptions.IgnoreCase))
                 {
                     field.SetValue(this, SystemColors.WindowText);
                 }
