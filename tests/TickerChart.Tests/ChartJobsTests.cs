@@ -692,9 +692,12 @@ namespace TickerChart.Tests
             FormulaChart chart = win.Chart;
             double[] closes = Closes(screen);
             Func<int, PointF> bar = i => new PointF(chart.IndexToX(closes.Length - i), chart.MainArea.AxisY.CalcY(closes[closes.Length - i]));
-            // The drawing toolbar's trend line, rectangle and horizontal line, each drawn by its clicks.
+            // The drawing toolbar's trend line, rectangle, vertical line, horizontal ray and horizontal
+            // line, each drawn by its clicks.
             foreach (var tool in new[] { Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.LineObject), "", new[] { bar(20), bar(5) }),
                 Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Shapes.RectangleObject), "Style1", new[] { bar(15), bar(10) }),
+                Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject), "SingleLine", new[] { bar(12) }),
+                Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject), "DirectionSingleLine", new[] { bar(9) }),
                 Tuple.Create(typeof(RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject), "SinglePointLine", new[] { bar(8) }) })
             {
                 drawings.AddTechnicalDrawing(tool.Item1, tool.Item2, null);
@@ -706,6 +709,8 @@ namespace TickerChart.Tests
                 }
             }
             var line = (RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject)drawings.ObjectManager.Objects.Last();
+            Assert.Equal(new[] { RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineType.Vertical, RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineType.HorizontalRay, RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineType.Horizontal },
+                drawings.ObjectManager.Objects.OfType<RalreVel.TickerDrawing.TechnicalDrawing.Lines.SingleLineObject>().Select(l => l.LineType).ToArray());
             // As the live login gives a user who has a publisher profile.
             TickerChartLive.Services.Community.PublishChart.PublishChartService.PublisherProfileNickName = "demo";
             string title = "A weekly chart of 1010 " + Guid.NewGuid().ToString("N");
@@ -734,7 +739,7 @@ namespace TickerChart.Tests
             Assert.Equal(chart.Areas.SelectMany(a => a.Formulas).OfType<FML.RSI>().Single().PERIOD, (double)indicators.Single(i => (int)i["TAIndex"] == 54)["style"]["Period"]);
             Assert.Equal(chart.MainArea.Formulas.OfType<FML.MA>().Single().PERIOD, (double)indicators.Single(i => (int)i["TAIndex"] == 0)["style"]["TimePeriod"]);
             var drawn = state["Drawings"]["Drawings"];
-            Assert.Equal(new[] { "HorizontalLine", "LineGroup", "RectangleGroup" }, drawn.Select(d => (string)d["classname"]).OrderBy(c => c));
+            Assert.Equal(new[] { "HorizontalLine", "HorizontalRayGroup", "LineGroup", "RectangleGroup", "VerticalLine" }, drawn.Select(d => (string)d["classname"]).OrderBy(c => c));
             Assert.All(drawn, d => Assert.NotEmpty(d["options"]["points"]));
             Assert.Equal(line.GetStr(), (string)drawn.Single(d => (string)d["classname"] == "HorizontalLine")["options"]["ExtParam0"]);
             // The analysis center's list of the market's ideas shows it; it is deleted again.

@@ -48,11 +48,19 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 		#region Methods
 		/// <summary>
 		/// The drawing toolbar's horizontal line: ObjectInit calls the method that its init method
-		/// names.
+		/// names (the vertical line's, SingleLine, names none: a line is vertical unless set).
 		/// </summary>
 		public void SinglePointLine()
 		{
 			lineType = SingleLineType.Horizontal;
+		}
+
+		/// <summary>
+		/// The drawing toolbar's horizontal ray.
+		/// </summary>
+		public void DirectionSingleLine()
+		{
+			lineType = SingleLineType.HorizontalRay;
 		}
 
 		public override void CalcPoint()

@@ -22,8 +22,8 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         public static string EquivalentDrawing { get => typeof(SingleLineObject).ToString(); }
 
         /// <summary>
-        /// Only drawings created with the "HorizLineX" method are handled here. A new list is built
-        /// on each read, so callers may change it freely.
+        /// Only drawings created with the "HorizLineX" method or the drawing toolbar's ray are handled
+        /// here. A new list is built on each read, so callers may change it freely.
         /// </summary>
         public static List<string> AllowedInitMethods
         {
@@ -31,6 +31,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             {
                 var methods = new List<string>();
                 methods.Add("HorizLineX");
+                methods.Add("DirectionSingleLine");
                 return methods;
             }
         }

@@ -33,6 +33,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             {
                 var list = new List<string>();
                 list.Add("Init");
+                list.Add("SingleLine");
                 return list;
             }
         }
