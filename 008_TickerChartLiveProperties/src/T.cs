@@ -1731,13 +1731,13 @@ namespace TickerChartLive_Properties
 	{
 		Market,
 		Torrotra,
-		Announcements,
-		Local,
-		News,
-		Official,
 		TC,
 		StockEX = Market,
-		TradingView = Torrotra
+		TradingView = Torrotra,
+		Announcements = Market,
+		Official = Market,
+		Local = Torrotra,
+		News = Torrotra
 	}
 
 	public enum FinancialIndicatorsCategory
