@@ -16,6 +16,6 @@ namespace ObtaRia
 		BlackOnYellow,
 		BlackandBrown,
 		Classic,
-		DarkArabic
+		DarkArabic = DarkTheme
 	}
 }
