@@ -23,16 +23,13 @@ namespace TickerChartLive_Properties
 		Float,
 		Full,
 		HigherHigh,
-		Ichimoku_90_Report,
 		Instant,
 		LowerLow,
 		Mafter_Rsi35_65,
 		MaxOutside,
 		MinOutside,
-		Moving_Average_90_Report,
 		One_counter,
 		OverBought_OverSell,
-		Over_Bought_And_Over_Sold_Report,
 		ST,
 		Sig_multi,
 		Sig_simple,
@@ -40,11 +37,14 @@ namespace TickerChartLive_Properties
 		SmartPick,
 		Special,
 		Technical,
-		Technical_Signals_For_User_Added_Indicators,
 		Ichemoko = Ichemoko_Report,
 		IndicatorStatus = IndicatorStatus_Report,
 		MA = MA_Report,
-		TechnicalSignals = TechnicalSignals_Report
+		TechnicalSignals = TechnicalSignals_Report,
+		Ichimoku_90_Report = Ichemoko_Report,
+		Moving_Average_90_Report = MA_Report,
+		Over_Bought_And_Over_Sold_Report = OverBought_OverSold_Report,
+		Technical_Signals_For_User_Added_Indicators = IndicatorStatus_Report
 	}
 
 	public enum TechnicalReport_MA_TYPE

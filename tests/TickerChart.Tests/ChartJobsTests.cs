@@ -96,7 +96,7 @@ namespace TickerChart.Tests
 
         // The main window's dock panel (MDI.dockPanel, which TcAppSharedMethods.MainForm_DockPanel
         // reads), in a shown window: the tests make no main window of their own.
-        static DockPanel MainDockPanel()
+        internal static DockPanel MainDockPanel()
         {
             var type = typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI);
             if (TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance == null)

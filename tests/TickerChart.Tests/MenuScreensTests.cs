@@ -123,6 +123,19 @@ namespace TickerChart.Tests
                 Assert.Equal(Market, Rows(screen, "Symbol").Select(r => r.Key).Take(5));
         }
 
+        // The View menu's Ichimoku item (its handler, through DockableScreensService) opens the
+        // analyzer on the Ichimoku report, whose columns its grid then has.
+        [Fact]
+        public void TheViewMenusIchimokuItemOpensTheAnalyzerWithItsColumns()
+        {
+            SignIn();
+            var panel = ChartJobsTests.MainDockPanel();
+            object menu = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Controls.MainMenu.MainMenuLiveItemsControl));
+            menu.GetType().BaseType.GetMethod("MBI_TechnicalStrategyReports_Ichemoko_Reprot_Activate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(menu, new object[] { null, EventArgs.Empty });
+            using (var screen = panel.Contents.OfType<TechnicalStrategyReportsScreen>().Last())
+                Assert.Contains(All(screen).OfType<iGrid>(), g => g.Cols.KeyExists("Ichimoku_Cloud_Position"));
+        }
+
         // A row a company of the market (not its index), shown from its first quote on.
         [Fact]
         public void IndexAnalysisOfAMarketHasAHiddenRowACompany()
