@@ -2598,10 +2598,10 @@ namespace TickerChartLive_Properties
 	{
 		Date,
 		Popularity,
-		LatestToOld,
-		Newest,
 		ByDate = Date,
-		ByPopularity = Popularity
+		ByPopularity = Popularity,
+		LatestToOld = Date,
+		Newest = Date
 	}
 
 	/// <summary>

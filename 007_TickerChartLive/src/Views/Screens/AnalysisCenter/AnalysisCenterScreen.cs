@@ -260,7 +260,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			this._analysisContainer.ShowLoadingImage();
 
 			var _market_id = MarketsInfoService.Instance.MarketIDByAbrv(this.WatchListID);
-			// Only LatestToOld maps to descending; every other OrderBy value sends "ASC".
+			// The date order (LatestToOld) maps to descending; popularity sends "ASC".
 			var _orderBy = ((OrderBy == TickerChartLive_Properties.AnalysisOrderBy.LatestToOld) ? "DESC" : "ASC");
 			// The current page is read as is, so callers that change the filter reset the
 			// pagination bar before reaching here.
