@@ -827,10 +827,10 @@ namespace TickerChartLive_Properties
 	{
 		Dividend,
 		Split,
-		Dividends,
 		FinancialStatement,
 		SpecialCorporateActions,
-		Splits
+		Dividends = Dividend,
+		Splits = Split
 	}
 
 	public enum LorriLixErrorCode
