@@ -193,8 +193,8 @@ namespace TickerChartLive.Services.DownloadFiles
         {
             Preparing,
             Downloading,
-            StartDownloadingFile,
-            DOWNLOADING
+            StartDownloadingFile = Downloading,
+            DOWNLOADING = Downloading
         }
         #endregion DownloadFilesStatus
     }
