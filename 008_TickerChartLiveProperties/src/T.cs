@@ -1895,12 +1895,12 @@ namespace TickerChartLive_Properties
 		MarketRatio,
 		MostRecentQuarter,
 		None,
-		ProfitAndLoss,
 		Valuation,
 		VisualOverview,
 		CashFlowStatement = CashFlow,
 		FinancialRatios = Ratios,
 		Income = IncomeStatement,
+		ProfitAndLoss = IncomeStatement,
 		RatioStatement = Ratios
 	}
 
@@ -1909,9 +1909,9 @@ namespace TickerChartLive_Properties
 		FinancialIndicators,
 		LatestFinancialReports,
 		Annual,
-		BalanceSheet,
-		FinancialRatios,
-		Quarterly
+		Quarterly,
+		BalanceSheet = LatestFinancialReports,
+		FinancialRatios = FinancialIndicators
 	}
 
 	/// <summary>
