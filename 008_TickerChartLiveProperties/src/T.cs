@@ -120,7 +120,6 @@ namespace TickerChartLive_Properties
 		CloseOrder,
 		ClosingAuction,
 		ClosingSession,
-		ExpirationOrder,
 		PovOrder,
 		GOODTILLDATE = GoodTillDateOrder,
 		GoodTillDate = GoodTillDateOrder,
@@ -136,7 +135,8 @@ namespace TickerChartLive_Properties
 		GoodTillCancel = GoodTillCancellation,
 		GOODTILLCANCELED = GoodTillCancellation,
 		GoodThroughMonth = GoodTillMonth,
-		OPEN = AtTheOpening
+		OPEN = AtTheOpening,
+		ExpirationOrder = GoodTillDateOrder
 	}
 
 	public enum CYVIVELOrderStatus
@@ -455,7 +455,6 @@ namespace TickerChartLive_Properties
 		ATC,
 		ATO,
 		Bracket,
-		CloseTheMarket,
 		DTE,
 		DYE,
 		DayCanceled,
@@ -467,18 +466,19 @@ namespace TickerChartLive_Properties
 		GTCPostMarket,
 		GTCPreMarket,
 		GTC_EXT,
-		GTDWithDate,
 		GoodAfterTime_PostMarket,
 		GoodAfterTime_PreMarket,
 		GoodThroughClose,
 		GoodThroughTime,
 		GoodTillDate_DAY,
-		GoodTillDate_GTC,
 		IOE,
 		OneCancelsTheOther,
 		StandardOrder,
-		ThroughGTC,
-		DayOrder = DAY
+		DayOrder = DAY,
+		CloseTheMarket = CLO,
+		GTDWithDate = GTD,
+		GoodTillDate_GTC = GTD,
+		ThroughGTC = GTC
 	}
 
 	public enum TradeStationOrderResultStatus
@@ -764,7 +764,7 @@ namespace TickerChartLive_Properties
 		GTC = 1,
 		AtClose = 7,
 		AtOpen = 8,
-		Date = 9,
+		Date = GTD,
 		FLOOR_OR_CANCEL = 10,
 		GoodTillCrossing = 11,
 		MINIMUM_EXECUTE_OR_CANCEL = 12,
@@ -883,7 +883,6 @@ namespace TickerChartLive_Properties
 		All,
 		Deleted,
 		ON_HOLD,
-		PENDING_CANCELED,
 		PartialExecutionWaitingForCancelation,
 		Pending,
 		REPLACED,
@@ -897,7 +896,8 @@ namespace TickerChartLive_Properties
 		CANCELED = Cancelled,
 		FullExecution = Filled,
 		IN_QUEU = Queued,
-		PartialExecution = PartiallyFilled
+		PartialExecution = PartiallyFilled,
+		PENDING_CANCELED = WaitingForCancelation
 	}
 
 	public enum TalsaTroOrderPriceType
@@ -1163,14 +1163,14 @@ namespace TickerChartLive_Properties
 		Date,
 		Immediate,
 		Month,
-		Specific,
 		ValidUntilFilled,
-		ValidUntilSpecificDate,
 		Week,
 		Year,
 		tillCanceled,
 		Today = Day,
-		TillDate = GoodTillDate
+		TillDate = GoodTillDate,
+		Specific = GoodTillDate,
+		ValidUntilSpecificDate = GoodTillDate
 	}
 
 	public enum NordevioOrderFillType

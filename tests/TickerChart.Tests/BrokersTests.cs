@@ -213,6 +213,22 @@ namespace TickerChart.Tests
                 typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
                 var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
                 Assert.Equal("1120.TDWL", screen.GetActiveSymbol());
+                // An order of the screen with the till-date validity its details offer (TillDate) and
+                // a date: the screen keeps the date, the loader sends it, and the order has it.
+                BehindTheRealTimeCheck("TDWL", () =>
+                {
+                    lorriLix.RefreshPortfolios();
+                    DateTime date = DateTime.Today.AddDays(10);
+                    var chosen = lorriLix.CreateNewOrder(LorriLixOrderSide.BUY, "2222.TDWL", 10);
+                    chosen.PortfolioNumber = "7002";
+                    chosen.Price = 30;
+                    chosen.TimeParameterType = LorriLixTimeParameterType.TillDate;
+                    chosen.ExpiryDate = date;
+                    screen.Properties = new clsLorriLixBuySellProperties { PortfolioId = "7002", OrderInfo = chosen };
+                    Assert.True(lorriLix.PlaceOrderOnThisThread(((clsLorriLixBuySellProperties)screen.Properties).OrderInfo, false).IsSuccess);
+                    lorriLix.RefreshPortfolios();
+                    Assert.Equal(date, lorriLix.GetOpenOrders("7002").Single().ExpiredDate);
+                });
             }
             finally
             {

@@ -71,6 +71,7 @@ namespace SignInServer
                 case "Order/All":
                     return Answer(new JArray(user.Orders.Where(o => Matches(o, body)).Select(o => OrderJson(user, o))));
                 case "Order/Place":
+                    Console.WriteLine("  " + Broker + ": order received, TimeInForce " + body["TimeInForce"] + ", ExpireDate " + body["ExpireDate"]);
                     BrokerOrder order = BrokerBook.Place(user, (string)body["Portfolio"], (string)body["Symbol"], (string)body["Side"] == "1", (string)body["Type"] == "1",
                         (int)BrokerBook.Decimal(body["OrderQty"]), BrokerBook.Decimal(body["Price"]), (int)BrokerBook.Decimal(body["TimeInForce"]), out error);
                     if (order != null && body["ExpireDate"] != null)

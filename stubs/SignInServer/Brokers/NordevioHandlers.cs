@@ -77,6 +77,7 @@ namespace SignInServer
                     return portfolio == null ? Answer(false, "No such portfolio.", null)
                         : Answer(true, "", new JObject { ["amount"] = (double)value, ["fees"] = 0, ["total"] = (double)value, ["warningMessage"] = "", ["vatamount"] = 0, ["vatamountequ"] = 0 });
                 case "order/confirm":
+                    Console.WriteLine("  " + Broker + ": order received, ExpirationType " + body["ExpirationType"] + ", ExpirationTillDate " + body["ExpirationTillDate"]);
                     order = BrokerBook.Place(user, portfolio == null ? null : portfolio.Id, (string)body["Symbol"], (int)BrokerBook.Decimal(body["Type"]) == 1,
                         (int)BrokerBook.Decimal(body["ExecutionType"]) == 7, (int)BrokerBook.Decimal(body["Quantity"]), BrokerBook.Decimal(body["Price"]), (int)BrokerBook.Decimal(body["ExpirationType"]), out error);
                     return order == null ? Answer(false, error, null) : Answer(true, "", new JObject { ["orderNumber"] = int.Parse(order.Id) });

@@ -6,7 +6,7 @@
 // token at oauth/token and sends the token as its Bearer header. Accounts are the user's
 // portfolios; balances, positions and orders come from BrokerBook, in the fields and codes
 // TradeStationParser reads (an order's Type "buy" or, for a sale, "ralmefen"; an accepted order's
-// status "Ord001").
+// status "Ord001"; a GTD order's Duration with its date from the seventh character, "GTD - 2030-01-31").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -127,10 +127,11 @@ namespace SignInServer
             string error;
             if (request.Rest == "orders" && method == "POST")
             {
+                Console.WriteLine("  " + Broker + ": order received, Duration " + body["Duration"] + ", GTDDate " + body["GTDDate"]);
                 BrokerOrder order = BrokerBook.Place(user, portfolio == null ? null : portfolio.Id, (string)body["Symbol"], ((string)body["TradeAction"] ?? "").StartsWith("BUY"),
                     (string)body["OrderType"] == "Market", (int)BrokerBook.Decimal(body["Quantity"]), BrokerBook.Decimal(body["LimitPrice"]), 0, out error);
                 if (order != null)
-                    order.Reason = (string)body["Duration"] ?? "DAY";
+                    order.Reason = ((string)body["Duration"] ?? "DAY") + (body["GTDDate"] != null ? " - " + body["GTDDate"] : "");
                 return new JArray(Status(order == null ? "" : order.Id, error)).ToString();
             }
             if (path[0] == "orders" && path.Length == 2)
