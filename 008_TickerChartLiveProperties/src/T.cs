@@ -169,14 +169,14 @@ namespace TickerChartLive_Properties
 		FilledPendingTranscationConfirmation,
 		NotFound,
 		Open,
-		PartialCancellation,
-		PartialExecution,
 		Pending,
 		Queued,
 		Received,
 		Rejected,
 		Canceled = Cancelled,
-		PartiallyFilled = PartialExecution
+		PartiallyFilled = PartialExecution,
+		PartialExecution = PartiallyExecuted,
+		PartialCancellation = PartiallyKilled
 	}
 
 	public enum CYVIVELOrderPriceType
@@ -236,16 +236,16 @@ namespace TickerChartLive_Properties
 		EmptyResult,
 		FailToParse,
 		GeneralError,
-		RegisterALNORAUserError,
 		RequestError,
 		Unknown,
-		UsernameRegisteredInAnotherService,
 		// The loader's names for the codes the service tells apart (ShowErrorMessage, the session
-		// checks): a refused login with the server's description, and a refused request with its
-		// error data (the session's end among them).
+		// checks): a refused login with the server's description, a refused request with its
+		// error data (the session's end among them), and a refused registration with its message.
 		InvalidLogin = InvalidResponse,
 		InvalidRequest = ErrorResponse,
-		GenericError = ErrorResponse
+		GenericError = ErrorResponse,
+		RegisterALNORAUserError = RegisteringALNORAUserFailed,
+		UsernameRegisteredInAnotherService = RegisteringALNORAUserFailed
 	}
 
 	public enum CYVIVELOrderCancellationModificationType
@@ -926,12 +926,12 @@ namespace TickerChartLive_Properties
 		GTT = 10,
 		Month = 11,
 		OPENING = 12,
-		Specific = 13,
+		Specific = GTD,
 		UNTIL_FULL_FILLED = 14,
 		UNTIL_NEXT_AUCTION = 15,
 		UntilMarketClose = 16,
 		UntilMarketOpen = 17,
-		UntilToDate = 18,
+		UntilToDate = GTD,
 		Week = 19,
 		GOOD_TIL_CANCELLED = GTC,
 		GoodTillCancel = GTC,

@@ -104,6 +104,7 @@ namespace SignInServer
             }
             if (fields.Contains("Qty"))
             {
+                Console.WriteLine("  " + Broker + ": order received, TimeType " + body["TimeType"] + ", ExpiryDate " + body["ExpiryDate"]);
                 order = BrokerBook.Place(user, (string)body["Portfolio"], (string)body["Symbol"], (string)body["OrderSide"] == "2", (string)body["PriceType"] == "1",
                     (int)BrokerBook.Decimal(body["Qty"]), BrokerBook.Decimal(body["Price"]), (int)BrokerBook.Decimal(body["TimeType"]), out error);
                 if (order != null && body["ExpiryDate"] != null)
