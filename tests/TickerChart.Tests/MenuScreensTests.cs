@@ -149,9 +149,9 @@ namespace TickerChart.Tests
         }
 
         // Hovering a company's name in a market watch shows its instant detailed quote: the name
-        // cell carries the quote's icon, drawn where the mouse finds it.
+        // cell carries the quote's icon, drawn where the mouse finds it, and the quote opens under it.
         [Fact]
-        public void AMarketWatchNameCellDrawsItsInstantQuoteIcon()
+        public void AMarketWatchNameCellDrawsItsInstantQuoteIconAndOpensTheQuoteUnderIt()
         {
             SignIn();
             using (var screen = new TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen())
@@ -163,6 +163,16 @@ namespace TickerChart.Tests
                 using (var bitmap = new Bitmap(screen.CustomIGrid1.Width, screen.CustomIGrid1.Height))
                     screen.CustomIGrid1.DrawToBitmap(bitmap, screen.CustomIGrid1.ClientRectangle);
                 Assert.True(row.Cells["name"].Bounds.Contains(quote.Bounds) && !quote.Bounds.IsEmpty);
+
+                // The mouse on the icon, through the grid's own mouse handling.
+                Point at = new Point(quote.Bounds.X + quote.Bounds.Width / 2, quote.Bounds.Y + quote.Bounds.Height / 2);
+                typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(screen.CustomIGrid1, new object[] { new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0) });
+                var tip = TickerChartLive.Views.ToolTips.MarketWatch.MarketWatchInstantDetailedQuoteToolTip.Instance(screen);
+                for (int i = 0; !tip.Visible && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Rectangle icon = screen.CustomIGrid1.RectangleToScreen(quote.Bounds);
+                Assert.Equal(new Point(icon.Left, icon.Bottom), tip.Location);
+                tip.Close();
             }
         }
 
