@@ -7,7 +7,7 @@ namespace FenvoVo.CustomControls
     {
         Clickabel,
         NotClickable,
-        NoRecordsFoundForSelectedCriteria,
+        NoRecordsFoundForSelectedCriteria = NotClickable,
         Default = NotClickable,
         ErrorDetailsMessages = NotClickable,
         Info = NotClickable,
@@ -18,8 +18,8 @@ namespace FenvoVo.CustomControls
         WarningMessageType_Failure = NotClickable,
         Normal = NotClickable,
         InfoMessage = Info,
-        AlertWarning = 3,
-        FeatureNotAvailable = 4,
+        AlertWarning = NotClickable,
+        FeatureNotAvailable = NotClickable,
         Warning = NotClickable
     }
 }
