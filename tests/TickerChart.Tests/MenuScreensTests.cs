@@ -115,6 +115,27 @@ namespace TickerChart.Tests
                 Assert.Equal(Market, Rows(screen, "CompanySymbol").Select(r => r.Key));
         }
 
+        // Pre-open's name column is built with ListingType, an icon this version does not draw: its
+        // cells hold none of the icons the cell code builds from the flags (a simple annotation's
+        // among them), even for a company that has one.
+        [Fact]
+        public void PreOpenNamesGetNoIconTheirColumnDoesNotAskFor()
+        {
+            SignIn();
+            var company = MarketsInfoService.Instance.GetCompanyInfo("1010.SMP");
+            var note = new Common.Market.AnnotantionInfo(Common.Market.AnnotationType.Simple, new Bitmap(16, 16));
+            company.CompanyAnnotations.Add(note);
+            try
+            {
+                using (var screen = new MarketPreOpenScreen())
+                {
+                    iGRow row = Rows(screen, "Company").First(r => r.Key == "1010.SMP");
+                    Assert.Empty(((TickerChartLive.Views.Controls.CustomGridContainer.GridColumnWithIconsCellInfo)row.Cells["Company"].Value).Icons);
+                }
+            }
+            finally { company.CompanyAnnotations.Remove(note); }
+        }
+
         [Fact]
         public void TheNumericalAnalyzerOpensWithARowACompanyOfTheMarket()
         {

@@ -32,16 +32,17 @@ namespace FenvoVo.CustomControls.CustomGridControl
         Information = 8192,
         MarketIcons = Market,
         SymbolBrokerIcons = SymbolIcon,
-        Exchange = (1 << 28) + 1,
-        ShariaType = (1 << 28) + 2,
-        ListingType = (1 << 28) + 3,
-        ComapnyCategory = (1 << 28) + 4,
-        MARKET_ICON = (1 << 28) + 5,
-        Ticker = (1 << 28) + 6,
+        // These hold none of the four flags that a cell's icons are built from (2 to 16).
+        Exchange = (1 << 28) + (1 << 5),
+        ShariaType = (1 << 28) + (2 << 5),
+        ListingType = (1 << 28) + (3 << 5),
+        ComapnyCategory = (1 << 28) + (4 << 5),
+        MARKET_ICON = (1 << 28) + (5 << 5),
+        Ticker = (1 << 28) + (6 << 5),
         Company_Flags_With_Titles = Annotation | AdvancedQuote,
         Company_Flags = Annotation | AdvancedQuote,
-        EmptyColumn = (1 << 28) + 9,
-        StackedColumnText = (1 << 28) + 10
+        EmptyColumn = (1 << 28) + (9 << 5),
+        StackedColumnText = (1 << 28) + (10 << 5)
     }
 
 }
