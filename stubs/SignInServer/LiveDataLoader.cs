@@ -1,6 +1,7 @@
 // A part of the sign-in stand-in: the live login answer (LoginLoader.LoginLive), read by
 // LiveSubscribedLoadEesstionalDataService.LoadData and LiveSubscribedLogin. Plain values, no
-// subscription: the user is told nothing ends, is not a super user, gets no messages.
+// subscription: the user is told nothing ends, is not a super user, and gets the messages of
+// Data/AdvertisementsMessages.txt (the visitor none).
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -27,10 +28,12 @@ namespace SignInServer
             string[] users = Program.DataLines("users.txt");
             int userID = Array.FindIndex(users, line => line.StartsWith(userName + ":", StringComparison.Ordinal)) + 1;
 
+            JObject options = Options(request, userID.ToString());
+            options["AdvertisementsMessages"] = new JArray(Program.DataLines("AdvertisementsMessages.txt"));
             return new JObject
             {
                 ["Success"] = true,
-                ["DATA"] = Options(request, userID.ToString()),
+                ["DATA"] = options,
                 // LiveSubscribedLogin.HandleFlatFilesMaintenance reads Data[""][""] as a map of
                 // market ID to flat file: each market with bars has its package (FlatFilesHandlers).
                 [""] = new JObject { [""] = new JObject(FlatFilesHandlers.Markets().Select(m => new JProperty(m[0], new JObject

@@ -213,7 +213,7 @@ namespace TickerChartLive.Services.Login
         }
 
         /// <summary>
-        /// Shows each advertisement as a blocking information box on the UI thread. Cancelling
+        /// Shows each advertisement as a blocking question box on the UI thread. Cancelling
         /// stops the remaining ones.
         /// </summary>
         protected void HandleAdvertisements()

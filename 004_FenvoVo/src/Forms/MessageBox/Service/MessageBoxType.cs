@@ -10,6 +10,6 @@ namespace FenvoVo.Forms.MessageBox.Service
         Question,
         YesNoQuestion,
         Success,
-        Info
+        Info = Question
     }
 }
