@@ -2627,18 +2627,18 @@ namespace TickerChartLive_Properties
 		CompanyTradeSummaryUnknown,
 		InstantLiquidityAbove1750,
 		InstantLiquidityBelow1750,
-		MSW_Chart,
 		MSW_DMHistory,
-		MSW_DepthByOrder,
-		MSW_DepthByPrice,
 		MSW_ExchangeTradeNotifier,
 		MSW_MarketDepth_Active,
 		MSW_MarketDepth_Board,
 		MSW_MarketDepth_Direct,
 		MSW_MarketDepth_MarketMaker,
 		MSW_MarketDepth_Settled,
-		MSW_TimeAndSales,
-		MSW_Watchlist
+		MSW_Watchlist,
+		MSW_Chart = Chart,
+		MSW_DepthByOrder = MarketDepthByOrder,
+		MSW_DepthByPrice = MarketDepthByPrice,
+		MSW_TimeAndSales = CompanyTrades
 	}
 
 	public enum MyScreen_Layout
@@ -2649,18 +2649,19 @@ namespace TickerChartLive_Properties
 		Layout4,
 		Layout5,
 		Layout6,
-		FourWindows,
-		MSL_Design1,
-		MSL_Design2,
-		MSL_Design3,
-		MSL_Design4,
-		MSL_Design5,
-		MSL_Design6,
-		ThreeWindows_BottomBiggest,
-		ThreeWindows_RightBiggest,
-		ThreeWindows_TopBiggest,
-		TowWindows_Horizontal,
-		TowWindows_Vertical
+		// The six designs by their order in LoadDesign's and the Design dialog's cases: two, three, then four windows.
+		FourWindows = Layout6,
+		MSL_Design1 = Layout1,
+		MSL_Design2 = Layout2,
+		MSL_Design3 = Layout3,
+		MSL_Design4 = Layout4,
+		MSL_Design5 = Layout5,
+		MSL_Design6 = Layout6,
+		ThreeWindows_BottomBiggest = Layout5,
+		ThreeWindows_RightBiggest = Layout3,
+		ThreeWindows_TopBiggest = Layout4,
+		TowWindows_Horizontal = Layout2,
+		TowWindows_Vertical = Layout1
 	}
 
 	public enum enumBackTestingSignalType

@@ -177,5 +177,19 @@ namespace TickerChart.Tests
                 Assert.Contains("Sample Cement Co", screen.Text);
             }
         }
+
+        // My Screen builds the panes of its default design (Layout3, three windows): the company's
+        // trades and its depth by price and by order.
+        [Fact]
+        public void MyScreenOpensWithThePanesOfItsDefaultDesign()
+        {
+            SignIn();
+            using (var screen = new MyScreenScreen())
+            {
+                screen.Show();
+                Assert.Equal(new[] { "CompanyTradesScreen", "MarketDepthByOrderScreen", "MarketDepthByPriceScreen" },
+                    All(screen).OfType<TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent>().Select(pane => pane.GetType().Name).OrderBy(name => name));
+            }
+        }
     }
 }
