@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Common;
@@ -124,6 +125,39 @@ namespace TickerChart.Tests
             Assert.Equal(System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime, chart.Series["Diff"].XValueType);
             Assert.Equal("hh:mm:ss", chart.ChartAreas[0].AxisX.LabelStyle.Format);
             Assert.NotEmpty(chart.Series["Diff"].Points);
+        }
+
+        // The tools toolbar's instant liquidity, through its own handler, opens the screen in the
+        // main window's dock panel with its columns (by time); a company's trades fill its rows.
+        [Fact]
+        public void TheToolbarsInstantLiquidityOpensWithItsColumnsAndRows()
+        {
+            SignIn();
+            var mdi = typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI);
+            object previous = mdi.GetProperty("Instance").GetValue(null);
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = DockStyle.Fill };
+            var window = new Form { Size = new System.Drawing.Size(800, 600) };
+            window.Controls.Add(panel);
+            window.Show();
+            object main = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mdi);
+            mdi.GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
+            mdi.GetProperty("Instance").SetValue(null, main);
+            try
+            {
+                var toolbar = new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Companies(DockStyle.Left, 40);
+                toolbar.GetType().GetMethod("InstantLiquidity_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toolbar, new object[] { null, EventArgs.Empty });
+                var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.InstantLiquidity.InstantLiquidityScreen>().Single();
+                var grid = (iGrid)screen.GetType().GetProperty("CustomIGrid1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                Assert.True(grid.Cols.KeyExists("Date") && grid.Cols.KeyExists("InVolume") && grid.Cols.KeyExists("OutVolume"));
+                screen.CompanySymbol = "1010.SMP";
+                for (int i = 0; grid.Rows.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.NotEmpty(grid.Rows);
+            }
+            finally
+            {
+                window.Close();
+                mdi.GetProperty("Instance").SetValue(null, previous);
+            }
         }
 
         // The test's own market data: the made-up market's data marked real-time.
