@@ -11,7 +11,7 @@ namespace FenvoVo.CustomControls
         Default = NotClickable,
         ErrorDetailsMessages = NotClickable,
         Info = NotClickable,
-        NoAnalysis = NotClickable,
+        NoAnalysis = Clickabel,
         NoPublishedAnalysis = NotClickable,
         Standard = NotClickable,
         Information = Info,
