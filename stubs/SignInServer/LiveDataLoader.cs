@@ -54,9 +54,9 @@ namespace SignInServer
             // The nested tables the visitor's service walks (none filled here).
             foreach (string table in new[] { "LastTradingDatePerMarket", "Link_HistoricalAlerts", "Link_HistoricalPricesLoader", "Link_HistoricalTrades" })
                 urls[table] = urls[table] ?? new JObject();
-            // The brokers' refresh intervals (0: no auto refresh).
-            urls["TalsaTro_AutoRefreshIntervalInSeconds"] = "0";
-            urls["LorriLix_AutoRefreshIntervalInSeconds"] = "0";
+            // The brokers' refresh intervals (the services' own default, 5 seconds).
+            urls["TalsaTro_AutoRefreshIntervalInSeconds"] = "5";
+            urls["LorriLix_AutoRefreshIntervalInSeconds"] = "5";
             options["ExternalUrls"] = urls;
             options.Remove("EXTERNAL_INFO");
             options["ServerCurrentDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -91,7 +91,7 @@ namespace SignInServer
         /// <summary>
         /// The addresses of Data/ExternalUrls.txt whose handler this server has (a "KEY.name" line
         /// fills the nested table KEY), the nested tables the program walks (empty when no line
-        /// fills them), and the brokers' refresh intervals (0: no auto refresh).
+        /// fills them), and the brokers' refresh intervals (the services' own default, 5 seconds).
         /// </summary>
         static JObject ExternalInfo(Request request)
         {
@@ -115,8 +115,8 @@ namespace SignInServer
                     table = (JObject)(table[names[i]] ?? (table[names[i]] = new JObject()));
                 table[names[names.Length - 1]] = request.BaseUrl + "/" + path;
             }
-            info["NOTIFICATION_INTERUPTION_SECS"] = "0";
-            info["NOTIFICATION_INTERUPTION_JAZIRACAPITAL_INTERVAL"] = "0";
+            info["NOTIFICATION_INTERUPTION_SECS"] = "5";
+            info["NOTIFICATION_INTERUPTION_JAZIRACAPITAL_INTERVAL"] = "5";
             return info;
         }
     }

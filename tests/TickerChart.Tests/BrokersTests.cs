@@ -185,9 +185,12 @@ namespace TickerChart.Tests
         // opens the broker's order screen in the main window's dock panel (a main window whose
         // constructor is not run: it holds only its dock panel). The light theme left the order
         // details' colours empty, and their text boxes refused the transparent colour the screen
-        // set, so the screen never opened.
+        // set, so the screen never opened. The order it sends (the user's fast order, no
+        // confirmation; the last buy's portfolio, Savings) shows in My Orders once the service's
+        // auto refresh has asked for the orders again, on the main window's thread; the stand-in
+        // gave the refresh no interval, so it never ran.
         [Fact]
-        public void TheFloatingTapesBuyOpensTheOrderScreen()
+        public void TheFloatingTapesBuyOpensTheOrderScreenWhoseOrderShowsInMyOrders()
         {
             SignIn();
             LorriLixService lorriLix = LorriLixService.Instance;
@@ -203,6 +206,11 @@ namespace TickerChart.Tests
             window.Show();
             typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
             typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
+            var mainForm = TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm;
+            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = window;
+            ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.SelectedPortfolioForBuy = "7002";
+            Assert.True(lorriLix.RefreshPortfolios().IsSuccess);
+            var orders = TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixMyOrdersScreen.InternalInstance();
             var tape = TickerChartLive.Views.Dialogs.Trading.LorriLix.LorriLixFloatingBuySellDialog.GetInstance;
             try
             {
@@ -213,11 +221,21 @@ namespace TickerChart.Tests
                 typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
                 var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
                 Assert.Equal("1120.TDWL", screen.GetActiveSymbol());
+
+                screen.LoadDefault(new clsLorriLixBuySellProperties { FastOrderWithNoConfirmation = true });
+                var details = (TickerChartLive.Views.Controls.Trading.LorriLix.LorriLixOrderDetailsControl)screen.GetType().GetField("ucrlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                details.UpdateOrderPrice(32.5m);
+                details.SelectedQuantity = 10;
+                screen.GetType().GetMethod("BtnSend_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                for (int i = 0; i < 1500 && !Orders(orders).Contains("1120.TDWL 10 32.5 Executed"); i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Contains("1120.TDWL 10 32.5 Executed", Orders(orders));
             }
             finally
             {
+                orders.Dispose();
                 tape.Close();
                 window.Close();
+                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
                 typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
                 ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
                 lorriLix.Dispose();
