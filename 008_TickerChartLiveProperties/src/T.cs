@@ -68,7 +68,6 @@ namespace TickerChartLive_Properties
 		TalsaTroTrader,
 		LorriLixTrader,
 		None,
-		CYVIVELDirect,
 		Cybenix,
 		Default,
 		IB,
@@ -82,6 +81,8 @@ namespace TickerChartLive_Properties
 		TICKER_SIGNAL,
 		TORTALIX,
 		CYVIVEL = CYVIVELTrader,
+		// The name CYVIVEL's account balance screen gives its broker.
+		CYVIVELDirect = CYVIVELTrader,
 		LorriLix = LorriLixTrader,
 		Nordevio = NordevioTrader,
 		Paper = VirtualTrader,
@@ -361,7 +362,6 @@ namespace TickerChartLive_Properties
 		AlreadyExerczicedOutofTheMoneyEndTheJourney,
 		BrokerRejectedCancelRequest,
 		BrokerRejectedFill,
-		BrokerRejectedOrder,
 		BrokerRejectedReplaceRequest,
 		CancelRequestReceived,
 		CanceledChangedToAfterHours,
@@ -374,7 +374,6 @@ namespace TickerChartLive_Properties
 		PartialFillComplete,
 		Pending,
 		ReceivedIsWorkingOnIt,
-		RejectedByMarketAdvisorFeeSchedule,
 		RejectedCancelRequest,
 		RejectedFillWithDrawn,
 		RejectedReplaceRequest,
@@ -400,6 +399,9 @@ namespace TickerChartLive_Properties
 		Queued = DON,
 		ReceivedPartialExecution = FPR,
 		Rejected = REJ,
+		// The parser's names for a rejected order ("brj", "msc"), which the service reads as Rejected.
+		BrokerRejectedOrder = REJ,
+		RejectedByMarketAdvisorFeeSchedule = REJ,
 		TooLateToChange = LAT,
 		UROUT = OUT
 	}
@@ -1410,13 +1412,14 @@ namespace TickerChartLive_Properties
 		Oco,
 		StopHidden,
 		StopLimit,
-		Stop_Loss,
 		TakeProfit,
 		TriggerPrice,
 		LimitPrice = LIMIT,
 		MarketOrder = MARKET,
 		MarketPrice = MARKET,
-		StopPrice = STOP
+		StopPrice = STOP,
+		// My Portfolio's Add Stop order, as the paper trading service's own (StopPrice).
+		Stop_Loss = STOP
 	}
 
 	public enum PaperTradingActionType
