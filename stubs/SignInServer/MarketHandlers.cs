@@ -22,7 +22,9 @@ namespace SignInServer
         /// <summary>
         /// The announcements (AnnouncementsLoader; ANNOUNCEMENTS_URL). GET NewsMarketID (the market's
         /// market_id), NewsCompanyID (a company's ID, or empty for all), Page (30 a page, newest
-        /// first) or year and month, arabic, SBID. AnnouncementsParser reads an object: its column
+        /// first) or year and month (the loader sends the year of its range's start and the month of
+        /// its end: the chart's two years up to today are that month two years back and on, so
+        /// they are answered from that month on), arabic, SBID. AnnouncementsParser reads an object: its column
         /// names under "2021964", its rows (arrays) under "2323276"; the columns "50792" (ID),
         /// "12908" (source: "2021414" StockEX, "2021388" TradingView), "2330950" (date), "2008230"
         /// (company ID, "12390" for a market-wide one), "13720" (title), "2330974" (content link).
@@ -36,7 +38,7 @@ namespace SignInServer
                 page = 1;
             var rows = new JArray();
             foreach (Announcement a in AnnouncementsOf(marketId == "" ? null : marketId).Where(a => companyId == "" || a.CompanyId == companyId)
-                .Where(a => year == "" || a.Time.ToString("yyyy") == year && a.Time.ToString("MM") == month.PadLeft(2, '0'))
+                .Where(a => year == "" || string.CompareOrdinal(a.Time.ToString("yyyyMM"), year + month.PadLeft(2, '0')) >= 0)
                 .OrderByDescending(a => a.Time).Skip(30 * (page - 1)).Take(30))
                 rows.Add(new JArray(a.Id, a.Source == "TradingView" ? "2021388" : "2021414", a.Time.ToString("yyyy-MM-dd HH:mm:ss"), a.CompanyId ?? "12390", a.Title, request.BaseUrl + "/AnnouncementDetails/" + a.Id));
             return new JObject { ["2021964"] = new JArray("50792", "12908", "2330950", "2008230", "13720", "2330974"), ["2323276"] = rows }.ToString();

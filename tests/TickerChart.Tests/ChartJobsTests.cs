@@ -96,7 +96,7 @@ namespace TickerChart.Tests
 
         // The main window's dock panel (MDI.dockPanel, which TcAppSharedMethods.MainForm_DockPanel
         // reads), in a shown window: the tests make no main window of their own.
-        static DockPanel MainDockPanel()
+        internal static DockPanel MainDockPanel()
         {
             var type = typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI);
             if (TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance == null)
@@ -260,6 +260,27 @@ namespace TickerChart.Tests
 
             Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.ThreeMonths)));
             Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
+        }
+
+        // The toolbar's Interval menu lists the service's intervals (minutes and hours, days, weeks,
+        // months); its items reload the bars with their interval and give the toolbar its caption.
+        [Fact]
+        public void TheToolbarsIntervalMenuListsTheIntervalsAndItsItemsReloadTheChart()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var menu = (FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem)typeof(ChartLiveScreen).GetField("Toolbar_Interval", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var items = menu.MenuItems.OfType<FenvoVo.Menu.Toolbar.FlatToolbarSubItem>().Where(item => item.Tag is IntervalInfo).ToArray();
+            Assert.Equal(new[] { 1, 5, 10, 15, 20, 30, 45, 60, 240 }.Select(m => "1/" + m).Concat(new[] { "2/1", "3/1", "4/1" }),
+                items.Select(item => (int)((IntervalInfo)item.Tag).Interval + "/" + ((IntervalInfo)item.Tag).IntervalRepeat));
+
+            foreach (var item in new[] { items[1], items[10] })
+            {
+                Reload(screen, () => item.PerformClick());
+                Assert.Equal(((IntervalInfo)item.Tag).Interval, screen.CompanyInterval);
+                Assert.NotNull(menu.ItemText); // the interval's caption (a text of the table the first commit lacks)
+            }
+            Assert.True(Requests("symbol=1010.SMP&interval=5m") > 0);
+            Assert.True(Requests("symbol=1010.SMP&interval=w") > 0);
         }
 
         // From the program's entry, a chart of each symbol draws its axes and its bars' dates: right

@@ -166,6 +166,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // A double-click on a market watch cell opens the screen that its column names: the symbol
+        // column's (the first commit's DetailedQuote) opens the company's detailed quote.
+        [Fact]
+        public void DoubleClickingAMarketWatchSymbolOpensItsDetailedQuote()
+        {
+            SignIn();
+            var panel = ChartJobsTests.MainDockPanel();
+            TickerChartLive.Services.Notes.NotesService.Manager.Init(); // as the main window starts it
+            using (var screen = new TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen())
+            {
+                screen.MarketWatch_Watchlist.SetWatchList(WatchlistsService.Instance.GetDefaultWatchlistID());
+                Rectangle cell = Rows(screen, "symbol").First(r => r.Key == "1010.SMP").Cells["symbol"].Bounds;
+                typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(screen.CustomIGrid1, new object[] { new MouseEventArgs(MouseButtons.Left, 2, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                Assert.Contains(panel.Contents.OfType<TickerChartLive.Views.Screens.DetailedQuote.DetailedQuoteScreen>(), quote => quote.Text.Contains("Sample Bank"));
+            }
+        }
+
         [Fact]
         public void MyScreenOpensOnItsCompany()
         {
