@@ -52,9 +52,9 @@ namespace TickerChartLib
         None,
         Above,
         Below,
-        AboveIndicator,
-        BelowIndicator,
         _ABOVE = Above,
+        AboveIndicator = Above,
+        BelowIndicator = Below,
     }
 
     public enum PriceSource
@@ -209,12 +209,12 @@ namespace TickerChartLib
         None,
         Dot,
         Dotted,
-        DottedLine,
         EmptyDot,
         Null,
         RoundDot,
         Area,
         SolidArea,
+        DottedLine = Dotted,
     }
 
     /// <summary>

@@ -2128,7 +2128,6 @@ namespace TickerChartLive_Properties
 		BuySellSopTrailingOrder,
 		BuySellStopOrder,
 		Closed,
-		Limit,
 		LimitOrder,
 		Market,
 		Opened,
@@ -2143,7 +2142,6 @@ namespace TickerChartLive_Properties
 		Sell,
 		SmartOrder_Buy,
 		SmartOrder_Sell,
-		StopLimit,
 		StopPriceOrder,
 		TakeOrder,
 		Undefined,
@@ -2151,7 +2149,9 @@ namespace TickerChartLive_Properties
 		StopOrder = Stop,
 		TakeProfitOrder = TakeProfit,
 		OpenedPosition = Position,
-		PendingOrder = Order
+		PendingOrder = Order,
+		Limit = Order,
+		StopLimit = Stop
 	}
 
 	public enum HistoricalLiquidity_Period

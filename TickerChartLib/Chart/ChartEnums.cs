@@ -126,6 +126,6 @@ namespace TickerChartLib
     {
         Left,
         Right,
-        kLeft
+        kLeft = Left
     }
 }

@@ -31,8 +31,8 @@ namespace TickerChartLib.Services.VolumeProfileTypes
     {
         FixedRange,
         VisibleRange,
-        IntradaySession,
         Session,
+        IntradaySession = Session,
     }
 
     /// <summary>
