@@ -1553,7 +1553,6 @@ namespace TickerChartLive_Properties
 		FinancialData,
 		FinancialInfoWindow,
 		FundamentalData,
-		HistoricalLiquidty,
 		InstantLiquidty_Historical,
 		InstantLiquidty_Instant,
 		Instrument,
@@ -1567,20 +1566,12 @@ namespace TickerChartLive_Properties
 		None,
 		NotSelected,
 		OpenChart,
-		OpenChartScreen,
-		OpenCompanyAnnouncements,
 		OpenCompanyTradeSummary_Daily,
 		OpenCompanyTradeSummary_Monthly,
 		OpenCompanyTradeSummary_Yearly,
-		OpenCompanyTradesScreen,
-		OpenDetailedQuote,
-		OpenMarketDepthByOrderScreen,
-		OpenMarketDepthByPriceScreen,
-		OpenMyScreens,
 		Order,
 		OrderMarket,
 		Overview,
-		Quote,
 		RegUnRegStockChart,
 		RegUnRegStockDetails,
 		RelatedTicker,
@@ -1598,7 +1589,16 @@ namespace TickerChartLive_Properties
 		Trades_Summary,
 		Trades_Summary_TopDown,
 		Trades_Summary_TopUp,
-		settings
+		settings,
+		OpenDetailedQuote = DetailedQuote,
+		Quote = DetailedQuote,
+		OpenChartScreen = Chart,
+		OpenMarketDepthByPriceScreen = MarketDepthByPrice,
+		OpenMarketDepthByOrderScreen = MarketDepthByOrder,
+		OpenCompanyTradesScreen = CompanyTrades,
+		HistoricalLiquidty = HistoricalLiquidity,
+		OpenCompanyAnnouncements = CompanyAnnouncements,
+		OpenMyScreens = MyScreen
 	}
 
 	public enum CompanyFinancialStatementType
@@ -2131,7 +2131,6 @@ namespace TickerChartLive_Properties
 		BuySellSopTrailingOrder,
 		BuySellStopOrder,
 		Closed,
-		Limit,
 		LimitOrder,
 		Market,
 		Opened,
@@ -2146,7 +2145,6 @@ namespace TickerChartLive_Properties
 		Sell,
 		SmartOrder_Buy,
 		SmartOrder_Sell,
-		StopLimit,
 		StopPriceOrder,
 		TakeOrder,
 		Undefined,
@@ -2154,7 +2152,9 @@ namespace TickerChartLive_Properties
 		StopOrder = Stop,
 		TakeProfitOrder = TakeProfit,
 		OpenedPosition = Position,
-		PendingOrder = Order
+		PendingOrder = Order,
+		Limit = Order,
+		StopLimit = Stop
 	}
 
 	public enum HistoricalLiquidity_Period
@@ -2240,9 +2240,6 @@ namespace TickerChartLive_Properties
 		Quarterly,
 		Yearly,
 		CustomIncreasingVolumeIntervals,
-		DAYS,
-		DayIntervals,
-		Days,
 		FULLMINUTE,
 		Favourite,
 		FourHourly,
@@ -2252,14 +2249,8 @@ namespace TickerChartLive_Properties
 		Hourly,
 		Hours,
 		Interval1440,
-		Interval_Min1,
-		Interval_Seasonal,
-		IntrayIntervals,
 		Kagi,
-		MINS,
-		MONTHS,
 		Minute1,
-		MonthIntervals,
 		OneForAllIntervals,
 		OneMonth,
 		OneWeek,
@@ -2271,8 +2262,6 @@ namespace TickerChartLive_Properties
 		Tick,
 		TimeTicks,
 		VolumeTicks,
-		WEEKS,
-		WeekIntervals,
 		YearHalf,
 		day,
 		eFifteenMinutes,
@@ -2307,7 +2296,18 @@ namespace TickerChartLive_Properties
 		Week = Weekly,
 		Month = Monthly,
 		Quarter = Quarterly,
-		Year = Yearly
+		Year = Yearly,
+		Interval_Min1 = OneMinute,
+		IntrayIntervals = OneMinute,
+		MINS = OneMinute,
+		Days = Daily,
+		DAYS = Daily,
+		DayIntervals = Daily,
+		WEEKS = Weekly,
+		WeekIntervals = Weekly,
+		MONTHS = Monthly,
+		MonthIntervals = Monthly,
+		Interval_Seasonal = Quarterly
 	}
 
 	public enum EnumIntradayDataToUpdate
