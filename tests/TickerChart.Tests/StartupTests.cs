@@ -84,5 +84,37 @@ namespace TickerChart.Tests
             Assert.Equal("V_Diff", Call("GetClientKey", "dVdf"));
             Assert.True((bool)type.GetMethod("IsIndicatorOnClient").Invoke(map, new object[] { "d_Vol_Chng" }));
         }
+
+        // A click whose handler fails (as a chart screen's constructor does behind the chart
+        // control's password check) goes to the program's handler of such errors, joined as Main
+        // joins it, and the clicked toolbar button then holds the mouse no longer.
+        [Fact]
+        public void AFailedClickLeavesTheMouseFree()
+        {
+            var handler = (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(GlobalLinks).Assembly.GetType("Startup.Program", true).GetMethod("OnThreadException", BindingFlags.NonPublic | BindingFlags.Static));
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            var button = new FenvoVo.CustomControls.ImagedButton { Size = new System.Drawing.Size(40, 40) };
+            button.Click += (sender, e) => throw new NullReferenceException();
+            var window = new System.Windows.Forms.Form();
+            window.Controls.Add(button);
+            window.Show();
+            // The press and the release, handed to the button as Mono's X11 driver hands them.
+            Assembly forms = typeof(System.Windows.Forms.Control).Assembly;
+            Type msg = forms.GetType("System.Windows.Forms.Msg", true);
+            MethodInfo send = forms.GetType("System.Windows.Forms.XplatUI", true).GetMethod("SendMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            System.Windows.Forms.Application.ThreadException += handler;
+            try
+            {
+                send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, (IntPtr)(20 << 16 | 20) });
+                Assert.True(button.Capture);
+                send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, (IntPtr)(20 << 16 | 20) });
+                Assert.False(button.Capture);
+            }
+            finally
+            {
+                System.Windows.Forms.Application.ThreadException -= handler;
+                window.Close();
+            }
+        }
     }
 }
