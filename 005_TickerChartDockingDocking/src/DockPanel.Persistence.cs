@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace TickerChartDocking.Docking
@@ -82,7 +85,12 @@ namespace TickerChartDocking.Docking
 			}
 			root.Add(floatWindowsElement);
 
-			return root.ToString(SaveOptions.DisableFormatting);
+			// A persist string may hold a control character (the movers' type and GUID are joined by
+			// (char)3): it is written as a character reference, which LoadFromXml reads back.
+			StringBuilder text = new StringBuilder();
+			using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true, CheckCharacters = false }))
+				root.WriteTo(writer);
+			return text.ToString();
 		}
 
 		private static void AddNestedPanes(XElement parent, NestedPaneCollection nestedPanes, List<DockPane> panes)
@@ -128,7 +136,7 @@ namespace TickerChartDocking.Docking
 		/// </summary>
 		public void LoadFromXml(string xml, DeserializeDockContent deserializeContent)
 		{
-			XElement root = XElement.Parse(xml);
+			XElement root = XElement.Load(XmlReader.Create(new StringReader(xml), new XmlReaderSettings { CheckCharacters = false }));
 			DockLeftPortion = ToDouble(root.Attribute("DockLeftPortion"), DockLeftPortion);
 			DockRightPortion = ToDouble(root.Attribute("DockRightPortion"), DockRightPortion);
 			DockTopPortion = ToDouble(root.Attribute("DockTopPortion"), DockTopPortion);
