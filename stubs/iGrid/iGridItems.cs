@@ -1150,8 +1150,9 @@ namespace EvteRio.Windows.iGridLib
 
     /// <summary>
     /// The layout of the grid's columns as text, to save and restore: for each column in display
-    /// order its key, width and visibility, then the sort. Restoring applies it to the columns whose
-    /// keys exist and leaves the others as they are.
+    /// order its key, width and visibility, then the sort (its items that name a column: the sort
+    /// object takes any index). Restoring applies it to the columns whose keys exist and leaves the
+    /// others as they are.
     /// </summary>
     public class iGLayout
     {
@@ -1176,7 +1177,8 @@ namespace EvteRio.Windows.iGridLib
                 }
                 List<string> sort = new List<string>();
                 foreach (iGSortItem item in grid.SortObject)
-                    sort.Add(Uri.EscapeDataString(grid.Cols[item.ColIndex].Key ?? "") + "," + (int)item.SortOrder);
+                    if (item.ColIndex < grid.Cols.Count)
+                        sort.Add(Uri.EscapeDataString(grid.Cols[item.ColIndex].Key ?? "") + "," + (int)item.SortOrder);
                 return string.Join(";", cols.ToArray()) + "|" + string.Join(";", sort.ToArray());
             }
             set

@@ -95,6 +95,46 @@ namespace TickerChart.Tests
             }
         }
 
+        // The page as the workspace's Save and the auto-save write it (clsPage.SavePage), with the
+        // tools toolbar's trades summary (on 1010, a column moved) and movers open, is written, and
+        // opened again gives both screens back with their columns.
+        [Fact]
+        public void APageWithGridScreensIsSavedAndOpenedWithTheirColumns()
+        {
+            MarketHistoryTests.SignIn();
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = DockStyle.Fill };
+            var window = new Form { Size = new System.Drawing.Size(800, 600) };
+            window.Controls.Add(panel);
+            window.Show();
+            var main = (MDI)FormatterServices.GetUninitializedObject(typeof(MDI));
+            typeof(MDI).GetField("dockPanel", Private).SetValue(main, panel);
+            typeof(MDI).GetProperty("Instance").SetValue(null, main);
+            Func<string> columns = () => string.Join("; ", panel.Contents.Cast<Control>().Select(screen => screen.GetType().Name + ": " + string.Join(",",
+                MarketHistoryTests.All(screen).OfType<iGrid>().First(g => g.Name == "CustomIGrid1").Cols.Cast<EvteRio.Windows.iGridLib.Collections.iGCol>().OrderBy(c => c.Order).Select(c => c.Key))));
+            try
+            {
+                Call(new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Companies(DockStyle.Left, 40), "TradeSummary_Click", null, EventArgs.Empty);
+                Call(new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Market(DockStyle.Left, 40), "MarketMovers_Click", null, EventArgs.Empty);
+                var summary = panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyTradeSummary.CompanyTradeSummaryScreen>().Single();
+                summary.CompanySymbol = "1010.SMP";
+                MarketHistoryTests.All(summary).OfType<iGrid>().First(g => g.Name == "CustomIGrid1").Cols["Last"].Move(1);
+                string saved = columns();
+                var page = new clsPage(main);
+                string path = TempFile("grids" + FilesPaths.LIVE_PAGE_EXTENSION, "");
+                page.SavePage(path);
+                page.CloseAll_OpenedScreens();
+                Assert.Empty(panel.Contents);
+                page.OpenPage(path);
+                Assert.Equal(saved, columns());
+                Assert.Equal("1010.SMP", panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyTradeSummary.CompanyTradeSummaryScreen>().Single().CompanySymbol);
+            }
+            finally
+            {
+                window.Close();
+                typeof(MDI).GetProperty("Instance").SetValue(null, null);
+            }
+        }
+
         // A cloud workspace uploaded is listed with its download address, gives back its file, and
         // is gone from the list once deleted; a secured workspace goes to a receiver's e-mail.
         [Fact]
