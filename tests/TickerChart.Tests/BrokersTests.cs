@@ -329,6 +329,54 @@ namespace TickerChart.Tests
             }
         }
 
+        // TalsaTro's order screen as the program opens it (in the main window's dock panel, as the
+        // LorriLix test's), on an order with the till-date validity its details offer (GTD): the
+        // details show the expiry date picker, and the order the screen sends takes its date. The
+        // picker showed for GoodTillCancel instead, whose order goes with no date, so the user could
+        // not choose a till-date order's date.
+        [Fact]
+        public void TalsaTrosTillDateValidityShowsItsDatePickerAndTheOrderTakesTheDate()
+        {
+            SignIn();
+            TalsaTroService talsaTro = TalsaTroService.Instance;
+            Assert.True(talsaTro.GetEncryptionKeyOnThisThread().IsSuccess);
+            int seen = Logged();
+            Assert.True(talsaTro.LoginOnThisThread("trader", "trade123").IsSuccess);
+            Assert.True(talsaTro.VerifyOtpOnThisThread(Otp("TalsaTro", seen)).IsSuccess);
+            Connected(talsaTro, "_IsLoggedIn", p => p.TalsaTroInfo.ConnectWithBroker = true);
+            Assert.True(talsaTro.RefreshPortfolios().IsSuccess);
+            StartQuotes();
+            var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };
+            var window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(800, 600) };
+            window.Controls.Add(panel);
+            window.Show();
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
+            var mainForm = TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm;
+            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = window;
+            try
+            {
+                DateTime date = DateTime.Today.AddDays(5);
+                talsaTro.OpenBuySellScreen(window, "5101", new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.BUY, Symbol = "2380.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, Quantity = 10, TimeParameterType = TalsaTroTimeParameterType.GTD, ExpiryDate = date }, "12");
+                var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroBuyAndSellScreen>().Single();
+                screen.LoadDefault(new clsTalsaTroBuySellProperties { ShowAdvancedOptions = true });
+                object details = screen.GetType().GetField("pnlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                object validity = details.GetType().GetField("ctrlValidity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                Assert.True(((System.Windows.Forms.Control)validity.GetType().GetField("_DtpickerExpiration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(validity)).Visible);
+                TalsaTroOrderRequestInfo order = ((clsTalsaTroBuySellProperties)screen.Properties).OrderInfo;
+                Assert.Equal(new object[] { TalsaTroTimeParameterType.GTD, date }, new object[] { order.TimeParameterType, order.ExpiryDate });
+            }
+            finally
+            {
+                window.Close();
+                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
+                typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
+                ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
+                talsaTro.Dispose();
+            }
+        }
+
         [Fact]
         public void TradeStationSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
         {

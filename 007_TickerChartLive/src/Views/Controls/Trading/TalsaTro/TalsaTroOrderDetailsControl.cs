@@ -529,8 +529,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
         private ValidityRightLeftSelectorItem<TalsaTroTimeParameterType> CreateValidityItem(TalsaTroTimeParameterType timeParameterType)
         {
-            // The third argument marks GoodTillCancel alone among the validity items.
-            return new ValidityRightLeftSelectorItem<TalsaTroTimeParameterType>(TalsaTroService.TranslateTimeParameterType(timeParameterType), timeParameterType, timeParameterType == TalsaTroTimeParameterType.GoodTillCancel);
+            // The third argument marks the till-date validity (GTD) alone: its date picker shows.
+            return new ValidityRightLeftSelectorItem<TalsaTroTimeParameterType>(TalsaTroService.TranslateTimeParameterType(timeParameterType), timeParameterType, timeParameterType == TalsaTroTimeParameterType.GTD);
         }
 
         /// <summary>
