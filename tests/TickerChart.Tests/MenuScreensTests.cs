@@ -63,6 +63,19 @@ namespace TickerChart.Tests
             Assert.Equal(250, grid.Cols["Navigation_CompanyName"].Width);
         }
 
+        // The market financial report's financial indicators (its category menu's second item, the
+        // overview's "more" link) show the overview, which takes the market's companies' quotes.
+        [Fact]
+        public void TheMarketFinancialReportsOverviewTakesTheMarketsCompanies()
+        {
+            SignIn();
+            using (var screen = new TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData.MarketFinancialDataScreen())
+            {
+                screen.FinancialReportCategory = FinancialReportCategory.FinancialIndicators;
+                Assert.Equal(Market.Skip(1), All(screen).OfType<MarketFinancialDataOverviewControl>().Single().QuoteSymbols().OrderBy(s => s));
+            }
+        }
+
         [Fact]
         public void FollowCommunityKeepsItsTransparentBackColour()
         {

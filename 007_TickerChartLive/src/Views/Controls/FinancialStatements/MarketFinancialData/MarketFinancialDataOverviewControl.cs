@@ -174,7 +174,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			_controlOverviewIndicator6.WatchlistId = watchlistId;
 
 			// Update data
-			_watchlistSymbolsHashSet = new HashSet<string>(WatchlistsService.Instance.GetWatchlist(watchlistId).IgnoreIndexes().IgnoreMarkets(MiveDex.MarketShortNames.Index).IgnoredSectors(null).ToSymbols());
+			_watchlistSymbolsHashSet = new HashSet<string>(WatchlistsService.Instance.GetWatchlist(watchlistId).IgnoreIndexes().IgnoreMarkets(MiveDex.MarketShortNames.Index).IgnoredSectors().ToSymbols());
 
 			// Initial subscription
 			QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
