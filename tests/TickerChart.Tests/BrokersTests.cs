@@ -86,6 +86,16 @@ namespace TickerChart.Tests
             BrokersController.SetCurrentBroker();
         }
 
+        // The program's logout, as far as a test has opened: the server's (which clears the logged-in
+        // flag, so an auto refresh under way starts no timer again), then the service's, whose timer
+        // stop is queued on the main window: run it, so no refresh outlives the test.
+        static void SignOut(Action logoutFromServer, Action dispose)
+        {
+            logoutFromServer();
+            dispose();
+            for (int i = 0; i < 50; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+        }
+
         // The program's browser sign-in (OAuth2): `start` opens the broker's authorize page in the
         // user's browser (xdg-open's, a text browser where the desktop has none), whose answer sends
         // it back to the program's listener with a code, which the program trades for a token.
@@ -177,7 +187,7 @@ namespace TickerChart.Tests
             finally
             {
                 ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
-                lorriLix.Dispose();
+                SignOut(lorriLix.LogoutFromServerOnThisThread, lorriLix.Dispose);
             }
         }
 
@@ -253,7 +263,7 @@ namespace TickerChart.Tests
                 TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
                 typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
                 ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
-                lorriLix.Dispose();
+                SignOut(lorriLix.LogoutFromServerOnThisThread, lorriLix.Dispose);
             }
         }
 
@@ -325,7 +335,7 @@ namespace TickerChart.Tests
             finally
             {
                 ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
-                talsaTro.Dispose();
+                SignOut(talsaTro.LogoutFromServerOnThisThread, talsaTro.Dispose);
             }
         }
 
@@ -373,7 +383,7 @@ namespace TickerChart.Tests
                 TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
                 typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
                 ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
-                talsaTro.Dispose();
+                SignOut(talsaTro.LogoutFromServerOnThisThread, talsaTro.Dispose);
             }
         }
 
