@@ -59,7 +59,7 @@ namespace TickerChartLib.TickerForm
         public event EventHandler AfterBindData;
         /// <summary>Raised with the bitmap the chart was just drawn into, before it is shown.</summary>
         public event NativePaintHandler NativePaint;
-        /// <summary>Raised after the chart is shown, to draw over it.</summary>
+        /// <summary>Raised after NativePaint with the same bitmap, to draw over the chart.</summary>
         public event NativePaintHandler ExtraPaint;
         public event ViewChangedHandler ViewChanged;
         public event PlusSignHandler PlusSignClicked;
@@ -292,7 +292,7 @@ namespace TickerChartLib.TickerForm
                     if (NativePaint != null)
                         NativePaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
                     if (ExtraPaint != null)
-                        ExtraPaint(this, new NativePaintArgs(g, null, Chart.Rect));
+                        ExtraPaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
                 }
             return bitmap;
         }
@@ -311,6 +311,9 @@ namespace TickerChartLib.TickerForm
                     Chart.NeedRedraw = false;
                     if (NativePaint != null)
                         NativePaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
+                    // The overlays (alerts, orders and positions on the chart) draw into the bitmap too.
+                    if (ExtraPaint != null)
+                        ExtraPaint(this, new NativePaintArgs(g, bitmap, Chart.Rect));
                 }
                 e.Graphics.DrawImageUnscaled(bitmap, 0, 0);
             }
@@ -318,8 +321,6 @@ namespace TickerChartLib.TickerForm
                 DrawLatestValue(e.Graphics);
             if (ShowCrossCursor && _MousePosition.X >= 0)
                 DrawCrossCursor(e.Graphics);
-            if (ExtraPaint != null)
-                ExtraPaint(this, new NativePaintArgs(e.Graphics, null, Chart.Rect));
             base.OnPaint(e);
         }
 

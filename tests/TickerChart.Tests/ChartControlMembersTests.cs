@@ -40,15 +40,18 @@ namespace TickerChart.Tests
         }
 
         [Fact]
-        public void TheCaptureWithExtrasHoldsWhatTheNativePaintDraws()
+        public void TheCaptureWithExtrasHoldsWhatTheNativeAndExtraPaintDraw()
         {
             ChartWinControl chart = Chart();
             chart.NativePaint += (sender, args) => args.Graphics.FillRectangle(Brushes.Magenta, 0, 0, 10, 10);
+            // As the alerts' and the brokers' orders overlays draw: into the bitmap they are handed.
+            chart.ExtraPaint += (sender, args) => { using (Graphics g = Graphics.FromImage(args.NativeBitmap)) g.FillRectangle(Brushes.Cyan, 10, 0, 10, 10); };
             using (Bitmap plain = chart.GetBitmap())
             using (Bitmap withExtras = chart.GetBitmap(true))
             {
                 Assert.NotEqual(Color.Magenta.ToArgb(), plain.GetPixel(5, 5).ToArgb());
                 Assert.Equal(Color.Magenta.ToArgb(), withExtras.GetPixel(5, 5).ToArgb());
+                Assert.Equal(Color.Cyan.ToArgb(), withExtras.GetPixel(15, 5).ToArgb());
             }
             Assert.False(chart.Chart.NeedRedraw);
         }
