@@ -218,7 +218,9 @@ namespace TickerChart.Tests
                 var tip = TickerChartLive.Views.ToolTips.MarketWatch.MarketWatchInstantDetailedQuoteToolTip.Instance(screen);
                 for (int i = 0; !tip.Visible && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
                 Rectangle icon = screen.CustomIGrid1.RectangleToScreen(quote.Bounds);
-                Assert.Equal(new Point(icon.Left, icon.Bottom), tip.Location);
+                // Under the icon's left edge, kept inside the screen's working area.
+                Rectangle area = Screen.FromControl(screen.CustomIGrid1).WorkingArea;
+                Assert.Equal(new Point(Math.Max(area.Left, Math.Min(icon.Left, area.Right - tip.Width)), icon.Bottom), tip.Location);
                 tip.Close();
             }
         }
