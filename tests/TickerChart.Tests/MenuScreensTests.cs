@@ -213,6 +213,10 @@ namespace TickerChart.Tests
 
                 // The mouse on the icon, through the grid's own mouse handling.
                 Point at = new Point(quote.Bounds.X + quote.Bounds.Width / 2, quote.Bounds.Y + quote.Bounds.Height / 2);
+                // The pointer itself too (the tip's mouse tracker closes it once the pointer is off its
+                // cell), on a screen at the display's corner, as windows made before it move the next on.
+                screen.Location = Point.Empty;
+                Cursor.Position = screen.CustomIGrid1.PointToScreen(at);
                 typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(screen.CustomIGrid1, new object[] { new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0) });
                 var tip = TickerChartLive.Views.ToolTips.MarketWatch.MarketWatchInstantDetailedQuoteToolTip.Instance(screen);
