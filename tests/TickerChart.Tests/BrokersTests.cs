@@ -96,6 +96,32 @@ namespace TickerChart.Tests
             for (int i = 0; i < 50; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        // The main window as the brokers' screens find it (MDI.Instance's dock panel, the main form):
+        // a shown window that holds only its dock panel (MDI's constructor is not run). `job` runs in
+        // it; then the window is closed and the main form and MDI are put back.
+        static void InMainWindow(Action<System.Windows.Forms.Form, TickerChartDocking.Docking.DockPanel> job)
+        {
+            var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };
+            var window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(800, 600) };
+            window.Controls.Add(panel);
+            window.Show();
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
+            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
+            var mainForm = TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm;
+            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = window;
+            try
+            {
+                job(window, panel);
+            }
+            finally
+            {
+                window.Close();
+                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
+                typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
+            }
+        }
+
         // The program's browser sign-in (OAuth2): `start` opens the broker's authorize page in the
         // user's browser (xdg-open's, a text browser where the desktop has none), whose answer sends
         // it back to the program's listener with a code, which the program trades for a token.
@@ -209,59 +235,56 @@ namespace TickerChart.Tests
             Assert.True(lorriLix.VerifyOtpOnThisThread("trader", Otp("LorriLix", seen)).IsSuccess);
             Connected(lorriLix, "_isLoggedIn", p => p.LorriLixInfo.ConnectWithBroker = true);
             StartQuotes();
-            var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
-            var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };
-            var window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(800, 600) };
-            window.Controls.Add(panel);
-            window.Show();
-            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
-            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
-            var mainForm = TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm;
-            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = window;
-            ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.SelectedPortfolioForBuy = "7002";
-            Assert.True(lorriLix.RefreshPortfolios().IsSuccess);
-            var orders = TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixMyOrdersScreen.InternalInstance();
-            var tape = TickerChartLive.Views.Dialogs.Trading.LorriLix.LorriLixFloatingBuySellDialog.GetInstance;
             try
             {
-                tape.Show();
-                tape.UpdateData("1120.TDWL");
-                tape.Refresh();
-                var buy = (System.Drawing.Rectangle)tape.GetType().GetField("_buyRectangle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tape);
-                typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
-                var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
-                Assert.Equal("1120.TDWL", screen.GetActiveSymbol());
-                screen.LoadDefault(new clsLorriLixBuySellProperties { FastOrderWithNoConfirmation = true });
-                var details = (TickerChartLive.Views.Controls.Trading.LorriLix.LorriLixOrderDetailsControl)screen.GetType().GetField("ucrlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-                details.UpdateOrderPrice(32.5m);
-                details.SelectedQuantity = 10;
-                screen.GetType().GetMethod("BtnSend_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
-                for (int i = 0; i < 1500 && !Orders(orders).Contains("1120.TDWL 10 32.5 Executed"); i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
-                Assert.Contains("1120.TDWL 10 32.5 Executed", Orders(orders));
-                // An order of the screen with the till-date validity its details offer (TillDate) and
-                // a date: the screen keeps the date, the loader sends it, and the order has it.
-                BehindTheRealTimeCheck("TDWL", () =>
+                InMainWindow((window, panel) =>
                 {
-                    lorriLix.RefreshPortfolios();
-                    DateTime date = DateTime.Today.AddDays(10);
-                    var chosen = lorriLix.CreateNewOrder(LorriLixOrderSide.BUY, "2222.TDWL", 10);
-                    chosen.PortfolioNumber = "7002";
-                    chosen.Price = 30;
-                    chosen.TimeParameterType = LorriLixTimeParameterType.TillDate;
-                    chosen.ExpiryDate = date;
-                    screen.Properties = new clsLorriLixBuySellProperties { PortfolioId = "7002", OrderInfo = chosen };
-                    Assert.True(lorriLix.PlaceOrderOnThisThread(((clsLorriLixBuySellProperties)screen.Properties).OrderInfo, false).IsSuccess);
-                    lorriLix.RefreshPortfolios();
-                    Assert.Equal(date, lorriLix.GetOpenOrders("7002").Single(o => o.Symbol == "2222.TDWL").ExpiredDate);
+                    ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.SelectedPortfolioForBuy = "7002";
+                    Assert.True(lorriLix.RefreshPortfolios().IsSuccess);
+                    var orders = TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixMyOrdersScreen.InternalInstance();
+                    var tape = TickerChartLive.Views.Dialogs.Trading.LorriLix.LorriLixFloatingBuySellDialog.GetInstance;
+                    try
+                    {
+                        tape.Show();
+                        tape.UpdateData("1120.TDWL");
+                        tape.Refresh();
+                        var buy = (System.Drawing.Rectangle)tape.GetType().GetField("_buyRectangle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tape);
+                        typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
+                        var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
+                        Assert.Equal("1120.TDWL", screen.GetActiveSymbol());
+                        screen.LoadDefault(new clsLorriLixBuySellProperties { FastOrderWithNoConfirmation = true });
+                        var details = (TickerChartLive.Views.Controls.Trading.LorriLix.LorriLixOrderDetailsControl)screen.GetType().GetField("ucrlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                        details.UpdateOrderPrice(32.5m);
+                        details.SelectedQuantity = 10;
+                        screen.GetType().GetMethod("BtnSend_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                        for (int i = 0; i < 1500 && !Orders(orders).Contains("1120.TDWL 10 32.5 Executed"); i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+                        Assert.Contains("1120.TDWL 10 32.5 Executed", Orders(orders));
+                        // An order of the screen with the till-date validity its details offer (TillDate) and
+                        // a date: the screen keeps the date, the loader sends it, and the order has it.
+                        BehindTheRealTimeCheck("TDWL", () =>
+                        {
+                            lorriLix.RefreshPortfolios();
+                            DateTime date = DateTime.Today.AddDays(10);
+                            var chosen = lorriLix.CreateNewOrder(LorriLixOrderSide.BUY, "2222.TDWL", 10);
+                            chosen.PortfolioNumber = "7002";
+                            chosen.Price = 30;
+                            chosen.TimeParameterType = LorriLixTimeParameterType.TillDate;
+                            chosen.ExpiryDate = date;
+                            screen.Properties = new clsLorriLixBuySellProperties { PortfolioId = "7002", OrderInfo = chosen };
+                            Assert.True(lorriLix.PlaceOrderOnThisThread(((clsLorriLixBuySellProperties)screen.Properties).OrderInfo, false).IsSuccess);
+                            lorriLix.RefreshPortfolios();
+                            Assert.Equal(date, lorriLix.GetOpenOrders("7002").Single(o => o.Symbol == "2222.TDWL").ExpiredDate);
+                        });
+                    }
+                    finally
+                    {
+                        orders.Dispose();
+                        tape.Close();
+                    }
                 });
             }
             finally
             {
-                orders.Dispose();
-                tape.Close();
-                window.Close();
-                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
-                typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
                 ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ConnectWithBroker = false;
                 SignOut(lorriLix.LogoutFromServerOnThisThread, lorriLix.Dispose);
             }
@@ -356,32 +379,23 @@ namespace TickerChart.Tests
             Connected(talsaTro, "_IsLoggedIn", p => p.TalsaTroInfo.ConnectWithBroker = true);
             Assert.True(talsaTro.RefreshPortfolios().IsSuccess);
             StartQuotes();
-            var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
-            var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };
-            var window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(800, 600) };
-            window.Controls.Add(panel);
-            window.Show();
-            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
-            typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, main);
-            var mainForm = TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm;
-            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = window;
             try
             {
-                DateTime date = DateTime.Today.AddDays(5);
-                talsaTro.OpenBuySellScreen(window, "5101", new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.BUY, Symbol = "2380.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, Quantity = 10, TimeParameterType = TalsaTroTimeParameterType.GTD, ExpiryDate = date }, "12");
-                var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroBuyAndSellScreen>().Single();
-                screen.LoadDefault(new clsTalsaTroBuySellProperties { ShowAdvancedOptions = true });
-                object details = screen.GetType().GetField("pnlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-                object validity = details.GetType().GetField("ctrlValidity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
-                Assert.True(((System.Windows.Forms.Control)validity.GetType().GetField("_DtpickerExpiration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(validity)).Visible);
-                TalsaTroOrderRequestInfo order = ((clsTalsaTroBuySellProperties)screen.Properties).OrderInfo;
-                Assert.Equal(new object[] { TalsaTroTimeParameterType.GTD, date }, new object[] { order.TimeParameterType, order.ExpiryDate });
+                InMainWindow((window, panel) =>
+                {
+                    DateTime date = DateTime.Today.AddDays(5);
+                    talsaTro.OpenBuySellScreen(window, "5101", new TalsaTroOrderRequestInfo { PortfolioNumber = "5101", Side = TalsaTroOrderSide.BUY, Symbol = "2380.TAD", PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, Quantity = 10, TimeParameterType = TalsaTroTimeParameterType.GTD, ExpiryDate = date }, "12");
+                    var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.TalsaTro.TalsaTroBuyAndSellScreen>().Single();
+                    screen.LoadDefault(new clsTalsaTroBuySellProperties { ShowAdvancedOptions = true });
+                    object details = screen.GetType().GetField("pnlOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    object validity = details.GetType().GetField("ctrlValidity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                    Assert.True(((System.Windows.Forms.Control)validity.GetType().GetField("_DtpickerExpiration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(validity)).Visible);
+                    TalsaTroOrderRequestInfo order = ((clsTalsaTroBuySellProperties)screen.Properties).OrderInfo;
+                    Assert.Equal(new object[] { TalsaTroTimeParameterType.GTD, date }, new object[] { order.TimeParameterType, order.ExpiryDate });
+                });
             }
             finally
             {
-                window.Close();
-                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = mainForm;
-                typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI).GetProperty("Instance").SetValue(null, null);
                 ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
                 SignOut(talsaTro.LogoutFromServerOnThisThread, talsaTro.Dispose);
             }
