@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TickerChart.Tests
 {
-    // Part 004's flat menus and movable toolbars.
+    // Part 004's flat menus, movable toolbars and line-height label.
     public class FenvoVoTests
     {
         public FenvoVoTests()
@@ -233,6 +233,21 @@ namespace TickerChart.Tests
             object left = hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { manager.GetDockArea(DockStyle.Left).Handle });
             Assert.True((bool)hwnd.GetField("mapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(left));
             form.Close();
+        }
+
+        [Fact]
+        public void LineHeightLabelStartsTheSecondWordPastTheFirstAndASpace()
+        {
+            using (FenvoVo.CustomControls.LabelWithLineHeightControl label = new FenvoVo.CustomControls.LabelWithLineHeightControl { Size = new Size(400, 100), LineHeight = 20, TextFont = SystemFonts.DefaultFont, SeeMoreText = "more", LabelText = "Welcome to" })
+            using (Bitmap bitmap = new Bitmap(400, 100))
+            {
+                // The paint lays the text out as "Welcome " and "to".
+                label.DrawToBitmap(bitmap, new Rectangle(0, 0, 400, 100));
+                object second = ((System.Collections.IList)label.GetType().GetField("_Segments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(label))[1];
+                float x = ((RectangleF)second.GetType().GetProperty("Location").GetValue(second)).X;
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    Assert.True(x >= g.MeasureString("Welcome to", SystemFonts.DefaultFont).Width - g.MeasureString("to", SystemFonts.DefaultFont).Width, "\"to\" at " + x);
+            }
         }
     }
 }

@@ -209,7 +209,7 @@ namespace FenvoVo.CustomControls {
 
                 // Break segments keep width zero so they never push the line's X position.
                 if (Type != SegmentType.Break) {
-                    _SegmentWidth = g.MeasureString(Content, FontStyle).Width;
+                    _SegmentWidth = g.MeasureString(Content, FontStyle, PointF.Empty, new StringFormat(StringFormatFlags.MeasureTrailingSpaces)).Width;
                 }
             }
 
