@@ -291,7 +291,9 @@ namespace TickerChartLive_Properties
         //----------
         private int mFreezeColumnIndex; public int FreezeColumnIndex { get { return mFreezeColumnIndex; } set { mFreezeColumnIndex = value; } }
         //----------
-        private string[] mVisibleColumns = new string[] { Constants.MSW_COLS_SYMBOL, Constants.MSW_COLS_LASTTRDPRICE, Constants.MSW_COLS_NETRADE, Constants.MSW_COLS_BUYORDERBYORDPRC, Constants.MSW_COLS_SELLORDERBYORDPRC, Constants.MSW_COLS_BUYTRADEBYPRC, Constants.MSW_COLS_SELLTRADEBYPRC, Constants.MSW_COLS_NETORDERBYPRC, Constants.MSW_COLS_NETTRADEBYPRC, Constants.MSW_COLS_CHANGE, Constants.MSW_COLS_CHANGEPERCENT, Constants.MSW_COLS_LASTTRDDATETIME };
+        // The pre-open grid's keys (its GridColumnKey) for the market scope's columns of the same
+        // meaning: symbol, last price, buy and sell trades' value, change and change %.
+        private string[] mVisibleColumns = new string[] { "CompanySymbol", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" };
         public string[] VisibleColumns { get { return mVisibleColumns; } set { mVisibleColumns = value; } }
         //----------
         private string mIGridLayout; public string IGridLayout { get { return mIGridLayout; } set { mIGridLayout = value; } }

@@ -166,7 +166,7 @@ namespace TickerChart.Tests
             Call(screen, handler, sender ?? new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
         }
 
-        static object Call(object target, string name, params object[] args)
+        internal static object Call(object target, string name, params object[] args)
         {
             MethodInfo method = null;
             for (Type type = target.GetType(); method == null; type = type.BaseType)
@@ -375,7 +375,7 @@ namespace TickerChart.Tests
 
         // Runs a job that shows a modal window, and acts on that window (of type T) once it shows;
         // should the act fail, the window is closed so the job returns, and the failure is thrown.
-        static void WhenShown<T>(Action<T> act, Action job) where T : Form
+        internal static void WhenShown<T>(Action<T> act, Action job) where T : Form
         {
             WhenShown<T>(shown => { act(shown); return true; }, job);
         }

@@ -120,12 +120,48 @@ namespace TickerChart.Tests
 
         static readonly string[] Market = { "SMPI.SMP", "1010.SMP", "1020.SMP", "2010.SMP", "2020.SMP" };
 
+        // The pre-open grid's shown columns, in their order.
+        static string[] PreOpenColumns(MarketPreOpenScreen screen)
+        {
+            iGrid grid = All(screen).OfType<iGrid>().Where(g => g.Cols.KeyExists("CompanySymbol")).OrderByDescending(g => g.Rows.Count).First();
+            return Enumerable.Range(0, grid.Cols.Count).Select(i => grid.Cols.FromOrder(i)).Where(c => c.Visible).Select(c => c.Key).ToArray();
+        }
+
         [Fact]
-        public void PreOpenOpensWithARowACompanyOfTheMarket()
+        public void PreOpenOpensWithItsColumnsAndARowACompanyOfTheMarket()
         {
             SignIn();
             using (var screen = new MarketPreOpenScreen())
+            {
                 Assert.Equal(Market, Rows(screen, "CompanySymbol").Select(r => r.Key));
+                Assert.Equal(new[] { "CompanySymbol", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" }, PreOpenColumns(screen));
+            }
+        }
+
+        // The Properties dialog (a row's right-click menu, its last item) gives the grid the columns
+        // chosen in it. Its summary page's row and row-count items took their values from a hidden
+        // text: with columns it threw as it opened, and its OK gave the summary 66544 rows, which
+        // the screen built for minutes.
+        [Fact]
+        public void PreOpenPropertiesOkGivesTheGridTheChosenColumns()
+        {
+            SignIn();
+            TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.Init();
+            using (var screen = new MarketPreOpenScreen())
+            {
+                Rows(screen, "CompanySymbol");
+                string[] chosen = null;
+                ChartJobsTests.WhenShown<TickerChartLive.Views.Dialogs.PreOpen.MarketPreOpenPropertiesDialog>(dialog =>
+                {
+                    var columns = All(dialog).OfType<TickerChartLive.Views.Controls.PropertiesControls.EditColumnsControl>().Single();
+                    ChartJobsTests.Call(columns, "MoveColumnToSelectedListed", "Company");
+                    chosen = columns.GetVisibleColumns();
+                    All(dialog).OfType<Button>().Single(b => b.Name == "_btnOK").PerformClick();
+                }, () => ChartJobsTests.Call(screen, "ContextMenuSymbol_Properties_Click", null, EventArgs.Empty));
+                Assert.Contains("Company", chosen);
+                Assert.Equal(chosen, PreOpenColumns(screen));
+                Assert.Equal(1, All(screen).OfType<TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryControl>().Single().Properties.RowsCount);
+            }
         }
 
         // Pre-open's name column is built with ListingType, an icon this version does not draw: its

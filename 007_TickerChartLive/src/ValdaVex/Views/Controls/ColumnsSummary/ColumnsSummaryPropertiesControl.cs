@@ -660,11 +660,11 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
 
         private void FillComboBoxRowsCount()
         {
-            // Counts 1 to 5. The item value is parsed back with ConversionUtils.ToInt wherever the
-            // count is read.
+            // Counts 1 to 5. The item value, the count itself, is parsed back with
+            // ConversionUtils.ToInt wherever the count is read; the text is the hidden format.
             for (int i = 1; i <= 5; i++)
             {
-                cmbRowsCount.Items.Add(new ExtendedComboBoxItem(string.Format(StringTable.Get(66544), i), string.Format(StringTable.Get(66544), i)));
+                cmbRowsCount.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(i), string.Format(StringTable.Get(66544), i)));
             }
         }
 
@@ -688,7 +688,7 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
             // rowNumberNames has keys 0 to 4 only, so a RowsCount above 5 throws here.
             for (int i = 0; i < summaryProperties.RowsCount; i++)
             {
-                cmbRowNumbers.Items.Add(new ExtendedComboBoxItem(string.Format(StringTable.Get(66544), i), rowNumberNames[i]));
+                cmbRowNumbers.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(i), rowNumberNames[i]));
             }
 
             cmbRowNumbers.SelectedIndexWithoutEvetns = 0;
