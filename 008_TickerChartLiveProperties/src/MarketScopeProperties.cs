@@ -292,8 +292,9 @@ namespace TickerChartLive_Properties
         private int mFreezeColumnIndex; public int FreezeColumnIndex { get { return mFreezeColumnIndex; } set { mFreezeColumnIndex = value; } }
         //----------
         // The pre-open grid's keys (its GridColumnKey) for the market scope's columns of the same
-        // meaning: symbol, last price, buy and sell trades' value, change and change %.
-        private string[] mVisibleColumns = new string[] { "CompanySymbol", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" };
+        // meaning: symbol (with the name and the expected price it opens at), last price, buy and
+        // sell trades' value, change and change %.
+        private string[] mVisibleColumns = new string[] { "CompanySymbol", "Company", "Price", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" };
         public string[] VisibleColumns { get { return mVisibleColumns; } set { mVisibleColumns = value; } }
         //----------
         private string mIGridLayout; public string IGridLayout { get { return mIGridLayout; } set { mIGridLayout = value; } }

@@ -134,7 +134,7 @@ namespace TickerChart.Tests
             using (var screen = new MarketPreOpenScreen())
             {
                 Assert.Equal(Market, Rows(screen, "CompanySymbol").Select(r => r.Key));
-                Assert.Equal(new[] { "CompanySymbol", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" }, PreOpenColumns(screen));
+                Assert.Equal(new[] { "CompanySymbol", "Company", "Price", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" }, PreOpenColumns(screen));
             }
         }
 
@@ -154,11 +154,11 @@ namespace TickerChart.Tests
                 ChartJobsTests.WhenShown<TickerChartLive.Views.Dialogs.PreOpen.MarketPreOpenPropertiesDialog>(dialog =>
                 {
                     var columns = All(dialog).OfType<TickerChartLive.Views.Controls.PropertiesControls.EditColumnsControl>().Single();
-                    ChartJobsTests.Call(columns, "MoveColumnToSelectedListed", "Company");
+                    ChartJobsTests.Call(columns, "MoveColumnToSelectedListed", "Close");
                     chosen = columns.GetVisibleColumns();
                     All(dialog).OfType<Button>().Single(b => b.Name == "_btnOK").PerformClick();
                 }, () => ChartJobsTests.Call(screen, "ContextMenuSymbol_Properties_Click", null, EventArgs.Empty));
-                Assert.Contains("Company", chosen);
+                Assert.Contains("Close", chosen);
                 Assert.Equal(chosen, PreOpenColumns(screen));
                 Assert.Equal(1, All(screen).OfType<TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryControl>().Single().Properties.RowsCount);
             }
