@@ -283,6 +283,35 @@ namespace TickerChart.Tests
             Assert.True(Requests("symbol=1010.SMP&interval=w") > 0);
         }
 
+        // The toolbar's Period menu lists the service's periods (P16 left out) and the custom one with
+        // their captions; its 1-month and 1-year items reload the bars and give the toolbar their
+        // caption: a daily chart keeps at least two years (all the stand-in's days), a 5-minute chart
+        // offers periods up to three months (IsValidPeriodForCurrentInterval).
+        [Fact]
+        public void TheToolbarsPeriodMenuListsThePeriodsAndItsItemsReloadTheChart()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var menu = (FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem)typeof(ChartLiveScreen).GetField("Toolbar_Period", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var items = menu.MenuItems.OfType<FenvoVo.Menu.Toolbar.FlatToolbarSubItem>().Where(item => item.Tag is PeriodInfo).ToArray();
+            Assert.Equal(Enumerable.Range(1, 15).Concat(new[] { 17, 18 }), items.Select(item => (int)((PeriodInfo)item.Tag).Period));
+            Assert.DoesNotContain(items, item => item.ItemText == null); // texts of the table the first commit lacks
+
+            foreach (var item in new[] { items[5], items[10] })
+            {
+                Reload(screen, () => item.PerformClick());
+                Assert.Equal(((PeriodInfo)item.Tag).Period, screen.PeriodInfo.Period);
+                Assert.Equal(item.ItemText, menu.ItemText);
+                Assert.Equal(FileBars("1010").Length, Closes(screen).Length);
+            }
+
+            Reload(screen, () => Click(screen, "MBI_Interval_Click", new IntervalInfo(EnumIntervals.Intraday, 5)));
+            Assert.Equal(new[] { true, false }, new[] { items[5], items[10] }.Select(item => item.Enabled));
+            Reload(screen, () => items[5].PerformClick());
+            Assert.Equal(EnumPeriods.OneMonth, screen.PeriodInfo.Period);
+            Assert.Equal(items[5].ItemText, menu.ItemText);
+            Assert.True(Requests("symbol=1010.SMP&interval=5m") > 0);
+        }
+
         // From the program's entry, a chart of each symbol draws its axes and its bars' dates: right
         // after it opens, on the empty bars (no dates) its default panes are built on, and with its
         // bars; with the price pane, its candles in the theme's colours.

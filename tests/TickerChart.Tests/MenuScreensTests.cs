@@ -63,8 +63,8 @@ namespace TickerChart.Tests
             Assert.Equal(250, grid.Cols["Navigation_CompanyName"].Width);
         }
 
-        // The market financial report's financial indicators (its category menu's second item, the
-        // overview's "more" link) show the overview, which takes the market's companies' quotes.
+        // The market financial report's financial indicators (its category menu's second item) show
+        // the overview, which takes the market's companies' quotes.
         [Fact]
         public void TheMarketFinancialReportsOverviewTakesTheMarketsCompanies()
         {
