@@ -1792,9 +1792,9 @@ namespace TickerChartLive_Properties
 		Solvency,
 		TurnoverRatios,
 		Valuation,
-		ValuationRatios,
 		WorkingCapital,
-		Zakat
+		Zakat,
+		ValuationRatios = ByPriceToEarnings
 	}
 
 	public enum FollowCommunityOption

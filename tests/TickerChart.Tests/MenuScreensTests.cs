@@ -64,15 +64,26 @@ namespace TickerChart.Tests
         }
 
         // The market financial report's financial indicators (its category menu's second item) show
-        // the overview, which takes the market's companies' quotes.
+        // the overview, which takes the market's companies' quotes; a box's "more" link opens the
+        // report on the box's group, its indicators' grid of the companies.
         [Fact]
         public void TheMarketFinancialReportsOverviewTakesTheMarketsCompanies()
         {
             SignIn();
+            var panel = ChartJobsTests.MainDockPanel();
             using (var screen = new TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData.MarketFinancialDataScreen())
             {
                 screen.FinancialReportCategory = FinancialReportCategory.FinancialIndicators;
                 Assert.Equal(Market.Skip(1), All(screen).OfType<MarketFinancialDataOverviewControl>().Single().QuoteSymbols().OrderBy(s => s));
+
+                var box = All(screen).OfType<MarketFinancialDataOverviewIndicatorControl>().First();
+                box.GetType().GetMethod("LnkMore_LinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { null, null });
+                using (var more = panel.Contents.OfType<TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData.MarketFinancialDataScreen>().Last())
+                {
+                    iGrid grid = All(more).OfType<MarketFinancialDataAllFinancialIndicatorsControl>().Single(c => c.Visible).GetGrid();
+                    Assert.True(grid.Cols.KeyExists("PeriodInterim_Cmn_PEBT_PP"));
+                    Assert.Equal(Market.Skip(1), grid.Rows.Cast<iGRow>().Select(r => r.Key).OrderBy(s => s));
+                }
             }
         }
 

@@ -51,6 +51,14 @@ namespace TickerChartLive.Services.AvailableColumns
 			// The market financial report's indicator grids: the company and its value (QuoteRealTimeColumnKeys).
 			_AvailableColumns.Add("Navigation_CompanyName", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "Navigation_CompanyName", TcTextTranslation.ArabizingFormText("Company"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 160));
 			_AvailableColumns.Add("FinancialReport_Value", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "FinancialReport_Value", TcTextTranslation.ArabizingFormText("Value"), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>(), 80));
+			// Its grouped indicators' grid (MarketFinancialDataAllFinancialIndicatorsControl.InitGridColumns):
+			// the symbol, then the group's indicators under their keys (GetColumns), captioned by them.
+			_AvailableColumns.Add("SymbolAndAbbr", new AvailableColumnInfo(ColumnCategory.SymbolColumn, "SymbolAndAbbr", TcTextTranslation.ArabizingFormText("Symbol"), ColumnValueType.StringValue, ColumnValueFormat.StringValue, new List<ColumnOwner>(), 80));
+			foreach (string key in new[] { "PeriodInterim_Cmn_PEBT_PP", "PeriodInterim_Cmn_SALES_NONE_PP", "PeriodInterim_Cmn_PBV_BVS", "PeriodInterim_Cmn_CCRT_CRAT", "PeriodInterim_Cmn_QKRT_CRAT", "PeriodInterim_Cmn_CASH_CRAT",
+				"AnnOper_MAR_PTM", "AnnTot_ASS_TUR", "AnnTot_ASS_FFA", "AnnOper_DR_INVT", "AnnOper_VAT_INVT", "AnnTot_ASS_ACRP_SK_RTT", "AnnTot_ASS_ROA", "AnnEq_EY_REV", "AnnTot_ASS_CA_TRAT",
+				"PeriodInterim_Cmn_ASS_REVN", "PeriodInterim_Cmn_CA_REVN", "PeriodInterim_Cmn_FA_REVN", "PeriodInterim_Cmn_DPR_TTM", "PeriodInterim_Cmn_DYT_TTM", "PeriodInterim_Cmn_NET_MARGIN_DIL_PTM", "PeriodInterim_Cmn_DPS_POAT_POAT",
+				"PeriodInterim_Cmn_BASIC_PTM", "PeriodInterim_Cmn_DIL_PTM", "PeriodInterim_Cmn_BV_SALES", "AnnOper_DPS_D_COM_POAT", "AnnOper_RETAINED_RATE", "AnnOper_EPS_GROWTH_PERCENT" })
+				_AvailableColumns.Add(key, new AvailableColumnInfo(ColumnCategory.LastValueColumn, key, TcTextTranslation.ArabizingFormText(key), ColumnValueType.NumberValue, ColumnValueFormat.DoubleValue, new List<ColumnOwner>(), 100));
 			// The chart's company summary bar: the quote fields it shows (FieldNames), read by their keys
 			// for their captions (its percent change is the market watch's PercentChange below).
 			_AvailableColumns.Add("LastTradePrice", new AvailableColumnInfo(ColumnCategory.LastValueColumn, "LastTradePrice", TcTextTranslation.ArabizingFormText("Last"), ColumnValueType.NumberValue, ColumnValueFormat.PriceValue, new List<ColumnOwner>(), 70));

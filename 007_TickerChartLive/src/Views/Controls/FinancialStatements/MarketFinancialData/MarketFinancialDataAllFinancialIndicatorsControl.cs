@@ -499,9 +499,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 		// Token: 0x06001919 RID: 6425 RVA: 0x00151C58 File Offset: 0x0014EA58
 		private void DoResize()
 		{
-			// Before the first watchlist is loaded there are no columns, and the later division by
-			// (Count - 3) would then use a negative divisor.
-			if (this.xGridFinancialIndicators.Cols.Count == 0)
+			// Before the first watchlist is loaded there are no columns, and a group with no
+			// indicators (GetColumns' default) has only the three fixed ones: the later division
+			// by (Count - 3) would then use a negative or zero divisor.
+			if (this.xGridFinancialIndicators.Cols.Count <= 3)
 			{
 				return;
 			}
