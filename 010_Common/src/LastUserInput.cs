@@ -39,7 +39,12 @@ namespace Common {
         public static double GetIdleTimeInSeconds() {
             // Same wrap-safe difference as above: the int subtraction is reinterpreted as uint,
             // then converted to seconds.
-            return TimeSpan.FromMilliseconds((uint)(Environment.TickCount - (int)GetLastInputTime())).TotalSeconds;
+            try {
+                return TimeSpan.FromMilliseconds((uint)(Environment.TickCount - (int)GetLastInputTime())).TotalSeconds;
+            } catch (EntryPointNotFoundException) {
+                // Mono has no GetLastInputInfo: no idle time, the user is taken as active.
+                return 0;
+            }
         }
 
         /// <summary>

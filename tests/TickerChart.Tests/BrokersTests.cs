@@ -267,7 +267,7 @@ namespace TickerChart.Tests
                             DateTime date = DateTime.Today.AddDays(10);
                             var chosen = lorriLix.CreateNewOrder(LorriLixOrderSide.BUY, "2222.TDWL", 10);
                             chosen.PortfolioNumber = "7002";
-                            chosen.Price = 30;
+                            chosen.Price = 25;
                             chosen.TimeParameterType = LorriLixTimeParameterType.TillDate;
                             chosen.ExpiryDate = date;
                             screen.Properties = new clsLorriLixBuySellProperties { PortfolioId = "7002", OrderInfo = chosen };
@@ -275,6 +275,14 @@ namespace TickerChart.Tests
                             lorriLix.RefreshPortfolios();
                             Assert.Equal(date, lorriLix.GetOpenOrders("7002").Single(o => o.Symbol == "2222.TDWL").ExpiredDate);
                         });
+                        // With it open, the auto refresh's ticks ask for the orders again (under Mono their
+                        // idle check threw, GetLastInputInfo being no call of Mono's, and none did).
+                        int asked = Logged();
+                        Func<bool> again = () => { lock (StandIn.Log) return StandIn.Log.Skip(asked).Any(l => l.Contains("/Order/All")); };
+                        for (DateTime end = DateTime.Now.AddSeconds(15); DateTime.Now < end && !again(); Thread.Sleep(10))
+                            System.Windows.Forms.Application.DoEvents();
+                        Assert.True(again(), "the auto refresh asked for the orders again");
+                        Assert.True(lorriLix.CancelOrderOnThisThread(lorriLix.GetOpenOrders("7002").Single(o => o.Symbol == "2222.TDWL"), false).IsSuccess);
                     }
                     finally
                     {
@@ -360,6 +368,32 @@ namespace TickerChart.Tests
                 ApplicationStateService.Instance.ApplicationProperties.TalsaTroInfo.ConnectWithBroker = false;
                 SignOut(talsaTro.LogoutFromServerOnThisThread, talsaTro.Dispose);
             }
+        }
+
+        // TradeStation's order screen on a limit order: 10 typed in its quantity box, key by key, is
+        // the quantity the screen holds. Under Mono the box's value stayed one key behind its text
+        // once the screen had set back the quantity the box gave it, so 10 typed went as 1.
+        [Fact]
+        public void TradeStationsOrderScreenHoldsTheQuantityTypedInItsBox()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StartQuotes();
+            InMainWindow((window, panel) =>
+            {
+                using (var screen = new TickerChartLive.Views.Screens.Trading.TradeStation.TradeStationBuyAndSellScreen())
+                {
+                    TradeStationOrderInfo order = ((TradeStationBuySellProperties)screen.Properties).OrderInfo;
+                    order.OrderType = TradeStationOrderType.Limit;
+                    screen.BuildUI(false);
+                    object details = screen.GetType().GetField("tsBuyAndSellOrderDetails", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    object limit = details.GetType().GetField("pnlLimitOrder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                    var box = (System.Windows.Forms.Control)limit.GetType().GetField("_numQuantity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(limit);
+                    System.Windows.Forms.Control text = box.Controls[0].Controls[0];
+                    text.Text = "1";
+                    text.Text = "10";
+                    Assert.Equal(10, order.Quantity);
+                }
+            });
         }
 
         // TalsaTro's order screen as the program opens it (in the main window's dock panel, as the

@@ -482,6 +482,17 @@ namespace FenvoVo.CustomControls
                 this.Controls[0].Width = parentControl.ClientRectangle.Width - 24;
             }
 
+            /// <summary>
+            /// Mono's base leaves ChangingText set when the text written here is the one already
+            /// shown (no TextChanged clears it), so the next typed key was not taken as an edit and
+            /// Value stayed one key behind the text. The .NET Framework clears it after writing, as here.
+            /// </summary>
+            protected override void UpdateEditText()
+            {
+                base.UpdateEditText();
+                this.ChangingText = false;
+            }
+
             protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
             {
                 DrawingUtils.paintMe(this, e);

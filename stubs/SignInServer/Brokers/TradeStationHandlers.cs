@@ -127,7 +127,7 @@ namespace SignInServer
             string error;
             if (request.Rest == "orders" && method == "POST")
             {
-                Console.WriteLine("  " + Broker + ": order received, Duration " + body["Duration"] + ", GTDDate " + body["GTDDate"]);
+                Console.WriteLine("  " + Broker + ": order received, Quantity " + body["Quantity"] + ", LimitPrice " + body["LimitPrice"] + ", Duration " + body["Duration"] + ", GTDDate " + body["GTDDate"]);
                 BrokerOrder order = BrokerBook.Place(user, portfolio == null ? null : portfolio.Id, (string)body["Symbol"], ((string)body["TradeAction"] ?? "").StartsWith("BUY"),
                     (string)body["OrderType"] == "Market", (int)BrokerBook.Decimal(body["Quantity"]), BrokerBook.Decimal(body["LimitPrice"]), 0, out error);
                 if (order != null)
