@@ -19,7 +19,7 @@ namespace TickerChart.Tests
         // 2026, each closing one higher than the last from 100.
         internal static ChartWinControl Chart(int n = 20)
         {
-            UseLightThemeWithoutItsFonts();
+            UseTheLightTheme();
             FormulaBase.RegType(typeof(ChartTestPrice));
             double[] open = new double[n], high = new double[n], low = new double[n], close = new double[n], volume = new double[n], date = new double[n];
             for (int i = 0; i < n; i++)
@@ -41,16 +41,10 @@ namespace TickerChart.Tests
             return chart;
         }
 
-        // The drawings take their default pens and fonts from the current theme. A theme's own
-        // constructor loads the program's Droid Sans font, which cannot be loaded here, so the light
-        // theme is made without running it: its colours read as empty, and its small font is set to
-        // one of Arial.
-        static void UseLightThemeWithoutItsFonts()
+        // The drawings take their default pens and fonts from the current theme: the light one.
+        static void UseTheLightTheme()
         {
-            ObtaRia.cls_Theme theme = (ObtaRia.cls_Theme)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ObtaRia.cls_Theme_Light));
-            Common.FontInfo arial = new Common.FontInfo("Arial", 11, FontStyle.Regular);
-            theme.SmallFont = new Common.FontMapper(arial, arial);
-            typeof(ObtaRia.Main).GetField("currentTheme", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, theme);
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightTheme);
         }
 
         static double Day(int bar)
@@ -128,7 +122,7 @@ namespace TickerChart.Tests
         [Fact]
         public void SvgDrawingLoadsThePictureItsTagNames()
         {
-            UseLightThemeWithoutItsFonts();
+            UseTheLightTheme();
             System.Collections.DictionaryEntry[] entries = ObtaRia.SvgManager.LoadAllNames();
             Assert.NotEmpty(entries);
             var svg = new RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject { ObjectTag = (string)entries[0].Key };
