@@ -96,10 +96,10 @@ namespace TickerChart.Tests
             for (int i = 0; i < 50; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
         }
 
-        // The main window as the brokers' screens find it (MDI.Instance's dock panel, the main form):
+        // The main window as the screens find it (MDI.Instance's dock panel, the main form):
         // a shown window that holds only its dock panel (MDI's constructor is not run). `job` runs in
         // it; then the window is closed and the main form and MDI are put back.
-        static void InMainWindow(Action<System.Windows.Forms.Form, TickerChartDocking.Docking.DockPanel> job)
+        internal static void InMainWindow(Action<System.Windows.Forms.Form, TickerChartDocking.Docking.DockPanel> job)
         {
             var main = (TickerChartLive.Views.Screens.TickerChartMDI.MDI)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI));
             var panel = new TickerChartDocking.Docking.DockPanel { Dock = System.Windows.Forms.DockStyle.Fill };

@@ -133,16 +133,7 @@ namespace TickerChart.Tests
         public void TheToolbarsInstantLiquidityOpensWithItsColumnsAndRows()
         {
             SignIn();
-            var mdi = typeof(TickerChartLive.Views.Screens.TickerChartMDI.MDI);
-            object previous = mdi.GetProperty("Instance").GetValue(null);
-            var panel = new TickerChartDocking.Docking.DockPanel { Dock = DockStyle.Fill };
-            var window = new Form { Size = new System.Drawing.Size(800, 600) };
-            window.Controls.Add(panel);
-            window.Show();
-            object main = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mdi);
-            mdi.GetField("dockPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, panel);
-            mdi.GetProperty("Instance").SetValue(null, main);
-            try
+            BrokersTests.InMainWindow((window, panel) =>
             {
                 var toolbar = new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Companies(DockStyle.Left, 40);
                 toolbar.GetType().GetMethod("InstantLiquidity_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toolbar, new object[] { null, EventArgs.Empty });
@@ -152,12 +143,7 @@ namespace TickerChart.Tests
                 screen.CompanySymbol = "1010.SMP";
                 for (int i = 0; grid.Rows.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
                 Assert.NotEmpty(grid.Rows);
-            }
-            finally
-            {
-                window.Close();
-                mdi.GetProperty("Instance").SetValue(null, previous);
-            }
+            });
         }
 
         // The test's own market data: the made-up market's data marked real-time.

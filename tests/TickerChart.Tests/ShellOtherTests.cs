@@ -102,24 +102,17 @@ namespace TickerChart.Tests
         public void APageWithGridScreensIsSavedAndOpenedWithTheirColumns()
         {
             MarketHistoryTests.SignIn();
-            var panel = new TickerChartDocking.Docking.DockPanel { Dock = DockStyle.Fill };
-            var window = new Form { Size = new System.Drawing.Size(800, 600) };
-            window.Controls.Add(panel);
-            window.Show();
-            var main = (MDI)FormatterServices.GetUninitializedObject(typeof(MDI));
-            typeof(MDI).GetField("dockPanel", Private).SetValue(main, panel);
-            typeof(MDI).GetProperty("Instance").SetValue(null, main);
-            Func<string> columns = () => string.Join("; ", panel.Contents.Cast<Control>().Select(screen => screen.GetType().Name + ": " + string.Join(",",
-                MarketHistoryTests.All(screen).OfType<iGrid>().First(g => g.Name == "CustomIGrid1").Cols.Cast<EvteRio.Windows.iGridLib.Collections.iGCol>().OrderBy(c => c.Order).Select(c => c.Key))));
-            try
+            BrokersTests.InMainWindow((window, panel) =>
             {
+                Func<string> columns = () => string.Join("; ", panel.Contents.Cast<Control>().Select(screen => screen.GetType().Name + ": " + string.Join(",",
+                    MarketHistoryTests.All(screen).OfType<iGrid>().First(g => g.Name == "CustomIGrid1").Cols.Cast<EvteRio.Windows.iGridLib.Collections.iGCol>().OrderBy(c => c.Order).Select(c => c.Key))));
                 Call(new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Companies(DockStyle.Left, 40), "TradeSummary_Click", null, EventArgs.Empty);
                 Call(new TickerChartLive.Views.Controls.ToolsToolBar.ToolbarToolsControl_Market(DockStyle.Left, 40), "MarketMovers_Click", null, EventArgs.Empty);
                 var summary = panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyTradeSummary.CompanyTradeSummaryScreen>().Single();
                 summary.CompanySymbol = "1010.SMP";
                 MarketHistoryTests.All(summary).OfType<iGrid>().First(g => g.Name == "CustomIGrid1").Cols["Last"].Move(1);
                 string saved = columns();
-                var page = new clsPage(main);
+                var page = new clsPage(MDI.Instance);
                 string path = TempFile("grids" + FilesPaths.LIVE_PAGE_EXTENSION, "");
                 page.SavePage(path);
                 page.CloseAll_OpenedScreens();
@@ -127,12 +120,7 @@ namespace TickerChart.Tests
                 page.OpenPage(path);
                 Assert.Equal(saved, columns());
                 Assert.Equal("1010.SMP", panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyTradeSummary.CompanyTradeSummaryScreen>().Single().CompanySymbol);
-            }
-            finally
-            {
-                window.Close();
-                typeof(MDI).GetProperty("Instance").SetValue(null, null);
-            }
+            });
         }
 
         // A cloud workspace uploaded is listed with its download address, gives back its file, and
