@@ -138,15 +138,40 @@ namespace TickerChart.Tests
             return Enumerable.Range(0, grid.Cols.Count).Select(i => grid.Cols.FromOrder(i)).Where(c => c.Visible).Select(c => c.Key).ToArray();
         }
 
+        // Drawn with the theme's grid colours, as the program's first start sets them, each symbol and
+        // company name stands once in its cell, from the left: the screen's own drawing (for the %
+        // change column's bar) drew them a second time, centred over the first.
         [Fact]
         public void PreOpenOpensWithItsColumnsAndARowACompanyOfTheMarket()
         {
             SignIn();
-            using (var screen = new MarketPreOpenScreen())
+            var properties = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties;
+            var colors = properties.GridColors;
+            properties.GridColors = new TickerChartLive_Properties.clsApplicationProperties_GridColors();
+            properties.GridColors.SetThemeColors();
+            try
             {
-                Assert.Equal(Market, Rows(screen, "CompanySymbol").Select(r => r.Key));
-                Assert.Equal(new[] { "CompanySymbol", "Company", "Price", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" }, PreOpenColumns(screen));
+                using (var screen = new MarketPreOpenScreen())
+                {
+                    iGRow[] rows = Rows(screen, "CompanySymbol");
+                    Assert.Equal(Market, rows.Select(r => r.Key));
+                    Assert.Equal(new[] { "CompanySymbol", "Company", "Price", "LastPrice", "TotalBuyTradesValue", "TotalSaleTradesValue", "Change", "ChangePercent" }, PreOpenColumns(screen));
+                    var grid = (FenvoVo.CustomControls.CustomGridControl.CustomGrid)rows[0].Cells[0].Grid;
+                    using (var picture = new Bitmap(grid.Width, grid.Height))
+                    using (var graphics = Graphics.FromImage(picture))
+                    {
+                        grid.DrawToBitmap(picture, new Rectangle(Point.Empty, grid.Size));
+                        foreach (var cell in rows.SelectMany(r => new[] { r.Cells["CompanySymbol"], r.Cells["Company"] }))
+                        {
+                            Rectangle bounds = cell.Bounds;
+                            int[] ink = Enumerable.Range(bounds.X, bounds.Width).Where(x => Enumerable.Range(bounds.Y, bounds.Height).Any(y => picture.GetPixel(x, y).GetBrightness() < 0.4)).ToArray();
+                            float width = graphics.MeasureString(cell.Value.ToString(), grid.GetColumnFont(cell.RowIndex, cell.ColIndex, false)).Width;
+                            Assert.True(ink.Length > 0 && (width >= bounds.Width || ink.Last() - ink.First() < width), cell.Value + " drawn once");
+                        }
+                    }
+                }
             }
+            finally { properties.GridColors = colors; }
         }
 
         // The Properties dialog (a row's right-click menu, its last item) gives the grid the columns

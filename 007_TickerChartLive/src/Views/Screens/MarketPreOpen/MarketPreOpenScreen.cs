@@ -1090,7 +1090,8 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
             try
             {
                 var cell = CustomIGrid.Cells[e.RowIndex, e.ColIndex];
-                if (cell.ColKey.Equals(GridColumnKey.Lock) || cell.ColKey.Equals(GridColumnKey.SingleBrokerGridImage))
+                // The symbol and company columns are drawn by the grid's icon columns' handler.
+                if (cell.ColKey.Equals(GridColumnKey.Lock) || cell.ColKey.Equals(GridColumnKey.SingleBrokerGridImage) || cell.ColKey.Equals(GridColumnKey.CompanySymbol) || cell.ColKey.Equals(GridColumnKey.Company))
                     return;
 
                 var font = CustomIGrid.GetColumnFont(e.RowIndex, e.ColIndex, false);
