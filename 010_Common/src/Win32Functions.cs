@@ -283,7 +283,22 @@ namespace Common
 
             public static bool IsApplicatoinActivited()
             {
-                IntPtr activeWindowHandle = Win32Functions.GetForegroundWindow();
+                IntPtr activeWindowHandle;
+                try
+                {
+                    activeWindowHandle = Win32Functions.GetForegroundWindow();
+                }
+                // Where there is no user32 (Mono), the application is active while one of its forms
+                // is: the active form, or without a window manager the open form that holds the
+                // keyboard focus.
+                catch (EntryPointNotFoundException)
+                {
+                    if (Form.ActiveForm != null)
+                        return true;
+                    foreach (Form form in Application.OpenForms)
+                        if (form.ContainsFocus) return true;
+                    return false;
+                }
                 // There may be no foreground window, for example while activation is switching;
                 // that counts as not active.
                 if (activeWindowHandle.Equals(IntPtr.Zero))

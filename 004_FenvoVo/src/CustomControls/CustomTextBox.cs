@@ -392,7 +392,14 @@ namespace FenvoVo.CustomControls
             // editable.
             if (this.Readonly)
             {
-                HideCaret(this.InnerTextBox.Handle);
+                try
+                {
+                    HideCaret(this.InnerTextBox.Handle);
+                }
+                // Where there is no user32 (Mono), the box keeps its caret.
+                catch (EntryPointNotFoundException)
+                {
+                }
             }
             this.focused = true;
             this.Invalidate();
