@@ -201,6 +201,16 @@ namespace Common
                 return bmp2;
             }
 
+            // Where there is no user32 (Mono): the application's active form. Mono learns it from the
+            // window manager; without one, it is the open form that holds the keyboard focus.
+            private static Form GetActiveForm()
+            {
+                Form active = Form.ActiveForm;
+                foreach (Form form in Application.OpenForms)
+                    if (active == null && form.ContainsFocus) active = form;
+                return active;
+            }
+
             public static Control GetFocusControl()
             {
                 Control focusControl = null;
@@ -213,11 +223,7 @@ namespace Common
                 // control.
                 catch (EntryPointNotFoundException)
                 {
-                    Control active = Form.ActiveForm;
-                    // Mono learns the active form from the window manager; without one, it is the
-                    // open form that holds the keyboard focus.
-                    foreach (Form form in Application.OpenForms)
-                        if (active == null && form.ContainsFocus) active = form;
+                    Control active = GetActiveForm();
                     while (active is ContainerControl container && container.ActiveControl != null)
                         active = container.ActiveControl;
                     focusHandle = active != null ? active.Handle : IntPtr.Zero;
@@ -289,15 +295,10 @@ namespace Common
                     activeWindowHandle = Win32Functions.GetForegroundWindow();
                 }
                 // Where there is no user32 (Mono), the application is active while one of its forms
-                // is: the active form, or without a window manager the open form that holds the
-                // keyboard focus.
+                // is.
                 catch (EntryPointNotFoundException)
                 {
-                    if (Form.ActiveForm != null)
-                        return true;
-                    foreach (Form form in Application.OpenForms)
-                        if (form.ContainsFocus) return true;
-                    return false;
+                    return GetActiveForm() != null;
                 }
                 // There may be no foreground window, for example while activation is switching;
                 // that counts as not active.
