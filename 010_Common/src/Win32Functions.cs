@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using System.Diagnostics;
+using System.Linq;
 
 namespace Common
 {
@@ -209,6 +210,16 @@ namespace Common
                 foreach (Form form in Application.OpenForms)
                     if (active == null && form.ContainsFocus) active = form;
                 return active;
+            }
+
+            // The control that holds the keyboard focus: down from the active form, the child that
+            // contains the focus, to the one that has it.
+            public static Control GetControlWithFocus()
+            {
+                Control focused = GetActiveForm();
+                while (focused != null && !focused.Focused)
+                    focused = focused.Controls.Cast<Control>().FirstOrDefault(child => child.ContainsFocus);
+                return focused;
             }
 
             public static Control GetFocusControl()

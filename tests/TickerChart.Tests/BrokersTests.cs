@@ -250,10 +250,13 @@ namespace TickerChart.Tests
                         tape.Refresh();
                         var buy = (System.Drawing.Rectangle)tape.GetType().GetField("_buyRectangle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tape);
                         // The tape's tick shows it while the program is in front (under Mono its check for the
-                        // active program threw at each tick, before the tape's visibility was set).
+                        // active program threw at each tick, before the tape's visibility was set), and the
+                        // control that held the keyboard focus keeps it (Mono's Show gave it to the tape).
                         tape.Hide();
+                        panel.Focus();
                         tape.GetType().GetMethod("_Timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { null, EventArgs.Empty });
                         Assert.True(tape.Visible);
+                        Assert.True(panel.Focused);
                         typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tape, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, buy.X + 1, buy.Y + 1, 0) });
                         var screen = panel.Contents.OfType<TickerChartLive.Views.Screens.Trading.LorriLix.LorriLixBuyAndSellScreen>().Single();
                         Assert.Equal("1120.TDWL", screen.GetActiveSymbol());

@@ -218,8 +218,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
                 // This runs every 250 ms, so the panel follows application activation and
                 // minimizing within a quarter second. Any Hide or Show done elsewhere is
-                // overwritten on the next tick.
+                // overwritten on the next tick. Showing it under Mono takes the keyboard focus,
+                // ShowWithoutActivation notwithstanding, so the control that held it gets it back.
+                Control focused = Win32Functions.Helpers.GetControlWithFocus();
                 Visible = isApplicationVisible && isMainFormVisible;
+                if (ContainsFocus && focused != null && focused != this)
+                    focused.Focus();
             }
             catch (Exception ex)
             {

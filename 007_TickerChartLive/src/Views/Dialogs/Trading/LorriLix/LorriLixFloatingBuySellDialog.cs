@@ -214,8 +214,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 bool isMainFormMaximized = TcAppSharedMethods.MainForm.WindowState != FormWindowState.Minimized;
                 bool isChartCenterFormMaximized = isMainFormMaximized || (ChartCenterScreen.IsInitialized && ChartCenterScreen.Instance.WindowState != FormWindowState.Minimized);
                 // The bar is visible only while the application is active and either the main form
-                // or an initialised Chart Center window is not minimised.
+                // or an initialised Chart Center window is not minimised. Showing it under Mono takes
+                // the keyboard focus, ShowWithoutActivation notwithstanding, so the control that held
+                // it gets it back.
+                Control focused = Common.Win32Functions.Helpers.GetControlWithFocus();
                 Visible = IsApplicatoinActivited && isChartCenterFormMaximized;
+                if (ContainsFocus && focused != null && focused != this)
+                    focused.Focus();
             }
             catch (Exception ex)
             {
