@@ -230,14 +230,11 @@ namespace Common
                 {
                     focusHandle = GetFocus();
                 }
-                // Where there is no user32 (Mono), the focus is the active form's innermost active
-                // control.
+                // Where there is no user32 (Mono), the focus is found down from the active form.
                 catch (EntryPointNotFoundException)
                 {
-                    Control active = GetActiveForm();
-                    while (active is ContainerControl container && container.ActiveControl != null)
-                        active = container.ActiveControl;
-                    focusHandle = active != null ? active.Handle : IntPtr.Zero;
+                    Control focused = GetControlWithFocus();
+                    focusHandle = focused != null ? focused.Handle : IntPtr.Zero;
                 }
                 if (focusHandle != IntPtr.Zero)
                     focusControl = Control.FromHandle(focusHandle);
