@@ -202,8 +202,8 @@ namespace Common
                 return bmp2;
             }
 
-            // Where there is no user32 (Mono): the application's active form. Mono learns it from the
-            // window manager; without one, it is the open form that holds the keyboard focus.
+            // The application's active form. Mono learns it from the window manager; without one, it
+            // is the open form that holds the keyboard focus.
             private static Form GetActiveForm()
             {
                 Form active = Form.ActiveForm;
