@@ -214,7 +214,16 @@ namespace TickerChartUpdater
                 System.IO.FileInfo _FileInfo = new System.IO.FileInfo(_File);
                 string _SourceFilePath = _File;
                 string _DestinationFilePath = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + _FileInfo.Name;
-                clsUtilities.MoveFileWithRetry(_SourceFilePath, _DestinationFilePath);
+                try
+                {
+                    if (System.IO.File.Exists(_DestinationFilePath))
+                        System.IO.File.Delete(_DestinationFilePath);
+                    clsUtilities.MoveFileWithRetry(_SourceFilePath, _DestinationFilePath);
+                }
+                catch (Exception ex)
+                {
+                    clsUtilities.Instance.LogErrors(ref ex);
+                }
             }
         }
     }
