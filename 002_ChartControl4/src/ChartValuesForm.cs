@@ -159,9 +159,10 @@ namespace ChartControl4
 
         public void frm_ChartValues_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is always cancelled and turned into a hide request, so the form and its
+            // A user close is cancelled and turned into a hide request, so the form and its
             // handle survive and can be shown again. Escape goes through this path too. The event
             // is raised with null arguments.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             if (ChartValuesScreenHide != null) ChartValuesScreenHide(sender, null);
         }
