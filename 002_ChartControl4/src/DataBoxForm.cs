@@ -333,6 +333,7 @@ namespace ChartControl4
 		/// </summary>
 		public void RefreshData()
 		{
+			bool updating = false;
 			try
 			{
 				if (this._ChartControl == null)
@@ -343,6 +344,7 @@ namespace ChartControl4
 				// refresh does not jump the view back to the top.
 				int value = this.iGrid1.VScrollBar.Value;
 				DrawingUtils.beginUpdate(this.iGrid1);
+				updating = true;
 				TickerChartLib.DataProvider.IDataProvider dataProvider = this._ChartControl.Chart.DataProvider;
 				if (dataProvider == null)
 				{
@@ -382,7 +384,7 @@ namespace ChartControl4
 						// The row key is the loop counter num2, not the source index num3.
 						this.iGrid1.Rows.Add().Key = Common.ConversionUtils.ToString(num2);
 
-                        this.iGrid1.Rows[num4].Cells[0].Value = Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(array[num3]), "dddd");
+                        this.iGrid1.Rows[num4].Cells[0].Value = Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(array[num3]), "yyyy/MM/dd HH:mm");
 						
 						this.iGrid1.Rows[num4].Cells[0].Value = Microsoft.VisualBasic.Strings.Replace(Common.ConversionUtils.ToString(this.iGrid1.Rows[num4].Cells[0].Value), "black", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
@@ -407,10 +409,15 @@ namespace ChartControl4
 				// Restores the position saved before the rebuild.
 				this.iGrid1.VScrollBar.Value = value;
 				DrawingUtils.endUpdate(this.iGrid1);
+				updating = false;
 				this.iGrid1.Refresh();
 			}
 			catch (System.Exception ex)
 			{
+				if (updating)
+				{
+					DrawingUtils.endUpdate(this.iGrid1);
+				}
 				Common.ServerLogger.ServerLogger.Instance.LogError(ex, new object[0]);
 			}
 		}
