@@ -72,8 +72,9 @@ namespace ChartControl4.DataProvider
 
 		protected override void AdjustData(ref Dictionary<String, double[]> data)
 		{
-			// In ATR mode, the reversal is a price distance taken from the latest ATR. Otherwise,
-			// KagiReversalAmount is used as it stands, in price units.
+			// In ATR mode, the reversal is a price distance taken from the latest ATR. In Percentage
+			// mode, KagiReversalAmount is a percentage of the current extreme; otherwise it is used
+			// as it stands, in price units.
 			double reversalAmount = this.KagiMethod == TickerChartLib.KagiSourceType.ATR ?
 				GetATRPriceChange(KagiATRInterval, data) : KagiReversalAmount;
 
@@ -130,7 +131,9 @@ namespace ChartControl4.DataProvider
 				// Reversal example: in an up trend with an extreme of 50 and a reversal amount of
 				// 4, a close of 46 closes the segment 50 to 50's base, and the new segment starts
 				// from 50 down to 46.
-				if (changeTrend && absPriceDiff >= reversalAmount)//trend change
+				double reversalDistance = this.KagiMethod == TickerChartLib.KagiSourceType.Percentage ?
+					Math.Abs(currentMax) * reversalAmount / 100 : reversalAmount;
+				if (changeTrend && absPriceDiff >= reversalDistance)//trend change
 				{
 					kDates.Add(chartFromDate);
 					kVolume.Add(barValue);
@@ -153,9 +156,8 @@ namespace ChartControl4.DataProvider
 				}
 			}
 
-			// Flushes the open segment only if at least one reversal already occurred. With no
-			// reversals, the output arrays are empty.
-			if (kDates.Count > 0 && kDates[kDates.Count - 1] < chartFromDate)
+			// Flushes the open segment. With no reversals, it is the only segment.
+			if (!double.IsNaN(currentMax) && (kDates.Count == 0 || kDates[kDates.Count - 1] < chartFromDate))
 			{
 				kDates.Add(chartFromDate);
 				kVolume.Add(barValue);
