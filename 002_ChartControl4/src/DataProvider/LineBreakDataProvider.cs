@@ -97,9 +97,9 @@ namespace ChartControl4.DataProvider
                     {
                         preHigh_loc14 = tempPrice_loc3;
                         // length is the count before this line was added, so the reversal level
-                        // comes from earlier lines only once more than NumberOfLines lines stood
+                        // comes from earlier lines only once at least NumberOfLines lines stood
                         // before it; until then the opposite bound stays as it was.
-                        if(length>NumberOfLines)
+                        if(length>=NumberOfLines)
                         {
                             if (NumberOfLines == 1)
                             {
@@ -128,7 +128,7 @@ namespace ChartControl4.DataProvider
                     else if (isDown_loc20)
                     {
                         preLow_loc15 = tempPrice_loc3;
-                        if (length > NumberOfLines)
+                        if (length >= NumberOfLines)
                         {
                             if (NumberOfLines == 1)
                             {
