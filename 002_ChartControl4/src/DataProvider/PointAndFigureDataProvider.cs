@@ -204,9 +204,9 @@ namespace ChartControl4.DataProvider
                     isMademinis_loc23 = true;
                 }
             }
-            // Adds the still-open column, but only if at least one reversal happened; with no
-            // reversal the result is empty.
-            if (dateTime_loc13.Count != 0)
+            // Adds the still-open column whenever at least one priced bar fed it; with no
+            // priced bar the result is empty.
+            if (!double.IsNaN(preDate_loc16))
             {
                 dateTime_loc13.Add(preDate_loc16);
                 open_loc8.Add(isMademinis_loc23 ? low_loc19 : high_loc18);
@@ -318,7 +318,7 @@ namespace ChartControl4.DataProvider
                     isMademinis_loc23 = true;
                 }
             }
-            if (dateTime_loc13.Count != 0)
+            if (!double.IsNaN(preDate_loc16))
             {
                 dateTime_loc13.Add(preDate_loc16);
                 open_loc8.Add(isMademinis_loc23 ? low_loc19 : high_loc18);
