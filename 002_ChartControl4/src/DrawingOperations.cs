@@ -83,7 +83,7 @@ namespace ChartControl4
                     {
                         if (pi.PropertyType.IsEnum || pi.PropertyType.IsPrimitive || pi.PropertyType.Equals(typeof(string)))
                         {
-                            object objVal = pi.GetValue(copyFrom, null);
+                            object objVal = propinfo.GetValue(copyFrom, null);
                             // A null source value never overwrites the target, so the target keeps
                             // its old value for that property.
                             if (objVal != null)
@@ -93,7 +93,7 @@ namespace ChartControl4
                         }
                         else
                         {
-                            object objVal = pi.GetValue(copyFrom, null);
+                            object objVal = propinfo.GetValue(copyFrom, null);
                             if (objVal != null)
                             {
                                 // Non-simple values go through CloneSubObject, so the target does
@@ -107,15 +107,14 @@ namespace ChartControl4
         }
 
         /// <summary>
-        /// Makes a separate copy of the pen, brush and font mappers and of the known array types;
-        /// any other value is returned as the same instance.
+        /// Makes a separate copy of the pen, brush and font mappers and of arrays (a shallow one for
+        /// array types not listed); any other value is returned as the same instance.
         /// </summary>
         private static object CloneSubObject(object obj )
         {
             object result = null;
 
-            // An array type not matched below yields null, and CopyObject then stores null in the
-            // target property.
+            // An array type not matched below is copied with a shallow array clone.
             if (obj.GetType().IsArray)
             {
                 if (obj is PenMapper[])
@@ -166,6 +165,10 @@ namespace ChartControl4
                 else if (obj is bool[])
                 {
                     result = ObjectUtils.CallMethodWithResult(obj, null, "Clone");
+                }
+                else
+                {
+                    result = ((Array)obj).Clone();
                 }
             }
             else
