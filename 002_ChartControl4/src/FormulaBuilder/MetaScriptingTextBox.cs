@@ -115,7 +115,7 @@ namespace ChartControl4.FormulaBuilder {
             // coloured.
             rxNumbers = new Regex(@"\b\d+[\.]?\d*([eE]\-?\d+)?\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             // Everything from a hash to the end of the line is a comment.
-            rxComments = new Regex(@"\#.*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            rxComments = new Regex(@"\#.*$", RegexOptions.IgnoreCase | RegexOptions.Multiline);
             // Lazy match, so two quoted strings on one line are coloured separately and not as one
             // span.
             rxQoutes = new Regex(@""".*?""", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -216,18 +216,18 @@ namespace ChartControl4.FormulaBuilder {
         /// take that style's colour.
         /// </summary>
         public void ApplyCodeElementsStyle(string[] functions, string[] formulas, string[] parameters, string[] predefineds) {
-            Range.SetStyle(fstPerdefinedFormulas, new Regex(@"\b" + string.Join("$|\b", predefineds) + @"$\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
+            Range.SetStyle(fstPerdefinedFormulas, new Regex(@"\b" + string.Join(@"\b|\b", predefineds) + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
             Range.SetStyle(fstPerdefinedFormulas, new Regex(@"\(|\)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
 
             Range.SetStyle(fstFunctions, new Regex(@"\b" + @"\b" + string.Join(@"\b|\b", functions) + @"\b" + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
             Range.SetStyle(fstFunctions, new Regex(@"\(|\)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
 
-            Range.SetStyle(fstUserFormulas, new Regex(@"\b" + string.Join(@"\b$|\b", formulas) + @"$\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
+            Range.SetStyle(fstUserFormulas, new Regex(@"\b" + string.Join(@"\b|\b", formulas) + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
             Range.SetStyle(fstUserFormulas, new Regex(@"\(|\)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
 
             // Only parameters is checked for null; the other arrays are joined directly.
             if (parameters != null) {
-                Range.SetStyle(fstUserInput, new Regex(@"\b" + string.Join(@"\b$|\b", parameters) + @"$\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
+                Range.SetStyle(fstUserInput, new Regex(@"\b" + string.Join(@"\b|\b", parameters) + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace));
             }
             Range.SetStyle(fstUserInput, new Regex(@"\(|\)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
         }
@@ -384,10 +384,8 @@ namespace ChartControl4.FormulaBuilder {
                     PositionToPlace(markerStart + names[i].Length),
                     SyntaxTreeAnalyzier.FormatDataType(paramTypes[i].Name)
                     ));
-                // Steps past one comma only, which fits the comma-joined text from MenuOnSelected.
-                // SetActiveFunction(ZenraNixFunction) joins with a comma and a space, so there
-                // every later mark starts one character earlier than its placeholder;
-                // SetupHotSpots corrects this on the next text change.
+                // Steps past one comma only, which fits the comma-joined text from MenuOnSelected
+                // and SetActiveFunction(ZenraNixFunction).
                 markerStart += names[i].Length + 1;  //add one for the comma
             }
             _hotMarks.AddRange(markers);
@@ -411,7 +409,7 @@ namespace ChartControl4.FormulaBuilder {
                     names[i] = func.ParamsDataType[i].Split(new char[] { ';' })[0];
                     types[i] = func.ParamsInfo[i].ParameterType;
                 }
-                string signature = string.Join(", ", names);
+                string signature = string.Join(",", names);
                 //Insert the parameters of the function
                 int start = SelectionStart;
                 InsertText(signature, true);
@@ -600,7 +598,7 @@ namespace ChartControl4.FormulaBuilder {
 
         }
         /// <summary>
-        /// Backspace inside or at the edge of a clickable selects the whole keyword for removal and
+        /// Backspace inside or at the end of a clickable selects the whole keyword for removal and
         /// forgets its range.
         /// </summary>
         protected override void BeforeBackSpacePerformed() {
@@ -615,7 +613,7 @@ namespace ChartControl4.FormulaBuilder {
                     int startIndex = PlaceToPosition(item.Start);
                     int endIndex = PlaceToPosition(item.End);
                     int checkPosition = this.SelectionStart;
-                    if (checkPosition <= endIndex && checkPosition >= startIndex) {
+                    if (checkPosition <= endIndex && checkPosition > startIndex) {
                         SelectionStart = startIndex;
                         SelectionLength = endIndex - startIndex;
                         toRemove = item;
