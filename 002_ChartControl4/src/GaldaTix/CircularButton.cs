@@ -180,7 +180,8 @@ namespace ChartControl4.GaldaTix
                 {
                     NewHover = true;
 
-                    OnMouseEnter(EventArgs.Empty);
+                    if (_hoverd == false)
+                        OnMouseEnter(EventArgs.Empty);
                 }
                 else 
                 {
