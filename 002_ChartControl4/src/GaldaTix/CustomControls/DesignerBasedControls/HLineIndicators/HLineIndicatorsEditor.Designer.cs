@@ -123,7 +123,7 @@ namespace ChartControl4.GaldaTix.CustomControls.DesignerBasedControls.HLineIndic
 
         public void FillLines(string indicatorName)
         {
-            cls_IndicatorsHorizantelLines.GethLines(indicatorName);
+            FillLines(cls_IndicatorsHorizantelLines.GethLines(indicatorName) ?? new List<cls_IndicatorsHorizantelLines>());
         }
 
         public void FillLines(TickerChartLib.FormulaPackage hlines)
