@@ -10,7 +10,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
     /// Split button that shows one or two color swatches and opens a shared color palette
     /// drop-down; ColorKey records which swatch the palette edits.
     /// </summary>
-    public class ColorPickToolStripItem:ToolStripSplitButton
+    public class ColorPickToolStripItem:ToolStripSplitButton, IPainter
     {
         /// <summary>
         /// This event is fired when a color is selected. It provides the selected color
