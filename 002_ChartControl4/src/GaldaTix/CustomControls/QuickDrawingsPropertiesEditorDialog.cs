@@ -165,14 +165,21 @@ namespace ChartControl4.GaldaTix.CustomControls
 			set
 			{
 				// Assigning the same drawing again only re-reads its values into the editors. A
-				// different drawing goes through LoadDrawingProperties, which adds editors for the
-				// new type but never removes the ones added for an earlier type.
+				// different drawing first drops the editors added for an earlier type, then goes
+				// through LoadDrawingProperties, which adds editors for the new type.
 				if (this._drawing == value)
 				{
 					this.RefershDrawingProperties();
 					return;
 				}
 				this._drawing = value;
+				base.Controls.Remove(picEditText);
+				base.Controls.Remove(_previewTextControl);
+				base.Controls.Remove(picEditStyle);
+				base.Controls.Remove(_previewLineStyleControl);
+				base.Controls.Remove(picEditFill);
+				base.Controls.Remove(_previewFillControl);
+				base.Controls.Remove(imgbtnSetAlert);
 				this.LoadDrawingProperties();
 			}
 		}
@@ -798,21 +805,22 @@ namespace ChartControl4.GaldaTix.CustomControls
 				// The toolbar is kept inside the parent's bounds with a 6-pixel margin. The right
 				// and bottom edges are checked first, then the left and top, so the top-left
 				// corner wins when the parent is smaller than the toolbar.
-				if (base.Location.X + base.Width > this.ParentControl.Width)
+				Rectangle parentBounds = this.ParentControl.RectangleToScreen(this.ParentControl.ClientRectangle);
+				if (base.Location.X + base.Width > parentBounds.Right)
 				{
-					base.Location = new Point(this.ParentControl.Width - base.Width - 6, base.Location.Y);
+					base.Location = new Point(parentBounds.Right - base.Width - 6, base.Location.Y);
 				}
-				if (base.Location.Y + base.Height > this.ParentControl.Height)
+				if (base.Location.Y + base.Height > parentBounds.Bottom)
 				{
-					base.Location = new Point(base.Location.X, this.ParentControl.Height - base.Height - 6);
+					base.Location = new Point(base.Location.X, parentBounds.Bottom - base.Height - 6);
 				}
-				if (base.Location.X <= 0)
+				if (base.Location.X <= parentBounds.X)
 				{
-					base.Location = new Point(6, base.Location.Y);
+					base.Location = new Point(parentBounds.X + 6, base.Location.Y);
 				}
-				if (base.Location.Y <= 0)
+				if (base.Location.Y <= parentBounds.Y)
 				{
-					base.Location = new Point(base.Location.X, 6);
+					base.Location = new Point(base.Location.X, parentBounds.Y + 6);
 				}
 			}
 		}
@@ -830,10 +838,11 @@ namespace ChartControl4.GaldaTix.CustomControls
 				Point point = this.FindMinPoint(this._drawing);
 				// The toolbar sits 10 pixels above the highest control point of the drawing.
 				point = new Point(point.X, point.Y - this.Height - 10);
+				point = this.Chart.PointToScreen(point);
 				Screen screen = Screen.FromControl(Chart);
 				if (point.X + this.Width > screen.Bounds.X + screen.Bounds.Width)
 				{
-					// These checks are done against screen bounds before the point is converted to
+					// These checks are done against screen bounds after the point is converted to
 					// screen coordinates with PointToScreen.
 					point = new Point(screen.Bounds.X + screen.Bounds.Width - this.Width - 30, point.Y);
 				}
@@ -841,7 +850,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 				{
 					point = new Point(point.X, screen.Bounds.Y + screen.Bounds.Height - this.Height - 40);
 				}
-				base.Location = this.Chart.PointToScreen(point);
+				base.Location = point;
 			}
 			else
 			{
