@@ -38,9 +38,9 @@ namespace ChartControl4.GaldaTix.Indicators
 
         // indicators whose name need to change if user wants the indictor to be filled
         private string[] s_AvailableIndicatorsForChangingName = new string[] {
-            "INDICATORS:BOLLINGER BANDS",
-            "INDICATORS:Movingaverage",
-            "INDICATORS:ENVELOPE",
+            "INDICATORS:BOLLINGERBAND",
+            "INDICATORS:MA",
+            "INDICATORS:ENVELOP",
             "INDICATORS:MACD",
             "INDICATORS:MFI",
             "INDICATORS:SLOWSTOCHASTICS",
@@ -49,7 +49,7 @@ namespace ChartControl4.GaldaTix.Indicators
 
         // names of indicators which are filled
         private string[] s_ChangedIndicatorsNames = new string[] {
-            "INDICATORS:BOLLINGERFILLED", "INDICATORS:MovingaverageFILLED", "INDICATORS:MACDFILLED", "INDICATORS:ENVFILLED"};
+            "INDICATORS:BOLLINGERFILLED", "INDICATORS:MovingaverageFILLED", "INDICATORS:ENVFILLED", "INDICATORS:MACDFILLED"};
 
         // names of indicators as they appear before the check box is checked (so that we can restore to original)
         private string[] s_OriginalIndicatorsNames = new string[] { "INDICATORS:BOLLINGERBAND", "INDICATORS:MA", "INDICATORS:ENVELOP", "INDICATORS:MACD" };
@@ -381,6 +381,8 @@ namespace ChartControl4.GaldaTix.Indicators
                 // Conditional_Format_Line, so it does not stay visible after switching to another
                 // formula.
                 indicatorRenderTypesControl.btnEdit.Visible = false;
+                indicatorRenderTypesControl.Visible = true;
+                label6.Visible = true;
                 // Several render types share one combo index. Histogram, Colored_Line and Points
                 // all load as index 2, and Dashed_Line loads as 0 like Line. Saving index 2 back
                 // gives Points or Histogram depending on the formula name, so a load followed by a
@@ -424,7 +426,7 @@ namespace ChartControl4.GaldaTix.Indicators
                         break;
 
                     case FormulaRenderType.Conditional_Format_Line:
-                        indicatorRenderTypesControl.cmboRenderTypes.SelectedIndex = 6;
+                        indicatorRenderTypesControl.cmboRenderTypes.SelectedIndex = 7;
                         indicatorRenderTypesControl.btnEdit.Visible = true;
                         break;
 
@@ -506,12 +508,14 @@ namespace ChartControl4.GaldaTix.Indicators
 
                 if (name.IndexOf(FormulaBase.INDICATOR_NAME_SEPARATOR) != -1)
                     name = name.Split('(')[0];
+                bool isFilledName = (IndexOfName(s_ChangedIndicatorsNames, name) != -1);
                 name = name.Replace("FILLED", "").ToUpper();
 
-                // The lookup is exact and case-sensitive against upper-case text, so only array
-                // entries written fully in upper case can ever match here.
-                filledIndicatorCheckbox.Visible = (Array.IndexOf(s_AvailableIndicatorsForChangingName, name.ToUpper()) != -1);
-                filledIndicatorCheckbox.Checked = (Array.IndexOf(s_ChangedIndicatorsNames, name.ToUpper()) != -1);
+                // The available-list lookup is exact and case-sensitive against upper-case text, so
+                // only array entries written fully in upper case can match there. Filled variants are
+                // recognised by their full name, ignoring case, before FILLED is removed.
+                filledIndicatorCheckbox.Visible = (Array.IndexOf(s_AvailableIndicatorsForChangingName, name.ToUpper()) != -1) || isFilledName;
+                filledIndicatorCheckbox.Checked = isFilledName;
             }
             finally
             {
@@ -687,9 +691,10 @@ namespace ChartControl4.GaldaTix.Indicators
 
             string name = this.m_CallerForm._FormulaArea.Formulas[m_CallerForm._SelectedFormulaIndex].Name.ToUpper();
 
-            // The name is compared whole and upper-cased against the arrays, with any parameter
-            // text still attached.
-            bool isFilled = (Array.IndexOf(s_ChangedIndicatorsNames, name) != -1);
+            // Parameter text is dropped and the name is compared against the arrays ignoring case.
+            if (name.IndexOf(FormulaBase.INDICATOR_NAME_SEPARATOR) != -1)
+                name = name.Split('(')[0];
+            bool isFilled = (IndexOfName(s_ChangedIndicatorsNames, name) != -1);
             string chagedToName = null;
             if (filledIndicatorCheckbox.Checked)
             {
@@ -697,13 +702,14 @@ namespace ChartControl4.GaldaTix.Indicators
                 // position i in one maps to position i in the other. They must keep the same
                 // length and order. Looking up a name that is not in the source array gives -1,
                 // which is not a valid array index.
-                if (!isFilled)
-                    chagedToName = s_ChangedIndicatorsNames[Array.IndexOf(s_OriginalIndicatorsNames, name)];
+                int originalIndex = IndexOfName(s_OriginalIndicatorsNames, name);
+                if (!isFilled && originalIndex != -1)
+                    chagedToName = s_ChangedIndicatorsNames[originalIndex];
             }
             else
             {
                 if (isFilled)
-                    chagedToName = s_OriginalIndicatorsNames[Array.IndexOf(s_ChangedIndicatorsNames, name)];
+                    chagedToName = s_OriginalIndicatorsNames[IndexOfName(s_ChangedIndicatorsNames, name)];
             }
 
             if (string.IsNullOrEmpty(chagedToName)) return;
@@ -723,6 +729,11 @@ namespace ChartControl4.GaldaTix.Indicators
                 m_CallerForm._FormulaArea.Packages[m_CallerForm._SelectedFormulaIndex][i].ParentFormula = m_CallerForm._FormulaArea.Formulas[m_CallerForm._SelectedFormulaIndex];
                 m_CallerForm._FormulaArea.Packages[m_CallerForm._SelectedFormulaIndex][i].FillData = newPackage[i].FillData;
             }
+        }
+
+        private static int IndexOfName(string[] names, string name)
+        {
+            return Array.FindIndex(names, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
