@@ -473,7 +473,8 @@ namespace ChartControl4.GaldaTix
             //update line type check
             if (_FormulaData.RenderType == FormulaRenderType.Point || _FormulaData.RenderType == FormulaRenderType.LineSlice2 ||
                 _FormulaData.RenderType == FormulaRenderType.LineSolid2 || _FormulaData.RenderType == FormulaRenderType.Line ||
-                _FormulaData.RenderType == FormulaRenderType.HollowCircle)
+                _FormulaData.RenderType == FormulaRenderType.HollowCircle || _FormulaData.RenderType == FormulaRenderType.LineStep ||
+                _FormulaData.RenderType == FormulaRenderType.LineStepEx)
             {
                 // Point with any dot style other than RoundDot counts as the plain line shape, and
                 // Point with RoundDot counts as the dot shape, matching how LineShape_Choosed
