@@ -116,7 +116,7 @@ namespace ChartControl4.RecognitionEngine.Animation
 		{
 			this.TotalSplits = 7;
 			this.StartAngle = -90f;
-			this.Alpha = 200;
+			this.Alpha = 200 / 255.0;
             this.BackColor = ObtaRia.Main.CurrentTheme.Pattern_ProgressBar_BackColor;
 			this.BorderColor = ObtaRia.Main.CurrentTheme.Pattern_ProgressBar_BorderColor;
 			this.ForeColor = ObtaRia.Main.CurrentTheme.Pattern_SearchProgressTextColor;
@@ -167,7 +167,7 @@ namespace ChartControl4.RecognitionEngine.Animation
 					// and the loop stops after it.
 					if (single4 > single1)
 					{
-						single2 = single2 - (single4 - single1);
+						single2 = Math.Max(0f, single2 - (single4 - single1));
 						flag = true;
 					}
 					this.m_SweepAngle = single4;
