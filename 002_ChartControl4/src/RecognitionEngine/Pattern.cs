@@ -378,7 +378,7 @@ namespace ChartControl4.RecognitionEngine
         }
 
         protected void initBodyDoji(double param = 0.005){
-            Core.SetCandleSettings(Core.CandleSettingType.BodyDoji, Core.RangeType.RealBody, 0, param); //doji 0.005
+            Core.SetCandleSettings(Core.CandleSettingType.BodyDoji, Core.RangeType.HighLow, 0, param); //doji 0.005
         }
 
         protected void initNear(double param = 0.1){
