@@ -208,7 +208,7 @@ namespace ChartControl4.RecognitionEngine
                     // Text nodes report the name "#text" and cannot carry attributes.
                     if (name == "#text")
                         continue;
-                    if (rXml.IsEmptyElement)
+                    if (rXml.NodeType != XmlNodeType.Element)
                         continue;
 
                     // Values are read from the current element's attributes. An element missing
@@ -263,6 +263,7 @@ namespace ChartControl4.RecognitionEngine
                     // rebuilding an opaque colour.
                     xml.WriteAttributeString("Color", String.Format("{0} {1} {2}", pattern.Color.R, pattern.Color.G, pattern.Color.B));
                     xml.WriteAttributeString("Visible", ConversionUtils.ToString(pattern.Visible));
+                    xml.WriteEndElement();
                 }
 
                 xml.WriteEndElement();
