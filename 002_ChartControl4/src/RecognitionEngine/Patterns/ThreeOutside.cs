@@ -16,7 +16,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		public ThreeOutside()
 		{
 			base.Color = ObtaRia.Main.CurrentTheme.Pattern_BackColors[6];
-			base.Name = "UniqueThreeRiver";
+			base.Name = "ThreeOutside";
 		}
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
