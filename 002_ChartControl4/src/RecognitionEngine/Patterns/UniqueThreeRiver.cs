@@ -16,7 +16,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		public UniqueThreeRiver()
 		{
 			base.Color = ObtaRia.Main.CurrentTheme.Pattern_BackColors[5];
-			base.Name = "TwoCrows";
+			base.Name = "UniqueThreeRiver";
 		}
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
