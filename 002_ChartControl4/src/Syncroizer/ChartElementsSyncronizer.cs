@@ -102,6 +102,7 @@ namespace ChartControl4.Syncroizer
                 else if (mCurrentItem == syncronizable)
                 {
                     mCurrentItem.PostShow(parent);
+                    mNewItem = null;
                     mNewItemTick = 0;
                     return;
                 }
