@@ -388,10 +388,23 @@ namespace ChartControl4
             {
                 XmlArray xa = (XmlArray)def;
                 XmlArray newXa = new XmlArray();
+                Type elementType = type.IsArray ? type.GetElementType() : type;
 
                 foreach (Object tempObj in xa)
                 {
-                    newXa.Add(CreateObject(type, tempObj));
+                    newXa.Add(CreateObject(elementType, tempObj));
+                }
+
+                if (type.IsArray)
+                {
+                    Array newArray = Array.CreateInstance(elementType, (int)newXa.Count);
+
+                    for (int i = 0; i < newArray.Length; i++)
+                    {
+                        newArray.SetValue(newXa[i], i);
+                    }
+
+                    return newArray;
                 }
             }
             //**********************************************************************
