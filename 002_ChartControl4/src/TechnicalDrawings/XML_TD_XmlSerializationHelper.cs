@@ -30,7 +30,10 @@ namespace ChartControl4.TechnicalDrawings
             {
                 foreach (object obj in this)
                 {
+                    if (obj == null) continue;
                     object realValue = obj;
+                    if (obj is Color)
+                        realValue = ((Color)obj).ToArgb();
                     string type = obj.GetType().FullName;
                     // Nested containers get sys markers so the reader recurses instead of
                     // converting text.
