@@ -298,7 +298,7 @@ PnlContainer.Controls.Add(this.BtnTextFont);
 //
 //Text
 //
-if(mCurrentObject.GetType().GetProperty("Text")==null){
+if(mCurrentObject.GetType().GetProperty("Text")!=null){
 TxtUserText=new System.Windows.Forms.TextBox();
 TxtUserText.BorderStyle=System.Windows.Forms.BorderStyle.FixedSingle;
 TxtUserText.Font=ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont;
@@ -798,12 +798,11 @@ System.Drawing.GraphicsUnit.Pixel));
 frm.FontAdjustement= -1;
 }
 if(frm.ShowDialog()==DialogResult.OK){
-// The whole TextFormat is replaced by a new FontMapper built from the chosen family and style and
-// the previous size. Any settings held only by the old mapper, such as alignment or text colour,
-// are not copied across here.
-fm=new FontMapper(new System.Drawing.Font(frm.CurrentFontFamily,currentFont.Size,
+// The font of the existing TextFormat is replaced by one built from the chosen family and style and
+// the previous size. Other settings held by the mapper, such as alignment or text colour, are kept.
+fm.TextFont=new System.Drawing.Font(frm.CurrentFontFamily,currentFont!=null?currentFont.Size:(float)NumFontSize.NumValue,
 frm.CurrentStyle,
-System.Drawing.GraphicsUnit.Pixel));
+System.Drawing.GraphicsUnit.Pixel);
 ObjectUtils.SetPropertyValue(mCurrentObject,"TextFormat",fm);
 ObjectUpdated();
 }
