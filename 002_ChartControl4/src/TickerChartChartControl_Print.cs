@@ -122,9 +122,9 @@ namespace ChartControl4
             {
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
-            // An empty bitmap is returned on any failure, so callers must be ready for a zero-size
-            // image and not null.
-            return new Bitmap(0, 0);
+            // An empty 1x1 bitmap is returned on any failure, so callers must be ready for a
+            // blank image and not null.
+            return new Bitmap(1, 1);
         }
 
         private Bitmap MergeBitmap(Bitmap Pic1, Bitmap pic2)
@@ -301,7 +301,7 @@ namespace ChartControl4
             {
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
-            return new Bitmap(0, 0);
+            return new Bitmap(1, 1);
         }
 
         public RectangleF GetChartNoAxisRect(float xshift = 0, float yshift = 0)
