@@ -26,8 +26,8 @@ namespace ChartControl4.Views.Controls.CustomControls.CustomPreviewLineSettingsC
         #region Draw Variables
 
         /// <summary>
-        /// Layout is computed only on the first paint and never recomputed, so later size changes
-        /// keep the old rectangles and line points.
+        /// Layout is computed on the first paint and computed again on the next paint after
+        /// each size change.
         /// </summary>
         private bool _MustRecalculate = true;//We use this variable to let the paint handler know that it must prepare the items...
 
@@ -126,6 +126,7 @@ namespace ChartControl4.Views.Controls.CustomControls.CustomPreviewLineSettingsC
 
             Paint += PreviewLineSettingsControl_Paint;
             MouseClick += PreviewLineSettingsControl_MouseClick;
+            Resize += (s, e) => _MustRecalculate = true;
         }
 
         #endregion
