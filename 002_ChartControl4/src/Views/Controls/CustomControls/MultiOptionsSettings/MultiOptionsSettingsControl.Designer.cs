@@ -107,6 +107,7 @@ namespace ChartControl4.Views.Controls.CustomControls.MultiOptionsSettings
             ComboBox_Main.ComboBox_SelectedIndexChanged += CmboPatternType_SelectedIndexChanged;
             
             ComboBox_Main.SelectedIndex = selectedIndex;
+            SelectedItem = (ExtendedComboBoxItem)ComboBox_Main.SelectedItem;
 
         }
         #endregion
