@@ -332,9 +332,9 @@ namespace ChartControl4.Views.Controls.CustomControls.ReplayBars
 
             //For Arabic swipe show position to be before the button
             int posX = Common.GlobalFlags.IsArabic ? rect.X + ((m_speedOptionsContextMenu.Width + rect.Width) / 2) : rect.X - ((m_speedOptionsContextMenu.Width - rect.Width) / 2);
-            // Places the menu just above the toolbar. Top is this control's position in its
-            // parent, while Show is relative to this control.
-            int posY = Top - m_speedOptionsContextMenu.Height;
+            // Places the menu just above the toolbar. Show is relative to this control, so its
+            // top edge is at y 0.
+            int posY = -m_speedOptionsContextMenu.Height;
 
             m_speedOptionsContextMenu.Show(this, new Point(posX, posY));
         }
