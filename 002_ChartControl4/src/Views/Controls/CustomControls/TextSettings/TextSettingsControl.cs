@@ -331,6 +331,8 @@ namespace ChartControl4.Views.Controls.CustomControls.TextSettings
             // Sizes that match no option fall back to the first, smallest entry.
             int selectedIndex = 0;
 
+            _cmboSizeOptions.ComboBox_SelectedIndexChanged -= CmboSizeOptions_SelectedIndexChanged;
+            _cmboSizeOptions.Items.Clear();
             FillTextSizeOptions();
 
             float fontSize = objectFont.TextFont.Size;
@@ -398,6 +400,8 @@ namespace ChartControl4.Views.Controls.CustomControls.TextSettings
         {
             int selectedIndex = 0;
 
+            _cmboVerticalAlignOptions.ComboBox_SelectedIndexChanged -= CmboVerticalAlignOptions_SelectedIndexChanged;
+            _cmboVerticalAlignOptions.Items.Clear();
             FillVerticalAlignOptions();
 
             switch (objectFont.LineAlignment)
@@ -429,6 +433,8 @@ namespace ChartControl4.Views.Controls.CustomControls.TextSettings
         {
             int selectedIndex = 0;
 
+            _cmboHorizontalAlignOptions.ComboBox_SelectedIndexChanged -= CmboHorizontalAlignOptions_SelectedIndexChanged;
+            _cmboHorizontalAlignOptions.Items.Clear();
             FillHorizontalAlignOptions();
 
             // The horizontal list is ordered Far, Center, Near, so the indexes run opposite to the
