@@ -175,10 +175,11 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
         private void ControlPointsEditor_ControlPointsChanged(object sender)
         {
             var editor = (ControlPointsEditorControl)sender;
-            // The edited point is written back before the X comparison, so the comparison below
-            // reads the value that was just stored.
+            // The X comparison reads the previously stored point before the edited point is
+            // written back.
+            var xChanged = editor.EditPoint.X != _localSelectedObject.ControlPoints[editor.ControlPointIndex].X;
             _localSelectedObject.ControlPoints[editor.ControlPointIndex] = editor.EditPoint;
-            if (editor.EditPoint.X != _localSelectedObject.ControlPoints[editor.ControlPointIndex].X)
+            if (xChanged)
                 _localSelectedObject.OnControlPointsValuesChange();
             HandleControlPointsChanged();
             RefreshChart();
