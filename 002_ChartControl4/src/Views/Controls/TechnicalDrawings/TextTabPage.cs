@@ -158,9 +158,9 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
                     }
                 }
             }
-            // Alignment editors are added only when two or more alignment properties were
-            // collected. A single alignment property gets no editor on this page.
-            if (textAlignementSettings.Count > 1 && textTabPage!=null)
+            // Alignment editors are added when one or more alignment properties were
+            // collected.
+            if (textAlignementSettings.Count > 0 && textTabPage!=null)
             {
                 textTabPage.SetupTextAlignementSettings(textAlignementSettings, ref y);
             }
