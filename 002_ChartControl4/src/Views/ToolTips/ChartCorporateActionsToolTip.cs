@@ -238,8 +238,8 @@ namespace ChartControl4.Views.ToolTips
 			lblDate.Text = _CorporateAction.StringDate;
 			lblDescription.Text = _CorporateAction.Description;
             // The link text is rebuilt from the template each time, so the company name replaces
-            // the format placeholder afresh instead of stacking on an earlier result.
-            lblShowMore.Text = string.Format(ArabicUtils.ArabizingFormText("Show all Corporate Actions for @xxx@", 27), _CorporateAction.CompanyName);
+            // the @xxx@ marker afresh instead of stacking on an earlier result.
+            lblShowMore.Text = ArabicUtils.ArabizingFormText("Show all Corporate Actions for @xxx@", 27).Replace("@xxx@", _CorporateAction.CompanyName);
 			CalculateToolTipAppropriateWidth();
 		}
 
