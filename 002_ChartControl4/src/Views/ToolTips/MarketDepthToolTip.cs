@@ -146,7 +146,7 @@ namespace ChartControl4.Views.ToolTips
             Rectangle sss = TickerChartControl.ChartWinControl1.RectangleToScreen(System.Drawing.Rectangle.Round(this.HighlightedBar.TestingRect));
 
             
-            int top = sss.Top;
+            int top = sss.Top - this.Height;
             // The horizontal start is the bar's centre minus the full popup width, which puts the
             // popup to the left of the bar's centre.
             int l = sss.Left + sss.Width / 2 - this.Width;
