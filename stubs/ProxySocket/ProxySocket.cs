@@ -50,6 +50,14 @@ namespace Org.Mentalis.Network.ProxySocket
             return task;
         }
 
+        /// <summary>
+        /// Ends a BeginConnect: throws the error that the connection or the proxy's handshake met.
+        /// </summary>
+        public new void EndConnect(IAsyncResult asyncResult)
+        {
+            ((Task)asyncResult).GetAwaiter().GetResult();
+        }
+
         private void NegotiateSocks4(EndPoint remoteEP)
         {
             IPEndPoint target = Resolve(remoteEP);

@@ -62,11 +62,13 @@ namespace StreamHub
 			socket.ProxyType = ProxyTypes.Socks5;
 			// Waits at most timeout for the proxy connection to finish. If the wait runs out, the
 			// socket is closed and an exception is thrown.
-			if (!socket.BeginConnect(remoteEP, null, null).AsyncWaitHandle.WaitOne(timeout, false))
+			IAsyncResult result = socket.BeginConnect(remoteEP, null, null);
+			if (!result.AsyncWaitHandle.WaitOne(timeout, false))
 			{
 				socket.Close();
 				throw new Exception("Failed to connect to " + remoteEP + " after " + timeout);
 			}
+			socket.EndConnect(result);
 		}
 
 		/**
