@@ -255,7 +255,7 @@ namespace FenvoVo.AutoHideToolbar
 					 }
 					 else
 					 {
-						 num2 = this.Width - control.Left - 5;
+						 num2 = (this.Width - numLeft) - 5f;
 					 }
 				 }
 				 else
