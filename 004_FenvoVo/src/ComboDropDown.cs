@@ -87,8 +87,8 @@ namespace FenvoVo
                 }
             }
             /// <summary>
-            /// Removes the first equal element here, while RemoveItem removes the last matching
-            /// item, so duplicate elements can leave the two lists out of step.
+            /// Removes the first equal element here, and RemoveItem removes the first matching
+            /// item, so duplicate elements keep the two lists in step.
             /// </summary>
             public new void Remove(object element)
             {
@@ -228,18 +228,20 @@ namespace FenvoVo
         {
             CustomListBoxItem tempRemovedItem = null;
 
-            // Keeps scanning after a match, so the last equal item is the one removed.
+            // Stops at the first match, so the first equal item is the one removed.
             foreach (CustomListBoxItem item in base.Items)
             {
                 if (item.Equals(element))
                 {
                     tempRemovedItem = item;
+                    break;
                 }
             }
 
             if (tempRemovedItem != null)
             {
-                base.Items.Remove(tempRemovedItem);
+                // Found by reference: the wrappers' Equals matches the raw element, not a wrapper.
+                base.Items.RemoveAt(base.Items.FindIndex(wrapper => object.ReferenceEquals(wrapper, tempRemovedItem)));
             }
 
             // An emptied list shrinks back to the minimum height.
