@@ -72,7 +72,9 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
             try
             {
                 // remove old items
-                foreach (var item in panel2.Controls)
+                Control[] oldItems = new Control[panel2.Controls.Count];
+                panel2.Controls.CopyTo(oldItems, 0);
+                foreach (var item in oldItems)
                 {
                     ((Control)item).Dispose();
                 }
