@@ -138,7 +138,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
             _subMarketDrawn.Prepare(g, this.ClientRectangle, middleSubMarketDefaultPoint, subMarketWidth);
 
             // The market is right-aligned with a 20px margin, using the measured width.
-            rightMarketDefaultPoint = new Point(this.Right - _marketDrawn.Rect.Width - 20,
+            rightMarketDefaultPoint = new Point(this.Width - _marketDrawn.Rect.Width - 20,
                 this.Height / 2 - _marketDrawn.Rect.Height / 2);
             _marketDrawn.Prepare(g, this.ClientRectangle, rightMarketDefaultPoint, marketDrawnWidth);
         }
