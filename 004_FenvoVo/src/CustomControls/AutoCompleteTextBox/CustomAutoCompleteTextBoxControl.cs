@@ -184,10 +184,9 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
                 _searchTextboxTextChanges.Add(e.KeyChar);
                 if (_searchTextboxTextChanges != null && _searchTextboxTextChanges.Count > 0)
                 {
-                    // The first buffered character is set here, but line 177 overwrites
-                    // SelectedSymbol with value, which skips index 0. Typing "A","B","C" gives
-                    // "BC".
-                    searchByCompanyInfoToolTip.SelectedSymbol = _searchTextboxTextChanges[0].ToString();
+                    // The first buffered character starts value and the loop appends the rest.
+                    // Typing "A","B","C" gives "ABC".
+                    value = _searchTextboxTextChanges[0].ToString();
                     for (int i = 0; i < _searchTextboxTextChanges.Count; i++)
                     {
                         if (i != 0)
