@@ -174,7 +174,7 @@ namespace FenvoVo.CustomControls.AutoCompleteTextBox
             try
             {
                 using (SolidBrush textBrush = new SolidBrush(_symbolForeColor))
-                    e.Graphics.DrawString(SelectedSymbol, _defaultFont, textBrush, e.ClipRectangle);
+                    e.Graphics.DrawString(SelectedSymbol, _defaultFont, textBrush, _lblSymbol.ClientRectangle);
             }
             catch (Exception ee)
             {
