@@ -141,7 +141,7 @@ namespace FenvoVo.CustomControls
         {
             get
             {
-                return base.Text;
+                return _InnerTextBox != null ? _InnerTextBox.Text : base.Text;
             }
             set
             {
