@@ -264,6 +264,12 @@ namespace FenvoVo.CustomControls.ComboBox
                components.Dispose();
             }
 
+            if (disposing && ToolStripDropDownControl1 != null)
+            {
+               ToolStripDropDownControl1.Closing -= Closing;
+               ToolStripDropDownControl1.Dispose();
+            }
+
          }
          finally
          {
@@ -427,10 +433,11 @@ namespace FenvoVo.CustomControls.ComboBox
          if (IsDisposed || !IsHandleCreated)
             return;
 
-         // Cancel the close when the pointer is still over the combo box, so the click that closes
-         // the list is handled by OnMouseClick and does not close it and then reopen it at once.
+         // Cancel a close caused by a click while the pointer is over the combo box, so the click
+         // that closes the list is handled by OnMouseClick and does not close it and then reopen it at once.
          // ClickedOnDropDown lets closes that ShowHideDropDown asks for itself go through.
-         e.Cancel = ClientRectangle.Contains(PointToClient(MousePosition)) && !ClickedOnDropDown;
+         e.Cancel = e.CloseReason == ToolStripDropDownCloseReason.AppClicked &&
+                    ClientRectangle.Contains(PointToClient(MousePosition)) && !ClickedOnDropDown;
       }
 
       /// <summary>
