@@ -160,7 +160,10 @@ namespace FenvoVo.CustomControls.CustomControls
             decimal singleStepWidth = (decimal)_Bar.Width * (decimal)0.05;
             decimal currentPositionInRelativeValue = GetMouseLocationFromValue(Value);
             currentPositionInRelativeValue += up ? singleStepWidth : -singleStepWidth;
-            Value = GetValueFromMouseLocation(currentPositionInRelativeValue);
+            decimal newValue = GetValueFromMouseLocation(currentPositionInRelativeValue);
+            if (up && newValue <= Value)
+                newValue = Value + Step;
+            Value = newValue;
         }
         private void CustomTrackBar_Paint(object sender, PaintEventArgs e)
         {
