@@ -320,6 +320,7 @@ namespace FenvoVo.CustomControls
             vScroller.Height = pnlOwner.Height;
             RepositionItems();
             UpdateVerticalScrollVisibility();
+            base.OnSizeChanged(e);
             
         }
 
@@ -399,8 +400,13 @@ namespace FenvoVo.CustomControls
         }
         void ItemRemoved(CustomListBoxItem item)
         {
+            if (_selectedItems.Contains(item))
+                _selectedItems.Remove(item);
+            if (item.Equals(_selectedWidget))
+                _selectedWidget = null;
 
             RepositionItems();
+            _selectedIndex = _selectedWidget != null ? _selectedWidget.Index : -1;
 
         }
         void ItemAtRemoved(int index)
@@ -448,6 +454,9 @@ namespace FenvoVo.CustomControls
                             RecalculateMaxItemWidth();
                         break;
                     case ListViewItemsCollection.ItemOperations.Clear:
+                        _selectedIndex = -1;
+                        DeselectAll();
+                        _selectedWidget = null;
                         if (_items.Count == 0)
                             ItemWidth = 0;
                         pnlOwner.Height = getContainerHeight();
@@ -836,12 +845,11 @@ namespace FenvoVo.CustomControls
         }
 
         /// <summary>
-        /// Assumes all items share this item's height. Position is Index times Height plus half the
-        /// panel height.
+        /// Assumes all items share this item's height. Position is Index times Height.
         /// </summary>
         void showItemAtTop(CustomListBoxItem item)
         {
-            int location = item.Index * item.Height + pnlOwner.Height / 2;
+            int location = item.Index * item.Height;
             pnlOwner.AutoScrollPosition = new Point(0, location);
         }
 
