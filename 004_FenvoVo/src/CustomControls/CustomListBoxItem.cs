@@ -534,14 +534,19 @@ namespace FenvoVo.CustomControls
                 }
             }
 
-            return object.Equals(this, obj);
+            return object.ReferenceEquals(this, obj);
         }
 
         public override int GetHashCode()
         {
-            // Combines Name, Text and Tag with the usual 17 and 31 multipliers; null members hash
-            // to zero.
+            // Uses Name alone when it is set, otherwise combines Name, Text and Tag with the usual
+            // 17 and 31 multipliers; null members hash to zero.
             int hash = 17;
+
+            if (this.Name != null)
+            {
+                return hash * 31 + EqualityComparer<string>.Default.GetHashCode(this.Name);
+            }
 
             hash = hash * 31 + EqualityComparer<string>.Default.GetHashCode(this.Name);
             hash = hash * 31 + EqualityComparer<string>.Default.GetHashCode(this.Text);
