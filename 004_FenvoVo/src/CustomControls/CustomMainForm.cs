@@ -697,7 +697,7 @@ namespace FenvoVo.CustomControls
                     //get formsize
                     Size currSize = this.Size;
                     //get mouse position
-                    Point mouseLP = new Point(m.LParam.ToInt32());
+                    Point mouseLP = new Point(unchecked((int)m.LParam.ToInt64()));
                     //convert screen to client
                     Point mouseCP = this.PointToClient(mouseLP);
 
