@@ -135,10 +135,10 @@ namespace FenvoVo.CustomControls
                         e.Graphics.FillPath(b, borderPath);
                     }
 
-                    // Fill width is the value over the span, for example width 200, value 20,
-                    // range 0..100 gives 40 px; the value is not offset by MinimumValue, and equal
-                    // min and max divide by zero.
-                    int progressWidth = (int)((double)this.ClientRectangle.Width * _progress / (this.MaximumValue - this.MinimumValue));
+                    // Fill width is the value's offset from MinimumValue over the span, for example
+                    // width 200, value 20, range 0..100 gives 40 px; equal min and max draw no fill.
+                    int span = this.MaximumValue - this.MinimumValue;
+                    int progressWidth = span == 0 ? 0 : (int)((double)this.ClientRectangle.Width * (_progress - this.MinimumValue) / span);
 
                     Rectangle progressRectangle = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y, progressWidth, this.ClientRectangle.Height);
                     // Mirrors the fill so it grows from the right edge in right-to-left layout.
