@@ -287,11 +287,12 @@ namespace FenvoVo.CustomControls.CustomTabControl
 
         public void InsertTabPage(int index, CustomTabPage page)
         {
-            // Unlike AddTabPage, this neither subscribes to TitleChanged nor marks the layout
-            // dirty.
+            // Like AddTabPage, this subscribes to TitleChanged and marks the layout dirty.
             _TabPages.Insert(index, page);
             _CurrentTabPagePanel.Controls.Add(page);
             _CurrentTabPagePanel.Controls.SetChildIndex(page, index);
+            page.TitleChanged += Page_TitleChanged;
+            AreButtonsOrTabsChanged = true;
         }
 
         private void SetActiveTabPage(CustomTabPage page, bool fireEvent)
