@@ -136,11 +136,15 @@ namespace FenvoVo.CustomControls
             }
             set
             {
+                if (this.innerTextBox.Text == this._defaultText)
+                {
+                    this.innerTextBox.Text = "";
+                }
                 this._defaultText = value;
                 this.Invalidate();
                 // Runs the leave logic right away so an empty box shows the new placeholder
-                // without waiting for a focus change. It only fills an empty box; a box still
-                // holding the old placeholder keeps it.
+                // without waiting for a focus change. A box still holding the old placeholder is
+                // emptied first, so it gets the new one.
                 this.onLeaving(this, new EventArgs());
             }
         }
