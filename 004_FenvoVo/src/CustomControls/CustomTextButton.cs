@@ -335,9 +335,9 @@ namespace FenvoVo.CustomControls
         private void DrawImageBox(Graphics g, Rectangle rect)
         {
             Image image = this.ButtonImage;
-            // With no hover image set, the image slot stays empty while the mouse is over the
-            // button, because the null check skips drawing.
-            if (this._mouse_Entered)
+            // With no hover image set, the normal image stays in place while the mouse is over
+            // the button.
+            if (this._mouse_Entered && (this.ButtonImageHover != null))
             {
                 image = this.ButtonImageHover;
             }
