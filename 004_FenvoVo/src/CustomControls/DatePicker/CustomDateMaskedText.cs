@@ -390,13 +390,14 @@ namespace FenvoVo.CustomControls.DatePicker
                 // The text differs from the clamped value when it had leading zeros or was out of
                 // range. For example, "07" becomes 7 and is refined to "07" again, and "75" in the
                 // minute box is clamped to 59 and rewritten.
-                if (!txt.Text.Equals(ConversionUtils.ToString(val)))
+                if (!txt.Text.Equals(ConversionUtils.ToString(val)) ||
+                    (loc == ChangeLocation.Day && val > DateTime.DaysInMonth(iCurrentDate.Year, iCurrentDate.Month)))
                     val = RefineValue(loc, val);
             }
 
-            // Zero never reaches UpdateValue. A year, hour, minute or second typed as 0 is shown
+            // A year typed as 0 never reaches UpdateValue, since no date has year 0. It is shown
             // but not stored in the date until another edit or a reload.
-            if (val > 0)
+            if (val > 0 || (val == 0 && loc != ChangeLocation.Year))
                 UpdateValue(loc, val);
 
             isBoxChanging = false;
