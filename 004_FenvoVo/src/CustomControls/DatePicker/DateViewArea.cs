@@ -202,7 +202,7 @@ namespace FenvoVo.CustomControls.DatePicker
             // calcualteView.
             calenderValues = new DatePickerDay[5][];
 
-            daysString = new string[7] { "ש", "ו", "ה", "ד", "ג", "ב", "א" };
+            daysString = new string[7] { "א", "ב", "ג", "ד", "ה", "ו", "ש" };
             monthsString = new string[12] { "ינואר", "פברואר", "מרץ", "אפריל", "מאי", "יוני", "יולי", "אוגוסט", "ספטמבר", "אוקטובר", "נובמבר", "דצמבר" };
             // Assigning the property here builds the first grid and raises DateChanged. No handler
             // can be attached yet at this point.
