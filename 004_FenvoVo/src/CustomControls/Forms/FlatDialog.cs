@@ -318,7 +318,7 @@ namespace FenvoVo.CustomControls.Forms
                 {
                     //hide all tooltip
                     ToolTipService.Instance.Hide(ToolTipType.CustomTextToolTip);
-                    Invalidate(titleButton.Rect);
+                    pnlTitle.Invalidate(titleButton.Rect);
                 }
                 // Ors in each button's state so one hovered button is enough, whichever position
                 // it has in the list.
