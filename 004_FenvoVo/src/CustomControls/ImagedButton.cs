@@ -181,6 +181,10 @@ namespace FenvoVo.CustomControls
 					image = DrawingUtils.SetImageOpacity(image, 0.3f);
 				}
 				e.Graphics.DrawImageUnscaledAndClipped(image, destRect);
+				if (image != BackgroundImage)
+				{
+					image.Dispose();
+				}
 			}
 			if (ShowLockIcon)
 			{
