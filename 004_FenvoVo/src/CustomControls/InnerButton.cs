@@ -176,8 +176,8 @@ namespace FenvoVo.CustomControls
 
 		private Point GetToolTipLocation()
 		{
-			Rectangle rect = Bounds;
-			// Y is Bounds.Y plus Height plus 5. For Arabic, X shifts left by the amount the
+			Rectangle rect = ClientRectangle;
+			// Y is the client top plus Height plus 5. For Arabic, X shifts left by the amount the
 			// tooltip is wider than the button.
 			Point newLoc = new Point(0, rect.Y + Height + 5);
 			if (GlobalFlags.IsArabic)
