@@ -42,10 +42,11 @@ namespace FenvoVo.CustomControls {
                 return _LineHeight;
             }
             set {
-                // Only the segment rebuild flag is set and no repaint is requested, so the new
+                // Both layout flags are set but no repaint is requested, so the new
                 // value shows on the next paint that happens for another reason.
                 _LineHeight = value;
                 _LayoutInvalid = true;
+                _LayoutInvalidForSegmentsLocations = true;
             }
         }
 
