@@ -404,6 +404,7 @@ namespace FenvoVo.CustomControls.NoneNativeControls
         /// <returns></returns>
         public bool ContainesPoint(Point pt, RectangleF frect)
         {
+            if (frect != ClientRect) return frect.Contains(pt);
             return _path == null ? false : _path.IsVisible(pt);
         }
 
@@ -840,9 +841,8 @@ namespace FenvoVo.CustomControls.NoneNativeControls
             SetupOptionsLocation(g);
             if (_isParentClicked)
             {
-                Options[0].Draw(g);
-                Options[1].Draw(g);
-                Options[2].Draw(g);
+                for (int i = 0; i < Math.Min(3, Options.Count); i++)
+                    Options[i].Draw(g);
             }
         }
 
@@ -868,9 +868,11 @@ namespace FenvoVo.CustomControls.NoneNativeControls
 
                 Options[0].ClientRect = new RectangleF(x0, y0 - maxHeightMargin, width, width);
 
-                Options[1].ClientRect = new RectangleF(x0 - _widthMargin, y0 - maxHeightMargin + space, width, width);
+                if (Options.Count > 1)
+                    Options[1].ClientRect = new RectangleF(x0 - _widthMargin, y0 - maxHeightMargin + space, width, width);
 
-                Options[2].ClientRect = new RectangleF(x0 + _widthMargin, y0 - maxHeightMargin + space, width, width);
+                if (Options.Count > 2)
+                    Options[2].ClientRect = new RectangleF(x0 + _widthMargin, y0 - maxHeightMargin + space, width, width);
             }
         }
         #endregion
