@@ -123,7 +123,7 @@ namespace FenvoVo.CustomControls.NoneNativeControls
             // Setting Size here raises a resize and usually another paint, so the size should
             // settle once the button's rectangle stops changing.
             if (button.AutoSize)           
-                this.Size = Size.Round(button.ClientRect.Size);                   
+                this.Size = Size.Round(button.ClientRect.Size) + new Size(10, 10);
         }
         protected override void OnMouseMove(MouseEventArgs e)
         {
