@@ -172,8 +172,8 @@ namespace FenvoVo.CustomControls
         /// </summary>
         void OnSizeChanged(object sender, EventArgs e)
         {
-            closeButton.Left = this.Right - closeButton.Width;
-            lblNoteMessage.Left = this.Left + 5;
+            closeButton.Left = this.Width - closeButton.Width;
+            lblNoteMessage.Left = 5;
             lblNoteMessage.Width = this.Width - 5;
 
             if (closeButton.Visible)
