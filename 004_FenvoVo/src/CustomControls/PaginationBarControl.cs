@@ -102,8 +102,13 @@ namespace FenvoVo.CustomControls
 
         void CreatePages(int selectedPage = 0)
         {
-            // Removes the old cells from the control; their handlers are not unsubscribed.
+            // Removes the old cells from the control, unsubscribes their handlers and disposes them.
             this.Controls.Clear();
+            foreach (var oldPage in this.pages)
+            {
+                oldPage.PageMouseClick -= PageMouseClick;
+                oldPage.Dispose();
+            }
             this.pages = new List<PaginationBarPageControl>();
 
             int lastRight = 0;
