@@ -294,7 +294,7 @@ namespace FenvoVo.CustomControls
         /// <value>
         /// The text.
         /// </value>
-        public override string Text { get { return base.Text; } set { base.Text = value; txtInner.Text = value; } }
+        public override string Text { get { return txtInner != null ? txtInner.Text : base.Text; } set { base.Text = value; txtInner.Text = value; } }
 
         /// <summary>
         /// Handles the KeyPress event of the textBox control.
