@@ -187,14 +187,13 @@ namespace FenvoVo.CustomControls
 
         private void forceValueBetweenMinAndMax()
         {
+            // The upper bound is MaxValue minus LargeChange, so the value marks the left edge of a
+            // LargeChange-sized page. The minimum check runs after this one, so when LargeChange
+            // exceeds the range the value ends at MinValue.
+            if (this.scrollValue > this.maxValue - this.LargeChange)
+                this.scrollValue = this.maxValue - this.LargeChange;
             if (this.scrollValue < this.minValue)
                 this.scrollValue = this.minValue;
-            // The upper bound is MaxValue minus LargeChange, so the value marks the left edge of a
-            // LargeChange-sized page. This check runs after the minimum one, so when LargeChange
-            // exceeds the range the value ends below MinValue.
-            if (this.scrollValue <= this.maxValue - this.LargeChange)
-                return;
-            this.scrollValue = this.maxValue - this.LargeChange;
         }
 
         public int LargeChange
@@ -226,7 +225,11 @@ namespace FenvoVo.CustomControls
 
         private void SetHoveredArrow(int arrow) => this.hoveredArrow = arrow;
 
-        protected override void OnSizeChanged(EventArgs e) => this.MaxMinChanged();
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            this.MaxMinChanged();
+        }
 
         public void ResetHoverState()
         {
