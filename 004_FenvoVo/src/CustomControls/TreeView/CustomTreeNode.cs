@@ -833,12 +833,15 @@ namespace FenvoVo.CustomControls.TreeView
                 return;
 
             // The expand handle is checked first. While the pointer is over it, no node counts as
-            // hovered, and control hover is not updated on this move.
+            // hovered, so the node hovered before gets its leave, and so do its hovered controls.
             IsMouseOverNodeExpandRegion = ExpandRegionRect.Contains(e.X, e.Y);
 
             if (IsMouseOverNodeExpandRegion)
             {
+                if (CurrentlyMouseOverNode != null)
+                    CurrentlyMouseOverNode.OnMouseLeave(e);
                 CurrentlyMouseOverNode = null;
+                IsMouseOverNodeExpandRegion = true;
                 return;
             }         
 
