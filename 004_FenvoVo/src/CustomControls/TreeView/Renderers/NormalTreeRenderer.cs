@@ -522,9 +522,9 @@ namespace FenvoVo.CustomControls.TreeView.Renderers
             int top = node.ClientRectangle.Y + firstTop;
             int left = node.ClientRectangle.X + node.ChildItemXShift;
 
-            // The width is measured from the node's X to the client width, not from the node's own
-            // width. This keeps the right edge fixed while the indent grows with depth.
-            int width = node.ClientRectangle.Width - left;
+            // The width is measured from the child's left to the node's right edge, not from the
+            // node's own width. This keeps the right edge fixed while the indent grows with depth.
+            int width = node.ClientRectangle.Right - left;
 
             // Children inherit the parent's layout metrics on every paint, so any per-child value
             // set for these properties is overwritten.
@@ -580,7 +580,7 @@ namespace FenvoVo.CustomControls.TreeView.Renderers
             int top = node.ClientRectangle.Y + firstTop;
             int left = node.ClientRectangle.X + node.ChildItemXShift;
 
-            int width = node.ClientRectangle.Width - left;
+            int width = node.ClientRectangle.Right - left;
 
             for (int i = 0; i < node.ChildNodes.Count; ++i)
             {
