@@ -43,6 +43,15 @@ namespace FenvoVo.CustomControls.TreeView.Renderers
             SmoothingMode oldMode = g.SmoothingMode;
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
+            // Only the expand handle turns for an expanded node; other arrows keep their direction.
+            Matrix oldTransform = g.Transform;
+            if (node.IsExpanded && rect == node.ExpandRegionRect)
+            {
+                g.TranslateTransform(rect.X + rect.Width / 2f, rect.Y + rect.Height / 2f);
+                g.RotateTransform(node.IsRightToLeft ? -90f : 90f);
+                g.TranslateTransform(-(rect.X + rect.Width / 2f), -(rect.Y + rect.Height / 2f));
+            }
+
             PointF[] arrowPoints = null;
             // Right-to-left mirrors the triangle so it points left, keeping it facing into the
             // row.
@@ -78,8 +87,9 @@ namespace FenvoVo.CustomControls.TreeView.Renderers
 
             if (node.IsExpanded)
             {
-                g.ResetTransform();
+                g.Transform = oldTransform;
             }
+            oldTransform.Dispose();
         }
 
         public override int RenderChilds(Graphics g, CustomTreeNode node)
