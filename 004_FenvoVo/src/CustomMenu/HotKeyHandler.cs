@@ -63,9 +63,10 @@ namespace FenvoVo.CustomMenu
 
         public bool PreFilterMessage(ref Message msg)
         {
-            // 256 is WM_KEYDOWN; WParam carries the virtual key code, combined here with the
-            // current modifier state to match the registry key.
-            if (msg.Msg == 256)
+            // 256 is WM_KEYDOWN and 260 is WM_SYSKEYDOWN (Alt combinations); WParam carries the
+            // virtual key code, combined here with the current modifier state to match the
+            // registry key.
+            if (msg.Msg == 256 || msg.Msg == 260)
             {
                 var key = (Int32)msg.WParam | (Int32)Control.ModifierKeys;
 
