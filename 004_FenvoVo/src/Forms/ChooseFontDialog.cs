@@ -530,10 +530,19 @@ namespace FenvoVo.Forms
 		/// </summary>
 		public void ToggleFontOnlyMode()
 		{
-			// The size row is toggled before the style row. Each swap works from where the
-			// previous one left lblSample and sampleImage.
-			ShowFontOtherControls = !_showFontOtherControl;
-			ShowFontFamilyControls = !_showFontFamilyControls;
+			// When hiding, the size row is toggled before the style row; restoring runs in the
+			// reverse order. Each swap works from where the previous one left lblSample and
+			// sampleImage.
+			if (_showFontOtherControl)
+			{
+				ShowFontOtherControls = !_showFontOtherControl;
+				ShowFontFamilyControls = !_showFontFamilyControls;
+			}
+			else
+			{
+				ShowFontFamilyControls = !_showFontFamilyControls;
+				ShowFontOtherControls = !_showFontOtherControl;
+			}
 		}
 		#endregion
 
