@@ -238,6 +238,12 @@ namespace FenvoVo.Forms.FloatMessage
             }
 
             messageRect = new Rectangle(messageImageRect.Right, titleRect.Bottom, (this.Width - messageImageRect.Right), this.Height - titleRect.Height - this.Padding.Bottom);
+            if (MessageImage == null)
+            {
+                // With no icon, the text area grows leftward into the unused image column and
+                // keeps a 20 px indent. This is computed once, before any mirroring.
+                messageRect =new Rectangle(messageImageRect.Location.X+20, messageRect.Y,messageImageRect.Width - 20 + messageRect.Width, messageRect.Height);
+            }
 
                
                 // Mirrors every rectangle horizontally when the UI is Arabic. This runs after all
@@ -282,13 +288,6 @@ namespace FenvoVo.Forms.FloatMessage
             if (MessageImage != null)
             {
                 e.Graphics.DrawImage(MessageImage, messageImageRectTemp);
-            }
-            else
-            {
-                // With no icon, the text area grows leftward into the unused image column and
-                // keeps a 20 px indent. This is recomputed on every paint, from the mirrored
-                // rectangles.
-                messageRect =new Rectangle(messageImageRect.Location.X+20, messageRect.Y,messageImageRect.Width - 20 + messageRect.Width, messageRect.Height);
             }
             using (SolidBrush numberBrush = new SolidBrush(MessageForeColor))
             {
