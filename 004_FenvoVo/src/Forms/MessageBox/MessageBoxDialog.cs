@@ -75,8 +75,8 @@ namespace FenvoVo.Forms.MessageBox
             }
 
             int imageLeft = 20;
-            // The image is read only when ShowImage is true, but it is read again further down for
-            // the picture box in every case, so an image is always required.
+            // The image is read only when ShowImage is true; the picture box further down also
+            // copes with no image being supplied.
             int imageWidth = _messageBoxParams.ShowImage ? _messageBoxParams.Image.Size.Width : 0;
             int imageGap = 15;
             int textLeft = _messageBoxParams.ShowImage ? imageLeft + imageWidth + imageGap : 20;
@@ -94,7 +94,7 @@ namespace FenvoVo.Forms.MessageBox
             _messagePicture.SizeMode = PictureBoxSizeMode.CenterImage;
             _messagePicture.BorderStyle = BorderStyle.None;
             _messagePicture.Image = _messageBoxParams.Image;
-            _messagePicture.Size = _messageBoxParams.Image.Size;
+            _messagePicture.Size = _messageBoxParams.Image != null ? _messageBoxParams.Image.Size : Size.Empty;
             _messagePicture.Location = new Point(imageLeft, messageArea.Top + messageArea.Height / 2 - _messagePicture.Height / 2);
             _messagePicture.TabStop = false;
             _messagePicture.Visible = _messageBoxParams.ShowImage;
