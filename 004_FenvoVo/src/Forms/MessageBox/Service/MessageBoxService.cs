@@ -24,7 +24,7 @@ namespace FenvoVo.Forms.MessageBox.Service
             var result = DialogResult.Cancel;
             // With no owner, the dialog is shown without a parent window.
             if (owner == null)
-                return CreateMessageBox(messageBoxParams, null);
+                return CreateMessageBox(messageBoxParams, null, alwaysRenderMessageLeftToRight);
             if (owner is Form)
             {
                 var form = (Form) owner;
@@ -44,7 +44,7 @@ namespace FenvoVo.Forms.MessageBox.Service
                 }
             }
             if (owner is IWin32Window)
-                return CreateMessageBox(messageBoxParams, (IWin32Window) owner);
+                return CreateMessageBox(messageBoxParams, (IWin32Window) owner, alwaysRenderMessageLeftToRight);
             return result;
         }
     }
