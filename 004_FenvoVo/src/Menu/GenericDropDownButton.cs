@@ -517,8 +517,9 @@ namespace FenvoVo.Menu
         {
             base.OnMouseUp(e);
             // A release with no matching press on this item counts as a click, for a press that
-            // started elsewhere. A normal press and release here is left to the base class.
-            if (!_mouseButttonIsDown)
+            // started elsewhere, unless a drag has already clicked. A normal press and release
+            // here is left to the base class.
+            if (!_mouseButttonIsDown && !hasClickPerformed)
             {
                 PerformClick();
                 hasClickPerformed = true;
