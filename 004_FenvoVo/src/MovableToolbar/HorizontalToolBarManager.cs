@@ -134,9 +134,10 @@ namespace FenvoVo.MovableToolbar
             SortedList<int, ColumnHolder> colList = new SortedList<int, ColumnHolder>();
             foreach (ColumnHolder col in currentLine.Columns)
             {
-                // Columns are ordered by a tenth of their right edge. The dragged bar's key is its
-                // raw left X, bumped past any clash because SortedList rejects duplicate keys.
-                colList.Add((int)((col.Holder.Location.X + col.Holder.Width) * 0.1), col);
+                // Columns are ordered by their left X plus a tenth of their width. The dragged bar's
+                // key is its raw left X, bumped past any clash because SortedList rejects duplicate
+                // keys.
+                colList.Add((int)(col.Holder.Location.X + col.Holder.Width * 0.1), col);
             }
 
             int i = dragged.Location.X;
