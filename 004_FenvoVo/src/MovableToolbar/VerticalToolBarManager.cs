@@ -302,7 +302,7 @@ namespace FenvoVo.MovableToolbar
 
                 // At the top of a shared line, the preview ends where the next column begins.
                 var gCol = LineHolder.GetColumnAt(column + 1);
-                maxSize = (gCol.Holder.Location.X + LineHolder.Size);
+                maxSize = LineHolder.Size;
                 return new Rectangle(position + 1, 1, maxSize - 2, gCol.Holder.Location.Y - 2);
             }
             else
