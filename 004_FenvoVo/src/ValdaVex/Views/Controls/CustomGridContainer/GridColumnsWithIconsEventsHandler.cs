@@ -366,8 +366,12 @@ namespace TickerChartLive.Views.Controls.CustomGridContainer
             {
                 Dictionary<string, ColumIconDetails> typeDictionary = IconsPrioritiesDict[type];
 
-                // The indexer throws KeyNotFoundException if this column never registered the
-                // type.
+                // A column that never registered the type does not draw it.
+                if (!typeDictionary.ContainsKey(columnKey))
+                {
+                    return false;
+                }
+
                 int currentColumnPriority = typeDictionary[columnKey].Priority;
 
                 if (typeDictionary.Count == 1)
