@@ -55,9 +55,9 @@ namespace TickerChartDocking.Docking
                 {
                     if (content.DockHandler.Focusable)
                     {
-                        // In HideAll mode only toolbars already marked collapsed are sent through
-                        // Collapse_Click; expanded ones are left as they are.
-                        if (content.AutoHideToolbarExpansionState == AutoHideToolbarExpansionState.Collapse)
+                        // In HideAll mode toolbars not yet marked collapsed are sent through
+                        // Collapse_Click; collapsed ones are left as they are.
+                        if (content.AutoHideToolbarExpansionState != AutoHideToolbarExpansionState.Collapse)
                             content.Collapse_Click(null, null);
                         setToolbarActiveStatus(content);
                     }
