@@ -293,7 +293,7 @@ namespace RalreVel.TickerDrawing
             float startAngle = (int)(180 / Math.PI * Math.Atan2(y1 - centerY, x1 - centerX));
             float endAngle = (int)(180 / Math.PI * Math.Atan2(y2 - centerY, x2 - centerX));
 
-            return new ArcF(new RectangleF(new PointF(left, top), new SizeF(width, height)), startAngle, endAngle);
+            return new ArcF(new RectangleF(new PointF(left, top), new SizeF(width, height)), startAngle, endAngle - startAngle);
         }
 
 		/// <summary>
@@ -630,10 +630,9 @@ namespace RalreVel.TickerDrawing
         {
             float radiusA = rect.Width / 2;
             float radiusB = rect.Height / 2;
-            const int A = 30;
             PointF C = new PointF(rect.X + radiusA, rect.Y + radiusB);
 
-            return new PointF(C.X + (float)(radiusA * Math.Cos(A * Math.PI / 180)), C.Y + (float)(radiusB * Math.Sin(A * Math.PI / 180)));
+            return new PointF(C.X + (float)(radiusA * Math.Cos(angle * Math.PI / 180)), C.Y + (float)(radiusB * Math.Sin(angle * Math.PI / 180)));
 
         }
 
