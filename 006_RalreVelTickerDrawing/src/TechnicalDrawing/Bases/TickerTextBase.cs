@@ -136,7 +136,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
                 // When the bar index is past the data, the price placeholders become 0.
                 if (hitInfo.CursorPos < array.Length)
                 {
-                    cLOSE = Math.Round(array[hitInfo.CursorPos], 2);
+                    cLOSE = Manager.RoundAccordingToMarket(Manager.Canvas.Chart.DataProvider["Close"][hitInfo.CursorPos], 2);
                     oPEN = Manager.RoundAccordingToMarket(Manager.Canvas.Chart.DataProvider["Open"][hitInfo.CursorPos], 2);
                     double dPRICE = Manager.RoundAccordingToMarket(p.Y, 2);
                     lOW = Manager.RoundAccordingToMarket(Manager.Canvas.Chart.DataProvider["Low"][hitInfo.CursorPos], 2);
@@ -145,8 +145,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
                 }
                 // Any exception while reading the data leaves the remaining placeholders
                 // unreplaced.
-                text = text.Replace("%OPEN%", ConversionUtils.ToString(cLOSE));
-                text = text.Replace("%CLOSE%", ConversionUtils.ToString(oPEN));
+                text = text.Replace("%OPEN%", ConversionUtils.ToString(oPEN));
+                text = text.Replace("%CLOSE%", ConversionUtils.ToString(cLOSE));
                 text = text.Replace("%LOW%", ConversionUtils.ToString(lOW));
                 text = text.Replace("%VOLUME%", ConversionUtils.ToString(vOLUME));
                 text = text.Replace("%HIGH%", ConversionUtils.ToString(hIGH));
