@@ -420,6 +420,19 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments.Arrows
                             g.DrawPolygon(p1, ArrowResizePoints);
                             GetArrowLength();
                             break;
+                        case ItemType.ThumUp:
+                        case ItemType.ThumDown:
+                        case ItemType.Flag:
+                            // Thumbs and flags use the theme images, drawn at native size with the
+                            // control point as the top-left corner.
+                            System.Drawing.Image i2 = ItemID == ItemType.ThumUp ? Main.CurrentTheme.Chart_InteralImage_LikeImage : ItemID == ItemType.ThumDown ? Main.CurrentTheme.Chart_InteralImage_DisLikeImage : Main.CurrentTheme.Chart_InteralImage_FlagImage;
+                            if (i2 != null)
+                            {
+                                Rectangle r = new Rectangle(new Point((int)ControlPoint.X, (int)ControlPoint.Y), i2.Size);
+                                ArrowResizePoints = new PointF[] { new PointF(r.Left, r.Top), new PointF(r.Right, r.Top), new PointF(r.Right, r.Bottom), new PointF(r.Left, r.Bottom) };
+                                g.DrawImageUnscaledAndClipped(i2, r);
+                            }
+                            break;
                     }
                 }
             }
