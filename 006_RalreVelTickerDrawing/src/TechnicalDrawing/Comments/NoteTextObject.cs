@@ -141,7 +141,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Comments
             float areaWidth = Area.Rect.X + Area.Rect.Width - axisWidth;
 
             if (x + w >= areaWidth)
-                x = Area.Rect.X + (areaWidth - w - 5);
+                x = areaWidth - w - 5;
 
             // If there is no room above, the balloon flips below the anchor and the tail points
             // up.
