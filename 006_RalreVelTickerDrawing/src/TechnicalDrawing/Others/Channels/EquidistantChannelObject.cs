@@ -245,15 +245,15 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
             {
                 // The 10000-pixel rays carry the fill past the line ends when the channel is
                 // extended.
-                PointF leftRay1 = GraphicsUtil.GetRayAcrossPoints(this.lines[1].Point2, this.lines[0].Point1, 10000);
-                PointF leftRay2 = GraphicsUtil.GetRayAcrossPoints(this.lines[0].Point1, this.lines[1].Point2, 10000);
+                PointF leftRay1 = GraphicsUtil.GetRayAcrossPoints(this.lines[1].Point2, this.lines[1].Point1, 10000);
+                PointF leftRay2 = GraphicsUtil.GetRayAcrossPoints(this.lines[0].Point2, this.lines[0].Point1, 10000);
                 g.FillPolygon(this.Brush.GetBrush(), new PointF[] { leftRay2, this.lines[0].Point1, this.lines[1].Point1, leftRay1 });
             }
 
             if (this.ExtendRight)
             {
-                PointF rightRay1 = GraphicsUtil.GetRayAcrossPoints(this.lines[0].Point1, this.lines[1].Point2, 10000);
-                PointF rightRay2 = GraphicsUtil.GetRayAcrossPoints(this.lines[1].Point2, this.lines[0].Point1, 10000);
+                PointF rightRay1 = GraphicsUtil.GetRayAcrossPoints(this.lines[0].Point1, this.lines[0].Point2, 10000);
+                PointF rightRay2 = GraphicsUtil.GetRayAcrossPoints(this.lines[1].Point1, this.lines[1].Point2, 10000);
                 g.FillPolygon(this.Brush.GetBrush(), new PointF[] { this.lines[0].Point2, rightRay1, rightRay2, this.lines[1].Point2 });
             }
 
