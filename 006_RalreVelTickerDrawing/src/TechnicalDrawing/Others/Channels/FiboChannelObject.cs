@@ -199,9 +199,9 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
 
             float deltaX = p2.X - p0.X;
             float deltaY = p2.Y - p0.Y;
-            // A zero X or Y offset from point 0 stops drawing after the base line, and lines keeps
+            // A zero offset from point 0 stops drawing after the base line, and lines keeps
             // the previous set.
-            if (deltaX == 0 || deltaY == 0)
+            if (deltaX == 0 && deltaY == 0)
             {
                 return;
             }
