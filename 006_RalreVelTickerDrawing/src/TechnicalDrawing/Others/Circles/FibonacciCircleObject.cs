@@ -69,7 +69,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Circles
             foreach (float p in split)
             {
                 // Each ring counts as hit within LinePen.Width + 1; the first hit returns.
-                bool hit = PointInEllipse(X, Y, p0.X, p1.Y, w * p, h * p, LinePen.Width + 1);
+                bool hit = PointInEllipse(X, Y, p0.X, p0.Y, w * p, h * p, LinePen.Width + 1);
                 if (hit) return hit;
             }
             return IsClickOnHighlight(X, Y);
