@@ -246,6 +246,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
             int dir = Math.Min(startIndex, endIndex);
 
             int l1 = Math.Max(startIndex, endIndex);
+            Bars.Clear();
             for (int i = dir; i < (l1 + 1); i++)
             {
                 Bars.Add(new BarPoints
