@@ -240,6 +240,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Patterns
 
             // The average is multiplied by 1000 so that the int truncation in the callers keeps
             // fractional price ranges. GenerateRandomCandle divides it back down.
+            if (count == 0) return AvgHighLowInMinTicks;
             return sumInMinTicks / count * 100 * 10; // HACK: multiple avg with 100 and change it later in candle height calculation
         }
 
