@@ -380,8 +380,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades
             double stopPips = (PositionType == PositionObject.LongPosition) ? ControlPoints[2].Y - ControlPoints[0].Y : ControlPoints[0].Y - ControlPoints[3].Y;
             double stopPercent = ((double)(stopPips / ControlPoints[0].Y) * 100);
             double stopCash = stopPips * unitSize;
-            string stopInfoFull = "{0}, {1} {2}% : {3} = {4} {5} {6} {7}%";
-            string stopInfoCompact = "{0}, {1} {2}% : {3}";
+            string stopInfoFull = "{0}, {1} {2}% : {3} = {4} {5}%";
+            string stopInfoCompact = "{0} {1}% : {2}";
 
             // Profit or Loss (Depending in which was won) : - or +
             string gainOrStop = StringUtils.ArabizingFormText("Stop", 1);
@@ -390,8 +390,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades
             double plPips = (PositionType == PositionObject.LongPosition) ? ControlPoints[0].Y - ControlPoints[3].Y : ControlPoints[2].Y - ControlPoints[0].Y;
             double plPercent = ((double)(plPips / ControlPoints[0].Y) * 100);
             double plCash = plPips * unitSize;
-            string plInfoFull = "{0}, {1} {2}% : {3} = {4} {5} {6} {7}%";
-            string plInfoCompact = "{0}, {1} {2}% : {3}";
+            string plInfoFull = "{0}, {1} {2}% : {3} = {4} {5}%";
+            string plInfoCompact = "{0} {1}% : {2}";
 
             // Steps Hit result and value
             string stepsHitTitle = StringUtils.ArabizingFormText("Steps", 6);
@@ -405,7 +405,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades
             double tRatio = ((double)(stopPips / plPips));
             string stepFull = "{0} {1}, R/D 1:{2} ({3})";
             string stepHitFull = "{0}: {1}";
-            string stepCompact = "{0}, 1:{1} ({2})";
+            string stepCompact = "{0}, 1:{1}";
             string stepHitCompact = "P/L: {0}";
 
             string numberFormat = "0.00";
@@ -534,10 +534,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades
         /// </summary>
         private string GetPLStatus(TouchedCandlesInfo touchedCandlesInfo)
         {
-            // Reports the target label only when the end came from a touched side after the entry
-            // time; a side touched at the stop price still yields this label.
+            // Reports the target label only when the end came from touching the target side after
+            // the entry time.
             if (!(touchedCandlesInfo.HitFromIndex == -1 || touchedCandlesInfo.HitToIndex == -1) && touchedCandlesInfo.HitToTime > touchedCandlesInfo.HitFromTime /*Time is more than the start date*/
-                && (touchedCandlesInfo.HitToPrice == ControlPoints[2].Y || touchedCandlesInfo.HitToPrice == ControlPoints[3].Y))
+                && touchedCandlesInfo.HitToPrice == (PositionType == PositionObject.LongPosition ? ControlPoints[2].Y : ControlPoints[3].Y))
             {
                 return StringUtils.ArabizingFormText("Target", 4);
             }
