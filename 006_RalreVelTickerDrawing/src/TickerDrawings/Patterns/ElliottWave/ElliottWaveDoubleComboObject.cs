@@ -13,7 +13,7 @@ namespace RalreVel.TickerDrawing.TickerDrawings.Patterns.ElliottWave
             get
             {
                 // This array must have the same length as ControlPointNum.
-                return new string[] { "", "(2)", "c", "(4)" };
+                return new string[] { "", "(W)", "(X)", "(Y)" };
             }
         }
 
