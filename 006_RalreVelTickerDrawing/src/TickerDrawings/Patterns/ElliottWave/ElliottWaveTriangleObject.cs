@@ -12,7 +12,7 @@ namespace RalreVel.TickerDrawing.TickerDrawings.Patterns.ElliottWave
             get
             {
                 // This array must have the same length as ControlPointNum, which is six here.
-                return new string[] { "", "(W)", "w", "(X)", "(Y)", "(Z)" };
+                return new string[] { "", "(A)", "(B)", "(C)", "(D)", "(E)" };
             }
         }
 

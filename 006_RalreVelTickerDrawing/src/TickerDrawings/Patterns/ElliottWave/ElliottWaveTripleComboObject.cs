@@ -3,8 +3,7 @@ using RalreVel.TickerDrawing.TechnicalDrawing.Bases;
 namespace RalreVel.TickerDrawing.TickerDrawings.Patterns.ElliottWave
 {
     /// <summary>
-    /// Elliott wave triple combination with six control points. It uses the same labels as the
-    /// triangle drawing.
+    /// Elliott wave triple combination with six control points. The first point has no label.
     /// </summary>
     public class ElliottWaveTripleComboObject : ElliottWaveBase
     {
