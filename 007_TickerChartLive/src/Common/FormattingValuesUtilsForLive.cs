@@ -78,7 +78,7 @@ namespace Common
                 if (key == "VOLUME")
                 {
                     // Showing the volume after seperating it with "," symbol
-                    string volumeAfterConversion = ConversionUtils.ToString(ConversionUtils.ToDouble_WithHandlingSpecificValues(value), "#,##0.00000");
+                    string volumeAfterConversion = ConversionUtils.ToString(ConversionUtils.ToDouble_WithHandlingSpecificValues(value), "#,##0");
                     return volumeAfterConversion;
                 }
 
