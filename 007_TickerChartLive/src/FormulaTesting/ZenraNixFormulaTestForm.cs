@@ -406,7 +406,16 @@ namespace FormulaTesting
 			// Refresh touches the window, so it is marshalled to the UI thread with Invoke. Invoke
 			// also blocks the worker until the repaint finishes, so each formula's counts are
 			// drawn before the next formula starts.
-			Invoke(new MethodInvoker(Refresh));
+			try
+			{
+				Invoke(new MethodInvoker(Refresh));
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 
 		/// <summary>
