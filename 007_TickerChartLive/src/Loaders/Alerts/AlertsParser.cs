@@ -328,28 +328,28 @@ namespace TickerChartLive.Loaders.Alerts
 
                     if (trendAlertEq.Date2 > AuthorizationSessionService.Instance.CurrentServerDate.Date)
                     {
-                        // Adds the span to year 1 and subtracts one, so the value counts whole
-                        // years ahead, not months. Example: a Date2 400 days after the server date
-                        // gives 1, and one 1,830 days ahead gives 5.
-                        var diffBetweenDatesInMonths = ((new DateTime(1, 1, 1) + (trendAlertEq.Date2 - AuthorizationSessionService.Instance.CurrentServerDate.Date)).Year - 1);
+                        // Adds the span to year 1 and counts the whole months it reaches, so the
+                        // value counts whole months ahead. Example: a Date2 400 days after the
+                        // server date gives 13.
+                        var spanAsDate = new DateTime(1, 1, 1) + (trendAlertEq.Date2 - AuthorizationSessionService.Instance.CurrentServerDate.Date);
+                        var diffBetweenDatesInMonths = (spanAsDate.Year - 1) * 12 + spanAsDate.Month - 1;
                         if (alertInfo.Interval.Contains("MIN"))
                         {
-                            // For intervals containing "MIN", any Date2 a full three years or more
+                            // For intervals containing "MIN", any Date2 a full three months or more
                             // past the server date is rejected, because the count in
-                            // diffBetweenDatesInMonths is in years.
+                            // diffBetweenDatesInMonths is in months.
                             if (diffBetweenDatesInMonths >= 3)
                                 throw new TrendLinePointDateException(String.Format("The max. validity period for intraday alerts is {0} months!\nSelected alert: {1}\nDate 2: {2}\nCurrentServerTime: {3}", 3, alertInfo.Interval, trendAlertEq.Date2.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), AuthorizationSessionService.Instance.CurrentServerDate.Date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                         }
-                        else if (diffBetweenDatesInMonths >= 5)
+                        else if (diffBetweenDatesInMonths >= 5 * 12)
                         {
                             throw new TrendLinePointDateException(String.Format("The max. validity period for daily and weekly alerts is {0} years!\nSelected alert: {1}\nDate 2: {2}\nCurrentServerTime: {3}", 5, alertInfo.Interval, trendAlertEq.Date2.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), AuthorizationSessionService.Instance.CurrentServerDate.Date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                         }
                     }
 
-                    // The time of day is kept only when the interval contains "INTRADAY".
-                    // Intervals containing "MIN" but not "INTRADAY" also lose their time here,
-                    // after the limit checks have run.
-                    if (!alertInfo.Interval.Contains("INTRADAY"))
+                    // The time of day is kept only when the interval contains "INTRADAY" or
+                    // "MIN".
+                    if (!alertInfo.Interval.Contains("INTRADAY") && !alertInfo.Interval.Contains("MIN"))
                     {
                         // This writes back to the alert's own TrendAlertEquation. The truncated
                         // dates are what the "condition" field serializes later in
