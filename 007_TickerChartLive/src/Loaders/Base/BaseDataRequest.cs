@@ -42,6 +42,7 @@ namespace TickerChartLive.Loaders.Base
         public virtual T Perform()
         {
             T result = null;
+            bool sessionExpired = false;
             try
             {
                 if (MethodName != null)
@@ -57,6 +58,7 @@ namespace TickerChartLive.Loaders.Base
                             // logs that and the result is null.
                             if (string.IsNullOrEmpty((string)Parameters["token"]))
                             {
+                                sessionExpired = true;
                                 OnSessionExpired();
                                 return null;
                             }
@@ -82,10 +84,10 @@ namespace TickerChartLive.Loaders.Base
             finally
             {
                 // This runs on every path, including the early returns and exceptions, so the
-                // flags always describe the returned value. A null result gives a failure.
+                // flags always describe the outcome of this call. A null result gives a failure.
                 IsSuccess = CheckIsSuccess(result);
                 // Any call that leaves MethodName null still reaches here with a null result.
-                IsSessionExpired = NeedAValidToken && !IsSuccess && CheckIsSessionExpired(result);
+                IsSessionExpired = sessionExpired || (NeedAValidToken && !IsSuccess && CheckIsSessionExpired(result));
             }
             return result;
         }
