@@ -40,7 +40,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
 			}
 			if (jsonObject.Keys.Contains("RelatedIdea")) {
 				var jsonRelatedIdeaObject = jsonObject["RelatedIdea"] as JObject;
-				if (jsonRelatedIdeaObject != null && jsonObject.Keys.Contains("Id")) {
+				if (jsonRelatedIdeaObject != null && ((IDictionary<string, JToken>)jsonRelatedIdeaObject).Keys.Contains("Id")) {
 					// The portal ideas link is a format string; "View" fills the first slot and
 					// the related idea's Id fills the second.
 					x.RelatedIdeaURL = string.Format(AppConfiguration.GetInstance.Links.Link_Community_Portal_Ideas, "View", ConversionUtils.ToString(jsonRelatedIdeaObject["Id"]));
