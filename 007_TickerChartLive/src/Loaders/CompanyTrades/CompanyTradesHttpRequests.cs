@@ -45,8 +45,8 @@ namespace TickerChartLive.Loaders.CompanyTrades
             if (args.ContainsKey("cls"))
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("cls", ConversionUtils.ToString(args["cls"])));
 
-            // When "startdate" is present, "start" is ignored. Either branch reads "startdate" and
-            // "enddate", so the "start" branch also needs both keys.
+            // When "startdate" is present, "start" is ignored. Either branch sends "startdate" and
+            // "enddate"; the "start" branch sends an empty "startdate" and still needs "enddate".
             if (args.ContainsKey("startdate"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("startdate", ConversionUtils.ToString(args["startdate"])));
@@ -55,13 +55,13 @@ namespace TickerChartLive.Loaders.CompanyTrades
             else if (args.ContainsKey("start"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("start", ConversionUtils.ToString(args["start"])));
-                objRequest.Params.Add(new clsHttpRequestParamsInfo("startdate", ConversionUtils.ToString(args["startdate"])));
+                objRequest.Params.Add(new clsHttpRequestParamsInfo("startdate", string.Empty));
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("enddate", ConversionUtils.ToString(args["enddate"])));
             }
 
             // Each pair of blocks works the same way: the first key alone sends its group, and the
             // second key sends itself plus the first group. For example, "dmc" without "last"
-            // still needs "last" and "vol" in args.
+            // sends an empty "last" and still needs "vol" in args.
             if (args.ContainsKey("last"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("last", ConversionUtils.ToString(args["last"])));
@@ -70,7 +70,7 @@ namespace TickerChartLive.Loaders.CompanyTrades
             else if (args.ContainsKey("dmc"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("dmc", ConversionUtils.ToString(args["dmc"])));
-                objRequest.Params.Add(new clsHttpRequestParamsInfo("last", ConversionUtils.ToString(args["last"])));
+                objRequest.Params.Add(new clsHttpRequestParamsInfo("last", string.Empty));
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("vol", ConversionUtils.ToString(args["vol"])));
             }
 
@@ -82,7 +82,7 @@ namespace TickerChartLive.Loaders.CompanyTrades
             else if (args.ContainsKey("ltp"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("ltp", ConversionUtils.ToString(args["ltp"])));
-                objRequest.Params.Add(new clsHttpRequestParamsInfo("ask", ConversionUtils.ToString(args["ask"])));
+                objRequest.Params.Add(new clsHttpRequestParamsInfo("ask", string.Empty));
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("asksize", ConversionUtils.ToString(args["asksize"])));
             }
 
@@ -94,7 +94,7 @@ namespace TickerChartLive.Loaders.CompanyTrades
             else if (args.ContainsKey("ltv"))
             {
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("ltv", ConversionUtils.ToString(args["ltv"])));
-                objRequest.Params.Add(new clsHttpRequestParamsInfo("bid", ConversionUtils.ToString(args["bid"])));
+                objRequest.Params.Add(new clsHttpRequestParamsInfo("bid", string.Empty));
                 objRequest.Params.Add(new clsHttpRequestParamsInfo("bidsize", ConversionUtils.ToString(args["bidsize"])));
             }
 
