@@ -63,18 +63,18 @@ namespace TickerChartLive.Loaders.Http
                 string[] pairs = Regex.Split(qsPairs, "&");
                 for (int i = 0; i < pairs.Length; ++i)
                 {
-                    // "a=b=c" splits into three parts and is stored as a with an empty value; a
-                    // pair with no key is dropped. Adding a duplicate key throws.
-                    string[] keyValue = Regex.Split(pairs[i], "=");
+                    // "a=b=c" is split at the first '=' only, so a gets the value "b=c"; a
+                    // pair with no key is dropped. A repeated key keeps its first position and takes the last value.
+                    string[] keyValue = pairs[i].Split(new char[] { '=' }, 2);
                     if (!String.IsNullOrEmpty(keyValue[0]))
                     {
                         if (keyValue.Length == 2)
                         {
-                            odQueryString.Add(keyValue[0], keyValue[1]);
+                            odQueryString[keyValue[0]] = keyValue[1];
                         }
                         else
                         {
-                            odQueryString.Add(keyValue[0], String.Empty);
+                            odQueryString[keyValue[0]] = String.Empty;
                         }
                     }
                 }
