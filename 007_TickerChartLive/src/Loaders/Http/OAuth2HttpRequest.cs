@@ -91,8 +91,8 @@ namespace TickerChartLive.Loaders.Http
 
         /// <summary>
         /// Returns right after launching the browser; the result arrives later through Completed on
-        /// another thread. On an error the failure event is raised, and if the token response fails
-        /// to parse, no event is raised at all.
+        /// another thread. On an error the failure event is raised, including when the token request
+        /// fails or its response fails to parse.
         /// </summary>
         public void Start()
         {
@@ -136,7 +136,21 @@ namespace TickerChartLive.Loaders.Http
 
                     if (!String.IsNullOrEmpty(authorizationCode))
                     {
-                        tokenInfo = GetTokenInfo(m_tokenUrl, m_clientId, m_clientSecret, redirectUrl, authorizationCode);
+                        try
+                        {
+                            tokenInfo = GetTokenInfo(m_tokenUrl, m_clientId, m_clientSecret, redirectUrl, authorizationCode);
+                        }
+                        catch (Exception ex)
+                        {
+                            OAuth2HttpRequest.LogState(ex.Message);
+
+                            if (_Completed != null)
+                            {
+                                _Completed(this, new CompletedEventArgs(false, null, ex.Message));
+                            }
+
+                            return;
+                        }
                     }
 
                     if (!this.IsCancelled && tokenInfo != null && _Completed != null)
