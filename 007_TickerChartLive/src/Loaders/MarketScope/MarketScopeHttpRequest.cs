@@ -56,12 +56,12 @@ namespace TickerChartLive.Loaders.MarketScope
                     return null;
                 }
 
-                // The reply is accepted only when its first line contains "JSON". The whole
-                // string, header line included, is returned as a JValue. A reply with no newline
+                // The reply is accepted only when its first line contains "JSON". The text after
+                // the header line is returned as a JValue. A reply with no newline
                 // gives an empty first line and is rejected.
                 if (s.Substring(0, s.IndexOf("\n", StringComparison.CurrentCulture) + 1).Contains("JSON"))
                 {
-                    return ((JToken)s);
+                    return ((JToken)s.Substring(s.IndexOf("\n", StringComparison.CurrentCulture) + 1));
 
                 }
             }
