@@ -160,12 +160,11 @@ namespace TickerChartLive.Loaders.Markets
             {
                 var companyInfo = CompaniesMetaDataFormatted[companiesId[i]] as JArray;
 
-                // The loop uses indexes 0..list.Count-1, so the recognised keys must be the first,
-                // contiguous columns; an unknown key in between leaves a gap, and the indexer
-                // throws for the missing index.
-                for (int j = 0; j < list.Count; j++)
+                // The loop reads each recognised column at its own index, so unknown columns
+                // are skipped.
+                foreach (var entry in list)
                 {
-                    list[j].Invoke(ConversionUtils.ToString(companyInfo[j]));
+                    entry.Value.Invoke(ConversionUtils.ToString(companyInfo[entry.Key]));
                 }
             }
 
