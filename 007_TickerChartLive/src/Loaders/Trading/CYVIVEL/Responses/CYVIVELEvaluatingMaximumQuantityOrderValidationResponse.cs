@@ -64,10 +64,10 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         public CYVIVELDateTimeResponse ExpiryDate { get; set; }
 
         /// <summary>
-        /// Declared as int, so a fractional fee such as 1.5 in the reply fails to convert.
+        /// Declared as double, so a fractional fee such as 1.5 converts.
         /// </summary>
         [JsonProperty("fees")]
-        public int Fees { get; set; }
+        public double Fees { get; set; }
 
         [JsonProperty("friendlyName")]
         public string SecurityAccountFriendlyName { get; set; }
