@@ -26,10 +26,10 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         public string CurrencyCode { get; set; }
 
         /// <summary>
-        /// Declared as int, so a fractional rate such as 1.08 fails to convert.
+        /// Declared as double, so a fractional rate such as 1.08 converts.
         /// </summary>
         [JsonProperty("fxVsRefCurr")]
-        public int FXRateBetweenCashAccountCurrencyAndBankReferenceCurrency { get; set; }
+        public double FXRateBetweenCashAccountCurrencyAndBankReferenceCurrency { get; set; }
 
         /// <summary>
         /// Nullable, so an absent value stays null instead of reading as 0.
