@@ -837,9 +837,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
         {
             try
             {
-                // The client id, client secret and refresh token are placed into the body exactly
-                // as given. The body is a single url-form string, not JSON.
-                string postData = string.Format("grant_type=refresh_token&client_id={0}&client_secret={1}&refresh_token={2}", clientId, clientSecret, refreshToken);
+                // The client id, client secret and refresh token are escaped before being placed
+                // into the body. The body is a single url-form string, not JSON.
+                string postData = string.Format("grant_type=refresh_token&client_id={0}&client_secret={1}&refresh_token={2}", Uri.EscapeDataString(clientId), Uri.EscapeDataString(clientSecret), Uri.EscapeDataString(refreshToken));
 
                 var request = new HttpDataRequest();
                 request.BaseURL = tokenUrl;
