@@ -68,7 +68,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
                         Quantity = tempQty,
                         FreeQuantity = response.data.tradingAccountPositionInfoList[i].freeQuantity,
                         Cost = tempCost,
-                        AverageCost = tempCost / tempQty
+                        AverageCost = tempQty != 0 ? tempCost / tempQty : 0
                     };
                     // Keyed by symbol, so Add throws if the same symbol appears twice in one
                     // response.
