@@ -87,7 +87,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                         StringEscapeHandling = StringEscapeHandling.EscapeNonAscii
                     }),
                     IgnoreExtraFields = true,
-                    LoggingFunction = LogRequest
+                    LoggingFunction = LogRequestWithoutContent
                 };
 
                 var response = httpDataRequest.Send();
@@ -124,7 +124,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                         StringEscapeHandling = StringEscapeHandling.EscapeNonAscii
                     }),
                     IgnoreExtraFields = true,
-                    LoggingFunction = LogRequest
+                    LoggingFunction = LogRequestWithoutContent
                 };
 
                 var response = httpDataRequest.Send();
@@ -520,13 +520,22 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
         #region Logging
 
         /// <summary>
-        /// Passed to every request as LoggingFunction. It writes the indented JSON of each request
-        /// and reply locally only, so anything in args, including login data, ends up in that log.
+        /// Passed to most requests as LoggingFunction. It writes the indented JSON of each request
+        /// and reply locally only, so anything in args ends up in that log. The login and
+        /// one-time code requests use LogRequestWithoutContent instead.
         /// </summary>
         private void LogRequest(RestSharpLogInfo loggingInfo)
         {
             TalsaTroServerLogger.Instance.LogInfoLocally(JsonConvert.SerializeObject(loggingInfo,
                 Formatting.Indented));
+        }
+
+        /// <summary>
+        /// Used for requests whose body carries login data; only a marker line is written locally.
+        /// </summary>
+        private void LogRequestWithoutContent(RestSharpLogInfo loggingInfo)
+        {
+            TalsaTroServerLogger.Instance.LogInfoLocally("Request and reply content not logged.");
         }
 
         #endregion
