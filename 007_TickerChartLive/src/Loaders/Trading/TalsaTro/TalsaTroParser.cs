@@ -240,7 +240,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
             orderInfo.IsDeleteAllowed = orderResponse.IsDeleteAllowed == "Y";
             orderInfo.OrderChannel = orderResponse.OrderChannel;
             orderInfo.OrderSubChannel = orderResponse.OrderSubChannel;
-            orderInfo.Exchange = orderResponse.ExchangeRate;
+            orderInfo.Exchange = orderResponse.Exchange;
             orderInfo.ExchangeDescription = orderResponse.ExchangeDescription;
             orderInfo.Broker = orderResponse.Broker;
             orderInfo.LastUpdate = ConversionUtils.ParseExactToDateTime(orderResponse.LastUpdate, "yyyy-MM-dd");
@@ -491,7 +491,7 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro
                 case TalsaTroOrderStatus.PartiallyFilled:
                     return "PA";
                 case TalsaTroOrderStatus.REPLACED:
-                    return "RC";
+                    return "RP";
                 case TalsaTroOrderStatus.STOPPED:
                     return "ST";
                 case TalsaTroOrderStatus.Rejected:

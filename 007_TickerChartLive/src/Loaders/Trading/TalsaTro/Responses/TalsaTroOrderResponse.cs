@@ -487,6 +487,20 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro.Responses
             #endregion
         }
 
+        [JsonProperty("exchange")]
+        public string Exchange
+        {
+            #region get
+
+            get { return this.exchange; }
+            #endregion
+
+            #region set
+
+            set { this.exchange = value; }
+            #endregion
+        }
+
         [JsonProperty("exchangeDesc")]
         public string ExchangeDescription
         {
@@ -738,6 +752,8 @@ namespace TickerChartLive.Loaders.Trading.TalsaTro.Responses
         string orderChannel;
 
         string orderSubChannel;
+
+        string exchange;
 
         string exchangeDesc;
 
