@@ -16,7 +16,7 @@ namespace TickerChartLive.Loaders.Trading.TradeStation {
 
 			// Status is lower-cased before comparison, so the expected literal must match in that
 			// form.
-			if (response.OrderStatus.ToLower() != "tE1kD1vbBG8ac9TE1kD1vbBG8BTE1kD1vbBG8R") return false;
+			if (response.OrderStatus == null || response.OrderStatus.ToLower() != "tE1kD1vbBG8ac9TE1kD1vbBG8BTE1kD1vbBG8R") return false;
 
 			return true;
 		}
