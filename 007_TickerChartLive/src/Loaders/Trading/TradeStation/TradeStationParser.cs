@@ -182,7 +182,7 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
                     tradeStationAccountBalanceInfo.BODOptionBuyingPower = info.BODOptionBuyingPower;
 
                     tradeStationAccountBalanceInfo.UnsettledFund = info.UnsettledFund;
-                    tradeStationAccountBalanceInfo.UnsettledFund = info.UnclearedDeposit;
+                    tradeStationAccountBalanceInfo.UnclearedDeposit = info.UnclearedDeposit;
                     tradeStationAccountBalanceInfo.BODOvernightBuyingPower = info.BODOvernightBuyingPower;
                     tradeStationAccountBalanceInfo.BODDayTradingMarginableEquitiesBuyingPower = info.BODDayTradingMarginableEquitiesBuyingPower;
                     tradeStationAccountBalanceInfo.RealTimeBuyingPower = info.RealTimeBuyingPower;
