@@ -23,8 +23,7 @@ namespace TickerChartLive.Services.Announcements
 			this.generalAnnouncementIds = new HashSet<string>();
 		}
 		/// <summary>
-		/// The index sets ignore duplicates, but Dictionary.Add throws on a duplicate ID. By then
-		/// the ID is already indexed.
+		/// The index sets ignore duplicates, and a duplicate ID replaces the stored entry.
 		/// </summary>
 		public void AddAnnouncement(AnnouncementInfo curAnnouncementInfo)
 		{
@@ -46,7 +45,7 @@ namespace TickerChartLive.Services.Announcements
 					this.companyAnnouncementIds[curAnnouncementInfo.Symbol].Add(curAnnouncementInfo.ID);
 				}
 			}
-			this.announcements.Add(curAnnouncementInfo.ID, curAnnouncementInfo);
+			this.announcements[curAnnouncementInfo.ID] = curAnnouncementInfo;
 		}
 		public void RemoveAnnouncement(AnnouncementInfo curAnnouncementInfo)
 		{
@@ -120,8 +119,7 @@ namespace TickerChartLive.Services.Announcements
 				while (enumerator.MoveNext())
 				{
 					string key = enumerator.Current;
-					// Indexer access: an ID indexed but missing from the map throws here, for
-					// example after Clear.
+					// Indexer access: an ID indexed but missing from the map throws here.
 					list.Add(this.announcements[key]);
 				}
 			}
@@ -178,12 +176,13 @@ namespace TickerChartLive.Services.Announcements
 			return JsonConvert.SerializeObject(this.announcements);
 		}
 		/// <summary>
-		/// Empties only the announcements map. The ID indexes keep their entries, so lookups by
-		/// company will later throw.
+		/// Empties the announcements map and the ID indexes.
 		/// </summary>
 		public void Clear()
 		{
 			this.announcements.Clear();
+			this.companyAnnouncementIds.Clear();
+			this.generalAnnouncementIds.Clear();
 		}
 		public void DeleteGeneralAnnouncements()
 		{
