@@ -141,13 +141,14 @@ namespace TickerChartLive.Services.AvailableColumns
                     }
                 }
 
-                if (neededInculdedColumnsCategories.HasFlag(AvailableColumnCategory.NumericFreeColumns))
+                else if (neededInculdedColumnsCategories.HasFlag(AvailableColumnCategory.NumericFreeColumns))
                 {
                     // This set takes only Local and Shared free columns, without Global, unlike
                     // the set above.
                     var lstFreeColumns = FreeColumnsService.Instance.GetAllFreeColumnsInfo(FreeColumnsIncludedType.Local | FreeColumnsIncludedType.Shared);
                     foreach (var column in lstFreeColumns)
                     {
+                        if (!column.IsNumeric) continue;
                         ColumnValueType valueType = column.IsNumeric ? ColumnValueType.NumberValue : ColumnValueType.StringValue;
                         ColumnValueFormat valueFormat = column.IsNumeric ? ColumnValueFormat.ByDefaultFormat : ColumnValueFormat.StringValue;
                         lstAvailableCoulmnInfo.Add(new AvailableColumnInfo(ColumnCategory.FreeColumn, column.Id, column.Caption, valueType, valueFormat, new List<ColumnOwner>() { ColumnOwner.MarketWatch }, 100, ColumnColor.DefaultColor, ColumnDoubleClickWindow.TechnicalStrategyWindow, ColumnFont.Default));
