@@ -193,6 +193,7 @@ namespace TickerChartLive.Services.BackTesting
                 else
                 {
                     WatchlistInfo = new clsStrategyWatchlistInfo();
+                    WatchlistInfo.WatchlistID = watchlistID;
                     lstWatchlists.Add(watchlistID, WatchlistInfo);
                 }
 
