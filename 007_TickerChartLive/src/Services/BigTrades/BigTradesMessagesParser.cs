@@ -39,7 +39,6 @@ namespace TickerChartLive.Services.BigTrades
                 ValidatorUtils.TcAssert(tim != null, "Failed to Parse Big Trades UpDates (Time)");
                 ValidatorUtils.TcAssert(seqNdx != null, "Failed to Parse Big Trades UpDates (SeqNum)");
                 ValidatorUtils.TcAssert(pri != null, "Failed to Parse Big Trades UpDates (Price)");
-                ValidatorUtils.TcAssert(val != null, "Failed to Parse Big Trades UpDates (Value)");
                 ValidatorUtils.TcAssert(vol != null, "Failed to Parse Big Trades UpDates (Volume)");
                 ValidatorUtils.TcAssert(splt != null, "Failed to Parse Big Trades UpDates (Split)");
                 ValidatorUtils.TcAssert(sSym != null, "Failed to Parse Big Trades UpDates (SSym)");
@@ -54,7 +53,7 @@ namespace TickerChartLive.Services.BigTrades
                 string[] sTims = tim.Split(';').Select(p => p.Trim()).ToArray();
                 string[] sVols = vol.Split(';').Select(p => p.Trim()).ToArray();
                 string[] sPris = pri.Split(';').Select(p => p.Trim()).ToArray();
-                string[] sVals = val.Split(';').Select(p => p.Trim()).ToArray();
+                string[] sVals = (val ?? string.Empty).Split(';').Select(p => p.Trim()).ToArray();
                 string[] dirct = sSym.Split(';').Select(p => p.Trim()).ToArray();
                 string[] splts = splt.Split(';').Select(p => p.Trim()).ToArray();
                 string[] tSta1 = tSta.Split(';').Select(p => p.Trim()).ToArray();
