@@ -282,11 +282,10 @@ namespace TickerChartLive.Services.ChartSignature
             // before the translation below.
             SizeF signatureSize = CalcualteSignatureSize(g);
 
-            PointF p = CalculateSignatureLocation(signatureSize, ParentRect);
+            PointF p = CalculateSignatureLocation(new SizeF(signatureSize.Width + ParentMargin * 2, signatureSize.Height + ParentMargin * 2), ParentRect);
 
-            // The background box starts at the unpadded point and grows by the margin on each
-            // side. It therefore extends 20 px past the computed location toward the right and
-            // bottom. For example, with BottomRight it overhangs ParentRect by 20 px.
+            // The location is computed for the padded size, so the background box, which grows
+            // by the margin on each side, stays inside ParentRect.
             RectangleF Contatiner = new RectangleF(p.X, p.Y, signatureSize.Width + ParentMargin * 2, signatureSize.Height + ParentMargin * 2);
             // Content is shifted inward by the margin so that it sits inside the box's padding.
             p = new PointF(p.X + ParentMargin, p.Y + ParentMargin);
