@@ -98,11 +98,11 @@ namespace TickerChartLive.Services.CloudWorkSpaces
 
         void RefreshWorkSpacesListOnThisThread(DelegateRefreshWorkSpacesListCallBack callBack)
         {
-            // The cache is cleared before either request. A session expiry therefore leaves it
-            // empty, or holding only own layouts, and IsSharedWithMeWorkSpacesLoadedSuccessfully
-            // stays false.
+            // The cache is replaced as a whole once the requests end. A session expiry therefore
+            // leaves it empty, or holding only own layouts, and
+            // IsSharedWithMeWorkSpacesLoadedSuccessfully stays false.
             IsSharedWithMeWorkSpacesLoadedSuccessfully = false;
-            mWorkSpacesList = new Dictionary<String, CloudWorkSpaceInfo>();
+            Dictionary<String, CloudWorkSpaceInfo> workSpacesList = new Dictionary<String, CloudWorkSpaceInfo>();
             // Own layouts load first and become the base dictionary. Shared-with-me layouts are
             // merged into it below.
             CloudWorkSpacesResponse<Dictionary<String, CloudWorkSpaceInfo>> response = mCloudWorkSpacesLoader.RefreshWorkSpacesListRequest();
@@ -110,6 +110,7 @@ namespace TickerChartLive.Services.CloudWorkSpaces
             // response. Invoke blocks this worker until the UI thread has run the callback.
             if (response.IsSessionExpired)
             {
+                mWorkSpacesList = workSpacesList;
                 if (callBack != null)
                 {
                     TcAppSharedMethods.MainForm.Invoke(callBack, response);
@@ -120,11 +121,12 @@ namespace TickerChartLive.Services.CloudWorkSpaces
             // list, which is then merged into an empty dictionary.
             if (response.IsSuccess)
             {
-                mWorkSpacesList = response.Data;
+                workSpacesList = response.Data;
             }
             response = mCloudWorkSpacesLoader.RefreshSharedWithMeWorkSpacesListRequest();
             if (response.IsSessionExpired)
             {
+                mWorkSpacesList = workSpacesList;
                 if (callBack != null)
                 {
                     TcAppSharedMethods.MainForm.Invoke(callBack, response);
@@ -140,9 +142,10 @@ namespace TickerChartLive.Services.CloudWorkSpaces
                 {
                     // Dictionary.Add throws ArgumentException if a shared key equals an own key.
                     // Keys from both lists must be distinct.
-                    mWorkSpacesList.Add(pair.Key, pair.Value);
+                    workSpacesList.Add(pair.Key, pair.Value);
                 }
             }
+            mWorkSpacesList = workSpacesList;
             // The callback receives the shared-list response, not the own-list one, so IsSuccess
             // reflects the second request.
             if (callBack != null)
