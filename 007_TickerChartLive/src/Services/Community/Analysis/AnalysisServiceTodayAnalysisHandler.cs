@@ -815,14 +815,15 @@ namespace TickerChartLive.Services.Community.Analysis
                     }
                     else
                     {
-                        // A change of title or company counts as an edit. An edited analysis keeps
-                        // the unviewed flag from the push, so it shows as new again. Other changes
+                        // A change of title or company counts as an edit. An edited analysis is
+                        // marked unviewed, so it shows as new again. Other changes
                         // replace the entry but keep its viewed state.
                         if (((AnalysisInfo) details[analysisInfo.Name]).Title != analysisInfo.Title ||
                             ((AnalysisInfo) details[analysisInfo.Name]).CompanyInfo.Symbol !=
                             analysisInfo.CompanyInfo.Symbol)
                         {
                             isEdited = true;
+                            analysisInfo.Viewed = false;
                         }
 
                         if (!isEdited)
