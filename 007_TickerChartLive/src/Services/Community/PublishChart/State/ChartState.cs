@@ -320,7 +320,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
 
                 case StockRenderType.HeikenAshi:
                     data["content"]["panes"][0]["charts"][0]["chartProperties"]["type"] = "HeikinAshi";
-                    data["content"]["panes"][0]["charts"][0]["chartProperties"]["heikinashiColors"]["Default"]["iMac"]["Down"]
+                    data["content"]["panes"][0]["charts"][0]["chartProperties"]["heikinashiColors"]
                         = GetHeikinAshiJson(chartScreen);
                     break;
 
@@ -332,7 +332,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
 
                 case StockRenderType.Renko:
                     data["content"]["panes"][0]["charts"][0]["chartProperties"]["type"] = "Renko";
-                    data["content"]["panes"][0]["charts"][0]["chartProperties"]["renkoColors"]["iMac"]["Down"]["BodyRainbowColor"]["up"]
+                    data["content"]["panes"][0]["charts"][0]["chartProperties"]["renkoColors"]
                         = GetRenkoJson(chartScreen);
                     break;
             }
@@ -434,7 +434,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
             context["Down"]["Default"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
             context["Down"]["iMac"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
 
-            var currentContextiMac = context["Down"]["iMac"]["BE"];
+            var currentContextiMac = context["Down"]["iMac"];
             currentContextiMac["WickRainbowColor"]["up"] =
                 !chartScreen.ChartControlProperties.Chart_ColorWickAsCandle
                     ? PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleDownWickColor)
@@ -455,17 +455,17 @@ namespace TickerChartLive.Services.Community.PublishChart.State
 
             context["iMac"]["Down"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_UpColor);
 
-            var currentContext = context["Up"]["Default"]["BE"];
+            var currentContext = context["Default"]["Up"]["BE"];
             currentContext["WickRainbowColor"]["up"] =
                 !chartScreen.ChartControlProperties.Chart_ColorWickAsCandle
                     ? PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleUpWickColor)
                     : PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_UpColor);
 
-            context["Up"]["iMac"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
+            context["iMac"]["Up"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
 
-            context["Down"]["Default"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
+            context["Default"]["Down"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
 
-            var currentContextiMac = context["Down"]["iMac"]["BE"];
+            var currentContextiMac = context["iMac"]["Down"]["BE"];
             currentContextiMac["WickRainbowColor"]["up"] =
                 !chartScreen.ChartControlProperties.Chart_ColorWickAsCandle
                     ? PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleDownWickColor)
@@ -481,11 +481,11 @@ namespace TickerChartLive.Services.Community.PublishChart.State
         {
             var context = JToken.Parse(RenkoTemplate);
 
-            // In the Up entry, the body takes the wick colour and the wick takes the up colour. In
+            // In the Up entry, the body takes the up colour and the wick takes the up wick colour. In
             // the Down entry, the body takes the down colour and the wick takes the down wick
             // colour.
-            context["Default"]["Up"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleUpWickColor);
-            context["Default"]["Up"]["BE"]["WickRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_UpColor);
+            context["Default"]["Up"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_UpColor);
+            context["Default"]["Up"]["BE"]["WickRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleUpWickColor);
 
             context["Default"]["Down"]["BE"]["WickRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.ChartPriceStyleDownWickColor);
             context["Default"]["Down"]["BodyRainbowColor"]["up"] = PublishChartService.Instance.ConvertToHex(chartScreen.ChartControlProperties.Chart_PriceStyle_DownColor);
