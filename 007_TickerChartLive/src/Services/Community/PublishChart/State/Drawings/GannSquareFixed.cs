@@ -166,7 +166,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
                 string temp = fanParams[i];
                 switch (temp)
                 {
-                    case "extparam1_":
+                    case "extparam1":
                         fans1.Add(GetFanJson(0));
                         break;
                     case "extparam2":
