@@ -96,7 +96,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         protected override string ThemeTemplate
         {
-            get { return "HeadAndShouldersTemplate"; }
+            get { return "{\"pen\":{},\"brush\":{}}"; }
         }
     }
 }
