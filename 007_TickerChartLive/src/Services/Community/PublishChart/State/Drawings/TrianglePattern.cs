@@ -48,7 +48,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             // and changes never carry over between calls.
             JToken tokenTemplate = JToken.Parse(ThemeTemplate);
 
-            tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((TrianglePatternObject)_BaseObject).LinePen.Alpha, ((TrianglePatternObject)_BaseObject).LinePen.Color));
+            tokenTemplate["line"]["color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((TrianglePatternObject)_BaseObject).LinePen.Alpha, ((TrianglePatternObject)_BaseObject).LinePen.Color));
             tokenTemplate["line"]["size"] = ((TrianglePatternObject)_BaseObject).LinePen.Width;
             // A pen with zero alpha is drawn invisibly, so the line is published as hidden rather
             // than as a transparent colour.
