@@ -49,7 +49,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             JToken tokenTemplate = JToken.Parse(ThemeTemplate);
 
             // The colour is sent as hex, so the pen's alpha is not carried over for this drawing.
-            tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertToHex(((SingleLineObject)_BaseObject).LinePen.Color);
+            tokenTemplate["line"]["stroke"] = PublishChartService.Instance.ConvertToHex(((SingleLineObject)_BaseObject).LinePen.Color);
             tokenTemplate["line"]["size"] = ((SingleLineObject)_BaseObject).LinePen.Width;
             tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((SingleLineObject)_BaseObject).LinePen.DashStyle);
 
