@@ -48,7 +48,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             // The template is parsed again on each call, so every theme starts from the defaults.
             JToken tokenTemplate = JToken.Parse(ThemeTemplate);
 
-            tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((VolumeProfileObject)_BaseObject).LinePen.Alpha, ((VolumeProfileObject)_BaseObject).LinePen.Color));
+            tokenTemplate["line"]["stroke"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((VolumeProfileObject)_BaseObject).LinePen.Alpha, ((VolumeProfileObject)_BaseObject).LinePen.Color));
             tokenTemplate["line"]["size"] = ((VolumeProfileObject)_BaseObject).LinePen.Width;
             // A pen with zero alpha is published as a hidden line.
             tokenTemplate["line"]["visible"] = ((VolumeProfileObject)_BaseObject).LinePen.Alpha != 0;
