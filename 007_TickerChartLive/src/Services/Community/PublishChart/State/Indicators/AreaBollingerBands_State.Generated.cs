@@ -15,8 +15,8 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
             : base(indicatorsState, area, formula, package, areaIndex) { }
 
         /// <summary>
-        /// Default JSON that UpdateIndicatorParameters overwrites; the bands array needs at least
-        /// four entries because index 3 is written.
+        /// Default JSON that UpdateIndicatorParameters overwrites; the bands array holds four
+        /// entries and index 0, the fill, is written.
         /// </summary>
         protected override string IndicatorParametersTemplate { get { return
 @"{
@@ -70,7 +70,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
             formulaInputs["maType"] = PublishChartService.Instance.ConvertMovingAverageToWebInt(FormulaBase.ParseSTDMA(specializedFormula.MA_TYPE));
             // Alpha 128 of 255 makes the fill colour about half transparent, matching the 0.5
             // alpha in the template.
-            formulaInputs["bands"][3]["color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(128, _Package[0].FormulaUpColor));
+            formulaInputs["bands"][0]["color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(128, _Package[0].FormulaUpColor));
         }
         /// <summary>
         /// Shares indicator id 42 with BollingerBands_State; the two differ only in the fill band.
