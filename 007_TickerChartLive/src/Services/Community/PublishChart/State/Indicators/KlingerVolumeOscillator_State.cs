@@ -23,7 +23,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// All four keys must match the keys written below, or the placeholders are not replaced.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""period"":%PERIOD%,""longCycle"":%LONGCYCLE%,""shortCycle"":%SHORTCYCLE%,""maType"":%MATYPE%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""period"":""%PERIOD%"",""longCycle"":""%LONGCYCLE%"",""shortCycle"":""%SHORTCYCLE%"",""maType"":""%MATYPE%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
