@@ -269,7 +269,7 @@ using FML;
 
     protected override void UpdateIndicatorParameters( JToken formulaInputs ) {
       var roc = ( FML.ROC )_Formula;
-      // Only the period is written here, so the Source key is sent with its template value of 0.
+      formulaInputs[ "Source" ] = PublishChartService.Instance.ConvertSourceToWebSource( roc.SOURCE );
       formulaInputs[ "Period" ] = ( roc.PERIOD );
     }
 
