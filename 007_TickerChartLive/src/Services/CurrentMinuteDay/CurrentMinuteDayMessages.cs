@@ -275,10 +275,9 @@ namespace TickerChartLive.Services.CurrentMinuteDay
                     if (!String.IsNullOrEmpty(time))
                     {
                         FieldInfo dateTime = null;
-                        // Unlike the other fields, DateTime never replaces the snapshot field once
-                        // it exists. Both indexes update the same object, so the value from index
-                        // 0 ends up in it. Both records then reference that same object.
-                        if (fullData.DateTime == null)
+                        // As with the other fields, index 0 of a two-value DateTime gets a new
+                        // field, so each record keeps its own time.
+                        if (fullData.DateTime == null || (times.Length > 1 && i == 0))
                         {
                             if (!String.IsNullOrEmpty(date))
                             {
