@@ -306,7 +306,8 @@ namespace TickerChartLive.Services.CurrentMinuteDay
             {
                 if (_subscribedTopics.Count > 0)
                 {
-                    _subscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(_subscribedTopics));
+                    var unsubscribedTopics = _subscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(_subscribedTopics));
+                    DeleteSnapshot(unsubscribedTopics);
                     _subscribedTopics.Clear();
                 }
             }
