@@ -380,6 +380,11 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
                 return false;
             }
 
+            if (strategyInfo == null)
+            {
+                return false;
+            }
+
             bool isUsed = TechnicalStrategyService.Instance.IsCustomIndicatorIsUsed(strategyInfo.ServerUniqueID);
 
             return isUsed;
