@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace TickerChartLive.Services.CustomIndicatorStrategy
 {
@@ -34,9 +35,9 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
         {
             get
             {
-                // Any value containing "PARAM" anywhere is a parameter, which also matches longer
-                // identifiers that contain that text.
-                if (VariableValue.ToUpper().Contains("PARAM".ToUpper()))
+                // Any value containing the whole word "PARAM" is a parameter; longer identifiers
+                // that contain that text are not matched.
+                if (Regex.IsMatch(VariableValue, @"\bPARAM\b", RegexOptions.IgnoreCase))
                 {
                     return LineTypes.PARAMETER;
                 }
@@ -70,7 +71,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
             {
                 HasVariableName = true;
                 VariableName    = splittedCode[0].Trim() ;
-                VariableValue   = splittedCode[1].Trim();
+                VariableValue   = splittedCode[1].Trim().TrimStart('=').Trim();
             }
             else if (splittedCode.Length > 2)
             {
