@@ -145,8 +145,8 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
                 // The n-th used parameter is renamed to its 1-based position, e.g. the second
                 // becomes "2", and param.Name is changed to match. The order of usedParams
                 // therefore sets the server's parameter numbering.
-                string altParParOriginalFormula = string.Format(@"\b{0}\b", i + 1);
-                string altParValueFormula       = string.Format("({0})",    param.Name);
+                string altParParOriginalFormula = string.Format("{0}", i + 1);
+                string altParValueFormula       = string.Format(@"\b{0}\b", param.Name);
 
                 string newParameterFormula = Regex.Replace(mainSeriesFunction, altParValueFormula, altParParOriginalFormula);
 
