@@ -32,8 +32,8 @@ namespace TickerChartLive.Services.DataStreaming
 
         /// <summary>
         /// Topic name to the service that parses it; an entry exists for every name in
-        /// mAllSubscribedSymbols, and the grouping and subscription code index it directly, so a
-        /// topic missing here throws.
+        /// mAllSubscribedSymbols, and the subscription code indexes it directly, so a topic
+        /// missing here throws there; grouping skips it.
         /// </summary>
         private Dictionary<string, ITopicService> mTopicsHandler;
         private StreamHubHeartBeatDelegate mHeartBeatDelegate;
@@ -508,8 +508,7 @@ namespace TickerChartLive.Services.DataStreaming
                 Dictionary<string, List<string>> splittedTopics =
                     GroupTopicsAccordingTheirMarket(allSymbols);
 
-                // A topic not stored here is still passed to its streamer if grouping could place
-                // it.
+                // A topic not stored here is skipped by grouping and not passed to any streamer.
                 foreach (string topic in allSymbols)
                 {
                     if (mAllSubscribedSymbols.Contains(topic))
@@ -558,13 +557,17 @@ namespace TickerChartLive.Services.DataStreaming
                     // Topics that do not split into parts are skipped without error.
                     if (topicArray != null)
                     {
-                        // Throws KeyNotFoundException for a topic with no stored handler; that
-                        // ends grouping at this topic.
-                        string marketAbrv = mTopicsHandler[topic].GetMarketAbrvFromTopic(topicArray);
+                        // A topic with no stored handler was never subscribed and is skipped.
+                        if (!mTopicsHandler.TryGetValue(topic, out ITopicService topicService))
+                        {
+                            continue;
+                        }
+                        string marketAbrv = topicService.GetMarketAbrvFromTopic(topicArray);
 
                         if (string.IsNullOrEmpty(marketAbrv))
                         {
-                            throw new InvalidOperationException("Unable to find market for the given topic: " + topic);
+                            ServerLogger.Instance.LogErrorMessage("Unable to find market for the given topic: " + topic);
+                            continue;
                         }
 
                         if (!splittedMarkets.ContainsKey(marketAbrv))
