@@ -222,6 +222,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
 
             if (IsConnected)
             {
+                IsNotIdle();
                 if (Type == StreamerType.CYVIVEL)
                 {
                     CYVIVELService.Instance.HandleNotificationStreamerReconnected();
