@@ -276,7 +276,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
                         SubscribedQuoteTopicsCountLogging.Instance.RemoveRequest(marketAbrv, indicatorValue);
                     }
 
-                    if (this.Type == StreamerType.Indicator)
+                    if (this.Type == StreamerType.Indicator && !StaticColumnsService.Instance.IsUSAStaticTopic(marketAbrv, topicIdentifier))
                     {
                         SubscribedIndicatorsCountLogging.GetInstance.RemoveRequest(marketAbrv, indicatorValue);
 
