@@ -110,9 +110,10 @@ namespace TickerChartLive.Services.DataStreaming.WebSocket
 
         public async Task HandleMessages()
         {
+            ClientWebSocket socket = _websocket;
             try
             {
-                while (_websocket != null && _websocket.State == WebSocketState.Open)
+                while (socket != null && _websocket == socket && socket.State == WebSocketState.Open)
                 {
                     // Messages longer than 4096 bytes come in several frames and are joined in the
                     // stream until EndOfMessage.
@@ -122,7 +123,7 @@ namespace TickerChartLive.Services.DataStreaming.WebSocket
                         WebSocketReceiveResult result;
                         do
                         {
-                            result = await _websocket.ReceiveAsync(buffer, _cancellationToken);
+                            result = await socket.ReceiveAsync(buffer, _cancellationToken);
                             ms.Write(buffer.Array, buffer.Offset, result.Count);
                         }
                         while (!result.EndOfMessage);
@@ -144,7 +145,8 @@ namespace TickerChartLive.Services.DataStreaming.WebSocket
             }
             catch
             {
-                CloseSocket();
+                if (_websocket == socket)
+                    CloseSocket();
             }
         }
 
