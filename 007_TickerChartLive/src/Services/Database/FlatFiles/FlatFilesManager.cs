@@ -321,17 +321,17 @@ namespace TickerChartLive.Services.Database.FlatFiles
         /// <summary>
         /// Writes each company's sorted records to its market file. Companies with no market
         /// abbreviation are skipped. A general index company, or DJF on NIKKEI, is held back and
-        /// written after all the others. If more than one such company is present, only the last
-        /// one found is written.
+        /// written after all the others. If more than one such company is present, each of them
+        /// is written after the others.
         /// </summary>
         public void WriteQuotesToFlatFiles(string dataInterval, Hashtable htData)
         {
-            int companyIdForCFD = -1;
+            List<int> companyIdsForCFD = new List<int>();
             foreach (int companyID in htData.Keys)
             {
                 if (MarketsInfoService.Instance.IsGeneralIndexByCompanyID(ConversionUtils.ToString(companyID)))
                 {
-                    companyIdForCFD = companyID;
+                    companyIdsForCFD.Add(companyID);
                     continue;
                 }
                 string marketAbrv = MarketsInfoService.Instance.GetMarketAbrv(ConversionUtils.ToString(companyID));
@@ -339,13 +339,13 @@ namespace TickerChartLive.Services.Database.FlatFiles
                 {
                     if ((marketAbrv == "NIKKEI") && (MarketsInfoService.Instance.GetCompanySymbol(ConversionUtils.ToString(companyID)) == "DJF"))
                     {
-                        companyIdForCFD = companyID;
+                        companyIdsForCFD.Add(companyID);
                         continue;
                     }
                     FlatFilesUtils.WriteQuotes(ConversionUtils.ToString(companyID), marketAbrv, dataInterval, (SortedList)htData[companyID]);
                 }
             }
-            if (companyIdForCFD != -1)
+            foreach (int companyIdForCFD in companyIdsForCFD)
             {
                 FlatFilesUtils.WriteQuotes(ConversionUtils.ToString(companyIdForCFD), MarketsInfoService.Instance.GetMarketAbrv(ConversionUtils.ToString(companyIdForCFD)),
                     dataInterval, (SortedList)htData[companyIdForCFD]);
