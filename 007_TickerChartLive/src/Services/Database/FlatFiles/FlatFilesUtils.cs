@@ -186,13 +186,13 @@ namespace TickerChartLive.Services.Database.FlatFiles
             switch (interval)
             {
                 case EnumIntervals.eFifteenMinutes:
-                    // Repeats that are multiples of 15 read daily bars with the count scaled by
-                    // repeat/15; otherwise 1-minute bars with the count scaled by the repeat, e.g.
+                    // Repeats that are multiples of 15 read 5-minute bars with the count scaled by
+                    // repeat/5; otherwise 1-minute bars with the count scaled by the repeat, e.g.
                     // 20 bars of 10 minutes become 200 one-minute bars.
                     if (intervalRepeat % 15 == 0)
                     {
-                        tmpInterval = "Daily";
-                        minRetrivedRecordsCount = (int)(minRetrivedRecordsCount * (intervalRepeat / 15.0));
+                        tmpInterval = "5-Minute";
+                        minRetrivedRecordsCount = (int)(minRetrivedRecordsCount * (intervalRepeat / 5.0));
                     }
                     else
                     {
