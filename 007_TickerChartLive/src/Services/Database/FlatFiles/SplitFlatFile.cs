@@ -155,7 +155,7 @@ namespace TickerChartLive.Services.Database.FlatFiles
                         sb.Append(split.CashDividend).Append((char)124);
                         sb.Append(split.StockSplit).Append((char)124);
                         sb.Append(split.StockDividend).Append((char)124);
-                        sb.Append(split.ExtraDividend).Append((char)124);
+                        sb.Append(split.ExtraDividend).AppendLine();
                     }
                 }
                 data = sb.ToString();
