@@ -948,9 +948,10 @@ namespace TickerChartLive.Services.Database
                 return;
             }
 
-            // Runs the update on the UI thread, because this is invoked from the main form. The
-            // flag is cleared afterwards, which overrides any failure that this run set.
-            UpdateHistoricalDataFromServer(false);
+            // Runs the update on a background thread, because this is invoked on the main form
+            // while the current update still holds the instance. The flag is cleared so reads try
+            // flat files again.
+            UpdateHistoricalDataFromServerOnNewThread(false);
             historicalDataFetchingFailed = false;
         }
 
