@@ -136,6 +136,10 @@ namespace TickerChartLive.Services.DisableConfuserRenaming
 			}
 		}
 
+		public Video() : this(null)
+		{
+		}
+
 		/// <summary>
 		/// A new video starts private, unverified and not uploaded, with Upload set to true, zero
 		/// tries and a duration of "0:0".
