@@ -29,9 +29,9 @@ namespace TickerChartLive.Services.ExtensionIcon
             var m_commandCreateSubKey = Registry.ClassesRoot.CreateSubKey(command);
             if (m_commandCreateSubKey != null)
             {
-                // The executable path is not quoted, so a path containing spaces splits into
-                // separate arguments; "%1" passes the opened file.
-                m_commandCreateSubKey.SetValue("", Application.ExecutablePath + " \"%1\"", RegistryValueKind.String);
+                // The executable path is quoted, so a path containing spaces stays a single
+                // argument; "%1" passes the opened file.
+                m_commandCreateSubKey.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"", RegistryValueKind.String);
             }
         }
     }
