@@ -148,11 +148,11 @@ namespace TickerChartLive.Services.FinancialStatements
             // GetCompanyCorporateActions and change it.
             foreach (var chart in new List<ChartScreen>(m_waitingCallbacksDic[companyId]))
             {
-                // Charts whose symbol no longer resolves to a company are skipped, though all
+                // Charts whose symbol no longer resolves to this company are skipped, though all
                 // waiters are still cleared below.
                 CompanyRowInfo companyData = MarketsInfoService.Instance.GetCompanyInfo(chart.CompanySymbol);
 
-                if (companyData != null)
+                if (companyData != null && companyData.CompanyID == companyId)
                 {
                     PlotCorporateActions(chart, companyId);
                 }
