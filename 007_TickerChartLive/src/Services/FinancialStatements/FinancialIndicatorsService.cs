@@ -200,14 +200,15 @@ namespace TickerChartLive.Services.FinancialStatements
             MethodInvoker thread = delegate
           {
               var data = GetCompanyFinanicalDataWithHandlingTheFailing(indinfo.CompanyID, fieldID, range);
-              if (data == null)
-              {
-                  m_FinancialCharts.Remove(dataKey);
-                  m_FinancialIndicatorData.Remove(dataKey);
-              }
-              m_FinancialIndicatorData[dataKey] = data;
               TcAppSharedMethods.MainForm.BeginInvoke((MethodInvoker)delegate
               {
+                  if (data == null)
+                  {
+                      m_FinancialCharts.Remove(dataKey);
+                      m_FinancialIndicatorData.Remove(dataKey);
+                      return;
+                  }
+                  m_FinancialIndicatorData[dataKey] = data;
                   if (!m_FinancialCharts.ContainsKey(dataKey))
                   {
                       return;
@@ -530,7 +531,9 @@ namespace TickerChartLive.Services.FinancialStatements
                     return null;
                 }
 
-                string id = parameters[0];
+                int pointCount = parameters[parameters.Length - 1].StartsWith("p", StringComparison.OrdinalIgnoreCase) ? 2 : 1;
+                int rangeIndex = parameters.Length - 1 - pointCount;
+                string id = string.Join("_", parameters, 0, rangeIndex);
                 id = id.Replace("_", " ");
 
                 FinancialIndicatorInfo indicator = GetFinancialIndicatorByID(id);
@@ -541,7 +544,7 @@ namespace TickerChartLive.Services.FinancialStatements
                 }
 
                 indicator.SelectedParameters = new SelectedFinancialIndicatorParameters();
-                string range = parameters[1].ToLower();
+                string range = parameters[rangeIndex].ToLower();
 
                 indicator.SelectedParameters.Range = ConversionUtils.ToEnum<CompanyFinancialStatementRange>(range);
 
@@ -554,13 +557,13 @@ namespace TickerChartLive.Services.FinancialStatements
 
                 indicator.SelectedParameters.Point = new SelectedFinancialIndicatorLastPointParameter();
 
-                // Three parts are read as a historical candle delay, and a delay of 0 or less
-                // stays a Last point. Four parts are read as a specific year and quarter. Any
+                // One point part is read as a historical candle delay, and a delay of 0 or less
+                // stays a Last point. Two point parts are read as a specific year and quarter. Any
                 // other count keeps the Last point.
-                switch (parameters.Length)
+                switch (pointCount)
                 {
-                    case 3:
-                        int candleDelay = ConversionUtils.ToInt(parameters[2]);
+                    case 1:
+                        int candleDelay = ConversionUtils.ToInt(parameters[rangeIndex + 1].ToLower().Replace("h", ""));
                         if (candleDelay > 0)
                         {
                             SelectedFinancialIndicatorHistoricalPointParameter historicalParameter = new SelectedFinancialIndicatorHistoricalPointParameter();
@@ -568,12 +571,12 @@ namespace TickerChartLive.Services.FinancialStatements
                             indicator.SelectedParameters.Point = historicalParameter;
                         }
                         break;
-                    case 4:
+                    case 2:
                         SelectedFinancialIndicatorSpecificPointParameter specificPointParameter = new SelectedFinancialIndicatorSpecificPointParameter();
-                        specificPointParameter.Year = ConversionUtils.ToInt(parameters[2]);
+                        specificPointParameter.Year = ConversionUtils.ToInt(parameters[rangeIndex + 1].ToLower().Replace("p", ""));
                         if (indicator.SelectedParameters.Range == CompanyFinancialStatementRange.Interm)
                         {
-                            specificPointParameter.Quarter = ConversionUtils.ToInt(parameters[3]);
+                            specificPointParameter.Quarter = ConversionUtils.ToInt(parameters[rangeIndex + 2].ToLower().Replace("p", ""));
                         }
                         indicator.SelectedParameters.Point = specificPointParameter;
                         break;
