@@ -16,8 +16,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 		}
 
 		/// <summary>
-		/// The first control point is one corner of the ellipse's bounding box and the second is
-		/// its centre, so the full size is twice their distance on each axis.
+		/// The ellipse is centred at the second control point's X and the first one's Y, so it
+		/// passes through both: the first is its left or right end, the second its top or bottom.
 		/// </summary>
 		public override PointF[] CalcPoint()
 		{
@@ -45,8 +45,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 					}
 					else
 					{
-						// When the centre is left of the corner, the left edge is the corner
-						// mirrored through the centre: 2*cx - x0.
+						// When the second point is left of the first, the left edge is the first
+						// point mirrored through the centre: 2*cx - x0.
 						x = array[1].X * 2f - array[0].X;
 					}
 					float y;
