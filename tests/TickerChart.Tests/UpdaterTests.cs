@@ -113,5 +113,27 @@ namespace TickerChart.Tests
             Assert.Equal("previous", File.ReadAllText(Path.Combine(dir, "started.txt")).Trim());
             Assert.False(Directory.Exists(Path.Combine(dir, "oldupdates")));
         }
+
+        [Fact]
+        public void ReplacesAFileThatStaysInTheProgramFolder()
+        {
+            // A text file is not moved aside before the update, so the new one meets the old one.
+            string dir = NewProgramFolder();
+            File.WriteAllText(Path.Combine(dir, "Data.dll"), "old");
+            File.WriteAllText(Path.Combine(dir, "readme.txt"), "old");
+            WriteProgram(Path.Combine(dir, "TickerChartLive.exe"), "old");
+            File.WriteAllText(Path.Combine(dir, "newupdates", "Data.dll"), "new");
+            File.WriteAllText(Path.Combine(dir, "newupdates", "readme.txt"), "new");
+            WriteProgram(Path.Combine(dir, "newupdates", "TickerChartLive.exe"), "new");
+            WriteActions(dir, "CCOPY_FILE|DData.dll|H" + Md5(Path.Combine(dir, "newupdates", "Data.dll")),
+                "CCOPY_FILE|Dreadme.txt|H" + Md5(Path.Combine(dir, "newupdates", "readme.txt")),
+                "CCOPY_FILE|DTickerChartLive.exe|H" + Md5(Path.Combine(dir, "newupdates", "TickerChartLive.exe")));
+
+            RunUpdater(dir);
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "readme.txt")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "Data.dll")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "started.txt")).Trim());
+        }
     }
 }
