@@ -208,5 +208,36 @@ namespace TickerChart.Tests
             Assert.Equal(4242, requestedPort);
             Assert.Equal("ping", Encoding.ASCII.GetString(reply, 0, received));
         }
+
+        // 003: a proxy that refuses the target makes the timed connect fail with the proxy's error.
+        [Fact]
+        public void WrappedSocksSocketTimedConnectFailsWhenTheProxyRefuses()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var proxy = new Thread(() =>
+            {
+                using (Socket client = listener.AcceptSocket())
+                {
+                    byte[] buffer = new byte[64];
+                    client.Receive(buffer);
+                    client.Send(new byte[] { 5, 0 });
+                    client.Receive(buffer);
+                    client.Send(new byte[] { 5, 5, 0, 1, 0, 0, 0, 0, 0, 0 });
+                    Thread.Sleep(500);
+                }
+            });
+            proxy.Start();
+
+            Type wrappedType = Program.GetType("StreamHub.WrappedSocksProxySocket", true);
+            object socket = Activator.CreateInstance(wrappedType, AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp,
+                "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "", "");
+            var error = Assert.Throws<TargetInvocationException>(() => wrappedType.GetMethod("Connect", new[] { typeof(EndPoint), typeof(TimeSpan) })
+                .Invoke(socket, new object[] { new IPEndPoint(IPAddress.Loopback, 4242), TimeSpan.FromSeconds(5) }));
+            proxy.Join(5000);
+            listener.Stop();
+
+            Assert.IsType<Org.Mentalis.Network.ProxySocket.ProxyException>(error.InnerException);
+        }
     }
 }
