@@ -132,5 +132,44 @@ namespace TickerChart.Tests
             Assert.True(aspectRatio > 0);
             Assert.Null(ObtaRia.SvgManager.GetSvgByName("no such picture"));
         }
+
+        // A note's price placeholders take the bar under its point: bar 5 opens at 104 and
+        // closes at 105.
+        [Fact]
+        public void NoteTextFillsInTheOpenAndCloseOfItsBar()
+        {
+            ChartWinControl chart = Chart();
+            ObjectManager manager = new ObjectManager(chart);
+            var note = (RalreVel.TickerDrawing.TechnicalDrawing.Comments.TextAreaObject)new ObjectInit("", typeof(RalreVel.TickerDrawing.TechnicalDrawing.Comments.TextAreaObject), "").Invoke();
+            note.Area = chart.Chart.MainArea;
+            note.ControlPoints[0] = new ObjectPoint(Day(5), 105);
+            manager.AddObject(note);
+            note.Text = "%OPEN% %CLOSE%";
+
+            string text = (string)typeof(TickerTextBase).GetMethod("GetEvalutedText", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(note, new object[] { note.ControlPoints[0], false });
+
+            Assert.Equal("104 105", text);
+        }
+
+        // A selected long position draws its text boxes over the entry, target and stop.
+        [Fact]
+        public void ASelectedPositionDrawsItsTextBoxes()
+        {
+            ChartWinControl chart = Chart();
+            ObjectManager manager = new ObjectManager(chart);
+            BaseObject position = new ObjectInit("", typeof(RalreVel.TickerDrawing.TechnicalDrawing.Others.Trades.TickerPositionObject), "InitLongPos").Invoke();
+            position.Area = chart.Chart.MainArea;
+            position.ControlPoints[0] = new ObjectPoint(Day(2), 103);
+            position.ControlPoints[1] = new ObjectPoint(Day(12), 103);
+            position.ControlPoints[2] = new ObjectPoint(Day(2), 103);
+            position.ControlPoints[3] = new ObjectPoint(Day(2), 103);
+            manager.AddObject(position);
+            manager.SelectedObject = position;
+
+            using (Bitmap bitmap = new Bitmap(400, 300))
+            using (Graphics g = Graphics.FromImage(bitmap))
+                position.Draw(g);
+        }
     }
 }
