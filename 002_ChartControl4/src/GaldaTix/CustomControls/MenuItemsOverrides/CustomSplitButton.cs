@@ -9,7 +9,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
     /// Split button with its own item list: the button face shows the image of the last chosen
     /// item, and clicking the face clicks that item again.
     /// </summary>
-    public class CustomSplitButton:ToolStripSplitButton
+    public class CustomSplitButton:ToolStripSplitButton, IPainter
     {
         private bool _isMouseInside;
         private bool _isMouseuppressed;
