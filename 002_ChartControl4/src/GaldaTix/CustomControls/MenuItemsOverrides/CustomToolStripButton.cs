@@ -9,7 +9,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
     /// <summary>
     /// Button that can swap in a hover image and draw a focus image when Selected is true.
     /// </summary>
-    public class CustomToolStripButton : ToolStripButton
+    public class CustomToolStripButton : ToolStripButton, IPainter
     {
 
         
