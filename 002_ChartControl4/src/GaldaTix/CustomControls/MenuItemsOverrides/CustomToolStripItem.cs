@@ -8,7 +8,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
     /// Menu item whose background shows the selection state: SelectionColor when selected, white
     /// otherwise, and a light green on hover.
     /// </summary>
-    public class CustomToolStripItem:ToolStripMenuItem
+    public class CustomToolStripItem:ToolStripMenuItem, IPainter
     {
         public CustomToolStripItem()
         {
