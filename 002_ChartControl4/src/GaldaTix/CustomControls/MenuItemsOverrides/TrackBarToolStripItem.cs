@@ -8,7 +8,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
     /// <summary>
     /// Vertical four-level slider; Value runs from 1 to 4 and picks the handle's row.
     /// </summary>
-    public class TrackBarToolStripItem:ToolStripButton
+    public class TrackBarToolStripItem:ToolStripButton, IPainter
     {
         /// <summary>
         /// This event is fired when the value changes
