@@ -262,5 +262,18 @@ namespace TickerChart.Tests
             Assert.Equal(3, match.StartCandle);
             Assert.Equal(4, match.EndCandle);
         }
+
+        [Fact]
+        public void PatternRecognitionFindsADojiWhoseBodyIsATinyPartOfItsRange()
+        {
+            // Bar 1 opens at 10 and closes at 10.005, with a range of 2 from 9 to 11.
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            double[] open = { 10, 10, 11 };
+            double[] close = { 11, 10.005, 12 };
+            double[] high = { 12, 11, 13 };
+            double[] low = { 9, 9, 10 };
+            Pattern.ExecutionResult result = new ChartControl4.RecognitionEngine.Patterns.Doji().Execute(0, 2, open, close, high, low);
+            Assert.Equal(1, Assert.Single(result.Matches).EndCandle);
+        }
     }
 }
