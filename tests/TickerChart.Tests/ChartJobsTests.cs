@@ -623,6 +623,8 @@ namespace TickerChart.Tests
             // Close, high, low, open of the last bar, then of the first.
             Assert.Equal(new[] { days.Last()[4], days.Last()[2], days.Last()[3], days.Last()[1] }, Enumerable.Range(1, 4).Select(c => double.Parse((string)grid.Rows[0].Cells[c].Value)));
             Assert.Equal(days[0][4], double.Parse((string)grid.Rows[days.Length - 1].Cells[1].Value));
+            // The date column shows each bar's date.
+            Assert.Equal(DateTime.FromOADate(days.Last()[0]), DateTime.Parse((string)grid.Rows[0].Cells[0].Value, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         [Fact]
