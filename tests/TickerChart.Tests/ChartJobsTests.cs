@@ -865,5 +865,27 @@ namespace TickerChart.Tests
             Assert.Equal("1010.SMP", center.ActiveChartScreen.CompanySymbol);
             service.DeleteWatchlist(list.ID);
         }
+
+        [Fact]
+        public void ThePatternsColoursAndVisibilityComeBackFromTheChartCentersSavedSettings()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            var analyzer = ChartControl4.RecognitionEngine.Analyzer.Instance;
+            var last = analyzer.Patterns[analyzer.Patterns.Count - 1];
+            Color color = last.Color;
+            bool visible = last.Visible;
+            // The last pattern hidden in another colour, saved as the chart center saves it, set back,
+            // then read from what was saved.
+            last.Color = Color.FromArgb(10, 20, 30);
+            last.Visible = false;
+            string xml = analyzer.ToXml();
+            last.Color = color;
+            last.Visible = true;
+            analyzer.FromXml(xml);
+            Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), last.Color.ToArgb());
+            Assert.False(last.Visible);
+            last.Color = color;
+            last.Visible = visible;
+        }
     }
 }
