@@ -292,11 +292,12 @@ namespace ChartControl4
 		}
 
 		/// <summary>
-		/// Closing is always cancelled, so the form is kept alive. Subscribers to DataBoxScreenHide
+		/// A user close is cancelled, so the form is kept alive. Subscribers to DataBoxScreenHide
 		/// are expected to hide it instead. Escape and the Close menu item both end up here.
 		/// </summary>
 		public void frm_DataBox_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
+			if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing) return;
 			e.Cancel = true;
 			if (this.DataBoxScreenHideEvent != null)
 			{
