@@ -671,6 +671,12 @@ namespace TickerChart.Tests
             Assert.Equal(bars, matches.Select(m => m.EndCandle));
             Assert.Equal(bars.Select(i => i - 1), matches.Select(m => m.StartCandle));
             Assert.Equal(bars.Select(i => colour(i) > 0 ? ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bullish : ChartControl4.RecognitionEngine.Pattern.PatternMatchType.Bearish), matches.Select(m => m.MatchType));
+            // Each pattern found is listed under its own name, the three-outside bars of 1010 too.
+            var tree = (FenvoVo.CustomControls.TreeView.CustomTreeView)typeof(ChartControl4.RecognitionEngine.SearchChartForm).GetField("tree_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            var nodes = new System.Collections.Generic.List<FenvoVo.CustomControls.TreeView.CustomTreeNode>();
+            foreach (var node in tree.Nodes)
+                nodes.Add(node);
+            Assert.Equal("ThreeOutside", nodes.Single(node => node.Tag is ChartControl4.RecognitionEngine.Patterns.ThreeOutside).Text);
             form.Close();
         }
 
