@@ -501,7 +501,7 @@ namespace FenvoVo.CustomControls
 						Size formSize = this.Size;
 						// LParam carries screen x in its low 16 bits and y in its high 16 bits,
 						// and Point(int) splits them.
-						Point screenPoint = new Point(m.LParam.ToInt32());
+						Point screenPoint = new Point(unchecked((int)m.LParam.ToInt64()));
 						// With no border the client area equals the form, so bands built from the
 						// form size can be tested against client coordinates.
 						Point clientPoint = this.PointToClient(screenPoint);
