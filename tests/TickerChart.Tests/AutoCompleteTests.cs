@@ -1,7 +1,13 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Common.Interfaces;
+using Common.Market;
 using FenvoVo.AutoCompleteMenu;
+using FenvoVo.CustomControls.AutoCompleteTextBox;
+using FenvoVo.ToolTips;
 using ObtaRia;
 using Xunit;
 
@@ -53,6 +59,34 @@ namespace TickerChart.Tests
                 Assert.Equal("Rabigh Refining", picked.Text);
                 Assert.Equal("Rabigh Refining", textBox.Text);
                 Assert.False(menu.Host.Visible);
+            }
+        }
+
+        private class NoCompanies : ISearchBox
+        {
+            public Dictionary<string, SearchableCompanyInfo> GetAllSearchableCompanies() { return new Dictionary<string, SearchableCompanyInfo>(); }
+            public List<MarketRowInfo> GetAllMarkets() { return new List<MarketRowInfo>(); }
+            public List<string> GetSearchBoxToolTipSelectedMarkets() { return new List<string>(); }
+            public void UpdateSearchBoxToolTipSelectedMarkets(List<string> selectedMarkets) { }
+            public void ShowDelaydCompanyToolTip(string companySymbol, Control parentControl, Rectangle relativeBounds) { }
+        }
+
+        [Fact]
+        public void CompanySearchBoxSearchesEveryTypedCharacter()
+        {
+            SearchCompanyService.Instance.Init(new NoCompanies());
+            using (var form = new Form())
+            using (var box = new CustomAutoCompleteTextBoxControl())
+            {
+                form.Controls.Add(box);
+                form.Show();
+                MethodInfo keyPress = typeof(CustomAutoCompleteTextBoxControl).GetMethod("SearchTextBox_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (char typed in "SAB")
+                    keyPress.Invoke(box, new object[] { new KeyPressEventArgs(typed) });
+
+                SearchByCompanyInfoToolTip picker = SearchByCompanyInfoToolTip.Instance(ExcludedCompanies.None);
+                Assert.Equal("SAB", picker.SelectedSymbol);
+                picker.Dispose();
             }
         }
     }
