@@ -249,5 +249,46 @@ namespace TickerChart.Tests
                     Assert.True(x >= g.MeasureString("Welcome to", SystemFonts.DefaultFont).Width - g.MeasureString("to", SystemFonts.DefaultFont).Width, "\"to\" at " + x);
             }
         }
+
+        [Fact]
+        public void ListBoxKeepsItsSelectionInStepWhenItemsAreRemoved()
+        {
+            using (FenvoVo.CustomControls.CustomListBox list = new FenvoVo.CustomControls.CustomListBox())
+            {
+                foreach (string name in new[] { "Open", "High", "Low" })
+                    list.Items.Add(new FenvoVo.CustomControls.CustomListBoxItem(name) { Name = name });
+                list.SelectedIndex = 1;
+
+                list.Items.Remove(list.Items["Open"]);
+                Assert.Equal(0, list.SelectedIndex);
+
+                list.Items.Remove(list.SelectedItem);
+                Assert.Null(list.SelectedItem);
+                Assert.Equal(-1, list.SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void DateBoxStoresATypedZeroHourAndShowsTheDayItStores()
+        {
+            using (Form form = new Form())
+            using (FenvoVo.CustomControls.DatePicker.CustomDateMaskedText box = new FenvoVo.CustomControls.DatePicker.CustomDateMaskedText())
+            {
+                form.Controls.Add(box);
+                form.Show();
+                box.CurrentDate = new DateTime(2024, 4, 10, 14, 30, 0);
+                Func<string, TextBox> field = name => (TextBox)box.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+
+                field("txtHour").Focus();
+                field("txtHour").Text = "0";
+                Assert.Equal(new DateTime(2024, 4, 10, 0, 30, 0), box.CurrentDate);
+
+                // April has 30 days.
+                field("txtDay").Focus();
+                field("txtDay").Text = "31";
+                Assert.Equal(30, box.CurrentDate.Day);
+                Assert.Equal("30", field("txtDay").Text);
+            }
+        }
     }
 }
