@@ -402,6 +402,9 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
                 location = new Point(curBounds.Left, curBounds.Bottom);
             else
                 location = new Point(curBounds.Right - this.Width, curBounds.Bottom);
+            // Where the tooltip would run past the screen's bottom it goes above the anchor instead.
+            if (location.Y + this.Height > Screen.FromControl(parent).WorkingArea.Bottom)
+                location.Y = curBounds.Top - this.Height;
 
             this.Location = ToolTipService.Instance.ReCalculateLocationToScreenBounds(parent, this.Size, location, curBounds);
         }
