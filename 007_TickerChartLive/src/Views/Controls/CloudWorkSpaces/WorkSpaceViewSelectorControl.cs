@@ -313,9 +313,9 @@ private void DrawThumbnailViewRect(Graphics g)
 
 private Point GetToolTipLocation()
 {
-	Rectangle bounds = base.Bounds;
+	Rectangle bounds = base.ClientRectangle;
 	Point location;
-	// The tooltip sits 5 px above the control's top edge, in parent coordinates, and is
+	// The tooltip sits 5 px above the control's top edge, in client coordinates, and is
 	// left-aligned with the hovered segment.
 	location = new Point(m_mouseMoveRect.X, bounds.Y - 5 - FenvoVo.ToolTips.CustomTextToolTip.Instance.Height);
 	if (base.RightToLeft == RightToLeft.Yes)
@@ -336,8 +336,6 @@ private Point GetToolTipLocation()
 		}
 		location = new Point(width - (width2 + num), location.Y);
 	}
-	// Bounds are in parent coordinates but PointToScreen maps from this control's client space.
-	// The result is relative to the control's own screen position.
 	return PointToScreen(location);
 }
 
