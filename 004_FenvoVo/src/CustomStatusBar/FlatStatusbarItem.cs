@@ -273,13 +273,12 @@ namespace FenvoVo.CustomStatusBar
             if (string.IsNullOrEmpty(ItemToolTip))
                 return;
 
-            Rectangle rect = this.Bounds;
+            Rectangle rect = this.ClientRectangle;
 
             CustomTextToolTip.Instance.ToolTipText = ItemToolTip;
 
             // Puts the tooltip 5 px above the item, aligned to its right edge in right-to-left
-            // mode and to its left edge otherwise. It uses Bounds.Y, which is in parent
-            // coordinates, as an offset inside PointToScreen.
+            // mode and to its left edge otherwise.
             ToolTipService.Instance.Show(CustomTextToolTip.Instance, this, this.PointToScreen(new Point(IsRightToLeft
                 ?this.Width-CustomTextToolTip.Instance.Width:0, rect.Y - 5 - CustomTextToolTip.Instance.Height)));
         }
