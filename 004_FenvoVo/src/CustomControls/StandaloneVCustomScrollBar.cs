@@ -242,18 +242,18 @@ namespace FenvoVo.CustomControls
         }
         /// <summary>
         /// Keeps the value in [minValue, maxValue - LargeChange], so the thumb's far edge never
-        /// passes the maximum. The upper check runs last, so it wins when the range is smaller than
+        /// passes the maximum. The lower check runs last, so it wins when the range is smaller than
         /// LargeChange.
         /// </summary>
         private void forceValueBetweenMinAndMax()
         {
-            if (scrollValue < minValue)
-            {
-                scrollValue = minValue;
-            }
             if (scrollValue > maxValue - LargeChange)
             {
                 scrollValue = maxValue - LargeChange;
+            }
+            if (scrollValue < minValue)
+            {
+                scrollValue = minValue;
             }
         }
         public int LargeChange
@@ -295,6 +295,7 @@ namespace FenvoVo.CustomControls
 
         protected override void OnSizeChanged(EventArgs e)
         {
+            base.OnSizeChanged(e);
             MaxMinChanged();
         }
         public void ResetHoverState()
