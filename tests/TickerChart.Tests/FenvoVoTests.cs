@@ -247,6 +247,47 @@ namespace TickerChart.Tests
                 float x = ((RectangleF)second.GetType().GetProperty("Location").GetValue(second)).X;
                 using (Graphics g = Graphics.FromImage(bitmap))
                     Assert.True(x >= g.MeasureString("Welcome to", SystemFonts.DefaultFont).Width - g.MeasureString("to", SystemFonts.DefaultFont).Width, "\"to\" at " + x);
+
+                // A new line height after that paint lays the words out again instead of losing them.
+                label.LineHeight = 30;
+                label.DrawToBitmap(bitmap, new Rectangle(0, 0, 400, 100));
+                second = ((System.Collections.IList)label.GetType().GetField("_Segments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(label))[1];
+                Assert.Equal(30f, ((RectangleF)second.GetType().GetProperty("Location").GetValue(second)).Height);
+            }
+        }
+
+        [Fact]
+        public void TreeKeepsTheRightEdgeOfItsRowsAtEveryDepth()
+        {
+            using (FenvoVo.CustomControls.TreeView.TreeView tree = new FenvoVo.CustomControls.TreeView.TreeView { Size = new Size(300, 200) })
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            {
+                FenvoVo.CustomControls.TreeView.CustomTreeNode pane = new FenvoVo.CustomControls.TreeView.CustomTreeNode { Text = "Pane" };
+                FenvoVo.CustomControls.TreeView.CustomTreeNode line = new FenvoVo.CustomControls.TreeView.CustomTreeNode { Text = "Line" };
+                FenvoVo.CustomControls.TreeView.CustomTreeNode point = new FenvoVo.CustomControls.TreeView.CustomTreeNode { Text = "Point" };
+                line.ChildNodes.Add(point);
+                pane.ChildNodes.Add(line);
+                tree.Nodes.Add(pane);
+                pane.IsExpanded = true;
+                line.IsExpanded = true;
+                tree.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 200));
+                Assert.Equal(pane.ClientRectangle.Right, line.ClientRectangle.Right);
+                Assert.Equal(pane.ClientRectangle.Right, point.ClientRectangle.Right);
+            }
+        }
+
+        [Fact]
+        public void DropDownButtonReachedByADragWithTheLeftButtonHeldClicksOnce()
+        {
+            using (FenvoVo.Menu.GenericDropDownButton button = new FenvoVo.Menu.GenericDropDownButton())
+            {
+                int clicks = 0;
+                button.Click += (s, e) => clicks++;
+                MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 0, 5, 5, 0);
+                // Pressed elsewhere, dragged onto the button and let go over it.
+                typeof(FenvoVo.Menu.GenericDropDownButton).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { left });
+                typeof(FenvoVo.Menu.GenericDropDownButton).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { left });
+                Assert.Equal(1, clicks);
             }
         }
 
