@@ -31,8 +31,8 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
         /// </summary>
         public LorriLixBaseResponse<LorriLixLoginResponse> LoginHttpRequest(Dictionary<string, object> args)
         {
-            // Opens a named log scope for this exchange. The request and response details written
-            // by LogRequest, and any error, fall inside it until the finally block closes it.
+            // Opens a named log scope for this exchange. Any error falls inside it until the finally
+            // block closes it; the request body, which holds the password, is not logged.
             LorriLixServerLogger.Instance.StartLogging("Login");
 
             try
@@ -48,8 +48,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                     {
                         StringEscapeHandling = StringEscapeHandling.EscapeNonAscii
                     }),
-                    IgnoreExtraFields = true,
-                    LoggingFunction = LogRequest
+                    IgnoreExtraFields = true
                 };
 
                 response = httpRequest.Send();
@@ -111,8 +110,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
                     {
                         StringEscapeHandling = StringEscapeHandling.EscapeNonAscii
                     }),
-                    IgnoreExtraFields = true,
-                    LoggingFunction = LogRequest
+                    IgnoreExtraFields = true
                 };
 
                 response = httpRequest.Send();
