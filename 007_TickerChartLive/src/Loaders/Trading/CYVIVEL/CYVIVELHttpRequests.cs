@@ -78,7 +78,6 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         httpRequests.BaseURL = AppConfiguration.GetInstance.Links.CYVIVEL_BaseURL;
         httpRequests.PostData = ConvertPostDataToString(args);
         httpRequests.IgnoreExtraFields = true;
-        httpRequests.LoggingFunction = LogRequest;
 
         return httpRequests.Send();
       }
@@ -107,7 +106,6 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         httpRequests.BaseURL = AppConfiguration.GetInstance.Links.CYVIVEL_BaseURL;
         httpRequests.PostData = ConvertPostDataToString(args);
         httpRequests.IgnoreExtraFields = true;
-        httpRequests.LoggingFunction = LogRequest;
 
         return httpRequests.Send();
       }
