@@ -233,7 +233,7 @@ namespace TickerChartLive.Loaders.Trading.TradeStation
         /// </summary>
         public Dictionary<string, string> RefreshToken(string tokenUrl, string clientId, string clientSecret, string refreshToken)
         {
-            var content = string.Format(HttpContentsConstants.RefreshTokenContent, clientId, clientSecret, refreshToken);
+            var content = string.Format(HttpContentsConstants.RefreshTokenContent, Uri.EscapeDataString(clientId), Uri.EscapeDataString(clientSecret), Uri.EscapeDataString(refreshToken));
 
             var request = new HttpDataRequest
             {
