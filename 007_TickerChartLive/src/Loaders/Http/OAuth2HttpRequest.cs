@@ -285,7 +285,7 @@ namespace TickerChartLive.Loaders.Http
         /// <summary>
         /// Posts the code exchange as a form body and expects a flat JSON object; nested values
         /// would make the string dictionary fail to deserialize. The code and client secret are
-        /// sent unescaped.
+        /// escaped.
         /// </summary>
         protected virtual Dictionary<string, string> GetTokenInfo(
             string tokenUrl,
@@ -297,10 +297,10 @@ namespace TickerChartLive.Loaders.Http
             OAuth2HttpRequest.LogState("토큰 Url 정보로 요청 객체 만드는 중");
 
             var body = string.Format("client_id={2}&grant_type=authorization_code&redirect_uri={1}&code={0}&client_secret={3}",
-                code,
+                Uri.EscapeDataString(code),
                 Uri.EscapeDataString(redirectUrl),
                 clientId,
-                clientSecret);
+                Uri.EscapeDataString(clientSecret));
 
             var request = new HttpDataRequest();
 
