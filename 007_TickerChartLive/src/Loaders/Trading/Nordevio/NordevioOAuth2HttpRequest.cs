@@ -49,7 +49,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             // The code_verifier must be the one whose challenge went into the authorization URL,
             // or the token server rejects the code.
             string postData = string.Format("grant_type=authorization_code&code={0}&redirect_uri={1}&client_id={2}&code_verifier={3}&client_secret={4}",
-               code, Uri.EscapeDataString(redirectUrl), clientId, codeVerifier, clientSecret);
+               Uri.EscapeDataString(code), Uri.EscapeDataString(redirectUrl), clientId, codeVerifier, Uri.EscapeDataString(clientSecret));
 
             HttpDataRequest dataRequest = new HttpDataRequest();
             dataRequest.BaseURL = tokenUrl;
