@@ -300,5 +300,19 @@ namespace TickerChart.Tests
             AuthorizationService.CreateInstance(new RealTimeMarket());
             Assert.False(warned());
         }
+
+        // The big trades screen's live updates (BigTradesTopicService's parser): a stream update
+        // of a big trade gives its record, its value the price times the volume.
+        [Fact]
+        public void BigTradesOfALiveUpdate()
+        {
+            SignIn();
+            var update = new Dictionary<string, string> { ["2890"] = "7", ["1"] = "1010.SMP", ["2868"] = "101500000", ["8339"] = DateTime.Today.ToString("ddMMyyyy"),
+                ["6"] = "12.5", ["2569"] = "3000", ["99364"] = "0", ["8206"] = "B", ["6524"] = "1" };
+            var trade = new BigTradesMessagesParser().GetBigTradesParsedMessage(update).Single();
+            Assert.Equal("1010.SMP", trade.Company.Symbol);
+            Assert.Equal(DateTime.Today.AddHours(10).AddMinutes(15), trade.DateTime);
+            Assert.Equal(37500, trade.LastValue.DoubleValue, 2);
+        }
     }
 }
