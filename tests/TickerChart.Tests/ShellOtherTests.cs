@@ -254,6 +254,13 @@ namespace TickerChart.Tests
             AuthorizationSessionService.Instance.AuthorizationToken = newer;
             Assert.False(expired.IsSuccess);
             Assert.True(expired.IsSessionExpired);
+            // A request with no token left (offline, so no disconnect is queued) is told expired too.
+            ApplicationStateService.Instance.IsConnectedToInternet = false;
+            AuthorizationSessionService.Instance.AuthorizationToken = "";
+            var tokenless = new CurrentSubscriptionsLoader().GetCurrentSubscriptionsDetails();
+            ApplicationStateService.Instance.IsConnectedToInternet = true;
+            AuthorizationSessionService.Instance.AuthorizationToken = newer;
+            Assert.True(tokenless.IsSessionExpired);
         }
 
         // Help → technical support: a message is sent; one without text is refused.
