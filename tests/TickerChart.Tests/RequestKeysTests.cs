@@ -373,5 +373,16 @@ namespace TickerChart.Tests
                 Assert.StartsWith("GET /Portfolio/Purchasepower?portfoliono=P1&", server.Seen[2]);
             }
         }
+
+        // The markets' companies (MarketsParser, as MarketsLoader reads them): a column the program
+        // does not read, among those it reads, is passed over.
+        [Fact]
+        public void CompaniesAreReadPastAColumnTheProgramDoesNotKnow()
+        {
+            var reply = Newtonsoft.Json.Linq.JToken.Parse("{\"success\":true,\"Data\":{\"Categories\":[],\"CompaniesMetaData\":{\"MappingKeys\":[\"Ticker\",\"Sector\",\"MarketAbrv\",\"IsIndex\",\"CategoryId\",\"Name\",\"AName\",\"Tags\",\"ParentCompanyId\"],"
+                + "\"DataFormatted\":{\"5\":[\"1010\",\"Banks\",\"SMP\",\"F\",\"11\",\"Bank\",\"Bank\",\"\",\"\"]}}}}");
+            var company = Assert.Single(new TickerChartLive.Loaders.Markets.MarketsParser().ParesCategoriesAndCompaniesData(reply).Companies);
+            Assert.Equal(new[] { "1010", "5", "SMP", "F", "11" }, new[] { company.TickerID, company.ID, company.MarketAbrv, company.IsIndex, company.CategoryID });
+        }
     }
 }
