@@ -366,7 +366,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         /// </summary>
         protected override string ThemeTemplate
         {
-            get { return "GannSquareTemplate"; }
+            get { return "{}"; }
         }
 
         /// <summary>
