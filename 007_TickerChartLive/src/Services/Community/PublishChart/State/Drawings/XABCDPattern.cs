@@ -45,7 +45,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             // The template is parsed again on each call, so every theme starts from the defaults.
             JToken tokenTemplate = JToken.Parse(ThemeTemplate);
 
-            tokenTemplate["line"]["style"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((XABCDPatternObject)_BaseObject).LinePen.Alpha, ((XABCDPatternObject)_BaseObject).LinePen.Color));
+            tokenTemplate["line"]["color"] = PublishChartService.Instance.ConvertToRGBA(System.Drawing.Color.FromArgb(((XABCDPatternObject)_BaseObject).LinePen.Alpha, ((XABCDPatternObject)_BaseObject).LinePen.Color));
             tokenTemplate["line"]["size"] = ((XABCDPatternObject)_BaseObject).LinePen.Width;
             // A pen with zero alpha is published as a hidden line.
             tokenTemplate["line"]["visible"] = ((XABCDPatternObject)_BaseObject).LinePen.Alpha != 0;
