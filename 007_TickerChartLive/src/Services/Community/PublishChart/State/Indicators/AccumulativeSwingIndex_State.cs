@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The limitMove key must match the key written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""limitMove"":%LIMITMOVE%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""limitMove"":""%LIMITMOVE%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
