@@ -24,7 +24,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The key name must match the one written in UpdateIndicatorParameters.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""period"":%PERIOD%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""period"":""%PERIOD%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
