@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// Both keys must match the keys written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""period"":%PERIOD%,""maType"":%MATYPE%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""period"":""%PERIOD%"",""maType"":""%MATYPE%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
