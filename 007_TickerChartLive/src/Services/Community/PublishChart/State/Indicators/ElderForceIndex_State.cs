@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The source key must match the key written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""source"":%SOURCE%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""source"":""%SOURCE%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
