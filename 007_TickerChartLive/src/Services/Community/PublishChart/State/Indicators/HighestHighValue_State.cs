@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The period key must match the key written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""period"":%PERIOD%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""period"":""%PERIOD%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
