@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The anchor key must match the key written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""anchor"":%ANCHOR%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""anchor"":""%ANCHOR%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
