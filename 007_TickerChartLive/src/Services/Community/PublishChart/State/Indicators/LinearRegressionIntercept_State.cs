@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
         /// <summary>
         /// The source and period keys must match the keys written below.
         /// </summary>
-        protected override string IndicatorParametersTemplate { get { return @"{""source"":%SOURCE%,""period"":%PERIOD%}"; } }
+        protected override string IndicatorParametersTemplate { get { return @"{""source"":""%SOURCE%"",""period"":""%PERIOD%""}"; } }
         protected override Dictionary<string, FormulaData> SeriesInPackage
         {
             get
