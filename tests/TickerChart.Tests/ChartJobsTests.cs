@@ -893,5 +893,29 @@ namespace TickerChart.Tests
             last.Color = color;
             last.Visible = visible;
         }
+
+        [Fact]
+        public void APublishedCandleOrRenkoChartCarriesItsPriceColours()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var props = screen.ChartControlProperties;
+            var service = TickerChartLive.Services.Community.PublishChart.PublishChartService.Instance;
+            // The chart's price style item, then the publish button's first step (PrePublish).
+            Func<string, Newtonsoft.Json.Linq.JToken> publish = style =>
+            {
+                Click(screen, style);
+                System.Collections.Generic.List<string> tags, indicators, drawings;
+                bool custom;
+                service.PrePublish(screen, out tags, out indicators, out drawings, out custom);
+                return Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath))["content"]["panes"][0]["charts"][0];
+            };
+            var candle = publish("MBI_CandleStick_Activate")["objects"][0]["style"]["Candle"];
+            Assert.Equal(service.ConvertToHex(props.Chart_PriceStyle_DownColor), (string)candle["Down"]["iMac"]["BodyRainbowColor"]["up"]);
+            // Up wicks coloured apart from the up bodies, as the price style settings allow.
+            props.ChartPriceStyleUpWickColor = Color.Orange;
+            var renko = publish("MBI_RenkoStick_Activate")["chartProperties"]["renkoColors"]["Default"]["Up"];
+            Assert.Equal(service.ConvertToHex(props.Chart_PriceStyle_UpColor), (string)renko["BodyRainbowColor"]["up"]);
+            Assert.Equal(service.ConvertToHex(props.ChartPriceStyleUpWickColor), (string)renko["BE"]["WickRainbowColor"]["up"]);
+        }
     }
 }
