@@ -234,6 +234,9 @@ namespace TickerChart.Tests
             Assert.Equal((float)days.Last()[4], BitConverter.ToSingle(bars, bars.Length - 20));
             // The market's line is in the database too, where the next start reads it.
             Assert.True(new TickerChartLive.Services.Database.FlatFiles.FlatFilesManager().IsMarketExistInFlatFiles("SMP"));
+            // Splits the update stores are in the database at the next start too.
+            new TickerChartLive.Services.Database.FlatFiles.FlatFilesManager().InsertSplits(new System.Collections.Generic.List<SplitInfo> { new SplitInfo { CompanyId = 2, SplitDate = days.Last()[0], Ratio = 2 }, new SplitInfo { CompanyId = 3, SplitDate = days.Last()[0], Ratio = 4 } });
+            Assert.Equal(4, new TickerChartLive.Services.Database.FlatFiles.FlatFilesManager().GetCompanySplits(3).Values.Single().Ratio);
         }
 
         [Fact]
