@@ -562,11 +562,9 @@ namespace ChartControl4.GaldaTix
             if (isOptionsVisible == false)
                 return;
 
-            // Exactly three options are drawn by index, so once the options are showing this
-            // throws if Options holds fewer than three.
-            Options[0].Draw(g);
-            Options[1].Draw(g);
-            Options[2].Draw(g);
+            // Up to three options are drawn, as many as Options holds.
+            for (int i = 0; i < Math.Min(3, Options.Count); i++)
+                Options[i].Draw(g);
         }
 
         void SetupOptionsLocation(Graphics g)
@@ -593,8 +591,10 @@ namespace ChartControl4.GaldaTix
                 // With a 20-wide button and introp 1, the X offset is 5 + 10 = 15 and the Y offset
                 // is 15 + 10 = 25.
                 Options[0].ClientRect = new RectangleF(xx, yy - optionsOffsetY, rlWidth, rlWidth);
-                Options[1].ClientRect = new RectangleF(xx - optionsOffsetX, yy - optionsOffsetY + dfOffset, rlWidth, rlWidth);
-                Options[2].ClientRect = new RectangleF(xx + optionsOffsetX, yy - optionsOffsetY + dfOffset, rlWidth, rlWidth);
+                if (Options.Count > 1)
+                    Options[1].ClientRect = new RectangleF(xx - optionsOffsetX, yy - optionsOffsetY + dfOffset, rlWidth, rlWidth);
+                if (Options.Count > 2)
+                    Options[2].ClientRect = new RectangleF(xx + optionsOffsetX, yy - optionsOffsetY + dfOffset, rlWidth, rlWidth);
             }
         }
 
