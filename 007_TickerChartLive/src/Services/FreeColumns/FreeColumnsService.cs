@@ -47,6 +47,8 @@ namespace TickerChartLive.Services.FreeColumns
         private int fieldValueMaximumCharacterLength;
 
         private OrderedDictionary freeColumnsOrderedDictionary;
+
+        private readonly object freeColumnsLock = new object();
         
         /// <summary>
         ///     path to default free columns file
@@ -176,7 +178,8 @@ namespace TickerChartLive.Services.FreeColumns
                     Directory.CreateDirectory(defaultFile.Directory.FullName);
                 
 
-                ReadFreeColumns();
+                lock (freeColumnsLock)
+                    ReadFreeColumns();
             }
             catch (Exception ex)
             {
@@ -200,13 +203,15 @@ namespace TickerChartLive.Services.FreeColumns
         public bool IsFreeColumn(string columnID)
         {
             // Returns false rather than throwing when Init has not run yet.
-            return  freeColumnsOrderedDictionary?.Contains(columnID) == true;
+            lock (freeColumnsLock)
+                return  freeColumnsOrderedDictionary?.Contains(columnID) == true;
 
         }
 
 
         public FreeColumnInfo GetFreeColumnInfo(string columnID)
         {
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumn in freeColumnsOrderedDictionary.Values)
             {
                 // columnID must not be null, or Equals throws. Returns null when no column
@@ -235,6 +240,7 @@ namespace TickerChartLive.Services.FreeColumns
             bool includeNonNumeric = inculdedTypes.HasFlag(FreeColumnsIncludedType.NonNumericFreeColumns);
 
             List<FreeColumnInfo> allColumns = new List<FreeColumnInfo>();
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumn in freeColumnsOrderedDictionary.Values)
             {
                 // A column is kept only if both its secure state and its numeric state are
@@ -257,6 +263,7 @@ namespace TickerChartLive.Services.FreeColumns
         /// </summary>
         public bool IsNameIsUsed(string id, string caption)
         {
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumn in freeColumnsOrderedDictionary.Values)
             {
                 // Captions are compared ignoring case, and the column's own id is excluded, so
@@ -286,6 +293,7 @@ namespace TickerChartLive.Services.FreeColumns
         public bool UserHaveNumericFreeColumns()
         {
 
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumnInfo in freeColumnsOrderedDictionary.Values)
             {
                     if (freeColumnInfo.IsNumeric) return true;
@@ -319,14 +327,15 @@ namespace TickerChartLive.Services.FreeColumns
             foreach (FreeColumnInfo freeColumn in allColumns)
             {
                 var friendlyCaption = GetFreeColumnFriendlyCaption(freeColumn.Caption);
-                // Keys are stored in lower case, but the lookup below uses the argument as given,
-                // so only a lower-case caption can match. When two captions give the same friendly
+                // Keys are stored in lower case, and the lookup below lower-cases the argument too,
+                // so the match ignores case. When two captions give the same friendly
                 // caption, the first one in order wins.
                 friendlyCaption = friendlyCaption.ToLower();
                 if (!ids.ContainsKey(friendlyCaption))
                     ids.Add(friendlyCaption, freeColumn.Id);
             }
 
+            caption = caption.ToLower();
             if (ids.ContainsKey(caption))
                 return ids[caption];
             else
@@ -345,6 +354,7 @@ namespace TickerChartLive.Services.FreeColumns
         /// <param name="friendlyCaption"> FreeColumn Friendly Caption i.e. FreeColumn Caption after replace not Character with Underscore</param>
         public FreeColumnInfo GetServerFreeColumnInfoByFriendlyCaption(string friendlyCaption)
         {
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumn in freeColumnsOrderedDictionary.Values)
             {
                 // A caption and a friendly caption match ignoring case. For example, "P/E Ratio"
@@ -362,6 +372,7 @@ namespace TickerChartLive.Services.FreeColumns
         public List<string> GetAllServerFreeColumnsFriendlyCaption()
         {
             var friendlyCaptions = new List<string>();
+            lock (freeColumnsLock)
             foreach (FreeColumnInfo freeColumn in freeColumnsOrderedDictionary.Values)
             {
                 if (freeColumn.IsNumeric)
@@ -403,10 +414,16 @@ namespace TickerChartLive.Services.FreeColumns
         /// </summary>
         public bool IsNewOrUpdatedFreeColumn(FreeColumnInfo curFreeColumn)
         {
-            if (!freeColumnsOrderedDictionary.Contains(curFreeColumn.Id))
-                return true;
+            FreeColumnInfo freeColumnInfo;
+            lock (freeColumnsLock)
+            {
+                if (!freeColumnsOrderedDictionary.Contains(curFreeColumn.Id))
+                    return true;
 
-            var freeColumnInfo = (FreeColumnInfo)freeColumnsOrderedDictionary[curFreeColumn.Id];
+                freeColumnInfo = (FreeColumnInfo)freeColumnsOrderedDictionary[curFreeColumn.Id];
+            }
+
+
 
             if (freeColumnInfo.Caption != curFreeColumn.Caption)
                 return true;
@@ -496,6 +513,8 @@ namespace TickerChartLive.Services.FreeColumns
             // Non-secured columns are dropped and rebuilt from the server reply, while secured
             // columns loaded from the encrypted file stay. Without this, columns deleted on the
             // server would linger locally.
+            lock (freeColumnsLock)
+            {
             DeleteUnSecuredFreeColumns();
 
             //loop over free column from server to remove duplication
@@ -531,6 +550,7 @@ namespace TickerChartLive.Services.FreeColumns
             // Only non-secured columns reach the default file, so secured ones are never written
             // back in plain form.
             WriteFreeColumns();
+            }
         }
 
         private void DeleteUnSecuredFreeColumns()
@@ -583,11 +603,14 @@ namespace TickerChartLive.Services.FreeColumns
                 freeColumnInfo.Id = id;
                 // If the returned id is already present, the method returns before posting the
                 // callback, so the caller is never notified in that case.
+                lock (freeColumnsLock)
+                {
                 if (freeColumnsOrderedDictionary.Contains(id)) return;
 
 
                 freeColumnsOrderedDictionary.Add(id, freeColumnInfo);
                 WriteFreeColumns();
+                }
             }
 
             TcAppSharedMethods.MainForm.BeginInvoke(callBack, delegateAfterSaveCompletedCallBack, response);
@@ -609,8 +632,11 @@ namespace TickerChartLive.Services.FreeColumns
             var response = mFreeColumnsLoader.DeleteFreeColumn(identifier);
             if (response != null && response.IsSuccess)
             {
-                freeColumnsOrderedDictionary.Remove(identifier);
-                WriteFreeColumns();
+                lock (freeColumnsLock)
+                {
+                    freeColumnsOrderedDictionary.Remove(identifier);
+                    WriteFreeColumns();
+                }
             }
 
             TcAppSharedMethods.MainForm.BeginInvoke(callBack, response);
@@ -631,6 +657,8 @@ namespace TickerChartLive.Services.FreeColumns
             {
                 // The OrderedDictionary indexer returns null for a missing key, so an unknown id
                 // updates nothing and writes no file. The callback still fires.
+                lock (freeColumnsLock)
+                {
                 FreeColumnInfo o = (FreeColumnInfo)freeColumnsOrderedDictionary[freeColumn.Id];
                 if (o != null)
                 {
@@ -640,6 +668,7 @@ namespace TickerChartLive.Services.FreeColumns
                     freeColumnsOrderedDictionary[freeColumn.Id] = o;
 
                     WriteFreeColumns();
+                }
                 }
             }
 
@@ -687,9 +716,9 @@ namespace TickerChartLive.Services.FreeColumns
                 freeColumn.Caption = freeColumnCaption;
 
                 var response = mFreeColumnsLoader.SaveFreeColumn(freeColumn);
-                // The response is dereferenced without a null check. This differs from the other
-                // loader calls in this class.
-                if (!response.IsSuccess)
+                // A null response counts as a failure, as with the other loader calls in this
+                // class.
+                if (response == null || !response.IsSuccess)
                 {
                     isSuccess = false;
                     break;
