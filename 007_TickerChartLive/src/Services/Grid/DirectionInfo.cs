@@ -15,9 +15,9 @@ namespace TickerChartLive.Services.Grid
 
         public DirectionInfo LastItemValue
         {
-            // Returns the item just before the next free slot, or null when the next free slot is
-            // 0.
-            get { return nextFree == 0 ? default(T) : circularBuffer[nextFree - 1]; }
+            // Returns the item just before the next free slot, or the item in the last slot when the
+            // next free slot is 0 (null if that slot is still empty).
+            get { return nextFree == 0 ? circularBuffer[circularBuffer.Length - 1] : circularBuffer[nextFree - 1]; }
         }
     }
     
