@@ -51,7 +51,7 @@ namespace TickerChartLive.Services.Grid
 
                 // Cuts off the XML declaration written by WriteStartDocument so the stored text
                 // begins at the Columns element.
-                return strWriter.ToString().Substring(strWriter.ToString().IndexOf("<Columns>"));
+                return strWriter.ToString().Substring(strWriter.ToString().IndexOf("<Columns"));
             }
             set
             {
@@ -95,7 +95,7 @@ namespace TickerChartLive.Services.Grid
 
                 // Keyed by the saved sort index so the sort can be rebuilt in priority order
                 // below.
-                Dictionary<int, GridColumnInfo> sortableCols = new Dictionary<int, GridColumnInfo>();
+                SortedDictionary<int, GridColumnInfo> sortableCols = new SortedDictionary<int, GridColumnInfo>();
 
                 // Saved columns the grid no longer has are skipped.
                 foreach (string key in tmpCols.Keys)
@@ -107,11 +107,11 @@ namespace TickerChartLive.Services.Grid
                 // Clearing before re-adding makes the saved sort replace the current one rather
                 // than extend it.
                 cGrid.SortObject.Clear();
-                // Looks up indexes 0 to Count-1 in turn, so the saved sort indexes must be
-                // consecutive from 0; a gap throws KeyNotFoundException.
-                for (int i = 0; i < sortableCols.Count; i++)
+                // Adds the columns in ascending order of their saved sort index; gaps in the
+                // indexes are allowed.
+                foreach (GridColumnInfo sortCol in sortableCols.Values)
                 {
-                    cGrid.SortObject.Add(sortableCols[i].Key, sortableCols[i].SortOrder, iGSortType.String);
+                    cGrid.SortObject.Add(sortCol.Key, sortCol.SortOrder, iGSortType.String);
                 }
             }
         }
