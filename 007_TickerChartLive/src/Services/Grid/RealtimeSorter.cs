@@ -99,8 +99,8 @@ namespace TickerChartLive.Services.Grid
         /// </summary>
         public override void CellValueChanged(iGCell newCell, object oldValue)
         {
-            // Changes in columns that are not part of the sort do not move rows.
-            if (!sort_iGr.SortObject.Contains(newCell.ColIndex))
+            // Changes in columns that are not the first column of the sort do not move rows.
+            if (!sort_iGr.SortObject.Contains(newCell.ColIndex) || sort_iGr.SortObject.IndexOf(newCell.ColIndex) != 0)
             {
                 return;
             }
