@@ -16,9 +16,9 @@ namespace TickerChartLive.Services.HistoricalLiquidity
 {
     /// <summary>
     /// Singleton that turns historical liquidity rows into per-bar series for chart indicators.
-    /// Request data is keyed by "symbol-interval" and topic subscriptions by "interval-market". The
-    /// dictionaries are not locked: the background fetch only reads the server and the pending
-    /// buffer, and all state changes after a fetch are posted back to the main form's thread.
+    /// Request data is keyed by "symbol-interval" and topic subscriptions by "interval-market". Only
+    /// the pending buffer is locked: the background fetch only reads the server and pops the pending
+    /// buffer, and all other state changes after a fetch are posted back to the main form's thread.
     /// </summary>
     public class HistoricalLiquidityIndicatorService : IHistoricalLiquiditySubscriber {
         private static HistoricalLiquidityIndicatorService _instance;
@@ -213,7 +213,11 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                 _failedRequestsWaitingCharts.Add(requestKey, new List<ChartScreen> { callerChartScreen });
 
             var companyInfo = MarketsInfoService.Instance.GetCompanyInfo(companySymbol);
-            if (companyInfo == null) return null;
+            if (companyInfo == null) {
+                _requestsData.Remove(requestKey);
+                _failedRequestsWaitingCharts.Remove(requestKey);
+                return NullData(arrRefData);
+            }
             RegisterSymbol(companyInfo, historicalLiquidityInterval);
             FetchHistoricalDataDelegate fetchHistoricalDataDelegate = FetchHistoricalDataAndBindData;
             // Runs the fetch, including its retries and sleeps, on a thread-pool thread so the
@@ -273,29 +277,48 @@ namespace TickerChartLive.Services.HistoricalLiquidity
             if (_requestsData != null)
                 _requestsData.Clear();
 
-            if (_pendingRecords != null)
-                _pendingRecords.Clear();
+            if (_pendingRecords != null) {
+                lock (_pendingRecords) {
+                    _pendingRecords.Clear();
+                }
+            }
         }
 
         private void PushToPending(string key, ChartHistoricalLiquidityRecordInfo newRecord) {
-            List<ChartHistoricalLiquidityRecordInfo> recordList;
-            if (_pendingRecords.ContainsKey(key)) {
-                recordList = _pendingRecords[key];
-            } else {
-                recordList = new List<ChartHistoricalLiquidityRecordInfo>();
-                _pendingRecords.Add(key, recordList);
+            lock (_pendingRecords) {
+                List<ChartHistoricalLiquidityRecordInfo> recordList;
+                if (_pendingRecords.ContainsKey(key)) {
+                    recordList = _pendingRecords[key];
+                } else {
+                    recordList = new List<ChartHistoricalLiquidityRecordInfo>();
+                    _pendingRecords.Add(key, recordList);
+                }
+                recordList.Add(newRecord);
             }
-            recordList.Add(newRecord);
         }
 
         private List<ChartHistoricalLiquidityRecordInfo> PopFromPending(string key) {
-            if (_pendingRecords.ContainsKey(key)) {
-                var result = _pendingRecords[key];
-                _pendingRecords.Remove(key);
-                return result;
+            lock (_pendingRecords) {
+                if (_pendingRecords.ContainsKey(key)) {
+                    var result = _pendingRecords[key];
+                    _pendingRecords.Remove(key);
+                    return result;
+                }
             }
 
             return new List<ChartHistoricalLiquidityRecordInfo>();
+        }
+
+        private bool IsTopicStillUsed(CompanyRowInfo companyRowInfo, HistoricalLiquidity_Interval historicalLiquidityInterval) {
+            string suffix = "-" + EnumIntervalToString(historicalLiquidityInterval);
+            foreach (string key in _requestsData.Keys) {
+                if (!key.EndsWith(suffix))
+                    continue;
+                CompanyRowInfo info = MarketsInfoService.Instance.GetCompanyInfo(key.Substring(0, key.Length - suffix.Length));
+                if (info != null && Equals(info.Market.Abrv, companyRowInfo.Market.Abrv))
+                    return true;
+            }
+            return false;
         }
 
 
@@ -313,6 +336,8 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                 if (requestData != null && _requestsData.ContainsKey(requestKey)) {
                     // update request data
                     _requestsData[requestKey] = requestData;
+                    foreach (ChartHistoricalLiquidityRecordInfo pendingRecord in PopFromPending(requestKey))
+                        requestData.AddHistoricalLiquidityRow(pendingRecord);
 
                     // refresh all the charts waiting for this request
                     if (_failedRequestsWaitingCharts.ContainsKey(requestKey)) {
@@ -336,7 +361,7 @@ namespace TickerChartLive.Services.HistoricalLiquidity
                     _failedRequestsWaitingCharts.Remove(requestKey);
 
                 CompanyRowInfo companyInfoFormdata = MarketsInfoService.Instance.GetCompanyInfo(symbol);
-                if (companyInfoFormdata == null)
+                if (companyInfoFormdata == null || IsTopicStillUsed(companyInfoFormdata, historicalLiquidityInterval))
                     return;
 
                 UnRegisterSymbol(companyInfoFormdata, historicalLiquidityInterval);
