@@ -47,10 +47,9 @@ namespace TickerChartLive.Services.Login
             foreach (var key in dic_FlatFiles.Keys)
             {
                 FlatFileResponseInfo flatFilesRowInfo = dic_FlatFiles[key];
-                // The market lookup result is not null-checked; an unknown market ID with file
-                // info throws when its abbreviation is read.
+                // Entries whose market ID is not among the loaded markets are skipped.
                 MarketRowInfo marketInfo = MarketsInfoService.Instance.GetMarketInfoByID(key);
-                if (flatFilesRowInfo != null)
+                if (flatFilesRowInfo != null && marketInfo != null)
                 {
                     list_MarketFlatFileUpdateObject.Add(
                         new MarketFlatFileUpdateObject(marketInfo.Abrv, flatFilesRowInfo.Url, flatFilesRowInfo.Size));
