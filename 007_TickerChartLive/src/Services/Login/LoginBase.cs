@@ -202,9 +202,10 @@ namespace TickerChartLive.Services.Login
             if (dic.ContainsKey(MessagesTexts.Title))
             {
                 title = dic[MessagesTexts.Title];
-                url = dic[MessagesTexts.URLTitle];
+                dic.TryGetValue(MessagesTexts.URLTitle, out url);
             }
-            string yesNoQuestion = dic[MessagesTexts.OkButton];
+            string yesNoQuestion;
+            dic.TryGetValue(MessagesTexts.OkButton, out yesNoQuestion);
 
             var mainForm = TcAppSharedMethods.MainForm;
             // Invoke blocks this thread until the UI delegate has run, so messages appear in order
