@@ -300,9 +300,11 @@ namespace TickerChartLive.Services.MarketDepth
             {
                 if (String.IsNullOrEmpty(this.subscribedSymbolWithMode))
                     return;
-                subscriptionManager.UnsubscribeTopics(
+                List<StreamerSymbolInfo> needToUnsubscribeTopics = subscriptionManager.UnsubscribeTopics(
                     BuildSubscriptionTopics(new HashSet<String>(new String[] { this.subscribedSymbolWithMode }))
                 );
+
+                DeleteSnapshot(needToUnsubscribeTopics);
 
                 // Set to null after unsubscribing, so a later UnsubscribeTopics call returns
                 // early.
