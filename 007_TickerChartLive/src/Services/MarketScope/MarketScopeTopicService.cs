@@ -202,8 +202,8 @@ namespace TickerChartLive.Services.MarketScope
             /// </summary>
             public HashSet<string> MarketScopeSubscribedTopics
             {
-                // Returns the live set. SubscribedTopicsChanged and SubscribeTopics replace it
-                // with a new set, and UnsubscribeTopics clears it in place.
+                // Returns the live set. SubscribedTopicsChanged, SubscribeTopics and
+                // UnsubscribeTopics replace it with a new set.
                 get { return _currentSubscribedFormatedTopics; }
             }
 
@@ -305,8 +305,8 @@ namespace TickerChartLive.Services.MarketScope
                 {
                     //cancel all subscribers
                     _subscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(_currentSubscribedFormatedTopics));
-                    // The set is cleared, so a second call does nothing.
-                    _currentSubscribedFormatedTopics.Clear();
+                    // The set is replaced with an empty one, so a second call does nothing.
+                    _currentSubscribedFormatedTopics = new HashSet<string>();
                 }
             }
 
