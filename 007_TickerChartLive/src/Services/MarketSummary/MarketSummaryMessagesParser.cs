@@ -83,7 +83,7 @@ namespace TickerChartLive.Services.MarketSummary
                 {
                     // The last trading date is refreshed only when Date is six characters,
                     // matching "yyMMdd".
-                    if (marketSummaryInfo.Date.Trim().Length == "yyMMdd".Length)
+                    if (marketSummaryInfo.Date != null && marketSummaryInfo.Date.Trim().Length == "yyMMdd".Length)
                     {
                         DateTime lastTradingDate = default(DateTime);
                         try
