@@ -306,12 +306,13 @@ namespace TickerChartLive.Services.Notes
         public void DrawNoteString(Graphics graphics, bool RightToLeft, cls_NoteInfo noteInfo, Rectangle sampleRect, Rectangle containerRect)
         {
             SmoothingMode preSmoothingMode = graphics.SmoothingMode;
+            Font fnt = null;
             try
             {
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 // The font size comes from the note; a TextSize of 0, the default for notes
                 // without one, makes the Font constructor throw and the note is not drawn.
-                Font fnt = new Font(CurrentTheme.NormalFont.NonResizableFont.Name, noteInfo.TextSize);
+                fnt = new Font(CurrentTheme.NormalFont.NonResizableFont.Name, noteInfo.TextSize);
                 if (RightToLeft)
                 {
                     sampleRect = DrawingUtils.rtl(true, sampleRect, containerRect);
@@ -338,6 +339,10 @@ namespace TickerChartLive.Services.Notes
             finally
             {
                 graphics.SmoothingMode = preSmoothingMode;
+                if (fnt != null)
+                {
+                    fnt.Dispose();
+                }
             }
         }
 
