@@ -145,7 +145,7 @@ namespace TickerChartLive.Services.OpenLinkInBrowser
             TcAppSharedMethods.MainForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
             {
                 // Expired sessions show no error box here; the callback still gets false.
-                if (!response.IsSessionExpired)
+                if (response == null || !response.IsSessionExpired)
                 {
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Open Link In Browser", 0), "", TcTextTranslation.ArabizingFormText("Error connecting server", 6)), TcAppSharedMethods.MainForm, false);
                 }
