@@ -420,6 +420,7 @@ namespace TickerChartLive.Services.PendingTasks
                             _pendingTasks.Remove(task);
                             return;
                         }
+                        _pendingTasks.Remove(task);
                         break;
                 }
             }
