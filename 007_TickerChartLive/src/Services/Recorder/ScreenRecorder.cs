@@ -186,6 +186,7 @@ namespace TickerChartLive.Services.Recorder
 
             stopWatch.Start();
 
+            produceStarted = 0;
             screenCaptureStream.Start();
             videoIsProcessing = true;
             if (CanAudioRecord)
@@ -215,7 +216,7 @@ namespace TickerChartLive.Services.Recorder
         {
             try
             {
-                audioWaveFileWriter.Write(e.Buffer, 0, e.Buffer.Length);
+                audioWaveFileWriter.Write(e.Buffer, 0, e.BytesRecorded);
             }
             catch
             {
@@ -271,6 +272,8 @@ namespace TickerChartLive.Services.Recorder
 
         private void ProduceTheVideo()
         {
+            if (System.Threading.Interlocked.Exchange(ref produceStarted, 1) == 1)
+                return;
             while (audioIsProcessing || videoIsProcessing)
             {
 
@@ -488,6 +491,7 @@ namespace TickerChartLive.Services.Recorder
 
         private bool audioIsProcessing;
         private bool videoIsProcessing;
+        private int produceStarted;
         private Screen screen;
         private Stopwatch stopWatch;
         private WaveFormat waveFormat;
