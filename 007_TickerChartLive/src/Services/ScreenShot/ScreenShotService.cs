@@ -86,11 +86,19 @@ namespace TickerChartLive.Services.ScreenShot
         /// <param name="callBack">The call back.</param>
         private void UploadSnapShotOnThisThread(Bitmap chartImage, string symbol, DelegateUploadSnapShotCallBack callBack)
         {
-            string imagePath = WriteImageToFile(chartImage, symbol);
-            // The saved file is read back so the loader gets both the path and the PNG bytes.
-            byte[] image = File.ReadAllBytes(imagePath);
+            LoaderResponse<string> dataToUploadResponse = new LoaderResponse<string>(false, false, null);
+            try
+            {
+                string imagePath = WriteImageToFile(chartImage, symbol);
+                // The saved file is read back so the loader gets both the path and the PNG bytes.
+                byte[] image = File.ReadAllBytes(imagePath);
 
-            LoaderResponse<string> dataToUploadResponse = screenShotLoader.UploadScreenShotImage(imagePath, image);
+                dataToUploadResponse = screenShotLoader.UploadScreenShotImage(imagePath, image);
+            }
+            catch (Exception ex)
+            {
+                ServerLogger.Instance.LogError(ex);
+            }
             TcAppSharedMethods.MainForm.BeginInvoke(callBack, dataToUploadResponse);
 
         }
