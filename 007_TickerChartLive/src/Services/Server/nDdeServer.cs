@@ -22,6 +22,7 @@ namespace TickerChartLive.Services.Server
         HashSet<string> quoteColumns;
         Dictionary<string, string> valueLookup;
         object syncLock = new object();
+        Dictionary<string, int> adviseCounts = new Dictionary<string, int>();
         /// <summary>
         /// Filled by the feed thread through AddItem and drained by ProcessAdvice; all access other
         /// than the Count check goes through syncLock.
@@ -99,6 +100,10 @@ namespace TickerChartLive.Services.Server
                     QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
                 }
 
+                int links;
+                adviseCounts.TryGetValue(symbol, out links);
+                adviseCounts[symbol] = links + 1;
+
                 return true;
             }
             catch (Exception ex)
@@ -136,6 +141,15 @@ namespace TickerChartLive.Services.Server
 
                     if (!repository.Contains(symbol))
                         return;
+
+                    int links;
+                    adviseCounts.TryGetValue(symbol, out links);
+                    if (links > 1)
+                    {
+                        adviseCounts[symbol] = links - 1;
+                        return;
+                    }
+                    adviseCounts.Remove(symbol);
 
                     repository.Remove(symbol);
                     QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
