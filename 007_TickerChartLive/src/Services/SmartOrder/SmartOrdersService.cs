@@ -157,8 +157,11 @@ namespace TickerChartLive.Services.SmartOrder
             }
             if (!deleteSmartOrderResponse.IsSuccess)
             {
-                // This message box is raised from the pool thread, not through MainForm.Invoke.
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("File Delete", 0), "", TcTextTranslation.ArabizingFormText("ServerErrorMessage", 181)), TcAppSharedMethods.MainForm, false);
+                // This message box is raised on the UI thread through MainForm.Invoke.
+                TcAppSharedMethods.MainForm.Invoke(new MethodInvoker(delegate
+                {
+                    MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("File Delete", 0), "", TcTextTranslation.ArabizingFormText("ServerErrorMessage", 181)), TcAppSharedMethods.MainForm, false);
+                }));
                 return;
             }
             LoaderResponse<bool> deleteAlertResponse = AlertsService.Instance.DeleteAlertOnThisThread(alertInfo.ID);
