@@ -124,8 +124,8 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                 string strEquation = equation;
                 strEquation = strEquation.Replace("\"", "“");
                 // A single quote grows to three characters here, so match positions in strEquation
-                // drift from the same positions in equation whenever the formula has a quote. This
-                // matters for the Substring below, which indexes the original string.
+                // drift from the same positions in equation whenever the formula has a quote, so the
+                // matches below are read from strEquation, not from equation.
                 strEquation = strEquation.Replace("'", "‘" + "'" + "’"); ;
                 // Each bracketed or parenthesised group becomes the single character "1". This
                 // keeps their contents out of the variable scan and stops a name or a brace inside
@@ -142,11 +142,9 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                         return null;
                     foreach (System.Text.RegularExpressions.Match match in Regex.Matches(strEquation, strCurrentMatch))
                     {
-                        // The substring is cut from the unaltered equation using indexes found in
-                        // strEquation. The replacements above change the length of the text, so
-                        // the two strings line up only while they have kept the same length up to
-                        // the match.
-                        string strSubStr = equation.Substring(match.Index, match.Length);
+                        // The substring is taken from the matched text in strEquation itself, so
+                        // the replacements above cannot shift it.
+                        string strSubStr = match.Value;
                         string[] strArr = strSubStr.Split(new char[] { '_' });
                         IndicatorSeries objIndicatorSeries = AvailableTechnicalIndicators.Instance.GetSeriesInfo(strArr[0]);
                         // A series whose parent indicator is named "TickerChart" takes the
@@ -311,10 +309,14 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
         /// </summary>
         public cls_TechnicalStrategyTemplateInfo Clone()
         {
-            List<cls_TechnicalStrategyTemplatesVariablesInfo> parameters = new List<cls_TechnicalStrategyTemplatesVariablesInfo>();
-            foreach (cls_TechnicalStrategyTemplatesVariablesInfo parameter in this.Parameters)
+            List<cls_TechnicalStrategyTemplatesVariablesInfo> parameters = null;
+            if (this.Parameters != null)
             {
-                parameters.Add(parameter.Clone());
+                parameters = new List<cls_TechnicalStrategyTemplatesVariablesInfo>();
+                foreach (cls_TechnicalStrategyTemplatesVariablesInfo parameter in this.Parameters)
+                {
+                    parameters.Add(parameter.Clone());
+                }
             }
             // The Equation getter only returns the field, and the constructor bypasses the setter,
             // so the cloned parameters are not recomputed.
