@@ -408,7 +408,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn {
         /// <summary>
         /// MACD has no source parameter, so its three arguments map straight onto fast, slow and
         /// signal. IsValidServerIndicatorFormat also rejects the formula unless the first argument
-        /// is greater than the second.
+        /// is less than the second.
         /// </summary>
         private void Add_MACD_TechnicalIndicator()
         {
@@ -3241,11 +3241,11 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn {
                 counter++;
             }
 
-            // MACD fast period must be strictly greater than its slow period argument.
-            // "MACD_26_12_9" passes and "MACD_12_26_9" fails.
+            // MACD fast period must be strictly less than its slow period argument.
+            // "MACD_12_26_9" passes and "MACD_26_12_9" fails.
             if (string.Equals(seriesInfo.ParentIndicator.Name, "MACD", StringComparison.OrdinalIgnoreCase))
             {
-                return ConversionUtils.ToDouble_WithHandlingSpecificValues(indicatorParams[0]) > ConversionUtils.ToDouble_WithHandlingSpecificValues(indicatorParams[1]);
+                return ConversionUtils.ToDouble_WithHandlingSpecificValues(indicatorParams[0]) < ConversionUtils.ToDouble_WithHandlingSpecificValues(indicatorParams[1]);
             }
                         
             return true;
