@@ -458,8 +458,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                     break;
                 }
             }
-            // Moving the last column down gives Count after the removal. Insert accepts that
-            // index, so the column stays last.
+            // Moving the last column down gives Count + 1 after the removal, which Insert rejects;
+            // the dialog never asks it.
             var newPos = curIndex + 1;
             _customColumn.Remove(customColumnID);
             _customColumn.Insert(newPos, customColumnID, colInfo);
@@ -472,8 +472,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
             string result = formula;
             List<KeyValuePair<String, int>> variablesLocation = FormulaUtilities.ExtractVariablesLocation(result);
 
-            // Tokens are replaced from first to last, so once a replacement differs in length from
-            // its ID, the offsets of later tokens no longer match the text they were recorded for.
+            // ExtractVariablesLocation lists the tokens from last to first, so each earlier token's
+            // recorded offset still points at the same text after a later token grows or shrinks.
             for (int i = 0; i < variablesLocation.Count; i++)
             {
                 KeyValuePair<String, int> currentVariableLocation = variablesLocation[i];
@@ -781,8 +781,13 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 }
             }
 
-            // When the field already exists, TryAdd does nothing, so the existing field is
-            // returned with its previous value.
+            // An existing field is set to NO_VALUE in place; otherwise a new NO_VALUE field is added.
+            FieldInfo existingField;
+            if (fullSnapshot.TryGetValue(key, out existingField))
+            {
+                existingField.UpdateValue(FieldType.String, FieldInfo.NO_VALUE, symbol);
+                return existingField;
+            }
             fullSnapshot.TryAdd(key, new FieldInfo(FieldType.String, key, FieldInfo.NO_VALUE));
             return fullSnapshot[key];
 
