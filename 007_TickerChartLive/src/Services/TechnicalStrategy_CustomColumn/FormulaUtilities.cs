@@ -573,7 +573,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                     string subIndicatorStringFormat = StringSearchUtil.SubString(variable, indexOfUnderScore + 1, (indexOfpercent - 1));
 
 
-                    variables[i] = variable.Replace("$" + subIndicatorStringFormat + "#", "").TrimEnd('_');
+                    variables[i] = variable.Replace("$" + subIndicatorStringFormat + "$", "").TrimEnd('_');
                     
                     
                     if (!variables.Contains(subIndicatorStringFormat))
