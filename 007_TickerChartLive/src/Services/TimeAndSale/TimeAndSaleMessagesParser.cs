@@ -134,7 +134,7 @@ namespace TickerChartLive.Services.TimeAndSale
                         streamerMessage.LastVolume  = new FieldInfo(FieldType.Double, Constants.Fields.VOLUME, LastVolume[i], topicCompanyId);
 
                         string lastValueText = string.Empty;
-                        if (!string.IsNullOrEmpty(LastValue[i]))
+                        if (i < LastValue.Length && !string.IsNullOrEmpty(LastValue[i]))
                         {
                             lastValueText = LastValue[i];
                         }
@@ -168,7 +168,7 @@ namespace TickerChartLive.Services.TimeAndSale
                             streamerMessage.ChangePercent = new FieldInfo(FieldType.Double, Constants.Fields.CHANGE_PERCENT, "0", topicCompanyId);
                         }
 
-                        // Only special trade is bounds-checked, so it may be shorter than the id
+                        // Special trade is bounds-checked, so it may be shorter than the id
                         // list.
                         if(i < SpecialTrade.Length)
                         {
