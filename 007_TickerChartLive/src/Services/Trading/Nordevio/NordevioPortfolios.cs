@@ -23,6 +23,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
         private Dictionary<string, List<cls_NordevioPositionInfo>> dicPortfoliosFlatPositions;
         private Dictionary<string, List<cls_NordevioOrderInfo>> dicPortfoliosFlatOrders;
+        private readonly object flatCollectionsLock = new object();
 
         private Loaders.Trading.Nordevio.NordevioDataLoader dataLoader;
 
@@ -163,10 +164,16 @@ namespace TickerChartLive.Services.Trading.Nordevio
             curPortfolio.Orders = new NordevioOrders(dicOrders);
             // Only outstanding orders go into the flat list, sorted oldest first by Date.
             // GetSortedActiveOrders depends on this order being kept.
-            this.dicPortfoliosFlatOrders[portfolioNumber] = new List<cls_NordevioOrderInfo>(curPortfolio.Orders.OutStanding.Values);
+            var lstFlatOrders = new List<cls_NordevioOrderInfo>(curPortfolio.Orders.OutStanding.Values);
             // DateTime.Compare orders by ascending date. List.Sort is not stable, so orders with
             // equal dates can come out in any order.
-            this.dicPortfoliosFlatOrders[portfolioNumber].Sort(delegate (cls_NordevioOrderInfo p, cls_NordevioOrderInfo q) { return DateTime.Compare(p.Date, q.Date); });
+            lstFlatOrders.Sort(delegate (cls_NordevioOrderInfo p, cls_NordevioOrderInfo q) { return DateTime.Compare(p.Date, q.Date); });
+            lock (this.flatCollectionsLock)
+            {
+                var dicFlatOrders = new Dictionary<string, List<cls_NordevioOrderInfo>>(this.dicPortfoliosFlatOrders);
+                dicFlatOrders[portfolioNumber] = lstFlatOrders;
+                this.dicPortfoliosFlatOrders = dicFlatOrders;
+            }
 
             return new NordevioServiceResponse(true, false, curPortfolio.Orders);
         }
@@ -190,8 +197,14 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 curPortfolio.Positions = dicPositions;
                 // Sorted case-insensitively by Id. GetPosition scans this list linearly and does
                 // not depend on the order.
-                this.dicPortfoliosFlatPositions[curPortfolio.PortfolioNumber] = new List<cls_NordevioPositionInfo>(curPortfolio.Positions.Values);
-                this.dicPortfoliosFlatPositions[curPortfolio.PortfolioNumber].Sort(delegate (cls_NordevioPositionInfo p, cls_NordevioPositionInfo q) { return String.Compare(p.Id, q.Id, StringComparison.InvariantCultureIgnoreCase); });
+                var lstFlatPositions = new List<cls_NordevioPositionInfo>(curPortfolio.Positions.Values);
+                lstFlatPositions.Sort(delegate (cls_NordevioPositionInfo p, cls_NordevioPositionInfo q) { return String.Compare(p.Id, q.Id, StringComparison.InvariantCultureIgnoreCase); });
+                lock (this.flatCollectionsLock)
+                {
+                    var dicFlatPositions = new Dictionary<string, List<cls_NordevioPositionInfo>>(this.dicPortfoliosFlatPositions);
+                    dicFlatPositions[curPortfolio.PortfolioNumber] = lstFlatPositions;
+                    this.dicPortfoliosFlatPositions = dicFlatPositions;
+                }
 
                 return new NordevioServiceResponse(true, false, new List<cls_NordevioPositionInfo>(curPortfolio.Positions.Values));
             }
