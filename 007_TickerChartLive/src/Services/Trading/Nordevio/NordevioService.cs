@@ -120,7 +120,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
 
         private NordevioService()
         {
-            this._DefaultSymbol = ".TDWL";
+            this._DefaultSymbol = null;
             _RegisteredBuyAndSellScreens = new List<INordevioBuyAndSellScreen>();
             _DataLoader = new NordevioDataLoader();
             Portfolios = new NordevioPortfolios(_DataLoader);
@@ -1427,9 +1427,9 @@ namespace TickerChartLive.Services.Trading.Nordevio
                 }
             }
             var order = new TickerChartLive_Properties.cls_NordevioOrderInfo();
-            // Id "-2" is neither "-1" nor "0", so IsNewOrder treats this as an existing order, and
-            // PreConfirmOrder and ConfirmOrder take the update path.
-            order.Id = "-2";
+            // Id "-1" marks a new order, so IsNewOrder treats it as new, and PreConfirmOrder and
+            // ConfirmOrder take the add path.
+            order.Id = "-1";
             order.PortfolioNumber = portfolioInfo.PortfolioNumber;
             order.ExchangeCode = exchnageCode;
             order.Symbol = nordevioSymbol;
