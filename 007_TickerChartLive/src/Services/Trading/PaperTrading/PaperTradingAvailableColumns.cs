@@ -411,12 +411,10 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                                                                     colTheme: ColumnColor.DefaultColor,
                                                                     defaultWindow: TickerChartLive_Properties.ColumnDoubleClickWindow.OpenChart,
                                                                     columnUsedFont: ColumnFont.Default));
-            // The lookup key is the whole comma-separated string, not just the column name
-            // TradingBalanceDailyMarketValue. A lookup by that short name does not match this key.
-            // Each name in the string is a separate literal, and the three entries below add their
-            // own single-name keys. This entry belongs to the account-transactions view and is 154
-            // wide.
-            _AvailableColumns.Add("TradingBalanceDailyMarketValue, Interest, MoneyMarketMarketValue, OverdraftMarketValue , FixedDepositBalance , ForeignCallAccountBalance , PortfolioLadduratUnits , ShareSecurityRekalBalance , ShareSecurityRekalMarketValue ,ShareSecurityValue , ShareSecurityValueBalance , TotalPortfolioDailyChange , TradingBalancePNL , TradingBalancePNLPercent , TradingBalanceTA100Index , TradingBalanceTA75Index",
+            // The lookup key is the column name TradingBalanceDailyMarketValue, as for every other
+            // entry. The three entries below add their own single-name keys. This entry belongs to
+            // the account-transactions view and is 154 wide.
+            _AvailableColumns.Add("TradingBalanceDailyMarketValue",
                                             new AvailableColumnInfo(ColumnCategory.Order,
                                                                     "TradingBalanceDailyMarketValue",
                                                                     TcTextTranslation.ArabizingFormText("ערך נוכחי בפקודות", 3),
