@@ -1146,8 +1146,11 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                 foreach (cls_PaperTradingAccountInfo each in Accounts.ListAccounts)
                 {
                     // After the loop this field refers to the cached account that was enumerated
-                    // last.
-                    this._ClonedAccount = each;
+                    // first.
+                    if (copiedAccounts.Count == 0)
+                    {
+                        this._ClonedAccount = each;
+                    }
                     copiedAccounts.Add((cls_PaperTradingAccountInfo)Common.ObjectUtils.CloneObject(each));
                 }
 
@@ -1424,10 +1427,10 @@ namespace TickerChartLive.Services.Trading.PaperTrading
             PaperTradingResponse response = AddOrder(smartOrder.AccountId, orderInfo);
             if (response.IsSuccess)
             {
-                // After a successful add, orderID comes from the refresh response's Result, not
-                // from the ID that AddOrder returned.
-                response = RefreshAccounts(true);
+                // After a successful add, orderID comes from the ID that AddOrder returned, and
+                // the accounts are then refreshed.
                 orderID = Common.ConversionUtils.ToString(response.Result);
+                RefreshAccounts(true);
             }
             else
             {
