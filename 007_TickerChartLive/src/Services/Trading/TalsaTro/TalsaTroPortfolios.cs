@@ -771,12 +771,16 @@ namespace TickerChartLive.Services.Trading.TalsaTro
         }
 
         /// <summary>
-        /// Returns true when an order is new or any of its compared fields differs. Only orders in
-        /// the new list are checked, so an order that is only in the old list does not count as a
-        /// change by itself. An empty new list therefore always returns false.
+        /// Returns true when the order count differs, an order is new or any of its compared
+        /// fields differs. A count difference covers an order that is only in the old list.
         /// </summary>
         private bool IsOrdersChanged(List<TalsaTroOrderInfo> newOrders, List<TalsaTroOrderInfo> oldOrders)
         {
+            if (newOrders.Count != oldOrders.Count)
+            {
+                return true;
+            }
+
             Dictionary<string, TalsaTroOrderInfo> dicOldOrders = ToDictionary(oldOrders);
 
             for (int i = 0; i < newOrders.Count; i++)
