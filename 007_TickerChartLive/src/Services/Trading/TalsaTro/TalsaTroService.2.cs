@@ -1520,9 +1520,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 
 		public TickerChartLive_Properties.TalsaTroMyOrderStatus ConvertOrderStatusToMyOrderStatus(TalsaTroOrderInfo orderInfo)
 		{
-			if (orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Pending
-				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.PartialExecution
-				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Cancelled
+			if (orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Cancelled
 				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Suspended
 				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Deleted
 				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Expired)
@@ -1530,7 +1528,9 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 				return TickerChartLive_Properties.TalsaTroMyOrderStatus.History;
 			}
 			if (orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Unknown
-				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.WaitingForPreTrade)
+				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.WaitingForPreTrade
+				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.Pending
+				|| orderInfo.Status == TickerChartLive_Properties.TalsaTroOrderStatus.PartialExecution)
 			{
 				return TickerChartLive_Properties.TalsaTroMyOrderStatus.Active;
 			}
