@@ -194,8 +194,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
         {
             BrokerDataLoader.HandleLoginInternallyCompleted(sender, e);
 
-            // A failed internal login is mapped to CustomMessage. ShowErrorMessage then reads
-            // Result as a TradeStationInvalidResponse, which in this case is null.
+            // A failed internal login is mapped to CustomMessage with no Result. ShowErrorMessage
+            // then shows its general login error instead of a server message.
             TradeStationResponse response = e.IsSuccessed ? new TradeStationResponse(true, null, ErrorCode.NONE) : new TradeStationResponse(false, null, ErrorCode.CustomMessage);
 
             // SignIn refreshes the accounts without updating the screens. AfterLogin does the
@@ -1664,7 +1664,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
             if (response.ErrorCode != ErrorCode.NONE)
             {
                 string message = string.Empty;
-                if (response.ErrorCode == ErrorCode.CustomMessage)
+                if (response.ErrorCode == ErrorCode.CustomMessage && response.Result != null)
                 {               
                     message = string.Format(TcTextTranslation.ArabizingFormText("كود الخطأ: {0}\nرسالة الخطأ: {1} ", 19), ((TradeStationInvalidResponse)response.Result).StatusCode, ((TradeStationInvalidResponse)response.Result).Message);
                     new MessageFromTradeStationServerDialog(message).ShowDialog(form);
@@ -2035,9 +2035,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
             if (tag == null || (tag.GetType() != typeof(TradeStationMyOrderInfo)))
                 return;
 
-            // Edit mode is set before any validation. The returns after the error messages below
-            // leave it set, and with it the chart overlays stay frozen.
-            _OrdersOnChart[chartScreen.WindowGUID].InUpdateOrderMode = true;      
+            // Edit mode is set only after validation, so the returns after the error messages
+            // below leave the chart overlays free to refresh.
             TradeStationMyOrderInfo orderInfo = (TradeStationMyOrderInfo) tag;
 
             // نعمل نسخة من خواصلا و نمررلا الشاشة حتى ما يتغير عنا بالأصل
@@ -2155,6 +2154,7 @@ namespace TickerChartLive.Services.Trading.TradeStation
                     break;
             }
 
+            _OrdersOnChart[chartScreen.WindowGUID].InUpdateOrderMode = true;
             if (withoutShowingBuyAndSellScreen)
             {
                 // The update is sent without a dialog on a background thread. The message box and
@@ -2184,7 +2184,8 @@ namespace TickerChartLive.Services.Trading.TradeStation
                     {
                         // The overlay is looked up again by GUID on the UI thread. If the chart
                         // was closed in the meantime, the key is gone.
-                        _OrdersOnChart[chartScreen.WindowGUID].InUpdateOrderMode = false;
+                        if (_OrdersOnChart.ContainsKey(chartScreen.WindowGUID))
+                            _OrdersOnChart[chartScreen.WindowGUID].InUpdateOrderMode = false;
                         RefreshOrdersOnAllCharts();
                     }));
                 }).BeginInvoke(null, null);
