@@ -110,7 +110,7 @@ namespace TickerChartLive.Services.VolumeProfiler
                 // stored as 10.063.
                 pointOfControl = Math.Round(pointOfControl * 1000) / 1000;
 
-                computeValueArea(volumeProfileDataBars, pointOfControl, volumeProfileRequest.ValueAreaVolume);
+                computeValueArea(volumeProfileDataBars, (pointOfControlBar.FromPrice + pointOfControlBar.ToPrice) / 2, volumeProfileRequest.ValueAreaVolume);
                 newVolumeProfileData.Add(new VolumeProfilerData
                 {
                     PointOfControlBar = pointOfControlBar,
@@ -439,14 +439,15 @@ namespace TickerChartLive.Services.VolumeProfiler
 
             var levels = new List<double>();
             var currentPrice = minPrice;
-            // Each step goes up by rowSize ticks, capped at maxPrice, and maxPrice itself is never
-            // added as a level. A tick size of zero or less would make this loop forever.
+            // Each step goes up by rowSize ticks, capped at maxPrice, and maxPrice itself is
+            // added as the last level. A tick size of zero or less would make this loop forever.
             while (currentPrice < maxPrice)
             {
                 levels.Add(currentPrice);
                 var prevPrice = currentPrice;
                 currentPrice = GetProfileLevelByTick(companyInfo, prevPrice, maxPrice, rowSize);
             }
+            levels.Add(maxPrice);
 
             return levels;
         }
