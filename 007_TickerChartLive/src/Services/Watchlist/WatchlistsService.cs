@@ -1595,7 +1595,10 @@ namespace TickerChartLive.Services.Watchlist
                 LoadCloudWatchlistsOnThisThread();
             }
 
-            TcAppSharedMethods.MainForm.BeginInvoke(callBack, new object[] { callBackArgs, watchlistResponse });
+            if (callBack != null)
+            {
+                TcAppSharedMethods.MainForm.BeginInvoke(callBack, new object[] { callBackArgs, watchlistResponse });
+            }
         }
         #endregion
         #region ISearchBox & ICompanyGroup Implementation
