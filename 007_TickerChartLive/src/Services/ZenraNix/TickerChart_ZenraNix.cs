@@ -96,9 +96,11 @@ namespace TickerChartLive.Services.ZenraNix
                         // not mixed into files being rebuilt.
                         if (mIsDataUpdated)
                         {
+                            lock (mLockingObject)
+                            {
                             while (mQueue.Count > 0)
                             {
-                                // The queue count is read outside the lock. Only this thread
+                                // The queue count is read outside the queue lock. Only this thread
                                 // dequeues, so a positive count stays valid until the dequeue.
                                 var item = GetFromQueue();
                                 // "FLD" records are daily packets. Every other type is handled as
@@ -111,6 +113,7 @@ namespace TickerChartLive.Services.ZenraNix
                                 {
                                     UpdateFullMinute(item.DataPacket);
                                 }
+                            }
                             }
                             Thread.Sleep(1000);
                         }
@@ -528,7 +531,7 @@ namespace TickerChartLive.Services.ZenraNix
                     }
                 }
 
-                if (dataType == "1MIN" && lastDataInd > -1)
+                if (dataType == "15MIN" && lastDataInd > -1)
                 {
                     if (mLastHistoricalMinuteRecords.ContainsKey(company.Symbol))
                     {
