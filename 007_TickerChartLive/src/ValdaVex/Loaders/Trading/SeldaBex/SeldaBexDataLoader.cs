@@ -530,15 +530,15 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
 
         /// <summary>
         /// Builds "key=value" pairs joined by "&amp;" in the dictionary's enumeration order.
-        /// Example: username "a" and password "b" give "username=a&amp;password=b". Keys and values
-        /// go in exactly as given, and an empty dictionary yields an empty string.
+        /// Example: username "a" and password "b" give "username=a&amp;password=b". Keys go in
+        /// exactly as given, values are URL-encoded, and an empty dictionary yields an empty string.
         /// </summary>
         public static string ConvertPostDataToString(Dictionary<string, string> dicParams)
         {
             List<string> postStringParams = new List<string>();
             foreach (string key in dicParams.Keys)
             {
-                postStringParams.Add(string.Format("{0}={1}", key, dicParams[key]));
+                postStringParams.Add(string.Format("{0}={1}", key, Uri.EscapeDataString(dicParams[key] ?? string.Empty)));
             }
             return string.Join("&", postStringParams.ToArray());
         }	
