@@ -537,7 +537,7 @@ namespace TickerChartLive.Recorder.Uploader
                             }
                             finally {
                                 //If not verified delete the video from the server.
-                                TcDataLoader.DeleteVideo(Path.GetFileName(task.Filename));
+                                TcDataLoader.DeleteVideo(fileName);
                             }
 
                             this.fHasChanges = true;
