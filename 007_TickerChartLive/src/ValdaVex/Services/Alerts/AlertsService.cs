@@ -1736,7 +1736,7 @@ namespace TickerChartLive.Services.Alerts
                 {
                     // On failure the chart managers are rebuilt, which clears the deleting state
                     // set on the chart markers.
-                    RefreshChartManagers();
+                    TcAppSharedMethods.MainForm.Invoke(new MethodInvoker(RefreshChartManagers));
                 }
             }
             catch (Exception ex)
@@ -2045,7 +2045,7 @@ namespace TickerChartLive.Services.Alerts
 
         /// <summary>
         /// Maps comparison operators to HTML entities, then passes the result through
-        /// ColumnCaption, which knows no operator strings, so this returns an empty string.
+        /// ColumnCaption, which knows no operator strings, so the operator is returned as plain text.
         /// </summary>
         private static string GetOperationCaption(string operatorString)
         {
@@ -2067,7 +2067,8 @@ namespace TickerChartLive.Services.Alerts
                     operatorString = "=";
                     break;
             }
-            return ColumnCaption(operatorString);
+            string caption = ColumnCaption(operatorString);
+            return string.IsNullOrEmpty(caption) ? System.Net.WebUtility.HtmlDecode(operatorString) : caption;
         }
 
         /// <summary>
