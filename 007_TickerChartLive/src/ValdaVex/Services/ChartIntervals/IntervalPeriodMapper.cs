@@ -29,7 +29,7 @@ namespace TickerChartLive.Services.ChartIntervals
                     return TcTextTranslation.ArabizingFormText("3 روز", 106);
 
                 case EnumPeriods.Period_1W:
-                    return TcTextTranslation.ArabizingFormText("3 هفته", 107);
+                    return TcTextTranslation.ArabizingFormText("1 هفته", 107);
 
                 case EnumPeriods.Period_2W:
                     return TcTextTranslation.ArabizingFormText("2 هفته", 108);
