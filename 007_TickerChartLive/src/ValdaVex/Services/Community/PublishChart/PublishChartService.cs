@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -311,9 +312,9 @@ namespace TickerChartLive.Services.Community.PublishChart
         public string ConvertToRGBA(Color c)
         {
             // Alpha is scaled from 0–255 to 0–1. For example, A = 128 gives about 0.502. The
-            // number is formatted with the current culture, so some cultures write a decimal
-            // comma.
-            return string.Format("rgba({0}, {1}, {2}, {3})", c.R, c.G, c.B, c.A / 255.0f);
+            // number is formatted with the invariant culture, so it always uses a decimal
+            // point.
+            return string.Format(CultureInfo.InvariantCulture, "rgba({0}, {1}, {2}, {3})", c.R, c.G, c.B, c.A / 255.0f);
         }
 
         /// <summary>
