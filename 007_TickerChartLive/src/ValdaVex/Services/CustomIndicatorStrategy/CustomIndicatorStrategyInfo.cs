@@ -71,7 +71,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
             ClientUniqueID = customIndicatorStrategyInfo.ClientUniqueID;
             ServerUniqueID = customIndicatorStrategyInfo.ServerUniqueID;
             CandleDelay = customIndicatorStrategyInfo.CandleDelay;
-            LstParams = customIndicatorStrategyInfo.LstParams;
+            LstParams = customIndicatorStrategyInfo.LstParams == null ? null : new List<TechnicalStrategy_CustomColumn.IndicatorParameter>(customIndicatorStrategyInfo.LstParams);
         }
         #endregion
 
@@ -94,11 +94,15 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
             // The title starts with the friendly caption from the service singleton, not the raw
             // Caption.
             stringBuilder.Append(CustomIndicatorAsStrategyService.Instance.GetCustomIndicatorFriendlyCaption(Caption));
-            // Each parameter adds "(" and its value with no closing bracket; for example, caption
-            // ATR with params 14 and 3 gives "ATR(14(3".
+            // Parameters are listed in one pair of brackets; for example, caption
+            // ATR with params 14 and 3 gives "ATR(14,3)".
             for (int lcv = 0; lcv < LstParams.Count; lcv++)
             {
-                stringBuilder.Append("(").Append(LstParams[lcv].Value);
+                stringBuilder.Append(lcv == 0 ? "(" : ",").Append(LstParams[lcv].Value);
+            }
+            if (LstParams.Count > 0)
+            {
+                stringBuilder.Append(")");
             }
             // For a naked indicator the candle delay is always left out of the title.
             if (isNakedIndicator == false)
