@@ -86,8 +86,9 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                }
 
                break;
-            // HHV, LLV, MAX and MIN become an infix form "arg0 KEYWORD arg1", with the call name
-            // cleared. For example, HHV(C, 10) compiles as "C MOVINGMAX 10".
+            // HHV, LLV, MAX and MIN become a call named after the first argument, with the call
+            // name cleared: HHV(C, 10) compiles as C(MOVINGMAX, 10). NCalc cannot parse the infix
+            // form "C MOVINGMAX 10".
             case "HHV":
             case "MAX":
             case "MIN":
@@ -167,14 +168,14 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                break;
             case "ROUND":
 
-               // ROUND(x, n) is expanded into ROUNDDOWN plus a correction. INT(2*x -
-               // 2*ROUNDDOWN(x,n) + 1) contributes one step of 1/10^n, less 1e-10, when the
+               // ROUND(x, n) is expanded into ROUNDDOWN plus a correction. INT(2*10^n*SIGN(x)*(x -
+               // ROUNDDOWN(x,n))) contributes one step of 1/10^n, less 1e-10, when the
                // dropped remainder reaches the halfway point. The step carries the sign of x.
                if (e.Arguments.Count == 2)
                {
-                  // Worked example: for x = 2.46 and n = 1, ROUNDDOWN gives 2.4. Then INT(4.92 -
-                  // 4.8 + 1) = INT(1.12) = 1. The result is 2.4 + 0.1 - 1e-10, which is about 2.5.
-                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*{0} - 2*ROUNDDOWN({0},{1})+1)*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  // Worked example: for x = 2.46 and n = 1, ROUNDDOWN gives 2.4. Then INT(2*10 *
+                  // 0.06) = INT(1.2) = 1. The result is 2.4 + 0.1 - 1e-10, which is about 2.5.
+                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = "";
                   
@@ -190,7 +191,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                   var type = Utils.GetExpressionsValue(e.Arguments[3]).ToUpper();
                   if (type == "0" || type == "ROUNDTYPE.ROUNDHALFUPTOEVEN")
                   {
-                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*{0} - 2*ROUNDDOWN({0},{1})+1)*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = "";
 
@@ -218,7 +219,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                {
                   var fii = Expression.Compile(String.Format("COUNT({0}, BLOCK)-1", Utils.GetExpressionsValue(e.Arguments[0])), true);
                   e.Arguments.Clear();
-                  e.Arguments.AddRange(((Function)fii).Expressions);
+                  e.Arguments.Add(fii);
                   e.HasChanged = true;
                }
 
