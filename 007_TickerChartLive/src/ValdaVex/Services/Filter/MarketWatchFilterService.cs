@@ -1029,8 +1029,8 @@ namespace TickerChartLive.Services.Filter
         private List<CustomFilterInfo> GetSecuredCustomFiltersFromFile(FileInfo securedFileInfo)
         {
             // Set before any parsing and never reset here, so the legacy parser tags every filter
-            // read afterwards with this flag, including those from the non-secured file. Init
-            // clears it again before reading.
+            // read afterwards with this flag. The non-secured reader clears it on its own
+            // filters. Init clears it again before reading.
             IsSecured = true;
             try
             {
@@ -1091,7 +1091,10 @@ namespace TickerChartLive.Services.Filter
                     return GetCustomFiltersFromXmlContent(fileContent, false);
                 }
 
-                return GetCustomFiltersFromOldVersionLines(new List<string>(fileContent.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.None)));
+                List<CustomFilterInfo> legacyFilters = GetCustomFiltersFromOldVersionLines(new List<string>(fileContent.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.None)));
+                foreach (CustomFilterInfo cFilter in legacyFilters)
+                    cFilter.IsSecured = false;
+                return legacyFilters;
             }
             catch (Exception ex)
             {
