@@ -399,7 +399,7 @@ namespace TickerChartLive.Services.FinancialStatements
                 case FinancialIndicatorsGroupedCategory.Profitability:
                     return TcTextTranslation.ArabizingFormText("IndicatorData_ProfitabilityCategory", 10);
                 case FinancialIndicatorsGroupedCategory.Valuation:
-                    return TcTextTranslation.ArabizingFormText("FinancialDataListsItem_Quarterly", 14);
+                    return TcTextTranslation.ArabizingFormText("IndicatorData_ValuationCategory", 14);
                 case FinancialIndicatorsGroupedCategory.Efficiency:
                     return TcTextTranslation.ArabizingFormText("IndicatorData_EfficiencyCategory", 22);
                 case FinancialIndicatorsGroupedCategory.Solvency:
