@@ -4,6 +4,7 @@ using System.Reflection;
 using Common;
 using Common.ServerLogger;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using TickerChartLive.Services.ApplicationsSharedMethods;
 using TickerChartLive.Services.ConditionalFormatting;
 using TickerChartLive.Services.Filter;
@@ -20,6 +21,54 @@ namespace TickerChartLive.Services.ImportExport
     /// </summary>
     public static class ImportExportHandler
     {
+        private static readonly ImportTypesBinder ImportTypeBinder = new ImportTypesBinder();
+
+        /// <summary>
+        /// Resolves embedded type names only to types of this application and generic collections of them
+        /// </summary>
+        private sealed class ImportTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new JsonSerializationException("Type not allowed in imported file: " + typeName);
+                }
+
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+
+                if (type.IsGenericType)
+                {
+                    var definition = type.GetGenericTypeDefinition();
+                    if (definition.Assembly != typeof(ExportedFileInfo).Assembly && definition.Namespace != "System.Collections.Generic")
+                    {
+                        return false;
+                    }
+
+                    foreach (var argument in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(argument))
+                        {
+                            return false;
+                        }
+                    }
+
+                    return true;
+                }
+
+                return type.Assembly == typeof(ExportedFileInfo).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string);
+            }
+        }
+
         #region Conditional Format
 
         /// <summary>
@@ -32,7 +81,8 @@ namespace TickerChartLive.Services.ImportExport
             var temp = JsonConvert.DeserializeObject<ExportedConditionalFormattingInfo>(fileContent, new JsonSerializerSettings
             {
                 NullValueHandling = NullValueHandling.Ignore,
-                TypeNameHandling = TypeNameHandling.Auto
+                TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = ImportTypeBinder
             });
 
             var importedConditionFormat = new ImportedConditionalFormattingInfo(temp);
@@ -79,7 +129,8 @@ namespace TickerChartLive.Services.ImportExport
             var temp = JsonConvert.DeserializeObject<ExportedFinancialColumnInfo>(fileContent, new JsonSerializerSettings
             {
                 NullValueHandling = NullValueHandling.Ignore,
-                TypeNameHandling = TypeNameHandling.Auto
+                TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = ImportTypeBinder
             });
 
             var importedFinancialCol = new ImportedFinancialColumnInfo(temp);
@@ -127,7 +178,8 @@ namespace TickerChartLive.Services.ImportExport
             var temp = JsonConvert.DeserializeObject<ExportedFreeColumnsInfo>(fileContent, new JsonSerializerSettings
             {
                 NullValueHandling = NullValueHandling.Ignore,
-                TypeNameHandling = TypeNameHandling.Auto
+                TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = ImportTypeBinder
             });
 
             var importedFreeCols = new ImportedFreeColumnsInfo(temp);
@@ -192,7 +244,8 @@ namespace TickerChartLive.Services.ImportExport
                     new JsonSerializerSettings
                     {
                         NullValueHandling = NullValueHandling.Ignore,
-                        TypeNameHandling = TypeNameHandling.Auto
+                        TypeNameHandling = TypeNameHandling.Auto,
+                        SerializationBinder = ImportTypeBinder
                     });
 
                 var importedStrategy = new ImportedTechnicalStrategyInfo(temp);
@@ -300,7 +353,8 @@ namespace TickerChartLive.Services.ImportExport
                     new JsonSerializerSettings
                     {
                         NullValueHandling = NullValueHandling.Ignore,
-                        TypeNameHandling = TypeNameHandling.Auto
+                        TypeNameHandling = TypeNameHandling.Auto,
+                        SerializationBinder = ImportTypeBinder
                     });
 
                 var importedColumn = new ImportedCustomColumnInfo(temp);
@@ -418,7 +472,8 @@ namespace TickerChartLive.Services.ImportExport
                     new JsonSerializerSettings
                     {
                         NullValueHandling = NullValueHandling.Ignore,
-                        TypeNameHandling = TypeNameHandling.Auto
+                        TypeNameHandling = TypeNameHandling.Auto,
+                        SerializationBinder = ImportTypeBinder
                     });
 
                 var importedFilter = new ImportedCustomFilterInfo(temp);
