@@ -190,7 +190,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                     string VarText = var.Key;
                     if (IsValidBackTestingField(VarText))
                     {
-                        cls_BackTestingFieldInfo customField = CreateFieldFromText(VarText);
+                        cls_BackTestingFieldInfo customField = GetFieldInfo(VarText) ?? CreateFieldFromText(VarText);
                         if (customField != null)
                         {
                             indicatorFormula = indicatorFormula.Remove(var.Value, VarText.Length);
