@@ -416,6 +416,8 @@ namespace TickerChartLive.Services.Trading.PaperTrading
 
                 if (_mouseClickOrder != null)
                 {
+                    _calsaNorChartControl.ChartWinControl1.Designing = false;
+
                     if (_mouseClickOrder.Area == null)
                     {
                         _mouseClickOrder = null;
