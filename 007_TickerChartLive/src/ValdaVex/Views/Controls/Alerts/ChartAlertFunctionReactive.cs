@@ -81,7 +81,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 			// definition; a saved list longer than the definition would run past its parameters.
 			for (int iParams = 0; iParams < lstFuncParams.Count; iParams++)
 			{
-				FunctionParameter functionParameter = functionInfo.Parameters[iParams];
+				FunctionParameter functionParameter = functionInfo != null ? functionInfo.Parameters[iParams] : null;
 
 				#region # Prepare Function Params
 				cls_FunctionParameterInfo functionParamInfo = new cls_FunctionParameterInfo(lstFuncParams[iParams]);
@@ -89,7 +89,8 @@ namespace TickerChartLive.Views.Controls.Alerts
 				// the current function definition.
 				functionParamInfo.ParamterType = FunctionParamterType.Constant;
 
-				UpdateMinAndMaxValuesFromFunctionInfo(functionParamInfo, functionParameter);
+				if (functionParameter != null)
+					UpdateMinAndMaxValuesFromFunctionInfo(functionParamInfo, functionParameter);
 				#endregion
 
 				this.FunctionState.DicParams.Add(functionParamInfo.Name, functionParamInfo);
