@@ -511,10 +511,10 @@ namespace TickerChartLive.Views.Controls.BackTesting
                         }
                     }
 
-                    // Only a "StrategyID_" selection is reset here, and only when the indicator
-                    // list is non-empty. An "IndicatorID_" selection that no longer exists is left
+                    // Only an "IndicatorID_" selection that no longer exists is reset here, and only
+                    // when the indicator list is non-empty. A "StrategyID_" selection is left
                     // unchanged.
-                    if (StrategyWatchlistId != null && StrategyWatchlistId.StartsWith("StrategyID_") && !isStrategyWatchlistFound)
+                    if (StrategyWatchlistId != null && StrategyWatchlistId.StartsWith("IndicatorID_") && !isStrategyWatchlistFound)
                     {
                         StrategyWatchlistId = "StrategyID_2"; //default
                     }
