@@ -273,9 +273,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 // This flips between MainSession and ExtendedHours. Any other session type becomes
                 // MainSession on the first click.
                 ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession ? MarketTradingSessionType.ExtendedHours : MarketTradingSessionType.MainSession;
-                // The item is checked when the session is MainSession, not when extended hours are
-                // on. Its checked state is the inverse of the name of the feature.
-                ovx.MenuItemExtendedSession.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession;
+                // The item is checked when extended hours are on.
+                ovx.MenuItemExtendedSession.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.ExtendedHours;
                 ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
                 // Changing the session type refreshes the chart data rather than only redrawing,
                 // since the bars shown depend on the session.
