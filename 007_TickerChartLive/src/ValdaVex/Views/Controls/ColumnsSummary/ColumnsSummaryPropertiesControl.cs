@@ -616,7 +616,13 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
         public void SetProperties(AvailableColumnInfo[] visibleColumns)
         {
             columns = visibleColumns;
+            UpdateColumnsSummaryCellsSettings();
             FillAllAvailableColumns();
+            if (lbxAllColumns.Items.Count > 0)
+            {
+                UpdateCurrentColumnProperties();
+            }
+
             LoadProperties(summaryProperties);
         }
 
@@ -822,10 +828,15 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
         {
             summaryProperties.RowsCount = ConversionUtils.ToInt(((ExtendedComboBoxItem)cmbRowsCount.SelectedItem).ItemValue);
             UpdateColumnsSummaryCellsSettings();
+            int previousRowIndex = cmbRowNumbers.SelectedIndex;
             FillComboRowNumbers();
             // The selected row is reset to 0 whenever the new count is not greater than the
-            // selected row's value. Otherwise the current index is kept.
-            cmbRowNumbers.SelectedIndex = ConversionUtils.ToInt(((ExtendedComboBoxItem)cmbRowsCount.SelectedItem).ItemValue) <= ConversionUtils.ToInt(((ExtendedComboBoxItem)cmbRowNumbers.SelectedItem).ItemValue) ? 0 : cmbRowNumbers.SelectedIndex;
+            // previously selected row. Otherwise the previous row is kept.
+            cmbRowNumbers.SelectedIndexWithoutEvetns = previousRowIndex >= 0 && previousRowIndex < summaryProperties.RowsCount ? previousRowIndex : 0;
+            if (lbxAllColumns.SelectedItem != null)
+            {
+                ApplyColumnsSummaryCellsSettings();
+            }
         }
 
         private void OnRowNumberSelectionChanged(object sender, EventArgs e)
