@@ -329,10 +329,10 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             // empty.
             if (m_lnkAnalysisTitle.IsDisposed == false)
             {
-                // The title is measured with the label's own font and cut to fit its current size,
-                // which MaximumSize limits to at most 96px tall.
+                // The title is measured with the label's own font and cut to fit its MaximumSize
+                // box.
                 using (Graphics graphics = m_lnkAnalysisTitle.CreateGraphics())
-                    linkText = TextUtils.TrimTextToASpecificSize(graphics, AnalysisInfo.Title, m_lnkAnalysisTitle.Font, m_lnkAnalysisTitle.Size);
+                    linkText = TextUtils.TrimTextToASpecificSize(graphics, AnalysisInfo.Title, m_lnkAnalysisTitle.Font, m_lnkAnalysisTitle.MaximumSize);
             }
 
             m_lnkAnalysisTitle.Text = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, linkText);
