@@ -185,7 +185,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             drawnImageThumbnail.BorderType = FenvoVo.CustomControls.DrawnControls.DrawnImageBorderType.None;
             drawnImageThumbnail.BorderColor = ObtaRia.Main.CurrentTheme.GroupBox_BorderColor;
             drawnImageThumbnail.Image = null; ;
-            // This is only a starting rect. PrepareItems later sets the real 700x280 bounds.
+            // This is only a starting rect. PrepareItems later sets the real bounds.
             drawnImageThumbnail.Rect = new Rectangle(0, 0, this.Width - 90, 137);
             drawnImageThumbnail.SizeMode = FenvoVo.CustomControls.DrawnControls.DrawnImageSizeMode.Stretch;
 
@@ -253,22 +253,22 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             // The button is prepared twice. This first pass at the origin only measures its width,
             // which the second pass needs.
             drawnLabelDownloadChartFile.Prepare(g, ClientRectangle, new Point(0, 0), Width);
-            // Right-aligns the button so its right edge sits at avatarLocation.X + 700 = 702, the
-            // right edge of the thumbnail. For a button 120 wide, X = 2 + 700 - 120 = 582.
-            var downloadButtonLocation = new Point(avatarLocation.X + 700 - drawnLabelDownloadChartFile.Rect.Width, maultilineTitleLocation.Y - 1);
+            // Right-aligns the button so its right edge sits at avatarLocation.X + multiLineMaxWidth = 633, the
+            // right edge of the thumbnail. For a button 120 wide, X = 2 + 631 - 120 = 513.
+            var downloadButtonLocation = new Point(avatarLocation.X + multiLineMaxWidth - drawnLabelDownloadChartFile.Rect.Width, maultilineTitleLocation.Y - 1);
             drawnLabelDownloadChartFile.Prepare(g, ClientRectangle, downloadButtonLocation, Width);
 
             // The thumbnail starts 10 px below the title's measured height.
             var thumbnailLocation = new Point(avatarLocation.X, maultilineTitleLocation.Y + drawnLabelMultilineAnalysisTitle.Rect.Height + 10);
-            var thumbnailSize = new Size(700, 280);
+            var thumbnailSize = new Size(multiLineMaxWidth, 280);
             drawnImageThumbnail.Prepare(g, ClientRectangle, thumbnailLocation, thumbnailSize);
 
             if (drawnImageEmptyThumbnail.Image != null)
             {
                 var emptyThumbnailOriginalSize = new Size(drawnImageEmptyThumbnail.Image.Width, drawnImageEmptyThumbnail.Image.Height);
-                // Centers the placeholder at its own pixel size inside the 700x280 thumbnail area.
-                // For a 64x64 image, X = 2 + (350 - 32) = 320 and Y = thumbnailLocation.Y + (140 -
-                // 32).
+                // Centers the placeholder at its own pixel size inside the thumbnail area.
+                // For a 64x64 image and a 631 px thumbnail, X = 2 + (315 - 32) = 285 and Y =
+                // thumbnailLocation.Y + (140 - 32).
                 var thumbnailPlaysoldierLocation = new Point(thumbnailLocation.X + (thumbnailSize.Width / 2 - emptyThumbnailOriginalSize.Width / 2), thumbnailLocation.Y + (thumbnailSize.Height / 2 - emptyThumbnailOriginalSize.Height / 2));
                 drawnImageEmptyThumbnail.Prepare(g, ClientRectangle, thumbnailPlaysoldierLocation, emptyThumbnailOriginalSize);
             }
@@ -407,7 +407,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             {
                 // This runs on the UI thread through BeginInvoke, queued after the paint that
                 // started the download. By then PrepareItems has set the thumbnail Rect to
-                // 700x280, so the image is scaled to the final size.
+                // its final bounds, so the image is scaled to the final size.
                 drawnImageThumbnail.Image = Common.DrawingUtils.ScaleImage(image, drawnImageThumbnail.Rect.Size, BackColor);
                 // Once a real thumbnail exists, the placeholder is dropped so it is no longer
                 // drawn.
