@@ -136,11 +136,13 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 
         /// <summary>
         /// Writes the field directly, so no change notification is raised. The picture images are
-        /// not changed here.
+        /// updated to match the given order.
         /// </summary>
         public void SetOrderBy(AnalysisOrderBy orderBy)
         {
             this._orderBy = orderBy;
+            this._picSortByPopularity.Image = (orderBy == AnalysisOrderBy.ByPopularity) ? ObtaRia.Main.CurrentTheme.Community_Popularity_Selected : ObtaRia.Main.CurrentTheme.Community_Popularity_Not_Selected;
+            this._picSortByDate.Image = (orderBy == AnalysisOrderBy.ByDate) ? ObtaRia.Main.CurrentTheme.Community_Date_Selected : ObtaRia.Main.CurrentTheme.Community_Date_Not_Selected;
             base.Refresh();
         }
 
