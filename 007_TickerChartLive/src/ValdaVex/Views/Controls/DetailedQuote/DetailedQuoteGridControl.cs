@@ -457,7 +457,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         {
             iGCell mCell = this.igridData.Cells[rowKey, colKey];
             // This marker, and "StopFadeCell" set in OnFinishFadeCell, are the only AuxValue
-            // strings checked here. Only "StopFadeCell" makes dynamic formatting leave the cell
+            // strings checked here. Only "FadeCell" makes dynamic formatting leave the cell
             // alone.
             mCell.AuxValue = "FadeCell";
             mCell.BackColor = backColor;
@@ -502,14 +502,14 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         }
         
         /// <summary>
-        /// Clears every cell in a column whose key starts with "cp2". Captions set elsewhere are
+        /// Clears every cell in a value column ("cp2" plus n). Captions set elsewhere are
         /// not restored here.
         /// </summary>
         public void ResetData()
         {
             foreach (iGCell cell in this.igridData.Cells)
             {
-                if (cell.ColKey.StartsWith("cp2"))
+                if (cell.ColKey.StartsWith("cp2") && cell.ColKey != "cp2")
                     cell.Value = "";
             }
         }
@@ -537,7 +537,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         {
             iGCell curCell = this.igridData.Cells[e.RowIndex, e.ColIndex];
             // Returning here skips all theme and field colouring for that cell.
-            if (curCell.AuxValue != null && curCell.AuxValue is string && ((string)curCell.AuxValue) == "StopFadeCell") return;
+            if (curCell.AuxValue != null && curCell.AuxValue is string && ((string)curCell.AuxValue) == "FadeCell") return;
 
             e.ForeColor = this.gridFontColor;
             e.BackColor = e.RowIndex % 2 == 0 ? this.gridAlternatingRowsBackColor1 : this.gridAlternatingRowsBackColor2;
