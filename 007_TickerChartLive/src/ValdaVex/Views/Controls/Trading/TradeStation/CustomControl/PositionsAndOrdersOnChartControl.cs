@@ -677,6 +677,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
                 {
                     // No Last Price found
                     this.BuildOrders();
+                    this.ResetCurrentState();
                     return;
                 }
 
@@ -1166,7 +1167,6 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 
             this.currentlyMovingChartOrder = null;
             this.currentlyShownChartOrder = null;
-            this.contextMenuChartOrder = null;
         }
 
         private string GetMarketAbrv()
