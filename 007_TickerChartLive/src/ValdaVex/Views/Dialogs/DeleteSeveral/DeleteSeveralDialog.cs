@@ -22,6 +22,7 @@ namespace TickerChartLive.Views.Dialogs.DeleteSeveral
         /// time.
         /// </summary>
         private static bool _instanceRunning;
+        private bool _ownsInstanceFlag;
         public static bool InstanceRunning
         {
             get { return _instanceRunning; }
@@ -223,15 +224,38 @@ namespace TickerChartLive.Views.Dialogs.DeleteSeveral
                     this.Close();
                     return;
                 }
-                // The flag is set before deleting starts and cleared only by the Ok button, which
-                // stays disabled until ShowResult runs.
+                // The flag is set before deleting starts and cleared when this dialog closes; the
+                // Ok button stays disabled until ShowResult runs.
                 DeleteSeveralDialog.InstanceRunning = true;
+                _ownsInstanceFlag = true;
                 this.btnOk.Enabled = false;
                 DeleteSeveral();
             }
             catch (Exception ex)
             {
                 ServerLogger.Instance.LogError(ex);
+                ReleaseInstanceFlag();
+            }
+        }
+
+        private void frm_DeleteSeveral_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                ReleaseInstanceFlag();
+            }
+            catch (Exception ex)
+            {
+                ServerLogger.Instance.LogError(ex);
+            }
+        }
+
+        private void ReleaseInstanceFlag()
+        {
+            if (_ownsInstanceFlag)
+            {
+                _ownsInstanceFlag = false;
+                DeleteSeveralDialog.InstanceRunning = false;
             }
         }
 
@@ -349,6 +373,7 @@ namespace TickerChartLive.Views.Dialogs.DeleteSeveral
             this.ClientSize = new System.Drawing.Size(575, 196);
             this.Load += new System.EventHandler(this.frm_DeleteSeveral_Load);
             this.Shown += new System.EventHandler(this.frm_DeleteSeveral_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frm_DeleteSeveral_FormClosed);
         }
 
         private IContainer components;
