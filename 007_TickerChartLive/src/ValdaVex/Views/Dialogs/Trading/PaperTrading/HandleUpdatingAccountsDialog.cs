@@ -324,12 +324,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             catch (Exception ex)
             {
                 ServerLogger.Instance.LogError(ex);
+                response = new PaperTradingResponse(false, null, ErrorCode.NONE);
             }
             finally
             {
                 // Posted from finally so the OK button is re-enabled even after an exception. If
-                // the list is empty, or an exception is thrown before any reply, response is still
-                // null and ShowResult takes the error branch.
+                // the list is empty, response is still null; after an exception it is a failed
+                // response; ShowResult takes the error branch for both.
                 this.BeginInvoke(new ShowResultDeleagte(ShowResult), response);
             }
 
