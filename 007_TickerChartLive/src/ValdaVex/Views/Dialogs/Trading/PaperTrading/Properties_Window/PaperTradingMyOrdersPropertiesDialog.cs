@@ -377,6 +377,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
                 == DialogResult.Yes)
             {
                 _Properties = new clsPaperTradingMyOrdersProperties();
+                ApplyProperties = ApplyPropertiesTo.ActivesAndNew;
 
                 DialogResult = DialogResult.OK;
                 Close();
