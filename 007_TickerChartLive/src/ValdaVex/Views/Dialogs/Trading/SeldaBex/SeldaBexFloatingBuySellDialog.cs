@@ -237,6 +237,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         public void UpdateData(string newSymbol)
         {
             activeSymbol = newSymbol;
+            bidPrice = null;
+            askPrice = null;
             Invalidate();
             // Telling the quote service the topics changed makes it query QuoteSymbols again,
             // which now returns the new symbol.
