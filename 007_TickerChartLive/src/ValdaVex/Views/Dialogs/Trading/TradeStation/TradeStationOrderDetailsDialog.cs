@@ -667,12 +667,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
                             // The height is measured with word breaking at the grid's full size
                             // and becomes the default row height before the row is inserted, so
                             // the single new row takes that height. The row itself is set to
-                            // NoWrap.
+                            // wrap its text.
                             Size sizeFit = TextRenderer.MeasureText(Common.ConversionUtils.ToString(orderDetailsInfo.RejectReason), this.gridRejectReason.Font, this.gridRejectReason.Size, TextFormatFlags.WordBreak);
                             this.gridRejectReason.DefaultRow.Height = sizeFit.Height;
 
                             EvteRio.Windows.iGridLib.iGRow newRow = this.gridRejectReason.Rows.Insert(0);
-                            newRow.TextFormatFlags = EvteRio.Windows.iGridLib.iGStringFormatFlags.NoWrap;
+                            newRow.TextFormatFlags = EvteRio.Windows.iGridLib.iGStringFormatFlags.WordWrap;
 
                             newRow.Cells[bv.ajj.tE1kD1vbB(603723631 << 2 ^ -1880013158)].Value = Common.ConversionUtils.ToString(orderDetailsInfo.RejectReason);
                         }
