@@ -410,6 +410,9 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			// The first real report load happens once the window is shown, after updatingScreen
 			// has been cleared.
 			LoadReport(true);
+			// InitGrid rebuilt the columns, so the saved column and row layout is applied again.
+			if (TechnicalStrategyReportsProperties.IGridLayout != null)
+				m_layout.Layout = TechnicalStrategyReportsProperties.IGridLayout;
 		}
 		/// <summary>
 		/// Unregisters from both services; it is hooked to Disposed in InitializeComponent.
