@@ -826,7 +826,7 @@ namespace TickerChartLive.Views.Screens.Trading {
                 return false;
             }
 
-            if (string.Equals(FilterSmartOrderStatus, "ALL") == false) {
+            if (string.IsNullOrEmpty(FilterSmartOrderStatus) == false && string.Equals(FilterSmartOrderStatus, "ALL") == false) {
                 SmartOrderStatus SmartOrderStatus = (SmartOrderStatus)Enum.Parse(typeof(SmartOrderStatus), FilterSmartOrderStatus);
                 // The status comes from the smart order linked to the alert, not from the alert
                 // itself. This line assumes every alert reaching here has a smart order.
