@@ -264,10 +264,11 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.FinancialData
 
             // The positions request runs on a thread-pool thread through the delegate's
             // BeginInvoke, so the pop-up shows at once with the loading panel over it.
+            var requestedInfo = HumanResourcesInfo;
             new MethodInvoker(()=>
             {
                 var response = 
-                FinancialDataService.Instance.GetHumanResourcePositionsOnCurrentThread(HumanResourcesInfo.ID);
+                FinancialDataService.Instance.GetHumanResourcePositionsOnCurrentThread(requestedInfo.ID);
 
                 // info stays null when the request fails, and FillPositionsDetails then leaves the
                 // grid empty and keeps the biography and header blank.
@@ -279,6 +280,8 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.FinancialData
                 // not be touched from the worker thread.
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(() =>
                     {
+                        if (!ReferenceEquals(requestedInfo, HumanResourcesInfo))
+                            return;
                         m_loadingPanelPositions.Hide();
                         FillPositionsDetails(info);
                     }));
