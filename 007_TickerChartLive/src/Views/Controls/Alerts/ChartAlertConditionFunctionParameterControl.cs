@@ -104,8 +104,8 @@ namespace TickerChartLive.Views.Controls.Alerts
 						this.Controls.Add(customComboBox3);
 					}
 					// A numeric editor is added only when the parameter has no series at all. It
-					// edits IndicatorValue, but because its name is num_Value, a change is written
-					// back to NumericValue.
+					// edits IndicatorValue, and because its name is num_IndValue, a change is written
+					// back to IndicatorValue.
 					if (this._parameterInfo.Series.Count > 0)
 					{
 						if (this._parameterInfo.Series.Count > 1)
@@ -118,7 +118,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 					}
 					else
 					{
-						this.Controls.Add(this.AddNumeric("num_Value", this._parameterInfo.MinValue, this._parameterInfo.MaxValue, this._parameterInfo.IndicatorValue, (this._parameterInfo.ParamterType != TickerChartLive_Properties.FunctionParamterType.IntEnum) ? this._numberOfDecimalPlace : 0));
+						this.Controls.Add(this.AddNumeric("num_IndValue", this._parameterInfo.MinValue, this._parameterInfo.MaxValue, this._parameterInfo.IndicatorValue, (this._parameterInfo.ParamterType != TickerChartLive_Properties.FunctionParamterType.IntEnum) ? this._numberOfDecimalPlace : 0));
 					}
 					return;
 				}
@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 					}
 					if (this._parameterInfo.IsIndicatorValueUsed)
 					{
-						this.Controls.Add(this.AddNumeric("num_Value", this._parameterInfo.MinValue, this._parameterInfo.MaxValue, this._parameterInfo.IndicatorValue, (this._parameterInfo.ParamterType != TickerChartLive_Properties.FunctionParamterType.IntEnum) ? this._numberOfDecimalPlace : 0));
+						this.Controls.Add(this.AddNumeric("num_IndValue", this._parameterInfo.MinValue, this._parameterInfo.MaxValue, this._parameterInfo.IndicatorValue, (this._parameterInfo.ParamterType != TickerChartLive_Properties.FunctionParamterType.IntEnum) ? this._numberOfDecimalPlace : 0));
 						return;
 					}
 					return;
