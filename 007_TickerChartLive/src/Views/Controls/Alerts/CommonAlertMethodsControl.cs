@@ -191,12 +191,12 @@ namespace TickerChartLive.Views.Controls.Alerts
 		}
 
         /// <summary>
-        /// Returns false only when SMS is checked while both e-mail and the mobile app are
+        /// Returns false only when SMS is shown and checked while both e-mail and the mobile app are
         /// unchecked. The popup choice does not affect the result.
         /// </summary>
         public bool IsValidAlertMehthods()
         {
-            if (this.chkSendSms.Checked && !this.chkSendEmail.Checked && !this.chkAllAlertsToMytradeMobileApplication.Checked)
+            if (showSmsOption && this.chkSendSms.Checked && !this.chkSendEmail.Checked && !this.chkAllAlertsToMytradeMobileApplication.Checked)
             {
                 return false;
             }
@@ -204,8 +204,8 @@ namespace TickerChartLive.Views.Controls.Alerts
         }
 		/// <summary>
 		/// Loads saved alert settings into the controls. With no Application_Method it returns at
-		/// once and leaves the current state untouched. Otherwise the popup, e-mail and SMS boxes
-		/// are cleared first, so only the methods present in alertMethod end up checked.
+		/// once and leaves the current state untouched. Otherwise the popup, e-mail, SMS and mobile
+		/// app boxes are cleared first, so only the methods present in alertMethod end up checked.
 		/// </summary>
 		public void SetAlertInfo(clsAlertMethods alertMethod)
 		{
@@ -215,6 +215,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 			chkApplicationPopUp.Checked = false;
 			chkSendEmail.Checked = false;
 			chkSendSms.Checked = false;
+			chkAllAlertsToMytradeMobileApplication.Checked = false;
 
 			if (alertMethod.Application_Method.ShowPopUp)
 			{
