@@ -87,7 +87,7 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 					string text1 = ConversionUtils.ToString(MarketPriceRounder.Instance.RoundAccordingToMarket(this.alertParams.Symbol, (double) (((float) equation1.Split) * 100f), 3));
 					// The unscaled split is kept as the item tag; GetAlertCondition reads it back
 					// as a float.
-					this.cmboSplits.Items.Add(new CustomListBoxItem(text1, equation1.Split));
+					this.cmboSplits.Items.Add(new CustomListBoxItem(text1, (float) equation1.Split));
 				}
 				else
 				{
