@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 			{
 				// The warning, pagination bar and link are kept and added back, so they must not
 				// be disposed together with the old cards.
-				foreach (Control control in pnlAnnouncements.Controls)
+				foreach (Control control in new System.Collections.ArrayList(pnlAnnouncements.Controls))
 				{
 					if (control.GetType() != typeof(WarningMessageControl) && control.GetType() != typeof(PaginationBarControl) && control.GetType() != typeof(CustomLinkLabel))
 					{
