@@ -147,7 +147,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 				// Moves the real mouse cursor over the tape, 20 px from the left and at mid
 				// height. The next paint then detects hover there and pauses on the row just made
 				// current.
-				Point point = new Point(_Owner.Location.X + 20, _Owner.Top + _Owner.Height / 2);
+				Point point = new Point(20, _Owner.Height / 2);
 				Cursor.Position = _Owner.PointToScreen(point);
 				AnnouncementDetailsTooltip instance = AnnouncementDetailsTooltip.Instance;
 				// Torrotra content is shown at 80% zoom, and everything else at 100%.
