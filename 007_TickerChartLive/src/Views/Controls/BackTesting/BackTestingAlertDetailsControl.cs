@@ -272,18 +272,18 @@ namespace TickerChartLive.Views.Controls.BackTesting
         {
             try
             {
-                this.lblCompanyCaption.Text = TcTextTranslation.ArabizingFormText("Notification Status", 2);
-                this.lblStrategyCaption.Text = TcTextTranslation.ArabizingFormText("Company", 3);
-                this.lblSignalTypeCaption.Text = TcTextTranslation.ArabizingFormText("Strategy", 4);
-                this.lblPriceCaption.Text = TcTextTranslation.ArabizingFormText("Signal Type", 5);
-                this.lblIntervalCaption.Text = TcTextTranslation.ArabizingFormText("Price", 6);
-                this.lblDateCaption.Text = TcTextTranslation.ArabizingFormText("Interval", 7);
-                this.lblTimeCaption.Text = TcTextTranslation.ArabizingFormText("Date", 8);
+                this.lblCompanyCaption.Text = TcTextTranslation.ArabizingFormText("Company", 3);
+                this.lblStrategyCaption.Text = TcTextTranslation.ArabizingFormText("Strategy", 4);
+                this.lblSignalTypeCaption.Text = TcTextTranslation.ArabizingFormText("Signal Type", 5);
+                this.lblPriceCaption.Text = TcTextTranslation.ArabizingFormText("Price", 6);
+                this.lblIntervalCaption.Text = TcTextTranslation.ArabizingFormText("Interval", 7);
+                this.lblDateCaption.Text = TcTextTranslation.ArabizingFormText("Date", 8);
+                this.lblTimeCaption.Text = TcTextTranslation.ArabizingFormText("Time", 9);
 
                 // The signal text is lower-cased before Enum.Parse. A null, unknown or empty value
                 // throws here, and the catch below only logs it. In that case the captions are
                 // already set, but the title, the signal colour and every value label stay blank.
-                enumBackTestingSignalType lintType = (enumBackTestingSignalType)System.Enum.Parse(typeof(enumBackTestingSignalType), alertInfo.BackTestingSignalType.ToLower());
+                enumBackTestingSignalType lintType = (enumBackTestingSignalType)System.Enum.Parse(typeof(enumBackTestingSignalType), alertInfo.BackTestingSignalType.ToLower(), true);
                 System.DateTime date = ConversionUtils.ParseDateTime(alertInfo.AchievedDateTime);
 
                 // Anything that is not BUY gets the falling-price colour, so every other signal
@@ -307,7 +307,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                     // The date and the time come from the same parsed value, so the two labels
                     // always describe one instant.
                     this.lblDateValue.Text = ConversionUtils.ToString(date.Date, "dd/MM/yyyy");
-                    this.lblTimeValue.Text = ConversionUtils.ToString(date, "hh:mm:ss");
+                    this.lblTimeValue.Text = ConversionUtils.ToString(date, "HH:mm:ss");
                 }
             }
             catch (Exception ex)
