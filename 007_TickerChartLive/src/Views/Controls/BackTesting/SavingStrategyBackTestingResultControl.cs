@@ -196,10 +196,10 @@ namespace TickerChartLive.Views.Controls.BackTesting
 
             // Row 1 is the header row. Data rows start at row 2.
             DrawCellContent(e.Graphics, clientRect, 1, 0, _costOfUseName, _fdFieldFont, _fieldForeColor, sfBase);
-            DrawCellContent(e.Graphics, clientRect, 1, 1, _TotalPerformanceInIndexName, _fdFieldFont, _fieldForeColor, sfField);
-            DrawCellContent(e.Graphics, clientRect, 1, 2, _TotalPerformanceInStrategyToMarketName, _fdFieldFont, _fieldForeColor, sfField);
-            DrawCellContent(e.Graphics, clientRect, 1, 3, _TotalTransactionsName, _fdFieldFont, _fieldForeColor, sfField);
-            DrawCellContent(e.Graphics, clientRect, 1, 4, _priceOfUseName, _fdFieldFont, _fieldForeColor, sfField);
+            DrawCellContent(e.Graphics, clientRect, 1, 1, _TotalPerformanceName, _fdFieldFont, _fieldForeColor, sfField);
+            DrawCellContent(e.Graphics, clientRect, 1, 2, _TotalPerformanceInIndexName, _fdFieldFont, _fieldForeColor, sfField);
+            DrawCellContent(e.Graphics, clientRect, 1, 3, _TotalPerformanceInStrategyToMarketName, _fdFieldFont, _fieldForeColor, sfField);
+            DrawCellContent(e.Graphics, clientRect, 1, 4, _TotalTransactionsName, _fdFieldFont, _fieldForeColor, sfField);
 
 
             // Separates the header rows from the data rows at clientRect.Y + 80, which is 110
