@@ -227,10 +227,14 @@ namespace TickerChartLive.Views.Controls.BackTesting
             {
                 cls_BackTesting_Info strategy = cls_StrategyBackTesting_Operation.Instance.GetStrategy(strategyAlertInfo.StrategyId);
 
+                if (strategy == null)
+                {
+                    continue;
+                }
+
                 currentItemIndex++;
 
-                // Strategies that are not found are not filtered out here; GetStrategy returning
-                // null for an alert would throw on this line.
+                // Strategies that are not found are skipped above and get no item.
                 if (strategy.Identifier == strategyId)
                 {
                     index = currentItemIndex;
