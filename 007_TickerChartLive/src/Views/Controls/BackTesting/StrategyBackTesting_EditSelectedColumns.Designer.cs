@@ -720,6 +720,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
 
 
 					this.visibleColumns = this.defaultColumns;
+					this.removedColumns.Clear();
 
 					this.ReloadProperties();
 				}
