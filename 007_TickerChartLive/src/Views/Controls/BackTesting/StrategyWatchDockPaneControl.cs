@@ -607,7 +607,10 @@ namespace TickerChartLive.Views.Controls.BackTesting
             TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate ()
             {
                 // in the main thread
-                StrategyWatch.PushRealTimeData(topic, fields);
+                if (StrategyWatch != null)
+                {
+                    StrategyWatch.PushRealTimeData(topic, fields);
+                }
 
             }));
         }
