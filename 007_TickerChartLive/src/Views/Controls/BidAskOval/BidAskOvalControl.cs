@@ -142,6 +142,7 @@ namespace TickerChartLive.Views.Controls.BidAskOval
 		public void Reset()
 		{
 			this.Text = string.Empty;
+			this.Invalidate();
 		}
 		private void ctrl_BidAskOval_MouseMove(object sender, MouseEventArgs e)
 		{
