@@ -39,7 +39,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.BarChart
             // default formats.
             if (xAxisValueType == TickerChartLive_Properties.X_AxisValueType.Time)
             {
-                this.ChartAreas[0].AxisX.LabelStyle.Format = "hh:mm:ss";
+                this.ChartAreas[0].AxisX.LabelStyle.Format = "HH:mm:ss";
             }
             else if (xAxisValueType == TickerChartLive_Properties.X_AxisValueType.Date)
             {
