@@ -160,19 +160,23 @@ namespace TickerChartLive.Views.Controls.ChartControl.ChartBasic
 			{
 				// Reset runs on the worker thread before subscribing, so values from the previous
 				// symbol cannot mix into packets for the new one.
-				pendingPackets.Clear();
-				opens = new double[0];
-				highs = new double[0];
-				lows = new double[0];
-				closes = new double[0];
-				volumes = new double[0];
-				dates = new double[0];
-				currentDate = 0d;
-				currentOpen = 0d;
-				currentHigh = 0d;
-				currentLow = 0d;
-				currentClose = 0d;
-				currentVolume = 0d;
+				lock (syncLock)
+				{
+					historicalDataPushed = false;
+					pendingPackets.Clear();
+					opens = new double[0];
+					highs = new double[0];
+					lows = new double[0];
+					closes = new double[0];
+					volumes = new double[0];
+					dates = new double[0];
+					currentDate = 0d;
+					currentOpen = 0d;
+					currentHigh = 0d;
+					currentLow = 0d;
+					currentClose = 0d;
+					currentVolume = 0d;
+				}
 
 				// The subscription is refreshed after the reset, so the topic list follows the
 				// current symbol and interval.
@@ -334,14 +338,17 @@ namespace TickerChartLive.Views.Controls.ChartControl.ChartBasic
 			{
 				// The flag is set and the queue drained in finally, so live updates still start
 				// flowing even when adding the history throws.
-				historicalDataPushed = true;
-				// The loop walks a copy of the queue so that clearing it afterwards cannot disturb
-				// the loop.
-				foreach (TickerChartLib.DataProvider.DataPacket dataPacket in new List<TickerChartLib.DataProvider.DataPacket>(pendingPackets))
+				lock (syncLock)
 				{
-					AddNewRealTimePacket(dataPacket);
+					historicalDataPushed = true;
+					// The loop walks a copy of the queue so that clearing it afterwards cannot disturb
+					// the loop.
+					foreach (TickerChartLib.DataProvider.DataPacket dataPacket in new List<TickerChartLib.DataProvider.DataPacket>(pendingPackets))
+					{
+						AddNewRealTimePacket(dataPacket);
+					}
+					pendingPackets.Clear();
 				}
-				pendingPackets.Clear();
 			}
 		}
 
