@@ -60,7 +60,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ChartWaitingData
                 this.BackColor = waitingBackColor;
                 // Copies the theme image so this control owns and later disposes its own bitmap,
                 // leaving the shared theme image untouched.
-                Image = new Bitmap(waitingImage);
+                Image = (Image)waitingImage.Clone();
                 SizeMode = PictureBoxSizeMode.CenterImage;
 
                 Paint += ctrl_ChartWaitingData_Paint;
