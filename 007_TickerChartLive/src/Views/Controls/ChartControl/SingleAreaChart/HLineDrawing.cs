@@ -79,8 +79,6 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
                 // CalcY turns the price into a pixel row of the first area. The line and label are
                 // drawn at that row truncated to an int.
                 double y = area.AxisY.CalcY(Value);
-
-                this.Area.AxisY.Back.BackGround = new BrushMapper(Color.Red);  
               
                 g.DrawLine(this.LinePen.GetPen(), new System.Drawing.Point(0, (int)y)
                      , new System.Drawing.Point(this.Area.Rect.Width, (int)y));
