@@ -534,9 +534,9 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
                             _arrValue[indexValue] = dPacket.Close;
                             
 
-                        // Replaces the slot's minute time with the tick's exact time, so later
-                        // ticks in the same minute no longer match and are dropped.
-                        _arrDateTime[indexValue] = dPacket.DoubleDate;
+                        // Keeps the slot's time on the exact minute, so later ticks in the same
+                        // minute still match this slot.
+                        _arrDateTime[indexValue] = spckDate;
 
                         if (null != _hline)
                         {
