@@ -357,6 +357,12 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             // checkbox handlers also have no _isLoading guard, so a change here writes the value
             // back and raises ApplyChartPropertiesRequested during load.
             this.chkShowHGridLine.Checked = this._chartControlProperties.Y_Axis_Grid_ShowGrid;
+            this.clrUpColor.Enabled = this.chkShowHGridLine.Checked;
+            this.cmboHLineSize.Enabled = this.chkShowHGridLine.Checked;
+            this.cmboHLineStyle.Enabled = this.chkShowHGridLine.Checked;
+            this.lblHLineClr.MarkAsDisabled = !this.chkShowHGridLine.Checked;
+            this.lblHLineStyle.MarkAsDisabled = !this.chkShowHGridLine.Checked;
+            this.lblHLineSize.MarkAsDisabled = !this.chkShowHGridLine.Checked;
             this.clrUpColor.Color = this._chartControlProperties.Y_Axis_Grid_Color;
             // For example, a stored weight whose underlying value is 2 selects the third size
             // image.
@@ -364,6 +370,12 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             this.cmboHLineStyle.SelectedIndex = (int)this._chartControlProperties.Y_Axis_Grid_Style;
 
             this.chkShowVGridLine.Checked = this._chartControlProperties.X_Axis_Grid_ShowGrid;
+            this.clrVLineColor.Enabled = this.chkShowVGridLine.Checked;
+            this.cmboVLineSize.Enabled = this.chkShowVGridLine.Checked;
+            this.cmboVLineStyle.Enabled = this.chkShowVGridLine.Checked;
+            this.lblVLineClr.MarkAsDisabled = !this.chkShowVGridLine.Checked;
+            this.lblVLineStyle.MarkAsDisabled = !this.chkShowVGridLine.Checked;
+            this.lblVLineSize.MarkAsDisabled = !this.chkShowVGridLine.Checked;
             this.clrVLineColor.Color = this._chartControlProperties.X_Axis_Grid_Color;
             this.clrVLineColor.Color = this._chartControlProperties.X_Axis_Grid_Color;
             this.cmboVLineSize.SelectedIndex = (int)this._chartControlProperties.X_Axis_Grid_Weight;
