@@ -146,7 +146,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             //
             //lblFontSize
             //
-            this.lblFontSize.AutoSize = true;
+            this.lblFontSize.AutoSize = false;
             this.lblFontSize.BackColor = System.Drawing.Color.Transparent;
             // Indented 15 pixels under the show-axis checkbox, so the settings read as belonging
             // to it.
