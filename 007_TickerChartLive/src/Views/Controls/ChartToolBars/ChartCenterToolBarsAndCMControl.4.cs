@@ -625,11 +625,16 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 if (ovt == null)
                 {
                     ovt = new DataBoxForm();
-                    // The handler is bound to the chart screen active at first creation and is
-                    // never rebound, so Copy keeps going to that screen even after another chart
-                    // becomes active. This line runs before the null check below and throws if no
-                    // chart screen is active.
-                    ovt.CopyDataRequested += ovz.ActiveChartScreen.DataBoxScreen_CopyDataReuested;
+                    // Copy requests are forwarded to whichever chart screen is active when the
+                    // request is raised, and are ignored while no chart screen is active.
+                    ovt.CopyDataRequested += grid =>
+                    {
+                        if (ovz.ActiveChartScreen != null &&
+                            !ovz.ActiveChartScreen.IsDisposed)
+                        {
+                            ovz.ActiveChartScreen.DataBoxScreen_CopyDataReuested(grid);
+                        }
+                    };
                     ovt.DataBoxScreenHide += MBI_DataBoxScreen_Hide;
 
                     if (ovz.ActiveChartScreen != null &&
