@@ -124,10 +124,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 			chartScreen.BeforeUpdateData -= (ChartScreen_BeforeUpdateData);
 			chartScreen.AfterUpdateData -= (ChartScreen_AfterUpdateData);
 			chartScreen.ChartPropertiesUpdated -= ChartPropertiesUpdated;
+			chartScreen.TickerChartChartControl1.OverlayVolumeRemoved -= OverlayVolumeRemoved;
+			chartScreen.TickerChartChartControl1.TickerChartControl_TechnicalDrawings.DrawingsLoaded -= DrawingsLoaded;
 
 			chartScreen.TickerChartChartControl1.CreateUndoRedoStateChanged -= TickerChartChartControl1_UndoRedoStateChanged;
 			chartScreen.TickerChartChartControl1.RightMouseButtonClicked -= RightMouseButtonClicked;
 			chartScreen.TickerChartChartControl1.ReplayBarsPanelControl.CloseReplayBarsRequested -= MBI_ReplayBars_Click;
+			chartScreen.TickerChartChartControl1.ReplayBarsPanelControl.PlayPauseReplayBarsStateChanged -= PlayPauseReplayBarsStateChanged;
 		}
 
 		/// <summary>
