@@ -1000,13 +1000,16 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
                 return;
             }
 
-            // Only the row at e.RowIndex is subtracted from the aggregates, even when more than
-            // one row was removed.
-            foreach (iGCell cell in mDataGrid.Rows[e.RowIndex].Cells)
+            // Every removed row, from e.RowIndex for e.RowCount rows, is subtracted from the
+            // aggregates.
+            for (var r = e.RowIndex; r < e.RowIndex + e.RowCount; r++)
             {
-                foreach (iGCell summaryCell in gridColumnsSummary.Cols[cell.ColKey].Cells)
+                foreach (iGCell cell in mDataGrid.Rows[r].Cells)
                 {
-                    ((AggregationSummary)summaryCell.Value).Remove(cell, cell.Value);
+                    foreach (iGCell summaryCell in gridColumnsSummary.Cols[cell.ColKey].Cells)
+                    {
+                        ((AggregationSummary)summaryCell.Value).Remove(cell, cell.Value);
+                    }
                 }
             }
 
@@ -1292,9 +1295,10 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
 
         private void UpdateAllowedAggregators(string colKey)
         {
-            // Sum and None are always enabled. The other functions are enabled only for numeric
+            // Count and None are always enabled. The other functions are enabled only for numeric
             // columns; IsNumeric treats count-only columns as non-numeric.
-            _menuCountSummary.Enabled = false;
+            _menuSumSummary.Enabled = false;
+            _menuCountSummary.Enabled = true;
             _menuAverageSummary.Enabled = false;
             _menuMinSummary.Enabled = false;
             _menuDeleteColumnsAnalysis.Enabled = false;
@@ -1302,7 +1306,7 @@ namespace TickerChartLive.Views.Controls.ColumnsSummary
 
             if (IsNumeric(colKey))
             {
-                _menuCountSummary.Enabled = true;
+                _menuSumSummary.Enabled = true;
                 _menuAverageSummary.Enabled = true;
                 _menuMinSummary.Enabled = true;
                 _menuMaxSummary.Enabled = true;
