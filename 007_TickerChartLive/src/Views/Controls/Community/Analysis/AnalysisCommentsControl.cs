@@ -27,7 +27,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis {
 					// Scrolls the panel so the separator, which is the start of the comment
 					// thread, is at the top. Assigning false does nothing.
 					pnlContainer.VerticalScroll.Value = cpPrevCommentsAnalysisSeparator.Top;
-					pnlContainer.ContentContainer.AutoScrollPosition = PointToScreen(new System.Drawing.Point(0, cpPrevCommentsAnalysisSeparator.Top));
+					pnlContainer.ContentContainer.AutoScrollPosition = new System.Drawing.Point(0, cpPrevCommentsAnalysisSeparator.Top);
 				}
 			}
 		}
