@@ -116,7 +116,13 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// </summary>
         public void ClearControls()
         {
-            pnlAnalysisContainer.Controls.Clear();
+            for (int i = pnlAnalysisContainer.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = pnlAnalysisContainer.Controls[i];
+                pnlAnalysisContainer.Controls.RemoveAt(i);
+                if (child != paginationBar)
+                    child.Dispose();
+            }
         }
 
         /// <summary>
@@ -159,9 +165,9 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             // Cards are laid out before the pagination bar is added, so the layout loop only
             // positions the cards.
             UpdateControlsLocation();
-            // The pagination bar is added only when more than one analysis was loaded; a single
-            // card is shown without it.
-            if (lstAnalysis.Count > 1)
+            // The pagination bar is added when more than one analysis was loaded or past page 1;
+            // a single card on page 1 is shown without it.
+            if (lstAnalysis.Count > 1 || paginationBar.SelectedPage > 1)
                 pnlAnalysisContainer.Controls.Add(paginationBar);
         }
 
