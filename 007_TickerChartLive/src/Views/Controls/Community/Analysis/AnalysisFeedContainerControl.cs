@@ -94,7 +94,13 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         /// </summary>
         public void ClearControls()
         {
+            var removedControls = new List<Control>();
+            foreach (Control control in pnlAnalysisFeedContainer.Controls)
+                if (control != paginationBar)
+                    removedControls.Add(control);
             pnlAnalysisFeedContainer.Controls.Clear();
+            foreach (var control in removedControls)
+                control.Dispose();
         }
 
         /// <summary>
