@@ -110,6 +110,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 
             //Add new called analysis
             var previewNotification = new PreviewAnalysisNotificationControl(notificationInfo, isChartCenter);
+            previewNotification.ContextMenuOpenRequested += previewAnalysis_ContextMenuOpenRequested;
+            previewNotification.NotificationClicked += previewAnalysis_NotificationClicked;
             pnlAnalysisNotificationContainer.Controls.Add(previewNotification);
             // Index 0 places the newest notification first, at the top of the list.
             pnlAnalysisNotificationContainer.Controls.SetChildIndex(previewNotification, 0);
