@@ -90,7 +90,23 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 
         public void ClearControls()
         {
+            var removedControls = new List<Control>();
+            foreach (Control control in Panel.Controls)
+                removedControls.Add(control);
+
             Panel.Controls.Clear();
+
+            foreach (var control in removedControls)
+            {
+                // The paging bar is reused across fills, so it is kept alive.
+                if (control == PaginationBar)
+                    continue;
+
+                if (control is ChartCenterPreviewCompanyAnalysisControl preview)
+                    preview.ContextMenuOpenRequested -= PreviewCompanyAnalysis_ContextMenuOpenRequested;
+
+                control.Dispose();
+            }
         }
 
         /// <summary>
