@@ -651,14 +651,14 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 return;
             }
 
-            if (_drawnDeleteButton.Rect.Contains(e.Location))
+            if (_isInMode && !_analysisCommentInfo.IsDeleted && _drawnDeleteButton.Rect.Contains(e.Location))
             {
                 if (CommentDeleted != null)
                     CommentDeleted.Invoke(_analysisCommentInfo.Identifier, _analysisCommentInfo.Level);
                 return;
             }
 
-            if (_drawnReplyButton.Rect.Contains(e.Location))
+            if (!_analysisCommentInfo.IsDeleted && _analysisCommentInfo.Level < AnalysisService.Instance.AnalysisCommentsMaximumLevel && _drawnReplyButton.Rect.Contains(e.Location))
             {
                 // The toggle direction depends on the current button text, which must match
                 // exactly the string set in HandleHiddenAddReplyControls.
