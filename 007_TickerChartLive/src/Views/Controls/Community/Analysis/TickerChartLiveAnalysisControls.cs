@@ -181,6 +181,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
         {
             AnalysisService.Instance.RemoveSubscriber(this);
             AnalysisService.Instance.RemoveAnalysisFeedSubscriber(this);
+            _TimerDataAutoRefresh?.Stop();
+            _TimerDataAutoRefresh?.Dispose();
         }
 
         protected override void Dispose(bool disposing)
