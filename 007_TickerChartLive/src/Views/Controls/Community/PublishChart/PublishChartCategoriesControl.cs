@@ -117,7 +117,9 @@ namespace TickerChartLive.Views.Controls.Community.PublishChart {
 		  }
 
 		  childNodeImage.Checked = true;
-		  selectedCategories.Add(ConversionUtils.ToString(childNode.Tag), childNode);
+		  if (!selectedCategories.Contains(ConversionUtils.ToString(childNode.Tag))) {
+			selectedCategories.Add(ConversionUtils.ToString(childNode.Tag), childNode);
+		  }
 		}
 	  }
 
