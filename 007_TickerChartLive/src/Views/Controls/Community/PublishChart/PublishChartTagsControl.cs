@@ -82,7 +82,7 @@ namespace TickerChartLive.Views.Controls.Community.PublishChart {
 
 			// The '#' character is stripped, so "#gold" and "gold" count as the same tag.
 			newTag = newTag.Trim().Replace("#", "");
-			if (PublishChartService.Instance.IsValidTag(newTag)) {
+			if (!PublishChartService.Instance.IsValidTag(newTag)) {
 				MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(TextNull.Text100, 0), "", TcTextTranslation.ArabizingFormText(TextNull.String89, 71)), parentForm, false);
 				return;
 			}
