@@ -105,7 +105,7 @@ namespace TickerChartLive.Views.Controls.CompanySummary
 
                 leftItems.Add(FieldNames.LastTradePrice, new clsDrawbleItem(AvailableColumnsService.Instance.GetColumnInfo(FieldNames.LastTradePrice, true).Caption, ObtaRia.Main.CurrentTheme.Grid_ForeColor, ObtaRia.Main.CurrentTheme.Gray_Color));
                 // The change item starts in the rise colour and the percent change item in the
-                // fall colour. HandleQuoteMessage never recolours either of them.
+                // fall colour. HandleQuoteMessage recolours both by the sign of each update.
                 leftItems.Add(FieldNames.Change, new clsDrawbleItem(AvailableColumnsService.Instance.GetColumnInfo(FieldNames.Change, true).Caption, ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor));
                 leftItems.Add(FieldNames.PercentChange, new clsDrawbleItem(AvailableColumnsService.Instance.GetColumnInfo(FieldNames.PercentChange, true).Caption, ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor));
                 leftItems.Add(FieldNames.VolumeWithCurrency, new clsDrawbleItem(AvailableColumnsService.Instance.GetColumnInfo(FieldNames.VolumeWithCurrency, true).Caption, ObtaRia.Main.CurrentTheme.Blue_Color, ObtaRia.Main.CurrentTheme.Blue_Color));
@@ -162,9 +162,15 @@ namespace TickerChartLive.Views.Controls.CompanySummary
 
         public void UpdateData(string newSymbol)
         {
+            // Setting a new symbol clears the values from the old symbol, so they are not shown
+            // as belonging to the new one.
+            if (newSymbol != companySymbol)
+            {
+                foreach (clsDrawbleItem item in leftItems.Values) item.ItemValue = null;
+                foreach (clsDrawbleItem item in rightItems.Values) item.ItemValue = null;
+                Invalidate();
+            }
             companySymbol = newSymbol;            
-            // Setting a new symbol does not clear the values from the old symbol. Those values
-            // stay on screen until updates arrive for the new one.
             QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
         }
 
@@ -212,7 +218,7 @@ namespace TickerChartLive.Views.Controls.CompanySummary
                             // resets ValueWidth, so the width is measured for the wrapped text.
                             item.ItemValue = string.Format("({0})", item.ItemValue);
                         }
-                        else if (key == FieldNames.HighPrice)
+                        else if (key == FieldNames.HighPrice || key == FieldNames.Change || key == FieldNames.PercentChange)
                         {
                             item.TextBrush = fi.DoubleValue > 0 ? new SolidBrush(ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor) : new SolidBrush(ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor);
                             item.ValueBrush = item.TextBrush;
