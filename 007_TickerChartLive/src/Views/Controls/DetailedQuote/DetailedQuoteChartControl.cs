@@ -229,7 +229,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
 			_chartControl.Left = 0;
 			UpdateLayout();
 			// Right-aligned with a 7-pixel margin, or 9 pixels in Arabic mode.
-			_picOpenDetailedContentOwner.Left = Right - _picOpenDetailedContentOwner.Width - (!GlobalFlags.IsArabic ? 7 : 9);
+			_picOpenDetailedContentOwner.Left = Width - _picOpenDetailedContentOwner.Width - (!GlobalFlags.IsArabic ? 7 : 9);
 		}
 
 		public void SubscribeAndClearChartData()
