@@ -306,7 +306,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
     private void PnlMain_MouseClick(object sender, MouseEventArgs e)
     {
       CompanyAnnotation companyAnnotation;
-      if (m_IsCompanyAnnotationsClickingOptionEnabled && m_Annotations.IsContainsPoint(e.Location, out companyAnnotation))
+      if (m_IsCompanyAnnotationsClickingOptionEnabled && CompanyInfo != null && m_Annotations.IsContainsPoint(e.Location, out companyAnnotation))
       {        
         switch (companyAnnotation)
         {
@@ -489,10 +489,15 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
       /// <summary>
       /// Places only the icons that apply, each 7 px after the previous one. The loss flag sits 5
       /// px from the top, alerts 9 px and news/analysis 7 px, which vertically aligns images of
-      /// different heights. Icons skipped here keep whatever Rect they were given before.
+      /// different heights. All four are recreated first, so icons skipped here are left unplaced.
       /// </summary>
       public void PrepareItems(Graphics g)
       {
+        InitCompanyLosserAnnotation();
+        InitCompanyAlertAnnotation();
+        InitCompanyNewsAnnotation();
+        InitCompanyAnalysisAnnotation();
+
         int x = (int)DrawingRect.Left;
 
         if (ApplicationStateService.Instance.ApplicationProperties.LoserCompaniesFlag.CompanyFlag.ContainsKey(CompanySymbol))
