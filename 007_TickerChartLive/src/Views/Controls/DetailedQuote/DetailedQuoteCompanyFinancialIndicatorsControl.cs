@@ -250,10 +250,10 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 String symb = update.CompanyInfo.Symbol;
                 foreach (String key in update.ChangedData.Keys)
                 {
-                    // The incoming key is lower-cased before the lookup, so a field is only found
-                    // if it was registered in dictionaryCellsToUpdate under the same lower-case
+                    // The incoming key is used as it arrives for the lookup, so a field is only
+                    // found if it was registered in dictionaryCellsToUpdate under the same
                     // text.
-                    String fieldKey = key.ToLower();
+                    String fieldKey = key;
                     if (dictionaryCellsToUpdate.ContainsKey(fieldKey))
                     {
                         if (!autoAdjustCfb)
