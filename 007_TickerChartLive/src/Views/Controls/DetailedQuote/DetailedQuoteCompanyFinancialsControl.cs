@@ -25,6 +25,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         CustomComboBox_UnderLineSyle m_comboReportType = null;
         CustomComboBox_UnderLineSyle m_comboReportRange = null;
         CompanyFinancialReportBarChartControl m_controlReportData = null;
+        int m_requestVersion = 0;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -204,6 +205,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
             // Clearing before the early returns makes a new company never show the previous
             // company's figures.
             m_controlReportData.Clear();
+            int requestVersion = ++m_requestVersion;
 
             if (CompanyInfo == null)
             {
@@ -223,18 +225,19 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
             m_controlReportData.Clear();
            
             string companyID = CompanyInfo.CompanyID;
+            OverviewFinancialVisualReport reportType = ComboReportType;
+            TickerChartLive_Properties.CompanyFinancialStatementRange reportRange = ComboReportRange;
             // The work runs through the delegate's BeginInvoke on a thread-pool thread, so the
-            // network call does not block the UI. companyID is copied first so a later CompanyInfo
-            // change cannot alter this request.
+            // network call does not block the UI. companyID, type and range are copied first so a
+            // later CompanyInfo or combo change cannot alter this request.
             new MethodInvoker(delegate()
             {
-                // ComboReportType and ComboReportRange are read from the pool thread here, so a
-                // combo change while the request runs can make type, range and period disagree.
-                int dataPeriod = FinancialDataService.Instance.GetCompanyOverviewFinancialDataReportPeriod(ComboReportRange);
+                // The copied type and range are used here, so type, range and period always agree.
+                int dataPeriod = FinancialDataService.Instance.GetCompanyOverviewFinancialDataReportPeriod(reportRange);
 
                 FinancialDataResponse r = FinancialDataService.Instance.
                         GetCompanyOverviewFinancialDataOnCurrentThread(companyID,
-                        ComboReportType, ComboReportRange, dataPeriod);
+                        reportType, reportRange, dataPeriod);
                 List<CompanyFinancialOveriewVisualReportResponse> reportVisualData = null;
 
                 if (r.IsSuccess == true)
@@ -246,10 +249,10 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 // a failed response leaves the chart as cleared above.
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate()
                 {
-                    if (reportVisualData != null)
+                    if (reportVisualData != null && requestVersion == m_requestVersion)
                     {
                         CompanyFinancailVisualReportHandler.PlotReportVisualData(
-                            m_controlReportData, ComboReportType, reportVisualData);
+                            m_controlReportData, reportType, reportVisualData);
                     }
                 }));
             }).BeginInvoke(null, null);
