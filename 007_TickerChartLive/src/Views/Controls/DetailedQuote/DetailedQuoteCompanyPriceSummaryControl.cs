@@ -315,7 +315,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 isOpenDetailedOwnerScreenLinkVisible = true;
                 if (Cursor != Cursors.Hand)
                     Cursor = Cursors.Hand;
-                Invalidate();
+                pnlMain.Invalidate();
             }
         }
 
@@ -353,7 +353,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 isOpenDetailedOwnerScreenLinkVisible = false;
                 if (Cursor != Cursors.Default)
                     Cursor = Cursors.Default;
-                Invalidate();
+                pnlMain.Invalidate();
             }
         }
 
