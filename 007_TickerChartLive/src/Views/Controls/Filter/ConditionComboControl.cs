@@ -164,6 +164,7 @@ namespace TickerChartLive.Views.Controls.Filter
 				// z-order.
 				this.Controls.Add(this.btnClose);
 				this.Controls.Add(this.lblComparison);
+				this.ResumeLayout();
 
 			}
 			catch (Exception ex)
