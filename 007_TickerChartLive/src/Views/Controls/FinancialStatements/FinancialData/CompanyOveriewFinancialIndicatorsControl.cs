@@ -281,13 +281,16 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                             }
 
                             // The previous value is read back from the cell's displayed text, so a
-                            // market cap already shown in millions, such as 2500, is compared
-                            // against the full incoming DoubleValue, such as 2600000000, and
-                            // counts as a rise.
+                            // market cap already shown in millions is compared against the
+                            // incoming DoubleValue scaled to millions as well.
                             double originalValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(cell2bUpdated.Value));
                             // Non-double fields compare as 0, so any change between a nonzero
                             // shown value and a text field still flashes the cell.
                             double newValue = update.ChangedData[fieldName].Type == FieldType.Double ? update.ChangedData[fieldName].DoubleValue : 0;
+                            if (fieldName == QuotesFieldsNames.MarketCapitalisationUsd)
+                            {
+                                newValue = newValue / 1000000;
+                            }
 
                             cell2bUpdated.Value = txt;
                             // The first quote fills the cells without flashing, because the
