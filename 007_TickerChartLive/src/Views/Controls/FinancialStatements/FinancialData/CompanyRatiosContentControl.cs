@@ -104,7 +104,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                 string result = "";
                 switch (FieldId)
                 {
-                    case FinancialDataService.PriceToEarningsID:
+                    case FinancialDataService.PriceToSalesID:
                         string SalesPerShareString = FinancialDataService.SalesPerShareID;
                         if (Equations.ContainsKey(SalesPerShareString))
                         {
@@ -120,7 +120,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                         }
 
                         break;
-                    case FinancialDataService.PriceToSalesID:
+                    case FinancialDataService.PriceToEarningsID:
                         string EPSString = FinancialDataService.EPSID;
                         if (Equations.ContainsKey(EPSString))
                         {
