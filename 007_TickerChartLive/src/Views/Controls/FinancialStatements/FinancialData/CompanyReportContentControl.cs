@@ -836,6 +836,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                     CompanyFinancialFieldInfoResponse fieldData = (CompanyFinancialFieldInfoResponse)curRow.Tag;
                     observedFields.Add(fieldData.ID);
                 }
+                else
+                {
+                    observedFields.Remove(((CompanyFinancialFieldInfoResponse)curRow.Tag).ID);
+                }
             }
         }
         private void HandleDefualtSelectedFields()
