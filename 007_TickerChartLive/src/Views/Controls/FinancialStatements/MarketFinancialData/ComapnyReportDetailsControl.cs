@@ -468,8 +468,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
                 SizeF textSize = e.Graphics.MeasureString(_ReportTypeStr, _LabelFont);
                 // The caption rectangle is only as wide as the measured text, rounded up, so the
                 // arrow can be drawn right after it.
-                Rectangle captionDrawRect = new Rectangle(e.ClipRectangle.Left, e.ClipRectangle.Top, (int)Math.Ceiling(textSize.Width), e.ClipRectangle.Height);
-                captionDrawRect = DrawingUtils.rtl(GlobalFlags.IsArabic, captionDrawRect, e.ClipRectangle);
+                Rectangle captionDrawRect = new Rectangle(_LblReportType.ClientRectangle.Left, _LblReportType.ClientRectangle.Top, (int)Math.Ceiling(textSize.Width), _LblReportType.ClientRectangle.Height);
+                captionDrawRect = DrawingUtils.rtl(GlobalFlags.IsArabic, captionDrawRect, _LblReportType.ClientRectangle);
                 using (SolidBrush sb = new SolidBrush(_IsMouseOver ? _LabelHoverForeColor : _LabelForeColor))
                 {
                     Common.TextUtils.DrawString(e.Graphics, _ReportTypeStr, _LabelFont, sb, captionDrawRect, textFormat, false);
