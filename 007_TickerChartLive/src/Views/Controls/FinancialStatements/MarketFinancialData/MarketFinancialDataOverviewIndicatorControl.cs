@@ -589,7 +589,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             var point = _grid.MouseLocation;
             // The menu is cancelled over rows without a key, such as the blank placeholder rows,
             // so company actions always have a symbol.
-            if (string.IsNullOrEmpty(rows.FromY(point.Y).Key)) e.Cancel = true;
+            if (rows.FromY(point.Y) == null || string.IsNullOrEmpty(rows.FromY(point.Y).Key)) e.Cancel = true;
         }
 
         public AutoLinkColor GetAutoLinkColor()
