@@ -104,8 +104,8 @@ namespace TickerChartLive.Views.Controls.FlatFiles
             lblMarketName.Text = MarketInfo.Name;
             lblSize.Text = string.Format(TcTextTranslation.ArabizingFormText("Size: {{0}}", 7), MarketInfo.FlatFilesDetails.Size);
             bool isMarketExist = HistoricalDataService.Instance.IsMarketExistInFlatFiles(MarketInfo.Abrv);
-            // The link text is always "Delete"; only the second translation argument changes, 5
-            // when the market is already in the flat files and 6 otherwise.
+            // "Delete" is only part of the table's key; the number picks the link's text, 5 when
+            // the market is already in the flat files and 6 otherwise.
             lblAction.Text = TcTextTranslation.ArabizingFormText("Delete", isMarketExist ? 5 : 6);
         }
 
