@@ -23,10 +23,11 @@ namespace TickerChartLive.Views.Controls.FlatToolBarItems
 	  private SizeF mySymbolMeasureStringSize;
 	  public CompanyFlatToolBarItem(string companySymbol)
 	  {
-		 // The constructor reads CompanyAnnotations straight away, so the company info must not be
-		 // null here, even though the drawing code checks it for null.
+		 // The constructor reads CompanyAnnotations straight away when the company info is found,
+		 // and the drawing code also checks it for null.
 		 this.myCompanyInfo = Services.Markets.MarketsInfoService.Instance.GetCompanyInfo(companySymbol);
 		 this.myAnnotations = new List<AnnotationDrawableItem>();
+		 if (this.myCompanyInfo != null)
 		 foreach (AnnotantionInfo  annotationInfo in this.myCompanyInfo.CompanyAnnotations)
 		 {
 			this.myAnnotations.Add(new AnnotationDrawableItem(annotationInfo));
