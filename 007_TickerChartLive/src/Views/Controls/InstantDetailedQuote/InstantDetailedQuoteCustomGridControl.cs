@@ -428,7 +428,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
                 string signalKey = update[InstantDetailedDataSource.INSTANT_DETAILED_QUOTE_FIELD_SIGNAL_ACTION_KEY].OriginalValue;
                 string actionCaption = AvailableActions.Instance.GetActionCaption(signalKey);
                 // Each underscore in the action value becomes a line break in the drawn text.
-                string signalValue = update[InstantDetailedDataSource.INSTANT_DETAILED_QUOTE_FIELD_SIGNAL_ACTION_VALUE].OriginalValue.Replace("_", "\r\n");
+                string signalValue = update[InstantDetailedDataSource.INSTANT_DETAILED_QUOTE_FIELD_SIGNAL_ACTION_VALUE].OriginalValue?.Replace("_", "\r\n");
                 string signalDate = update[InstantDetailedDataSource.INSTANT_DETAILED_QUOTE_FIELD_SIGNAL_ACTION_DATE].OriginalValue;
 
                 // The cell is updated only when the caption, value and date are all present.
