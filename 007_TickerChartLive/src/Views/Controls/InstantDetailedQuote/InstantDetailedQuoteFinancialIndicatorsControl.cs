@@ -148,6 +148,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote {
 			_columnKeyVsCaption.Clear();
 
 			igrdFinancialIndicators.Rows.Clear();
+			igrdFinancialIndicators.Cols.Clear();
 
 			var financialColumnsKeys = FinancialColumnService.Instance.GetPredifinedFinancialColumns();
 
