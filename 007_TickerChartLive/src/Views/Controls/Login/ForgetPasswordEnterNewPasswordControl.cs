@@ -75,8 +75,8 @@ namespace TickerChartLive.Views.Controls.Login
         
         private void InitDesigner()
         {
-            // The loading panel is created but never added to Controls, so its show and hide calls
-            // below act on a panel that is not part of this control's tree.
+            // The loading panel fills the control and is added to Controls first, so while shown it
+            // sits above the other children and takes their clicks.
             LoadingPanel_UcLogin = new CustomLoadingPanel();
             lbl_InputTitle_UcLogin = new CustomLabel();
             Txt_Input1_UcLogin = new CustomTextBox();
@@ -138,6 +138,8 @@ namespace TickerChartLive.Views.Controls.Login
             this.Btn_Cancel_UcLogin.NonResizableFont = true;
             this.Btn_Cancel_UcLogin.Click += new EventHandler(this.BtnCancel_Click);
 
+            this.LoadingPanel_UcLogin.Dock = DockStyle.Fill;
+            this.Controls.Add(this.LoadingPanel_UcLogin);
             this.Controls.Add(this.lbl_InputTitle_UcLogin);
             this.Controls.Add(this.Txt_Input1_UcLogin);
             this.Controls.Add(this.lbl_Input1_UcLogin);
@@ -195,8 +197,8 @@ namespace TickerChartLive.Views.Controls.Login
 
             this.LoadingPanel_UcLogin.ShowLoadingImage();
             // The delegate is invoked asynchronously with no callback and EndInvoke is never
-            // called, so an exception thrown by the service call is not seen here and the UI gets
-            // no reply.
+            // called; the request catches its own failures, so a network failure still comes back
+            // as a failed response.
             new MethodInvoker(() => {
                 var response = TickerChartAccountService.Instance.ChangeAccountPassword(newPassword);
                 // Marshalled through the main form rather than this control, so it still runs if
