@@ -81,8 +81,8 @@ namespace TickerChartLive.Views.Controls.Login
             };
             this.mLblFeatureTitle.SetFont(ObtaRia.Main.CurrentTheme.XLargeBoldFont.NonResizableFont);
             this.mLblFeatureTitle.NonResizableFont = true;
-            // The handler is attached before Text is set, so the first autosize already moves the
-            // second line under the title.
+            // The handler is attached before Text is set; the second line does not exist yet then,
+            // so it is placed under the title when it is created.
             this.mLblFeatureTitle.SizeChanged += LblFeatureTitle_SizeChanged;
             mLblFeatureTitle.Text = mFeatureTitle;
 
@@ -203,7 +203,8 @@ namespace TickerChartLive.Views.Controls.Login
         {
             // The second line follows the title's bottom directly; the initial 20-pixel gap is
             // lost once the title resizes.
-            this.mLblFeatureTical.Top = this.mLblFeatureTitle.Bottom;
+            if (this.mLblFeatureTical != null)
+                this.mLblFeatureTical.Top = this.mLblFeatureTitle.Bottom;
         }
 
         private void LblFeatureDescrption_SizeChanged(object sender, EventArgs e)
