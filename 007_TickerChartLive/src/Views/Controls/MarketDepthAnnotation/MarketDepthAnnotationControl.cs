@@ -140,7 +140,8 @@ namespace TickerChartLive.Views.Controls.MarketDepthAnnotation
 
                 // The current AutoScale is saved before being forced off, so that a horizontal
                 // scroll can restore it.
-                m_Before_AutoScale = _ChartControl.ChartWinControl1.Chart.MainArea.AxisY.AutoScale;
+                if (m_Before_AutoScale == null)
+                    m_Before_AutoScale = _ChartControl.ChartWinControl1.Chart.MainArea.AxisY.AutoScale;
 
                 _ChartControl.ChartWinControl1.Chart.MainArea.AxisY.MinY = min_Price;
                 _ChartControl.ChartWinControl1.Chart.MainArea.AxisY.MaxY = max_Price;
@@ -166,12 +167,16 @@ namespace TickerChartLive.Views.Controls.MarketDepthAnnotation
         private void TryToShowToolTip()
         {
             // The tooltip is opened only when not already visible, so moving between bars keeps
-            // the existing instance. Its HighlightedBar is set only on open.
+            // the existing instance. Its HighlightedBar is kept in step with the hovered bar.
             if (m_HighlightedBar != null)
             {
                 if (!ToolTipService.Instance.IsToolTipVisible(ToolTipType.MarketDepth))
                 {
                     ShowToolTip();
+                }
+                else if (MarketDepthToolTip.Instance.HighlightedBar != m_HighlightedBar)
+                {
+                    MarketDepthToolTip.Instance.HighlightedBar = m_HighlightedBar;
                 }
             }
             else if (ToolTipService.Instance.IsToolTipVisible(ToolTipType.MarketDepth))
@@ -217,6 +222,8 @@ namespace TickerChartLive.Views.Controls.MarketDepthAnnotation
 
                 // On new chart data the manual zoom is dropped and levels are rebuilt from fresh
                 // depth updates.
+                if (m_Before_AutoScale != null)
+                    _ChartControl.ChartWinControl1.Chart.MainArea.AxisY.AutoScale = m_Before_AutoScale.Value;
                 m_Before_AutoScale = null;
 
                 // The topic service is told the symbol may have changed so that it can resubscribe
