@@ -376,7 +376,7 @@ namespace TickerChartLive.Views.Controls.MarketScopeFilter
                 tmpCmboCondition.Items.Clear();
 
                 // Item order matters. UpdateVisibilityOfOtherControls selects index 0 by default,
-                // and UpdateVisibilityOfToNum tests for index 5.
+                // and UpdateVisibilityOfToNum tests for indexes 2 and 5.
                 tmpCmboCondition.Items.Add(
                     new ExtendedComboBoxItem(
                         TcTextTranslation.FilterValueType1Key,
@@ -402,7 +402,7 @@ namespace TickerChartLive.Views.Controls.MarketScopeFilter
                         TcTextTranslation.FilterValueType5Key,
                         TcTextTranslation.ArabizingFormText("NotEqual", 23)));
 
-                // Index 5 is the only value condition that shows the second bound, numToValue.
+                // Indexes 2 and 5 are the value conditions that show the second bound, numToValue.
                 tmpCmboCondition.Items.Add(
                     new ExtendedComboBoxItem(
                         TcTextTranslation.FilterValueType6Key,
@@ -853,10 +853,10 @@ namespace TickerChartLive.Views.Controls.MarketScopeFilter
             {
                 if (this.cmboValueCondition.Visible)
                 {
-                    // The second bound is shown only when the value combo is visible and its sixth
-                    // entry is selected. The -1 test never changes the result once index 5
-                    // matches.
-                    if (this.cmboValueCondition.SelectedIndex == 5 && this.cmboValueCondition.SelectedIndex != -1)
+                    // The second bound is shown only when the value combo is visible and its third
+                    // or sixth entry is selected. The -1 test never changes the result once index 2
+                    // or 5 matches.
+                    if ((this.cmboValueCondition.SelectedIndex == 2 || this.cmboValueCondition.SelectedIndex == 5) && this.cmboValueCondition.SelectedIndex != -1)
                     {
                         this.numToValue.Visible = true;
                     }
