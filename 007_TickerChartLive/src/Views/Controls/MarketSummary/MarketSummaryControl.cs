@@ -489,9 +489,10 @@ namespace TickerChartLive.Views.Controls.MarketSummary
 			ServerLogger.Instance.LogAction(ServerLogMessageType.MarketSummary_StatusClicked, string.Empty, string.Empty);
 			// Status is recognised by comparing the displayed header to translated text, so these
 			// keys and texts must stay in step with the ones MarketSummaryUpdated writes; flag
-			// covers Open and the CASE pre-open text, flag2 covers the suspended and closed texts.
-			bool flag = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Open", 176)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("حالة السوق", 332));
-			bool flag2 = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Suspended", 327) || _MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("تعليق التداول", 333)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Closed", 177));
+			// covers Pre-Open and the CASE pre-open text, flag2 covers the closing auction, CASE
+			// pre-close and pre-close texts.
+			bool flag = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Open", 176)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("حالة السوق", 332));
+			bool flag2 = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Closing Auction", 327) || _MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("تعليق التداول", 333)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Close", 177));
 			// The chart opens when the status matches none of those texts, or always for
 			// "CASELONGTERMTB"; a matching status opens the pre-open screen for this market.
 			if (!(flag || flag2) || MarketAbrv == "CASELONGTERMTB")
