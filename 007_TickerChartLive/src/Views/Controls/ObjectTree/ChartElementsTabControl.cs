@@ -484,6 +484,8 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
 				DrawingUtils.beginUpdate(treeView);
 				this._IsWorking = true;
+				try
+				{
 				if (node.Tag is BaseObject)
 				{
 					chartScreen.duc.TickerChartControl_TechnicalDrawings.DeleteCurrentTechnicalDrawing();
@@ -500,9 +502,12 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				// rows in place. The result is clamped at the minimum. For example, a scroll of 10
 				// with a 24-pixel row gives max(-14, min), which is min.
 				treeView.ContentContainer.VerticalScroll.Value = Math.Max(oldVScroll - node.Height, treeView.VerticalScroll.MinValue);
-
-				DrawingUtils.endUpdate(treeView);
-				this._IsWorking = false;
+				}
+				finally
+				{
+					DrawingUtils.endUpdate(treeView);
+					this._IsWorking = false;
+				}
 			}
 			catch (Exception ex)
 			{
