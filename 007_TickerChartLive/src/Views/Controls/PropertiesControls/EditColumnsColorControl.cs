@@ -1049,7 +1049,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			}
 			else
 			{
-				colColors = new clsMarketWatchColumnColor(ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+				colColors = new clsMarketWatchColumnColor(clrFirstRowBackColor.Color, clrFirstRowFontColor.Color, clrSecondRowBackColor.Color, clrSecondRowFontColor.Color);
 			}
 
 			if (!firstBackColor.HasValue)
@@ -1149,7 +1149,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 				AvailableColumnInfo column = null;
 				foreach (var info in visibleColumnsInfo)
 				{
-					if (info.Name == colKey)
+					if (info != null && info.Name == colKey)
 					{
 						column = info;
 					}
