@@ -260,6 +260,10 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
             this.btnSelectAllSelectedColumns.TabIndex = 17;
             this.btnSelectAllSelectedColumns.NonResizableFont = true;
 
+            // The button sits beside the category combo, above the lists that start below it.
+            // Without the combo the selected list starts at its height, so it is left out.
+            if (this.cmboColumnsCategories.Visible)
+                this.Controls.Add(this.btnSelectAllSelectedColumns);
             this.Controls.Add(this.btnRemoveColumn);
             this.Controls.Add(this.btnAddColumn);
             this.Controls.Add(this.lblSelectedColumns);
