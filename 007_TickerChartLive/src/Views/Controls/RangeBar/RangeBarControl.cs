@@ -199,13 +199,13 @@ namespace TickerChartLive.Views.Controls.RangeBar
 
 			if (update.ChangedData.ContainsKey("Trdprc_1"))
 			{
-				mPrevClosePrice.FormattedValue = update.ChangedData["Trdprc_1"].FormattedValue;
+				mCurrentPrice.FormattedValue = update.ChangedData["Trdprc_1"].FormattedValue;
 				updated = true;
 			}
 
-			if (update.ChangedData.ContainsKey("Low_1"))
+			if (update.ChangedData.ContainsKey("Hst_Close"))
 			{
-				mCurrentPrice.FormattedValue = update.ChangedData["Low_1"].FormattedValue;
+				mPrevClosePrice.FormattedValue = update.ChangedData["Hst_Close"].FormattedValue;
 				updated = true;
 			}
 
@@ -213,9 +213,9 @@ namespace TickerChartLive.Views.Controls.RangeBar
 			// fields above are shared by both types.
 			if (mType == RangeBarType.DayPriceRange)
 			{
-				if (update.ChangedData.ContainsKey("Hst_Close") && mType == RangeBarType.DayPriceRange)
+				if (update.ChangedData.ContainsKey("Low_1") && mType == RangeBarType.DayPriceRange)
 				{
-					mLow52W.FormattedValue = update.ChangedData["Hst_Close"].FormattedValue;
+					mLow52W.FormattedValue = update.ChangedData["Low_1"].FormattedValue;
 					updated = true;
 				}
 
