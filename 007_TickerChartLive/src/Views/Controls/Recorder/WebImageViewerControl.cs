@@ -81,9 +81,10 @@ namespace TickerChartLive.Views.Controls.Recorder
         {
             if(string.IsNullOrEmpty(m_path))
             {
-                if (string.IsNullOrEmpty(m_url))
+                Image = null;
+                if (!string.IsNullOrEmpty(m_url) && !_disposeMode)
                 {
-                    Image = null;
+                    new Thread(LoadUrl).Start();
                 }
                 return;
             }
@@ -107,6 +108,7 @@ namespace TickerChartLive.Views.Controls.Recorder
              {
                  LoadingPanel.ShowLoadingImage();
              }));
+            string url = m_url;
             WebClient c = new WebClient();
             byte[] img = null;
             long tickCount = Environment.TickCount;
@@ -116,7 +118,7 @@ namespace TickerChartLive.Views.Controls.Recorder
             {
                 try
                 {
-                    img = c.DownloadData(m_url);
+                    img = c.DownloadData(url);
                     break;
                 }
                 catch
@@ -128,16 +130,22 @@ namespace TickerChartLive.Views.Controls.Recorder
 
             if (img != null && img.Length > 0)
             {
-                // The stream is not disposed here while GDI+ may still need it: after ExecuteTask
-                // returns it is closed, before the posted Image.FromStream call may have read it.
+                // The stream stays open until the posted call has copied the decoded picture, and
+                // is closed there.
                 MemoryStream stream = new MemoryStream(img);
                 uiInvoker.ExecuteTask(new MethodInvoker(() => {
 
-                    Image = Image.FromStream(stream);
+                    if (string.Equals(url, m_url))
+                    {
+                        using (var loaded = Image.FromStream(stream))
+                        {
+                            Image = new Bitmap(loaded);
+                        }
+                    }
+                    stream.Close();
 
                     LoadingPanel.HideLoadingImage();
                 }));
-                stream.Close();
             }
             c.Dispose();
 
