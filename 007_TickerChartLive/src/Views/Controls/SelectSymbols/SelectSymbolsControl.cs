@@ -348,10 +348,11 @@ namespace TickerChartLive.Views.Controls.SelectSymbols
         {
             _cmboMarketSectors.Items.Clear();
             // The "CUS" market gets one fixed sector with value "C" instead of the categories from
-            // MarketsInfoService, and returns before the index line below.
+            // MarketsInfoService, and selects it before returning.
             if (marketAbrv == "CUS")
             {
                 _cmboMarketSectors.Items.Add(new ExtendedComboBoxItem("C", TcTextTranslation.ArabizingFormText("LblResultHeadline_CUS", 19)));
+                _cmboMarketSectors.SelectedIndexWithoutEvetns = 0;
                 return;
             }
 
