@@ -596,16 +596,15 @@ namespace TickerChartLive.Views.Controls.ShareHolders
 
               rw.Key = isAsCompany ? data.ShareHolderId : data.company_id;
               rw.Cells["Changes_ShareholderDate"].Value = data.date;
-              // The column keys look swapped against their contents. "Changes_ShareholderName"
-              // holds the company name and id, and "Changes_CompanyName" holds the holder name and
-              // id. LoadReport's visibility rules and the double-click handler rely on this
-              // pairing, so change them together.
-              rw.Cells["Changes_ShareholderName"].Value = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, data.CompanyName);
-              rw.Cells["Changes_ShareholderName"].AuxValue = data.company_id;
-              rw.Cells["Changes_ShareholderName"].AuxValue2 = EnumShareHolderOrCompany.Company;
-              rw.Cells["Changes_CompanyName"].Value = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, data.holder_name);
-              rw.Cells["Changes_CompanyName"].AuxValue = data.ShareHolderId;
-              rw.Cells["Changes_CompanyName"].AuxValue2 = EnumShareHolderOrCompany.ShareHolder;
+              // "Changes_ShareholderName" holds the holder name and id, and "Changes_CompanyName"
+              // holds the company name and id. LoadReport's visibility rules and the double-click
+              // handler rely on this pairing, so change them together.
+              rw.Cells["Changes_ShareholderName"].Value = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, data.holder_name);
+              rw.Cells["Changes_ShareholderName"].AuxValue = data.ShareHolderId;
+              rw.Cells["Changes_ShareholderName"].AuxValue2 = EnumShareHolderOrCompany.ShareHolder;
+              rw.Cells["Changes_CompanyName"].Value = TextUtils.InforceRightToLeftDirectionForArarbicString(GlobalFlags.IsArabic, data.CompanyName);
+              rw.Cells["Changes_CompanyName"].AuxValue = data.company_id;
+              rw.Cells["Changes_CompanyName"].AuxValue2 = EnumShareHolderOrCompany.Company;
               // "to" (the current percentage) goes under CompanyOwnedPercent and "from" under
               // ShareholderPercent. The display text may be "Less than 5%", while the aux value
               // keeps the number for sorting.
@@ -929,6 +928,8 @@ namespace TickerChartLive.Views.Controls.ShareHolders
         return;
       }
       var cell = _gridForCompany.Cells.FromPoint(eventArgs.X, eventArgs.Y);
+      if (cell == null)
+        return;
       // Only the name column navigates. Its cell holds the target id and kind set in
       // LoadNormalReport.
       if (cell.ColKey != "Company_ShareholderName")
@@ -953,6 +954,8 @@ namespace TickerChartLive.Views.Controls.ShareHolders
         return;
       }
       var cell = _gridForChange.Cells.FromPoint(eventArgs.X, eventArgs.Y);
+      if (cell == null)
+        return;
       // Both name columns navigate, each to the entity whose id and kind it holds, so a
       // double-click on the company cell opens the company even when viewing a holder.
       if (cell.ColKey != "Changes_ShareholderName" && cell.ColKey != "Changes_CompanyName")
