@@ -534,6 +534,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
             base.MenuItems.Add(keepdrawing);
             base.MenuItems.Add(hidedrawing);
             base.MenuItems.Add(lockdrawing);
+            base.MenuItems.Add(erasedrawings);
             base.MenuItems.Add(new FlatToolbarHSeparator());
             base.MenuItems.Add(removeall);
 
