@@ -249,6 +249,9 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
                 {
                     this.numValue.Visible = true;
                     this.cmboVariableValues.Visible = false;
+                    // The saved value is read before the limits are set, because clamping may raise
+                    // the change handler, which overwrites DefaultValue.
+                    var savedValue = this.VariableInfo.DefaultValue;
                     var indicatorParameter = TechnicalStrategyTemplateService.Manager.GetIndicatorParameter(this.VariableInfo);
                     // Without a matching indicator parameter, the limits stay at the ±100000 range
                     // set in InitDesign.
@@ -259,7 +262,7 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
                     }
                     // The value is set after the limits, so it is applied under this variable's
                     // own range.
-                    this.numValue.NumValue = ConversionUtils.ToDecimal(this.VariableInfo.DefaultValue);
+                    this.numValue.NumValue = ConversionUtils.ToDecimal(savedValue);
                 }
             }
             catch (Exception exception)
