@@ -691,6 +691,8 @@ namespace TickerChartLive.Services.Trading.LorriLix
         #region Private Methods
         private bool IsOrdersChanged(List<LorriLixOrderInfo> newOrders, List<LorriLixOrderInfo> oldOrders)
         {
+            if (newOrders.Count != oldOrders.Count)
+                return true;
             Dictionary<string, LorriLixOrderInfo> dictOldOrders = this.ToDictionary(oldOrders);
             for (int i = 0; i < newOrders.Count; i++)
             {
