@@ -746,8 +746,13 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 }
             }
 
-            // If key already exists, this TryAdd leaves the old value in place and that old value
-            // is returned, not the marker.
+            // An existing field is set to NO_VALUE in place; otherwise a new NO_VALUE field is added.
+            FieldInfo existingField;
+            if (fullSnapshot.TryGetValue(key, out existingField))
+            {
+                existingField.UpdateValue(FieldType.String, FieldInfo.NO_VALUE, symbol);
+                return existingField;
+            }
             fullSnapshot.TryAdd(key, new FieldInfo(FieldType.String, key, FieldInfo.NO_VALUE));
             return fullSnapshot[key];
         }
