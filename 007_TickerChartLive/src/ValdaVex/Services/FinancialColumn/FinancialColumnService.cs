@@ -441,9 +441,14 @@ namespace TickerChartLive.Services.FinancialColumn
                 }
             }
 
-            // This fallback is also reached when the result is null. TryAdd leaves an existing
-            // entry alone, so a key that already exists keeps its last value and is not set to
-            // "#N/A".
+            // This fallback is also reached when the result is null. An existing entry is set to
+            // "#N/A" in place; otherwise a new "#N/A" entry is added.
+            FieldInfo existingField;
+            if (fullSnapshot.TryGetValue(key, out existingField))
+            {
+                existingField.UpdateValue(FieldType.String, "#N/A", symbol);
+                return existingField;
+            }
             fullSnapshot.TryAdd(key, new FieldInfo(FieldType.String, key, "#N/A"));
             return fullSnapshot[key];
         }
