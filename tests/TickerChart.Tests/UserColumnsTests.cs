@@ -99,6 +99,8 @@ namespace TickerChart.Tests
             string field = average.GetFormulaString(true);
             Assert.Equal("MA_14", field);
             Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat(field));
+            // MACD with its own defaults (fast 12 below slow 26) is a valid field too.
+            Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat("MACD_12_26_9"));
 
             var strategy = new TechnicalStrategyInfo { Id = TechnicalStrategyService.Instance.GetStrategy_NewID(), Caption = "Above average", OriginalFormula = field + " > 10", StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.OneDay };
             strategy.StrategyEquation = FormulaUtilities.ConvertFormulaToServerFormat(strategy.OriginalFormula);
