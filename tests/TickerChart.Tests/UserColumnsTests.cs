@@ -86,6 +86,15 @@ namespace TickerChart.Tests
             Assert.Equal(new[] { "last", "netchange" }, column.Variables.OrderBy(v => v));
             Assert.True(CustomColumn_CodeEditorService.Instance.IsValidField("Last") && CustomColumn_CodeEditorService.Instance.IsValidField("NetChange"));
             Assert.False(CustomColumnService.Instance.IsValidFormula(FormulaUtilities.FormatFormula("Last * (2", false)));
+
+            // Its value follows its fields: a field that goes missing empties it (NO_VALUE), not the
+            // last value.
+            var snapshot = new System.Collections.Concurrent.ConcurrentDictionary<string, FieldInfo>();
+            snapshot["last"] = new FieldInfo(FieldType.Double, "last", "10");
+            snapshot["netchange"] = new FieldInfo(FieldType.Double, "netchange", "1");
+            Assert.Equal(21, CustomColumnService.Instance.GetCustomColumnCalculatedField(id, column, snapshot, null).DoubleValue);
+            snapshot["last"] = new FieldInfo(FieldType.String, "last", FieldInfo.NO_VALUE);
+            Assert.Equal(FieldInfo.NO_VALUE, CustomColumnService.Instance.GetCustomColumnCalculatedField(id, column, snapshot, null).OriginalValue);
         }
 
         // The technical strategy dialog's indicator, picked without its source (as a strategy's
