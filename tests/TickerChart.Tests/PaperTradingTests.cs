@@ -209,6 +209,12 @@ namespace TickerChart.Tests
             Assert.Equal(10000 - 3250 * 1.001, info.Capital, 6);
             Assert.Equal(10000 - 3250 * 1.001 - 400 * 1.001, info.PurchasePower, 6);
             Assert.Equal(-3250 * 1.001, Paper.Accounts.GetSortedTransactions(account).Last().TransactionValue, 6);
+
+            // A smart order applied on its alert places an order and gives back that order's ID.
+            var smart = new clsSmartOrderInfo { AccountId = account, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.SpecificPrice, OrderPrice = 40 };
+            string placed;
+            Assert.True(Paper.ApplySmartOrder(new clsAlertInfo { Symbols = new[] { "7010.TDWL" } }, ref smart, out placed));
+            Assert.Equal(PaperTradingOrderStatus.ACTIVE, Get(account, placed).Status);
         }
 
         // Behind the real-time check, an open order is edited to the last price and fills, another
