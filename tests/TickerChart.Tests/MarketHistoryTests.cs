@@ -112,7 +112,7 @@ namespace TickerChart.Tests
             Assert.Contains(response.Data, r => r.Id > 20);
         }
 
-        // By time, the screen's chart puts a bar at each row's minute of the day (a date axis).
+        // By time, the screen's chart puts a bar at each row's minute of the day (a date axis, in 24 hours).
         [Fact]
         public void InstantLiquidityByTimeChartsItsRowsOnATimeAxis()
         {
@@ -123,7 +123,7 @@ namespace TickerChart.Tests
             var chart = All(screen).OfType<TickerChartLive.Views.Controls.ChartControl.BarChart.BarChartControl>().Single();
             for (int i = 0; chart.Series["Diff"].Points.Count == 0 && i < 1500; i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.Equal(System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime, chart.Series["Diff"].XValueType);
-            Assert.Equal("hh:mm:ss", chart.ChartAreas[0].AxisX.LabelStyle.Format);
+            Assert.Equal("HH:mm:ss", chart.ChartAreas[0].AxisX.LabelStyle.Format);
             Assert.NotEmpty(chart.Series["Diff"].Points);
         }
 
