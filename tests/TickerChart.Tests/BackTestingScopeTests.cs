@@ -67,6 +67,9 @@ namespace TickerChart.Tests
                 clsStrategyBackTestingAlertInfo kept = alerts.GetAllBackTestingAlerts().Single();
                 Assert.Equal(new object[] { "2", "demo@example.com", true, 3, "1010.SMP" }, new object[] { kept.StrategyId, kept.Email, kept.Send_Application, kept.AudioFile, kept.SelectedSymbols.Single() });
                 Assert.True(alerts.DoStrategyHaveAlerts("2"));
+                // An achieved alert of it shows its strategy and its afternoon time in 24 hours.
+                var details = new TickerChartLive.Views.Controls.BackTesting.BackTestingAlertDetailsControl(new clsStrategyBackTestingAchievedAlertInfo { StrategyId = "2", CompanySymbol = "1010.SMP", BackTestingSignalType = "BUY", AchievedDateTime = "2024-03-05 15:30:00", Price = "10", Interval = "1d" });
+                Assert.Equal(new[] { operation.GetStrategyTitle("2"), "15:30:00" }, new[] { "lblStrategyValue", "lblTimeValue" }.Select(n => ((Control)details.GetType().GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(details)).Text));
                 Assert.True(alerts.DeleteBackTestingStrategyAlert(kept.ID).IsSuccess);
             }
             finally
