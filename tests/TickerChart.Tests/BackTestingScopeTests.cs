@@ -70,6 +70,12 @@ namespace TickerChart.Tests
                 // An achieved alert of it shows its strategy and its afternoon time in 24 hours.
                 var details = new TickerChartLive.Views.Controls.BackTesting.BackTestingAlertDetailsControl(new clsStrategyBackTestingAchievedAlertInfo { StrategyId = "2", CompanySymbol = "1010.SMP", BackTestingSignalType = "BUY", AchievedDateTime = "2024-03-05 15:30:00", Price = "10", Interval = "1d" });
                 Assert.Equal(new[] { operation.GetStrategyTitle("2"), "15:30:00" }, new[] { "lblStrategyValue", "lblTimeValue" }.Select(n => ((Control)details.GetType().GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(details)).Text));
+                // The alerts center still shows once the alert's strategy is deleted, leaving it out of its list.
+                operation.DeleteStrategy("2");
+                var center = new TickerChartLive.Views.Controls.BackTesting.StrategyBackTestingAlertsCenterControl { Visible = false };
+                center.Visible = true;
+                Assert.Empty(All(center).OfType<FenvoVo.CustomControls.ComboBox.CustomComboBox>().Single().Items);
+                Call(login, "HandleQuantStrategies");
                 Assert.True(alerts.DeleteBackTestingStrategyAlert(kept.ID).IsSuccess);
             }
             finally
