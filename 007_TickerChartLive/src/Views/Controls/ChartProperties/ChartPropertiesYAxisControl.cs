@@ -196,7 +196,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
             chkShowAxis.NonResizableFont = true;
             chkShowAxis.CheckedChanged += new EventHandler(chkShowYAxis_CheckedChanged);
 
-            lblY_Axis_Area_FontSize.AutoSize = true;
+            lblY_Axis_Area_FontSize.AutoSize = false;
             lblY_Axis_Area_FontSize.BackColor = Color.Transparent;
             // The label is indented 15 pixels under the show-axis checkbox. Each following row
             // adds a 10 pixel gap below the one before.
