@@ -185,6 +185,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
         {
             this._IGridCellsDictionary.Clear();
             this._CustomGrid.Rows.Clear();
+            this._CustomGrid.Cols.Clear();
             _CellSymbolsBeween.Clear();
 
             // Example: NumberOfColumns 3 gives 6 grid columns, or 3 pairs per row. With 7 visible
