@@ -63,6 +63,24 @@ namespace TickerChart.Tests
             Assert.Equal(250, grid.Cols["Navigation_CompanyName"].Width);
         }
 
+        // A box with fewer values than its ten rows' height: a right-click under its rows finds no
+        // row, and the menu is cancelled as over a row without a company.
+        [Fact]
+        public void MarketFinancialIndicatorCancelsItsMenuUnderItsRows()
+        {
+            SignIn();
+            var control = new MarketFinancialDataOverviewIndicatorControl("pe", FinancialIndicatorsGroupedCategory.ByPriceToEarnings);
+            var fields = new Dictionary<string, FieldInfo> { ["PE"] = new FieldInfo(FieldType.Double, "PE", "12.5") };
+            control.PushRealTime(new QuoteMessage("1010.SMP", fields, null), "1010.SMP", true);
+            control.FillGridData();
+            var grid = All(control).OfType<FenvoVo.CustomControls.CustomGridControl.CustomGrid>().Single();
+            Assert.Equal(1, grid.Rows.Count);
+            grid.MouseLocation = new Point(10, grid.Height - 5);
+            var opening = new System.ComponentModel.CancelEventArgs();
+            ChartJobsTests.Call(control, "ContextMenuSymbol_Opening", grid.ContextMenuStrip, opening);
+            Assert.True(opening.Cancel);
+        }
+
         // The market financial report's financial indicators (its category menu's second item) show
         // the overview, which takes the market's companies' quotes; a box's "more" link opens the
         // report on the box's group, its indicators' grid of the companies.
