@@ -113,6 +113,25 @@ namespace TickerChart.Tests
             Assert.Equal(Color.Transparent, screen.BackColor);
         }
 
+        // The detailed quote's day range bar: the last trade is its price, the historical close its
+        // previous close, the day's low and high its bounds.
+        [Fact]
+        public void TheDayRangeBarTakesEachQuoteFieldForItsOwnValue()
+        {
+            SignIn();
+            var bar = new TickerChartLive.Views.Controls.RangeBar.RangeBarControl(TickerChartLive.Views.Controls.RangeBar.RangeBarType.DayPriceRange);
+            var fields = new Dictionary<string, FieldInfo>();
+            foreach (var field in new[] { "Trdprc_1:12", "Hst_Close:10", "Low_1:9", "High_1:13" })
+                fields[field.Split(':')[0]] = new FieldInfo(FieldType.Double, field.Split(':')[0], field.Split(':')[1]);
+            bar.QuoteMessageRecieved(new QuoteMessage("1010.SMP", fields, null));
+            Func<string, object> value = name =>
+            {
+                object held = bar.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bar);
+                return held.GetType().GetProperty("Value").GetValue(held);
+            };
+            Assert.Equal(new object[] { 12.0, 10.0, 9.0, 13.0 }, new[] { "mCurrentPrice", "mPrevClosePrice", "mLow52W", "mHigh52W" }.Select(value));
+        }
+
         [Fact]
         public void TheDetailedQuotesDepthGridShowsWhatIsBehindIt()
         {
