@@ -167,5 +167,18 @@ namespace TickerChart.Tests
             Assert.Contains(templates.GetAllTechnicalStrategyTemplate(), t => t.ID == info.ID && t.Name == "Close over level" && t.Category == "Trend");
             templates.DeleteStrategyTemplate(info.ID);
         }
+
+        // A ready template's number variable, bound to MA's period (2 to 300), keeps the value
+        // stored for it as its number box takes the period's limits.
+        [Fact]
+        public void ATemplateVariableKeepsItsValueUnderItsParametersLimits()
+        {
+            SignIn();
+            if (TickerChartLive.Services.TechnicalStrategy_CustomColumn.AvailableTechnicalIndicators.Instance.GetSeriesInfo("MA") == null)
+                TickerChartLive.Services.TechnicalStrategy_CustomColumn.AvailableTechnicalIndicators.Instance.Init();
+            var variable = new TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplatesVariablesInfo { Name = "Period", SourceIndicator_ParameterName = "MA_CLOSE_14,MA,TIMEPERIOD", DefaultValue = "14" };
+            new TickerChartLive.Views.Controls.TechnicalStrategy.ReadyTechnicalStrategyTemplateVariableControl().ApplyDataToControls(variable);
+            Assert.Equal("14", variable.DefaultValue);
+        }
     }
 }
