@@ -38,12 +38,10 @@ namespace TickerChartLive.Services.Login
             foreach (string marketID in flatFiles.Keys)
             {
                 FlatFileResponseInfo flatFileInfo = flatFiles[marketID];
-                // A market ID unknown to MarketsInfoService must still resolve to a non-null row,
-                // because its Abrv is read below whenever the entry has info.
                 Common.Market.MarketRowInfo marketInfo = MarketsInfoService.Instance.GetMarketInfoByID(marketID);
-                // Markets whose entry is JSON null get no update object, so their stored download
-                // info is left as it was.
-                if (flatFileInfo != null)
+                // Markets whose entry is JSON null, and IDs unknown to MarketsInfoService, get no
+                // update object, so their stored download info is left as it was.
+                if (flatFileInfo != null && marketInfo != null)
                 {
                     updateObjects.Add(new MarketFlatFileUpdateObject(marketInfo.Abrv, flatFileInfo.Url, flatFileInfo.Size));
                 }
