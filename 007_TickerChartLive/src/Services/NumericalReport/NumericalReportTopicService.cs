@@ -159,7 +159,7 @@ namespace TickerChartLive.Services.NumericalReport
                 // manager.
                 if (subscribedSymbols.Count > 0)
                 {
-                    SubscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(subscribedSymbols));
+                    DeleteSnapshot(SubscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(subscribedSymbols)));
                     subscribedSymbols.Clear();
                 }
             }
