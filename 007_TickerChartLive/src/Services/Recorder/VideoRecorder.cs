@@ -237,9 +237,8 @@ namespace TickerChartLive.Services.Recorder
 		{
 			try
 			{
-				// The whole buffer is written rather than e.BytesRecorded bytes, and write errors
-				// are discarded.
-				_waveWriter.Write(e.Buffer, 0, e.Buffer.Length);
+				// Only the e.BytesRecorded bytes are written, and write errors are discarded.
+				_waveWriter.Write(e.Buffer, 0, e.BytesRecorded);
 			}
 			catch (Exception)
 			{
