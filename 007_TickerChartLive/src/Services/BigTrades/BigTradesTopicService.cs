@@ -147,11 +147,11 @@ namespace TickerChartLive.Services.BigTrades
 
             public void UnsubscribeTopics()
             {
-                // Skips the call when nothing is subscribed; the set is cleared in place so
-                // SubscribedTopics readers see it empty.
+                // Skips the call when nothing is subscribed; the set is replaced with an empty one
+                // so SubscribedTopics readers see it empty.
                 if (_SubscribedTopics.Count>0) {
                     _SubscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(_SubscribedTopics));
-                    _SubscribedTopics.Clear();
+                    _SubscribedTopics = new HashSet<string>();
                 }
             }
 
