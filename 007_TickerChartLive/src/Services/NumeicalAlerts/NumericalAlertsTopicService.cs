@@ -238,8 +238,8 @@ namespace TickerChartLive.Services.NumeicalAlerts
             }
 
             /// <summary>
-            /// Clears the set in place, so the result of an earlier GetSubscribedTopics call
-            /// becomes empty too.
+            /// Replaces the set with an empty one, so a push reading the earlier set on the
+            /// streamer thread never sees it cleared.
             /// </summary>
             public void UnsubscribeTopics()
             {
@@ -247,7 +247,7 @@ namespace TickerChartLive.Services.NumeicalAlerts
                 {
                     this.subscriptionManager.UnsubscribeTopics(this.BuildSubscriptionTopics(this.subscribedTopics));
 
-                    this.subscribedTopics.Clear();
+                    this.subscribedTopics = new HashSet<string>();
                 }
             }
 
