@@ -160,7 +160,7 @@ namespace TickerChartLive.Services.NumericalReport
                 if (subscribedSymbols.Count > 0)
                 {
                     DeleteSnapshot(SubscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(subscribedSymbols)));
-                    subscribedSymbols.Clear();
+                    subscribedSymbols = new HashSet<string>();
                 }
             }
 
