@@ -308,7 +308,7 @@ namespace TickerChartLive.Services.CurrentMinuteDay
                 {
                     var unsubscribedTopics = _subscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(_subscribedTopics));
                     DeleteSnapshot(unsubscribedTopics);
-                    _subscribedTopics.Clear();
+                    _subscribedTopics = new HashSet<string>();
                 }
             }
             #endregion
