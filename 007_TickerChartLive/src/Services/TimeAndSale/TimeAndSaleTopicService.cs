@@ -341,11 +341,11 @@ namespace TickerChartLive.Services.TimeAndSale
             {
                 if (mTopics.Count > 0)
                 {
-                    // Topics are cleared only after unsubscribing, so a later call with no topics
-                    // does nothing.
+                    // Topics are replaced with an empty set only after unsubscribing, so a later
+                    // call with no topics does nothing.
                     mSubscriptionManager.UnsubscribeTopics(BuildSubscriptionTopics(mTopics));
 
-                    mTopics.Clear();
+                    mTopics = new HashSet<String>();
                 }
             }
 
