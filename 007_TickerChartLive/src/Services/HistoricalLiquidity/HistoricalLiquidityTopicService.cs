@@ -207,12 +207,12 @@ namespace TickerChartLive.Services.HistoricalLiquidity
 
             public void UnsubscribeTopics()
             {
-                // Skips the manager call when nothing is subscribed; clearing afterwards makes a
-                // later call do nothing.
+                // Skips the manager call when nothing is subscribed; an empty set afterwards makes
+                // a later call do nothing.
                 if (this.Topics.Count > 0)
                 {
                     this._subscriptionManager.UnsubscribeTopics(this.BuildSubscriptionTopics(this.Topics));
-                    this.Topics.Clear();
+                    this.Topics = new HashSet<string>();
                 }
             }
 
