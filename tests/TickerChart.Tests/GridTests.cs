@@ -168,5 +168,26 @@ namespace TickerChart.Tests
             grid.HScrollBar.Value = int.MaxValue;
             Assert.Same(grid.Cols[7], grid.Cols.FromX(grid.ClientSize.Width - 5));
         }
+
+        // A portfolio screen's layout (GridLayoutInfo), saved while sorted by two columns, is read
+        // back into a grid that no longer has the first of them: the other keeps its sort.
+        [Fact]
+        public void SavedLayoutKeepsTheSortOfTheColumnsTheGridStillHas()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var saved = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            saved.Cols.Add("Symbol", "Symbol", 100);
+            saved.Cols.Add("Price", "Price", 80);
+            saved.SortObject.Add("Symbol", iGSortOrder.Ascending);
+            saved.SortObject.Add("Price", iGSortOrder.Descending);
+            string layout = new TickerChartLive.Services.Grid.GridLayoutInfo(saved).Layout;
+
+            var grid = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            grid.Cols.Add("Price", "Price", 50);
+            new TickerChartLive.Services.Grid.GridLayoutInfo(grid).Layout = layout;
+            Assert.Equal(80, grid.Cols["Price"].Width);
+            Assert.Equal(1, grid.SortObject.Count);
+            Assert.Equal(iGSortOrder.Descending, grid.SortObject[0].SortOrder);
+        }
     }
 }
