@@ -189,5 +189,21 @@ namespace TickerChart.Tests
             Assert.Equal(1, grid.SortObject.Count);
             Assert.Equal(iGSortOrder.Descending, grid.SortObject[0].SortOrder);
         }
+
+        // A market watch row keeps its last five price moves (MarketWatchScreenRealTime) and paints
+        // the price with the colour of the last one, also once the fifth move has filled them.
+        [Fact]
+        public void TheLastPriceMoveStaysTheLastOnceTheMovesWrap()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var state = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance;
+            if (state.ApplicationProperties == null)
+                state.ApplicationProperties = new TickerChartLive_Properties.clsApplicationProperties();
+            var moves = new TickerChartLive.Services.Grid.LatestDirection<TickerChartLive.Services.Grid.DirectionInfo>(5);
+            for (int i = 0; i < 4; i++)
+                moves.Add(new TickerChartLive.Services.Grid.DirectionInfo { Direction = "+" });
+            moves.Add(new TickerChartLive.Services.Grid.DirectionInfo { Direction = "-" });
+            Assert.Equal("-", moves.LastItemValue.Direction);
+        }
     }
 }
