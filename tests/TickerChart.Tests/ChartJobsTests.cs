@@ -217,6 +217,12 @@ namespace TickerChart.Tests
                 Directory.Delete(FilesPaths.FlatDatabasePath, true);
             // The live login's answer gives each market its package (the login's HandleFlatFilesMaintenance).
             Call(new TickerChartLive.Services.Login.LiveSubscribedLogin(null, null, null), "HandleFlatFilesMaintenance", TickerChartLive.Services.Login.LoginService.Instance.GetLiveLoginInfo());
+            // The registered login's answer gives the same packages under its own keys; one of a
+            // market ID that no loaded market has is left out.
+            var files = (Newtonsoft.Json.Linq.JObject)TickerChartLive.Services.Login.LoginService.Instance.GetLiveLoginInfo().Data[""][""];
+            files["-1"] = files.Properties().First().Value.DeepClone();
+            var registered = new Newtonsoft.Json.Linq.JObject { ["FlatFilesMaintenanceNoticationInfo"] = new Newtonsoft.Json.Linq.JObject { ["FilesInfo"] = files } };
+            Call(new TickerChartLive.Services.Login.LiveRegisterdLogin(null, null, null), "HandleFlatFilesMaintenance", new TickerChartLive.Loaders.Base.LoaderResponse<Newtonsoft.Json.Linq.JToken>(true, false, registered));
             // As after the login: the update makes the flat files' reader (no market in it yet).
             Call(HistoricalDataService.Instance, "UpdateHistoricalDataFromServer", false);
             // Help's item lists the markets; the sample market's link (its text a hidden string) is clicked.
