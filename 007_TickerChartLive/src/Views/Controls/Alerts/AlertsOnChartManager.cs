@@ -472,6 +472,8 @@ namespace TickerChartLive.Views.Controls.Alerts
             //When user moving an alert
             if (_selectedAlertOnChart != null)
             {
+                _chartControl.ChartWinControl1.Designing = false;
+
                 //If user want to re-render the chart.
                 if (_selectedAlertOnChart.Area == null)
                 {
