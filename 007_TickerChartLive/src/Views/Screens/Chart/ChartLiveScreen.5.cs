@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			// The data is reloaded after the properties so it is fetched under the new session
 			// type.
 			UpdateChartData();
-			((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =(duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Normal);
+			((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =(duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Extended);
 			if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked)
 			{
 			    	ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableExtendedSession,"","");
