@@ -221,7 +221,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			ValidateExtendedSessionToolBarItem();
 
 			// Session toolbar
-			ovx.otm.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Normal;
+			ovx.otm.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
 
 			ovx.otp.Checked = ovz.ActiveChartScreen.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
 			ovx.otn.Checked = ovz.ActiveChartScreen.ChartControlProperties.Show_Session_Breaks;
