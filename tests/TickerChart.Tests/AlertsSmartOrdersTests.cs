@@ -87,6 +87,7 @@ namespace TickerChart.Tests
                 Assert.Equal(new[] { "1010.SMP" }, alert.Symbols);
                 Assert.Equal(new[] { "last", "100" }, alert.EquationDescriptionInfo.Operands);
                 Assert.Single(grid.Rows.Cast<iGRow>(), row => row.Key == alert.ID);
+                Assert.EndsWith(" > 100", (string)grid.Rows[alert.ID].Cells["ALERT_EQUATION"].Value);
 
                 alert.EquationDescriptionInfo.Operands[1] = "200";
                 LoaderResponse<bool> updated = null;
