@@ -353,6 +353,10 @@ namespace TickerChart.Tests
                 typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(screen.CustomIGrid1, new object[] { new MouseEventArgs(MouseButtons.Left, 2, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
                 Assert.Contains(panel.Contents.OfType<TickerChartLive.Views.Screens.DetailedQuote.DetailedQuoteScreen>(), quote => quote.Text.Contains("Sample Bank"));
+                // Its grid's right-hand captions (column cp2) stay when the company's values are reset.
+                var opened = panel.Contents.OfType<TickerChartLive.Views.Screens.DetailedQuote.DetailedQuoteScreen>().Last(quote => quote.Text.Contains("Sample Bank"));
+                iGrid fields = All(opened).OfType<TickerChartLive.Views.Controls.DetailedQuote.DetailedQuoteGridControl>().Single().Grid;
+                Assert.Contains(fields.Rows.Cast<iGRow>(), row => !string.IsNullOrEmpty(row.Cells["cp2"].Value as string));
             }
         }
 
