@@ -291,6 +291,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         public void UpdateData(string newSymbol)
         {
             symbolValue = newSymbol;
+            buyPriceValue = null;
+            sellPriceValue = null;
             this.Invalidate();
             QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
         }
