@@ -31,6 +31,7 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
         private int _companyFinancialReportYear;
         private int _companyFinancialReportQuarter;
         private static CompanyFinancialReportToolTip _instance;
+        private int _requestNumber;
 
         private CompanyFinancialReportsInfoReponse _companyFinancialStatementsInfo;
 
@@ -274,6 +275,7 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
             if (companyInfo == null) return;
 
             this.loadingScreen.ShowLoadingImage();
+            int requestNumber = ++this._requestNumber;
 
             // The fetch uses the blocking OnCurrentThread service calls, so the delegate is
             // started with BeginInvoke to keep them off the UI thread.
@@ -309,6 +311,9 @@ namespace TickerChartLive.Views.ToolTips.FinancialStatements.MarketFinancialData
                 // back through the main form rather than this tooltip.
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(() =>
                 {
+                    // A reply to an earlier hover is dropped; the latest request fills the tip.
+                    if (requestNumber != this._requestNumber)
+                        return;
                     this.loadingScreen.HideLoadingImage();
 
                     // Only reports the company has are loaded, matching the visibility set in
