@@ -170,6 +170,10 @@ namespace TickerChart.Tests
                 // "" here; a kind or status under another name gives none (null).
                 Assert.NotNull(row.Cells["Alert_Condition"].Value);
                 Assert.NotNull(row.Cells["Status"].Value);
+                // An empty filter, as saved settings may hold it, is no filter either.
+                center.FilterSmartOrderStatus = "";
+                center.PopulateSmartOrders();
+                Assert.Single(Grid(center).Rows.Cast<iGRow>(), r => r.Key == alert.ID);
                 center.Dispose();
             });
         }
