@@ -177,5 +177,25 @@ namespace TickerChart.Tests
                 center.Dispose();
             });
         }
+
+        // The alert methods box: a hidden SMS choice, kept from the chart alerts' settings, does
+        // not refuse an alert; a loaded alert keeps its own methods, not the last saved choices.
+        [Fact]
+        public void AlertMethodsFollowTheAlertNotTheHiddenOrLastChoices()
+        {
+            BehindTheCheck(() =>
+            {
+                var settings = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings;
+                settings.UserPrefreToAlertBySMS = true;
+                settings.UserPrefreToAlertByEmail = false;
+                settings.UserPrefreToAlertByMobileApp = false;
+                Assert.True(new TickerChartLive.Views.Controls.Alerts.CommonAlertMethodsControl(false).IsValidAlertMehthods());
+
+                settings.UserPrefreToAlertByMobileApp = true;
+                var methods = new TickerChartLive.Views.Controls.Alerts.CommonAlertMethodsControl(true);
+                methods.SetAlertInfo(PriceAlert("100").AlertMethods);
+                Assert.Null(methods.GetAlertMethods().Mobile_Method);
+            });
+        }
     }
 }
