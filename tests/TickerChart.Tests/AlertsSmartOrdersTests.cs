@@ -197,5 +197,20 @@ namespace TickerChart.Tests
                 Assert.Null(methods.GetAlertMethods().Mobile_Method);
             });
         }
+
+        // A chart alert's parameter on an indicator's value: its number box edits that value.
+        [Fact]
+        public void AChartAlertParameterKeepsItsEditedIndicatorValue()
+        {
+            BehindTheCheck(() =>
+            {
+                var param = new cls_FunctionParameterInfo { ParamterType = FunctionParamterType.StringEnum, IndicatorName = "Value", IsIndicatorValueUsed = true, IndicatorValue = 25.5m, NumericValue = 3, MinValue = 0, MaxValue = 1000 };
+                var control = new TickerChartLive.Views.Controls.Alerts.ChartAlertConditionFunctionParameterControl(param, true, 2);
+                cls_FunctionParameterInfo changed = null;
+                control.EventFunctionParameterChanged += p => changed = p;
+                control.Controls.OfType<FenvoVo.CustomControls.CustomNumericUpDown>().Single().NumValue = 26.5m;
+                Assert.Equal(new[] { 26.5m, 3m }, new[] { changed.IndicatorValue, changed.NumericValue });
+            });
+        }
     }
 }
