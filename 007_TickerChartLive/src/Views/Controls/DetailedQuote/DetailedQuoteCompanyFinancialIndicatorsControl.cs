@@ -280,6 +280,8 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                             // Fields that are not doubles compare as 0.0, so a text field flashes
                             // only when its displayed text parses to something other than zero.
                             double newValueNumber2 = (update.ChangedData[key].Type == TickerChartLive.Services.DataStreaming.FieldType.Double ? update.ChangedData[key].DoubleValue : 0.0);
+                            if (key == "MARKET_CAP")
+                                newValueNumber2 = newValueNumber2 / 1000000;
                             targetCell.Value = newValue;
                             // When the message is flagged as no-update, the value is still written
                             // but the cell does not flash.
