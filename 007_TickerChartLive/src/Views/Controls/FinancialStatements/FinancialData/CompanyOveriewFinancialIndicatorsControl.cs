@@ -255,11 +255,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 
                 foreach (string fieldName in update.ChangedData.Keys)
                 {
-                    string newFieldName = fieldName.ToLower();
+                    string newFieldName = fieldName;
 
-                    // Field names arrive in any case and are lowered before lookup, so the cell
-                    // map is keyed on the lower-case names that InitFinancialIndicators
-                    // registered; a row added under a mixed-case name would never be found here.
+                    // Field names are looked up as they arrive, so a field is found only under
+                    // the same name that InitFinancialIndicators registered.
                     if (_financialFieldsCells.ContainsKey(newFieldName))// we need to update cell
                     {
                         if (!resized)
