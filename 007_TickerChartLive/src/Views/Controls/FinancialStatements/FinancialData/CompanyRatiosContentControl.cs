@@ -879,8 +879,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
             try
             {
                 // This must run before the rows are cleared. It reads which rows the user had
-                // plotted so the same fields are selected again after the reload. Entries are only
-                // ever added to the set, never removed.
+                // plotted so the same fields are selected again after the reload; a field the
+                // user deselected is removed from the set.
                 CollectFieldsWhichNeedToBeObserved();
 
                 GridStatisticsData.Cols.Clear();
@@ -1289,6 +1289,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                 {
                     CompanyFinancialFieldInfoResponse fieldCaption = ((CompanyFinancialFieldInfoResponse)curRow.Tag);
                     fieldsToObserve.Add(fieldCaption.ID);
+                }
+                else
+                {
+                    fieldsToObserve.Remove(((CompanyFinancialFieldInfoResponse)curRow.Tag).ID);
                 }
             }
         }
