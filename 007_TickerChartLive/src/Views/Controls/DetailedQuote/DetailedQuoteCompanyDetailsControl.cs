@@ -46,7 +46,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
 
         m_CompanyAnnotationsUpdated = true;
 
-        Invalidate();
+        m_pnlMain.Invalidate();
       }
     }
 
@@ -264,7 +264,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
       }
       // Repaints on every mouse move so the Logics items can show the hover state that
       // IsContainsPoint just set.
-      Invalidate();
+      m_pnlMain.Invalidate();
     }
 
     /// <summary>
@@ -344,7 +344,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
       }
       // A resize changes the available strip width, so icon layout must be redone.
       m_CompanyAnnotationsUpdated = true;
-      Invalidate();
+      m_pnlMain.Invalidate();
     }
 
     private void VerticalThreeDotsClicked(object sender, EventArgs e)
@@ -360,7 +360,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
     public void CompanyAnnotationsUpdated()
     {
       m_CompanyAnnotationsUpdated = true;
-      Invalidate();
+      m_pnlMain.Invalidate();
     }
 
     /// <summary>
