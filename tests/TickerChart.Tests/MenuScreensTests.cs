@@ -81,6 +81,30 @@ namespace TickerChart.Tests
             Assert.True(opening.Cancel);
         }
 
+        // The company financial data's ratios: the price over the earnings per share is P/E, and the
+        // price over the sales per share P/S.
+        [Fact]
+        public void CompanyRatiosDivideThePriceByTheirOwnPerShareFigure()
+        {
+            var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            Type handler = typeof(TickerChartLive.Views.Controls.FinancialStatements.FinancialData.CompanyRatiosContentControl).GetNestedType("RatioContentHandler", flags);
+            Func<string, string, object> create = (id, value) => handler.GetMethod("Create", flags).Invoke(null, new object[] { id, value });
+            handler.GetMethod("ClearEquations", flags).Invoke(null, null);
+            create(TickerChartLive.Services.FinancialStatements.FinancialDataService.EPSID, "5");
+            create(TickerChartLive.Services.FinancialStatements.FinancialDataService.SalesPerShareID, "10");
+            handler.GetProperty("Price", flags).SetValue(null, 25.0);
+            try
+            {
+                Assert.Equal(ConversionUtils.ToString(5.0, GlobalFlags.DecimalFigureFormat), create(TickerChartLive.Services.FinancialStatements.FinancialDataService.PriceToEarningsID, "").ToString());
+                Assert.Equal(ConversionUtils.ToString(2.5, GlobalFlags.DecimalFigureFormat), create(TickerChartLive.Services.FinancialStatements.FinancialDataService.PriceToSalesID, "").ToString());
+            }
+            finally
+            {
+                handler.GetProperty("Price", flags).SetValue(null, double.NaN);
+                handler.GetMethod("ClearEquations", flags).Invoke(null, null);
+            }
+        }
+
         // The market financial report's financial indicators (its category menu's second item) show
         // the overview, which takes the market's companies' quotes; a box's "more" link opens the
         // report on the box's group, its indicators' grid of the companies.
