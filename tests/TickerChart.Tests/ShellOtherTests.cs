@@ -321,6 +321,24 @@ namespace TickerChart.Tests
             Assert.Contains(community.AnalysisFeed(1).Data, idea => idea.AuthorNickName == "secondanalyst");
         }
 
+        // The analysis center's cards: a page past the first that holds a single idea keeps its
+        // pagination bar, so the user can go back to the other pages.
+        [Fact]
+        public void AnAnalysisPagePastTheFirstWithOneIdeaKeepsItsPaginationBar()
+        {
+            MarketHistoryTests.SignIn();
+            var ideas = new AnalysisLoader().MarketAnalysis("SMP", "", 1).Data.Take(1).ToList();
+            using (var container = new TickerChartLive.Views.Controls.Community.Analysis.AnalysisContainerControl())
+            {
+                var bar = (FenvoVo.CustomControls.PaginationBarControl)container.GetType().GetField("paginationBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container);
+                var second = bar.Controls.OfType<FenvoVo.CustomControls.PaginationBarPageControl>().Single(page => page.PageNumber == 2);
+                bar.GetType().GetMethod("PageMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { second });
+                container.FillAnalysis(ideas);
+                Assert.Equal(2, bar.SelectedPage);
+                Assert.NotNull(bar.Parent);
+            }
+        }
+
         // A new account's login (Retail, set after sign-up) and the URL protocol's are a
         // registered user's: the registered login, and a subscribers' feature refused as to a
         // registered user (it threw for these kinds); the login dialog's login under way (Silent)
