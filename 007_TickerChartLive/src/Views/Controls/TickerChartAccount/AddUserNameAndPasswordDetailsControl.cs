@@ -262,12 +262,13 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
             customLoadingPanel.ShowLoadingImage();
             // MethodInvoker.BeginInvoke runs the server check on a thread-pool thread, so the UI
             // is not blocked.
+            string userName = txtUserName.Text.Trim();
             new MethodInvoker(() =>
                               {
                                   // The trimmed name is the same value GetUserName returns later.
                                   TickerChartAccountRespone checkResponse =
                                       TickerChartAccountService.Instance.CheckUserNameIfAlreadyUsedOnCurrentThread(
-                                          txtUserName.Text.Trim());
+                                          userName);
 
                                   // Everything after the check touches controls, so it is
                                   // marshalled back to the UI thread through the main form.
