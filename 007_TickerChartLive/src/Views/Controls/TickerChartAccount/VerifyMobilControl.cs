@@ -524,6 +524,7 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
 					{
 						// An expired session ends the flow by raising the cancel event instead of
 						// letting the user retry.
+						this.btnResend.Enabled = true;
 						if (respone.IsSessionExpired && this.cancelRequested != null)
 						{
 							this.cancelRequested();
@@ -616,8 +617,8 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
 		private void EndLoadingState()
 		{
 			this.isLoading = false;
-			// Verify is enabled again only when the text box holds a non-blank code.
-			this.btnVerifyMobile.Enabled = !string.IsNullOrEmpty(this.txtVerificationCode.Text.Trim());
+			// Verify is enabled again; an empty code is rejected when it is clicked.
+			this.btnVerifyMobile.Enabled = true;
 			// Resend is enabled only when the countdown has finished, which is detected by the
 			// status label holding the "ready" text set in Timer_Tick.
 			this.btnResend.Enabled = (this.lblResendStatus.Text == TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(unchecked(1217789448 - -864873158) ^ 2082728558), 43));
