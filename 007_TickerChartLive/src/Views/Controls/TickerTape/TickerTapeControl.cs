@@ -742,9 +742,8 @@ namespace TickerChartLive.Views.Controls.TickerTape
 							break;
 
 						case ColumnDoubleClickWindow.Chart:
-							// This case takes its symbol from the context menu's open-screen item,
-							// not from HoverItem.
-							DockableScreensService.Instance.OpenDockableWindow(new ChartScreenParams(this.ContextMenu.ContextMenuSymbol_OpenScreen.Symbol));
+							// This case takes its symbol from HoverItem, like the others.
+							DockableScreensService.Instance.OpenDockableWindow(new ChartScreenParams(lSelectedCompany));
 							break;
 
 						case ColumnDoubleClickWindow.MarketDepthByPrice:
@@ -1076,7 +1075,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 									lastItemRectangle = new Rectangle(item.Location, item.Size);
 								}
 
-								if (item.Location.X + item.Width < this.Left)
+								if (item.Location.X + item.Width < 0)
 								{
 									break;
 								}
@@ -1096,7 +1095,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 
 								// The loop stops once an item starts past the right edge. Only
 								// items that overlap the visible band are drawn.
-								if (item.Location.X > this.Right)
+								if (item.Location.X > this.Width)
 								{
 									break;
 								}
@@ -1168,7 +1167,7 @@ namespace TickerChartLive.Views.Controls.TickerTape
 						// When the leading item has scrolled fully past the edge, the next symbol
 						// becomes the leading one. The animation restarts from the starting edge,
 						// so the tape moves on without a jump.
-						if ((!IsRightToLeft && lastItemRectangle.Location.X + lastItemRectangle.Width < Left) || (IsRightToLeft && lastItemRectangle.Location.X > Right))
+						if ((!IsRightToLeft && lastItemRectangle.Location.X + lastItemRectangle.Width < 0) || (IsRightToLeft && lastItemRectangle.Location.X > Width))
 						{
 							FlatTickerTapeItem item = (FlatTickerTapeItem)AllItems[LastUpdatedItemIndex];
 							// The bitmap of the item that scrolled out is released, so the cache
@@ -1198,11 +1197,15 @@ namespace TickerChartLive.Views.Controls.TickerTape
 		// relative to FirstVisibleItemPosition in DoPaintMe.
 		private void StartAnimation()
 		{
-			// The start and end are the control's own Left and Right, in its parent's coordinates.
+			// The start and end are the control's own client edges, 0 and Width.
 			// Each restart uses the current width and speed.
-			FirstVisibleItemPosition = IsRightToLeft ? this.Left : this.Right;
+			if (_scrollingAnimation != null)
+			{
+				_scrollingAnimation.Dispose();
+			}
+			FirstVisibleItemPosition = IsRightToLeft ? 0 : this.Width;
 			int animationDuration = AnimationService.Instance.GetAnimationDuration(this.Width, (int)AppProperties.Speed, 40);
-			int end = IsRightToLeft ? this.Right : this.Left;
+			int end = IsRightToLeft ? this.Width : 0;
 			_scrollingAnimation = new NumericAnimationObject(this, "FirstVisibleItemPosition", animationDuration, end, null);
 			AnimationService.Instance.StartAnimation(_scrollingAnimation);
 		}
