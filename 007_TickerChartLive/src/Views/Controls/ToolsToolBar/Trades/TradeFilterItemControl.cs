@@ -153,6 +153,7 @@ namespace TickerChartLive.Views.Controls.ToolsToolBar.Trades
             cmboPriceCondition.SelectedIndexWithoutEvetns = 3;
             numValue.NumValue = 0;
             numToValue.NumValue = 0;
+            numToValue.Visible = cmboPriceCondition.SelectedIndex == 5;
         }
 
         public void SetProperties(CompanyTradesFilterOperation condition, double value, double toValue)
