@@ -119,6 +119,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 int top = 0;
                 bool hasMultiPortfolios = (TickerChartLive.Services.Trading.CYVIVEL.CYVIVELService.Instance.GetPortfoliosCount() > 1);
 
+                ctrlPortfolio.Visible = hasMultiPortfolios;
                 ctrlPortfolio.Top = top;
                 if (hasMultiPortfolios)
                     top = ctrlPortfolio.Bottom + 1/*for the line*/;
