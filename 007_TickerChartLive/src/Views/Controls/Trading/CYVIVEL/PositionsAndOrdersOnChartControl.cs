@@ -251,8 +251,8 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
         }
 
         /// <summary>
-        /// Quote updates can arrive off the UI thread. The lock serializes them against each other,
-        /// but not against the UI handlers, which read _Orders without it.
+        /// Quote updates are passed to the UI thread before they get here, so they run in step
+        /// with the UI handlers, which read _Orders without the lock.
         /// </summary>
         private void HandleQuoteMessage(QuoteMessage update)
         {
