@@ -53,7 +53,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common
         {
             // Returns null when there are no items instead of reading the selector's selected
             // item.
-            get => PortfoliosCount < 1 ? null : _PortfoliosComboBox.SelectedItem.Value;
+            get => PortfoliosCount < 1 ? null : _PortfoliosComboBox.SelectedItem?.Value;
             set
             {
                 // Selects the first item whose value equals the given one; a null value throws on
