@@ -26,7 +26,7 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
         private Rectangle _ssRect;
         private bool _isInShowMoreButton;
         private bool _showExtraData;
-        private bool _changeSize;
+        private bool _changeSize = true;
 
         public delegate void CompanySummaryShownDataUpdatedEventHandler(bool showExtraData);
         public event CompanySummaryShownDataUpdatedEventHandler CompanySummaryExtraDataUpdated;
