@@ -402,13 +402,13 @@ namespace TickerChartLive.Views.Controls.Trading.Common.TradingCompanySummaryCon
                 return Color.Transparent;
             }
 
-            if (colKey == "BIDVOLUME" || colKey == "BIDPRICE")
+            if (colKey == "Volume" || colKey == "BidPrice")
             {
                 return rowIndex >= _bidMarketDepthBackColors.Length ? 
                     _bidMarketDepthBackColors[_bidMarketDepthBackColors.Length - 1] : 
                     _bidMarketDepthBackColors[rowIndex];
             }
-            if (colKey == "ASKVOLUME" || colKey == "ASKPRICE")
+            if (colKey == "AskVolume" || colKey == "AskPrice")
             {
                 return rowIndex >= _bidMarketDepthBackColors.Length ? 
                     _askMarketDepthBackColors[_bidMarketDepthBackColors.Length - 1] : 
