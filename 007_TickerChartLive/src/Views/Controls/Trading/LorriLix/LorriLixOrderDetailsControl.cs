@@ -136,8 +136,6 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             this.ucOrderQuantity.Top = top;
             this.ucOrderQuantity.Height = 32;
             this.ucOrderQuantity.MaxValue = 99999999;
-            this.ucOrderQuantity.QuantityChanged += OrderQuantitySelectorControl_QuantityChanged;
-            this.ucOrderQuantity.CalculatorClicked += OrderQuantitySelectorControl_CalculatorClicked;
             top += this.ucOrderQuantity.Height + 1;
 
             //
