@@ -165,9 +165,9 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
 
                         stringToDraw = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, percentage);
 
-                        // A rise over the order price takes PriceDownColor and any other result
-                        // takes PriceUpColor; the colours are used as named in the code.
-                        drawingColor = diff > 0 ? PriceDownColor : PriceUpColor;
+                        // A rise over the order price takes PriceUpColor and any other result
+                        // takes PriceDownColor; the colours are used as named in the code.
+                        drawingColor = diff > 0 ? PriceUpColor : PriceDownColor;
 
                         drawingFont = NumbersFont;
                     }
