@@ -690,9 +690,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             var change = Math.Abs(newPrice - curPrice);
             if (change >= tickSize)
             {
-                // Snaps down to a multiple of the tick size. The modulo works on doubles, so the
-                // result can carry tiny floating-point remainders.
-                newPrice = newPrice - newPrice % tickSize;
+                // Snaps down to a multiple of the tick size. The modulo works on decimals, so an
+                // exact multiple of a decimal tick stays where it is.
+                newPrice = (double)((decimal)newPrice - (decimal)newPrice % (decimal)tickSize);
                 return true;
             }
             return false;
