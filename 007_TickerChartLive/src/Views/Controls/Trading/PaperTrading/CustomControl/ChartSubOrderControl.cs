@@ -80,11 +80,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
         ///</summary>
         public string Text
         {
-            // Uses the short header when priced and the long alternative name when the marker is
-            // only an inline label.
+            // Uses the short header when the marker is only an inline label and the long
+            // alternative name when priced.
             get
             {
-                if (Price != null)
+                if (Price == null)
                 {
                     return _ChartOrderHeaderText;
                 }
