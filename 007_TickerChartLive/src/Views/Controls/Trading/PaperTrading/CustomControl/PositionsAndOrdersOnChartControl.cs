@@ -579,9 +579,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
                 }
             }
 
-            // After any mouse up the selection and hover state are reset. The MouseMove replay
-            // then rebuilds the hover state and tooltips for the current pointer.
+            // After any mouse up the selection and hover state are reset, keeping the order pinned
+            // by the context menu. The MouseMove replay then rebuilds the hover state and tooltips
+            // for the current pointer.
+            var contextMenuChartOrder = _currentContextMenuChartOrder;
             ResetCurrentState();
+            _currentContextMenuChartOrder = contextMenuChartOrder;
 
             ChartWinControl1_MouseMove(null, e);
         }
