@@ -343,8 +343,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         {
             txtAccountName.Text = accountProparties.Name;
             // Set before the market is selected below. That selection fires the currency handler,
-            // which resets the capital field to the market default, so in edit mode the loaded
-            // capital is replaced.
+            // which resets the capital field to the market default, so the loaded capital is set
+            // again after the selection.
             numAccountUnits.NumValue = ConversionUtils.ToDecimal(accountProparties.Capital.ToString());
             numAccountCommission.NumValue = (ConversionUtils.ToDecimal(accountProparties.Commission.ToString()));
             string market = PaperTradingService.Instance.Accounts.GetAccountMarket(accountProparties.ID);
@@ -358,6 +358,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
                     break;
                 }
             }
+            numAccountUnits.NumValue = ConversionUtils.ToDecimal(accountProparties.Capital.ToString());
             // The market of an existing account cannot be changed in edit mode.
             comboTradingMarkets.Enabled = false;
 
