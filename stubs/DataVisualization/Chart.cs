@@ -73,7 +73,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Series series in Series.Where(s => s.Enabled))
             {
                 if (series.ChartType == SeriesChartType.Pie)
-                    items.AddRange(series.Points.Where(p => p.IsVisibleInLegend).Select(p => new KeyValuePair<string, Color>(p.AxisLabel, series.ColorOf(p))));
+                    items.AddRange(series.Points.Where(p => p.IsVisibleInLegend).Select(p => new KeyValuePair<string, Color>(p.LegendText == "" ? p.AxisLabel : p.LegendText, series.ColorOf(p))));
                 else
                     items.Add(new KeyValuePair<string, Color>(series.LegendText == "" ? series.Name : series.LegendText, series.ColorOf(null)));
             }

@@ -389,6 +389,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double XValue { get; set; }
         public double[] YValues { get; set; } = { 0.0 };
         public string AxisLabel { get; set; } = "";
+        public string LegendText { get; set; } = "";
         public string ToolTip { get; set; } = "";
         public Color Color { get; set; } = Color.Empty;
         public bool IsVisibleInLegend { get; set; } = true;

@@ -87,11 +87,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
         public DataPoint AddPoint(string seriesKey, string text, double yValue)
         {
             Series chartSeries = Series[seriesKey];
-            // Each call sets the label and legend keywords for the whole series again: slices show
-            // their percent of the total, and the legend shows each point's text.
+            // Each call sets the label keyword for the whole series again: slices show their
+            // percent of the total, and the legend shows each point's text.
             Series[seriesKey].Label = "#PERCENT";
-            Series[seriesKey].LegendText = "#LEGENDTEXT";
             int pointIndex = chartSeries.Points.AddXY(text, yValue);
+            chartSeries.Points[pointIndex].LegendText = text;
             return chartSeries.Points[pointIndex];
         }
 
