@@ -239,15 +239,15 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 if (this._orderSide == TalsaTroOrderSide.SELL)
                 {
                     operationName = this.WithNoConfirmation
-                        ? "WEB_TRADING_SELL".ArabizingFormText(UITranslationType.NameText)
-                        : "WEB_TRADING_SELLNOCONFIRMATION".ArabizingFormText(UITranslationType.NameText);
+                        ? "WEB_TRADING_SELLNOCONFIRMATION".ArabizingFormText(UITranslationType.NameText)
+                        : "WEB_TRADING_SELL".ArabizingFormText(UITranslationType.NameText);
                 }
 
                 if (this._orderSide == TalsaTroOrderSide.BUY)
                 {
                     operationName = this.WithNoConfirmation
-                        ? "WEB_TRADING_BUY".ArabizingFormText(UITranslationType.NameText)
-                        : "WEB_TRADING_BUYNOCONFIRMATION".ArabizingFormText(UITranslationType.NameText);
+                        ? "WEB_TRADING_BUYNOCONFIRMATION".ArabizingFormText(UITranslationType.NameText)
+                        : "WEB_TRADING_BUY".ArabizingFormText(UITranslationType.NameText);
                 }
 
                 var companyName = MarketsInfoService.Instance.GetCompanyName(this._symbol);
