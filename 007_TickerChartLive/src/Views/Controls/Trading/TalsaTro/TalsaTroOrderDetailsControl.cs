@@ -478,8 +478,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
             btnShowAdvancedOptions.Visible = !properties.ShowAdvancedOptions;
             btnHideAdvancedOptions.Visible = properties.ShowAdvancedOptions;
-            ctrlValidity.Visible = properties.ShowAdvancedOptions;
-            txtDisclosedQuantity.Visible = properties.ShowAdvancedOptions && !isOrderMarket;
+            ctrlValidity.Visible = _FormParent.InEditMode || properties.ShowAdvancedOptions;
+            txtDisclosedQuantity.Visible = (_FormParent.InEditMode || properties.ShowAdvancedOptions) && !isOrderMarket;
 
             // In edit mode the portfolio, the order type and the validity type are fixed; only
             // values such as price and quantity can change.
