@@ -774,10 +774,10 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             var diff = Math.Abs(newPrice - oldPrice);
 
             // Example: the centre reads 10.25 and the cursor reads 10.26. The difference is 0.01,
-            // so the move is accepted and newPrice is trimmed down to a cent multiple.
+            // so the move is accepted and newPrice is kept on a cent multiple.
             if (diff >= 0.01)
             {
-                newPrice -= (newPrice % 0.01);
+                newPrice = Math.Round(newPrice, 2);
                 return true;
             }
 
