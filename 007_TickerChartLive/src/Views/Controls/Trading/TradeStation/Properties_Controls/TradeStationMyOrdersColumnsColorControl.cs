@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.Properties_Control
         /// </summary>
         private void InitDesigner()
         {
-            var allowedColumns = AvailableColumnsService.Instance.GetColumnsInfo(_property.VisibleColumns);
+            var allowedColumns = TradeStationAvailableColumns.Instance.GetColumnsInfo(_property.VisibleColumns);
 
             EditColumnsColorControl = new EditColumnsColorControl(allowedColumns, _property.ColumnsSettings);
 
