@@ -188,13 +188,13 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
         private void OnMouseClick(object sender, MouseEventArgs e)
         {
-            // Before the first paint both rectangles are empty and a click would wrongly default
-            // to Buy below.
+            // Before the first paint both rectangles are empty and a click cannot hit either
+            // half.
             if (_buyButtonRect.IsEmpty || _sellButtonRect.IsEmpty) return;
 
-            // A click outside both halves, such as in the 6-pixel left margin, leaves Buy here and
-            // can switch a sell order to Buy.
-            var tradeAction = TradeStationOrderAction.Buy;
+            // A click outside both halves, such as in the 6-pixel left margin, keeps the current
+            // action here, so nothing changes.
+            var tradeAction = _orderInfo.TradeAction;
             if (_buyButtonRect.Contains(e.X, e.Y))
             {
                 // The service decides the variant of each side from the current order state, so
