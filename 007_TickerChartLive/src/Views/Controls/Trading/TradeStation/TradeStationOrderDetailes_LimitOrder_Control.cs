@@ -76,7 +76,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             _numQuantity.Height = 28;
 
             // Only the lower bound is real in practice: the value is later cast to int, and values
-            // above int.MaxValue overflow in that cast.
+            // above int.MaxValue are capped before that cast.
             _numQuantity.MaxValue = decimal.MaxValue;
             _numQuantity.MinValue = 0;
             _numQuantity.NumValue = 1;
@@ -133,14 +133,14 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
         private void numQuantity_ValueChanged(object sender, EventArgs e)
         {
-            // Casting to int truncates any fraction and throws OverflowException above
-            // int.MaxValue, since MaxValue allows more.
-            NumQuantityValueChanged?.Invoke((int)_numQuantity.NumValue);
+            // Casting to int truncates any fraction; values above int.MaxValue are capped first,
+            // since MaxValue allows more.
+            NumQuantityValueChanged?.Invoke((int)Math.Min(_numQuantity.NumValue, int.MaxValue));
         }
 
         private void numQuantity_TextChanged(object sender, EventArgs e)
         {
-            NumQuantityValueChanged?.Invoke((int)_numQuantity.NumValue);
+            NumQuantityValueChanged?.Invoke((int)Math.Min(_numQuantity.NumValue, int.MaxValue));
         }
 
         private void limitPriceSelector_ValueChanged(object sender, EventArgs e)
