@@ -133,7 +133,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         private void numQuantity_ValueChanged(object sender, EventArgs e)
         {
             if (NumQuantityValueChanged != null)
-                NumQuantityValueChanged((int) numQuantity.NumValue);
+                NumQuantityValueChanged((int) Math.Min(numQuantity.NumValue, int.MaxValue));
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
             // Typing and the spinner both report through the same event, so subscribers may
             // receive the same quantity twice for a single change.
             if (NumQuantityValueChanged != null)
-                NumQuantityValueChanged((int) numQuantity.NumValue);
+                NumQuantityValueChanged((int) Math.Min(numQuantity.NumValue, int.MaxValue));
         }
 
         private void ImgQytCalcOnClick(object sender, EventArgs eventArgs)
