@@ -281,13 +281,13 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         private void numQuantity_ValueChanged(object sender, EventArgs e)
         {
             if (NumQuantityValueChanged != null)
-                NumQuantityValueChanged((int) numQuantity.NumValue);
+                NumQuantityValueChanged((int) Math.Min(numQuantity.NumValue, int.MaxValue));
         }
 
         private void numQuantity_TextChanged(object sender, EventArgs e)
         {
             if (NumQuantityValueChanged != null)
-                NumQuantityValueChanged((int) numQuantity.NumValue);
+                NumQuantityValueChanged((int) Math.Min(numQuantity.NumValue, int.MaxValue));
         }
 
         private void limitPriceSelector_ValueChanged(object sender, EventArgs e)
