@@ -491,7 +491,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
             foreach (iGCell cell in mGridAvailableCompanies.SelectedCells)
             {
                 string symbol = cell.RowKey;
-                if (string.IsNullOrEmpty(symbol) == false)
+                if (string.IsNullOrEmpty(symbol) == false && rowsToBeRemoved.Contains(symbol) == false)
                 {
                     rowsToBeRemoved.Add(symbol);
                 }
