@@ -145,10 +145,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
 
 			var matchedStr = match.Groups[1].Value;
 
-			// match.Index is where the whole match starts, which is where group 1 starts, so the
-			// left side ends right before the match.
-			var leftNode = new CodeNode(node.Code.Substring(0, match.Index), CodeNode.NodeType.Unknown, null, null);
-			var rightNode = new CodeNode(node.Code.Substring(match.Index + matchedStr.Length), CodeNode.NodeType.Unknown, null, null);
+			// Group 1 starts after any leading spaces of the whole match, so the
+			// left side ends right before group 1.
+			var noteIndex = match.Groups[1].Index;
+			var leftNode = new CodeNode(node.Code.Substring(0, noteIndex), CodeNode.NodeType.Unknown, null, null);
+			var rightNode = new CodeNode(node.Code.Substring(noteIndex + matchedStr.Length), CodeNode.NodeType.Unknown, null, null);
 			node.Code = matchedStr;
 			node.Type = CodeNode.NodeType.Note;
 			node.LeftNode = leftNode;
@@ -273,13 +274,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
 			// Index of the brace itself. For "ab(", the match starts at 0 with length 3, so the
 			// index is 2.
 			var braceMarkerIndex = match.Index + matchedStr.Length - 1;
-			// Group 1 usually includes the text before the brace, so a shorter group is tried.
+			// Group 1 usually includes the text before the brace, so only the brace character is kept.
 			// Every following substring assumes matchedStr is that one brace character.
 			if (matchedStr.Length != 1)
 			{
-				matchedStr = match.Groups[2].Value;
-				if (matchedStr.Length != 1)
-					matchedStr = match.Groups[3].Value;
+				matchedStr = node.Code.Substring(braceMarkerIndex, 1);
 			}
 
 			var leftNode = new CodeNode(node.Code.Substring(0, braceMarkerIndex), CodeNode.NodeType.Unknown, null, null);
