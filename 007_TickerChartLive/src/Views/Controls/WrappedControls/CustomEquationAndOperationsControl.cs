@@ -1179,9 +1179,9 @@ namespace TickerChartLive.Views.Controls.WrappedControls
             if (_img == null)
                 return;
 
-            // Every position below is relative to the clip rectangle, not to the panel's full
-            // bounds.
-            Rectangle area = paintEventArgs.ClipRectangle;
+            // Every position below is relative to the panel's full client area, not to the clip
+            // rectangle.
+            Rectangle area = this.pnlDisplayErrorMessage.ClientRectangle;
 
             using (var brush = new SolidBrush(this._bgErrorColor))
                 paintEventArgs.Graphics.FillRectangle(brush, area);
