@@ -436,7 +436,11 @@ namespace TickerChartLive.Views.Dailogs.BigTrades
 
             // After confirmation the dialog closes right away with OK. The OK button handler does
             // not run on this path.
-            clsBigTradesProperties properties = new clsBigTradesProperties();
+            if (_editSelectedColumnsControl != null) _editSelectedColumnsControl.GetProperties();
+            if (_BigTradesColumnsColorControl != null) _BigTradesColumnsColorControl.GetProperties();
+            if (_AdvanceFormatControl != null) _AdvanceFormatControl.GetProperties();
+            if (colSummaryControl != null) colSummaryControl.GetProperties();
+            clsBigTradesProperties properties = _Properties;
             _Properties = properties;
             this.DialogResult = DialogResult.OK;
             this.Close();
