@@ -42,7 +42,7 @@ namespace TickerChartLive.Views.Dailogs.Chart
                 drawer.DrawImage(_previewImage, 0, 0, drawedImage.Width, drawedImage.Height);
                 // The signature is laid out against the chart rectangle, not the whole image, so
                 // its placement follows the plot area and ignores the title band.
-                _signature.Draw(drawer, _chartRectangle);
+                _signature.Draw(drawer, _signedRectangle);
                 drawer.Dispose();
 
                 return drawedImage;
@@ -131,13 +131,14 @@ namespace TickerChartLive.Views.Dailogs.Chart
             {
                 // A shot narrower or shorter than the 621x400 preview box is not shown. The
                 // preview uses a synthetic chart and its rectangle instead, while SignedImage
-                // still draws on the real shot with the synthetic rectangle.
+                // still draws on the real shot with the shot's own rectangle.
                 if (_previewImage.Width < _finalShotPictureBox.Width ||
                     _previewImage.Height < _finalShotPictureBox.Height)
                     _shotSmall = CreatePreviewImage();
                 else
                     _shotSmall = _previewImage;
             }
+            _signedRectangle = ReferenceEquals(_shotSmall, _previewImage) ? _chartRectangle : rect;
             _signature = mSignature;
             // A null signature starts the dialog from a default one, so the handlers can assume
             // _signature is set after this point.
@@ -1459,6 +1460,7 @@ namespace TickerChartLive.Views.Dailogs.Chart
         /// </summary>
         private bool _hasUserMediaImage;
         private RectangleF _chartRectangle;
+        private RectangleF _signedRectangle;
         private ChartWinControl _chartWinControl;
         private clsChartControlProperties _prop;
         private IContainer components;
