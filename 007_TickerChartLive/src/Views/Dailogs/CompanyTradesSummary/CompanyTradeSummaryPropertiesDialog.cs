@@ -383,6 +383,11 @@ namespace TickerChartLive.Views.Dailogs.CompanyTradesSummary
 				gridFormatControl.GetProperties();
 			}
 
+			if (columnsSummaryPropertiesControl != null)
+			{
+				columnsSummaryPropertiesControl.GetProperties();
+			}
+
 			// Columns Color
             columnsColorControl  = GetColumnsColorControl();
 			cmboSettingsPanel.Controls.Add(columnsColorControl );
