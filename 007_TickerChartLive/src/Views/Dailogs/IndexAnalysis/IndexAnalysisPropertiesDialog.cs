@@ -328,6 +328,7 @@ namespace TickerChartLive.Views.Dailogs.IndexAnalysis
                     // On confirmation the properties are replaced with new defaults and the dialog
                     // closes at once, so any edits made on the page are dropped rather than saved.
                     this.m_Properties = new clsIndexAnalysisProperties();
+                    this.ApplyProperties = ApplyPropertiesTo.AllTabs;
                     this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     this.Close();
                 }
