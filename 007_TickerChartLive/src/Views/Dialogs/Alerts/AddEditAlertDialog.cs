@@ -434,10 +434,13 @@ namespace TickerChartLive.Views.Dialogs.Alerts
 
                     if (alertInfoSaved != null)
                     {
-                        // Without this feature the method returns before DialogResult is set
-                        // below.
+                        // Without this feature the smart order offer is skipped and the dialog
+                        // closes as OK.
                         if (!AuthorizationService.Instance.IsAuthorized(FeatureType.ALERT_INVESTOR_SMART_ORDERS))
+                        {
+                            this.DialogResult = DialogResult.OK;
                             return;
+                        }
 
                         // The smart sell order is offered only for non-equation alerts that carry
                         // exactly one symbol. That symbol is what gets checked against the broker
@@ -485,12 +488,12 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                     return;
                 }
 
-                // On failure an error box is shown before the list is refreshed and the dialog
-                // closes.
+                // On failure an error box is shown and the dialog stays open.
                 if (!response.IsSuccess)
                 {
                     MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), "", TcTextTranslation.ArabizingFormText("Deleting alert failed: Internet error", 135)), this);
                     ExitSavingMode();
+                    return;
                 }
 
                 AlertsService.Instance.RefreshAlerts(true);
@@ -512,12 +515,12 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                     return;
                 }
 
-                // On failure an error box is shown before the list is refreshed and the dialog
-                // closes.
+                // On failure an error box is shown and the dialog stays open.
                 if (!response.IsSuccess)
                 {
                     MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), "", TcTextTranslation.ArabizingFormText("Failure in updating alert: ", 208)), this);
                     ExitSavingMode();
+                    return;
                 }
 
                 AlertsService.Instance.RefreshAlerts(true);
