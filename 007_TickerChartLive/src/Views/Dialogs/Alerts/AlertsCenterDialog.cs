@@ -505,6 +505,10 @@ namespace TickerChartLive.Views.Dialogs.Alerts
         private void MDI_Child_Alerts_Center_Disposed(object sender, EventArgs e)
         {
             AlertsService.Instance.UnRegisterAlertsListenerScreen(this);
+            if (_Instance == this)
+            {
+                _Instance = null;
+            }
         }
 
         /// <summary>
@@ -1673,12 +1677,12 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             {
                 // With a symbol filter, an alert on several symbols never matches. An alert with
                 // no symbols passes, because the loop below does not run.
-                if (tmpAlertInfo.Symbols.Length > 1)
+                if (tmpAlertInfo.Symbols?.Length > 1)
                 {
                     return false;
                 }
 
-                foreach (var t in tmpAlertInfo.Symbols)
+                foreach (var t in tmpAlertInfo.Symbols ?? new string[0])
                 {
                     // The symbol comparison is exact and case-sensitive.
                     if (!string.Equals(t, Symbol))
