@@ -89,8 +89,11 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
             {
                 // Restarts buffering. Live packets that arrive while history is fetched go into
                 // the table and are merged once the load finishes.
-                theHashDataPacket.Clear();
-                IsIntervalMultiTrade = false;
+                lock (mutex)
+                {
+                    theHashDataPacket.Clear();
+                    IsIntervalMultiTrade = false;
+                }
                 ChartHistoricalData HistoricalData = HistoricalDataService.Instance.GetHistoricalData(this, _Symbol, _Interval, _IntervalDay, new Services.ChartPeriods.PeriodInfo(period), true, Common.SessionTradingHours.MarketTradingSessionType.REGULAR);
                 // On empty history the previous data stays, and buffering remains on.
                 if (HistoricalData == null || HistoricalData.Dates == null || HistoricalData.Dates.Length <1)
