@@ -55,7 +55,7 @@ namespace TickerChartLive.Views.Dialogs.Announcements
            Size preservedSize = ApplicationStateService.Instance.ApplicationProperties.PreservedFormsValues.AnnouncementDetailes.Size;
             if (preservedSize.Width != 0 && preservedSize.Height != 0)
             {
-                ClientSize = preservedSize;
+                Size = preservedSize;
             }
             Load += AnnouncementDetailsDialog_Load;
             FormClosing += AnnouncementDetailsDialog_FormClosing;
@@ -111,8 +111,7 @@ namespace TickerChartLive.Views.Dialogs.Announcements
 
         private void AnnouncementDetailsDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Stores the outer Size, while the constructor restores it as ClientSize, so each
-            // reopen grows the client area by the caption and border thickness.
+            // Stores the outer Size, which the constructor restores as Size.
             ApplicationStateService.Instance.ApplicationProperties.PreservedFormsValues.AnnouncementDetailes.Size = this.Size;
         }
         #endregion Private Methods
