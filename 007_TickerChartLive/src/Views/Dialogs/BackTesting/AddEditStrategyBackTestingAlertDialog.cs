@@ -519,8 +519,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         {
             cls_BackTesting_Info bkTestingStrategy =
                 cls_StrategyBackTesting_Operation.Instance.GetStrategy(alertInfo.StrategyId);
-            tbx_Study_name.Text =
-                cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(bkTestingStrategy.Identifier);
+            if (bkTestingStrategy != null)
+                tbx_Study_name.Text =
+                    cls_StrategyBackTesting_Operation.Instance.GetStrategyTitle(bkTestingStrategy.Identifier);
 
 
             // A null or empty symbol list means the alert covers the whole market. This matches
