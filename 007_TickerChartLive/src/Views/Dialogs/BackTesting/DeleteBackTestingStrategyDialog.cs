@@ -231,6 +231,12 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             catch (System.Exception ex)
             {
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+                IsSuccess = false;
+                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
+                    {
+                        lblMessage.Text = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(bv.ajj.tE1kD1vbB(1515596595 ^ 129796115 ^ 1575643240), 19);
+                        btnOk.Enabled = true;
+                    }));
             }
         }
 
