@@ -22,11 +22,12 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         #region Building Phase
 
         /// <summary>
-        /// Shared by every instance of this dialog. It is set on Load and cleared only in
-        /// btnOk_Click, so a dialog closed any other way leaves it true and later dialogs close
-        /// themselves at once.
+        /// Shared by every instance of this dialog. It is set on Load and cleared when the dialog
+        /// that set it closes, whether through OK or any other way.
         /// </summary>
         private static bool _instanceRunning;
+
+        private bool _ownsInstanceFlag;
 
         public static bool InstanceRunning
         {
@@ -56,8 +57,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 InitializeComponent();
                 InitDesigner();
                 IsResizable = false;
-                // The close box is hidden so that OK stays the only way out, because OK is what
-                // clears InstanceRunning.
+                // The close box is hidden so that OK stays the only way out, because other closes
+                // are refused while the work runs.
                 ShowCloseButton = false;
                 ShowMaxButton = false;
                 ShowMinButton = false;
@@ -204,8 +205,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
 
                 InstanceRunning = true;
-                // OK stays disabled until the save or run ends in success or error, because it is
-                // the only way to clear InstanceRunning.
+                _ownsInstanceFlag = true;
+                // OK stays disabled until the save or run ends in success or error, and the user
+                // cannot close the dialog before then.
                 btnOk.Enabled = false;
                 StartSaving();
             }
@@ -414,6 +416,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             catch (Exception ex)
             {
                 ServerLogger.Instance.LogError(ex);
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // While the work runs the user cannot close the dialog, so the worker never touches disposed controls.
+            if (_ownsInstanceFlag && e.CloseReason == CloseReason.UserClosing && !btnOk.Enabled)
+                e.Cancel = true;
+            base.OnFormClosing(e);
+            if (!e.Cancel && _ownsInstanceFlag)
+            {
+                _ownsInstanceFlag = false;
+                InstanceRunning = false;
             }
         }
 
