@@ -667,13 +667,13 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
             if (!ShowUserStrategiesOnly)
             {
-                this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem(StrategyType.All.ToString(), TcTextTranslation.ArabizingFormText("FrmBackTesting_enuStrategyType_Indicator", 10)));
-                this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem(StrategyType.Strategy.ToString(), TcTextTranslation.ArabizingFormText("FrmBackTesting_enuStrategyType_Strategy", 11)));
+                this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem("MyIndicators", TcTextTranslation.ArabizingFormText("FrmBackTesting_enuStrategyType_Indicator", 10)));
+                this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem("MyStrategies", TcTextTranslation.ArabizingFormText("FrmBackTesting_enuStrategyType_Strategy", 11)));
             }
 
             // This entry is always added, so the box is never empty and index 0 at Load always
             // exists.
-            this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem(StrategyType.Indicator.ToString(), TcTextTranslation.ArabizingFormText("FrmBackTesting_all", 12)));
+            this.cmboStrategiesWatchlist.Items.Add(new ExtendedComboBoxItem(StrategyType.All.ToString(), TcTextTranslation.ArabizingFormText("FrmBackTesting_all", 12)));
 
             List<clsStrategyWatchlistInfo> lstAvailableWatchlists = cls_StrategiesWatchlistOperation.Instance.GetAllAvailableWatchlists();
 
