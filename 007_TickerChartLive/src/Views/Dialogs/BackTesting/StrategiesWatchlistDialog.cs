@@ -741,6 +741,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 string curWatchlistID = lstWatchlist.SelectedItem.Name;
 
                 LoadWatchlistStrategiesList(curWatchlistID);
+                LoadAvailableStrategies();
 
                 //store watchlist current selected for back tracking usage
                 _mCurrentWatchlistID = curWatchlistID;
@@ -766,6 +767,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 string msg;
                 if (!NameValidatorService.Instance.IsValidName(txtWatchlistName.Text, out msg))
                 {
+                    txtWatchlistName.Text = curWatchListName;
                     MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TextTranslation.TcTextTranslation.ArabizingFormText("TCTXT_Invalid", 0), "", msg), this);
                     return;
                 }
