@@ -630,7 +630,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         }
         private delegate void DeleteAlert(string alertId);
         /// <summary>
-        /// Runs off the UI thread. Every outcome except session expiry ends in a callback posted to
+        /// Runs off the UI thread. Every outcome ends in a callback posted to
         /// the main form, and each of those callbacks hides the loading panel again, so the toolbar
         /// does not stay locked after a failure or an exception.
         /// </summary>
@@ -640,12 +640,11 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 var response = clsStrategyBackTestingAlertsOperation.Instance.DeleteBackTestingStrategyAlert(alertId);
 
-                // On an expired session the dialog is closed from this worker thread instead of
-                // through a posted callback, and the loading panel is left as it is.
+                // On an expired session the dialog is closed through a posted callback, which
+                // also hides the loading panel.
                 if (response.IsSessionExpired)
                 {
-                    DialogResult = DialogResult.Cancel;
-                    Close();
+                    TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(OnDeleteBackTestingAlert_SessionExpired));
                     return;
                 }
 
@@ -962,6 +961,12 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
             //Refresh Alerts
             Toolbar_Refresh_Click(null, null);
+        }
+        private void OnDeleteBackTestingAlert_SessionExpired()
+        {
+            HideWaitingDataImage();
+            DialogResult = DialogResult.Cancel;
+            Close();
         }
         private void OnDeleteBackTestingAlert_Failure()
         {
