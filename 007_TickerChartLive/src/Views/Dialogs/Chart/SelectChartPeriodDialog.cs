@@ -146,7 +146,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
 						_periodSymbolMapTable.Add(info.Period, new List<string>{"٩'","9'"});
 						break;
 					case EnumPeriods.Period_Ten:
-						_periodSymbolMapTable.Add(info.Period, new List<string>{"1h"});
+						_periodSymbolMapTable.Add(info.Period, new List<string>{"1h","1H"});
 						break;
 					case EnumPeriods.Period_Eleven:
 						_periodSymbolMapTable.Add(info.Period, new List<string>{"2h","2H"});
@@ -359,7 +359,8 @@ namespace TickerChartLive.Views.Dialogs.Chart
 
 		private void SelectChartPeriodDialog_LostFocus(object sender, EventArgs e)
 		{
-			DialogResult = DialogResult.Cancel;
+			if (DialogResult == DialogResult.None)
+				DialogResult = DialogResult.Cancel;
             Close();
 			// Cleared after Close so that the next Instance call builds a new dialog with the
 			// current period and interval.
