@@ -955,6 +955,10 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
 					//Only Shared workSpace
 					if (!cloudWorkSpaceInfo.IsSharedToMe)
 						continue;
+
+					string filterAuthor = filterAuthors.Tag.ToString();
+					if (filterAuthor != "All" && filterAuthor != cloudWorkSpaceInfo.OwnerIdentifier)
+						continue;
 				}
 
 				var iGridRow = customIGrid1.Rows.Add();
