@@ -590,6 +590,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
             if (!response.IsSuccess)
             {
                 WorkSpaceOnCloudService.Instance.ShowErrorMessage(this, response.CloudWorkSpacesErrorCode);
+                HideLoadingImage();
                 return;
             }
             // Reloads the workspace by name from the service so later edits start from the updated
@@ -861,8 +862,8 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
         /// </summary>
         private void RefreshWorkSpaceSubscribers()
         {
-            // The loading panel stays up until PopulateSubscribers hides it, so on error or
-            // session expiry it is not hidden here.
+            // The loading panel stays up until PopulateSubscribers or the callback's error path
+            // hides it, so it is not hidden here.
             ShowLoadingImage();
             WorkSpaceOnCloudService.Instance.GetWorkSpaceSubscribers(_workSpaceInfo, GetWorkSpaceSubscribers_CallBack);
         }
@@ -882,6 +883,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
             if (!response.IsSuccess)
             {
                 WorkSpaceOnCloudService.Instance.ShowErrorMessage(this, response.CloudWorkSpacesErrorCode);
+                HideLoadingImage();
                 return;
             }
             // Replaces the workspace with the server copy, whose Subscribers list is the one
