@@ -228,7 +228,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                 if (videos != null)
                 {
                     // arrange them descending based on their inserted date.
-                    SortedList<DateTime, object> orderedVideosByDescendingAddedDate = new SortedList<DateTime, object>(Comparer<DateTime>.Create((x, y) => y.CompareTo(x)));
+                    SortedList<DateTime, object> orderedVideosByDescendingAddedDate = new SortedList<DateTime, object>(Comparer<DateTime>.Create((x, y) => y.CompareTo(x) != 0 ? y.CompareTo(x) : 1));
                     for (var i = 0; i < videos.Count(); i++)
                     {
                         var item = videos[i];
