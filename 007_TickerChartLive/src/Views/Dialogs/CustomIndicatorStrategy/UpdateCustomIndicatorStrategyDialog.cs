@@ -225,9 +225,9 @@ namespace TickerChartLive.Views.Dialogs.CustomIndicatorStrategy
                     SendToBack();
                     choice = MessageBoxService.ShowMessageBox(questionParams, this);
                 }));
-                // Only "Yes" (delete existing) goes on to delete; "No", Cancel, or closing the box
+                // Only "No" (delete existing) goes on to delete; "Yes", Cancel, or closing the box
                 // leaves the server copy untouched and closes the dialog.
-                if (choice != DialogResult.Yes)
+                if (choice != DialogResult.No)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.CustomIndStrat_Update_DoNotDelete);
                     CloseDialog();
