@@ -583,6 +583,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 {
                     FinancialColumnService.Instance.MoveUp(ConversionUtils.ToString(this.lstColumns.Items[index].Tag));
                     this.lstColumns.SelectedItem.Index = index - 1;
+                    this.lastSelectedIndex = index - 1;
                 }
             }
         }
@@ -599,6 +600,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 {
                     FinancialColumnService.Instance.MoveDown(ConversionUtils.ToString(this.lstColumns.Items[index].Tag));
                     this.lstColumns.SelectedItem.Index = index + 1;
+                    this.lastSelectedIndex = index + 1;
                 }
             }
         }
