@@ -341,15 +341,13 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
                     string unZippedFile = extractFolder + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(marketFile) + FilesPaths.TAR_EXTENSION;
                     if (!FileUtils.ExtractZipArchive(marketFile, extractFolder))
                     {
-                        // This is called off the UI thread, and the method returns normally, so
-                        // UpdateFlatFilesData still goes on to import whatever folders exist.
-                        DownloadFlatFiles_ErrorOccured();
-                        return;
+                        // This runs off the UI thread, so the failure is thrown and
+                        // UpdateFlatFilesData shows the error on the UI thread and skips the import.
+                        throw new InvalidOperationException("Could not extract " + marketFile);
                     }
                     if (!FileUtils.ExtractTARArchive(unZippedFile, flatFilesFolder))
                     {
-                        DownloadFlatFiles_ErrorOccured();
-                        return;
+                        throw new InvalidOperationException("Could not extract " + unZippedFile);
                     }
                 }
             }
