@@ -159,7 +159,14 @@ namespace TickerChartLive.Views.Dialogs.FlatFiles
                 // leave a half-filled database in use.
                 if (Directory.Exists(FilesPaths.FlatDatabasePath))
                 {
-                    Directory.Delete(FilesPaths.FlatDatabasePath, true);
+                    try
+                    {
+                        Directory.Delete(FilesPaths.FlatDatabasePath, true);
+                    }
+                    catch (Exception deleteEx)
+                    {
+                        ServerLogger.Instance.LogError(deleteEx);
+                    }
                     FilesPaths.FlatDatabasePath = null;
                 }
                 // Invoke blocks this worker thread until the error message box is closed.
