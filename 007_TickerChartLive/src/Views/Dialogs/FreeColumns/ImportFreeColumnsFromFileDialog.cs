@@ -675,6 +675,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 mStatusMessageForeColor = Main.CurrentTheme.Equation_SuccessMessage_ForeColor;
                 mStatusMessageIcon = Main.CurrentTheme.Correct_Equation_Icon;
 
+                pnlParserStatusMessage.Tag = null;
+
                 pnlParserStatusMessage.Invalidate();
             }
 
@@ -926,7 +928,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
         private void FrmImportFreeColumnsFromFile_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode == Keys.V)
+            if (e.Control && e.KeyCode == Keys.V && pnlImport.Visible)
             {
                 BtnPasteDataClipboard_Click(null, null);
             }
@@ -1417,7 +1419,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             mContextMenuSecondSeparator.Visible = false;
             mContextMenuEditColumns.Visible = false;
 
-            var colKey = grdPreviewFreeColumns.Cols[grdPreviewFreeColumns.CurColIndex].Key;
+            var colKey = grdPreviewFreeColumns.CurColIndex >= 0 ? grdPreviewFreeColumns.Cols[grdPreviewFreeColumns.CurColIndex].Key : string.Empty;
 
             if (grdPreviewFreeColumns.Header.Rows.FromY(grdPreviewFreeColumns.MouseLocation.Y) != null)
             {
@@ -1477,7 +1479,8 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             var row = grdPreviewFreeColumns.Rows.FromY(grdPreviewFreeColumns.MouseLocation.Y);
             if (row != null)
             {
-                grdPreviewFreeColumns.Rows.RemoveAt(row.Index);
+                var rowIndex = row.Index;
+                grdPreviewFreeColumns.Rows.RemoveAt(rowIndex);
                 ValidateRowsNumberCellValue();
 
                 // Removes the deleted company from every imported column's fields, so it is not
@@ -1486,7 +1489,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                 {
                     foreach (var importedFreeColumn in mParsedFreeColumns.ImportedFreeColumns)
                     {
-                        var company = mParsedFreeColumns.Records[row.Index].CompanyInfo;
+                        var company = mParsedFreeColumns.Records[rowIndex].CompanyInfo;
                         if (company != null && importedFreeColumn.Fields.ContainsKey(company.CompanyID))
                         {
                             importedFreeColumn.Fields.Remove(company.CompanyID);
@@ -1494,7 +1497,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
                     }
                 }
                 // The record is removed after the grid row, keeping grid rows and records aligned.
-                mParsedFreeColumns.Records.RemoveAt(row.Index);
+                mParsedFreeColumns.Records.RemoveAt(rowIndex);
                 ViewParsedValidationResult(mParsedFreeColumns.ValidateParsing());
             }
         }
