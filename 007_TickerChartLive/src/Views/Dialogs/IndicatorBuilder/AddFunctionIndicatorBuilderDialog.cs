@@ -201,9 +201,13 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             }
             else
             {
-                // For "Custom Functions" this passes that literal text to GetByCategory, not
-                // "Custom".
+                // For "Custom Functions" this passes the real "Custom" category name to
+                // GetByCategory.
                 String category = ConversionUtils.ToString(this.cmboFunctionsCategories.SelectedItem);
+                if (String.Equals(category, "Custom Functions", StringComparison.OrdinalIgnoreCase))
+                {
+                    category = this.functionsCollection.GetCategorys().FirstOrDefault(c => String.Equals(c, "Custom", StringComparison.OrdinalIgnoreCase)) ?? "Custom";
+                }
                 mfs = this.functionsCollection.GetByCategory(category);
             }
 
