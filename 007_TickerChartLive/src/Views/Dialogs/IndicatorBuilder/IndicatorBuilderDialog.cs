@@ -924,6 +924,10 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
                 if (_selectedFormula[param].ConditionFormats.Count == 0)
                 {
                     HandleEditConditionalFormats();
+                    if (this._indicatorBuilderFormulaDefaultSettingsControl._ctrlIndicatorBuilderFormulaStripColorSettingsControl.RenderTypeSettings.cmboRenderTypes.SelectedIndex != index)
+                    {
+                        return;
+                    }
                 }
 
                 if (_selectedFormula[param].ConditionFormats.Count > 0)
@@ -1260,12 +1264,12 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
                     // must not count as an edit.
                     string original = originalFormula.MetaCode.Replace(Environment.NewLine, "\n");
                     string current = this._selectedFormula.MetaCode.Replace("\r", "");
-                    // When name, description, code (ignoring case), placement and style all match,
+                    // When name, description, code, placement and style all match,
                     // the save is skipped. Nothing is written, nothing is uploaded, and the chart
                     // prompt is not shown.
                     if (originalFormula.Name == this._selectedFormula.Name
                         && originalFormula.Description == this._selectedFormula.Description
-                        && string.Equals(original, current, StringComparison.InvariantCultureIgnoreCase)
+                        && string.Equals(original, current, StringComparison.Ordinal)
                         && originalFormula.IsOnMainArea == this._selectedFormula.IsOnMainArea
                         && originalFormula.AreStyleEquals(this._selectedFormula))
                     {
