@@ -687,7 +687,8 @@ namespace TickerChartLive.Views.Dialogs.IndicatorsTree
             // Keeps the scroll position at the same relative place after the list is rebuilt. For
             // example, 20 rows span 5..575, so oldHeight is 570. After one favourite is removed,
             // 19 rows span 540. A scroll value of 300 becomes 300*540/570, about 284.
-            this.pnlIndicators.VerticalScroll.Value = (int)((percentScroll * newHeight) / oldHeight);
+            if (oldHeight > 0)
+                this.pnlIndicators.VerticalScroll.Value = (int)((percentScroll * newHeight) / oldHeight);
         }
         
         void pnlTop_Paint(object sender, PaintEventArgs e)
