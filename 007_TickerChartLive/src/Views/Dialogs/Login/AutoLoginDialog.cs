@@ -440,22 +440,22 @@ namespace TickerChartLive.Views.Dialogs.Login
 		}
 
 		/// <summary>
-		/// The choice offered matches the text from GetCancleOptionText: Broker exits the process,
-		/// Visitor asks the caller to switch workspace, and Offline disconnects and marks the
-		/// status bar as offline.
+		/// The choice offered matches the text from GetCancleOptionText: Broker asks the caller to
+		/// switch workspace, Visitor disconnects and marks the status bar as offline, and Offline
+		/// exits the process.
 		/// </summary>
 		private void LnkCloseApplication_Click(object sender, EventArgs e)
 		{
 			switch (GlobalFlags.LoginType)
 			{
-				case AppLoginType.Broker:// Close Application. Exit.
+				case AppLoginType.Offline:// Close Application. Exit.
 					Environment.Exit(0);
 					break;
-				case AppLoginType.Visitor:
+				case AppLoginType.Broker:
 					// The caller reads this flag after the dialog closes.
 					this.NeedToSwitchToVisitorWorkSpace = true;
 					break;
-				case AppLoginType.Offline:
+				case AppLoginType.Visitor:
 					TickerChartLive.Services.Login.LoginService.Instance.Disconnect(DisconnectReason.OfflineMode);
 					TcAppSharedMethods.MainForm_StatusBar.OfflineModeStarted();
 					break;
