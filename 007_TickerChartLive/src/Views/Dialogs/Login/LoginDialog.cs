@@ -163,7 +163,7 @@ namespace TickerChartLive.Views.Dialogs.Login
             _statusLabel.Text = "";
 
             _userNameTextBox.Text = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName.ToLower();
-            _passwordTextBox.Text = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword.ToLower();
+            _passwordTextBox.Text = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPassword;
             ValidateBtnConnect();
 
             _userNameTextBox.Select();
