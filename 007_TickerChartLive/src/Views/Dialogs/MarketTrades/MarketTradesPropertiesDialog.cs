@@ -492,14 +492,17 @@ namespace TickerChartLive.Views.Dialogs.MarketTrades
         }
 
         /// <summary>
-        /// The summary page is not read back here; its edits are only collected when the user
-        /// switches pages.
+        /// Every page that exists, the summary page included, writes its edits back here.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (_ColumnEdit_Control != null)
             {
                 _ColumnEdit_Control.GetProperties();
+            }
+            if (_ColumnsSummaryPropertiesControlControl != null)
+            {
+                _ColumnsSummaryPropertiesControlControl.GetProperties();
             }
             if (_ColumnColor_Control != null)
             {
