@@ -280,7 +280,13 @@ namespace TickerChartLive.Views.Dialogs.PreOpen
                 return;
             }
 
-            _properties = new clsMarketPreOpenProperties();
+            ApplyProperties = ApplyPropertiesTo.TO_ALL_PAGES;
+
+            if (_wcolumnsTabSettingControl != null)
+                _wcolumnsTabSettingControl.GetProperties();
+
+            if (_columnsSummaryControl != null)
+                _columnsSummaryControl.GetProperties();
 
             DialogResult = DialogResult.OK;
             Close();
