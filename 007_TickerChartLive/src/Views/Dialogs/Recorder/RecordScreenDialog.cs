@@ -650,6 +650,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             _selector.Hide();
             if (!cancel)
             {
+                if (_selector.SelectedWindow != null)
+                    _selector.SelectedWindow.Closing -= OnActiveContentClosing;
                 if (_selector.SelectedWindow != null && statusbar != null)
                 {
                     _selector.SelectedWindow.Controls.Remove(statusbar);
