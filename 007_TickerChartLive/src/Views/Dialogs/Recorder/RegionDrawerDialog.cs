@@ -442,10 +442,10 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             set
             {
                 this.m_rectangle = value;
-                // The on-screen copy subtracts StartX but adds StartY; painting in count, window
+                // The on-screen copy subtracts StartX and StartY; painting in count, window
                 // selection, preview and recording modes uses this copy, while the drag mode
                 // paints SelectedRect directly.
-                m_onScreenRectangle = new Rectangle(m_rectangle.X - (int)this.StartX, m_rectangle.Y + (int)this.StartY, m_rectangle.Width, m_rectangle.Height);
+                m_onScreenRectangle = new Rectangle(m_rectangle.X - (int)this.StartX, m_rectangle.Y - (int)this.StartY, m_rectangle.Width, m_rectangle.Height);
             }
         }
 
@@ -751,11 +751,10 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                     int ptX = -1;
                     for (int i = 0; i < m_bkPortionsOfTheScreens.Length; i++)
                     {
-                        // Screens are laid out left to right from the first screen's client X,
-                        // each placed at the running sum of the earlier widths; vertically stacked
-                        // screens still get their own Y.
+                        // Each screen image is placed at its own client position, so screens
+                        // in any arrangement keep their real X and Y.
                         var adjust = this.RectangleToClient(Screen.AllScreens[i].Bounds);
-                        if (i == 0) ptX = adjust.X;
+                        ptX = adjust.X;
                         adjust = new Rectangle(ptX, adjust.Y, adjust.Width, adjust.Height);
                         ptX += adjust.Width;
                         e.Graphics.DrawImage(
