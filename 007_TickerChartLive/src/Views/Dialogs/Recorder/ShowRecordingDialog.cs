@@ -427,7 +427,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             m_lblLinkTitle.Location = new Point(m_lblDuration.Location.X, m_lblDuration.Location.Y + m_lblDuration.Height);
             m_txtVideoName.Location = new Point(m_surfacePlayer.Location.X, m_lblLinkTitle.Location.Y + m_lblLinkTitle.Height + 5);
             m_lblTitle.Location = new Point(m_lblLinkTitle.Location.X, m_txtVideoName.Location.Y + m_txtVideoName.Height + 10);
-            m_txtVideoDescription.Location = new Point(m_txtVideoName.Location.X, 43);
+            m_txtVideoDescription.Location = new Point(m_txtVideoName.Location.X, m_lblTitle.Location.Y + m_lblTitle.Height);
         }
         
 
@@ -744,10 +744,20 @@ namespace TickerChartLive.Views.Dialogs.Recorder
         private void ProduceVideo()
         {
             // This flag is what DrawProductionProgress checks, and it is cleared once Produce
-            // returns.
+            // returns or throws.
             m_isProducing = true;
-            m_recorder.Produce(m_video.Filename);
-            m_isProducing = false;
+            try
+            {
+                m_recorder.Produce(m_video.Filename);
+            }
+            catch (Exception ex)
+            {
+                ServerLogger.Instance.LogError(ex);
+            }
+            finally
+            {
+                m_isProducing = false;
+            }
         }
 
         /// <summary>
