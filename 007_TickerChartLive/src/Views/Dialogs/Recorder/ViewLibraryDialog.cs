@@ -266,8 +266,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             if (_FocusedItem == null)
                 return;
             string destination;
-            // Saving works only when a local recording exists. File.Copy throws if the chosen
-            // destination already exists.
+            // Saving works only when a local recording exists. An existing file at the chosen
+            // destination is overwritten.
             if (!string.IsNullOrEmpty(cntrImage.Path) && File.Exists(cntrImage.Path))
             {
                 var filter = "Videos (*.mp4)|*.mp4";
@@ -275,7 +275,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 var dir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 if (!FileUtils.TrySaveFileUsingSaveFileDialog(this, file_name, dir, filter, out destination))
                     return;
-                File.Copy(cntrImage.Path, destination);
+                File.Copy(cntrImage.Path, destination, true);
             }
         }
 
@@ -588,9 +588,9 @@ namespace TickerChartLive.Views.Dialogs.Recorder
 
 
             // Entries are ordered by creation time, oldest first, with server and local items
-            // mixed together. SortedList throws ArgumentException on a duplicate key, so two
-            // entries with the same timestamp cannot both be added.
-            var sLst = new SortedList<DateTime, object>();
+            // mixed together. Entries with the same timestamp are all kept, in the order they are
+            // added.
+            var sLst = new SortedList<DateTime, object>(new DuplicateKeyComparer());
 
             for (int i = 0; i < response.Count(); i++)
             {
@@ -698,6 +698,15 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             }));
         }
 
+        private sealed class DuplicateKeyComparer : IComparer<DateTime>
+        {
+            public int Compare(DateTime x, DateTime y)
+            {
+                var result = x.CompareTo(y);
+                return result == 0 ? 1 : result;
+            }
+        }
+
         private void DrawUploadedSign(Graphics g, Rectangle cnt, Brush brush)
         {
             // This is a 10 px dot centred in the control, then shrunk by 1 px on each side to 8×8.
@@ -800,6 +809,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             {
                 var info = (JToken)nd.Tag;
                 this.btnDownload.Enabled = false;
+                this.cntrImage.Path = string.Empty;
                 if (info["filename"] != null)
                 {
                     var path = ScreenRecorder.RecordingBaseDir + Path.DirectorySeparatorChar + info["filename"];
@@ -849,6 +859,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 else
                 {
                     this.btnDownload.Enabled = false;
+                    this.cntrImage.Path = string.Empty;
                 }
 
                 this.cntrImage.Url = string.Empty;
