@@ -259,7 +259,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSignals
         }
         /// <summary>
         /// Index 0 takes effect quietly. Any other index asks for confirmation first. On Yes, the
-        /// current edits are discarded: Properties is replaced with new default settings and the
+        /// current edits are saved into Properties, ApplyProperties becomes All and the
         /// dialog closes with OK.
         /// </summary>
         private void CmboApplyPropertiesTo_ComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -285,12 +285,13 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSignals
                 return;
             }
 
-            clsMarketScopeTechnicalSignalsProperties defaultProperties = new clsMarketScopeTechnicalSignalsProperties();
-
-            // This is a new instance, while the page controls were built with the old one. None of
-            // their GetProperties calls run on this path, so the caller receives only the
-            // defaults.
-            Properties = defaultProperties;
+            ApplyProperties = ApplyPropertiesTo.All;
+            if (editSelectedSignalsControl != null)
+                editSelectedSignalsControl.GetProperties();
+            if (columnsColorControl != null)
+                columnsColorControl.GetProperties();
+            if (generalSettingsControl != null)
+                generalSettingsControl.GetProperties();
 
             DialogResult = DialogResult.OK;
             Close();
