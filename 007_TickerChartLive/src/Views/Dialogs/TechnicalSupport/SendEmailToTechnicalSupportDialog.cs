@@ -246,14 +246,16 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSupport
 
         private void TxtPhoneNumber_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Deletes the first occurrence of the selected text before the length check. That way
+            // Deletes the selected text at the caret before the length check. That way
             // typing over a selection in a full field is judged on the shortened text. The
             // deletion happens even if the key is then rejected.
             if (customTxtPhoneNumber.SelectionLength > 0)
             {
+                var selectionStart = customTxtPhoneNumber.SelectionStart;
                 customTxtPhoneNumber.Text = customTxtPhoneNumber.Text.Remove(
-                    customTxtPhoneNumber.Text.IndexOf(customTxtPhoneNumber.SelectedText, StringComparison.Ordinal),
+                    selectionStart,
                     customTxtPhoneNumber.SelectionLength);
+                customTxtPhoneNumber.SelectionStart = Math.Min(selectionStart, customTxtPhoneNumber.Text.Length);
             }
 
             // Only digits and control keys may be typed. Text set in code or pasted does not pass
