@@ -365,6 +365,14 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                     else
                     {
                         string actionsFileContent = TcDataLoader.GetActionsFileContent(contents);
+                        if (string.IsNullOrEmpty(actionsFileContent))
+                        {
+                            base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.Fail });
+                        }
+                        else if (actionsFileContent == "!UpgradeNow")
+                        {
+                            base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.UpToDate });
+                        }
                         if (!string.IsNullOrEmpty(actionsFileContent))
                         {
                             if (actionsFileContent != "!UpgradeNow")
@@ -395,6 +403,14 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
             catch (Exception ex)
             {
                 ServerLogger.Instance.LogError(ex);
+                try
+                {
+                    base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.Fail });
+                }
+                catch (Exception ex2)
+                {
+                    ServerLogger.Instance.LogError(ex2);
+                }
             }
         }
 
