@@ -272,10 +272,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         {
             TitleText = "Cash Transfer Between Portfolios".ArabizingFormText();
             lblFromPortfolio.Text = "From Portfolio:".ArabizingFormText();
-            lblToPortfolio.Text = "To Portfolio:".ArabizingFormText();
+            lblToPortfolio.Text = "Account Number:".ArabizingFormText();
             lblFromPortfolioAccountNumber.Text = "Account Number:".ArabizingFormText();
-            lblCashValueToTransfer.Text = "Cash value to transfer:".ArabizingFormText();
-            lblTransferMechanismType.Text = "Transfer Mechanism Type".ArabizingFormText();
+            lblCashValueToTransfer.Text = "To Portfolio:".ArabizingFormText();
+            lblTransferMechanismType.Text = "Cash value to transfer:".ArabizingFormText();
             lblTransferMechanismValue.Text = "Transfer Mechanism Value".ArabizingFormText();
             btnOk.Text = "OK".ArabizingFormText();
             btnCancel.Text = "Cancel".ArabizingFormText();
@@ -384,7 +384,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
             // Runs the service call on a thread-pool thread through the delegate's BeginInvoke,
             // which .NET Framework supports, so the UI stays responsive. No callback is passed, so
-            // EndInvoke is never called and any exception in the call is lost.
+            // EndInvoke is never called; a failure in the call is handled inside the method itself.
             new CashTransferBetweenPortfoliosDelegate(CashTransferBetweenPortfolios).BeginInvoke(fromPortfolioInfo, toPortfolioInfo, valuteToTransfer, null, null);
         }
 
@@ -392,7 +392,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
         private void CashTransferBetweenPortfolios(CYVIVELPortfolioInfo fromPortfolioInfo, CYVIVELPortfolioInfo toPortfolioInfo, double valueToTransfer)
         {
-           var response = CYVIVELService.Instance.CashTransferBetweenPortfolios(fromPortfolioInfo, toPortfolioInfo, valueToTransfer);
+            CYVIVELResponse response;
+            try
+            {
+                response = CYVIVELService.Instance.CashTransferBetweenPortfolios(fromPortfolioInfo, toPortfolioInfo, valueToTransfer);
+            }
+            catch (Exception)
+            {
+                if (!IsHandleCreated || IsDisposed) return;
+                BeginInvoke(new MethodInvoker(RestoreAfterFailedTransfer));
+                return;
+            }
 
             // The dialog may already be gone when the call returns. Control.BeginInvoke needs a
             // live handle, so the result is dropped in that case.
@@ -401,6 +411,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // Hands the response back to the UI thread, because only that thread may touch the
             // controls.
             BeginInvoke(new CashTransferBetweenPortfoliosCallBackDelegate(CashTransferBetweenPortfoliosCallBack), response);
+        }
+
+        private void RestoreAfterFailedTransfer()
+        {
+            if (!IsHandleCreated || IsDisposed) return;
+            loadingPanel.HideLoadingImage();
+            btnCancel.Enabled = true;
+            btnOk.Enabled = true;
         }
 
         private delegate void CashTransferBetweenPortfoliosCallBackDelegate(CYVIVELResponse response);
