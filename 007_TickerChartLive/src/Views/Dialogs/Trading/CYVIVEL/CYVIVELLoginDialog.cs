@@ -463,6 +463,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         protected override void btnClose_Click(object sender, EventArgs e)
         {
             BtnCancel_Click(null, null);
+            CancellationAllowed = true;
         }
 
         /// <summary>
