@@ -133,6 +133,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
             SetAlertInfo();
             this.Load += OnLoad;
+            this.FormClosed += OnFormClosed;
         }
 
         #endregion
@@ -438,6 +439,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             BuildUI();
         }
 
+        private void OnFormClosed(object sender, FormClosedEventArgs e)
+        {
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+        }
+
         private void pnlBuySell_OrderTypeChanged(object sender, EventArgs eventArgs)
         {
             BuildUI();
@@ -492,10 +500,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 // The tick size is looked up for the previous price, not the new one, because the
                 // size can differ between price bands.
                 var tickSize = (decimal)MarketTickSize.Instance.GetTickSize(_alertInfo.Market, (double)_lastPrice);
-                // Jumps by one market tick can fall below the selector step. Example: last price
-                // 10.00, market tick 0.01, step 0.05. A wheel move down to 9.99 snaps to 10.00,
-                // and the price would never go down. This branch moves it a full step instead, to
-                // 9.95. It runs only when the new value is exactly one tick below the last one.
+                // A move down across a band edge takes one step of the lower band. Example: ticks
+                // 0.01 below 10.00 and 0.05 from 10.00 (the edge price is in the upper band). From
+                // 10.00 the selector steps down 0.05 to 9.95, whose step is 0.01; this branch
+                // gives 9.99 instead. A move up across the edge lands on it (9.99 to 10.00).
                 if (tickSize != priceStep && Math.Abs(_lastPrice - this._pnlSmartOrderDetails.ctrlPriceSelector.NumValue) == tickSize
                     && this._pnlSmartOrderDetails.ctrlPriceSelector.NumValue < _lastPrice)
                 {
@@ -519,6 +527,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = _alertInfo.Symbols[0];
 
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, _pnlSmartOrderDetails.ctrlPriceSelector,
                                          _pnlSmartOrderDetails.ctrlPriceSelector.RectangleToScreen(bounds));
@@ -547,6 +556,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 buyQuantityToolTip.Price = _pnlSmartOrderDetails.ctrlPriceSelector.NumValue;
                 buyQuantityToolTip.Quantity = (int)_pnlSmartOrderDetails.ctrlOrderQuantity.NumValue;
                 buyQuantityToolTip.UseMaximumBuyPowerOnly = true;
+                buyQuantityToolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                buyQuantityToolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 buyQuantityToolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 buyQuantityToolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 ToolTipService.Instance.Show(buyQuantityToolTip, _pnlSmartOrderDetails.ctrlOrderQuantity,
