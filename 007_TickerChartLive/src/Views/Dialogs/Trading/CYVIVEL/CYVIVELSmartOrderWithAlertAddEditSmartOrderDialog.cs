@@ -484,6 +484,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             m_btnOk.Refresh();
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
