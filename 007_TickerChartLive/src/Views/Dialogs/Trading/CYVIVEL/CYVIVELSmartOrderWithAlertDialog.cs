@@ -488,6 +488,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         /// </summary>
         private void txtSymbol_ItemSelected(CompanyRowInfo company)
         {
+            if (Symbol != company.Symbol)
+            {
+                _smartInfo = null;
+                lblAddSmartOrder.Visible = true;
+                btnEditSmartOrder.Visible = false;
+                lblSmartOrderValue.Visible = false;
+            }
+
             Symbol = company.Symbol;
 
             lblTradingOptions.MarkAsDisabled = false;
@@ -506,6 +514,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             // Setting NumValue raises ValueChanged, which snaps the price to the tick size and
             // records it in Price.
             newOrder_NumPriceSelector.numPriceSelector.NumValue = (decimal)GetCompanyLastTradePrice();
+            RefreshButtonOkText();
         }
 
         private void NumPriceSelectorOnValueChanged(object sender, EventArgs eventArgs)
