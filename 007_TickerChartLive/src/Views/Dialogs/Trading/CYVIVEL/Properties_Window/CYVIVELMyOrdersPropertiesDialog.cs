@@ -75,8 +75,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
         }
 
         /// <summary>
-        /// This can be a different instance from the one passed to the constructor after All
-        /// Modules is confirmed.
+        /// This is the instance passed to the constructor, holding the edits made in this dialog.
         /// </summary>
         public clsCYVIVELMyOrdersProperties Properties
         {
@@ -377,11 +376,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
                     return;
                 }
 
-                // Picking All Modules swaps in a brand-new default clsCYVIVELMyOrdersProperties
-                // and closes the dialog with OK. Unlike BtnOK_Click, it never calls GetProperties
-                // on the child controls, so callers reading Properties get the default instance,
-                // not the edits made in this dialog. The child controls still hold the old object.
-                this.properties = new clsCYVIVELMyOrdersProperties();
+                // Picking All Modules saves the edits made in this dialog, as BtnOK_Click does,
+                // and closes the dialog with OK, so callers reading Properties get those edits.
+                this.applyProperties = ApplyPropertiesTo.AllModules;
+                this.BtnOK_Click(this, EventArgs.Empty);
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
             }
