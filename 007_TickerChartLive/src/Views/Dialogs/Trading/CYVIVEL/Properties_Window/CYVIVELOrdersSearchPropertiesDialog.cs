@@ -337,9 +337,16 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
                 return;
             }
 
-            // Replaces the properties with a new object and closes with OK. The edits made on the
-            // pages are not saved into it, and the page controls still hold the old object.
-            this.properties = new clsCYVIVELOrdersSearchProperties();
+            // Saves the edits from every page already created into the properties and closes with OK.
+            if (this.editSelectedColumnsControl != null)
+                this.editSelectedColumnsControl.GetProperties();
+
+            if (this.columnsColorControl != null)
+                this.columnsColorControl.GetProperties();
+
+            if (this.columnsSummaryControl != null)
+                this.columnsSummaryControl.GetProperties();
+
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
