@@ -93,8 +93,9 @@ namespace TickerChartLive.Views.Dialogs.Trading
         protected override void AfterDelete(bool isSuccess, List<object> lstToDelete)
         {
             // BeginInvoke marshals the label and progress updates to the UI thread, since this may
-            // run on the deleting thread.
-            this.BeginInvoke(new MethodInvoker(DeleteAlertsSuccessfully));
+            // run on the deleting thread. A failure is shown by the base dialog's ShowResult.
+            if (isSuccess)
+                this.BeginInvoke(new MethodInvoker(DeleteAlertsSuccessfully));
             AlertsService.Instance.RefreshAlertsOnThisThread(true);
         }
 
