@@ -569,7 +569,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
         {
             // The account, side and status combos are all read as ExtendedComboBoxItem. If no
             // portfolios exist, FillPortfolios leaves the account combo empty, SelectedItem is
-            // null, and this cast's ItemValue access fails.
+            // null, and no search is sent.
+            if (cmbAccount.SelectedItem == null)
+            {
+                _loadingPanel.HideLoadingImage();
+                return;
+            }
+
             string accountKey = ((ExtendedComboBoxItem) cmbAccount.SelectedItem).ItemValue;
             string typeKey = ((ExtendedComboBoxItem) cmbOrderType.SelectedItem).ItemValue;
             // Combo values are enum names produced by ConversionUtils.ToString. They are parsed
