@@ -227,7 +227,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             {
                 lblTimer.Visible = Processing;
                 lblOTPSent.Visible = !Processing;
-                resendOtpTimer.Stop();
+                if (!Processing)
+                    resendOtpTimer.Stop();
                 return;
             }
             // Only the seconds part, modulo 60, is formatted. It is zero-padded to two digits.
@@ -360,6 +361,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 var response = LorriLixService.Instance.ResendOTPOnThisThread(UserName);
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(() =>
                 {
+                    if (IsDisposed || resendOtpTimer == null)
+                        return;
                     // On failure the resend link is restored so the user can try again. The
                     // countdown stays stopped.
                     if (!response.IsSuccess)
