@@ -356,6 +356,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
             // closes, so they receive the new object, not the one the child controls were editing,
             // and edits made so far are not carried into it.
             mLorriLixMyPortfolioProperties = new clsLorriLixMyPortfolioProperties();
+            ApplyProperties = ApplyPropertiesTo.ThisWindowOnly;
             DialogResult = DialogResult.OK;
             this.Close();
         }
