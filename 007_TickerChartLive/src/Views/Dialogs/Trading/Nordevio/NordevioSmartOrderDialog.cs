@@ -565,8 +565,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                 _pnlOrderDetails.ctrlPriceSelector.NumValue;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = _alertInfo.Symbols[0];
-            // Subscribed on every tooltip request; repeated requests add the handler again to the
-            // singleton.
+            // Subscribed on every tooltip request; the previous subscription is removed first so
+            // the singleton holds the handler once.
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance,
                 _pnlOrderDetails.ctrlPriceSelector,
@@ -635,7 +636,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                     toolTip.Price = _pnlOrderDetails.ctrlPriceSelector.NumValue;
                     toolTip.Quantity = (int)_pnlOrderDetails.ctrlOrderQuantity.NumValue;
                     // Handlers are added to the shared tooltip singleton each time it is shown;
-                    // they are never removed here.
+                    // earlier subscriptions are removed first and the rest on close.
+                    toolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                    toolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityByAmount;
                     toolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                     toolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityByAmount;
                     ToolTipService.Instance.Show(toolTip,
@@ -873,6 +876,15 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         }
 
         #region Dispose
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -=
+                BuyQuantityToolTip_CalculateQuantityByAmount;
+            base.OnFormClosed(e);
+        }
 
         protected override void Dispose(bool disposing)
         {
