@@ -299,9 +299,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
                        buyToolTip.AccountID = _pnlSmartOrderDetail.SelectedPortfolio;
                        buyToolTip.Price = _pnlSmartOrderDetail.ctrlPriceSelector.NumValue;
                        buyToolTip.Quantity = (int)_pnlSmartOrderDetail.ctrlOrderQuantity.NumValue;
-                       // The tooltip is a shared instance, and these handlers are added on every
-                       // click. Repeated clicks therefore stack subscriptions, and one quantity
-                       // change runs the handler several times.
+                       // The tooltip is a shared instance. Any earlier subscription from this
+                       // dialog is removed first, so one quantity change runs the handler once.
+                       buyToolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                       buyToolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                        buyToolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                        buyToolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
 
@@ -409,8 +410,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             OrderSuggestedPriceToolTip.Instance.PriceValue = _pnlSmartOrderDetail.ctrlPriceSelector.NumValue;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = _symbol;
-            // The shared tooltip gains another PriceChanged handler on each request. Repeated
-            // requests therefore set the price more than once.
+            // The shared tooltip keeps a single PriceChanged handler from this dialog, so each
+            // request sets the price once.
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, _pnlSmartOrderDetail.ctrlPriceSelector, _pnlSmartOrderDetail.ctrlPriceSelector.RectangleToScreen(bounds));
         }
@@ -555,6 +557,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         #endregion
 
         #region Dispose
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            base.OnFormClosed(e);
+        }
 
         /// <summary>
         /// Clean up any resources being used.
