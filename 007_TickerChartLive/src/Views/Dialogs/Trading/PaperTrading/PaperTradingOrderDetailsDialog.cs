@@ -556,12 +556,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     customGrid_GridOrderInformation.Rows[6].Cells["value1"].Value = Common.ConversionUtils.ToString(orderDetailsInfo.PlacedDate, outFormat);
                     // Expiry shows only the date part. For the English format "dd/MM/yyyy h:mm:ss
                     // tt", index 0 is "dd/MM/yyyy". For the Arabic format "h:mm:ss tt dd/MM/yyyy",
-                    // index 1 would be "mm:ss", not the date.
+                    // index 2 is "dd/MM/yyyy".
                     string[] dateArr = outFormat.Split(' ');
                     if (Common.GlobalFlags.IsArabic == false)
                         customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = orderDetailsInfo.OrderExpiry.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.OrderExpiry.Value, dateArr[0]) : "-";
                     else
-                        customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = orderDetailsInfo.OrderExpiry.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.OrderExpiry.Value, dateArr[1]) : "-";
+                        customGrid_GridOrderInformation.Rows[6].Cells["value2"].Value = orderDetailsInfo.OrderExpiry.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.OrderExpiry.Value, dateArr[2]) : "-";
                     customGrid_GridOrderInformation.Rows[7].Cells["value1"].Value = orderDetailsInfo.ExecutionPrice.HasValue ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(orderDetailsInfo.FullSymbol, orderDetailsInfo.ExecutionPrice.Value, "0.00") : "-";
                     customGrid_GridOrderInformation.Rows[7].Cells["value1"].AuxValue = orderDetailsInfo.ExecutionPrice;
                     customGrid_GridOrderInformation.Rows[7].Cells["value2"].Value = orderDetailsInfo.SubmitDate.HasValue ? Common.ConversionUtils.ToString(orderDetailsInfo.SubmitDate.Value, outFormat) : "-";
