@@ -273,23 +273,33 @@ using TickerChartLive.Services.TextTranslation;
             // last page that was accepted.
             this.previousIndex = this.SettingsListBox.SelectedIndex;
 
-            // On every selection all three pages are created if needed (lazy getters), added to
-            // the group box and filled again from Accounts[0] and
-            // ShowAddSmartOrderDialogAfterAddingAlert. Then only the page for the selected item is
+            // On every selection all three pages are created if needed (lazy getters) and added to
+            // the group box. They are filled from Accounts[0] and
+            // ShowAddSmartOrderDialogAfterAddingAlert only when first created. Then only the page for the selected item is
             // shown. Accounts must hold at least one item, or Accounts[0] throws.
+            bool fillPages = this.paperTradingCreateAccountControl == null;
             this.paperTradingCreateAccountControl = this.PaperTradingCreateAccountControl;
             this.ContentGroupBox.Controls.Add(this.PaperTradingCreateAccountControl);
-            this.paperTradingCreateAccountControl.SetProperties(this.Accounts[0]);
+            if (fillPages)
+            {
+                this.paperTradingCreateAccountControl.SetProperties(this.Accounts[0]);
+            }
             this.paperTradingCreateAccountControl.Visible = false;
 
             this.alertMethodsControl = this.AlertMethodsControl;
             this.ContentGroupBox.Controls.Add(this.AlertMethodsControl);
-            this.alertMethodsControl.SetAlertInfo(this.Accounts[0].AlertMethods);
+            if (fillPages)
+            {
+                this.alertMethodsControl.SetAlertInfo(this.Accounts[0].AlertMethods);
+            }
             this.alertMethodsControl.Visible = false;
 
             this.paperTradingGeneralSettingsControl = this.PaperTradingGeneralSettingsControl;
             this.ContentGroupBox.Controls.Add(this.PaperTradingGeneralSettingsControl);
-            this.paperTradingGeneralSettingsControl.SetProperties(this.ShowAddSmartOrderDialogAfterAddingAlert);
+            if (fillPages)
+            {
+                this.paperTradingGeneralSettingsControl.SetProperties(this.ShowAddSmartOrderDialogAfterAddingAlert);
+            }
             this.paperTradingGeneralSettingsControl.Visible = false;
 
             // A name that matches no case leaves all three pages hidden.
@@ -357,7 +367,10 @@ using TickerChartLive.Services.TextTranslation;
                 this.alertMethodsControl.Size = new Size(this.ContentGroupBox.Width - 8, this.ContentGroupBox.Height - 8);
                 this.alertMethodsControl.BackColor = Color.Transparent;
                 this.alertMethodsControl.Parent = this.ContentGroupBox;
-                ControlMirroringUtils.MirrorControls(new Control[] { this.alertMethodsControl }, false, false);
+                if (GlobalFlags.IsArabic)
+                {
+                    ControlMirroringUtils.MirrorControls(new Control[] { this.alertMethodsControl }, false, false);
+                }
 
                 return this.alertMethodsControl;
             }
