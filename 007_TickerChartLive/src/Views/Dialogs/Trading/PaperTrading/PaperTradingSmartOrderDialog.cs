@@ -521,6 +521,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 toolTip.Price = priceAmount;
                 toolTip.Quantity = (int)pnlOrderControl.ctrlOrderQuantity.NumValue;
                 // The handlers are added to a shared tooltip instance each time it is shown.
+                toolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                toolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
                 toolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 toolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 ToolTipService.Instance.Show(toolTip, pnlOrderControl.ctrlOrderQuantity, pnlOrderControl.ctrlOrderQuantity.RectangleToScreen(bounds));
@@ -625,6 +627,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             toolTip.PriceValue = privatePriceAmount;
             toolTip.Step = (decimal)currentStep;
             toolTip.CompanySymbol = alertInfo.Symbols[0];
+            toolTip.PriceChanged -= PriceToolTip_PriceChanged;
             toolTip.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(toolTip, pnlOrderControl.ctrlPriceSelector, pnlOrderControl.ctrlPriceSelector.RectangleToScreen(bounds));
         }
@@ -778,6 +781,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             pnlOrderControl.ctrlOrderQuantity.Enabled = true;
         }
         #endregion
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            base.OnFormClosed(e);
+        }
 
         protected override void Dispose(bool disposing)
         {
