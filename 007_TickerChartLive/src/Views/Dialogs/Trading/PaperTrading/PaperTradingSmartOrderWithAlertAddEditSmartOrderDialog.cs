@@ -229,8 +229,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 buyQtyTooltip.AccountID = accountID;
                 buyQtyTooltip.Price = price;
                 buyQtyTooltip.Quantity = (int)(pnlOrderDetails.ctrlOrderQuantity.NumValue);
-                // The tooltip is a shared instance and these handlers are added on every click, so
-                // repeated clicks subscribe more than once.
+                // The tooltip is a shared instance, so these handlers are removed before being added
+                // again and each click leaves a single subscription.
+                buyQtyTooltip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                buyQtyTooltip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 buyQtyTooltip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 buyQtyTooltip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
 
@@ -337,8 +339,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
 
-            // This subscribes to a shared instance on every open, so PriceChanged can reach this
-            // handler more than once.
+            // This subscribes to a shared instance on every open, so the handler is removed first
+            // and PriceChanged reaches it only once.
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, pnlOrderDetails.ctrlPriceSelector, pnlOrderDetails.ctrlPriceSelector.RectangleToScreen(bounds));
         }
@@ -466,6 +469,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         #endregion
 
         #region Designer
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            base.OnFormClosed(e);
+        }
 
         protected override void Dispose(bool disposing)
         {
