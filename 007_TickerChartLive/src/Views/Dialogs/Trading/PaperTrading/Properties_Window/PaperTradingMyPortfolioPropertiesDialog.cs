@@ -376,6 +376,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
             // not collected first, so callers reading Properties after this path get defaults
             // rather than the panels' values.
             this.mProperties = new clsPaperTradingMyPortfolioProperties();
+            ApplyProperties = ApplyPropertiesTo.AllThemes;
 
             DialogResult = DialogResult.OK;
             this.Close();
