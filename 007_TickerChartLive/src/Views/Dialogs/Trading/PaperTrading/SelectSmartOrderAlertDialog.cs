@@ -111,8 +111,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     return;
                 }
                 var mouseGridCell = CustomIGrid.Cells.FromPoint(e.X, e.Y);
-                // A null cell means the click fell below the last row or outside any cell.
-                if (mouseGridCell == null)
+                // A null cell means the click fell below the last row or outside any cell. The
+                // placeholder text row is never returned as an alert.
+                if (mouseGridCell == null || mouseGridCell.Row.Type == iGRowType.TextRow)
                 {
                     return;
                 }
