@@ -399,8 +399,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
 
 
         /// <summary>
-        /// Commits the edit-columns and colour pages into m_properties. The summary page is saved
-        /// only when switching tabs, not here.
+        /// Commits the edit-columns, colour and summary pages into m_properties.
         /// </summary>
         private void BtnOK_Click(object sender, EventArgs e)
         {
@@ -411,6 +410,10 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
             if (this.pnlColumnsColorControl != null)
             {
                 this.pnlColumnsColorControl.GetProperties();
+            }
+            if (this.pnlColumnsSummaryControl != null)
+            {
+                this.pnlColumnsSummaryControl.GetProperties();
             }
 
             DialogResult = DialogResult.OK;
