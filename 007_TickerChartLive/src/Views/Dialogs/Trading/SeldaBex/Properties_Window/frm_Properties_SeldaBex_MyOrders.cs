@@ -306,6 +306,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
                 this.PropertiesControl_MyOrdersColumnsColor.GetProperties();
             }
 
+            if (this.PropertiesControl_MyOrdersColumnsSummary != null)
+            {
+                this.PropertiesControl_MyOrdersColumnsSummary.GetProperties();
+            }
+
             // The getter creates the control on first use. After that, adding a control that is
             // already a child of the panel does not add a second copy.
             this.Panel_MainPanel.Controls.Add(this.UserControl_MyOrdersColumnsColor);
