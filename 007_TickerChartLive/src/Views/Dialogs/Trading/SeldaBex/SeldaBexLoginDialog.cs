@@ -289,22 +289,22 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
 		private void frm_SeldaBexLogin_Load(object sender, EventArgs e)
 		{
 			// RemmberConnectInfo is nullable; the first time it is unset it becomes true only when
-			// no user name and no password are stored, and is written back so later loads skip
+			// both a user name and a password are stored, and is written back so later loads skip
 			// this step.
 			bool? remmberConnectInfo = ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.RemmberConnectInfo;
 			if (!remmberConnectInfo.HasValue)
 			{
-				bool value = string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.UserName) && string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.Password);
+				bool value = !string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.UserName) && !string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.Password);
 				ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.RemmberConnectInfo = value;
 			}
 			if (ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.RemmberConnectInfo == true)
 			{
 				chkRemmberLoginInfo.Checked = true;
 				chkAutoLogin.Checked = ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.AutoLogin;
-				// Stored credentials are lower-cased before display, so what is sent on login is
+				// The stored user name is lower-cased before display, so what is sent on login is
 				// the lower-cased form.
 				txtUserName.Text = ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.UserName.ToLower();
-				txtPassword.Text = ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.Password.ToLower();
+				txtPassword.Text = ApplicationStateService.Instance.ApplicationProperties.SeldaBexInfo.Password;
 			}
 			else
 			{
