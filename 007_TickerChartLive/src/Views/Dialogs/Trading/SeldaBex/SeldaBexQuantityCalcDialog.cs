@@ -197,13 +197,18 @@ using TickerChartLive.Services.TextTranslation;
 
 		private void txtCalForThisAmount_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			// Any selected text is cut out before the key is judged. The search uses IndexOf, so
-			// it removes the first occurrence of that text, which may not be the selected position
-			// when the text repeats.
-			if (txtCalForThisAmount.SelectionLength > 0)
+			// Selected text is cut out at its own position before a digit or '.' is judged, unless
+			// the '.' would be refused anyway. Other keys leave the selection alone.
+			if (txtCalForThisAmount.SelectionLength > 0 && (char.IsDigit(e.KeyChar) || e.KeyChar == '.'))
 			{
-				txtCalForThisAmount.Text = txtCalForThisAmount.Text.Remove(txtCalForThisAmount.Text.IndexOf(txtCalForThisAmount.SelectedText, StringComparison.Ordinal), 
+				int selectionStart = txtCalForThisAmount.SelectionStart;
+				string remaining = txtCalForThisAmount.Text.Remove(selectionStart, 
 					txtCalForThisAmount.SelectionLength);
+				if (e.KeyChar != '.' || remaining.IndexOf('.') < 0)
+				{
+					txtCalForThisAmount.Text = remaining;
+					txtCalForThisAmount.SelectionStart = selectionStart;
+				}
 			}
 
 			// Control characters are let through so Backspace and clipboard shortcuts still work.
