@@ -333,6 +333,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
             // instance they passed in, because the two differ on this path.
             clsTalsaTroMyOrdersProperties properties = new clsTalsaTroMyOrdersProperties();
             _properties = properties;
+            ApplyProperties = ApplyPropertiesTo.TheseOrdersStockOnlyAndFutureOnes;
             // Setting DialogResult to OK and closing happens without BtnOK_Click, so no page's
             // GetProperties runs. The defaults are returned as they are.
             base.DialogResult = DialogResult.OK;
