@@ -31,8 +31,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
         #region Members
 
         /// <summary>
-        /// Starts as OnlyCurrent. The constructor sets it again and the combo handler only ever
-        /// writes OnlyCurrent back; OnAllMarkets is never stored here.
+        /// Starts as OnlyCurrent. The constructor sets it again and the combo handler stores
+        /// OnAllMarkets when the user confirms that choice.
         /// </summary>
         private ApplyPropertiesTo applyPropertiesTo = ApplyPropertiesTo.OnlyCurrent;
         private clsTalsaTroOrdersSearchProperties _clsProperties = null;
@@ -372,6 +372,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
                 return;
             }
             _clsProperties = new clsTalsaTroOrdersSearchProperties();
+            ApplyProperties = ApplyPropertiesTo.OnAllMarkets;
             this.DialogResult = DialogResult.OK;
             this.Close();
 
