@@ -29,6 +29,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
         private bool droppingFromDropDownButton;
 
+        // Set once the user cancels, so results arriving afterwards are ignored.
+        private bool loginCancelled;
+
         private System.ComponentModel.IContainer components;
 
         #endregion Fields
@@ -333,6 +336,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
         {
             // Cancelling reports a failed, undefined result with showToUser false, so the service
             // is notified without a message.
+            loginCancelled = true;
             HandleResponse_CallBack(new TalsaTroResponse(false, null, TalsaTroErrorCode.Undefined), false);
             DialogResult = DialogResult.Cancel;
             Close();
@@ -359,11 +363,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
         private void GetLoginEncryption_CallBack(TalsaTroResponse response)
         {
+            if (loginCancelled)
+                return;
+
             if (response == null || !response.IsSuccess)
             {
                 // A null response or a failed key fetch ends the attempt here and re-enables the
                 // inputs; login is never started.
-                HandleResponse_CallBack(response, true);
+                HandleResponse_CallBack(response ?? new TalsaTroResponse(false, null, TalsaTroErrorCode.Undefined), true);
                 ExitConnectingMode();
                 return;
             }
@@ -385,6 +392,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
 
         private void Login_CallBack(TalsaTroResponse response)
         {
+            if (loginCancelled)
+                return;
+
             bool showToUser = true;
             // Unlike the encryption callback, this path does not check for a null response.
             if (!response.IsSuccess)
