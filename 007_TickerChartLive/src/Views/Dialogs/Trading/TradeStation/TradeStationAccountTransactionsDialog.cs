@@ -208,9 +208,9 @@ using EvteRio.Windows.iGridLib.Collections;
 				iGCol grdCol_Transaction;
 				switch (columnInfo.Name)
 				{
-					// The Currency and Symbol columns carry a symbol icon, with different numbers
+					// The Name and Symbol columns carry a symbol icon, with different numbers
 					// passed to ColumIconDetails; every other column is a plain default column.
-					case "Currency": // Currency
+					case "Name": // Name
 						grdCol_Transaction = gridAccountTransactions.AddColumnWithIcons(columnInfo.Name, columnInfo.Caption, columnInfo.Width, columnInfo.NeedNumbersFont,
 							new List<ColumIconDetails>()
 							{
