@@ -203,11 +203,17 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
         private void txtCalForThisAmount_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             // Removes the selection before the key is applied, so typing over a selection replaces
-            // it rather than inserting beside it. IndexOf finds the first match, which can differ
-            // from the selected position when the same text repeats.
-            if (txtCalForThisAmount.SelectionLength > 0)
+            // it rather than inserting beside it. Only accepted keys do this, at the selected
+            // position, and the caret stays there.
+            if (txtCalForThisAmount.SelectionLength > 0 && (char.IsDigit(e.KeyChar) || e.KeyChar == '.'))
             {
-                txtCalForThisAmount.Text = txtCalForThisAmount.Text.Remove(txtCalForThisAmount.Text.IndexOf(txtCalForThisAmount.SelectedText, System.StringComparison.Ordinal), txtCalForThisAmount.SelectionLength);
+                int selectionStart = txtCalForThisAmount.SelectionStart;
+                string remaining = txtCalForThisAmount.Text.Remove(selectionStart, txtCalForThisAmount.SelectionLength);
+                if (e.KeyChar != '.' || remaining.IndexOf('.') < 0)
+                {
+                    txtCalForThisAmount.Text = remaining;
+                    txtCalForThisAmount.SelectionStart = selectionStart;
+                }
             }
             // textbox accept only numbers and backspace (for delete chars)
             if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != '.')
