@@ -371,12 +371,12 @@ namespace TickerChartLive.Views.Dialogs.UploadFilterEquation
             try
             {
                 this.TitleText = TcTextTranslation.ArabizingFormText("formTextUploadFilterEquation", 0);
-                this.labelFilterName.Text = TcTextTranslation.ArabizingFormText("labelSelectFilter", 1);
-                this.labelSelectFilter.Text = TcTextTranslation.ArabizingFormText("labelSelectColumn", 2);
+                this.labelSelectFilter.Text = TcTextTranslation.ArabizingFormText("labelSelectFilter", 1);
+                this.labelColumn.Text = TcTextTranslation.ArabizingFormText("labelSelectColumn", 2);
                 this.labelNote.Text = TcTextTranslation.ArabizingFormText("labelNote", 3);
                 this.customButtonOk.Text = TcTextTranslation.ArabizingFormText("rowOk", 4);
                 this.customButtonCancel.Text = TcTextTranslation.ArabizingFormText("rowCancel", 5);
-                this.labelColumn.Text = TcTextTranslation.ArabizingFormText("labelFilterName", 8);
+                this.labelFilterName.Text = TcTextTranslation.ArabizingFormText("labelFilterName", 8);
             }
             catch (Exception ex)
             {
