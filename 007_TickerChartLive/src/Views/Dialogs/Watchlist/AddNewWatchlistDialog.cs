@@ -32,6 +32,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
 
         #region Member Variables
         private WatchlistContainerControl _watchlistContainerControl;
+        private string _pendingWatchlistID;
 
         private CustomButton _addButton;
         private CustomButton _cancelButton;
@@ -131,7 +132,8 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
         {
             UserWatchlistInfo watchlist;
             // If TrySave fails, the dialog stays open and nothing is saved or uploaded.
-            if (!_watchlistContainerControl.TrySave(WatchlistsService.Instance.GetNewID(), out watchlist)) return;
+            if (_pendingWatchlistID == null) _pendingWatchlistID = WatchlistsService.Instance.GetNewID();
+            if (!_watchlistContainerControl.TrySave(_pendingWatchlistID, out watchlist)) return;
 
             // The list is stored locally before the upload. If the upload later fails, the local
             // copy remains.
