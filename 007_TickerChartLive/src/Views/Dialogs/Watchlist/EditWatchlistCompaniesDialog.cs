@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
 
             foreach (Control control in flatPanel1.Controls)
             {
-                control.Location = new Point(Width - control.Location.X - control.Width, control.Location.Y);
+                control.Location = new Point(flatPanel1.Width - control.Location.X - control.Width, control.Location.Y);
             }
 
             // The group box mirrors its children against its own width, since their locations are
@@ -294,7 +294,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             _gridAvailableCompanies.PerformAction(iGActions.EndEditMode);
             _gridAvailableCompanies.PerformAction(iGActions.NoSelection);
             _gridAvailableCompanies.VScrollBar.Value = 0;
-            btnAdd.Enabled = false;
+            UpdateAddButtonEnableState();
             foreach (iGRow row in _gridAvailableCompanies.Rows)
             {
                 row.Visible = false;
