@@ -681,8 +681,9 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             }
             else if (_treeAvailableWatchlists.Nodes.Count >= 1)
             {
-                if (string.IsNullOrEmpty(WatchlistID))
+                if (string.IsNullOrEmpty(WatchlistID) || GetWatchlistNodeById(WatchlistID) == null)
                 {
+                    WatchlistID = null;
                     _treeAvailableWatchlists.Nodes[0].Selected = true;
                     this.TreeWatchlist_NodeClicked(_treeAvailableWatchlists.Nodes[0], EventArgs.Empty);
                 }
