@@ -272,7 +272,8 @@ namespace TickerChartLive.Views.Dialogs.WebView2
                 {
                     WindowStyle = ProcessWindowStyle.Hidden,
                     WorkingDirectory = Path.GetDirectoryName(bootstrapperOutputPath),
-                    FileName = bootstrapperOutputPath
+                    FileName = "powershell.exe",
+                    Arguments = "-NoProfile -ExecutionPolicy Bypass -File \"" + bootstrapperOutputPath + "\""
                 };
 
                 var proc = new Process();
@@ -291,6 +292,8 @@ namespace TickerChartLive.Views.Dialogs.WebView2
             catch (Exception ex)
             {
                 ServerLogger.Instance.LogError(ex);
+                TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods
+                               .MainForm.BeginInvoke(new Action(AfterInstallWebView2Runtime));
             }
         }
 
