@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Dialogs.ZenraNix
 
                 // Server and Client system timezone difference
                 var srvtime = DateTime.Now;
-                var mycurTime = DateTime.Now;
+                var mycurTime = srvtime;
                 // Both readings are local Now, so this is the local UTC offset cut to whole hours.
                 // For example, UTC+3 gives 3, and UTC+5:30 gives 5 because .Hours drops the
                 // minutes.
@@ -879,7 +879,7 @@ namespace TickerChartLive.Views.Dialogs.ZenraNix
                         _currentVolume = 0.0;
                         if (updateInfo.Volume != null)
                         {
-                            _currentVolume = updateInfo.Volume.DoubleValue;
+                            _currentVolume = incomingVol;
                         }
                         int volFct = isIndex ? 1000 : 1;
                         // When the update time equals the last historical bar, only the part not
@@ -896,7 +896,7 @@ namespace TickerChartLive.Views.Dialogs.ZenraNix
                         var vol = 0.0;
                         if (updateInfo.Volume != null)
                         {
-                            vol = updateInfo.Volume.DoubleValue;
+                            vol = incomingVol;
                         }
                         // Without a time, the volume is treated as a running total, and only its
                         // increase is sent. A lower total never produces a negative volume.
