@@ -130,6 +130,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 // not reused.
                 withBlock._MBI_Add_TrendAlert.Visible = false;
                 withBlock._MBI_Add_TrendAlert.Tag = null;
+                withBlock._MBI_Add_Alert.Visible = true;
                 // A trend alert is offered only for a single, non-overlapped drawing that allows
                 // alerts. In that case the price alert item is hidden instead.
                 if (baseTechnicalDrawing != null && !isOverlapped && baseTechnicalDrawing.IsAllowedToHaveAlert)
