@@ -436,20 +436,24 @@ namespace TickerChartLive.Views.Screens.Chart
 				ArraySegment<double> segment5 = new ArraySegment<double>(dvc, startIndex, dvc.Length - startIndex);
 				ArraySegment<double> segment6 = new ArraySegment<double>(dvd, startIndex, dvd.Length - startIndex);
 
-				// Each series is shifted to the front of its own array, but the array length stays
-				// the same. Slots after segment.Count keep their old values. Example: with length
-				// 10 and startIndex 4, entries 0..5 get the old 4..9 and entries 6..9 stay as they
-				// were.
+				// Each series is shifted to the front of its own array, and the array is then
+				// trimmed to segment.Count. Example: with length 10 and startIndex 4, entries
+				// 0..5 get the old 4..9 and the length becomes 6.
 				Array.Copy(segment.Array, segment.Offset, duy, 0, segment.Count);
 				Array.Copy(segment2.Array, segment2.Offset, duz, 0, segment2.Count);
 				Array.Copy(segment3.Array, segment3.Offset, dva, 0, segment3.Count);
 				Array.Copy(segment4.Array, segment4.Offset, dvb, 0, segment4.Count);
 				Array.Copy(segment5.Array, segment5.Offset, dvc, 0, segment5.Count);
 				Array.Copy(segment6.Array, segment6.Offset, dvd, 0, segment6.Count);
+				Array.Resize(ref duy, segment.Count);
+				Array.Resize(ref duz, segment2.Count);
+				Array.Resize(ref dva, segment3.Count);
+				Array.Resize(ref dvb, segment4.Count);
+				Array.Resize(ref dvc, segment5.Count);
+				Array.Resize(ref dvd, segment6.Count);
 				
-				// These values are read from the last slot of each array, not from segment.Count -
-				// 1. After a shift that slot still holds the old last bar. On an empty array,
-				// Length - 1 is -1, so this line would throw.
+				// These values are read from the last slot of each trimmed array, which holds the
+				// old last bar. On an empty array, Length - 1 is -1, so this line would throw.
 				this.dvm = dvc[dvc.Length - 1];
 				this.dvl = dvb[dvb.Length - 1];
 				dvh = dvd[dvd.Length - 1];
