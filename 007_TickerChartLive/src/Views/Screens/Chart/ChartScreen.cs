@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 				string[] tmp = IndX.Split('(');
 				string ToCheck = tmp[0].ToUpper();
 				//only add if the IndX object to the list if it wasn't already in the list
-				if ((Array.IndexOf(NotToBeAddedList, ToCheck) == -1) && !Result.Contains(IndX)) {
+				if (!Array.Exists(NotToBeAddedList, n => n.ToUpper() == ToCheck) && !Result.Contains(IndX)) {
 					Result.Add(IndX);
 				}
 				if (ToCheck == "TC") {
