@@ -58,9 +58,10 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 
         public ChartCenterCompanyAnnouncementsScreen()
         {
-            // Registers with the docked-screen service on creation; this is undone only when the
-            // hosted screen closes.
+            // Registers with the docked-screen service on creation; this is undone when the
+            // hosted screen closes or when this panel is disposed.
             ChartScreenDockedScreenService.Instance.RegisterListener(this);
+            Disposed += (s, e) => ChartScreenDockedScreenService.Instance.UnRegisterListener(this);
 
             _CompanyAnnouncementsScreenScreen = new CompanyAnnouncementsScreen();
             // TopLevel must be false before a Form can be added to Controls as a child.
