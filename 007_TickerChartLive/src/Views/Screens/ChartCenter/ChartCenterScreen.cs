@@ -395,7 +395,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 			    m_CanDoSave = true;
                 Instance.Activate();
                 Instance.RerefreshToolbars();
-                if (Instance._Properties.IsFavoriteToolbarShown)
+                if (Instance._Properties != null && Instance._Properties.IsFavoriteToolbarShown)
                 {
                     FavoriteToolbarToolsDialog.Instance.ShowFavoriteToolbar(Instance);
                 }
