@@ -877,9 +877,10 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			iGRow.Cells["LASTVOLUME"].Value = recordInfo.LastVolume.FormattedValue;
 			iGRow.Cells["LASTVALUE"].Value = recordInfo.LastValue.FormattedValue;
 			iGRow.Cells["SPLIT"].Value = recordInfo.Split.FormattedValue;
-			// This indexer throws KeyNotFoundException for any trade state other than the two keys
-			// added in InitTradeState. The check is case-insensitive only because of ToUpper.
-			iGRow.Cells["ODDLOT"].Value = tradeStates[recordInfo.TradeState.FormattedValue.ToUpper()];
+			// Any trade state other than the two keys added in InitTradeState is shown as it
+			// arrives. The check is case-insensitive only because of ToUpper.
+			string tradeState;
+			iGRow.Cells["ODDLOT"].Value = tradeStates.TryGetValue(recordInfo.TradeState.FormattedValue.ToUpper(), out tradeState) ? tradeState : recordInfo.TradeState.FormattedValue;
 			// The raw direction stays in the cell unless it is one of UP, DOWN or EQUAL. Those
 			// three are replaced by 1, -1 or 0 and an image index that follows the order of
 			// FillIGridImageList (0 down, 1 equal, 2 up).
@@ -1094,8 +1095,11 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			}
 			// Width is split evenly across the visible columns, and the last visible column takes
 			// the remainder. Width 475 with 4 columns gives 118 each and 475 - 354 = 121 for the
-			// last. With no visible columns num2 is 0, and the division throws
-			// DivideByZeroException.
+			// last. With no visible columns num2 is 0, and nothing is resized.
+			if (num2 == 0)
+			{
+				return;
+			}
 			int num3 = (int)System.Math.Floor((decimal)((decimal)num / (decimal)num2));
 			int width = num3 + num - num3 * num2;
 			foreach (iGCol iGCol2 in CustomIGrid1.Cols)
