@@ -269,9 +269,38 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
             get { return _detailedQuoteProperties.IsMarketDepthShown; }
             set
             {
+                bool wasShown = _detailedQuoteProperties.IsMarketDepthShown;
                 _detailedQuoteProperties.IsMarketDepthShown = value;
                 HandleMarketDepthVisiblityState();
+                if (value && !wasShown)
+                {
+                    SetupShownMarketDepth();
+                }
             }
+        }
+
+        private void SetupShownMarketDepth()
+        {
+            if (string.IsNullOrEmpty(_companySymbol))
+            {
+                return;
+            }
+            CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(_companySymbol);
+            if (companyInfo == null)
+            {
+                return;
+            }
+            _CompanyMarketDepth.IsAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepth, companyInfo.Market.Abrv);
+            if (_CompanyMarketDepth.IsAuthorized)
+            {
+                CompanySummaryMarketDepthControl_ExtraMarketDepthVisiblityChanged(_detailedQuoteProperties.ShowMarketDepth);
+            }
+            else
+            {
+                _CompanyMarketDepth.ShowDetailedMarketDepth();
+                UpdateControlsLocation();
+            }
+            MarketDepthTopicService.Instance.SubscribedTopicsUpdated(this);
         }
 
         private void HandleNotesVisiblityState()
@@ -1234,7 +1263,7 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
                 QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
 
                 // Market depth is wired only while the widget is shown; turning the widget on
-                // later does not run this.
+                // later wires it through the IsMarketDepthShown setter.
                 if (IsMarketDepthShown)
                 {
                     _CompanyMarketDepth.IsAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepth, aMainCompanyRowInfo.Market.Abrv);
