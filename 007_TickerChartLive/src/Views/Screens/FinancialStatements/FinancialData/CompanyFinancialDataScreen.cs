@@ -1009,21 +1009,23 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
         {
             financialReportContentControl.ShowLoading();
             financialReportContentControl.HandleNoteVisibility(false);
+            string requestSymbol = CompanySymbol;
+            CompanyFinancialFieldInfoResponse[] fieldInfo = companyFinancialFieldInfo;
             new MethodInvoker(delegate
             {
                 // The field cache is shared with GetCompanyRatiosData, so whichever of the two
                 // runs first fills it for the other.
-                if (companyFinancialFieldInfo == null)
+                if (fieldInfo == null)
                 {
                     FinancialDataResponse reponse = FinancialDataService.Instance.GetCompanyFinancialFieldsOnCurrentThread(companyID);
                     if (reponse.IsSuccess)
-                        companyFinancialFieldInfo = (CompanyFinancialFieldInfoResponse[])reponse.Result;
+                        fieldInfo = (CompanyFinancialFieldInfoResponse[])reponse.Result;
                 }
 
                 List<CompanyFinancialReportDataReponse> reportData = null;
                 // Without field definitions the report cannot be labelled, so the data request is
                 // skipped and the warning shows.
-                if (companyFinancialFieldInfo != null)
+                if (fieldInfo != null)
                 {
                     FinancialDataResponse reponse = FinancialDataService.Instance.GetCompanyFinancialReportsDataOnCurrentThread(companyID, GetReportType(),
                         FinancialStatementRange, GetReportSelectedPeriod(), FinancialReportGrowthState);
@@ -1036,6 +1038,10 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate()
                 {
                     financialReportContentControl.HideLoading();
+                    if (requestSymbol != CompanySymbol)
+                        return;
+                    if (companyFinancialFieldInfo == null)
+                        companyFinancialFieldInfo = fieldInfo;
                     if (companyFinancialFieldInfo == null || reportData == null)
                         warningMessageControl.Visible = true;
                     else
@@ -1052,17 +1058,19 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
         {
             financialRatiosControl.ShowLoading();
             financialRatiosControl.HandleNoteVisibility(false);
+            string requestSymbol = CompanySymbol;
+            CompanyFinancialFieldInfoResponse[] fieldInfo = companyFinancialFieldInfo;
             new MethodInvoker(delegate
             {
-                if (companyFinancialFieldInfo == null)
+                if (fieldInfo == null)
                 {
                     FinancialDataResponse reponse = FinancialDataService.Instance.GetCompanyFinancialFieldsOnCurrentThread(companyID);
                     if (reponse.IsSuccess)
-                        companyFinancialFieldInfo = (CompanyFinancialFieldInfoResponse[])reponse.Result;
+                        fieldInfo = (CompanyFinancialFieldInfoResponse[])reponse.Result;
                 }
 
                 List<CompanyFinancialReportDataReponse> ratiosData = null;
-                if (companyFinancialFieldInfo != null)
+                if (fieldInfo != null)
                 {
                     FinancialDataResponse reponse = FinancialDataService.Instance.GetCompanyFinancialRatiosDataOnCurrentThread(companyID, FinancialStatementRange, GetReportSelectedPeriod());
                     if (reponse.IsSuccess)
@@ -1072,6 +1080,10 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.FinancialData
                 TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(delegate ()
                 {
                     financialRatiosControl.HideLoading();
+                    if (requestSymbol != CompanySymbol)
+                        return;
+                    if (companyFinancialFieldInfo == null)
+                        companyFinancialFieldInfo = fieldInfo;
                     if (companyFinancialFieldInfo == null || ratiosData == null)
                         warningMessageControl.Visible = true;
                     else
