@@ -484,6 +484,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData
             // Written straight to _properties so no reload happens here. A new category always
             // opens on the overview, and the FinancialReportCategory setter below does the single
             // reload.
+            FinancialIndicatorsCategory previousIndicatorsCategory = _properties.FinancialIndicatorsCategory;
             _properties.FinancialIndicatorsCategory = FinancialIndicatorsCategory.Overview;  // reset Financial Indicators Category to Overview
 
             // Clears the search text so a company typed for one view does not carry over to the
@@ -491,9 +492,13 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData
             this.financialReportsAutoCompleteTextBoxControl.Text = string.Empty;
             this.financialReportsAutoCompleteTextBoxControl.DefaultText = TcTextTranslation.ArabizingFormText("MarketFinancialData_AutoCompleteTextbox_DefaultText", 129);
 
-            // If the same category is picked again, the setter returns early. No reload happens,
-            // even though the indicators category was already reset above.
-            FinancialReportCategory = (FinancialReportCategory)((FlatToolbarSubItem)sender).Tag;
+            // If the same category is picked again, the setter would return early, so the reload
+            // for an indicators category that was reset is done here instead.
+            FinancialReportCategory selectedCategory = (FinancialReportCategory)((FlatToolbarSubItem)sender).Tag;
+            if (_properties.FinancialReportCategory != selectedCategory)
+                FinancialReportCategory = selectedCategory;
+            else if (previousIndicatorsCategory != FinancialIndicatorsCategory.Overview)
+                UpdateData(_properties.WatchlistID, true);
         }
 
         private void FinancialReportIndicatorCategory_SelectedValueChanged(object sender, EventArgs e)
