@@ -273,9 +273,9 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             _AutoCompleteTextBox.SetSelectedItem(_Properties.Symbol);
             LoadReport(_Properties, true);
             CustomIGrid1.LayoutObject.Text = _Properties.IGridLayout;
-            // Visibility is toggled rather than set, so this assumes the summary is showing when
-            // this runs.
-            if (!_Properties.ShowColumnsSummary)
+            // Visibility is toggled rather than set, so it is toggled only when the menu check
+            // differs from the setting.
+            if (_Properties.ShowColumnsSummary != m_ShowColumnsSummaryItemCotnextMenu.Checked)
             {
                 _CustomGridContainer.ChangeColumnsSummaryVisibility();
             }
@@ -308,8 +308,8 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
 
             HistoricalLiquidityTopicService.Instance.RegisterSubscriber(this);
             LoadReport(_Properties, false);
-            // Toggled on only when saved as shown, which pairs with the toggle-off in
-            // SetProperties.
+            // Toggled on only when saved as shown; SetProperties later toggles only when its
+            // setting differs from the menu check.
             if (_Properties.ShowColumnsSummary)
             {
                 _CustomGridContainer.ChangeColumnsSummaryVisibility();
@@ -1756,8 +1756,8 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
                     if (this.IsDisposed || !this.IsHandleCreated)
                         return;
 
-                    // Until a load has produced data, updates are dropped rather than buffered.
-                    if (m_HistoricalLiquidityInfo == null)
+                    // Once live, updates are dropped if there is no loaded data to write them into.
+                    if (feedActivated && m_HistoricalLiquidityInfo == null)
                         return;
                     foreach (var newLiquidityRecord in updates)
                     {
@@ -1973,7 +1973,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
 
             HistoricalLiquidityScreen newDockableForm = new HistoricalLiquidityScreen();
             // The clone is not auto-linked, so it stays on its symbol when linked screens change.
-            newDockableForm.AutoLink = AutoLinkColor.None;
+            cloneProperties.AutoLink = AutoLinkColor.None;
 
             newDockableForm.Properties = cloneProperties;
             OpenDockableWindow(newDockableForm, DockState.DockBar);
