@@ -1170,13 +1170,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				row.Visible = false;
 				row.Key = symbol;
 				CompanyRowInfo company = MarketsInfoService.Instance.GetCompanyInfo(symbol);
-				// A symbol without company info ends the whole rebuild here. Later symbols get no
-				// row, and the subscription refresh below is skipped.
-				if (company == null)
+				// A symbol without company info still gets its row and bar, but no Company cell.
+				if (company != null)
 				{
-					return;
+					row.Cells["Company"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(company, company.Name, GridIconType.Ticker);
 				}
-				row.Cells["Company"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(company, company.Name, GridIconType.Ticker);
 				double num2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[symbol].Cells["indexchange"].Value));
 				DataPoint point = this._BarChart.AddPoint("BarChart", symbol, num2, true, "", false);
 				// Every point starts outside the legend because every row starts hidden.
@@ -1363,9 +1361,9 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				{
 					col.CellStyle.TextAlign = iGContentAlignment.MiddleCenter;
 					col.ColHdrStyle.TextAlign = iGContentAlignment.MiddleCenter;
-					// Background custom drawing lets CustomIGrid1_CustomDrawCellForeground paint
+					// Foreground custom drawing lets CustomIGrid1_CustomDrawCellForeground paint
 					// the impact bar for this column.
-					col.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+					col.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Foreground;
 				}
 
 				col.AllowMoving = false;
@@ -1512,7 +1510,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				FieldInfo indexChange = null;
 				FieldInfo indexChangePercent = null;
 
-				// Close and absolute change come from FullData and the percent from ChangedData. A
+				// Close, absolute change and percent come from FullData. A
 				// missing key or a special-symbol value leaves the field null, which the header
 				// paints as "--".
 				if (!Common.ConversionUtils.IsValueSpecialSymbol(update.FullData.ContainsKey("ClosingPrice") ? update.FullData["ClosingPrice"].OriginalValue : null))
@@ -1523,9 +1521,9 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				{
 					indexChange = update.FullData["Ch"];
 				}
-				if (!Common.ConversionUtils.IsValueSpecialSymbol(update.ChangedData.ContainsKey("Change") ? update.ChangedData["Change"].OriginalValue : null))
+				if (!Common.ConversionUtils.IsValueSpecialSymbol(update.FullData.ContainsKey("Change") ? update.FullData["Change"].OriginalValue : null))
 				{
-					indexChangePercent = update.ChangedData["Change"];
+					indexChangePercent = update.FullData["Change"];
 				}
 
 				this._IndexClose = close;
@@ -2258,6 +2256,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 			{
 				clsIndexAnalysisProperties properties = dialog.Properties;
+				_Properties = properties;
 				LoadReport(properties);
 			}
 		}
