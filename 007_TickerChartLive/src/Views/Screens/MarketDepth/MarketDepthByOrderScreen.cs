@@ -228,10 +228,6 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 if (_Properties.ShowInVerticalView)
                 {
                     string levelPrice = ConversionUtils.ToString(row.Cells["N"].Value);
-                    // Only visible rows count, because unfilled levels stay hidden. The half-way
-                    // split must use the same visible set as the row position.
-                    int visibleRowsCount = GetVisibleRowsCount();
-                    int rowIndexInVisibleRows = GetRowIndexInVisibleRows(row);
 
                     UnAuthorizedFeatureReason reason;
                     // The ticket is only opened when portfolio viewing is authorized; otherwise
@@ -242,10 +238,10 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                         return;
                     }
 
-                    // In the stacked view the lower half of the visible rows holds the bid levels.
-                    // A double-click there opens a sell ticket and the upper (ask) half opens a
-                    // buy ticket, both at the price in "N".
-                    if (rowIndexInVisibleRows >= (visibleRowsCount / 2))
+                    // In the stacked view bid rows are keyed with a "b" prefix. A double-click on
+                    // one opens a sell ticket and an ask row opens a buy ticket, both at the
+                    // price in "N".
+                    if (row.Key != null && row.Key.StartsWith("b", StringComparison.Ordinal))
                     {
                         BrokersController.OpenSellScreen(this, CompanySymbol, levelPrice, 0);
                     }
@@ -813,7 +809,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
 
         protected override MarketDepthType GetScreenType()
         {
-            return MarketDepthType.ByPrice;
+            return MarketDepthType.ByOrders;
         }
 
         /// <summary>
