@@ -1048,7 +1048,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
 						return;
 					}
 
-					rowInfo.LastTradeDateTime = ConversionUtils.ParseDateTime(lastTradeTime);
+					rowInfo.LastTradeDateTime = FixTradeDateTimeCycle(update.CompanyInfo.Market.Abrv, ConversionUtils.ParseDateTime(lastTradeTime));
 				}
 
                 UpdateSymbolOnGrid(rowInfo);
