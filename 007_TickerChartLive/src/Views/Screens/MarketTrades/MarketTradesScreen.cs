@@ -48,7 +48,7 @@ namespace TickerChartLive.Views.Screens.MarketTrades
         private Common.AsyncWorker.clsRequestInfo digitalAnalyzeRequestInfo;
 
         private HashSet<string> _symbols;
-        private List<string> _markets;
+        private List<string> _markets = new List<string>();
         private TimeAndSaleFilterInfo _appliedFilters;
         #region Flat Toolbar Items
         private WatchlistsFlatAutoHideToolbarItemControl _flatToolbarWatchlist;
@@ -1097,7 +1097,7 @@ namespace TickerChartLive.Views.Screens.MarketTrades
                         // When the direction is equal, the trade state picks the arrow. The
                         // comparison is lower-case "down" and case-sensitive, so a state spelled
                         // any other way gets image 1.
-                        row.Cells["UpDownSymbol"].ImageIndex = (dailyTrades.TradeState.OriginalValue.Equals("down") ? 1 : 2);
+                        row.Cells["UpDownSymbol"].ImageIndex = (dailyTrades.TradeState.OriginalValue.Equals("down") ? 2 : 1);
                         break;
                     case "up":
                         row.Cells["UpDownSymbol"].Value = 1;
