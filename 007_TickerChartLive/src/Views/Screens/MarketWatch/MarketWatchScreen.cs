@@ -181,7 +181,14 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 			// When real-time sort is off, this sorter takes the grid's place. LoadDefault swaps
 			// between the two sorters and never creates new ones.
 			safeNoRealTimeSort = new NoRealTimeSort(null);
-			GridSorter = safeIGridSorter;
+			if (MarketWatchProperties.RealTimeSort)
+			{
+				GridSorter = safeIGridSorter;
+			}
+			else
+			{
+				GridSorter = safeNoRealTimeSort;
+			}
 			Toolbar = CustomAutoHideToolbar1;
 			// The filter menu must be filled before its first item's Tag can be read as the
 			// initial filter.
@@ -1538,8 +1545,8 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 					
 					newsValue.AnalysisValue = NewsStatus.Empty;
 					
-					object oldValue = CustomIGrid1.Rows[companyID].Cells[MarketWatchGridColumnsID.MARKET_WATCH_ANALYSIS].Value;
-					CustomIGrid1.Rows[companyID].Cells[MarketWatchGridColumnsID.MARKET_WATCH_ANALYSIS].Value = newsValue;
+					object oldValue = CustomIGrid1.Rows[companyID].Cells[MarketWatchGridColumnsID.MARKET_WATCH_NEWS].Value;
+					CustomIGrid1.Rows[companyID].Cells[MarketWatchGridColumnsID.MARKET_WATCH_NEWS].Value = newsValue;
 					GridSorter.CellValueChanged(CustomIGrid1.Rows[companyID].Cells[MarketWatchGridColumnsID.MARKET_WATCH_NEWS], oldValue);
 				}
 			}
@@ -1693,7 +1700,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
             {
                 return;
             }
-            MarketWatchNewsColumn newsValue = (MarketWatchNewsColumn)(CustomIGrid1.Rows[announcementInfo.Symbol].Cells[MarketWatchGridColumnsID.MARKET_WATCH_ANALYSIS].Value);
+            MarketWatchNewsColumn newsValue = (MarketWatchNewsColumn)(CustomIGrid1.Rows[announcementInfo.Symbol].Cells[MarketWatchGridColumnsID.MARKET_WATCH_NEWS].Value);
             NewsStatus ns = newsValue.NewsValue;
             newsValue.NewsValue = AnnouncementsService.Instance.IsCompanyAnnouncementsViewed(announcementInfo.Symbol) ? NewsStatus.Viewed : NewsStatus.Not_Viewed;
 	     	
