@@ -204,7 +204,8 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                         string d = update.ChangedData[QuoteMessage.SIGNALSCOPE_ACTION_VALUE_FIELD].OriginalValue;
                         // Only the case of the letter t is changed. For example, "2t" becomes
                         // "2T".
-                        d = d.Replace("t", "T");
+                        if (d != null)
+                            d = d.Replace("t", "T");
                         string value = update.ChangedData[QuoteMessage.SIGNALSCOPE_ACTION_DATE_FIELD].OriginalValue;
                         // The caption, the action value and the date must all be non-empty before
                         // the cell is written.
@@ -250,9 +251,9 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                                 string preVal = ConversionUtils.ToString(curCell.Value);
                                 curCell.Value = update.ChangedData[colKey].FormattedValue;
 
-                                // Only fields in this set trigger the rise/fall highlight. The
+                                // Fields in this set never trigger the rise/fall highlight. The
                                 // cell has already been written before this point.
-                                if (this._notAllowedUpdateFields.Contains(colKey))
+                                if (!this._notAllowedUpdateFields.Contains(colKey))
                                 {
                                     // Both values default to 0. A field not typed as Double keeps
                                     // d2 at 0, so it is highlighted as a fall whenever the old
