@@ -456,9 +456,9 @@ namespace TickerChartLive.Views.Screens.MyScreen
 					clsMyScreenProperties lProperties = propDialog.Properties;
 					// A new design discards the user-dragged splitter positions, so the fresh
 					// layout opens with default splits.
-					lProperties.SplitterDistance1 = -1;
-					lProperties.SplitterDistance2 = -1;
-					lProperties.SplitterDistance3 = -1;
+					lProperties.SplitterDistance1 = this._clsMyScreenProperties.SplitterDistance1 = -1;
+					lProperties.SplitterDistance2 = this._clsMyScreenProperties.SplitterDistance2 = -1;
+					lProperties.SplitterDistance3 = this._clsMyScreenProperties.SplitterDistance3 = -1;
 					this.LoadDesign(lProperties);
 					// Reset pushes the current symbol into the newly created panes, which start
 					// with no symbol.
