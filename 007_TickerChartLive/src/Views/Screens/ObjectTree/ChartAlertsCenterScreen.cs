@@ -169,12 +169,23 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         }
 
         /// <summary>
-        /// Unregisters and tells the tab control to close; the handlers attached to the chart's
-        /// drawing events stay attached.
+        /// Unregisters, detaches the handlers attached to the chart's events and tells the tab
+        /// control to close.
         /// </summary>
         private void ChartAlertsCenterScreen_Disposed(object sender, EventArgs e)
         {
             ChartScreenDockedScreenService.Instance.UnRegisterListener(this);
+            if (_chartScreen != null)
+            {
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= objectTree_AfterCreateFinished;
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= ObjectManager_AfterSelect;
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.LockAllChecked -= TickerChartChartControl1OnLockAllChecked;
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.HideAllChecked -= TickerChartChartControl1OnHideAllChecked;
+                _chartScreen.duc.UndoRedoClicked -= TickerChartChartControl1_UndoRedoClicked;
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
+                _chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= objectTree_AddTechnicalDrawing;
+                _chartScreen.Disposed -= ChartScreenOnDisposed;
+            }
             _chartAlertsTabControl.OnClosed();
         }
 
@@ -235,7 +246,8 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         /// </summary>
         private void ChartScreenOnDisposed(object sender, EventArgs e)
         {
-            _chartAlertsTabControl.chartScreen = null;
+            if (sender == _chartScreen)
+                _chartAlertsTabControl.chartScreen = null;
         }
 
 
