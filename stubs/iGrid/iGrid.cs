@@ -573,12 +573,12 @@ namespace EvteRio.Windows.iGridLib
             return notSet;
         }
 
-        /// <summary>The cell's value as text, formatted with the first format string of its styles.</summary>
+        /// <summary>The cell's value as text, formatted with its own format string or else the first of its styles.</summary>
         internal string FormatCellValue(iGCell cell)
         {
             object value = cell.Value;
             if (value == null) return string.Empty;
-            string format = FirstSet(cell, style => style.FormatString, null);
+            string format = cell.FormatString ?? FirstSet(cell, style => style.FormatString, null);
             IFormatProvider provider = FirstSet(cell, style => style.FormatProvider, null);
             if (!string.IsNullOrEmpty(format))
                 return string.Format(provider, format.Contains("{") ? format : "{0:" + format + "}", value);

@@ -308,6 +308,7 @@ namespace EvteRio.Windows.iGridLib.Collections
         public iGBool ReadOnly = iGBool.NotSet;
         public int ImageIndex = -1;
         public iGCellStyle Style;
+        public string FormatString;
         public Color BackColor = Color.Empty;
         public Color ForeColor = Color.Empty;
         public Font Font;

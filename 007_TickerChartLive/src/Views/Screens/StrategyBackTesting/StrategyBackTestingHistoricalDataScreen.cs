@@ -575,7 +575,8 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     {
                         // The Date cell is shown as "d/MMMM/yyyy" while the row key stays
                         // "yyyy-MM-dd". ChangedRow reports the key, not the shown text.
-                        lRow.Cells["Date"].Value = ConversionUtils.ToString(HSDI.Date, "d/MMMM/yyyy");
+                        lRow.Cells["Date"].Value = HSDI.Date;
+                        lRow.Cells["Date"].FormatString = "{0:d/MMMM/yyyy}";
                     }
 
                     if (this.customGrid.Cols.KeyExists("Market"))
@@ -639,8 +640,8 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
                 }
 
-                // Sorting by the Date column uses the cell's text, so the order comes from the
-                // "d/MMMM/yyyy" strings and not from the DateTime.
+                // Sorting by the Date column uses the cell's DateTime value, which is only
+                // displayed as "d/MMMM/yyyy".
                 this.customGrid.Sort();
 
                 DoResize();
