@@ -416,7 +416,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
      
                 if (cell.ColKey == "column_alerts")
                 {
-                    if (ConversionUtils.ToString(cg.Rows[strRowKey].Cells["id"].Value) == "")
+                    if (ConversionUtils.ToString(cell.Value) == StringConstants.StringConstants.StarStringValue)
                     {
                         // Centres the icon in the cell. Example: X=100, width 40, icon 16 wide
                         // gives left = 100 + 20 - 8 = 112.
