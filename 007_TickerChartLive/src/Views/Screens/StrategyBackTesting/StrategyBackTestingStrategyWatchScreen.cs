@@ -1760,9 +1760,9 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
 				e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 				iGCell cell = this.myGrid.Cells[e.RowIndex, e.ColIndex];
-				// The record lands in the shared recordInfo field, which the context menu actions
-				// also read.
-				recordInfo = this.myGrid.Rows[e.RowIndex].Cells[articlesColumns.STGWATCH_UNREAD].AuxValue as clsStrategyWatchRecordInfo;
+				// The row's record is read into a local variable; the shared recordInfo field used
+				// by the context menu actions is left as it is.
+				clsStrategyWatchRecordInfo recordInfo = this.myGrid.Rows[e.RowIndex].Cells[articlesColumns.STGWATCH_UNREAD].AuxValue as clsStrategyWatchRecordInfo;
 
 				if (recordInfo == null)
 				{
