@@ -1117,16 +1117,25 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
         public delegate void DelegateUpdateSignalsPassedConditionValueCallBack();
 
         /// <summary>
-        /// Runs off the UI thread and enumerates the grid rows directly, so the rows must not
-        /// change until the callback runs. The result is marshalled back through the main form.
+        /// Runs off the UI thread; the row records are collected on the UI thread first, then
+        /// checked here. The result is marshalled back through the main form.
         /// </summary>
         private void UpdateSignalsPassedConditionValueOnNewThread(DelegateUpdateSignalsPassedConditionValueCallBack callBack)
         {
-            foreach (iGRow itm in CustomIGrid1.Rows)
+            var records = new List<TechnicalSignalRecordInfo>();
+            TcAppSharedMethods.MainForm.Invoke((MethodInvoker)delegate
             {
-                var record = itm.Tag as TechnicalSignalRecordInfo;
-                if (record != null)
-                    FScreenFilter.UpdateSignalPassedConditionValue(record);
+                foreach (iGRow itm in CustomIGrid1.Rows)
+                {
+                    var rowRecord = itm.Tag as TechnicalSignalRecordInfo;
+                    if (rowRecord != null)
+                        records.Add(rowRecord);
+                }
+            });
+
+            foreach (var record in records)
+            {
+                FScreenFilter.UpdateSignalPassedConditionValue(record);
             }
 
 
