@@ -227,6 +227,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 				if (symbol != null) {
 					// Rows[symbol] looks up by key, so every symbol passed in must have a row.
 					this.m_technicalStrategyReports.CustomIGrid1.Rows.RemoveAt(this.m_technicalStrategyReports.CustomIGrid1.Rows[symbol].Index);
+					this.GridButtons.Remove(symbol + " # " + TickerChartLive_Properties.clsCommon.CONST_MarketWatchCompanyColKey);
 				}
 			}
 		}
@@ -751,8 +752,8 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 				};
 				TickerChartLive.Services.Screens.DockableScreensService.Instance.OpenDockableWindow(fullParams);
 			} else {
-				// The column comes from CurColIndex, the grid's current cell, rather than from the
-				// clicked point.
+				// CurColIndex is the column last under the mouse (CustomGrid sets it on mouse move),
+				// that is the double-clicked one.
 				var colKey2 = this.m_technicalStrategyReports.CustomIGrid1.Cols[this.m_technicalStrategyReports.CustomIGrid1.CurColIndex].Key;
 				var params2 = new ChartScreenParamsWithIndicators(clickedCell.RowKey)
 				{
