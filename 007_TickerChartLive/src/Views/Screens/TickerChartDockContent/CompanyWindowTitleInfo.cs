@@ -55,8 +55,9 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
                 }
                 companyInfo = value;
                 companyNameTitle = new WindowTitleTextItem(MarketsInfoService.Instance.GetCompanyNameOrSymbol(companyInfo.Symbol));
-                // Annotations are appended and never cleared. Setting a second company adds its
-                // icons after the first company's icons.
+                // Annotations are rebuilt for each company. Setting a second company replaces the
+                // first company's icons.
+                companyAnnotations.Clear();
                 foreach (AnnotantionInfo CurAnnotation in companyInfo.CompanyAnnotations)
                 {
                     if (CurAnnotation.Type == AnnotationType.RelatedArticles)
@@ -358,8 +359,12 @@ namespace TickerChartLive.Views.Screens.TickerChartDockContent
                 }
             }
 
-            // Throws if either side never had CompanyInfo set.
-            if (CompanyInfo.Symbol != anotherCompanyWindowTitleInfo.CompanyInfo.Symbol)
+            // Titles without CompanyInfo match only other titles without CompanyInfo.
+            if ((CompanyInfo == null) != (anotherCompanyWindowTitleInfo.CompanyInfo == null))
+            {
+                return false;
+            }
+            if (CompanyInfo != null && CompanyInfo.Symbol != anotherCompanyWindowTitleInfo.CompanyInfo.Symbol)
             {
                 return false;
             }
