@@ -535,7 +535,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 toolTip.Price = price;
                 toolTip.Quantity = (int)quantity;
                 toolTip.UseMaximumBuyPowerOnly = true;
+                toolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
                 toolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
+                toolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 toolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
 
                 ToolTipService.Instance.Show(toolTip, parent, parent.RectangleToScreen(relativeBound));
@@ -579,9 +581,14 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
             CYVIVELResponse response = CYVIVELService.Instance.EvaluatingMaximumQuantityOnThisThread(request);
 
+            if (!IsHandleCreated || IsDisposed)
+            {
+                return;
+            }
+
             // On a failed response, return without calling back. The tooltip keeps its previous
             // quantity.
-            if (!CYVIVELService.Instance.ValidateResponse(response, this, true))
+            if (!(bool)Invoke(new Func<bool>(() => CYVIVELService.Instance.ValidateResponse(response, this, true))))
             {
                 return;
             }
@@ -658,6 +665,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)step;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = mobjProperties.OrderInfo.Symbol;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
 
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
@@ -1418,6 +1426,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
                 if (!IsValidOrderInfo())
                 {
+                    ExitLoadingState();
                     return;
                 }
 
@@ -2352,6 +2361,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             CYVIVELService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
         }
 
         #region Quote
