@@ -776,7 +776,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 instance.Price = price;
                 instance.Quantity = (int)quantity;
                 instance.UseMaximumBuyPowerOnly = true;
+                instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
                 instance.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
+                instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 instance.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 ToolTipService.Instance.Show(instance, parent, parent.RectangleToScreen(relativeBound));
             }
@@ -840,6 +842,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tick;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = _properties.OrderInfo.Symbol;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
 
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent,
@@ -2357,6 +2360,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             LorriLixService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
+            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
         }
 
         #endregion
