@@ -741,7 +741,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 						// The previous LastPrice is read before the cell is overwritten below. It
 						// is compared with the new price to choose between up and down
 						// highlighting.
-						double num4 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[key].Cells["LastPrice"]));
+						double num4 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[key].Cells["LastPrice"].Value));
 						string formattedValue = update.ChangedData["LastTradedPrice"].FormattedValue;
 						double num5 = ConversionUtils.ToDouble_WithHandlingSpecificValues(formattedValue);
 						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["LastPrice"], formattedValue);
