@@ -71,6 +71,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
         private NordevioOrderPreConfirmInfo preConfirmInfo;
         private bool resetPriceOnUpdate;
         private TradingRealTimeData realTimeData;
+        private static NordevioBuyAndSellScreen buyQuantityToolTipOwner;
+        private static NordevioBuyAndSellScreen priceToolTipOwner;
 
         public delegate void DelegateHeightChanged(int height);
 
@@ -507,6 +509,11 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
                 tooltip.AccountID = pnlOrderDetails.SelectedPortfolio;
                 tooltip.Price = price;
                 tooltip.Quantity = (int)quantity;
+                if (buyQuantityToolTipOwner != null) {
+                    tooltip.QuantityChanged -= buyQuantityToolTipOwner.BuyQuantityToolTip_QuantityChanged;
+                    tooltip.CalculateQuantityRequested -= buyQuantityToolTipOwner.BuyQuantityToolTip_CalculateQuantityRequested;
+                }
+                buyQuantityToolTipOwner = this;
                 tooltip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 tooltip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 ToolTipService.Instance.Show(tooltip, parent, parent.RectangleToScreen(relativeBound));
@@ -595,6 +602,10 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = company.TickerchartSymbol;
+            if (priceToolTipOwner != null) {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= priceToolTipOwner.PriceToolTip_PriceChanged;
+            }
+            priceToolTipOwner = this;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
         }
@@ -664,7 +675,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             isKeyDownHandled = true;
 
             if ((e.KeyCode == Keys.Enter)) {
-                if (companySearchTextBox.ContainsFocus) {
+                if (companySearchTextBox.ContainsFocus || !btnSend.Enabled) {
                     return;
                 }
 
@@ -1834,6 +1845,15 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio {
             NordevioService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
+            if (buyQuantityToolTipOwner == this) {
+                BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                buyQuantityToolTipOwner = null;
+            }
+            if (priceToolTipOwner == this) {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+                priceToolTipOwner = null;
+            }
         }
 
         /// <summary>
