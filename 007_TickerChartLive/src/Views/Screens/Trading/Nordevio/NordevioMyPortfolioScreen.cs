@@ -200,8 +200,9 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             base.AutoLink = _Properties.AutoLink;
             LoadDefault(_Properties);
             SetPortfolio(_Properties.PortfolioID);
-            // The summary starts visible, so it is toggled only when the saved state hides it.
-            if (!_Properties.ShowColumnsSummary)
+            // The summary is toggled only when its shown state (the menu item's check) differs
+            // from the saved one.
+            if (_Properties.ShowColumnsSummary != _ContextMenuSymbol_ToggleColumnSummary.Checked)
                 this._customGridContainerControl.ChangeColumnsSummaryVisibility();
         }
 
@@ -1343,7 +1344,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             cls_NordevioPortfolioInfo portfolioInfo = NordevioService.Instance.Portfolios.GetPortfolioInfo(_Properties.PortfolioID);
             if (portfolioInfo != null)
                 FillPositions(portfolioInfo.Positions.Values.ToList());
-            if (_Properties.ShowColumnsSummary)
+            if (_Properties.ShowColumnsSummary != _ContextMenuSymbol_ToggleColumnSummary.Checked)
                 this._customGridContainerControl.ChangeColumnsSummaryVisibility();
             _customGridContainerControl.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
         }
