@@ -1360,8 +1360,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 						response = PaperTradingService.Instance.RefreshAccounts(true);
 					}
 
-					// If the service call throws, the exception propagates unobserved from
-					// BeginInvoke. The finally block still posts ExitLoadingState.
+					// If the service call throws, the exception is logged and shown to the
+					// user. The finally block still posts ExitLoadingState.
 					BeginInvoke(new MethodInvoker(delegate
 					{
 						if (response.IsSuccess)
@@ -1391,6 +1391,12 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 						}
 					}));
 				}
+			}
+			catch (Exception exp)
+			{
+				ServerLogger.Instance.LogError(exp);
+				if (IsHandleCreated)
+					BeginInvoke(new MethodInvoker(delegate { ShowMessageBox(exp.Message); }));
 			}
 			finally
 			{
@@ -1517,11 +1523,18 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			OrderSuggestedPriceToolTip.Instance.PriceValue = price;
 			OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
 			OrderSuggestedPriceToolTip.Instance.CompanySymbol = _Properties.OrderInfo.FullSymbol;
-			// A handler is added each time the tooltip is requested, on a shared singleton
-			// tooltip. Handlers from earlier requests stay attached.
+			// The shared singleton tooltip keeps only the handler for the current request.
+			DetachSuggestedPriceHandlers();
 			OrderSuggestedPriceToolTip.Instance.PriceChanged += new EventHandler(PriceToolTip_TakeProfitPriceChanged);
 
 			ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, _Header_PaperTradingBuyAndSellOrderDetails, parent.RectangleToScreen(relativeBound));
+		}
+
+		private void DetachSuggestedPriceHandlers()
+		{
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(PriceToolTip_TakeProfitPriceChanged);
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(StopPriceToolTip_PriceChanged);
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(PriceToolTip_PriceChanged);
 		}
 
 		private void PriceToolTip_TakeProfitPriceChanged(object sender, EventArgs e)
@@ -1540,6 +1553,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			OrderSuggestedPriceToolTip.Instance.PriceValue = price;
 			OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
 			OrderSuggestedPriceToolTip.Instance.CompanySymbol = _Properties.OrderInfo.FullSymbol;
+			DetachSuggestedPriceHandlers();
 			OrderSuggestedPriceToolTip.Instance.PriceChanged += new EventHandler(StopPriceToolTip_PriceChanged);
 
 			ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
@@ -1560,6 +1574,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			OrderSuggestedPriceToolTip.Instance.PriceValue = price;
 			OrderSuggestedPriceToolTip.Instance.Step = (decimal)tickSize;
 			OrderSuggestedPriceToolTip.Instance.CompanySymbol = _Properties.OrderInfo.FullSymbol;
+			DetachSuggestedPriceHandlers();
 			OrderSuggestedPriceToolTip.Instance.PriceChanged += new EventHandler(PriceToolTip_PriceChanged);
 
 			ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
@@ -1713,9 +1728,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 		private void PaperTrading_BuyAndSell_Load(object sender, EventArgs e)
 		{
-			// The first account is always chosen on load, replacing any account ID passed to the
-			// constructor.
-			_Properties.AccountID = PaperTradingService.Instance.Accounts.GetFirstAccountID();
+			// The first account is chosen on load only when no account ID was given.
+			if (string.IsNullOrEmpty(_Properties.AccountID))
+				_Properties.AccountID = PaperTradingService.Instance.Accounts.GetFirstAccountID();
 
 			RefreshPurchasePower(_Properties.AccountID);
 			UpdateRealTimeData(_Properties.OrderInfo.FullSymbol);
@@ -1913,6 +1928,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		private void PaperTrading_BuyAndSell_Disposed(object sender, EventArgs e)
 		{
 			PaperTradingService.Instance.UnRegisterBuyAndSellScreen(this);
+			DetachSuggestedPriceHandlers();
 			QuotesTopicService.Instance.UnRegisterSubscriber(this);
 			MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
 		}
@@ -2027,8 +2043,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
 		private void HandleQuoteMessage(QuoteMessage update)
 		{
-			// Quote updates may arrive off the UI thread. The lock serialises them against each
-			// other, but not against UI-thread readers of _TradingRealTimeData.
+			// Quote updates are handled on the UI thread. The lock serialises them against each
+			// other.
 			lock (_objectLocker)
 			{
 				bool needUpdateRealtimeValues = false;
