@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                 return;
             }
 
-            List<cls_PaperTradingPositionInfo> positions = PaperTradingService.Instance.Accounts.GetSortedPositions(_clsProperties.AccountID);
+            List<cls_PaperTradingPositionInfo> positions = PaperTradingService.Instance.Accounts.GetSortedPositions(_clsProperties.AccountID) ?? new List<cls_PaperTradingPositionInfo>();
             // Only positions with free (unreserved) quantity are offered for selling. A position
             // with FreeQuantity 0 is skipped.
             List<cls_PaperTradingPositionInfo> freeWithinStockNoFemalePositions = new List<cls_PaperTradingPositionInfo>();
@@ -712,7 +712,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 
             // ChangeColumnsSummaryVisibility toggles the summary; it has no show/hide argument, so
             // it is called only when the saved state needs a change.
-            if (_clsProperties.ShowColumnsSummary == false)
+            if (_clsProperties.ShowColumnsSummary != ContextMenuRow_FlatContextMenuItem_ColumnsSummary.Checked)
             {
                 CustomGridContainer.ChangeColumnsSummaryVisibility();
             }
@@ -816,8 +816,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
                         row.Cells["Symbol"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(cInfo, cInfo.SymbolWithoutAbrv, GridIconType.Flash);
                         row.Cells["Company"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(cInfo, cInfo.Name, GridIconType.Flash);
                         // Quantities are stored as text with thousands separators ("N0"); for
-                        // example 12500 becomes "12,500". This is why the sort treats Qty and
-                        // FreeQty as strings.
+                        // example 12500 becomes "12,500".
                         row.Cells["Qty"].Value = ConversionUtils.ToString(pos.Quantity, "N0");
                         row.Cells["FreeQty"].Value = ConversionUtils.ToString(pos.FreeQuantity, "N0");
                         row.Cells["AvgPrice"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(pos.FullSymbol, pos.AveragePrice, "N");
@@ -1008,9 +1007,9 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             iGSortObject sortObject = CustomIGrid1.SortObject;
             ColumnValueType valueType = ColumnValueType.NumberValue;
 
-            // Symbol, Qty and FreeQty are compared as text. Every other column is compared as a
+            // Symbol is compared as text. Every other column is compared as a
             // number.
-            if (colKey.Equals("Qty") || colKey.Equals("Symbol") || colKey.Equals("FreeQty"))
+            if (colKey.Equals("Symbol"))
             {
                 valueType = ColumnValueType.StringValue;
             }
@@ -1276,8 +1275,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
         private void PaperTradingMyPortfolioScreen_Load(object sender, EventArgs e)
         {
             FillAccountsAndPositions();
-            // Turns the summary on when it was saved as shown.
-            if (_clsProperties.ShowColumnsSummary == true)
+            // Brings the summary in line with the saved state.
+            if (_clsProperties.ShowColumnsSummary != ContextMenuRow_FlatContextMenuItem_ColumnsSummary.Checked)
             {
                 CustomGridContainer.ChangeColumnsSummaryVisibility();
             }
