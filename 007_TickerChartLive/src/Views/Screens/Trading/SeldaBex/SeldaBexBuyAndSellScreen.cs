@@ -1436,7 +1436,10 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
                 // A failed portfolio update closes the screen. CloseScreen itself returns if the
                 // handle is gone or the form is disposed.
-                CloseScreen();
+                if (IsHandleCreated)
+                {
+                    BeginInvoke(new MethodInvoker(CloseScreen));
+                }
             }
             finally
             {
@@ -1736,8 +1739,11 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                     ctrl_PopupMessage.ShowOnForm(this);
 
                     // Resets the price to the suggested quote and zeroes all quantities after each
-                    // sent order.
-                    ResetValues();
+                    // sent order, unless current price and quantity values are kept.
+                    if (!mProperties.KeepCurrentPriceAndQuantityValues)
+                    {
+                        ResetValues();
+                    }
                 }));
             }
             catch (System.Exception ex)
@@ -2592,7 +2598,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             }
             // Converted to screen coordinates so controls in different containers, such as the
             // toolbar search, the details panel and the button panel, can be compared.
-            lPoint = PointToScreen(lPoint);
+            lPoint = ctr.Parent.PointToScreen(lPoint);
 
             // Orders controls by screen row first and column second. A control at X 40, Y 120 gets
             // key 12000040, which sorts before any control on a lower row. Two controls at the
