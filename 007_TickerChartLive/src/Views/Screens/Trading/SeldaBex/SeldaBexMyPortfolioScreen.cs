@@ -936,7 +936,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(position.Symbol);
                 if (companyInfo == null)
                 {
-                    return;
+                    continue;
                 }
 
                 iGRow igRow = CustomIGrid1.Rows.Add();
@@ -1055,8 +1055,8 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             if (cellButton.ColKey != "IndicatorsAlert")
                 return;
 
-            // The last row is excluded from all button handling: mouse down, hover and drawing.
-            if (cellButton.RowIndex == CustomIGrid1.Rows.Count - 1)
+            // Cells outside the row range are excluded from all button handling: mouse down, hover and drawing.
+            if (cellButton.RowIndex >= CustomIGrid1.Rows.Count)
                 return;
 
             string positionSymbol = Common.ConversionUtils.ToString(cellButton.AuxValue);
@@ -1091,7 +1091,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             if (cellButton.ColKey != "IndicatorsAlert")
                 return;
 
-            if (cellButton.RowIndex == CustomIGrid1.Rows.Count - 1)
+            if (cellButton.RowIndex >= CustomIGrid1.Rows.Count)
                 return;
 
             foreach (CustomGridButton gridButton in GridButtons.Values)
@@ -1109,7 +1109,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             if (cellButton.ColKey != "IndicatorsAlert")
                 return;
 
-            if (cellButton.RowIndex == CustomIGrid1.Rows.Count - 1)
+            if (cellButton.RowIndex >= CustomIGrid1.Rows.Count)
                 return;
 
             foreach (CustomGridButton gridButton in GridButtons.Values)
@@ -1127,7 +1127,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             if (cellButton.ColKey != "IndicatorsAlert")
                 return;
 
-            if (cellButton.RowIndex == CustomIGrid1.Rows.Count - 1)
+            if (cellButton.RowIndex >= CustomIGrid1.Rows.Count)
                 return;
 
             if (!GridButtons.ContainsKey(cellButton.RowKey + "_" + cellButton.ColKey))
