@@ -378,6 +378,7 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
             this.customLoadingPanel1.ShowLoadingImage();
             var countryCode = this.GetCountryCode();
             string mobileServer = TickerChartAccountService.Instance.GetServerFormattedMobile(countryCode, this.GetMobile());
+            string email = this.txtEmail.Text.Trim();
             
             // Runs the e-mail and mobile checks off the UI thread; the loading panel shown just
             // before stays up until the marshalled callback hides it on every path.
@@ -385,7 +386,7 @@ namespace TickerChartLive.Views.Controls.TickerChartAccount
             {
                 var emailResult =
                     TickerChartAccountService.Instance.CheckEmailIfAlreadyUsedOnCurrentThread(
-                        this.txtEmail.Text.Trim());
+                        email);
                 Loaders.TickerChartAccount.Response.TickerChartAccountRespone mobileResult = null;
                 // The mobile is only checked after the e-mail request succeeds, so mobileResult
                 // stays null when the e-mail request failed.
