@@ -698,6 +698,9 @@ namespace TickerChartLive.Views.Controls.RangeBar
 			/// <param name="toValue">To value</param>
 			public void StartLocationAnimation(int toValue)
 			{
+				if (this.mLocationAnimationObject != null)
+					this.mLocationAnimationObject.Dispose();
+
 				this.mLocationAnimationObject = new NumericAnimationObject(this, "Location", 200, toValue, null);
 
 				AnimationService.Instance.StartAnimation(this.mLocationAnimationObject);
@@ -709,6 +712,9 @@ namespace TickerChartLive.Views.Controls.RangeBar
 			/// <param name="toValue">To value.</param>
 			public void StartWidthAnimation(int toValue)
 			{
+				if (this.mSizeAnimationObject != null)
+					this.mSizeAnimationObject.Dispose();
+
 				this.mSizeAnimationObject = new NumericAnimationObject(this, "Width", 200, toValue, null);
 
 				AnimationService.Instance.StartAnimation(this.mSizeAnimationObject);
@@ -804,6 +810,9 @@ namespace TickerChartLive.Views.Controls.RangeBar
 			/// <param name="toValue">To value</param>
 			public void StartLocationAnimation(int toValue)
 			{
+				if (this.mLocationAnimation != null)
+					this.mLocationAnimation.Dispose();
+
 				this.mLocationAnimation = new NumericAnimationObject(this, "Location", 200, toValue, null);
 
 				AnimationService.Instance.StartAnimation(this.mLocationAnimation);
