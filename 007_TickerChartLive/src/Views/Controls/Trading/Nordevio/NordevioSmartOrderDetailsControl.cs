@@ -133,6 +133,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 this.SuspendLayout();
                 int top = 0;
                 bool flag2 = NordevioService.Instance.GetPortfoliosCount() > 1;
+                this.portfolioSelector.Visible = flag2;
                 this.portfolioSelector.Top = top;
                 if (flag2)
                 {
