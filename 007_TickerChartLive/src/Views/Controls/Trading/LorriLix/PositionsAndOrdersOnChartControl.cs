@@ -459,9 +459,9 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
                 if (Math.Abs(oldOrderPrice - currentIncomingOrderPrice) >= tickSize)
                 {
                     // Rounds the new price down to a multiple of the tick size. Example: 10.37
-                    // with a tick of 0.05 leaves 10.35. Because doubles are inexact, the remainder
-                    // can come out slightly off.
-                    oldOrderPrice = oldOrderPrice - (oldOrderPrice % tickSize);
+                    // with a tick of 0.05 leaves 10.35. The remainder is taken on decimals, so an
+                    // exact multiple of the tick stays where it is.
+                    oldOrderPrice = (double)((decimal)oldOrderPrice - ((decimal)oldOrderPrice % (decimal)tickSize));
 
                     _currentChartOrder.OrderPrice = oldOrderPrice;
                     _currentChartOrder.InDraggingMode = true;
