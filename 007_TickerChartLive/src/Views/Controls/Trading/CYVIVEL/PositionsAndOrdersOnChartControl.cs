@@ -469,9 +469,9 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
                 if (Math.Abs(currentPrice - currentY) >= tickSize)
                 {
                     // Snaps down to a tick multiple. Example: price 10.37 with tick 0.05 gives
-                    // 10.37 - 0.02 = 10.35. Because double modulo is inexact, the result can be
-                    // off by a tiny fraction.
-                    currentPrice = currentPrice - (currentPrice % tickSize);
+                    // 10.37 - 0.02 = 10.35. The modulo is taken on decimals, so an exact multiple
+                    // of the tick stays where it is.
+                    currentPrice = (double)((decimal)currentPrice - ((decimal)currentPrice % (decimal)tickSize));
                     _CurrentChartOrder.OrderPrice = currentPrice;
                     _CurrentChartOrder.InDraggingMode = true;
                     _CurrentChartOrder.IsMouseHover = true;
