@@ -483,9 +483,9 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 if (Math.Abs(value - mouseLocationToObjectValue) >= tickSize)
                 {
                     // Snaps the dragged price down to a whole multiple of the tick size, e.g.
-                    // 10.37 with tick 0.05 gives 10.35. Floating-point remainder can leave a tiny
-                    // residue, so the result may not print as an exact multiple.
-                    value = value - (value % tickSize);
+                    // 10.37 with tick 0.05 gives 10.35. The remainder is taken on decimals, so an
+                    // exact multiple of the tick stays where it is.
+                    value = (double)((decimal)value - ((decimal)value % (decimal)tickSize));
                     _DraggingObject.OrderPrice = value;
                     _DraggingObject.InDraggingMode = true;
                     _DraggingObject.IsMouseHover = true;
