@@ -393,7 +393,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
                 if (Math.Abs(priceInformula - priceInControl) >= increament)
                 {
-                    priceInformula = priceInformula - (priceInformula % increament);
+                    priceInformula = (double)((decimal)priceInformula - ((decimal)priceInformula % (decimal)increament));
 
                     _hotChartOrderControl.OrderPrice = priceInformula;
                     _hotChartOrderControl.InDraggingMode = true;
