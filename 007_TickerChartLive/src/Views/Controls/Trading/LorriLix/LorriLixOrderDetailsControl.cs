@@ -283,10 +283,10 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
             btnShowAdvancedOptions.Visible = !properties.ShowAdvancedOptions;
             btnHideAdvancedOptions.Visible = properties.ShowAdvancedOptions;
-            ucOrderValidity.Visible = properties.ShowAdvancedOptions;
+            ucOrderValidity.Visible = screen.InEditMode || properties.ShowAdvancedOptions;
             // Disclosed quantity is never shown for market-price orders, even when the advanced
             // options are open.
-            ucDisclosedQuantity.Visible = properties.ShowAdvancedOptions && !isMarketPriceType;
+            ucDisclosedQuantity.Visible = (screen.InEditMode || properties.ShowAdvancedOptions) && !isMarketPriceType;
 
             comboPortfolio.Enabled = !screen.InEditMode;
 
