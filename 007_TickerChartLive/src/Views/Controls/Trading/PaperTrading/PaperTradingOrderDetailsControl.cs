@@ -421,8 +421,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		/// Applies the host's order state to layout and visibility. A StopLimit order hides the
 		/// quantity, value, expiry, take-profit/stop-loss and advanced-option controls, and moves
 		/// the type selector up under the label slot. For every other type, the rows stack
-		/// quantity, then type, then price. Take-profit and stop-loss only appear on Buy with
-		/// advanced options on. This method does nothing once the control is disposed.
+		/// quantity, then type, then price. Take-profit and stop-loss only appear on Buy, in edit
+		/// mode or with advanced options on. This method does nothing once the control is disposed.
 		/// </summary>
 		public void UpdateUI(clsPaperTradingBuySellProperties properties)
 		{
@@ -465,12 +465,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				this.Height = (this._parentForm.InEditMode ? (flag2 ? this.pnlTakeProfitAndStopLoss.Bottom : this.pnlGoodTillDate.Bottom) : (properties.ShowAdvancedOptions ? this.btnHideAdvancedOptions.Bottom : this.btnShowAdvancedOptions.Bottom));
 				this.orderQuantitySelectorControl.Visible = true;
 				this.button1.Visible = true;
-				this.pnlTakeProfitAndStopLoss.Visible = (flag2 && properties.ShowAdvancedOptions);
-				this.stopLossPriceSelectorControl.Visible = (flag2 && properties.ShowAdvancedOptions);
-				this.takeProfitPriceSelectorControl.Visible = (flag2 && properties.ShowAdvancedOptions);
-				this.pnlGoodTillDate.Visible = properties.ShowAdvancedOptions;
-				this.lblGoodTillDate.Visible = properties.ShowAdvancedOptions;
-				this.dtpOrderExpirationDate.Visible = properties.ShowAdvancedOptions;
+				this.pnlTakeProfitAndStopLoss.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
+				this.stopLossPriceSelectorControl.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
+				this.takeProfitPriceSelectorControl.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
+				this.pnlGoodTillDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
+				this.lblGoodTillDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
+				this.dtpOrderExpirationDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
 				this.btnShowAdvancedOptions.Visible = (!this._parentForm.InEditMode && !properties.ShowAdvancedOptions);
 				this.btnHideAdvancedOptions.Visible = (!this._parentForm.InEditMode && properties.ShowAdvancedOptions);
 			}
