@@ -281,6 +281,22 @@ namespace TickerChart.Tests
             Assert.NotNull(Paper.Accounts.GetAccountInfo(first));
         }
 
+        // The settings dialog's account page (the create-account page in edit mode, its capital box
+        // hidden) gives back the account's own capital, not its market's default.
+        [Fact]
+        public void TheSettingsAccountPageKeepsTheAccountsCapital()
+        {
+            SignIn();
+            Connect();
+            string account = RiyalAccount(10000);
+            var page = new TickerChartLive.Views.Controls.Trading.PaperTrading.PaperTradingCreateAccountControl(false);
+            page.SetProperties(Paper.Accounts.GetAccountInfo(account));
+            var edited = new cls_PaperTradingAccountInfo();
+            page.GetProperties(edited);
+            Assert.Equal(10000, edited.Capital);
+            page.Dispose();
+        }
+
         // My Orders lists the account's orders; on a delayed market its Cancel is refused with the
         // program's own message (nothing reaches the server); behind the real-time check it cancels
         // through the several-orders dialog, and the screen fills again from the refresh.
