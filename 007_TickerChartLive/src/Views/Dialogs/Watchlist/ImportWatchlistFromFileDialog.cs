@@ -1074,7 +1074,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             if (m_parserStatusMessageImage == null)
                 return;
 
-            Rectangle r = e.ClipRectangle;
+            Rectangle r = panel1.ClientRectangle;
             using (SolidBrush brush = new SolidBrush(m_parserStatusMessageBackColor))
                 e.Graphics.FillRectangle(brush, r);
 
