@@ -71,6 +71,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
                     _Instance.Load += new EventHandler(_Instance.frm_StrategyBackTesting_AlertsCenter_Load);
                     _Instance.Closing += new System.ComponentModel.CancelEventHandler(_Instance.frm_StrategyBackTesting_AlertsCenter_Close);
+                    // A disposed dialog is forgotten, so the next access builds a new one.
+                    _Instance.Disposed += (sender, e) => { if (_Instance == sender) _Instance = null; };
                 }
                 _Instance.BringToFront();
                 return _Instance;
