@@ -334,5 +334,14 @@ namespace TickerChart.Tests
             SignInWithColumns();
             new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDialog(new TickerChartLive.Views.Dialogs.IndicatorBuilder.IndicatorBuilderDetails()).Dispose();
         }
+
+        // The formula editors' formatter: a note typed after spaces comes out once (the note's tail
+        // came again after it), and a bracket's formula keeps its text (the formatter threw).
+        [Fact]
+        public void TheFormulaFormatterTakesANoteAfterSpacesAndABracketOnce()
+        {
+            Assert.EndsWith("// NOTE", TickerChartLive.Views.Controls.WrappedControls.CodeFormatter.GetFormatedCode("  // note"));
+            Assert.Equal("close[1]", TickerChartLive.Views.Controls.WrappedControls.CodeFormatter.GetFormatedCode("close[1]").Replace("\r\n", "").Replace(" ", ""));
+        }
     }
 }
