@@ -180,5 +180,20 @@ namespace TickerChart.Tests
             new TickerChartLive.Views.Controls.TechnicalStrategy.ReadyTechnicalStrategyTemplateVariableControl().ApplyDataToControls(variable);
             Assert.Equal("14", variable.DefaultValue);
         }
+
+        // An alert whose strategy is gone (the alerts center still lists it) opens in its edit
+        // dialog with its own values: the dialog's load read the missing strategy's name and threw
+        // before it filled them.
+        [Fact]
+        public void AnAlertOfAMissingStrategyOpensForEditingWithItsValues()
+        {
+            SignIn();
+            var alert = new clsStrategyBackTestingAlertInfo { ID = "1", StrategyId = "missing", Email = "demo@example.com", SelectedSymbols = new string[0], Send_Application = true, AudioFile = 3 };
+            using (var dialog = new TickerChartLive.Views.Dialogs.BackTesting.AddEditStrategyBackTestingAlertDialog(alert))
+            {
+                dialog.frm_Add_Edit_StrategyBackTestingAlert_Load(dialog, EventArgs.Empty);
+                Assert.Equal("demo@example.com", All(dialog).OfType<FenvoVo.CustomControls.CustomTextBox>().Single(box => box.Name == "tbx_SendEmail").Text);
+            }
+        }
     }
 }
