@@ -14,6 +14,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         #region Variables
 
         private static bool _instanceRunning;
+        private bool _ownsInstanceFlag;
         private string _strategyId;
         internal CustomLabel lblMessage;
         internal CustomProgressBar progressBar1;
@@ -176,7 +177,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // The flag is static and shared by all instances. A second dialog opened while one
                 // is running closes itself at once instead of sending another unfollow request.
-                // Only the OK button clears the flag.
+                // The dialog that set the flag clears it when it closes.
                 if (InstanceRunning)
                 {
                     Close();
@@ -184,6 +185,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
 
                 InstanceRunning = true;
+                _ownsInstanceFlag = true;
                 // OK stays disabled until one of the success or failure paths enables it again.
                 // This stops the dialog, and the static flag, from being closed while work is
                 // still in flight.
@@ -366,13 +368,26 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 DialogResult = DialogResult.OK;
-                // This is the only reset of the static guard, so later dialogs can run again.
+                // Resets the static guard, so later dialogs can run again.
                 InstanceRunning = false;
                 Close();
             }
             catch (Exception exception)
             {
                 ServerLogger.Instance.LogError(exception);
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // While the work runs the user cannot close the dialog, so the worker never touches disposed controls.
+            if (_ownsInstanceFlag && e.CloseReason == CloseReason.UserClosing && !btnOk.Enabled)
+                e.Cancel = true;
+            base.OnFormClosing(e);
+            if (!e.Cancel && _ownsInstanceFlag)
+            {
+                _ownsInstanceFlag = false;
+                InstanceRunning = false;
             }
         }
 
