@@ -8,10 +8,11 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
     {
         private bool _isSuccess;
         /// <summary>
-        /// Static, so it is shared by every instance. It stays true until OK is clicked, which
-        /// keeps a second delete dialog from starting while one is open.
+        /// Static, so it is shared by every instance. It stays true until the dialog that set it
+        /// closes, which keeps a second delete dialog from starting while one is open.
         /// </summary>
         private static bool _instanceRunning;
+        private bool _ownsInstanceFlag;
         private string _strategyId;
         internal FenvoVo.CustomControls.CustomLabel lblMessage;
         internal FenvoVo.CustomControls.CustomButton.CustomButton btnOk;
@@ -165,8 +166,9 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 else
                 {
                     InstanceRunning = true;
-                    // OK stays disabled until a result is known. Since the close box is hidden,
-                    // this is the only way out, and it is also what clears InstanceRunning.
+                    _ownsInstanceFlag = true;
+                    // OK stays disabled until a result is known. Since the close box is hidden and
+                    // other closes are refused while the work runs, this is the only way out.
                     btnOk.Enabled = false;
                     StartDeleting();
                 }
@@ -252,6 +254,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             catch (System.Exception ex)
             {
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+            }
+        }
+
+        protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
+        {
+            // While the work runs the user cannot close the dialog, so the worker never touches disposed controls.
+            if (_ownsInstanceFlag && e.CloseReason == System.Windows.Forms.CloseReason.UserClosing && !btnOk.Enabled)
+                e.Cancel = true;
+            base.OnFormClosing(e);
+            if (!e.Cancel && _ownsInstanceFlag)
+            {
+                _ownsInstanceFlag = false;
+                InstanceRunning = false;
             }
         }
 
