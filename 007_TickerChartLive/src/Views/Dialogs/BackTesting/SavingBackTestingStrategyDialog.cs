@@ -29,6 +29,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         private bool _returnAndUpdateStrategy;
         private string _oldId;
         private static bool _instanceRunning;
+        private bool _ownsInstanceFlag;
         private bool _isNew;
         private cls_NewStrategy_StrategyBackTesting _strategyInfo;
         internal CustomLabel lb_Text;
@@ -293,8 +294,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             try
             {
                 // Only one of these dialogs may run at a time: a second one closes itself at load.
-                // The flag is static and is cleared only by the two buttons, so if the dialog is
-                // closed any other way the flag stays set.
+                // The flag is static and is cleared when the dialog that set it closes.
                 if (InstanceRunning)
                 {
                     Close();
@@ -302,6 +302,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 }
                 ServerLogger.Instance.LogAction(ServerLogMessageType.OpenForm, "", "");
                 InstanceRunning = true;
+                _ownsInstanceFlag = true;
                 // Close stays disabled until the save or run reaches an end state, so the dialog
                 // cannot be dismissed while work is still in flight.
                 btnOk.Enabled = false;
@@ -618,6 +619,19 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
         #endregion
 
         #region Dispose
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // While the work runs the user cannot close the dialog, so the worker never touches disposed controls.
+            if (_ownsInstanceFlag && e.CloseReason == CloseReason.UserClosing && !btnOk.Enabled)
+                e.Cancel = true;
+            base.OnFormClosing(e);
+            if (!e.Cancel && _ownsInstanceFlag)
+            {
+                _ownsInstanceFlag = false;
+                InstanceRunning = false;
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {
