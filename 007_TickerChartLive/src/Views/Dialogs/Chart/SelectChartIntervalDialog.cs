@@ -412,7 +412,8 @@ namespace TickerChartLive.Views.Dialogs.Chart
         /// </summary>
         private void OnLostFocus(object sender, EventArgs eventArgs)
         {
-            DialogResult = DialogResult.Cancel;
+            if (DialogResult == DialogResult.None)
+                DialogResult = DialogResult.Cancel;
             Close();
             // Clearing the shared instance makes the next Instance call build a fresh dialog. Only
             // losing focus does this; closing with Escape or Enter leaves the field set.
