@@ -128,6 +128,34 @@ namespace TickerChart.Tests
             }
         }
 
+        // The strategy picker's "all" entry (the third, after my indicators and my strategies)
+        // lists every strategy (its value matched none of the list's filters, and it stayed empty).
+        [Fact]
+        public void StrategyPickerListsEveryStrategyUnderItsAllEntry()
+        {
+            SignIn();
+            GlobalFlags.SetAppType(AppType.Quant);
+            try
+            {
+                AppConfiguration.GetInstance.Links.Link_BackTestingLoaderLink = StandIn.Folder + "BackTestingLoader";
+                LoginBase login = LoginBase.CreateLoginObject(message => { }, (message, type) => { }, (message, button, link) => { });
+                BackTestingLoadEsstionalDataService.Instance.LoadData(((LoaderResponse<JToken>)Call(login, "GetLoaderResponseLoginInfo")).Data);
+                Call(login, "HandleQuantStrategies");
+                var dialog = new TickerChartLive.Views.Dialogs.BackTesting.SelectBackTestingStrategyDialog();
+                dialog.Show();
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                ((FenvoVo.CustomControls.ComboBox.CustomComboBox)dialog.GetType().GetField("cmboStrategiesWatchlist", flags).GetValue(dialog)).SelectedIndex = 2;
+                var grid = (EvteRio.Windows.iGridLib.iGrid)dialog.GetType().GetField("IGrid1", flags).GetValue(dialog);
+                Assert.NotEmpty(cls_StrategyBackTesting_Operation.Instance.GetAllStrategies());
+                Assert.Equal(cls_StrategyBackTesting_Operation.Instance.GetAllStrategies().Count, grid.Rows.Count);
+                dialog.Close();
+            }
+            finally
+            {
+                GlobalFlags.SetAppType(AppType.Live);
+            }
+        }
+
         // Add's company strategy report opens on a company and builds its grids (moving averages,
         // oscillators, indicators' status ...); their values come from the numerical reports'
         // stream, which it joins only where CompanyTechnicalStrategyReport is given (not in Live).
