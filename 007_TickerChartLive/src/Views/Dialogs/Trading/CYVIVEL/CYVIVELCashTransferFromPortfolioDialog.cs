@@ -368,7 +368,16 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
         /// </summary>
         private void CashTransferFromPortfolio(CYVIVELPortfolioInfo portfolioInfo, double valueToTransfer)
         {
-            CYVIVELResponse response = CYVIVELService.Instance.CashTransferFromPortfolio(portfolioInfo, valueToTransfer);
+            // A failed call gives no response, which the callback reports and unlocks the dialog for.
+            CYVIVELResponse response = null;
+            try
+            {
+                response = CYVIVELService.Instance.CashTransferFromPortfolio(portfolioInfo, valueToTransfer);
+            }
+            catch (Exception ex)
+            {
+                Common.ServerLogger.ServerLogger.Instance.LogError(ex);
+            }
 
             // The dialog may be closed while the request is pending; calling BeginInvoke without a
             // handle or after disposal would throw.
