@@ -351,11 +351,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
                 cmboApplyPropertiesTo.Refresh();
                 return;
             }
-            // Confirming "this window only" replaces the edited settings object with a fresh one
-            // and closes the dialog with OK at once. Callers read Properties after the dialog
-            // closes, so they receive the new object, not the one the child controls were editing,
-            // and edits made so far are not carried into it.
-            mLorriLixMyPortfolioProperties = new clsLorriLixMyPortfolioProperties();
+            // Confirming "this window only" saves the edits made so far, as BtnOK_Click does, and
+            // closes the dialog with OK at once, so callers reading Properties get those edits.
+            BtnOK_Click(this, EventArgs.Empty);
             ApplyProperties = ApplyPropertiesTo.ThisWindowOnly;
             DialogResult = DialogResult.OK;
             this.Close();
