@@ -548,6 +548,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         /// </summary>
         private void txtSymbol_ItemSelected(CompanyRowInfo company)
         {
+            if (Symbol != company.Symbol)
+            {
+                currentSmartOrderInfo = null;
+                lblAddSmartOrder.Visible = true;
+                btnEditSmartOrder.Visible = false;
+                lblAlertName.Visible = false;
+            }
+
             Symbol = company.Symbol;
             lblPrice.MarkAsDisabled = false;
             horzSeparator.Enabled = true;
@@ -562,6 +570,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
 
             FillPriceSelector();
             cmbTradeLot.numPriceSelector.NumValue = (decimal)GetCompanyLastTradePrice();
+            RefreshButtonOkText();
         }
 
         #endregion
