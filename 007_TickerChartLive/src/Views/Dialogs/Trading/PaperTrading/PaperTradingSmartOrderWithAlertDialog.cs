@@ -496,6 +496,14 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
         /// </summary>
         private void txtSymbol_ItemSelected(CompanyRowInfo company)
         {
+            if (Symbol != company.Symbol)
+            {
+                _smartOrderInfo = null;
+                addSmartOrderLink.Visible = true;
+                editSmartOrderButton.Visible = false;
+                smartOrderValueLabel.Visible = false;
+            }
+
             Symbol = company.Symbol;
 
             companyLabel.MarkAsDisabled = false;
@@ -511,6 +519,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             FillPriceSelector();
             priceSelector.numPriceSelector.NumValue = (decimal)GetCompanyLastTradePrice();
+            RefreshButtonOkText();
         }
 
         private void NumPriceSelectorOnValueChanged(object sender, EventArgs eventArgs)
