@@ -206,7 +206,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
                 lblResendIn.Visible = _isInLoadingState;
                 _btnResend.Visible = !_isInLoadingState;
 
-                _resendOtpTimer.Stop();
+                if (!_isInLoadingState)
+                    _resendOtpTimer.Stop();
 
                 return;
             }
@@ -350,6 +351,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro
             TcAppSharedMethods.MainForm.BeginInvoke(new MethodInvoker(
                 delegate ()
                 {
+                    if (IsDisposed || _resendOtpTimer == null)
+                        return;
                     // The resend button is re-enabled whatever the outcome, so the user can retry
                     // after an error.
                     _btnResend.Enabled = true;
