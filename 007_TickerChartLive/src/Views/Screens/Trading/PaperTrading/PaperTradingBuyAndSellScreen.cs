@@ -1599,6 +1599,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 				ctrlBuyCalulator.AccountID = _Properties.OrderInfo.AccountID;
 				ctrlBuyCalulator.Price = orderPrice;
 				ctrlBuyCalulator.Quantity = (int)quantity;
+				ctrlBuyCalulator.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
+				ctrlBuyCalulator.QuantityChanged -= new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
 				ctrlBuyCalulator.CalculateQuantityRequested += new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
 				ctrlBuyCalulator.QuantityChanged += new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
 
@@ -1929,6 +1931,8 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		{
 			PaperTradingService.Instance.UnRegisterBuyAndSellScreen(this);
 			DetachSuggestedPriceHandlers();
+			BuyQuantityToolTip.Instance.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
+			BuyQuantityToolTip.Instance.QuantityChanged -= new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
 			QuotesTopicService.Instance.UnRegisterSubscriber(this);
 			MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
 		}
