@@ -666,6 +666,8 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 buyQuantityToolTip.Quantity = (int)quantity;
                 buyQuantityToolTip.ShowMaxQuantityOption = false;
 
+                buyQuantityToolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                buyQuantityToolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 buyQuantityToolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 buyQuantityToolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 FenvoVo.ToolTips.ToolTipService.Instance.Show(buyQuantityToolTip, parent, parent.RectangleToScreen(relativeBound));
@@ -703,6 +705,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.Step = (decimal)stepSuggestion;
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.CompanySymbol = properties.OrderInfo.Symbol;
 
+            ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             FenvoVo.ToolTips.ToolTipService.Instance.Show(ToolTips.Trading.OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
         }
@@ -2055,6 +2058,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             TalsaTroService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             Services.MarketDepth.MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
+            TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+            TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+            ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
         }
 
         #region Quotes
