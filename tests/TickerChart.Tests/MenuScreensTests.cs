@@ -261,6 +261,27 @@ namespace TickerChart.Tests
             }
         }
 
+        // Market trades' Properties dialog: OK keeps what its summary page was given (only a switch
+        // to another page did).
+        [Fact]
+        public void MarketTradesPropertiesOkKeepsTheSummaryPagesEdit()
+        {
+            SignIn();
+            TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.Init();
+            using (var screen = new MarketTradesScreen())
+            {
+                screen.Show();
+                ChartJobsTests.WhenShown<TickerChartLive.Views.Dialogs.MarketTrades.MarketTradesPropertiesDialog>(dialog =>
+                {
+                    var summary = All(dialog).OfType<TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryPropertiesControl>().Single();
+                    var rowHeight = (FenvoVo.CustomControls.CustomNumericUpDown)summary.GetType().GetField("nudRowHeight", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(summary);
+                    rowHeight.NumValue = 40;
+                    ChartJobsTests.Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+                }, () => ChartJobsTests.Call(screen, "ContextMenuSymbol_Properties_Click", null, EventArgs.Empty));
+                Assert.Equal(40, All(screen).OfType<TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryControl>().Single().Properties.RowHeight);
+            }
+        }
+
         // Pre-open's name column is built with ListingType, an icon this version does not draw: its
         // cells hold none of the icons the cell code builds from the flags (a simple annotation's
         // among them), even for a company that has one.
