@@ -282,6 +282,26 @@ namespace TickerChart.Tests
             }
         }
 
+        // Its "to all pages" choice, confirmed, closes the dialog with the chosen columns too (it gave
+        // the default properties, without them).
+        [Fact]
+        public void PreOpenPropertiesToAllPagesKeepsTheChosenColumns()
+        {
+            SignIn();
+            TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.Init();
+            using (var dialog = new TickerChartLive.Views.Dialogs.PreOpen.MarketPreOpenPropertiesDialog(new clsMarketPreOpenProperties()))
+            {
+                var columns = All(dialog).OfType<TickerChartLive.Views.Controls.PropertiesControls.EditColumnsControl>().Single();
+                ChartJobsTests.Call(columns, "MoveColumnToSelectedListed", "Close");
+                var applyTo = (FenvoVo.CustomControls.ComboBox.CustomComboBox)dialog.GetType().GetField("_cmboApplyPropertiesTo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                applyTo.SelectedIndexWithoutEvetns = 1;
+                ChartJobsTests.WhenShown<FenvoVo.Forms.MessageBox.MessageBoxDialog>(box => box.DialogResult = DialogResult.Yes,
+                    () => ChartJobsTests.Call(dialog, "CmboApplyPropertiesTo_ComboBox_SelectedIndexChanged", null, EventArgs.Empty));
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Contains("Close", dialog.Properties.VisibleColumns);
+            }
+        }
+
         // Pre-open's name column is built with ListingType, an icon this version does not draw: its
         // cells hold none of the icons the cell code builds from the flags (a simple annotation's
         // among them), even for a company that has one.
