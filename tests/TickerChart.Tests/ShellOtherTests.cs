@@ -273,6 +273,25 @@ namespace TickerChart.Tests
             Assert.False(support.SendMessageToSupport("966500000001", "", "demo@mail.test", "demo").IsSuccess);
         }
 
+        // Its dialog's phone number: a digit typed over selected digits takes their place (the first
+        // same digits elsewhere were deleted, and the caret went to the start).
+        [Fact]
+        public void TechnicalSupportPhoneNumberTypedOverASelectionLosesTheSelectedDigits()
+        {
+            StandIn.SignIn();
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            using (var dialog = new TickerChartLive.Views.Dialogs.TechnicalSupport.SendEmailToTechnicalSupportDialog())
+            {
+                var phone = (FenvoVo.CustomControls.CustomTextBox)dialog.GetType().GetField("customTxtPhoneNumber", Private).GetValue(dialog);
+                phone.Text = "121345";
+                phone.SelectionStart = 2;
+                phone.SelectionLength = 1;
+                Call(dialog, "TxtPhoneNumber_KeyPress", phone, new KeyPressEventArgs('9'));
+                Assert.Equal("12345", phone.Text);
+                Assert.Equal(2, phone.SelectionStart);
+            }
+        }
+
         // The publisher profile dialog's Save: the profile is kept by the server and given back.
         [Fact]
         public void PublisherProfileIsSavedAndGivenBack()
