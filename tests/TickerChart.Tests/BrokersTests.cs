@@ -660,5 +660,32 @@ namespace TickerChart.Tests
                 ApplicationStateService.Instance.ApplicationProperties.CYVIVELInfo.ConnectWithBroker = false;
             }
         }
+
+        // SeldaBex's login dialog on settings that hold a stored user name and password but no
+        // "remember" choice yet: the stored ones are taken, the password as stored (the broker's
+        // passwords tell case). The dialog hid them, or showed the password lower-cased.
+        [Fact]
+        public void SeldaBexsLoginTakesTheStoredPasswordAsStored()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            StandIn.Start();
+            var properties = ApplicationStateService.Instance.ApplicationProperties;
+            var kept = properties.SeldaBexInfo;
+            properties.SeldaBexInfo = new clsApplicationProperties_SeldaBexInfo { UserName = "trader", Password = "Trade123" };
+            try
+            {
+                using (var dialog = (System.Windows.Forms.Form)Activator.CreateInstance(typeof(TickerChartLive.Views.Dialogs.Trading.SeldaBex.SeldaBexLoginDialog), true))
+                {
+                    dialog.Show();
+                    var password = (FenvoVo.CustomControls.CustomTextBox)dialog.GetType().GetField("txtPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    Assert.Equal("Trade123", password.Text);
+                    Assert.True(properties.SeldaBexInfo.RemmberConnectInfo);
+                }
+            }
+            finally
+            {
+                properties.SeldaBexInfo = kept;
+            }
+        }
     }
 }
