@@ -297,6 +297,27 @@ namespace TickerChart.Tests
             page.Dispose();
         }
 
+        // The settings dialog keeps a name typed on its account page while another page is opened,
+        // and OK gives the account that name. Each page change filled the pages again from the
+        // account as it came, so OK gave back the old name.
+        [Fact]
+        public void TheSettingsDialogKeepsANameTypedAcrossItsPages()
+        {
+            SignIn();
+            Connect();
+            var accounts = new List<cls_PaperTradingAccountInfo> { (cls_PaperTradingAccountInfo)ObjectUtils.CloneObject(Paper.Accounts.ListAccounts.Cast<cls_PaperTradingAccountInfo>().First()) };
+            using (var dialog = new PaperTradingSettingsDialog(accounts))
+            {
+                dialog.Show();
+                Find<FenvoVo.CustomControls.CustomTextBox>(dialog, t => t.Name == "txtAccountName").Text = "Typed Name";
+                dialog.CurrentTab = "alertMethods";
+                dialog.CurrentTab = "createAccount";
+                Find<Button>(dialog, b => b.Name == "btnOk").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("Typed Name", accounts[0].Name);
+            }
+        }
+
         // My Orders lists the account's orders; on a delayed market its Cancel is refused with the
         // program's own message (nothing reaches the server); behind the real-time check it cancels
         // through the several-orders dialog, and the screen fills again from the refresh.
