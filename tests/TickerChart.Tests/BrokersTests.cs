@@ -49,7 +49,7 @@ namespace TickerChart.Tests
         }
 
         // The quote subscriptions, as the program's start makes them (MDI).
-        static void StartQuotes()
+        internal static void StartQuotes()
         {
             TickerChartLive.Services.TechnicalStrategy_CustomColumn.CustomColumnService.Instance.Init();
             TickerChartLive.Services.TechnicalStrategy_CustomColumn.TechnicalStrategyService.Instance.Init();

@@ -318,6 +318,33 @@ namespace TickerChart.Tests
             }
         }
 
+        // A smart order's dialog, shown as the program shows it (modal) and closed after a price
+        // request, lets the shared price tooltip go: a price the tooltip gives later no longer moves
+        // the closed dialog's price. It let go only at a dispose, which a closed modal dialog never gets.
+        [Fact]
+        public void AClosedSmartOrderDialogNoLongerTakesTheSharedTooltipsPrice()
+        {
+            SignIn();
+            RealTimeMarket();
+            BrokersTests.StartQuotes();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var dialog = new PaperTradingSmartOrderWithAlertAddEditSmartOrderDialog("1120.TDWL");
+            var details = (TickerChartLive.Views.Controls.Trading.PaperTrading.PaperTradingSmartOrderDetailsControl)dialog.GetType().GetField("pnlOrderDetails", flags).GetValue(dialog);
+            Driving(() => dialog.ShowDialog(TcAppSharedMethods.MainForm), form =>
+            {
+                if (form != dialog || !form.Visible)
+                    return;
+                dialog.GetType().GetMethod("CtrlPriceSelector_ArrowDownClicked", flags).Invoke(dialog, new object[] { new System.Drawing.Rectangle(0, 0, 10, 10) });
+                dialog.Close();
+            });
+            var tooltip = TickerChartLive.Views.ToolTips.Trading.OrderSuggestedPriceToolTip.Instance;
+            FenvoVo.ToolTips.ToolTipService.Instance.Hide(tooltip.ToolTipType);
+            details.ctrlPriceSelector.NumValue = 30;
+            tooltip.GetType().GetMethod("BtnClear_Click", flags).Invoke(tooltip, new object[] { null, EventArgs.Empty });
+            Assert.Equal(30m, details.ctrlPriceSelector.NumValue);
+            dialog.Dispose();
+        }
+
         // My Orders lists the account's orders; on a delayed market its Cancel is refused with the
         // program's own message (nothing reaches the server); behind the real-time check it cancels
         // through the several-orders dialog, and the screen fills again from the refresh.
