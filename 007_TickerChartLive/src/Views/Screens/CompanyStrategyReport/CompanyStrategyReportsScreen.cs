@@ -1715,7 +1715,7 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
             TickerChartLive_Properties.clsCompanyStrategyReportProperties properties = (TickerChartLive_Properties.clsCompanyStrategyReportProperties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties(this.Properties);
 
             CompanyStrategyReportsScreen screen = new CompanyStrategyReportsScreen();
-            screen.AutoLink = AutoLinkColor.None;
+            properties.AutoLink = AutoLinkColor.None;
             screen.Properties = properties;
 
             OpenDockableWindow(screen, DockState.Document);
