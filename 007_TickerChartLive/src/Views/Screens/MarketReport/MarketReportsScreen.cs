@@ -1853,7 +1853,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
 				// Setting Properties runs SetProperties, which loads the report and watchlist for
 				// the clone.
 				var child = new MarketReportsScreen();
-				child.AutoLink = AutoLinkColor.None;
+				clonedProperties.AutoLink = AutoLinkColor.None;
 				child.Properties = clonedProperties;
 
 
