@@ -1567,7 +1567,7 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
 
             clsDetailedQuoteProperties clone = (clsDetailedQuoteProperties)clsPropertiesReadWrite.CloneProperties(Properties);
             DetailedQuoteScreen newScreen = new DetailedQuoteScreen();
-            newScreen.AutoLink = AutoLinkColor.None;
+            clone.AutoLink = AutoLinkColor.None;
             newScreen.Properties = clone;
             OpenDockableWindow(newScreen);
         }
