@@ -24,5 +24,14 @@ namespace TickerChart.Tests
             Assert.Equal("1234.5", formatter.FormatField(PriceBoardColumns.TEMPLATE, "1234.5", "TADAWUL.1010"));
             Assert.Equal("N/A", formatter.FormatField(PriceBoardColumns.NUMBER, "N/A", "TADAWUL.1010"));
         }
+
+        // A chart's indicators to add leave out its display-only series (mVolume among them),
+        // whose names are written in mixed case.
+        [Fact]
+        public void DisplayOnlySeriesAreLeftOutOfAChartsIndicators()
+        {
+            var indicators = new System.Collections.Generic.List<string> { "mVolume(3)", "RSI(14)" };
+            Assert.Equal(new[] { "RSI(14)" }, TickerChartLive.Views.Screens.Chart.ChartScreen.GetChartMappedIndicatorsToBeAdded(indicators));
+        }
     }
 }
