@@ -369,6 +369,31 @@ namespace TickerChart.Tests
             }
         }
 
+        // The day's movers list a company that rose today: its last trade (10:03:17) falls in the
+        // day that the market's summary gives.
+        [Fact]
+        public void DayMoversListACompanyThatRoseToday()
+        {
+            SignIn();
+            using (var screen = new MarketReportsScreen())
+            {
+                screen.SelectWatchlist("SMP");
+                Rows(screen, "ChangePercent");
+                screen.HandleMarketSummaryUpdate(new TickerChartLive.Services.MarketSummary.MarketSummaryStreamerMessageInfo
+                {
+                    MarketAbrv = "SMP",
+                    DateTime = new FieldInfo(FieldType.DateTime, "DateTime", DateTime.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + " 10:05:00")
+                });
+                var fields = new Dictionary<string, FieldInfo>
+                {
+                    [BasicFieldDefinition.CHANGE_PERCENT] = new FieldInfo(FieldType.Double, BasicFieldDefinition.CHANGE_PERCENT, "2"),
+                    [BasicFieldDefinition.LAST_TRADE_TIME] = new FieldInfo(FieldType.String, BasicFieldDefinition.LAST_TRADE_TIME, DateTime.Today.AddHours(10).AddSeconds(197).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture))
+                };
+                ChartJobsTests.Call(screen, "HandleQuoteMessage", new QuoteMessage("1010.SMP", fields, null));
+                Assert.Equal(new[] { "1010.SMP" }, Rows(screen, "ChangePercent").Select(r => r.Key));
+            }
+        }
+
         // Hovering a company's name in a market watch shows its instant detailed quote: the name
         // cell carries the quote's icon, drawn where the mouse finds it, and the quote opens under it.
         [Fact]
