@@ -203,6 +203,17 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         private void ChartTechnicalDrawingsScreen_Disposed(object sender, EventArgs e)
         {
             TickerChartLive.Services.ChartCenter.DockedScreens.ChartScreenDockedScreenService.Instance.UnRegisterListener(this);
+            if (this._chartScreen != null)
+            {
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= new ChartControl4.TickerChartChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfteDeleteEventHandler(_AfterCreateFinished);
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= new RalreVel.TickerDrawing.ObjectEventHandler(_AfterSelect);
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.LockAllChecked -= new ChartControl4.TickerChartChartControl_TechnicalDrawings.LockAllCheckedEventHandler(_LockAllChecked);
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.HideAllChecked -= new ChartControl4.TickerChartChartControl_TechnicalDrawings.HideCheckedEventHandler(_HideAllChecked);
+                this._chartScreen.TickerChartControl1.UndoRedoClicked -= new ChartControl4.TickerChartChartControl.UndoRedoClickedEventHandler(TickerChartChartControl1_UndoRedoClicked);
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
+                this._chartScreen.TickerChartControl1.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= _AddTechnicalDrawing;
+                this._chartScreen.Disposed -= ChartScreenOnDisposed;
+            }
             chartCompainesTabControl.OnClosed();
         }
 
@@ -260,7 +271,8 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         /// </summary>
         private void ChartScreenOnDisposed(object sender, EventArgs e)
         {
-            chartCompainesTabControl.ChartScreen = null;
+            if (sender == _chartScreen)
+                chartCompainesTabControl.ChartScreen = null;
         }
 
         private void _AfterCreateFinished(object sender, RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject baseObject)
