@@ -732,7 +732,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             if (e.KeyCode == Keys.Enter)
             {
                 // Enter in the symbol search box selects a symbol and must not submit the order.
-                if (tbiItemsSearch.ContainsFocus)
+                if (tbiItemsSearch.ContainsFocus || !orderSendButtonControl.Enabled)
                 {
                     return;
                 }
