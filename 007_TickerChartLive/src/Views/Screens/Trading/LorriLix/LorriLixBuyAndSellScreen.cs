@@ -913,7 +913,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             {
                 // Return in the symbol search box selects a company and must not send an order.
                 // The ignore flag stays set until KeyUp.
-                if (TBI.ContainsFocus)
+                if (TBI.ContainsFocus || !ucrlSendOrderButton.Enabled)
                 {
                     return;
                 }
