@@ -1773,7 +1773,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			if (e.KeyCode == Keys.Enter)
 			{
 				// Enter inside the symbol box selects a company rather than sending the order.
-				if (_PnlCompaniesCombol.ContainsFocus) 
+				if (_PnlCompaniesCombol.ContainsFocus || !_Header_PaperTradingBuyAndSellSendButton.Enabled) 
 					return;
 				
 				BtnSend_Click(null, null);
