@@ -2405,7 +2405,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 if (e.KeyCode == Keys.Enter)
                 {
                     // Enter in the search box is left to the search.
-                    if (mTBI_CompanySearch.ContainsFocus)
+                    if (mTBI_CompanySearch.ContainsFocus || !btnSend.Enabled)
                     {
                         return;
                     }
