@@ -769,7 +769,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             if (e.KeyCode == Keys.Enter)
             {
                 // Enter in the symbol box picks a company rather than sending the order.
-                if (TBI_InputBox.ContainsFocus)
+                if (TBI_InputBox.ContainsFocus || !pnlSendButton.Enabled)
                 {
                     return;
                 }
