@@ -1998,7 +1998,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				// Return inside the search box belongs to the search, so it must not also send an
 				// order.
-				if (this.ctrl_AutoCompleteTextBox.ContainsFocus)		//Autocomplete fires the search
+				if (this.ctrl_AutoCompleteTextBox.ContainsFocus || !this.tsBuySellSendButton.Enabled)		//Autocomplete fires the search
 					return;
 
 				// While the warning panel is shown the order controls are hidden, so Return must
