@@ -230,8 +230,9 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             LoadDefault(_Properties);
             SetPortfolio(_Properties.PortfolioId);
 
-            // The summary is only toggled when it is hidden. This assumes it starts out visible.
-            if (!_Properties.ShowColumnsSummary)
+            // The summary is toggled only when its shown state (the menu item's check) differs
+            // from the saved one.
+            if (_Properties.ShowColumnsSummary != conmnuSymbolShowColumnSummary.Checked)
                 CustomGridContainerControl1.ChangeColumnsSummaryVisibility();
         }
 
@@ -1377,7 +1378,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         {
             RefreshPortfolios();
 
-            if (_Properties.ShowColumnsSummary)
+            if (_Properties.ShowColumnsSummary != conmnuSymbolShowColumnSummary.Checked)
                 CustomGridContainerControl1.ChangeColumnsSummaryVisibility();
             CustomGridContainerControl1.ColumnsSummary.Properties = _Properties.ColumnsSummaryProperties;
         }
