@@ -270,7 +270,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			base.AutoLink = this.properties.AutoLink;
 			this.LoadDefault(this.properties);
 			this.SetPortfolio(this.properties.PortfolioId);
-			if (!this.properties.ShowColumnsSummary)
+			if (this.properties.ShowColumnsSummary != this.contextMenuSymbol_ColumnsSummary.Checked)
 			{
 				this.gridContainer.ChangeColumnsSummaryVisibility();
 			}
@@ -1233,7 +1233,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			// The portfolio is loaded on Load, which runs after any SetProperties. This way the
 			// saved PortfolioId is used.
 			this.RefreshPortfolios();
-			if (this.properties.ShowColumnsSummary)
+			if (this.properties.ShowColumnsSummary != this.contextMenuSymbol_ColumnsSummary.Checked)
 			{
 				this.gridContainer.ChangeColumnsSummaryVisibility();
 			}
