@@ -667,8 +667,8 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             RefreshPositions();
             
             // ChangeColumnsSummaryVisibility toggles the summary. It is called only when the
-            // summary should be hidden.
-            if (!_properties.ShowColumnsSummary)
+            // summary's shown state (the menu item's check) differs from the saved one.
+            if (_properties.ShowColumnsSummary != columnsSummaryItem.Checked)
             {
                 customGridContainer.ChangeColumnsSummaryVisibility();
             }
@@ -1460,8 +1460,8 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
         {
             RefreshPositions();
             
-            // The summary is toggled on load when it should be shown.
-            if (_properties.ShowColumnsSummary)
+            // The summary is toggled on load when its shown state differs from the saved one.
+            if (_properties.ShowColumnsSummary != columnsSummaryItem.Checked)
             {
                 customGridContainer.ChangeColumnsSummaryVisibility();
             }
