@@ -221,9 +221,9 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.AutoLink = mProperties.AutoLink;
             this.LoadDefault(this.mProperties);
             this.SetPortfolio(this.mProperties.PortfolioId);
-            // The container starts with the summary shown. Toggling once when the setting is off
-            // brings the two into line.
-            if (!this.mProperties.ShowColumnsSummary)
+            // Toggling once when the summary's shown state (the menu item's check) differs from
+            // the setting brings the two into line.
+            if (this.mProperties.ShowColumnsSummary != this.mContextMenuSymbol_ColumnsSummary.Checked)
                 mDockableGridContainer.ChangeColumnsSummaryVisibility();
         }
 
@@ -1280,7 +1280,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             // properties or the "#All" default.
             this.RefreshPortfolios();
 
-            if (this.mProperties.ShowColumnsSummary)
+            if (this.mProperties.ShowColumnsSummary != this.mContextMenuSymbol_ColumnsSummary.Checked)
                 this.mDockableGridContainer.ChangeColumnsSummaryVisibility();
             this.mDockableGridContainer.ColumnsSummary.Properties = this.mProperties.ColumnsSummaryProperties;
         }
