@@ -188,7 +188,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
             FillPositions();
 
-            if (!mobjProperties.ShowColumnsSummary)
+            if (mobjProperties.ShowColumnsSummary != mnuContextMenuSymbol_ColumnsSummary.Checked)
             {
                 CustomGridContainerControl.ChangeColumnsSummaryVisibility();
             }
@@ -1439,7 +1439,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         {
             FillPositions();
 
-            if (mobjProperties.ShowColumnsSummary)
+            if (mobjProperties.ShowColumnsSummary != mnuContextMenuSymbol_ColumnsSummary.Checked)
             {
                 CustomGridContainerControl.ChangeColumnsSummaryVisibility();
             }
