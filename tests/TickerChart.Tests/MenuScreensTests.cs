@@ -331,6 +331,22 @@ namespace TickerChart.Tests
                 Assert.Equal(Market, Rows(screen, "Symbol").Select(r => r.Key).Take(5));
         }
 
+        // A company deleted from the analyzer is added back with its row and its chart button (the
+        // deleted row's button stayed behind, and adding the company again threw on its key).
+        [Fact]
+        public void TheNumericalAnalyzerTakesBackACompanyItDeleted()
+        {
+            SignIn();
+            using (var screen = new TechnicalStrategyReportsScreen())
+            {
+                iGrid grid = Rows(screen, "Symbol")[0].Cells[0].Grid;
+                screen.TechnicalStrategyReports_Grid.DeleteSymbol(new[] { "1010.SMP" });
+                screen.TechnicalStrategyReports_Grid.AddCompany("1010.SMP");
+                Assert.True(grid.Rows.KeyExists("1010.SMP"));
+                Assert.Contains("1010.SMP # " + clsCommon.CONST_MarketWatchCompanyColKey, screen.TechnicalStrategyReports_Grid.GridButtons.Keys);
+            }
+        }
+
         // The View menu's Ichimoku item (its handler, through DockableScreensService) opens the
         // analyzer on the Ichimoku report, whose columns its grid then has.
         [Fact]
