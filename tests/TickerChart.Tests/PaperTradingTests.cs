@@ -247,6 +247,23 @@ namespace TickerChart.Tests
             Assert.Equal(41.20, details.ExecutionPrice.Value, 6);
         }
 
+        // A buy and sell screen opened on an account (as an order's edit opens it on the order's)
+        // still trades on that account once shown, not on the first account.
+        [Fact]
+        public void TheBuyAndSellScreenKeepsTheAccountItIsOpenedOn()
+        {
+            MarketHistoryTests.SignIn();
+            SignIn();
+            Connect();
+            string account = RiyalAccount(10000);
+            Assert.NotEqual(Paper.Accounts.GetFirstAccountID(), account);
+            using (var screen = new PaperTradingBuyAndSellScreen(account, true))
+            {
+                screen.Show();
+                Assert.Equal(account, ((clsPaperTradingBuySellProperties)screen.Properties).AccountID);
+            }
+        }
+
         // The account's name, commission, capital (a deposit, a payment to the bank beyond the cash
         // is refused) and notifications change; a second account is added and one deleted.
         [Fact]
