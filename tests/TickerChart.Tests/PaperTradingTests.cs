@@ -264,6 +264,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // My Portfolio given its saved properties before it loads (as a restored workspace gives a
+        // screen behind another's tab) keeps the summary hidden when it was saved hidden.
+        [Fact]
+        public void MyPortfolioRestoredWithItsSummaryHiddenShowsNone()
+        {
+            MarketHistoryTests.SignIn();
+            SignIn();
+            Connect();
+            using (var screen = PaperTradingMyPortfolioScreen.InternalInstance())
+            {
+                var saved = (clsPaperTradingMyPortfolioProperties)screen.Properties;
+                saved.ShowColumnsSummary = false;
+                screen.Properties = saved;
+                screen.Show();
+                Assert.False(Find<TickerChartLive.Views.Controls.ColumnsSummary.ColumnsSummaryControl>(screen).Visible);
+            }
+        }
+
         // The account's name, commission, capital (a deposit, a payment to the bank beyond the cash
         // is refused) and notifications change; a second account is added and one deleted.
         [Fact]
