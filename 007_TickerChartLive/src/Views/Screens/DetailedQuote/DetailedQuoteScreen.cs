@@ -272,24 +272,19 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
                 bool wasShown = _detailedQuoteProperties.IsMarketDepthShown;
                 _detailedQuoteProperties.IsMarketDepthShown = value;
                 HandleMarketDepthVisiblityState();
-                if (value && !wasShown)
+                if (value && !wasShown && !string.IsNullOrEmpty(_companySymbol))
                 {
-                    SetupShownMarketDepth();
+                    CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(_companySymbol);
+                    if (companyInfo != null)
+                    {
+                        WireMarketDepth(companyInfo);
+                    }
                 }
             }
         }
 
-        private void SetupShownMarketDepth()
+        private void WireMarketDepth(CompanyRowInfo companyInfo)
         {
-            if (string.IsNullOrEmpty(_companySymbol))
-            {
-                return;
-            }
-            CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(_companySymbol);
-            if (companyInfo == null)
-            {
-                return;
-            }
             _CompanyMarketDepth.IsAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepth, companyInfo.Market.Abrv);
             if (_CompanyMarketDepth.IsAuthorized)
             {
@@ -297,6 +292,8 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
             }
             else
             {
+                // Without authorization the detailed part is still shown, whatever
+                // ShowMarketDepth says.
                 _CompanyMarketDepth.ShowDetailedMarketDepth();
                 UpdateControlsLocation();
             }
@@ -1266,19 +1263,7 @@ namespace TickerChartLive.Views.Screens.DetailedQuote
                 // later wires it through the IsMarketDepthShown setter.
                 if (IsMarketDepthShown)
                 {
-                    _CompanyMarketDepth.IsAuthorized = AuthorizationService.Instance.IsAuthorized(FeatureType.MarketDepth, aMainCompanyRowInfo.Market.Abrv);
-                    if (_CompanyMarketDepth.IsAuthorized)
-                    {
-                        CompanySummaryMarketDepthControl_ExtraMarketDepthVisiblityChanged(_detailedQuoteProperties.ShowMarketDepth);
-                    }
-                    else
-                    {
-                        // Without authorization the detailed part is still shown, whatever
-                        // ShowMarketDepth says.
-                        _CompanyMarketDepth.ShowDetailedMarketDepth();
-                        UpdateControlsLocation();
-                    }
-                    MarketDepthTopicService.Instance.SubscribedTopicsUpdated(this);
+                    WireMarketDepth(aMainCompanyRowInfo);
                 }
             }
             finally
