@@ -434,14 +434,9 @@ namespace TickerChartLive.Views.Dailogs.BigTrades
                 return;
             }
 
-            // After confirmation the dialog closes right away with OK. The OK button handler does
-            // not run on this path.
-            if (_editSelectedColumnsControl != null) _editSelectedColumnsControl.GetProperties();
-            if (_BigTradesColumnsColorControl != null) _BigTradesColumnsColorControl.GetProperties();
-            if (_AdvanceFormatControl != null) _AdvanceFormatControl.GetProperties();
-            if (colSummaryControl != null) colSummaryControl.GetProperties();
-            clsBigTradesProperties properties = _Properties;
-            _Properties = properties;
+            // After confirmation the pages' edits are saved as OK saves them, and the dialog
+            // closes right away with OK.
+            btnOK_Click(this, EventArgs.Empty);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

@@ -281,13 +281,7 @@ namespace TickerChartLive.Views.Dialogs.PreOpen
             }
 
             ApplyProperties = ApplyPropertiesTo.TO_ALL_PAGES;
-
-            if (_wcolumnsTabSettingControl != null)
-                _wcolumnsTabSettingControl.GetProperties();
-
-            if (_columnsSummaryControl != null)
-                _columnsSummaryControl.GetProperties();
-
+            BtnOK_Click(this, EventArgs.Empty);
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -286,13 +286,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalSignals
             }
 
             ApplyProperties = ApplyPropertiesTo.All;
-            if (editSelectedSignalsControl != null)
-                editSelectedSignalsControl.GetProperties();
-            if (columnsColorControl != null)
-                columnsColorControl.GetProperties();
-            if (generalSettingsControl != null)
-                generalSettingsControl.GetProperties();
-
+            BtnOK_Click(this, EventArgs.Empty);
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -337,16 +337,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
                 return;
             }
 
-            // Saves the edits from every page already created into the properties and closes with OK.
-            if (this.editSelectedColumnsControl != null)
-                this.editSelectedColumnsControl.GetProperties();
-
-            if (this.columnsColorControl != null)
-                this.columnsColorControl.GetProperties();
-
-            if (this.columnsSummaryControl != null)
-                this.columnsSummaryControl.GetProperties();
-
+            // Saves the edits from every page already created, as OK does, and closes with OK.
+            this.BtnOK_Click(this, EventArgs.Empty);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
