@@ -1419,7 +1419,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             mContextMenuSecondSeparator.Visible = false;
             mContextMenuEditColumns.Visible = false;
 
-            var colKey = grdPreviewFreeColumns.CurColIndex >= 0 ? grdPreviewFreeColumns.Cols[grdPreviewFreeColumns.CurColIndex].Key : string.Empty;
+            var colKey = grdPreviewFreeColumns.Cols[grdPreviewFreeColumns.CurColIndex].Key;
 
             if (grdPreviewFreeColumns.Header.Rows.FromY(grdPreviewFreeColumns.MouseLocation.Y) != null)
             {

@@ -1286,11 +1286,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 return;
             // The show and hide actions work on the symbol and alarm type of the current row,
             // captured here when the menu opens.
-            if (this.CustomIGrid1.CurRowIndex >= 0)
-            {
-                this._selectedSymbol = ConversionUtils.ToString(this.CustomIGrid1.Rows[this.CustomIGrid1.CurRowIndex].Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
-                this._selectedAction = ConversionUtils.ToString(this.CustomIGrid1.Rows[this.CustomIGrid1.CurRowIndex].Cells["MarketAlarm_Action"].AuxValue);
-            }
+            this._selectedSymbol = ConversionUtils.ToString(this.CustomIGrid1.Rows[this.CustomIGrid1.CurRowIndex].Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
+            this._selectedAction = ConversionUtils.ToString(this.CustomIGrid1.Rows[this.CustomIGrid1.CurRowIndex].Cells["MarketAlarm_Action"].AuxValue);
             // When the mouse is not over a column, the menu keeps only the first, row-count layer.
             iGCol iGcol = this.CustomIGrid1.Cols.FromX(this._mouseLocation.X);
             if (iGcol == null)
