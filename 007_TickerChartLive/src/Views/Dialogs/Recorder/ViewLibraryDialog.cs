@@ -590,7 +590,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             // Entries are ordered by creation time, oldest first, with server and local items
             // mixed together. Entries with the same timestamp are all kept, in the order they are
             // added.
-            var sLst = new SortedList<DateTime, object>(new DuplicateKeyComparer());
+            var sLst = new SortedList<DateTime, object>(Comparer<DateTime>.Create((x, y) => x.CompareTo(y) != 0 ? x.CompareTo(y) : 1));
 
             for (int i = 0; i < response.Count(); i++)
             {
@@ -696,15 +696,6 @@ namespace TickerChartLive.Views.Dialogs.Recorder
 
 
             }));
-        }
-
-        private sealed class DuplicateKeyComparer : IComparer<DateTime>
-        {
-            public int Compare(DateTime x, DateTime y)
-            {
-                var result = x.CompareTo(y);
-                return result == 0 ? 1 : result;
-            }
         }
 
         private void DrawUploadedSign(Graphics g, Rectangle cnt, Brush brush)

@@ -369,11 +369,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                         {
                             base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.Fail });
                         }
-                        else if (actionsFileContent == "!UpgradeNow")
-                        {
-                            base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.UpToDate });
-                        }
-                        if (!string.IsNullOrEmpty(actionsFileContent))
+                        else
                         {
                             if (actionsFileContent != "!UpgradeNow")
                             {
@@ -395,6 +391,10 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                                         base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.Downloading });
                                     }
                                 }
+                            }
+                            else
+                            {
+                                base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.UpToDate });
                             }
                         }
                     }

@@ -465,12 +465,13 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				this.Height = (this._parentForm.InEditMode ? (flag2 ? this.pnlTakeProfitAndStopLoss.Bottom : this.pnlGoodTillDate.Bottom) : (properties.ShowAdvancedOptions ? this.btnHideAdvancedOptions.Bottom : this.btnShowAdvancedOptions.Bottom));
 				this.orderQuantitySelectorControl.Visible = true;
 				this.button1.Visible = true;
-				this.pnlTakeProfitAndStopLoss.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
-				this.stopLossPriceSelectorControl.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
-				this.takeProfitPriceSelectorControl.Visible = (flag2 && (this._parentForm.InEditMode || properties.ShowAdvancedOptions));
-				this.pnlGoodTillDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
-				this.lblGoodTillDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
-				this.dtpOrderExpirationDate.Visible = (this._parentForm.InEditMode || properties.ShowAdvancedOptions);
+				bool advancedPanelsShown = this._parentForm.InEditMode || properties.ShowAdvancedOptions;
+				this.pnlTakeProfitAndStopLoss.Visible = (flag2 && advancedPanelsShown);
+				this.stopLossPriceSelectorControl.Visible = (flag2 && advancedPanelsShown);
+				this.takeProfitPriceSelectorControl.Visible = (flag2 && advancedPanelsShown);
+				this.pnlGoodTillDate.Visible = advancedPanelsShown;
+				this.lblGoodTillDate.Visible = advancedPanelsShown;
+				this.dtpOrderExpirationDate.Visible = advancedPanelsShown;
 				this.btnShowAdvancedOptions.Visible = (!this._parentForm.InEditMode && !properties.ShowAdvancedOptions);
 				this.btnHideAdvancedOptions.Visible = (!this._parentForm.InEditMode && properties.ShowAdvancedOptions);
 			}
