@@ -888,7 +888,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             var portfolioName = TalsaTroService.Instance.GetPortfolioName(portfolio.PortfolioNumber);
             this.autoHideToolBar_Portfolios.ItemText = portfolioName;
             this.lblPortfolioName.Text = string.Format(TcTextTranslation.ArabizingFormText("ChartDrawingDateFound", 3), portfolioName);
-            var totals = this.GetAccountTotals(portfolio.PortfolioNumber);
+            var totals = this.GetAccountTotals(portfolio.PortfolioNumber) ?? new TalsaTroPortfolioTotals();
             // All amounts are formatted with the general index symbol of the trader's authorized
             // market, so the decimals follow that market.
             var marketAbrv = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
