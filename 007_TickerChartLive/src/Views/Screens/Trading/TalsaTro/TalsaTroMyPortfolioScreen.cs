@@ -829,7 +829,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                     ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_MARKET_VALUE], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount), symbol)); // COLUMN_KEY_MARKET_VALUE
                     ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_LAST_TRADE, Common.ConversionUtils.ToString(marketValueAmount - cost), symbol));  // COLUMN_KEY_GAIN_OPEN
                     ChangeCellValue(CustomIGrid1.Rows[key].Cells[COLUMN_KEY_GAIN_OPEN_PERCENTAGE], FormattingValuesUtilsForLive.Instance.FormatField(Common.FieldsConstants.FIELD_PERCENTAGE_CHANGE, Common.ConversionUtils.ToString(((marketValueAmount - cost) / cost) * 100), symbol)); // COLUMN_KEY_GAIN_OPEN_PERCENTAGE
-                    bool isUpTrade = currentPrice > cost;
+                    bool isUpTrade = currentPrice > oldPrice;
                     UpdatePriceHighlightColor(key, COLUMN_KEY_TRADING_PRICE, isUpTrade);
                 }
             }
@@ -1147,7 +1147,8 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         }
 
         /// <summary>
-        /// Every column except company name falls to the default branch and compares as text,
+        /// Numeric columns compare as numbers. Symbol, company name and portfolio name fall to the
+        /// default branch and compare as text,
         /// ignoring case. Empty values sort after non-empty ones, and the descending branch mirrors
         /// the signs.
         /// </summary>
@@ -1158,12 +1159,12 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             ColumnValueType colSortType = ColumnValueType.NumberValue;
 
-            if (colKey == COLUMN_KEY_STOCK_COMPANY_NAME)
+            if (colKey == COLUMN_KEY_STOCK_COMPANY_NAME || colKey == COLUMN_KEY_SYMBOL || colKey == COLUMN_KEY_PORTFOLIO_NAME)
                 colSortType = ColumnValueType.StringValue;
 
             switch (colSortType)
             {
-                case ColumnValueType.StringValue:
+                case ColumnValueType.NumberValue:
                     {
                         string str1 = Common.ConversionUtils.ToString(e.Value1);
                         string str2 = Common.ConversionUtils.ToString(e.Value2);
