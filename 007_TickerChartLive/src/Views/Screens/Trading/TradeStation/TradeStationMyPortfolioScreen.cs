@@ -584,7 +584,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
                         if (!string.IsNullOrEmpty(isSelected) && Convert.ToBoolean(isSelected))
                         {
                             string rowKeyStr = row.Key;
-                            string symbolStr = GetPositionInfo(rowKeyStr).Symbol;
+                            string symbolStr = rowKeyStr;
 
                             lstSelectedRowsSymbols.Add(symbolStr);
                         }
@@ -2331,6 +2331,10 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             }
 
             TradeStationPositionInfo position = GetPositionInfo(tmpCompany);
+            if (position == null)
+            {
+                return;
+            }
 
             mnuContextMenuSymbol_Sell.Visible = true;
             mnuContextMenuSymbol_AddStop.Visible = true;
