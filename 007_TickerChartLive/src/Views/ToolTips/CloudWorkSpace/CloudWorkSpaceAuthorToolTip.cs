@@ -471,6 +471,10 @@ namespace TickerChartLive.Views.ToolTips.CloudWorkSpace
             {
                 picAvatar.LoadAsync(profile.AvatarUrl);
             }
+            else
+            {
+                picAvatar.Image = ObtaRia.Main.CurrentTheme.Chart_Signature_Avatar;
+            }
 
 
             String name = profile.Name;
@@ -479,16 +483,16 @@ namespace TickerChartLive.Views.ToolTips.CloudWorkSpace
                 name += " (" + profile.NickName + ")";
             }
             lblBio.Text = profile.Biography;
-            // The mobile label is filled only for Arabic. In Arabic the dash-separated parts swap
+            // The mobile label is shown as entered outside Arabic. In Arabic the dash-separated parts swap
             // order and any leading "+" moves to the end, so the number reads correctly
-            // right-to-left. For example, "+965-1234" shows as "1234 - 965", with "+" appended
-            // only when the text contains "*". With more than one dash, only the first part is
+            // right-to-left. For example, "+965-1234" shows as "1234 - 965+", with "+" appended
+            // only when the text contains "+". With more than one dash, only the first part is
             // shown.
             if (GlobalFlags.IsArabic)
             {
                 if (!String.IsNullOrEmpty(profile.Mobile))
                 {
-                    bool isMobileNumberMatchPhoneFormat = profile.Mobile.Contains("*");
+                    bool isMobileNumberMatchPhoneFormat = profile.Mobile.Contains("+");
                     String[] splittedNumbers = profile.Mobile.Replace("+", "").Split('-');
                     String firstNumber = splittedNumbers[0];
                     if (splittedNumbers.Length == 2)
@@ -505,6 +509,10 @@ namespace TickerChartLive.Views.ToolTips.CloudWorkSpace
                 {
                     lblMobileNumber.Text = profile.Mobile;
                 }
+            }
+            else
+            {
+                lblMobileNumber.Text = profile.Mobile;
             }
 
             // Each text is trimmed to one line at its label's size, with an ellipsis in the
