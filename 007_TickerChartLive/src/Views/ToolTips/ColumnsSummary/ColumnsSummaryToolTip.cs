@@ -300,6 +300,9 @@ namespace TickerChartLive.Views.ToolTips.ColumnsSummary
                 // AggregationSummary.
                 if (cell.ColIndex != 0)
                 {
+                    if (ColumnsSummaryService.Instance.IsColumnOnlyWithCountSummary(_mainGrid.Cells[e.RowIndex, e.ColIndex].ColKey)
+                        && ((AggregationSummary)cell.Value).AggregationFunction != AggregationFunctions.Count)
+                        continue;
                     object oldValue = e.OldValue;
                     object value = e.NewValue;
                     ((AggregationSummary)cell.Value).Update(_mainGrid.Cells[e.RowIndex, e.ColIndex],oldValue, value);
