@@ -245,7 +245,10 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
             // The old comments control is removed before a fresh one is built from the new data,
             // so only one is ever in the container.
             if (this.panel_Container.Controls.Contains(this.customControl_CommentsControl))
+            {
                 this.panel_Container.Controls.Remove(this.customControl_CommentsControl);
+                this.customControl_CommentsControl.Dispose();
+            }
 
             this.customControl_CommentsControl = new AnalysisCommentsControl(this.AnalysisInfo, response.Data, this.IsChartCenter);
             this.customControl_CommentsControl.Location = new Point(10, this.btn_Close.Bottom);
