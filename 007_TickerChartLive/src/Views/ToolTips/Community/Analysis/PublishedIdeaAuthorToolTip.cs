@@ -113,8 +113,8 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
             lbl_AuthorName.SetFont(ObtaRia.Main.CurrentTheme.Header2BoldFont.Font);
             lbl_AuthorName.NonResizableFont = true;
             lbl_AuthorName.LabelForeColor = ObtaRia.Main.CurrentTheme.Community_ClickableLabel_ForeColor;
-            // AutoSize is turned on after Size is set, so the width above only serves the layout
-            // of the experience label. From here on the text sets the size and fires SizeChanged.
+            // AutoSize is turned on after Size is set; the experience label below uses the same
+            // width rule. From here on the text sets the size and fires SizeChanged.
             lbl_AuthorName.AutoSize = true;
             lbl_AuthorName.SizeChanged += LblName_SizeChanged;
             btnFollowingAuthor.BackColor = Color.Transparent;
@@ -130,7 +130,7 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
             lbl_ExperienceStatus.Location = new Point(lbl_AuthorName.Left, lbl_AuthorName.Bottom + 5);
             // Height fills the space down to the bottom of the picture, so experience text never
             // runs past it.
-            lbl_ExperienceStatus.Size = new Size(lbl_AuthorName.Width, pb_ToolTipAuthorImage.Bottom - lbl_ExperienceStatus.Top);
+            lbl_ExperienceStatus.Size = new Size(pnl_Main.Width - (lbl_ExperienceStatus.Left + 5), pb_ToolTipAuthorImage.Bottom - lbl_ExperienceStatus.Top);
             lbl_ExperienceStatus.TextAlign = ContentAlignment.TopLeft;
             lbl_ExperienceStatus.NonResizableFont = true;
             pb_lbl_FollowersNumber.BackColor = Color.Transparent;
@@ -289,6 +289,13 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
                 pb_ToolTipAuthorImage.LoadCompleted -= ToolTipAuthorImage_LoadCompleted;
                 pb_ToolTipAuthorImage.LoadCompleted += ToolTipAuthorImage_LoadCompleted;
             }
+            else
+            {
+                pb_ToolTipAuthorImage.LoadCompleted -= ToolTipAuthorImage_LoadCompleted;
+                pb_ToolTipAuthorImage.CancelAsync();
+                pb_ToolTipAuthorImage.SizeMode = PictureBoxSizeMode.StretchImage;
+                pb_ToolTipAuthorImage.Image = ObtaRia.Main.CurrentTheme.Chart_Signature_Avatar;
+            }
 
             string authorName = publisherProfile.Name;
             using (Graphics graphics = CreateGraphics())
@@ -424,12 +431,12 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
 
             if (GlobalFlags.IsArabic)
             {
-                lbl_AuthorName.Location = new Point(pnl_Main.Width - lbl_AuthorName.Left - lbl_AuthorName.Width, lbl_AuthorName.Top);
+                lbl_AuthorName.Location = new Point(pb_ToolTipAuthorImage.Left - 10 - lbl_AuthorName.Width, lbl_AuthorName.Top);
             }
 
             if (GlobalFlags.IsArabic)
             {
-                btnFollowingAuthor.Location = new Point(pnl_Main.Width - btnFollowingAuthor.Left - btnFollowingAuthor.Width, btnFollowingAuthor.Top);
+                btnFollowingAuthor.Location = new Point(lbl_AuthorName.Left - 10 - btnFollowingAuthor.Width, btnFollowingAuthor.Top);
             }
 
             // The final Top wins over the one set at the start of the method. Experience text
