@@ -71,8 +71,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
                 // Only a Logo annotation is drawn next to the name. Any other annotation type is
                 // ignored here.
                 var matchedAnnotation = curComapnyRowInfo.CompanyAnnotations.Where((curAnnotation) => curAnnotation.Type == AnnotationType.Logo).FirstOrDefault();
-                if (matchedAnnotation != null) 
-                    _annotationDrawableItem = new AnnotationDrawableItem(matchedAnnotation);
+                _annotationDrawableItem = matchedAnnotation != null ? new AnnotationDrawableItem(matchedAnnotation) : null;
 
                 _lblCompanyInfo.Invalidate();
                 HandleCompanySnapShot();
