@@ -140,6 +140,8 @@ namespace TickerChartLive.Views.ToolTips.PreOpen
             this.values[ManagedRuntime.ManagedProject.ToString(new byte[] { 1, 2, 14, 8, 3, 12, 0x18, 2, 2, 8, 14, 0x12, 2, 10, 1, 2 }, 1, 7)] = "";
             this.values[ManagedRuntime.ManagedProject.ToString(new byte[] { 7, 0x10, 15, 9, 0x11, 14, 7, 0x10, 0x10, 7, 10, 11, 0x10, 11 }, 1, 0x1a)] = "";
             this.values[ManagedRuntime.ManagedProject.ToString(new byte[] { 1, 15, 0x17, 1, 0x19, 4, 1, 15, 15, 3, 13, 13, 15, 13 }, 1, 13)] = "";
+            this.openingAnalysisText = ManagedRuntime.ManagedProject.ToString(new byte[] { 15, 8, 0x10, 11, 8, 0x69, 0x10, 11, 7, 0x6c, 6, 15, 0x11, 13, 10, 0x6f, 0x11, 9, 6, 0x6e, 6, 13, 13, 0x6b, 9, 10, 15 }, 0x10, 10);
+            this.closingAnalysisText = ManagedRuntime.ManagedProject.ToString(new byte[] { 15, 8, 0x10, 11, 8, 0x69, 0x10, 11, 7, 0x6c, 6, 15, 0x11, 13, 10, 0x6f, 0x11, 9, 6, 0x6e, 6, 13, 13, 0x6b, 9, 10, 15 }, 0x10, 10);
         }
 
         /// <summary>
