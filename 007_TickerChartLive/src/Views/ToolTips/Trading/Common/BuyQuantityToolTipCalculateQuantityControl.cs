@@ -56,11 +56,12 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             get { return this._maxValue; }
             // The value is stored after the round trip through the two-decimal formatter, not as
-            // given. Every new maximum also resets the entered amount to zero.
+            // given. Every new maximum also resets the entered amount to zero, or to the new
+            // maximum while the buying-power box is checked.
             set
             {
                 this.UpdateQuantityMaxValue(value);
-                this.UpdateQuantityValue(decimal.Zero);
+                this.UpdateQuantityValue(this.chkCalculateAllAmount.Checked ? this._maxValue : decimal.Zero);
             }
         }
 
@@ -372,8 +373,8 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             if (this.chkCalculateAllAmount.Checked)
             {
                 this.txtValue.Enabled = false;
-                // NumValue is set only at the moment of checking. A later MaxValue change resets
-                // NumValue to zero, even while the box stays checked.
+                // NumValue is set at the moment of checking. A later MaxValue change copies the
+                // new maximum into NumValue while the box stays checked.
                 NumValue = MaxValue;
             }
             else
