@@ -134,9 +134,9 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             btnSuggested1.Size = new Size(btnWidth, btnHeight);
             btnSuggested1.Location = new Point(-2, btnQuantityY);
             btnSuggested1.Text = "1";
-            // The label reads "1" but the Tag is 5, and btnSuggestedButton_Click adds the Tag, so
-            // this button adds 5.
-            btnSuggested1.Tag = 5;
+            // The label reads "1" and the Tag is 1, and btnSuggestedButton_Click adds the Tag, so
+            // this button adds 1.
+            btnSuggested1.Tag = 1;
             btnSuggested1.NonResizableFont = true;
 
             btnSuggested1.MouseClick += btnSuggestedButton_Click;
@@ -173,9 +173,9 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
             btnSuggested_1.Size = new Size(btnWidth, btnHeight);
             btnSuggested_1.Location = new Point(-2, btnQuantityY);
             btnSuggested_1.Text = "-1";
-            // The label reads "-1" but the Tag is -5, so this button subtracts 5 before the result
+            // The label reads "-1" and the Tag is -1, so this button subtracts 1 before the result
             // is clamped at 0.
-            btnSuggested_1.Tag = -5;
+            btnSuggested_1.Tag = -1;
             btnSuggested_1.NonResizableFont = true;
 
             btnSuggested_1.MouseClick += btnSuggestedButton_Click;
