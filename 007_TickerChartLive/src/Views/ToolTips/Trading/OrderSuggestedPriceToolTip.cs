@@ -415,9 +415,9 @@ namespace TickerChartLive.Views.ToolTips.Trading
             double low = double.NaN;
 
             if (snapShot.ContainsKey("Low"))
-                high = snapShot["Low"].DoubleValue;
+                low = snapShot["Low"].DoubleValue;
             if (snapShot.ContainsKey("High"))
-                low = snapShot["High"].DoubleValue;
+                high = snapShot["High"].DoubleValue;
 
             if (low != 0)
             {
