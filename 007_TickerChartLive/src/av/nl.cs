@@ -156,8 +156,8 @@ namespace av
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-			// The check uses the startup folder, but CollectFiles is later given the bare folder
-			// name, so it resolves against the current directory.
+			// The check uses the startup folder, and CollectFiles is later given the same full
+			// path.
 			if (!Directory.Exists(Application.StartupPath + Path.DirectorySeparatorChar + this.formulasFolder))
 			{
 				MessageBox.Show(bv.ajj.tE1kD1vbB(769030715 ^ 769097657));
@@ -184,7 +184,7 @@ namespace av
 			Directory.CreateDirectory(text);
 			Directory.CreateDirectory(text2);
 			this.statusText = bv.ajj.tE1kD1vbB(~1006863667 ^ -1006796998);
-			this.formulaFiles = this.CollectFiles(this.formulasFolder);
+			this.formulaFiles = this.CollectFiles(Application.StartupPath + Path.DirectorySeparatorChar + this.formulasFolder);
 			// Holds the first status text on screen for two seconds before parsing starts.
 			Thread.Sleep(2000);
 			this.totalFilesCount = this.formulaFiles.Length;
@@ -222,8 +222,15 @@ namespace av
 				this.progressValues[2] = (double)this.failedFilesCount / (double)this.totalFilesCount;
 				this.loadingAnimation.Progress = (float)this.progressValues[0];
 				// Invoke blocks this worker until the repaint ends. If the window is closed
-				// mid-run, Invoke throws on this thread.
-				base.Invoke(new MethodInvoker(this.Refresh));
+				// mid-run, Invoke throws and the worker stops.
+				try
+				{
+					base.Invoke(new MethodInvoker(this.Refresh));
+				}
+				catch (InvalidOperationException)
+				{
+					return;
+				}
 			}
 			// Saved formulas are parsed but do not move the three bars. Only their failures are
 			// kept, for the second report.
@@ -241,10 +248,24 @@ namespace av
 				catch (Exception)
 				{
 				}
-				base.Invoke(new MethodInvoker(this.RefreshOnFormulaParsed));
+				try
+				{
+					base.Invoke(new MethodInvoker(this.RefreshOnFormulaParsed));
+				}
+				catch (InvalidOperationException)
+				{
+					return;
+				}
 			}
 			this.statusText = bv.ajj.tE1kD1vbB(unchecked(-811404927 - -1184974598) ^ 373636787);
-			base.Invoke(new MethodInvoker(this.RefreshOnAnalysisFinished));
+			try
+			{
+				base.Invoke(new MethodInvoker(this.RefreshOnAnalysisFinished));
+			}
+			catch (InvalidOperationException)
+			{
+				return;
+			}
 			// The first report lists each failing file with its path, its full text, and then one
 			// line per parser error with the error type and line.
 			StreamWriter streamWriter = new StreamWriter(text + bv.ajj.tE1kD1vbB(2102383723 ^ 2102317611));
