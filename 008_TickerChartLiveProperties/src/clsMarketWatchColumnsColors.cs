@@ -34,8 +34,8 @@ namespace TickerChartLive_Properties
 
         /// <summary>
         /// Entries are separated by "&lt;$&gt;" and each entry is
-        /// "key|evenBack|evenFore|oddBack|oddFore". Blank input leaves the current entries
-        /// untouched. Only non-blank input clears them first.
+        /// "key|evenBack~evenFore~oddBack~oddFore", as GetDefaults writes it. Blank input leaves
+        /// the current entries untouched. Only non-blank input clears them first.
         /// </summary>
         private void LoadDefaults(string strData)
         {
@@ -47,8 +47,8 @@ namespace TickerChartLive_Properties
             // length check drops it along with any malformed entry.
             foreach (string str in strData.Split(new string[] { "<$>" }, StringSplitOptions.None))
             {
-                string[] strArray = str.Split(new char[] { '|' });
-                // Needs exactly five parts, so a column key containing '|' would never load back.
+                string[] strArray = str.Split(new char[] { '|', '~' });
+                // Needs exactly five parts, so a column key containing '|' or '~' would never load back.
                 if (strArray.Length == 5)
                 {
                     // Values go through ConversionUtils.ToInt. A duplicate key later in the text
