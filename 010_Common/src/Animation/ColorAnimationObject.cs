@@ -45,9 +45,8 @@ namespace Common.Animation
             PreviousValue = currentValue;
             int totalDiff = Math.Abs(FromValue - ToValue);
             // Progress as a percentage of the distance already covered from FromValue. If
-            // FromValue equals ToValue, totalDiff is zero and this floating division gives NaN or
-            // infinity.
-            double changePerc = (double)((FromValue - currentValue) * 100) / totalDiff;
+            // FromValue equals ToValue, totalDiff is zero and the progress is taken as zero.
+            double changePerc = totalDiff == 0 ? 0 : ((double)FromValue - currentValue) * 100 / totalDiff;
             changePerc = Math.Abs(changePerc);
             // Values outside the From–To span are not applied to the control.
             if (changePerc > 100)
