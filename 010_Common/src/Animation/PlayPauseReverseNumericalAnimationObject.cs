@@ -19,6 +19,10 @@ namespace Common.Animation
         /// The value at which the animation pauses
         /// </summary>
         private int _pausePosition;
+        /// <summary>
+        /// The value drawn on the previous frame that moved the animation forward
+        /// </summary>
+        private int? _lastValue;
         public PlayPauseReverseNumericalAnimationObject(IAnimatedControl control, string propertyName,
             int duration, int toValue, DelegateOnStopAnimationCallBack callBack,
           int pauseDuration, int pausePosition, int numOfLoops=1)
@@ -40,9 +44,11 @@ namespace Common.Animation
                 currentValue = FromValue + ToValue - currentValue;
             if (Control.IsHandleCreated)
                 UpdateProperty(currentValue);
-            // The pause begins only if a frame lands exactly on _pausePosition. Values move in 50
-            // ms steps, so a position that is skipped never pauses.
-            if (currentValue == _pausePosition && stopwatch.ElapsedMilliseconds < PauseDuration)
+            // The pause begins on a frame at _pausePosition, or on the first frame past it since the
+            // previous frame, so a position skipped by a 50 ms step still pauses.
+            bool reachedPause = currentValue == _pausePosition || (_lastValue.HasValue &&
+                Math.Sign(currentValue - _pausePosition) * Math.Sign(_lastValue.Value - _pausePosition) < 0);
+            if (reachedPause && stopwatch.ElapsedMilliseconds < PauseDuration)
             {
                 // The stopwatch starts on the first frame at the pause position, and the same
                 // value is redrawn until PauseDuration has elapsed.
@@ -55,6 +61,7 @@ namespace Common.Animation
             // example on the reverse leg.
             stopwatch.Stop();
             stopwatch.Reset();
+            _lastValue = currentValue;
              UpdateAnimationState();
         }
 
