@@ -22,10 +22,10 @@ namespace Common.Animation
         {
             try
             {
-                // The first image shrinks by Introp percent and stays centered. Example: width 200
-                // and Introp 0.5 gives 199. This scale treats Introp as a percentage.
-                float firstWidthMultiplied = ((float)FirstBitmap.Width * Introp) / 100;
-                float firstHeightMultiplied = ((float)FirstBitmap.Height * Introp) / 100;
+                // The first image shrinks by the Introp fraction and stays centered. Example: width 200
+                // and Introp 0.5 gives 100. This scale treats Introp as running from 0 to 1.
+                float firstWidthMultiplied = ((float)FirstBitmap.Width * Introp);
+                float firstHeightMultiplied = ((float)FirstBitmap.Height * Introp);
                 float widthResult = (float)FirstBitmap.Width - firstWidthMultiplied;
                 float heightResult = (float)FirstBitmap.Height - firstHeightMultiplied;
                 // The second image scales directly by Introp and grows from the center. Example:
