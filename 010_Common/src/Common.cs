@@ -254,13 +254,11 @@ namespace Common
 		public static void SetColor(SvgDocument document, System.Drawing.Color borderColor, System.Drawing.Color backColor)
 		{
 			var index = 0;
-			var count = document.Children.Count;
+			var count = int.MaxValue;
 			foreach (var element in document.Children)
 			{
 				CheckElement(element, borderColor, backColor, count, ref index);
-				// The limit is the top-level child count, but nested elements also increase the
-				// index. In a document with nested groups, later top-level children can be left
-				// uncoloured.
+				// The limit is never reached, so every element at any depth is recoloured.
 				if (index == count) return;
 			}
 		}
@@ -409,6 +407,7 @@ namespace Common
 			if(Directory.Exists(originalFolder))
 			{
 				// copy the directory and the file with the same structure
+				Directory.CreateDirectory(newFolder);
 				foreach (string dirPath in Directory.GetDirectories(originalFolder, "*", SearchOption.AllDirectories))
 					Directory.CreateDirectory(dirPath.Replace(originalFolder, newFolder));
 				
