@@ -37,8 +37,8 @@ namespace Common.Controls
             var doRefresh = _val != Owner.HorizontalScroll.Value;
             _val = Owner.HorizontalScroll.Value;
             _minVal = Owner.HorizontalScroll.Minimum;
-            // The raw Maximum is used here. The vertical bar instead subtracts LargeChange - 1.
-            _maxVal = Owner.HorizontalScroll.Maximum;
+            // The thumb spans LargeChange, so the highest reachable value is Maximum - LargeChange + 1.
+            _maxVal = Owner.HorizontalScroll.Maximum - Owner.HorizontalScroll.LargeChange + 1;
             _smallChange = Owner.HorizontalScroll.SmallChange;
             _largeChange = Owner.HorizontalScroll.LargeChange;
             if (doRefresh)
