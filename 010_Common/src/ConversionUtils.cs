@@ -366,7 +366,9 @@ namespace Common
         }
         public static Bitmap ByteToBitmap(byte[] bt)        {
             MemoryStream ms = new MemoryStream(bt);
-            Bitmap map = (Bitmap)Image.FromStream(ms);
+            Bitmap map;
+            using (Image img = Image.FromStream(ms))
+                map = new Bitmap(img);
             ms.Close();
             return map;
         }
@@ -391,8 +393,11 @@ namespace Common
             byte[] bytes = HexToBytes(str);
             ms.Write(bytes, 0, bytes.Length);
             ms.Flush();
+            ms.Position = 0;
 
-            Bitmap map = (Bitmap)Image.FromStream(ms);
+            Bitmap map;
+            using (Image img = Image.FromStream(ms))
+                map = new Bitmap(img);
 
             ms.Close();
 
