@@ -782,8 +782,8 @@ namespace Common
 
 		/// <summary>
 		/// Thumb position is its share of the track plus one arrow; length is LargeChange over the
-		/// owner's vertical maximum. Example: value 50 of 0..100, track 170, arrow 15, LargeChange
-		/// 20: position 85+15=100, length 34. Errors such as a null owner give Rectangle.Empty.
+		/// owner's maximum, MaxValue + LargeChange - 1. Example: value 50 of 0..100, track 170,
+		/// arrow 15, LargeChange 20: position 85+15=100, length 34. A zero range gives Rectangle.Empty.
 		/// </summary>
 		protected Rectangle CalculateThumb()
 		{
@@ -792,9 +792,9 @@ namespace Common
 			int scrollBarLength = this.ScrollBarLength;
 			try
 			{
-				int num = (int)((float)(this.Value - this.MinValue) / (float)(this.Owner.VerticalScroll.Maximum - this.MinValue) * trackLength);
+				int num = (int)((float)(this.Value - this.MinValue) / (float)(this.MaxValue + this.LargeChange - 1 - this.MinValue) * trackLength);
 				num += arrowSize;
-				int num2 = this.LargeChange * trackLength / this.Owner.VerticalScroll.Maximum;
+				int num2 = this.LargeChange * trackLength / (this.MaxValue + this.LargeChange - 1);
 				// Keeps the thumb end from passing the far arrow.
 				if (num + num2 > scrollBarLength - arrowSize)
 				{
