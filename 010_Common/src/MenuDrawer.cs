@@ -227,8 +227,8 @@ namespace Common
                 if (menuItem.ItemImage != null && menuItem.InverseImageLocation)
                 {
                     // With an image on the right, the text spans from x to the image's left gap.
-                    // Subtracting x again counts ClientRect.X-based x against a width.
-                    txtRect = new Rectangle(x, y, menuItem.ClientRect.Width - menuItem.ItemImage.Width - menuItem.ContentPadding.Right - menuItem.ImageToTextSpacing - x, height);
+                    // Both ends are absolute coordinates, so the width is their difference.
+                    txtRect = new Rectangle(x, y, menuItem.ClientRect.X + menuItem.ClientRect.Width - menuItem.ItemImage.Width - menuItem.ContentPadding.Right - menuItem.ImageToTextSpacing - x, height);
                 }
                 // Mirroring happens after width clamping so the clamp is computed in left-to-right
                 // coordinates.
