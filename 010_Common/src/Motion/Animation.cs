@@ -63,6 +63,7 @@ namespace Common.Motion
 
         public void Reset()
         {
+            IsAnimating = false;
             if (_timer != null)
             {
                 _timer.Stop();
@@ -88,7 +89,10 @@ namespace Common.Motion
                         startTime = Environment.TickCount - FrameDelay;
                     }
                     else
+                    {
                         Stop();
+                        return;
+                    }
                 // Progress is clamped just above 1 so handlers can detect the finished frame while
                 // being off by at most 0.0001.
                 if (p > 1) p = 1.0001f;
