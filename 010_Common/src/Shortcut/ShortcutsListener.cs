@@ -69,6 +69,8 @@ namespace Common.Shortcut
         private List<ShortcutInfo> _shortcuts;
         private static ShortcutsListener _instance;
         private HashSet<Keys> mKeyCache;
+        private bool mLWinDown;
+        private bool mRWinDown;
         /// <summary>
         /// Registering the filter here means that creating Instance is enough to start listening.
         /// </summary>
@@ -106,7 +108,7 @@ namespace Common.Shortcut
             // On Mac builds, the Windows key counts as Alt.
             if (GlobalFlags.IsMac)
             {
-                if ((Control.ModifierKeys & Keys.LWin) == Keys.LWin || (Control.ModifierKeys & Keys.LWin) == Keys.LWin)
+                if (mLWinDown || mRWinDown)
                     keys.Insert(0, Keys.Alt);
             }
 
@@ -247,6 +249,10 @@ namespace Common.Shortcut
                 }
                 if (!IsModifierKey((Keys)(int)m.WParam))
                     mKeyCache.Add((Keys)(int)m.WParam);
+                if ((Keys)(int)m.WParam == Keys.LWin)
+                    mLWinDown = true;
+                if ((Keys)(int)m.WParam == Keys.RWin)
+                    mRWinDown = true;
                 Control specificControl = Helpers.GetFocusControl();
                 // A focused control that implements IShortcutFilter can consume the key before the
                 // shortcut lookup.
@@ -266,6 +272,10 @@ namespace Common.Shortcut
                 // live from ModifierKeys.
                 if (!IsModifierKey((Keys)(int)m.WParam) && mKeyCache.Contains((Keys)(int)m.WParam))
                     mKeyCache.Remove((Keys)(int)m.WParam);
+                if ((Keys)(int)m.WParam == Keys.LWin)
+                    mLWinDown = false;
+                if ((Keys)(int)m.WParam == Keys.RWin)
+                    mRWinDown = false;
             }
             // Messages are never consumed here, so the focused control still gets every key.
             return false;
