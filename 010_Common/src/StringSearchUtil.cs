@@ -632,7 +632,7 @@ namespace Common
                         continue;
                     }
 
-                    char operatorMatch = StringSearchUtil.GetFirstCharacterAfterIndex(indexOfIf + function.Length, code);
+                    char operatorMatch = StringSearchUtil.GetFirstCharacterAfterIndex(indexOfIf + function.Length - 1, code);
                     if (operatorMatch.Equals('('))
                     {
                         return indexOfIf;
