@@ -135,9 +135,9 @@ namespace Common
             {
                 verticalAlignment = StringAlignment.Far;
             }
-            // TextFormatFlags.Default is zero, so this test always passes. Vertical alignment
-            // becomes Near unless VerticalCenter follows, which makes Bottom ineffective.
-            if (StringFormatHasFlag(source, TextFormatFlags.Default))
+            // Vertical alignment becomes Near unless Bottom is set, and VerticalCenter then
+            // overrides it.
+            if (!StringFormatHasFlag(source, TextFormatFlags.Bottom))
             {
                 verticalAlignment = StringAlignment.Near;
             }
@@ -290,10 +290,9 @@ namespace Common
                 for (int i = parts.Length - 1; i > 0; --i)
                 {
 
-                    // LastIndexOf finds the last occurrence in the whole text. When a word repeats
-                    // later, or is empty, the cut can land somewhere other than that word's own
-                    // position.
-                    int index = text.LastIndexOf(parts[i]);
+                    // The cut lands at this word's own position, found from the lengths of the
+                    // words before it and the single spaces between them.
+                    int index = string.Join(" ", parts, 0, i).Length + 1;
                     result = text.Substring(0, index);
                     size = g.MeasureString(result, font);
                     width = (int)Math.Ceiling(size.Width);
