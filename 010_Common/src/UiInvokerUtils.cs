@@ -61,7 +61,7 @@ namespace Common
             while (m_tasksToExecute.Count > 0 && !m_disposing)
             {
                 System.Delegate taskToExecute = m_tasksToExecute.Dequeue();
-                if (!ExecuteTask(taskToExecute))
+                if (!m_uiThreadHandler.IsHandleCreated || !ExecuteTask(taskToExecute))
                 {
                     m_tasksToExecute.Enqueue(taskToExecute);
                 }
@@ -119,8 +119,7 @@ namespace Common
                     ScheduleTask(task);
                 }
 
-                // Returns false even when the task was queued, so the scheduler's own call
-                // re-enqueues it.
+                // Returns false even when the task was queued.
                 return false;
             }
 
