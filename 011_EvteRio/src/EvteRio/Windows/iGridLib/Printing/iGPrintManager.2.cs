@@ -667,7 +667,7 @@ public partial class iGPrintManager : Component
 		float factorY = 1.0f;
 		// The grid draws in screen pixels at the grid's DPI. Converting to page units keeps the
 		// printed size the same as on screen.
-		if (g != null) {
+		{
 			if ((gDpiX != 96f) || (gDpiY != 96f)) {
 				// For example, at 120 DPI the factor is 0.8, and a 650-unit-wide area becomes 813
 				// grid pixels (650 / 0.8 + 0.5, truncated).
@@ -678,7 +678,8 @@ public partial class iGPrintManager : Component
 				                                     (int)(resizedDrawingBounds.Width/factorX + 0.5),
 				                                     (int)(resizedDrawingBounds.Height/factorY + 0.5));
 				// The scaling applies only while the grid is drawn. The bands are drawn unscaled.
-				g.ScaleTransform(factorX, factorY);
+				if (g != null)
+					g.ScaleTransform(factorX, factorY);
 			}
 		}
 		try {
@@ -688,13 +689,14 @@ public partial class iGPrintManager : Component
 			// Runs in finally, so the transform is always reset even if DrawGrid throws, and the
 			// remaining area converts back to page units.
 			remainingBounds = resizedDrawingBounds;
-			if (g != null) {
+			{
 				if ((gDpiX != 96f) || (gDpiY != 96f)) {
 					remainingBounds = new Rectangle((int)(remainingBounds.X*factorX + 0.5),
 					                                (int)(remainingBounds.Y*factorY + 0.5),
 					                                (int)(remainingBounds.Width*factorX + 0.5),
 					                                (int)(remainingBounds.Height*factorY + 0.5));
-					g.ResetTransform();
+					if (g != null)
+						g.ResetTransform();
 				}
 			}
 		}
