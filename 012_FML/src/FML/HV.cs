@@ -31,7 +31,6 @@ namespace FML
             FormulaData LogS;
             FormulaData TLogs;
             FormulaData ALogs;
-            FormulaData Delta;
             FormulaData SSD;
             FormulaData HV;
 
@@ -48,12 +47,9 @@ namespace FML
             ALogs = TLogs / PERIOD;
             ALogs.Name = "ALogs";
 
-            // Each bar's log return is measured against the current bar's PERIOD average, not its
-            // own window's.
-            Delta = LogS - ALogs;
-            Delta.Name = "Delta";
-
-            SSD = SUM(Delta * Delta, PERIOD);
+            // Squared deviations from the current window's mean: the sum of squares less PERIOD
+            // times the mean squared; round-off below 0 (equal returns) counts as 0.
+            SSD = MAX(SUM(LogS * LogS, PERIOD) - TLogs * ALogs, 0);
             SSD.Name = "SSD";
 
             // Population deviation (divides by PERIOD). Default Volatility 252 scales by
