@@ -219,9 +219,10 @@ namespace TickerChartInd.FormulaCreator
 
         public void ImportFromXml(string xml)
         {
-            // Only the flat list is cleared and refilled; the category map is neither cleared nor
-            // rebuilt, so GetByCategory and GetCategorys do not reflect the imported functions.
+            // Both stores are cleared; the category map is rebuilt once every imported function
+            // has all its fields, so GetByCategory and GetCategorys reflect the imported functions.
             _innerList.Clear();
+            _categories.Clear();
 
             using (StringReader sr = new StringReader(xml))
             {
@@ -261,6 +262,10 @@ namespace TickerChartInd.FormulaCreator
                                         func.Desctiption = reader.ReadString();
                                         break;
 
+                                    case "Category":
+                                        func.Category = reader.ReadString();
+                                        break;
+
                                     case "ReturnType":
                                         func.ReturnType = reader.ReadString();
 
@@ -275,9 +280,7 @@ namespace TickerChartInd.FormulaCreator
                                     case "IsStatic":
                                         func.IsStatic = ConversionUtils.ToBoolean(reader.ReadString());
                                         break;
-                                    // Category is written on export but has no case here, so
-                                    // imported functions keep whatever category a new
-                                    // ZenraNixFunction has.
+                                    // Elements with no case here are ignored.
                                     default:
                                         break;
                                 }
@@ -286,6 +289,11 @@ namespace TickerChartInd.FormulaCreator
                     }
                 }
             }
+
+            ZenraNixFunction[] imported = _innerList.ToArray();
+            _innerList.Clear();
+            foreach (ZenraNixFunction f in imported)
+                Add(f);
         }
         #endregion
     }
