@@ -262,9 +262,9 @@ namespace TickerChartInd.FormulaCreator
                     else
                         addedNamesCount.Add(lowerVarName, count);
                     finalCode.Append(string.Format("{{ {0}", Environment.NewLine));
-                    finalCode.Append(string.Format("{0} = AsData({0});{1}", zenraNixEquation.VarName, Environment.NewLine));
-                    AddFormulaSettings(zenraNixEquation, string.Format("({0} as FormulaData)", zenraNixEquation.VarName), zenraNixEquation.VarName, ref finalCode);
-                    finalCode.Append(string.Format("_____helperVar = AsData({0});{1}", zenraNixEquation.VarName, Environment.NewLine));
+                    finalCode.Append(string.Format("{0} = AsData({0});{1}", createdFormulasList.GetListVersionValue(zenraNixEquation.VarName), Environment.NewLine));
+                    AddFormulaSettings(zenraNixEquation, string.Format("({0} as FormulaData)", createdFormulasList.GetListVersionValue(zenraNixEquation.VarName)), zenraNixEquation.VarName, ref finalCode);
+                    finalCode.Append(string.Format("_____helperVar = AsData({0});{1}", createdFormulasList.GetListVersionValue(zenraNixEquation.VarName), Environment.NewLine));
                     if (count > 0)
                         lowerVarName = lowerVarName + "[" + count + "]";
                     // This name only applies when the styling did not already set one.
