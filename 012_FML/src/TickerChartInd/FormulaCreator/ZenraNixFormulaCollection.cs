@@ -19,7 +19,7 @@ namespace TickerChartInd.FormulaCreator
     {
         private ArrayList _ZenraNixEquations = new ArrayList();
         private List<string> _ZenraNixEquationsIDs = new List<string>();
-        private int _Index;
+        private int _Index = -1;
         /// <summary>
         /// Set by FromXml and used while reading to cap how many FormatInfo entries each printed
         /// equation receives.
@@ -109,19 +109,19 @@ namespace TickerChartInd.FormulaCreator
         }
 
         /// <summary>
-        /// The cursor starts at 0 and is advanced before it is checked, so the first item is never
-        /// Current after a MoveNext.
+        /// The cursor starts before the first item and is advanced before it is checked, so the
+        /// first MoveNext makes the first item Current.
         /// </summary>
         public bool MoveNext()
         {
             _Index++;
-            // Example: with 3 items, the first call moves to 1 and returns true and the second
-            // moves to 2 and returns false.
-            return _Index + 1 < _ZenraNixEquations.Count;
+            // Example: with 3 items, the first call moves to 0 and returns true and the fourth
+            // moves to 3 and returns false.
+            return _Index < _ZenraNixEquations.Count;
         }
         public void Reset()
         {
-            _Index = 0;
+            _Index = -1;
         }
 
         public object Current
@@ -375,14 +375,17 @@ namespace TickerChartInd.FormulaCreator
                 {
                     // If the code cannot be parsed, the raw text is still kept so it is not lost.
                     formula.MetaCode = code;
+                    _ZenraNixEquationsIDs = new List<string>();
+                    _ZenraNixFormualIndex = 0;
+                    _ZenraNixEquation = null;
                 }
             }
             if(String.Equals(reader.Name, "Formula"))
             {
                 // Formula elements are matched to equations by their position, not by their name
-                // attribute. An extra Formula element runs past the end of the list and throws.
-                string zenraNixEquationId = _ZenraNixEquationsIDs[_ZenraNixFormualIndex];
-                _ZenraNixEquation = formula.AllZenraNixEquations[zenraNixEquationId];
+                // attribute. An extra Formula element past the end of the list is skipped.
+                string zenraNixEquationId = _ZenraNixFormualIndex < _ZenraNixEquationsIDs.Count ? _ZenraNixEquationsIDs[_ZenraNixFormualIndex] : null;
+                _ZenraNixEquation = zenraNixEquationId == null ? null : formula.AllZenraNixEquations[zenraNixEquationId];
                 
                 //in case we want to spare this parsing and assume that we always have as many definitions in XML as in code -
                 //remove this if
