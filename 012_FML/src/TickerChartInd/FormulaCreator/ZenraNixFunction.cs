@@ -47,12 +47,12 @@ namespace TickerChartInd.FormulaCreator
             return string.Equals((obj as ZenraNixFunction).Name, Name, StringComparison.OrdinalIgnoreCase);
         }
         /// <summary>
-        /// The hash is case-sensitive while Equals ignores case, so names that differ only in case
-        /// can hash to different values and be treated as different keys in a dictionary or set.
+        /// The hash ignores case, matching Equals, so names that differ only in case
+        /// hash to the same value and are treated as the same key in a dictionary or set.
         /// </summary>
         public override int GetHashCode()
         {
-            return EqualityComparer<string>.Default.GetHashCode(Name);
+            return Name == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(Name);
         }
     }
 }
