@@ -538,9 +538,9 @@ namespace TickerChartInd
             TickerChartLib.FormulaData linreg = LinRegSlope(LOW, PERIODS);
 
             TickerChartLib.FormulaData result = new TickerChartLib.FormulaData(linreg.Length);
-            // 10000 is only a seed that the first Min replaces wherever a projected low is below
-            // it.
-            for (int n = 0; n < result.Length; n++) { result.Data[n] = 10000; }
+            // double.MaxValue is only a seed that the first Min replaces wherever a projected low
+            // is below it.
+            for (int n = 0; n < result.Length; n++) { result.Data[n] = double.MaxValue; }
 
             for (int i = 0; i < PERIODS; i++)
             {
@@ -682,9 +682,9 @@ namespace TickerChartInd
             TickerChartLib.FormulaData result;
 
             TickerChartLib.FormulaData tsf = LinearReg(f1, PERIODS);
-            TickerChartLib.FormulaData stdev = REGRESSION(f1, TickerChartLib.REG_METHOD.SLOPE, PERIODS);
+            TickerChartLib.FormulaData stdev = StandardError(f1, PERIODS);
 
-            // Shifts the regression value down by ERRORS multiples of the REGRESSION output.
+            // Shifts the regression value down by ERRORS standard errors.
             result = tsf + (ERRORS * stdev * -1);
 
             return result;
@@ -720,12 +720,23 @@ namespace TickerChartInd
             TickerChartLib.FormulaData result;
 
             TickerChartLib.FormulaData tsf = LinearReg(f1, PERIODS);
-            TickerChartLib.FormulaData stdev = REGRESSION(f1, TickerChartLib.REG_METHOD.SLOPE, PERIODS);
+            TickerChartLib.FormulaData stdev = StandardError(f1, PERIODS);
 
-            // Shifts the regression value up by ERRORS multiples of the REGRESSION output.
+            // Shifts the regression value up by ERRORS standard errors.
             result = tsf + (ERRORS * stdev);
 
             return result;
+        }
+
+        /// <summary>
+        /// Standard error of the PERIODS least-squares fit of f1, from its variance and r-squared.
+        /// A perfect fit gives 0, though rounding can leave its residual variance just below 0.
+        /// </summary>
+        private TickerChartLib.FormulaData StandardError(TickerChartLib.FormulaData f1, double PERIODS)
+        {
+            TickerChartLib.FormulaData variance = MA(POWER(f1, 2), PERIODS) - POWER(MA(f1, PERIODS), 2);
+            TickerChartLib.FormulaData rsq = REGRESSION(f1, TickerChartLib.REG_METHOD.R_SQUARED, PERIODS);
+            return SQRT(Max(variance * (1d - rsq), 0) * PERIODS / (PERIODS - 2d));
         }
 
         /// <summary>
@@ -953,9 +964,9 @@ namespace TickerChartInd
         {
             TickerChartLib.FormulaData conditionResult = new TickerChartLib.FormulaData(cond.Length);
 
-            // Example: PERIODS 3 sums the last 2 values of cond, so the output stays 1 while any
+            // Example: PERIODS 3 sums the last 3 values of cond, so the output stays 1 while any
             // of them is positive.
-            return IF(SUM(cond, PERIODS - 1) > 0, 1, 0);
+            return IF(SUM(cond, PERIODS) > 0, 1, 0);
         }
 
         /// <summary>
@@ -1055,9 +1066,10 @@ namespace TickerChartInd
                     continue;
                 }
 
-                // The result is in degrees within −90..90, because the quotient hides the
-                // quadrant. X = 0 gives ±90, or NaN when Y is also 0.
-                result.Data[i] = Math.Atan(Y.Data[i] / X.Data[i]) * 180.0 / Math.PI;
+                // The result is in degrees within 0..360, taking the quadrant from the signs of
+                // X and Y. X = 0 gives 90 or 270, or 0 when Y is also 0.
+                double degrees = Math.Atan2(Y.Data[i], X.Data[i]) * 180.0 / Math.PI;
+                result.Data[i] = degrees < 0 ? degrees + 360.0 : degrees;
             }
 
             return result;
@@ -1070,7 +1082,8 @@ namespace TickerChartInd
         {
             TickerChartLib.FormulaData Temp = new TickerChartLib.FormulaData(1);
             // Same conversion to degrees as the series form, returned as a one-element constant.
-            Temp.Data[0] = Math.Atan(Y / X) * 180.0 / Math.PI;
+            double degrees = Math.Atan2(Y, X) * 180.0 / Math.PI;
+            Temp.Data[0] = degrees < 0 ? degrees + 360.0 : degrees;
             Temp.FormulaType = TickerChartLib.FormulaType.Constant;
             return Temp;
         }
@@ -1935,9 +1948,9 @@ namespace TickerChartInd
         [DisplayName("Inertia")]
         public TickerChartLib.FormulaData Inertia(double REGRESSION_PERIODS, double RVI_PERIODS)
         {
-            // A standard deviation series fed to RSI over RVI_PERIODS.
-            TickerChartLib.FormulaData stddev = Stdev(CLOSE, REGRESSION_PERIODS);
-            return RSI(stddev, RVI_PERIODS);
+            // The RVI_PERIODS Relative Volatility Index fitted by a REGRESSION_PERIODS linear regression.
+            TickerChartLib.FormulaData rvi = RVI(RVI_PERIODS);
+            return LinearReg(rvi, REGRESSION_PERIODS);
         }
 
         /// <summary>
@@ -1993,7 +2006,7 @@ namespace TickerChartInd
             TickerChartLib.FormulaData basemov = H - L;
             TickerChartLib.FormulaData cummov = Cum(basemov);
 
-            cummov = IF(tend = -1, Ref(cummov, -1) + basemov, Ref(basemov, -1) + basemov);
+            cummov = IF(tend == -1, Ref(cummov, -1) + basemov, Ref(basemov, -1) + basemov);
 
             // Klinger volume force: the volume times a range-based ratio, signed by tend and
             // scaled by 100.
@@ -3304,17 +3317,17 @@ namespace TickerChartInd
                 return WEIGHTEDMA(f1, PERIODS);
             }
 
-            // Unlike the other branches, this one is built from VOLUME and CLOSE. Both SUM calls
-            // run with length 0, which Cum also uses for a total since the first bar.
+            // Unlike the other branches, this one weights f1 by VOLUME. Both SUM calls run over
+            // PERIODS bars.
             if (MA_METHOD == TickerChartLib.ZenraNix_MA_Method.VOLUME_ADJUSTED)
             {
                 //qty is relative volume
-                var qty = VOLUME / (VOLUME.Length) * 0.67;
+                var qty = LastValue(Cum(VOLUME)) / (VOLUME.Length) * 0.67;
                 var volume_wt = VOLUME / qty;
-                var mot = SUM(volume_wt * CLOSE, 0);
-                var mot3 = SUM(volume_wt, 0);
+                var mot = SUM(volume_wt * f1, PERIODS);
+                var mot3 = SUM(volume_wt, PERIODS);
 
-                // The result is the volume-weighted cumulative close. Example: closes 10 and 12
+                // The result is the volume-weighted average of f1. Example: values 10 and 12
                 // with weights 1 and 3 give (10 + 36) / 4 = 11.5.
                 return mot / mot3;
             }
@@ -3799,9 +3812,9 @@ namespace TickerChartInd
             // Cum(1) yields the bar number 1, 2, 3, ..., which serves as the x axis of the
             // regression.
             TickerChartLib.FormulaData nper = Cum(1);
-            TickerChartLib.FormulaData sum_nper = SUM(nper, PERIODS - 1);
-            TickerChartLib.FormulaData sum = SUM(f1, PERIODS - 1);
-            TickerChartLib.FormulaData sum_nper_x = SUM(nper * f1, PERIODS - 1);
+            TickerChartLib.FormulaData sum_nper = SUM(nper, PERIODS);
+            TickerChartLib.FormulaData sum = SUM(f1, PERIODS);
+            TickerChartLib.FormulaData sum_nper_x = SUM(nper * f1, PERIODS);
 
             // This is the regression numerator n·Σxy − Σx·Σy. Dividing it by the divider gives the
             // slope m.
@@ -3884,7 +3897,7 @@ namespace TickerChartInd
             TickerChartLib.FormulaData diff = HIGH - LOW;
             // The high-low range is smoothed before its rate of change is taken.
             TickerChartLib.FormulaData ema = Mov(diff, MA_PERIODS, TickerChartLib.ZenraNix_MA_Method.EXPONENTIAL);
-            TickerChartLib.FormulaData res = 100.0 * ROC(ema, ROC_PERIODS, TickerChartLib.STD_Diff_Method.PERCENT);
+            TickerChartLib.FormulaData res = ROC(ema, ROC_PERIODS, TickerChartLib.STD_Diff_Method.PERCENT);
 
             return res;
         }
