@@ -274,6 +274,7 @@ namespace MiveDex
             // The file number is split into little-endian bytes: 300 becomes 0x2C, 0x01.
             fileNumberBytes[0] = Convert.ToByte(fileNumber & 255L);
             fileNumberBytes[1] = Convert.ToByte((fileNumber & 65280L) >> 8);
+            count++;
             countBytes[0] = Convert.ToByte(count & 255L);
             countBytes[1] = Convert.ToByte((count & 65280L) >> 8);
             CvsReader.WriteTo(CvsReader.XMasterByteArray(xHeader), path, StringDecoder.Decode(766298353 ^ 766298575), 0, true);
@@ -533,13 +534,21 @@ namespace MiveDex
 
                     // A named mutex serialises writes to the shared index files across processes
                     // that use the same name.
-                    Mutex masterMutex = new Mutex(false, StringDecoder.Decode(-1522168350 ^ -1522168752));
-                    masterMutex.WaitOne();
-                    CvsReader.WriteTo(firstMbf, Path.GetDirectoryName(fileName), StringDecoder.Decode(-805057894 ^ -805057874), masterFirstOffset, false);
-                    CvsReader.WriteTo(firstCvs, Path.GetDirectoryName(fileName), StringDecoder.Decode(-2063618334 ^ -2063618394), indexFirstOffset, false);
-                    CvsReader.WriteTo(lastMbf, Path.GetDirectoryName(fileName), StringDecoder.Decode(unchecked(1217789448 - -864873158) ^ 2082662650), masterLastOffset, false);
-                    CvsReader.WriteTo(lastCvs, Path.GetDirectoryName(fileName), StringDecoder.Decode(1415024523 ^ 1415024591), indexLastOffset, false);
-                    masterMutex.ReleaseMutex();
+                    using (Mutex masterMutex = new Mutex(false, StringDecoder.Decode(-1522168350 ^ -1522168752)))
+                    {
+                        masterMutex.WaitOne();
+                        try
+                        {
+                            CvsReader.WriteTo(firstMbf, Path.GetDirectoryName(fileName), StringDecoder.Decode(-805057894 ^ -805057874), masterFirstOffset, false);
+                            CvsReader.WriteTo(firstCvs, Path.GetDirectoryName(fileName), StringDecoder.Decode(-2063618334 ^ -2063618394), indexFirstOffset, false);
+                            CvsReader.WriteTo(lastMbf, Path.GetDirectoryName(fileName), StringDecoder.Decode(unchecked(1217789448 - -864873158) ^ 2082662650), masterLastOffset, false);
+                            CvsReader.WriteTo(lastCvs, Path.GetDirectoryName(fileName), StringDecoder.Decode(1415024523 ^ 1415024591), indexLastOffset, false);
+                        }
+                        finally
+                        {
+                            masterMutex.ReleaseMutex();
+                        }
+                    }
 
                     if (quotes != null)
                     {
@@ -560,16 +569,24 @@ namespace MiveDex
                         }
                         // The per-file mutex name includes the symbol, so writers to different
                         // symbol files do not block each other.
-                        Mutex fileMutex = new Mutex(false, StringDecoder.Decode(2001257685 ^ 2001257745) + Symbol);
-                        fileMutex.WaitOne();
-                        CvsReader.WriteTo(countBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), 3, false);
-                        if (quotes.Count > 0)
+                        using (Mutex fileMutex = new Mutex(false, StringDecoder.Decode(2001257685 ^ 2001257745) + Symbol))
                         {
-                            // Bars start at offset _metaFileSize + 1, just past the header record
-                            // that is the same size as a bar.
-                            CvsReader.WriteTo(quoteBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), _metaFileSize + 1, isAppend);
+                            fileMutex.WaitOne();
+                            try
+                            {
+                                CvsReader.WriteTo(countBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), 3, false);
+                                if (quotes.Count > 0)
+                                {
+                                    // Bars start at offset _metaFileSize + 1, just past the header record
+                                    // that is the same size as a bar.
+                                    CvsReader.WriteTo(quoteBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), _metaFileSize + 1, isAppend);
+                                }
+                            }
+                            finally
+                            {
+                                fileMutex.ReleaseMutex();
+                            }
                         }
-                        fileMutex.ReleaseMutex();
                     }
                 }
                 else
@@ -598,17 +615,25 @@ namespace MiveDex
                     byte[] firstBytes = CvsReader.DatetoCVSLng(firstDate);
                     byte[] lastBytes = CvsReader.DatetoCVSLng(lastDate);
 
-                    Mutex masterMutex = new Mutex(false, StringDecoder.Decode(-384280483 ^ -384280191));
-                    masterMutex.WaitOne();
-                    CvsReader.WriteTo(firstBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(-1290911907 ^ -1290912157), firstOffset, false);
-                    int lastOffset = (recordIndex + 1) * layout.RecordSize + layout.LastDateOffset + 1;
-                    CvsReader.WriteTo(lastBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(20027011 ^ -45226763 ^ -58952888), lastOffset, false);
-                    // The one-based entry number is written as two little-endian bytes plus a zero
-                    // byte at two fixed header positions.
-                    byte[] recordNumberBytes = new byte[] { Convert.ToByte(recordIndex + 1 & 255), Convert.ToByte(recordIndex + 1 >> 8 & 255), 0 };
-                    CvsReader.WriteTo(recordNumberBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(-1321574585 << 4 ^ 329643342), 11, false);
-                    CvsReader.WriteTo(recordNumberBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(1714443969 ^ -1988125224 ^ -279983577), 15, false);
-                    masterMutex.ReleaseMutex();
+                    using (Mutex masterMutex = new Mutex(false, StringDecoder.Decode(-384280483 ^ -384280191)))
+                    {
+                        masterMutex.WaitOne();
+                        try
+                        {
+                            CvsReader.WriteTo(firstBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(-1290911907 ^ -1290912157), firstOffset, false);
+                            int lastOffset = (recordIndex + 1) * layout.RecordSize + layout.LastDateOffset + 1;
+                            CvsReader.WriteTo(lastBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(20027011 ^ -45226763 ^ -58952888), lastOffset, false);
+                            // The one-based entry number is written as two little-endian bytes plus a zero
+                            // byte at two fixed header positions.
+                            byte[] recordNumberBytes = new byte[] { Convert.ToByte(recordIndex + 1 & 255), Convert.ToByte(recordIndex + 1 >> 8 & 255), 0 };
+                            CvsReader.WriteTo(recordNumberBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(-1321574585 << 4 ^ 329643342), 11, false);
+                            CvsReader.WriteTo(recordNumberBytes, Path.GetDirectoryName(fileName), StringDecoder.Decode(1714443969 ^ -1988125224 ^ -279983577), 15, false);
+                        }
+                        finally
+                        {
+                            masterMutex.ReleaseMutex();
+                        }
+                    }
 
                     if (quotes != null)
                     {
@@ -624,13 +649,21 @@ namespace MiveDex
                             countBytes[0] = Convert.ToByte(quotes.Count + 1 & 255);
                             countBytes[1] = Convert.ToByte(quotes.Count + 1 >> 8 & 255);
                         }
-                        Mutex fileMutex = new Mutex(false, StringDecoder.Decode(240627106 ^ 240626790) + Symbol);
-                        fileMutex.WaitOne();
-                        CvsReader.WriteTo(countBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), 3, false);
-                        // Unlike the legacy branch, this branch writes the bars even when the list
-                        // is empty.
-                        CvsReader.WriteTo(quoteBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), _metaFileSize + 1, isAppend);
-                        fileMutex.ReleaseMutex();
+                        using (Mutex fileMutex = new Mutex(false, StringDecoder.Decode(240627106 ^ 240626790) + Symbol))
+                        {
+                            fileMutex.WaitOne();
+                            try
+                            {
+                                CvsReader.WriteTo(countBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), 3, false);
+                                // Unlike the legacy branch, this branch writes the bars even when the list
+                                // is empty.
+                                CvsReader.WriteTo(quoteBytes, Path.GetDirectoryName(fileName), Path.GetFileName(fileName), _metaFileSize + 1, isAppend);
+                            }
+                            finally
+                            {
+                                fileMutex.ReleaseMutex();
+                            }
+                        }
                     }
                 }
 
