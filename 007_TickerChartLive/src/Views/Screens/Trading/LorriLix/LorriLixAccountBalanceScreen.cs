@@ -842,7 +842,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             mccAccountBalanceItem.ItemText = portfolioName;
             mTitleHeader.Text = string.Format(TcTextTranslation.ArabizingFormText("ALJAZ_ACCOUNT_BALANCE_TITLE", ArabicConvertLevel.Advanced), portfolioName);
 
-            LorriLixPortfolioTotals totalsInfo = GetAccountTotals(portfolioInfo.PortfolioNumber);
+            LorriLixPortfolioTotals totalsInfo = GetAccountTotals(portfolioInfo.PortfolioNumber) ?? new LorriLixPortfolioTotals();
 
             // Every amount is formatted with the general index symbol of the trader's authorized
             // market, so number formatting follows that market's rules.
