@@ -696,7 +696,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             }
             portfolios_FlatAutohideToolbarMenuItem.ItemText = CYVIVELService.Instance.GetPortfolioName(portfolioInfo.PortfolioId);
             label_CashAccount.Text = string.Format(TcTextTranslation.ArabizingFormText("Cash Account Number: {0}", 3), portfolioInfo.CashAccountCode);
-            CYVIVELPortfolioTotals accountTotals = this.GetAccountTotals(portfolioInfo.PortfolioId);
+            CYVIVELPortfolioTotals accountTotals = this.GetAccountTotals(portfolioInfo.PortfolioId) ?? new CYVIVELPortfolioTotals();
             // All amounts are formatted by the rules of the general index symbol of the trader's
             // authorised market, not by each position's own market.
             string marketIndexSymbol = MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(BrokersController.TraderAuthorizedMarketAbrv);
