@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Common;
+using TickerChartLive.Views.ToolTips.Trading.Common;
 using TickerChartLive.Services.Trading.LorriLix;
 using Xunit;
 
@@ -27,6 +30,42 @@ namespace TickerChart.Tests
             Assert.True(info > 0 && error > info);
             Assert.DoesNotContain("ERROR:\tlogin sent", log);
             Assert.StartsWith("[Live_API_LorriLix]", log);
+        }
+
+        // The buy quantity pad's "1" and "-1" buttons move the quantity by one, as they read.
+        [Fact]
+        public void BuyQuantityPadsOneButtonsAddAndTakeOne()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (var pad = new BuyQuantityToolTipEnterQuantityControl { Quantity = 10 })
+            {
+                MethodInfo click = pad.GetType().GetMethod("btnSuggestedButton_Click", flags);
+                click.Invoke(pad, new object[] { pad.GetType().GetField("btnSuggested1", flags).GetValue(pad), EventArgs.Empty });
+                Assert.Equal(11, pad.Quantity);
+                click.Invoke(pad, new object[] { pad.GetType().GetField("btnSuggested_1", flags).GetValue(pad), EventArgs.Empty });
+                Assert.Equal(10, pad.Quantity);
+            }
+        }
+
+        // The quantity calculator opened again on the whole buying power (as a smart order dialog
+        // opens it on a new portfolio's): Calculate asks with the new buying power, not with zero.
+        [Fact]
+        public void CalculateOnTheWholeBuyingPowerAsksWithTheNewMaximum()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            using (var calculator = new BuyQuantityToolTipCalculateQuantityControl())
+            {
+                decimal asked = -1;
+                calculator.CalculateQuantity += (amount, callBack) => asked = amount;
+                calculator.MaxValue = 50000;
+                calculator.UseMaximumBuyPowerOnly = true;
+                calculator.MaxValue = 80000;
+                calculator.UseMaximumBuyPowerOnly = true;
+                calculator.GetType().GetMethod("BtnCalculate_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(calculator, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Assert.Equal(80000m, asked);
+            }
         }
     }
 }
