@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Common;
 using TickerChartLive.Services.Page;
@@ -51,6 +52,32 @@ namespace TickerChart.Tests
                 clsProperties read;
                 Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsApplicationProperties), path, out read));
                 Assert.Equal(255, ((clsApplicationProperties)read).GridColors.DefaultColumnFontColor.A);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        // A column's colours chosen in a screen are written with its settings and read back at the
+        // next start (each entry is the column key, '|', and the four colours joined by '~').
+        [Fact]
+        public void ColumnColoursAreReadBackAtTheNextStart()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            var orders = new clsPaperTradingMyOrdersProperties();
+            orders.ColumnsSettings.UpdateDefaults("Last", Color.Red, Color.White, Color.Blue, Color.Black);
+            clsProperties properties = orders;
+            string path = Path.Combine(Path.GetTempPath(), "settings-test-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                clsPropertiesReadWrite.WriteProperties(ref properties, path);
+                clsProperties read;
+                Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsPaperTradingMyOrdersProperties), path, out read));
+                clsMarketWatchColumnColor colours = ((clsPaperTradingMyOrdersProperties)read).ColumnsSettings.ColumnDefaults("Last");
+                Assert.NotNull(colours);
+                Assert.Equal(Color.Red.ToArgb(), colours.Even_BackColor.ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), colours.Odd_ForeColor.ToArgb());
             }
             finally
             {

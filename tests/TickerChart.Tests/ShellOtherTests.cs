@@ -596,5 +596,21 @@ namespace TickerChart.Tests
             using (var dialog = new TickerChartLive.Views.Dialogs.Recorder.RecordScreenDialog(TcAppSharedMethods.MainForm, null))
                 Assert.False(TickerChartLive.Services.Recorder.ScreenRecorder.MicConnected);
         }
+
+        // A cloud workspace's author card lists the author's mobile number among the contact rows,
+        // as entered (the card filled it only in Arabic, so its row stayed hidden).
+        [Fact]
+        public void CloudWorkspaceAuthorCardListsTheMobileNumber()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var card = TickerChartLive.Views.ToolTips.CloudWorkSpace.CloudWorkSpaceAuthorToolTip.Instance;
+            card.AuthorIdentifier = "author1";
+            Assert.NotEqual(IntPtr.Zero, card.Handle);
+            // The control it is shown over, as ToolTipService.Show gives it.
+            typeof(FenvoVo.ToolTips.CustomToolTipBase).GetProperty("ParentControl", Private).SetValue(card, new Form());
+            var profile = new TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpaceAuthorProfileInfo { Identifier = "author1", Name = "Author", Mobile = "+965-1234" };
+            Call(card, "GetProfileByIdentifier_CallBack", new CloudWorkSpacesResponse<TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpaceAuthorProfileInfo>(true, false, profile, TickerChartLive.Services.CloudWorkSpaces.CloudWorkSpacesErrorCode.NONE));
+            Assert.Equal("+965-1234", ((Control)card.GetType().GetField("lblMobileNumber", Private).GetValue(card)).Text);
+        }
     }
 }
