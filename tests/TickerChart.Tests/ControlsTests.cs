@@ -105,5 +105,22 @@ namespace TickerChart.Tests
             Assert.Same(grid, host.Control);
             Assert.Equal(new Size(120, 90), host.Size);
         }
+
+        // A multi-line label's line ends before the first word that does not fit, even when that
+        // word comes again later in the text.
+        [Fact]
+        public void LineEndsBeforeTheWordThatDoesNotFitWhenTheWordComesAgain()
+        {
+            using (Label label = new Label())
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
+            {
+                int width;
+                using (Graphics g = label.CreateGraphics())
+                    width = (int)System.Math.Ceiling(g.MeasureString("x ", font).Width);
+                SizeF size;
+
+                Assert.Equal("x ", TextUtils.TrimTextToASpecificSizeWithoutCutTheWord(label, "x ab cd ab", font, width, out size));
+            }
+        }
     }
 }

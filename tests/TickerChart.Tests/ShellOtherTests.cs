@@ -95,6 +95,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // Reload and the cloud's reload back the workspace's folder up first: a folder holding only
+        // files is copied whole into its backup.
+        [Fact]
+        public void WorkspaceBackupCopiesTheFilesOfItsFolder()
+        {
+            WorkSpaceService.Manager.Init();
+            string archive = TempFile("backup" + FilesPaths.WORKSPACE_EXTENSION, Guid.NewGuid().ToString("N"));
+            string hash = WorkSpaceUtils.GetWorkspaceTarHash(archive);
+            string folder = WorkSpaceUtils.GetPathWorkSpaces() + Path.DirectorySeparatorChar + hash;
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "page.xml"), "screens");
+
+            WorkSpaceUtils.BackupWorkspace(archive);
+
+            string backup = Assert.Single(Directory.GetDirectories(WorkSpaceUtils.GetPathWorkSpacesBackup(), hash + "@*"));
+            Assert.Equal("screens", File.ReadAllText(Path.Combine(backup, "page.xml")));
+        }
+
         // The page as the workspace's Save and the auto-save write it (clsPage.SavePage), with the
         // tools toolbar's trades summary (on 1010, a column moved) and movers open, is written, and
         // opened again gives both screens back with their columns.
