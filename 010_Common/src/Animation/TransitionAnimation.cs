@@ -21,9 +21,9 @@ namespace Common.Animation
         {
             try
             {
-                // Slide offset. Dividing by 150 rather than by the width suggests Introp runs from
-                // 0 to 150, in which case at 150 the offset equals the full bitmap width.
-                float diff = (float)((float)FirstBitmap.Width * Introp) / 150f;
+                // Slide offset. Introp runs from 0 to 1, so at 1 the offset equals the full bitmap
+                // width.
+                float diff = (float)((float)FirstBitmap.Width * Introp);
 
                 RectangleF firstRect, secondRect;
                 // Next: the first image slides off to the left and the second comes in from the
