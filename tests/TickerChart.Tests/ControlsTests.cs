@@ -64,6 +64,30 @@ namespace TickerChart.Tests
             Assert.Equal(32000, AnimationService.Instance.GetAnimationDuration(-800, 0, 40));
         }
 
+        // A control whose animated colour is kept as a number, as the flashing controls keep theirs.
+        class ColourTarget : IAnimatedControl
+        {
+            public int Colour;
+            public bool IsHandleCreated { get { return true; } }
+            public bool IsControlSupportsTransparentBackColor() { return true; }
+            public void SetAnimatedPropertyValue(string propertyName, int value) { Colour = value; }
+            public int GetAnimatedPropertyValue(string propertyName) { return Colour; }
+        }
+
+        [Fact]
+        public void FlashFromTransparentEndsItsRunOnTheTargetColour()
+        {
+            ColourTarget target = new ColourTarget { Colour = Color.Transparent.ToArgb() };
+            FlashingColorAnimationObject flash = new FlashingColorAnimationObject(target, "BackColor", 100, Color.Black.ToArgb());
+
+            flash.StartAnimation();
+            // A frame adds 100 ms to the tick, so the second frame ends the run at black.
+            flash.UpdateValue();
+            flash.UpdateValue();
+
+            Assert.Equal(Color.Black.ToArgb(), target.Colour);
+        }
+
         [Fact]
         public void StringFormatsOfTheOtherNamesKeepTheirFlags()
         {
