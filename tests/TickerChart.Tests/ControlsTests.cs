@@ -89,6 +89,23 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void HorizontalBarThumbSpansTheShownShareOfAWideContent()
+        {
+            // 200 of 1000 pixels wide are shown, and nothing needs a vertical scroll.
+            Panel owner = new Panel { Size = new Size(200, 100), AutoScroll = true };
+            owner.Controls.Add(new Panel { Size = new Size(1000, 50) });
+            owner.CreateControl();
+            owner.PerformLayout();
+            Common.Controls.HCustomScrollBar bar = new Common.Controls.HCustomScrollBar(owner) { Size = new Size(200, 17) };
+
+            bar.LoadValuesFromOwner();
+
+            HScrollProperties scroll = owner.HorizontalScroll;
+            Assert.Equal(scroll.LargeChange * bar.TrackLength / scroll.Maximum, bar.ThumbRect.Width);
+            Assert.Equal(bar.ArrowSize, bar.ThumbRect.X);
+        }
+
+        [Fact]
         public void StringFormatsOfTheOtherNamesKeepTheirFlags()
         {
             StringFormat lineLimit = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NoWrap_NoClip_LineLimit,
