@@ -133,6 +133,37 @@ namespace TickerChart.Tests
             Assert.Equal("dn.gif", icons.Text);
         }
 
+        // The script functions of ZenraNixFormulaBase. Alert holds a true condition for PERIODS
+        // bars and then lets it go. Chaikin's volatility is the percent change of the smoothed
+        // range: a range of 2 that widens to 3 is +50, and back to 2 is -33.33.
+        [Fact]
+        public void ScriptAlertAndChaikinVolatility()
+        {
+            TickerChartInd.ZenraNixFormulaBase fb = new TickerChartInd.ZenraNixFormulaBase();
+            Equal(new[] { NaN, 1, 1, 0, 0 }, fb.Alert(new double[] { 0, 1, 0, 0, 0 }, 2));
+
+            CommonDataProvider dp = Bars(10, 10, 10);
+            dp["High"][1] = 12;
+            fb.DataProvider = dp;
+            Equal(new[] { NaN, 50, -100.0 / 3 }, fb.Vol(1, 1));
+        }
+
+        // Standard error bands: the 3 bar regression line plus or minus 2 standard errors of its
+        // fit. Closes 10 12 11 fit 10.5 11 11.5 (slope 0.5), which carried to the next bar is 12;
+        // the residuals -0.5 1 -0.5 give sqrt(1.5 / (3 - 2)) = 1.2247. A straight line has no
+        // error, so its bands are the line itself.
+        [Fact]
+        public void ScriptStandardErrorBands()
+        {
+            TickerChartInd.ZenraNixFormulaBase fb = new TickerChartInd.ZenraNixFormulaBase();
+            fb.DataProvider = Bars(10, 12, 11, 13);
+            Equal(new[] { NaN, NaN, 14.4495, 15.4495 }, fb.STEBandTop(fb.CLOSE, 3, 2));
+            Equal(new[] { NaN, NaN, 9.5505, 10.5505 }, fb.STEBandBot(fb.CLOSE, 3, 2));
+
+            fb.DataProvider = Bars(10.2, 10.4, 10.6);
+            Equal(new[] { NaN, NaN, 10.8 }, fb.STEBandTop(fb.CLOSE, 3, 2));
+        }
+
         // Parameters: the values in brackets land in the fields, and CreateName gives them back.
         [Fact]
         public void ParametersFromName()
