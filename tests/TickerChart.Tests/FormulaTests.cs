@@ -79,6 +79,16 @@ namespace TickerChart.Tests
             Equal(new[] { NaN, NaN, 9.3670, 10.3670, 9.7340 }, bb["LOWER"]);
         }
 
+        // Historical volatility (3 bars, no scaling) is the population deviation of the last 3 log
+        // returns about their own mean: closes 100 110 121 110 ... give returns a a -a a -a a
+        // (a = ln 1.1), each window's deviation a * sqrt(8/9) = 0.0899; a steady rise gives 0.
+        [Fact]
+        public void HistoricalVolatility()
+        {
+            Equal(new[] { NaN, NaN, NaN, 0.0899, 0.0899, 0.0899, 0.0899 }, Run("HV(CLOSE,3,1,1)", Bars(100, 110, 121, 110, 121, 110, 121))[0]);
+            Equal(new double[] { NaN, NaN, NaN, 0, 0, 0 }, Run("HV(CLOSE,3,1,1)", Bars(100, 110, 121, 133.1, 146.41, 161.051))[0]);
+        }
+
         // References and highest values: REFC is the close N bars back, the highest high the
         // largest high of the last N bars.
         [Fact]
