@@ -65,6 +65,8 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
         private bool needToReloadStep;
 
         private TradingRealTimeData realTimeData;
+        private static TalsaTroBuyAndSellScreen quantityToolTipScreen;
+        private static TalsaTroBuyAndSellScreen priceToolTipScreen;
 
         #endregion
 
@@ -666,8 +668,13 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
                 buyQuantityToolTip.Quantity = (int)quantity;
                 buyQuantityToolTip.ShowMaxQuantityOption = false;
 
-                buyQuantityToolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
-                buyQuantityToolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                if (quantityToolTipScreen != null)
+                {
+                    buyQuantityToolTip.QuantityChanged -= quantityToolTipScreen.BuyQuantityToolTip_QuantityChanged;
+                    buyQuantityToolTip.CalculateQuantityRequested -= quantityToolTipScreen.BuyQuantityToolTip_CalculateQuantityRequested;
+                }
+
+                quantityToolTipScreen = this;
                 buyQuantityToolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
                 buyQuantityToolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 FenvoVo.ToolTips.ToolTipService.Instance.Show(buyQuantityToolTip, parent, parent.RectangleToScreen(relativeBound));
@@ -705,7 +712,12 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.Step = (decimal)stepSuggestion;
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.CompanySymbol = properties.OrderInfo.Symbol;
 
-            ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            if (priceToolTipScreen != null)
+            {
+                ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= priceToolTipScreen.PriceToolTip_PriceChanged;
+            }
+
+            priceToolTipScreen = this;
             ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
             FenvoVo.ToolTips.ToolTipService.Instance.Show(ToolTips.Trading.OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
         }
@@ -2058,9 +2070,19 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             TalsaTroService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             Services.MarketDepth.MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
-            TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
-            TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
-            ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+
+            if (quantityToolTipScreen == this)
+            {
+                TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                TickerChartLive.Views.ToolTips.Trading.BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                quantityToolTipScreen = null;
+            }
+
+            if (priceToolTipScreen == this)
+            {
+                ToolTips.Trading.OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+                priceToolTipScreen = null;
+            }
         }
 
         #region Quotes
