@@ -58,6 +58,8 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
         IQuotesSubscriber, IMarketDepthSubscriber, IMarketSummarySubscriber
     {
         private clsLorriLixBuySellProperties _properties;
+        private static LorriLixBuyAndSellScreen quantityToolTipScreen;
+        private static LorriLixBuyAndSellScreen priceToolTipScreen;
         private bool _inEditMode;
         private bool _isScreenFirstLoaded;
 
@@ -776,9 +778,13 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
                 instance.Price = price;
                 instance.Quantity = (int)quantity;
                 instance.UseMaximumBuyPowerOnly = true;
-                instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                if (quantityToolTipScreen != null)
+                {
+                    instance.QuantityChanged -= quantityToolTipScreen.BuyQuantityToolTip_QuantityChanged;
+                    instance.CalculateQuantityRequested -= quantityToolTipScreen.BuyQuantityToolTip_CalculateQuantityRequested;
+                }
+                quantityToolTipScreen = this;
                 instance.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
-                instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 instance.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
                 ToolTipService.Instance.Show(instance, parent, parent.RectangleToScreen(relativeBound));
             }
@@ -842,7 +848,11 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)tick;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = _properties.OrderInfo.Symbol;
-            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            if (priceToolTipScreen != null)
+            {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= priceToolTipScreen.PriceToolTip_PriceChanged;
+            }
+            priceToolTipScreen = this;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
 
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent,
@@ -2360,9 +2370,17 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
             LorriLixService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
-            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
-            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
-            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            if (quantityToolTipScreen == this)
+            {
+                BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                quantityToolTipScreen = null;
+            }
+            if (priceToolTipScreen == this)
+            {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+                priceToolTipScreen = null;
+            }
         }
 
         #endregion
