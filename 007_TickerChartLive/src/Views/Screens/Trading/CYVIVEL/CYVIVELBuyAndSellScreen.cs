@@ -334,6 +334,8 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         public delegate void DelegateHeightChanged(int height);
 
         private clsCYVIVELBuySellProperties mobjProperties;
+        private static CYVIVELBuyAndSellScreen quantityToolTipScreen;
+        private static CYVIVELBuyAndSellScreen priceToolTipScreen;
         private bool mblnInEditMode = false;
         private bool mblnFirstLoad = true;
         private bool mate_first_order = false;
@@ -535,9 +537,13 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 toolTip.Price = price;
                 toolTip.Quantity = (int)quantity;
                 toolTip.UseMaximumBuyPowerOnly = true;
-                toolTip.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                if (quantityToolTipScreen != null)
+                {
+                    toolTip.QuantityChanged -= quantityToolTipScreen.BuyQuantityToolTip_QuantityChanged;
+                    toolTip.CalculateQuantityRequested -= quantityToolTipScreen.BuyQuantityToolTip_CalculateQuantityRequested;
+                }
+                quantityToolTipScreen = this;
                 toolTip.QuantityChanged += BuyQuantityToolTip_QuantityChanged;
-                toolTip.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
                 toolTip.CalculateQuantityRequested += BuyQuantityToolTip_CalculateQuantityRequested;
 
                 ToolTipService.Instance.Show(toolTip, parent, parent.RectangleToScreen(relativeBound));
@@ -665,7 +671,11 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             OrderSuggestedPriceToolTip.Instance.PriceValue = price;
             OrderSuggestedPriceToolTip.Instance.Step = (decimal)step;
             OrderSuggestedPriceToolTip.Instance.CompanySymbol = mobjProperties.OrderInfo.Symbol;
-            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            if (priceToolTipScreen != null)
+            {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= priceToolTipScreen.PriceToolTip_PriceChanged;
+            }
+            priceToolTipScreen = this;
             OrderSuggestedPriceToolTip.Instance.PriceChanged += PriceToolTip_PriceChanged;
 
             ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, parent, parent.RectangleToScreen(relativeBound));
@@ -2361,9 +2371,17 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
             CYVIVELService.Instance.UnRegisterBuyAndSellScreen(this);
             QuotesTopicService.Instance.UnRegisterSubscriber(this);
             MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
-            BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
-            BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
-            OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+            if (quantityToolTipScreen == this)
+            {
+                BuyQuantityToolTip.Instance.QuantityChanged -= BuyQuantityToolTip_QuantityChanged;
+                BuyQuantityToolTip.Instance.CalculateQuantityRequested -= BuyQuantityToolTip_CalculateQuantityRequested;
+                quantityToolTipScreen = null;
+            }
+            if (priceToolTipScreen == this)
+            {
+                OrderSuggestedPriceToolTip.Instance.PriceChanged -= PriceToolTip_PriceChanged;
+                priceToolTipScreen = null;
+            }
         }
 
         #region Quote
