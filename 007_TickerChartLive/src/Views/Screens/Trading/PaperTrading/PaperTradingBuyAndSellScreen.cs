@@ -1530,11 +1530,16 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 			ToolTipService.Instance.Show(OrderSuggestedPriceToolTip.Instance, _Header_PaperTradingBuyAndSellOrderDetails, parent.RectangleToScreen(relativeBound));
 		}
 
+		private static PaperTradingBuyAndSellScreen priceToolTipScreen;
+		private static PaperTradingBuyAndSellScreen quantityToolTipScreen;
+
 		private void DetachSuggestedPriceHandlers()
 		{
-			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(PriceToolTip_TakeProfitPriceChanged);
-			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(StopPriceToolTip_PriceChanged);
-			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(PriceToolTip_PriceChanged);
+			PaperTradingBuyAndSellScreen screen = priceToolTipScreen ?? this;
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(screen.PriceToolTip_TakeProfitPriceChanged);
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(screen.StopPriceToolTip_PriceChanged);
+			OrderSuggestedPriceToolTip.Instance.PriceChanged -= new EventHandler(screen.PriceToolTip_PriceChanged);
+			priceToolTipScreen = this;
 		}
 
 		private void PriceToolTip_TakeProfitPriceChanged(object sender, EventArgs e)
@@ -1599,8 +1604,10 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 				ctrlBuyCalulator.AccountID = _Properties.OrderInfo.AccountID;
 				ctrlBuyCalulator.Price = orderPrice;
 				ctrlBuyCalulator.Quantity = (int)quantity;
-				ctrlBuyCalulator.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
-				ctrlBuyCalulator.QuantityChanged -= new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
+				PaperTradingBuyAndSellScreen screen = quantityToolTipScreen ?? this;
+				ctrlBuyCalulator.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(screen.BuyQuantityToolTip_CalculateQuantityRequested);
+				ctrlBuyCalulator.QuantityChanged -= new EventHandler<int>(screen.BuyQuantityToolTip_QuantityChanged);
+				quantityToolTipScreen = this;
 				ctrlBuyCalulator.CalculateQuantityRequested += new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
 				ctrlBuyCalulator.QuantityChanged += new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
 
@@ -1930,9 +1937,17 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		private void PaperTrading_BuyAndSell_Disposed(object sender, EventArgs e)
 		{
 			PaperTradingService.Instance.UnRegisterBuyAndSellScreen(this);
-			DetachSuggestedPriceHandlers();
-			BuyQuantityToolTip.Instance.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
-			BuyQuantityToolTip.Instance.QuantityChanged -= new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
+			if (priceToolTipScreen == this)
+			{
+				DetachSuggestedPriceHandlers();
+				priceToolTipScreen = null;
+			}
+			if (quantityToolTipScreen == this)
+			{
+				BuyQuantityToolTip.Instance.CalculateQuantityRequested -= new Views.ToolTips.Trading.Common.DelegateCalculateQuantity(BuyQuantityToolTip_CalculateQuantityRequested);
+				BuyQuantityToolTip.Instance.QuantityChanged -= new EventHandler<int>(BuyQuantityToolTip_QuantityChanged);
+				quantityToolTipScreen = null;
+			}
 			QuotesTopicService.Instance.UnRegisterSubscriber(this);
 			MarketDepthTopicService.Instance.UnRegisterSubscriber(this);
 		}
