@@ -380,6 +380,35 @@ namespace TickerChart.Tests
             dialog.Dispose();
         }
 
+        // With two buy and sell screens open, a price picked in the shared tooltip moves only the
+        // price of the screen that asked for it: the first screen's handler stayed on the tooltip.
+        [Fact]
+        public void ThePriceTooltipMovesOnlyTheScreenThatAskedForIt()
+        {
+            MarketHistoryTests.SignIn();
+            SignIn();
+            RealTimeMarket();
+            Connect();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var first = new PaperTradingBuyAndSellScreen(Paper.Accounts.GetFirstAccountID(), true))
+            using (var second = new PaperTradingBuyAndSellScreen(Paper.Accounts.GetFirstAccountID(), true))
+            {
+                var details = new List<TickerChartLive.Views.Controls.Trading.PaperTrading.PaperTradingOrderDetailsControl>();
+                foreach (var screen in new[] { first, second })
+                {
+                    screen.Show();
+                    details.Add((TickerChartLive.Views.Controls.Trading.PaperTrading.PaperTradingOrderDetailsControl)screen.GetType().GetField("_Header_PaperTradingBuyAndSellOrderDetails", flags).GetValue(screen));
+                    details.Last().UpdateOrderPrice(30);
+                    screen.GetType().GetMethod("PnlOrderDetails_PriceToolTipRequested", flags).Invoke(screen, new object[] { 30m, screen, new System.Drawing.Rectangle(0, 0, 10, 10) });
+                }
+                var tooltip = TickerChartLive.Views.ToolTips.Trading.OrderSuggestedPriceToolTip.Instance;
+                FenvoVo.ToolTips.ToolTipService.Instance.Hide(tooltip.ToolTipType);
+                tooltip.GetType().GetMethod("BtnClear_Click", flags).Invoke(tooltip, new object[] { null, EventArgs.Empty });
+                Assert.Equal(30m, details[0].OrderPrice);
+                Assert.NotEqual(30m, details[1].OrderPrice);
+            }
+        }
+
         // My Orders lists the account's orders; on a delayed market its Cancel is refused with the
         // program's own message (nothing reaches the server); behind the real-time check it cancels
         // through the several-orders dialog, and the screen fills again from the refresh.
