@@ -22,7 +22,7 @@ namespace TickerChartLive.Services.ColumnsSummary
         /// The keys of the summary tooltip grid: the column that holds the summaries and its first
         /// two rows (count and sum; the third holds the average).
         /// </summary>
-        public const string DefaultColumnKey = "DefaultColomnKey1";
+        public const string DefaultColumnKey = "DefaultColomnKey2";
         public const string FirstColumnRowKey = "riw/1";
         public const string SecondColumnRowKey = "riw/2";
 
