@@ -620,8 +620,6 @@ namespace TickerChartLive_Properties
 		STD,
 		MinValue,
 		MaxValue,
-		AVG,
-		AVG2,
 		AVG3,
 		CellAverage,
 		CellMax,
@@ -629,12 +627,16 @@ namespace TickerChartLive_Properties
 		CellMode,
 		CellSum,
 		Delete_Analysis,
-		MAX,
-		MIN,
-		Max,
-		Min,
 		RowsCount,
-		UsedCounterForColumn
+		UsedCounterForColumn,
+		// The names the summaries' calculation decides by (AVG counts the cells, AVG2 averages
+		// them) and the summary menu's minimum and maximum.
+		AVG = Count,
+		AVG2 = Average,
+		MAX = MaxValue,
+		MIN = MinValue,
+		Max = MaxValue,
+		Min = MinValue
 	}
 
 	public enum AlertType
