@@ -205,5 +205,31 @@ namespace TickerChart.Tests
             moves.Add(new TickerChartLive.Services.Grid.DirectionInfo { Direction = "-" });
             Assert.Equal("-", moves.LastItemValue.Direction);
         }
+
+        // Two cells of a watch grid selected: the summary tooltip counts and sums them, and a live
+        // change of one moves the sum. The summaries were looked for in the captions' column.
+        [Fact]
+        public void TheSummaryTooltipSumsTheSelectedCellsAndFollowsALiveChange()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.Classic);
+            var state = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance;
+            if (state.ApplicationProperties == null)
+                state.ApplicationProperties = new TickerChartLive_Properties.clsApplicationProperties();
+            var grid = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            grid.Cols.Add("Last", "Last", 80);
+            grid.Rows.Add("1010.SMP").Cells[0].Value = 12.5;
+            grid.Rows.Add("2020.SMP").Cells[0].Value = 7.5;
+            grid.Cells[0, 0].Selected = true;
+            grid.Cells[1, 0].Selected = true;
+            using (var tip = new TickerChartLive.Views.ToolTips.ColumnsSummary.ColumnsSummaryToolTip(grid))
+            {
+                var summaries = (iGrid)typeof(TickerChartLive.Views.ToolTips.ColumnsSummary.ColumnsSummaryToolTip).GetField("_grid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tip);
+                Func<int, double> value = row => ((TickerChartLive.Services.ColumnsSummary.AggregationSummary)summaries.Cells[row, 1].Value).CalculatedValue.Value;
+                Assert.Equal(2, value(0));
+                Assert.Equal(20, value(1));
+                grid.Cells[0, 0].Value = 13.5;
+                Assert.Equal(21, value(1));
+            }
+        }
     }
 }
