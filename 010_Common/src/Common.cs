@@ -254,13 +254,9 @@ namespace Common
 		public static void SetColor(SvgDocument document, System.Drawing.Color borderColor, System.Drawing.Color backColor)
 		{
 			var index = 0;
-			var count = int.MaxValue;
+			// No limit: every element at any depth is recoloured.
 			foreach (var element in document.Children)
-			{
-				CheckElement(element, borderColor, backColor, count, ref index);
-				// The limit is never reached, so every element at any depth is recoloured.
-				if (index == count) return;
-			}
+				CheckElement(element, borderColor, backColor, int.MaxValue, ref index);
 		}
 
 		public static void SetColor(SvgDocument document, System.Drawing.Color borderColor, System.Drawing.Color backColor, float percent)

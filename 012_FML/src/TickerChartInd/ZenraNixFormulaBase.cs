@@ -734,9 +734,8 @@ namespace TickerChartInd
         /// </summary>
         private TickerChartLib.FormulaData StandardError(TickerChartLib.FormulaData f1, double PERIODS)
         {
-            TickerChartLib.FormulaData variance = MA(POWER(f1, 2), PERIODS) - POWER(MA(f1, PERIODS), 2);
             TickerChartLib.FormulaData rsq = REGRESSION(f1, TickerChartLib.REG_METHOD.R_SQUARED, PERIODS);
-            return SQRT(Max(variance * (1d - rsq), 0) * PERIODS / (PERIODS - 2d));
+            return SQRT(Max(POWER(Stdev(f1, PERIODS), 2) * (1d - rsq), 0) * PERIODS / (PERIODS - 2d));
         }
 
         /// <summary>
