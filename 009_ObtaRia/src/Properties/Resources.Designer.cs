@@ -2,7 +2,7 @@ namespace ObtaRia.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
-    // The project's own resources that the dark theme reads by name (cls_Theme_Dark.18.cs); written
+    // The project's own resources that the dark theme reads by name (cls_Theme_Dark.SeldaBexAndTalsaTroTrading.cs); written
     // in the style of the StronglyTypedResourceBuilder, since the first commit has no file for it.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
