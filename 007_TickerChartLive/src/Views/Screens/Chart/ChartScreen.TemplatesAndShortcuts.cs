@@ -245,10 +245,10 @@ namespace TickerChartLive.Views.Screens.Chart
                 if (ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.ShowEditSignatureDialog
                     && string.IsNullOrEmpty(ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.SignatureFormat))
                 {
-                    string text2 = TcTextTranslation.ArabizingFormText("True", 43);
-                    string text3 = TcTextTranslation.ArabizingFormText("False", 44);
+                    string yesButtonText = TcTextTranslation.ArabizingFormText("True", 43);
+                    string noButtonText = TcTextTranslation.ArabizingFormText("False", 44);
                     YesNoQuestionMessageBoxParams messageParams;
-                    messageParams = new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Ticker Chart", 0), "", TcTextTranslation.ArabizingFormText("Signature", 41), text2, text3, true, ObtaRia.Main.CurrentTheme.Chart_Signature_Message);
+                    messageParams = new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Ticker Chart", 0), "", TcTextTranslation.ArabizingFormText("Signature", 41), yesButtonText, noButtonText, true, ObtaRia.Main.CurrentTheme.Chart_Signature_Message);
                     if (MessageBoxService.ShowMessageBox(messageParams, this) == DialogResult.Yes)
                     {
                         ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.ShowSignature = true;
