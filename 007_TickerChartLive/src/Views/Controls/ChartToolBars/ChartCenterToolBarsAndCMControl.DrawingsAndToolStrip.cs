@@ -183,7 +183,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 return;
             }
 
-            var result1 =
+            var answer =
                 MessageBoxService.ShowMessageBox(
                     new YesNoQuestionMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("_Message_Title_Confirm_Remove_All_Drawings", 0),
@@ -194,7 +194,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     ovz,
                     false);
 
-            if (result1 != DialogResult.Yes)
+            if (answer != DialogResult.Yes)
             {
                 return;
             }
@@ -216,7 +216,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 return;
             }
 
-            var result2 =
+            var answer =
                 MessageBoxService.ShowMessageBox(
                     new YesNoQuestionMessageBoxParams(
                         TcTextTranslation.ArabizingFormText("_Message_Title_Confirm_Remove_All_Indicators", 0),
@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     ovz,
                     false);
 
-            if (result2 != DialogResult.Yes)
+            if (answer != DialogResult.Yes)
             {
                 return;
             }
@@ -251,7 +251,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 return;
             }
 
-            var result1 =
+            var answer =
                 MessageBoxService.ShowMessageBox(
                     new YesNoQuestionMessageBoxParams(
                         TcTextTranslation.ArabizingFormText(
@@ -264,7 +264,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     ovz,
                     false);
 
-            if (result1 != DialogResult.Yes)
+            if (answer != DialogResult.Yes)
             {
                 return;
             }
