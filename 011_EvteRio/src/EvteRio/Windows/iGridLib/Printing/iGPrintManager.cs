@@ -527,8 +527,7 @@ public partial class iGPrintManager : Component
 	{
 		// A full page count is a complete layout pass. It is paid for only when some band's text
 		// needs the total page count.
-		bool calcpages = DocumentHeader.HasPageToken() || DocumentFooter.HasPageToken() || PageHeader.HasPageToken() || PageFooter.HasPageToken();
-		if (calcpages)
+		if (DocumentHeader.HasPageToken() || DocumentFooter.HasPageToken() || PageHeader.HasPageToken() || PageFooter.HasPageToken())
 			CalcPageCountInternal();
 	}
 
