@@ -7,6 +7,6 @@ namespace Common.ServerLogger
 		/// <summary>
 		/// Throws KeyNotFoundException when no text is registered for the message type.
 		/// </summary>
-		public string this[ServerLogMessageType messageType] => li[messageType];
+		public string this[ServerLogMessageType messageType] => messageTexts[messageType];
 	}
 }

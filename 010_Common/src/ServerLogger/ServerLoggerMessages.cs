@@ -7,13 +7,13 @@ namespace Common.ServerLogger
         /// <summary>
         /// Pairs each message type with its text.
         /// </summary>
-        private Dictionary<ServerLogMessageType, string> li;
+        private Dictionary<ServerLogMessageType, string> messageTexts;
 
         public ServerLoggerMessages()
         {
-            li = new Dictionary<ServerLogMessageType, string>();
+            messageTexts = new Dictionary<ServerLogMessageType, string>();
             // Fill the table after creating it, since the dictionary must exist first.
-            InitHashURL();
+            InitMessageTexts();
         }
     }
 }
