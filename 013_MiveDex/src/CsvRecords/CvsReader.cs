@@ -189,19 +189,19 @@ namespace CsvRecords
         public static byte[] EMasterByteArray(FileRecord fileRecord)
         {
             IndexLayout layout = IndexLayout.Instance();
-            byte[] record = new byte[layout.bd];
-            WriteText(record, layout.bj, layout.bk, fileRecord.RecordId.ToString());
-            record[layout.bl] = (byte)fileRecord.Sequence;
-            record[layout.bo] = (byte)fileRecord.Flag;
-            WriteShort(record, layout.bq, fileRecord.Status);
-            WriteText(record, layout.bu, layout.bv, fileRecord.Description);
-            WriteText(record, layout.bz, layout.ca, fileRecord.Code);
-            WriteText(record, layout.cp, 1, fileRecord.Marker);
-            Array.Copy(BitConverter.GetBytes((float)fileRecord.Amount), 0, record, layout.cd, 4);
-            Array.Copy(BitConverter.GetBytes((float)fileRecord.Quantity), 0, record, layout.cj, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Weight), 0, record, layout.cs, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Rate), 0, record, layout.ct, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Timestamp), 0, record, layout.cw, 4);
+            byte[] record = new byte[layout.RecordSize];
+            WriteText(record, layout.RecordIdOffset, layout.RecordIdLength, fileRecord.RecordId.ToString());
+            record[layout.FileNumberOffset] = (byte)fileRecord.Sequence;
+            record[layout.FieldCountOffset] = (byte)fileRecord.Flag;
+            WriteShort(record, layout.IdaTimeOffset, fileRecord.Status);
+            WriteText(record, layout.SymbolOffset, layout.SymbolLength, fileRecord.Description);
+            WriteText(record, layout.NameOffset, layout.NameLength, fileRecord.Code);
+            WriteText(record, layout.TimeFrameOffset, 1, fileRecord.Marker);
+            Array.Copy(BitConverter.GetBytes((float)fileRecord.Amount), 0, record, layout.FirstDateOffset, 4);
+            Array.Copy(BitConverter.GetBytes((float)fileRecord.Quantity), 0, record, layout.LastDateOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.Weight), 0, record, layout.StartTimeOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.Rate), 0, record, layout.StopTimeOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.Timestamp), 0, record, layout.FirstDateLongOffset, 4);
             return record;
         }
 

@@ -41,23 +41,23 @@ internal class FileRecord
         {
             long num = 0L;
             IndexLayout layout = IndexLayout.Instance();
-            // Record offsets are (recNum + 1) times layout.bd, so the first slot is never read as
-            // a record. For example, recNum 0 with bd 100 starts at byte 100.
-            num = (recNum + 1) * layout.bd;
+            // Record offsets are (recNum + 1) times layout.RecordSize, so the first slot is never read as
+            // a record. For example, recNum 0 with RecordSize 100 starts at byte 100.
+            num = (recNum + 1) * layout.RecordSize;
             // short.Parse throws on blank or non-numeric text, and the catch below rewraps that
             // error.
-            RecordId = short.Parse(CvsReader.readString(data, (int)(num + layout.bj), layout.bk));
+            RecordId = short.Parse(CvsReader.readString(data, (int)(num + layout.RecordIdOffset), layout.RecordIdLength));
             // Sequence and Flag each take one byte, so they stay in 0–255.
-            Sequence = data[num + layout.bl];
-            Flag = data[num + layout.bo];
-            Description = CvsReader.readString(data, (int)(num + layout.bu), layout.bv);
-            Code = CvsReader.readString(data, Convert.ToInt32(num + layout.bz), layout.ca);
-            Marker = Convert.ToString(Strings.Chr(data[num + layout.cp]));
-            Amount = CvsReader.CVStofloat(data, (int)(num + layout.cd));
-            Quantity = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.cj));
-            Timestamp = CvsReader.readDateCVSLng(data, Convert.ToInt32(num + layout.cw));
-            Weight = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.cs));
-            Rate = CvsReader.CVStofloat(data, (int)(num + layout.ct));
+            Sequence = data[num + layout.FileNumberOffset];
+            Flag = data[num + layout.FieldCountOffset];
+            Description = CvsReader.readString(data, (int)(num + layout.SymbolOffset), layout.SymbolLength);
+            Code = CvsReader.readString(data, Convert.ToInt32(num + layout.NameOffset), layout.NameLength);
+            Marker = Convert.ToString(Strings.Chr(data[num + layout.TimeFrameOffset]));
+            Amount = CvsReader.CVStofloat(data, (int)(num + layout.FirstDateOffset));
+            Quantity = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.LastDateOffset));
+            Timestamp = CvsReader.readDateCVSLng(data, Convert.ToInt32(num + layout.FirstDateLongOffset));
+            Weight = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.StartTimeOffset));
+            Rate = CvsReader.CVStofloat(data, (int)(num + layout.StopTimeOffset));
         }
         catch (Exception inner)
         {

@@ -32,7 +32,7 @@ namespace CsvRecords
     /// <summary>
     /// Byte positions in the extended index that stands beside the legacy one (192-byte records;
     /// the first record is the header). Dates there are IEEE floats, and the first date also as
-    /// a long date. The short names are the ones that FileRecord reads with.
+    /// a long date.
     /// </summary>
     public sealed class IndexLayout
     {
@@ -43,37 +43,33 @@ namespace CsvRecords
             return instance;
         }
 
-        public int RecordSize { get { return bd; } }
-        public int FirstDateOffset { get { return cd; } }
-        public int LastDateOffset { get { return cj; } }
-
         /// <summary>Record size.</summary>
-        public int bd = 192;
+        public int RecordSize = 192;
         /// <summary>Record id, as text, and its length.</summary>
-        public int bj = 0;
-        public int bk = 2;
+        public int RecordIdOffset = 0;
+        public int RecordIdLength = 2;
         /// <summary>File number (one byte).</summary>
-        public int bl = 2;
+        public int FileNumberOffset = 2;
         /// <summary>Field count (one byte).</summary>
-        public int bo = 6;
+        public int FieldCountOffset = 6;
         /// <summary>Intraday time (short).</summary>
-        public int bq = 7;
+        public int IdaTimeOffset = 7;
         /// <summary>Symbol and its length.</summary>
-        public int bu = 11;
-        public int bv = 14;
+        public int SymbolOffset = 11;
+        public int SymbolLength = 14;
         /// <summary>Name and its length.</summary>
-        public int bz = 32;
-        public int ca = 16;
+        public int NameOffset = 32;
+        public int NameLength = 16;
         /// <summary>Time frame letter.</summary>
-        public int cp = 60;
+        public int TimeFrameOffset = 60;
         /// <summary>First and last date (IEEE floats).</summary>
-        public int cd = 64;
-        public int cj = 72;
+        public int FirstDateOffset = 64;
+        public int LastDateOffset = 72;
         /// <summary>Start and stop time (IEEE floats).</summary>
-        public int cs = 80;
-        public int ct = 84;
+        public int StartTimeOffset = 80;
+        public int StopTimeOffset = 84;
         /// <summary>First date as a long date.</summary>
-        public int cw = 126;
+        public int FirstDateLongOffset = 126;
     }
 
     /// <summary>
