@@ -22,10 +22,10 @@ namespace ChartControl4
         public ChartValuesForm()
         {
 
-            // kv holds row titles and kw the matching values; both are filled together so index i
+            // rowTitles holds row titles and rowValues the matching values; both are filled together so index i
             // in one always pairs with index i in the other.
-            kv = new List<string>();
-            kw = new List<string>();
+            rowTitles = new List<string>();
+            rowValues = new List<string>();
 
             m_ChartValuesFont = ObtaRia.Main.CurrentTheme.XSmallFont;
             m_ChartValuesBackColorOdd = ObtaRia.Main.CurrentTheme.ChartValuesScreen_OddRowColor;
@@ -137,8 +137,8 @@ namespace ChartControl4
             }
         }
 
-        private List<string> kv;
-        private List<string> kw;
+        private List<string> rowTitles;
+        private List<string> rowValues;
 
         #endregion
 
@@ -189,22 +189,22 @@ namespace ChartControl4
         {
             try
             {
-                kv.Clear(); kw.Clear();
+                rowTitles.Clear(); rowValues.Clear();
 
                 // With no data a placeholder table is built: current time, zero volume, and dashes
                 // for the rest.
                 if (chartData == null || chartData.Trim() == "")
                 {
-                    kv.Add(ArabizeValue("Time")); kw.Add(Common.ConversionUtils.ToString(DateTime.Now, "dd MMM yy/HH:mm"));
-                    kv.Add(ArabizeValue("O")); kw.Add("-");
-                    kv.Add(ArabizeValue("H")); kw.Add("-");
-                    kv.Add(ArabizeValue("L")); kw.Add("-");
-                    kv.Add(ArabizeValue("C")); kw.Add("-");
-                    kv.Add(ArabizeValue("Chg")); kw.Add("-");
-                    kv.Add(ArabizeValue("Pchg")); kw.Add("-");
-                    kv.Add(ArabizeValue("Volume")); kw.Add("0");
-                    kv.Add(ArabizeValue("Trades")); kw.Add("-");
-                    kv.Add(ArabizeValue("Prev Close")); kw.Add("-");
+                    rowTitles.Add(ArabizeValue("Time")); rowValues.Add(Common.ConversionUtils.ToString(DateTime.Now, "dd MMM yy/HH:mm"));
+                    rowTitles.Add(ArabizeValue("O")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("H")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("L")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("C")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("Chg")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("Pchg")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("Volume")); rowValues.Add("0");
+                    rowTitles.Add(ArabizeValue("Trades")); rowValues.Add("-");
+                    rowTitles.Add(ArabizeValue("Prev Close")); rowValues.Add("-");
                 }
                 else
                 {
@@ -222,11 +222,11 @@ namespace ChartControl4
                         {
                             string ky = ArabizeValue(itms[0]);
                             // Duplicate keys keep only their first value, which preserves the
-                            // kv/kw pairing.
-                            if (!kv.Contains(ky))
+                            // rowTitles/rowValues pairing.
+                            if (!rowTitles.Contains(ky))
                             {
 
-                                kv.Add(ky);
+                                rowTitles.Add(ky);
                                 // This comparison is exact and case sensitive, unlike the Volume
                                 // and Prev Close checks below, so "time" falls to the generic
                                 // price branch.
@@ -235,24 +235,24 @@ namespace ChartControl4
                                     // The value is an OLE Automation date; a ':' anywhere in the
                                     // raw text decides whether the hour and minute are shown.
                                     if (itms[1].Contains(":"))
-                                        kw.Add(Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(Common.ConversionUtils.ToDouble(itms[1])), "dd MMM yy/HH:mm"));
+                                        rowValues.Add(Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(Common.ConversionUtils.ToDouble(itms[1])), "dd MMM yy/HH:mm"));
                                     else
-                                        kw.Add(Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(Common.ConversionUtils.ToDouble(itms[1])), "dd MMM yy"));
+                                        rowValues.Add(Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(Common.ConversionUtils.ToDouble(itms[1])), "dd MMM yy"));
                                 }
                                 else if (string.Equals(itms[0], "Volume", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     // Volume uses a fixed two decimals, Prev Close four, and other
                                     // prices two to four ("0.00##"), for example 12.5 shows as
                                     // 12.50 and 12.34567 as 12.3457.
-                                    kw.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.00", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
+                                    rowValues.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.00", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
                                 }
                                 else if (string.Equals(itms[0], "Prev Close", StringComparison.InvariantCultureIgnoreCase))
                                 {
-                                    kw.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.0000", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
+                                    rowValues.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.0000", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
                                 }
                                 else
                                 {
-                                    kw.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.00##", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
+                                    rowValues.Add(m_ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("0.00##", ConversionUtils.ToDouble_WithHandlingSpecificValues(itms[1])));
                                 }
                             }
                         }
@@ -306,7 +306,7 @@ namespace ChartControl4
                 // 80 pixels is the narrowest the title column can get, even when every title is
                 // shorter.
                 int maxWidth = 80;
-                foreach (string itm in kv)
+                foreach (string itm in rowTitles)
                 {
                     maxWidth = System.Math.Max(maxWidth, (int)Common.TextUtils.MeasureString(g, itm, m_ChartValuesFont.Font).Width);
                 }
@@ -336,7 +336,7 @@ namespace ChartControl4
                 int val_ctrl_y = ClientRect.Y + 2;
 
                 StringFormat str_format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Near, StringAlignment.Center, this.RightToLeft == RightToLeft.Yes ? StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft : StringFormatFlags.NoWrap);
-                for (int idx = 0; idx < kv.Count; idx++)
+                for (int idx = 0; idx < rowTitles.Count; idx++)
                 {
                     // Rows that would cross the bottom of the client area are skipped rather than
                     // clipped; each row is 20 pixels high.
@@ -356,8 +356,8 @@ namespace ChartControl4
 
                     using (SolidBrush backBrush = new SolidBrush(m_ChartValuesFontColor))
                     {
-                        Common.TextUtils.DrawString(e.Graphics, kv[idx], m_ChartValuesFont.Font, backBrush, title_rec, str_format, false);
-                        Common.TextUtils.DrawString(e.Graphics, kw[idx], m_ChartValuesFont.Font, backBrush, value_rec, str_format, false);
+                        Common.TextUtils.DrawString(e.Graphics, rowTitles[idx], m_ChartValuesFont.Font, backBrush, title_rec, str_format, false);
+                        Common.TextUtils.DrawString(e.Graphics, rowValues[idx], m_ChartValuesFont.Font, backBrush, value_rec, str_format, false);
                     }
                     val_ctrl_y += 20;
                 }

@@ -733,7 +733,7 @@ namespace TickerChart.Tests
             Mouse(win, "OnMouseMove", new PointF(win.Chart.IndexToX(100), price.AxisY.CalcY(days[100][4])));
             // Its rows: the bar's time, then its open (the other rows' titles are hidden strings, all
             // blank here, and the window keeps one row per title).
-            var shown = (System.Collections.Generic.List<string>)typeof(ChartControl4.ChartValuesForm).GetField("kw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(values);
+            var shown = (System.Collections.Generic.List<string>)typeof(ChartControl4.ChartValuesForm).GetField("rowValues", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(values);
             Assert.Equal(DateTime.FromOADate(days[100][0]).ToString("dd MMM yy"), shown[0]);
             Assert.Equal(days[100][1], double.Parse(shown[1]));
         }
