@@ -149,16 +149,16 @@ namespace TickerChart.Tests
             object record = ReadRecord(IndexWithOneEntry("66"), 0);
 
             Assert.Equal((short)66, Field(record, "RecordId"));
-            Assert.Equal((short)7, Field(record, "Sequence"));
-            Assert.Equal((short)8, Field(record, "Flag"));
-            Assert.Equal("ALPHA", Field(record, "Description"));
-            Assert.Equal("Alpha Company", Field(record, "Code"));
-            Assert.Equal("D", Field(record, "Marker"));
-            Assert.Equal(1240115, Field(record, "Amount"));
-            Assert.Equal(1241231, Field(record, "Quantity"));
-            Assert.Equal(20240115, Field(record, "Timestamp"));
-            Assert.Equal(930f, Field(record, "Weight"));
-            Assert.Equal(1600f, Field(record, "Rate"));
+            Assert.Equal((short)7, Field(record, "FileNumber"));
+            Assert.Equal((short)8, Field(record, "FieldCount"));
+            Assert.Equal("ALPHA", Field(record, "Symbol"));
+            Assert.Equal("Alpha Company", Field(record, "Name"));
+            Assert.Equal("D", Field(record, "TimeFrame"));
+            Assert.Equal(1240115, Field(record, "FirstDate"));
+            Assert.Equal(1241231, Field(record, "LastDate"));
+            Assert.Equal(20240115, Field(record, "FirstDateLong"));
+            Assert.Equal(930f, Field(record, "StartTime"));
+            Assert.Equal(1600f, Field(record, "StopTime"));
         }
 
         // 013: a record that cannot be read fails as local information, keeping the cause.

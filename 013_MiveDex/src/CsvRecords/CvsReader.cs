@@ -191,17 +191,17 @@ namespace CsvRecords
             IndexLayout layout = IndexLayout.Instance();
             byte[] record = new byte[layout.RecordSize];
             WriteText(record, layout.RecordIdOffset, layout.RecordIdLength, fileRecord.RecordId.ToString());
-            record[layout.FileNumberOffset] = (byte)fileRecord.Sequence;
-            record[layout.FieldCountOffset] = (byte)fileRecord.Flag;
-            WriteShort(record, layout.IdaTimeOffset, fileRecord.Status);
-            WriteText(record, layout.SymbolOffset, layout.SymbolLength, fileRecord.Description);
-            WriteText(record, layout.NameOffset, layout.NameLength, fileRecord.Code);
-            WriteText(record, layout.TimeFrameOffset, 1, fileRecord.Marker);
-            Array.Copy(BitConverter.GetBytes((float)fileRecord.Amount), 0, record, layout.FirstDateOffset, 4);
-            Array.Copy(BitConverter.GetBytes((float)fileRecord.Quantity), 0, record, layout.LastDateOffset, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Weight), 0, record, layout.StartTimeOffset, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Rate), 0, record, layout.StopTimeOffset, 4);
-            Array.Copy(BitConverter.GetBytes(fileRecord.Timestamp), 0, record, layout.FirstDateLongOffset, 4);
+            record[layout.FileNumberOffset] = (byte)fileRecord.FileNumber;
+            record[layout.FieldCountOffset] = (byte)fileRecord.FieldCount;
+            WriteShort(record, layout.IdaTimeOffset, fileRecord.IdaTime);
+            WriteText(record, layout.SymbolOffset, layout.SymbolLength, fileRecord.Symbol);
+            WriteText(record, layout.NameOffset, layout.NameLength, fileRecord.Name);
+            WriteText(record, layout.TimeFrameOffset, 1, fileRecord.TimeFrame);
+            Array.Copy(BitConverter.GetBytes((float)fileRecord.FirstDate), 0, record, layout.FirstDateOffset, 4);
+            Array.Copy(BitConverter.GetBytes((float)fileRecord.LastDate), 0, record, layout.LastDateOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.StartTime), 0, record, layout.StartTimeOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.StopTime), 0, record, layout.StopTimeOffset, 4);
+            Array.Copy(BitConverter.GetBytes(fileRecord.FirstDateLong), 0, record, layout.FirstDateLongOffset, 4);
             return record;
         }
 

@@ -9,31 +9,31 @@ internal class FileRecord
 {
     public short RecordId;
 
-    public short Sequence;
+    public short FileNumber;
 
     public string Label;
 
-    public short Flag;
+    public short FieldCount;
 
-    public string Code;
+    public string Name;
 
     public bool IsDeleted;
 
-    public int Amount;
+    public int FirstDate;
 
-    public int Quantity;
+    public int LastDate;
 
-    public int Timestamp;
+    public int FirstDateLong;
 
-    public string Marker;
+    public string TimeFrame;
 
-    public short Status;
+    public short IdaTime;
 
-    public string Description;
+    public string Symbol;
 
-    public float Weight;
+    public float StartTime;
 
-    public float Rate;
+    public float StopTime;
 
     public void Initialize(ref byte[] data, short recNum)
     {
@@ -47,17 +47,17 @@ internal class FileRecord
             // short.Parse throws on blank or non-numeric text, and the catch below rewraps that
             // error.
             RecordId = short.Parse(CvsReader.readString(data, (int)(num + layout.RecordIdOffset), layout.RecordIdLength));
-            // Sequence and Flag each take one byte, so they stay in 0–255.
-            Sequence = data[num + layout.FileNumberOffset];
-            Flag = data[num + layout.FieldCountOffset];
-            Description = CvsReader.readString(data, (int)(num + layout.SymbolOffset), layout.SymbolLength);
-            Code = CvsReader.readString(data, Convert.ToInt32(num + layout.NameOffset), layout.NameLength);
-            Marker = Convert.ToString(Strings.Chr(data[num + layout.TimeFrameOffset]));
-            Amount = CvsReader.CVStofloat(data, (int)(num + layout.FirstDateOffset));
-            Quantity = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.LastDateOffset));
-            Timestamp = CvsReader.readDateCVSLng(data, Convert.ToInt32(num + layout.FirstDateLongOffset));
-            Weight = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.StartTimeOffset));
-            Rate = CvsReader.CVStofloat(data, (int)(num + layout.StopTimeOffset));
+            // FileNumber and FieldCount each take one byte, so they stay in 0–255.
+            FileNumber = data[num + layout.FileNumberOffset];
+            FieldCount = data[num + layout.FieldCountOffset];
+            Symbol = CvsReader.readString(data, (int)(num + layout.SymbolOffset), layout.SymbolLength);
+            Name = CvsReader.readString(data, Convert.ToInt32(num + layout.NameOffset), layout.NameLength);
+            TimeFrame = Convert.ToString(Strings.Chr(data[num + layout.TimeFrameOffset]));
+            FirstDate = CvsReader.CVStofloat(data, (int)(num + layout.FirstDateOffset));
+            LastDate = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.LastDateOffset));
+            FirstDateLong = CvsReader.readDateCVSLng(data, Convert.ToInt32(num + layout.FirstDateLongOffset));
+            StartTime = CvsReader.CVStofloat(data, Convert.ToInt32(num + layout.StartTimeOffset));
+            StopTime = CvsReader.CVStofloat(data, (int)(num + layout.StopTimeOffset));
         }
         catch (Exception inner)
         {
@@ -69,7 +69,7 @@ internal class FileRecord
 
     public string getFileName()
     {
-        // The file name puts Sequence between two decoded fixed parts.
-        return StringDecoder.tE1kD1vbB(-2113494886 + 1348156814 ^ -765338072) + Sequence.ToString() + StringDecoder.tE1kD1vbB(-(1097170182) ^ -1097170180);
+        // The file name puts FileNumber between two decoded fixed parts.
+        return StringDecoder.tE1kD1vbB(-2113494886 + 1348156814 ^ -765338072) + FileNumber.ToString() + StringDecoder.tE1kD1vbB(-(1097170182) ^ -1097170180);
     }
 }

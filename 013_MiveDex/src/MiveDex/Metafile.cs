@@ -77,9 +77,9 @@ namespace MiveDex
             TimeFrame = mfr.TimeFrame;
             IDATime = mfr.IdaTime;
             FileType = Convert.ToString(mfr.FileType);
-            FirstDateLng = Convert.ToString(emfr.Timestamp);
-            Starttime = emfr.Weight;
-            Stoptime = emfr.Rate;
+            FirstDateLng = Convert.ToString(emfr.FirstDateLong);
+            Starttime = emfr.StartTime;
+            Stoptime = emfr.StopTime;
             IsAdjusted = mfr.IsAdjusted;
             _isExtended = false;
         }
@@ -134,18 +134,18 @@ namespace MiveDex
                 // between 0 and 255.
                 buffer[0] = Convert.ToByte(LastRecNum);
                 header.FileNumber = buffer[0];
-                record.Sequence = header.FileNumber;
+                record.FileNumber = header.FileNumber;
                 header.Symbol = Symbol;
-                record.Description = Symbol;
+                record.Symbol = Symbol;
                 // First and last dates of -1 mark an entry that has no bars yet; Save treats a
                 // negative first date the same way.
                 header.FirstDate = -1;
                 header.LastDate = -1;
-                record.Amount = header.FirstDate;
-                record.Timestamp = header.FirstDate;
-                record.Quantity = header.LastDate;
+                record.FirstDate = header.FirstDate;
+                record.FirstDateLong = header.FirstDate;
+                record.LastDate = header.LastDate;
                 header.Name = Desc;
-                record.Code = header.Name;
+                record.Name = header.Name;
                 header.FileType = 25856;
                 record.Label = Convert.ToString(25856);
 
@@ -165,7 +165,7 @@ namespace MiveDex
                 {
                     header.IdaTime = 0;
                 }
-                record.Status = header.IdaTime;
+                record.IdaTime = header.IdaTime;
 
                 if (interval == StringDecoder.Decode(351238485 ^ 351238237)
                     || interval == StringDecoder.Decode(unchecked(267282873 + 157485802) ^ 424768951)
@@ -177,7 +177,7 @@ namespace MiveDex
                 {
                     header.TimeFrame = StringDecoder.Decode(unchecked(598809331 + -1083556435) ^ -484747086);
                 }
-                record.Marker = header.TimeFrame;
+                record.TimeFrame = header.TimeFrame;
                 header.IsAdjusted = false;
                 record.IsDeleted = false;
                 record.RecordId = 66;
@@ -196,7 +196,7 @@ namespace MiveDex
                     header.FieldCount = 7;
                     header.RecordLength = 28;
                 }
-                record.Flag = header.FieldCount;
+                record.FieldCount = header.FieldCount;
 
                 string directory = Path.GetDirectoryName(path);
                 CvsReader.WriteTo(CvsReader.MasterByteArray(header), directory, StringDecoder.Decode(1866453575 ^ 1866453619), 0, true);
@@ -231,7 +231,7 @@ namespace MiveDex
                 LDate = header.LastDate;
                 TimeFrame = header.TimeFrame;
                 FileType = Convert.ToString(header.FileType);
-                FirstDateLng = Convert.ToString(record.Timestamp);
+                FirstDateLng = Convert.ToString(record.FirstDateLong);
                 IsAdjusted = header.IsAdjusted;
                 _isExtended = false;
                 return;
