@@ -150,7 +150,7 @@ namespace RalreVel.TickerDrawing
 			// Alpha 0 keeps the pattern body unfilled; the brush still supplies the colour behind
 			// the ratio labels.
 			fillBrush.Alpha = 0;
-			fillBrush.BrushStyle = (BrushMapperStyle)0;
+			fillBrush.BrushStyle = BrushMapperStyle.None;
 		}
 
 		/// <summary>

@@ -162,7 +162,7 @@ namespace RalreVel.TickerDrawing
 			fillBrush = new BrushMapper();
 			// Alpha 50 gives the pattern body a light translucent fill.
 			fillBrush.Alpha = 50;
-			fillBrush.BrushStyle = (BrushMapperStyle)0;
+			fillBrush.BrushStyle = BrushMapperStyle.None;
 		}
 
 		public void InitPF()
@@ -269,7 +269,7 @@ namespace RalreVel.TickerDrawing
 				patternPoints = val.Points;
 				Draw(g, val.Points, val9, fillBrush);
 			}
-			StringFormat stringFormat = StringFormatUtil.GetStringFormat((StringFormatUtil.StringFormatType)1, StringAlignment.Center, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
+			StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Generic, StringAlignment.Center, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
 			foreach (string item in dictionary.Keys)
 			{
 				using (SolidBrush brush = new SolidBrush(Main.CurrentTheme.TextForeColor))

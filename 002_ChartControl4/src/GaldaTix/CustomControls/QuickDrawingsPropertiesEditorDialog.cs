@@ -446,7 +446,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 				// 256 is the Win32 WM_KEYDOWN message, and an lParam of 1 means a repeat count of
 				// one. This forwards keys typed on the toolbar to the chart, so chart shortcuts
 				// keep working while the toolbar has focus.
-				QuickDrawingsPropertiesEditorDialog.SendMessage(this.ParentControl.Handle, 256u, (IntPtr)e.KeyValue, (IntPtr)1);
+				QuickDrawingsPropertiesEditorDialog.SendMessage(this.ParentControl.Handle, Win32Functions.clsWin32Flags.WM_KEYDOWN, (IntPtr)e.KeyValue, (IntPtr)1);
 			}
 		}
 
@@ -531,7 +531,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 			base.OnKeyDown(e);
 			if (this.ParentControl != null)
 			{
-				QuickDrawingsPropertiesEditorDialog.SendMessage(this.ParentControl.Handle, 256u, (IntPtr)e.KeyValue, (IntPtr)1);
+				QuickDrawingsPropertiesEditorDialog.SendMessage(this.ParentControl.Handle, Win32Functions.clsWin32Flags.WM_KEYDOWN, (IntPtr)e.KeyValue, (IntPtr)1);
 			}
 		}
 
