@@ -834,7 +834,7 @@ namespace ChartControl4
 
         public bool IsMovingAverage(string indicatorName)
         {
-            return (indicatorName.StartsWith("c17d45d69de540e09da01ce5926a8c88", StringComparison.OrdinalIgnoreCase) ? true : indicatorName.StartsWith("c59a8fe757cd4bb69e44f40e697246b0", StringComparison.OrdinalIgnoreCase));
+            return (indicatorName.StartsWith("c17d45d69de540e09da01ce5926a8c88", StringComparison.OrdinalIgnoreCase) || indicatorName.StartsWith("c59a8fe757cd4bb69e44f40e697246b0", StringComparison.OrdinalIgnoreCase));
         }
 
         public bool UpdateIndicator(string areaId, int selectedFormulaIndex, TickerChartLive_Properties.clsChartPersistor chartPersistor = null)

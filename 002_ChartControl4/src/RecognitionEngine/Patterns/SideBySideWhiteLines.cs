@@ -42,10 +42,10 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			}
 			else
 			{
-				flag = (low[start] != close[start] ? true : false);
+				flag = (low[start] != close[start]);
 			}
 			// A flat start bar returns false without calling the base check.
-			return (!flag ? false : base.ValidateMatch(start, end, open, close, high, low));
+			return (flag && base.ValidateMatch(start, end, open, close, high, low));
 		}
 	}
 }

@@ -49,10 +49,10 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			}
 			else
 			{
-				flag = (low[start] != close[start] ? true : false);
+				flag = (low[start] != close[start]);
 			}
 			// A flat start bar returns false here without reaching the base check.
-			return (!flag ? false : base.ValidateMatch(start, end, open, close, high, low));
+			return (flag && base.ValidateMatch(start, end, open, close, high, low));
 		}
 	}
 }

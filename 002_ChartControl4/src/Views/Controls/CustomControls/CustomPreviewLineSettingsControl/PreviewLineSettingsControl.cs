@@ -291,7 +291,7 @@ namespace ChartControl4.Views.Controls.CustomControls.CustomPreviewLineSettingsC
                 x += (curBlockSize);
 
                 // And Go..!
-                startDarkColor = startDarkColor ? false : true;
+                startDarkColor = !startDarkColor;
             }
         }
 
