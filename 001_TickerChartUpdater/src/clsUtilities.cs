@@ -148,7 +148,7 @@ namespace TickerChartUpdater
 		public string ValidateActionsFile(string fileText)
 		{
 			Regex fileChecker = new Regex("ACTIONS\\r\\n(.*)END", RegexOptions.Singleline);
-			if (fileChecker.IsMatch(fileText) == true)
+			if (fileChecker.IsMatch(fileText))
 				return fileText;
 			else
 				throw new Exception("Invalid Actions File");

@@ -79,7 +79,7 @@ namespace ChartControl4
                 cp = base.CreateParams;
                 // Mirroring is left off in the designer so the form designer lays out the control
                 // normally.
-                if (this.Mirrored == true && !this.DesignMode)
+                if (this.Mirrored && !this.DesignMode)
                 {
                     cp.ExStyle |= 0x400000;	// WS_EX_LAYOUTRTL
                     cp.ExStyle |= 0x100000;	// WS_EX_NOINHERITLAYOUT (needed to avoid mirroring children controls)

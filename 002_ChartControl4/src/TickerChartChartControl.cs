@@ -1753,7 +1753,7 @@ namespace ChartControl4
                     else _IsDragOnFormula = false;
                 }
 
-                if (_IsDragOnFormula == true)
+                if (_IsDragOnFormula)
                 {
                     // Chart dragging is switched off during the formula drag. MouseUp restores it
                     // through DragMode().

@@ -174,9 +174,9 @@ namespace ChartControl4.GaldaTix
 
             // The outer test uses the widened area, so a pointer that is over an option but off
             // the button itself is passed on to the options and does not end the hover.
-            if (ContainesPoint(e.Location, this.ActualRectangle()) == true)
+            if (ContainesPoint(e.Location, this.ActualRectangle()))
             {
-                if (ContainesPoint(e.Location, ClientRect) == true)
+                if (ContainesPoint(e.Location, ClientRect))
                 {
                     NewHover = true;
 
@@ -185,7 +185,7 @@ namespace ChartControl4.GaldaTix
                 }
                 else 
                 {
-                    if (isOptionsVisible == true)
+                    if (isOptionsVisible)
                     {
                         foreach (CircularButton op in Options)
                         {
@@ -214,7 +214,7 @@ namespace ChartControl4.GaldaTix
 
             // Once the pointer leaves the whole area, a focused button folds its options and stops
             // any animation that is still running.
-            if (_hoverd == false && _focused == true)
+            if (_hoverd == false && _focused)
             {
                 _focused = false;
                 isOptionsVisible = false;
@@ -232,9 +232,9 @@ namespace ChartControl4.GaldaTix
             // justCheckme is passed when a parent forwards a click to one of its options: the
             // option only fires Click, and on a miss it falls through to the normal handling
             // below.
-            if (justCheckme == true)
+            if (justCheckme)
             {
-                if (ClientRect.Contains(e.Location) == true)
+                if (ClientRect.Contains(e.Location))
                 {
                     OnClick(EventArgs.Empty);
                     return true;
@@ -243,7 +243,7 @@ namespace ChartControl4.GaldaTix
 
             // The first click on the button focuses it and unfolds the options; later clicks while
             // it is focused are routed to the options.
-            if (ContainesPoint(e.Location, ClientRect) == true && _focused == false)
+            if (ContainesPoint(e.Location, ClientRect) && _focused == false)
             {
                 _focused = true;
                 ShowOptionsAnimation();

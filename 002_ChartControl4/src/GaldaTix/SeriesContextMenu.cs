@@ -515,7 +515,7 @@ namespace ChartControl4.GaldaTix
             _ColorDown.Color = _FormulaData.FormulaDownColor;
             // While the same-colour mode is on, the down colour follows the up colour, so its
             // picker is disabled and the tick image marks the toggle as on.
-            if (_FormulaData.SameColor == true)
+            if (_FormulaData.SameColor)
             {
                 ColorSame_ContextMenu.ItemImage = ObtaRia.Main.CurrentTheme.Watchlist_Image_Tick;
                 ColorDown_ContextMenu.Enabled = false;
@@ -557,7 +557,7 @@ namespace ChartControl4.GaldaTix
 
             // With SameColor or OneColor set, the down colour is copied from the new up colour so
             // both directions stay equal.
-            if (_FormulaData.SameColor == true || _FormulaData.OneColor == true)
+            if (_FormulaData.SameColor || _FormulaData.OneColor)
             {
                 _FormulaData.FormulaDownColor = _FormulaData.FormulaUpColor;
             }
@@ -594,7 +594,7 @@ namespace ChartControl4.GaldaTix
             // Toggling the mode copies the up colour into the down colour only when turning it on;
             // turning it off keeps the copied down colour until a new one is picked.
             _FormulaData.SameColor = !_FormulaData.SameColor;
-            if (_FormulaData.SameColor == true)
+            if (_FormulaData.SameColor)
             {
                 ((FlatContextMenuSubItem)sender).ItemImage = ObtaRia.Main.CurrentTheme.Watchlist_Image_Tick;
             }
@@ -604,7 +604,7 @@ namespace ChartControl4.GaldaTix
             }
 
             // OneColor keeps the down picker disabled even after SameColor is switched off.
-            if (_FormulaData.SameColor == true || _FormulaData.OneColor == true)
+            if (_FormulaData.SameColor || _FormulaData.OneColor)
             {
                 _FormulaData.FormulaDownColor = _FormulaData.FormulaUpColor;
                 ColorDown_ContextMenu.Enabled = false;

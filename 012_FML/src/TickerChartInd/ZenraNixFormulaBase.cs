@@ -35,7 +35,7 @@ namespace TickerChartInd
         {
             // Null or empty packages are ignored, so the last non-empty package stays available to
             // PREVIOUS.
-            if (TrackPrevious == true && package != null && package.Count > 0)
+            if (TrackPrevious && package != null && package.Count > 0)
             {
                 this._previous = package;
             }
@@ -201,7 +201,7 @@ namespace TickerChartInd
                 // When the condition fires, the maximum is rebuilt by scanning back to the nth
                 // most recent occurrence. On the bars after that, a running max is enough, because
                 // the window only grows until the next occurrence.
-                if (Gend == true) { XHighest = GetHighestSince(nth, Cond, f1, n); Gend = false; }
+                if (Gend) { XHighest = GetHighestSince(nth, Cond, f1, n); Gend = false; }
                 else { XHighest = Math.Max(XHighest, f1[n]); }
 
                 result[n] = XHighest;
@@ -378,7 +378,7 @@ namespace TickerChartInd
 
                 // Mirrors HighestSince: the minimum is rebuilt from the nth most recent occurrence
                 // whenever the condition fires, and extended with a running min otherwise.
-                if (Gend == true) { XLowest = GetLowestSince(nth, Cond, f1, n); Gend = false; }
+                if (Gend) { XLowest = GetLowestSince(nth, Cond, f1, n); Gend = false; }
                 else { XLowest = Math.Min(XLowest, f1[n]); }
 
                 result[n] = XLowest;

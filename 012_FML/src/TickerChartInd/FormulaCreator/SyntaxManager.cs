@@ -80,14 +80,14 @@ namespace TickerChartInd.FormulaCreator
                         break;
                     }
 
-                    if (SyntaxTreeAnalyzier.HasVoidNode(equation, this._ContextParsing) == true)
+                    if (SyntaxTreeAnalyzier.HasVoidNode(equation, this._ContextParsing))
                     {
                         this._ContextParsing.StoreError(new CodeNode(rootNode, varName, 0, code.Length), FormulaParsingError.NotValidFormulaName);
                         fountError = true;
                         break;
                     }
 
-                    if (SyntaxTreeAnalyzier.HasInputNode(equation) == true)
+                    if (SyntaxTreeAnalyzier.HasInputNode(equation))
                     {
                         // When an input declaration is found, the analyzer fills a replacement
                         // equation. It is used only if the input is part of a larger expression;
@@ -96,7 +96,7 @@ namespace TickerChartInd.FormulaCreator
                         ZenraNixEquation newEquation = new ZenraNixEquation(equation.Parent, equation.Code, 0, equation.EndIndex);
                         InputAnalysisResult result = SyntaxTreeAnalyzier.AnalizeInputFormula(equation, newEquation, this._ContextParsing);
 
-                        if (result.IsPartOfEquation == true)
+                        if (result.IsPartOfEquation)
                         {
                             equation = newEquation;
                             newEquation.VarName = newEquation.VarName.ToUpper();
@@ -121,7 +121,7 @@ namespace TickerChartInd.FormulaCreator
                             this._ContextParsing.Parameters.Add(param);
                         }
 
-                        if (fountError == true)
+                        if (fountError)
                             break;
                     }
 
@@ -131,7 +131,7 @@ namespace TickerChartInd.FormulaCreator
                         break;
                     }
 
-                    if (requireAnalysis == true)
+                    if (requireAnalysis)
                     {
                         StringBuilder csharpCode = new StringBuilder();
                         bool hasPrevUsage = SyntaxTreeAnalyzier.IsContainesPrevFlag(equation);
@@ -139,7 +139,7 @@ namespace TickerChartInd.FormulaCreator
                         // An equation that uses the previous value is registered before
                         // conversion, so the converter can find it while converting; other
                         // equations are registered afterwards.
-                        if (hasPrevUsage == true)
+                        if (hasPrevUsage)
                         {
                             this.AllZenraNixEquations.Add(equation);
                             rootNode.SubNodes.Add(equation);
@@ -187,7 +187,7 @@ namespace TickerChartInd.FormulaCreator
                             break;
                         }
 
-                        if (SyntaxTreeAnalyzier.HasVoidNode(equation, this._ContextParsing) == true)
+                        if (SyntaxTreeAnalyzier.HasVoidNode(equation, this._ContextParsing))
                         {
                             // A void expression is accepted only when it stands alone in its
                             // statement.
@@ -204,7 +204,7 @@ namespace TickerChartInd.FormulaCreator
                         bool hasPrevUsage = SyntaxTreeAnalyzier.IsContainesPrevFlag(equation);
                         equation.HasPrevUsage = hasPrevUsage;
 
-                        if (hasPrevUsage == true)
+                        if (hasPrevUsage)
                         {
                             this.AllZenraNixEquations.Add(equation);
                         }

@@ -169,7 +169,7 @@ namespace TickerChartInd.FormulaCreator
                             context.StoreError(parent, FormulaParsingError.MissingSimeColon);
                             return false;
                         }
-                        else if (StringSearchUtil.IsValidZenraNixSymbol(code[i]) == true)
+                        else if (StringSearchUtil.IsValidZenraNixSymbol(code[i]))
                         {
                             node = new Operator(parent, StringSearchUtil.SubString(code, i, i), 0, 1);
                         }

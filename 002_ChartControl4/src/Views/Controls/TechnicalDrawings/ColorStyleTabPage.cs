@@ -399,7 +399,7 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
                     // editable.
                     bool allowedToBrowsed = ((BrowsableAttribute)TypeDescriptor.GetProperties(localSelectedObjectType)[propertyOfInterest].Attributes[typeof(BrowsableAttribute)]).Browsable;
 
-                    if (allowedToBrowsed == true)
+                    if (allowedToBrowsed)
                     {
                         DrawingPropertyConfig config = (DrawingPropertyConfig)SplitsSettingsTabPage.EditableProperties[propertyOfInterest];
 
@@ -569,7 +569,7 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
                 colorStyleTabPage.CreateNumericsController(numerics, ref y);
             }
 
-            if (riskRatioControl == true)
+            if (riskRatioControl)
             {
                 colorStyleTabPage.CreateRiskRatioNumericsController(ref y);
             }

@@ -215,7 +215,7 @@ namespace ChartControl4.Views.Dialogs.TechnicalDrawings
         {
             string drawingName = GetDrawingName();
 
-            if (string.IsNullOrEmpty(drawingName) == true)
+            if (string.IsNullOrEmpty(drawingName))
             {
                 // This fallback title is used when no drawing name is available.
                 drawingName = FormTextLocalizer.ArabizingFormText(q.ay.tE1kD1vbB(112865589 << 1 ^ 225832050), 149);

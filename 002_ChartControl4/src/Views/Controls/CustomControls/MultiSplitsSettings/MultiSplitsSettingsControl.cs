@@ -277,7 +277,7 @@ namespace ChartControl4.Views.Controls.CustomControls.MultiSplitsSettings
                     lblNewSplit.Visible = false;
                 }
 
-                if (csepHorizentalLine.Visible == true)
+                if (csepHorizentalLine.Visible)
                 {
                     // The separator, label and add control are restacked under the panel because
                     // its height changes with the number of levels.
