@@ -24,9 +24,9 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			// Near and equal tolerances are set before the scan, which reads them during the call.
 			this.initNear(0.05);
 			this.initEqual(0.05);
-			int[] numArray = new int[(int)open.Length];
-			this._executionResult.Result = Core.CdlGapSideSideWhite(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
-			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+			int[] matchedCandles = new int[(int)open.Length];
+			this._executionResult.Result = Core.CdlGapSideSideWhite(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
+			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}
 
 		/// <summary>
@@ -35,17 +35,17 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		/// </summary>
 		protected override bool ValidateMatch(int start, int end, double[] open, double[] close, double[] high, double[] low)
 		{
-			bool flag;
+			bool hasRange;
 			if (close[start] != open[start] || high[start] != open[start])
 			{
-				flag = true;
+				hasRange = true;
 			}
 			else
 			{
-				flag = (low[start] != close[start]);
+				hasRange = (low[start] != close[start]);
 			}
 			// A flat start bar returns false without calling the base check.
-			return (flag && base.ValidateMatch(start, end, open, close, high, low));
+			return (hasRange && base.ValidateMatch(start, end, open, close, high, low));
 		}
 	}
 }

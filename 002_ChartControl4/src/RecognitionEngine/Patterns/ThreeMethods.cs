@@ -23,13 +23,13 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		{
 			// Sized to the whole input, so the output always fits whatever range the library
 			// reports from pattern_start.
-			int[] numArray = new int[(int)open.Length];
+			int[] matchedCandles = new int[(int)open.Length];
 			this.initBodyShort(0.6);
 			this.initBodyLong(0.7);
 			// Tolerances are set before the call because the library reads them while scanning;
 			// changing the order would scan with earlier settings.
-			this._executionResult.Result = Core.CdlRiseFall3Methods(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
-			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+			this._executionResult.Result = Core.CdlRiseFall3Methods(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
+			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}
 	}
 }

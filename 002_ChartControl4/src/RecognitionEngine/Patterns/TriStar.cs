@@ -31,9 +31,9 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		{
 			// The doji tolerance must be set before the scan, which reads it during the call.
 			this.initBodyDoji(0.005);
-			int[] numArray = new int[(int)open.Length];
-			this._executionResult.Result = Core.CdlTristar(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
-			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+			int[] matchedCandles = new int[(int)open.Length];
+			this._executionResult.Result = Core.CdlTristar(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
+			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}
 
 		/// <summary>
@@ -42,17 +42,17 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		/// </summary>
 		protected override bool ValidateMatch(int start, int end, double[] open, double[] close, double[] high, double[] low)
 		{
-			bool flag;
+			bool hasRange;
 			if (close[start] != open[start] || high[start] != open[start])
 			{
-				flag = true;
+				hasRange = true;
 			}
 			else
 			{
-				flag = (low[start] != close[start]);
+				hasRange = (low[start] != close[start]);
 			}
 			// A flat start bar returns false here without reaching the base check.
-			return (flag && base.ValidateMatch(start, end, open, close, high, low));
+			return (hasRange && base.ValidateMatch(start, end, open, close, high, low));
 		}
 	}
 }

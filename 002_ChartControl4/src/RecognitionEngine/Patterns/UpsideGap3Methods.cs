@@ -21,11 +21,11 @@ namespace ChartControl4.RecognitionEngine.Patterns
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
 		{
-			int[] numArray = new int[(int)open.Length];
+			int[] matchedCandles = new int[(int)open.Length];
 			// No tolerances are set here, so the scan uses whatever settings are already in
 			// effect.
-			this._executionResult.Result = Core.CdlXSideGap3Methods(start, end, open, high, low, close, out pattern_start, out pattern_count, numArray);
-			return new Pattern.TALibResult(pattern_start, pattern_count, numArray);
+			this._executionResult.Result = Core.CdlXSideGap3Methods(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
+			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}
 	}
 }
