@@ -13,8 +13,8 @@ namespace RalreVel.TickerDrawing
         public static int FindCandle(double[] data, int start, int length, Condition condition)
         {
             // The bound stops one before the last element, so data.Length - 1 is never tested.
-            int num = Math.Min(start + length, data.Length - 1);
-            for (int i = start; i < num; i++)
+            int end = Math.Min(start + length, data.Length - 1);
+            for (int i = start; i < end; i++)
             {
                 // A null condition never matches here, unlike the other searches, where null
                 // accepts every index.
@@ -38,12 +38,12 @@ namespace RalreVel.TickerDrawing
             }
             // Step is +1 or -1 from the sign of (eindex - sindex); equal indices returned -1 above
             // to avoid dividing by zero.
-            int num = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             // Both ends are clamped into the array after the step is taken, so a range lying fully
             // outside can collapse to one value and the loop then runs zero times.
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
@@ -63,19 +63,19 @@ namespace RalreVel.TickerDrawing
             {
                 return -1;
             }
-            int num = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
             // Uses i < eindex, so a backward search (step -1) returns -1 at once unless sindex was
             // already below eindex after clamping.
-            for (int i = sindex; i < eindex; i += num)
+            for (int i = sindex; i < eindex; i += step)
             {
                 if (!double.IsNaN(data[i]))
                 {
-                    double num2 = data[i];
+                    double value = data[i];
                     // An up move is a value above the previous candle; the first index is skipped
                     // because it has no predecessor.
-                    if (i > 0 && i < data.Length - 1 && num2 > data[i - 1] && (condition == null || condition(i, data[i])))
+                    if (i > 0 && i < data.Length - 1 && value > data[i - 1] && (condition == null || condition(i, data[i])))
                     {
                         return i;
                     }
@@ -90,21 +90,21 @@ namespace RalreVel.TickerDrawing
             {
                 return -1;
             }
-            int num = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
             // Same forward-only bound as FindUpTrend.
-            for (int i = sindex; i < eindex; i += num)
+            for (int i = sindex; i < eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num2 = data[i];
+                double value = data[i];
                 if (i > 0 && i < data.Length - 1)
                 {
-                    double num3 = data[i - 1];
-                    if (num2 < num3 && (condition == null || condition(i, data[i])))
+                    double previous = data[i - 1];
+                    if (value < previous && (condition == null || condition(i, data[i])))
                     {
                         return i;
                     }
@@ -123,21 +123,21 @@ namespace RalreVel.TickerDrawing
             {
                 return -1;
             }
-            int num = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num2 = data[i];
+                double value = data[i];
                 if (i > 0 && i < data.Length - 1)
                 {
-                    double num3 = data[i - 1];
-                    double num4 = data[i + 1];
-                    if (num2 < num3 && num2 < num4 && (condition == null || condition(i, data[i])))
+                    double previous = data[i - 1];
+                    double next = data[i + 1];
+                    if (value < previous && value < next && (condition == null || condition(i, data[i])))
                     {
                         return i;
                     }
@@ -155,21 +155,21 @@ namespace RalreVel.TickerDrawing
             {
                 return -1;
             }
-            int num = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num2 = data[i];
+                double value = data[i];
                 if (i > 0 && i < data.Length - 1)
                 {
-                    double num3 = data[i - 1];
-                    double num4 = data[i + 1];
-                    if (num2 > num3 && num2 > num4 && (condition == null || condition(i, data[i])))
+                    double previous = data[i - 1];
+                    double next = data[i + 1];
+                    if (value > previous && value > next && (condition == null || condition(i, data[i])))
                     {
                         return i;
                     }
@@ -184,25 +184,25 @@ namespace RalreVel.TickerDrawing
         /// </summary>
         public static int FindLowestCandleIndex(double[] data, int sindex, int eindex, Condition condition = null)
         {
-            double num = double.MaxValue;
+            double lowest = double.MaxValue;
             int result = -1;
             if (Math.Abs(sindex - eindex) == 0)
             {
                 return -1;
             }
-            int num2 = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num2)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num3 = data[i];
-                if (num3 < num && i > 0 && i < data.Length - 1 && (condition == null || condition(i, data[i])))
+                double value = data[i];
+                if (value < lowest && i > 0 && i < data.Length - 1 && (condition == null || condition(i, data[i])))
                 {
-                    num = num3;
+                    lowest = value;
                     result = i;
                 }
             }
@@ -214,31 +214,31 @@ namespace RalreVel.TickerDrawing
         /// </summary>
         public static int FindLowestPeakIndex(double[] data, int sindex, int eindex, Condition condition = null)
         {
-            double num = double.MaxValue;
+            double lowest = double.MaxValue;
             int result = -1;
             if (Math.Abs(sindex - eindex) == 0)
             {
                 return -1;
             }
-            int num2 = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num2)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num3 = data[i];
-                if (!(num3 < num) || i <= 0 || i >= data.Length - 1)
+                double value = data[i];
+                if (!(value < lowest) || i <= 0 || i >= data.Length - 1)
                 {
                     continue;
                 }
-                double num4 = data[i - 1];
-                double num5 = data[i + 1];
-                if (num3 < num4 && num3 < num5 && (condition == null || condition(i, data[i])))
+                double previous = data[i - 1];
+                double next = data[i + 1];
+                if (value < previous && value < next && (condition == null || condition(i, data[i])))
                 {
-                    num = num3;
+                    lowest = value;
                     result = i;
                 }
             }
@@ -250,25 +250,25 @@ namespace RalreVel.TickerDrawing
         /// </summary>
         public static int FindHighestCandleIndex(double[] data, int sindex, int eindex, Condition condition = null)
         {
-            double num = double.MinValue;
+            double highest = double.MinValue;
             int result = -1;
             if (Math.Abs(sindex - eindex) == 0)
             {
                 return -1;
             }
-            int num2 = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num2)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num3 = data[i];
-                if (num3 > num && i > 0 && i < data.Length - 1 && (condition == null || condition(i, data[i])))
+                double value = data[i];
+                if (value > highest && i > 0 && i < data.Length - 1 && (condition == null || condition(i, data[i])))
                 {
-                    num = num3;
+                    highest = value;
                     result = i;
                 }
             }
@@ -277,31 +277,31 @@ namespace RalreVel.TickerDrawing
 
         public static int FindHighestPeakIndex(double[] data, int sindex, int eindex, Condition condition = null)
         {
-            double num = double.MinValue;
+            double highest = double.MinValue;
             int result = -1;
             if (Math.Abs(sindex - eindex) == 0)
             {
                 return -1;
             }
-            int num2 = (eindex - sindex) / Math.Abs(eindex - sindex);
+            int step = (eindex - sindex) / Math.Abs(eindex - sindex);
             eindex = Math.Max(0, Math.Min(eindex, data.Length - 1));
             sindex = Math.Max(0, Math.Min(sindex, data.Length - 1));
-            for (int i = sindex; i != eindex; i += num2)
+            for (int i = sindex; i != eindex; i += step)
             {
                 if (double.IsNaN(data[i]))
                 {
                     continue;
                 }
-                double num3 = data[i];
-                if (!(num3 > num) || i <= 0 || i >= data.Length - 1)
+                double value = data[i];
+                if (!(value > highest) || i <= 0 || i >= data.Length - 1)
                 {
                     continue;
                 }
-                double num4 = data[i - 1];
-                double num5 = data[i + 1];
-                if (num3 > num4 && num3 > num5 && (condition == null || condition(i, data[i])))
+                double previous = data[i - 1];
+                double next = data[i + 1];
+                if (value > previous && value > next && (condition == null || condition(i, data[i])))
                 {
-                    num = num3;
+                    highest = value;
                     result = i;
                 }
             }
@@ -314,13 +314,13 @@ namespace RalreVel.TickerDrawing
         /// </summary>
         public static double CalculateRatio(double A, double B, double C)
         {
-            double num = B - A;
-            double num2 = B - C;
-            if (num == 0.0)
+            double abLeg = B - A;
+            double bcLeg = B - C;
+            if (abLeg == 0.0)
             {
                 return 0.0;
             }
-            return Math.Abs(Math.Round(num2 / num, 3));
+            return Math.Abs(Math.Round(bcLeg / abLeg, 3));
         }
 
         /// <summary>

@@ -169,19 +169,19 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 		{
 			if(dragIndex == 1)
 			{
-				ObjectPoint value = Manager.DragInfo.ControlPoints[1];
-				ObjectPoint value2 = Manager.DragInfo.ControlPoints[2];
-				ObjectPoint controlPoint = ControlPoints[1];
-				double num = controlPoint.Y - value.Y;
-				ControlPoints[2].Y = value2.Y - num;
+				ObjectPoint draggedFrom = Manager.DragInfo.ControlPoints[1];
+				ObjectPoint pairedFrom = Manager.DragInfo.ControlPoints[2];
+				ObjectPoint dragged = ControlPoints[1];
+				double shift = dragged.Y - draggedFrom.Y;
+				ControlPoints[2].Y = pairedFrom.Y - shift;
 			}
 			else if(dragIndex == 0)
 			{
-				ObjectPoint value3 = Manager.DragInfo.ControlPoints[0];
-				ObjectPoint value4 = Manager.DragInfo.ControlPoints[3];
-				ObjectPoint controlPoint2 = ControlPoints[0];
-				double num2 = controlPoint2.Y - value3.Y;
-				ControlPoints[3].Y = value4.Y - num2;
+				ObjectPoint draggedFrom = Manager.DragInfo.ControlPoints[0];
+				ObjectPoint pairedFrom = Manager.DragInfo.ControlPoints[3];
+				ObjectPoint dragged = ControlPoints[0];
+				double shift = dragged.Y - draggedFrom.Y;
+				ControlPoints[3].Y = pairedFrom.Y - shift;
 				ControlPoints[3].X = ControlPoints[0].X;
 			}
 			else if(dragIndex == 2)
@@ -196,11 +196,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 			}
 			else if(dragIndex == 3)
 			{
-				ObjectPoint value5 = Manager.DragInfo.ControlPoints[3];
-				ObjectPoint value6 = Manager.DragInfo.ControlPoints[0];
-				ObjectPoint controlPoint3 = ControlPoints[3];
-				double num3 = controlPoint3.Y - value5.Y;
-				ControlPoints[0].Y = value6.Y - num3;
+				ObjectPoint draggedFrom = Manager.DragInfo.ControlPoints[3];
+				ObjectPoint pairedFrom = Manager.DragInfo.ControlPoints[0];
+				ObjectPoint dragged = ControlPoints[3];
+				double shift = dragged.Y - draggedFrom.Y;
+				ControlPoints[0].Y = pairedFrom.Y - shift;
 				ControlPoints[0].X = ControlPoints[3].X;
 			}
 			PointF pfTemp4 = ToPointF(ControlPoints[0]);

@@ -179,10 +179,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 			PointF[] pfArray = ToPoints();
 			for(int i = 0; i < pfArray.Length - 1; ++i)
 			{
-				bool flag = InLineSegment(X, Y, pfArray[i], pfArray[i + 1], 7);
-				if(flag)
+				bool onSegment = InLineSegment(X, Y, pfArray[i], pfArray[i + 1], 7);
+				if(onSegment)
 				{
-					return flag;
+					return onSegment;
 				}
 			}
 			return IsMouseOverHighlight(X, Y);
@@ -218,7 +218,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 				PointF pfTemp = ToPointF(ControlPoints[0]);                     
 			    PointF pfTemp2 = ToPointF(ControlPoints[1]);                      
 				// The angle comes from the raw control points, not the extended ones.
-				float num2 = (float)GraphicsUtil.CalcualteAngle(pfTemp, pfTemp2);
+				float currentAngle = (float)GraphicsUtil.CalcualteAngle(pfTemp, pfTemp2);
 				if(this is AngleLineObject)
 				{
 					// Once placed, an angle line keeps its stored angle. Point 1 keeps its X, and
@@ -230,50 +230,50 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 						PointF pfTemp5 = pfArray[1];
                         // Flips the stored angle when its sign disagrees with the side of point 0
                         // that point 1 lies on vertically.
-                        bool flag1 = ((double)_lineAngle < 0.0 && (double)pfTemp5.Y > (double)pfTemp4.Y) || ((double)_lineAngle > 0.0 && (double)pfTemp5.Y < (double)pfTemp4.Y);
+                        bool signDisagrees = ((double)_lineAngle < 0.0 && (double)pfTemp5.Y > (double)pfTemp4.Y) || ((double)_lineAngle > 0.0 && (double)pfTemp5.Y < (double)pfTemp4.Y);
 						bool invertScale = Area.AxisY.InvertScale;
-                        if (invertScale & flag1 || !invertScale & flag1)
+                        if (invertScale & signDisagrees || !invertScale & signDisagrees)
                         {
                             _lineAngle = (float)((double)_lineAngle * -1.0);
                         }
 
-					    double num3 = GraphicsUtil.Distance(pfTemp4, pfTemp5);
-					    GraphicsUtil.Line line1 = GraphicsUtil.CalculateLineUsingAngle(pfTemp4, _lineAngle, (float)num3);
-                        float num4 = line1.Point2.X - line1.Point1.X;
+					    double length = GraphicsUtil.Distance(pfTemp4, pfTemp5);
+					    GraphicsUtil.Line line1 = GraphicsUtil.CalculateLineUsingAngle(pfTemp4, _lineAngle, (float)length);
+                        float deltaX = line1.Point2.X - line1.Point1.X;
 					    // For a near-vertical line, point 1 goes the full length above or below
 					    // point 0 by the sign of the angle. An angle of zero gives NaN and leaves
 					    // Y as it was.
-					    if(Math.Abs(num4) > 0.001)
+					    if(Math.Abs(deltaX) > 0.001)
 					    {
-						    float num5 = (line1.Point2.Y - line1.Point1.Y) / num4;
-						    pfTemp5.Y = num5 * (pfTemp5.X - pfTemp4.X) + pfTemp4.Y;
+						    float slope = (line1.Point2.Y - line1.Point1.Y) / deltaX;
+						    pfTemp5.Y = slope * (pfTemp5.X - pfTemp4.X) + pfTemp4.Y;
 					    }
 					    else
 					    {
-						    float num6 = pfTemp4.Y + _lineAngle / Math.Abs(_lineAngle) * (float)num3;
-						    if(!float.IsNaN(num6))
+						    float newY = pfTemp4.Y + _lineAngle / Math.Abs(_lineAngle) * (float)length;
+						    if(!float.IsNaN(newY))
 						    {
-							    pfTemp5.Y = num6;
+							    pfTemp5.Y = newY;
 						    }
 					    }
 						// Only the Y value is written back, so point 1 stays on its bar.
 						ControlPoints[1].Y = Area.AxisY.GetValueFromY(pfTemp5.Y);
 						pfArray = ToPoints();
-						num2 = (float)GraphicsUtil.CalcualteAngle(pfArray[0], pfArray[1]);
+						currentAngle = (float)GraphicsUtil.CalcualteAngle(pfArray[0], pfArray[1]);
 					}
 					else
 					{
-						_lineAngle = num2;
+						_lineAngle = currentAngle;
 					}
 				}
 				else
 				{
-					_lineAngle = num2;
+					_lineAngle = currentAngle;
 				}
 				g.DrawLines(LinePen.GetPen(), ToPoints());
 				if(_angle)
 				{
-					DrawAngle(g, pfTemp, pfTemp2, num2);
+					DrawAngle(g, pfTemp, pfTemp2, currentAngle);
 				}
 				if(this.Image != null)
 				{
@@ -295,20 +295,20 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 		/// </summary>
 		protected void DrawAngle(Graphics g, PointF basePoint, PointF secondPoint, float angle)
 		{
-			float num;
+			float startAngle;
 			// The arc starts at 0 when the base is above or level with the second point on screen,
 			// and at the angle otherwise; its sweep is the absolute angle.
 			if(basePoint.Y <= secondPoint.Y)
 			{
-				num = 0f;
+				startAngle = 0f;
 			}
 			else
 			{
-				num = angle;
+				startAngle = angle;
 			}
 		    // The label is the angle with its sign flipped, to one decimal: -30 shows 30.0.
-		    string text = ConversionUtils.ToString((double)angle*-1, "F1");
-			SizeF sizeF = TextUtils.MeasureString(g, text, _angleFont);
+		    string angleText = ConversionUtils.ToString((double)angle*-1, "F1");
+			SizeF sizeF = TextUtils.MeasureString(g, angleText, _angleFont);
 			RectangleF maxRP = new RectangleF(basePoint.X + arcLength + 5f, basePoint.Y - sizeF.Height / 2f, sizeF.Width, sizeF.Height);
 			using(Pen pen = new Pen(LinePen.Color, 1f))
 			{
@@ -316,18 +316,18 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 				// Angles of one degree or less get no arc.
 				if(Math.Abs(angle) > 1)
 				{
-					g.DrawArc(pen, basePoint.X - arcLength, basePoint.Y - arcLength, arcLength * 2f, arcLength * 2f, num, Math.Abs(angle));
+					g.DrawArc(pen, basePoint.X - arcLength, basePoint.Y - arcLength, arcLength * 2f, arcLength * 2f, startAngle, Math.Abs(angle));
 				}
 				g.DrawLine(pen, basePoint, new PointF(basePoint.X + arcLength + 1f, basePoint.Y));
-				using(SolidBrush brush2 = new SolidBrush(pen.Color))
+				using(SolidBrush textBrush = new SolidBrush(pen.Color))
 				{
-					g.DrawString(text, _angleFont, brush2, maxRP);
+					g.DrawString(angleText, _angleFont, textBrush, maxRP);
 				}
-				using(Pen pen2 = LinePen.GetPen())
+				using(Pen circlePen = LinePen.GetPen())
 				{
 					// The circle is a quarter of the label height, placed at the label's top
 					// right.
-					g.DrawEllipse(pen2, maxRP.X + maxRP.Width - 1f, maxRP.Y + 1f, maxRP.Height / 4f, maxRP.Height / 4f);
+					g.DrawEllipse(circlePen, maxRP.X + maxRP.Width - 1f, maxRP.Y + 1f, maxRP.Height / 4f, maxRP.Height / 4f);
 				}
 			}
 		}

@@ -136,10 +136,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 		{
 			// Using the larger side, shifted and inflated, gives a square that covers the icon at
 			// any rotation, plus a 40-pixel margin.
-			float num = Math.Max(this.svgRect.Width, this.svgRect.Height);
-			RectangleF rectangleF = new RectangleF(new PointF(this.svgRect.X, this.svgRect.Y), new SizeF(num, num));
-			rectangleF.Inflate(num, num);
-			rectangleF.Offset(-num, -num);
+			float largerSide = Math.Max(this.svgRect.Width, this.svgRect.Height);
+			RectangleF rectangleF = new RectangleF(new PointF(this.svgRect.X, this.svgRect.Y), new SizeF(largerSide, largerSide));
+			rectangleF.Inflate(largerSide, largerSide);
+			rectangleF.Offset(-largerSide, -largerSide);
 			rectangleF.Inflate(40f, 40f);
 			return rectangleF;
 		}
@@ -161,19 +161,19 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 			bool result = false;
 			if (this.resizing)
 			{
-				float num = (float)GraphicsUtil.Distance(this.ToPointF(this.ControlPoints[0]), new PointF((float)e.X, (float)e.Y));
+				float halfWidth = (float)GraphicsUtil.Distance(this.ToPointF(this.ControlPoints[0]), new PointF((float)e.X, (float)e.Y));
 				// The mouse distance is a half-width, since the icon is centred on the control
 				// point.
-				this.SvgWidth = num * 2f;
+				this.SvgWidth = halfWidth * 2f;
 				result = true;
 			}
 			if (this.rotating)
 			{
-				PointF point = new PointF((float)e.X, (float)e.Y);
-				PointF point2 = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
+				PointF mouse = new PointF((float)e.X, (float)e.Y);
+				PointF centre = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
 				// The angle is measured from the centre; subtracting 90 puts the rotate handle, at
 				// the top edge, under the cursor.
-				this.SvgAngle = (float)GraphicsUtil.CalcualteAngle(point, point2) - 90f;
+				this.SvgAngle = (float)GraphicsUtil.CalcualteAngle(mouse, centre) - 90f;
 				result = true;
 			}
 			return result;
@@ -200,9 +200,9 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 					}
 					// Height follows from the width and aspect ratio: a width of 44 with ratio 2
 					// gives a height of 22.
-					float num = this.SvgWidth / this.aspectRatio;
+					float svgHeight = this.SvgWidth / this.aspectRatio;
 					PointF pointF = this.ToPointF(this.ControlPoints[0]);
-					this.svgRect = new RectangleF(new PointF(pointF.X - this.SvgWidth / 2f, pointF.Y - num / 2f), new SizeF(this.SvgWidth, num));
+					this.svgRect = new RectangleF(new PointF(pointF.X - this.SvgWidth / 2f, pointF.Y - svgHeight / 2f), new SizeF(this.SvgWidth, svgHeight));
 					try
 					{
 						Matrix matrix = new Matrix();
@@ -210,7 +210,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 						// the handles are rotated below.
 						matrix.RotateAt(this.SvgAngle, pointF, MatrixOrder.Append);
 						g.Transform = matrix;
-						using (Bitmap bitmap = new Bitmap((int)this.SvgWidth, (int)num))
+						using (Bitmap bitmap = new Bitmap((int)this.SvgWidth, (int)svgHeight))
 						{
 							using (ISvgRenderer svgRenderer = SvgRenderer.FromImage(bitmap))
 							{

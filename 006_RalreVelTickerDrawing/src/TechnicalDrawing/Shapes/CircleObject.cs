@@ -17,18 +17,18 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 		{
 			using (GraphicsPath graphicsPath = new GraphicsPath())
 			{
-				PointF[] array = ToPoints(ControlPoints);
+				PointF[] points = ToPoints(ControlPoints);
 				// The first point is the centre and the distance to the second point is the
 				// radius.
-				float num = (float)Dist(array[0], array[1]);
+				float radius = (float)Dist(points[0], points[1]);
 				// A zero radius returns the raw points instead of an empty arc.
-				if (num == 0)
+				if (radius == 0)
 				{
-					return array;
+					return points;
 				}
 				try
 				{
-					graphicsPath.AddArc(array[0].X - num, array[0].Y - num, num * 2, num * 2, 0f, 360f);
+					graphicsPath.AddArc(points[0].X - radius, points[0].Y - radius, radius * 2, radius * 2, 0f, 360f);
 					graphicsPath.Flatten();
 					return graphicsPath.PathPoints;
 				}

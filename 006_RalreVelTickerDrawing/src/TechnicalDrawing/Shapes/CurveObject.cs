@@ -99,51 +99,51 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 			this.path.ClearMarkers();
 			this.path.Reset();
 			
-			PointF pointF = this.ToPointF(this.ControlPoints[0]);
-			PointF pointF2 = this.ToPointF(this.ControlPoints[2]);
-			PointF pointF3 = this.ToPointF(this.ControlPoints[1]);
+			PointF start = this.ToPointF(this.ControlPoints[0]);
+			PointF end = this.ToPointF(this.ControlPoints[2]);
+			PointF middle = this.ToPointF(this.ControlPoints[1]);
 			// While the end point still equals the start, a plain curve toward point 1 is drawn.
-			if (pointF.Equals(pointF2))
+			if (start.Equals(end))
 			{
 				using (Pen pen = this.LinePen.GetPen())
 				{
 					g.DrawCurve(pen, new PointF[]
 					{
-						pointF,
-						pointF3
+						start,
+						middle
 					});
 				}
 				return;
 			}
 			// The Manhattan distance between the ends sets the control arm length: a quarter of
 			// it.
-			float num = Math.Abs(pointF2.X - pointF.X) + Math.Abs(pointF2.Y - pointF.Y);
-			float num2 = GraphicsUtil.CalculateSlope(pointF, pointF2);
-			if (float.IsNaN(num2) || float.IsInfinity(num2))
+			float chordLength = Math.Abs(end.X - start.X) + Math.Abs(end.Y - start.Y);
+			float slope = GraphicsUtil.CalculateSlope(start, end);
+			if (float.IsNaN(slope) || float.IsInfinity(slope))
 			{
 				// A vertical chord gives an undefined slope, so a fixed -15 is used instead.
-				num2 = -15f;
+				slope = -15f;
 			}
-			GraphicsUtil.Line line = GraphicsUtil.CalculateLine(pointF3, num2, num * 0.25f);
-			GraphicsUtil.Line line2 = new GraphicsUtil.Line(new PointF(pointF.X + (pointF2.X - pointF.X) / 2f, pointF.Y + (pointF2.Y - pointF.Y) / 2f), pointF3);
-			PointF point = line.Point1;
-			PointF point2 = line.Point2;
+			GraphicsUtil.Line line = GraphicsUtil.CalculateLine(middle, slope, chordLength * 0.25f);
+			GraphicsUtil.Line line2 = new GraphicsUtil.Line(new PointF(start.X + (end.X - start.X) / 2f, start.Y + (end.Y - start.Y) / 2f), middle);
+			PointF control1 = line.Point1;
+			PointF control2 = line.Point2;
 			// The ends are swapped when needed so the Bezier control points fall in an order that
 			// keeps the curve from crossing itself.
-			if (line2.IsPointOnMyLeft(pointF) == line2.IsPointOnMyLeft(point2))
+			if (line2.IsPointOnMyLeft(start) == line2.IsPointOnMyLeft(control2))
 			{
-				PointF pointF4 = pointF;
-				pointF = pointF2;
-				pointF2 = pointF4;
+				PointF swap = start;
+				start = end;
+				end = swap;
 			}
-			this.path.AddBezier(pointF, point, point2, pointF2);
+			this.path.AddBezier(start, control1, control2, end);
             using (Brush brush = this.Brush.GetBrush())
 			{
                 g.FillPath(brush, this.path);
 			}
-			using (Pen pen2 = this.LinePen.GetPen())
+			using (Pen outlinePen = this.LinePen.GetPen())
 			{
-				g.DrawPath(pen2, this.path);
+				g.DrawPath(outlinePen, this.path);
 			}
 		}
 	}

@@ -23,42 +23,42 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 		{
 			using (GraphicsPath graphicsPath = new GraphicsPath())
 			{
-				PointF[] array = ToPoints(this.ControlPoints);
+				PointF[] points = ToPoints(this.ControlPoints);
 				try
 				{
-					float num = Math.Abs(array[1].X - array[0].X) * 2f;
-					float num2 = Math.Abs(array[1].Y - array[0].Y) * 2f;
+					float width = Math.Abs(points[1].X - points[0].X) * 2f;
+					float height = Math.Abs(points[1].Y - points[0].Y) * 2f;
 					// A zero width or height cannot form an arc, so the two points are returned as
 					// they are.
-					if (num <= 0f || num2 <= 0f)
+					if (width <= 0f || height <= 0f)
 					{
 						return new PointF[]
 						{
-							array[0],
-							array[1]
+							points[0],
+							points[1]
 						};
 					}
 					float x;
-					if (array[0].X < array[1].X)
+					if (points[0].X < points[1].X)
 					{
-						x = array[0].X;
+						x = points[0].X;
 					}
 					else
 					{
 						// When the second point is left of the first, the left edge is the first
 						// point mirrored through the centre: 2*cx - x0.
-						x = array[1].X * 2f - array[0].X;
+						x = points[1].X * 2f - points[0].X;
 					}
 					float y;
-					if (array[0].Y < array[1].Y)
+					if (points[0].Y < points[1].Y)
 					{
-						y = array[0].Y * 2f - array[1].Y;
+						y = points[0].Y * 2f - points[1].Y;
 					}
 					else
 					{
-						y = array[1].Y;
+						y = points[1].Y;
 					}
-					graphicsPath.AddArc(x, y, num, num2, 0f, 360f);
+					graphicsPath.AddArc(x, y, width, height, 0f, 360f);
 					// The arc is flattened into line segments so the fill polygon base gets plain
 					// points.
 					graphicsPath.Flatten();

@@ -145,14 +145,14 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 			base.OnAdjustmentApplied();
 			// The shift is counted in bar indices, not dates, so gaps between bars do not distort
 			// it.
-			int num = this.Manager.Canvas.Chart.DateToIndex(this.ControlPoints[0].X) - this.Manager.Canvas.Chart.DateToIndex(this.pointBeforeAdjustment.X);
-			double num2 = this.ControlPoints[0].Y - this.pointBeforeAdjustment.Y;
+			int barShift = this.Manager.Canvas.Chart.DateToIndex(this.ControlPoints[0].X) - this.Manager.Canvas.Chart.DateToIndex(this.pointBeforeAdjustment.X);
+			double priceShift = this.ControlPoints[0].Y - this.pointBeforeAdjustment.Y;
 			for (int i = 0; i < this.Points.Count; i++)
 			{
 				// Every point, including the two ends, is moved by the same bar count and price
 				// difference.
-				int index = this.Manager.Canvas.Chart.DateToIndex(this.Points[i].X) + num;
-				this.Points[i] = new ObjectPoint(this.Manager.Canvas.Chart.IndexToDate(index).ToOADate(), this.Points[i].Y + num2);
+				int index = this.Manager.Canvas.Chart.DateToIndex(this.Points[i].X) + barShift;
+				this.Points[i] = new ObjectPoint(this.Manager.Canvas.Chart.IndexToDate(index).ToOADate(), this.Points[i].Y + priceShift);
 			}
 		}
 

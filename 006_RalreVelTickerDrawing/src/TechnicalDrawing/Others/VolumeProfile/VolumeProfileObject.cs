@@ -102,14 +102,14 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
 
     public override int GetSelectedOption(string propertyName)
     {
-      int num = 0;
+      int selectedOption = 0;
       // Option index 1 means NumberOfRows for the row layout and Right for placement, matching the
       // order GetOptions adds them in.
       if (propertyName == l.bd.tE1kD1vbB(1190242219 ^ 1190245665))
-        num = this.RowsLayout == TickerChartLib.Services.VolumeProfileTypes.VolumeProfilRowsLayout.NumberOfRows ? 1 : 0;
+        selectedOption = this.RowsLayout == TickerChartLib.Services.VolumeProfileTypes.VolumeProfilRowsLayout.NumberOfRows ? 1 : 0;
       else if (propertyName == l.bd.tE1kD1vbB(-176059267 << 3 ^ -1408470710))
-        num = this.Placement == TickerChartLib.Services.VolumeProfileTypes.VolumeProfilePlacement.Right ? 1 : 0;
-      return num;
+        selectedOption = this.Placement == TickerChartLib.Services.VolumeProfileTypes.VolumeProfilePlacement.Right ? 1 : 0;
+      return selectedOption;
     }
 
     public override void HandleSelectedOptionChanged(ExtendedComboBoxItem selectedItem, string propertyName)
@@ -256,36 +256,36 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         volumeProfilerData = data[0];
       if (volumeProfilerData == null)
         return;
-      int num1 = this.Manager.Canvas.Chart.DateToIndex(ControlPoints_0.X);
-      int num2 = this.Manager.Canvas.Chart.DateToIndex(ControlPoints_1.X);
+      int firstIndex = this.Manager.Canvas.Chart.DateToIndex(ControlPoints_0.X);
+      int secondIndex = this.Manager.Canvas.Chart.DateToIndex(ControlPoints_1.X);
       // A date outside the loaded candles, or an index past the end of the series, means there is
       // nothing to measure, so nothing is drawn.
-      if (num1 == -1 || num2 == -1 || this.Area.DataProvider[l.bd.tE1kD1vbB(unchecked (1736209910 + 1990835607) ^ -567925935)].Length <= Math.Max(num1, num2))
+      if (firstIndex == -1 || secondIndex == -1 || this.Area.DataProvider[l.bd.tE1kD1vbB(unchecked (1736209910 + 1990835607) ^ -567925935)].Length <= Math.Max(firstIndex, secondIndex))
         return;
       double MinY = double.MaxValue;
       double MaxY = double.MinValue;
       // Scans every candle between the two dates, ends included, for the lowest and highest
       // values; NaN entries are skipped. If all are NaN, MinY and MaxY keep their starting
       // extremes.
-      for (int index = Math.Min(num1, num2); index <= Math.Max(num1, num2); ++index)
+      for (int index = Math.Min(firstIndex, secondIndex); index <= Math.Max(firstIndex, secondIndex); ++index)
       {
-        double num3 = this.Area.DataProvider[l.bd.tE1kD1vbB(unchecked (2055481476 - 60918629) ^ 1994558915)][index];
-        if (!double.IsNaN(num3))
-          MinY = Math.Min(MinY, num3);
-        double num4 = this.Area.DataProvider[l.bd.tE1kD1vbB(-1409005705 ^ -1409002271)][index];
-        if (!double.IsNaN(num4))
-          MaxY = Math.Max(MaxY, num4);
+        double low = this.Area.DataProvider[l.bd.tE1kD1vbB(unchecked (2055481476 - 60918629) ^ 1994558915)][index];
+        if (!double.IsNaN(low))
+          MinY = Math.Min(MinY, low);
+        double high = this.Area.DataProvider[l.bd.tE1kD1vbB(-1409005705 ^ -1409002271)][index];
+        if (!double.IsNaN(high))
+          MaxY = Math.Max(MaxY, high);
       }
       PointF pointF1 = this.ToPointF(ControlPoints_0);
       PointF pointF2 = this.ToPointF(ControlPoints_1);
-      float num5 = this.Area.AxisY.CalcY(MinY);
-      float num6 = this.Area.AxisY.CalcY(MaxY);
-      this.HistogramObjectRectangle = new RectangleF(Math.Min(pointF1.X, pointF2.X), Math.Min(num5, num6), Math.Abs(pointF2.X - pointF1.X), Math.Abs(num6 - num5));
+      float lowY = this.Area.AxisY.CalcY(MinY);
+      float highY = this.Area.AxisY.CalcY(MaxY);
+      this.HistogramObjectRectangle = new RectangleF(Math.Min(pointF1.X, pointF2.X), Math.Min(lowY, highY), Math.Abs(pointF2.X - pointF1.X), Math.Abs(highY - lowY));
       using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((int) this.HistorgramBoxBrush.Alpha, this.HistorgramBoxBrush.Color)))
         g.FillRectangle((Brush) solidBrush, this.HistogramObjectRectangle.X, this.HistogramObjectRectangle.Y, this.HistogramObjectRectangle.Width, this.HistogramObjectRectangle.Height);
       // Longest bar allowed, as a share of the box width. With the default 30 and a 200 px box
       // this is 60 px.
-      double num7 = this.HistogramObjectRectangle.Width * this.WidthPercentOfBox / 100f;
+      double maxBarWidth = this.HistogramObjectRectangle.Width * this.WidthPercentOfBox / 100f;
       // Hit rectangles are rebuilt on every draw; InObject only sees what the last draw produced.
       this.HistogramBoxRectangles.Clear();
       for (int index = 0; index < volumeProfilerData.Bars.Count; ++index)
@@ -297,7 +297,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         // Bar length is this row's volume over the point-of-control row's volume, times the
         // allowed width, so the POC row is always the longest. Example: box 200 px wide at 30%
         // gives 60 px; a row with half the POC volume is 30 px.
-        baseRectangle.Width = (float) (bar.TotalVolume / volumeProfilerData.PointOfControlBar.TotalVolume * num7);
+        baseRectangle.Width = (float) (bar.TotalVolume / volumeProfilerData.PointOfControlBar.TotalVolume * maxBarWidth);
         // Keeps very thin rows at least one pixel tall so they stay visible, and trims one pixel
         // from tall rows to leave a gap between adjacent bars.
         if ((double) baseRectangle.Height < 1.0)
