@@ -343,7 +343,7 @@ namespace ChartControl4
 				}
 				// The scroll position is saved here and restored after the rows are rebuilt, so a
 				// refresh does not jump the view back to the top.
-				int value = this.iGrid1.VScrollBar.Value;
+				int scrollPosition = this.iGrid1.VScrollBar.Value;
 				DrawingUtils.beginUpdate(this.iGrid1);
 				updating = true;
 				TickerChartLib.DataProvider.IDataProvider dataProvider = this._ChartControl.Chart.DataProvider;
@@ -356,59 +356,59 @@ namespace ChartControl4
 				}
 				// All six series are read by the same index, so every array is expected to be at
 				// least as long as Dates.
-				double[] array = dataProvider["Dates"];
-				double[] array2 = dataProvider["ClosePrice"];
-				double[] array3 = dataProvider["High"];
-                double[] array4 = dataProvider["Low"];
-				double[] array5 = dataProvider["OpenPrice"];
-                double[] array6 = dataProvider["Volume"];
+				double[] dates = dataProvider["Dates"];
+				double[] closes = dataProvider["ClosePrice"];
+				double[] highs = dataProvider["High"];
+                double[] lows = dataProvider["Low"];
+				double[] opens = dataProvider["OpenPrice"];
+                double[] volumes = dataProvider["Volume"];
 				this.iGrid1.Rows.Clear();
-				// num3 walks the source arrays from the last bar down to 0, which gives the
-				// newest-first order. num4 is the next grid row and moves only when a row is
+				// sourceIndex walks the source arrays from the last bar down to 0, which gives the
+				// newest-first order. rowIndex is the next grid row and moves only when a row is
 				// added. For example, with 5 bars where bar 3 has a NaN high, the rows come from
 				// bars 4, 2, 1 and 0, giving 4 rows.
-				int num = array.Length - 1;
-				int num2 = 0;
-				int num3 = num;
-				int num4 = 0;
-				int num5 = 0;
-				for (num2 = 0; num2 <= num; num2++)
+				int lastIndex = dates.Length - 1;
+				int loopIndex = 0;
+				int sourceIndex = lastIndex;
+				int rowIndex = 0;
+				int rowCount = 0;
+				for (loopIndex = 0; loopIndex <= lastIndex; loopIndex++)
 				{
-					// A bar whose open is not numeric or whose high is NaN is skipped. num3 still
+					// A bar whose open is not numeric or whose high is NaN is skipped. sourceIndex still
 					// steps back, but no row is used for it.
-					if (!Common.ConversionUtils.IsNumeric(Common.ConversionUtils.ToString(array5[num3])) || double.IsNaN(array3[num3]))
+					if (!Common.ConversionUtils.IsNumeric(Common.ConversionUtils.ToString(opens[sourceIndex])) || double.IsNaN(highs[sourceIndex]))
 					{
-						num3--;
+						sourceIndex--;
 					}
 					else
 					{
-						// The row key is the loop counter num2, not the source index num3.
-						this.iGrid1.Rows.Add().Key = Common.ConversionUtils.ToString(num2);
+						// The row key is the loop counter loopIndex, not the source index sourceIndex.
+						this.iGrid1.Rows.Add().Key = Common.ConversionUtils.ToString(loopIndex);
 
-                        this.iGrid1.Rows[num4].Cells[0].Value = Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(array[num3]), "yyyy/MM/dd HH:mm");
+                        this.iGrid1.Rows[rowIndex].Cells[0].Value = Common.ConversionUtils.ToString(Common.ConversionUtils.ParseOADate(dates[sourceIndex]), "yyyy/MM/dd HH:mm");
 						
-						this.iGrid1.Rows[num4].Cells[0].Value = Microsoft.VisualBasic.Strings.Replace(Common.ConversionUtils.ToString(this.iGrid1.Rows[num4].Cells[0].Value), "black", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
+						this.iGrid1.Rows[rowIndex].Cells[0].Value = Microsoft.VisualBasic.Strings.Replace(Common.ConversionUtils.ToString(this.iGrid1.Rows[rowIndex].Cells[0].Value), "black", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
 
 						// Prices and volume are stored as display strings formatted for the
 						// market, not as numbers.
-						this.iGrid1.Rows[num4].Cells[1].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("ClosePrice", array2[num3]);
-						this.iGrid1.Rows[num4].Cells[2].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("High", array3[num3]);
-						this.iGrid1.Rows[num4].Cells[3].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("Low", array4[num3]);
-						this.iGrid1.Rows[num4].Cells[4].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("OpenPrice", array5[num3]);
-						this.iGrid1.Rows[num4].Cells[5].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("Volume", array6[num3]);
-						num5++;
-						num4++;
-						num3--;
+						this.iGrid1.Rows[rowIndex].Cells[1].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("ClosePrice", closes[sourceIndex]);
+						this.iGrid1.Rows[rowIndex].Cells[2].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("High", highs[sourceIndex]);
+						this.iGrid1.Rows[rowIndex].Cells[3].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("Low", lows[sourceIndex]);
+						this.iGrid1.Rows[rowIndex].Cells[4].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("OpenPrice", opens[sourceIndex]);
+						this.iGrid1.Rows[rowIndex].Cells[5].Value = this._ChartControl.Chart.DataProvider.ToStringFormattedAccordingToMarket("Volume", volumes[sourceIndex]);
+						rowCount++;
+						rowIndex++;
+						sourceIndex--;
 					}
 				}
 
-                while (num5 + 1 < this.iGrid1.Rows.Count)
+                while (rowCount + 1 < this.iGrid1.Rows.Count)
 				{
 					this.iGrid1.Rows.RemoveAt(this.iGrid1.Rows.Count - 1);
 				}
 
 				// Restores the position saved before the rebuild.
-				this.iGrid1.VScrollBar.Value = value;
+				this.iGrid1.VScrollBar.Value = scrollPosition;
 				DrawingUtils.endUpdate(this.iGrid1);
 				updating = false;
 				this.iGrid1.Refresh();

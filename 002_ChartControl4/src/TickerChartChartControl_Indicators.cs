@@ -319,7 +319,7 @@ namespace ChartControl4
 
         public void RemoveIndicatorByName(string indicatorName)
         {
-            bool flag = false;
+            bool found = false;
             foreach (FormulaArea area in this.tickerChartChartControl.ChartWinControl1.Chart.Areas)
             {
                 foreach (FormulaPackage current in area.Packages)
@@ -335,16 +335,16 @@ namespace ChartControl4
                         // The match is selected and RemoveSelectedSeries does the removal, so
                         // confirmations and area cleanup follow the normal path.
                         this.tickerChartChartControl.ChartWinControl1.Chart.SetSelectedDataWhereFormulaPackageIsKnown(info, current);
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
-                if (flag)
+                if (found)
                 {
                     break;
                 }
             }
-            if (flag)
+            if (found)
             {
                 this.RemoveSelectedSeries();
             }
@@ -1543,8 +1543,8 @@ namespace ChartControl4
                 // A stored HLineValue of -999999.0 means "this series is not a horizontal line".
                 // GetSeriesProperties writes that value for every Array series, so any other value
                 // marks a saved reference line.
-                bool flag = -999999.0 != formulaSeriesInfo.HLineValue;
-                if (flag && !formulaSeriesInfo.IsIncludedInFormulaBase)
+                bool isSavedLine = -999999.0 != formulaSeriesInfo.HLineValue;
+                if (isSavedLine && !formulaSeriesInfo.IsIncludedInFormulaBase)
                 {
                     // A saved line that the formula did not produce itself is rebuilt as a new
                     // constant series and appended to the package. That is why it is not looked up
@@ -1575,14 +1575,14 @@ namespace ChartControl4
                 item.ParentFormula = formulaPackage[0].ParentFormula;
                 // Deletion is honoured only for series that are not lines. A saved line is always
                 // re-added and drawn.
-                if (formulaSeriesInfo.IsDeleted && !flag)
+                if (formulaSeriesInfo.IsDeleted && !isSavedLine)
                 {
                     item.IsVisible = false;
                 }
                 else
                 {
                     StickRenderType stickType;
-                    if (!flag)
+                    if (!isSavedLine)
                     {
                         stickType = (StickRenderType)formulaSeriesInfo.BarStickType;
                         item.RenderType = (FormulaRenderType)formulaSeriesInfo.LineRenderType;

@@ -141,8 +141,8 @@ namespace ChartControl4
 					this.tickerChartChartControl.HScrollBar.SetScrollValues(2, 2, 1, 2, 2);
 					return;
 				}
-				int num = e.EndBar - e.StartBar + 1;
-				if(num < 1)
+				int pageSize = e.EndBar - e.StartBar + 1;
+				if(pageSize < 1)
 				{
 					return;
 				}
@@ -150,12 +150,12 @@ namespace ChartControl4
 				// which is negative or zero whenever FirstBar is below LastBar.
 				if (e.EndBar == e.StartBar)
 				{
-					num = e.FirstBar - e.LastBar;
+					pageSize = e.FirstBar - e.LastBar;
 				}
 				int upBounds = e.FirstBar;
 				int maximum = e.LastBar;
 				int val = e.StartBar;
-				int largeChange = num;
+				int largeChange = pageSize;
 				this.tickerChartChartControl.HScrollBar.SetScrollValues(val, maximum, upBounds, largeChange, 1);
 				// Kept equal to the value just set, so a ValueChanged raised by this update moves
 				// the chart by zero bars.

@@ -416,16 +416,16 @@ namespace ChartControl4.GaldaTix.CustomControls
 			// One row of dots is drawn for every 4 pixels of panel height. The panel is 26 high,
 			// which gives 6 rows of two 2x2 dots at y = 2, 6, 10, 14, 18 and 22. This forms the
 			// drag grip.
-			int num = (int)((double)this.pnlAll.Height / 4.0);
-			int num2 = 2;
-			for (int i = 1; i <= num; i++)
+			int rowCount = (int)((double)this.pnlAll.Height / 4.0);
+			int dotY = 2;
+			for (int i = 1; i <= rowCount; i++)
 			{
 				using (SolidBrush solidBrush = new SolidBrush(borderColorDark))
 				{
-					e.Graphics.FillRectangle(solidBrush, new Rectangle(2, num2, 2, 2));
-					e.Graphics.FillRectangle(solidBrush, new Rectangle(6, num2, 2, 2));
+					e.Graphics.FillRectangle(solidBrush, new Rectangle(2, dotY, 2, 2));
+					e.Graphics.FillRectangle(solidBrush, new Rectangle(6, dotY, 2, 2));
 				}
-				num2 += 4;
+				dotY += 4;
 			}
 		}
 
@@ -621,8 +621,8 @@ namespace ChartControl4.GaldaTix.CustomControls
 			{
 				base.Controls.Add(picEditText);
 				base.Controls.Add(_previewTextControl);
-				FontMapper obj = (FontMapper)ObjectUtils.GetPropertyValue(this._drawing, "Font");
-				_previewTextControl.Color = obj.TextBrush.Color;
+				FontMapper font = (FontMapper)ObjectUtils.GetPropertyValue(this._drawing, "Font");
+				_previewTextControl.Color = font.TextBrush.Color;
 			}
 			if (this.Chart != null && this.Drawing.IsAllowedToHaveAlert)
 			{
@@ -740,63 +740,63 @@ namespace ChartControl4.GaldaTix.CustomControls
 			// fill, then the buttons. Each editor group leaves a gap of 8 (6 after fill), and each
 			// button leaves a gap of 6. With pnlAll at x 8 and width 17, the first item starts at
 			// 27.
-			int num = pnlAll.Location.X + pnlAll.Width + 2;
+			int nextX = pnlAll.Location.X + pnlAll.Width + 2;
 			Control control = _previewTextControl;
 			if (base.Controls.Contains(control))
 			{
-				picEditText.Location = new Point(num, picEditText.Location.Y);
+				picEditText.Location = new Point(nextX, picEditText.Location.Y);
 				control.Location = new Point(picEditText.Right + 3, control.Location.Y);
-				num = control.Location.X + control.Width + 8;
+				nextX = control.Location.X + control.Width + 8;
 			}
 			control = _previewLineStyleControl;
 			if (base.Controls.Contains(control))
 			{
-				picEditStyle.Location = new Point(num, picEditStyle.Location.Y);
+				picEditStyle.Location = new Point(nextX, picEditStyle.Location.Y);
 				control.Location = new Point(picEditStyle.Right + 3, control.Location.Y);
-				num = control.Location.X + control.Width + 8;
+				nextX = control.Location.X + control.Width + 8;
 			}
 			control = _previewFillControl;
 			if (base.Controls.Contains(control))
 			{
-				picEditFill.Location = new Point(num, picEditFill.Location.Y);
+				picEditFill.Location = new Point(nextX, picEditFill.Location.Y);
 				control.Location = new Point(picEditFill.Right + 3, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnChangeSettings;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnSetAlert;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnCopyObject;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnRemoveObject;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnHideObject;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			control = imgbtnLockObject;
 			if (base.Controls.Contains(control))
 			{
-				control.Location = new Point(num, control.Location.Y);
-				num = control.Location.X + control.Width + 6;
+				control.Location = new Point(nextX, control.Location.Y);
+				nextX = control.Location.X + control.Width + 6;
 			}
 			// The form width always ends 6 pixels after the lock button.
 			base.Width = this.imgbtnLockObject.Location.X + this.imgbtnLockObject.Width + 6;

@@ -147,37 +147,37 @@ namespace ChartControl4.RecognitionEngine.Animation
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Center, StringAlignment.Center);
 				this.OuterRect = this.ClientRect;
 				float width = this.OuterRect.Width - this.Thickness;
-				float single = this.OuterRect.Height - this.Thickness;
-				this.InnerRect = new RectangleF(this.OuterRect.X + this.OuterRect.Width / 2f - width / 2f, this.OuterRect.Y + this.OuterRect.Height / 2f - single / 2f, width, single);
-				float single1 = 360f * this.Progress;
+				float height = this.OuterRect.Height - this.Thickness;
+				this.InnerRect = new RectangleF(this.OuterRect.X + this.OuterRect.Width / 2f - width / 2f, this.OuterRect.Y + this.OuterRect.Height / 2f - height / 2f, width, height);
+				float progressAngle = 360f * this.Progress;
 				// Integer division: with 7 splits each slot is 51 degrees, not 51.43, so the ring
 				// never quite closes.
-				float totalSplits = (float)(360 / this.TotalSplits);
+				float slotAngle = (float)(360 / this.TotalSplits);
 				// The arc is 51 - 51/7 ≈ 43.71 degrees, leaving a 7.29 degree gap split evenly
 				// before and after each segment.
-				float single2 = totalSplits - totalSplits / (float)this.TotalSplits;
-				float single3 = 0f;
+				float segmentSweep = slotAngle - slotAngle / (float)this.TotalSplits;
+				float segmentStart = 0f;
 				for (int i = 0; i < this.TotalSplits; i++)
 				{
-					single3 = single3 + (totalSplits - single2) / 2f;
-					bool flag = false;
-					float single4 = totalSplits * (float)(i + 1);
+					segmentStart = segmentStart + (slotAngle - segmentSweep) / 2f;
+					bool lastSegment = false;
+					float segmentEnd = slotAngle * (float)(i + 1);
 					// The segment that crosses the progress angle is shortened. At Progress 0.5
 					// (180 degrees), the fourth segment ends at 204, so its arc loses 24 degrees
 					// and the loop stops after it.
-					if (single4 > single1)
+					if (segmentEnd > progressAngle)
 					{
-						single2 = Math.Max(0f, single2 - (single4 - single1));
-						flag = true;
+						segmentSweep = Math.Max(0f, segmentSweep - (segmentEnd - progressAngle));
+						lastSegment = true;
 					}
-					this.m_SweepAngle = single4;
+					this.m_SweepAngle = segmentEnd;
 					using (GraphicsPath graphicsPath = new GraphicsPath())
 					{
-						graphicsPath.AddArc(this.OuterRect, this.StartAngle + single3, single2);
+						graphicsPath.AddArc(this.OuterRect, this.StartAngle + segmentStart, segmentSweep);
 						// Reversing the outer arc lets the inner arc join its end, so the path
 						// closes into one ring segment.
 						graphicsPath.Reverse();
-						graphicsPath.AddArc(this.InnerRect, this.StartAngle + single3, single2);
+						graphicsPath.AddArc(this.InnerRect, this.StartAngle + segmentStart, segmentSweep);
 						graphicsPath.CloseAllFigures();
 						using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((int)(byte)(255.0 * this.Alpha), this.BackColor)))
 						{
@@ -191,9 +191,9 @@ namespace ChartControl4.RecognitionEngine.Animation
 						{
                             g.DrawString(Math.Floor((double)(this.Progress * 100f)) + "%", this.Font, foreColor, this.InnerRect, stringFormat);
 						}
-						single3 = single3 + ((totalSplits - single2) / 2f + single2);
+						segmentStart = segmentStart + ((slotAngle - segmentSweep) / 2f + segmentSweep);
 					}
-					if (flag)
+					if (lastSegment)
 					{
 						return;
 					}
