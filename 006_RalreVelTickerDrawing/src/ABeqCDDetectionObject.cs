@@ -175,61 +175,61 @@ namespace RalreVel.TickerDrawing
 		{
 			// Detection runs on every redraw, so the result follows the current series and both
 			// control points.
-			HarmonicsDetector.Harmonic val = HarmonicsDetector.FindABEQUALCD(this, base.Area.Parent, ControlPoints[0], ControlPoints[1]);
-			if (val != null)
+			HarmonicsDetector.Harmonic detected = HarmonicsDetector.FindABEQUALCD(this, base.Area.Parent, ControlPoints[0], ControlPoints[1]);
+			if (detected != null)
 			{
 				// A named match takes precedence over direction; otherwise HarmonicType 0 picks
 				// the bullish colour and any other value stays bearish.
-				Color val2 = BearishColor;
-				if (!string.IsNullOrEmpty(val.MatchName))
+				Color patternColor = BearishColor;
+				if (!string.IsNullOrEmpty(detected.MatchName))
 				{
-					val2 = MatchedColor;
+					patternColor = MatchedColor;
 				}
-				else if ((int)val.HarmonicType == 0)
+				else if ((int)detected.HarmonicType == 0)
 				{
-					val2 = BullishColor;
+					patternColor = BullishColor;
 				}
-				fillBrush.Color = val2;
-				using (Pen val3 = new Pen(val2, 3f))
+				fillBrush.Color = patternColor;
+				using (Pen legPen = new Pen(patternColor, 3f))
 				{
 					// The two equal legs, AB and CD, are drawn thick; BD is joined with the
 					// thinner range pen.
-					g.DrawLine(val3, ToPointF(val.Points[0]), ToPointF(val.Points[1]));
-					g.DrawLine(val3, ToPointF(val.Points[2]), ToPointF(val.Points[3]));
-					g.DrawLine(LinePen.GetPen(), ToPointF(val.Points[1]), ToPointF(val.Points[3]));
+					g.DrawLine(legPen, ToPointF(detected.Points[0]), ToPointF(detected.Points[1]));
+					g.DrawLine(legPen, ToPointF(detected.Points[2]), ToPointF(detected.Points[3]));
+					g.DrawLine(LinePen.GetPen(), ToPointF(detected.Points[1]), ToPointF(detected.Points[3]));
 				}
-				using (Pen val4 = LinePen.GetPen())
+				using (Pen tickPen = LinePen.GetPen())
 				{
-					PointF val5 = (PointF)Point.Empty;
+					PointF lastTick = (PointF)Point.Empty;
 					// Each channel is read as {label value, x, price}: a short horizontal tick at
 					// (x, price) with its label placed above and to the right.
-					foreach (double[] channel in val.Channels)
+					foreach (double[] channel in detected.Channels)
 					{
-						val5 = ToPointF(new ObjectPoint(channel[1], channel[2]));
-						string text = channel[0] + l.bd.tE1kD1vbB(766298353 ^ 766298353);
-						SizeF val6 = TextUtils.MeasureString(g, text, base.ObjectFont.TextFont);
-						RectangleF empty = RectangleF.Empty;
-						g.DrawLine(val4, val5.X - 10f, val5.Y, val5.X + 50f, val5.Y);
-						empty = new RectangleF(val5.X + 15f, val5.Y - val6.Height - 1f, val6.Width, val6.Height);
-						DrawLable(g, text, empty, fillBrush);
+						lastTick = ToPointF(new ObjectPoint(channel[1], channel[2]));
+						string label = channel[0] + l.bd.tE1kD1vbB(766298353 ^ 766298353);
+						SizeF labelSize = TextUtils.MeasureString(g, label, base.ObjectFont.TextFont);
+						RectangleF labelRect = RectangleF.Empty;
+						g.DrawLine(tickPen, lastTick.X - 10f, lastTick.Y, lastTick.X + 50f, lastTick.Y);
+						labelRect = new RectangleF(lastTick.X + 15f, lastTick.Y - labelSize.Height - 1f, labelSize.Width, labelSize.Height);
+						DrawLable(g, label, labelRect, fillBrush);
 					}
-					using (Pen val7 = new Pen(LinePen.Color, 1f))
+					using (Pen linkPen = new Pen(LinePen.Color, 1f))
 					{
-						val7.DashStyle = DashStyle.Dash;
-						// Only once at least one channel was drawn does val5 leave Point.Empty;
+						linkPen.DashStyle = DashStyle.Dash;
+						// Only once at least one channel was drawn does lastTick leave Point.Empty;
 						// the dashed link then runs from D to the last channel.
-						if (!val5.IsEmpty)
+						if (!lastTick.IsEmpty)
 						{
-							g.DrawLine(val7, ToPointF(val.Points[3]), val5);
+							g.DrawLine(linkPen, ToPointF(detected.Points[3]), lastTick);
 						}
 					}
 				}
-				PenMapper val8 = new PenMapper(val2, 1);
-				val8.Alpha = 0;
+				PenMapper outlinePen = new PenMapper(patternColor, 1);
+				outlinePen.Alpha = 0;
 				// A fully transparent outline pen, so only the filled labels and legs drawn above
 				// show up.
-				Draw(g, val.Points, val8, fillBrush);
-				patternPoints = val.Points;
+				Draw(g, detected.Points, outlinePen, fillBrush);
+				patternPoints = detected.Points;
 			}
 		}
 
@@ -246,9 +246,9 @@ namespace RalreVel.TickerDrawing
 
 		public override void Draw(Graphics g)
 		{
-			using (Pen val = LinePen.GetPen())
+			using (Pen pen = LinePen.GetPen())
 			{
-				g.DrawLine(val, ToPointF(base.ControlPoints[0]), ToPointF(base.ControlPoints[1]));
+				g.DrawLine(pen, ToPointF(base.ControlPoints[0]), ToPointF(base.ControlPoints[1]));
 			}
 			// Detection is skipped while both control points are within one pixel, for example
 			// right after the first click.

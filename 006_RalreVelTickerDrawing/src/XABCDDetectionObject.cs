@@ -190,56 +190,56 @@ namespace RalreVel.TickerDrawing
 
 		private void FindPattern(Graphics g)
 		{
-			HarmonicsDetector.Harmonic val = HarmonicsDetector.FindXABCD(this, base.Area.Parent, ControlPoints[0], ControlPoints[1]);
-			if (val == null)
+			HarmonicsDetector.Harmonic detected = HarmonicsDetector.FindXABCD(this, base.Area.Parent, ControlPoints[0], ControlPoints[1]);
+			if (detected == null)
 			{
 				return;
 			}
 			// Direction colour for the unmatched zones; a named match replaces it with the matched
 			// colour for the body and the matching zone.
-			Color val2 = ((val.HarmonicType == HarmonicsDetector.HarmonicType.Bearish) ? BearishColor : BullishColor);
-			Color val3 = val2;
-			if (!string.IsNullOrEmpty(val.MatchName))
+			Color directionColor = ((detected.HarmonicType == HarmonicsDetector.HarmonicType.Bearish) ? BearishColor : BullishColor);
+			Color bodyColor = directionColor;
+			if (!string.IsNullOrEmpty(detected.MatchName))
 			{
-				val3 = MatchedColor;
+				bodyColor = MatchedColor;
 			}
-			fillBrush.Color = val3;
-			Dictionary<string, RectangleF> dictionary = new Dictionary<string, RectangleF>();
-			if (val.HarmonicChannels != null && val.HarmonicChannels.Count > 0)
+			fillBrush.Color = bodyColor;
+			Dictionary<string, RectangleF> zones = new Dictionary<string, RectangleF>();
+			if (detected.HarmonicChannels != null && detected.HarmonicChannels.Count > 0)
 			{
-				foreach (HarmonicsDetector.HarmonicChannel harmonicChannel in val.HarmonicChannels)
+				foreach (HarmonicsDetector.HarmonicChannel harmonicChannel in detected.HarmonicChannels)
 				{
 					// With a match, only the zone whose name equals it is drawn; with none, every
 					// candidate zone is drawn.
-					if (string.IsNullOrEmpty(val.MatchName) || string.Equals(val.MatchName, harmonicChannel.HarmonicName))
+					if (string.IsNullOrEmpty(detected.MatchName) || string.Equals(detected.MatchName, harmonicChannel.HarmonicName))
 					{
-						PointF pointF = ToPointF(val.Points[4]);
-						PointF pointF2 = ToPointF(new ObjectPoint(val.Points[3].X, harmonicChannel.HigherPrice));
+						PointF pointD = ToPointF(detected.Points[4]);
+						PointF zoneTopLeft = ToPointF(new ObjectPoint(detected.Points[3].X, harmonicChannel.HigherPrice));
 						// Zones begin at C's x and run to the right edge of the plot area, between
 						// the channel's higher and lower prices.
-						PointF pointF3 = new PointF((float)base.Area.Rect.Right, pointF2.Y);
-						PointF pointF4 = ToPointF(new ObjectPoint(val.Points[3].X, harmonicChannel.LowerPrice));
-						PointF pointF5 = new PointF((float)base.Area.Rect.Right, pointF4.Y);
-						RectangleF val4 = GraphicsUtil.CalcualteRectangle(pointF2, pointF3, pointF4, pointF5);
-						Color color = (string.Equals(val.MatchName, harmonicChannel.HarmonicName) ? val3 : val2);
-						using (SolidBrush val5 = new SolidBrush(Color.FromArgb(20, color)))
+						PointF zoneTopRight = new PointF((float)base.Area.Rect.Right, zoneTopLeft.Y);
+						PointF zoneBottomLeft = ToPointF(new ObjectPoint(detected.Points[3].X, harmonicChannel.LowerPrice));
+						PointF zoneBottomRight = new PointF((float)base.Area.Rect.Right, zoneBottomLeft.Y);
+						RectangleF zone = GraphicsUtil.CalcualteRectangle(zoneTopLeft, zoneTopRight, zoneBottomLeft, zoneBottomRight);
+						Color color = (string.Equals(detected.MatchName, harmonicChannel.HarmonicName) ? bodyColor : directionColor);
+						using (SolidBrush zoneBrush = new SolidBrush(Color.FromArgb(20, color)))
 						{
-							g.FillRectangle((Brush)val5, val4);
+							g.FillRectangle((Brush)zoneBrush, zone);
 						}
-						using (Pen val6 = new Pen(color))
+						using (Pen zonePen = new Pen(color))
 						{
-							g.DrawRectangle(val6, Rectangle.Round(val4));
+							g.DrawRectangle(zonePen, Rectangle.Round(zone));
 						}
 						// Add throws on a duplicate name, so channel names must be unique per
 						// result.
-						dictionary.Add(harmonicChannel.HarmonicName, val4);
+						zones.Add(harmonicChannel.HarmonicName, zone);
 						// The dashed level marks D when it falls inside this zone.
-						if (val4.Contains(pointF))
+						if (zone.Contains(pointD))
 						{
-							using (Pen val7 = new Pen(val3))
+							using (Pen levelPen = new Pen(bodyColor))
 							{
-								val7.DashStyle = DashStyle.Dash;
-								g.DrawLine(val7, new PointF(val4.Left, pointF.Y), new PointF(val4.Right, pointF.Y));
+								levelPen.DashStyle = DashStyle.Dash;
+								g.DrawLine(levelPen, new PointF(zone.Left, pointD.Y), new PointF(zone.Right, pointD.Y));
 							}
 						}
 					}
@@ -247,37 +247,37 @@ namespace RalreVel.TickerDrawing
 			}
 			// With D empty, only X-A-B-C is drawn dashed, and patternPoints keeps its null from
 			// Draw so hit-testing uses the segment alone.
-			if (object.Equals(val.Points[4], ObjectPoint.Empty))
+			if (object.Equals(detected.Points[4], ObjectPoint.Empty))
 			{
-				using (Pen val8 = new Pen(val3))
+				using (Pen dashedPen = new Pen(bodyColor))
 				{
-					val8.DashStyle = DashStyle.Dash;
-					g.DrawLines(val8, new PointF[4]
+					dashedPen.DashStyle = DashStyle.Dash;
+					g.DrawLines(dashedPen, new PointF[4]
 					{
-						ToPointF(val.Points[0]),
-						ToPointF(val.Points[1]),
-						ToPointF(val.Points[2]),
-						ToPointF(val.Points[3])
+						ToPointF(detected.Points[0]),
+						ToPointF(detected.Points[1]),
+						ToPointF(detected.Points[2]),
+						ToPointF(detected.Points[3])
 					});
 				}
 			}
 			else
 			{
-				PenMapper val9 = new PenMapper(val3, LinePen.Width);
-				val9.Alpha = LinePen.Alpha;
-				val9.DashStyle = LinePen.DashStyle;
-				patternPoints = val.Points;
-				Draw(g, val.Points, val9, fillBrush);
+				PenMapper patternPen = new PenMapper(bodyColor, LinePen.Width);
+				patternPen.Alpha = LinePen.Alpha;
+				patternPen.DashStyle = LinePen.DashStyle;
+				patternPoints = detected.Points;
+				Draw(g, detected.Points, patternPen, fillBrush);
 			}
 			StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Generic, StringAlignment.Center, StringAlignment.Center, StringFormat.GenericTypographic.FormatFlags);
-			foreach (string item in dictionary.Keys)
+			foreach (string item in zones.Keys)
 			{
 				using (SolidBrush brush = new SolidBrush(Main.CurrentTheme.TextForeColor))
 				{
-					g.DrawString(val.HarmonicType.ToString() + l.bd.tE1kD1vbB(-1982731255 ^ -1982731249) + item, Main.CurrentTheme.LargeNumberFont.NonResizableFont, brush, dictionary[item], stringFormat);
+					g.DrawString(detected.HarmonicType.ToString() + l.bd.tE1kD1vbB(-1982731255 ^ -1982731249) + item, Main.CurrentTheme.LargeNumberFont.NonResizableFont, brush, zones[item], stringFormat);
 				}
 			}
-			Harmonic = val;
+			Harmonic = detected;
 		}
 
 		public override void Draw(Graphics g)
@@ -288,9 +288,9 @@ namespace RalreVel.TickerDrawing
 			{
 				FindPattern(g);
 			}
-			using (Pen val = LinePen.GetPen())
+			using (Pen pen = LinePen.GetPen())
 			{
-				g.DrawLine(val, ToPointF(ControlPoints[0]), ToPointF(ControlPoints[1]));
+				g.DrawLine(pen, ToPointF(ControlPoints[0]), ToPointF(ControlPoints[1]));
 			}
 		}
 

@@ -8,14 +8,14 @@ namespace TickerChartInd
         public static void LoadFormulas()
         {
 
-            var objs = System.Reflection.Assembly.GetExecutingAssembly().GetTypes();
-            foreach (var obj in objs)
+            var types = System.Reflection.Assembly.GetExecutingAssembly().GetTypes();
+            foreach (var type in types)
             {
                 // Namespace is null for global types. Only an exact "FML" matches, not
                 // sub-namespaces.
-                if (obj.Namespace != null && obj.Namespace.Equals("FML"))
+                if (type.Namespace != null && type.Namespace.Equals("FML"))
                 {
-                    FormulaBase.RegType(obj);
+                    FormulaBase.RegType(type);
                 }
             }
 

@@ -132,9 +132,9 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             double hIGH = 0;
             try
             {
-                double[] array = Manager.Canvas.Chart.DataProvider["Date"];
+                double[] dates = Manager.Canvas.Chart.DataProvider["Date"];
                 // When the bar index is past the data, the price placeholders become 0.
-                if (hitInfo.CursorPos < array.Length)
+                if (hitInfo.CursorPos < dates.Length)
                 {
                     cLOSE = Manager.RoundAccordingToMarket(Manager.Canvas.Chart.DataProvider["Close"][hitInfo.CursorPos], 2);
                     oPEN = Manager.RoundAccordingToMarket(Manager.Canvas.Chart.DataProvider["Open"][hitInfo.CursorPos], 2);

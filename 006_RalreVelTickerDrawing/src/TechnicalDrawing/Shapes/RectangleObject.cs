@@ -15,11 +15,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Shapes
 		/// </summary>
 		public override PointF[] CalcPoint()
 		{
-			PointF[] array = ToPoints(ControlPoints);
-			float left = Math.Min(array[0].X, array[1].X);
-			float right = Math.Max(array[0].X, array[1].X);
-			float top = Math.Min(array[0].Y, array[1].Y);
-			float bottom = Math.Max(array[0].Y, array[1].Y);
+			PointF[] points = ToPoints(ControlPoints);
+			float left = Math.Min(points[0].X, points[1].X);
+			float right = Math.Max(points[0].X, points[1].X);
+			float top = Math.Min(points[0].Y, points[1].Y);
+			float bottom = Math.Max(points[0].Y, points[1].Y);
 			return new PointF[]
 			{
 				new PointF(left, top),
