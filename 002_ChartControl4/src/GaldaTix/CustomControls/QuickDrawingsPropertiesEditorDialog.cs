@@ -596,8 +596,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 			// with a smaller Y, which gives the highest point on screen. If no point lies above
 			// the chart height, the corner itself is returned.
 			PointF empty = new PointF(this.Chart.ChartWinControl1.Width, this.Chart.ChartWinControl1.Height);
-			PointF[] array2 = array;
-			foreach (PointF pointF in array2)
+			foreach (PointF pointF in array)
 			{
 				if (pointF.Y < empty.Y)
 				{

@@ -174,10 +174,9 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Bases
             if (drawTextVertically)
             {
                 StringBuilder stringBuilder = new StringBuilder();
-                string text2 = text;
-                for (int i = 0; i < text2.Length; i++)
+                for (int i = 0; i < text.Length; i++)
                 {
-                    char ch = text2[i];
+                    char ch = text[i];
                     stringBuilder.Append(ch);
                     stringBuilder.Append(Environment.NewLine);
                 }
