@@ -185,7 +185,7 @@ namespace RalreVel.TickerDrawing
 				{
 					patternColor = MatchedColor;
 				}
-				else if ((int)detected.HarmonicType == 0)
+				else if (detected.HarmonicType == HarmonicsDetector.HarmonicType.Bullish)
 				{
 					patternColor = BullishColor;
 				}
