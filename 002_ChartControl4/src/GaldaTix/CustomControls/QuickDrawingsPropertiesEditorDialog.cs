@@ -591,19 +591,19 @@ namespace ChartControl4.GaldaTix.CustomControls
 
 		private Point FindMinPoint(BaseObject obj)
 		{
-			PointF[] array = obj.ToPoints(obj.ControlPoints);
+			PointF[] points = obj.ToPoints(obj.ControlPoints);
 			// The search starts at the chart's bottom-right corner and keeps any control point
 			// with a smaller Y, which gives the highest point on screen. If no point lies above
 			// the chart height, the corner itself is returned.
-			PointF empty = new PointF(this.Chart.ChartWinControl1.Width, this.Chart.ChartWinControl1.Height);
-			foreach (PointF pointF in array)
+			PointF highest = new PointF(this.Chart.ChartWinControl1.Width, this.Chart.ChartWinControl1.Height);
+			foreach (PointF point in points)
 			{
-				if (pointF.Y < empty.Y)
+				if (point.Y < highest.Y)
 				{
-					empty = pointF;
+					highest = point;
 				}
 			}
-			return Point.Round(empty);
+			return Point.Round(highest);
 		}
 
 		private void LoadDrawingProperties()
