@@ -157,17 +157,17 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         }
         using (Pen pen = this.LinePen.GetPen())
         {
-          PointF pointF1 = this.ToPointF(controlPoint1);
-          PointF pointF2 = pointF1;
+          PointF firstTop = this.ToPointF(controlPoint1);
+          PointF firstBottom = firstTop;
           // Each control point gets a full-height vertical line marking one end of the date range.
-          pointF1 = new PointF(pointF1.X, 0.0f);
-          pointF2 = new PointF(pointF2.X, (float) this.Area.Rect.Height);
-          g.DrawLine(pen, pointF1, pointF2);
-          PointF pointF3 = this.ToPointF(controlPoint2);
-          PointF pointF4 = pointF3;
-          pointF3 = new PointF(pointF3.X, 0.0f);
-          pointF4 = new PointF(pointF4.X, (float) this.Area.Rect.Height);
-          g.DrawLine(pen, pointF3, pointF4);
+          firstTop = new PointF(firstTop.X, 0.0f);
+          firstBottom = new PointF(firstBottom.X, (float) this.Area.Rect.Height);
+          g.DrawLine(pen, firstTop, firstBottom);
+          PointF secondTop = this.ToPointF(controlPoint2);
+          PointF secondBottom = secondTop;
+          secondTop = new PointF(secondTop.X, 0.0f);
+          secondBottom = new PointF(secondBottom.X, (float) this.Area.Rect.Height);
+          g.DrawLine(pen, secondTop, secondBottom);
           g.DrawLine(pen, this.ToPointF(controlPoint1), this.ToPointF(controlPoint2));
         }
       }
@@ -276,11 +276,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         if (!double.IsNaN(high))
           MaxY = Math.Max(MaxY, high);
       }
-      PointF pointF1 = this.ToPointF(ControlPoints_0);
-      PointF pointF2 = this.ToPointF(ControlPoints_1);
+      PointF firstPoint = this.ToPointF(ControlPoints_0);
+      PointF secondPoint = this.ToPointF(ControlPoints_1);
       float lowY = this.Area.AxisY.CalcY(MinY);
       float highY = this.Area.AxisY.CalcY(MaxY);
-      this.HistogramObjectRectangle = new RectangleF(Math.Min(pointF1.X, pointF2.X), Math.Min(lowY, highY), Math.Abs(pointF2.X - pointF1.X), Math.Abs(highY - lowY));
+      this.HistogramObjectRectangle = new RectangleF(Math.Min(firstPoint.X, secondPoint.X), Math.Min(lowY, highY), Math.Abs(secondPoint.X - firstPoint.X), Math.Abs(highY - lowY));
       using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((int) this.HistorgramBoxBrush.Alpha, this.HistorgramBoxBrush.Color)))
         g.FillRectangle((Brush) solidBrush, this.HistogramObjectRectangle.X, this.HistogramObjectRectangle.Y, this.HistogramObjectRectangle.Width, this.HistogramObjectRectangle.Height);
       // Longest bar allowed, as a share of the box width. With the default 30 and a 200 px box
