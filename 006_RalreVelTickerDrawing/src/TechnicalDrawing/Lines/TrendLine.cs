@@ -308,8 +308,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 			}
 		    // The label is the angle with its sign flipped, to one decimal: -30 shows 30.0.
 		    string angleText = ConversionUtils.ToString((double)angle*-1, "F1");
-			SizeF sizeF = TextUtils.MeasureString(g, angleText, _angleFont);
-			RectangleF maxRP = new RectangleF(basePoint.X + arcLength + 5f, basePoint.Y - sizeF.Height / 2f, sizeF.Width, sizeF.Height);
+			SizeF labelSize = TextUtils.MeasureString(g, angleText, _angleFont);
+			RectangleF maxRP = new RectangleF(basePoint.X + arcLength + 5f, basePoint.Y - labelSize.Height / 2f, labelSize.Width, labelSize.Height);
 			using(Pen pen = new Pen(LinePen.Color, 1f))
 			{
 				pen.DashStyle = DashStyle.Dot;

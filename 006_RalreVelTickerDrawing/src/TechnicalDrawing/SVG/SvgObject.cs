@@ -137,11 +137,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 			// Using the larger side, shifted and inflated, gives a square that covers the icon at
 			// any rotation, plus a 40-pixel margin.
 			float largerSide = Math.Max(this.svgRect.Width, this.svgRect.Height);
-			RectangleF rectangleF = new RectangleF(new PointF(this.svgRect.X, this.svgRect.Y), new SizeF(largerSide, largerSide));
-			rectangleF.Inflate(largerSide, largerSide);
-			rectangleF.Offset(-largerSide, -largerSide);
-			rectangleF.Inflate(40f, 40f);
-			return rectangleF;
+			RectangleF bounds = new RectangleF(new PointF(this.svgRect.X, this.svgRect.Y), new SizeF(largerSide, largerSide));
+			bounds.Inflate(largerSide, largerSide);
+			bounds.Offset(-largerSide, -largerSide);
+			bounds.Inflate(40f, 40f);
+			return bounds;
 		}
 
 		protected internal override void OnMouseDown(MouseEventArgs e)
@@ -201,14 +201,14 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 					// Height follows from the width and aspect ratio: a width of 44 with ratio 2
 					// gives a height of 22.
 					float svgHeight = this.SvgWidth / this.aspectRatio;
-					PointF pointF = this.ToPointF(this.ControlPoints[0]);
-					this.svgRect = new RectangleF(new PointF(pointF.X - this.SvgWidth / 2f, pointF.Y - svgHeight / 2f), new SizeF(this.SvgWidth, svgHeight));
+					PointF centre = this.ToPointF(this.ControlPoints[0]);
+					this.svgRect = new RectangleF(new PointF(centre.X - this.SvgWidth / 2f, centre.Y - svgHeight / 2f), new SizeF(this.SvgWidth, svgHeight));
 					try
 					{
 						Matrix matrix = new Matrix();
 						// The rotation is about the control point, the icon's centre, to match how
 						// the handles are rotated below.
-						matrix.RotateAt(this.SvgAngle, pointF, MatrixOrder.Append);
+						matrix.RotateAt(this.SvgAngle, centre, MatrixOrder.Append);
 						g.Transform = matrix;
 						using (Bitmap bitmap = new Bitmap((int)this.SvgWidth, (int)svgHeight))
 						{
@@ -254,10 +254,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 						// Handle positions are computed unrotated and then rotated about the
 						// centre, so the hit rectangles follow the drawn handles.
 						this.resizeHandlePoint = new PointF(this.svgRect.Right, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
-						this.resizeHandlePoint = GraphicsUtil.RotatePoint(this.resizeHandlePoint, pointF, this.SvgAngle);
+						this.resizeHandlePoint = GraphicsUtil.RotatePoint(this.resizeHandlePoint, centre, this.SvgAngle);
 						this.resizeHandleRect = new RectangleF(new PointF(this.resizeHandlePoint.X - 4f, this.resizeHandlePoint.Y - 4f), new SizeF(8f, 8f));
 						this.rotateHandlePoint = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, this.svgRect.Top);
-						this.rotateHandlePoint = GraphicsUtil.RotatePoint(this.rotateHandlePoint, pointF, this.SvgAngle);
+						this.rotateHandlePoint = GraphicsUtil.RotatePoint(this.rotateHandlePoint, centre, this.SvgAngle);
 						this.rotateHandleRect = new RectangleF(new PointF(this.rotateHandlePoint.X - 4f, this.rotateHandlePoint.Y - 4f), new SizeF(8f, 8f));
 						SmoothingMode smoothingMode = g.SmoothingMode;
 						g.SmoothingMode = SmoothingMode.AntiAlias;
