@@ -56,11 +56,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.QueueCustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.QueueCustomerIDParameter])));
 			// This flag is always sent as 0 from here; callers cannot override it through args.
 			parameters.Add(NordevioConstantsHolder.ResendNotificationParameter, 0);
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			// Authorization is attached only when the caller supplies the key. Without it the
 			// request still goes out, just with no bearer token.
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -120,11 +118,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
 			parameters.Add(NordevioConstantsHolder.NordevioParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.NordevioParameter]));
 			parameters.Add(NordevioConstantsHolder.CashAccountNumberParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.CashAccountNumberParameter]));
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -164,11 +160,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 				// The list is sent as a JSON array, e.g. [12, 15], and an empty list gives [].
 				parameters.Add(NordevioConstantsHolder.PortfoliosIDsParameter, list.ToArray());
 			}
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -207,11 +201,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			{
 				parameters.Add(NordevioConstantsHolder.OrdersPortfoliosIDsParameter, list.ToArray());
 			}
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -259,11 +251,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			}
 			// Day order is always sent as 0 from every order request in this class.
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -307,11 +297,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 				parameters.Add(NordevioConstantsHolder.OrderIDParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.OrderIDParameter]));
 			}
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -356,11 +344,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 				parameters.Add(NordevioConstantsHolder.OrderIDParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.OrderIDParameter]));
 			}
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -404,11 +390,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 				parameters.Add(NordevioConstantsHolder.OrderIDParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.OrderIDParameter]));
 			}
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -439,11 +423,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -474,11 +456,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -509,11 +489,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
@@ -550,11 +528,9 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			// decimal digits. For example, 0.0015 is sent as 0.0015.
 			parameters.Add(NordevioConstantsHolder.CommissionParameter, ConversionUtils.ToDecimal(ConversionUtils.ToString(args[NordevioConstantsHolder.CommissionParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
-			HttpDataRequest httpDataRequest = obj;
-			Dictionary<string, object> value = parameters;
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			httpDataRequest.PostData = JsonConvert.SerializeObject(value, settings);
+			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
 			obj.ExtraHeaders = new Dictionary<string, string>();
 			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
