@@ -41,14 +41,14 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioPortfolioQueueResponse CreatePortfolioQueueIDHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.PortfolioQueueIDUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			string url = string.Format(NordevioConstantsHolder.PortfolioQueueIDUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			// Values go through ToString and then ToInt, so callers may pass the ID as a number or
 			// as numeric text. Only this request reads the customer ID under
@@ -58,19 +58,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.ResendNotificationParameter, 0);
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
 			// Authorization is attached only when the caller supplies the key. Without it the
 			// request still goes out, just with no bearer token.
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioPortfolioQueueResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioPortfolioQueueResponse>(response);
 		}
 
 		/// <summary>
@@ -80,23 +80,23 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderPortfolioListResponse GetPortfoliosHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.GetPortfoliosUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			string url = string.Format(NordevioConstantsHolder.GetPortfoliosUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderPortfolioListResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderPortfolioListResponse>(response);
 		}
 
 		/// <summary>
@@ -105,12 +105,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderBuyingPowerResponse GetPurchasePowerHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.GetPurchasePowerUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.GetPurchasePowerUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			// Each parameter is added to a fresh dictionary. A second Add with the same key would
 			// throw ArgumentException, so every constant used as a key here must be distinct.
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -120,19 +120,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.CashAccountNumberParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.CashAccountNumberParameter]));
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderBuyingPowerResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderBuyingPowerResponse>(response);
 		}
 
 		/// <summary>
@@ -141,12 +141,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderPositionListResponse GetPositionsHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.GetPositionsUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.GetPositionsUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			// This field is written as the JSON number 1 here, while the orders request sends the
@@ -162,19 +162,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			}
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderPositionListResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderPositionListResponse>(response);
 		}
 
 		/// <summary>
@@ -183,12 +183,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderListResponse GetOrdersHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.GetOrdersUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.GetOrdersUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.OrdersPortfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.OrdersPortfolioIDParameter])));
@@ -203,19 +203,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			}
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderListResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderListResponse>(response);
 		}
 
 		/// <summary>
@@ -225,12 +225,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderPreconfirmPlaceUpdateResponse PreConfirmAddOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.AddUpdateOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.AddUpdateOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
@@ -253,19 +253,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderPreconfirmPlaceUpdateResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderPreconfirmPlaceUpdateResponse>(response);
 		}
 
 		/// <summary>
@@ -274,12 +274,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderPreconfirmPlaceUpdateResponse PreConfirmUpdateOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.UpdateOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.UpdateOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
@@ -299,19 +299,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderPreconfirmPlaceUpdateResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderPreconfirmPlaceUpdateResponse>(response);
 		}
 
 		/// <summary>
@@ -320,12 +320,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderPlaceResponse ConfirmAddOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.ConfirmAddUpdateOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.ConfirmAddUpdateOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
@@ -346,19 +346,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderPlaceResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderPlaceResponse>(response);
 		}
 
 		/// <summary>
@@ -367,12 +367,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderUpdateResponse ConfirmUpdateOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.ConfirmUpdateOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.ConfirmUpdateOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
@@ -392,19 +392,19 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.DayOrderParameter, 0);
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderUpdateResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderUpdateResponse>(response);
 		}
 
 		/// <summary>
@@ -413,31 +413,31 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderCancelResponse DeleteOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.DeleteOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.DeleteOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderCancelResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderCancelResponse>(response);
 		}
 
 		/// <summary>
@@ -446,31 +446,31 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderRevertResponse RevertOrderHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.RevertOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.RevertOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderRevertResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderRevertResponse>(response);
 		}
 
 		/// <summary>
@@ -479,31 +479,31 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderDetailsResponse GetOrderDetailsHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.GetOrderDetailsUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.GetOrderDetailsUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.PlaceIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PlaceIDParameter])));
 			parameters.Add(NordevioConstantsHolder.CustomerIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CustomerIDParameter])));
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderDetailsResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderDetailsResponse>(response);
 		}
 
 		/// <summary>
@@ -512,12 +512,12 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 		/// </summary>
 		public NordevioLoaderOrderCalculateResponse GetQuantityCanBuyHttpRequest(Dictionary<string, object> args)
 		{
-			string str = string.Format(NordevioConstantsHolder.CalculateOrderUrl, NordevioService.NordevioBaseUrl);
-			HttpDataRequest obj = new HttpDataRequest();
-			obj.RequestMethod = RequestMethod.POST;
-			obj.ContentType = RequestContentType.JSON;
-			obj.BaseURL = str;
-			obj.IgnoreExtraFields = true;
+			string url = string.Format(NordevioConstantsHolder.CalculateOrderUrl, NordevioService.NordevioBaseUrl);
+			HttpDataRequest request = new HttpDataRequest();
+			request.RequestMethod = RequestMethod.POST;
+			request.ContentType = RequestContentType.JSON;
+			request.BaseURL = url;
+			request.IgnoreExtraFields = true;
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add(NordevioConstantsHolder.SymbolParameter, ConversionUtils.ToString(args[NordevioConstantsHolder.SymbolParameter]));
 			parameters.Add(NordevioConstantsHolder.CalculateSideParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.CalculateSideParameter])));
@@ -530,21 +530,21 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
 			parameters.Add(NordevioConstantsHolder.PoratfolioIDParameter, ConversionUtils.ToInt(ConversionUtils.ToString(args[NordevioConstantsHolder.PoratfolioIDParameter])));
 			Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings();
 			settings.StringEscapeHandling = StringEscapeHandling.EscapeNonAscii;
-			obj.PostData = JsonConvert.SerializeObject(parameters, settings);
-			obj.ExtraHeaders = new Dictionary<string, string>();
-			obj.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
+			request.PostData = JsonConvert.SerializeObject(parameters, settings);
+			request.ExtraHeaders = new Dictionary<string, string>();
+			request.ExtraHeaders.Add(NordevioConstantsHolder.LanguageHeader, NordevioLanguage);
 			if (args.ContainsKey(NordevioConstantsHolder.BearerAuthorizationKey))
 			{
-				obj.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
+				request.BearerAuthorization = ConversionUtils.ToString(args[NordevioConstantsHolder.BearerAuthorizationKey]);
 			}
 			// Send blocks until the reply arrives. An empty reply gives null, which callers must
 			// check before reading the calculated quantity.
-			string text = obj.Send();
-			if (string.IsNullOrEmpty(text))
+			string response = request.Send();
+			if (string.IsNullOrEmpty(response))
 			{
 				return null;
 			}
-			return JsonConvert.DeserializeObject<NordevioLoaderOrderCalculateResponse>(text);
+			return JsonConvert.DeserializeObject<NordevioLoaderOrderCalculateResponse>(response);
 		}
 	}
 }
