@@ -6,8 +6,7 @@ namespace ArgumentGuards
 	{
 		public static void NotNull(object parameter, string name)
 		{
-			bool flag = parameter == null;
-			if (flag)
+			if (parameter == null)
 			{
 				throw new ArgumentNullException(name);
 			}
@@ -19,8 +18,7 @@ namespace ArgumentGuards
 		/// </summary>
 		public static void NotEmptyString(string parameter, string name)
 		{
-			bool flag = string.IsNullOrWhiteSpace(parameter);
-			if (flag)
+			if (string.IsNullOrWhiteSpace(parameter))
 			{
 				throw new ArgumentNullException(name);
 			}

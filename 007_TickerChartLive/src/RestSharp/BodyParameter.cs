@@ -40,8 +40,7 @@ namespace RestSharp
 			_dataFormat = DataFormat.None;
 			// Binary format requires a byte[] value. Anything else, including null, throws
 			// ArgumentException.
-			bool flag = dataFormat == DataFormat.Binary && !(value is byte[]);
-			if (flag)
+			if (dataFormat == DataFormat.Binary && !(value is byte[]))
 			{
 				throw new ArgumentException(ResponseText.StringDecoder.tE1kD1vbB(unchecked(761553650 - 2051195075) ^ -1289640007));
 			}

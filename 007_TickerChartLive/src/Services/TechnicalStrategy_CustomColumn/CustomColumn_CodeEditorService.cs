@@ -46,8 +46,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 		/// </summary>
 		public string[] PreDefinedKeywords()
 		{
-			bool flag = this._preDefinedKeywords == null;
-			if (flag)
+			if (this._preDefinedKeywords == null)
 			{
                 this._preDefinedKeywords = new[]
 				{
@@ -70,9 +69,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 		/// </summary>
 		public bool IsValidFunction(string function)
 		{
-			bool flag = AvailableTechnicalFunctions.Instance.IsValidFunction(function, new AvailableTechnicalFunctions.DelegateIsValidField(IsValidField));
 			bool result;
-			if (flag)
+			if (AvailableTechnicalFunctions.Instance.IsValidFunction(function, new AvailableTechnicalFunctions.DelegateIsValidField(IsValidField)))
 			{
 				result = true;
 			}
@@ -85,8 +83,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 
 		public bool IsValidField(string field)
 		{
-			bool flag = !string.IsNullOrEmpty(field);
-			if (flag)
+			if (!string.IsNullOrEmpty(field))
 			{
 				// Field names are cached in lower case, so the input is lower-cased and trimmed
 				// before lookup.
@@ -193,15 +190,13 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 					bool notExcluded = Array.IndexOf<string>(array, name) == -1;
 					if (notExcluded)
 					{
-						bool flag = !string.IsNullOrEmpty(name);
-						if (flag)
+						if (!string.IsNullOrEmpty(name))
 						{
 							// Technical indicator IDs are turned into captions; entries whose
 							// caption is empty are skipped.
 							name = CustomColumnService.Instance.ConvertTechnicalIndicatorIDToCaption(name);
 						}
-						bool flag2 = !string.IsNullOrEmpty(name);
-						if (flag2)
+						if (!string.IsNullOrEmpty(name))
 						{
 							list.Add(name.ToLower());
 						}
@@ -225,8 +220,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				{
 					AddCustomColumnFieldDialog addCustomColumnFieldDialog = new AddCustomColumnFieldDialog(selectedField);
 					// The callback runs only when the dialog closes with OK.
-					bool flag = addCustomColumnFieldDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
-					if (flag)
+					if (addCustomColumnFieldDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 					{
 						textReceived(addCustomColumnFieldDialog.SelectedColumnName);
 					}
