@@ -27,8 +27,8 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 		/// </summary>
 		public int IndexOf(string name)
 		{
-			bool flag = false;
-			int num = -1;
+			bool found = false;
+			int index = -1;
 			checked
 			{
 				using (IEnumerator<FunctionInfo> enumerator = GetEnumerator())
@@ -37,15 +37,15 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 					{
 						FunctionInfo current = enumerator.Current;
 						// Incremented before the test, so the first item gives index 0.
-						num++;
+						index++;
 						if (current.Name.Equals(name, StringComparison.CurrentCulture))
 						{
-							flag = true;
+							found = true;
 							break;
 						}
 					}
 				}
-				return flag ? num : (-1);
+				return found ? index : (-1);
 			}
 		}
 	}
