@@ -135,17 +135,17 @@ namespace TickerChartLive.Services.Announcements
 		/// </summary>
 		public Dictionary<string, AnnouncementInfo> GetCompanyAnnouncementsByDate(string companySymbol, List<DateTime> newsDates)
 		{
-			Dictionary<string, AnnouncementInfo> dictionary = new Dictionary<string, AnnouncementInfo>();
+			Dictionary<string, AnnouncementInfo> announcementsOnDates = new Dictionary<string, AnnouncementInfo>();
 			HashSet<string>.Enumerator enumerator = new HashSet<string>(this.companyAnnouncementIds[companySymbol]).GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
 				{
-					string text = enumerator.Current;
-					AnnouncementInfo announcementInfo = this.announcements[text];
+					string announcementId = enumerator.Current;
+					AnnouncementInfo announcementInfo = this.announcements[announcementId];
 					if (newsDates.Contains(announcementInfo.DateTime.Date))
 					{
-						dictionary.Add(text, announcementInfo);
+						announcementsOnDates.Add(announcementId, announcementInfo);
 					}
 				}
 			}
@@ -153,7 +153,7 @@ namespace TickerChartLive.Services.Announcements
 			{
 				enumerator.Dispose();
 			}
-			return dictionary;
+			return announcementsOnDates;
 		}
 		public AnnouncementInfo GetAnnouncementInfo(string announcementID)
 		{
@@ -193,14 +193,14 @@ namespace TickerChartLive.Services.Announcements
 			{
 				while (enumerator.MoveNext())
 				{
-					string text = enumerator.Current;
-					if (this.generalAnnouncementIds.Contains(text))
+					string announcementId = enumerator.Current;
+					if (this.generalAnnouncementIds.Contains(announcementId))
 					{
-						this.generalAnnouncementIds.Remove(text);
+						this.generalAnnouncementIds.Remove(announcementId);
 					}
-					if (this.announcements.ContainsKey(text))
+					if (this.announcements.ContainsKey(announcementId))
 					{
-						this.announcements.Remove(text);
+						this.announcements.Remove(announcementId);
 					}
 				}
 			}
