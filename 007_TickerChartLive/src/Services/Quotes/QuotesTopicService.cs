@@ -723,16 +723,16 @@ namespace TickerChartLive.Services.Quotes
         public double GetCompanyDailyChangePercent(string symbol)
         {
             ConcurrentDictionary<string, FieldInfo> fields = GetCompanySnapshot(symbol);
-            string text = string.Empty;
+            string dailyChangeText = string.Empty;
             if (fields != null && fields.ContainsKey("DP"))
             {
-                text = fields["DP"].OriginalValue;
+                dailyChangeText = fields["DP"].OriginalValue;
             }
 
             double result = 0.0;
             // DoubleValue is read only when the original text parses as numeric. A missing or
             // non-numeric DP gives 0.
-            if (ConversionUtils.IsNumeric(text))
+            if (ConversionUtils.IsNumeric(dailyChangeText))
             {
                 result = fields["DP"].DoubleValue;
             }
