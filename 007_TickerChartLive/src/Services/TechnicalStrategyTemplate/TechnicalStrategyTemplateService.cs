@@ -148,12 +148,12 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                 FileInfo file = new FileInfo(this.PathTechnicalStrategyTemplatesFile);
                 if (file.Exists)
                 {
-                    string text = File.ReadAllText(file.FullName);
+                    string fileContent = File.ReadAllText(file.FullName);
                     // An empty or whitespace-only file is skipped, leaving the collections empty
                     // rather than logging a parse error.
-                    if (text.Trim() != "")
+                    if (fileContent.Trim() != "")
                     {
-                        this.ReadFromFile(text);
+                        this.ReadFromFile(fileContent);
                     }
                 }
             }
@@ -294,10 +294,10 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                     xmlWriter.WriteEndElement();
                     xmlWriter.Flush();
                 }
-                string text = stringBuilder.ToString();
-                if (!string.IsNullOrEmpty(text) && ValidatorUtils.IsValidXml(text))
+                string xml = stringBuilder.ToString();
+                if (!string.IsNullOrEmpty(xml) && ValidatorUtils.IsValidXml(xml))
                 {
-                    FileUtils.WriteAllTextAndBlockTillFinished(file.FullName, text);
+                    FileUtils.WriteAllTextAndBlockTillFinished(file.FullName, xml);
                 }
             }
             catch (Exception ex)
@@ -577,15 +577,15 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
             List<cls_TechnicalStrategyTemplatesVariablesInfo> list = new List<cls_TechnicalStrategyTemplatesVariablesInfo>();
             try
             {
-                string[] array = strVariables.Split('|');
-                for (int i = 0; i < array.Length; i++)
+                string[] entries = strVariables.Split('|');
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string[] array2 = array[i].Split(new string[]
+                    string[] fields = entries[i].Split(new string[]
                         {"<or>"
                         }, StringSplitOptions.None);
-                    if (array2.Length == 5)
+                    if (fields.Length == 5)
                     {
-                        list.Add(new cls_TechnicalStrategyTemplatesVariablesInfo(array2[0], array2[1], ConversionUtils.ToBoolean(array2[2]), array2[3], array2[4]));
+                        list.Add(new cls_TechnicalStrategyTemplatesVariablesInfo(fields[0], fields[1], ConversionUtils.ToBoolean(fields[2]), fields[3], fields[4]));
                     }
                 }
             }
@@ -603,21 +603,21 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
         /// </summary>
         public IndicatorParameter GetIndicatorParameter(cls_TechnicalStrategyTemplatesVariablesInfo variablesInfo)
         {
-            string[] array = variablesInfo.SourceIndicator_ParameterName.Split(new char[]
+            string[] nameParts = variablesInfo.SourceIndicator_ParameterName.Split(new char[]
                 {','
                 });
-            if (array.Length != 3)
+            if (nameParts.Length != 3)
             {
                 return null;
             }
-            IndicatorSeries seriesInfo = AvailableTechnicalIndicators.Instance.GetSeriesInfo(array[1]);
+            IndicatorSeries seriesInfo = AvailableTechnicalIndicators.Instance.GetSeriesInfo(nameParts[1]);
             if (seriesInfo == null)
             {
                 return null;
             }
             foreach (IndicatorParameter current in seriesInfo.ParentIndicator.Parameters)
             {
-                if (!(current.Name.ToUpper() != array[2].ToUpper()))
+                if (!(current.Name.ToUpper() != nameParts[2].ToUpper()))
                 {
                     return current;
                 }
@@ -635,21 +635,21 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
             parameters = new string[0];
             try
             {
-                string[] array = variablesInfo.SourceIndicator_ParameterName.Split(new char[]
+                string[] nameParts = variablesInfo.SourceIndicator_ParameterName.Split(new char[]
                     {','
                     });
-                if (array.Length != 3)
+                if (nameParts.Length != 3)
                 {
                     return false;
                 }
-                IndicatorSeries indSeries = AvailableTechnicalIndicators.Instance.GetSeriesInfo(array[1]);
+                IndicatorSeries indSeries = AvailableTechnicalIndicators.Instance.GetSeriesInfo(nameParts[1]);
                 if (indSeries == null)
                 {
                     return false;
                 }
                 foreach (IndicatorParameter parameter in indSeries.ParentIndicator.Parameters)
                 {
-                    if (!(parameter.Name.ToUpper() != array[2].ToUpper()))
+                    if (!(parameter.Name.ToUpper() != nameParts[2].ToUpper()))
                     {
                         parameters = new string[]
                         {
