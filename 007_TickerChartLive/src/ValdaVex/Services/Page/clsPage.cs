@@ -594,9 +594,9 @@ namespace TickerChartLive.Services.Page
                         ((IDisposable)enumerator).Dispose();
                     }
                 }
-                foreach (string str2 in lstWrongPaths)
+                foreach (string wrongPath in lstWrongPaths)
                 {
-                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.LastLoadedPages.Remove(str2);
+                    ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.LastLoadedPages.Remove(wrongPath);
                 }
             }
             catch (Exception err)
