@@ -436,14 +436,11 @@ namespace FormulaTesting
 			}
 			catch (Exception ex)
 			{
-				ZenraNixFormula zenraNixFormula2 = zenraNixFormula;
-				CustomIndicatorStrategyFormula customIndicatorStrategyFormula2 = customIndicatorStrategyFormula;
-				ValidationResult num = ValidationResult.PrepareException;
 				List<string> list = new List<string>();
 				// Only the exception message is kept. It becomes the ErrorsText used to group
 				// failures in the report.
 				list.Add(ex.Message);
-				return new FormulaTestResult(zenraNixFormula2, customIndicatorStrategyFormula2, num, list);
+				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.PrepareException, list);
 			}
 			if (customIndicatorStrategyResponse.Type == CustomIndicatorStrategyResponse.Types.INVALID)
 			{
@@ -456,12 +453,9 @@ namespace FormulaTesting
 			}
 			catch (Exception ex2)
 			{
-				ZenraNixFormula zenraNixFormula3 = zenraNixFormula;
-				CustomIndicatorStrategyFormula customIndicatorStrategyFormula3 = customIndicatorStrategyFormula;
-				ValidationResult num2 = ValidationResult.ValidateException;
 				List<string> list2 = new List<string>();
 				list2.Add(ex2.Message);
-				return new FormulaTestResult(zenraNixFormula3, customIndicatorStrategyFormula3, num2, list2);
+				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.ValidateException, list2);
 			}
 			if (customIndicatorStrategyResponse2.Type == CustomIndicatorStrategyResponse.Types.INVALID)
 			{
@@ -590,11 +584,10 @@ namespace FormulaTesting
 							num3 = failCount;
 							break;
 					}
-					int value = num3;
 					// Bar width is proportional to the count over all formulas. With a 400 px
 					// form, 50 of 200 gives (395 * 50) / 200, about 98 px. A bar at the full count
 					// spans nearly the whole width.
-					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)((double)((base.Width - 5) * value) / (double)formulas.Count), 40), 4, 0))
+					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)((double)((base.Width - 5) * num3) / (double)formulas.Count), 40), 4, 0))
 					{
 						using (SolidBrush brush4 = new SolidBrush(array3[num2]))
 						{
