@@ -76,15 +76,15 @@ namespace FormulaTesting
 			// Every file under the folder, at any depth, is read and added as a formula. Names are
 			// "Name" plus the file's index in the CollectFiles order, so names change if the
 			// folder contents change.
-			string text = "D:\\ZenraNixFormulas";
-			FileInfo[] array = CollectFiles(text);
-			for (int i = 0; i < array.Length; i++)
+			string formulasFolder = "D:\\ZenraNixFormulas";
+			FileInfo[] formulaFiles = CollectFiles(formulasFolder);
+			for (int i = 0; i < formulaFiles.Length; i++)
 			{
 				ZenraNixFormula item = new ZenraNixFormula("", "", "")
 				{
 					Name = "Name" + i,
-					Description = "Description file: " + array[i].FullName,
-					MetaCode = File.ReadAllText(array[i].FullName)
+					Description = "Description file: " + formulaFiles[i].FullName,
+					MetaCode = File.ReadAllText(formulaFiles[i].FullName)
 				};
 				this.formulas.Add(item);
 			}
@@ -110,15 +110,15 @@ namespace FormulaTesting
 		private void StartValidating()
 		{
 			// Every ValidationResult value is pre-registered. This keeps
-			// dictionary[result.Result].Add from throwing KeyNotFoundException. A new enum member
+			// resultsByValidation[result.Result].Add from throwing KeyNotFoundException. A new enum member
 			// must also be added here.
-			Dictionary<ValidationResult, List<FormulaTestResult>> dictionary = new Dictionary<ValidationResult, List<FormulaTestResult>>();
-			dictionary.Add(ValidationResult.PrepareInvalid, new List<FormulaTestResult>());
-			dictionary.Add(ValidationResult.PrepareException, new List<FormulaTestResult>());
-			dictionary.Add(ValidationResult.ValidateInvalid, new List<FormulaTestResult>());
-			dictionary.Add(ValidationResult.UnsupportedFunction, new List<FormulaTestResult>());
-			dictionary.Add(ValidationResult.ValidateException, new List<FormulaTestResult>());
-			dictionary.Add(ValidationResult.Valid, new List<FormulaTestResult>());
+			Dictionary<ValidationResult, List<FormulaTestResult>> resultsByValidation = new Dictionary<ValidationResult, List<FormulaTestResult>>();
+			resultsByValidation.Add(ValidationResult.PrepareInvalid, new List<FormulaTestResult>());
+			resultsByValidation.Add(ValidationResult.PrepareException, new List<FormulaTestResult>());
+			resultsByValidation.Add(ValidationResult.ValidateInvalid, new List<FormulaTestResult>());
+			resultsByValidation.Add(ValidationResult.UnsupportedFunction, new List<FormulaTestResult>());
+			resultsByValidation.Add(ValidationResult.ValidateException, new List<FormulaTestResult>());
+			resultsByValidation.Add(ValidationResult.Valid, new List<FormulaTestResult>());
 			totalCount = 0;
 			successCount = 0;
 			failCount = 0;
@@ -127,7 +127,7 @@ namespace FormulaTesting
 			foreach (ZenraNixFormula formula in this.formulas)
 			{
 				FormulaTestResult result = ProcessZenraNixFormula(formula);
-				dictionary[result.Result].Add(result);
+				resultsByValidation[result.Result].Add(result);
 				totalCount++;
 				if (result.Result == ValidationResult.Valid)
 				{
@@ -157,10 +157,10 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
-			stringBuilder.AppendLine($"Conversion Success ({dictionary[ValidationResult.Valid].Count})");
+			stringBuilder.AppendLine($"Conversion Success ({resultsByValidation[ValidationResult.Valid].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			if (dictionary[ValidationResult.Valid].Count == 0)
+			if (resultsByValidation[ValidationResult.Valid].Count == 0)
 			{
 				stringBuilder.AppendLine("### EMPTY ###");
 				stringBuilder.AppendLine();
@@ -169,18 +169,18 @@ namespace FormulaTesting
 				stringBuilder.AppendLine();
 				stringBuilder.AppendLine();
 			}
-			stringBuilder.AppendLine($"Could not process a Function ({dictionary[ValidationResult.UnsupportedFunction].Count})");
+			stringBuilder.AppendLine($"Could not process a Function ({resultsByValidation[ValidationResult.UnsupportedFunction].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			if (dictionary[ValidationResult.UnsupportedFunction].Count == 0)
+			if (resultsByValidation[ValidationResult.UnsupportedFunction].Count == 0)
 			{
 				stringBuilder.AppendLine("### EMPTY ###");
 			}
 			else
 			{
-				foreach (FormulaTestResult item in dictionary[ValidationResult.UnsupportedFunction])
+				foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.UnsupportedFunction])
 				{
-					stringBuilder.AppendLine(item.Formula.FormulaInfo.Formula);
+					stringBuilder.AppendLine(testResult.Formula.FormulaInfo.Formula);
 					stringBuilder.AppendLine();
 				}
 			}
@@ -189,18 +189,18 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
-			stringBuilder.AppendLine($"Could not process an Operator ({dictionary[ValidationResult.ValidateInvalid].Count})");
+			stringBuilder.AppendLine($"Could not process an Operator ({resultsByValidation[ValidationResult.ValidateInvalid].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			if (dictionary[ValidationResult.ValidateInvalid].Count == 0)
+			if (resultsByValidation[ValidationResult.ValidateInvalid].Count == 0)
 			{
 				stringBuilder.AppendLine("### EMPTY ###");
 			}
 			else
 			{
-				foreach (FormulaTestResult item2 in dictionary[ValidationResult.ValidateInvalid])
+				foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.ValidateInvalid])
 				{
-					stringBuilder.AppendLine(item2.Formula.FormulaInfo.Formula);
+					stringBuilder.AppendLine(testResult.Formula.FormulaInfo.Formula);
 					stringBuilder.AppendLine();
 				}
 			}
@@ -209,18 +209,18 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
-			stringBuilder.AppendLine($"Conversion Unknown ({dictionary[ValidationResult.ValidateException].Count})");
+			stringBuilder.AppendLine($"Conversion Unknown ({resultsByValidation[ValidationResult.ValidateException].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			if (dictionary[ValidationResult.ValidateException].Count == 0)
+			if (resultsByValidation[ValidationResult.ValidateException].Count == 0)
 			{
 				stringBuilder.AppendLine("### EMPTY ###");
 			}
 			else
 			{
-				foreach (FormulaTestResult item3 in dictionary[ValidationResult.ValidateException])
+				foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.ValidateException])
 				{
-					stringBuilder.AppendLine(item3.Formula.FormulaInfo.Formula);
+					stringBuilder.AppendLine(testResult.Formula.FormulaInfo.Formula);
 					stringBuilder.AppendLine();
 				}
 			}
@@ -240,22 +240,22 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			// Groups results by their joined error text. Formulas with identical messages are
 			// counted together, and each distinct text is listed once with its count.
-			Dictionary<string, List<FormulaTestResult>> dictionary2 = new Dictionary<string, List<FormulaTestResult>>();
-			foreach (FormulaTestResult item4 in dictionary[ValidationResult.ValidateInvalid])
+			Dictionary<string, List<FormulaTestResult>> validateInvalidByError = new Dictionary<string, List<FormulaTestResult>>();
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.ValidateInvalid])
 			{
-				if (dictionary2.ContainsKey(item4.ErrorsText))
+				if (validateInvalidByError.ContainsKey(testResult.ErrorsText))
 				{
-					dictionary2[item4.ErrorsText].Add(item4);
+					validateInvalidByError[testResult.ErrorsText].Add(testResult);
 				}
 				else
 				{
-					dictionary2.Add(item4.ErrorsText, new List<FormulaTestResult> { item4 });
+					validateInvalidByError.Add(testResult.ErrorsText, new List<FormulaTestResult> { testResult });
 				}
 			}
 			// Groups are listed from the most frequent error text to the least frequent.
-			foreach (KeyValuePair<string, List<FormulaTestResult>> item5 in SortDictionaryDescending(dictionary2))
+			foreach (KeyValuePair<string, List<FormulaTestResult>> errorGroup in SortDictionaryDescending(validateInvalidByError))
 			{
-				stringBuilder.AppendLine($"{item5.Key} ({item5.Value.Count})");
+				stringBuilder.AppendLine($"{errorGroup.Key} ({errorGroup.Value.Count})");
 				stringBuilder.AppendLine();
 			}
 			stringBuilder.AppendLine();
@@ -266,21 +266,21 @@ namespace FormulaTesting
 			stringBuilder.AppendLine("Conversion Unknown");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			Dictionary<string, List<FormulaTestResult>> dictionary3 = new Dictionary<string, List<FormulaTestResult>>();
-			foreach (FormulaTestResult item6 in dictionary[ValidationResult.ValidateException])
+			Dictionary<string, List<FormulaTestResult>> validateExceptionByError = new Dictionary<string, List<FormulaTestResult>>();
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.ValidateException])
 			{
-				if (dictionary3.ContainsKey(item6.ErrorsText))
+				if (validateExceptionByError.ContainsKey(testResult.ErrorsText))
 				{
-					dictionary3[item6.ErrorsText].Add(item6);
+					validateExceptionByError[testResult.ErrorsText].Add(testResult);
 				}
 				else
 				{
-					dictionary3.Add(item6.ErrorsText, new List<FormulaTestResult> { item6 });
+					validateExceptionByError.Add(testResult.ErrorsText, new List<FormulaTestResult> { testResult });
 				}
 			}
-			foreach (KeyValuePair<string, List<FormulaTestResult>> item7 in SortDictionaryDescending(dictionary3))
+			foreach (KeyValuePair<string, List<FormulaTestResult>> errorGroup in SortDictionaryDescending(validateExceptionByError))
 			{
-				stringBuilder.AppendLine($"{item7.Key} ({item7.Value.Count})");
+				stringBuilder.AppendLine($"{errorGroup.Key} ({errorGroup.Value.Count})");
 				stringBuilder.AppendLine();
 			}
 			stringBuilder.AppendLine();
@@ -291,21 +291,21 @@ namespace FormulaTesting
 			stringBuilder.AppendLine("Conversion Fail");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			Dictionary<string, List<FormulaTestResult>> dictionary4 = new Dictionary<string, List<FormulaTestResult>>();
-			foreach (FormulaTestResult item8 in dictionary[ValidationResult.PrepareInvalid])
+			Dictionary<string, List<FormulaTestResult>> prepareInvalidByError = new Dictionary<string, List<FormulaTestResult>>();
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.PrepareInvalid])
 			{
-				if (dictionary4.ContainsKey(item8.ErrorsText))
+				if (prepareInvalidByError.ContainsKey(testResult.ErrorsText))
 				{
-					dictionary4[item8.ErrorsText].Add(item8);
+					prepareInvalidByError[testResult.ErrorsText].Add(testResult);
 				}
 				else
 				{
-					dictionary4.Add(item8.ErrorsText, new List<FormulaTestResult> { item8 });
+					prepareInvalidByError.Add(testResult.ErrorsText, new List<FormulaTestResult> { testResult });
 				}
 			}
-			foreach (KeyValuePair<string, List<FormulaTestResult>> item9 in SortDictionaryDescending(dictionary4))
+			foreach (KeyValuePair<string, List<FormulaTestResult>> errorGroup in SortDictionaryDescending(prepareInvalidByError))
 			{
-				stringBuilder.AppendLine($"{item9.Key} ({item9.Value.Count})");
+				stringBuilder.AppendLine($"{errorGroup.Key} ({errorGroup.Value.Count})");
 				stringBuilder.AppendLine();
 			}
 			stringBuilder.AppendLine();
@@ -316,21 +316,21 @@ namespace FormulaTesting
 			stringBuilder.AppendLine("Converted");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			Dictionary<string, List<FormulaTestResult>> dictionary5 = new Dictionary<string, List<FormulaTestResult>>();
-			foreach (FormulaTestResult item12 in dictionary[ValidationResult.PrepareException])
+			Dictionary<string, List<FormulaTestResult>> prepareExceptionByError = new Dictionary<string, List<FormulaTestResult>>();
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.PrepareException])
 			{
-				if (dictionary5.ContainsKey(item12.ErrorsText))
+				if (prepareExceptionByError.ContainsKey(testResult.ErrorsText))
 				{
-					dictionary5[item12.ErrorsText].Add(item12);
+					prepareExceptionByError[testResult.ErrorsText].Add(testResult);
 				}
 				else
 				{
-					dictionary5.Add(item12.ErrorsText, new List<FormulaTestResult> { item12 });
+					prepareExceptionByError.Add(testResult.ErrorsText, new List<FormulaTestResult> { testResult });
 				}
 			}
-			foreach (KeyValuePair<string, List<FormulaTestResult>> item13 in SortDictionaryDescending(dictionary5))
+			foreach (KeyValuePair<string, List<FormulaTestResult>> errorGroup in SortDictionaryDescending(prepareExceptionByError))
 			{
-				stringBuilder.AppendLine($"{item13.Key} ({item13.Value.Count})");
+				stringBuilder.AppendLine($"{errorGroup.Key} ({errorGroup.Value.Count})");
 				stringBuilder.AppendLine();
 			}
 			stringBuilder.AppendLine();
@@ -344,16 +344,16 @@ namespace FormulaTesting
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine("------");
-			stringBuilder.AppendLine($"Conversion Success ({dictionary[ValidationResult.PrepareInvalid].Count})");
+			stringBuilder.AppendLine($"Conversion Success ({resultsByValidation[ValidationResult.PrepareInvalid].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
 			// Each entry lists the source code followed by its error text. This makes it possible
 			// to reproduce the failing input.
-			foreach (FormulaTestResult item10 in dictionary[ValidationResult.PrepareInvalid])
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.PrepareInvalid])
 			{
-				stringBuilder.AppendLine(item10.ZenraNixFormula.MetaCode);
+				stringBuilder.AppendLine(testResult.ZenraNixFormula.MetaCode);
 				stringBuilder.AppendLine();
-				stringBuilder.AppendLine("------>" + item10.ErrorsText);
+				stringBuilder.AppendLine("------>" + testResult.ErrorsText);
 				stringBuilder.AppendLine("------");
 				stringBuilder.AppendLine();
 				stringBuilder.AppendLine();
@@ -363,14 +363,14 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
-			stringBuilder.AppendLine($"Converted ({dictionary[ValidationResult.PrepareException].Count})");
+			stringBuilder.AppendLine($"Converted ({resultsByValidation[ValidationResult.PrepareException].Count})");
 			stringBuilder.AppendLine("------");
 			stringBuilder.AppendLine();
-			foreach (FormulaTestResult item11 in dictionary[ValidationResult.PrepareException])
+			foreach (FormulaTestResult testResult in resultsByValidation[ValidationResult.PrepareException])
 			{
-				stringBuilder.AppendLine(item11.ZenraNixFormula.MetaCode);
+				stringBuilder.AppendLine(testResult.ZenraNixFormula.MetaCode);
 				stringBuilder.AppendLine();
-				stringBuilder.AppendLine("------>" + item11.ErrorsText);
+				stringBuilder.AppendLine("------>" + testResult.ErrorsText);
 				stringBuilder.AppendLine("------");
 				stringBuilder.AppendLine();
 				stringBuilder.AppendLine();
@@ -436,11 +436,11 @@ namespace FormulaTesting
 			}
 			catch (Exception ex)
 			{
-				List<string> list = new List<string>();
+				List<string> errors = new List<string>();
 				// Only the exception message is kept. It becomes the ErrorsText used to group
 				// failures in the report.
-				list.Add(ex.Message);
-				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.PrepareException, list);
+				errors.Add(ex.Message);
+				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.PrepareException, errors);
 			}
 			if (customIndicatorStrategyResponse.Type == CustomIndicatorStrategyResponse.Types.INVALID)
 			{
@@ -453,9 +453,9 @@ namespace FormulaTesting
 			}
 			catch (Exception ex2)
 			{
-				List<string> list2 = new List<string>();
-				list2.Add(ex2.Message);
-				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.ValidateException, list2);
+				List<string> errors = new List<string>();
+				errors.Add(ex2.Message);
+				return new FormulaTestResult(zenraNixFormula, customIndicatorStrategyFormula, ValidationResult.ValidateException, errors);
 			}
 			if (customIndicatorStrategyResponse2.Type == CustomIndicatorStrategyResponse.Types.INVALID)
 			{
@@ -534,8 +534,8 @@ namespace FormulaTesting
 				Rectangle rectangle2 = new Rectangle(1, rectangle.Bottom, rectangle.Width, base.Height - rectangle.Height);
 				// The animation is a square, half the smaller side of the top area, and centred in
 				// it. At 398 by 240 px its side is 120 px.
-				int num = Math.Min(rectangle.Width / 2, rectangle.Height / 2);
-				loadingAnimation.ClientRect = new RectangleF(rectangle.X + rectangle.Width / 2 - num / 2, rectangle.Y + rectangle.Height / 2 - num / 2, num, num);
+				int animationSide = Math.Min(rectangle.Width / 2, rectangle.Height / 2);
+				loadingAnimation.ClientRect = new RectangleF(rectangle.X + rectangle.Width / 2 - animationSide / 2, rectangle.Y + rectangle.Height / 2 - animationSide / 2, animationSide, animationSide);
 				loadingAnimation.Draw(graphics);
 				using (SolidBrush brush2 = new SolidBrush(ObtaRia.Main.CurrentTheme.TextForeColor))
 				{
@@ -545,51 +545,51 @@ namespace FormulaTesting
 				{
 					graphics.DrawLine(pen2, rectangle.X, rectangle.Y + rectangle.Height, rectangle.X + rectangle.Width, rectangle.Y + rectangle.Height);
 				}
-				Rectangle[] array = new Rectangle[3];
+				Rectangle[] bands = new Rectangle[3];
 				// Each counter band takes 33 percent of the lower area. At 360 px that is 118 px
 				// per band, stacked from the top.
-				array[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-				array[1] = new Rectangle(rectangle2.X, array[0].Y + array[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-				array[2] = new Rectangle(rectangle2.X, array[1].Y + array[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-				string[] array2 = new string[3]
+				bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+				bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+				bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+				string[] labels = new string[3]
 				{
 					"Total formulas: " + totalCount,
 					"Success: " + successCount,
 					"Fail: " + failCount
 				};
-				Color[] array3 = new Color[3]
+				Color[] barColors = new Color[3]
 				{
 					ObtaRia.Main.CurrentTheme.Gray_Color,
 					ObtaRia.Main.CurrentTheme.ChartDrawings_IndicatorMapper_Green,
 					ObtaRia.Main.CurrentTheme.ChartDrawings_IndicatorMapper_Red
 				};
-				for (int num2 = 0; num2 < 3; num2++)
+				for (int bandIndex = 0; bandIndex < 3; bandIndex++)
 				{
-					Rectangle rectangle3 = array[num2];
+					Rectangle rectangle3 = bands[bandIndex];
 					Rectangle layoutRectangle = new Rectangle(rectangle3.X + 5, rectangle3.Y + 5, rectangle3.Width - 10, 20);
 					using (SolidBrush brush3 = new SolidBrush(ObtaRia.Main.CurrentTheme.TextForeColor))
 					{
-						graphics.DrawString(array2[num2], ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont, brush3, layoutRectangle);
+						graphics.DrawString(labels[bandIndex], ObtaRia.Main.CurrentTheme.SmallFont.NonResizableFont, brush3, layoutRectangle);
 					}
-					int num3;
-					switch (num2)
+					int count;
+					switch (bandIndex)
 					{
 						case 0:
-							num3 = totalCount;
+							count = totalCount;
 							break;
 						case 1:
-							num3 = successCount;
+							count = successCount;
 							break;
 						default:
-							num3 = failCount;
+							count = failCount;
 							break;
 					}
 					// Bar width is proportional to the count over all formulas. With a 400 px
 					// form, 50 of 200 gives (395 * 50) / 200, about 98 px. A bar at the full count
 					// spans nearly the whole width.
-					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)((double)((base.Width - 5) * num3) / (double)formulas.Count), 40), 4, 0))
+					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)((double)((base.Width - 5) * count) / (double)formulas.Count), 40), 4, 0))
 					{
-						using (SolidBrush brush4 = new SolidBrush(array3[num2]))
+						using (SolidBrush brush4 = new SolidBrush(barColors[bandIndex]))
 						{
 							graphics.FillPath(brush4, path);
 						}
