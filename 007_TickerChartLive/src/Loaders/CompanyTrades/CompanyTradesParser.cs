@@ -57,7 +57,7 @@ namespace TickerChartLive.Loaders.CompanyTrades
 
                     // Only a row with exactly 13 columns whose last column contains "index" is
                     // marked as a special trade.
-                    bool specialDeal = (colSplitArr.Length == 13 && colSplitArr[12].Contains("index")) ? true : false;
+                    bool specialDeal = colSplitArr.Length == 13 && colSplitArr[12].Contains("index");
                     companyTradesInfo.SpecialTrade = new FieldInfo(FieldType.Boolean, "SpecialTrade", Common.ConversionUtils.ToString(specialDeal));
 
                     companyTradesRecords.Add(companyTradesInfo);

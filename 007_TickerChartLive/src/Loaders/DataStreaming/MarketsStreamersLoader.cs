@@ -61,7 +61,7 @@ namespace TickerChartLive.Loaders.DataStreaming
                 var request = new DataRequest();
                 // The main-domain login and the visitor, who has no session, skip the token check;
                 // every other login type requires a valid token before the request is sent.
-                request.NeedAValidToken = GlobalFlags.LoginType == AppLoginType.MAINDOMAIN || GlobalFlags.LoginType == AppLoginType.Visitor ? false : true;
+                request.NeedAValidToken = !(GlobalFlags.LoginType == AppLoginType.MAINDOMAIN || GlobalFlags.LoginType == AppLoginType.Visitor);
                 request.SuccessResultType = DataRequestSuccessResultType.SUCCESS_TRUE_FALSE;
 
                 request.MethodName = marketsStreamersHttpRequests.GetMarketsStreamerData;

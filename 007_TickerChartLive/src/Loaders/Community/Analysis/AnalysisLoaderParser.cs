@@ -463,8 +463,8 @@ namespace TickerChartLive.Loaders.Community.Analysis
             analysisCommentInfo.UpVotes = commentResponse.UpVotes;
             // Only a case-insensitive "true" counts as true; null, empty or any other text gives
             // false. IsDeleted below follows the same rule.
-            analysisCommentInfo.UpVoted = !string.IsNullOrEmpty(commentResponse.UpVoted) ? commentResponse.UpVoted.Equals("true", StringComparison.OrdinalIgnoreCase) : false;
-            analysisCommentInfo.IsDeleted = !string.IsNullOrEmpty(commentResponse.IsDeleted) ? commentResponse.IsDeleted.Equals("true", StringComparison.OrdinalIgnoreCase) : false;
+            analysisCommentInfo.UpVoted = !string.IsNullOrEmpty(commentResponse.UpVoted) && commentResponse.UpVoted.Equals("true", StringComparison.OrdinalIgnoreCase);
+            analysisCommentInfo.IsDeleted = !string.IsNullOrEmpty(commentResponse.IsDeleted) && commentResponse.IsDeleted.Equals("true", StringComparison.OrdinalIgnoreCase);
 
             string userType = commentResponse.UserType;
 
