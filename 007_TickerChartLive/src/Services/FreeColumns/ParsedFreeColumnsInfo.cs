@@ -244,7 +244,7 @@ namespace TickerChartLive.Services.FreeColumns
                 bool isUsed = (!isEmpty && curFreeColumns.Contains(curFreeColumn));
                 bool isNumeric = (!isEmpty && Common.ConversionUtils.IsNumeric(curFreeColumn));
                 List<string> specialCharList = new List<string>();
-                bool containsSpecialChars = !isEmpty ? NameValidatorService.Instance.IsStringContainsSpecialCharacters(curFreeColumn, out specialCharList) : false;
+                bool containsSpecialChars = !isEmpty && NameValidatorService.Instance.IsStringContainsSpecialCharacters(curFreeColumn, out specialCharList);
 
                 // check for an error
                 if (isEmpty || isUsed || isNumeric || containsSpecialChars)

@@ -308,7 +308,7 @@ namespace TickerChartLive.Services.Login
             var response = MarketsInfoService.Instance.GetMarketsDataOnThisThread(isSaudiMarketIgnored);
 
             // A null response counts as a failure.
-            return response != null ? response.IsSuccess : false;
+            return response != null && response.IsSuccess;
         }
 
         /// <summary>

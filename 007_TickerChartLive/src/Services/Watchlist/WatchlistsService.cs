@@ -383,7 +383,7 @@ namespace TickerChartLive.Services.Watchlist
             // A rename of a clashing local list counts as a change on its own. Otherwise the cloud
             // copy is compared with the stored copy, including whether it is already known as a
             // cloud list.
-            isChanged = isChanged ? true : IsNewOrUpdatedWatchlist(cloudWatchlistInfo, true);
+            isChanged = isChanged || IsNewOrUpdatedWatchlist(cloudWatchlistInfo, true);
             if (isChanged)
             {
                 // The indexer replaces an existing entry in place, keeping its position, or

@@ -3130,7 +3130,7 @@ namespace TickerChartLive.Services.Alerts
                 clsAlertInfo tmpAlertInfo = GetAlertInfoById(alertRealTimeInfo.AlertId);
                 // Filter alerts stay active after triggering. Technical alerts expire only for the
                 // two reactivate options checked below. All other types expire on first trigger.
-                tmpAlertInfo.IsExpired = (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.TECHNICAL) ? false : true;
+                tmpAlertInfo.IsExpired = !(tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.TECHNICAL);
 
                 if (tmpAlertInfo.AlertType == AlertType.TECHNICAL)
                 {

@@ -58,7 +58,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State
 
                     // Once set, the flag stays true for the rest of the loop; unsupported custom
                     // formulas still set it.
-                    containsCustomIndicators = !containsCustomIndicators ? _formulaBase.Name.StartsWith("UserFunctions") : true;
+                    containsCustomIndicators = containsCustomIndicators || _formulaBase.Name.StartsWith("UserFunctions");
 
                     var isUsedIndicatorSupported = PublishChartService.Instance.IsSupportedIndicatorType(_formulaBase.GetType(), out supportedIndicatorTypeNeeded);
                     if (isUsedIndicatorSupported == true)

@@ -61,9 +61,9 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
 
             options["visible"] = _BaseObject.Visible;
             // "rightlock" and "unremovable" are always the opposite of "lock".
-            options["rightlock"] = _BaseObject.IsLocked ? false : true;
+            options["rightlock"] = !_BaseObject.IsLocked;
             options["lock"] = _BaseObject.IsLocked;
-            options["unremovable"] = _BaseObject.IsLocked ? false : true;
+            options["unremovable"] = !_BaseObject.IsLocked;
 
             options["id"] = _BaseObject.ID;
             options["create_point_behaviour"] = this.GetCreatePointBehaviour();
