@@ -120,7 +120,7 @@ namespace TickerChartLive.Services.Database
 
                         if (hasCorruptedDate)
                         {
-                            ServerLogger.Instance.LogAction((ServerLogMessageType)908, "", "");
+                            ServerLogger.Instance.LogAction(ServerLogMessageType.need_new_flat_files, "", "");
                             historicalDataErrorResult = FetchHistoricalDataErrorResult.NewFlatFilesNeeded;
                             return;
                         }
