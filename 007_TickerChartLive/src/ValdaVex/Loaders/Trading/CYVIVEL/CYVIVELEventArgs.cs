@@ -13,8 +13,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                bool returnValue = isSuccess;
-                return returnValue;
+                return isSuccess;
             }
             set
             {
@@ -27,8 +26,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                string returnValue = token;
-                return returnValue;
+                return token;
             }
             set
             {

@@ -24,8 +24,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                bool returnValue = isSuccess;
-                return returnValue;
+                return isSuccess;
             }
             private set
             {
@@ -37,8 +36,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                CYVIVELHttpDataRequestValidationType returnValue = validationType;
-                return returnValue;
+                return validationType;
             }
             set
             {
@@ -50,8 +48,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                CYVIVELErrorInfo returnValue = errorInfo;
-                return returnValue;
+                return errorInfo;
             }
             private set
             {
@@ -73,8 +70,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                DelegateMethodName returnValue = methodName;
-                return returnValue;
+                return methodName;
             }
             set
             {
@@ -86,8 +82,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         {
             get
             {
-                Dictionary<string, object> returnValue = parameters;
-                return returnValue;
+                return parameters;
             }
             set
             {
