@@ -125,10 +125,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				}
 				FunctionCategory[] byCategory = AvailableTechnicalFunctions.Instance.GetAllFunctions();
                 System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-				FunctionCategory[] array = byCategory;
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < byCategory.Length; i++)
 				{
-					foreach (FunctionInfo current in array[i].Functions)
+					foreach (FunctionInfo current in byCategory[i].Functions)
 					{
 						// Both the Arabic and the English name of each function are added, so
 						// either form is recognized.
@@ -183,10 +182,9 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 					"TickerChartIndustry",
 					"TickerChartFaceValue"
 				};
-				AvailableColumnInfo[] array2 = allColumnsInfo;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < allColumnsInfo.Length; i++)
 				{
-					string name = array2[i].Name;
+					string name = allColumnsInfo[i].Name;
 					bool notExcluded = Array.IndexOf<string>(array, name) == -1;
 					if (notExcluded)
 					{
