@@ -171,7 +171,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				AvailableColumnInfo[] allColumnsInfo = AvailableColumnsService.Instance.GetAllColumnsInfo(ColumnOwner.CustomColumnDialog, (AvailableColumnCategory)(AvailableColumnCategory.ETF_property | AvailableColumnCategory.TechnicalField));
 				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				// Names excluded from the formula field list.
-				string[] array = new string[]
+				string[] excludedNames = new string[]
 				{
 					"TickerChartCaption",
 					"TickerChartShortName",
@@ -185,7 +185,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				for (int i = 0; i < allColumnsInfo.Length; i++)
 				{
 					string name = allColumnsInfo[i].Name;
-					bool notExcluded = Array.IndexOf<string>(array, name) == -1;
+					bool notExcluded = Array.IndexOf<string>(excludedNames, name) == -1;
 					if (notExcluded)
 					{
 						if (!string.IsNullOrEmpty(name))
@@ -257,11 +257,11 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 							if (availableFunctionByName != null)
 							{
 								original = original.Remove(i, varName.Length);
-								string text = availableFunctionByName.CodeName(inArabic);
-								original = original.Insert(i, text);
+								string codeName = availableFunctionByName.CodeName(inArabic);
+								original = original.Insert(i, codeName);
 								// Moving the index by the replacement's length keeps the scan from
 								// re-reading the inserted text.
-								varName = text;
+								varName = codeName;
 							}
 						}
 						i += varName.Length;
