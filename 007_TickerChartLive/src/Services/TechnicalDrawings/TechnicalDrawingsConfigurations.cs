@@ -327,12 +327,12 @@ namespace TickerChartLive.Services.TechnicalDrawings
 			{
 				System.Collections.DictionaryEntry dictionaryEntry = entries[i];
 				// Row-major placement. With ColumnsCount 10, i = 23 gives row 2 and column 3.
-				int num = i / groupInfo.ColumnsCount;
-				int num2 = i - num * groupInfo.ColumnsCount;
+				int row = i / groupInfo.ColumnsCount;
+				int column = i - row * groupInfo.ColumnsCount;
 				// These are the pixel offsets of the cell. With a column width of 30, column 3 and
 				// row 2 start at (90, 60).
-				int num3 = columnWidth * num2;
-				int num4 = columnWidth * num;
+				int x = columnWidth * column;
+				int y = columnWidth * row;
 				ChartControl4.TechnicalDrawings.clsGridDrawingInfo clsGridDrawingInfo = new ChartControl4.TechnicalDrawings.clsGridDrawingInfo(groupInfo, groupInfo.Name, new ChartControl4.TechnicalDrawings.clsTechnicalDrawingParams(typeof(RalreVel.TickerDrawing.TechnicalDrawing.SVG.SvgObject), "AddSvg", ConversionUtils.ToString(dictionaryEntry.Key)), null)
 				{
 					// The rectangle is shifted by half the cell width minus half the icon size,
@@ -340,9 +340,9 @@ namespace TickerChartLive.Services.TechnicalDrawings
 					// of 30 and IconSize 22, x = 90 + 15 - 11 = 94. Width and height stay equal to
 					// the full column width.
 					HasToolTip = false, 
-					Bounds = new RectangleF((float)(num3 + columnWidth / 2 - groupInfo.IconSize / 2), (float)(num4 + columnWidth / 2 - groupInfo.IconSize / 2), (float)columnWidth, (float)columnWidth), 
-					Row = num, 
-					Col = num2, 
+					Bounds = new RectangleF((float)(x + columnWidth / 2 - groupInfo.IconSize / 2), (float)(y + columnWidth / 2 - groupInfo.IconSize / 2), (float)columnWidth, (float)columnWidth), 
+					Row = row, 
+					Col = column, 
 					Name = ConversionUtils.ToString(dictionaryEntry.Key)
 				};
 				groupInfo.AddDrawing(clsGridDrawingInfo);
@@ -367,31 +367,31 @@ namespace TickerChartLive.Services.TechnicalDrawings
 		/// </summary>
 		public ChartControl4.TechnicalDrawings.clsDrawingInfo GetDrawingInfo(ChartControl4.TechnicalDrawings.clsTechnicalDrawingParams param)
 		{
-			foreach (ChartControl4.TechnicalDrawings.clsGroupInfo current in this.infos)
+			foreach (ChartControl4.TechnicalDrawings.clsGroupInfo group in this.infos)
 			{
-				foreach (ChartControl4.TechnicalDrawings.clsDrawingInfo current2 in current.DrawingInfos)
+				foreach (ChartControl4.TechnicalDrawings.clsDrawingInfo drawingInfo in group.DrawingInfos)
 				{
 					// Entries whose SubItems is null are never matched.
-					if (current2.SubItems != null)
+					if (drawingInfo.SubItems != null)
 					{
 						// An entry with an empty SubItems list is treated as a leaf and matched on
 						// its own params.
-						if (current2.SubItems.Count == 0)
+						if (drawingInfo.SubItems.Count == 0)
 						{
-							if (current2.Params.Equals(param))
+							if (drawingInfo.Params.Equals(param))
 							{
-								return current2;
+								return drawingInfo;
 							}
 						}
 						else
 						{
 							// A parent is never matched itself; only its direct sub-items are
 							// checked, one level deep.
-							foreach (ChartControl4.TechnicalDrawings.clsDrawingInfo current3 in current2.SubItems)
+							foreach (ChartControl4.TechnicalDrawings.clsDrawingInfo subItem in drawingInfo.SubItems)
 							{
-								if (current3.Params.Equals(param))
+								if (subItem.Params.Equals(param))
 								{
-									return current3;
+									return subItem;
 								}
 							}
 						}
