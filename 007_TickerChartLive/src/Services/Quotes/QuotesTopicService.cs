@@ -155,11 +155,11 @@ namespace TickerChartLive.Services.Quotes
                             IEnumerator<KeyValuePair<string, FieldInfo>> enumerator2 = parsedData2[symbol].GetEnumerator();
                             while (enumerator2.MoveNext())
                             {
-                                KeyValuePair<string, FieldInfo> current2 = enumerator2.Current;
+                                KeyValuePair<string, FieldInfo> field = enumerator2.Current;
                                 // Dictionary.Add throws if the static parse already produced the
                                 // same field key for this symbol. The two parsers must therefore
                                 // return disjoint field keys.
-                                parsedData[symbol].Add(current2.Key, current2.Value);
+                                parsedData[symbol].Add(field.Key, field.Value);
                             }
                         }
                     }
@@ -338,8 +338,8 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<ColumnInfo> columnsEnumerator = enumerator.Current.Columns.Values.GetEnumerator();
                 while (columnsEnumerator.MoveNext())
                 {
-                    ColumnInfo current2 = columnsEnumerator.Current;
-                    ColumnType type = current2.Type;
+                    ColumnInfo column = columnsEnumerator.Current;
+                    ColumnType type = column.Type;
                     // When the same column key appears in several subscribers, the first
                     // ColumnInfo is kept in the shared set. The formula is still re-resolved on
                     // every instance.
@@ -349,20 +349,20 @@ namespace TickerChartLive.Services.Quotes
                         {
                             if (type == ColumnType.FinancialColumn)
                             {
-                                financialColumnInfos.TryAdd(current2.Key, current2);
-                                current2.FinancialColumnFormula = FinancialColumnService.Instance.GetFinancialColumn(current2.Key);
+                                financialColumnInfos.TryAdd(column.Key, column);
+                                column.FinancialColumnFormula = FinancialColumnService.Instance.GetFinancialColumn(column.Key);
                             }
                         }
                         else
                         {
-                            customColumnColumnInfos.TryAdd(current2.Key, current2);
-                            current2.CustomColumnFormula = CustomColumnService.Instance.GetCustomColumnInfo(current2.Key);
+                            customColumnColumnInfos.TryAdd(column.Key, column);
+                            column.CustomColumnFormula = CustomColumnService.Instance.GetCustomColumnInfo(column.Key);
                         }
                     }
                     else
                     {
-                        allStrategyColumnInfos.TryAdd(current2.Key, current2);
-                        current2.TechnicalStrategyFormula = TechnicalStrategyService.Instance.GetTechnicalStrategy(current2.Key);
+                        allStrategyColumnInfos.TryAdd(column.Key, column);
+                        column.TechnicalStrategyFormula = TechnicalStrategyService.Instance.GetTechnicalStrategy(column.Key);
                     }
                 }
             }
@@ -374,8 +374,8 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<string> enumerator3 = enumerator2.Current.GetAllTopics().GetEnumerator();
                 while (enumerator3.MoveNext())
                 {
-                    string current5 = enumerator3.Current;
-                    newFields.Add(current5);
+                    string topic = enumerator3.Current;
+                    newFields.Add(topic);
                 }
             }
 
@@ -495,18 +495,18 @@ namespace TickerChartLive.Services.Quotes
                         IEnumerator<QuotesSubscriberInfo> enumerator3 = allTargetSubscribers.GetEnumerator();
                         while (enumerator3.MoveNext())
                         {
-                            QuotesSubscriberInfo current2 = enumerator3.Current;
-                            if (current2.GetAllTopics().Contains(symbol))
+                            QuotesSubscriberInfo subscriberInfo = enumerator3.Current;
+                            if (subscriberInfo.GetAllTopics().Contains(symbol))
                             {
                                 // Each subscriber receives only the fields it has columns for. A
                                 // symbol whose update touches none of its columns produces no
                                 // message, unless a filter value is added.
-                                Dictionary<string, FieldInfo> toSendFields = (from colKey in current2.Columns.Keys
+                                Dictionary<string, FieldInfo> toSendFields = (from colKey in subscriberInfo.Columns.Keys
                                                                               where fieldsMap.ContainsKey(colKey)
                                                                               select colKey).ToDictionary((string colKey) => colKey, (string colKey) => fieldsMap[colKey]);
-                                if (current2.HasFilter())
+                                if (subscriberInfo.HasFilter())
                                 {
-                                    CustomFilterInfo customFilter = MarketWatchFilterService.Instance.GetCustomFilter(current2.CustomFilterID());
+                                    CustomFilterInfo customFilter = MarketWatchFilterService.Instance.GetCustomFilter(subscriberInfo.CustomFilterID());
                                     if (customFilter != null)
                                     {
                                         CustomFilterInfo.MarketWatchFilterCalculatedValue customFilterValue = customFilter.CalculateFilter(symbol, fieldsMap, fullSnapShot);
@@ -515,7 +515,7 @@ namespace TickerChartLive.Services.Quotes
                                         // filter's own field ID.
                                         if (customFilterValue != CustomFilterInfo.MarketWatchFilterCalculatedValue.Unchanged)
                                         {
-                                            string filterFieldID = MarketWatchFilterService.Instance.GetFilterQuoteFieldID(current2.CustomFilterID());
+                                            string filterFieldID = MarketWatchFilterService.Instance.GetFilterQuoteFieldID(subscriberInfo.CustomFilterID());
                                             string doubleValue = ConversionUtils.ToString((int)customFilterValue);
                                             FieldInfo customFilterValueField = new FieldInfo(FieldType.String, filterFieldID, doubleValue);
                                             // Add throws if the filter field ID is also one of the
@@ -527,11 +527,11 @@ namespace TickerChartLive.Services.Quotes
 
                                 if (toSendFields.Count > 0)
                                 {
-                                    if (!sendData.ContainsKey(current2))
+                                    if (!sendData.ContainsKey(subscriberInfo))
                                     {
-                                        sendData.Add(current2, new List<QuoteMessage>());
+                                        sendData.Add(subscriberInfo, new List<QuoteMessage>());
                                     }
-                                    sendData[current2].Add(new QuoteMessage(symbol, toSendFields, fullSnapShot));
+                                    sendData[subscriberInfo].Add(new QuoteMessage(symbol, toSendFields, fullSnapShot));
                                 }
                             }
                         }
@@ -547,8 +547,8 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<KeyValuePair<QuotesSubscriberInfo, List<QuoteMessage>>> enumerator4 = sendData.GetEnumerator();
                 while (enumerator4.MoveNext())
                 {
-                    KeyValuePair<QuotesSubscriberInfo, List<QuoteMessage>> current3 = enumerator4.Current;
-                    current3.Key.Subscriber().PushQuoteUpdates(current3.Value);
+                    KeyValuePair<QuotesSubscriberInfo, List<QuoteMessage>> subscriberMessages = enumerator4.Current;
+                    subscriberMessages.Key.Subscriber().PushQuoteUpdates(subscriberMessages.Value);
                 }
             }));
         }
