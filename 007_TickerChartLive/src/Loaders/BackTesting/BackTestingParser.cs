@@ -46,8 +46,8 @@ namespace TickerChartLive.Loaders.BackTesting
 					string key = ConversionUtils.ToString(j);
 					if (dicKeyValues.ContainsKey(key))
 					{
-						string text = dicKeyValues[key];
-						switch (text)
+						string columnName = dicKeyValues[key];
+						switch (columnName)
 						{
 							case "WinTransactions":
 								ci.WinTransactions = ConversionUtils.ToInt(ConversionUtils.ToString(jsonTokenInternal[j]));
@@ -241,18 +241,18 @@ namespace TickerChartLive.Loaders.BackTesting
 				dicHeaderValues.Add(value, item.Name);
 			}
 			JArray jsonData_Data = jsonObject[BackTestingDataKeys.Data] as JArray;
-			int num = 0;
-			while (num < jsonData_Data.Count())
+			int rowIndex = 0;
+			while (rowIndex < jsonData_Data.Count())
 			{
-				JArray jsonTokenInternal = jsonData_Data[num] as JArray;
+				JArray jsonTokenInternal = jsonData_Data[rowIndex] as JArray;
 				cls_StrategyAction_Info sai = new cls_StrategyAction_Info();
 				for (int i = 0; i < jsonTokenInternal.Count(); i++)
 				{
 					string key = ConversionUtils.ToString(i);
 					if (dicHeaderValues.ContainsKey(key))
 					{
-						string text = dicHeaderValues[key];
-						switch (text)
+						string columnName = dicHeaderValues[key];
+						switch (columnName)
 						{
 							case "StrategyId":
 								sai.StrategyId = ConversionUtils.ToString(jsonTokenInternal[i]);
@@ -333,7 +333,7 @@ namespace TickerChartLive.Loaders.BackTesting
 					sai.ProfitPct = sai.Profit / sai.StartingCapital * 100.0;
 				}
 				listOfStrategyActionInfos.Add(sai);
-				num = checked(num + 1);
+				rowIndex = checked(rowIndex + 1);
 			}
 			return listOfStrategyActionInfos;
 		}
@@ -450,17 +450,17 @@ namespace TickerChartLive.Loaders.BackTesting
 			JArray jsonData_Data = jsonObject[BackTestingDataKeys.Data] as JArray;
 			List<clsStrategyWatchRecordInfo> listOfStrategyWatchRecordInfos = new List<clsStrategyWatchRecordInfo>();
 			// Rows are read from last to first, so the result reverses the server's order.
-			for (int num = checked(jsonData_Data.Count() - 1); num >= 0; num = checked(num + -1))
+			for (int rowIndex = checked(jsonData_Data.Count() - 1); rowIndex >= 0; rowIndex = checked(rowIndex + -1))
 			{
-				JArray jsonDataInternal = jsonData_Data[num] as JArray;
+				JArray jsonDataInternal = jsonData_Data[rowIndex] as JArray;
 				clsStrategyWatchRecordInfo sai = new clsStrategyWatchRecordInfo();
 				for (int i = 0; i < jsonDataInternal.Count(); i++)
 				{
 					string key = ConversionUtils.ToString(i);
 					if (dicHeaderValues.ContainsKey(key))
 					{
-						string text = dicHeaderValues[key];
-						switch (text)
+						string columnName = dicHeaderValues[key];
+						switch (columnName)
 						{
 							case "Interval":
 								sai.Interval = ConversionUtils.ToString(jsonDataInternal[i]);
