@@ -210,16 +210,16 @@ namespace TickerChartLive.Services.Recorder
 				// trailing bytes from an earlier one.
 				FileStream output = ((!File.Exists(AudioFileLocation)) ? File.Create(AudioFileLocation) : File.OpenWrite(AudioFileLocation));
 				_waveWriter = new WaveFileWriter(output, new WaveFormat(8000, 1));
-				int num = 0;
+				int deviceNumber = 0;
 				int deviceCount = WaveInEvent.DeviceCount;
-				// The loop leaves num at the last device index, so the highest-numbered input
+				// The loop leaves deviceNumber at the last device index, so the highest-numbered input
 				// device is used.
 				for (int i = 0; i < deviceCount; i++)
 				{
 					WaveInEvent.GetCapabilities(i);
-					num = i;
+					deviceNumber = i;
 				}
-				_audio.DeviceNumber = num;
+				_audio.DeviceNumber = deviceNumber;
 				_audio.WaveFormat = new WaveFormat(8000, 1);
 				_audio.StartRecording();
 				// This handler is added on every start, so after several recordings AudioFinished
@@ -301,7 +301,7 @@ namespace TickerChartLive.Services.Recorder
 			}
 			File.Create(TempFileLocation).Close();
 			_videoOut.Open(TempFileLocation, _realRecordW, _realRecordH, _averangeFPS, VideoFileWriter.VideoCodec.Rawvideo, bitRate);
-			double num = 0.0;
+			double writtenFrames = 0.0;
 			double count = _recorderFileSequence.Count;
 			foreach (SingleFrame item in _recorderFileSequence)
 			{
@@ -318,12 +318,12 @@ namespace TickerChartLive.Services.Recorder
 				// Disposes the bitmap right after writing it so memory is freed while the list is
 				// drained.
 				item.Dispose();
-				num += 1.0;
+				writtenFrames += 1.0;
 				if (ProductionProgress != null)
 				{
 					// Frame writing takes up to 75 percent of the progress; the remaining part is
 					// never reported.
-					ProductionProgress(this, new ProgressChangedEventArgs((int)(num / count * 75.0), "241054-9"));
+					ProductionProgress(this, new ProgressChangedEventArgs((int)(writtenFrames / count * 75.0), "241054-9"));
 				}
 			}
 			_audioFinished = false;
