@@ -130,8 +130,8 @@ namespace TickerChartLive.Services.ApplicationProperties
 			{
 				return null;
 			}
-			string[] array = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(-1755728575 ^ -1755739471), -1, CompareMethod.Binary);
-			string flagLevel = array[1].ToLower();
+			string[] flagParts = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(-1755728575 ^ -1755739471), -1, CompareMethod.Binary);
+			string flagLevel = flagParts[1].ToLower();
 			if (flagLevel == bv.ajj.tE1kD1vbB(-1681582116 ^ -1680022456))
 			{
 				return ObtaRia.Main.CurrentTheme.Grid_FlagImage_Yellow;
@@ -156,8 +156,8 @@ namespace TickerChartLive.Services.ApplicationProperties
 			{
 				return bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8021903);
 			}
-			string[] array = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(unchecked(-1179424211 + -1439942225) ^ 1675598892), -1, CompareMethod.Binary);
-			string flagLevel = array[1].ToLower();
+			string[] flagParts = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(unchecked(-1179424211 + -1439942225) ^ 1675598892), -1, CompareMethod.Binary);
+			string flagLevel = flagParts[1].ToLower();
 			if (flagLevel == bv.ajj.tE1kD1vbB(849007752 ^ 847456028))
 			{
 				return bv.ajj.tE1kD1vbB(-2103011673 - -1531974587 ^ -571034934);
@@ -179,12 +179,12 @@ namespace TickerChartLive.Services.ApplicationProperties
 		/// </summary>
 		public string GetLoserCompanyFlagMessage(string symbol)
 		{
-			string[] array = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(-103055935 >> 1 ^ -51543792), -1, CompareMethod.Binary);
-			if (array.Length != 3)
+			string[] flagParts = Strings.Split(ConversionUtils.ToString(this.ApplicationProperties.LoserCompaniesFlag.CompanyFlag[symbol]), bv.ajj.tE1kD1vbB(-103055935 >> 1 ^ -51543792), -1, CompareMethod.Binary);
+			if (flagParts.Length != 3)
 			{
 				return null;
 			}
-			return array[2];
+			return flagParts[2];
 		}
 	}
 }
