@@ -95,13 +95,13 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 			{
 				System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 				stringBuilder.Append(this.Name);
-				int num = 0;
+				int parameterIndex = 0;
 				// ParentIndicator must be set before this call, and its Parameters list must not
 				// be null.
 				int count = this.ParentIndicator.Parameters.Count;
-				while (num < count)
+				while (parameterIndex < count)
 				{
-					IndicatorParameter indicatorParameter = ParentIndicator.Parameters[num];
+					IndicatorParameter indicatorParameter = ParentIndicator.Parameters[parameterIndex];
 					// A naked indicator leaves out the "DATA ARRAY" (source) parameter; the name is
 					// compared ignoring case.
 					if (!isNakedIndicator || !string.Equals(indicatorParameter.Name, "DATA ARRAY", StringComparison.OrdinalIgnoreCase))
@@ -118,7 +118,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 							stringBuilder.Append("_").Append(indicatorParameter.Value);
 						}
 					}
-					num++;
+					parameterIndex++;
 				}
 				// The shift suffix appears only when it is non-zero and the indicator is not
 				// naked.
