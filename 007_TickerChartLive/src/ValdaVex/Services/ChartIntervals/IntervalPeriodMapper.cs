@@ -135,16 +135,16 @@ namespace TickerChartLive.Services.ChartIntervals
                             // form. A repeat of 0 also lands here and yields hour count 0.
                             if (intervalRepeat % 60 == 0)
                             {
-                                int num = intervalRepeat / 60;
-                                if (num == 2)
+                                int hours = intervalRepeat / 60;
+                                if (hours == 2)
                                 {
                                     return TcTextTranslation.ArabizingFormText("دو ساعته", 26);
                                 }
-                                if (!IsSingularIntervalCaption(num))
+                                if (!IsSingularIntervalCaption(hours))
                                 {
-                                    return string.Format(TcTextTranslation.ArabizingFormText("هر {0} ساعت", 20), num);
+                                    return string.Format(TcTextTranslation.ArabizingFormText("هر {0} ساعت", 20), hours);
                                 }
-                                return string.Format(TcTextTranslation.ArabizingFormText("{0} ساعته", 15), num);
+                                return string.Format(TcTextTranslation.ArabizingFormText("{0} ساعته", 15), hours);
                             }
                             // Minute repeats that are not whole hours keep minutes. For example 7
                             // gives "هر 7 دقیقه" and 25 gives "25 دقیقه ای". Repeats 3 and 4 fall
