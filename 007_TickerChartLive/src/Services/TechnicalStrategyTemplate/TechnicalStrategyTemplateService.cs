@@ -402,9 +402,9 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
         /// </summary>
         public List<string> GetAllCategories()
         {
-            string[] array = new string[this.categories.Keys.Count];
-            this.categories.Keys.CopyTo(array, 0);
-            return new List<string>(array);
+            string[] categoryNames = new string[this.categories.Keys.Count];
+            this.categories.Keys.CopyTo(categoryNames, 0);
+            return new List<string>(categoryNames);
         }
 
         /// <summary>
