@@ -435,10 +435,10 @@ namespace TickerChartLive.Services.Login
                     var dockContent = item as TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen;
                     if (dockContent != null)
                     {
-                        foreach (iGCol item2 in dockContent.CustomIGrid1.Cols)
+                        foreach (iGCol column in dockContent.CustomIGrid1.Cols)
                         {
                             if (AuthorizationService.Instance.IsAuthorized(FeatureType.TechnicalStrategy))
-                                if (TechnicalStrategyService.Instance.IsTechnicalStrategyColumn(item2.Key))
+                                if (TechnicalStrategyService.Instance.IsTechnicalStrategyColumn(column.Key))
                                     counter++;
                         }
                     }
@@ -462,9 +462,9 @@ namespace TickerChartLive.Services.Login
                     var dockContent = item as TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen;
                     if (dockContent != null)
                     {
-                        foreach (iGCol item2 in dockContent.CustomIGrid1.Cols)
+                        foreach (iGCol column in dockContent.CustomIGrid1.Cols)
                         {
-                            if (FinancialColumnService.Instance.IsFinancialColumn(item2.Key))
+                            if (FinancialColumnService.Instance.IsFinancialColumn(column.Key))
                                 counter++;
                         }
                     }
