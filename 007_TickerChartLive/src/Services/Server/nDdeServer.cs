@@ -283,9 +283,9 @@ namespace TickerChartLive.Services.Server
                     }
                     else
                     {
-                        QuoteMessage single = DequeueItem();
+                        QuoteMessage quoteMessage = DequeueItem();
 
-                        var colsOfIntrest = single.ChangedData.Keys;
+                        var colsOfIntrest = quoteMessage.ChangedData.Keys;
 
                         foreach (var col in colsOfIntrest)
                         {
@@ -293,7 +293,7 @@ namespace TickerChartLive.Services.Server
                             // changed fields are dropped.
                             if (quoteColumns.Contains(col))
                             {
-                                var val = single.ChangedData[col].FormattedValue;
+                                var val = quoteMessage.ChangedData[col].FormattedValue;
 
                                 // Empty values are skipped so a cached value is never overwritten
                                 // with an empty one.
@@ -301,7 +301,7 @@ namespace TickerChartLive.Services.Server
                                 {
                                     // Key format "$<symbol>$<column>", e.g. symbol "X.Y" and
                                     // column "LAST" give "$X.Y$LAST".
-                                    String item = "$" + single.CompanyInfo.Symbol + "$" + col;
+                                    String item = "$" + quoteMessage.CompanyInfo.Symbol + "$" + col;
 
                                     // update lookup
                                     if (valueLookup.ContainsKey(item))
