@@ -306,12 +306,12 @@ namespace TickerChartLive.Services.CloudWorkSpaces
             }
             else
             {
-                WorkSpaceSubscriberInfo obj2 = ((WorkSpaceSubscriberInfo)obj);
+                WorkSpaceSubscriberInfo other = ((WorkSpaceSubscriberInfo)obj);
                 // Two subscribers are equal when their Mobile values match, whatever their Name,
                 // Downloaded or ExpiryDate. List lookups such as Contains, IndexOf and Remove on
                 // Subscribers go through this comparison. Two entries with null Mobile compare
                 // equal.
-                return Mobile == obj2.Mobile;
+                return Mobile == other.Mobile;
             }
         }
 
