@@ -26,10 +26,10 @@ namespace TickerChartLive.Loaders.SmartOrder
 
             // Assumes an array; a null or non-array token makes this cast give null and the Count
             // call throw.
-            JArray array = jsonToken as JArray;
-            for (int i = 0; i < array.Count; i++)
+            JArray smartOrders = jsonToken as JArray;
+            for (int i = 0; i < smartOrders.Count; i++)
             {
-                JObject item = array[i] as JObject;
+                JObject item = smartOrders[i] as JObject;
 
                 clsSmartOrderInfo loSmartOrderInfo = new clsSmartOrderInfo();
                 loSmartOrderInfo.AlertId = ConversionUtils.ToString(item["alertId"]);

@@ -215,14 +215,14 @@ namespace TickerChartLive.Loaders.TickerChartAccount
             request.NeedApplicationToBeConnected = false;
             // Unlike the other POST calls, ContentType is not set here, so the request goes out
             // with whatever default HttpDataRequest uses.
-            Dictionary<string, string> dictionary = new Dictionary<string, string>
+            Dictionary<string, string> body = new Dictionary<string, string>
             {
                 { "password", ConversionUtils.ToString(args["password"]) }
             };
 
             // Serialized with default settings, so non-ASCII characters in the password are
             // written as-is rather than escaped as in the other POST bodies.
-            request.PostData = JsonConvert.SerializeObject(dictionary);
+            request.PostData = JsonConvert.SerializeObject(body);
 
             string data = request.Send();
 
