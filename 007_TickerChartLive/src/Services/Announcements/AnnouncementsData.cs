@@ -222,7 +222,7 @@ namespace TickerChartLive.Services.Announcements
 				{
 					AnnouncementInfo curAnnouncementInfo = enumerator.Current;
 					CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(curAnnouncementInfo.Symbol);
-					if (companyInfo != null && !(companyInfo.Market.Abrv != marketAbrv))
+					if (companyInfo != null && companyInfo.Market.Abrv == marketAbrv)
 					{
 						this.RemoveAnnouncement(curAnnouncementInfo);
 					}

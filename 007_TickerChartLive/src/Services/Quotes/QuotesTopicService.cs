@@ -1011,7 +1011,7 @@ namespace TickerChartLive.Services.Quotes
                     StreamerSymbolInfo current = enumerator.Current;
                     // Technical signal topics are skipped, so their unsubscription does not clear
                     // a quote snapshot. Each trimmed symbol is cleared at most once.
-                    if (!(current.Mode == "MarketScopeTechnicalSignal"))
+                    if (current.Mode != "MarketScopeTechnicalSignal")
                     {
                         string symbol = StringSearchUtil.TrimAbbreviation(current.Symbol);
                         if (!visitedSymbols.Contains(symbol))

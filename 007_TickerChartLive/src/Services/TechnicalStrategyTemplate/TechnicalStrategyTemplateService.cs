@@ -617,7 +617,7 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
             }
             foreach (IndicatorParameter current in seriesInfo.ParentIndicator.Parameters)
             {
-                if (!(current.Name.ToUpper() != nameParts[2].ToUpper()))
+                if (current.Name.ToUpper() == nameParts[2].ToUpper())
                 {
                     return current;
                 }
@@ -649,7 +649,7 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                 }
                 foreach (IndicatorParameter parameter in indSeries.ParentIndicator.Parameters)
                 {
-                    if (!(parameter.Name.ToUpper() != nameParts[2].ToUpper()))
+                    if (parameter.Name.ToUpper() == nameParts[2].ToUpper())
                     {
                         parameters = new string[]
                         {
