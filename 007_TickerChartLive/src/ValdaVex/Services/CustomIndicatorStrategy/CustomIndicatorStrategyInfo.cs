@@ -16,35 +16,35 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
 
 
         #region declaration
-        private string tdy;
-        public string Caption { get => tdy; set => tdy = value; }
+        private string _caption;
+        public string Caption { get => _caption; set => _caption = value; }
 
 
 
         /// <summary>
         /// client id refers to the ID of the client generated when the formula is uploaded to the client
         /// </summary>
-        private string tdz;
-        public string ClientUniqueID { get => tdz; set => tdz = value; }
+        private string _clientUniqueID;
+        public string ClientUniqueID { get => _clientUniqueID; set => _clientUniqueID = value; }
 
 
 
         /// <summary>
         /// indicator ID refers to the ID of the indicator structure saved on the server,
         /// </summary>
-        private string tea;
-        public string ServerUniqueID { get => tea; set => tea = value; }
+        private string _serverUniqueID;
+        public string ServerUniqueID { get => _serverUniqueID; set => _serverUniqueID = value; }
 
 
-        private int teb;
-        public int CandleDelay { get => teb; set => teb = value; }
+        private int _candleDelay;
+        public int CandleDelay { get => _candleDelay; set => _candleDelay = value; }
 
 
         /// <summary>
         /// lstParams refers to the params value, the values will be unique to every call so we can't use static values.
         /// </summary>
-        private List<TechnicalStrategy_CustomColumn.IndicatorParameter> tec;
-        public List<TechnicalStrategy_CustomColumn.IndicatorParameter> LstParams { get => tec; set => tec = value; }
+        private List<TechnicalStrategy_CustomColumn.IndicatorParameter> _lstParams;
+        public List<TechnicalStrategy_CustomColumn.IndicatorParameter> LstParams { get => _lstParams; set => _lstParams = value; }
         #endregion
 
 

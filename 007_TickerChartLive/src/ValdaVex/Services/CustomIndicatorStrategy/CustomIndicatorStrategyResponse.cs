@@ -10,30 +10,30 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy
     /// </summary>
     public class CustomIndicatorStrategyResponse
     {
-        private Types tdr;
-        public Types Type { get => tdr; private set => tdr = value; }
+        private Types _type;
+        public Types Type { get => _type; private set => _type = value; }
 
 
 
 
-        private InvalidCodes tds;
-        public InvalidCodes Code { get => tds; private set => tds = value; }
+        private InvalidCodes _code;
+        public InvalidCodes Code { get => _code; private set => _code = value; }
 
 
 
-        private FailedFormulaConversionDetails tdt;
-        public FailedFormulaConversionDetails FailedConversionDetails { get => tdt; set => tdt = value; }
+        private FailedFormulaConversionDetails _failedConversionDetails;
+        public FailedFormulaConversionDetails FailedConversionDetails { get => _failedConversionDetails; set => _failedConversionDetails = value; }
 
 
 
         // extra info message if exists
-        private List<string> tdu;
-        public List<string> ExtraMessages { get => tdu; set => tdu = value; }
+        private List<string> _extraMessages;
+        public List<string> ExtraMessages { get => _extraMessages; set => _extraMessages = value; }
 
 
 
-        private bool tdv;
-        public bool IsSlowFormula { get => tdv; set => tdv = value; }
+        private bool _isSlowFormula;
+        public bool IsSlowFormula { get => _isSlowFormula; set => _isSlowFormula = value; }
 
 
 
