@@ -40,7 +40,7 @@ namespace TickerChartLive.Services.Shortcut
     {
         /*--------Singleton Implementation--------*/
 
-        private static ShortcutsService tsv;
+        private static ShortcutsService _instance;
 
         /// <summary>
         /// Created on first access. Init must still be called before any shortcut is registered.
@@ -49,11 +49,11 @@ namespace TickerChartLive.Services.Shortcut
         {
             get
             {
-                if (tsv == null)
+                if (_instance == null)
                 {
-                    tsv = new ShortcutsService();
+                    _instance = new ShortcutsService();
                 }
-                return tsv;
+                return _instance;
             }
         }
 
