@@ -839,15 +839,15 @@ namespace TickerChartLive.Services.Trading.TradeStation
         /// </summary>
         public Form LastParent(Form parent)
         {
-            Form parent2 = parent;
-            if (parent2 is TCDockContent)
-                return ((TCDockContent)parent2).DockPanel.FindForm();
+            Form currentForm = parent;
+            if (currentForm is TCDockContent)
+                return ((TCDockContent)currentForm).DockPanel.FindForm();
 
             // Until we get to the Main Form
-            while (parent2.Owner != null)
-                parent2 = parent2.Owner;
+            while (currentForm.Owner != null)
+                currentForm = currentForm.Owner;
 
-            return parent2;
+            return currentForm;
         }
 
         public cls_CurrencyInfo GetCurrentCurrency()
