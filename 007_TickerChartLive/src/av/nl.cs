@@ -79,8 +79,8 @@ namespace av
 			Rectangle rectangle2 = new Rectangle(1, rectangle.Bottom, rectangle.Width, base.Height - rectangle.Height);
 			// The spinner is a square half the size of the shorter side. For a 398x240 area that
 			// is 120 px, centred in the area.
-			int num = Math.Min(rectangle.Width / 2, rectangle.Height / 2);
-			this.loadingAnimation.ClientRect = new RectangleF((float)(rectangle.X + rectangle.Width / 2 - num / 2), (float)(rectangle.Y + rectangle.Height / 2 - num / 2), (float)num, (float)num);
+			int animationSide = Math.Min(rectangle.Width / 2, rectangle.Height / 2);
+			this.loadingAnimation.ClientRect = new RectangleF((float)(rectangle.X + rectangle.Width / 2 - animationSide / 2), (float)(rectangle.Y + rectangle.Height / 2 - animationSide / 2), (float)animationSide, (float)animationSide);
 			this.loadingAnimation.Draw(graphics);
 			StringFormat stringFormat = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
 			stringFormat.LineAlignment = StringAlignment.Center;
@@ -93,19 +93,19 @@ namespace av
 			{
 				graphics.DrawLine(pen2, rectangle.X, rectangle.Y + rectangle.Height, rectangle.X + rectangle.Width, rectangle.Y + rectangle.Height);
 			}
-			Rectangle[] array = new Rectangle[3];
+			Rectangle[] bands = new Rectangle[3];
 			// Each bar band takes 33% of the bottom area. The three bands together fill about 99%
 			// of it.
-			array[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-			array[1] = new Rectangle(rectangle2.X, array[0].Y + array[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-			array[2] = new Rectangle(rectangle2.X, array[1].Y + array[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-			string[] array2 = new string[3];
+			bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+			bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+			bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+			string[] labels = new string[3];
 			// The label count comes from multiplying the fraction back by the total, floored. For
 			// example, 0.25 of 40 files gives 10.
-			array2[0] = bv.ajj.tE1kD1vbB(unchecked(-(-169260964)) ^ 169325234) + Math.Floor(this.progressValues[0] * (double)this.totalFilesCount);
-			array2[1] = bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102871214) + Math.Floor(this.progressValues[1] * (double)this.totalFilesCount);
-			array2[2] = bv.ajj.tE1kD1vbB(-1732173153 << 3 ^ -972549722) + Math.Floor(this.progressValues[2] * (double)this.totalFilesCount);
-			Color[] array3 = new Color[]
+			labels[0] = bv.ajj.tE1kD1vbB(unchecked(-(-169260964)) ^ 169325234) + Math.Floor(this.progressValues[0] * (double)this.totalFilesCount);
+			labels[1] = bv.ajj.tE1kD1vbB(-673881063 << 4 ^ 2102871214) + Math.Floor(this.progressValues[1] * (double)this.totalFilesCount);
+			labels[2] = bv.ajj.tE1kD1vbB(-1732173153 << 3 ^ -972549722) + Math.Floor(this.progressValues[2] * (double)this.totalFilesCount);
+			Color[] barColors = new Color[]
 			{
 				Main.CurrentTheme.Gray_Color,
 				Main.CurrentTheme.ChartDrawings_IndicatorMapper_Green,
@@ -113,16 +113,16 @@ namespace av
 			};
 			for (int i = 0; i < 3; i++)
 			{
-				Rectangle rectangle3 = array[i];
+				Rectangle rectangle3 = bands[i];
 				Rectangle rect = new Rectangle(rectangle3.X + 5, rectangle3.Y + 5, rectangle3.Width - 10, 20);
 				using (SolidBrush solidBrush3 = new SolidBrush(Main.CurrentTheme.TextForeColor))
 				{
-					graphics.DrawString(array2[i], Main.CurrentTheme.SmallFont.NonResizableFont, solidBrush3, rect);
+					graphics.DrawString(labels[i], Main.CurrentTheme.SmallFont.NonResizableFont, solidBrush3, rect);
 				}
 				// The bar width scales with its fraction, so a zero fraction draws an empty
 				// rounded rectangle.
 				Rectangle rect2 = new Rectangle(rect.X + 5, rect.Bottom + 10, (int)((rect.Width - 5) * this.progressValues[i]), 40);
-				using (SolidBrush solidBrush4 = new SolidBrush(array3[i]))
+				using (SolidBrush solidBrush4 = new SolidBrush(barColors[i]))
 				{
 					using (GraphicsPath graphicsPath = Common.DrawingUtils.RoundedRectangle(rect2, 4, 0))
 					{
@@ -169,28 +169,28 @@ namespace av
 		}
 		private void StartAnalyizing()
 		{
-			string text = bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17717632);
-			string text2 = text + bv.ajj.tE1kD1vbB(unchecked(-(-326180897)) ^ 326116807);
+			string reportsFolder = bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17717632);
+			string shortcutsFolder = reportsFolder + bv.ajj.tE1kD1vbB(unchecked(-(-326180897)) ^ 326116807);
 			// Both report folders are deleted and recreated, so each run starts with no reports or
 			// shortcuts from earlier runs.
-			if (Directory.Exists(text))
+			if (Directory.Exists(reportsFolder))
 			{
-				Directory.Delete(text, true);
+				Directory.Delete(reportsFolder, true);
 			}
-			if (Directory.Exists(text2))
+			if (Directory.Exists(shortcutsFolder))
 			{
-				Directory.Delete(text2, true);
+				Directory.Delete(shortcutsFolder, true);
 			}
-			Directory.CreateDirectory(text);
-			Directory.CreateDirectory(text2);
+			Directory.CreateDirectory(reportsFolder);
+			Directory.CreateDirectory(shortcutsFolder);
 			this.statusText = bv.ajj.tE1kD1vbB(~1006863667 ^ -1006796998);
 			this.formulaFiles = this.CollectFiles(Application.StartupPath + Path.DirectorySeparatorChar + this.formulasFolder);
 			// Holds the first status text on screen for two seconds before parsing starts.
 			Thread.Sleep(2000);
 			this.totalFilesCount = this.formulaFiles.Length;
 			this.statusText = bv.ajj.tE1kD1vbB(1367462090 ^ 1367398108);
-			Dictionary<FileInfo, ParserResult> dictionary = new Dictionary<FileInfo, ParserResult>();
-			Dictionary<ZenraNixFormula, ParserResult> dictionary2 = new Dictionary<ZenraNixFormula, ParserResult>();
+			Dictionary<FileInfo, ParserResult> failedFiles = new Dictionary<FileInfo, ParserResult>();
+			Dictionary<ZenraNixFormula, ParserResult> failedFormulas = new Dictionary<ZenraNixFormula, ParserResult>();
 			// A new SyntaxManager is made for each file, so one file's result never carries into
 			// the next.
 			for (int i = 0; i < this.formulaFiles.Length; i++)
@@ -204,7 +204,7 @@ namespace av
 					syntaxManager.ParseZenraNixCode(zenranixCode);
 					if (syntaxManager.Result.HasErrors)
 					{
-						dictionary.Add(this.formulaFiles[i], syntaxManager.Result);
+						failedFiles.Add(this.formulaFiles[i], syntaxManager.Result);
 						this.failedFilesCount++;
 					}
 					else
@@ -242,7 +242,7 @@ namespace av
 					syntaxManager2.ParseZenraNixCode(key.MetaCode);
 					if (syntaxManager2.Result.HasErrors)
 					{
-						dictionary2.Add(key, syntaxManager2.Result);
+						failedFormulas.Add(key, syntaxManager2.Result);
 					}
 				}
 				catch (Exception)
@@ -268,21 +268,21 @@ namespace av
 			}
 			// The first report lists each failing file with its path, its full text, and then one
 			// line per parser error with the error type and line.
-			StreamWriter streamWriter = new StreamWriter(text + bv.ajj.tE1kD1vbB(2102383723 ^ 2102317611));
-			using (Dictionary<FileInfo, ParserResult>.KeyCollection.Enumerator enumerator2 = dictionary.Keys.GetEnumerator())
+			StreamWriter streamWriter = new StreamWriter(reportsFolder + bv.ajj.tE1kD1vbB(2102383723 ^ 2102317611));
+			using (Dictionary<FileInfo, ParserResult>.KeyCollection.Enumerator enumerator2 = failedFiles.Keys.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{
-					FileInfo current = enumerator2.Current;
+					FileInfo failedFile = enumerator2.Current;
 					// Each failing file also gets a shortcut named after the file, without its
 					// extension, in the second folder.
-					this.MakeShortCut(text2 + bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200517684) + Path.GetFileNameWithoutExtension(current.FullName) + bv.ajj.tE1kD1vbB(20027011 ^ -45226763 ^ -58887142), current.FullName);
-					streamWriter.WriteLine(current.FullName);
+					this.MakeShortCut(shortcutsFolder + bv.ajj.tE1kD1vbB(-1603629743 >> 3 ^ -200517684) + Path.GetFileNameWithoutExtension(failedFile.FullName) + bv.ajj.tE1kD1vbB(20027011 ^ -45226763 ^ -58887142), failedFile.FullName);
+					streamWriter.WriteLine(failedFile.FullName);
 					streamWriter.WriteLine();
-					streamWriter.WriteLine(File.ReadAllText(current.FullName));
+					streamWriter.WriteLine(File.ReadAllText(failedFile.FullName));
 					streamWriter.WriteLine();
 					streamWriter.WriteLine(bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955416739));
-					ParserError[] errors = dictionary[current].Errors.ToArray();
+					ParserError[] errors = failedFiles[failedFile].Errors.ToArray();
 					for (int i = 0; i < errors.Length; i++)
 					{
 						ParserError parserError = errors[i];
@@ -296,18 +296,18 @@ namespace av
 			streamWriter.Close();
 			// The second report has the same layout, keyed by the saved formula's name instead of
 			// a file path.
-			streamWriter = new StreamWriter(text + bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8081649));
-			using (Dictionary<ZenraNixFormula, ParserResult>.KeyCollection.Enumerator enumerator3 = dictionary2.Keys.GetEnumerator())
+			streamWriter = new StreamWriter(reportsFolder + bv.ajj.tE1kD1vbB(-513145369 >> 6 ^ -8081649));
+			using (Dictionary<ZenraNixFormula, ParserResult>.KeyCollection.Enumerator enumerator3 = failedFormulas.Keys.GetEnumerator())
 			{
 				while (enumerator3.MoveNext())
 				{
-					ZenraNixFormula current2 = enumerator3.Current;
-					streamWriter.WriteLine(current2.Name);
+					ZenraNixFormula failedFormula = enumerator3.Current;
+					streamWriter.WriteLine(failedFormula.Name);
 					streamWriter.WriteLine();
-					streamWriter.WriteLine(current2.MetaCode);
+					streamWriter.WriteLine(failedFormula.MetaCode);
 					streamWriter.WriteLine();
 					streamWriter.WriteLine(bv.ajj.tE1kD1vbB(1138168209 >> 6 ^ 17717822));
-					ParserError[] errors = dictionary2[current2].Errors.ToArray();
+					ParserError[] errors = failedFormulas[failedFormula].Errors.ToArray();
 					for (int i = 0; i < errors.Length; i++)
 					{
 						ParserError parserError2 = errors[i];
@@ -320,9 +320,9 @@ namespace av
 			}
 			streamWriter.Close();
 			// The report folder is opened only when at least one file or saved formula failed.
-			if (dictionary2.Count > 0 || dictionary.Count > 0)
+			if (failedFormulas.Count > 0 || failedFiles.Count > 0)
 			{
-				Process.Start(bv.ajj.tE1kD1vbB(unchecked(-301293704 + -381425173) ^ -682728631), Application.StartupPath + bv.ajj.tE1kD1vbB(-1549677808 ^ -1549742730) + text);
+				Process.Start(bv.ajj.tE1kD1vbB(unchecked(-301293704 + -381425173) ^ -682728631), Application.StartupPath + bv.ajj.tE1kD1vbB(-1549677808 ^ -1549742730) + reportsFolder);
 			}
 		}
 		/// <summary>
@@ -332,33 +332,33 @@ namespace av
 		public void MakeShortCut(string location, string target)
 		{
 			Type typeFromCLSID = Type.GetTypeFromCLSID(new Guid(bv.ajj.tE1kD1vbB(-1547446362 ^ -1547513618)));
-			object obj = Activator.CreateInstance(typeFromCLSID);
+			object shell = Activator.CreateInstance(typeFromCLSID);
 			try
 			{
-				object obj2 = typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(unchecked(1903431640 + 1395131897) ^ -996339131), BindingFlags.InvokeMethod, null, obj, new object[]
+				object shortcut = typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(unchecked(1903431640 + 1395131897) ^ -996339131), BindingFlags.InvokeMethod, null, shell, new object[]
 				{
 					location
 				});
 				try
 				{
-					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753167799), BindingFlags.SetProperty, null, obj2, new object[]
+					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(-1753100291 ^ -1753167799), BindingFlags.SetProperty, null, shortcut, new object[]
 					{
 						target
 					});
-					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(-2119370360 ^ -2119303612), BindingFlags.SetProperty, null, obj2, new object[]
+					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(-2119370360 ^ -2119303612), BindingFlags.SetProperty, null, shortcut, new object[]
 					{
 						bv.ajj.tE1kD1vbB(2001257685 ^ 2001322813)
 					});
-					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(1515596595 ^ 129796115 ^ 1575725864), BindingFlags.InvokeMethod, null, obj2, null);
+					typeFromCLSID.InvokeMember(bv.ajj.tE1kD1vbB(1515596595 ^ 129796115 ^ 1575725864), BindingFlags.InvokeMethod, null, shortcut, null);
 				}
 				finally
 				{
-					Marshal.FinalReleaseComObject(obj2);
+					Marshal.FinalReleaseComObject(shortcut);
 				}
 			}
 			finally
 			{
-				Marshal.FinalReleaseComObject(obj);
+				Marshal.FinalReleaseComObject(shell);
 			}
 		}
 		protected override void OnMouseMove(MouseEventArgs e)
