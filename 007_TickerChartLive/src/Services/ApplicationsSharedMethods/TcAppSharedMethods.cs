@@ -493,9 +493,9 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 // is logged once through the normal error logger.
                 if (File.Exists("excErrorTicker.txt"))
                 {
-                    string text = File.ReadAllText("excErrorTicker.txt");
+                    string crashMessage = File.ReadAllText("excErrorTicker.txt");
                     File.Delete("excErrorTicker.txt");
-                    throw new Exception(text);
+                    throw new Exception(crashMessage);
                 }
             }
             catch (Exception ex)
