@@ -516,8 +516,8 @@ namespace TickerChartLive.Services.Quotes
                                         if (customFilterValue != CustomFilterInfo.MarketWatchFilterCalculatedValue.Unchanged)
                                         {
                                             string filterFieldID = MarketWatchFilterService.Instance.GetFilterQuoteFieldID(subscriberInfo.CustomFilterID());
-                                            string doubleValue = ConversionUtils.ToString((int)customFilterValue);
-                                            FieldInfo customFilterValueField = new FieldInfo(FieldType.String, filterFieldID, doubleValue);
+                                            string filterValueText = ConversionUtils.ToString((int)customFilterValue);
+                                            FieldInfo customFilterValueField = new FieldInfo(FieldType.String, filterFieldID, filterValueText);
                                             // Add throws if the filter field ID is also one of the
                                             // subscriber's columns present in fieldsMap.
                                             toSendFields.Add(filterFieldID, customFilterValueField);

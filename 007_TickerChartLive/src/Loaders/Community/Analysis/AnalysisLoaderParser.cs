@@ -283,10 +283,10 @@ namespace TickerChartLive.Loaders.Community.Analysis
 
             // Access type is matched without regard to case. An empty or unknown value leaves
             // AccessType at its default instead of rejecting the idea.
-            string isPublictType = analysisInfoResponse.AccessType;
-            if (!string.IsNullOrEmpty(isPublictType))
+            string accessType = analysisInfoResponse.AccessType;
+            if (!string.IsNullOrEmpty(accessType))
             {
-                switch (isPublictType.ToLower())
+                switch (accessType.ToLower())
                 {
                     case "public":
                         analysisInfo.AccessType = AnalysisAccessType.Public;

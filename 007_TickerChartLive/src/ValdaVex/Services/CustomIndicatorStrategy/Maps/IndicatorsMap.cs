@@ -93,26 +93,26 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
             case "MAX":
             case "MIN":
             case "LLV":
-               string isMoving = "";
+               string mappedFunction = "";
                if (e.FunctionName == "HHV")
                {
-                  isMoving = "MOVINGMAX";
+                  mappedFunction = "MOVINGMAX";
                }
                else if (e.FunctionName == "LLV")
                {
-                  isMoving = "MOVINGMIN";
+                  mappedFunction = "MOVINGMIN";
                }
                else if (e.FunctionName == "REF")
                {
-                  isMoving = "FOLLOW";
+                  mappedFunction = "FOLLOW";
                }
                else if (e.FunctionName == "MAX")
                {
-                  isMoving = "MAXLIST";
+                  mappedFunction = "MAXLIST";
                }
                else if (e.FunctionName == "MIN")
                {
-                  isMoving = "MINLIST";
+                  mappedFunction = "MINLIST";
                }
 
                // This branch and the REF branch above can only match names that the case labels
@@ -124,7 +124,7 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                }
                else
                {
-                  var fqq = Expression.Compile(String.Format("{0}({1}, {2})", Utils.GetExpressionsValue(e.Arguments[0]), isMoving, Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var fqq = Expression.Compile(String.Format("{0}({1}, {2})", Utils.GetExpressionsValue(e.Arguments[0]), mappedFunction, Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = ""; 
                   e.Arguments.Add(fqq);
