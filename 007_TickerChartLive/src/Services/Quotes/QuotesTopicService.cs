@@ -300,12 +300,12 @@ namespace TickerChartLive.Services.Quotes
             IEnumerator<IQuotesSubscriber> enumerator = _registeredSubscribers.Keys.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                IQuotesSubscriber current = enumerator.Current;
+                IQuotesSubscriber subscriber = enumerator.Current;
                 // Only the first registered subscriber of this exact type is refreshed. Subclasses
                 // do not match, because the check compares exact types.
-                if (current.GetType() == typeof(MarketWatchInstantDetailedQuoteToolTip))
+                if (subscriber.GetType() == typeof(MarketWatchInstantDetailedQuoteToolTip))
                 {
-                    SubscribedTopicsUpdated(current);
+                    SubscribedTopicsUpdated(subscriber);
                     break;
                 }
             }
@@ -413,10 +413,10 @@ namespace TickerChartLive.Services.Quotes
                 // Each key is split into at least three topic parts, and parts 1 and 2 are joined
                 // as "column:symbol". A key such as "Q:ABC:XYZ" becomes "ABC:XYZ", which must
                 // match the form stored in _topicFields and in each subscriber's topic set.
-                KeyValuePair<string, Dictionary<string, FieldInfo>> current = enumerator.Current;
-                string[] splittedParts = StringSearchUtil.GetTopicSplittedParts(current.Key);
+                KeyValuePair<string, Dictionary<string, FieldInfo>> topicUpdate = enumerator.Current;
+                string[] splittedParts = StringSearchUtil.GetTopicSplittedParts(topicUpdate.Key);
                 string symbol = string.Format("{0}:{1}", splittedParts[1], splittedParts[2]);
-                Dictionary<string, FieldInfo> fieldsMap = current.Value;
+                Dictionary<string, FieldInfo> fieldsMap = topicUpdate.Value;
                 // Updates are dropped when no registered subscriber listens to the symbol, or when
                 // there is no cached snapshot yet to compute derived columns from.
                 if (fieldsMap != null && _topicFields.Contains(symbol))
@@ -841,10 +841,10 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<string> enumerator = columns.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    string current = enumerator.Current;
-                    if (CustomColumnService.Instance.IsCustomColumn(current))
+                    string column = enumerator.Current;
+                    if (CustomColumnService.Instance.IsCustomColumn(column))
                     {
-                        customColumnInfo.UnionWith(new HashSet<string>(CustomColumnService.Instance.GetCustomColumnInfo(current).Variables));
+                        customColumnInfo.UnionWith(new HashSet<string>(CustomColumnService.Instance.GetCustomColumnInfo(column).Variables));
                     }
                 }
                 return customColumnInfo;
@@ -856,39 +856,39 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<string> enumerator = columns.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    string current = enumerator.Current;
+                    string column = enumerator.Current;
                     // The first matching service decides the type, so a name recognised as a
                     // custom column is never treated as a strategy or financial column. Anything
                     // unrecognised is treated as a base quote field.
                     ColumnType type = ColumnType.BaseQuote;
-                    if (CustomColumnService.Instance.IsCustomColumn(current))
+                    if (CustomColumnService.Instance.IsCustomColumn(column))
                     {
                         type = ColumnType.CustomColumn;
                     }
-                    else if (TechnicalStrategyService.Instance.IsTechnicalStrategyColumn(current))
+                    else if (TechnicalStrategyService.Instance.IsTechnicalStrategyColumn(column))
                     {
                         type = ColumnType.TechnicalStrategy;
                     }
-                    else if (FinancialColumnService.Instance.IsFinancialColumn(current))
+                    else if (FinancialColumnService.Instance.IsFinancialColumn(column))
                     {
                         type = ColumnType.FinancialColumn;
                     }
-                    else if (FreeColumnsService.Instance.IsFreeColumn(current))
+                    else if (FreeColumnsService.Instance.IsFreeColumn(column))
                     {
                         type = ColumnType.FreeColumn;
                     }
-                    else if (StaticColumnsService.Instance != null && StaticColumnsService.Instance.IsStaticColumnOnClient(current))
+                    else if (StaticColumnsService.Instance != null && StaticColumnsService.Instance.IsStaticColumnOnClient(column))
                     {
                         type = ColumnType.StaticColumn;
                     }
-                    else if (current == "MarketScopeTechnicalSignals" || current == "MarketVolumeTechnicalSignals")
+                    else if (column == "MarketScopeTechnicalSignals" || column == "MarketVolumeTechnicalSignals")
                     {
                         type = ColumnType.MarketScopeTechnicalSignals;
                     }
-                    ColumnInfo columnInfo = new ColumnInfo(current, type);
-                    if (!newColumns.ContainsKey(current))
+                    ColumnInfo columnInfo = new ColumnInfo(column, type);
+                    if (!newColumns.ContainsKey(column))
                     {
-                        newColumns.TryAdd(current, columnInfo);
+                        newColumns.TryAdd(column, columnInfo);
                     }
                 }
                 return newColumns;
@@ -994,10 +994,10 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<string> enumerator = symbols.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    string current = enumerator.Current;
+                    string symbol = enumerator.Current;
                     // Snapshots are keyed with the "Q:" prefix, so each symbol is prefixed before
                     // the lookup.
-                    fields.Add("Q:" + current);
+                    fields.Add("Q:" + symbol);
                 }
                 _snapshotManager.SendSnapshot(fields, subscriber);
             }
@@ -1008,12 +1008,12 @@ namespace TickerChartLive.Services.Quotes
                 IEnumerator<StreamerSymbolInfo> enumerator = needToUnsubscribeTopics.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    StreamerSymbolInfo current = enumerator.Current;
+                    StreamerSymbolInfo streamerTopic = enumerator.Current;
                     // Technical signal topics are skipped, so their unsubscription does not clear
                     // a quote snapshot. Each trimmed symbol is cleared at most once.
-                    if (current.Mode != "MarketScopeTechnicalSignal")
+                    if (streamerTopic.Mode != "MarketScopeTechnicalSignal")
                     {
-                        string symbol = StringSearchUtil.TrimAbbreviation(current.Symbol);
+                        string symbol = StringSearchUtil.TrimAbbreviation(streamerTopic.Symbol);
                         if (!visitedSymbols.Contains(symbol))
                         {
                             _snapshotManager.ClearSnapshot(symbol);
