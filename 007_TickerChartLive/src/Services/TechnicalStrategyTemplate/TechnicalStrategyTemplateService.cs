@@ -553,9 +553,9 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
             try
             {
                 List<string> list = new List<string>();
-                foreach (cls_TechnicalStrategyTemplatesVariablesInfo current in variables)
+                foreach (cls_TechnicalStrategyTemplatesVariablesInfo variable in variables)
                 {
-                    list.Add(current.Name);
+                    list.Add(variable.Name);
                 }
                 return list;
             }
@@ -615,11 +615,11 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
             {
                 return null;
             }
-            foreach (IndicatorParameter current in seriesInfo.ParentIndicator.Parameters)
+            foreach (IndicatorParameter parameter in seriesInfo.ParentIndicator.Parameters)
             {
-                if (current.Name.ToUpper() == nameParts[2].ToUpper())
+                if (parameter.Name.ToUpper() == nameParts[2].ToUpper())
                 {
-                    return current;
+                    return parameter;
                 }
             }
             return null;
