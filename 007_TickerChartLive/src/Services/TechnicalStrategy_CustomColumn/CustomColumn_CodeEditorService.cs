@@ -127,12 +127,12 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
                 System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				for (int i = 0; i < byCategory.Length; i++)
 				{
-					foreach (FunctionInfo current in byCategory[i].Functions)
+					foreach (FunctionInfo function in byCategory[i].Functions)
 					{
 						// Both the Arabic and the English name of each function are added, so
 						// either form is recognized.
-						list.Add(current.ArName.Replace("تيكر تشارت", "TickerChart"));
-						list.Add(current.EnName.Replace("TickerChart", "TickerChart"));
+						list.Add(function.ArName.Replace("تيكر تشارت", "TickerChart"));
+						list.Add(function.EnName.Replace("TickerChart", "TickerChart"));
 					}
 				}
 				this._cachedFunctionNames = list.ToArray();

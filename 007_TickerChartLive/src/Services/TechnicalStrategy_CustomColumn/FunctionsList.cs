@@ -35,10 +35,10 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				{
 					while (enumerator.MoveNext())
 					{
-						FunctionInfo current = enumerator.Current;
+						FunctionInfo function = enumerator.Current;
 						// Incremented before the test, so the first item gives index 0.
 						index++;
-						if (current.Name.Equals(name, StringComparison.CurrentCulture))
+						if (function.Name.Equals(name, StringComparison.CurrentCulture))
 						{
 							found = true;
 							break;
