@@ -197,12 +197,12 @@ namespace TickerChartLive.Services.Page
                 {
                     while (enumerator.MoveNext())
                     {
-                        IScreen current = (IScreen)enumerator.Current;
+                        IScreen screen = (IScreen)enumerator.Current;
                         // Null entries are skipped, and properties with no matching screen are
                         // dropped. When a GUID matches, the search stops at the first such screen.
-                        if ((page.ScreensProperties[i] != null) && (current.WindowGUID == page.ScreensProperties[i].WindowGUID))
+                        if ((page.ScreensProperties[i] != null) && (screen.WindowGUID == page.ScreensProperties[i].WindowGUID))
                         {
-                            current.Properties = page.ScreensProperties[i];
+                            screen.Properties = page.ScreensProperties[i];
                             break;
                         }
                     }
@@ -222,10 +222,10 @@ namespace TickerChartLive.Services.Page
             {
                 while (enumerator.MoveNext())
                 {
-                    IScreen screen2 = (IScreen)enumerator.Current;
-                    if (((TCDockContent)screen2).IsFloat)
+                    IScreen screen = (IScreen)enumerator.Current;
+                    if (((TCDockContent)screen).IsFloat)
                     {
-                        FloatWindow win = (FloatWindow)((TCDockContent)screen2).Pane.FindForm();
+                        FloatWindow win = (FloatWindow)((TCDockContent)screen).Pane.FindForm();
                         if (win != null)
                         {
                             win.ReloadWindowState();
