@@ -349,10 +349,10 @@ namespace TickerChartLive.Services.Page
                 {
                     while (enumerator.MoveNext())
                     {
-                        IScreen current = (IScreen)enumerator.Current;
+                        IScreen screen = (IScreen)enumerator.Current;
                         // Each screen's properties are stored in the same order as the dock panel
                         // lists its contents.
-                        _page.ScreensProperties.Add(current.Properties);
+                        _page.ScreensProperties.Add(screen.Properties);
                     }
                 }
                 finally
@@ -450,8 +450,8 @@ namespace TickerChartLive.Services.Page
                 {
                     while (enumerator.MoveNext())
                     {
-                        TCDockContent current = (TCDockContent)enumerator.Current;
-                        current.DockHandler.Close();
+                        TCDockContent screen = (TCDockContent)enumerator.Current;
+                        screen.DockHandler.Close();
                     }
                 }
                 finally
@@ -468,8 +468,8 @@ namespace TickerChartLive.Services.Page
                 {
                     while (enumerator.MoveNext())
                     {
-                        FloatWindow current = (FloatWindow)enumerator.Current;
-                        current.Close();
+                        FloatWindow floatWindow = (FloatWindow)enumerator.Current;
+                        floatWindow.Close();
                     }
                 }
                 finally
