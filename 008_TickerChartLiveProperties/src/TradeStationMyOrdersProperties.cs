@@ -39,7 +39,7 @@ namespace TickerChartLive_Properties
         #endregion
 
         #region URemoteWindow12 Members with PublicMember
-        // REMOTE-25620 feature which done after version 1.1.8 then all private settings must be public to be done in column settings window
+        // Feature which done after version 1.1.8 then all private settings must be public to be done in column settings window
         public bool ColumnsAutoFill { get; set; }
 
         /// <summary>

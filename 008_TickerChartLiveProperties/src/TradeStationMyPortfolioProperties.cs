@@ -5,7 +5,6 @@ using TickerChartLive_Properties;
 
 namespace TickerChartLive_Properties
 {
-    // Rem_Issue380 - START
     [Serializable]
     public class TradeStationMyPortfolioProperties : clsTabProperties, IThemeProperties
     {
@@ -30,7 +29,7 @@ namespace TickerChartLive_Properties
         #endregion
 
         #region URemoteWindow12 Members with PublicMember
-        // REMOTE-25620 feature which done after version 1.1.8 then all private settings must be public to be done in column settings window
+        // Feature which done after version 1.1.8 then all private settings must be public to be done in column settings window
         public bool ColumnsAutoFill { get; set; }
 
         public bool ShouldSerializeColumnsAutoFill()
@@ -146,5 +145,4 @@ namespace TickerChartLive_Properties
 
         #endregion
     }
-    // Rem_Issue380 - END
 }

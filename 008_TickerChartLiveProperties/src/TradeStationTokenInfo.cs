@@ -10,7 +10,6 @@ namespace TickerChartLive_Properties
     [Serializable]
     public class TradeStationTokenInfo
     {
-        // REMOTE-25996 - REMOTE-26005 modification - START
         string _Token;
         public string Token
         {
@@ -49,6 +48,5 @@ namespace TickerChartLive_Properties
             
         }
         #endregion
-        // REMOTE-25996 - REMOTE-26005 modification - END
     }
 }
