@@ -15,9 +15,9 @@ namespace Common
 
         public static string ArabizingFormText(string englishText, int textID)
         {
-            string text;
-            if (GlobalFlags.IsArabic && ArabicTexts.TryGetValue(textID, out text))
-                return text;
+            string arabicText;
+            if (GlobalFlags.IsArabic && ArabicTexts.TryGetValue(textID, out arabicText))
+                return arabicText;
             return englishText;
         }
     }

@@ -480,10 +480,10 @@ namespace Common
             TypeCode typeCode = convertible.GetTypeCode();
             if (typeCode == TypeCode.String || typeCode == TypeCode.Char)
             {
-                double num;
+                double parsed;
                 // Strings are judged with TryParseDouble under NumberStyles.Any, so "1,234" and
                 // "$5" count as numeric.
-                return TryParseDouble(convertible.ToString(null), out num);
+                return TryParseDouble(convertible.ToString(null), out parsed);
             }
             return IsOldNumericTypeCode(typeCode);
         }

@@ -582,13 +582,13 @@ namespace Common
 			{
 				// When SuspendOnScroll is set (not on Mac), owner redraws are held while its
 				// scroll position is set, so it repaints once.
-				bool flag = this._suspendOnScroll && !GlobalFlags.IsMac;
-				if (flag)
+				bool suspendRedraw = this._suspendOnScroll && !GlobalFlags.IsMac;
+				if (suspendRedraw)
 				{
 					DrawingUtils.beginUpdate(this.Owner);
 				}
 				this.SetValueToOwner(this._val);
-				if (flag)
+				if (suspendRedraw)
 				{
 					DrawingUtils.endUpdate(this.Owner);
 				}
@@ -644,25 +644,25 @@ namespace Common
 			// the range.
 			if (this._overArrowIndex > 0)
 			{
-				int num = this.SmallChange;
-				int num2 = this._val;
+				int step = this.SmallChange;
+				int newValue = this._val;
 				if (this._overArrowIndex == 1)
 				{
-					num *= -1;
+					step *= -1;
 				}
-				num2 += num;
-				if (num2 > this.MaxValue)
+				newValue += step;
+				if (newValue > this.MaxValue)
 				{
-					num2 = this.MaxValue;
+					newValue = this.MaxValue;
 				}
 				else
 				{
-					if (num2 < this.MinValue)
+					if (newValue < this.MinValue)
 					{
-						num2 = this.MinValue;
+						newValue = this.MinValue;
 					}
 				}
-				this.Value = num2;
+				this.Value = newValue;
 			}
 			else
 			{
@@ -699,25 +699,25 @@ namespace Common
 		{
 			if (!this.isDragging && this._overArrowIndex > -1)
 			{
-				int num = this.SmallChange;
-				int num2 = this._val;
+				int step = this.SmallChange;
+				int newValue = this._val;
 				if (this._overArrowIndex == 1)
 				{
-					num *= -1;
+					step *= -1;
 				}
-				num2 += num;
-				if (num2 > this.MaxValue)
+				newValue += step;
+				if (newValue > this.MaxValue)
 				{
-					num2 = this.MaxValue;
+					newValue = this.MaxValue;
 				}
 				else
 				{
-					if (num2 < this.MinValue)
+					if (newValue < this.MinValue)
 					{
-						num2 = this.MinValue;
+						newValue = this.MinValue;
 					}
 				}
-				this.Value = num2;
+				this.Value = newValue;
 			}
 		}
 
@@ -741,19 +741,19 @@ namespace Common
 		{
 			// Coordinates is a percentage of MaxValue: 50 with MaxValue 400 gives 200, then
 			// clamped to the range.
-			int num = coordinates * this.MaxValue / 100;
-			if (num < this._minVal)
+			int newValue = coordinates * this.MaxValue / 100;
+			if (newValue < this._minVal)
 			{
-				num = this._minVal;
+				newValue = this._minVal;
 			}
 			else
 			{
-				if (num > this._maxVal)
+				if (newValue > this._maxVal)
 				{
-					num = this.MaxValue;
+					newValue = this.MaxValue;
 				}
 			}
-			this.Value = num;
+			this.Value = newValue;
 		}
 
 		public CustomScrollBar(ScrollableControl owner)
@@ -792,18 +792,18 @@ namespace Common
 			int scrollBarLength = this.ScrollBarLength;
 			try
 			{
-				int num = (int)((float)(this.Value - this.MinValue) / (float)(this.MaxValue + this.LargeChange - 1 - this.MinValue) * trackLength);
-				num += arrowSize;
-				int num2 = this.LargeChange * trackLength / (this.MaxValue + this.LargeChange - 1);
+				int thumbPosition = (int)((float)(this.Value - this.MinValue) / (float)(this.MaxValue + this.LargeChange - 1 - this.MinValue) * trackLength);
+				thumbPosition += arrowSize;
+				int thumbLength = this.LargeChange * trackLength / (this.MaxValue + this.LargeChange - 1);
 				// Keeps the thumb end from passing the far arrow.
-				if (num + num2 > scrollBarLength - arrowSize)
+				if (thumbPosition + thumbLength > scrollBarLength - arrowSize)
 				{
-					num = scrollBarLength - arrowSize - num2;
+					thumbPosition = scrollBarLength - arrowSize - thumbLength;
 				}
 				// Length grows to at least MinThumSize after the end check, so a raised minimum
 				// may overlap the far arrow.
-				num2 = (int)Math.Max((float)num2, this._minThumSize);
-				return this.CreateRect(num, num2);
+				thumbLength = (int)Math.Max((float)thumbLength, this._minThumSize);
+				return this.CreateRect(thumbPosition, thumbLength);
 			}
 			catch (ArithmeticException)
 			{

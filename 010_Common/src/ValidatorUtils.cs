@@ -205,13 +205,13 @@ namespace Common
 		public static bool IsIPv4(string value)
 		{
 			// value must not be null; Split would throw outside any try.
-			string[] array = value.Split('.');
-			if (array.Length != 4)
+			string[] octets = value.Split('.');
+			if (octets.Length != 4)
 			{
 				return false;
 			}
 
-			foreach (string tempInput in array)
+			foreach (string tempInput in octets)
 			{
 				int tempValue;
 				if (!int.TryParse(tempInput, out tempValue)

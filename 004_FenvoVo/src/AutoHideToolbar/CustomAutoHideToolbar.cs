@@ -71,9 +71,9 @@ namespace FenvoVo.AutoHideToolbar
       set
       {
         // Repaint only on a real change, so setting the same state again draws nothing.
-        bool flag = this._Active != value;
+        bool changed = this._Active != value;
         this._Active = value;
-        if (!flag)
+        if (!changed)
           return;
         this.Invalidate();
       }
@@ -211,7 +211,7 @@ namespace FenvoVo.AutoHideToolbar
         Control control = this.Controls[index];
         if (control.Visible)
         {
-          float num2 = 0.0f;
+          float itemWidth = 0.0f;
           if (control is FlatAutoHideToolbarItem)
           {
             FlatAutoHideToolbarItem menuItem = (FlatAutoHideToolbarItem) control;
@@ -220,27 +220,27 @@ namespace FenvoVo.AutoHideToolbar
             
             // Item width = spacing + image + spacing/2 + text + spacing. With spacing 5, a 16 px
             // image and 40 px text: 5 + 16 + 2.5 + 40 + 5 = 68.5, cut to 68 by the int cast below.
-            int num3 = 0;
+            int textWidth = 0;
             if (menuItem.ItemText != "")
-              num3 = (int)TextUtils.MeasureString(g, menuItem.ItemText, menuItem.ItemFont.Font).Width;
-            int num4 = 0;
+              textWidth = (int)TextUtils.MeasureString(g, menuItem.ItemText, menuItem.ItemFont.Font).Width;
+            int imageWidth = 0;
             if (menuItem.ItemImage != null)
-              num4 = menuItem.ItemImage.Width;
+              imageWidth = menuItem.ItemImage.Width;
             // An item with neither image nor text keeps width 0 and only adds the spacing gap.
-            if (num4 > 0 && num3 > 0)
-              num2 = this.spacing + (float) num4 + this.spacing / 2f + (float) num3 + this.spacing;
-            else if (num4 > 0 && num3 < 1)
-              num2 = this.spacing + (float) num4 + this.spacing;
-            else if (num4 < 1 && num3 > 0)
-              num2 = this.spacing + (float) num3 + this.spacing;
+            if (imageWidth > 0 && textWidth > 0)
+              itemWidth = this.spacing + (float) imageWidth + this.spacing / 2f + (float) textWidth + this.spacing;
+            else if (imageWidth > 0 && textWidth < 1)
+              itemWidth = this.spacing + (float) imageWidth + this.spacing;
+            else if (imageWidth < 1 && textWidth > 0)
+              itemWidth = this.spacing + (float) textWidth + this.spacing;
             
             // The lock icon adds its width plus one more spacing to whatever width was computed.
             if (menuItem.ShowLockIcon)
-              num2 += ( menuItem.LockImage.Width + this.spacing );
+              itemWidth += ( menuItem.LockImage.Width + this.spacing );
 
           }
           else if (control is FlatAutoHideToolbarSeprator)
-            num2 = (float) ((FlatAutoHideToolbarSeprator) control).SeparatorImage.Width;
+            itemWidth = (float) ((FlatAutoHideToolbarSeprator) control).SeparatorImage.Width;
 			 else if (control is FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl)
 			 {
 				 // A stretched search box fills what is left of the row, keeping a 5 px margin at
@@ -251,20 +251,20 @@ namespace FenvoVo.AutoHideToolbar
 					 {
 						 // In right-to-left the box's own Left is not yet mirrored, so the
 						 // remaining width comes from the running offset instead.
-						 num2 = (this.Width - numLeft) - 5f;
+						 itemWidth = (this.Width - numLeft) - 5f;
 					 }
 					 else
 					 {
-						 num2 = (this.Width - numLeft) - 5f;
+						 itemWidth = (this.Width - numLeft) - 5f;
 					 }
 				 }
 				 else
-					 num2 = control.Width;
+					 itemWidth = control.Width;
 			 }
 		 
           else
-            num2 = (float) control.Width;
-          Rectangle rect = new Rectangle((int) numLeft, (int) locationY, (int) num2, CustomAutoHideToolbar.MenuItemHeight);
+            itemWidth = (float) control.Width;
+          Rectangle rect = new Rectangle((int) numLeft, (int) locationY, (int) itemWidth, CustomAutoHideToolbar.MenuItemHeight);
           // Mirrors the x offset: a 68 px item at offset 5 in a 300 px toolbar lands at x = 300 -
           // 5 - 68 = 227.
           if (this.IsRightToLeft)

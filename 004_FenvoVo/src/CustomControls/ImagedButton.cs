@@ -142,11 +142,11 @@ namespace FenvoVo.CustomControls
 				return;
 			}
 			// Rotation pivots on the centre. Integer division, so a width of 25 gives 12.
-			float num = Width / 2;
-			float num2 = Height / 2;
-			e.Graphics.TranslateTransform(num, num2);
+			float centerX = Width / 2;
+			float centerY = Height / 2;
+			e.Graphics.TranslateTransform(centerX, centerY);
 			e.Graphics.RotateTransform(Rotation);
-			e.Graphics.TranslateTransform(-num, -num2);
+			e.Graphics.TranslateTransform(-centerX, -centerY);
 			Rectangle clientRectangle = ClientRectangle;
 			// Shrinks the shape by 2 pixels per side so the hover border stays inside the client
 			// area.

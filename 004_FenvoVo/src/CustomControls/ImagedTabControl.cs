@@ -69,15 +69,15 @@ namespace FenvoVo.CustomControls
 			{
 				return;
 			}
-			int num = 0;
+			int left = 0;
 			// Tabs get equal widths by integer division. A width of 100 with 3 tabs gives 33 each,
 			// leaving 1 pixel unused at the right.
 			int width = Width / Controls.Count;
 			foreach (Control control in Controls)
 			{
 				control.Size = new Size(width, Height);
-				control.Location = new Point(num, 0);
-				num = control.Right;
+				control.Location = new Point(left, 0);
+				left = control.Right;
 			}
 			UpdateLayout();
 		}

@@ -256,10 +256,10 @@ namespace FenvoVo.CustomControls
 
         public void DoPaintMe(PaintEventArgs e)
         {
-            using (SolidBrush solidBrush1 = new SolidBrush(this.ThemeBackColor))
-                e.Graphics.FillRectangle((Brush)solidBrush1, this.ClientRectangle);
-            using (SolidBrush solidBrush2 = new SolidBrush(this.thumbBackColor))
-                e.Graphics.FillRectangle((Brush)solidBrush2, this.thumbRect);
+            using (SolidBrush backBrush = new SolidBrush(this.ThemeBackColor))
+                e.Graphics.FillRectangle((Brush)backBrush, this.ClientRectangle);
+            using (SolidBrush thumbBrush = new SolidBrush(this.thumbBackColor))
+                e.Graphics.FillRectangle((Brush)thumbBrush, this.thumbRect);
             using (Pen pen = new Pen(this.ThemeBorderColor, 1f))
                 e.Graphics.DrawRectangle(pen, this.thumbRect);
             this.PaintScroll(e.Graphics);
@@ -301,12 +301,12 @@ namespace FenvoVo.CustomControls
             // fired, the interval is 30 and the release adds nothing more.
             if (this.hoveredArrow > 0 && this.scrollTimer.Interval == this.initialTimerInterval)
             {
-                int num = this.SmallChange;
+                int step = this.SmallChange;
                 // Arrow code 1 is the left arrow and steps down; 2 is the right arrow and steps
                 // up; -1 is no arrow.
                 if (this.hoveredArrow == 1)
-                    num *= -1;
-                this.ScrollValue += num;
+                    step *= -1;
+                this.ScrollValue += step;
             }
             else if (this.GetMouseDownLocation().Equals((object)e.Location) && !this.isDraggingThumb)
                 this.ProcessTrackClick(e);
@@ -340,10 +340,10 @@ namespace FenvoVo.CustomControls
             // ignored.
             if (this.isDraggingThumb || this.hoveredArrow <= -1)
                 return;
-            int num = this.SmallChange;
+            int step = this.SmallChange;
             if (this.hoveredArrow == 1)
-                num *= -1;
-            this.ScrollValue += num;
+                step *= -1;
+            this.ScrollValue += step;
             // After the first 200 ms delay, repeats come every 30 ms until the mouse is released.
             this.scrollTimer.Interval = 30;
         }
@@ -406,17 +406,17 @@ namespace FenvoVo.CustomControls
                 // value 50 in 0..100 on a 200px track with 17px arrows puts the thumb at 117. A
                 // MaxValue equal to MinValue gives a non-finite double; casting it to int throws
                 // nothing here, so the position comes out undefined rather than caught.
-                int num1 = (int)((double)(this.ScrollValue - this.MinValue) / (double)(this.MaxValue - this.MinValue) * (double)trackLength) + arrowSize;
+                int thumbX = (int)((double)(this.ScrollValue - this.MinValue) / (double)(this.MaxValue - this.MinValue) * (double)trackLength) + arrowSize;
                 // Thumb width is LargeChange's share of MaxValue, not of the range; e.g.
                 // LargeChange 10, MaxValue 100, track 200 gives a 20px thumb. It is zero when
                 // LargeChange is zero, and integer division by a zero MaxValue throws, which the
                 // catch below turns into an empty rectangle.
-                int num2 = (int)((double)(this.LargeChange * trackLength) / (double)this.MaxValue);
+                int thumbWidth = (int)((double)(this.LargeChange * trackLength) / (double)this.MaxValue);
                 // Keeps the thumb's right edge from running into the right arrow when rounding
                 // pushes it past the track end.
-                if (num1 + num2 > scrollBarLength - arrowSize)
-                    num1 = scrollBarLength - arrowSize - num2;
-                return this.CreateRect(num1, num2);
+                if (thumbX + thumbWidth > scrollBarLength - arrowSize)
+                    thumbX = scrollBarLength - arrowSize - thumbWidth;
+                return this.CreateRect(thumbX, thumbWidth);
             }
             catch (ArithmeticException)
             {
@@ -435,7 +435,7 @@ namespace FenvoVo.CustomControls
         private void PaintScroll(Graphics g)
         {
             // Grip marks are three StrockSize-wide bars centred on the thumb, StrockSpacing apart.
-            float num1 = (float)this.ThumbRect.X + (float)this.ThumbRect.Width / 2f;
+            float centerX = (float)this.ThumbRect.X + (float)this.ThumbRect.Width / 2f;
             float height = (float)this.ThumbRect.Height * this.StrockLengthRatio;
             // Skips grip marks and arrows when the thumb has no height, for example when it is
             // empty.
@@ -445,10 +445,10 @@ namespace FenvoVo.CustomControls
             // colours sit relative to the control's top edge.
             using (LinearGradientBrush linearGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, (int)height), this.DashesStartColor, this.DashesEndColor))
             {
-                float num2 = (float)this.ThumbRect.Y + (float)this.ThumbRect.Height / 2f - height / 2f;
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(num1 - (float)this.StrockSize - (float)this.StrockSpacing, num2, (float)this.StrockSize, height));
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(num1, num2, (float)this.StrockSize, height));
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(num1 + (float)this.StrockSize + (float)this.StrockSpacing, num2, (float)this.StrockSize, height));
+                float marksTop = (float)this.ThumbRect.Y + (float)this.ThumbRect.Height / 2f - height / 2f;
+                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX - (float)this.StrockSize - (float)this.StrockSpacing, marksTop, (float)this.StrockSize, height));
+                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX, marksTop, (float)this.StrockSize, height));
+                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX + (float)this.StrockSize + (float)this.StrockSpacing, marksTop, (float)this.StrockSize, height));
                 // Antialiasing is restored afterwards because the Graphics object is shared with
                 // the rest of the paint.
                 SmoothingMode smoothingMode = g.SmoothingMode;
@@ -503,15 +503,15 @@ namespace FenvoVo.CustomControls
 
         private void CheckForArrowHover(MouseEventArgs e)
         {
-            Rectangle rectangle1 = new Rectangle(0, 0, SystemInformation.HorizontalScrollBarArrowWidth, this.Height);
-            Rectangle rectangle2 = new Rectangle(this.Width - SystemInformation.HorizontalScrollBarArrowWidth, 0, SystemInformation.HorizontalScrollBarArrowWidth, this.Height);
-            if (rectangle1.Contains(e.Location))
+            Rectangle leftArrowRect = new Rectangle(0, 0, SystemInformation.HorizontalScrollBarArrowWidth, this.Height);
+            Rectangle rightArrowRect = new Rectangle(this.Width - SystemInformation.HorizontalScrollBarArrowWidth, 0, SystemInformation.HorizontalScrollBarArrowWidth, this.Height);
+            if (leftArrowRect.Contains(e.Location))
             {
                 this.SetHoveredArrow(1);
             }
             else
             {
-                if (rectangle2.Contains(e.Location))
+                if (rightArrowRect.Contains(e.Location))
                 {
                     this.SetHoveredArrow(2);
                     return;
@@ -563,9 +563,9 @@ namespace FenvoVo.CustomControls
             // Movement is taken as the delta since the last mouse position and added to a separate
             // unclamped thumb X. The pointer therefore has to travel back the full overshoot
             // before the thumb moves again.
-            int num = currLoc.X - this.GetLastDragLocation().X;
+            int deltaX = currLoc.X - this.GetLastDragLocation().X;
             this.SetLastDragLocation(currLoc);
-            this.dragThumbX += num;
+            this.dragThumbX += deltaX;
             int thumbX = this.dragThumbX;
             if (thumbX + this.ThumbRect.Width > this.Width - this.ArrowSize)
                 thumbX = this.Width - this.ArrowSize - this.ThumbRect.Width;

@@ -74,11 +74,11 @@ namespace FenvoVo.MovableToolbar
 		{
 			if(index >= 0 && index < elements.Count)
 			{
-				object obj = elements[index];
+				object item = elements[index];
 				elements.RemoveAt(index);
 				if(ItemRemoved != null)
 				{
-					ItemRemoved(obj, new EventArgs());
+					ItemRemoved(item, new EventArgs());
 				}
 			}
 		}

@@ -204,14 +204,14 @@ namespace Common.Market
 		/// </summary>
 		private void ParseCompanyTags(string tags)
 		{
-			string[] array = tags.Split(',');
-			foreach (string text in array)
+			string[] tokens = tags.Split(',');
+			foreach (string token in tokens)
 			{
-				if (text == "DOW30")
+				if (token == "DOW30")
 				{
 					CompanyTags.Add(CompanyTagType.Dow30);
 				}
-				else if (text == "USA_SUPPORTED")
+				else if (token == "USA_SUPPORTED")
 				{
 					CompanyTags.Add(CompanyTagType.USASupported);
 				}
@@ -226,16 +226,16 @@ namespace Common.Market
 		{
 			CompanyRowInfo companyRowInfo = (CompanyRowInfo)obj;
 			// Compares the category IDs as numbers so that "10" sorts after "9".
-			int num = ConversionUtils.ToInt(Category.ID).CompareTo(ConversionUtils.ToInt(companyRowInfo.Category.ID));
-			if (num != 0)
+			int comparison = ConversionUtils.ToInt(Category.ID).CompareTo(ConversionUtils.ToInt(companyRowInfo.Category.ID));
+			if (comparison != 0)
 			{
-				return num;
+				return comparison;
 			}
 			// The arguments are swapped on purpose to reverse the order of the IsIndex strings.
-			num = string.Compare(companyRowInfo.IsIndex, IsIndex, StringComparison.InvariantCultureIgnoreCase);
-			if (num != 0)
+			comparison = string.Compare(companyRowInfo.IsIndex, IsIndex, StringComparison.InvariantCultureIgnoreCase);
+			if (comparison != 0)
 			{
-				return num;
+				return comparison;
 			}
 			return string.Compare(Symbol, companyRowInfo.Symbol, StringComparison.InvariantCultureIgnoreCase);
 		}

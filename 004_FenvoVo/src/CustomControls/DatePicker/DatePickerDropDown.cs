@@ -206,7 +206,7 @@ namespace FenvoVo.CustomControls.DatePicker
       int month = viewDate.Month;
       int year = viewDate.Year;
       int day = viewDate.Day;
-      int num = 0;
+      int daysInMonth = 0;
       switch (this.DateViewArea1.ViewMode)
       {
         case DatePickerViewMode.ViewDays:
@@ -218,10 +218,10 @@ namespace FenvoVo.CustomControls.DatePicker
           }
           // The day is clamped to the target month: 31 January moves to 28 or 29 February instead
           // of throwing.
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -230,10 +230,10 @@ namespace FenvoVo.CustomControls.DatePicker
           break;
         case DatePickerViewMode.ViewMonths:
           year++;
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -244,10 +244,10 @@ namespace FenvoVo.CustomControls.DatePicker
           // Eight years per page fits the range shown by UpdateLabel, which spans year minus 4 to
           // year plus 4.
           year += 8;
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -265,7 +265,7 @@ namespace FenvoVo.CustomControls.DatePicker
       int month = viewDate.Month;
       int year = viewDate.Year;
       int day = viewDate.Day;
-      int num = 0;
+      int daysInMonth = 0;
       switch (this.DateViewArea1.ViewMode)
       {
         case DatePickerViewMode.ViewDays:
@@ -275,10 +275,10 @@ namespace FenvoVo.CustomControls.DatePicker
             month = 12;
             year--;
           }
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -287,10 +287,10 @@ namespace FenvoVo.CustomControls.DatePicker
           break;
         case DatePickerViewMode.ViewMonths:
           year--;
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -299,10 +299,10 @@ namespace FenvoVo.CustomControls.DatePicker
           break;
         case DatePickerViewMode.ViewYears:
           year -= 8;
-          num = DateTime.DaysInMonth(year, month);
-          if (day > num)
+          daysInMonth = DateTime.DaysInMonth(year, month);
+          if (day > daysInMonth)
           {
-            day = num;
+            day = daysInMonth;
           }
           else if (day < 1)
           {
@@ -354,24 +354,24 @@ namespace FenvoVo.CustomControls.DatePicker
     {
       // Updates are held off while the title text changes so the label is not drawn half-updated.
       DrawingUtils.beginUpdate(this);
-      string str = "";
+      string title = "";
       switch (this.DateViewArea1.ViewMode)
       {
         case DatePickerViewMode.ViewDays:
-          str = ConversionUtils.ToString(this.DateViewArea1.ViewDate, "MMMM");
-          str = str + " " + ConversionUtils.ToString(this.DateViewArea1.ViewDate.Year);
+          title = ConversionUtils.ToString(this.DateViewArea1.ViewDate, "MMMM");
+          title = title + " " + ConversionUtils.ToString(this.DateViewArea1.ViewDate.Year);
           break;
         case DatePickerViewMode.ViewMonths:
-          str = ConversionUtils.ToString(this.DateViewArea1.ViewDate, "yyyy");
+          title = ConversionUtils.ToString(this.DateViewArea1.ViewDate, "yyyy");
           break;
         case DatePickerViewMode.ViewYears:
           int year = this.DateViewArea1.ViewDate.Year;
           // Right-to-left swaps the ends, so for 2020 the title reads 2024-2016 instead of
           // 2016-2024.
-          str = string.Format((this.RightToLeft == RightToLeft.Yes ? "{1}-{0}" : "{0}-{1}"), year - 4, year + 4);
+          title = string.Format((this.RightToLeft == RightToLeft.Yes ? "{1}-{0}" : "{0}-{1}"), year - 4, year + 4);
           break;
       }
-      this.lblTitle.Text = str;
+      this.lblTitle.Text = title;
       DrawingUtils.endUpdate(this);
       // The label is auto-sized, so it is centred again after its new text sets its width.
       this.lblTitle.Location = new Point(this.Width / 2 - this.lblTitle.Width / 2, this.lblTitle.Location.Y);

@@ -178,19 +178,19 @@ namespace FenvoVo.Menu.Toolbar
 
         private bool IsMouseOnPointer()
         {
-            bool flag = false;
+            bool onArrow = false;
 
             if (RenderAsRightToLeft())
             {
                 // The arrow hit zone is the outer 8 pixels on the arrow's side.
-                flag = mouseLocation.X < 8;
+                onArrow = mouseLocation.X < 8;
             }
             else
             {
-                flag = mouseLocation.X < Width && Width - 8 < mouseLocation.X;
+                onArrow = mouseLocation.X < Width && Width - 8 < mouseLocation.X;
             }
 
-            return flag;
+            return onArrow;
         }
 
         protected override void OnMouseMove(MouseEventArgs mea)
