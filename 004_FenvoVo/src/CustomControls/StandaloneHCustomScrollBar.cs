@@ -524,8 +524,7 @@ namespace FenvoVo.CustomControls
         {
             // Reads the current cursor position rather than the event's, so the call from
             // OnMouseUp also works.
-            int num = (int)this.convertDraggedLocationIntoScrollValue(this.PointToClient(Control.MousePosition));
-            this.ScrollValue = num;
+            this.ScrollValue = (int)this.convertDraggedLocationIntoScrollValue(this.PointToClient(Control.MousePosition));
             // Refresh paints immediately so the thumb follows the pointer without waiting for
             // queued invalidations.
             this.Refresh();
