@@ -160,8 +160,8 @@ namespace TickerChartLive_Properties
         public static void WriteApplicationProperties(ref clsApplicationProperties obj)
         {
             obj.SetNeedSerializeDefaultProperties(true);
-            clsProperties obj1 = obj;
-            WriteXMLProperties(ref obj1, WorkSpaceUtils.GetApplicationPropertiesPath());
+            clsProperties properties = obj;
+            WriteXMLProperties(ref properties, WorkSpaceUtils.GetApplicationPropertiesPath());
         }
 
         public static void WritePropertiesForSecuredWorkSpace(ref clsProperties obj, string fileName)

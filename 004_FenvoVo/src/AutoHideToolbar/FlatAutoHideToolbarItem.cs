@@ -681,16 +681,16 @@ namespace FenvoVo.AutoHideToolbar
 
 		public FlatToolbarSubItem AddSubItem(string itemText, object itemParam, EventHandler eventH, Image image = null)
 		{
-		FlatToolbarSubItem item111 = new FlatToolbarSubItem();
-		item111.RightToLeft = RightToLeft;
-		item111.ItemText = itemText;
-		item111.Tag = itemParam;
-		item111.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
-		item111.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
-		item111.ItemImage = image;
-		item111.Click += eventH;
-		MenuItems.Add(item111);
-		return item111;
+		FlatToolbarSubItem subItem = new FlatToolbarSubItem();
+		subItem.RightToLeft = RightToLeft;
+		subItem.ItemText = itemText;
+		subItem.Tag = itemParam;
+		subItem.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
+		subItem.TextFont = ObtaRia.Main.CurrentTheme.NormalFont;
+		subItem.ItemImage = image;
+		subItem.Click += eventH;
+		MenuItems.Add(subItem);
+		return subItem;
 		}
 
 		public FlatContextMenuSubItem AddMenuSubItem(string itemText, object itemParam, EventHandler eventH, Image image = null)

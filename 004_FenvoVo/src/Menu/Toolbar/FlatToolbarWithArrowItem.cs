@@ -256,9 +256,9 @@ namespace FenvoVo.Menu.Toolbar
                         }
                     }
 
-                    FlatMenu.FlatMenuSubItem item1 = menuItem as FlatMenu.FlatMenuSubItem;
+                    FlatMenu.FlatMenuSubItem subItem = menuItem as FlatMenu.FlatMenuSubItem;
                     // Items are matched by image hash code against the button's current image.
-                    if (item1.ItemImage != null && item1.ItemImage.GetHashCode() == image.GetHashCode())
+                    if (subItem.ItemImage != null && subItem.ItemImage.GetHashCode() == image.GetHashCode())
                     {
                         return (Menu.FlatMenu.FlatMenuSubItem)menuItem;
                     }
