@@ -160,7 +160,7 @@ namespace Common
         /// Cache for FlatDatabasePath. Null or empty means "not resolved yet", and the next read
         /// runs the folder lookup again.
         /// </summary>
-        private static string fu;
+        private static string _FlatDatabasePath;
 
         static FilesPaths()
         {
@@ -290,7 +290,7 @@ namespace Common
             LIVE_JSON_SETTING_EXTENSION = ".cljsstngs";
 
             // Clearing the cache here makes the first FlatDatabasePath read probe the disk.
-            fu = null;
+            _FlatDatabasePath = null;
 
             // The edition checks run after the default folder is set, so an edition flag overrides
             // it. This runs once, on first use of the class, so GlobalFlags must be final before
@@ -545,28 +545,28 @@ namespace Common
                 // Setting the property to null or empty brings the lookup back on the next read,
                 // which is the only way to pick up a change of UserLocalAppDataPath or of the
                 // folders on disk.
-                if (string.IsNullOrEmpty(fu))
+                if (string.IsNullOrEmpty(_FlatDatabasePath))
                 {
                     if (System.IO.Directory.Exists(UserLocalAppDataPath + Path.DirectorySeparatorChar + "Data"))
                     {
-                        fu = UserLocalAppDataPath + Path.DirectorySeparatorChar + @"Data\";
+                        _FlatDatabasePath = UserLocalAppDataPath + Path.DirectorySeparatorChar + @"Data\";
                     }
                     else if (System.IO.Directory.Exists(ApplicationStartUpPath + Path.DirectorySeparatorChar + "Data"))
                     {
-                        fu = ApplicationStartUpPath + Path.DirectorySeparatorChar + @"Data\";
+                        _FlatDatabasePath = ApplicationStartUpPath + Path.DirectorySeparatorChar + @"Data\";
                     }
                     else
                     {
-                        fu = UserLocalAppDataPath + Path.DirectorySeparatorChar + @"MarketFlatDatabase\";
+                        _FlatDatabasePath = UserLocalAppDataPath + Path.DirectorySeparatorChar + @"MarketFlatDatabase\";
                     }
                 }
-                return fu;
+                return _FlatDatabasePath;
             }
             // Any non-empty value is returned as is, with no existence check and no trailing
             // separator added.
             set
             {
-                fu = value;
+                _FlatDatabasePath = value;
             }
         }
 

@@ -39,7 +39,7 @@ namespace Common
         /// Digit substitution uses this culture's LCID, so the overloads that take a StringFormat
         /// draw digits in Arabic-Indic form, and the overloads without one keep Latin digits.
         /// </summary>
-        static System.Globalization.CultureInfo gl =
+        static System.Globalization.CultureInfo arabicCulture =
             new System.Globalization.CultureInfo("ar-EG");
 
         public static void DrawString(
@@ -47,7 +47,7 @@ namespace Common
         {
             // This changes the caller's StringFormat in place, so later uses of the same object
             // keep national digit substitution.
-            format.SetDigitSubstitution(gl.LCID, StringDigitSubstitute.National);
+            format.SetDigitSubstitution(arabicCulture.LCID, StringDigitSubstitute.National);
             g.DrawString(s, font, brush, layoutRectangle, format);
         }
         /// <summary>
@@ -68,7 +68,7 @@ namespace Common
         public static void DrawString(
             Graphics g, string s, Font font, Brush brush, PointF point, StringFormat format, bool boldNumbers = false)
         {
-            format.SetDigitSubstitution(gl.LCID, StringDigitSubstitute.National);
+            format.SetDigitSubstitution(arabicCulture.LCID, StringDigitSubstitute.National);
             g.DrawString(s, font, brush, point, format);
         }
 
@@ -81,7 +81,7 @@ namespace Common
         public static void DrawString(
             Graphics g, string s, Font font, Brush brush, float x, float y, StringFormat format, bool boldNumbers = false)
         {
-            format.SetDigitSubstitution(gl.LCID, StringDigitSubstitute.National);
+            format.SetDigitSubstitution(arabicCulture.LCID, StringDigitSubstitute.National);
             g.DrawString(s, font, brush, x, y, format);
         }
 
