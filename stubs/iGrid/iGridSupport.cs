@@ -20,11 +20,11 @@ namespace c
         [StructLayout(LayoutKind.Sequential)]
         internal struct NativeDllVersionInfo
         {
-            public int bk;
-            public int bl;
-            public int bm;
-            public int bn;
-            public int bo;
+            public int cbSize;
+            public int dwMajorVersion;
+            public int dwMinorVersion;
+            public int dwBuildNumber;
+            public int dwPlatformID;
         }
 
         static bool OnWindows { get { return Environment.OSVersion.Platform == PlatformID.Win32NT; } }

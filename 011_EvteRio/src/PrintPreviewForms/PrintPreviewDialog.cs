@@ -770,12 +770,12 @@ namespace PrintPreviewForms
 					{
 						NativeThemeMethods.NativeDllVersionInfo pdvi = new NativeThemeMethods.NativeDllVersionInfo();
 						// DllGetVersion expects the structure's size to be set before the call.
-						pdvi.bk = Marshal.SizeOf(typeof(NativeThemeMethods.NativeDllVersionInfo));
+						pdvi.cbSize = Marshal.SizeOf(typeof(NativeThemeMethods.NativeDllVersionInfo));
 						if (NativeThemeMethods.DllGetVersion(ref pdvi) == 0)
 						{
 							// Returns true only when the returned version field is at least 6 and
 							// theming is active both system-wide and for this application.
-							return (pdvi.bl >= 6 && NativeThemeMethods.IsThemeActive() && NativeThemeMethods.IsAppThemed());
+							return (pdvi.dwMajorVersion >= 6 && NativeThemeMethods.IsThemeActive() && NativeThemeMethods.IsAppThemed());
 						}
 					}
 				}	
