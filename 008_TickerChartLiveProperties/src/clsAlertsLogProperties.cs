@@ -106,7 +106,7 @@ namespace TickerChartLive_Properties
             WindowGUID = "";
             // The link color is set by casting its numeric value. Renumbering AutoLinkColor would
             // silently change this default.
-            AutoLink = (TickerChartDocking.Docking.AutoLinkColor)1;
+            AutoLink = TickerChartDocking.Docking.AutoLinkColor.Green;
             Title = "";
             ScreenSize = new Size(773, 380);
             WatchlistID = "";                        

@@ -59,7 +59,7 @@ namespace TickerChartLive_Properties
         {
             WindowGUID = "";
             // AutoLink defaults to value 0 here, while the grid windows default to 1.
-            AutoLink = (TickerChartDocking.Docking.AutoLinkColor)0;
+            AutoLink = TickerChartDocking.Docking.AutoLinkColor.NoLink;
             ScreenSize = new Size(1020, 750);
             WatchlistID = "";
             // The analyst filter defaults to the "all analysts" constant, not to an empty string.

@@ -67,7 +67,7 @@ namespace TickerChartLive_Properties
         public clsAnalysisCompanyProperties()
         {
             WindowGUID = "";
-            AutoLink = (TickerChartDocking.Docking.AutoLinkColor)0;
+            AutoLink = TickerChartDocking.Docking.AutoLinkColor.NoLink;
             Title = "";
             // An empty symbol means no company is chosen yet.
             Symbol = "";

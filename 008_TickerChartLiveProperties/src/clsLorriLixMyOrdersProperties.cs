@@ -89,7 +89,7 @@ namespace TickerChartLive_Properties
         public clsLorriLixMyOrdersProperties()
         {
             WindowGUID = "";
-            AutoLink = (TickerChartDocking.Docking.AutoLinkColor)1;
+            AutoLink = TickerChartDocking.Docking.AutoLinkColor.Green;
             Title = "";
             // These column names are matched against the grid's column headers, so they must match
             // those headers exactly.

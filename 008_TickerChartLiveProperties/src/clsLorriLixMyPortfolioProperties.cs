@@ -97,7 +97,7 @@ namespace TickerChartLive_Properties
         public clsLorriLixMyPortfolioProperties()
         {
             WindowGUID = "";
-            AutoLink = (TickerChartDocking.Docking.AutoLinkColor)1;
+            AutoLink = TickerChartDocking.Docking.AutoLinkColor.Green;
             Title = "";
             IGridLayout = "";
             CustomGridLayout = "";
