@@ -66,7 +66,7 @@ namespace FenvoVo.CustomMenu
             // 256 is WM_KEYDOWN and 260 is WM_SYSKEYDOWN (Alt combinations); WParam carries the
             // virtual key code, combined here with the current modifier state to match the
             // registry key.
-            if (msg.Msg == 256 || msg.Msg == 260)
+            if (msg.Msg == Common.Win32Functions.clsWin32Flags.WM_KEYDOWN || msg.Msg == Common.Win32Functions.clsWin32Flags.WM_SYSKEYDOWN)
             {
                 var key = (Int32)msg.WParam | (Int32)Control.ModifierKeys;
 

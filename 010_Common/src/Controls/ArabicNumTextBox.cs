@@ -14,7 +14,7 @@ namespace Common.Controls
             // 256, 257, 258, 260 and 261 are WM_KEYDOWN, WM_KEYUP, WM_CHAR, WM_SYSKEYDOWN and
             // WM_SYSKEYUP. A key can be handled here, in the preview, or in WndProc, so all three
             // places rewrite WParam.
-            if (m.Msg == 256 || m.Msg == 260 || m.Msg == 261 || m.Msg == 257 || m.Msg == 258) {
+            if (m.Msg == Win32Functions.clsWin32Flags.WM_KEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_KEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_CHAR) {
                 m.WParam = (IntPtr)ArabicNumTextBox.EnsureArabicNumbaring((int)m.WParam);
             }
 
@@ -23,7 +23,7 @@ namespace Common.Controls
 
         protected override bool ProcessKeyPreview(ref Message m)
         {
-            if (m.Msg == 256 || m.Msg == 260 || m.Msg == 261 || m.Msg == 257 || m.Msg == 258) {
+            if (m.Msg == Win32Functions.clsWin32Flags.WM_KEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_KEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_CHAR) {
                 m.WParam = (IntPtr)ArabicNumTextBox.EnsureArabicNumbaring((int)m.WParam);
             }
 
@@ -32,7 +32,7 @@ namespace Common.Controls
 
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == 256 || m.Msg == 260 || m.Msg == 261 || m.Msg == 257 || m.Msg == 258) {
+            if (m.Msg == Win32Functions.clsWin32Flags.WM_KEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_KEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_CHAR) {
                 m.WParam = (IntPtr)ArabicNumTextBox.EnsureArabicNumbaring((int)m.WParam);
             }
 
@@ -84,7 +84,7 @@ namespace Common.Controls
         {
             // Rewrites the character before the base TextBox handles it, so the text only ever
             // holds ASCII digits.
-            if (m.Msg == 256 || m.Msg == 260 || m.Msg == 261 || m.Msg == 257 || m.Msg == 258) {
+            if (m.Msg == Win32Functions.clsWin32Flags.WM_KEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYDOWN || m.Msg == Win32Functions.clsWin32Flags.WM_SYSKEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_KEYUP || m.Msg == Win32Functions.clsWin32Flags.WM_CHAR) {
                 m.WParam = (IntPtr)EnsureArabicNumbaring((int)m.WParam);
             }
 

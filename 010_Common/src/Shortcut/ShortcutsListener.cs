@@ -239,11 +239,11 @@ namespace Common.Shortcut
         public bool PreFilterMessage(ref Message m)
         {
             // Key-down and system-key-down messages; system key-down covers Alt combinations.
-            if (m.Msg == 256 || m.Msg == 260)//WM_KEYDOWN = 0x0100 & key == 256  WM_SYSKEYDOWN = 0x0104  && key == 260
+            if (m.Msg == clsWin32Flags.WM_KEYDOWN || m.Msg == clsWin32Flags.WM_SYSKEYDOWN)//WM_KEYDOWN = 0x0100 & key == 256  WM_SYSKEYDOWN = 0x0104  && key == 260
             {
                 // Escape clears keys still marked as held, which recovers if a key-up was missed,
                 // and then Escape itself is added.
-                if ((int)m.WParam == 27)
+                if ((Keys)(int)m.WParam == Keys.Escape)
                 {//ESC
                     mKeyCache.Clear();
                 }
@@ -265,7 +265,7 @@ namespace Common.Shortcut
                 }
                 FireHandleCommand(specificControl, activeForm);
             }
-            if (m.Msg == 257 || m.Msg == 261)//WM_KEYUP = 0x0101  == 257 WM_SYSKEYUP = 0x0105  == 261
+            if (m.Msg == clsWin32Flags.WM_KEYUP || m.Msg == clsWin32Flags.WM_SYSKEYUP)//WM_KEYUP = 0x0101  == 257 WM_SYSKEYUP = 0x0105  == 261
             {
 
                 // Key-up removes only that key; modifiers are never cached because they are read
