@@ -124,7 +124,7 @@ namespace FenvoVo
         protected override void OnClick(EventArgs e)
         {
             // Suppresses the item click when the press that started it landed on the star.
-            if (isThereAClickState == true && IsMouseOverStarImage(mouseClickLocationRecord))
+            if (isThereAClickState && IsMouseOverStarImage(mouseClickLocationRecord))
             {
                 //there was submission of a mouse click
                 return;

@@ -38,7 +38,7 @@ namespace FenvoVo.CustomControls
 				cb.Draw(e.Graphics);
 			}
 
-			if (m_DoneLoading == true)
+			if (m_DoneLoading)
 			{
 				return;
 			}

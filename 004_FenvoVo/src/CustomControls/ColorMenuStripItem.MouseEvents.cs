@@ -13,7 +13,7 @@ namespace FenvoVo.CustomControls
 		{
 			base.OnMouseMove(e);
 			// Input is ignored until the layout exists.
-			if (m_DoneLoading == true)
+			if (m_DoneLoading)
 			{
 				return;
 			}
@@ -54,7 +54,7 @@ namespace FenvoVo.CustomControls
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
-			if (m_DoneLoading == true)
+			if (m_DoneLoading)
 			{
 				return;
 			}
@@ -73,7 +73,7 @@ namespace FenvoVo.CustomControls
 		{
 			base.OnMouseUp(e);
 
-			if (m_DoneLoading == true)
+			if (m_DoneLoading)
 			{
 				return;
 			}

@@ -274,7 +274,7 @@ namespace FenvoVo.CustomControls
                     {
                         e.Graphics.FillPath(brush, refBorder);
                     }
-                    if (ShowBorder == true)
+                    if (ShowBorder)
                     {
                         using (System.Drawing.Pen borderPen = new System.Drawing.Pen(this._Border))
                         {
@@ -322,7 +322,7 @@ namespace FenvoVo.CustomControls
             try
             {
                 
-                if (this.ThousandsSeparator == true)
+                if (this.ThousandsSeparator)
                 {
                     this._numericUpDown.Text = this._numericUpDown.Text;
                     this._numericUpDown.Select(this._numericUpDown.Text.Length, 0);

@@ -718,7 +718,7 @@ namespace FenvoVo.Menu
       {
         get
         {
-          if (_Ticked == true && TickImage != null)
+          if (_Ticked && TickImage != null)
           {
             return TickImage;
           }
@@ -734,7 +734,7 @@ namespace FenvoVo.Menu
       {
         get
         {
-          if (_Ticked == true && TickImage != null)
+          if (_Ticked && TickImage != null)
           {
             return TickImage;
           }

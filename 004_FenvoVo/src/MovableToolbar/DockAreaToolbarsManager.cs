@@ -218,7 +218,7 @@ namespace FenvoVo.MovableToolbar
                     draggedHolder = holder;
                 }
             }
-            if (movingFakeToFake == true)
+            if (movingFakeToFake)
             {
                 draggedHolder.ColumnHolder.isFake = false;
                 LineHolder oldLine = draggedHolder.LineHolder;

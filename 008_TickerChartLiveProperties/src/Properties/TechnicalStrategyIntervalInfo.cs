@@ -31,7 +31,7 @@ namespace TickerChartLive_Properties.Properties
         /// </summary>
         public string CurrentName()
         {
-            if(Common.GlobalFlags.IsArabic == true)
+            if(Common.GlobalFlags.IsArabic)
                 return this.ArabicCaption;
             return this.EnglishCaption;
         }

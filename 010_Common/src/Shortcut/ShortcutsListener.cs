@@ -256,7 +256,7 @@ namespace Common.Shortcut
                 Control specificControl = Helpers.GetFocusControl();
                 // A focused control that implements IShortcutFilter can consume the key before the
                 // shortcut lookup.
-                if ((specificControl is IShortcutFilter) && ((IShortcutFilter)specificControl).Process(mKeyCache) == true)
+                if ((specificControl is IShortcutFilter) && ((IShortcutFilter)specificControl).Process(mKeyCache))
                     return true;
                 Form activeForm = null;
                 if (specificControl != null)

@@ -132,7 +132,7 @@ namespace FenvoVo.CustomControls.CustomLineTransparentControl
         {
             try
             {
-                if (refresh == true)
+                if (refresh)
                 {
                     PrepareItems();
                     // Only a starting point; the X is replaced at once below because refresh is

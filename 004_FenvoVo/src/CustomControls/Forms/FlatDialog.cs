@@ -358,7 +358,7 @@ namespace FenvoVo.CustomControls.Forms
             {
                 // Layout runs lazily here because it needs pnlTitle.ClientRectangle, which exists
                 // only after Load.
-                if (Updateason == true)
+                if (Updateason)
                 {
                     ArrangeTitleButtons();
                     Updateason = false;

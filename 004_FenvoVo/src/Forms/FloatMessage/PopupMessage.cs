@@ -210,7 +210,7 @@ namespace FenvoVo.Forms.FloatMessage
             {
                 // Layout is computed once, on the first paint. A later change to the size, padding
                 // or images does not move the rectangles.
-                if (calculateRect == true)
+                if (calculateRect)
                 {               
             // Width and height are reduced by one so that DrawRectangle keeps the right and bottom
             // border lines inside the client area.

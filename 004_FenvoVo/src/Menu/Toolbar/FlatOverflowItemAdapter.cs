@@ -85,7 +85,7 @@ namespace FenvoVo.Menu.Toolbar
         {
             // A repaint of the real item refreshes the open overflow menu so the copy does not go
             // stale.
-            if (parentContextMenu != null && parentContextMenu.Visible == true)
+            if (parentContextMenu != null && parentContextMenu.Visible)
             {
                 parentContextMenu.Invalidate();
             }
