@@ -561,13 +561,13 @@ namespace Common
 		{
 			try
 			{
-				using (SolidBrush solidBrush = new SolidBrush(this.ThemeBackColor))
+				using (SolidBrush backBrush = new SolidBrush(this.ThemeBackColor))
 				{
-					e.Graphics.FillRectangle(solidBrush, base.ClientRectangle);
+					e.Graphics.FillRectangle(backBrush, base.ClientRectangle);
 				}
-				using (SolidBrush solidBrush2 = new SolidBrush(this._thumbCurrentColor))
+				using (SolidBrush thumbBrush = new SolidBrush(this._thumbCurrentColor))
 				{
-					e.Graphics.FillRectangle(solidBrush2, this._thumbRect);
+					e.Graphics.FillRectangle(thumbBrush, this._thumbRect);
 				}
 				this.PaintScroll(e.Graphics);
 			}

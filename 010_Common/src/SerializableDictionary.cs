@@ -33,8 +33,8 @@ namespace Common
 
 		public void ReadXml(XmlReader reader)
 		{
-			XmlSerializer xmlSerializer = new XmlSerializer(typeof(TKey));
-			XmlSerializer xmlSerializer2 = new XmlSerializer(typeof(TValue));
+			XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
+			XmlSerializer valueSerializer = new XmlSerializer(typeof(TValue));
 			// An empty root element has no end tag, so it must be noticed before Read moves past
 			// it.
 			bool isEmptyElement = reader.IsEmptyElement;
@@ -49,10 +49,10 @@ namespace Common
 				// tags are read.
 				reader.ReadStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("a2V5"))); // key
 				reader.ReadStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("a2V5"))); // key
-				TKey key = (TKey)xmlSerializer.Deserialize(reader);
+				TKey key = (TKey)keySerializer.Deserialize(reader);
 				reader.ReadEndElement();
 				reader.ReadStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("dmFsdWU="))); // value
-				TValue value = (TValue)xmlSerializer2.Deserialize(reader);
+				TValue value = (TValue)valueSerializer.Deserialize(reader);
 				reader.ReadEndElement();
 				// Add throws on a duplicate key in the XML.
 				base.Add(key, value);
@@ -64,8 +64,8 @@ namespace Common
 
 		public void WriteXml(XmlWriter writer)
 		{
-			XmlSerializer xmlSerializer = new XmlSerializer(typeof(TKey));
-			XmlSerializer xmlSerializer2 = new XmlSerializer(typeof(TValue));
+			XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
+			XmlSerializer valueSerializer = new XmlSerializer(typeof(TValue));
 			checked
 			{
 				using (IEnumerator<TKey> enumerator = this.Keys.GetEnumerator())
@@ -75,11 +75,11 @@ namespace Common
 						TKey key = enumerator.Current;
 						writer.WriteStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("a2V5"))); // key
 						writer.WriteStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("a2V5"))); // key
-						xmlSerializer.Serialize(writer, key);
+						keySerializer.Serialize(writer, key);
 						writer.WriteEndElement();
 						writer.WriteStartElement(Encoding.ASCII.GetString(Convert.FromBase64String("dmFsdWU="))); // value
-						TValue arg = base[key];
-						xmlSerializer2.Serialize(writer, arg);
+						TValue value = base[key];
+						valueSerializer.Serialize(writer, value);
 						writer.WriteEndElement();
 						writer.WriteEndElement();
 					}

@@ -154,16 +154,16 @@ namespace FenvoVo.CustomControls
 			using (GraphicsPath graphicsPath = DrawingUtils.RoundedRectangle(clientRectangle, Raduis, 0))
 			{
 				e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-				using (SolidBrush solidBrush = new SolidBrush(BackColor))
+				using (SolidBrush backBrush = new SolidBrush(BackColor))
 				{
-					e.Graphics.FillPath(solidBrush, graphicsPath);
+					e.Graphics.FillPath(backBrush, graphicsPath);
 				}
 				// A checked button looks the same as a hovered one.
 				if (isMouseOver || m_checked)
 				{
-					using (SolidBrush solidBrush2 = new SolidBrush(HoverBackColor))
+					using (SolidBrush hoverBrush = new SolidBrush(HoverBackColor))
 					{
-						e.Graphics.FillPath(solidBrush2, graphicsPath);
+						e.Graphics.FillPath(hoverBrush, graphicsPath);
 					}
 					using (Pen pen = new Pen(HoverBorderColor))
 					{
