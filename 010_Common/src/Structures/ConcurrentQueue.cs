@@ -18,8 +18,7 @@ namespace Common.Structures
 
 		public void Enqueue(T updateInfo)
 		{
-			object syncObj = this._syncObj;
-			lock (syncObj)
+			lock (this._syncObj)
 			{
 				this._queue.Enqueue(updateInfo);
 			}
@@ -27,9 +26,8 @@ namespace Common.Structures
 
 		public T Dequeue()
 		{
-			object syncObj = this._syncObj;
 			T result;
-			lock (syncObj)
+			lock (this._syncObj)
 			{
 				result = this._queue.Dequeue();
 			}
@@ -38,9 +36,8 @@ namespace Common.Structures
 
 		public T Peek()
 		{
-			object syncObj = this._syncObj;
 			T result;
-			lock (syncObj)
+			lock (this._syncObj)
 			{
 				result = this._queue.Peek();
 			}
@@ -49,9 +46,8 @@ namespace Common.Structures
 
 		public int Count()
 		{
-			object syncObj = this._syncObj;
 			int count;
-			lock (syncObj)
+			lock (this._syncObj)
 			{
 				count = this._queue.Count;
 			}
@@ -63,9 +59,8 @@ namespace Common.Structures
 		/// </summary>
 		public List<T> GetAllItems()
 		{
-			object syncObj = this._syncObj;
 			List<T> result;
-			lock (syncObj)
+			lock (this._syncObj)
 			{
 				List<T> list = new List<T>();
 				foreach (T current in this._queue)
