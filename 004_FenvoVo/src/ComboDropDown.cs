@@ -70,20 +70,20 @@ namespace FenvoVo
             public new void Add(object element)
             {
                 base.Add(element);
-                CustomComboBoxItem obj = _owner.AddItem(element);
+                CustomComboBoxItem item = _owner.AddItem(element);
                 // Font and text direction are copied to an item only when it is added; later
                 // changes to UserDefinedFont or AlwaysRenderTextLeftToRight do not reach existing
                 // items.
-                obj.AlwaysRenderTextLeftToRight = _owner.AlwaysRenderTextLeftToRight;
+                item.AlwaysRenderTextLeftToRight = _owner.AlwaysRenderTextLeftToRight;
                 if (customTextFont != null)
-                    obj.Font = customTextFont;
+                    item.Font = customTextFont;
             }
 
             public void AddRange(object[] elements)
             {
-                foreach (object obj in elements)
+                foreach (object element in elements)
                 {
-                    Add(obj);
+                    Add(element);
                 }
             }
             /// <summary>

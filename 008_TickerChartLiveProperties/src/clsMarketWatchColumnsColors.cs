@@ -45,9 +45,9 @@ namespace TickerChartLive_Properties
             }
             // The trailing separator written by GetDefaults yields an empty last piece, and the
             // length check drops it along with any malformed entry.
-            foreach (string str in strData.Split(new string[] { "<$>" }, StringSplitOptions.None))
+            foreach (string entry in strData.Split(new string[] { "<$>" }, StringSplitOptions.None))
             {
-                string[] strArray = str.Split(new char[] { '|', '~' });
+                string[] strArray = entry.Split(new char[] { '|', '~' });
                 // Needs exactly five parts, so a column key containing '|' or '~' would never load back.
                 if (strArray.Length == 5)
                 {
