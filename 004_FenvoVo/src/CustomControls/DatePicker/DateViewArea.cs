@@ -202,8 +202,8 @@ namespace FenvoVo.CustomControls.DatePicker
             // calcualteView.
             calenderValues = new DatePickerDay[5][];
 
-            daysString = new string[7] { "א", "ב", "ג", "ד", "ה", "ו", "ש" };
-            monthsString = new string[12] { "ינואר", "פברואר", "מרץ", "אפריל", "מאי", "יוני", "יולי", "אוגוסט", "ספטמבר", "אוקטובר", "נובמבר", "דצמבר" };
+            daysString = new string[TOTAL_DAYS_IN_WEEKS] { "א", "ב", "ג", "ד", "ה", "ו", "ש" };
+            monthsString = new string[TOTAL_MONTHS_IN_YEAR] { "ינואר", "פברואר", "מרץ", "אפריל", "מאי", "יוני", "יולי", "אוגוסט", "ספטמבר", "אוקטובר", "נובמבר", "דצמבר" };
             // Assigning the property here builds the first grid and raises DateChanged. No handler
             // can be attached yet at this point.
             CurrentDate = DateTime.Now;
@@ -224,10 +224,10 @@ namespace FenvoVo.CustomControls.DatePicker
             rectWidth = (int)((Width - 10) / (double)NUMBER_OF_VIEWED_YEARS_PER_ROW);
             rectHeight = (int)((Height - 10 - 1) / (double)NUMBER_OF_VIEWED_YEARS_PER_ROW);
             topOffset = 6;
-            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[3][];
+            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[NUMBER_OF_VIEWED_YEARS_PER_ROW][];
             for (int i = 0; i < NUMBER_OF_VIEWED_YEARS_PER_ROW; i++)
             {
-                tmpCalenderValues[i] = new DatePickerDay[3];
+                tmpCalenderValues[i] = new DatePickerDay[NUMBER_OF_VIEWED_YEARS_PER_ROW];
 
                 for (int j = 0; j < NUMBER_OF_VIEWED_YEARS_PER_ROW; j++)
                 {
@@ -279,7 +279,7 @@ namespace FenvoVo.CustomControls.DatePicker
             rectWidth = (Width - 10) / NUMBER_OF_VIEWED_MONTHS_PER_ROW;
             rectHeight = (Height - 10 - 1) / NUMBER_OF_VIEWED_YEARS_PER_ROW;
             topOffset = 6;
-            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[3][];
+            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[NUMBER_OF_VIEWED_YEARS_PER_ROW][];
             for (int i = 0; i < NUMBER_OF_VIEWED_YEARS_PER_ROW; i++)
             {
                 tmpCalenderValues[i] = new DatePickerDay[NUMBER_OF_VIEWED_MONTHS_PER_ROW];
@@ -329,7 +329,7 @@ namespace FenvoVo.CustomControls.DatePicker
             topOffset = 1 + rectHeight;
             int totalDaysInCalender = DateTime.DaysInMonth(viewedYear, viewedMonth);
 
-            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[6][];
+            DatePickerDay[][] tmpCalenderValues = new DatePickerDay[NUMBER_OF_VIEWED_WEEKS][];
 
             for (int i = 0; i < NUMBER_OF_VIEWED_WEEKS; i++)
             {
