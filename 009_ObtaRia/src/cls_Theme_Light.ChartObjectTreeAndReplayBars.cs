@@ -29,12 +29,7 @@ namespace ObtaRia
         public override Color Chart_ObjectTree_ForeColor { get => chartObjectTreeForeColor; set => chartObjectTreeForeColor = value; }
         public override Color Chart_ObjectTree_HandleColor { get => chartObjectTreeHandleColor; set => chartObjectTreeHandleColor = value; }
 
-        /// <summary>
-        /// This border colour is stored in env rather than a field named after the property, so a
-        /// search for a matching field name will not find it. Any code that writes env changes this
-        /// border colour.
-        /// </summary>
-        public override Color Chart_ObjectTree_BorderColor { get => env; set => env = value; }
+        public override Color Chart_ObjectTree_BorderColor { get => chartObjectTreeBorderColor; set => chartObjectTreeBorderColor = value; }
 
 
         /// <summary>
@@ -58,11 +53,7 @@ namespace ObtaRia
         public override Color Chart_ObjectTree_ControlBackColor { get => chartObjectTreeControlBackColor; set => chartObjectTreeControlBackColor = value; }
         public override Color Chart_ObjectTree_ControlBorderColor { get => chartObjectTreeControlBorderColor; set => chartObjectTreeControlBorderColor = value; }
 
-        /// <summary>
-        /// The hover fore colour is stored in eof, unlike its sibling hover properties. Assigning
-        /// eof elsewhere changes the hover text colour of object-tree controls.
-        /// </summary>
-        public override Color Chart_ObjectTree_ControlHoverForeColor { get => eof; set => eof = value; }
+        public override Color Chart_ObjectTree_ControlHoverForeColor { get => chartObjectTreeControlHoverForeColor; set => chartObjectTreeControlHoverForeColor = value; }
         public override Color Chart_ObjectTree_ControlHoverBackColor { get => chartObjectTreeControlHoverBackColor; set => chartObjectTreeControlHoverBackColor = value; }
         public override Color Chart_ObjectTree_ControlHoverBorderColor { get => chartObjectTreeControlHoverBorderColor; set => chartObjectTreeControlHoverBorderColor = value; }
 
@@ -181,11 +172,7 @@ namespace ObtaRia
         public override Image Chart_Toolbar_TechnicalDrawings_Shapes_Triangle { get => chartToolbarTechnicalDrawingsShapesTriangle; set => chartToolbarTechnicalDrawingsShapesTriangle = value; }
         public override Image Chart_Toolbar_TechnicalDrawings_Shapes_Parallelogram { get => chartToolbarTechnicalDrawingsShapesParallelogram; set => chartToolbarTechnicalDrawingsShapesParallelogram = value; }
         public override Image Chart_Toolbar_TechnicalDrawings_Shapes_Polygon { get => chartToolbarTechnicalDrawingsShapesPolygon; set => chartToolbarTechnicalDrawingsShapesPolygon = value; }
-        /// <summary>
-        /// The Fibonacci retracement icon is stored in ern, not a descriptively named field like
-        /// the other toolbar icons. Renaming or reusing ern changes which image this button shows.
-        /// </summary>
-        public override Image Chart_Toolbar_TechnicalDrawings_Retracements_FibonacciRetracement { get => ern; set => ern = value; }
+        public override Image Chart_Toolbar_TechnicalDrawings_Retracements_FibonacciRetracement { get => chartToolbarTechnicalDrawingsRetracementsFibonacciRetracement; set => chartToolbarTechnicalDrawingsRetracementsFibonacciRetracement = value; }
         /// <summary>
         /// The field name spells "Forcasting" the same way as the property, so keep that spelling
         /// when matching the two.

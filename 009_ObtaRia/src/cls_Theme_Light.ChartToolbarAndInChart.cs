@@ -318,15 +318,11 @@ namespace ObtaRia
             set { chartExtraCompareWithImage = value; }
         }
 
-        /// <summary>
-        /// The backing field here is named exp, not after the property like the others. A rename
-        /// has to keep this getter and setter pointing at that same field.
-        /// </summary>
         public override System.Drawing.Image Chart_Toolbar_ChartExtra_ObjectTree
         {
-            // Only this property reads or writes exp.
-            get { return exp; }
-            set { exp = value; }
+            // Only this property reads or writes objectTreeImage.
+            get { return objectTreeImage; }
+            set { objectTreeImage = value; }
         }
 
         public override System.Drawing.Image Chart_Toolbar_ChartExtra_AlertsCenter

@@ -197,19 +197,15 @@ namespace ObtaRia
 				this.communityIdleFollowAuthor = value;
 			}
 		}
-		/// <summary>
-		/// This getter and setter use the field hex rather than a field named after the property.
-		/// Renaming or reusing that field affects only this property within the shown class.
-		/// </summary>
 		public override Image Community_HoverFollowAuthor
 		{
 			get
 			{
-				return this.hex;
+				return this.communityHoverFollowAuthor;
 			}
 			set
 			{
-				this.hex = value;
+				this.communityHoverFollowAuthor = value;
 			}
 		}
 		public override Image Community_Comments
@@ -1325,18 +1321,18 @@ namespace ObtaRia
 			}
 		}
 		/// <summary>
-		/// This getter and setter use the field hit. Any other member that touches hit shares the
+		/// This getter and setter use the field financialReportsToolBarIcon. Any other member that touches financialReportsToolBarIcon shares the
 		/// same image.
 		/// </summary>
 		public override Image FinancialReportsToolBarIcon
 		{
 			get
 			{
-				return this.hit;
+				return this.financialReportsToolBarIcon;
 			}
 			set
 			{
-				this.hit = value;
+				this.financialReportsToolBarIcon = value;
 			}
 		}
 		public override Image FinancialReportsContextMenuIcon

@@ -78,13 +78,13 @@ namespace ObtaRia
             set { this.dockPanelDocumentActiveOptionsImage = value; }
         }
         /// <summary>
-        /// Backed by the field dst. The getter and setter use that same field, so a value written
+        /// Backed by the field dockPanelDocumentHighlightedClose. The getter and setter use that same field, so a value written
         /// here is the value read back.
         /// </summary>
         public override Image DockPanel_Document_HighlightedClose
         {
-            get { return this.dst; }
-            set { this.dst = value; }
+            get { return this.dockPanelDocumentHighlightedClose; }
+            set { this.dockPanelDocumentHighlightedClose = value; }
         }
         public override Image DockPanel_Document_HighlightedOptions
         {
@@ -593,13 +593,13 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationNewPageImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwa. The getter and setter both use it, so a value set here reads
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationNewPageMouseEnter. The getter and setter both use it, so a value set here reads
         /// back unchanged.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_NewPage_MouseEnter
         {
-            get { return this.dwa; }
-            set { this.dwa = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationNewPageMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationNewPageMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_OpenPage
         {
@@ -607,12 +607,12 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationOpenPageImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwc. The getter and setter use the same field.
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationOpenPageMouseEnter. The getter and setter use the same field.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_OpenPage_MouseEnter
         {
-            get { return this.dwc; }
-            set { this.dwc = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationOpenPageMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationOpenPageMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_ReloadPage
         {
@@ -620,12 +620,12 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationReloadPageImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwe. The getter and setter use the same field.
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationReloadPageMouseEnter. The getter and setter use the same field.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_ReloadPage_MouseEnter
         {
-            get { return this.dwe; }
-            set { this.dwe = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationReloadPageMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationReloadPageMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_SavePage
         {
@@ -633,12 +633,12 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationSavePageImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwg. The getter and setter use the same field.
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationSavePageMouseEnter. The getter and setter use the same field.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_SavePage_MouseEnter
         {
-            get { return this.dwg; }
-            set { this.dwg = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationSavePageMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationSavePageMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_Print
         {
@@ -656,12 +656,12 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationPrintPreviewImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwk. The getter and setter use the same field.
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationPrintPreviewMouseEnter. The getter and setter use the same field.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_PrintPreview_MouseEnter
         {
-            get { return this.dwk; }
-            set { this.dwk = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationPrintPreviewMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationPrintPreviewMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_CloseAllWindows
         {
@@ -669,12 +669,12 @@ namespace ObtaRia
             set { this.mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsImage = value; }
         }
         /// <summary>
-        /// Backed by the field dwm. The getter and setter use the same field.
+        /// Backed by the field mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsMouseEnter. The getter and setter use the same field.
         /// </summary>
         public override Image MainMenu_FlatMenuSubItem_Image_Application_CloseAllWindows_MouseEnter
         {
-            get { return this.dwm; }
-            set { this.dwm = value; }
+            get { return this.mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsMouseEnter; }
+            set { this.mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsMouseEnter = value; }
         }
         /// <summary>
         /// Only a single image field is kept for this entry; it has no MouseEnter partner like the

@@ -119,12 +119,7 @@ namespace ObtaRia
         public override Color AnnouncementsTitle_IdleForeColor { get => announcementsTitleIdleForeColor; set => announcementsTitleIdleForeColor = value; }
         public override Color AnnouncementsTitle_HoverForeColor { get => announcementsTitleHoverForeColor; set => announcementsTitleHoverForeColor = value; }
 
-        /// <summary>
-        /// This getter and setter use the field named ftp, not a field following the pattern of the
-        /// other members. Anything else in the class that reads or writes ftp sees the same image
-        /// as DataUpdater_SuccessImage.
-        /// </summary>
-        public override Image DataUpdater_SuccessImage { get => ftp; set => ftp = value; }
+        public override Image DataUpdater_SuccessImage { get => dataUpdaterSuccessImage; set => dataUpdaterSuccessImage = value; }
 
         public override Image DataUpdater_FailImage { get => dataUpdaterFailImage; set => dataUpdaterFailImage = value; }
 

@@ -17,7 +17,7 @@ namespace ObtaRia
             // or disposing it affects every menu item that shows this icon.
             get
             {
-                return this.dwo;
+                return this.mainMenuFlatMenuSubItemImageApplicationAboutTickerChartMouseEnter;
             }
             // The setter stores whatever it is given, null included, with no check. A later get
             // returns that same value, so callers that draw the icon must handle null themselves.
@@ -25,7 +25,7 @@ namespace ObtaRia
             {
                 // The image that was stored before is neither disposed nor copied here. Whoever
                 // replaced it decides whether it is still needed.
-                this.dwo = value;
+                this.mainMenuFlatMenuSubItemImageApplicationAboutTickerChartMouseEnter = value;
             }
         }
 
@@ -37,11 +37,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwp;
+                return this.mainMenuFlatMenuSubItemImageApplicationPage;
             }
             set
             {
-                this.dwp = value;
+                this.mainMenuFlatMenuSubItemImageApplicationPage = value;
             }
         }
 
@@ -53,11 +53,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwq;
+                return this.mainMenuFlatMenuSubItemImageApplicationPageMouseEnter;
             }
             set
             {
-                this.dwq = value;
+                this.mainMenuFlatMenuSubItemImageApplicationPageMouseEnter = value;
             }
         }
 
@@ -69,11 +69,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwr;
+                return this.mainMenuFlatMenuSubItemImageApplicationSaveWorkSpace;
             }
             set
             {
-                this.dwr = value;
+                this.mainMenuFlatMenuSubItemImageApplicationSaveWorkSpace = value;
             }
         }
 
@@ -81,11 +81,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dws;
+                return this.saveWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dws = value;
+                this.saveWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -93,11 +93,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwt;
+                return this.saveAsWorkSpaceImage;
             }
             set
             {
-                this.dwt = value;
+                this.saveAsWorkSpaceImage = value;
             }
         }
 
@@ -105,11 +105,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwu;
+                return this.saveAsWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dwu = value;
+                this.saveAsWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -121,11 +121,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwv;
+                return this.applicationCloseImage;
             }
             set
             {
-                this.dwv = value;
+                this.applicationCloseImage = value;
             }
         }
 
@@ -133,11 +133,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dww;
+                return this.applicationCloseMouseEnterImage;
             }
             set
             {
-                this.dww = value;
+                this.applicationCloseMouseEnterImage = value;
             }
         }
 
@@ -145,11 +145,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwx;
+                return this.applicationSettingsImage;
             }
             set
             {
-                this.dwx = value;
+                this.applicationSettingsImage = value;
             }
         }
 
@@ -157,11 +157,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwy;
+                return this.applicationSettingsMouseEnterImage;
             }
             set
             {
-                this.dwy = value;
+                this.applicationSettingsMouseEnterImage = value;
             }
         }
 
@@ -173,11 +173,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dwz;
+                return this.removeRecentImage;
             }
             set
             {
-                this.dwz = value;
+                this.removeRecentImage = value;
             }
         }
 
@@ -185,11 +185,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxa;
+                return this.removeRecentMouseEnterImage;
             }
             set
             {
-                this.dxa = value;
+                this.removeRecentMouseEnterImage = value;
             }
         }
 
@@ -201,11 +201,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxb;
+                return this.openCloudWorkSpaceImage;
             }
             set
             {
-                this.dxb = value;
+                this.openCloudWorkSpaceImage = value;
             }
         }
 
@@ -213,11 +213,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxc;
+                return this.openCloudWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dxc = value;
+                this.openCloudWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -225,11 +225,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxd;
+                return this.saveCloudWorkSpaceImage;
             }
             set
             {
-                this.dxd = value;
+                this.saveCloudWorkSpaceImage = value;
             }
         }
 
@@ -237,11 +237,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxe;
+                return this.saveCloudWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dxe = value;
+                this.saveCloudWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -249,11 +249,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxf;
+                return this.saveAsCloudWorkSpaceImage;
             }
             set
             {
-                this.dxf = value;
+                this.saveAsCloudWorkSpaceImage = value;
             }
         }
 
@@ -261,11 +261,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxg;
+                return this.saveAsCloudWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dxg = value;
+                this.saveAsCloudWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -273,11 +273,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxh;
+                return this.updateCloudWorkSpaceImage;
             }
             set
             {
-                this.dxh = value;
+                this.updateCloudWorkSpaceImage = value;
             }
         }
 
@@ -285,11 +285,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxi;
+                return this.updateCloudWorkSpaceMouseEnterImage;
             }
             set
             {
-                this.dxi = value;
+                this.updateCloudWorkSpaceMouseEnterImage = value;
             }
         }
 
@@ -301,11 +301,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxj;
+                return this.fileMenuImage;
             }
             set
             {
-                this.dxj = value;
+                this.fileMenuImage = value;
             }
         }
 
@@ -313,11 +313,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxk;
+                return this.fileMenuMouseEnterImage;
             }
             set
             {
-                this.dxk = value;
+                this.fileMenuMouseEnterImage = value;
             }
         }
 
@@ -329,11 +329,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxl;
+                return this.addMenuImage;
             }
             set
             {
-                this.dxl = value;
+                this.addMenuImage = value;
             }
         }
 
@@ -341,11 +341,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxm;
+                return this.addMenuMouseEnterImage;
             }
             set
             {
-                this.dxm = value;
+                this.addMenuMouseEnterImage = value;
             }
         }
 
@@ -357,11 +357,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxn;
+                return this.addMarketWatchImage;
             }
             set
             {
-                this.dxn = value;
+                this.addMarketWatchImage = value;
             }
         }
 
@@ -369,11 +369,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxo;
+                return this.addMarketWatchMouseEnterImage;
             }
             set
             {
-                this.dxo = value;
+                this.addMarketWatchMouseEnterImage = value;
             }
         }
 
@@ -381,11 +381,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxp;
+                return this.addChartImage;
             }
             set
             {
-                this.dxp = value;
+                this.addChartImage = value;
             }
         }
 
@@ -393,11 +393,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxq;
+                return this.addChartMouseEnterImage;
             }
             set
             {
-                this.dxq = value;
+                this.addChartMouseEnterImage = value;
             }
         }
 
@@ -405,11 +405,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxr;
+                return this.addCompanyTradesImage;
             }
             set
             {
-                this.dxr = value;
+                this.addCompanyTradesImage = value;
             }
         }
 
@@ -417,11 +417,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxs;
+                return this.addCompanyTradesMouseEnterImage;
             }
             set
             {
-                this.dxs = value;
+                this.addCompanyTradesMouseEnterImage = value;
             }
         }
 
@@ -433,11 +433,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxt;
+                return this.addMarketDepthByOrderImage;
             }
             set
             {
-                this.dxt = value;
+                this.addMarketDepthByOrderImage = value;
             }
         }
 
@@ -445,11 +445,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxu;
+                return this.addMarketDepthByOrderMouseEnterImage;
             }
             set
             {
-                this.dxu = value;
+                this.addMarketDepthByOrderMouseEnterImage = value;
             }
         }
 
@@ -457,11 +457,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxv;
+                return this.addMarketDepthByPriceImage;
             }
             set
             {
-                this.dxv = value;
+                this.addMarketDepthByPriceImage = value;
             }
         }
 
@@ -469,11 +469,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxw;
+                return this.addMarketDepthByPriceMouseEnterImage;
             }
             set
             {
-                this.dxw = value;
+                this.addMarketDepthByPriceMouseEnterImage = value;
             }
         }
 
@@ -481,11 +481,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxx;
+                return this.addDetailedQuoteImage;
             }
             set
             {
-                this.dxx = value;
+                this.addDetailedQuoteImage = value;
             }
         }
 
@@ -493,11 +493,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxy;
+                return this.addDetailedQuoteMouseEnterImage;
             }
             set
             {
-                this.dxy = value;
+                this.addDetailedQuoteMouseEnterImage = value;
             }
         }
 
@@ -505,11 +505,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dxz;
+                return this.addTradesSummaryImage;
             }
             set
             {
-                this.dxz = value;
+                this.addTradesSummaryImage = value;
             }
         }
 
@@ -517,11 +517,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dya;
+                return this.addTradesSummaryMouseEnterImage;
             }
             set
             {
-                this.dya = value;
+                this.addTradesSummaryMouseEnterImage = value;
             }
         }
 
@@ -529,11 +529,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyb;
+                return this.addInstantLiquidityImage;
             }
             set
             {
-                this.dyb = value;
+                this.addInstantLiquidityImage = value;
             }
         }
 
@@ -541,11 +541,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyc;
+                return this.addInstantLiquidityMouseEnterImage;
             }
             set
             {
-                this.dyc = value;
+                this.addInstantLiquidityMouseEnterImage = value;
             }
         }
 
@@ -553,11 +553,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyd;
+                return this.addHistoricalLiquidityImage;
             }
             set
             {
-                this.dyd = value;
+                this.addHistoricalLiquidityImage = value;
             }
         }
 
@@ -565,11 +565,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dye;
+                return this.addHistoricalLiquidityMouseEnterImage;
             }
             set
             {
-                this.dye = value;
+                this.addHistoricalLiquidityMouseEnterImage = value;
             }
         }
 
@@ -577,11 +577,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyf;
+                return this.addTickerTapeImage;
             }
             set
             {
-                this.dyf = value;
+                this.addTickerTapeImage = value;
             }
         }
 
@@ -589,11 +589,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyg;
+                return this.addTickerTapeMouseEnterImage;
             }
             set
             {
-                this.dyg = value;
+                this.addTickerTapeMouseEnterImage = value;
             }
         }
 
@@ -601,11 +601,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyh;
+                return this.addCompanyAnnouncementImage;
             }
             set
             {
-                this.dyh = value;
+                this.addCompanyAnnouncementImage = value;
             }
         }
 
@@ -613,11 +613,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyi;
+                return this.addCompanyAnnouncementMouseEnterImage;
             }
             set
             {
-                this.dyi = value;
+                this.addCompanyAnnouncementMouseEnterImage = value;
             }
         }
 
@@ -625,11 +625,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyj;
+                return this.addCompanyAnalysisImage;
             }
             set
             {
-                this.dyj = value;
+                this.addCompanyAnalysisImage = value;
             }
         }
 
@@ -637,11 +637,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyk;
+                return this.addCompanyAnalysisMouseEnterImage;
             }
             set
             {
-                this.dyk = value;
+                this.addCompanyAnalysisMouseEnterImage = value;
             }
         }
 
@@ -649,11 +649,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyl;
+                return this.addWatchlistImage;
             }
             set
             {
-                this.dyl = value;
+                this.addWatchlistImage = value;
             }
         }
 
@@ -661,11 +661,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dym;
+                return this.addWatchlistMouseEnterImage;
             }
             set
             {
-                this.dym = value;
+                this.addWatchlistMouseEnterImage = value;
             }
         }
 
@@ -677,11 +677,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyn;
+                return this.exportTradingStrategyImage;
             }
             set
             {
-                this.dyn = value;
+                this.exportTradingStrategyImage = value;
             }
         }
 
@@ -689,11 +689,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyo;
+                return this.exportTradingStrategyMouseEnterImage;
             }
             set
             {
-                this.dyo = value;
+                this.exportTradingStrategyMouseEnterImage = value;
             }
         }
 
@@ -701,11 +701,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyp;
+                return this.importTradingStrategyImage;
             }
             set
             {
-                this.dyp = value;
+                this.importTradingStrategyImage = value;
             }
         }
 
@@ -713,11 +713,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyq;
+                return this.importTradingStrategyMouseEnterImage;
             }
             set
             {
-                this.dyq = value;
+                this.importTradingStrategyMouseEnterImage = value;
             }
         }
 
@@ -725,11 +725,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyr;
+                return this.addStrategiesWatchlistImage;
             }
             set
             {
-                this.dyr = value;
+                this.addStrategiesWatchlistImage = value;
             }
         }
 
@@ -737,11 +737,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dys;
+                return this.addStrategiesWatchlistMouseEnterImage;
             }
             set
             {
-                this.dys = value;
+                this.addStrategiesWatchlistMouseEnterImage = value;
             }
         }
 
@@ -752,11 +752,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyt;
+                return this.viewMenuImage;
             }
             set
             {
-                this.dyt = value;
+                this.viewMenuImage = value;
             }
         }
 
@@ -764,11 +764,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyu;
+                return this.viewMenuMouseEnterImage;
             }
             set
             {
-                this.dyu = value;
+                this.viewMenuMouseEnterImage = value;
             }
         }
 
@@ -776,11 +776,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyv;
+                return this.viewChartCenterImage;
             }
             set
             {
-                this.dyv = value;
+                this.viewChartCenterImage = value;
             }
         }
 
@@ -788,11 +788,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyw;
+                return this.viewChartCenterMouseEnterImage;
             }
             set
             {
-                this.dyw = value;
+                this.viewChartCenterMouseEnterImage = value;
             }
         }
 
@@ -800,11 +800,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyx;
+                return this.viewQuantImage;
             }
             set
             {
-                this.dyx = value;
+                this.viewQuantImage = value;
             }
         }
 
@@ -812,11 +812,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyy;
+                return this.viewQuantMouseEnterImage;
             }
             set
             {
-                this.dyy = value;
+                this.viewQuantMouseEnterImage = value;
             }
         }
 
@@ -828,11 +828,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dyz;
+                return this.viewFollowCommunityImage;
             }
             set
             {
-                this.dyz = value;
+                this.viewFollowCommunityImage = value;
             }
         }
 
@@ -840,11 +840,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dza;
+                return this.viewFollowCommunityMouseEnterImage;
             }
             set
             {
-                this.dza = value;
+                this.viewFollowCommunityMouseEnterImage = value;
             }
         }
 
@@ -852,11 +852,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzb;
+                return this.viewCommunityImage;
             }
             set
             {
-                this.dzb = value;
+                this.viewCommunityImage = value;
             }
         }
 
@@ -864,11 +864,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzc;
+                return this.viewCommunityMouseEnterImage;
             }
             set
             {
-                this.dzc = value;
+                this.viewCommunityMouseEnterImage = value;
             }
         }
 
@@ -876,11 +876,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzd;
+                return this.viewMarketMoversImage;
             }
             set
             {
-                this.dzd = value;
+                this.viewMarketMoversImage = value;
             }
         }
 
@@ -888,11 +888,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dze;
+                return this.viewMarketMoversMouseEnterImage;
             }
             set
             {
-                this.dze = value;
+                this.viewMarketMoversMouseEnterImage = value;
             }
         }
 
@@ -900,11 +900,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzf;
+                return this.viewMarketScopeImage;
             }
             set
             {
-                this.dzf = value;
+                this.viewMarketScopeImage = value;
             }
         }
 
@@ -912,11 +912,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzg;
+                return this.viewMarketScopeMouseEnterImage;
             }
             set
             {
-                this.dzg = value;
+                this.viewMarketScopeMouseEnterImage = value;
             }
         }
 
@@ -924,11 +924,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzh;
+                return this.viewMarketTradesImage;
             }
             set
             {
-                this.dzh = value;
+                this.viewMarketTradesImage = value;
             }
         }
 
@@ -936,11 +936,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzi;
+                return this.viewMarketTradesMouseEnterImage;
             }
             set
             {
-                this.dzi = value;
+                this.viewMarketTradesMouseEnterImage = value;
             }
         }
 
@@ -948,11 +948,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzj;
+                return this.viewBigTradesImage;
             }
             set
             {
-                this.dzj = value;
+                this.viewBigTradesImage = value;
             }
         }
 
@@ -960,11 +960,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzk;
+                return this.viewBigTradesMouseEnterImage;
             }
             set
             {
-                this.dzk = value;
+                this.viewBigTradesMouseEnterImage = value;
             }
         }
 
@@ -972,11 +972,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzl;
+                return this.viewAnnouncementsCenterImage;
             }
             set
             {
-                this.dzl = value;
+                this.viewAnnouncementsCenterImage = value;
             }
         }
 
@@ -984,11 +984,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzm;
+                return this.viewAnnouncementsCenterMouseEnterImage;
             }
             set
             {
-                this.dzm = value;
+                this.viewAnnouncementsCenterMouseEnterImage = value;
             }
         }
 
@@ -996,11 +996,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzn;
+                return this.viewAnalysisCenterImage;
             }
             set
             {
-                this.dzn = value;
+                this.viewAnalysisCenterImage = value;
             }
         }
 
@@ -1008,11 +1008,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzo;
+                return this.viewAnalysisCenterMouseEnterImage;
             }
             set
             {
-                this.dzo = value;
+                this.viewAnalysisCenterMouseEnterImage = value;
             }
         }
 
@@ -1020,11 +1020,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzp;
+                return this.viewTechnicalSignalsImage;
             }
             set
             {
-                this.dzp = value;
+                this.viewTechnicalSignalsImage = value;
             }
         }
 
@@ -1032,11 +1032,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzq;
+                return this.viewTechnicalSignalsMouseEnterImage;
             }
             set
             {
-                this.dzq = value;
+                this.viewTechnicalSignalsMouseEnterImage = value;
             }
         }
 
@@ -1044,11 +1044,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzr;
+                return this.viewLatestAnnouncementsImage;
             }
             set
             {
-                this.dzr = value;
+                this.viewLatestAnnouncementsImage = value;
             }
         }
 
@@ -1056,11 +1056,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzs;
+                return this.viewLatestAnnouncementsMouseEnterImage;
             }
             set
             {
-                this.dzs = value;
+                this.viewLatestAnnouncementsMouseEnterImage = value;
             }
         }
 
@@ -1072,11 +1072,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzt;
+                return this.viewShareHoldersImage;
             }
             set
             {
-                this.dzt = value;
+                this.viewShareHoldersImage = value;
             }
         }
 
@@ -1088,11 +1088,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzu;
+                return this.viewInternationalIndicesImage;
             }
             set
             {
-                this.dzu = value;
+                this.viewInternationalIndicesImage = value;
             }
         }
 
@@ -1104,11 +1104,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzv;
+                return this.viewTechnicalStrategyReportsImage;
             }
             set
             {
-                this.dzv = value;
+                this.viewTechnicalStrategyReportsImage = value;
             }
         }
 
@@ -1116,11 +1116,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzw;
+                return this.viewTechnicalStrategyReportsMouseEnterImage;
             }
             set
             {
-                this.dzw = value;
+                this.viewTechnicalStrategyReportsMouseEnterImage = value;
             }
         }
 
@@ -1132,11 +1132,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzx;
+                return this.toolsMenuImage;
             }
             set
             {
-                this.dzx = value;
+                this.toolsMenuImage = value;
             }
         }
 
@@ -1144,11 +1144,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzy;
+                return this.toolsMenuMouseEnterImage;
             }
             set
             {
-                this.dzy = value;
+                this.toolsMenuMouseEnterImage = value;
             }
         }
 
@@ -1156,11 +1156,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.dzz;
+                return this.toolsCustomColumnImage;
             }
             set
             {
-                this.dzz = value;
+                this.toolsCustomColumnImage = value;
             }
         }
 
@@ -1168,11 +1168,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eaa;
+                return this.toolsCustomColumnMouseEnterImage;
             }
             set
             {
-                this.eaa = value;
+                this.toolsCustomColumnMouseEnterImage = value;
             }
         }
 
@@ -1180,11 +1180,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eab;
+                return this.toolsTechnicalColumnImage;
             }
             set
             {
-                this.eab = value;
+                this.toolsTechnicalColumnImage = value;
             }
         }
 
@@ -1192,11 +1192,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eac;
+                return this.toolsTechnicalColumnMouseEnterImage;
             }
             set
             {
-                this.eac = value;
+                this.toolsTechnicalColumnMouseEnterImage = value;
             }
         }
 
@@ -1204,11 +1204,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.ead;
+                return this.toolsFinancialColumnImage;
             }
             set
             {
-                this.ead = value;
+                this.toolsFinancialColumnImage = value;
             }
         }
 
@@ -1216,11 +1216,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eae;
+                return this.toolsFinancialColumnMouseEnterImage;
             }
             set
             {
-                this.eae = value;
+                this.toolsFinancialColumnMouseEnterImage = value;
             }
         }
 
@@ -1232,11 +1232,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eaf;
+                return this.toolsStrategyBackTestingImage;
             }
             set
             {
-                this.eaf = value;
+                this.toolsStrategyBackTestingImage = value;
             }
         }
 
@@ -1244,11 +1244,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eag;
+                return this.toolsStrategyBackTestingMouseEnterImage;
             }
             set
             {
-                this.eag = value;
+                this.toolsStrategyBackTestingMouseEnterImage = value;
             }
         }
 
@@ -1256,11 +1256,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eah;
+                return this.toolsConditionalFormattingImage;
             }
             set
             {
-                this.eah = value;
+                this.toolsConditionalFormattingImage = value;
             }
         }
 
@@ -1268,11 +1268,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eai;
+                return this.toolsConditionalFormattingMouseEnterImage;
             }
             set
             {
-                this.eai = value;
+                this.toolsConditionalFormattingMouseEnterImage = value;
             }
         }
 
@@ -1280,11 +1280,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eaj;
+                return this.toolsMarketAlertsImage;
             }
             set
             {
-                this.eaj = value;
+                this.toolsMarketAlertsImage = value;
             }
         }
 
@@ -1292,11 +1292,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eak;
+                return this.toolsMarketAlertsMouseEnterImage;
             }
             set
             {
-                this.eak = value;
+                this.toolsMarketAlertsMouseEnterImage = value;
             }
         }
 
@@ -1308,11 +1308,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.eal;
+                return this.toolsAlertsLogImage;
             }
             set
             {
-                this.eal = value;
+                this.toolsAlertsLogImage = value;
             }
         }
     }

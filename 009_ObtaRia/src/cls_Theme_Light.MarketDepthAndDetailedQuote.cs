@@ -30,21 +30,17 @@ namespace ObtaRia
             }
         }
 
-        /// <summary>
-        /// Backed by the field named fix. Unlike its neighbours, the field name does not follow the
-        /// property name, so search for fix when tracing writes to this image.
-        /// </summary>
         public override Image MarketDepth_VerticalView
         {
             get
             {
-                return fix;
+                return marketDepthVerticalView;
             }
             // Assigning here changes the field that backs this property; any other member that
-            // reads fix sees the new image too.
+            // reads marketDepthVerticalView sees the new image too.
             set
             {
-                fix = value;
+                marketDepthVerticalView = value;
             }
         }
 

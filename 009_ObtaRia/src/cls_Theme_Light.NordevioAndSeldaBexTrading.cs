@@ -749,14 +749,10 @@ namespace ObtaRia
             set { this.seldaBexMainMenuIcon = value; }
         }
 
-        /// <summary>
-        /// This property reads and writes the field named gap, not a field named after the
-        /// property. Any other member that uses gap shares the same Image with this one.
-        /// </summary>
         public override Image SeldaBex_MainMenu_Icon_MouseEnter
         {
-            get { return this.gap; }
-            set { this.gap = value; }
+            get { return this.seldaBexMainMenuIconMouseEnterImage; }
+            set { this.seldaBexMainMenuIconMouseEnterImage = value; }
         }
 
     }

@@ -547,11 +547,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxj;
+                return this.paperTradingPriceVolumeBuyNotSelectedBackColor;
             }
             set
             {
-                this.gxj = value;
+                this.paperTradingPriceVolumeBuyNotSelectedBackColor = value;
             }
         }
         
@@ -559,11 +559,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxk;
+                return this.paperTradingPriceVolumeSellNotSelectedBackColor;
             }
             set
             {
-                this.gxk = value;
+                this.paperTradingPriceVolumeSellNotSelectedBackColor = value;
             }
         }
         
@@ -587,11 +587,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxm;
+                return this.paperTradingShowAdvancedOptionsMouseHoverIcon;
             }
             set
             {
-                this.gxm = value;
+                this.paperTradingShowAdvancedOptionsMouseHoverIcon = value;
             }
         }
         
@@ -611,11 +611,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxo;
+                return this.paperTradingHideAdvancedOptionsMouseHoverIcon;
             }
             set
             {
-                this.gxo = value;
+                this.paperTradingHideAdvancedOptionsMouseHoverIcon = value;
             }
         }
         
@@ -651,11 +651,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxr;
+                return this.paperTradingShowAdvancedOptionsForeColorMouseHover;
             }
             set
             {
-                this.gxr = value;
+                this.paperTradingShowAdvancedOptionsForeColorMouseHover = value;
             }
         }
         
@@ -663,11 +663,11 @@ namespace ObtaRia
         {
             get
             {
-                return this.gxs;
+                return this.paperTradingHideAdvancedOptionsForeColorMouseHover;
             }
             set
             {
-                this.gxs = value;
+                this.paperTradingHideAdvancedOptionsForeColorMouseHover = value;
             }
         }
         

@@ -1566,12 +1566,12 @@ namespace ObtaRia
         {
             get
             {
-                return this.gen;
+                return this.talsaTroTrade;
             }
 
             set
             {
-                this.gen = value;
+                this.talsaTroTrade = value;
             }
         }
         

@@ -591,17 +591,15 @@ namespace ObtaRia
         /// </summary>
         public override Image LockIcon_Small
         {
-            // This getter and setter both use the field hot rather than a lock-icon field; keep
-            // them on the same field so a stored small lock icon is what is read back.
             get
             {
-                return this.hot;
+                return this.lockIconSmall;
             }
             // The setter accepts null and raises no event, so controls that already drew the old
             // icon keep it until they read this property again.
             set
             {
-                this.hot = value;
+                this.lockIconSmall = value;
             }
         }
 

@@ -25,22 +25,17 @@ namespace ObtaRia
             }
         }
 
-        /// <summary>
-        /// This property reads and writes the field err, unlike the others, which use fields named
-        /// after their tool. Renaming or sharing err affects only this property as far as this
-        /// class goes.
-        /// </summary>
         public override Image Chart_Toolbar_TechnicalDrawings_GhostFeed
         {
             get
             {
                 // The same reference is returned on every read. Disposing it through one caller
                 // breaks it for every other reader of this property.
-                return err;
+                return chartToolbarTechnicalDrawingsGhostFeed;
             }
             set
             {
-                err = value;
+                chartToolbarTechnicalDrawingsGhostFeed = value;
             }
         }
 

@@ -147,13 +147,13 @@ namespace ObtaRia
        }
 
        /// <summary>
-       /// The backing field here is has. It is read and written like every other field in this
+       /// The backing field here is priceVolumeNotSelectedHoverFontColor. It is read and written like every other field in this
        /// class.
        /// </summary>
        public override System.Drawing.Color TradeStationBuyAndSell_PriceVolume_NotSelectedHoverd_FontColor
        {
-           get { return has; }
-           set { has = value; }
+           get { return priceVolumeNotSelectedHoverFontColor; }
+           set { priceVolumeNotSelectedHoverFontColor = value; }
        }
 
        /// <summary>
@@ -548,13 +548,13 @@ namespace ObtaRia
        }
 
        /// <summary>
-       /// The backing field here is hcz. The three Grp All back colours, Shared with me, My share
+       /// The backing field here is cloudWorkSpaceGrpAllSharedWithMeBackColor. The three Grp All back colours, Shared with me, My share
        /// and Private, should stay distinct so the groups can be told apart.
        /// </summary>
        public override System.Drawing.Color ctrl_CloudWorkSpace_PreviewWorkSpace_GrpAll_SharedWithMe_BackColor
        {
-           get { return hcz; }
-           set { hcz = value; }
+           get { return cloudWorkSpaceGrpAllSharedWithMeBackColor; }
+           set { cloudWorkSpaceGrpAllSharedWithMeBackColor = value; }
        }
 
        public override System.Drawing.Color ctrl_CloudWorkSpace_PreviewWorkSpace_GrpAll_MyShare_BackColor
