@@ -535,19 +535,15 @@ namespace ObtaRia
            }
        }
 
-       /// <summary>
-       /// This property reads and writes the field dec, not a field named after the property.
-       /// Renaming or moving that field must keep this getter and setter in step.
-       /// </summary>
        public override System.Drawing.Color ColorPickerControl_White
        {
            get
            {
-               return dec;
+               return colorPickerControlWhite;
            }
            set
            {
-               dec = value;
+               colorPickerControlWhite = value;
            }
        }
 
@@ -647,19 +643,15 @@ namespace ObtaRia
            }
        }
 
-       /// <summary>
-       /// This property reads and writes the field del rather than a field named after the
-       /// property. Keep this pair in step if that field is renamed.
-       /// </summary>
        public override System.Drawing.Color ColorPickerControl_Black
        {
            get
            {
-               return del;
+               return colorPickerControlBlack;
            }
            set
            {
-               del = value;
+               colorPickerControlBlack = value;
            }
        }
 
@@ -779,19 +771,15 @@ namespace ObtaRia
            }
        }
 
-       /// <summary>
-       /// This property reads and writes the field dev rather than a field named after the
-       /// property. Keep this pair in step with it.
-       /// </summary>
        public override System.Drawing.Color ColorPickerControl_Pink
        {
            get
            {
-               return dev;
+               return colorPickerControlPink;
            }
            set
            {
-               dev = value;
+               colorPickerControlPink = value;
            }
        }
 
@@ -1480,7 +1468,7 @@ namespace ObtaRia
        }
 
        /// <summary>
-       /// This value is stored separately from ColorPickerControl_Pink, which uses the field dev.
+       /// This value is stored separately from ColorPickerControl_Pink, which uses the field colorPickerControlPink.
        /// </summary>
        public override System.Drawing.Color ColorPickerControl_LightPink1
        {

@@ -263,7 +263,7 @@ namespace ObtaRia
         /// This property reads and writes the field named here, exactly like its neighbours; it
         /// keeps no separate state beyond that field.
         /// </summary>
-        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_FibonacciRetracement { get { return akt; } set { akt = value; } }
+        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_FibonacciRetracement { get { return chartToolbarTechnicalDrawingsRetracementsFibonacciRetracement; } set { chartToolbarTechnicalDrawingsRetracementsFibonacciRetracement = value; } }
         public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Forcasting_SellTrade { get { return chartToolbarTechnicalDrawingsForcastingSellTrade; } set { chartToolbarTechnicalDrawingsForcastingSellTrade = value; } }
         public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Forcasting_BuyTrade { get { return chartToolbarTechnicalDrawingsForcastingBuyTrade; } set { chartToolbarTechnicalDrawingsForcastingBuyTrade = value; } }
         public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Forcasting_BarsPattern { get { return chartToolbarTechnicalDrawingsForcastingBarsPattern; } set { chartToolbarTechnicalDrawingsForcastingBarsPattern = value; } }
@@ -272,7 +272,7 @@ namespace ObtaRia
         /// <summary>
         /// This follows the same pattern: the getter and setter touch only the field it names.
         /// </summary>
-        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_PercentageRetracement { get { return aky; } set { aky = value; } }
+        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_PercentageRetracement { get { return percentageRetracementIcon; } set { percentageRetracementIcon = value; } }
 
         public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_FibonacciExtension { get { return chartToolbarTechnicalDrawingsRetracementsFibonacciExtension; } set { chartToolbarTechnicalDrawingsRetracementsFibonacciExtension = value; } }
 
@@ -285,7 +285,7 @@ namespace ObtaRia
         /// <summary>
         /// This is the same pattern again, so a value assigned here is read back unchanged.
         /// </summary>
-        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_PercentageProjection { get { return ald; } set { ald = value; } }
+        public override System.Drawing.Image Chart_Toolbar_TechnicalDrawings_Retracements_PercentageProjection { get { return percentageProjectionIcon; } set { percentageProjectionIcon = value; } }
         #endregion
 
 

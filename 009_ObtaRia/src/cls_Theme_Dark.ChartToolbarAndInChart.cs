@@ -19,10 +19,10 @@ namespace ObtaRia
         public override Image Chart_Toolbar_PriceLine_Toggle { get { return priceLineToggleImage; } set { priceLineToggleImage = value; } }
 
         /// <summary>
-        /// This getter and setter read and write the field named api. Keep both accessors on the
+        /// This getter and setter read and write the field named extendedSessionImage. Keep both accessors on the
         /// same field, or a value that is assigned would not be the value read back.
         /// </summary>
-        public override Image Chart_ToolBar_ExtendedSession { get { return api; } set { api = value; } }
+        public override Image Chart_ToolBar_ExtendedSession { get { return extendedSessionImage; } set { extendedSessionImage = value; } }
 
         public override Image Chart_Toolbar_Chart_Session_Breaks { get { return sessionBreaksImage; } set { sessionBreaksImage = value; } }
 
@@ -37,10 +37,10 @@ namespace ObtaRia
         public override Image Chart_Toolbar_ChartExtra_MyDrawings { get { return myDrawingsImage; } set { myDrawingsImage = value; } }
 
         /// <summary>
-        /// This property is backed by the field named app. Like every member here, get and set must
+        /// This property is backed by the field named chartExtraMyTechnicalDrawingsImage. Like every member here, get and set must
         /// use the same field so that a theme switch made through the setter is visible to readers.
         /// </summary>
-        public override Image Chart_Toolbar_ChartExtra_MyTechnicalDrawings { get { return app; } set { app = value; } }
+        public override Image Chart_Toolbar_ChartExtra_MyTechnicalDrawings { get { return chartExtraMyTechnicalDrawingsImage; } set { chartExtraMyTechnicalDrawingsImage = value; } }
 
         public override Image Chart_Toolbar_ChartExtra_Undo { get { return undoImage; } set { undoImage = value; } }
 
@@ -190,9 +190,9 @@ namespace ObtaRia
         }
 
         public override Image Chart_Mini_Toolbar_Maximize_Image {
-            // This property is backed by the field named arg. The other mini-toolbar images each
+            // This property is backed by the field named miniToolbarMaximizeImage. The other mini-toolbar images each
             // have their own field, so this one can be replaced without affecting them.
-            get { return arg; } set { arg = value; }
+            get { return miniToolbarMaximizeImage; } set { miniToolbarMaximizeImage = value; }
         }
 
         public override Image Chart_Mini_Toolbar_Minimize_Image {
@@ -257,9 +257,9 @@ namespace ObtaRia
         }
 
         public override Image Chart_InChart_Toolbar_EditPenImage {
-            // This property is backed by the field named arr. It is kept separate from the text
+            // This property is backed by the field named inChartToolbarEditPenImage. It is kept separate from the text
             // and fill images, so the three edit buttons can be themed independently.
-            get { return arr; } set { arr = value; }
+            get { return inChartToolbarEditPenImage; } set { inChartToolbarEditPenImage = value; }
         }
 
         public override Image Chart_InChart_Toolbar_EditFillImage {

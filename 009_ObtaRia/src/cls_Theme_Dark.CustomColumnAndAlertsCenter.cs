@@ -444,14 +444,10 @@ namespace ObtaRia
 			set { mathCloseCondition = value; }
 		}
 		
-		/// <summary>
-		/// This property is backed by the field bar, not by a field named after the operand font
-		/// colour. Keep that in mind when searching for where the value is stored.
-		/// </summary>
 		public override Color CustomColumn_Condition_Operand_FontColor
 		{
-			get { return bar; }
-			set { bar = value; }
+			get { return customColumnConditionOperandFontColor; }
+			set { customColumnConditionOperandFontColor = value; }
 		}
 		
 		public override Color CustomColumn_Condition_Operator_FontColor

@@ -704,8 +704,8 @@ namespace ObtaRia
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_PrintPreview_MouseEnter
         {
-            get { return pn; }
-            set { pn = value; }
+            get { return mainMenuFlatMenuSubItemImageApplicationPrintPreviewMouseEnter; }
+            set { mainMenuFlatMenuSubItemImageApplicationPrintPreviewMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_CloseAllWindows
         {
@@ -714,8 +714,8 @@ namespace ObtaRia
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_CloseAllWindows_MouseEnter
         {
-            get { return pp; }
-            set { pp = value; }
+            get { return mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsMouseEnter; }
+            set { mainMenuFlatMenuSubItemImageApplicationCloseAllWindowsMouseEnter = value; }
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_AboutTickerChart
         {
@@ -724,8 +724,8 @@ namespace ObtaRia
         }
         public override Image MainMenu_FlatMenuSubItem_Image_Application_AboutTickerChart_MouseEnter
         {
-            get { return pr; }
-            set { pr = value; }
+            get { return mainMenuFlatMenuSubItemImageApplicationAboutTickerChartMouseEnter; }
+            set { mainMenuFlatMenuSubItemImageApplicationAboutTickerChartMouseEnter = value; }
         }
         /// <summary>
         /// The Page image and its MouseEnter form use separate fields.

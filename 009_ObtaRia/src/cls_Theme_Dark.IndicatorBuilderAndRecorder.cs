@@ -1134,7 +1134,7 @@ namespace ObtaRia
 
         /// <summary>
         /// The report option images are held in their own fields, except the MA type image, which
-        /// shares the box field as noted on that property.
+        /// shares the technicalStrategyReportsMAType field as noted on that property.
         /// </summary>
         public override Image TechnicalStrategyReports_ReportType
         {
@@ -1160,20 +1160,15 @@ namespace ObtaRia
             }
         }
 
-        /// <summary>
-        /// This property reads and writes the field named box rather than a field named after the
-        /// property. Any other member that uses box shares this same image, so replacing it here
-        /// also changes what those members return.
-        /// </summary>
         public override Image TechnicalStrategyReports_MAType
         {
             get
             {
-                return box;
+                return technicalStrategyReportsMAType;
             }
             set
             {
-                box = value;
+                technicalStrategyReportsMAType = value;
             }
         }
 

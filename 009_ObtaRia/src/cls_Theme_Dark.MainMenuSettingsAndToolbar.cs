@@ -90,22 +90,17 @@ namespace ObtaRia
             }
         }
 
-        /// <summary>
-        /// The hover image for Current Subscription is kept in the field ub, unlike its neighbours,
-        /// whose fields echo the property name. Renaming either side must keep the getter and
-        /// setter on the same field.
-        /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Subscription_CurrentSubscription_MouseEnter
         {
             get
             {
-                // The getter and setter must both use ub, or a value set here would not be the one
+                // The getter and setter must both use mainMenuFlatMenuItemImageSubscriptionCurrentSubscriptionMouseEnter, or a value set here would not be the one
                 // read back.
-                return ub;
+                return mainMenuFlatMenuItemImageSubscriptionCurrentSubscriptionMouseEnter;
             }
             set
             {
-                ub = value;
+                mainMenuFlatMenuItemImageSubscriptionCurrentSubscriptionMouseEnter = value;
             }
         }
 
@@ -134,7 +129,7 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Renew Subscription is held in ue. It is declared out of step with
+        /// The hover image for Renew Subscription is held in mainMenuFlatMenuItemImageSubscriptionRenewSubscriptionMouseEnter. It is declared out of step with
         /// the Enter Activition Code property above it, but only the property name binds callers,
         /// so the order in the file has no effect.
         /// </summary>
@@ -142,12 +137,12 @@ namespace ObtaRia
         {
             get
             {
-                // The getter and setter must both use ue.
-                return ue;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSubscriptionRenewSubscriptionMouseEnter.
+                return mainMenuFlatMenuItemImageSubscriptionRenewSubscriptionMouseEnter;
             }
             set
             {
-                ue = value;
+                mainMenuFlatMenuItemImageSubscriptionRenewSubscriptionMouseEnter = value;
             }
         }
 
@@ -164,18 +159,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Account Info under My Analysis is held in ug.
+        /// The hover image for Account Info under My Analysis is held in mainMenuFlatMenuItemImageSubscriptionMyAnalysisAccountInfoMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Subscription_MyAnalysis_AccountInfo_MouseEnter
         {
             get
             {
-                // The getter and setter must both use ug.
-                return ug;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSubscriptionMyAnalysisAccountInfoMouseEnter.
+                return mainMenuFlatMenuItemImageSubscriptionMyAnalysisAccountInfoMouseEnter;
             }
             set
             {
-                ug = value;
+                mainMenuFlatMenuItemImageSubscriptionMyAnalysisAccountInfoMouseEnter = value;
             }
         }
 
@@ -192,18 +187,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Account Details is held in ui.
+        /// The hover image for Account Details is held in mainMenuFlatMenuItemImageSubscriptionAccountDetailsMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Subscription_AccountDetails_MouseEnter
         {
             get
             {
-                // The getter and setter must both use ui.
-                return ui;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSubscriptionAccountDetailsMouseEnter.
+                return mainMenuFlatMenuItemImageSubscriptionAccountDetailsMouseEnter;
             }
             set
             {
-                ui = value;
+                mainMenuFlatMenuItemImageSubscriptionAccountDetailsMouseEnter = value;
             }
         }
 
@@ -320,18 +315,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Order Screens Horizontally is held in ut.
+        /// The hover image for Order Screens Horizontally is held in mainMenuFlatMenuItemImageSettingsOrderScreensHorizontallyMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Settings_OrderScreensHorizontally_MouseEnter
         {
             get
             {
-                // The getter and setter must both use ut.
-                return ut;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSettingsOrderScreensHorizontallyMouseEnter.
+                return mainMenuFlatMenuItemImageSettingsOrderScreensHorizontallyMouseEnter;
             }
             set
             {
-                ut = value;
+                mainMenuFlatMenuItemImageSettingsOrderScreensHorizontallyMouseEnter = value;
             }
         }
 
@@ -348,18 +343,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Order Screens Vertically is held in uv.
+        /// The hover image for Order Screens Vertically is held in mainMenuFlatMenuItemImageSettingsOrderScreensVerticallyMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Settings_OrderScreensVertically_MouseEnter
         {
             get
             {
-                // The getter and setter must both use uv.
-                return uv;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSettingsOrderScreensVerticallyMouseEnter.
+                return mainMenuFlatMenuItemImageSettingsOrderScreensVerticallyMouseEnter;
             }
             set
             {
-                uv = value;
+                mainMenuFlatMenuItemImageSettingsOrderScreensVerticallyMouseEnter = value;
             }
         }
 
@@ -424,18 +419,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Upgrade TickerChart Live is held in vb.
+        /// The hover image for Upgrade TickerChart Live is held in mainMenuFlatMenuItemImageSettingsUpgradeTickerChartLiveMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Settings_UpgradeTickerChartLive_MouseEnter
         {
             get
             {
-                // The getter and setter must both use vb.
-                return vb;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSettingsUpgradeTickerChartLiveMouseEnter.
+                return mainMenuFlatMenuItemImageSettingsUpgradeTickerChartLiveMouseEnter;
             }
             set
             {
-                vb = value;
+                mainMenuFlatMenuItemImageSettingsUpgradeTickerChartLiveMouseEnter = value;
             }
         }
 
@@ -452,18 +447,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Internet Connection is held in vd.
+        /// The hover image for Internet Connection is held in mainMenuFlatMenuItemImageSettingsInternetConnectionMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Settings_InternetConnection_MouseEnter
         {
             get
             {
-                // The getter and setter must both use vd.
-                return vd;
+                // The getter and setter must both use mainMenuFlatMenuItemImageSettingsInternetConnectionMouseEnter.
+                return mainMenuFlatMenuItemImageSettingsInternetConnectionMouseEnter;
             }
             set
             {
-                vd = value;
+                mainMenuFlatMenuItemImageSettingsInternetConnectionMouseEnter = value;
             }
         }
 
@@ -624,18 +619,18 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// The hover image for Connect With Other Programs is held in vs.
+        /// The hover image for Connect With Other Programs is held in mainMenuFlatMenuItemImageHelpConnectWithOtherProgramsMouseEnter.
         /// </summary>
         public override Image MainMenu_FlatMenuItem_Image_Help_ConnectWithOtherPrograms_MouseEnter
         {
             get
             {
-                // The getter and setter must both use vs.
-                return vs;
+                // The getter and setter must both use mainMenuFlatMenuItemImageHelpConnectWithOtherProgramsMouseEnter.
+                return mainMenuFlatMenuItemImageHelpConnectWithOtherProgramsMouseEnter;
             }
             set
             {
-                vs = value;
+                mainMenuFlatMenuItemImageHelpConnectWithOtherProgramsMouseEnter = value;
             }
         }
 

@@ -591,17 +591,17 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// This property is backed by the field bit.
+        /// This property is backed by the field autoName.
         /// </summary>
         public override System.Drawing.Image AutoName
         {
             get
             {
-                return this.bit;
+                return this.autoName;
             }
             set
             {
-                this.bit = value;
+                this.autoName = value;
             }
         }
 

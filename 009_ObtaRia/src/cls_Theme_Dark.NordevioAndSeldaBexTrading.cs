@@ -653,13 +653,10 @@ namespace ObtaRia
             get { return seldaBexMainMenuOrdersImage; }
             set { seldaBexMainMenuOrdersImage = value; }
         }
-        /// <summary>
-        /// This property reads and writes the field btn, not a seldaBex-prefixed field.
-        /// </summary>
         public override Image SeldaBex_Orders
         {
-            get { return btn; }
-            set { btn = value; }
+            get { return seldaBexOrdersImage; }
+            set { seldaBexOrdersImage = value; }
         }
         public override Image SeldaBex_MainMenu_Portfolio
         {
@@ -766,13 +763,10 @@ namespace ObtaRia
             set { seldaBexFloatingBuySellBuyValueColor = value; }
         }
 
-        /// <summary>
-        /// This property reads and writes the field buf, not a seldaBex-prefixed field.
-        /// </summary>
         public override Color SeldaBex_FloatingBuySell_Sell_BackColor
         {
-            get { return buf; }
-            set { buf = value; }
+            get { return seldaBexFloatingBuySellSellBackColor; }
+            set { seldaBexFloatingBuySellSellBackColor = value; }
         }
 
         /// <summary>

@@ -419,13 +419,13 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// This reads and writes the field named can, which is a separate field from the Show
+        /// This reads and writes the field named talsaTroBuyAndSellHideAdvancedOptionsForeColor, which is a separate field from the Show
         /// foreground colour. Setting one leaves the other unchanged.
         /// </summary>
         public override Color TalsaTro_BuyAndSell_HideAdvancedOptions_ForeColor
         {
-            get { return can; }
-            set { can = value; }
+            get { return talsaTroBuyAndSellHideAdvancedOptionsForeColor; }
+            set { talsaTroBuyAndSellHideAdvancedOptionsForeColor = value; }
         }
 
         public override Color TalsaTro_BuyAndSell_ShowAdvancedOptions_ForeColor_MouseHover
@@ -435,13 +435,13 @@ namespace ObtaRia
         }
 
         /// <summary>
-        /// This reads and writes the field named cap, which is separate from the Show hover
+        /// This reads and writes the field named talsaTroBuyAndSellHideAdvancedOptionsForeColorMouseHover, which is separate from the Show hover
         /// foreground field. The show and hide hover colours are stored independently.
         /// </summary>
         public override Color TalsaTro_BuyAndSell_HideAdvancedOptions_ForeColor_MouseHover
         {
-            get { return cap; }
-            set { cap = value; }
+            get { return talsaTroBuyAndSellHideAdvancedOptionsForeColorMouseHover; }
+            set { talsaTroBuyAndSellHideAdvancedOptionsForeColorMouseHover = value; }
         }
 
         #endregion

@@ -720,12 +720,8 @@ namespace ObtaRia
         /// </summary>
         public override Color Grid_scrollbar_ForeColor 
         { 
-            // This property is backed by the field abs. The name does not follow the pattern of
-            // the other backing fields, so a search for a gridScrollbar… field will not find it.
-            // Any rename has to update both the getter and the setter and must match the
-            // declaration in the other part of the class.
-            get { return abs; }
-            set { abs = value; } 
+            get { return gridScrollbarForeColor; }
+            set { gridScrollbarForeColor = value; } 
         }
 
         public override Color Grid_LiquidityBar_BackColor_UpColor { get { return gridLiquidityBarBackColorUpColor; } set { gridLiquidityBarBackColorUpColor = value; } }

@@ -44,13 +44,13 @@ namespace ObtaRia
             set { priceVolumeSellSelectedBackColor = value; }
         }
         /// <summary>
-        /// This value is stored in ctx. Any other member of the partial class that uses ctx sees
+        /// This value is stored in tradeStationBuyAndSellPriceVolumeNotSelectedFontColor. Any other member of the partial class that uses tradeStationBuyAndSellPriceVolumeNotSelectedFontColor sees
         /// the change too.
         /// </summary>
         public override Color TradeStationBuyAndSell_PriceVolume_NotSelectedFontColor
         {
-            get { return ctx; }
-            set { ctx = value; }
+            get { return tradeStationBuyAndSellPriceVolumeNotSelectedFontColor; }
+            set { tradeStationBuyAndSellPriceVolumeNotSelectedFontColor = value; }
         }
         /// <summary>
         /// The three hover values below (font, buy back colour and sell back colour) are separate
@@ -166,13 +166,13 @@ namespace ObtaRia
             set { sellCancelButtonHoverBackColor = value; }
         }
         /// <summary>
-        /// This value is stored in cur. Any other member of the partial class that uses cur sees
+        /// This value is stored in tradeStationMyOrdersStatusExpiredForeColor. Any other member of the partial class that uses tradeStationMyOrdersStatusExpiredForeColor sees
         /// the change too.
         /// </summary>
         public override Color TradeStation_MyOrders_Status_Expired_ForeColor
         {
-            get { return cur; }
-            set { cur = value; }
+            get { return tradeStationMyOrdersStatusExpiredForeColor; }
+            set { tradeStationMyOrdersStatusExpiredForeColor = value; }
         }
         public override Color TradeStation_MyOrders_Status_Cancelled_ForeColor
         {
