@@ -21,8 +21,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 		{
 			try
 			{
-				bool flag = disposing && this.components != null;
-				if (flag)
+				if (disposing && this.components != null)
 				{
 					this.components.Dispose();
 				}
@@ -299,8 +298,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 			// Only a change from the stored value is logged. For example, stored IUseProxy false
 			// with the box now ticked logs ENABLE_PROXY once, and saving again with no change logs
 			// nothing.
-			bool flag = this.chkIUseProxy.Checked != this.prop_InternetSettings.IUseProxy;
-			if (flag)
+			if (this.chkIUseProxy.Checked != this.prop_InternetSettings.IUseProxy)
 			{
 				bool @checked = this.chkIUseProxy.Checked;
 				if (@checked)
@@ -314,8 +312,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 			}
 			// Same rule for the show-password choice: one SHOW or HIDE entry per change, none when
 			// it is unchanged.
-			bool flag2 = this.chkShowPassword.Checked != this.prop_InternetSettings.ShowPassword;
-			if (flag2)
+			if (this.chkShowPassword.Checked != this.prop_InternetSettings.ShowPassword)
 			{
 				bool checked2 = this.chkShowPassword.Checked;
 				if (checked2)

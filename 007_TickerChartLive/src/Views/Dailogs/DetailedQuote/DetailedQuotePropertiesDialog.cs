@@ -272,8 +272,7 @@ namespace TickerChartLive.Views.Dailogs.DetailedQuote
             grpSettings.Controls.Add(GetAdvanceFormatControl());
             columnsPropertiesControl.Visible = false;
             advanceFormatControl.Visible = false;
-            bool flag = name == "_columns_";
-            if (flag)
+            if (name == "_columns_")
             {
                 columnsPropertiesControl.Visible = true;
                 // The columns panel reloads from the properties object, so it shows what the
@@ -281,8 +280,7 @@ namespace TickerChartLive.Views.Dailogs.DetailedQuote
                 columnsPropertiesControl.ReloadProperties();
                 return;
             }
-            bool flag2 = name != "_advance_";
-            if (flag2)
+            if (name != "_advance_")
             {
                 return;
             }

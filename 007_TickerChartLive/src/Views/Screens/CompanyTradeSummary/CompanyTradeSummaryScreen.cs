@@ -106,9 +106,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				}
 				else
 				{
-					bool flag2 = DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type);
-					bool flag3 = flag2;
-					if (flag3)
+					if (DockableScreensService.Instance.IsOpenedScreensExceedsMaximumLimit(this.Type))
 					{
 						result = false;
 					}
@@ -166,8 +164,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		{
 			CompanyWindowTitleInfo companyWindowTitleInfo = new CompanyWindowTitleInfo();
 			companyWindowTitleInfo.Title = new WindowTitleTextItem(this.CustomTitle);
-			bool flag = string.IsNullOrEmpty(companyWindowTitleInfo.Title.Text);
-			if (flag)
+			if (string.IsNullOrEmpty(companyWindowTitleInfo.Title.Text))
 			{
 				companyWindowTitleInfo.CompanyInfo = MarketsInfoService.Instance.GetCompanyInfo(this.companySymbol);
 				companyWindowTitleInfo.TitleEndExtraParams.Add(new WindowTitleTextItem(string.Format("{0}{1}: {2}", TcTextTranslation.ArabizingFormText("compnaytradessummary", 1), TcTextTranslation.ArabizingFormText("compnaytradessummary", 21), this.FlatAutoHideToolbarDropDown1.ItemText)));
@@ -542,8 +539,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				// A per-column colour from the user's settings wins. The column's theme colour is
 				// used only when no setting exists for it.
 				clsMarketWatchColumnColor clsMarketWatchColumnColor = this.companyTradesSummaryProperties.ColumnsSettings.ColumnDefaults(cell.ColKey);
-				bool flag2 = clsMarketWatchColumnColor == null;
-				if (flag2)
+				if (clsMarketWatchColumnColor == null)
 				{
 					ColumnColor themeColor = AvailableColumnsService.Instance.GetColumnInfo(cell.ColKey, true).ThemeColor;
 					ColumnColor columnColor = themeColor;
@@ -574,8 +570,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 						clsMarketWatchColumnColor = new clsMarketWatchColumnColor(ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 					}
 				}
-				bool flag3 = clsMarketWatchColumnColor == null;
-				if (!flag3)
+				if (clsMarketWatchColumnColor != null)
 				{
 					// Odd and even rows take alternate colours, giving a striped grid. Row 0 uses
 					// the Even colours.
@@ -593,8 +588,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		{
 			if (!this.lblLoadingData.Visible)
 			{
-				bool flag = this.companyTradesSummaryProperties != null;
-				if (flag)
+				if (this.companyTradesSummaryProperties != null)
 				{
 					this.noteBarControl.Visible = this.companyTradesSummaryProperties.WatchHistoricalTrades;
 					this.noteBarControl.NoteMessage = TcTextTranslation.ArabizingFormText("compnaytradessummary", 15).Replace("### date ###", ConversionUtils.ToString(this.companyTradesSummaryProperties.HistoricalTradesDate, Boolean.FalseString));
@@ -784,8 +778,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		{
 			this.warningMessageControl.Visible = false;
 			CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(newSymbol);
-			bool flag = companyInfo == null;
-			if (flag)
+			if (companyInfo == null)
 			{
 				this.warningMessageControl.Visible = true;
 				this.warningMessageControl.Message = TcTextTranslation.ArabizingFormText("compnaytradessummary", 22);
@@ -806,8 +799,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				// Indices and the two named market groups get no historical load. They show the
 				// warning instead, with an empty grid and chart.
 				bool flag2 = MarketsInfoService.Instance.IsIndex(newSymbol) || companyInfo.Market.Abrv == "StatisticalArbitrage" || companyInfo.Market.Abrv == "Syntheticinstruments";
-				bool flag3 = !flag2;
-				if (flag3)
+				if (!flag2)
 				{
 					// The request id is derived from the window GUID, so each screen has its own
 					// load request.
@@ -912,24 +904,20 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		private void OpenCompanyTradeSummaryPropertiesScreen(string currentTab = null, int columnsSummaryCurrentRow = 0, string columnsSummaryCurrentColumn = null)
 		{
 			CompanyTradeSummaryPropertiesDialog companyTradeSummaryPropertiesDialog = new CompanyTradeSummaryPropertiesDialog((clsCompanyTradeSummaryProperties)clsPropertiesReadWrite.CloneProperties(this.companyTradesSummaryProperties));
-			bool flag = currentTab != null;
-			if (flag)
+			if (currentTab != null)
 			{
 				companyTradeSummaryPropertiesDialog.CurrentTab = currentTab;
 			}
-			bool flag2 = currentTab == "ColumnsSummary";
-			if (flag2)
+			if (currentTab == "ColumnsSummary")
 			{
 				companyTradeSummaryPropertiesDialog.ColumnsSummaryCurrentColumn = columnsSummaryCurrentColumn;
 				companyTradeSummaryPropertiesDialog.ColumnsSummaryCurrentRow = columnsSummaryCurrentRow;
 			}
-			bool flag3 = companyTradeSummaryPropertiesDialog.ShowDialog(this) == DialogResult.OK;
-			if (flag3)
+			if (companyTradeSummaryPropertiesDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				clsCompanyTradeSummaryProperties properties = companyTradeSummaryPropertiesDialog.Properties;
 				this.LoadReport(properties, false);
-				bool flag4 = companyTradeSummaryPropertiesDialog.ApplyProperties == ApplyPropertiesTo.CopyToAllWindows;
-				if (flag4)
+				if (companyTradeSummaryPropertiesDialog.ApplyProperties == ApplyPropertiesTo.CopyToAllWindows)
 				{
 					clsProperties properties2 = properties;
 					clsPropertiesReadWrite.WriteDefaultProperties(ref properties2);
@@ -947,8 +935,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			}
 			else
 			{
-				bool flag = !string.IsNullOrEmpty(this.CompanySymbol) && this.CompanySymbol.EndsWith("@I");
-				if (flag)
+				if (!string.IsNullOrEmpty(this.CompanySymbol) && this.CompanySymbol.EndsWith("@I"))
 				{
 					result = new HashSet<string>();
 				}
@@ -981,16 +968,14 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				{
 					foreach (TimeAndSaleStreamerMessageInfo timeAndSaleStreamerMessageInfo in updates)
 					{
-						bool flag = timeAndSaleStreamerMessageInfo.Topic.TopicWithoutMode != this.CompanySymbol;
-						if (flag)
+						if (timeAndSaleStreamerMessageInfo.Topic.TopicWithoutMode != this.CompanySymbol)
 						{
 							string msg = string.Format("Screen {0} | CompanySymbol {1} | Update Topic {2}", base.Name, this.CompanySymbol, timeAndSaleStreamerMessageInfo.Topic.FullTopic);
 							ServerLogger.Instance.LogInfoLocally(msg);
 						}
 						else
 						{
-							bool flag2 = timeAndSaleStreamerMessageInfo.Company == null;
-							if (flag2)
+							if (timeAndSaleStreamerMessageInfo.Company == null)
 							{
 								string msg2 = string.Format("Screen {0} | CompanyService Can't find info | Update Topic {1}", base.Name, timeAndSaleStreamerMessageInfo.Topic.FullTopic);
 								ServerLogger.Instance.LogInfoLocally(msg2);
@@ -1031,8 +1016,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			{
 				string text = ConversionUtils.ToString(parms[1]);
 				CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(text);
-				bool flag = companyInfo == null;
-				if (!flag)
+				if (companyInfo != null)
 				{
 					CompanyTradesSummaryRequsetInfo companyTradesSummaryRequsetInfo = new CompanyTradesSummaryRequsetInfo();
 					companyTradesSummaryRequsetInfo.Company = companyInfo;
@@ -1055,8 +1039,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			{
 				// BeginInvoke needs a window handle. Once the screen is closed or not yet shown,
 				// the result is dropped and pendingRecords keeps buffering.
-				bool flag2 = base.IsHandleCreated && !base.IsDisposed;
-				if (flag2)
+				if (base.IsHandleCreated && !base.IsDisposed)
 				{
 					base.BeginInvoke(new CompanyTradeSummaryScreen.interfaceUpdateDataChart(this.PublishHistoricalData), new object[]
 					{
@@ -1124,8 +1107,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				{
 					// Rows are keyed by the record's time key. A second record for the same key
 					// never adds a row; it only accumulates into the existing cells.
-					bool flag2 = !this.CustomIGrid1.Rows.KeyExists(record.Key);
-					if (flag2)
+					if (!this.CustomIGrid1.Rows.KeyExists(record.Key))
 					{
 						iGRow iGRow = this.CustomIGrid1.Rows.Add();
 						iGRow.Key = record.Key;
@@ -1144,50 +1126,41 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 						// place without a full re-sort.
 						this.realtimeSorter.CellValueChanged(iGRow.Cells["Key"], null);
 					}
-					bool flag3 = this.CustomIGrid1.Cols.KeyExists("TradeCount") && this.CustomIGrid1.Cols["TradeCount"].Visible;
-					if (flag3)
+					if (this.CustomIGrid1.Cols.KeyExists("TradeCount") && this.CustomIGrid1.Cols["TradeCount"].Visible)
 					{
 						// The total column is out plus intra. For example, OutTrades 4 plus
 						// InTrades 2 gives TradeCount 6.
 						this.UpdateValue(record.Key, "TradeCount", ConversionUtils.ToString(record.OutTrades + record.InTrades));
 					}
-					bool flag4 = this.CustomIGrid1.Cols.KeyExists("Volume") && this.CustomIGrid1.Cols["Volume"].Visible;
-					if (flag4)
+					if (this.CustomIGrid1.Cols.KeyExists("Volume") && this.CustomIGrid1.Cols["Volume"].Visible)
 					{
 						this.UpdateValue(record.Key, "Volume", ConversionUtils.ToString(record.OutVolume + record.InVolume));
 					}
-					bool flag5 = this.CustomIGrid1.Cols.KeyExists("TradeTotalValue") && this.CustomIGrid1.Cols["TradeTotalValue"].Visible;
-					if (flag5)
+					if (this.CustomIGrid1.Cols.KeyExists("TradeTotalValue") && this.CustomIGrid1.Cols["TradeTotalValue"].Visible)
 					{
 						this.UpdateValue(record.Key, "TradeTotalValue", ConversionUtils.ToString(record.OutValue + record.InValue));
 					}
-					bool flag6 = this.CustomIGrid1.Cols.KeyExists("InTrades") && this.CustomIGrid1.Cols["InTrades"].Visible;
-					if (flag6)
+					if (this.CustomIGrid1.Cols.KeyExists("InTrades") && this.CustomIGrid1.Cols["InTrades"].Visible)
 					{
 						this.UpdateValue(record.Key, "InTrades", ConversionUtils.ToString(record.InTrades));
 					}
-					bool flag7 = this.CustomIGrid1.Cols.KeyExists("InVolume") && this.CustomIGrid1.Cols["InVolume"].Visible;
-					if (flag7)
+					if (this.CustomIGrid1.Cols.KeyExists("InVolume") && this.CustomIGrid1.Cols["InVolume"].Visible)
 					{
 						this.UpdateValue(record.Key, "InVolume", ConversionUtils.ToString(record.InVolume));
 					}
-					bool flag8 = this.CustomIGrid1.Cols.KeyExists("InValue") && this.CustomIGrid1.Cols["InValue"].Visible;
-					if (flag8)
+					if (this.CustomIGrid1.Cols.KeyExists("InValue") && this.CustomIGrid1.Cols["InValue"].Visible)
 					{
 						this.UpdateValue(record.Key, "InValue", ConversionUtils.ToString(record.InValue));
 					}
-					bool flag9 = this.CustomIGrid1.Cols.KeyExists("OutTrades") && this.CustomIGrid1.Cols["OutTrades"].Visible;
-					if (flag9)
+					if (this.CustomIGrid1.Cols.KeyExists("OutTrades") && this.CustomIGrid1.Cols["OutTrades"].Visible)
 					{
 						this.UpdateValue(record.Key, "OutTrades", ConversionUtils.ToString(record.OutTrades));
 					}
-					bool flag10 = this.CustomIGrid1.Cols.KeyExists("OutVolume") && this.CustomIGrid1.Cols["OutVolume"].Visible;
-					if (flag10)
+					if (this.CustomIGrid1.Cols.KeyExists("OutVolume") && this.CustomIGrid1.Cols["OutVolume"].Visible)
 					{
 						this.UpdateValue(record.Key, "OutVolume", ConversionUtils.ToString(record.OutVolume));
 					}
-					bool flag11 = this.CustomIGrid1.Cols.KeyExists("OutValue") && this.CustomIGrid1.Cols["OutValue"].Visible;
-					if (flag11)
+					if (this.CustomIGrid1.Cols.KeyExists("OutValue") && this.CustomIGrid1.Cols["OutValue"].Visible)
 					{
 						this.UpdateValue(record.Key, "OutValue", ConversionUtils.ToString(record.OutValue));
 					}
@@ -1245,13 +1218,11 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			bool isHighlightEnabled = ApplicationStateService.Instance.ApplicationProperties.GridColors.IsHighlightEnabled;
 			if (isHighlightEnabled)
 			{
-				bool flag = !this.CustomIGrid1.Cols.KeyExists(colKey);
-				if (!flag)
+				if (this.CustomIGrid1.Cols.KeyExists(colKey))
 				{
 					Color backColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_BackColor;
 					Color foreColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightUp_FontColor;
-					bool flag2 = !isUpTrade;
-					if (flag2)
+					if (!isUpTrade)
 					{
 						backColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_BackColor;
 						foreColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.HighlightDown_FontColor;
@@ -1271,8 +1242,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		/// </summary>
 		public void OnFadeCell(string rowKey, string colKey, Color backColor, Color foreColor)
 		{
-			bool flag = this.CustomIGrid1.Rows.KeyExists(rowKey) && this.CustomIGrid1.Cols.KeyExists(colKey);
-			if (flag)
+			if (this.CustomIGrid1.Rows.KeyExists(rowKey) && this.CustomIGrid1.Cols.KeyExists(colKey))
 			{
 				iGCell iGCell = this.CustomIGrid1.Cells[rowKey, colKey];
 				iGCell.AuxValue = Boolean.TrueString;
@@ -1289,8 +1259,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		{
             foreach (HighlightInfo updatedHighlight in highlights)
             {
-                bool flag = this.CustomIGrid1.Rows.KeyExists(updatedHighlight.RowKey) && this.CustomIGrid1.Cols.KeyExists(updatedHighlight.ColKey);
-                if (flag)
+                if (this.CustomIGrid1.Rows.KeyExists(updatedHighlight.RowKey) && this.CustomIGrid1.Cols.KeyExists(updatedHighlight.ColKey))
                 {
                     iGCell iGCell = this.CustomIGrid1.Cells[updatedHighlight.RowKey, updatedHighlight.ColKey];
                     iGCell.AuxValue = null;
@@ -1480,15 +1449,12 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		/// </summary>
 		void IScreen.OnMarketOpenReset(string marketAbrv)
 		{
-			bool flag = string.IsNullOrEmpty(this.CompanySymbol);
-			if (!flag)
+			if (!string.IsNullOrEmpty(this.CompanySymbol))
 			{
 				CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(this.CompanySymbol);
-				bool flag2 = companyInfo == null;
-				if (!flag2)
+				if (companyInfo != null)
 				{
-					bool flag3 = companyInfo.Market.Abrv == marketAbrv;
-					if (flag3)
+					if (companyInfo.Market.Abrv == marketAbrv)
 					{
 						this.CustomIGrid1.Rows.Clear();
 						this.barChartControl.ClearData();
