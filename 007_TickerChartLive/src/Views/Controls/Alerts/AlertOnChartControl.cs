@@ -278,14 +278,14 @@ namespace TickerChartLive.Views.Controls.Alerts
         /// </summary>
         private void SetCursorShape()
         {
-            if (InDraggingMode == true)
+            if (InDraggingMode)
             {
                 this.chartControl.ApplyCurrentCursor(ChartCursor.Drag);
 
                 return;
             }
 
-            if (isMouseHover == true && isContextMenuShown == false)
+            if (isMouseHover && isContextMenuShown == false)
             {
                 this.chartControl.ApplyCurrentCursor(ChartCursor.Hand);
             }
@@ -380,12 +380,12 @@ namespace TickerChartLive.Views.Controls.Alerts
 
                 DrawPointer(g, rectArea);
 
-                if (this.HaveSmartOrder == true)
+                if (this.HaveSmartOrder)
                 {
                     DrawSmartOrderIcon(g, rectArea);
                 }
 
-                if (isMouseHover == true && InDraggingMode == false && IsContextMenuShown == false)
+                if (isMouseHover && InDraggingMode == false && IsContextMenuShown == false)
                 {
                     // HoverLineIndex must be a valid index into linesY.
                     DrawToolTip(g, linesY[HoverLineIndex], this.ToolTipText, this.ToolTipForeColor, this.ToolTipBackColor, this.ToolTipBorderColor, this.ToolTipFont);
@@ -466,7 +466,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             }
             StringFormat sf = null;
             // For Arabic, the text is laid out right to left.
-            if (GlobalFlags.IsArabic == true)
+            if (GlobalFlags.IsArabic)
             {
                 sf = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Default, StringAlignment.Center, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);
             }
@@ -506,7 +506,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 
 
                 // A hovered line is drawn 2 pixels thicker.
-                if (isMouseHover == true)
+                if (isMouseHover)
                     p.Width = p.Width + 2;
 
                 PointF[] pointsF = new PointF[2] { 
@@ -530,7 +530,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 int side = 0;
 
                 // When hovered, the triangle grows by 1 pixel on each side.
-                if (isMouseHover == true)
+                if (isMouseHover)
                     side = side + 1;
 
                 PointF[] pointsF = new PointF[3] { 
@@ -550,7 +550,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                 int topExtraThickness = parent.AlertsOnChartProperties.LinesWidth / 2;
 
                 int horizontalExtraThickness = 0;
-                if (isMouseHover == true)
+                if (isMouseHover)
                 {
                     topExtraThickness = topExtraThickness + 1;
                     horizontalExtraThickness = horizontalExtraThickness + 1;

@@ -170,7 +170,7 @@ namespace TickerChartLive.Views.Controls.Alerts
                                 object[] symbo = new object[2];
                                 symbo[0] = symbol;
                                 // Only the group for the chart's current symbol starts expanded.
-                                mainNode.IsExpanded = (!string.IsNullOrEmpty(ChartScreen.CompanySymbol) && ChartScreen.CompanySymbol.Equals(symbol)) ? true : false;
+                                mainNode.IsExpanded = !string.IsNullOrEmpty(ChartScreen.CompanySymbol) && ChartScreen.CompanySymbol.Equals(symbol);
                                 mainNode.Tag = symbo;
 
                                 firstAdded = true;

@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Controls.Announcement
                 _lblComment.IsMouseHover = true;
                 Invalidate();
             }
-            else if (_lblComment.IsMouseHover == true && _lblComment.ContainsMouseLocation(e.Location) == false)
+            else if (_lblComment.IsMouseHover && _lblComment.ContainsMouseLocation(e.Location) == false)
             {
                 _lblComment.IsMouseHover = false;
                 Invalidate();
@@ -254,7 +254,7 @@ namespace TickerChartLive.Views.Controls.Announcement
                 _lblBasket.IsMouseHover = true;
                 Invalidate();
             }
-            else if (_lblBasket.IsMouseHover == true && _lblBasket.Rect.Contains(e.Location) == false)
+            else if (_lblBasket.IsMouseHover && _lblBasket.Rect.Contains(e.Location) == false)
             {
                 _lblBasket.IsMouseHover = false;
                 Invalidate();

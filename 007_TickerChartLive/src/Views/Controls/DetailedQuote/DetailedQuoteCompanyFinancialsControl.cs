@@ -219,7 +219,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 return;
             }
 
-            if (m_controlReportData.IsDisposed == true)
+            if (m_controlReportData.IsDisposed)
                 return;
 
             m_controlReportData.Clear();
@@ -240,7 +240,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                         reportType, reportRange, dataPeriod);
                 List<CompanyFinancialOveriewVisualReportResponse> reportVisualData = null;
 
-                if (r.IsSuccess == true)
+                if (r.IsSuccess)
                 {
                     reportVisualData = (List<CompanyFinancialOveriewVisualReportResponse>)r.Result;
                 }

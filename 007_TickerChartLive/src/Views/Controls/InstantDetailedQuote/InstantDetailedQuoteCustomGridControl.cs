@@ -409,7 +409,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
                     scopeItem.SignalValue = signalValue;
                     scopeItem.SignalColor = TickerChartLive.Services.MarketScope.AvailableSignals.Instance.GetSignalColor(signalKey, signalValue);
                     scopeItem.SignalText = TickerChartLive.Services.MarketScope.AvailableSignals.Instance.GetSignalDisplayText(signalKey, signalValue);
-                    scopeItem.SignalWeight = TickerChartLive.Services.MarketScope.AvailableSignals.Instance.IsSignalPositive(signalKey, signalValue) == true ? 1 : 0;
+                    scopeItem.SignalWeight = TickerChartLive.Services.MarketScope.AvailableSignals.Instance.IsSignalPositive(signalKey, signalValue) ? 1 : 0;
 
                     if (!string.IsNullOrEmpty(scopeItem.SignalText))
                     {

@@ -109,7 +109,7 @@ namespace TickerChartLive.Views.Controls.ShortcutsHelp
                 button.Text = viewShortcutButtonInfo.Text;
                 // Flagged keys get a larger header font and wider side padding (10 px) so their
                 // text fits.
-                if (viewShortcutButtonInfo.NeedLargerFont == true)
+                if (viewShortcutButtonInfo.NeedLargerFont)
                 {
                     button.Font = CurrentTheme.Header1AlwaysEnglishFont.NonResizableFont;
                     button.Padding = new Padding(10, 2, 10, 2);
@@ -173,7 +173,7 @@ namespace TickerChartLive.Views.Controls.ShortcutsHelp
 
 
                 // The highlight is drawn first so the icon, text and buttons paint on top of it.
-                if (this.IsMouseHover == true)
+                if (this.IsMouseHover)
                 {
                     DrawTitleHover(g);
                 }

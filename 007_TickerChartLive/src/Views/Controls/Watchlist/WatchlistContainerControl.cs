@@ -65,7 +65,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         {
             set
             {
-                if (value == true)
+                if (value)
                 {
                     // Passing null sender and args opens the companies dialog exactly as the Add
                     // button does. Only true triggers it; assigning false does nothing.
@@ -110,7 +110,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         /// </summary>
         private void UpdateLayout()
         {
-            if (GlobalFlags.IsArabic == true)
+            if (GlobalFlags.IsArabic)
             {
                 this.RightToLeft = RightToLeft.Yes;
 
@@ -161,7 +161,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
             // trailing spaces never reach the saved watchlist.
             string watchlistName = mTextBoxWatchlistName.Text.Trim();
             //Check if watchlist name is empty
-            if (string.IsNullOrEmpty(watchlistName) == true)
+            if (string.IsNullOrEmpty(watchlistName))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن حفظ القائمة", 0), "", TcTextTranslation.ArabizingFormText("يجب إدخال إسم القائمة", 18)), ParentForm, false);
                 mTextBoxWatchlistName.Focus();
@@ -179,7 +179,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
 
             // watchlistID is passed so the validator can tell a name clash from the watchlist
             // being edited itself.
-            if (NameValidatorService.Instance.IsNameUsed(WatchlistsService.Instance, watchlistID, watchlistName, out errorMessage) == true)
+            if (NameValidatorService.Instance.IsNameUsed(WatchlistsService.Instance, watchlistID, watchlistName, out errorMessage))
             {
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("لا يمكن حفظ القائمة", 0), "", errorMessage), ParentForm, false);
                 mTextBoxWatchlistName.Focus();
@@ -346,7 +346,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         {
             // Moving and removing work on either a row selection or a cell selection, so the
             // buttons are enabled if either one is present.
-            bool enableButtons = mGridAvailableCompanies.SelectedRows.Count > 0 || mGridAvailableCompanies.SelectedCells.Count > 0 ? true : false;
+            bool enableButtons = mGridAvailableCompanies.SelectedRows.Count > 0 || mGridAvailableCompanies.SelectedCells.Count > 0;
 
             mButtonMoveCompanyDown.Enabled = enableButtons;
             mButtonMoveCompanyUp.Enabled = enableButtons;
@@ -411,7 +411,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
             int gridRowIndex = e.RowIndex;
 
             // index company row
-            if (MarketsInfoService.Instance.IsIndex(cellInRow.RowKey) == true)
+            if (MarketsInfoService.Instance.IsIndex(cellInRow.RowKey))
             {
                 e.BackColor = ObtaRia.Main.CurrentTheme.Grid_Index_BackColor;
                 e.ForeColor = ObtaRia.Main.CurrentTheme.Grid_Index_ForeColor;

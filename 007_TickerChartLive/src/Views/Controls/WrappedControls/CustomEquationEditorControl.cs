@@ -91,9 +91,9 @@ namespace TickerChartLive.Views.Controls.WrappedControls
 
         private void CustomEquationEditor_KeyPressed(object sender, KeyPressEventArgs e)
         {
-            if (Object.Equals(e.KeyChar, ')') == true ||
-                Object.Equals(e.KeyChar, ' ') == true ||
-                Object.Equals(e.KeyChar, '}') == true ||
+            if (Object.Equals(e.KeyChar, ')') ||
+                Object.Equals(e.KeyChar, ' ') ||
+                Object.Equals(e.KeyChar, '}') ||
                 e.KeyChar == (char)ConsoleKey.Enter)
             {
                 FormatCode();

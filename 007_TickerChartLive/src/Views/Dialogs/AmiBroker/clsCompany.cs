@@ -313,7 +313,7 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
                                 currentDate = (Data["Dates"])[i] - 0.0006944444444444445d;
                                 break;
                         }
-                        if (isAllData == true || Common.ConversionUtils.ParseOADate(currentDate) >= Common.ConversionUtils.ParseOADate(lastValidOADate))
+                        if (isAllData || Common.ConversionUtils.ParseOADate(currentDate) >= Common.ConversionUtils.ParseOADate(lastValidOADate))
                         {
                             System.DateTime currentOnlyDate = Common.ConversionUtils.ParseOADate(currentDate);
                             // Seconds and milliseconds are dropped, so emitted times fall on whole

@@ -62,7 +62,7 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
             {
                 // Reloads when flagged or when a larger size is asked for. The stored size only
                 // ever grows.
-                if (_needRefresh == true || _Size < size)
+                if (_needRefresh || _Size < size)
                 {
                     // While offline the flag stays set, so the next request tries the load again.
                     _needRefresh = !TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.IsConnectedToInternet;
@@ -147,7 +147,7 @@ namespace TickerChartLive.Views.Dialogs.AmiBroker
                 foreach (CurrentMinuteDayStreamerMessageInfo CurrentInfo in message.ChangedData)
                 {
                     // A completed entry ends the whole message, not just that entry.
-                    if (CurrentInfo.Completed != null && CurrentInfo.Completed.OriginalValue != null && CurrentInfo.Completed.BooleanValue == true)
+                    if (CurrentInfo.Completed != null && CurrentInfo.Completed.OriginalValue != null && CurrentInfo.Completed.BooleanValue)
                     {
                         return;
                     }

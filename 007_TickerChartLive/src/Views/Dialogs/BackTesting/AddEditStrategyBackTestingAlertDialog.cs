@@ -746,15 +746,15 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 
         private void CollectUserPreferredOptions()
         {
-            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByPopup = CustomCheckBox3.Checked == true ? true : false;
+            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByPopup = CustomCheckBox3.Checked;
             // The sound and email preferences are overwritten only when their channel is checked.
             // Unchecking keeps the last stored sound and address.
             if (CustomCheckBox3.Checked)
                 ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPreferdAlertAudio = cmboAudioFile.SelectedIndex;
-            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByEmail = CustomCheckBox1.Checked == true ? true : false;
+            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByEmail = CustomCheckBox1.Checked;
             if (CustomCheckBox1.Checked)
                 ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserEmail = tbx_SendEmail.Text;
-            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByMobileApp = CustomCheckBox2.Checked == true ? true : false;
+            ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserPrefreToAlertByMobileApp = CustomCheckBox2.Checked;
         }
 
         private void LogAlertNotificationMethods()

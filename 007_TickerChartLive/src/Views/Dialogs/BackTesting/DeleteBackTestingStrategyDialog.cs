@@ -159,7 +159,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             {
                 // A second dialog opened while one is running closes itself without deleting
                 // anything.
-                if (InstanceRunning == true)
+                if (InstanceRunning)
                 {
                     this.Close();
                 }

@@ -193,7 +193,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
             progressBar.ProgressBarValue = progressBar.MaximumValue;
 
             // if session expired
-            if (response.IsSessionExpired == true)
+            if (response.IsSessionExpired)
             {
                 // When the session has expired the dialog closes at once with Cancel, and no
                 // message is shown here.
@@ -202,7 +202,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
                 return;
             }
             // if success
-            else if (response.IsSuccess == true)
+            else if (response.IsSuccess)
             {
                 lblStatus.Text = TcTextTranslation.ArabizingFormText(ChartLargeTaskCommand.TopToDown(), 7);
                 // Recorded instead of closing immediately, so the user can read the success text

@@ -206,14 +206,14 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
             progressBar.ProgressBarValue = progressBar.MaximumValue;
 
             // if session expired
-            if (response.IsSessionExpired == true)
+            if (response.IsSessionExpired)
             {
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
                 return;
             }
             // if success
-            else if (response.IsSuccess == true)
+            else if (response.IsSuccess)
             {
                 lblStatus.Text = TcTextTranslation.ArabizingFormText(ChartLargeTaskCommand.TopToDown(), 7);
                 this.SaveResult = DialogResult.OK;

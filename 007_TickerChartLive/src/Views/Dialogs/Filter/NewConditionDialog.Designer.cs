@@ -613,7 +613,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 				chkExcludETFs.Checked = true;
 				chkExcludeParallel.Checked = true;
 				chkExcludeParallel.Visible = true;
-				if (Common.GlobalFlags.IsArabic == true)
+				if (Common.GlobalFlags.IsArabic)
 				{
 					btnOpenBrace.Text = "";
 					btnOpenBrace.Button_Image_Idle = ObtaRia.Main.CurrentTheme.CustomColumn_FormulaBody_Math_OpenBrace;
@@ -1134,7 +1134,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
 
 				string filterID = lstFilters.SelectedItem.Name;
 
-				if (Screens.MarketWatch.MarketWatchScreen.IsFilterUsedInMarketWatch(filterID) == true)
+				if (Screens.MarketWatch.MarketWatchScreen.IsFilterUsedInMarketWatch(filterID))
 				{
 					Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new Forms.MessageBox.Service.ErrorMessageBoxParams(
 							Services.TextTranslation.TcTextTranslation.ArabizingFormText("Custom_Column.Title.Text", 0),

@@ -498,7 +498,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorsTree
         {
             // The constructor sets SelectedCategory, which calls this method before the dialog is
             // shown. Filling is skipped until Load clears this flag and does the first real fill.
-            if (this.isFirstTimeToFillIndicators == true)
+            if (this.isFirstTimeToFillIndicators)
                 return;
             
             // endUpdate sits in the finally block, so the early returns for the empty-list

@@ -286,7 +286,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 			// Login callbacks can arrive after the dialog has closed or before its handle exists.
 			// Touching controls then would fail, so the handler returns without doing anything.
 			if (this.IsHandleCreated == false
-				|| this.IsDisposed == true)
+				|| this.IsDisposed)
 				return;
 
 			ApplicationStateService.Instance.IsConnectedToInternet = true;
@@ -326,7 +326,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 		private void HandleShowMessage(string msg, MessageBoxType msgType)
 		{
 			if (this.IsHandleCreated == false
-				|| this.IsDisposed == true)
+				|| this.IsDisposed)
 				return;
 
 			switch (msgType)
@@ -364,7 +364,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 		private void HandleLoginCancelled(bool loginAlreadyInProgress)
 		{
 			if (this.IsHandleCreated == false
-				|| this.IsDisposed == true)
+				|| this.IsDisposed)
 				return;
 
 			// Another login is already running, so this dialog closes instead of showing the
@@ -398,7 +398,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 		private void HandleLoginFinished()
 		{
 			if (this.IsHandleCreated == false
-				|| this.IsDisposed == true)
+				|| this.IsDisposed)
 				return;
 			this.loadingPanel.HideLoadingImage();
 

@@ -119,7 +119,7 @@ namespace TickerChartLive.Views.Dialogs.Login
             _passwordTextBox.HideSelection = true;
             _passwordTextBox.TextPasswordChart = '*';
 
-            if (GlobalFlags.IsArabic == true)
+            if (GlobalFlags.IsArabic)
                 return;
 
             _statusLabel.FontMapper = ObtaRia.Main.CurrentTheme.SmallFont;
@@ -171,7 +171,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void LoginDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (_forceClose == true)
+            if (_forceClose)
                 return;
 
             e.Cancel = !_canClose;
@@ -182,7 +182,7 @@ namespace TickerChartLive.Views.Dialogs.Login
             if (base.DialogResult != DialogResult.OK)
             {
                 this.NeedToLoginToVisitor = !(GlobalFlags.LoginType == AppLoginType.Full);
-                if (this.NeedToLoginToVisitor == true && WorkSpaceUtils.GetOriginalTarPath != FilesPaths.PATH_VISITORWORKSPACE_TAR)
+                if (this.NeedToLoginToVisitor && WorkSpaceUtils.GetOriginalTarPath != FilesPaths.PATH_VISITORWORKSPACE_TAR)
                 {
                     this.NeedToSwitchToVisitorWorkSpace = true;
                 }
@@ -214,7 +214,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void BtnCancel_Click(object sender, EventArgs e)
         {
-            if (_isConnecting == true)
+            if (_isConnecting)
             {
                 _isConnecting = false;
 
@@ -257,7 +257,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void HandleLoginCancelled(bool loginAlreadyInProgress)
         {
-            if (loginAlreadyInProgress == true)
+            if (loginAlreadyInProgress)
             {
                 _forceClose = true;
                 this.DialogResult = DialogResult.Cancel;
@@ -283,7 +283,7 @@ namespace TickerChartLive.Views.Dialogs.Login
             _isConnecting = false;
             _canClose = true;
 
-            if (this.IsHandleCreated == false || this.IsDisposed == true)
+            if (this.IsHandleCreated == false || this.IsDisposed)
                 return;
 
             this.DialogResult = DialogResult.OK;
@@ -292,7 +292,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void HandleLoginStarted()
         {
-            if (this.IsHandleCreated == false || this.IsDisposed == true)
+            if (this.IsHandleCreated == false || this.IsDisposed)
                 return;
 
             _isConnecting = true;
@@ -387,7 +387,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void HandleLoginStatusChanged(string msg)
         {
-            if (this.IsHandleCreated == false || this.IsDisposed == true)
+            if (this.IsHandleCreated == false || this.IsDisposed)
                 return;
 
             if (msg == LoginStatus.Offline.ToString())
@@ -418,7 +418,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void HandleShowMessage(string msg, MessageBoxType msgType)
         {
-            if (this.IsHandleCreated == false || this.IsDisposed == true)
+            if (this.IsHandleCreated == false || this.IsDisposed)
                 return;
 
             switch (msgType)
@@ -445,7 +445,7 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void HandleShowMessageWithAction(string message, string btnText, string link)
         {
-            if (this.IsHandleCreated == false || this.IsDisposed == true)
+            if (this.IsHandleCreated == false || this.IsDisposed)
                 return;
 
             DialogResult result = MessageBoxService.ShowMessageBox(
@@ -464,8 +464,8 @@ namespace TickerChartLive.Views.Dialogs.Login
 
         void ValidateBtnConnect()
         {
-            bool timerIsOn = (_pauseTimer != null && _pauseTimer.Enabled == true);
-            if (timerIsOn == true)
+            bool timerIsOn = (_pauseTimer != null && _pauseTimer.Enabled);
+            if (timerIsOn)
                 _connectButton.Enabled = false;
             else
             {

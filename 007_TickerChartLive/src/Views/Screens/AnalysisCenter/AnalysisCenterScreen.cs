@@ -249,7 +249,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		{
 			// Setters and service callbacks can run after the screen is disposed; touching the
 			// container then would throw.
-			if (IsDisposed == true)
+			if (IsDisposed)
 				return;
 
 			this._analysisContainer.ClearControls();
@@ -394,7 +394,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			// Right-aligns the sort control with the end of the tickets; for example, container X
 			// 4, tickets end at 900 and width 120 give X 784.
 			var _sortBy_location = new Point(this._analysisContainer.Location.X + this._analysisContainer.TicketsEndLocationX - this._sortByControl.Width, this._sortByControl.Location.Y);
-			if (Common.GlobalFlags.IsArabic == true)
+			if (Common.GlobalFlags.IsArabic)
 				_sortBy_location = new Point(this._groupBox.Width - this._sortByControl.Size.Width - _sortBy_location.X, _sortBy_location.Y);
 
 			this._sortByControl.Location = _sortBy_location;
@@ -461,13 +461,13 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		/// <summary> Updates controls locations and visibilities. </summary>
 		private void UpdateLocation()
 		{
-			if (Common.GlobalFlags.IsArabic == true)
+			if (Common.GlobalFlags.IsArabic)
 				this._sortByControl.Location = new Point(this._groupBox.Width - this._sortByControl.Size.Width - this._sortByControl.Location.X, this._sortByControl.Location.Y);
 		}
 
 		private void InitFlatToolbar()
 		{
-			if (Common.GlobalFlags.IsArabic == true)
+			if (Common.GlobalFlags.IsArabic)
 				this._flatToolbar.RightToLeft = RightToLeft.Yes;
 
 
@@ -489,7 +489,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			this._analystsToolbarItem.ItemFont = ObtaRia.Main.CurrentTheme.NormalFont;
 			this._analystsToolbarItem.ItemImage = default(Image);
 
-			if (Common.GlobalFlags.IsArabic == true)
+			if (Common.GlobalFlags.IsArabic)
 				this._analystsToolbarItem.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
 
 			this._flatToolbar.Controls.Add(this._analystsToolbarItem);
@@ -508,7 +508,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 			this._refreshToolbarItem.ItemImage = ObtaRia.Main.CurrentTheme.AlertsCenter_Refresh;
 			this._refreshToolbarItem.Click += this.Refresh_Click;
 
-			if (Common.GlobalFlags.IsArabic == true)
+			if (Common.GlobalFlags.IsArabic)
 				this._refreshToolbarItem.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
 
 			this._flatToolbar.Controls.Add(this._refreshToolbarItem);
@@ -523,7 +523,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 
 			// A saved market that no longer appears in the markets menu is replaced by the first
 			// menu entry, or by an empty string when the menu is empty.
-			if (this._marketsToolbarItem.IsSelectedMarketAlreadyExist(this._properties.WatchlistID) == true)
+			if (this._marketsToolbarItem.IsSelectedMarketAlreadyExist(this._properties.WatchlistID))
 				return;
 
 			// Tag may be null; ConversionUtils turns it into the id string.
@@ -758,7 +758,7 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		/// <param name="disposing"> true if managed resources should be disposed; otherwise, false. </param>
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing == true)
+			if (disposing)
 			{
 				if (this.components != null)
 				{

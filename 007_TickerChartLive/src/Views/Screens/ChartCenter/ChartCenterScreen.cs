@@ -473,7 +473,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 
             this.FormClosing += this.frm_ChartCenter_FormClosing;
             this.Resize += this.frm_ChartCenter_Resize;
-			this.RightToLeft = (GlobalFlags.IsArabic == true ? System.Windows.Forms.RightToLeft.Yes : System.Windows.Forms.RightToLeft.No);
+			this.RightToLeft = (GlobalFlags.IsArabic ? System.Windows.Forms.RightToLeft.Yes : System.Windows.Forms.RightToLeft.No);
 
 			if (GlobalFlags.IsLive)
 			{

@@ -188,7 +188,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             _Properties.AutoLink = base.AutoLink;
             // Only floating windows record their size, because a docked window takes its size from
             // the dock.
-            if (base.IsFloat == true)
+            if (base.IsFloat)
                 _Properties.ScreenSize = base.Parent.Parent.Size;
             return _Properties;
         }
@@ -206,7 +206,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             base.AutoLink = _Properties.AutoLink;
             // For a floating window the size is kept on the host form two levels up, not on this
             // control.
-            if (base.IsFloat == true)
+            if (base.IsFloat)
                 base.Parent.Parent.Size = _Properties.ScreenSize;
             SetControlsProperties();
             LoadDefault(_Properties);
@@ -781,7 +781,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         private void AutoHideToolBar_Filter_Click(object sender, EventArgs eventArgs)
         {
             this._filterToolbarItem.Checked = !this._filterToolbarItem.Checked;
-            if (this._filterToolbarItem.Checked == true)
+            if (this._filterToolbarItem.Checked)
             {
                 this.ucMarketFilter.Show();
                 this.ucMarketFilter.Focus();

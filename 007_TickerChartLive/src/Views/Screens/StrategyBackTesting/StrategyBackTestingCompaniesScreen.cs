@@ -481,7 +481,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             try
             {
-                if (Common.GlobalFlags.IsArabic == true)
+                if (Common.GlobalFlags.IsArabic)
                 {
                     this.RightToLeft = RightToLeft.Yes;
                 }
@@ -535,11 +535,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             // In row mode the selection is in SelectedRows. In cell mode it is in SelectedCells,
             // so both are checked.
-            if (String.IsNullOrEmpty(this.SelectedSymbol) == true && this.CustomIGrid.SelectedRows.Count > 0)
+            if (String.IsNullOrEmpty(this.SelectedSymbol) && this.CustomIGrid.SelectedRows.Count > 0)
             {
                 this.SelectedSymbol = this.CustomIGrid.SelectedRows[0].Key;
             }
-            else if (String.IsNullOrEmpty(this.SelectedSymbol) == true && this.CustomIGrid.SelectedCells.Count > 0)
+            else if (String.IsNullOrEmpty(this.SelectedSymbol) && this.CustomIGrid.SelectedCells.Count > 0)
             {
                 this.SelectedSymbol = this.CustomIGrid.SelectedCells[0].RowKey;
             }
@@ -740,7 +740,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 // With no strategy selected, the method returns here. The finally block still
                 // publishes the empty list, which clears the selection through a CompanyChanged
                 // call with a null symbol.
-                if (String.IsNullOrEmpty(this.SelectedStrategyIdentifier) == true)
+                if (String.IsNullOrEmpty(this.SelectedStrategyIdentifier))
                     return;
                 DateTime startDate = cls_StrategyBackTesting_Operation.GetStartDateFromPeriod(this.Period);
                 string symbols = "";
@@ -905,13 +905,13 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 {
                     // Reselects the remembered symbol if it is still present. Otherwise it falls
                     // back to the first row after sorting.
-                    if (String.IsNullOrEmpty(this.SelectedSymbol) == false && this.CustomIGrid.Rows.KeyExists(this.SelectedSymbol) == true)
+                    if (String.IsNullOrEmpty(this.SelectedSymbol) == false && this.CustomIGrid.Rows.KeyExists(this.SelectedSymbol))
                     {
                         this.CustomIGrid.PerformAction(iGActions.GoFirst);
                         this.CustomIGrid.PerformAction(iGActions.GoRight);
                         // Row mode selects the whole row. Cell mode selects the first cell, so
                         // ChangedRow can read the key from either collection.
-                        if (this._Properties.RowMode == true)
+                        if (this._Properties.RowMode)
                         {
                             this.CustomIGrid.Rows[this.SelectedSymbol].Selected = true;
                         }
@@ -926,7 +926,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     }
                     else
                     {
-                        if (this._Properties.RowMode == true)
+                        if (this._Properties.RowMode)
                         {
                             this.CustomIGrid.Rows[0].Selected = true;
                         }
@@ -968,11 +968,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             try
             {
-                if ((String.IsNullOrEmpty(symbol) == false) && (this.CustomIGrid.Rows.KeyExists(symbol) == true))
+                if ((String.IsNullOrEmpty(symbol) == false) && (this.CustomIGrid.Rows.KeyExists(symbol)))
                 {
                     this.CustomIGrid.PerformAction(iGActions.GoRight);
                     this.CustomIGrid.PerformAction(iGActions.GoFirst);
-                    if (this._Properties.RowMode == true)
+                    if (this._Properties.RowMode)
                     {
                         this.CustomIGrid.Rows[symbol].Selected = true;
                     }
@@ -1029,7 +1029,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             }
             if (_ColKey != null)
             {
-                if (this.CustomIGrid.Cols.KeyExists(_ColKey) == true)
+                if (this.CustomIGrid.Cols.KeyExists(_ColKey))
                 {
                     return this.CustomIGrid.Cols[_ColKey];
                 }
@@ -1053,11 +1053,11 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             {
                 // Same selection capture as EmptyScreen, so the selected company survives the
                 // rebuild.
-                if (String.IsNullOrEmpty(this.SelectedSymbol) == true && this.CustomIGrid.SelectedRows.Count > 0)
+                if (String.IsNullOrEmpty(this.SelectedSymbol) && this.CustomIGrid.SelectedRows.Count > 0)
                 {
                     this.SelectedSymbol = this.CustomIGrid.SelectedRows[0].Key;
                 }
-                else if (String.IsNullOrEmpty(this.SelectedSymbol) == true && this.CustomIGrid.SelectedCells.Count > 0)
+                else if (String.IsNullOrEmpty(this.SelectedSymbol) && this.CustomIGrid.SelectedCells.Count > 0)
                 {
                     this.SelectedSymbol = this.CustomIGrid.SelectedCells[0].RowKey;
                 }
@@ -1209,7 +1209,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             try
             {
-                if (this.HeaderClicked == true)
+                if (this.HeaderClicked)
                 {
                     this.HeaderClicked = false;
                     this.CustomIGrid.SortObject.Clear();
@@ -1565,13 +1565,13 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 // The company-performance item and its separator also need at least one row.
                 this.ContextMenuSymbol_ViewInCompaniesPerformanceItem.Visible = (_MultipleSelection == false ? this.CustomIGrid.Rows.Count > 0 : false);
                 this.ContextMenu_FolderItemsSeparator.Visible = (_MultipleSelection == false ? this.CustomIGrid.Rows.Count > 0 : false);
-                this.ContextMenuSymbol.ContextMenuSymbol_ExportTo_Separator.Visible = (_MultipleSelection == false ? true : false);
+                this.ContextMenuSymbol.ContextMenuSymbol_ExportTo_Separator.Visible = !_MultipleSelection;
 
-                this.ContextMenuSymbol_PropertiesItem.Visible = (_MultipleSelection == false ? true : false);
-                this.ContextMenuSymbol_GridColorsItem.Visible = (_MultipleSelection == false ? true : false);
-                this.ContextMenuSymbol_BackTestingSettingsItem.Visible = (_MultipleSelection == false ? true : false);
-                this.ContextMenuSymbol_ColumnsSettingItem.Visible = (_MultipleSelection == false ? true : false);
-                this.ContextMenuSymbol_ColumnsSettingItem_Separator.Visible = (_MultipleSelection == false ? true : false);
+                this.ContextMenuSymbol_PropertiesItem.Visible = !_MultipleSelection;
+                this.ContextMenuSymbol_GridColorsItem.Visible = !_MultipleSelection;
+                this.ContextMenuSymbol_BackTestingSettingsItem.Visible = !_MultipleSelection;
+                this.ContextMenuSymbol_ColumnsSettingItem.Visible = !_MultipleSelection;
+                this.ContextMenuSymbol_ColumnsSettingItem_Separator.Visible = !_MultipleSelection;
 
                 this.ContextMenuSymbol.LoadAvailableWatchlists();
 

@@ -360,7 +360,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     }
                     // A strategy that already has alerts opens the shared alerts centre; one
                     // without alerts opens the add dialog.
-                    if (clsStrategyBackTestingAlertsOperation.Instance.DoStrategyHaveAlerts(iGCell.RowKey) == true)
+                    if (clsStrategyBackTestingAlertsOperation.Instance.DoStrategyHaveAlerts(iGCell.RowKey))
                     {
                         ServerLogger.ServerLogger.Instance.LogAction(ServerLogMessageType.Open_StrategyBackTesting_AlertsCenter_Dialog);
 
@@ -2663,7 +2663,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                     {
                         // In row selection, hidden rows are left out; in cell selection, every
                         // selected cell's row counts.
-                        if (iGRow.Visible == true)
+                        if (iGRow.Visible)
                         {
                             string symbolName = iGRow.Key;
                             if (!symbolList.Contains(symbolName))

@@ -966,7 +966,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 			}
 			// Determine the foreground
 			Color foreColor = (e.RowIndex % 2 != 0) ? clrStruct.Odd_ForeColor : clrStruct.Even_ForeColor;
-			if (this.myGrid.Rows[e.RowIndex].Selected == true)
+			if (this.myGrid.Rows[e.RowIndex].Selected)
 			{
 				foreColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.
 					SelectedRow_FontColor;
@@ -1495,7 +1495,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 			
 			for (int index = this.myGrid.Rows.Count - 1; index > -1; index = index - 1)
 			{
-				if (this.myGrid.Rows[index].Visible == true)
+				if (this.myGrid.Rows[index].Visible)
 				{
 					currentIndex += 1;
 					this.rowIndices.Add(this.myGrid.Rows[index].Key, currentIndex);

@@ -1003,7 +1003,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
             WatchlistsFlatAutoHideToolbarItemControl.Tag = watchlistID;
             UpdateWindowTitle();
 
-            if (NeedReset_Selected_Symbols_Signals == true)
+            if (NeedReset_Selected_Symbols_Signals)
             {
                 FScreenFilter.Reset();
             }
@@ -1077,7 +1077,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
             var si = -1;
             for (int i = CustomIGrid1.Rows.Count - 1; i > -1; i += -1)
             {
-                if (CustomIGrid1.Rows[i].Visible == true)
+                if (CustomIGrid1.Rows[i].Visible)
                 {
                     si += 1;
                     this.dctRemapedRowIndexes.Add(CustomIGrid1.Rows[i].Key, si);
@@ -1224,7 +1224,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
             // Hidden rows take no space, so they are skipped.
             if (CustomIGrid1.VScrollBar.Value > 0)
             {
-                if (destIndex == 0 && CustomIGrid1.Rows[destIndex].Visible == true)
+                if (destIndex == 0 && CustomIGrid1.Rows[destIndex].Visible)
                 {
                     CustomIGrid1.VScrollBar.Value += CustomIGrid1.Rows[destIndex].Height;
                 }
@@ -1398,7 +1398,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
             bool b = false;
             for (int i = 0; i < CustomIGrid1.Rows.Count; i++)
             {
-                if (CustomIGrid1.Rows[i].Visible == true)
+                if (CustomIGrid1.Rows[i].Visible)
                 {
                     b = true;
                     break;

@@ -219,7 +219,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
             // ends the check, so context-menu and sign filters never turn such a record back on.
             if (IsPass_WatchlistFilter(symbol) == false)
             {
-                if (statustBeforeCheck == true)
+                if (statustBeforeCheck)
                     signalRecord.IsPassedCondition = false;
 
                 return;
@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
 
             if (IsPass_PropertiesFilter(signalKey) == false)
             {
-                if (statustBeforeCheck == true)
+                if (statustBeforeCheck)
                     signalRecord.IsPassedCondition = false;
 
                 return;
@@ -262,7 +262,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
                 }
                 else
                 {
-                    if (statustBeforeCheck == true)
+                    if (statustBeforeCheck)
                         signalRecord.IsPassedCondition = false;
                 }
             }
@@ -275,7 +275,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
                 }
                 else
                 {
-                    if (statustBeforeCheck == true)
+                    if (statustBeforeCheck)
                         signalRecord.IsPassedCondition = false;
                 }
             }

@@ -718,7 +718,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 		public void CustomIGrid1_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 
-			if(this.m_exitedRowDividerDoubleClick == true)
+			if(this.m_exitedRowDividerDoubleClick)
 			{
 				this.m_exitedRowDividerDoubleClick = false;
 				return;

@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Controls.Announcement.ContextMenu
                 // Indices have no announcement history, so the item and its separator are hidden.
                 // This reads AnnouncementInfo, which must be set before the menu opens.
                 _ViewCompanyAnnouncementsItem.Visible = !MarketsInfoService.Instance.IsIndex(AnnouncementInfo.Symbol);
-                _ViewCompanyAnnouncementsSeparatorItem.Visible = MarketsInfoService.Instance.IsIndex(AnnouncementInfo.Symbol) ? false : true;
+                _ViewCompanyAnnouncementsSeparatorItem.Visible = !MarketsInfoService.Instance.IsIndex(AnnouncementInfo.Symbol);
             }
         }
     }

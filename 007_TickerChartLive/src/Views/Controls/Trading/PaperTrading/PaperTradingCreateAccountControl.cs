@@ -163,7 +163,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
             // Visible is read right after being set from _inCreateMode. Bottom is 115 + 18 = 133,
             // so the currency row sits at y=143 in create mode, or at y=74 when the markets label
             // is hidden.
-            if (lblTradingMarkets.Visible == true)
+            if (lblTradingMarkets.Visible)
             {
                 lblTradingMarketsData.Location = new System.Drawing.Point(40, lblTradingMarkets.Bottom + 10);
             }

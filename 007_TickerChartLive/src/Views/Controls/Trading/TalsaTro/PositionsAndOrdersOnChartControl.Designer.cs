@@ -136,7 +136,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 
         private void ChartOnGetHitInfoEvent(object sender, GetHitInfoArgs e)
         {
-            if (((_tickerChartChartControl.ChartWinControl1.Designing && _hotChartOrderControl == null) || (_tickerChartChartControl.ChartWinControl1.InReplayingMode)) == true)
+            if ((_tickerChartChartControl.ChartWinControl1.Designing && _hotChartOrderControl == null) || (_tickerChartChartControl.ChartWinControl1.InReplayingMode))
                 return;
 
             if (GetObjectAt((int)e.HitInfo.X, (int)e.HitInfo.Y) != null)
@@ -231,7 +231,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                 if (String.IsNullOrEmpty(_tickerChartChartControl.CompanySymbol) == false)
                 {
                     // it's better to return an Empty list rather than Null
-                    if (_orderOnChartSettings.ShowAllTradesOnChart == true)
+                    if (_orderOnChartSettings.ShowAllTradesOnChart)
                     {
                         List<TalsaTroPositionInfo> openStocks = new List<TalsaTroPositionInfo>();
                         if (_chartScreen.IsPositionsShown)
@@ -340,7 +340,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             if (_tickerChartChartControl.ChartWinControl1.Designing && _hotChartOrderControl == null)
                 return;
 
-            if ((_tickerChartChartControl.ChartWinControl1.IsDragging == true))
+            if (_tickerChartChartControl.ChartWinControl1.IsDragging)
                 return;
 
             if ((_hotChartOrderControl == null) &&

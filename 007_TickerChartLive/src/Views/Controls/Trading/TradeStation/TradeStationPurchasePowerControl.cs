@@ -128,7 +128,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 		}
 		private void TradeStationPurchasePowerControl_MouseLeave(object sender, EventArgs e)
 		{
-			if (_isMouseOverHelpImage == true)
+			if (_isMouseOverHelpImage)
 			{
 				_isMouseOverHelpImage = false;
 				this.Invalidate();

@@ -528,7 +528,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                     // Resetting to 5 first makes the mirror formula below always start from the
                     // same left margin, no matter where the control was before.
                     iTmpCtrl.Left = 5;
-                    if (HasVerticalScrollbars == true)
+                    if (HasVerticalScrollbars)
                         iTmpCtrl.Left = pnlPublishingInfo.Width - pnlPublishingInfo.VerticalScroll.Width - iTmpCtrl.Location.X - iTmpCtrl.Width;
                     else
                         iTmpCtrl.Left = pnlPublishingInfo.Width - iTmpCtrl.Location.X - iTmpCtrl.Width;

@@ -561,7 +561,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                     return;
 
                 // check if success
-                if (response.IsSessionExpired == true)
+                if (response.IsSessionExpired)
                 {
                     this.DialogResult = DialogResult.Cancel;
                     this.Close();
@@ -575,7 +575,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                     String message = TcTextTranslation.ArabizingFormText("Error saving publisher profile, please try again.", 11);
                     // Data can be true even when IsSuccess is false. That means the profile text
                     // was stored but the picture upload failed, so the message is more specific.
-                    if (response.Data == true)
+                    if (response.Data)
                         message = TcTextTranslation.ArabizingFormText("Publisher profile has been saved, but there is a an error uploading your profile picture, please try again later.", 27);
 
                     // show an error

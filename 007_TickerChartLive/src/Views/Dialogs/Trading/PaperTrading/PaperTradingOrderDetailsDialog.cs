@@ -527,7 +527,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                     // The Arabic layout puts the time before the date. The expiry cell relies on
                     // this order when it splits the format on spaces.
                     string outFormat = "dd/MM/yyyy h:mm:ss tt";
-                    if (Common.GlobalFlags.IsArabic == true)
+                    if (Common.GlobalFlags.IsArabic)
                     {
                         outFormat = "h:mm:ss tt dd/MM/yyyy";
                     }

@@ -662,7 +662,7 @@ namespace TickerChartLive.Views.Screens.FinancialStatements.MarketFinancialData
             {
                 case FinancialReportCategory.FinancialIndicators:
                     FinancialReportIndicatorsCategoryFlatAutoHideToolbarItem.Visible = true;
-                    FinancialReportListFlatAutoHideToolbarSeprator.Visible = financialReportsAutoCompleteTextBoxControl.Visible = _properties.FinancialIndicatorsCategory == FinancialIndicatorsCategory.CategorizedByGroupBy ? true : false;
+                    FinancialReportListFlatAutoHideToolbarSeprator.Visible = financialReportsAutoCompleteTextBoxControl.Visible = _properties.FinancialIndicatorsCategory == FinancialIndicatorsCategory.CategorizedByGroupBy;
                     break;
 
                 case FinancialReportCategory.LatestFinancialReports:

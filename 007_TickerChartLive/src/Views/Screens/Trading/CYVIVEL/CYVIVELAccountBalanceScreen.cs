@@ -134,7 +134,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
 
             windowTitleInfo.Title = new WindowTitleTextItem(CustomTitle);
             // Falls back to the localised default title when no custom title is set.
-            if (string.IsNullOrEmpty(windowTitleInfo.Title.Text) == true)
+            if (string.IsNullOrEmpty(windowTitleInfo.Title.Text))
             {
                 windowTitleInfo.Title = new WindowTitleTextItem(GetWindowTitle());
             }
@@ -172,7 +172,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// </summary>
         public static void Instance(DockState dockSituation)
         {
-            if (_Instance == null || _Instance.IsDisposed == true)
+            if (_Instance == null || _Instance.IsDisposed)
             {
                 CYVIVELAccountBalanceScreen accountBalanceScreen = new CYVIVELAccountBalanceScreen();
                 accountBalanceScreen.AutoLink = AutoLinkColor.Link1;
@@ -189,7 +189,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         /// </summary>
         public static CYVIVELAccountBalanceScreen InternalInstance()
         {
-            if (_Instance == null || _Instance.IsDisposed == true)
+            if (_Instance == null || _Instance.IsDisposed)
             {
                 _Instance = new CYVIVELAccountBalanceScreen();
             }
@@ -583,7 +583,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 // A cell that is flashing carries the "HighLight" marker in AuxValue. Returning
                 // here keeps the flash colours set by onFadeCell instead of painting the default
                 // row colours over them.
-                if (cell.AuxValue != null && (cell.AuxValue is string) == true && Common.ConversionUtils.ToString(cell.AuxValue) == "HighLight")
+                if (cell.AuxValue != null && (cell.AuxValue is string) && Common.ConversionUtils.ToString(cell.AuxValue) == "HighLight")
                 {
                     return;
                 }

@@ -640,7 +640,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
                 this.pnlMainContainer.SuspendLayout();
 
                 // Check for OTC company
-                if (MarketsInfoService.Instance.IsOTCCompany(this.m_tsBuySellProperties.OrderInfo.FullSymbol) == true)
+                if (MarketsInfoService.Instance.IsOTCCompany(this.m_tsBuySellProperties.OrderInfo.FullSymbol))
                 {
                     HandleUnSupportedCompany(updateScreenHeight);
                     return;
@@ -875,7 +875,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 				if ((this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType.StopMarket) &&
 					(this.m_tsBuySellProperties.OrderInfo.OrderType != TradeStationOrderType.StopLimit) &&
-					isStop == true)
+					isStop)
 				{
 					this.m_tsBuySellProperties.OrderInfo.OrderType = TradeStationOrderType.StopMarket;
 				}
@@ -1266,9 +1266,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// order; otherwise their flags and prices are ignored.
 			bool IsTakeProfitAndStopAreAllowed = TradeStationService.Instance.IsTakeProfitAndStopAreAllowed(this.m_tsBuySellProperties.OrderInfo);
 
-			if (IsTakeProfitAndStopAreAllowed == true)
+			if (IsTakeProfitAndStopAreAllowed)
 			{
-				if (this.m_tsBuySellProperties.OrderInfo.UseTakeProfit == true)
+				if (this.m_tsBuySellProperties.OrderInfo.UseTakeProfit)
 				{
 					if (m_tsBuySellProperties.OrderInfo.TakeProfitPrice <= 0)
 					{
@@ -1339,7 +1339,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 					}
 				}
 
-				if (this.m_tsBuySellProperties.OrderInfo.UseStopLoss == true)
+				if (this.m_tsBuySellProperties.OrderInfo.UseStopLoss)
 				{
 					if (m_tsBuySellProperties.OrderInfo.StopLossPrice <= 0)
 					{
@@ -1671,7 +1671,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			//Update Any Non-Initialized Order Values If Needed
 			double orderPrice = GetOrderDefaultPrice();
 
-			if (needToUpdateOrderValues == true)
+			if (needToUpdateOrderValues)
 			{
 				// Only values still at zero or below are replaced, so prices the user typed are
 				// kept across ticks.
@@ -1705,13 +1705,13 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 				// BuildUI(false) keeps the window size, since a price tick should not resize the
 				// ticket.
-				if (needUpdateUI == true)
+				if (needUpdateUI)
 					this.BuildUI(false);
 			}
 
 			// The display controls are refreshed on any changed quote field, even when no order
 			// value changed.
-			if (needUpdateUI == true)
+			if (needUpdateUI)
 			{
 				pnlCompanyInfo.UpdateData(tsBuyAndSellOrderDetails.RealTimeData);
 				pnlBuySell.UpdateData(tsBuyAndSellOrderDetails.RealTimeData);
@@ -1773,7 +1773,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 		{
 			this.pnlBuySell.Left = 0;
 
-			if (this.pnlMainContainer.VerticalScroll.Visible == true)
+			if (this.pnlMainContainer.VerticalScroll.Visible)
 			{
 				this.pnlBuySell.Width = this.pnlMainContainer.Width - 17;
 				this.cmb_Portfolio.Width = this.pnlMainContainer.Width - 27;
@@ -1826,30 +1826,30 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 		private void AutoHideToolBar_Settings_BeforeShow(object sender, EventArgs e)
 		{
 			this.fcsi_keepWindowOpened.Enabled = this.IsFloat;
-			this.fcsi_keepWindowOpened.ItemImage = (this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder == true || IsFloat == false) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
+			this.fcsi_keepWindowOpened.ItemImage = (this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder || IsFloat == false) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
 			this.fcsi_keepWindowOpened.ItemHoverImage = this.fcsi_keepWindowOpened.ItemImage;
 
-			this.fcsi_withNoConfirmation.ItemImage = (this.m_tsBuySellProperties.WithNoConfirmationOrder == true || IsFloat == false) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
+			this.fcsi_withNoConfirmation.ItemImage = (this.m_tsBuySellProperties.WithNoConfirmationOrder || IsFloat == false) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
 			this.fcsi_withNoConfirmation.ItemHoverImage = this.fcsi_withNoConfirmation.ItemImage;
 
-			this.fcsi_showAdvancedOptions.ItemImage = (this.m_tsBuySellProperties.ShowAdvancedOptions == true) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
+			this.fcsi_showAdvancedOptions.ItemImage = (this.m_tsBuySellProperties.ShowAdvancedOptions) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
 			this.fcsi_showAdvancedOptions.ItemHoverImage = this.fcsi_showAdvancedOptions.ItemImage;
 		}
 
 		private void AutoHideItem_KeepWindowOpened_Click(object sender, EventArgs e)
 		{
-			this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder = (this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder == true) ? false : true;
+			this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder = !this.m_tsBuySellProperties.KeepWindowOpenedAfterSendingOrder;
 		}
 
 		private void AutoHideItem_WithNoConfirmationOrder_Click(object sender, EventArgs e)
 		{
-			this.m_tsBuySellProperties.WithNoConfirmationOrder = (this.m_tsBuySellProperties.WithNoConfirmationOrder == true) ? false : true;
+			this.m_tsBuySellProperties.WithNoConfirmationOrder = !this.m_tsBuySellProperties.WithNoConfirmationOrder;
 			this.BuildUI(true);
 		}
 
 		private void AutoHideItem_ShowAdvancedOptions_Click(object sender, EventArgs e)
 		{
-			this.m_tsBuySellProperties.ShowAdvancedOptions = (this.m_tsBuySellProperties.ShowAdvancedOptions == true) ? false : true;
+			this.m_tsBuySellProperties.ShowAdvancedOptions = !this.m_tsBuySellProperties.ShowAdvancedOptions;
 			this.BuildUI(true);
 		}
 
@@ -1937,7 +1937,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// In edit mode the order being edited already holds shares and buying power, so its
 			// remaining quantity and total value are added back to show what is available for the
 			// edit.
-			if (this.InEditMode == true)
+			if (this.InEditMode)
 			{
 				this.FreeQuantity = this.FreeQuantity + TradeStationService.Instance.Accounts.GetReminigQuantity(accountName, this.m_tsBuySellProperties.OrderInfo.OrderId);
 				purchasePower = purchasePower + GetOrderTotalValue();
@@ -1945,11 +1945,11 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 			// The buying power control is repainted only when its account or value changed, but
 			// the owned-shares label always repaints.
-			bool needUpdateUI = ((this.PurchasePower.AccountName != accountName) || (this.PurchasePower.PowerValue.Equals(purchasePower) == false)) ? true : false;
+			bool needUpdateUI = (this.PurchasePower.AccountName != accountName) || (this.PurchasePower.PowerValue.Equals(purchasePower) == false);
 			this.PurchasePower.AccountName = accountName;
 			this.PurchasePower.PowerValue = purchasePower;
 
-			if(needUpdateUI == true)
+			if(needUpdateUI)
 				this.PurchasePower.Refresh();
 
 			this.lblFreeQuantity.Refresh();
@@ -1968,9 +1968,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 			// New orders go through confirmation (or skip it with a fresh GUID when
 			// no-confirmation is set); existing orders are sent as an update.
-			if (TradeStationService.Instance.IsNewOrder(this.m_tsBuySellProperties.OrderInfo) == true)
+			if (TradeStationService.Instance.IsNewOrder(this.m_tsBuySellProperties.OrderInfo))
 			{
-				if (this.m_tsBuySellProperties.WithNoConfirmationOrder == true)
+				if (this.m_tsBuySellProperties.WithNoConfirmationOrder)
 					this.ConfirmOrder(Guid.NewGuid().ToString());
 				else
 					this.PreConfirmOrder();
@@ -1988,7 +1988,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 		/// </summary>
 		private void frm_TradeStation_BuyAndSell_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (this.m_KeyUpFired == true)
+			if (this.m_KeyUpFired)
 				return;
 
 			// Cleared again only in the KeyUp handler, which ends the press.
@@ -2043,7 +2043,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				if (CloseRequested != null)
 					CloseRequested(this, null);
 			}
-			else if (this.IsFloat == true)
+			else if (this.IsFloat)
 			{
 				FloatWindow fw = (FloatWindow)this.Parent.Parent;
 				fw.Close();

@@ -236,7 +236,7 @@ namespace TickerChartLive.Views.ToolTips.Community.Analysis
 
             if (!response.IsSuccess)
             {
-                if (response.IsSessionExpired == true)
+                if (response.IsSessionExpired)
                     this.Close();
                 
                 return;

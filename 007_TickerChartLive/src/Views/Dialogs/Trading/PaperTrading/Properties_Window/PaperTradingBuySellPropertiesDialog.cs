@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading.Properties_Window
             Chk_KeepWindowOpenedAfterSendingOrder.Enabled = _showBalace;
             // When the dialog is not floating the box is forced checked and disabled, so the
             // window always stays open after an order whatever the stored value says.
-            Chk_KeepWindowOpenedAfterSendingOrder.Checked = _properties.KeepWindowOpenedAfterSendingOrder == true || !_showBalace;
+            Chk_KeepWindowOpenedAfterSendingOrder.Checked = _properties.KeepWindowOpenedAfterSendingOrder || !_showBalace;
             Chk_ShowAdvancedOptions.Checked = _properties.ShowAdvancedOptions;
             Chk_ShowDetailedCompanySummary.Checked = _properties.ShowDetailedCompanySummary;
             Chk_ShowMarketDepth.Checked = _properties.ShowMarketDepth;
