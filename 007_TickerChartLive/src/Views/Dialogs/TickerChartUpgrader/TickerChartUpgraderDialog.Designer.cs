@@ -495,8 +495,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                     Directory.CreateDirectory(info.DirectoryName);
                 }
                 request1.TimeOut = 0x5265c00;
-                bool flag = request1.Download(destPath);
-                return flag;
+                return request1.Download(destPath);
             }
             catch (Exception ex)
             {

@@ -65,10 +65,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             get
             {
-                string result;
-
-                result = _text;
-                return result;
+                return _text;
             }
 
             set
@@ -81,10 +78,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             get
             {
-                TradeStationBuyAndSellUIOrderType result;
-
-                result = _type;
-                return result;
+                return _type;
             }
 
             set
@@ -97,10 +91,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             get
             {
-                bool result = default;
-
-                result = _visible;
-                return result;
+                return _visible;
             }
 
             set
@@ -113,10 +104,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             get
             {
-                bool result = default;
-
-                result = _isHovered;
-                return result;
+                return _isHovered;
             }
 
             set
@@ -129,10 +117,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             get
             {
-                bool result = default;
-
-                result = _isSelected;
-                return result;
+                return _isSelected;
             }
 
             set
@@ -143,10 +128,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
 
         private Rectangle GetRectangle()
         {
-            Rectangle result = default;
-
-            result = _rectangle;
-            return result;
+            return _rectangle;
         }
 
         private void SetRectangle(Rectangle rectangle)
