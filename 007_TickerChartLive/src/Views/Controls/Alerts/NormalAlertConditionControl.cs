@@ -141,7 +141,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 			// Init objects
 			this.AlertTypeControl = new AlertTypeHeadlineControl();
 			this.lblSymbol = new CustomLabel();
-			this.CtrlTxtSymbol = new CustomAutoCompleteTextBoxControl((AutoCompleteTextBox_ExcludedCompanies)8);
+			this.CtrlTxtSymbol = new CustomAutoCompleteTextBoxControl(AutoCompleteTextBox_ExcludedCompanies.None);
             this.CtrlTxtSymbol.ItemSelected += new CustomAutoCompleteTextBoxControl.ItemSelectedEventHandler(txtSymbol_ItemSelected);
 
 			this.lblField = new CustomLabel();

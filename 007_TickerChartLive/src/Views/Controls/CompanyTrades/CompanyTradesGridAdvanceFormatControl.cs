@@ -56,7 +56,7 @@ namespace TickerChartLive.Views.Controls.CompanyTrades
                 _Label_Background = new FenvoVo.CustomControls.CustomLabel();
                 _CheckBox_PriceTextbackground = new FenvoVo.CustomControls.CustomCheckBox();
                 _CheckBox_CompanySummaryBar = new FenvoVo.CustomControls.CustomCheckBox();
-                _HelpControl_CompanySummaryBar = new FenvoVo.CustomControls.CustomHelpButton(Common.VideoTutorialID.C49B4909_431A_42fb_B7C2_8AA650C82290);
+                _HelpControl_CompanySummaryBar = new FenvoVo.CustomControls.CustomHelpButton(Common.VideoTutorialID.company_summary_toolbar);
 
                 // Holds layout until all children are added, so there is one layout pass in
                 // ResumeLayout/PerformLayout.

@@ -51,7 +51,7 @@ public class CompanyTradesSummaryGrid_AdvanceFormatControl : UserControl
         try
         {
             ShowCompanySummaryBarCheckBox = new CustomCheckBox();
-            HelpButton = new CustomHelpButton((VideoTutorialID)9);
+            HelpButton = new CustomHelpButton(VideoTutorialID.company_summary_toolbar);
             SuspendLayout();
             ShowCompanySummaryBarCheckBox.BackColor = Color.Transparent;
             ShowCompanySummaryBarCheckBox.Location = new Point(20, 20);

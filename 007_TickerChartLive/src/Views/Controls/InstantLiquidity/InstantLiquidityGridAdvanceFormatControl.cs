@@ -53,7 +53,7 @@ public class InstantLiquidityGridAdvanceFormatControl : UserControl
         try
         {
             ShowCompanySummaryBarCheckBox = new CustomCheckBox();
-            HelpButton = new CustomHelpButton((VideoTutorialID)9);
+            HelpButton = new CustomHelpButton(VideoTutorialID.company_summary_toolbar);
             SuspendLayout();
             ShowCompanySummaryBarCheckBox.BackColor = Color.Transparent;
             ShowCompanySummaryBarCheckBox.Location = new Point(20, 20);

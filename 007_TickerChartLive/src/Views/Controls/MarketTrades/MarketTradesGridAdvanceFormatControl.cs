@@ -131,11 +131,11 @@ public class MarketTradesGridAdvanceFormatControl : UserControl
         {
             if (PriceBackgroundColorCheckBox.Checked)
             {
-                ServerLogger.Instance.LogAction((ServerLogMessageType)161, "", "");
+                ServerLogger.Instance.LogAction(ServerLogMessageType.markettrades_properties_price_background_color_enable, "", "");
             }
             else
             {
-                ServerLogger.Instance.LogAction((ServerLogMessageType)162, "", "");
+                ServerLogger.Instance.LogAction(ServerLogMessageType.markettrades_properties_price_background_color_disable, "", "");
             }
         }
     }
