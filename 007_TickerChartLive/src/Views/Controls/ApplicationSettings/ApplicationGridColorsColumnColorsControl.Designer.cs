@@ -165,7 +165,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.gridColors.ScrollBarSettings.UseXPStyles = false;
                 this.gridColors.SelCellsForeColor = Color.Empty;
                 this.gridColors.SelCellsForeColorNoFocus = Color.Empty;
-                this.gridColors.SelectionMode = (iGSelectionMode)3;
+                this.gridColors.SelectionMode = iGSelectionMode.MultiExtended;
                 this.gridColors.ShowHorizontalGridlines = false;
                 this.gridColors.ShowVerticalGridlines = true;
                 this.gridColors.SingleClickEdit = true;

@@ -235,7 +235,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
             grdPreviewFreeColumns.FollowGlobalSettings = false;
             grdPreviewFreeColumns.Header.BackColor = Color.Transparent;
             grdPreviewFreeColumns.TreeCol = null;
-            grdPreviewFreeColumns.SelectionMode = (iGSelectionMode)1;
+            grdPreviewFreeColumns.SelectionMode = iGSelectionMode.One;
             grdPreviewFreeColumns.BorderStyle = (iGBorderStyle)3;
             grdPreviewFreeColumns.NonResizableFont = true;
             grdPreviewFreeColumns.ShowVerticalGridlines = ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
@@ -511,15 +511,15 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
             // #
             var col = grdPreviewFreeColumns.AddDefaultColumn("RowNumberColumn", "#", 50, true, false);
-            col.CellStyle.TextAlign = (iGContentAlignment)16;
-            col.ColHdrStyle.TextAlign = (iGContentAlignment)16;
+            col.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+            col.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             col.AllowMoving = false;
             col.AllowSizing = false;
 
             // Company
             col = grdPreviewFreeColumns.AddDefaultColumn("CompanyColumn", TcTextTranslation.ArabizingFormText("Company", 17), 230, true, false);
-            col.CellStyle.TextAlign = (iGContentAlignment)16;
-            col.ColHdrStyle.TextAlign = (iGContentAlignment)16;
+            col.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+            col.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
             col.AllowMoving = false;
             col.AllowSizing = false;
 
@@ -612,7 +612,7 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
 
                 // Only free-column cells get this flag. The row number and company cells keep
                 // their default.
-                cell.ReadOnly = (iGBool)1;
+                cell.ReadOnly = iGBool.True;
             }
         }
 
@@ -624,11 +624,11 @@ namespace TickerChartLive.Views.Dialogs.FreeColumns
         private void UpdateFreeColumnsGridProperties()
         {
             var col = grdPreviewFreeColumns.Cols.Insert(0, "iGActionCol", "", 40);
-            col.ColHdrStyle.CustomDrawFlags = (iGCustomDrawFlags)2;
+            col.ColHdrStyle.CustomDrawFlags = iGCustomDrawFlags.Foreground;
             col.AllowSizing = false;
             col.AllowMoving = false;
             col.SortType = iGSortType.None;
-            col.CellStyle.CustomDrawFlags = (iGCustomDrawFlags)1;
+            col.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
             col.MinWidth = 80;
 
             foreach (iGRow row in grdPreviewFreeColumns.Rows)
