@@ -633,7 +633,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                                     e.ForeColor = (rowInfo.IsOpenValueUp == Common.AppUtils.ThreeStateBoolean.True) ? ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor : ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                                     break;
-                                case "colprofitchange"://Bug 24179: Alet in columns ratio, it doesnt change its style by up and down
+                                case "colprofitchange"://Alet in columns ratio, it doesnt change its style by up and down
                                 case "collasttrade":
                                 case "colvalue":
                                     // A null value is read as "0", which leaves the fore colour
@@ -837,7 +837,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     if (columnInfo == null)
                         return;
 
-                    //Bug 26508: if user change to history from screen setting, then change the double click behaviour for bid and ask columns to open sale and purchase screen with history is connection
+                    //if user change to history from screen setting, then change the double click behaviour for bid and ask columns to open sale and purchase screen with history is connection
                     dblClickWindow = columnInfo.MarketWatchDoubleClickWindow;
                 }
 
@@ -1709,7 +1709,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     // Visible columns are placed right after the fixed columns, in the order of
                     // VisibleColumns. With two fixed columns, the first one goes to index 2.
                     int newIndex = finalColIndex + j + 1;
-                    //Bug 24389) In case of deleting the out most right column , once you click on another column , the grid makes an exception  
+                    //In case of deleting the out most right column , once you click on another column , the grid makes an exception  
                     if (newIndex != _screen.CustomIGrid1.Cols.Count)
                         _screen.CustomIGrid1.Cols[key].Move(newIndex);
                 }
@@ -1771,7 +1771,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
         {
             SortedList<int, String> orderedList = new SortedList<int, String>();
 
-            //Bug 24406: Market Watch Screen , when you switch from One screen to other screens , screen ocuppies much more space
+            //Market Watch Screen , when you switch from One screen to other screens , screen ocuppies much more space
             foreach (iGCol col in _screen.CustomIGrid1.Cols)
             {
                 String colKey = col.Key;
@@ -1880,7 +1880,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
         }
 
         /// <summary>
-        /// Bug 16574: in case that the column sorting type is not normal disable sorting
+        /// in case that the column sorting type is not normal disable sorting
         /// </summary>
         public void UpdateColumnsSortingState()
         {
