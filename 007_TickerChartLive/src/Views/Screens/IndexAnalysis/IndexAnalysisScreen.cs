@@ -713,21 +713,21 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			{
 				return;
 			}
-			int num = base.Width;
+			int availableWidth = base.Width;
 			
 			if (this.CustomIGrid1.VScrollBar.Visible)
 			{
-				num -= this.CustomIGrid1.VScrollBar.Width;
+				availableWidth -= this.CustomIGrid1.VScrollBar.Width;
 			}
 			
 			int count = this.CustomIGrid1.Cols.Count;
-			int num3 = num / count;
-			int num4 = num - (num3 * (count - 1));
+			int columnWidth = availableWidth / count;
+			int lastColumnWidth = availableWidth - (columnWidth * (count - 1));
 			foreach (iGCol col in this.CustomIGrid1.Cols)
 			{
-				col.Width = num3;
+				col.Width = columnWidth;
 			}
-			this.CustomIGrid1.Cols[this.CustomIGrid1.Cols.Count - 1].Width = num4;
+			this.CustomIGrid1.Cols[this.CustomIGrid1.Cols.Count - 1].Width = lastColumnWidth;
 		}
 
 		/// <summary>
@@ -740,18 +740,18 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			string key = this.CustomIGrid1.Cols[e.ColIndex].Key;
 			iGSortObject sortObject = this.CustomIGrid1.SortObject;
 			ColumnValueType valueType = AvailableColumnsService.Instance.GetColumnInfo(key, true).ValueType;
-		    string str2;
-		    string str3;
-		    double num2;
-		    double num3;
-		    string num;
-		    string str;
-		    DateTime time;
-		    DateTime time2;
-		    DateTime time4;
-		    DateTime time5;
-		    double num6;
-		    double num7;
+		    string numberText1;
+		    string numberText2;
+		    double number1;
+		    double number2;
+		    string rtlText1;
+		    string rtlText2;
+		    DateTime parsedDate1;
+		    DateTime parsedDate2;
+		    DateTime ascendingDate1;
+		    DateTime ascendingDate2;
+		    double rtlValue1;
+		    double rtlValue2;
 		    
 			switch (valueType)
 			{
@@ -759,59 +759,59 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				// non-numeric value becomes MaxValue when ascending and MinValue when descending,
 				// so it compares past every real number.
 				case ColumnValueType.Number:
-					str2 = ConversionUtils.ToString(e.Value1);
-					str3 = ConversionUtils.ToString(e.Value2);
-					str2 = str2.Replace("%", "");
-					str3 = str3.Replace("%", "");
-					num2 = 0.0;
-					num3 = 0.0;
+					numberText1 = ConversionUtils.ToString(e.Value1);
+					numberText2 = ConversionUtils.ToString(e.Value2);
+					numberText1 = numberText1.Replace("%", "");
+					numberText2 = numberText2.Replace("%", "");
+					number1 = 0.0;
+					number2 = 0.0;
 					if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
 					{
-						double num4;
-						if (!ConversionUtils.IsNumeric(str2))
+						double parsed1;
+						if (!ConversionUtils.IsNumeric(numberText1))
 						{
-							num4 = double.MaxValue;
+							parsed1 = double.MaxValue;
 						}
 						else
 						{
-							num4 = ConversionUtils.ToDouble_WithHandlingSpecificValues(str2);
+							parsed1 = ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText1);
 						}
-						num2 = num4;
-						double num5;
-						if (!ConversionUtils.IsNumeric(str3))
+						number1 = parsed1;
+						double parsed2;
+						if (!ConversionUtils.IsNumeric(numberText2))
 						{
-							num5 = double.MaxValue;
+							parsed2 = double.MaxValue;
 						}
 						else
 						{
-							num5 = ConversionUtils.ToDouble_WithHandlingSpecificValues(str3);
+							parsed2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText2);
 						}
-						num3 = num5;
+						number2 = parsed2;
 					}
 					else
 					{
-						double num8;
-						if (!ConversionUtils.IsNumeric(str2))
+						double parsed1;
+						if (!ConversionUtils.IsNumeric(numberText1))
 						{
-							num8 = double.MinValue;
+							parsed1 = double.MinValue;
 						}
 						else
 						{
-							num8 = ConversionUtils.ToDouble_WithHandlingSpecificValues(str2);
+							parsed1 = ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText1);
 						}
-						num2 = num8;
-						double num9;
-						if (!ConversionUtils.IsNumeric(str3))
+						number1 = parsed1;
+						double parsed2;
+						if (!ConversionUtils.IsNumeric(numberText2))
 						{
-							num9 = double.MinValue;
+							parsed2 = double.MinValue;
 						}
 						else
 						{
-							num9 = ConversionUtils.ToDouble_WithHandlingSpecificValues(str3);
+							parsed2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText2);
 						}
-						num3 = num9;
+						number2 = parsed2;
 					}
-					e.Result = num2.CompareTo(num3);
+					e.Result = number1.CompareTo(number2);
                     break;
 				// Blank or null text is ordered against the non-blank values with opposite signs
 				// in the two directions. Two blanks compare equal. Non-blank values use plain
@@ -859,67 +859,67 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				case ColumnValueType.Date:
 					if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
 					{
-						time4 = DateTime.MaxValue;
-						time5 = DateTime.MaxValue;
-						time = default(DateTime);
-						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out time))
+						ascendingDate1 = DateTime.MaxValue;
+						ascendingDate2 = DateTime.MaxValue;
+						parsedDate1 = default(DateTime);
+						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out parsedDate1))
 						{
-							time4 = time;
+							ascendingDate1 = parsedDate1;
 						}
-						time2 = default(DateTime);
-						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out time2))
+						parsedDate2 = default(DateTime);
+						if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out parsedDate2))
 						{
-							time5 = time2;
+							ascendingDate2 = parsedDate2;
 						}
-						e.Result = time4.CompareTo(time5);
+						e.Result = ascendingDate1.CompareTo(ascendingDate2);
 						break;
 					}
-					DateTime minValue = DateTime.MinValue;
-					DateTime time3 = DateTime.MinValue;
-					time = default(DateTime);
-					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out time))
+					DateTime descendingDate1 = DateTime.MinValue;
+					DateTime descendingDate2 = DateTime.MinValue;
+					parsedDate1 = default(DateTime);
+					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value1), out parsedDate1))
 					{
-						minValue = time;
+						descendingDate1 = parsedDate1;
 					}
-					time2 = default(DateTime);
-					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out time2))
+					parsedDate2 = default(DateTime);
+					if (ConversionUtils.TryParseDateTime(ConversionUtils.ToString(e.Value2), out parsedDate2))
 					{
-						time3 = time2;
+						descendingDate2 = parsedDate2;
 					}
-					e.Result = minValue.CompareTo(time3);
+					e.Result = descendingDate1.CompareTo(descendingDate2);
 					break;
 				// TextRTL columns compare as numbers. A numeric text uses its value, "yes" (in any
 				// case) counts as 1, and any other text counts as 0.
 				case ColumnValueType.TextRTL:
-					num6 = double.MaxValue;
-					num7 = double.MaxValue;
-					num = ConversionUtils.ToString(e.Value1);
-					str = ConversionUtils.ToString(e.Value2);
-					if (ConversionUtils.IsNumeric(num))
+					rtlValue1 = double.MaxValue;
+					rtlValue2 = double.MaxValue;
+					rtlText1 = ConversionUtils.ToString(e.Value1);
+					rtlText2 = ConversionUtils.ToString(e.Value2);
+					if (ConversionUtils.IsNumeric(rtlText1))
 					{
-						num6 = ConversionUtils.ToDouble_WithHandlingSpecificValues(num);
+						rtlValue1 = ConversionUtils.ToDouble_WithHandlingSpecificValues(rtlText1);
 					}
 					else if (ConversionUtils.ToString(e.Value1).ToLower() == "yes")
 					{
-						num6 = 1.0;
+						rtlValue1 = 1.0;
 					}
 					else
 					{
-						num6 = 0.0;
+						rtlValue1 = 0.0;
 					}
-					if (ConversionUtils.IsNumeric(str))
+					if (ConversionUtils.IsNumeric(rtlText2))
 					{
-						num7 = ConversionUtils.ToDouble_WithHandlingSpecificValues(str);
+						rtlValue2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(rtlText2);
 					}
 					else if (ConversionUtils.ToString(e.Value2).ToLower() == "yes")
 					{
-						num7 = 1.0;
+						rtlValue2 = 1.0;
 					}
 					else
 					{
-						num7 = 0.0;
+						rtlValue2 = 0.0;
 					}
-					e.Result = num6.CompareTo(num7);
+					e.Result = rtlValue1.CompareTo(rtlValue2);
 					break;
 			}
 		}
@@ -960,7 +960,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 		private void CustomIGrid1_CellDynamicFormatting(object sender, iGCellDynamicFormattingEventArgs e)
 		{
 			iGCell cell = this.CustomIGrid1.Cells[e.RowIndex, e.ColIndex];
-			int num = this.VisibleRowIndex(e.RowIndex);
+			int visibleRowIndex = this.VisibleRowIndex(e.RowIndex);
 
 			e.BackColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
 			e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
@@ -990,14 +990,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			// above.
 			if (color == null) { return; }
 
-			e.ForeColor = (num % 2) != 0 ? color.Odd_ForeColor : color.Even_ForeColor;
-			e.BackColor = (num % 2) != 0 ? color.Odd_BackColor : color.Even_BackColor;
+			e.ForeColor = (visibleRowIndex % 2) != 0 ? color.Odd_ForeColor : color.Even_ForeColor;
+			e.BackColor = (visibleRowIndex % 2) != 0 ? color.Odd_BackColor : color.Even_BackColor;
 			
 			// ProgressYTDPrcnt is coloured by sign. Zero or non-numeric values count as down.
 			if (cell.ColKey == "ProgressYTDPrcnt")
 			{
-				double num2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(cell.Value));
-				e.ForeColor = ((num2 > 0.0)) ? ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor : ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+				double ytdProgress = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(cell.Value));
+				e.ForeColor = ((ytdProgress > 0.0)) ? ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor : ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 			}
 		}
 
@@ -1022,30 +1022,30 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                
 	                string s = ConversionUtils.ToString(this.CustomIGrid1.Cells[e.RowIndex, e.ColIndex].Value);
 	                
-	                double num = ConversionUtils.ToDouble_WithHandlingSpecificValues(s);
+	                double impactValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(s);
 	                
 	                // The bar is drawn 1 px inside the cell at the top and bottom so it does not
 	                // cover the gridlines.
 	                Rectangle rect = new Rectangle(e.Bounds.X, e.Bounds.Y + 1, e.Bounds.Width, e.Bounds.Height - 2);
 	                
-	                double num2 = 0.0;
+	                double barWidth = 0.0;
 	                // While _MaxValue is 0 (no data yet, or every impact is zero), the bar has
 	                // zero width and only the text is drawn.
 	                if (_MaxValue != 0.0)
 	                {
-	                    num2 = (Math.Abs(num) / _MaxValue) * rect.Width;
+	                    barWidth = (Math.Abs(impactValue) / _MaxValue) * rect.Width;
 	                }
 	                
-	                RectangleF rectf = new RectangleF(rect.X, rect.Y, (float) num2, rect.Height);
+	                RectangleF rectf = new RectangleF(rect.X, rect.Y, (float) barWidth, rect.Height);
 	                
 	                Color transparent = Color.Transparent;
 	                
 	                // Zero and non-numeric values take the down colour here, unlike the chart
 	                // points, which stay uncoloured at zero.
-	                if (num > 0.0) {
+	                if (impactValue > 0.0) {
 	                    transparent = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
 	                }
-	                else if (num <= 0.0)
+	                else if (impactValue <= 0.0)
 	                {
 	                    transparent = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 	                }
@@ -1175,8 +1175,8 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				{
 					row.Cells["Company"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(company, company.Name, GridIconType.Ticker);
 				}
-				double num2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[symbol].Cells["indexchange"].Value));
-				DataPoint point = this._BarChart.AddPoint("BarChart", symbol, num2, true, "", false);
+				double indexChange = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[symbol].Cells["indexchange"].Value));
+				DataPoint point = this._BarChart.AddPoint("BarChart", symbol, indexChange, true, "", false);
 				// Every point starts outside the legend because every row starts hidden.
 				this._BarChart.Series["BarChart"].Points[this._BarChart.Series["BarChart"].Points.IndexOf(point)].IsVisibleInLegend = false;
 			}
@@ -1209,33 +1209,33 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				return new string[0];
 			}
 			List<string> stockList = new List<string>();
-			List<CompanyRowInfo> list2 = new List<CompanyRowInfo>();
+			List<CompanyRowInfo> companies = new List<CompanyRowInfo>();
 			if (_Properties.AnalizeGeneralIndex_Vs_Companies)
 			{
-				list2 = WatchlistsService.Instance.GetWatchlist(watchlistID);
+				companies = WatchlistsService.Instance.GetWatchlist(watchlistID);
 				if (ignoreIndexes)
 				{
-					list2 = list2.IgnoreIndexes();
+					companies = companies.IgnoreIndexes();
 				}
-				stockList = list2.ToSymbols();
+				stockList = companies.ToSymbols();
 			}
 			else if (_Properties.AnalizeGeneralIndex_Vs_Sectors)
 			{
-				list2 = WatchlistsService.Instance.GetWatchlistCategories(watchlistID);
+				companies = WatchlistsService.Instance.GetWatchlistCategories(watchlistID);
 				if (ignoreIndexes)
 				{
-					list2 = list2.IgnoreCategoriesGeneralIndex();
+					companies = companies.IgnoreCategoriesGeneralIndex();
 				}
-				stockList = list2.ToSymbols();
+				stockList = companies.ToSymbols();
 			}
 			else if (_Properties.AnalizeSectorIndex_Vs_Companies)
 			{
-				list2 = WatchlistsService.Instance.GetWatchlist(watchlistID).GetSector(_Properties.SectorID);
+				companies = WatchlistsService.Instance.GetWatchlist(watchlistID).GetSector(_Properties.SectorID);
 				if (ignoreIndexes)
 				{
-					list2 = list2.IgnoreIndexes();
+					companies = companies.IgnoreIndexes();
 				}
-				stockList = list2.ToSymbols();
+				stockList = companies.ToSymbols();
 			}
 			return stockList.ToArray();
 		}
@@ -1609,10 +1609,10 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 					_PnlCompanyInfo.Invalidate();
 				}
 
-				string str2 = ConversionUtils.ToString(row.Cells["indexchange"].Value);
+				string indexChangeText = ConversionUtils.ToString(row.Cells["indexchange"].Value);
 				// A row is shown only while its impact value is numeric. Rows start hidden, so a
 				// member appears once its first numeric impact value arrives.
-				if ((string.IsNullOrEmpty(str2)) || !ConversionUtils.IsNumeric(str2))
+				if ((string.IsNullOrEmpty(indexChangeText)) || !ConversionUtils.IsNumeric(indexChangeText))
 				{
 					if (row.Visible)
 					{
@@ -1685,13 +1685,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 		/// </summary>
 		private void ResetSorting()
 		{
-			List<string> list = WatchlistsService.Instance.GetWatchlist(_Properties.WatchlistID).GetSector(_Properties.SectorID).ToSymbols();
-			if (list.Count < 1)
+			List<string> sectorSymbols = WatchlistsService.Instance.GetWatchlist(_Properties.WatchlistID).GetSector(_Properties.SectorID).ToSymbols();
+			if (sectorSymbols.Count < 1)
 			{
 				return;
 			}
 
-			List<string> list2 = new List<string>();
+			List<string> hiddenRows = new List<string>();
 			// Hidden rows are made visible before the moves and hidden again afterwards. This
 			// restores their visibility after the rows are repositioned.
 			for (int i = 0; i < this.CustomIGrid1.Rows.Count; i++)
@@ -1699,28 +1699,28 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 				iGRow row = this.CustomIGrid1.Rows[i];
 				if (!row.Visible)
 				{
-					list2.Add(row.Key);
+					hiddenRows.Add(row.Key);
 					row.Visible = true;
 				}
 			}
 
 			int index = 0;
-			// Rows are moved one by one to the next free slot, so rows not in the list end up
+			// Rows are moved one by one to the next free slot, so rows not in the sectorSymbols end up
 			// after the listed ones.
-			for (int j = 0; j < list.Count; j++)
+			for (int j = 0; j < sectorSymbols.Count; j++)
 			{
-				if (this.CustomIGrid1.Rows.KeyExists(list[j]))
+				if (this.CustomIGrid1.Rows.KeyExists(sectorSymbols[j]))
 				{
-					this.CustomIGrid1.Rows[list[j]].Move(index);
+					this.CustomIGrid1.Rows[sectorSymbols[j]].Move(index);
 					index++;
 				}
 			}
 
-			foreach (string str2 in list2)
+			foreach (string hiddenRowKey in hiddenRows)
 			{
-				if (this.CustomIGrid1.Rows.KeyExists(str2))
+				if (this.CustomIGrid1.Rows.KeyExists(hiddenRowKey))
 				{
-					this.CustomIGrid1.Rows[str2].Visible = false;
+					this.CustomIGrid1.Rows[hiddenRowKey].Visible = false;
 				}
 			}
 			// Called directly so the bar order follows the restored row order, as it does after a
@@ -1735,7 +1735,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 		/// <summary>
 		/// Paints the centred header above the chart. The first line is the index message, and the
 		/// second is the title followed by "change (percent) symbol". The second line is centred on
-		/// num3, the combined measured width plus a 10 px gap.
+		/// secondLineWidth, the combined measured width plus a 10 px gap.
 		/// </summary>
 		private void PnlChartIndexInfo_Paint(object sender, PaintEventArgs e)
 		{
@@ -1743,11 +1743,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	        {
 	            string strIndexChange = (_IndexChange == null) ? "--" : _IndexChange.FormattedValue;
 	            string strIndexChangePercent = (_IndexChangePercent == null) ? "--" : _IndexChangePercent.FormattedValue;
-	            int num = 10;
-	            int num2 = 10;
+	            int textX = 10;
+	            int textY = 10;
 	            string strTitle = TcTextTranslation.ArabizingFormText("أداء المؤشر:", 10);
 	            string strValue = string.Format(TcTextTranslation.ArabizingFormText("{0} ({1}) {2}", 7), strIndexChange, strIndexChangePercent, _CurrentIndexSymbol);
-	            int num3 = (int) (TextUtils.MeasureString(e.Graphics, strTitle, _NormalFont.Font).Width + TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f);
+	            int secondLineWidth = (int) (TextUtils.MeasureString(e.Graphics, strTitle, _NormalFont.Font).Width + TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f);
 	            Color priceColor = GetPriceColor();
 	            
 	            // The left-to-right layout draws the title first and then the value. The
@@ -1758,11 +1758,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                int iLen = (int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont).Width;
 	                // Centring offset = (panel width - text width) / 2. For example, a 700 px
 	                // panel and a 300 px message give x = 200.
-	                num = (int) ((_PnlChartIndexInfo.Width - iLen) / 2.0);
+	                textX = (int) ((_PnlChartIndexInfo.Width - iLen) / 2.0);
 	                SolidBrush brush = new SolidBrush(_IndexName_FontColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush, (float) num, (float) num2);
+	                    TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush, (float) textX, (float) textY);
 	                }
 	                finally
 	                {
@@ -1772,13 +1772,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 	                
-	                num2 = 30;
-	                num = (int) ((_PnlChartIndexInfo.Width - num3) / 2.0);
+	                textY = 30;
+	                textX = (int) ((_PnlChartIndexInfo.Width - secondLineWidth) / 2.0);
 	                
 	                SolidBrush brush2 = new SolidBrush(_Spliter_FontColor2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush2, (float) num, (float) num2);
+	                    TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush2, (float) textX, (float) textY);
 	                }
 	                finally
 	                {
@@ -1788,11 +1788,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 
-	                num = (int) (num + (TextUtils.MeasureString(e.Graphics, strTitle, _NormalFont.Font).Width + 10f));
+	                textX = (int) (textX + (TextUtils.MeasureString(e.Graphics, strTitle, _NormalFont.Font).Width + 10f));
 	                SolidBrush brush3 = new SolidBrush(priceColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush3, (float) num, (float) num2);
+	                    TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush3, (float) textX, (float) textY);
 	                    return;
 	                }
 	                finally
@@ -1806,11 +1806,11 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 
 	            StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.DEFAULT, StringAlignment.Far, StringAlignment.Near, StringFormatFlags.DirectionRightToLeft);
 
-	            num = (int) (((_PnlChartIndexInfo.Width - ((int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont).Width)) / 2.0));
+	            textX = (int) (((_PnlChartIndexInfo.Width - ((int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont).Width)) / 2.0));
 	            SolidBrush brush4 = new SolidBrush(_IndexName_FontColor);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush4, (float) num, (float) num2, format);
+	                TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush4, (float) textX, (float) textY, format);
 	            }
 	            finally
 	            {
@@ -1820,13 +1820,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                }
 	            }
 	            
-	            num2 = 30;
-	            num = (int) ((_PnlChartIndexInfo.Width - num3) / 2.0);
+	            textY = 30;
+	            textX = (int) ((_PnlChartIndexInfo.Width - secondLineWidth) / 2.0);
 	            
 	            SolidBrush brush5 = new SolidBrush(priceColor);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush5, (float) num, (float) num2, format);
+	                TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush5, (float) textX, (float) textY, format);
 	            }
 	            finally
 	            {
@@ -1836,12 +1836,12 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                }
 	            }
 	            
-	            num = (int) (num + ((int) (TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f)));
+	            textX = (int) (textX + ((int) (TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f)));
 	            
 	            SolidBrush brush6 = new SolidBrush(_Spliter_FontColor2);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush6, (float) num, (float) num2, format);
+	                TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush6, (float) textX, (float) textY, format);
 	            }
 	            finally
 	            {
@@ -1903,17 +1903,17 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 	                int x;
-	                int num2;
+	                int textX;
 	                
 	                if (!GlobalFlags.IsArabic)
 	                {
 	                    x = rect.Left + 10;
-	                    num2 = x;
-	                    int num = (int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.Font).Width;
+	                    textX = x;
+	                    int textWidth = (int) TextUtils.MeasureString(e.Graphics, _IndexChangeValueMessage, _NormalFont.Font).Width;
 	                    SolidBrush brush2 = new SolidBrush(_IndexName_FontColor);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush2, (float) num2, 10f);
+	                        TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush2, (float) textX, 10f);
 	                    }
 	                    finally
 	                    {
@@ -1924,7 +1924,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                    
 	                    string s = TcTextTranslation.ArabizingFormText("الـ:", 11);
-	                    string str2 = string.Format("{0}", this._IndexChangeValue);
+	                    string impactText = string.Format("{0}", this._IndexChangeValue);
 	                    Color color = _Spliter_FontColor2;
 	                    if (this._IndexChangeValue > 0.0)
 	                    {
@@ -1938,14 +1938,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    // The impact value is right-aligned. It ends x pixels before the
 	                    // rectangle's right edge, and its label is placed another x pixels to the
 	                    // left of it.
-	                    num2 = rect.Right - x;
-	                    num = (int) TextUtils.MeasureString(e.Graphics, str2, _NormalFont.Font).Width;
-	                    num2 -= num;
+	                    textX = rect.Right - x;
+	                    textWidth = (int) TextUtils.MeasureString(e.Graphics, impactText, _NormalFont.Font).Width;
+	                    textX -= textWidth;
 	                    
 	                    SolidBrush brush3 = new SolidBrush(color);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, str2, _NormalFont.Font, brush3, (float) num2, 10f);
+	                        TextUtils.DrawString(e.Graphics, impactText, _NormalFont.Font, brush3, (float) textX, 10f);
 	                    }
 	                    finally
 	                    {
@@ -1954,14 +1954,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                            ((IDisposable) brush3).Dispose();
 	                        }
 	                    }
-	                    num2 -= x;	
-	                    num = (int) TextUtils.MeasureString(e.Graphics, s, _NormalFont.Font).Width;
-	                    num2 -= num;
+	                    textX -= x;	
+	                    textWidth = (int) TextUtils.MeasureString(e.Graphics, s, _NormalFont.Font).Width;
+	                    textX -= textWidth;
 	                    
 	                    SolidBrush brush4 = new SolidBrush(_Spliter_FontColor2);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, s, _NormalFont.Font, brush4, (float) num2, 10f);
+	                        TextUtils.DrawString(e.Graphics, s, _NormalFont.Font, brush4, (float) textX, 10f);
 	                        return;
 	                    }
 	                    finally
@@ -1977,14 +1977,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                
 	                // The right-to-left layout puts the name against the right edge and draws the
 	                // value and its unit from the left edge.
-	                num2 = rect.Right - 10;
-	                int num3 = (int) TextUtils.MeasureString(e.Graphics, _SymbolArabicName, _NormalFont.Font).Width;
-	                num2 -= num3;
+	                textX = rect.Right - 10;
+	                int rtlTextWidth = (int) TextUtils.MeasureString(e.Graphics, _SymbolArabicName, _NormalFont.Font).Width;
+	                textX -= rtlTextWidth;
 	                
 	                SolidBrush brush5 = new SolidBrush(_IndexName_FontColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush5, (float) num2, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush5, (float) textX, 10f, format);
 	                }
 	                finally
 	                {
@@ -1994,8 +1994,8 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 	                
-	                string str3 = TcTextTranslation.ArabizingFormText("نقطة", 11);
-	                string str4 = string.Format(TcTextTranslation.ArabizingFormText("({0})", 12), this._IndexChangeValue);
+	                string pointsText = TcTextTranslation.ArabizingFormText("نقطة", 11);
+	                string rtlImpactText = string.Format(TcTextTranslation.ArabizingFormText("({0})", 12), this._IndexChangeValue);
 	                Color color2 = _Spliter_FontColor2;
 	                if (this._IndexChangeValue > 0.0)
 	                {
@@ -2006,12 +2006,12 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    color2 = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 	                }
 	                
-	                num2 = rect.Left + 10;
-	                num3 = (int) TextUtils.MeasureString(e.Graphics, str4, _NormalFont.Font).Width;
+	                textX = rect.Left + 10;
+	                rtlTextWidth = (int) TextUtils.MeasureString(e.Graphics, rtlImpactText, _NormalFont.Font).Width;
 	                SolidBrush brush6 = new SolidBrush(color2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, str4, _NormalFont.Font, brush6, (float) num2, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, rtlImpactText, _NormalFont.Font, brush6, (float) textX, 10f, format);
 	                }
 	                finally
 	                {
@@ -2021,13 +2021,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    }
 	                }
 	                
-	                num2 += num3 + 10;
-	                num3 = (int) TextUtils.MeasureString(e.Graphics, str3, _NormalFont.Font).Width;
+	                textX += rtlTextWidth + 10;
+	                rtlTextWidth = (int) TextUtils.MeasureString(e.Graphics, pointsText, _NormalFont.Font).Width;
 	                
 	                SolidBrush brush7 = new SolidBrush(_Spliter_FontColor2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, str3, _NormalFont.Font, brush7, (float) num2, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, pointsText, _NormalFont.Font, brush7, (float) textX, 10f, format);
 	                }
 	                finally
 	                {
