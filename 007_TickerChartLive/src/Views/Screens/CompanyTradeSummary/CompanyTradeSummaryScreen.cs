@@ -98,9 +98,9 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		{
 			get
 			{
-				bool flag = !AuthorizationService.Instance.IsAuthorized(FeatureType.CompanyTradeSummary);
+				bool unauthorized = !AuthorizationService.Instance.IsAuthorized(FeatureType.CompanyTradeSummary);
 				bool result;
-				if (flag)
+				if (unauthorized)
 				{
 					result = false;
 				}
@@ -254,8 +254,7 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			this.companyTradesSummaryProperties.ShowCompanySummaryBar = properties.ShowCompanySummaryBar;
 			// This also clears all rows, which is harmless here because ResetScreen below reloads
 			// them.
-			bool flag = needInitGrid;
-			if (flag)
+			if (needInitGrid)
 			{
 				this.UpdateVisibleColumnsOnGrid();
 			}
@@ -530,8 +529,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		private void IGrid1_CellDynamicFormatting(object sender, iGCellDynamicFormattingEventArgs e)
 		{
 			iGCell cell = this.CustomIGrid1.Cells[e.RowIndex, e.ColIndex];
-			bool flag = cell.AuxValue != null && cell.AuxValue is string && ConversionUtils.ToString(cell.AuxValue) == Boolean.TrueString;
-			if (!flag)
+			bool isHighlighted = cell.AuxValue != null && cell.AuxValue is string && ConversionUtils.ToString(cell.AuxValue) == Boolean.TrueString;
+			if (!isHighlighted)
 			{
 				int rowIndex = e.RowIndex;
 				e.BackColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
@@ -683,16 +682,16 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		private void CompanyTradeSummaryType_MBI_SelectedValueChanged(object sender, EventArgs e)
 		{
 			CompanyTradeSummary_Type companyTradeSummary_Type = (CompanyTradeSummary_Type)((FlatToolbarSubItem)sender).Tag;
-			string text = companyTradeSummary_Type.ToString();
-			if (text == "TotalTrades")
+			string typeName = companyTradeSummary_Type.ToString();
+			if (typeName == "TotalTrades")
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.CompanyTradeSummary_TradesChanged, "", "");
 			}
-			else if (text == "TotalVolumes")
+			else if (typeName == "TotalVolumes")
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.CompanyTradeSummary_VolumesChanged, "", "");
 			}
-			else if (text == "TotalValues")
+			else if (typeName == "TotalValues")
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.CompanyTradeSummary_ValuesChanged, "", "");
 			}
@@ -798,8 +797,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				TimeAndSaleTopicService.Instance.SubscribedTopicsUpdated(this);
 				// Indices and the two named market groups get no historical load. They show the
 				// warning instead, with an empty grid and chart.
-				bool flag2 = MarketsInfoService.Instance.IsIndex(newSymbol) || companyInfo.Market.Abrv == "StatisticalArbitrage" || companyInfo.Market.Abrv == "Syntheticinstruments";
-				if (!flag2)
+				bool noHistoricalLoad = MarketsInfoService.Instance.IsIndex(newSymbol) || companyInfo.Market.Abrv == "StatisticalArbitrage" || companyInfo.Market.Abrv == "Syntheticinstruments";
+				if (!noHistoricalLoad)
 				{
 					// The request id is derived from the window GUID, so each screen has its own
 					// load request.
@@ -833,9 +832,9 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			string[] allColumns = CompanyTradeSummaryVisibleColumns.GetAllColumns();
 			for (int i = 0; i < allColumns.Length; i++)
 			{
-				string text = allColumns[i];
-				AvailableColumnInfo columnInfo = AvailableColumnsService.Instance.GetColumnInfo(text, true);
-				iGCol iGCol = this.CustomIGrid1.AddDefaultColumn(text, columnInfo.Caption, columnInfo.Width, columnInfo.NeedNumbersFont, false, false);
+				string columnKey = allColumns[i];
+				AvailableColumnInfo columnInfo = AvailableColumnsService.Instance.GetColumnInfo(columnKey, true);
+				iGCol iGCol = this.CustomIGrid1.AddDefaultColumn(columnKey, columnInfo.Caption, columnInfo.Width, columnInfo.NeedNumbersFont, false, false);
 				iGCol.Visible = false;
 			}
 			this.CustomIGrid1.ShowVerticalGridlines = ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
@@ -876,21 +875,21 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		/// </summary>
 		private void DoResize()
 		{
-			bool flag = this.companyTradesSummaryProperties == null || !this.companyTradesSummaryProperties.ColumnsAutoFill;
-			if (!flag)
+			bool noAutoFill = this.companyTradesSummaryProperties == null || !this.companyTradesSummaryProperties.ColumnsAutoFill;
+			if (!noAutoFill)
 			{
-				int num = base.Width;
+				int availableWidth = base.Width;
 				bool visible = this.CustomIGrid1.VScrollBar.Visible;
 				if (visible)
 				{
-					num -= this.CustomIGrid1.VScrollBar.Width;
+					availableWidth -= this.CustomIGrid1.VScrollBar.Width;
 				}
-				int num2 = num / 4;
-				int width = num - num2 * 3;
+				int columnWidth = availableWidth / 4;
+				int width = availableWidth - columnWidth * 3;
 				foreach (object obj in this.CustomIGrid1.Cols)
 				{
 					iGCol iGCol = (iGCol)obj;
-					iGCol.Width = num2;
+					iGCol.Width = columnWidth;
 				}
 				this.CustomIGrid1.Cols[this.CustomIGrid1.Cols.Count - 1].Width = width;
 			}
@@ -1014,8 +1013,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			List<CompanyTradeSummaryRecordInfo> records = new List<CompanyTradeSummaryRecordInfo>();
 			try
 			{
-				string text = ConversionUtils.ToString(parms[1]);
-				CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(text);
+				string symbol = ConversionUtils.ToString(parms[1]);
+				CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(symbol);
 				if (companyInfo != null)
 				{
 					CompanyTradesSummaryRequsetInfo companyTradesSummaryRequsetInfo = new CompanyTradesSummaryRequsetInfo();
@@ -1056,8 +1055,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		/// </summary>
 		private void PublishHistoricalData(List<CompanyTradeSummaryRecordInfo> records)
 		{
-			bool flag = !base.IsHandleCreated || base.IsDisposed;
-			if (!flag)
+			bool handleUnavailable = !base.IsHandleCreated || base.IsDisposed;
+			if (!handleUnavailable)
 			{
 				try
 				{
@@ -1117,8 +1116,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 							while (enumerator.MoveNext())
 							{
 								// "..." marks columns the record has not filled yet.
-								object obj = enumerator.Current;
-								((iGCell)obj).Value = "...";
+								object rowCell = enumerator.Current;
+								((iGCell)rowCell).Value = "...";
 							}
 						}
 						iGRow.Cells["Key"].Value = record.Key;
@@ -1183,8 +1182,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 			iGCell iGCell = this.CustomIGrid1.Cells[rowKey, colKey];
 			// A missing AuxValue2 means a fresh cell, so it starts from zero and not from the
 			// "..." placeholder text.
-			double num = (iGCell.AuxValue2 != null) ? ConversionUtils.ToDouble(ConversionUtils.ToString(iGCell.AuxValue2)) : 0.0;
-			iGCell.AuxValue2 = num + ConversionUtils.ToDouble(newValue);
+			double previousSum = (iGCell.AuxValue2 != null) ? ConversionUtils.ToDouble(ConversionUtils.ToString(iGCell.AuxValue2)) : 0.0;
+			iGCell.AuxValue2 = previousSum + ConversionUtils.ToDouble(newValue);
 			iGCell.Value = FieldFormatter.Instance.FormatField(colKey, ConversionUtils.ToString(iGCell.AuxValue2), this.companySymbol);
 			this.UpdatePriceHighlightColor(rowKey, colKey, true);
 			this.AddPointToChart(colKey, rowKey, ConversionUtils.ToString(iGCell.Value));
@@ -1502,9 +1501,9 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		/// </summary>
 		public string GetCompanyPrice()
 		{
-			bool flag = this.CustomIGrid1.Rows.Count < 1;
+			bool noRows = this.CustomIGrid1.Rows.Count < 1;
 			string result;
-			if (flag)
+			if (noRows)
 			{
 				result = null;
 			}
