@@ -125,17 +125,16 @@ namespace TickerChartLive.Views.Screens.MarketScope
         protected override string GetPersistString()
         {
             Type type = ((object)this).GetType();
-            string str;
+            string typeName;
             if ((object)type == null)
             {
-                str = (string)null;
+                typeName = (string)null;
             }
             else
             {
-                Type type1 = type;
-                str = ((object)type1).ToString();
+                typeName = ((object)type).ToString();
             }
-            return str + "," + WindowGUID;
+            return typeName + "," + WindowGUID;
         }
 
         /// <summary>
@@ -518,22 +517,22 @@ namespace TickerChartLive.Views.Screens.MarketScope
             // key below need all five columns to exist.
             if (this.CustomIGrid1.Cols.Count < 1)
                 return;
-            int num1 = base.Width;
+            int availableWidth = base.Width;
             if (((iGrid)this.CustomIGrid1).VScrollBar.Visible)
-                num1 = num1 - ((iGrid)this.CustomIGrid1).VScrollBar.Width;
+                availableWidth = availableWidth - ((iGrid)this.CustomIGrid1).VScrollBar.Width;
             // Each column gets a whole number of twelfths of the usable width, and the action
             // column takes whatever is left, so rounding never leaves a gap on the right. For a
             // width of 730 with no vertical scroll bar, one unit is 60: the date column gets 60,
             // the three symbol and company columns get 120 each, and the action column gets 730 -
             // 420 = 310. When the scroll bar is visible its width comes off first, so the columns
             // never run underneath it.
-            int num2 = (int)Math.Floor((Decimal)num1 / new Decimal(12));
-            int num3 = 0;
-            int num4 = num3 + (this.CustomIGrid1.Cols["MarketAlarm_DateTime"].Width = num2);
-            int num5 = num4 + (this.CustomIGrid1.Cols["MarketAlarm_LongTrunRawSymbol"].Width = 2 * num2);
-            int num6 = num5 + (this.CustomIGrid1.Cols["MarketAlarm_LongTurnSymbol"].Width = 2 * num2);
-            int num7 = num6 + (this.CustomIGrid1.Cols["MarketAlarm_Company"].Width = 2 * num2);
-            this.CustomIGrid1.Cols["MarketAlarm_Action"].Width = num1 - num7;
+            int unitWidth = (int)Math.Floor((Decimal)availableWidth / new Decimal(12));
+            int startWidth = 0;
+            int usedAfterDate = startWidth + (this.CustomIGrid1.Cols["MarketAlarm_DateTime"].Width = unitWidth);
+            int usedAfterRawSymbol = usedAfterDate + (this.CustomIGrid1.Cols["MarketAlarm_LongTrunRawSymbol"].Width = 2 * unitWidth);
+            int usedAfterSymbol = usedAfterRawSymbol + (this.CustomIGrid1.Cols["MarketAlarm_LongTurnSymbol"].Width = 2 * unitWidth);
+            int usedAfterCompany = usedAfterSymbol + (this.CustomIGrid1.Cols["MarketAlarm_Company"].Width = 2 * unitWidth);
+            this.CustomIGrid1.Cols["MarketAlarm_Action"].Width = availableWidth - usedAfterCompany;
         }
 
         /// <summary>
@@ -723,8 +722,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 // keyed by it, so the counter must never be reset while rows from an earlier load
                 // remain in the grid.
                 ++this._rowKeyCounter;
-                string str = ConversionUtils.ToString((object)this._rowKeyCounter);
-                this.CustomIGrid1.Rows[index].Key = str;
+                string rowKey = ConversionUtils.ToString((object)this._rowKeyCounter);
+                this.CustomIGrid1.Rows[index].Key = rowKey;
                 // The upper-cased alarm type is what the action colours, the show and hide action
                 // filters and the context menu compare against. Store it the same way everywhere,
                 // or the lookups miss.
@@ -885,11 +884,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
           iGCellDynamicFormattingEventArgs e)
         {
             iGCell cell = this.CustomIGrid1.Cells[e.RowIndex, e.ColIndex];
-            int num = 0;
+            int visibleRowIndex = 0;
             // Rows without an entry, such as hidden ones or rows added since the last recount,
             // count as 0 and so take the even colours.
             if (this._visibleRowsOrder.ContainsKey(cell.RowKey))
-                num = this._visibleRowsOrder[cell.RowKey];
+                visibleRowIndex = this._visibleRowsOrder[cell.RowKey];
             e.BackColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
             e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
             // A colour set saved for the column wins. Otherwise the colour comes from the column's
@@ -923,8 +922,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 // set above.
                 if (watchColumnColor == null)
                     return;
-                e.ForeColor = num % 2 != 0 ? watchColumnColor.Odd_ForeColor : watchColumnColor.Even_ForeColor;
-                e.BackColor = num % 2 != 0 ? watchColumnColor.Odd_BackColor : watchColumnColor.Even_BackColor;
+                e.ForeColor = visibleRowIndex % 2 != 0 ? watchColumnColor.Odd_ForeColor : watchColumnColor.Even_ForeColor;
+                e.BackColor = visibleRowIndex % 2 != 0 ? watchColumnColor.Odd_BackColor : watchColumnColor.Even_BackColor;
             }
             else
             {
@@ -943,11 +942,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
         public void CustomIGrid1_RowVisibilityChanged()
         {
             this._visibleRowsOrder.Clear();
-            int num = -1;
+            int visibleRowIndex = -1;
             for (int index = this.CustomIGrid1.Rows.Count - 1; index > -1; --index)
             {
                 if (this.CustomIGrid1.Rows[index].Visible)
-                    this._visibleRowsOrder.Add(this.CustomIGrid1.Rows[index].Key, ++num);
+                    this._visibleRowsOrder.Add(this.CustomIGrid1.Rows[index].Key, ++visibleRowIndex);
             }
         }
 
@@ -1231,9 +1230,9 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 {
                     if (current.Row.Visible)
                     {
-                        string str = ConversionUtils.ToString(current.Row.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
-                        if (!string.IsNullOrEmpty(str))
-                            stringList.Add(str);
+                        string symbol = ConversionUtils.ToString(current.Row.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
+                        if (!string.IsNullOrEmpty(symbol))
+                            stringList.Add(symbol);
                     }
                 }
             }
@@ -1243,9 +1242,9 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 {
                     if (current.Visible)
                     {
-                        string str = ConversionUtils.ToString(current.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
-                        if (!string.IsNullOrEmpty(str))
-                            stringList.Add(str);
+                        string symbol = ConversionUtils.ToString(current.Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
+                        if (!string.IsNullOrEmpty(symbol))
+                            stringList.Add(symbol);
                     }
                 }
             }
@@ -1265,24 +1264,24 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         private void ContextMenuSymbol_Opening(object sender, CancelEventArgs e)
         {
-            int num = 0;
+            int visibleRowCount = 0;
             for (int index = 0; index < this.CustomIGrid1.Rows.Count; ++index)
             {
                 if (this.CustomIGrid1.Rows[index].Visible)
-                    ++num;
+                    ++visibleRowCount;
             }
-            bool flag = num > 0;
-            ((ToolStripItem)this._menuShowThisCompany).Visible = flag;
-            ((ToolStripItem)this._menuHideThisCompany).Visible = flag;
-            ((ToolStripItem)this._menuShowAllCompanies).Visible = flag;
-            ((ToolStripItem)this._menuShowThisAction).Visible = flag;
-            ((ToolStripItem)this._menuHideThisAction).Visible = flag;
-            ((ToolStripItem)this._menuShowAllActions).Visible = flag;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = flag;
-            ((ToolStripItem)this._separatorCompanies).Visible = flag;
-            ((ToolStripItem)this._separatorActions).Visible = flag;
-            ((ToolStripItem)this._separatorShowAll).Visible = flag;
-            if (num <= 0)
+            bool hasVisibleRows = visibleRowCount > 0;
+            ((ToolStripItem)this._menuShowThisCompany).Visible = hasVisibleRows;
+            ((ToolStripItem)this._menuHideThisCompany).Visible = hasVisibleRows;
+            ((ToolStripItem)this._menuShowAllCompanies).Visible = hasVisibleRows;
+            ((ToolStripItem)this._menuShowThisAction).Visible = hasVisibleRows;
+            ((ToolStripItem)this._menuHideThisAction).Visible = hasVisibleRows;
+            ((ToolStripItem)this._menuShowAllActions).Visible = hasVisibleRows;
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = hasVisibleRows;
+            ((ToolStripItem)this._separatorCompanies).Visible = hasVisibleRows;
+            ((ToolStripItem)this._separatorActions).Visible = hasVisibleRows;
+            ((ToolStripItem)this._separatorShowAll).Visible = hasVisibleRows;
+            if (visibleRowCount <= 0)
                 return;
             // The show and hide actions work on the symbol and alarm type of the current row,
             // captured here when the menu opens.
@@ -1292,29 +1291,29 @@ namespace TickerChartLive.Views.Screens.MarketScope
             iGCol iGcol = this.CustomIGrid1.Cols.FromX(this._mouseLocation.X);
             if (iGcol == null)
                 return;
-            bool flag1 = iGcol.Key == "MarketAlarm_DateTime";
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = !flag1;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo_Separator).Visible = !flag1;
-            ((ToolStripItem)this._menuProperties).Visible = !flag1;
-            ((ToolStripItem)this._menuColumnsAutoFill).Visible = !flag1;
-            ((ToolStripItem)this._separatorShowAll).Visible = !flag1;
-            ((ToolStripItem)this._separatorAutoFill).Visible = !flag1;
-            bool flag2 = this.GetGrid().IsGridInMultiSelectionMode();
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_CompanyNameItem).Visible = !flag2;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen).Visible = !flag2;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen_Separator).Visible = !flag2;
-            ((ToolStripItem)this._menuShowThisCompany).Visible = !flag2;
-            ((ToolStripItem)this._menuHideThisCompany).Visible = !flag2;
-            ((ToolStripItem)this._menuShowAllCompanies).Visible = !flag2;
-            ((ToolStripItem)this._separatorCompanies).Visible = !flag2;
-            ((ToolStripItem)this._menuShowThisAction).Visible = !flag2;
-            ((ToolStripItem)this._menuHideThisAction).Visible = !flag2;
-            ((ToolStripItem)this._menuShowAllActions).Visible = !flag2;
-            ((ToolStripItem)this._separatorActions).Visible = !flag2;
-            ((ToolStripItem)this._menuShowAllData).Visible = !flag2;
-            ((ToolStripItem)this._separatorShowAll).Visible = !flag2;
-            ((ToolStripItem)this._separatorAutoFill).Visible = !flag2;
-            ((ToolStripItem)this._menuProperties).Visible = !flag2;
+            bool isDateColumn = iGcol.Key == "MarketAlarm_DateTime";
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = !isDateColumn;
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo_Separator).Visible = !isDateColumn;
+            ((ToolStripItem)this._menuProperties).Visible = !isDateColumn;
+            ((ToolStripItem)this._menuColumnsAutoFill).Visible = !isDateColumn;
+            ((ToolStripItem)this._separatorShowAll).Visible = !isDateColumn;
+            ((ToolStripItem)this._separatorAutoFill).Visible = !isDateColumn;
+            bool multiSelection = this.GetGrid().IsGridInMultiSelectionMode();
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_CompanyNameItem).Visible = !multiSelection;
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen).Visible = !multiSelection;
+            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen_Separator).Visible = !multiSelection;
+            ((ToolStripItem)this._menuShowThisCompany).Visible = !multiSelection;
+            ((ToolStripItem)this._menuHideThisCompany).Visible = !multiSelection;
+            ((ToolStripItem)this._menuShowAllCompanies).Visible = !multiSelection;
+            ((ToolStripItem)this._separatorCompanies).Visible = !multiSelection;
+            ((ToolStripItem)this._menuShowThisAction).Visible = !multiSelection;
+            ((ToolStripItem)this._menuHideThisAction).Visible = !multiSelection;
+            ((ToolStripItem)this._menuShowAllActions).Visible = !multiSelection;
+            ((ToolStripItem)this._separatorActions).Visible = !multiSelection;
+            ((ToolStripItem)this._menuShowAllData).Visible = !multiSelection;
+            ((ToolStripItem)this._separatorShowAll).Visible = !multiSelection;
+            ((ToolStripItem)this._separatorAutoFill).Visible = !multiSelection;
+            ((ToolStripItem)this._menuProperties).Visible = !multiSelection;
             _contextMenuSymbol.LoadAvailableWatchlists();
         }
 
