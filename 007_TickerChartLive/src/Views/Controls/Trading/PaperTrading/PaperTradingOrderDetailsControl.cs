@@ -242,10 +242,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.SuspendLayout();
 			// The purchase-power, free-quantity and order-quantity labels all sit at Top 0, in the
 			// same slot. UpdateUI shows only one of them at a time.
-			int num = 0;
+			int nextTop = 0;
 			this.lblPurchasePower.BackColor = ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor;
 			this.lblPurchasePower.MinimumSize = new Size(250, 35);
-			this.lblPurchasePower.Top = num;
+			this.lblPurchasePower.Top = nextTop;
 			this.lblPurchasePower.NonResizableFont = true;
 			this.lblPurchasePower.TextAlign = ContentAlignment.MiddleLeft;
 			this.lblPurchasePower.LabelForeColor = ObtaRia.Main.CurrentTheme.TradingLabelForeColor;
@@ -253,7 +253,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.lblPurchasePower.Paint += this.LblPurchasePower_Paint;
 			this.lblFreeQuantity.BackColor = ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor;
 			this.lblFreeQuantity.MinimumSize = new Size(250, 35);
-			this.lblFreeQuantity.Top = num;
+			this.lblFreeQuantity.Top = nextTop;
 			this.lblFreeQuantity.NonResizableFont = true;
 			this.lblFreeQuantity.TextAlign = ContentAlignment.MiddleLeft;
 			this.lblFreeQuantity.LabelForeColor = ObtaRia.Main.CurrentTheme.TradingLabelForeColor;
@@ -262,37 +262,37 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.lblFreeQuantity.Paint += this.LblFreeQuantity_Paint;
 			this.lblOrderQuantity.BackColor = ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor;
 			this.lblOrderQuantity.MinimumSize = new Size(250, 35);
-			this.lblOrderQuantity.Top = num;
+			this.lblOrderQuantity.Top = nextTop;
 			this.lblOrderQuantity.NonResizableFont = true;
 			this.lblOrderQuantity.TextAlign = ContentAlignment.MiddleLeft;
 			this.lblOrderQuantity.LabelForeColor = ObtaRia.Main.CurrentTheme.TradingLabelForeColor;
 			this.lblOrderQuantity.SetFont(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
 			this.lblOrderQuantity.Paint += this.LblOrderQuantity_Paint;
 			// The lblPurchasePower height is used as the row height for that shared slot.
-			num += this.lblPurchasePower.Height + 1;
-			this.orderQuantitySelectorControl.Top = num;
+			nextTop += this.lblPurchasePower.Height + 1;
+			this.orderQuantitySelectorControl.Top = nextTop;
 			this.orderQuantitySelectorControl.Height = 32;
 			this.orderQuantitySelectorControl.QuantityChanged += this.OrderQuantitySelectorControl_QuantityChanged;
 			this.orderQuantitySelectorControl.CalculatorClicked += this.OrderQuantitySelectorControl_CalculatorClicked;
-			num += this.orderQuantitySelectorControl.Height + 1;
-			this.ordertypeSelectorControl.Top = num;
+			nextTop += this.orderQuantitySelectorControl.Height + 1;
+			this.ordertypeSelectorControl.Top = nextTop;
 			this.ordertypeSelectorControl.Height = 32;
 			this.ordertypeSelectorControl.TabStop = false;
 			this.ordertypeSelectorControl.OrderTypeChanged += this.OrderAvailableTypes_OrderTypeChanged;
-			num += this.ordertypeSelectorControl.Height + 1;
-			this.orderPriceSelectorControl.Top = num;
+			nextTop += this.ordertypeSelectorControl.Height + 1;
+			this.orderPriceSelectorControl.Top = nextTop;
 			this.orderPriceSelectorControl.Height = 32;
 			this.orderPriceSelectorControl.ValueChanged += this.OrderPriceSelectorControl_ValueChanged;
 			this.orderPriceSelectorControl.PriceToolTipRequested += this.OrderPriceSelectorControl_PriceToolTipRequested;
 			// The market-price display sits at the same Top as the price selector. UpdateUI shows
 			// only one of the two, depending on whether the type is Market.
-			this.orderMarketPriceControl.Top = num;
+			this.orderMarketPriceControl.Top = nextTop;
 			this.orderMarketPriceControl.Height = 32;
-			num += this.orderPriceSelectorControl.Height + 10;
+			nextTop += this.orderPriceSelectorControl.Height + 10;
 			// In spite of its name, button1 is a read-only text box that shows the order value
 			// text set through UpdateOrderValue.
 			this.button1.HideSelection = true;
-			this.button1.Top = num;
+			this.button1.Top = nextTop;
 			this.button1.MyTabStop = true;
 			this.button1.SelectedText = "";
 			this.button1.SelectionLength = 0;
@@ -311,9 +311,9 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.button1.TextBoxBackColor = ObtaRia.Main.CurrentTheme.BuyAndSellScreenBackColor;
 			this.button1.BackColor = ObtaRia.Main.CurrentTheme.BuyAndSellScreenBackColor;
 			this.button1.TextBoxBackColor = ObtaRia.Main.CurrentTheme.BuyAndSellScreenBackColor;
-			num += this.button1.Height + 10;
+			nextTop += this.button1.Height + 10;
 			this.btnShowAdvancedOptions.Size = new Size(150, 21);
-			this.btnShowAdvancedOptions.Top = num;
+			this.btnShowAdvancedOptions.Top = nextTop;
 			this.btnShowAdvancedOptions.BackColor = Color.Transparent;
 			this.btnShowAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions;
 			this.btnShowAdvancedOptions.ButtonImageHover = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_ShowAdvancedOptions_MouseHover;
@@ -328,7 +328,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			// is visible at a time, because advanced options are either shown or hidden.
 			this.pnlGoodTillDate.BackColor = ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor;
 			this.pnlGoodTillDate.Size = new Size(250, 40);
-			this.pnlGoodTillDate.Top = num;
+			this.pnlGoodTillDate.Top = nextTop;
 			this.lblGoodTillDate.BackColor = Color.Transparent;
 			this.lblGoodTillDate.Top = 10;
 			this.lblGoodTillDate.AutoSize = true;
@@ -347,10 +347,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.dtpOrderExpirationDate.DateOnly = true;
 			// The take-profit/stop-loss panel is stacked right under the Good Till Date panel. The
 			// Bottom values of these panels decide the height UpdateUI computes.
-			num = this.pnlGoodTillDate.Bottom + 1;
+			nextTop = this.pnlGoodTillDate.Bottom + 1;
 			this.pnlTakeProfitAndStopLoss.BackColor = ObtaRia.Main.CurrentTheme.OrderDetailsControls_BackColor;
 			this.pnlTakeProfitAndStopLoss.Size = new Size(250, 120);
-			this.pnlTakeProfitAndStopLoss.Top = num;
+			this.pnlTakeProfitAndStopLoss.Top = nextTop;
 			this.lblCondition.Top = 0;
 			this.lblCondition.BackColor = Color.Transparent;
 			this.lblCondition.Size = new Size(200, 40);
@@ -368,11 +368,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.stopLossPriceSelectorControl.CheckedChanged += this.StopPriceSelectorControl_CheckedChanged;
 			this.stopLossPriceSelectorControl.ValueChanged += this.StopPriceSelectorControl_ValueChanged;
 			this.stopLossPriceSelectorControl.ToolTipRequested += this.StopPriceSelectorControl_ToolTipRequested;
-			// num already equals the panel's Top here, and Bottom includes that Top again, so the
+			// nextTop already equals the panel's Top here, and Bottom includes that Top again, so the
 			// Hide button lands about one panel-offset lower than the panel's bottom. UpdateUI
 			// resets the button's Top anyway.
-			num = num + this.pnlTakeProfitAndStopLoss.Bottom + 1;
-			this.btnHideAdvancedOptions.Top = num;
+			nextTop = nextTop + this.pnlTakeProfitAndStopLoss.Bottom + 1;
+			this.btnHideAdvancedOptions.Top = nextTop;
 			this.btnHideAdvancedOptions.Size = new Size(150, 21);
 			this.btnHideAdvancedOptions.BackColor = Color.Transparent;
 			this.btnHideAdvancedOptions.ButtonImage = ObtaRia.Main.CurrentTheme.PaperTradingBuyAndSell_HideAdvancedOptions;
@@ -385,8 +385,8 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			this.btnHideAdvancedOptions.ButtonFont = ObtaRia.Main.CurrentTheme.XSmallBoldFont;
 			this.btnHideAdvancedOptions.ShowInCenter = true;
 			this.btnHideAdvancedOptions.Click += this.BtnHideAdvancedOptions_Click;
-			num = this.btnHideAdvancedOptions.Bottom;
-			this.Height = num;
+			nextTop = this.btnHideAdvancedOptions.Bottom;
+			this.Height = nextTop;
 			this.loadingPanel.Location = new Point(0, 0);
 			this.loadingPanel.Dock = DockStyle.Fill;
 			this.pnlGoodTillDate.Controls.Add(this.lblGoodTillDate);
@@ -430,12 +430,12 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			{
 				return;
 			}
-			// StopLimit is only offered on the Sell side (see SetOrderTypeItems), so flag being
+			// StopLimit is only offered on the Sell side (see SetOrderTypeItems), so isStopLimit being
 			// true in practice means a Sell order.
-			bool flag = properties.OrderInfo.Type == PaperTradingOrderType.StopLimit;
-			bool flag2 = properties.OrderInfo.Side == PaperTradingOrderSide.BUY;
-			bool flag3 = properties.OrderInfo.Type == PaperTradingOrderType.MARKET;
-			if (flag)
+			bool isStopLimit = properties.OrderInfo.Type == PaperTradingOrderType.StopLimit;
+			bool isBuy = properties.OrderInfo.Side == PaperTradingOrderSide.BUY;
+			bool isMarket = properties.OrderInfo.Type == PaperTradingOrderType.MARKET;
+			if (isStopLimit)
 			{
 				this.ordertypeSelectorControl.Top = this.lblFreeQuantity.Bottom + 1;
 				this.orderPriceSelectorControl.Top = this.ordertypeSelectorControl.Bottom + 1;
@@ -458,17 +458,17 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				// The Hide button goes under the take-profit/stop-loss panel only when that panel
 				// is visible (Buy with advanced options). In every other case it goes under the
 				// Good Till Date panel.
-				this.btnHideAdvancedOptions.Top = ((!flag2 || !properties.ShowAdvancedOptions) ? (this.pnlGoodTillDate.Bottom + 10) : (this.pnlTakeProfitAndStopLoss.Bottom + 10));
+				this.btnHideAdvancedOptions.Top = ((!isBuy || !properties.ShowAdvancedOptions) ? (this.pnlGoodTillDate.Bottom + 10) : (this.pnlTakeProfitAndStopLoss.Bottom + 10));
 				// Edit mode has no Show or Hide button, so the height ends at the last visible
 				// panel: take-profit/stop-loss for Buy, Good Till Date for Sell. Outside edit
 				// mode, the height ends at whichever of the two buttons is showing.
-				this.Height = (this._parentForm.InEditMode ? (flag2 ? this.pnlTakeProfitAndStopLoss.Bottom : this.pnlGoodTillDate.Bottom) : (properties.ShowAdvancedOptions ? this.btnHideAdvancedOptions.Bottom : this.btnShowAdvancedOptions.Bottom));
+				this.Height = (this._parentForm.InEditMode ? (isBuy ? this.pnlTakeProfitAndStopLoss.Bottom : this.pnlGoodTillDate.Bottom) : (properties.ShowAdvancedOptions ? this.btnHideAdvancedOptions.Bottom : this.btnShowAdvancedOptions.Bottom));
 				this.orderQuantitySelectorControl.Visible = true;
 				this.button1.Visible = true;
 				bool advancedPanelsShown = this._parentForm.InEditMode || properties.ShowAdvancedOptions;
-				this.pnlTakeProfitAndStopLoss.Visible = (flag2 && advancedPanelsShown);
-				this.stopLossPriceSelectorControl.Visible = (flag2 && advancedPanelsShown);
-				this.takeProfitPriceSelectorControl.Visible = (flag2 && advancedPanelsShown);
+				this.pnlTakeProfitAndStopLoss.Visible = (isBuy && advancedPanelsShown);
+				this.stopLossPriceSelectorControl.Visible = (isBuy && advancedPanelsShown);
+				this.takeProfitPriceSelectorControl.Visible = (isBuy && advancedPanelsShown);
 				this.pnlGoodTillDate.Visible = advancedPanelsShown;
 				this.lblGoodTillDate.Visible = advancedPanelsShown;
 				this.dtpOrderExpirationDate.Visible = advancedPanelsShown;
@@ -476,16 +476,16 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				this.btnHideAdvancedOptions.Visible = (!this._parentForm.InEditMode && properties.ShowAdvancedOptions);
 			}
 			this.ordertypeSelectorControl.IsReadOnly = this._parentForm.InEditMode;
-			this.orderPriceSelectorControl.ReadOnly = flag3;
+			this.orderPriceSelectorControl.ReadOnly = isMarket;
 			// The label slot at the top shows purchase power on Buy, free quantity on Sell, and
 			// order quantity on Sell StopLimit, where the quantity selector is hidden.
-			this.lblPurchasePower.Visible = flag2;
-			this.lblFreeQuantity.Visible = (!flag2 && !flag);
-			this.lblOrderQuantity.Visible = (!flag2 && flag);
+			this.lblPurchasePower.Visible = isBuy;
+			this.lblFreeQuantity.Visible = (!isBuy && !isStopLimit);
+			this.lblOrderQuantity.Visible = (!isBuy && isStopLimit);
 			// On a Market order the editable price selector is swapped for the market-price
 			// display and is also set read-only.
-			this.orderPriceSelectorControl.Visible = !flag3;
-			this.orderMarketPriceControl.Visible = flag3;
+			this.orderPriceSelectorControl.Visible = !isMarket;
+			this.orderMarketPriceControl.Visible = isMarket;
 			// Rebuilding the type items here also re-selects properties' type. This happens after
 			// the visibility changes above.
 			this.SetOrderSideChanges(properties.OrderInfo.Side, properties.OrderInfo.Type);
@@ -678,16 +678,16 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.StopLossPrice);
 			this.stopLossPriceSelectorControl.Step = (decimal)tickSize;
-			int num = 2;
+			int decimalPlaces = 2;
 			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
 			{
-				num = 3;
+				decimalPlaces = 3;
 			}
 			// DecimalPlaces is only assigned when it changes, which avoids redundant work each
 			// time the price moves.
-			if (this.stopLossPriceSelectorControl.DecimalPlaces != num)
+			if (this.stopLossPriceSelectorControl.DecimalPlaces != decimalPlaces)
 			{
-				this.stopLossPriceSelectorControl.DecimalPlaces = num;
+				this.stopLossPriceSelectorControl.DecimalPlaces = decimalPlaces;
 			}
 		}
 
@@ -699,14 +699,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.OrderPrice);
 			this.orderPriceSelectorControl.Step = (decimal)tickSize;
-			int num = 2;
+			int decimalPlaces = 2;
 			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
 			{
-				num = 3;
+				decimalPlaces = 3;
 			}
-			if (this.orderPriceSelectorControl.DecimalPlaces != num)
+			if (this.orderPriceSelectorControl.DecimalPlaces != decimalPlaces)
 			{
-				this.orderPriceSelectorControl.DecimalPlaces = num;
+				this.orderPriceSelectorControl.DecimalPlaces = decimalPlaces;
 			}
 		}
 
@@ -717,14 +717,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.TakeProfitPrice);
 			this.takeProfitPriceSelectorControl.Step = (decimal)tickSize;
-			int num = 2;
+			int decimalPlaces = 2;
 			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
 			{
-				num = 3;
+				decimalPlaces = 3;
 			}
-			if (this.takeProfitPriceSelectorControl.DecimalPlaces != num)
+			if (this.takeProfitPriceSelectorControl.DecimalPlaces != decimalPlaces)
 			{
-				this.takeProfitPriceSelectorControl.DecimalPlaces = num;
+				this.takeProfitPriceSelectorControl.DecimalPlaces = decimalPlaces;
 			}
 		}
 
@@ -799,10 +799,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = TcTextTranslation.ArabizingFormText("Purchase Power", 81);
+				string caption = TcTextTranslation.ArabizingFormText("Purchase Power", 81);
 				// Formatted with "N1" according to the active symbol's market.
-				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
-				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblPurchasePower.Font);
+				string valueText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
+				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblPurchasePower.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, this.PowerCurrency, this.lblPurchasePower.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblPurchasePower.Height);
 				RectangleF rectangleF2 = new RectangleF((float)(this.lblPurchasePower.Width - 185), 0f, 150f, (float)this.lblPurchasePower.Height);
@@ -816,11 +816,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblPurchasePower.LabelForeColor))
 				{
-					TextUtils.DrawString(e.Graphics, text, this.lblPurchasePower.Font, solidBrush, rectangleF, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, caption, this.lblPurchasePower.Font, solidBrush, rectangleF, stringFormat, false);
 				}
 				using (SolidBrush solidBrush2 = new SolidBrush(ObtaRia.Main.CurrentTheme.PaperTrading_BuyAndSell_Buy_PurchasePowerColor))
 				{
-					TextUtils.DrawString(e.Graphics, text2, this.lblPurchasePower.Font, solidBrush2, rectangleF2, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, valueText, this.lblPurchasePower.Font, solidBrush2, rectangleF2, stringFormat, false);
 				}
 				using (SolidBrush solidBrush3 = new SolidBrush(this.lblPurchasePower.LabelForeColor))
 				{
@@ -841,11 +841,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = TcTextTranslation.ArabizingFormText("Free Quantity", 82);
-				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.freeQuantity, "N0");
-				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
-				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblFreeQuantity.Font);
-				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblFreeQuantity.Font);
+				string caption = TcTextTranslation.ArabizingFormText("Free Quantity", 82);
+				string valueText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.freeQuantity, "N0");
+				string unitText = TcTextTranslation.ArabizingFormText("Share", 52);
+				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblFreeQuantity.Font);
+				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblFreeQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblFreeQuantity.Height);
 				RectangleF rectangleF2 = new RectangleF((float)(this.lblFreeQuantity.Width - 185), 0f, 150f, (float)this.lblFreeQuantity.Height);
 				RectangleF rectangleF3 = new RectangleF(this.lblFreeQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, (float)this.lblFreeQuantity.Height);
@@ -858,15 +858,15 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblFreeQuantity.LabelForeColor))
 				{
-					TextUtils.DrawString(e.Graphics, text, this.lblFreeQuantity.Font, solidBrush, rectangleF, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, caption, this.lblFreeQuantity.Font, solidBrush, rectangleF, stringFormat, false);
 				}
 				using (SolidBrush solidBrush2 = new SolidBrush(ObtaRia.Main.CurrentTheme.PaperTrading_BuyAndSell_Buy_PurchasePowerColor))
 				{
-					TextUtils.DrawString(e.Graphics, text2, this.lblFreeQuantity.Font, solidBrush2, rectangleF2, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, valueText, this.lblFreeQuantity.Font, solidBrush2, rectangleF2, stringFormat, false);
 				}
 				using (SolidBrush solidBrush3 = new SolidBrush(this.lblFreeQuantity.LabelForeColor))
 				{
-					TextUtils.DrawString(e.Graphics, text3, this.lblFreeQuantity.Font, solidBrush3, rectangleF3, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, unitText, this.lblFreeQuantity.Font, solidBrush3, rectangleF3, stringFormat, false);
 				}
 			}
 			catch (Exception ex)
@@ -883,11 +883,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 		{
 			try
 			{
-				string text = TcTextTranslation.ArabizingFormText("Order Quantity", 115);
-				string text2 = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.OrderQuantity, "N0");
-				string text3 = TcTextTranslation.ArabizingFormText("Share", 52);
-				SizeF sizeF = TextUtils.MeasureString(e.Graphics, text, this.lblOrderQuantity.Font);
-				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, text3, this.lblOrderQuantity.Font);
+				string caption = TcTextTranslation.ArabizingFormText("Order Quantity", 115);
+				string valueText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.OrderQuantity, "N0");
+				string unitText = TcTextTranslation.ArabizingFormText("Share", 52);
+				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblOrderQuantity.Font);
+				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblOrderQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblOrderQuantity.Height);
 				RectangleF rectangleF2 = new RectangleF((float)(this.lblOrderQuantity.Width - 185), 0f, 150f, (float)this.lblOrderQuantity.Height);
 				RectangleF rectangleF3 = new RectangleF(this.lblOrderQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, (float)this.lblOrderQuantity.Height);
@@ -900,15 +900,15 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblOrderQuantity.LabelForeColor))
 				{
-					TextUtils.DrawString(e.Graphics, text, this.lblOrderQuantity.Font, solidBrush, rectangleF, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, caption, this.lblOrderQuantity.Font, solidBrush, rectangleF, stringFormat, false);
 				}
 				using (SolidBrush solidBrush2 = new SolidBrush(ObtaRia.Main.CurrentTheme.PaperTrading_BuyAndSell_Buy_PurchasePowerColor))
 				{
-					TextUtils.DrawString(e.Graphics, text2, this.lblOrderQuantity.Font, solidBrush2, rectangleF2, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, valueText, this.lblOrderQuantity.Font, solidBrush2, rectangleF2, stringFormat, false);
 				}
 				using (SolidBrush solidBrush3 = new SolidBrush(this.lblOrderQuantity.LabelForeColor))
 				{
-					TextUtils.DrawString(e.Graphics, text3, this.lblOrderQuantity.Font, solidBrush3, rectangleF3, stringFormat, false);
+					TextUtils.DrawString(e.Graphics, unitText, this.lblOrderQuantity.Font, solidBrush3, rectangleF3, stringFormat, false);
 				}
 			}
 			catch (Exception ex)
