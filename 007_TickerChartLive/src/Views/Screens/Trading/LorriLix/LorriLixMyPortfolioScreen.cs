@@ -176,16 +176,16 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 		protected override string GetPersistString()
 		{
 			Type type = base.GetType();
-			string text;
+			string typeName;
 			if (type == null)
 			{
-				text = null;
+				typeName = null;
 			}
 			else
 			{
-				text = type.ToString();
+				typeName = type.ToString();
 			}
-			return text + "," + base.WindowGUID;
+			return typeName + "," + base.WindowGUID;
 		}
 
 		public override IWindowTitleInfo GetWindowTitleInfo()
@@ -306,12 +306,12 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			}
 			for (int i = 0; i <= this.properties.VisibleColumns.Length - 1; i++)
 			{
-				string text = this.properties.VisibleColumns[i];
-				if (this.CustomIGrid1.Cols.KeyExists(text))
+				string columnKey = this.properties.VisibleColumns[i];
+				if (this.CustomIGrid1.Cols.KeyExists(columnKey))
 				{
-					this.CustomIGrid1.Cols[text].Visible = true;
-					this.CustomIGrid1.Cols[text].Move(i + 1);
-					this.CustomIGrid1.Cols[text].Order = i + 1;
+					this.CustomIGrid1.Cols[columnKey].Visible = true;
+					this.CustomIGrid1.Cols[columnKey].Move(i + 1);
+					this.CustomIGrid1.Cols[columnKey].Order = i + 1;
 				}
 			}
 		}
@@ -507,10 +507,10 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
 		private void Portfolio_MBI_SelectedValueChanged(object sender, EventArgs e)
 		{
-			string text = ConversionUtils.ToString(((FlatToolbarSubItem)sender).Tag);
-			if (!string.IsNullOrEmpty(text))
+			string portfolioId = ConversionUtils.ToString(((FlatToolbarSubItem)sender).Tag);
+			if (!string.IsNullOrEmpty(portfolioId))
 			{
-				this.SetPortfolio(text);
+				this.SetPortfolio(portfolioId);
 			}
 		}
 
@@ -664,8 +664,8 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 						CompanyRowInfo companyInfo = MarketsInfoService.Instance.GetCompanyInfo(lorriLixPositionInfo.Symbol);
 						if (companyInfo == null)
 						{
-							string text = StringSearchUtil.TrimAbbreviation(lorriLixPositionInfo.Symbol);
-							iGRow.Cells["Symbol"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(null, text, GridIconType.StrikerAndIcon);
+							string trimmedSymbol = StringSearchUtil.TrimAbbreviation(lorriLixPositionInfo.Symbol);
+							iGRow.Cells["Symbol"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(null, trimmedSymbol, GridIconType.StrikerAndIcon);
 							iGRow.Cells["CompanyName"].Value = CustomGridSharedMethods.CreateCellWithIconInfo(null, "", GridIconType.StrikerAndIcon);
 						}
 						else
@@ -710,12 +710,12 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 		[SuppressMessage("DocumentationTextSpellChecker", "S101:SpellCheck", Justification = "<Pending>")]
 		private void HandleQuoteMessage(QuoteMessage update)
 		{
-			object obj = this.quotesLock;
-			bool flag = false;
+			object lockObject = this.quotesLock;
+			bool lockTaken = false;
 			try
 			{
-				Monitor.Enter(obj, ref flag);
-				string text = update.CompanyInfo.Symbol;
+				Monitor.Enter(lockObject, ref lockTaken);
+				string quoteSymbol = update.CompanyInfo.Symbol;
 				for (int i = 0; i < this.CustomIGrid1.Rows.Count; i++)
 				{
 					iGRow iGRow = this.CustomIGrid1.Rows[i];
@@ -724,46 +724,46 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 					// A symbol can sit in more than one row when "Total" is selected, one row per
 					// portfolio, because row keys are "portfolio-symbol"; so the loop goes on past
 					// the first match.
-					if (!(lorriLixPositionInfo.Symbol != text))
+					if (!(lorriLixPositionInfo.Symbol != quoteSymbol))
 					{
-						double num = update.ChangedData["LastTradedPrice"].DoubleValue;
-						double num2 = lorriLixPositionInfo.Quantity;
+						double lastPrice = update.ChangedData["LastTradedPrice"].DoubleValue;
+						double heldQuantity = lorriLixPositionInfo.Quantity;
 						// Market value is last price times held quantity. For example, 12.5 x 400
 						// gives 5000.
-						double num3 = num * num2;
+						double marketValue = lastPrice * heldQuantity;
 						// For a company in the sukuk market, the product is divided by 100. For
 						// example, a price of 98 on quantity 1000 gives 98000 / 100 = 980.
 						if (MarketsInfoService.Instance.IsCompanyInSukukMarket(lorriLixPositionInfo.Symbol))
 						{
-							num3 /= 100.0;
+							marketValue /= 100.0;
 						}
 						double costValue = lorriLixPositionInfo.CostValue;
 						// The previous LastPrice is read before the cell is overwritten below. It
 						// is compared with the new price to choose between up and down
 						// highlighting.
-						double num4 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[key].Cells["LastPrice"].Value));
+						double previousLastPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(this.CustomIGrid1.Rows[key].Cells["LastPrice"].Value));
 						string formattedValue = update.ChangedData["LastTradedPrice"].FormattedValue;
-						double num5 = ConversionUtils.ToDouble_WithHandlingSpecificValues(formattedValue);
+						double newLastPrice = ConversionUtils.ToDouble_WithHandlingSpecificValues(formattedValue);
 						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["LastPrice"], formattedValue);
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["MarketValue"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3), text));
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["UnRealized"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(num3 - costValue), text));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["MarketValue"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(marketValue), quoteSymbol));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["UnRealized"], FormattingValuesUtilsForLive.Instance.FormatField("LastTradedPrice", ConversionUtils.ToString(marketValue - costValue), quoteSymbol));
 						// Percent is unrealised profit over cost times 100. For example, a market
 						// value of 5500 on a cost of 5000 gives 500 / 5000 * 100 = 10. A zero cost
 						// value gives a division by zero in double arithmetic, which yields
 						// infinity or NaN and never throws.
-						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["Percent"], FormattingValuesUtilsForLive.Instance.FormatField("Percent", ConversionUtils.ToString((num3 - costValue) / costValue * 100.0), text));
+						this.ChangeCellValue(this.CustomIGrid1.Rows[key].Cells["Percent"], FormattingValuesUtilsForLive.Instance.FormatField("Percent", ConversionUtils.ToString((marketValue - costValue) / costValue * 100.0), quoteSymbol));
 						// An unchanged price counts as a down move, so it is highlighted with the
 						// down colors.
-						bool flag2 = num5 > num4;
-						this.UpdatePriceHighlightColor(key, "LastPrice", flag2);
+						bool isPriceUp = newLastPrice > previousLastPrice;
+						this.UpdatePriceHighlightColor(key, "LastPrice", isPriceUp);
 					}
 				}
 			}
 			finally
 			{
-				if (flag)
+				if (lockTaken)
 				{
-					Monitor.Exit(obj);
+					Monitor.Exit(lockObject);
 				}
 			}
 		}
@@ -944,9 +944,9 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			}
 			// Parity is counted from the bottom row, so row stripes follow the row count rather
 			// than the index. With 5 rows, row 0 gives 5, which is odd and takes Color2.
-			int num = this.CustomIGrid1.Rows.Count - e.RowIndex;
+			int stripeIndex = this.CustomIGrid1.Rows.Count - e.RowIndex;
 			e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
-			e.BackColor = ((num % 2 != 0) ? ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2 : ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1);
+			e.BackColor = ((stripeIndex % 2 != 0) ? ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2 : ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1);
 			if (iGCell.ColKey == "Status")
 			{
 				return;
@@ -980,8 +980,8 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			{
 				return;
 			}
-			e.ForeColor = ((num % 2 != 0) ? clsMarketWatchColumnColor.Odd_ForeColor : clsMarketWatchColumnColor.Even_ForeColor);
-			e.BackColor = ((num % 2 != 0) ? clsMarketWatchColumnColor.Odd_BackColor : clsMarketWatchColumnColor.Even_BackColor);
+			e.ForeColor = ((stripeIndex % 2 != 0) ? clsMarketWatchColumnColor.Odd_ForeColor : clsMarketWatchColumnColor.Even_ForeColor);
+			e.BackColor = ((stripeIndex % 2 != 0) ? clsMarketWatchColumnColor.Odd_BackColor : clsMarketWatchColumnColor.Even_BackColor);
 			// Profit columns override only the font color: positive values use the up color,
 			// negative values use the down color, and zero or "-" keep the column color.
 			if (iGCell.ColKey == "UnRealized" || iGCell.ColKey == "Percent")
@@ -990,13 +990,13 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 				{
 					return;
 				}
-				double num2 = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(iGCell.Value));
-				if (num2 > 0.0)
+				double cellValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(iGCell.Value));
+				if (cellValue > 0.0)
 				{
 					e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
 					return;
 				}
-				if (num2 < 0.0)
+				if (cellValue < 0.0)
 				{
 					e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 				}
@@ -1117,27 +1117,27 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			{
 			case ColumnValueType.NumberValue:
 			{
-				string text = ConversionUtils.ToString(e.Value1);
-				string text2 = ConversionUtils.ToString(e.Value2);
+				string valueText1 = ConversionUtils.ToString(e.Value1);
+				string valueText2 = ConversionUtils.ToString(e.Value2);
 				// The "%" sign is stripped so that formatted percentages parse as numbers.
-				text = text.Replace("%", "");
-				text2 = text2.Replace("%", "");
-				double num = 0.0;
-				double num2 = 0.0;
+				valueText1 = valueText1.Replace("%", "");
+				valueText2 = valueText2.Replace("%", "");
+				double value1 = 0.0;
+				double value2 = 0.0;
 				if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
 				{
-					// Non-numeric text such as the "-" placeholder is mapped to double.MaxValue
+					// Non-numeric valueText1 such as the "-" placeholder is mapped to double.MaxValue
 					// when ascending and to double.MinValue when descending. This places such rows
 					// last in either direction.
-					num = ((!ConversionUtils.IsNumeric(text)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(text));
-					num2 = ((!ConversionUtils.IsNumeric(text2)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(text2));
+					value1 = ((!ConversionUtils.IsNumeric(valueText1)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1));
+					value2 = ((!ConversionUtils.IsNumeric(valueText2)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2));
 				}
 				else
 				{
-					num = ((!ConversionUtils.IsNumeric(text)) ? double.MinValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(text));
-					num2 = ((!ConversionUtils.IsNumeric(text2)) ? double.MinValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(text2));
+					value1 = ((!ConversionUtils.IsNumeric(valueText1)) ? double.MinValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1));
+					value2 = ((!ConversionUtils.IsNumeric(valueText2)) ? double.MinValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2));
 				}
-				e.Result = num.CompareTo(num2);
+				e.Result = value1.CompareTo(value2);
 				return;
 			}
 			case ColumnValueType.StringValue:
@@ -1398,23 +1398,23 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
 		private iGCol GetContextMenuColumn()
 		{
-			string text = null;
+			string columnKey = null;
 			Point location = this.CustomIGrid1.MouseLocation;
 			if (this.CustomIGrid1.Header.Cells.FromPoint(location.X, location.Y) != null)
 			{
-				text = this.CustomIGrid1.Header.Cells.FromPoint(location.X, location.Y).ColKey;
+				columnKey = this.CustomIGrid1.Header.Cells.FromPoint(location.X, location.Y).ColKey;
 			}
 			if (this.CustomIGrid1.Cells.FromPoint(location.X, location.Y) != null)
 			{
-				text = this.CustomIGrid1.Cells.FromPoint(location.X, location.Y).ColKey;
+				columnKey = this.CustomIGrid1.Cells.FromPoint(location.X, location.Y).ColKey;
 			}
-			if (text == null)
+			if (columnKey == null)
 			{
 				return null;
 			}
-			if (this.CustomIGrid1.Cols.KeyExists(text))
+			if (this.CustomIGrid1.Cols.KeyExists(columnKey))
 			{
-				return this.CustomIGrid1.Cols[text];
+				return this.CustomIGrid1.Cols[columnKey];
 			}
 			return null;
 		}
@@ -1455,26 +1455,26 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 		[SuppressMessage("DocumentationTextSpellChecker", "S101:SpellCheck", Justification = "<Pending>")]
 		private string[] GetPropertiesVisibleColumns()
 		{
-			int num = 0;
+			int visibleCount = 0;
 			for (int i = 0; i < this.CustomIGrid1.Cols.Count; i++)
 			{
 				if (this.CustomIGrid1.Cols[i].Visible && this.CustomIGrid1.Cols[i].Key != "Status")
 				{
-					num++;
+					visibleCount++;
 				}
 			}
-			string[] array = new string[num];
-			int num2 = 0;
+			string[] visibleColumns = new string[visibleCount];
+			int nextIndex = 0;
 			for (int j = 0; j < this.CustomIGrid1.Cols.Count; j++)
 			{
 				iGCol iGCol = this.CustomIGrid1.Cols.FromOrder(j);
 				if (iGCol.Visible && iGCol.Key != "Status")
 				{
-					array[num2] = iGCol.Key;
-					num2++;
+					visibleColumns[nextIndex] = iGCol.Key;
+					nextIndex++;
 				}
 			}
-			return array;
+			return visibleColumns;
 		}
 
 		[SuppressMessage("DocumentationTextSpellChecker", "S101:SpellCheck", Justification = "<Pending>")]
