@@ -1705,7 +1705,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 			}
 
 			int index = 0;
-			// Rows are moved one by one to the next free slot, so rows not in the sectorSymbols end up
+			// Rows are moved one by one to the next free slot, so rows not in the list end up
 			// after the listed ones.
 			for (int j = 0; j < sectorSymbols.Count; j++)
 			{

@@ -1126,11 +1126,11 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 				double value2 = 0.0;
 				if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
 				{
-					// Non-numeric valueText1 such as the "-" placeholder is mapped to double.MaxValue
+					// Non-numeric text such as the "-" placeholder is mapped to double.MaxValue
 					// when ascending and to double.MinValue when descending. This places such rows
 					// last in either direction.
-					value1 = ((!ConversionUtils.IsNumeric(valueText1)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1));
-					value2 = ((!ConversionUtils.IsNumeric(valueText2)) ? 1.7976931348623157E+308 : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2));
+					value1 = ((!ConversionUtils.IsNumeric(valueText1)) ? double.MaxValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1));
+					value2 = ((!ConversionUtils.IsNumeric(valueText2)) ? double.MaxValue : ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2));
 				}
 				else
 				{
