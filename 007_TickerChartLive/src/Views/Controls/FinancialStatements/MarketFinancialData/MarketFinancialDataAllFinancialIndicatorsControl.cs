@@ -79,14 +79,13 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 		{
 			set
 			{
-				string text = value;
-				if (this.xGridFinancialIndicators.Rows.KeyExists(text))
+				if (this.xGridFinancialIndicators.Rows.KeyExists(value))
 				{
 					// Clearing the current cell first means only the requested row ends up
 					// selected. An unknown symbol is ignored.
 					this.xGridFinancialIndicators.PerformAction(iGActions.DeselectCurrentCell);
-					this.xGridFinancialIndicators.Rows[text].Selected = true;
-					this.xGridFinancialIndicators.Rows[text].EnsureVisible();
+					this.xGridFinancialIndicators.Rows[value].Selected = true;
+					this.xGridFinancialIndicators.Rows[value].EnsureVisible();
 				}
 			}
 		}
@@ -230,8 +229,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 							{
 								while (enumerator.MoveNext())
 								{
-									string text = enumerator.Current;
-									this.AddCompany(text);
+									string symbol = enumerator.Current;
+									this.AddCompany(symbol);
 								}
 							}
 							// Called after the columns and rows exist, so the service asks for the
@@ -337,10 +336,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			{
 				while (enumerator.MoveNext())
 				{
-					string text = enumerator.Current;
-					AvailableColumnInfo columnInfo = AvailableColumnsService.Instance.GetColumnInfo(text, true);
+					string columnKey = enumerator.Current;
+					AvailableColumnInfo columnInfo = AvailableColumnsService.Instance.GetColumnInfo(columnKey, true);
 					iGCol igCol;
-					if (text == "SymbolAndAbbr")
+					if (columnKey == "SymbolAndAbbr")
 					{
 						igCol = this.xGridFinancialIndicators.AddColumnWithIcons(columnInfo.Name, columnInfo.Caption, columnInfo.Width, columnInfo.NeedNumbersFont, new List<ColumIconDetails>
 						{
@@ -348,7 +347,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 						}, false, false);
 						igCol.Width = 80;
 					}
-					else if (text == "CompanyName")
+					else if (columnKey == "CompanyName")
 					{
 						igCol = this.xGridFinancialIndicators.AddColumnWithIcons(columnInfo.Name, columnInfo.Caption, columnInfo.Width, columnInfo.NeedNumbersFont, new List<ColumIconDetails>
 						{
@@ -506,12 +505,12 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			{
 				return;
 			}
-			int num = this.xGridFinancialIndicators.Width;
+			int availableWidth = this.xGridFinancialIndicators.Width;
 			if (this.xGridFinancialIndicators.VScrollBar.Visible)
 			{
-				num -= this.xGridFinancialIndicators.VScrollBar.Width;
+				availableWidth -= this.xGridFinancialIndicators.VScrollBar.Width;
 			}
-			int num2 = 0;
+			int fixedColumnsWidth = 0;
 			using (IEnumerator<iGCol> enumerator = this.xGridFinancialIndicators.Cols.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -519,7 +518,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 					iGCol igCol = enumerator.Current;
 					if (igCol.Key == "SymbolAndAbbr" || igCol.Key == "CompanyName" || igCol.Key == "dynamic_details")
 					{
-						num2 += igCol.Width;
+						fixedColumnsWidth += igCol.Width;
 					}
 				}
 			}
@@ -528,8 +527,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			// grid 1000, fixed 80+250+160=490, three indicators at MinWidth 100 give
 			// (1000-490-300)/3 = 70, so each indicator becomes 170 wide. The "- 3" assumes all
 			// three fixed columns exist, which InitGridColumns guarantees.
-			int num3 = (num - num2 - this.GetGridMinimumWidth()) / (this.xGridFinancialIndicators.Cols.Count - 3);
-			if (num3 > 0)
+			int extraWidth = (availableWidth - fixedColumnsWidth - this.GetGridMinimumWidth()) / (this.xGridFinancialIndicators.Cols.Count - 3);
+			if (extraWidth > 0)
 			{
 				using (IEnumerator<iGCol> enumerator = this.xGridFinancialIndicators.Cols.GetEnumerator())
 				{
@@ -538,7 +537,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 						iGCol igCol2 = enumerator.Current;
 						if (!(igCol2.Key == "CompanyName") && !(igCol2.Key == "SymbolAndAbbr") && !(igCol2.Key == "dynamic_details"))
 						{
-							igCol2.Width = igCol2.MinWidth + num3;
+							igCol2.Width = igCol2.MinWidth + extraWidth;
 						}
 					}
 				}
@@ -548,18 +547,18 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			// above, 210 % 3 = 0, so no column widens; with 211 the last indicator gets 1 extra
 			// pixel. When the space is negative, C# gives a negative remainder and this step is
 			// skipped.
-			int num4 = (num - num2 - this.GetGridMinimumWidth()) % (this.xGridFinancialIndicators.Cols.Count - 3);
-			if (num4 > 0)
+			int extraWidthRemainder = (availableWidth - fixedColumnsWidth - this.GetGridMinimumWidth()) % (this.xGridFinancialIndicators.Cols.Count - 3);
+			if (extraWidthRemainder > 0)
 			{
 				iGCol igCol3 = this.xGridFinancialIndicators.Cols[this.xGridFinancialIndicators.Cols.Count - 2];
-				igCol3.Width += num4;
+				igCol3.Width += extraWidthRemainder;
 			}
 		}
 
 		// Token: 0x0600191A RID: 6426 RVA: 0x00151E60 File Offset: 0x0014EC60
 		private int GetGridMinimumWidth()
 		{
-			int num = 0;
+			int minimumWidth = 0;
 			using (IEnumerator<iGCol> enumerator = this.xGridFinancialIndicators.Cols.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -567,11 +566,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 					iGCol igCol = enumerator.Current;
 					if (!(igCol.Key == "SymbolAndAbbr") && !(igCol.Key == "CompanyName") && !(igCol.Key == "dynamic_details"))
 					{
-						num += igCol.MinWidth;
+						minimumWidth += igCol.MinWidth;
 					}
 				}
 			}
-			return num;
+			return minimumWidth;
 		}
 
 		// Token: 0x0600191B RID: 6427 RVA: 0x00151F1C File Offset: 0x0014ED1C
@@ -858,44 +857,44 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 					string symbol = quoteMessage.CompanyInfo.Symbol;
 					if (this.nsymbolsHash.Contains(symbol))
 					{
-						bool flag = false;
+						bool marketClosed = false;
 						FieldInfo fieldInfo;
 						// When the CLOSED flag is set, values still update and re-sort, but they
 						// do not flash.
 						if (quoteMessage.ChangedData.TryGetValue("CLOSED", out fieldInfo))
 						{
-							flag = fieldInfo.BooleanValue;
+							marketClosed = fieldInfo.BooleanValue;
 						}
-						foreach (string text in quoteMessage.ChangedData.Keys)
+						foreach (string columnKey in quoteMessage.ChangedData.Keys)
 						{
-							if (this.xGridFinancialIndicators.Cols.KeyExists(text) && quoteMessage.ChangedData[text].OriginalValue != null)
+							if (this.xGridFinancialIndicators.Cols.KeyExists(columnKey) && quoteMessage.ChangedData[columnKey].OriginalValue != null)
 							{
-								iGCell igcell = this.xGridFinancialIndicators.Cells[symbol, text];
+								iGCell igcell = this.xGridFinancialIndicators.Cells[symbol, columnKey];
 								string prevCellValue = ConversionUtils.ToString(igcell.Value);
 								// The old value is parsed from the displayed text, so the up/down
 								// comparison uses formatted numbers. Non-double fields count as 0,
 								// so they flash as down unless the old value was negative.
-								double num = ConversionUtils.ToDouble_WithHandlingSpecificValues(prevCellValue);
-								double num2 = (quoteMessage.ChangedData[text].Type == FieldType.Double) ? quoteMessage.ChangedData[text].DoubleValue : 0.0;
-								string text2 = quoteMessage.ChangedData[text].FormattedValue;
+								double previousValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(prevCellValue);
+								double newValue = (quoteMessage.ChangedData[columnKey].Type == FieldType.Double) ? quoteMessage.ChangedData[columnKey].DoubleValue : 0.0;
+								string formattedValue = quoteMessage.ChangedData[columnKey].FormattedValue;
 								// Total revenue is shown in millions. Example: 2,500,000,000
 								// becomes 2500 before formatting, and the scaled value is also
 								// used for the up/down comparison.
-								if (text == "PeriodInterimConsolidated_Cmn_TOT_REVN" && !string.IsNullOrEmpty(text2) && text2 != "NA" && quoteMessage.ChangedData[text].Type == FieldType.Double)
+								if (columnKey == "PeriodInterimConsolidated_Cmn_TOT_REVN" && !string.IsNullOrEmpty(formattedValue) && formattedValue != "NA" && quoteMessage.ChangedData[columnKey].Type == FieldType.Double)
 								{
-									double num3 = quoteMessage.ChangedData[text].DoubleValue / 1000000.0;
-									num2 = num3;
-									text2 = format.Instance.FormatField(text, ConversionUtils.ToString(num3), symbol);
+									double revenueInMillions = quoteMessage.ChangedData[columnKey].DoubleValue / 1000000.0;
+									newValue = revenueInMillions;
+									formattedValue = format.Instance.FormatField(columnKey, ConversionUtils.ToString(revenueInMillions), symbol);
 								}
-								igcell.Value = text2;
+								igcell.Value = formattedValue;
 								// Only a real text change flashes and re-sorts, so repeated
 								// identical ticks do nothing.
 								if (!object.Equals(igcell.Value, prevCellValue))
 								{
-									if (!flag)
+									if (!marketClosed)
 									{
-										bool isUpTrade = num2 > num;
-										this.UpdatePriceHighlightColor(igcell, symbol, text, isUpTrade);
+										bool isUpTrade = newValue > previousValue;
+										this.UpdatePriceHighlightColor(igcell, symbol, columnKey, isUpTrade);
 									}
 									// The sorter gets the previous text, so it can reposition only
 									// this row.
@@ -936,10 +935,10 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 				e.Cancel = true;
 				return;
 			}
-			bool flag = this.GetGrid().IsGridInMultiSelectionMode();
-			this.xNormalContextMenu.ContextMenuSymbol_CompanyNameItem.Visible = !flag;
-			this.xNormalContextMenu.ContextMenuSymbol_OpenScreen.Visible = !flag;
-			this.xNormalContextMenu.ContextMenuSymbol_OpenScreen_Separator.Visible = !flag;
+			bool multiSelection = this.GetGrid().IsGridInMultiSelectionMode();
+			this.xNormalContextMenu.ContextMenuSymbol_CompanyNameItem.Visible = !multiSelection;
+			this.xNormalContextMenu.ContextMenuSymbol_OpenScreen.Visible = !multiSelection;
+			this.xNormalContextMenu.ContextMenuSymbol_OpenScreen_Separator.Visible = !multiSelection;
 			this.xNormalContextMenu.LoadAvailableWatchlists();
 		}
 
