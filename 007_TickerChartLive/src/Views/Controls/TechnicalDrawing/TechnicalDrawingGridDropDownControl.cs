@@ -248,16 +248,16 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			itemAreaSize = groupInfo.ColumnWidth;
 			// Width is the sheet width plus a quarter cell of margin. Height is ten rows.
 			base.Size = new Size(groupInfo.IconsBitmap.Width + itemAreaSize / 4, itemAreaSize * 10);
-			int num = 0;
+			int itemIndex = 0;
 			using (List<clsDrawingInfo>.Enumerator enumerator = groupInfo.DrawingInfos.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					clsDrawingInfo current = enumerator.Current;
-					items[num] = (clsGridDrawingInfo)current;
+					items[itemIndex] = (clsGridDrawingInfo)current;
 					clsGridDrawingInfo drawableItem = (clsGridDrawingInfo)current;
 					UpdateItemImage(ref drawableItem);
-					num++;
+					itemIndex++;
 				}
 			}
 		}
@@ -294,19 +294,18 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			// starts at n * itemAreaSize with Y fixed at 3, matching DrawMostUsedItems.
 			if ((float)e.Y < MostUsedItemAreaHeight && EnableFavoritesBar)
 			{
-				int num = 0;
-				int[] array = mostUsedItems;
-				for (int i = 0; i < array.Length; i++)
+				int slotIndex = 0;
+				for (int i = 0; i < mostUsedItems.Length; i++)
 				{
-					int num2 = array[i];
+					int itemIndex = mostUsedItems[i];
 					// A -1 marks an empty favorite slot. It is skipped without using up a
 					// position, so the filled slots pack to the left.
-					if (num2 != -1)
+					if (itemIndex != -1)
 					{
-						clsGridDrawingInfo clsGridDrawingInfo = items[num2];
+						clsGridDrawingInfo clsGridDrawingInfo = items[itemIndex];
 						RectangleF bounds = GetBounds(clsGridDrawingInfo);
 						bounds.Y = 3f;
-						bounds.X = (float)(num * itemAreaSize);
+						bounds.X = (float)(slotIndex * itemAreaSize);
 						if (bounds.Contains((float)e.X, (float)e.Y))
 						{
 							hoverItemBounds = bounds;
@@ -314,16 +313,15 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 							Invalidate();
 							return;
 						}
-						num++;
+						slotIndex++;
 					}
 				}
 			}
 			else
 			{
-				clsGridDrawingInfo[] array2 = items;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < items.Length; i++)
 				{
-					clsGridDrawingInfo clsGridDrawingInfo2 = array2[i];
+					clsGridDrawingInfo clsGridDrawingInfo2 = items[i];
 					RectangleF bounds2 = GetBounds(clsGridDrawingInfo2);
 					if (bounds2.Contains((float)e.X, (float)e.Y))
 					{
@@ -341,10 +339,10 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			base.OnMouseClick(e);
 			if (hoverItem != null && hoverItemBounds.Contains((float)e.X, (float)e.Y))
 			{
-				int num = Array.IndexOf<clsGridDrawingInfo>(items, hoverItem);
+				int clickedIndex = Array.IndexOf<clsGridDrawingInfo>(items, hoverItem);
 				// This writes the field directly, so SelectedItemChanged is not raised for mouse
 				// picks. Only SvgItemClicked fires.
-				selectedIndex = num;
+				selectedIndex = clickedIndex;
 				clsGridDrawingInfo drawableItem = items[selectedIndex];
 				UpdateItemImage(ref drawableItem);
 				if (SvgItemClicked != null)
@@ -355,13 +353,13 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 				ParentDropDown.Close(ToolStripDropDownCloseReason.ItemClicked);
 				// Recently used list: a new index is pushed to the front and the oldest one drops
 				// off the end. An index already in the list stays where it is.
-				if (Array.IndexOf<int>(mostUsedItems, num) == -1)
+				if (Array.IndexOf<int>(mostUsedItems, clickedIndex) == -1)
 				{
 					for (int i = mostUsedItems.Length - 1; i > 0; i--)
 					{
 						mostUsedItems[i] = mostUsedItems[i - 1];
 					}
-					mostUsedItems[0] = num;
+					mostUsedItems[0] = clickedIndex;
 					Invalidate();
 				}
 			}
@@ -384,10 +382,9 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 
 		private void DrawAllItems(Graphics g)
 		{
-			clsGridDrawingInfo[] array = items;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < items.Length; i++)
 			{
-				clsGridDrawingInfo clsGridDrawingInfo = array[i];
+				clsGridDrawingInfo clsGridDrawingInfo = items[i];
 				RectangleF bounds = clsGridDrawingInfo.Bounds;
 				RectangleF bounds2 = GetBounds(clsGridDrawingInfo);
 				RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
@@ -404,23 +401,22 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			{
 				return;
 			}
-			int num = 0;
-			int[] array = mostUsedItems;
-			for (int i = 0; i < array.Length; i++)
+			int slotIndex = 0;
+			for (int i = 0; i < mostUsedItems.Length; i++)
 			{
-				int num2 = array[i];
-				if (num2 != -1)
+				int itemIndex = mostUsedItems[i];
+				if (itemIndex != -1)
 				{
-					clsGridDrawingInfo clsGridDrawingInfo = items[num2];
+					clsGridDrawingInfo clsGridDrawingInfo = items[itemIndex];
 					RectangleF bounds = clsGridDrawingInfo.Bounds;
 					RectangleF bounds2 = GetBounds(clsGridDrawingInfo);
 					// Favorites are placed by slot, left to right, inside the fixed strip, and
 					// ignore the scroll offset.
-					bounds2 = new RectangleF((float)(num * itemAreaSize), 3f, bounds2.Width, bounds2.Height);
+					bounds2 = new RectangleF((float)(slotIndex * itemAreaSize), 3f, bounds2.Width, bounds2.Height);
 					RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
 					RectangleF destRect = new RectangleF((float)((int)(bounds2.X + bounds2.Width / 2f - (float)(groupInfo.IconSize / 2))), (float)((int)(bounds2.Y + bounds2.Height / 2f - (float)(groupInfo.IconSize / 2))), (float)groupInfo.IconSize, (float)groupInfo.IconSize);
 					g.DrawImage(groupInfo.IconsBitmap, destRect, srcRect, GraphicsUnit.Pixel);
-					num++;
+					slotIndex++;
 				}
 			}
 		}
@@ -431,8 +427,8 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			// Decide whether the hover box sits wholly inside the favorites strip. If so, it is
 			// drawn after the strip's background fill, because drawing it earlier would be painted
 			// over.
-			bool flag = !hoverItemBounds.IsEmpty && hoverItemBounds.Y + hoverItemBounds.Height <= MostUsedItemAreaHeight;
-			if (!flag)
+			bool hoverInFavoritesStrip = !hoverItemBounds.IsEmpty && hoverItemBounds.Y + hoverItemBounds.Height <= MostUsedItemAreaHeight;
+			if (!hoverInFavoritesStrip)
 			{
 				DrawHoverEffect(e.Graphics);
 			}
@@ -446,7 +442,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 				// negative height and covers nothing.
 				e.Graphics.FillRectangle(solidBrush, new RectangleF(0f, 0f, (float)Width, MostUsedItemAreaHeight));
 			}
-			if (flag)
+			if (hoverInFavoritesStrip)
 			{
 				DrawHoverEffect(e.Graphics);
 			}
@@ -527,11 +523,11 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			technicalDrawingGridDropDownControl.EnableFavoritesBar = enableFavBar;
 			// Scroll range = hidden rows times the row height, plus the favorites strip height.
 			// For example, 12 rows with 8 visible and a row height of 30 gives 4 * 30 + 40 = 160.
-			int num = technicalDrawingGridDropDownControl.Rows - technicalDrawingGridDropDownControl.VisibleRows;
-			int num2 = technicalDrawingGridDropDownControl.ItemAreaSize * num + (int)technicalDrawingGridDropDownControl.MostUsedItemAreaHeight;
+			int hiddenRows = technicalDrawingGridDropDownControl.Rows - technicalDrawingGridDropDownControl.VisibleRows;
+			int scrollRange = technicalDrawingGridDropDownControl.ItemAreaSize * hiddenRows + (int)technicalDrawingGridDropDownControl.MostUsedItemAreaHeight;
 			// If the range is under one row, the scrollbar is hidden. The grid then moves to x = 2
 			// and is padded a little to fill the space.
-			if (num2 < technicalDrawingGridDropDownControl.ItemAreaSize)
+			if (scrollRange < technicalDrawingGridDropDownControl.ItemAreaSize)
 			{
 				standaloneVCustomScrollBar.Visible = false;
 				technicalDrawingGridDropDownControl.Location = new Point(2, 0);
@@ -541,7 +537,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			}
 			else
 			{
-				standaloneVCustomScrollBar.SetScrollValues(0, (int)num2, 0, technicalDrawingGridDropDownControl.ItemAreaSize * 2, technicalDrawingGridDropDownControl.ItemAreaSize);
+				standaloneVCustomScrollBar.SetScrollValues(0, (int)scrollRange, 0, technicalDrawingGridDropDownControl.ItemAreaSize * 2, technicalDrawingGridDropDownControl.ItemAreaSize);
 			}
 			standaloneVCustomScrollBar.ValueChanged += delegate(object sender, EventArgs e)
 			{
@@ -573,10 +569,9 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 		public string GetStringState()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			int[] array = mostUsedItems;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < mostUsedItems.Length; i++)
 			{
-				int value = array[i];
+				int value = mostUsedItems[i];
 				stringBuilder.Append(value);
 				stringBuilder.Append(',');
 			}
@@ -590,19 +585,19 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			{
 				return;
 			}
-			string[] array = state.Split(new char[]
+			string[] stateFields = state.Split(new char[]
 			{
 				','
 			});
 			// The last field is the selected index. Every field before it fills mostUsedItems in
 			// order, so a state with more than ten leading fields would overrun the array.
-			for (int i = 0; i < array.Length - 1; i++)
+			for (int i = 0; i < stateFields.Length - 1; i++)
 			{
-				mostUsedItems[i] = ConversionUtils.ToInt(array[i]);
+				mostUsedItems[i] = ConversionUtils.ToInt(stateFields[i]);
 			}
 			// This goes through the property, so SelectedItemChanged fires only if the value
 			// differs from the current one.
-			SelectedIndex = ConversionUtils.ToInt(array[array.Length - 1]);
+			SelectedIndex = ConversionUtils.ToInt(stateFields[stateFields.Length - 1]);
 		}
 
 		public class FlatToolbarGridItem : FlatToolbarWithArrowItem
