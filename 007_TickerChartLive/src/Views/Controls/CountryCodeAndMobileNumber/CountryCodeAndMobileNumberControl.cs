@@ -42,14 +42,14 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 			get
 			{
 				string countryCode = ((ExtendedComboBoxItem)((object)this.cmbCountryCode.SelectedItem)).ItemValue;
-				string text = this.MobileNumber;
+				string mobileNumber = this.MobileNumber;
 				// For one country code value the number is returned bare. Every other code is
 				// combined with the number through a format string, '+' included.
 				if (countryCode != ResponseText.StringDecoder.tE1kD1vbB(-390272926 ^ -390229942))
 				{
-					text = string.Format(ResponseText.StringDecoder.tE1kD1vbB(~92743403 ^ -92679162), countryCode, this.MobileNumber);
+					mobileNumber = string.Format(ResponseText.StringDecoder.tE1kD1vbB(~92743403 ^ -92679162), countryCode, this.MobileNumber);
 				}
-				return text;
+				return mobileNumber;
 			}
 		}
 		public bool FoucsMobile
@@ -159,18 +159,18 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 		public bool IsValidMobileNumber()
 		{
 			string countryCode = ((ExtendedComboBoxItem)((object)this.cmbCountryCode.SelectedItem)).ItemValue;
-			string text = this.txtMobileNumber.Text.Trim();
-			string text2 = text;
+			string mobileNumber = this.txtMobileNumber.Text.Trim();
+			string fullNumber = mobileNumber;
 			// Same bare-number rule as MobileNumberWithCountryCode, but here leading '+'
 			// characters are trimmed from the code before combining.
 			if (countryCode != ResponseText.StringDecoder.tE1kD1vbB(-235736382 ^ -235697430))
 			{
-				text2 = string.Format(ResponseText.StringDecoder.tE1kD1vbB(unchecked(-(-169260964)) ^ 169327286), countryCode.TrimStart(new char[]
+				fullNumber = string.Format(ResponseText.StringDecoder.tE1kD1vbB(unchecked(-(-169260964)) ^ 169327286), countryCode.TrimStart(new char[]
 				{
 					'+'
-				}), text);
+				}), mobileNumber);
 			}
-			return ValidatorUtils.IsValidMobileNumberWithCountryCode(text2);
+			return ValidatorUtils.IsValidMobileNumberWithCountryCode(fullNumber);
 		}
 		private void TxtMobileNumber_TextChanged(object sender, EventArgs e)
 		{
@@ -178,47 +178,45 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 			// rewritten to English digits only.
 			if (this.MobileNumber.Length > 0 && this.MobileNumber != this.txtMobileNumber.DefaultText)
 			{
-				int num;
+				int limit;
 				// One country code allows 13 digits and every other code allows 10. KeyPress picks
 				// its limit the same way.
 				if (this.CountryCode == ResponseText.StringDecoder.tE1kD1vbB(unchecked(1584190542 + -2041780242) ^ -457653228))
 				{
-					num = 13;
+					limit = 13;
 				}
 				else
 				{
-					num = 10;
+					limit = 10;
 				}
-				int num2 = num;
-				string text = NumberFormatter.Instance.GetNumbers(this.MobileNumber);
-				text = NumberFormatter.Instance.ToEnglishNumbers(text);
+				string digits = NumberFormatter.Instance.GetNumbers(this.MobileNumber);
+				digits = NumberFormatter.Instance.ToEnglishNumbers(digits);
 				// Keeps only the first `limit` digits. Example: with limit 10, 12 digits are cut
 				// to 10.
-				if (text.Length + 1 > num2)
+				if (digits.Length + 1 > limit)
 				{
-					text = text.Substring(0, num2);
+					digits = digits.Substring(0, limit);
 				}
 				// A leading character equal to a fixed value is removed after truncation, so the
 				// result can be one shorter than the limit.
-				if (text.Length > 0 && text.Substring(0, 1) == ResponseText.StringDecoder.tE1kD1vbB(1216118423 >> 6 ^ 18989468))
+				if (digits.Length > 0 && digits.Substring(0, 1) == ResponseText.StringDecoder.tE1kD1vbB(1216118423 >> 6 ^ 18989468))
 				{
-					text = text.Substring(1);
+					digits = digits.Substring(1);
 				}
-				this.txtMobileNumber.Text = text;
+				this.txtMobileNumber.Text = digits;
 			}
 		}
 		private void TxtMobileNumber_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			int num;
+			int limit;
 			if (this.CountryCode == ResponseText.StringDecoder.tE1kD1vbB(unchecked(-2103011673 - -1531974587) ^ -570961334))
 			{
-				num = 13;
+				limit = 13;
 			}
 			else
 			{
-				num = 10;
+				limit = 10;
 			}
-			int num2 = num;
 			// Blocks any key that is neither a control key nor a digit. Control keys such as
 			// Backspace always pass, so deleting still works at the limit.
 			if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar))
@@ -227,7 +225,7 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 			}
 			// Stops typing once the box already holds the limit. It checks the current length, so
 			// overwriting a selection at the limit is blocked too.
-			if (!char.IsControl(e.KeyChar) && this.txtMobileNumber.Text.Length + 1 > num2)
+			if (!char.IsControl(e.KeyChar) && this.txtMobileNumber.Text.Length + 1 > limit)
 			{
 				e.Handled = true;
 			}
