@@ -291,19 +291,19 @@ namespace TickerChartLive.Views.Controls.MarketScope
 				this.lstAvailableActions.Items.Clear();
 				string[] visibleActions = m_MarketScopeProperties.VisibleActions;
 				string[] allActionsKeys = AvailableActions.Instance.GetAllActionsKeys();
-				long num = Information.UBound(allActionsKeys, 1);
-				long num2 = 0L;
-				while (num2 <= num)
+				long lastIndex = Information.UBound(allActionsKeys, 1);
+				long index = 0L;
+				while (index <= lastIndex)
 				{
-					string text = allActionsKeys[(int)num2];
-					if (Array.IndexOf(visibleActions, text) == -1)
+					string actionKey = allActionsKeys[(int)index];
+					if (Array.IndexOf(visibleActions, actionKey) == -1)
 					{
 						CustomListBoxItem customListBoxItem = new CustomListBoxItem();
-						customListBoxItem.Name = text;
-						customListBoxItem.Text = AvailableActions.Instance.GetActionCaption(text);
+						customListBoxItem.Name = actionKey;
+						customListBoxItem.Text = AvailableActions.Instance.GetActionCaption(actionKey);
 						this.lstAvailableActions.Items.Add(customListBoxItem);
 					}
-					num2 += 1L;
+					index += 1L;
 				}
 			}
 			catch (Exception ex)
@@ -316,35 +316,35 @@ namespace TickerChartLive.Views.Controls.MarketScope
 		{
 			try
 			{
-				var list = new Dictionary<string, CustomListBoxItem>();
+				var selectedItems = new Dictionary<string, CustomListBoxItem>();
 				string[] visibleActions = m_MarketScopeProperties.VisibleActions;
 				string[] allActionsKeys = AvailableActions.Instance.GetAllActionsKeys();
-				long num = Information.UBound(allActionsKeys, 1);
-				long num2 = 0L;
-				while (num2 <= num)
+				long lastIndex = Information.UBound(allActionsKeys, 1);
+				long index = 0L;
+				while (index <= lastIndex)
 				{
-					string text = allActionsKeys[(int)num2];
-					if (Array.IndexOf(visibleActions, text) != -1)
+					string actionKey = allActionsKeys[(int)index];
+					if (Array.IndexOf(visibleActions, actionKey) != -1)
 					{
-						var action1 = new CustomListBoxItem();
-						action1.Name = text;
-						action1.Text = AvailableActions.Instance.GetActionCaption(text);
-						list.Add(action1.Name, action1);
+						var actionItem = new CustomListBoxItem();
+						actionItem.Name = actionKey;
+						actionItem.Text = AvailableActions.Instance.GetActionCaption(actionKey);
+						selectedItems.Add(actionItem.Name, actionItem);
 					}
-					num2 += 1L;
+					index += 1L;
 				}
 				this.lstSelectedActions.SuspendLayout();
 				this.lstSelectedActions.Items.Clear();
 				allActionsKeys = visibleActions;
-				int num3 = 0;
-				while (num3 < allActionsKeys.Length)
+				int position = 0;
+				while (position < allActionsKeys.Length)
 				{
-					string key = allActionsKeys[num3];
-					if (list.ContainsKey(key))
+					string key = allActionsKeys[position];
+					if (selectedItems.ContainsKey(key))
 					{
-						this.lstSelectedActions.Items.Add(list[key]);
+						this.lstSelectedActions.Items.Add(selectedItems[key]);
 					}
-					num3++;
+					position++;
 				}
 				this.lstSelectedActions.ResumeLayout();
 			}
@@ -406,15 +406,15 @@ namespace TickerChartLive.Views.Controls.MarketScope
 		{
 			try
 			{
-				var str = new List<string>();
-				int num = 0;
-				while (num < this.lstSelectedActions.Items.Count)
+				var actionNames = new List<string>();
+				int index = 0;
+				while (index < this.lstSelectedActions.Items.Count)
 				{
-					CustomListBoxItem customListBoxItem = this.lstSelectedActions.Items[num];
-					str.Add(customListBoxItem.Name);
-					num++;
+					CustomListBoxItem customListBoxItem = this.lstSelectedActions.Items[index];
+					actionNames.Add(customListBoxItem.Name);
+					index++;
 				}
-				m_MarketScopeProperties.VisibleActions = str.ToArray();
+				m_MarketScopeProperties.VisibleActions = actionNames.ToArray();
 			}
 			catch (Exception ex)
 			{
