@@ -505,23 +505,23 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			var so = this.m_technicalStrategyReports.CustomIGrid1.SortObject;
 			if ((curColKey == TickerChartLive_Properties.clsCommon.CONST_MarketWatchChangeColKey || curColKey == TickerChartLive_Properties.clsCommon.CONST_MarketWatchChange2ColKey))
 			{
-				var str1 = ConversionUtils.ToString(e.Value1);
-				var str2 = ConversionUtils.ToString(e.Value2);
+				var valueText1 = ConversionUtils.ToString(e.Value1);
+				var valueText2 = ConversionUtils.ToString(e.Value2);
 				// The percent sign is removed so values like "1.5%" parse as numbers.
-				str1 = str1.Replace("%", "");
-				str2 = str2.Replace("%", "");
-				double num1 = 0, num2 = 0;
+				valueText1 = valueText1.Replace("%", "");
+				valueText2 = valueText2.Replace("%", "");
+				double value1 = 0, value2 = 0;
 				// Non-numeric values map to MaxValue when ascending and to MinValue when
 				// descending. When the grid reverses the comparison for descending order, text
 				// such as N/A stays at the bottom in both directions.
 				if (so[so.IndexOf(e.ColIndex)].SortOrder == EvteRio.Windows.iGridLib.iGSortOrder.Ascending) {
-					num1 = ConversionUtils.IsNumeric(str1) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(str1) : double.MaxValue;
-					num2 = ConversionUtils.IsNumeric(str2) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(str2) : double.MaxValue;
+					value1 = ConversionUtils.IsNumeric(valueText1) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1) : double.MaxValue;
+					value2 = ConversionUtils.IsNumeric(valueText2) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2) : double.MaxValue;
 				} else {
-					num1 = ConversionUtils.IsNumeric(str1) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(str1) : double.MinValue;
-					num2 = ConversionUtils.IsNumeric(str2) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(str2) : double.MinValue;
+					value1 = ConversionUtils.IsNumeric(valueText1) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1) : double.MinValue;
+					value2 = ConversionUtils.IsNumeric(valueText2) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2) : double.MinValue;
 				}
-				e.Result = num1.CompareTo(num2);
+				e.Result = value1.CompareTo(value2);
 				return;
 			}
 			// Report columns are given UnsetValue, which matches none of the cases below, so they
@@ -534,19 +534,19 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 				// variants normalised.
 				switch ((int)columnInfo.GetValueOrDefault()) {
 					case 1:
-						var strA1 = ConversionUtils.ToString(e.Value1);
-						var strB1 = ConversionUtils.ToString(e.Value2);
-						strA1 = strA1.Replace(" ", "");
-						strB1 = strB1.Replace(" ", "");
-						double num3 = 0, num4 = 0;
+						var numberText1 = ConversionUtils.ToString(e.Value1);
+						var numberText2 = ConversionUtils.ToString(e.Value2);
+						numberText1 = numberText1.Replace(" ", "");
+						numberText2 = numberText2.Replace(" ", "");
+						double number1 = 0, number2 = 0;
 						if (so[so.IndexOf(e.ColIndex)].SortOrder == EvteRio.Windows.iGridLib.iGSortOrder.Ascending) {
-							num3 = (ConversionUtils.IsNumeric(strA1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(strA1) : double.MaxValue;
-							num4 = (ConversionUtils.IsNumeric(strB1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(strB1) : double.MaxValue;
+							number1 = (ConversionUtils.IsNumeric(numberText1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText1) : double.MaxValue;
+							number2 = (ConversionUtils.IsNumeric(numberText2)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText2) : double.MaxValue;
 						} else {
-							num3 = (ConversionUtils.IsNumeric(strA1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(strA1) : double.MinValue;
-							num4 = (ConversionUtils.IsNumeric(strB1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(strB1) : double.MinValue;
+							number1 = (ConversionUtils.IsNumeric(numberText1)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText1) : double.MinValue;
+							number2 = (ConversionUtils.IsNumeric(numberText2)) ? ConversionUtils.ToDouble_WithHandlingSpecificValues(numberText2) : double.MinValue;
 						}
-						e.Result = num3.CompareTo(num4);
+						e.Result = number1.CompareTo(number2);
 						break;
 					case 2:
 						if (so[so.IndexOf(e.ColIndex)].SortOrder == EvteRio.Windows.iGridLib.iGSortOrder.Ascending) {
