@@ -1389,12 +1389,12 @@ namespace TickerChartLive.Views.Dialogs.Filter
         /// </summary>
         private string GetSelectedComparingID(CustomComboBox customCombo)
         {
-            string text = ((ExtendedComboBoxItem)customCombo.SelectedItem).ItemValue;
-            if (text == bv.ajj.tE1kD1vbB(unchecked(-338792315 - 1751041388) ^ -2089904349))
+            string selectedItemValue = ((ExtendedComboBoxItem)customCombo.SelectedItem).ItemValue;
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(-338792315 - 1751041388) ^ -2089904349))
             {
                 return ((ExtendedComboBoxItem)this.cmboFieldName.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(592191197 ^ 592257707))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(592191197 ^ 592257707))
             {
                 if (this.cmboCustomColumn.SelectedItem == null)
                 {
@@ -1402,7 +1402,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboCustomColumn.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(unchecked(-137019360 + -1898327523) ^ -2035405175))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(-137019360 + -1898327523) ^ -2035405175))
             {
                 if (this.cmboFreeColumn.SelectedItem == null)
                 {
@@ -1410,7 +1410,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboFreeColumn.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(unchecked(-(525581976)) ^ -525559326))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(-(525581976)) ^ -525559326))
             {
                 if (this.cmboStrategy.SelectedItem == null)
                 {
@@ -1418,7 +1418,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboStrategy.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266229742))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(1065419940 << 5 ^ -266229742))
             {
                 if (this.cmboFinancialColumn.SelectedItem == null)
                 {
@@ -1436,13 +1436,13 @@ namespace TickerChartLive.Views.Dialogs.Filter
         /// </summary>
         private string GetSelectedComparingToID(CustomComboBox customCombo)
         {
-            double num = 0;
-            string text = ((ExtendedComboBoxItem)customCombo.SelectedItem).ItemValue;
-            if (text == bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072461466))
+            double parsedValue = 0;
+            string selectedItemValue = ((ExtendedComboBoxItem)customCombo.SelectedItem).ItemValue;
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(301951573 << 5 ^ 1072461466))
             {
                 return ((ExtendedComboBoxItem)this.cmboFieldNameTo.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(1261907622 >> 6 ^ 19783884))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(1261907622 >> 6 ^ 19783884))
             {
                 if (this.cmboCustomColumnTo.SelectedItem == null)
                 {
@@ -1450,7 +1450,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboCustomColumnTo.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(unchecked(-2103011673 - -1531974587) ^ -571051288))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(-2103011673 - -1531974587) ^ -571051288))
             {
                 if (this.cmboStrategyTo.SelectedItem == null)
                 {
@@ -1458,7 +1458,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboStrategyTo.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(112865589 << 1 ^ 225795832))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(112865589 << 1 ^ 225795832))
             {
                 if (this.cmboFinancialColumnTo.SelectedItem == null)
                 {
@@ -1466,7 +1466,7 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboFinancialColumnTo.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955426415))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(1694578987 + 645036538) ^ -1955426415))
             {
                 if (this.cmboFreeColumnTo.SelectedItem == null)
                 {
@@ -1474,15 +1474,15 @@ namespace TickerChartLive.Views.Dialogs.Filter
                 }
                 return ((ExtendedComboBoxItem)this.cmboFreeColumnTo.SelectedItem).ItemValue;
             }
-            if (text == bv.ajj.tE1kD1vbB(unchecked(-137019360 + -1898327523) ^ -2035345271))
+            if (selectedItemValue == bv.ajj.tE1kD1vbB(unchecked(-137019360 + -1898327523) ^ -2035345271))
             {
                 // Text such as "-" or "." passes the key filter but fails to parse here, and then
                 // null is returned.
-                if (!ConversionUtils.TryParseDouble(ConversionUtils.ToString(this.txtValue.Text), out num))
+                if (!ConversionUtils.TryParseDouble(ConversionUtils.ToString(this.txtValue.Text), out parsedValue))
                 {
                     return null;
                 }
-                return ConversionUtils.ToString(num);
+                return ConversionUtils.ToString(parsedValue);
             }
             return null;
         }
