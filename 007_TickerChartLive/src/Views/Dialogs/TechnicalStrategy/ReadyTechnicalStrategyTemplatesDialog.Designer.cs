@@ -499,24 +499,23 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 if (Common.GlobalFlags.IsArabic)
                 {
                     int width = this.pnl_ReadyTemplate.Width;
-                    int num;
+                    int scrollBarWidth;
                     if (this.pnl_ReadyTemplate.VerticalScroll.Visible)
                     {
-                        num = this.pnl_ReadyTemplate.VerticalScroll.Width;
+                        scrollBarWidth = this.pnl_ReadyTemplate.VerticalScroll.Width;
                     }
                     else
                     {
-                        num = 0;
+                        scrollBarWidth = 0;
                     }
-                    int num2 = width - num;
+                    int clientWidth = width - scrollBarWidth;
                     Size size = readyTechnicalStrategyTemplateVariableControl.Size;
-                    int num3 = num2 - size.Width;
+                    int freeWidth = clientWidth - size.Width;
                     Point location = readyTechnicalStrategyTemplateVariableControl.Location;
-                    int num4 = num3 - location.X;
-                    ReadyTechnicalStrategyTemplateVariableControl readyTechnicalStrategyTemplateVariableControl2 = readyTechnicalStrategyTemplateVariableControl;
+                    int rightAlignedX = freeWidth - location.X;
                     location = readyTechnicalStrategyTemplateVariableControl.Location;
-                    readyTechnicalStrategyTemplateVariableControl2.Location = new Point(num4, location.Y);
-                    int num5 = 0;
+                    readyTechnicalStrategyTemplateVariableControl.Location = new Point(rightAlignedX, location.Y);
+                    int controlIndex = 0;
                     if (this.isVerticalScrollVisible != this.pnl_ReadyTemplate.VerticalScroll.Visible)
                     {
                         this.isVerticalScrollVisible = this.pnl_ReadyTemplate.VerticalScroll.Visible;
@@ -526,16 +525,15 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                             while (enumerator.MoveNext())
                             {
                                 Control control = (Control)enumerator.Current;
-                                if (num5 == this.pnl_ReadyTemplate.Controls.Count - 1)
+                                if (controlIndex == this.pnl_ReadyTemplate.Controls.Count - 1)
                                 {
                                     break;
                                 }
-                                Control control2 = control;
                                 location = control.Location;
-                                int num6 = location.X - this.pnl_ReadyTemplate.VerticalScroll.Width;
+                                int shiftedX = location.X - this.pnl_ReadyTemplate.VerticalScroll.Width;
                                 location = control.Location;
-                                control2.Location = new Point(num6, location.Y);
-                                num5++;
+                                control.Location = new Point(shiftedX, location.Y);
+                                controlIndex++;
                             }
                         }
                         finally
@@ -767,24 +765,24 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
         {
             try
             {
-                string text = this.txt_TemplateName.Text.Trim();
-                if (string.IsNullOrEmpty(text))
+                string templateName = this.txt_TemplateName.Text.Trim();
+                if (string.IsNullOrEmpty(templateName))
                 {
                     FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(ProtectedStrings.Get(-2119370360 ^ -2119375172), 0), "", TcTextTranslation.ArabizingFormText(ProtectedStrings.Get(1826026672 ^ 1825976528), 5)), this, false);
                 }
                 else
                 {
                     string message;
-                    if (!NameValidatorService.Instance.IsValidName(text, out message))
+                    if (!NameValidatorService.Instance.IsValidName(templateName, out message))
                     {
                         FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(ProtectedStrings.Get(unchecked(-811404927 - -1184974598) ^ 373565363), 0), "", message), this, false);
                     }
                     else
                     {
-                        string text2;
-                        if (NameValidatorService.Instance.IsNameUsed(TechnicalStrategyService.Instance, ProtectedStrings.Get(1017330724 ^ 1017321440), text, out text2))
+                        string nameUsedMessage;
+                        if (NameValidatorService.Instance.IsNameUsed(TechnicalStrategyService.Instance, ProtectedStrings.Get(1017330724 ^ 1017321440), templateName, out nameUsedMessage))
                         {
-                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(ProtectedStrings.Get(1390301532 ^ 1390300776), 0), "", text2), this, false);
+                            FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText(ProtectedStrings.Get(1390301532 ^ 1390300776), 0), "", nameUsedMessage), this, false);
                         }
                         else
                         {
@@ -815,7 +813,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                                 }
                             }
                             this.ModifiedEquation = this.lblReadyTemlateVariables.Text.Trim();
-                            this.NewStrategyName = text;
+                            this.NewStrategyName = templateName;
                             this.TemplateDescription = this.lblReadyTemplateDescription.Text;
                             Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.ReadyTechnicalStrategyTemplateUsed, this.selectedTemplate.ID, "");
                             base.DialogResult = DialogResult.Yes;
