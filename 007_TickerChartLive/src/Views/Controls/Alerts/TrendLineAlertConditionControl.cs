@@ -80,14 +80,14 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 				this.cmboSplits.Items.Clear();
 				if (this.alertParams.AlertInfo.EquationDescriptionInfo != null)
 				{
-					TickerChartLive_Properties.TrendAlertEquation equation1 = (TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo;
+					TickerChartLive_Properties.TrendAlertEquation savedEquation = (TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo;
 					// An edited alert offers only its saved split, so the level cannot be changed.
 					// The split is shown scaled by 100 and rounded for the symbol's market with 3
 					// as the last argument; for example, 0.5 is shown as 50.
-					string text1 = ConversionUtils.ToString(MarketPriceRounder.Instance.RoundAccordingToMarket(this.alertParams.Symbol, (double) (((float) equation1.Split) * 100f), 3));
+					string splitText = ConversionUtils.ToString(MarketPriceRounder.Instance.RoundAccordingToMarket(this.alertParams.Symbol, (double) (((float) savedEquation.Split) * 100f), 3));
 					// The unscaled split is kept as the item tag; GetAlertCondition reads it back
 					// as a float.
-					this.cmboSplits.Items.Add(new CustomListBoxItem(text1, (float) equation1.Split));
+					this.cmboSplits.Items.Add(new CustomListBoxItem(splitText, (float) savedEquation.Split));
 				}
 				else
 				{
@@ -95,8 +95,8 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 					// Splits or by a saved equation.
 					foreach (float split in this.alertParams.Splits.Keys)
 					{
-						string text2 = ConversionUtils.ToString(MarketPriceRounder.Instance.RoundAccordingToMarket(this.alertParams.Symbol, (double) (split * 100f), 3));
-						this.cmboSplits.Items.Add(new CustomListBoxItem(text2, split));
+						string splitText = ConversionUtils.ToString(MarketPriceRounder.Instance.RoundAccordingToMarket(this.alertParams.Symbol, (double) (split * 100f), 3));
+						this.cmboSplits.Items.Add(new CustomListBoxItem(splitText, split));
 					}
 				}
 			}
@@ -186,10 +186,10 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 			this.cmboSplits.ComboBox_SelectedIndexChanged += new CustomComboBox.ComboBox_SelectedIndexChangedEventHandler(this.cmboSplits_SelectedIndexChanged);
 			this.cmboSplits.NonResizableFont = true;
 			this.cmboSplits.Visible = this.useSplits;
-			int num1 = base.Width;
+			int controlWidth = base.Width;
 			// The height ends at the last visible row, so the splits row adds height only when it
 			// is shown.
-			this.Size = new Size(num1, this.useSplits ? this.cmboSplits.Bottom : this.cmboFunction.Bottom);
+			this.Size = new Size(controlWidth, this.useSplits ? this.cmboSplits.Bottom : this.cmboFunction.Bottom);
 			base.Controls.Add(this.headlineControl);
 			base.Controls.Add(this.txtSymbol);
 			base.Controls.Add(this.lblSymbol);
@@ -224,22 +224,22 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 			{
 				this.cmboFunction.SuspendLayout();
 				this.cmboFunction.Items.Clear();
-				string text1 = this.alertParams.DrawingType;
-				string text2 = this.alertParams.InitMethod;
+				string drawingType = this.alertParams.DrawingType;
+				string initMethod = this.alertParams.InitMethod;
 				if (this.alertParams.AlertInfo.EquationDescriptionInfo != null)
 				{
 					// An edited alert names its drawing from the saved equation, not from the
 					// current drawing parameters.
-					text1 = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).DrawingType;
-					text2 = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).DrawingInitMethod;
+					drawingType = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).DrawingType;
+					initMethod = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).DrawingInitMethod;
 				}
-				string text3 = AlertsService.GetTrendDrawingName(text1, text2);
-				string text4 = string.Format(TcTextTranslation.ArabizingFormText(")\u001a^:1\n+vq?{!/&5~7\f#o ,h~3( \n+hfB", 150), text3);
-				string text5 = string.Format(TcTextTranslation.ArabizingFormText(",\n&\n+hfV", 0x97), text3);
+				string drawingName = AlertsService.GetTrendDrawingName(drawingType, initMethod);
+				string firstFunctionCaption = string.Format(TcTextTranslation.ArabizingFormText(")\u001a^:1\n+vq?{!/&5~7\f#o ,h~3( \n+hfB", 150), drawingName);
+				string secondFunctionCaption = string.Format(TcTextTranslation.ArabizingFormText(",\n&\n+hfV", 0x97), drawingName);
 				// Item values are what is stored as the equation Operation, and
 				// SetCmboFunctionSelectedItem matches on them, so they must stay as they are.
-				this.cmboFunction.Items.Add(new ExtendedComboBoxItem("~]n3 +1+", text4));
-				this.cmboFunction.Items.Add(new ExtendedComboBoxItem("0,2 &!~", text5));
+				this.cmboFunction.Items.Add(new ExtendedComboBoxItem("~]n3 +1+", firstFunctionCaption));
+				this.cmboFunction.Items.Add(new ExtendedComboBoxItem("0,2 &!~", secondFunctionCaption));
 			}
 			finally
 			{
@@ -358,57 +358,57 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 				{
 					alertInfo.Symbols = new string[] { info1.Symbol };
 					alertInfo.Market = info1.Market.Abrv;
-					TickerChartLive_Properties.TrendAlertEquation equation1 = new TickerChartLive_Properties.TrendAlertEquation();
-					equation1.DrawingID = this.alertParams.DrawingID;
-					equation1.DrawingType = this.alertParams.DrawingType;
-					equation1.DrawingInitMethod = this.alertParams.InitMethod;
-					equation1.Date1 = this.alertParams.Date1;
-					equation1.Date2 = this.alertParams.Date2;
+					TickerChartLive_Properties.TrendAlertEquation equation = new TickerChartLive_Properties.TrendAlertEquation();
+					equation.DrawingID = this.alertParams.DrawingID;
+					equation.DrawingType = this.alertParams.DrawingType;
+					equation.DrawingInitMethod = this.alertParams.InitMethod;
+					equation.Date1 = this.alertParams.Date1;
+					equation.Date2 = this.alertParams.Date2;
 					if (this.useSplits)
 					{
-						equation1.UseSplit = true;
+						equation.UseSplit = true;
 						// The tag is unboxed as float, matching how FillAvailableSplits stored it,
 						// and is then widened to double.
-						equation1.Split = (double) ((float) (((CustomListBoxItem) this.cmboSplits.SelectedItem).Tag));
+						equation.Split = (double) ((float) (((CustomListBoxItem) this.cmboSplits.SelectedItem).Tag));
 						if ((this.alertParams.Splits != null) && (this.alertParams.Splits.Count > 0))
 						{
 							// Looked up with the same float key it was listed under; a split level
 							// gives a flat line, so both prices are equal.
-							equation1.Price1 = this.alertParams.Splits[((float) equation1.Split)];
-							equation1.Price2 = equation1.Price1;
+							equation.Price1 = this.alertParams.Splits[((float) equation.Split)];
+							equation.Price2 = equation.Price1;
 						}
 						else
 						{
-							equation1.Price1 = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).Price1;
-							equation1.Price2 = equation1.Price1;
+							equation.Price1 = ((TickerChartLive_Properties.TrendAlertEquation) this.alertParams.AlertInfo.EquationDescriptionInfo).Price1;
+							equation.Price2 = equation.Price1;
 						}
 					}
 					else
 					{
-						equation1.Price1 = this.alertParams.Price1;
-						equation1.Price2 = this.alertParams.Price2;
+						equation.Price1 = this.alertParams.Price1;
+						equation.Price2 = this.alertParams.Price2;
 					}
-					equation1.ExtendLeft = this.alertParams.ExtendLeft;
-					equation1.ExtendRight = this.alertParams.ExtendRight;
-					equation1.IsPointFliped = this.alertParams.IsPointFliped;
-					equation1.Logarithmic = this.alertParams.Logarithmic;
-					equation1.ChartGuid = this.alertParams.ChartGuid;
-					equation1.Symbol = this.alertParams.Symbol;
-					equation1.Interval = this.alertParams.Interval;
-					equation1.IntervalRepeat = this.alertParams.IntervalRepeat;
-					equation1.Period = this.alertParams.Period;
-					equation1.Operation = ((ExtendedComboBoxItem) this.cmboFunction.SelectedItem).ItemValue;
+					equation.ExtendLeft = this.alertParams.ExtendLeft;
+					equation.ExtendRight = this.alertParams.ExtendRight;
+					equation.IsPointFliped = this.alertParams.IsPointFliped;
+					equation.Logarithmic = this.alertParams.Logarithmic;
+					equation.ChartGuid = this.alertParams.ChartGuid;
+					equation.Symbol = this.alertParams.Symbol;
+					equation.Interval = this.alertParams.Interval;
+					equation.IntervalRepeat = this.alertParams.IntervalRepeat;
+					equation.Period = this.alertParams.Period;
+					equation.Operation = ((ExtendedComboBoxItem) this.cmboFunction.SelectedItem).ItemValue;
 					// This requires ControlPoints to be non-null here. X is an OLE Automation
 					// date; Y is rounded for the selected symbol's market.
-					equation1.ControlPointsDates = new DateTime[this.alertParams.ControlPoints.Length];
-					equation1.ControlPointsPrices = new double[this.alertParams.ControlPoints.Length];
-					for (int num1 = 0; num1 < this.alertParams.ControlPoints.Length; num1++)
+					equation.ControlPointsDates = new DateTime[this.alertParams.ControlPoints.Length];
+					equation.ControlPointsPrices = new double[this.alertParams.ControlPoints.Length];
+					for (int pointIndex = 0; pointIndex < this.alertParams.ControlPoints.Length; pointIndex++)
 					{
-						ObjectPoint point1 = this.alertParams.ControlPoints[num1];
-						equation1.ControlPointsDates[num1] = DateTime.FromOADate(point1.X);
-						equation1.ControlPointsPrices[num1] = MarketPriceRounder.Instance.RoundAccordingToMarket(alertInfo.Symbols[0], point1.Y, 3);
+						ObjectPoint controlPoint = this.alertParams.ControlPoints[pointIndex];
+						equation.ControlPointsDates[pointIndex] = DateTime.FromOADate(controlPoint.X);
+						equation.ControlPointsPrices[pointIndex] = MarketPriceRounder.Instance.RoundAccordingToMarket(alertInfo.Symbols[0], controlPoint.Y, 3);
 					}
-					alertInfo.EquationDescriptionInfo = equation1;
+					alertInfo.EquationDescriptionInfo = equation;
 				}
 			}
 		}
