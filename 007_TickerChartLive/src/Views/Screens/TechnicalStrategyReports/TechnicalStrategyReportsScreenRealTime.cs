@@ -108,44 +108,44 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             // This cell keeps the column's counts as "positive|negative" in AuxValue2 and shows
             // only the positive count, e.g. "3|1" shows 3.
             iGCell cell5 = screen.CustomIGrid1.Rows["SumPositiveAndNegative"].Cells[curCell.ColKey];
-            int num = 0;
+            int positiveInRow = 0;
             if (cell.Value != null)
             {
-                num = ConversionUtils.ToInt(ConversionUtils.ToString(cell.Value));
+                positiveInRow = ConversionUtils.ToInt(ConversionUtils.ToString(cell.Value));
             }
-            int num2 = 0;
+            int negativeInRow = 0;
             if (cell2.Value != null)
             {
-                num2 = ConversionUtils.ToInt(ConversionUtils.ToString(cell2.Value));
+                negativeInRow = ConversionUtils.ToInt(ConversionUtils.ToString(cell2.Value));
             }
-            string result = ConversionUtils.ToString(num);
-            string result2 = ConversionUtils.ToString(num2);
-            int num3 = 0;
+            string oldPositiveInRowText = ConversionUtils.ToString(positiveInRow);
+            string oldNegativeInRowText = ConversionUtils.ToString(negativeInRow);
+            int positiveInCol = 0;
             if (cell3.Value != null)
             {
-                num3 = ConversionUtils.ToInt(ConversionUtils.ToString(cell3.Value));
+                positiveInCol = ConversionUtils.ToInt(ConversionUtils.ToString(cell3.Value));
             }
-            int num4 = 0;
+            int negativeInCol = 0;
             if (cell4.Value != null)
             {
-                num4 = ConversionUtils.ToInt(ConversionUtils.ToString(cell4.Value));
+                negativeInCol = ConversionUtils.ToInt(ConversionUtils.ToString(cell4.Value));
             }
-            string[] array = ConversionUtils.ToString(cell5.AuxValue2).Split('|');
+            string[] countParts = ConversionUtils.ToString(cell5.AuxValue2).Split('|');
             // Anything other than exactly two parts, including an empty value, restarts both
             // column counts at zero.
-            int num5 = (array.Length != 2) ? 0 : ConversionUtils.ToInt(array[0]);
-            int num6 = (array.Length != 2) ? 0 : ConversionUtils.ToInt(array[1]);
-            EvaluateColSumAndRowSumValues(oldFormatResult, newFormatResult, ref num, ref num2, ref num3, ref num4, ref num5, ref num6);
-            cell.Value = ConversionUtils.ToString(num);
-            cell2.Value = ConversionUtils.ToString(num2);
-            cell3.Value = ConversionUtils.ToString(num3);
-            cell4.Value = ConversionUtils.ToString(num4);
-            cell5.Value = num5;
-            cell5.AuxValue2 = num5 + "|" + num6;
+            int positiveSum = (countParts.Length != 2) ? 0 : ConversionUtils.ToInt(countParts[0]);
+            int negativeSum = (countParts.Length != 2) ? 0 : ConversionUtils.ToInt(countParts[1]);
+            EvaluateColSumAndRowSumValues(oldFormatResult, newFormatResult, ref positiveInRow, ref negativeInRow, ref positiveInCol, ref negativeInCol, ref positiveSum, ref negativeSum);
+            cell.Value = ConversionUtils.ToString(positiveInRow);
+            cell2.Value = ConversionUtils.ToString(negativeInRow);
+            cell3.Value = ConversionUtils.ToString(positiveInCol);
+            cell4.Value = ConversionUtils.ToString(negativeInCol);
+            cell5.Value = positiveSum;
+            cell5.AuxValue2 = positiveSum + "|" + negativeSum;
             // The sorter gets the row counts as they were before the change, so it can place the
             // row again.
-            screen.TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(cell, result);
-            screen.TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(cell2, result2);
+            screen.TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(cell, oldPositiveInRowText);
+            screen.TechnicalStrategyReports_Grid.GridSorter.CellValueChanged(cell2, oldNegativeInRowText);
         }
 
         /// <summary>
