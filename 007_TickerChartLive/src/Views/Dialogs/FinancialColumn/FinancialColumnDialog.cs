@@ -282,19 +282,19 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
         /// </summary>
         private void ApplyFinancialColumnToAllMarketWatches(bool isNew, bool isUpdated)
         {
-            bool flag = false;
+            bool marketWatchOpen = false;
             foreach (DockContent content in TickerChartLive.Views.Screens.TickerChartMDI.MDI.Instance.dockPanel.Contents)
             {
                 if (content is MarketWatchScreen)
                 {
-                    flag = true;
+                    marketWatchOpen = true;
                 }
                 if (content is DetailedQuoteScreen)
                 {
                     ((DetailedQuoteScreen) content).UpdateChartData(((DetailedQuoteScreen) content).CompanySymbol);
                 }
             }
-            if (flag)
+            if (marketWatchOpen)
             {
                 // This asks only for new columns and only when a market watch is open. Answering
                 // No still saves the column; it just is not added to the open sheets.
@@ -318,12 +318,12 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            bool flag = this.lstColumns.Items.Count > 0;
-            this.ctrlNewColumn.Enabled = flag;
-            this.btnDelete.Enabled = flag;
-            this.btnMoveDown.Enabled = flag;
-            this.btnMoveUp.Enabled = flag;
-            this.btnExport.Enabled = flag;
+            bool hasColumns = this.lstColumns.Items.Count > 0;
+            this.ctrlNewColumn.Enabled = hasColumns;
+            this.btnDelete.Enabled = hasColumns;
+            this.btnMoveDown.Enabled = hasColumns;
+            this.btnMoveUp.Enabled = hasColumns;
+            this.btnExport.Enabled = hasColumns;
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -388,14 +388,14 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            bool flag, flag2, flag3;
+            bool usedInCustomColumn, usedInTechnicalStrategy, usedInConditionalFormat;
             // The out arguments come in the order custom column, conditional format, technical
-            // strategy. That is why flag3 is the conditional format and flag2 the technical
+            // strategy. That is why usedInConditionalFormat is the conditional format and usedInTechnicalStrategy the technical
             // strategy below.
-            FinancialColumnService.Instance.IsFinancialColumnUsed(this.SelectedID, out flag, out flag3, out flag2);
-            if (flag | flag2 | flag3)
+            FinancialColumnService.Instance.IsFinancialColumnUsed(this.SelectedID, out usedInCustomColumn, out usedInConditionalFormat, out usedInTechnicalStrategy);
+            if (usedInCustomColumn | usedInTechnicalStrategy | usedInConditionalFormat)
             {
-                string text = TcTextTranslation.ArabizingFormText("Attention, the selected Financial Column is used in:", 0x10);
+                string message = TcTextTranslation.ArabizingFormText("Attention, the selected Financial Column is used in:", 0x10);
                 string inCustomColumn = TcTextTranslation.ArabizingFormText("a custom column", 0x11);
                 string inTechnicalStrategy = TcTextTranslation.ArabizingFormText("a technical strategy", 0x12);
                 string inConditionalFormat = TcTextTranslation.ArabizingFormText("a conditional format", 0x13);
@@ -405,8 +405,8 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 // least one entry comes before the conditional format. For example, custom column
                 // and conditional format gives "...:\r\na custom column,\r\n<contentEnding> a
                 // conditional format".
-                text = (text + (flag ? ("\r\n" + inCustomColumn) : "")) + (flag2 ? ((flag ? ",\r\n" : "\r\n") + inTechnicalStrategy) : "") + (flag3 ? ((flag2 | flag) ? (",\r\n" + contentEnding + " " + inConditionalFormat) : ("\r\n" + inConditionalFormat)) : "");
-                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), "", text), this, false);
+                message = (message + (usedInCustomColumn ? ("\r\n" + inCustomColumn) : "")) + (usedInTechnicalStrategy ? ((usedInCustomColumn ? ",\r\n" : "\r\n") + inTechnicalStrategy) : "") + (usedInConditionalFormat ? ((usedInTechnicalStrategy | usedInCustomColumn) ? (",\r\n" + contentEnding + " " + inConditionalFormat) : ("\r\n" + inConditionalFormat)) : "");
+                MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), "", message), this, false);
             }
             else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Financial Column", 0), "", TcTextTranslation.ArabizingFormText("Are you sure you want to delete this Financial Column?", 0x15)), this, false) == DialogResult.Yes)
             {
@@ -593,10 +593,10 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
             if (this.Save())
             {
                 int index = this.lstColumns.SelectedItem.Index;
-                // num2 is the last index. For example, with 5 items it is 4, and that item cannot
+                // lastIndex is the last index. For example, with 5 items it is 4, and that item cannot
                 // move down.
-                int num2 = this.lstColumns.Items.Count - 1;
-                if (index != num2)
+                int lastIndex = this.lstColumns.Items.Count - 1;
+                if (index != lastIndex)
                 {
                     FinancialColumnService.Instance.MoveDown(ConversionUtils.ToString(this.lstColumns.Items[index].Tag));
                     this.lstColumns.SelectedItem.Index = index + 1;
@@ -611,7 +611,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
             {
                 try
                 {
-                    string str = null;
+                    string filePath = null;
                     int index = this.lstColumns.SelectedItem.Index;
                     string financialColumnID = ConversionUtils.ToString(this.lstColumns.Items[index].Tag);
                     TickerChartLive.Services.FinancialColumn.FinancialColumnInfo financialColumn = FinancialColumnService.Instance.GetFinancialColumn(financialColumnID);
@@ -619,9 +619,9 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                     string fileExtention = FinancialColumnService.Instance.FinancialColumnExportFileExtentionFilter;
                     // The selected column's caption is offered as the default file name.
                     // Cancelling the dialog exports nothing.
-                    if (FileUtils.TrySaveFileUsingSaveFileDialog(this, financialColumn.Caption, startingDirectory, fileExtention, out str))
+                    if (FileUtils.TrySaveFileUsingSaveFileDialog(this, financialColumn.Caption, startingDirectory, fileExtention, out filePath))
                     {
-                        FinancialColumnService.Instance.ExportFinancialColumn(financialColumn, str);
+                        FinancialColumnService.Instance.ExportFinancialColumn(financialColumn, filePath);
                     }
                 }
                 catch (Exception exception)
