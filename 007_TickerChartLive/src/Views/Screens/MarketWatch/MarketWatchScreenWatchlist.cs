@@ -104,10 +104,10 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     row.RowTextCell.Value = info.Name;
                     for (int i = 0; i < info.CompaniesIDs.Count; i++)
                     {
-                        string str = info.CompaniesIDs[i];
+                        string companyId = info.CompaniesIDs[i];
                         // IDs with no company record are skipped, so they take no row and no order
                         // entry.
-                        Common.Market.CompanyRowInfo companyInfoById = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfoById(str);
+                        Common.Market.CompanyRowInfo companyInfoById = TickerChartLive.Services.Markets.MarketsInfoService.Instance.GetCompanyInfoById(companyId);
                         if (companyInfoById != null)
                         {
                             // Only the first position of a symbol is kept. The number is its index
@@ -130,9 +130,9 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                 // the toolbars are left as they were.
                 if (symbols.Count >= 1)
                 {
-                    foreach (string str2 in symbols)
+                    foreach (string symbol in symbols)
                     {
-                        this.AddCompany(str2);
+                        this.AddCompany(symbol);
                     }
                     this.mdi_Child_MarketWatch.AutoHideToolBarFilters.Visible = this.mdi_Child_MarketWatch.AutoHideToolBarFiltersSeperator.Visible = true;
                     this.mdi_Child_MarketWatch.UpdateFilterAlertToolBarVisiblity();
@@ -241,16 +241,16 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     List<TickerChartLive_Properties.clsAlertInfo> completedAlertsForSymbol = TickerChartLive.Services.Alerts.AlertsService.Instance.Alerts.GetAllUnCompletedAlertsForSymbol(symbol);
                     // Becomes true if any alert returned for the symbol is tied to a smart order.
                     // That case takes precedence over the plain-alert value below.
-                    bool flag = false;
+                    bool hasSmartOrderAlert = false;
                     foreach (TickerChartLive_Properties.clsAlertInfo info2 in completedAlertsForSymbol)
                     {
                         if (TickerChartLive.Services.SmartOrder.SmartOrdersService.Instance.GetSmartOrderByAlertId(info2.ID) != null)
                         {
-                            flag = true;
+                            hasSmartOrderAlert = true;
                             break;
                         }
                     }
-                    this.mdi_Child_MarketWatch.CustomIGrid1.Rows[symbol].Cells["indicators"].Value = flag ? "|/:" : ((completedAlertsForSymbol.Count > 0) ? "FFFF00//" : "");
+                    this.mdi_Child_MarketWatch.CustomIGrid1.Rows[symbol].Cells["indicators"].Value = hasSmartOrderAlert ? "|/:" : ((completedAlertsForSymbol.Count > 0) ? "FFFF00//" : "");
                     if (applySortingAfterUpdateEachRow)
                     {
                         this.mdi_Child_MarketWatch.GridSorter.CellValueChanged(this.mdi_Child_MarketWatch.CustomIGrid1.Rows[symbol].Cells["indicators"], null);
@@ -305,8 +305,8 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     this.AddNewRow(symbol);
                     // A row added while a filter is active starts hidden. The filter logic decides
                     // later whether it should show.
-                    bool flag = this.mdi_Child_MarketWatch.MarketWatch_Filter.GetFilterName() != "";
-                    this.mdi_Child_MarketWatch.CustomIGrid1.Rows[symbol].Visible = !flag;
+                    bool filterActive = this.mdi_Child_MarketWatch.MarketWatch_Filter.GetFilterName() != "";
+                    this.mdi_Child_MarketWatch.CustomIGrid1.Rows[symbol].Visible = !filterActive;
                 }
             }
             catch (Exception exception)
@@ -369,10 +369,10 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                             companies.Add(row.Key);
                         }
                         companies.Add(symbol);
-                        string str = TickerChartLive.Services.Watchlist.WatchlistsService.Instance.CreateNewWatchlist(this.mdi_Child_MarketWatch, companies.ToList<string>(), null);
+                        string newWatchlistId = TickerChartLive.Services.Watchlist.WatchlistsService.Instance.CreateNewWatchlist(this.mdi_Child_MarketWatch, companies.ToList<string>(), null);
                         // An empty id means no list was created, for example when the user
                         // cancelled. The current list stays shown.
-                        if (string.IsNullOrEmpty(str))
+                        if (string.IsNullOrEmpty(newWatchlistId))
                         {
                             return false;
                         }
@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                         // returns false, because the current list was not changed.
                         if (FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.YesNoQuestionMessageBoxParams(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(SharedResources.CommonTranslations.CommonTranslations.Confirm, 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText(SharedResources.CommonTranslations.CommonTranslations.WouldYouLikeToChangeCurrentWatchList_WillShowNewOne_NewCreatedWatchlist_YesOrNo, 0x41)), this.mdi_Child_MarketWatch, false) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            this.SetWatchList(str);
+                            this.SetWatchList(newWatchlistId);
                         }
                     }
                     return false;
