@@ -639,15 +639,15 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 		{
 			// The key is built from the window GUID, so each screen uses its own key for every
 			// page request it adds to the worker.
-			string text = WindowGUID + "Asynchronous-TimeAndSale-1";
-			historicalDataRequest = new Common.AsyncWorker.clsRequestInfo(text);
+			string requestKey = WindowGUID + "Asynchronous-TimeAndSale-1";
+			historicalDataRequest = new Common.AsyncWorker.clsRequestInfo(requestKey);
 			historicalDataRequest.MethodName = new Common.AsyncWorker.clsRequestInfo.DelegateMethodName(this.LoadHistoricalData);
 			historicalDataRequest.Parameters = new object[]
 			{
 				this,
 				newSymbol
 			};
-			Common.AsyncWorker.AsyncWorker.GetInstance.AddRequest(text, historicalDataRequest);
+			Common.AsyncWorker.AsyncWorker.GetInstance.AddRequest(requestKey, historicalDataRequest);
 		}
 
 		private void lblLoadingData_VisibleChanged(object sender, System.EventArgs e)
@@ -986,7 +986,7 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			// The count is taken from the bottom of the grid, so a row keeps its odd or even
 			// colour when live rows are inserted at the top. With 10 rows, row index 0 gives 10,
 			// which is even.
-			int num = CustomIGrid1.Rows.Count - e.RowIndex;
+			int rowFromBottom = CustomIGrid1.Rows.Count - e.RowIndex;
 			e.BackColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
 			e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
 			clsMarketWatchColumnColor clsMarketWatchColumnColor = companyTradeProperties.ColumnsSettings.ColumnDefaults(iGCell.ColKey);
@@ -1023,8 +1023,8 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			{
 				return;
 			}
-			e.ForeColor = ((num % 2 != 0) ? clsMarketWatchColumnColor.Odd_ForeColor : clsMarketWatchColumnColor.Even_ForeColor);
-			e.BackColor = ((num % 2 != 0) ? clsMarketWatchColumnColor.Odd_BackColor : clsMarketWatchColumnColor.Even_BackColor);
+			e.ForeColor = ((rowFromBottom % 2 != 0) ? clsMarketWatchColumnColor.Odd_ForeColor : clsMarketWatchColumnColor.Even_ForeColor);
+			e.BackColor = ((rowFromBottom % 2 != 0) ? clsMarketWatchColumnColor.Odd_BackColor : clsMarketWatchColumnColor.Even_BackColor);
 			if (iGCell.ColKey == "LAST")
 			{
 				if (companyTradeProperties.PriceBackgroundColor)
@@ -1078,41 +1078,41 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			}
 			// This uses the screen's own width, not the grid's. The vertical scroll bar width is
 			// taken off only while the bar is shown.
-			int num = Width;
+			int availableWidth = Width;
 			if (CustomIGrid1.VScrollBar.Visible)
 			{
-				num -= CustomIGrid1.VScrollBar.Width;
+				availableWidth -= CustomIGrid1.VScrollBar.Width;
 			}
-			int num2 = 0;
-			string key = "";
+			int visibleColumns = 0;
+			string lastVisibleKey = "";
 			foreach (iGCol iGCol in CustomIGrid1.Cols)
 			{
 				if (iGCol.Visible)
 				{
-					key = iGCol.Key;
-					num2++;
+					lastVisibleKey = iGCol.Key;
+					visibleColumns++;
 				}
 			}
 			// Width is split evenly across the visible columns, and the last visible column takes
 			// the remainder. Width 475 with 4 columns gives 118 each and 475 - 354 = 121 for the
-			// last. With no visible columns num2 is 0, and nothing is resized.
-			if (num2 == 0)
+			// last. With no visible columns visibleColumns is 0, and nothing is resized.
+			if (visibleColumns == 0)
 			{
 				return;
 			}
-			int num3 = (int)System.Math.Floor((decimal)((decimal)num / (decimal)num2));
-			int width = num3 + num - num3 * num2;
+			int columnWidth = (int)System.Math.Floor((decimal)((decimal)availableWidth / (decimal)visibleColumns));
+			int width = columnWidth + availableWidth - columnWidth * visibleColumns;
 			foreach (iGCol iGCol2 in CustomIGrid1.Cols)
 			{
 				if (iGCol2.Visible)
 				{
-					if (iGCol2.Key == key)
+					if (iGCol2.Key == lastVisibleKey)
 					{
 						iGCol2.Width = width;
 					}
 					else
 					{
-						iGCol2.Width = num3;
+						iGCol2.Width = columnWidth;
 					}
 				}
 			}
