@@ -143,10 +143,10 @@ namespace TickerChartLive.Views.Dialogs.WhatsNew
         {
             try
             {
-                int num4 = 0x1f2;
-                int num3 = 700;
-                this.accessor_fheight((height == 0) ? num4 : height);
-                this.accessor_fwidth((width == 0) ? num3 : width);
+                int defaultHeight = 0x1f2;
+                int defaultWidth = 700;
+                this.accessor_fheight((height == 0) ? defaultHeight : height);
+                this.accessor_fwidth((width == 0) ? defaultWidth : width);
             }
             catch (Exception ex)
             {
@@ -201,11 +201,11 @@ namespace TickerChartLive.Views.Dialogs.WhatsNew
         {
             try
             {
-                int num2 = 5;
-                int num1 = fheight + 0x30;
-                int x = (num1 <= base.MaximumSize.Height) ? (fheight + 0x30) : ((base.MaximumSize.Height - this.btnShowAgain.Height) - 9);
-                this.btnDontShow.Location = new Point(((fwidth / 2) - num2) - this.btnDontShow.Width, x);
-                this.btnShowAgain.Location = new Point((fwidth / 2) + num2, x);
+                int buttonGap = 5;
+                int buttonsTop = fheight + 0x30;
+                int x = (buttonsTop <= base.MaximumSize.Height) ? (fheight + 0x30) : ((base.MaximumSize.Height - this.btnShowAgain.Height) - 9);
+                this.btnDontShow.Location = new Point(((fwidth / 2) - buttonGap) - this.btnDontShow.Width, x);
+                this.btnShowAgain.Location = new Point((fwidth / 2) + buttonGap, x);
             }
             catch (Exception ex)
             {
@@ -226,14 +226,14 @@ namespace TickerChartLive.Views.Dialogs.WhatsNew
                 {
                     strAppName = "quant";
                 }
-                string str2 = "";
+                string userName = "";
                 if (GlobalFlags.LoginType != AppLoginType.OpenAccess)
                 {
-                    str2 = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName;
+                    userName = ApplicationStateService.Instance.ApplicationProperties.LoginInfoSettings.UserName;
                 }
                 string strReleaseNotesURL = AppConfiguration.GetInstance.Links.ReleaseNotesURL;
                 object[] args = new object[] { GlobalFlags.ApplicationLanguageString.Substring(0, 2).ToLower(), strAppName, ApplicationStateService.Instance.ApplicationVersion };
-                strReleaseNotesURL = string.Format(strReleaseNotesURL, args) + "&user=" + str2 + "&uniqId=" + ConversionUtils.ToString(BaseHttp.RandomNumber());
+                strReleaseNotesURL = string.Format(strReleaseNotesURL, args) + "&user=" + userName + "&uniqId=" + ConversionUtils.ToString(BaseHttp.RandomNumber());
                 this.htmlContentViewerControl.SetHtmlURL(strReleaseNotesURL);
             }
             catch (Exception ex)
