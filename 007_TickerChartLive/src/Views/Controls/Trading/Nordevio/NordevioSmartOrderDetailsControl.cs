@@ -84,31 +84,31 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             this.ctrlOrderQuantity = new OrderQuantitySelectorControl();
             this.ctrlPriceSelector = new OrderPriceSelectorControl();
             this.ctrlPriceMarket = new OrderMarketPriceControl();
-            int num = 0;
+            int nextTop = 0;
             // The portfolio row is only shown, and only takes vertical space, when there is more
             // than one portfolio.
-            bool flag = NordevioService.Instance.GetPortfoliosCount() > 1;
+            bool severalPortfolios = NordevioService.Instance.GetPortfoliosCount() > 1;
             this.portfolioSelector.Height = 0x20;
-            this.portfolioSelector.Visible = flag;
-            this.portfolioSelector.Top = num;
-            if (flag)
+            this.portfolioSelector.Visible = severalPortfolios;
+            this.portfolioSelector.Top = nextTop;
+            if (severalPortfolios)
             {
                 // Each row is 32 pixels high with a 1 pixel gap; with portfolios shown, the rows
                 // start at 0, 33, 66 and 99.
-                num = this.portfolioSelector.Bottom + 1;
+                nextTop = this.portfolioSelector.Bottom + 1;
             }
-            this.ctrlOrderQuantity.Top = num;
+            this.ctrlOrderQuantity.Top = nextTop;
             this.ctrlOrderQuantity.Height = 0x20;
-            num = num + (this.ctrlOrderQuantity.Height + 1);
-            this.orderTypeSelector.Top = num;
+            nextTop = nextTop + (this.ctrlOrderQuantity.Height + 1);
+            this.orderTypeSelector.Top = nextTop;
             this.orderTypeSelector.Height = 0x20;
             this.orderTypeSelector.TabStop = false;
-            num = num + (this.orderTypeSelector.Height + 1);
+            nextTop = nextTop + (this.orderTypeSelector.Height + 1);
             // The limit price and market price rows share one slot; UpdateUI shows only one of
             // them at a time.
-            this.ctrlPriceSelector.Top = num;
+            this.ctrlPriceSelector.Top = nextTop;
             this.ctrlPriceSelector.Height = 0x20;
-            this.ctrlPriceMarket.Top = num;
+            this.ctrlPriceMarket.Top = nextTop;
             this.ctrlPriceMarket.Height = 0x20;
             base.Controls.Add(this.portfolioSelector);
             base.Controls.Add(this.ctrlOrderQuantity);
@@ -132,10 +132,10 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             {
                 this.SuspendLayout();
                 int top = 0;
-                bool flag2 = NordevioService.Instance.GetPortfoliosCount() > 1;
-                this.portfolioSelector.Visible = flag2;
+                bool severalPortfolios = NordevioService.Instance.GetPortfoliosCount() > 1;
+                this.portfolioSelector.Visible = severalPortfolios;
                 this.portfolioSelector.Top = top;
-                if (flag2)
+                if (severalPortfolios)
                 {
                     top = this.portfolioSelector.Bottom + 1;
                 }
@@ -145,12 +145,12 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
                 top = top + (this.orderTypeSelector.Height + 1);
                 this.ctrlPriceSelector.Top = top;
                 this.ctrlPriceMarket.Top = top;
-                bool flag = this.orderTypeSelector.OrderType == SmartOrderType.MARKET;
+                bool isMarketOrder = this.orderTypeSelector.OrderType == SmartOrderType.MARKET;
                 // The panel height ends at the bottom of the price row; with portfolios shown that
                 // is 99 + 32 = 131.
                 base.Height = this.ctrlPriceSelector.Bottom;
-                this.ctrlPriceSelector.Visible = !flag;
-                this.ctrlPriceMarket.Visible = flag;
+                this.ctrlPriceSelector.Visible = !isMarketOrder;
+                this.ctrlPriceMarket.Visible = isMarketOrder;
                 // Lays out the widths again with null arguments, as the handler never reads them.
                 this.ctrl_NordevioOrderDetails_Resize(null, null);
             }
@@ -237,17 +237,17 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             // moves.
             double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.ctrlPriceSelector.NumValue);
             this.ctrlPriceSelector.Step = (decimal)tickSize;
-            int num2 = 2;
+            int decimalPlaces = 2;
             // Three decimals are used when the tick has a fraction finer than a hundredth: 0.005 ×
             // 100 = 0.5, which truncates to 0, giving 3; 0.01 keeps 2.
             if ((tickSize * 100.0) > ((int)(tickSize * 100.0)))
             {
-                num2 = 3;
+                decimalPlaces = 3;
             }
             // DecimalPlaces is only assigned when the value actually changes.
-            if (this.ctrlPriceSelector.DecimalPlaces != num2)
+            if (this.ctrlPriceSelector.DecimalPlaces != decimalPlaces)
             {
-                this.ctrlPriceSelector.DecimalPlaces = num2;
+                this.ctrlPriceSelector.DecimalPlaces = decimalPlaces;
             }
         }
 
