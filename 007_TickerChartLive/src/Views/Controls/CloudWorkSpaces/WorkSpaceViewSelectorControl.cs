@@ -244,20 +244,20 @@ private void DrawGridViewRect(Graphics g)
 	int left = m_GridViewRect.Left + 4;
 	int top = 7;
 	int width = m_GridViewRect.Width - 4;
-	int num = 2;
-	int num2 = 3;
-	for (int i = 0; i < num2; i++)
+	int lineWidth = 2;
+	int lineCount = 3;
+	for (int i = 0; i < lineCount; i++)
 	{
 		PointF pt = new PointF(left, top);
 		PointF pt2 = new PointF(pt.X + 4f, top);
 		PointF pt3 = new PointF(pt.X + 6f, top);
 		PointF pt4 = new PointF(pt.X + (float)width - 4f, top);
-		using (Pen pen = new Pen(iconColor, num))
+		using (Pen pen = new Pen(iconColor, lineWidth))
 		{
 			g.DrawLine(pen, pt, pt2);
 			g.DrawLine(pen, pt3, pt4);
 		}
-		top += num + 3;
+		top += lineWidth + 3;
 	}
 	using (Pen pen2 = new Pen(borderColor))
 	{
@@ -288,10 +288,10 @@ private void DrawThumbnailViewRect(Graphics g)
 	{
 		g.FillRectangle(brush, m_ThumbnailViewRect);
 	}
-	int num = 4;
+	int squareSize = 4;
 	// The icon is a 2x2 grid of 4-px squares on an 8-px pitch, starting 6 px into the segment, so
 	// it spans 12x12 px.
-	Rectangle rect = new Rectangle(m_ThumbnailViewRect.X + 6, 6, num, num);
+	Rectangle rect = new Rectangle(m_ThumbnailViewRect.X + 6, 6, squareSize, squareSize);
 	Rectangle rect2 = rect;
 	rect2.Offset(8, 0);
 	Rectangle rect3 = rect;
@@ -321,20 +321,20 @@ private Point GetToolTipLocation()
 	if (base.RightToLeft == RightToLeft.Yes)
 	{
 		int width = bounds.Width;
-		int width2 = FenvoVo.ToolTips.CustomTextToolTip.Instance.Width;
-		int num;
+		int toolTipWidth = FenvoVo.ToolTips.CustomTextToolTip.Instance.Width;
+		int extraOffset;
 		// In RightToLeft the tooltip is right-aligned from the control width. A segment at X = 0
 		// is pushed left by one segment width. For example, with a 48-px width, a 24-px segment
 		// and a 60-px tooltip, X is 48 - (60 + 24) = -36.
 		if (m_mouseMoveRect.X != 0)
 		{
-			num = 0;
+			extraOffset = 0;
 		}
 		else
 		{
-			num = m_mouseMoveRect.Width;
+			extraOffset = m_mouseMoveRect.Width;
 		}
-		location = new Point(width - (width2 + num), location.Y);
+		location = new Point(width - (toolTipWidth + extraOffset), location.Y);
 	}
 	return PointToScreen(location);
 }
