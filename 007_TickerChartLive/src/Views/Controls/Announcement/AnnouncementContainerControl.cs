@@ -132,7 +132,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 			{
 				return;
 			}
-			int num = -1;
+			int flashIndex = -1;
 			DrawingUtils.beginUpdate(this);
 			try
 			{
@@ -177,7 +177,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 					// points at this item's card.
 					if (announcementToFlash != null && announcementToFlash == item)
 					{
-						num = pnlAnnouncements.Controls.Count - 1;
+						flashIndex = pnlAnnouncements.Controls.Count - 1;
 					}
 				}
 				pnlAnnouncements.Controls.Add(ctrlPaginationBar);
@@ -195,9 +195,9 @@ namespace TickerChartLive.Views.Controls.Announcement
 				// Flashing happens after endUpdate so the effect is painted. A flash index is only
 				// recorded for an item whose source got a card, so the cast below matches that
 				// card's type.
-				if (num > -1)
+				if (flashIndex > -1)
 				{
-					Control control2 = pnlAnnouncements.Controls[num];
+					Control control2 = pnlAnnouncements.Controls[flashIndex];
 					if (control2.GetType() == typeof(PreviewTorrotraAnnouncementControl))
 					{
 						((PreviewTorrotraAnnouncementControl)control2).FlashAnnouncement();
@@ -238,7 +238,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 			pnlAnnouncements.VerticalScroll.Value = 0;
 			int width = pnlAnnouncements.VerticalScroll.Visible ? pnlAnnouncements.VerticalScroll.Width : 0;
 			bool visible = pnlAnnouncements.VerticalScroll.Visible;
-			int num2 = 0;
+			int nextTop = 0;
 			for (int i = 0; i < pnlAnnouncements.Controls.Count; i++)
 			{
 				// Any other control that is not a market card is cast to the Torrotra card type.
@@ -250,16 +250,16 @@ namespace TickerChartLive.Views.Controls.Announcement
 				}
 				if (pnlAnnouncements.Controls[i] is PreviewMarketAnnouncementControl)
 				{
-					PreviewMarketAnnouncementControl obj = (PreviewMarketAnnouncementControl)pnlAnnouncements.Controls[i];
-					obj.CurrentWidth = pnlAnnouncements.Width - width;
-					pnlAnnouncements.Controls[i].Top = num2;
-					num2 += obj.Height;
+					PreviewMarketAnnouncementControl marketCard = (PreviewMarketAnnouncementControl)pnlAnnouncements.Controls[i];
+					marketCard.CurrentWidth = pnlAnnouncements.Width - width;
+					pnlAnnouncements.Controls[i].Top = nextTop;
+					nextTop += marketCard.Height;
 					continue;
 				}
-				PreviewTorrotraAnnouncementControl obj2 = (PreviewTorrotraAnnouncementControl)pnlAnnouncements.Controls[i];
-				obj2.CurrentWidth = pnlAnnouncements.Width - width;
-				pnlAnnouncements.Controls[i].Top = num2;
-				num2 += obj2.Height;
+				PreviewTorrotraAnnouncementControl torrotraCard = (PreviewTorrotraAnnouncementControl)pnlAnnouncements.Controls[i];
+				torrotraCard.CurrentWidth = pnlAnnouncements.Width - width;
+				pnlAnnouncements.Controls[i].Top = nextTop;
+				nextTop += torrotraCard.Height;
 			}
 			// Stacking can make the vertical scrollbar appear or disappear, which changes the
 			// usable width. One more pass recomputes the widths with the new scrollbar state.
@@ -267,7 +267,7 @@ namespace TickerChartLive.Views.Controls.Announcement
 			{
 				UpdateControlsLocation(out lastAnnouncementBottom);
 			}
-			lastAnnouncementBottom = num2;
+			lastAnnouncementBottom = nextTop;
 		}
 
 		private void AnnouncementContainerControl_Layout(object sender, LayoutEventArgs e)
@@ -289,10 +289,10 @@ namespace TickerChartLive.Views.Controls.Announcement
 					// to keep the scroll position proportional. For example, scroll 100 with a
 					// span of 400 that grows to 600 gives 150. A single child gives a span of 0,
 					// and the division then has no meaningful result.
-					double num = Math.Abs(pnlAnnouncements.Controls[pnlAnnouncements.Controls.Count - 1].Location.Y - pnlAnnouncements.Controls[0].Location.Y);
+					double oldSpan = Math.Abs(pnlAnnouncements.Controls[pnlAnnouncements.Controls.Count - 1].Location.Y - pnlAnnouncements.Controls[0].Location.Y);
 					UpdateControlsLocation(out var lastAnnouncementBottom);
-					double num2 = Math.Abs(pnlAnnouncements.Controls[pnlAnnouncements.Controls.Count - 1].Location.Y - pnlAnnouncements.Controls[0].Location.Y);
-					pnlAnnouncements.VerticalScroll.Value = (int)(value * num2 / num);
+					double newSpan = Math.Abs(pnlAnnouncements.Controls[pnlAnnouncements.Controls.Count - 1].Location.Y - pnlAnnouncements.Controls[0].Location.Y);
+					pnlAnnouncements.VerticalScroll.Value = (int)(value * newSpan / oldSpan);
 				}
 			}
 			finally
