@@ -575,7 +575,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 				{
 					_strategyWatchDockPanel.Properties = m_StrategyBackTestingProperties.StrategyWatchProperties;
 				}
-				bool flag = false;
+				bool savedScreenFound = false;
 				foreach (Control control in navigationBar.Controls)
 				{
 					if (control is NavigationBarButtonControl)
@@ -591,14 +591,14 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 							// handler itself never sets it.
 							NavigationBarButton_Click(navigationBarButtonControl, null);
 							navigationBarButtonControl.Checked = true;
-							flag = true;
+							savedScreenFound = true;
 							break;
 						}
 					}
 				}
 				// No button matched the saved name (empty, null or unknown value), so Strategies
 				// Performance becomes the default screen.
-				if (!flag)
+				if (!savedScreenFound)
 				{
 					NavigationBarButton_Click(m_btnStrategiesPerformance, null);
 					m_btnStrategiesPerformance.Checked = true;
@@ -661,17 +661,17 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 		{
 			try
 			{
-				string text = Common.WorkSpaceUtils.GetPathAccordingToWorkSpace(Common.FilesPaths.PATH_DEFAULT_STRATEGYBACKTESTING_DraftPage);
+				string draftPath = Common.WorkSpaceUtils.GetPathAccordingToWorkSpace(Common.FilesPaths.PATH_DEFAULT_STRATEGYBACKTESTING_DraftPage);
 				// A missing or unreadable draft file still leaves the panels usable: the
 				// properties are applied first and each panel then falls back to its own default
 				// page.
 				clsProperties LProperties = null;
-				bool flag = clsPropertiesReadWrite.ReadProperties(typeof(clsStrategyBackTestingProperties), text, out LProperties);
+				bool draftRead = clsPropertiesReadWrite.ReadProperties(typeof(clsStrategyBackTestingProperties), draftPath, out LProperties);
 				// The setter applies each non-null panel section and selects the saved screen;
 				// when LProperties comes back null the resulting exception is caught and logged
 				// below, so LoadDefaultPage is never reached on that path.
 				StrategyBackTestingProperties = (clsStrategyBackTestingProperties)LProperties;
-				if (!flag)
+				if (!draftRead)
 				{
 					LoadDefaultPage();
 				}
