@@ -223,12 +223,12 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
 
                private int GetGridMinimumWidth()
                {
-                      int num = 0;
+                      int minimumWidth = 0;
                       foreach (iGCol iGCol in grdReportFields.Cols)
                       {
-                             num += iGCol.MinWidth;
+                             minimumWidth += iGCol.MinWidth;
                       }
-                      return num;
+                      return minimumWidth;
                }
 
                private void DoResize()
@@ -239,22 +239,22 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                       {
                              return;
                       }
-                      int num = grdReportFields.Width;
+                      int availableWidth = grdReportFields.Width;
                       // The vertical bar is set to Never, so this usually subtracts nothing. It
                       // keeps the sum correct if that setting changes.
                       if (grdReportFields.VScrollBar.Visible)
                       {
-                             num -= grdReportFields.VScrollBar.Width;
+                             availableWidth -= grdReportFields.VScrollBar.Width;
                       }
                       // Spare width is split evenly over the columns on top of each one's minimum.
                       // Example: 300 px wide, minimums 120 and 80, two columns: each gets (300 -
                       // 200) / 2 = 50 extra, giving 170 and 130. If the grid is narrower than the
                       // minimums, the share is negative and columns shrink below MinWidth. Integer
                       // division can leave up to Cols.Count - 1 pixels unused.
-                      int num2 = (num - GetGridMinimumWidth()) / grdReportFields.Cols.Count;
+                      int extraWidth = (availableWidth - GetGridMinimumWidth()) / grdReportFields.Cols.Count;
                       foreach (iGCol iGCol in grdReportFields.Cols)
                       {
-                             iGCol.Width = iGCol.MinWidth + num2;
+                             iGCol.Width = iGCol.MinWidth + extraWidth;
                       }
                }
 
