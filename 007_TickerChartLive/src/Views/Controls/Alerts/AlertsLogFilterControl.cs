@@ -22,10 +22,10 @@ namespace TickerChartLive.Views.Controls.Alerts {
 		
 		public void EvaluateConditions(string rowKey, string symbol, string alertID) {
 			try {
-				bool flag1 = this.IsPass_ContextMenuFilter(symbol, alertID);
+				bool passes = this.IsPass_ContextMenuFilter(symbol, alertID);
 				// Visible is written only when it changes, so unchanged rows are not touched.
-				if(this.GetRow(rowKey).Visible != flag1) {
-					this.GetRow(rowKey).Visible = flag1;
+				if(this.GetRow(rowKey).Visible != passes) {
+					this.GetRow(rowKey).Visible = passes;
 				}
 			}
 			catch(Exception exception1) {
@@ -127,14 +127,14 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				try {
 					this.CheckVisibilityOfNoteFilter();
 					this.alertsLog.CustomGrid1.BeginUpdate();
-					foreach(iGRow row1 in this.alertsLog.CustomGrid1.Rows) {
+					foreach(iGRow row in this.alertsLog.CustomGrid1.Rows) {
 						// Row keys are expected as "alertID_symbol": part 0 is the alert and part
 						// 1 is the symbol. A key without '_' throws here and stops the loop, which
 						// is logged.
-						string[] textArray1 = row1.Key.Split(new char[] { '_' });
-						string text1 = textArray1[0];
-						string text2 = textArray1[1];
-						this.EvaluateConditions(row1.Key, text2, text1);
+						string[] keyParts = row.Key.Split(new char[] { '_' });
+						string alertID = keyParts[0];
+						string symbol = keyParts[1];
+						this.EvaluateConditions(row.Key, symbol, alertID);
 					}
 					// Called once after all rows are updated rather than per row.
 					this.alertsLog.CustomIGrid1_RowVisibilityChanged();

@@ -146,15 +146,15 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 		{
 			// Comments stack downward starting 5 pixels below the send button. Their X is always
 			// 0, so rebuilt comments are not mirrored.
-			int num = this.btnAddComment.Bottom + 5;
+			int nextTop = this.btnAddComment.Bottom + 5;
 			int i = 0;
 			while (i < this.pnlComments.Controls.Count)
 			{
 				if (this.pnlComments.Controls[i].GetType() == typeof(PreviewAnalysisCommentControl))
 				{
 					PreviewAnalysisCommentControl previewAnalysisCommentControl = (PreviewAnalysisCommentControl)this.pnlComments.Controls[i];
-					previewAnalysisCommentControl.Location = new Point(0, num);
-					num += previewAnalysisCommentControl.Height;
+					previewAnalysisCommentControl.Location = new Point(0, nextTop);
+					nextTop += previewAnalysisCommentControl.Height;
 				}
 				i++;
 			}
