@@ -195,7 +195,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 					return;
 				}
 				EvteRio.Windows.iGridLib.Collections.iGCell cell = this.m_MainGrid.Rows[e.RowIndex].Cells[e.ColIndex];
-				bool flag = false;
+				bool selectedCellChanged = false;
 				IEnumerator enumerator = this.m_MainGrid.SelectedCells.GetEnumerator();
 				try
 				{
@@ -205,7 +205,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 						// Recomputes only when the updated cell is one of the selected cells.
 						if (cell.ColIndex == iGCell.ColIndex && cell.RowIndex == iGCell.RowIndex && e.OldValue != e.NewValue)
 						{
-							flag = true;
+							selectedCellChanged = true;
 							break;
 						}
 					}
@@ -218,7 +218,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 						disposable.Dispose();
 					}
 				}
-				if (flag)
+				if (selectedCellChanged)
 				{
 					this.HandleSelectedCellsTotalValues();
 				}
@@ -240,7 +240,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 		/// </summary>
 		private void HandleSelectedCellsTotalValues()
 		{
-			int num = 0;
+			int totalQuantity = 0;
 			IEnumerator enumerator = this.m_MainGrid.SelectedCells.GetEnumerator();
 			try
 			{
@@ -252,7 +252,7 @@ namespace TickerChartLive.Views.ToolTips.Trading
 					{
 						// The value goes through its string form first, so any cell value type can
 						// be converted.
-						num += ConversionUtils.ToInt(ConversionUtils.ToString(iGCell.Value));
+						totalQuantity += ConversionUtils.ToInt(ConversionUtils.ToString(iGCell.Value));
 					}
 				}
 			}
@@ -264,9 +264,9 @@ namespace TickerChartLive.Views.ToolTips.Trading
 					disposable.Dispose();
 				}
 			}
-			this.m_Quantity = num;
+			this.m_Quantity = totalQuantity;
 			// With "###,###", 12345 shows as "12,345", and a total of 0 shows as empty text.
-			this.lblQuantity.Text = string.Format(TcTextTranslation.ArabizingFormText("Quantity: {0}", 0), ConversionUtils.ToString(num, "###,###"));
+			this.lblQuantity.Text = string.Format(TcTextTranslation.ArabizingFormText("Quantity: {0}", 0), ConversionUtils.ToString(totalQuantity, "###,###"));
 		}
 
 		protected override void Dispose(bool disposing)

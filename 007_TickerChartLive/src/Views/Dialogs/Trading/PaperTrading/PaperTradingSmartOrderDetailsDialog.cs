@@ -206,13 +206,12 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 			{
 				return;
 			}
-			CustomButton customButton = this.btnOK;
 			Point location = this.btnOK.Location;
 			int x = base.Width;
 			Size size = this.btnOK.Size;
-			int num = x - size.Width;
+			int freeWidth = x - size.Width;
 			location = this.btnOK.Location;
-			customButton.Location = new Point(num - location.X, this.btnOK.Location.Y);
+			this.btnOK.Location = new Point(freeWidth - location.X, this.btnOK.Location.Y);
 		}
 
 		private void InitGridOrderDetails()

@@ -1785,8 +1785,8 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
                 // cleared after use so later refreshes fall back to the market default.
                 if (mobjorder_request_received == 0)
                 {
-                    decimal num = (decimal)GetOrderDefaultPrice();
-                    pnlOrderDetails.UpdateOrderPrice(num, false);
+                    decimal defaultPrice = (decimal)GetOrderDefaultPrice();
+                    pnlOrderDetails.UpdateOrderPrice(defaultPrice, false);
                 }
                 else
                 {

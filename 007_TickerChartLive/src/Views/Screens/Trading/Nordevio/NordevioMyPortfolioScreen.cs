@@ -681,20 +681,20 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             // Description takes two units and other columns take one each. The leftover pixels go
             // to the button column. For example, width 780 and min 80 give a unit of 70 and
             // leftover 0: Description is 140, the others 70, the button column 80.
-            int num = (int)Math.Floor((double)(width - minWidth) / 10);
-            int num2 = width - (num * 10 + minWidth);
+            int unitWidth = (int)Math.Floor((double)(width - minWidth) / 10);
+            int leftover = width - (unitWidth * 10 + minWidth);
             // When the window is narrower than the button column's minimum, the leftover would be
             // negative, so it is clamped to 0.
-            if (num2 < 0)
-                num2 = 0;
+            if (leftover < 0)
+                leftover = 0;
             for (int index = 0; index < CustomIGrid1.Cols.Count; ++index)
             {
                 if (CustomIGrid1.Cols[index].Key == GridColumnsKeys.Description)
-                    CustomIGrid1.Cols[index].Width = num * 2;
+                    CustomIGrid1.Cols[index].Width = unitWidth * 2;
                 else if (CustomIGrid1.Cols[index].Key == GridColumnsKeys.ICustomColumns_NormalGrid)
-                    CustomIGrid1.Cols[index].Width = minWidth + num2;
+                    CustomIGrid1.Cols[index].Width = minWidth + leftover;
                 else
-                    CustomIGrid1.Cols[index].Width = num;
+                    CustomIGrid1.Cols[index].Width = unitWidth;
             }
         }
 

@@ -1219,12 +1219,12 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
             if (cell.ColKey == "Price" || cell.ColKey == "Profit")
             {
                 if (cell.Value == null) return;
-                double obj = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(cell.Value));
-                if (obj > 0)
+                double cellValue = ConversionUtils.ToDouble_WithHandlingSpecificValues(ConversionUtils.ToString(cell.Value));
+                if (cellValue > 0)
                 {
                     e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
                 }
-                else if (obj < 0)
+                else if (cellValue < 0)
                 {
                     e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
                 }

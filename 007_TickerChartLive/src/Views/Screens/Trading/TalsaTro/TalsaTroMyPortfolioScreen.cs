@@ -1166,62 +1166,62 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             {
                 case ColumnValueType.NumberValue:
                     {
-                        string str1 = Common.ConversionUtils.ToString(e.Value1);
-                        string str2 = Common.ConversionUtils.ToString(e.Value2);
+                        string valueText1 = Common.ConversionUtils.ToString(e.Value1);
+                        string valueText2 = Common.ConversionUtils.ToString(e.Value2);
                         // The language tag is removed so it does not affect parsing.
-                        str1 = str1.Replace(ApplicationStateService.Instance.LanguageSpecificTags.ArabicTag, GlobalConstants.EMPTY_STRING);
-                        str2 = str2.Replace(ApplicationStateService.Instance.LanguageSpecificTags.ArabicTag, GlobalConstants.EMPTY_STRING);
+                        valueText1 = valueText1.Replace(ApplicationStateService.Instance.LanguageSpecificTags.ArabicTag, GlobalConstants.EMPTY_STRING);
+                        valueText2 = valueText2.Replace(ApplicationStateService.Instance.LanguageSpecificTags.ArabicTag, GlobalConstants.EMPTY_STRING);
 
-                        double double1 = 0d;
-                        double double2 = 0d;
+                        double value1 = 0d;
+                        double value2 = 0d;
                         // Non-numeric text becomes MaxValue when ascending and MinValue when
                         // descending, so it lands at the end either way.
                         if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
                         {
-                            double1 = Common.ConversionUtils.IsNumeric(str1) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(str1) : double.MaxValue;
-                            double2 = Common.ConversionUtils.IsNumeric(str2) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(str2) : double.MaxValue;
+                            value1 = Common.ConversionUtils.IsNumeric(valueText1) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1) : double.MaxValue;
+                            value2 = Common.ConversionUtils.IsNumeric(valueText2) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2) : double.MaxValue;
                         }
                         else
                         {
-                            double1 = Common.ConversionUtils.IsNumeric(str1) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(str1) : double.MinValue;
-                            double2 = Common.ConversionUtils.IsNumeric(str2) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(str2) : double.MinValue;
+                            value1 = Common.ConversionUtils.IsNumeric(valueText1) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText1) : double.MinValue;
+                            value2 = Common.ConversionUtils.IsNumeric(valueText2) ? Common.ConversionUtils.ToDouble_WithHandlingSpecificValues(valueText2) : double.MinValue;
                         }
 
-                        e.Result = double1.CompareTo(double2);
+                        e.Result = value1.CompareTo(value2);
                         break;
                     }
                 case ColumnValueType.DateValue:
                     {
-                        DateTime double1;
-                        DateTime double2;
+                        DateTime value1;
+                        DateTime value2;
 
                         if (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending)
                         {
-                            double1 = DateTime.MaxValue;
-                            double2 = DateTime.MaxValue;
+                            value1 = DateTime.MaxValue;
+                            value2 = DateTime.MaxValue;
 
                             DateTime d1;
                             if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), out d1))
-                                double1 = d1;
+                                value1 = d1;
                             DateTime d2;
                             if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), out d2))
-                                double2 = d2;
+                                value2 = d2;
 
-                            e.Result = double1.CompareTo(double2);
+                            e.Result = value1.CompareTo(value2);
                         }
                         else
                         {
-                            double1 = DateTime.MinValue;
-                            double2 = DateTime.MinValue;
+                            value1 = DateTime.MinValue;
+                            value2 = DateTime.MinValue;
 
                             DateTime d1;
                             if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value1), out d1))
-                                double1 = d1;
+                                value1 = d1;
                             DateTime d2;
                             if (Common.ConversionUtils.TryParseDateTime(Common.ConversionUtils.ToString(e.Value2), out d2))
-                                double2 = d2;
+                                value2 = d2;
 
-                            e.Result = double1.CompareTo(double2);
+                            e.Result = value1.CompareTo(value2);
                         }
                         break;
                     }

@@ -492,15 +492,15 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				// Layout is suspended while nine widths change and resumed without forcing a
 				// layout pass. The grids re-size their columns through their own Resize events.
 				SuspendLayout();
-				int num = 0;
+				int scrollBarWidth = 0;
 				if (((Control)MainPanel.VerticalScroll).Visible)
 				{
 					// When MainPanel's vertical scroll bar is showing, its width is taken off so
 					// the controls don't sit under it. Example: Width 465 with no scroll bar gives
 					// labels and separators 445 px and grids 415 px.
-					num = ((Control)MainPanel.VerticalScroll).Width;
+					scrollBarWidth = ((Control)MainPanel.VerticalScroll).Width;
 				}
-				((Control)CustomLabel_Account).Width = Width - num - 20;
+				((Control)CustomLabel_Account).Width = Width - scrollBarWidth - 20;
 				((Control)CustomLabel_UpdatesAsOfLastClose).Width = ((Control)CustomLabel_Account).Width;
 				((Control)CustomLabel_AccountDetails).Width = ((Control)CustomLabel_Account).Width;
 				((Control)CustomHorizentalSeparator_Account).Width = ((Control)CustomLabel_Account).Width;
@@ -834,9 +834,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				// The label column is fixed at 140 px for Arabic and 200 px otherwise, and the
 				// value column takes the rest. For a 380 px grid that leaves 180 px, or 240 px in
 				// Arabic. A grid narrower than the label column would get a negative value width.
-				int num = (GlobalFlags.IsArabic ? 140 : 200);
-				customGrid.Cols[StringTable.Get(592191197 ^ 592222197)].Width = num;
-				customGrid.Cols[StringTable.Get(unchecked(1736209910 + 1990835607) ^ -567933753)].Width = width - num;
+				int firstColumnWidth = (GlobalFlags.IsArabic ? 140 : 200);
+				customGrid.Cols[StringTable.Get(592191197 ^ 592222197)].Width = firstColumnWidth;
+				customGrid.Cols[StringTable.Get(unchecked(1736209910 + 1990835607) ^ -567933753)].Width = width - firstColumnWidth;
 			}
 		}
 
