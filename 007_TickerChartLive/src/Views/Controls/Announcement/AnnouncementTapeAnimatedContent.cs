@@ -174,17 +174,17 @@ namespace TickerChartLive.Views.Controls.Announcement
 				{
 					StartAnimation();
 				}
-				int num = 0;
-				int num2 = _CurrentIndex;
+				int rowsHeight = 0;
+				int itemIndex = _CurrentIndex;
 				bool mouseOnItem = false;
 				while (true)
 				{
 					// Paints rows from _CurrentIndex onward, each 26 px higher than the one
 					// before. It wraps around the list and stops once a row leaves the owner's
 					// vertical bounds.
-					AnnouncementTapeTitleItem tmpItemInfo = _ListViewInfos[num2];
-					num += 26;
-					tmpItemInfo.Top = _CurrentMoveVariable + 26 - num;
+					AnnouncementTapeTitleItem tmpItemInfo = _ListViewInfos[itemIndex];
+					rowsHeight += 26;
+					tmpItemInfo.Top = _CurrentMoveVariable + 26 - rowsHeight;
 					if (tmpItemInfo.Top + 26 < _Owner.Top || tmpItemInfo.Top + 26 > _Owner.Bottom + 26)
 					{
 						break;
@@ -197,9 +197,9 @@ namespace TickerChartLive.Views.Controls.Announcement
 					{
 						_AnnouncementItemOnFocus = tmpItemInfo;
 					}
-					if (++num2 == _ListViewInfos.Count)
+					if (++itemIndex == _ListViewInfos.Count)
 					{
-						num2 = 0;
+						itemIndex = 0;
 					}
 				}
 				IsPaused = mouseOnItem;

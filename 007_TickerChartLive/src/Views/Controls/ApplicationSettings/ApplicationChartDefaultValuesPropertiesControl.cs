@@ -261,7 +261,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 		/// </summary>
 		private void SetControlsProperties()
 		{
-			int num = 0;
+			int intervalIndex = 0;
 			IEnumerator enumerator = this.cmboDefaultInterval.Items.GetEnumerator();
 
 			try
@@ -277,9 +277,9 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 					// are treated as different defaults.
 					if (current2.Interval == TickerChartLive_Properties.clsChartGlobaleProperties.DefaultInterval && current2.IntervalRepeat == TickerChartLive_Properties.clsChartGlobaleProperties.IntervalRepeat)
 					{
-						this.cmboDefaultInterval.SelectedIndex = num;
+						this.cmboDefaultInterval.SelectedIndex = intervalIndex;
 					}
-					num++;
+					intervalIndex++;
 				}
 			}
 			finally
@@ -291,7 +291,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 				}
 			}
 
-			int num2 = 0;
+			int periodIndex = 0;
 			// Only the periods the restored interval allows are searched. A saved period that is
 			// not in this list leaves the current period selection as it is.
 			enumerator = this.cmboDefaultPeriod.Items.GetEnumerator();
@@ -305,9 +305,9 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 					current2 = (TickerChartLive_Properties.EnumPeriods)current.Tag;
 					if (current2 == TickerChartLive_Properties.clsChartGlobaleProperties.DefaultPeriod)
 					{
-						this.cmboDefaultPeriod.SelectedIndex = num2;
+						this.cmboDefaultPeriod.SelectedIndex = periodIndex;
 					}
-					num2++;
+					periodIndex++;
 				}
 			}
 			finally

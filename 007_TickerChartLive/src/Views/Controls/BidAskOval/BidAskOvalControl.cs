@@ -58,12 +58,12 @@ namespace TickerChartLive.Views.Controls.BidAskOval
 		{
 			try
 			{
-				int num = 2;
+				int padding = 2;
 				SizeF sizeF = e.Graphics.MeasureString(this.Text, this.textFont);
 				// Width follows the text on every paint: measured width plus 2 px. Changing
 				// ClientSize here invalidates again under ResizeRedraw, and this settles once the
 				// width stops changing.
-				Size clientSize = new Size((int)Math.Floor((double)sizeF.Width) + num, base.Height);
+				Size clientSize = new Size((int)Math.Floor((double)sizeF.Width) + padding, base.Height);
 				base.ClientSize = clientSize;
 				SmoothingMode smoothingMode = e.Graphics.SmoothingMode;
 				try
@@ -158,11 +158,11 @@ namespace TickerChartLive.Views.Controls.BidAskOval
 			CustomTextToolTip instance2 = CustomTextToolTip.Instance;
 			BidAskOvalControl bidAskOvalControl = this;
 			BidAskOvalControl bidAskOvalControl2 = this;
-			int num = base.ClientRectangle.X;
+			int left = base.ClientRectangle.X;
 			Rectangle clientRectangle = base.ClientRectangle;
 			// Centres the tooltip horizontally under the control, 5 px below its bottom edge,
 			// converted to screen coordinates.
-			int x = num + (clientRectangle.Width / 2 - CustomTextToolTip.Instance.Width / 2);
+			int x = left + (clientRectangle.Width / 2 - CustomTextToolTip.Instance.Width / 2);
 			clientRectangle = base.ClientRectangle;
 			instance.Show(instance2, bidAskOvalControl, bidAskOvalControl2.PointToScreen(new Point(x, clientRectangle.Bottom + 5)));
 		}

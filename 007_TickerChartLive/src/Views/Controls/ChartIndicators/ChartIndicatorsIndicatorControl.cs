@@ -202,11 +202,11 @@ namespace TickerChartLive.Views.Controls.ChartIndicators
         /// </summary>
         private void PrepareItems(Graphics g)
         {
-            int num = 5;
+            int margin = 5;
             int value = 200;
-            Point origin = new Point(num, this.Height / 2 - this.favoriteImageControl.Image.Height / 2);
+            Point origin = new Point(margin, this.Height / 2 - this.favoriteImageControl.Image.Height / 2);
             this.favoriteImageControl.Prepare(g, base.ClientRectangle, origin, this.favoriteImageControl.Image.Size);
-            Point location = new Point(this.Width - num, 0);
+            Point location = new Point(this.Width - margin, 0);
             // Tags are placed from the last one leftwards. Each is prepared at (0,0) first only to
             // learn its size, then prepared again at its final spot. Example: width 300 and a 40
             // px tag give x = 300 - 5 - 5 - 40 = 250. A 30 px tag before it then lands at 250 - 5
@@ -215,9 +215,9 @@ namespace TickerChartLive.Views.Controls.ChartIndicators
             {
                 DrawnLabelControl drawnLabelControl = this.tagLabels[i];
                 drawnLabelControl.Prepare(g, base.ClientRectangle, new Point(0, 0), value);
-                int num2 = location.X - num;
+                int labelRight = location.X - margin;
                 Rectangle rect = drawnLabelControl.Rect;
-                int x = num2 - rect.Width;
+                int x = labelRight - rect.Width;
                 int height = this.Height / 2;
                 rect = drawnLabelControl.Rect;
                 Point point = new Point(x, height - rect.Height / 2);
@@ -228,10 +228,10 @@ namespace TickerChartLive.Views.Controls.ChartIndicators
             Rectangle rect2 = this.favoriteImageControl.Rect;
             // Name prepared first only to measure its height; y is replaced next to centre it
             // vertically.
-            Point location2 = new Point(x2 + rect2.Width + num, this.Height);
+            Point location2 = new Point(x2 + rect2.Width + margin, this.Height);
             // Name width runs up to 5 px short of the leftmost tag. With no tags, location.X is
             // Width - 5, so the name takes the full remaining width.
-            int width = location.X - location2.X - num;
+            int width = location.X - location2.X - margin;
             this.nameLabel.Prepare(g, base.ClientRectangle, location2, width);
             int x3 = location2.X;
             int height2 = this.Height / 2;

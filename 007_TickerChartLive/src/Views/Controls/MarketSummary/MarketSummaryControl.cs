@@ -488,14 +488,14 @@ namespace TickerChartLive.Views.Controls.MarketSummary
 				return;
 			ServerLogger.Instance.LogAction(ServerLogMessageType.MarketSummary_StatusClicked, string.Empty, string.Empty);
 			// Status is recognised by comparing the displayed header to translated text, so these
-			// keys and texts must stay in step with the ones MarketSummaryUpdated writes; flag
-			// covers Pre-Open and the CASE pre-open text, flag2 covers the closing auction, CASE
+			// keys and texts must stay in step with the ones MarketSummaryUpdated writes; isPreOpen
+			// covers Pre-Open and the CASE pre-open text, isClosingAuction covers the closing auction, CASE
 			// pre-close and pre-close texts.
-			bool flag = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Open", 176)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("حالة السوق", 332));
-			bool flag2 = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Closing Auction", 327) || _MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("تعليق التداول", 333)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Close", 177));
+			bool isPreOpen = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Open", 176)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("حالة السوق", 332));
+			bool isClosingAuction = (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Closing Auction", 327) || _MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("تعليق التداول", 333)) || (_MarketSummaryItem_Status_Header.ItemText == TcTextTranslation.ArabizingFormText("Pre-Close", 177));
 			// The chart opens when the status matches none of those texts, or always for
 			// "CASELONGTERMTB"; a matching status opens the pre-open screen for this market.
-			if (!(flag || flag2) || MarketAbrv == "CASELONGTERMTB")
+			if (!(isPreOpen || isClosingAuction) || MarketAbrv == "CASELONGTERMTB")
 			{
 				string generalSymbol = null;
 				if (MarketAbrv == "CASELONGTERMTB")

@@ -452,26 +452,26 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
                 e.Result = dtMinDate2.CompareTo(dtMaxDate2);
                 return;
             }
-            var str = ConversionUtils.ToString(e.Value1);
-            var str2 = ConversionUtils.ToString(e.Value2);
-            if (string.IsNullOrEmpty(str) && string.IsNullOrEmpty(str2))
+            var valueText1 = ConversionUtils.ToString(e.Value1);
+            var valueText2 = ConversionUtils.ToString(e.Value2);
+            if (string.IsNullOrEmpty(valueText1) && string.IsNullOrEmpty(valueText2))
             {
                 e.Result = 0;
                 return;
             }
             // An empty value goes last in both directions: 1 when ascending, -1 when descending,
             // and the mirror case below.
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(valueText1))
             {
                 e.Result = (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending) ? 1 : -1;
                 return;
             }
-            if (string.IsNullOrEmpty(str2))
+            if (string.IsNullOrEmpty(valueText2))
             {
                 e.Result = (sortObject[sortObject.IndexOf(e.ColIndex)].SortOrder == iGSortOrder.Ascending) ? -1 : 1;
                 return;
             }
-            e.Result = string.Compare(str, str2, StringComparison.CurrentCultureIgnoreCase);
+            e.Result = string.Compare(valueText1, valueText2, StringComparison.CurrentCultureIgnoreCase);
         }
 
         private void IGrid1_ColHdrClick(object sender, iGColHdrClickEventArgs e)

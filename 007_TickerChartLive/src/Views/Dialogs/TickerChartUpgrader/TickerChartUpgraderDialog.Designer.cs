@@ -420,14 +420,14 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.UpgradingBegin, "", "");
                 OrderedDictionary dictionary = AppUtils.ConvertActionsFileToCommands(strActions);
-                bool flag = false;
+                bool downloadFailed = false;
                 IEnumerator enumerator = dictionary.Keys.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
                     {
-                        string str = (string)enumerator.Current;
-                        Hashtable hashtable = (Hashtable)dictionary[str];
+                        string commandKey = (string)enumerator.Current;
+                        Hashtable hashtable = (Hashtable)dictionary[commandKey];
                         // A line's file (D, as the updater reads it) is downloaded from its address (U).
                         if (hashtable.ContainsKey("U"))
                         {
@@ -435,7 +435,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                             string destPath = FilesPaths.PATH_NEW_UPDATERS_FOLDER + Path.DirectorySeparatorChar + ConversionUtils.ToString(hashtable["D"]);
                             if (!IsInsideFolder(FilesPaths.PATH_NEW_UPDATERS_FOLDER, destPath) || !this.Download(sourcePath, destPath))
                             {
-                                flag = true;
+                                downloadFailed = true;
                                 break;
                             }
                         }
@@ -449,7 +449,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartUpgrader
                         disposable.Dispose();
                     }
                 }
-                if (flag)
+                if (downloadFailed)
                 {
                     base.Invoke(new StartNewStateDelegate(this.StartNewState), new object[] { UpgraderState.Fail_Auth });
                     return;

@@ -275,8 +275,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                             // we devide the marketcap by a million
                             if (fieldName == QuotesFieldsNames.MarketCapitalisationUsd && !string.IsNullOrEmpty(txt) && txt != "-" && update.ChangedData[fieldName].Type == FieldType.Double)
                             {
-                                double num = update.ChangedData[fieldName].DoubleValue / 1000000;
-                                txt = FieldsConfigurationService.Instance.FormatField(fieldName, ConversionUtils.ToString(num), symbol);
+                                double valueInMillions = update.ChangedData[fieldName].DoubleValue / 1000000;
+                                txt = FieldsConfigurationService.Instance.FormatField(fieldName, ConversionUtils.ToString(valueInMillions), symbol);
                             }
 
                             // The previous value is read back from the cell's displayed text, so a
