@@ -200,8 +200,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 return;
             }
 
-            var flag = GetRectangle().Contains(e.Location);
-            if (flag)
+            if (GetRectangle().Contains(e.Location))
             {
                 // Clicking the already selected tab raises nothing, so subscribers only hear about
                 // actual changes.
