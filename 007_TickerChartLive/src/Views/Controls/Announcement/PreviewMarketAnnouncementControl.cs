@@ -260,12 +260,12 @@ namespace TickerChartLive.Views.Controls.Announcement
                 Invalidate();
             }
 
-            var flag = _lblComment.IsMouseHover || _lblBasket.IsMouseHover;
-            if (Cursor != Cursors.Hand && flag)
+            var overLink = _lblComment.IsMouseHover || _lblBasket.IsMouseHover;
+            if (Cursor != Cursors.Hand && overLink)
             {
                 Cursor = Cursors.Hand;
             }
-            else if (Cursor != Cursors.Default && flag == false)
+            else if (Cursor != Cursors.Default && overLink == false)
             {
                 Cursor = Cursors.Default;
             }

@@ -36,8 +36,8 @@ namespace TickerChartLive.Views.Controls.MainMenu
             // The sender's type tells the entry points apart: a FlatMenuSubItem means the main
             // menu was used, and anything else is logged as the market-movers financial statements
             // entry. Both paths open the same screen.
-            object obj = sender as FlatMenuSubItem;
-            if (obj != null)
+            object menuSubItem = sender as FlatMenuSubItem;
+            if (menuSubItem != null)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.FINANCIAL_REPORTS_MAIN_MENU, "", "");
             }

@@ -150,10 +150,10 @@ private void MirroredPanel1_Paint(object sender, PaintEventArgs e)
 {
 	// The separator is drawn 2 px above the bottom in this control's size, so it sits at the row's
 	// bottom even though it is painted on the docked panel.
-	int num = base.Height - 2;
+	int lineY = base.Height - 2;
 	using (Pen p = new Pen(ObtaRia.Main.CurrentTheme.TechnicalDrawingsSnapshotContainer_SeparatorColor))
 	{
-		e.Graphics.DrawLine(p, new Point(0, num), new Point(base.Width, num));
+		e.Graphics.DrawLine(p, new Point(0, lineY), new Point(base.Width, lineY));
 	}
 }
 

@@ -100,12 +100,12 @@ namespace TickerChartLive.Views.Controls.ToolsToolBar
             if (!(sender is ImagedButton))
                 return;
 
-            var obj = sender as ImagedButton;
-            CustomTextToolTip.Instance.ToolTipText = obj.Text;
+            var button = sender as ImagedButton;
+            CustomTextToolTip.Instance.ToolTipText = button.Text;
             // A panel docked left shows the tooltip to the left of the button, and any other dock
             // shows it to the right or below.
             CustomTextToolTip.Instance.Alignment = (ParentDockStyle == DockStyle.Left) ? FenvoVo.ToolTips.ToolTipAlignment.LeftOfControl : FenvoVo.ToolTips.ToolTipAlignment.RightOfControl_OrBelow;
-            var rec = obj.Bounds;
+            var rec = button.Bounds;
             // Bounds are in this panel's client coordinates, so they are converted to screen
             // coordinates for the tooltip service.
             ToolTipService.Instance.Show(CustomTextToolTip.Instance, this, RectangleToScreen(rec));

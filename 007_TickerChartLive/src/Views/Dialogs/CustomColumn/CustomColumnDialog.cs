@@ -938,19 +938,19 @@ namespace TickerChartLive.Views.Dialogs.CustomColumn
 		/// </summary>
 		private void ApplyCustomColumnToAllMarketWatches(bool isFormulaNew , string tmpFormulaID , bool isFormulaUpdated)
 		{
-			var flag = false;
+			var marketWatchOpen = false;
 			// Finding one screen is enough, so the loop stops at the first match.
 			foreach (var item in MDI.Instance.dockPanel.Contents)
 			{
 				var screen = item as MarketWatchScreen;
 				if (screen != null)
 				{
-					flag = true;
+					marketWatchOpen = true;
 					break;
 				}
 			}
 	
-			if (flag)
+			if (marketWatchOpen)
 			{                                
 				if (isFormulaNew)                                        
 				{
