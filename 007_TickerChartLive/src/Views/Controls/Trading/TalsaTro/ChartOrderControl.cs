@@ -86,7 +86,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 					{
 						clipRect.Width -= FormulaAxisY.PlusSignWidth;
 					}
-					string text = ConversionUtils.ToString(Quantity, StringDecryptor.Decrypt(unchecked(-1978999510 + 1210888160) ^ -768099360));
+					string quantityText = ConversionUtils.ToString(Quantity, StringDecryptor.Decrypt(unchecked(-1978999510 + 1210888160) ^ -768099360));
 					string contents = Text;
 					Color textColor = TextColor;
 					Font textFont = TextFont;
@@ -98,11 +98,11 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 						{
 							// Profit or loss is (market price - order price) × quantity; for
 							// example, market 10.5, order 10 and quantity 200 give 100.
-							double num2 = CurrentMarketPrice - OrderPrice;
-							double num3 = Quantity*num2;
-							contents = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, num3, StringDecryptor.Decrypt(2086189940 ^ 2086156734));
+							double priceDifference = CurrentMarketPrice - OrderPrice;
+							double profitOrLoss = Quantity*priceDifference;
+							contents = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, profitOrLoss, StringDecryptor.Decrypt(2086189940 ^ 2086156734));
 							// A difference of exactly zero uses the down colour.
-							textColor = (num2 > 0.0) ? PriceUpColor : PriceDownColor;
+							textColor = (priceDifference > 0.0) ? PriceUpColor : PriceDownColor;
 							textFont = NumbersFont;
 						}
 						else
@@ -116,19 +116,19 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 					this.quantityRectangle = RectangleF.Empty;
 					this.textRectangle = RectangleF.Empty;
 					this.moveHandleRectangle = RectangleF.Empty;
-					PrepareAllRectangles(g, text, contents, textFont);
+					PrepareAllRectangles(g, quantityText, contents, textFont);
 					// Total box width is the sum of the parts; an absent handle or close button
 					// adds zero because its rectangle was reset to empty above.
-					float num4 = ((this.xRectangle.Width + this.quantityRectangle.Width) + this.textRectangle.Width) + this.moveHandleRectangle.Width;
+					float boxWidth = ((this.xRectangle.Width + this.quantityRectangle.Width) + this.textRectangle.Width) + this.moveHandleRectangle.Width;
 					// Gap from the right edge is a percentage of the free width. Example: free
 					// width 400 and a setting of 25 give 100 pixels, so the box sits 100 pixels
 					// left of the clip's right edge.
-					float selfRight = (float) (Math.Ceiling((double) (((clipRect.Width - num4) / 100f)*this.parent.OrderOnChartSettings.ChartOrderXLocationPercentage)));
-					float num6 = (clipRect.Right - selfRight) - num4;
+					float selfRight = (float) (Math.Ceiling((double) (((clipRect.Width - boxWidth) / 100f)*this.parent.OrderOnChartSettings.ChartOrderXLocationPercentage)));
+					float nextX = (clipRect.Right - selfRight) - boxWidth;
 					// Subtracting half the 21-pixel height centres the box vertically on the
 					// price's y coordinate.
 					float selfY = (float) (Math.Ceiling((double) (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(OrderPrice) - 10.5f)));
-					this.mainRectangle = new RectangleF(num6, selfY, num4, 21f);
+					this.mainRectangle = new RectangleF(nextX, selfY, boxWidth, 21f);
 					// The box and its axis label are drawn only when the whole box fits inside the
 					// canvas; a box partly off-screen is not drawn at all.
 					if (this.chartControl.ChartWinControl1.Chart.MainArea.Canvas.ClipRect.Contains(Rectangle.Round(Rectangle.Ceiling(MainRect))))
@@ -149,32 +149,32 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 						if (this.moveHandleRectangle.Width > 0f)
 						{
 							// Parts are laid out from left to right in a fixed order: handle,
-							// text, quantity, close button. num6 advances by each width so that
+							// text, quantity, close button. nextX advances by each width so that
 							// they touch.
-							this.moveHandleRectangle.Location = new PointF(num6, selfY);
+							this.moveHandleRectangle.Location = new PointF(nextX, selfY);
 							DrawBarHandle(g, this.moveHandleRectangle, BorderColor);
-							num6 += this.moveHandleRectangle.Width;
+							nextX += this.moveHandleRectangle.Width;
 						}
 						StringFormat format = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.TextNoWrapping, StringAlignment.Center, StringAlignment.Center);
-						this.textRectangle.Location = new PointF(num6, selfY);
+						this.textRectangle.Location = new PointF(nextX, selfY);
 						using (SolidBrush brush2 = new SolidBrush(textColor))
 						{
 							g.DrawString(contents, textFont, brush2, this.textRectangle, format);
 						}
-						num6 += this.textRectangle.Width;
-						this.quantityRectangle.Location = new PointF(num6, selfY);
+						nextX += this.textRectangle.Width;
+						this.quantityRectangle.Location = new PointF(nextX, selfY);
 						using (SolidBrush brush3 = new SolidBrush(QuantityBackColor))
 						{
 							g.FillRectangle(brush3, this.quantityRectangle.X, this.quantityRectangle.Y, this.quantityRectangle.Width, this.quantityRectangle.Height);
 						}
 						using (SolidBrush brush4 = new SolidBrush(QuantityTextColor))
 						{
-							g.DrawString(text, NumbersFont, brush4, this.quantityRectangle, format);
+							g.DrawString(quantityText, NumbersFont, brush4, this.quantityRectangle, format);
 						}
-						num6 += this.quantityRectangle.Width;
+						nextX += this.quantityRectangle.Width;
 						if (this.xRectangle.Width > 0f)
 						{
-							this.xRectangle.Location = new PointF(num6, selfY);
+							this.xRectangle.Location = new PointF(nextX, selfY);
 							RectangleF innerRect = this.xRectangle;
 							// Insets the cross by 8 and 6 pixels inside the 24×21 close box, which
 							// leaves a cross of about 8×9.
@@ -236,18 +236,18 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 		/// </summary>
 		private void DrawBarHandle(Graphics g, RectangleF rect, Color handleColor)
 		{
-			int num = 6;
-			int num2 = 1;
-			int num3 = 3;
-			int num4 = 2;
-			float y = rect.Y + ((rect.Height - (num*num4))/2f);
-			for (int i = 1; i <= num; i++)
+			int lineCount = 6;
+			int lineHeight = 1;
+			int lineWidth = 3;
+			int lineStep = 2;
+			float y = rect.Y + ((rect.Height - (lineCount*lineStep))/2f);
+			for (int i = 1; i <= lineCount; i++)
 			{
 				using (SolidBrush brush = new SolidBrush(handleColor))
 				{
-					g.FillRectangle(brush, new RectangleF(rect.X + 4f, y, num3, num2));
+					g.FillRectangle(brush, new RectangleF(rect.X + 4f, y, lineWidth, lineHeight));
 				}
-				y += num4;
+				y += lineStep;
 			}
 		}
 
@@ -313,15 +313,15 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 			width += 4f;
 			this.quantityRectangle = new RectangleF(0f, 0f, width, 21f);
 			ef = g.MeasureString(stringToDraw, textFont);
-			float num2 = (float) Math.Ceiling((double)ef.Width);
+			float textWidth = (float) Math.Ceiling((double)ef.Width);
 			// Text cell is at least 60 pixels before padding, so the box keeps a stable width for
 			// short text.
-			if (num2 < 60f)
+			if (textWidth < 60f)
 			{
-				num2 = 60f;
+				textWidth = 60f;
 			}
-			num2 += 4f;
-			this.textRectangle = new RectangleF(0f, 0f, num2, 21f);
+			textWidth += 4f;
+			this.textRectangle = new RectangleF(0f, 0f, textWidth, 21f);
 			if (IsMoveable)
 			{
 				this.moveHandleRectangle = new RectangleF(0f, 0f, 8f, 21f);
