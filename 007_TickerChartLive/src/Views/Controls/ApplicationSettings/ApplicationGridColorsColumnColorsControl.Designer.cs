@@ -349,9 +349,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.ResumeLayout(false);
                 this.PerformLayout();
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -372,9 +371,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                     this.btnRestoreDefaults.RightToLeft = RightToLeft.Yes;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -391,9 +389,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.lblPriceColors.Text = TcTextTranslation.ArabizingFormText("Price Column", 0x1a);
                 this.btnRestoreDefaults.Text = TcTextTranslation.ArabizingFormText("Restore Defaults", 0x1b);
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -478,9 +475,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.gridColors.Rows[5].Cells["Color2"].Value = 10;
                 this.gridColors.Rows[5].Cells["FontColor"].Value = 0x2b;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -519,9 +515,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                     this.btnRestoreDefaults.Location = new Point((this.Width - this.btnRestoreDefaults.Size.Width) - this.btnRestoreDefaults.Location.X, this.btnRestoreDefaults.Location.Y);
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -615,9 +610,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -642,9 +636,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.clrPriceFontColor.Color = properties.PriceColumnFontColor;
                 this.UpdateColor();
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -668,9 +661,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 this.mProperties.PriceColumnColor2 = this.clrPriceBackColor2.Color;
                 this.mProperties.PriceColumnFontColor = this.clrPriceFontColor.Color;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
@@ -688,9 +680,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                     this.SetProperties(properties);
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                Exception ex = exception1;
                 ProjectData.SetProjectError(ex);
                 ServerLogger.Instance.LogError(ex, new object[0]);
                 ProjectData.ClearProjectError();
