@@ -28,8 +28,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 					this.GetRow(rowKey).Visible = passes;
 				}
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -40,8 +40,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.hiddenAlerts.Add(alertID);
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -50,8 +50,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.hiddenCompanies.Add(symbol);
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -65,8 +65,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.ResetContextMenuFilters();
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -76,8 +76,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.hiddenAlerts.Clear();
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -87,8 +87,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.hiddenCompanies.Clear();
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -97,8 +97,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.ResetContextMenuFilters();
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -107,8 +107,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.shownAlerts.Add(alertID);
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -117,8 +117,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				this.shownCompanies.Add(symbol);
 				this.CheckGridRows_IsPassedConditions();
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -139,8 +139,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 					// Called once after all rows are updated rather than per row.
 					this.alertsLog.CustomIGrid1_RowVisibilityChanged();
 				}
-				catch(Exception exception1) {
-					ServerLogger.Instance.LogError(exception1, new object[0]);
+				catch(Exception exception) {
+					ServerLogger.Instance.LogError(exception, new object[0]);
 				}
 			}
 			finally {
@@ -162,8 +162,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 					this.alertsLog.NoteBarControl1.Visible = false;
 				}
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -185,8 +185,8 @@ namespace TickerChartLive.Views.Controls.Alerts {
 				}
 				return true;
 			}
-			catch(Exception exception1) {
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+			catch(Exception exception) {
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 			// On an error the row is hidden rather than shown.
 			return false;

@@ -48,10 +48,10 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 				// construction still receive the first change event.
 				base.Load += new EventHandler(this.ctrl_TrendLineAlert_Load);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
 				// A failure is only logged; the control may then be shown partly built.
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
@@ -260,9 +260,9 @@ public class TrendLineAlertConditionControl : AlertConditionControl
 					this.FireConditionChangedEvent();
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				ServerLogger.Instance.LogError(exception1, new object[0]);
+				ServerLogger.Instance.LogError(exception, new object[0]);
 			}
 		}
 		
