@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using bm = System.Windows.Forms;
 using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.CustomButton;
 using TickerChartLive.Services.TextTranslation;

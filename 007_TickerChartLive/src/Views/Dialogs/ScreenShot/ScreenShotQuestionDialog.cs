@@ -12,7 +12,7 @@ using TickerChartLive.Services.ScreenShot;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.ScreenShot;
 using ObtaRia;
-using bm = System.Windows.Forms;
+using WinForms = System.Windows.Forms;
 
 namespace TickerChartLive.Views.Dialogs.ScreenShot
 {
@@ -66,7 +66,7 @@ namespace TickerChartLive.Views.Dialogs.ScreenShot
 			Closing += new System.ComponentModel.CancelEventHandler(this.OnClosing);
 			// KeyPreview lets Escape close the dialog even while a child panel has focus.
 			base.KeyPreview = true;
-			KeyDown += new bm::KeyEventHandler(this.Form_KeyDown);
+			KeyDown += new WinForms::KeyEventHandler(this.Form_KeyDown);
 		}
 
 		private void InitDesigner()
@@ -234,12 +234,12 @@ namespace TickerChartLive.Views.Dialogs.ScreenShot
 		/// Painting goes through DrawingUtils, which calls DoPaintMe. The gradient body is drawn
 		/// after the base frame.
 		/// </summary>
-		protected override void OnPaint(bm.PaintEventArgs e)
+		protected override void OnPaint(WinForms.PaintEventArgs e)
 		{
 			DrawingUtils.paintMe((IPainter)this, e);
 		}
 
-		public override void DoPaintMe(bm.PaintEventArgs e)
+		public override void DoPaintMe(WinForms.PaintEventArgs e)
 		{
 			try
 			{
