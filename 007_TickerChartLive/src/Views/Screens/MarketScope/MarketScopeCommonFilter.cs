@@ -325,11 +325,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 {
                     // Every non-null condition is evaluated, even after one has passed, because
                     // each call records the row in its dictionary for the "meet all" check.
-                    bool bPass1 = this.Filter1 != null ? IsPass_Filter(row, symbol, actionKey, Filter1, dicFilter1) : false;
-                    bool bPass2 = this.Filter2 != null ? IsPass_Filter(row, symbol, actionKey, Filter2, dicFilter2) : false;
-                    bool bPass3 = this.Filter3 != null ? IsPass_Filter(row, symbol, actionKey, Filter3, dicFilter3) : false;
-                    bool bPass4 = this.Filter4 != null ? IsPass_Filter(row, symbol, actionKey, Filter4, dicFilter4) : false;
-                    bool bPass5 = this.Filter5 != null ? IsPass_Filter(row, symbol, actionKey, Filter5, dicFilter5) : false;
+                    bool bPass1 = this.Filter1 != null && IsPass_Filter(row, symbol, actionKey, Filter1, dicFilter1);
+                    bool bPass2 = this.Filter2 != null && IsPass_Filter(row, symbol, actionKey, Filter2, dicFilter2);
+                    bool bPass3 = this.Filter3 != null && IsPass_Filter(row, symbol, actionKey, Filter3, dicFilter3);
+                    bool bPass4 = this.Filter4 != null && IsPass_Filter(row, symbol, actionKey, Filter4, dicFilter4);
+                    bool bPass5 = this.Filter5 != null && IsPass_Filter(row, symbol, actionKey, Filter5, dicFilter5);
 
                     // Conditions are ORed. Example: a row that meets only Filter2 still passes
                     // here.

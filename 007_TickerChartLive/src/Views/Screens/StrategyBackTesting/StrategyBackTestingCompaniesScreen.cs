@@ -1563,8 +1563,8 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 }
 
                 // The company-performance item and its separator also need at least one row.
-                this.ContextMenuSymbol_ViewInCompaniesPerformanceItem.Visible = (_MultipleSelection == false ? this.CustomIGrid.Rows.Count > 0 : false);
-                this.ContextMenu_FolderItemsSeparator.Visible = (_MultipleSelection == false ? this.CustomIGrid.Rows.Count > 0 : false);
+                this.ContextMenuSymbol_ViewInCompaniesPerformanceItem.Visible = (!_MultipleSelection && this.CustomIGrid.Rows.Count > 0);
+                this.ContextMenu_FolderItemsSeparator.Visible = (!_MultipleSelection && this.CustomIGrid.Rows.Count > 0);
                 this.ContextMenuSymbol.ContextMenuSymbol_ExportTo_Separator.Visible = !_MultipleSelection;
 
                 this.ContextMenuSymbol_PropertiesItem.Visible = !_MultipleSelection;

@@ -88,8 +88,7 @@ namespace TickerChartLive.Views.ToolTips.MarketWatch
             // The buttons show only if a broker is connected, the option to show them is on, and
             // this symbol is tradable with that broker.
             bool showBuySell = BrokersController.IsConnectedWithBroker() && BrokersController.ShowBuyAndSellOnMarketWatchDetailedQuote()
-                                ? BrokersController.IsCompanyIsAllowedToTrade(value)
-                                : false;
+                                && BrokersController.IsCompanyIsAllowedToTrade(value);
 
             _lblBuy.Visible = showBuySell;
             _lblSell.Visible = showBuySell;

@@ -30,14 +30,10 @@ namespace TickerChartLive.Views.Controls.Announcement.ContextMenu
         private void AnnouncementContextMenuOpening(object sender, CancelEventArgs e)
         {
             if (_ViewCompanyAnnouncementsItem != null)
-                _ViewCompanyAnnouncementsItem.Visible = MarketsInfoService.Instance.IsIndex(AnnouncementInfo.Symbol)
-                    ? false
-                    : true;
+                _ViewCompanyAnnouncementsItem.Visible = !MarketsInfoService.Instance.IsIndex(AnnouncementInfo.Symbol);
             // The separator under the open-in-screen item shows only when something follows it,
             // which is the history item.
-            _contextMenu.ContextMenuSymbol_OpenScreen_Separator.Visible = _ViewCompanyAnnouncementsItem == null
-                ? false
-                : true;
+            _contextMenu.ContextMenuSymbol_OpenScreen_Separator.Visible = _ViewCompanyAnnouncementsItem != null;
         }
     }
 }

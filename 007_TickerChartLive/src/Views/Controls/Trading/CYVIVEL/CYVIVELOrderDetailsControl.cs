@@ -518,9 +518,9 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 			lblAvailableQuantity.Visible = !isBuyOrder;
 			orderPriceSelectorControl.Visible = !isMarketOrder;
 			orderMarketPriceControl.Visible = isMarketOrder;
-			btnShowAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New ? !buySellProperties.ShowAdvancedOptions : false;
-			btnHideAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New ? buySellProperties.ShowAdvancedOptions : false;
-			bool advancedVisible = detailsType == CYVIVELOrderDetailsType.New ? buySellProperties.ShowAdvancedOptions : true;
+			btnShowAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New && !buySellProperties.ShowAdvancedOptions;
+			btnHideAdvancedOptions.Visible = detailsType == CYVIVELOrderDetailsType.New && buySellProperties.ShowAdvancedOptions;
+			bool advancedVisible = detailsType != CYVIVELOrderDetailsType.New || buySellProperties.ShowAdvancedOptions;
 			orderValidityControl.Visible = advancedVisible;
 			// Disclosed quantity is hidden for Market orders even when advanced options are shown.
 			orderDisclosedQuantityControl.Visible = advancedVisible && !isMarketOrder;

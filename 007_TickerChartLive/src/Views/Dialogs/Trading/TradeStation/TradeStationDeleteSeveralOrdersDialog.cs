@@ -54,7 +54,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TradeStation
             // such orders.
             TradeStationMyOrderInfo orderInfo = (TradeStationMyOrderInfo)obj;
             TradeStationResponse response = TradeStationService.Instance.DeleteOrderFromServer(orderInfo.OrderID);
-            return ((response == null) ? false : response.IsSuccess);
+            return (response != null && response.IsSuccess);
         }
 
         /// <summary>

@@ -2302,7 +2302,7 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
             mProperties.KeepWindowOpened = !mProperties.KeepWindowOpened;
             // Turning KeepWindowOpened on or off carries KeepCurrentPriceAndQuantityValues with it
             // if that was on or the screen is docked. Otherwise that flag is cleared.
-            mProperties.KeepCurrentPriceAndQuantityValues = (mProperties.KeepCurrentPriceAndQuantityValues || !IsFloat) ? mProperties.KeepWindowOpened : false;
+            mProperties.KeepCurrentPriceAndQuantityValues = (mProperties.KeepCurrentPriceAndQuantityValues || !IsFloat) && mProperties.KeepWindowOpened;
         }
 
         private void _AutHideItem_KeepPriceAndQuantity_Click(object sender, EventArgs e)

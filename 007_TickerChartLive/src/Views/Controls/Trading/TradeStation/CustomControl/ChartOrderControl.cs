@@ -504,8 +504,8 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
         {
             bool isHovered = MainRect.Contains(mouseLocation);
 
-            isHovered |= _stopPriceOrderControl == null ? false : _stopPriceOrderControl.MainRect.Contains(mouseLocation);
-            isHovered |= _limitPriceOrderControl == null ? false : _limitPriceOrderControl.MainRect.Contains(mouseLocation);
+            isHovered |= _stopPriceOrderControl != null && _stopPriceOrderControl.MainRect.Contains(mouseLocation);
+            isHovered |= _limitPriceOrderControl != null && _limitPriceOrderControl.MainRect.Contains(mouseLocation);
 
             return isHovered;
         }
