@@ -27,10 +27,10 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         private string price;
         private string change;
         private string changePercent;
-        private Font font1;
-        private Font font2;
-        private Font font3;
-        private Color color1;
+        private Font header1Font;
+        private Font header2Font;
+        private Font largeFont;
+        private Color clickableLabelForeColor;
         private Image upImage;
         private Image downImage;
         private Image equalsImage;
@@ -63,7 +63,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
             set
             {
                 companySymbol = value;
-                // Index symbols draw the price in font2 instead of font1. They also skip the
+                // Index symbols draw the price in header2Font instead of header1Font. They also skip the
                 // 2-pixel and 1-pixel downward offsets that other symbols get in PnlMain_Paint.
                 bolMarket = MarketsInfoService.Instance.IsIndex(companySymbol);
 
@@ -136,10 +136,10 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         public DetailedQuoteCompanyPriceSummaryControl(bool showOpeningOwnerScreenOption)
         {
             showOpenDetailedOwnerScreenOption = showOpeningOwnerScreenOption;
-            font1 = ObtaRia.Main.CurrentTheme.Header1Font.NonResizableFont;
-            font2 = ObtaRia.Main.CurrentTheme.Header2Font.NonResizableFont;
-            font3 = ObtaRia.Main.CurrentTheme.LargeFont.NonResizableFont;
-            color1 = ObtaRia.Main.CurrentTheme.Community_ClickableLabel_ForeColor;
+            header1Font = ObtaRia.Main.CurrentTheme.Header1Font.NonResizableFont;
+            header2Font = ObtaRia.Main.CurrentTheme.Header2Font.NonResizableFont;
+            largeFont = ObtaRia.Main.CurrentTheme.LargeFont.NonResizableFont;
+            clickableLabelForeColor = ObtaRia.Main.CurrentTheme.Community_ClickableLabel_ForeColor;
             upImage = ObtaRia.Main.CurrentTheme.Grid_DirectionArrowImage_Up;
             downImage = ObtaRia.Main.CurrentTheme.Grid_DirectionArrowImage_Down;
             equalsImage = ObtaRia.Main.CurrentTheme.Grid_DirectionArrowImage_Equal;
@@ -205,28 +205,28 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                                                                            StringFormatFlags.NoWrap | (GlobalFlags.IsArabic ? StringFormatFlags.DirectionRightToLeft : 0)
                                                                            );
 
-                Font font = bolMarket ? font2 : font1;
+                Font font = bolMarket ? header2Font : header1Font;
                 var value = ConversionUtils.ToDouble_WithHandlingSpecificValues(Price);
-                string str = NumberFormatter.Instance.ToStringFormattedAccordingToMarket(CompanySymbol, value, StringDecoder.tE1kD1vbB(unchecked(-301293704 + -381425173) ^ -682644683));
+                string priceText = NumberFormatter.Instance.ToStringFormattedAccordingToMarket(CompanySymbol, value, StringDecoder.tE1kD1vbB(unchecked(-301293704 + -381425173) ^ -682644683));
 
-                var sizeF = e.Graphics.MeasureString(str, font);
+                var priceTextSize = e.Graphics.MeasureString(priceText, font);
                 // The width is rounded up so the text is not clipped on the right. The height is
                 // truncated.
-                var location1 = new Rectangle(0, 0, (int)Math.Ceiling(sizeF.Width), (int)(sizeF.Height));
+                var location1 = new Rectangle(0, 0, (int)Math.Ceiling(priceTextSize.Width), (int)(priceTextSize.Height));
                 // Each later piece is positioned against the rectangle of the piece before it.
                 // Placement therefore chains price, arrow, change text, link, and reordering these
                 // steps shifts everything after.
                 location1 = DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, location1, ClientRectangle);
-                using (SolidBrush brush = new SolidBrush(color1))
+                using (SolidBrush brush = new SolidBrush(clickableLabelForeColor))
                 {
-                    e.Graphics.DrawString(str, font, brush, location1, strSecondHalfFormat);
+                    e.Graphics.DrawString(priceText, font, brush, location1, strSecondHalfFormat);
                 }
 
-                Color col = color1;
+                Color col = clickableLabelForeColor;
                 var img = equalsImage;
 
                 // A non-numeric change, such as empty after ResetData, keeps the equal arrow and
-                // color1. So does a change of exactly zero.
+                // clickableLabelForeColor. So does a change of exactly zero.
                 if (Common.ConversionUtils.IsNumeric(Change))
                 {
                     if (Common.ConversionUtils.ToDouble(Change) > 0)
@@ -249,20 +249,20 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
 
                 e.Graphics.DrawImage(img, location2);
 
-                var size = string.Format(StringDecoder.tE1kD1vbB(-1460172869 << 3 ^ 1203614936), Change, ChangePercent);
+                var changeText = string.Format(StringDecoder.tE1kD1vbB(-1460172869 << 3 ^ 1203614936), Change, ChangePercent);
 
-                var textFont = font3;
-                var sizeF2 = e.Graphics.MeasureString(size, textFont);
+                var textFont = largeFont;
+                var changeTextSize = e.Graphics.MeasureString(changeText, textFont);
 
                 // For non-index symbols the change text sits 2 pixels lower than the price.
                 var posY = !bolMarket ? location1.Top + 2 : location1.Top;
-                var size2 = new Rectangle(location2.Right + 5, posY, (int)Math.Ceiling(sizeF2.Width),
+                var changeRectangle = new Rectangle(location2.Right + 5, posY, (int)Math.Ceiling(changeTextSize.Width),
                                           location1.Height);
 
-                size2 = DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, size2, location2);
+                changeRectangle = DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, changeRectangle, location2);
                 using (SolidBrush brush = new SolidBrush(col))
                 {
-                    e.Graphics.DrawString(size, Common.clsFontController.Instance().NumberFont(textFont), brush, size2, strSecondHalfFormat);
+                    e.Graphics.DrawString(changeText, Common.clsFontController.Instance().NumberFont(textFont), brush, changeRectangle, strSecondHalfFormat);
                 }
 
 
@@ -274,13 +274,13 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
                 if (showOpenDetailedOwnerScreenOption)
                 {
                     var posYCompany = !bolMarket ? intTop + 1 : intTop;
-                    location3 = new Rectangle(size2.Right + textMargin, posYCompany, openDetailedRepotLinkImage.Width,
+                    location3 = new Rectangle(changeRectangle.Right + textMargin, posYCompany, openDetailedRepotLinkImage.Width,
                                               openDetailedRepotLinkImage.Height);
-                    location3 = DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, location3, size2);
+                    location3 = DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, location3, changeRectangle);
                 }
 
                 // This union is the hover area checked in PnlMain_MouseMove.
-                var contentRectangle = RectangleF.Union(RectangleF.Union(location1, location2), size2);
+                var contentRectangle = RectangleF.Union(RectangleF.Union(location1, location2), changeRectangle);
                 contentControlRectangle = RectangleF.Union(contentRectangle, location3);
 
                 // The link is drawn only while hovered. The rectangle stored here is the one the
@@ -369,7 +369,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         public void ResetData()
         {
             // Empty values make Change non-numeric, so the next paint shows the equal arrow in
-            // color1.
+            // clickableLabelForeColor.
             Price = string.Empty;
             Change = string.Empty;
             ChangePercent = string.Empty;
