@@ -462,9 +462,8 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             try
             {
                 List<Control> list = new List<Control>();
-                foreach (object obj in this.pnl_ReadyTemplate.Controls)
+                foreach (Control item in this.pnl_ReadyTemplate.Controls)
                 {
-                    Control item = (Control)obj;
                     list.Add(item);
                 }
                 this.pnl_ReadyTemplate.Controls.Clear();
@@ -729,9 +728,8 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             try
             {
                 this.txt_TemplateName.Text = this.selectedTemplate.Name;
-                foreach (object obj in this.pnl_ReadyTemplate.Controls)
+                foreach (Control control in this.pnl_ReadyTemplate.Controls)
                 {
-                    Control control = (Control)obj;
                     if (!(control.GetType() != typeof(ReadyTechnicalStrategyTemplateVariableControl)))
                     {
                         ReadyTechnicalStrategyTemplateVariableControl readyTechnicalStrategyTemplateVariableControl = (ReadyTechnicalStrategyTemplateVariableControl)control;

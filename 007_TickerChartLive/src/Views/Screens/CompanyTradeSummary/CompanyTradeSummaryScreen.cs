@@ -854,9 +854,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 		private void UpdateVisibleColumnsOnGrid()
 		{
 			this.CustomIGrid1.Rows.Clear();
-			foreach (object obj in this.CustomIGrid1.Cols)
+			foreach (iGCol iGCol in this.CustomIGrid1.Cols)
 			{
-				iGCol iGCol = (iGCol)obj;
 				iGCol.Visible = false;
 			}
 			string[] visibleColumns = CompanyTradeSummaryVisibleColumns.GetVisibleColumns(this.companyTradesSummaryProperties.CompanyTradeSummaryType);
@@ -886,9 +885,8 @@ namespace TickerChartLive.Views.Screens.CompanyTradeSummary
 				}
 				int columnWidth = availableWidth / 4;
 				int width = availableWidth - columnWidth * 3;
-				foreach (object obj in this.CustomIGrid1.Cols)
+				foreach (iGCol iGCol in this.CustomIGrid1.Cols)
 				{
-					iGCol iGCol = (iGCol)obj;
 					iGCol.Width = columnWidth;
 				}
 				this.CustomIGrid1.Cols[this.CustomIGrid1.Cols.Count - 1].Width = width;

@@ -77,16 +77,14 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
 				return;
 			}
 			base.RightToLeft = RightToLeft.Yes;
-			foreach (object obj in ((IEnumerable)base.Controls))
+			foreach (Control control in ((IEnumerable)base.Controls))
 			{
-				Control control = (Control)obj;
 				// Mirrors X within the control's width. For a width of 600, a 120-wide control at
 				// X 2 moves to 478.
 				control.Location = new Point(this.Width - control.Location.X - control.Width, control.Location.Y);
 			}
-			foreach (object obj2 in ((IEnumerable)this.pnlComments.Controls))
+			foreach (Control control2 in ((IEnumerable)this.pnlComments.Controls))
 			{
-				Control control2 = (Control)obj2;
 				control2.Location = new Point(this.pnlComments.Width - control2.Size.Width - control2.Location.X, control2.Location.Y);
 			}
 		}
