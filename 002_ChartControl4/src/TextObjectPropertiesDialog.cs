@@ -276,11 +276,11 @@ NumFontSize.Size=new System.Drawing.Size(60,24);
 NumFontSize.TabIndex=16;
 NumFontSize.DecimalPlaces=0;
 // The integer cast drops any fraction of the current size. For example, 12.7 shows as 12.
-NumFontSize.NumValue=(decimal)((int)fm.TextFont.Size);
+NumFontSize.NumValue=(int)fm.TextFont.Size;
 NumFontSize.ValueChanged+=new System.EventHandler(this.NumFontSize_ValueChanged);
 BtnTextFont=new FenvoVo.CustomControls.CustomButton.CustomButton();
 BtnTextFont.Text="Select...";
-BtnTextFont.Font=new System.Drawing.Font("PFTempestaSeven",8.25F,System.Drawing.FontStyle.Bold,System.Drawing.GraphicsUnit.Point,((byte)(0)));
+BtnTextFont.Font=new System.Drawing.Font("PFTempestaSeven",8.25F,System.Drawing.FontStyle.Bold,System.Drawing.GraphicsUnit.Point,0);
 BtnTextFont.Location=new System.Drawing.Point(NumFontSize.Right+12,BtnItalicText.Top);
 BtnTextFont.Size=new System.Drawing.Size(80,22);
 BtnTextFont.TabIndex=3;
@@ -951,12 +951,12 @@ return;
 }
 if(ChkBorder.Checked==false)
 {
-((TickerTextBase)mCurrentObject).LinePen.Alpha=(byte)0;
+((TickerTextBase)mCurrentObject).LinePen.Alpha=0;
 ChooseBorderColor.Enabled=false;
 }
 else
 {
-((TickerTextBase)mCurrentObject).LinePen.Alpha=(byte)255;
+((TickerTextBase)mCurrentObject).LinePen.Alpha=255;
 ChooseBorderColor.Enabled=true;
 }
 ObjectUpdated();

@@ -1228,7 +1228,7 @@ namespace ChartControl4
             this.ChartWinControl1.CausesValidation = false;
             this.ChartWinControl1.Designing = false;
             this.ChartWinControl1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ChartWinControl1.EndTime = new System.DateTime(((long)(0)));
+            this.ChartWinControl1.EndTime = new System.DateTime(0);
             this.ChartWinControl1.IntradayInfo = this._IndradayExchange;
             this.ChartWinControl1.FavoriteFormulas = "DATE,TIME,RSI,HIGH,LOW,OPEN,CLOSE,VOLUME,NEW_COLUMN,Mov,MACD,STOCH,ADD,New_Column" +
                 ",New_Column,VOL_AVG(x,1),SMA,NEW COLUMN,Aroon,PARABOLIC SAR,Standard Deviation";
@@ -1238,7 +1238,7 @@ namespace ChartControl4
             this.ChartWinControl1.MouseWheelMode = TickerChartLib.TickerForm.MouseWheelMode.Zoom;
             this.ChartWinControl1.Name = "ChartWinControl1";
             this.ChartWinControl1.Size = new System.Drawing.Size(1261, 436);
-            this.ChartWinControl1.StartTime = new System.DateTime(((long)(0)));
+            this.ChartWinControl1.StartTime = new System.DateTime(0);
             this.ChartWinControl1.TabIndex = 21;
             this.ChartWinControl1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ChartWinControl1_MouseMove);
             this.ChartWinControl1.MouseLeave += ChartWinControl1_MouseLeave;
@@ -2777,123 +2777,123 @@ namespace ChartControl4
                 {
                     if (curArea is FormulaArea)
                     {
-                        ((FormulaArea)curArea).AreaToolBarDrawer.Visible = TickerChartLive_Properties.clsChartGlobaleProperties.ShowAreaToolbar;
-                        ((FormulaArea)curArea).AxisY.MultiplyBack.BackGround.Color = ChartControlProperties.Chart_Area_YAxisMultiplyBackgroundColor;
+                        curArea.AreaToolBarDrawer.Visible = TickerChartLive_Properties.clsChartGlobaleProperties.ShowAreaToolbar;
+                        curArea.AxisY.MultiplyBack.BackGround.Color = ChartControlProperties.Chart_Area_YAxisMultiplyBackgroundColor;
 
 
-                        ((FormulaArea)curArea).Back.BackGround.Color = ChartControlProperties.Chart_Area_BackgroundColor;
-                        ((FormulaArea)curArea).LegendColor = DrawingUtils.GetNegativeColor(ChartControlProperties.Chart_Area_BackgroundColor);
-                        ((FormulaArea)curArea).UpBarSettings.BorderColor = ChartControlProperties.Chart_PriceStyle_UpColor;
-                        ((FormulaArea)curArea).UpBarSettings.StickColor = ChartControlProperties.ChartPriceStyleUpWickColor;
-                        ((FormulaArea)curArea).UpBarSettings.FillBrush = new SolidBrush(ChartControlProperties.Chart_PriceStyle_UpColor);
-                        ((FormulaArea)curArea).Colors[0] = ChartControlProperties.Chart_PriceStyle_DownColor;
+                        curArea.Back.BackGround.Color = ChartControlProperties.Chart_Area_BackgroundColor;
+                        curArea.LegendColor = DrawingUtils.GetNegativeColor(ChartControlProperties.Chart_Area_BackgroundColor);
+                        curArea.UpBarSettings.BorderColor = ChartControlProperties.Chart_PriceStyle_UpColor;
+                        curArea.UpBarSettings.StickColor = ChartControlProperties.ChartPriceStyleUpWickColor;
+                        curArea.UpBarSettings.FillBrush = new SolidBrush(ChartControlProperties.Chart_PriceStyle_UpColor);
+                        curArea.Colors[0] = ChartControlProperties.Chart_PriceStyle_DownColor;
 
-                        ((FormulaArea)curArea).DownBarSettings.BorderColor = ChartControlProperties.Chart_PriceStyle_DownColor;
-                        ((FormulaArea)curArea).DownBarSettings.StickColor = ChartControlProperties.ChartPriceStyleDownWickColor;
-                        ((FormulaArea)curArea).DownBarSettings.FillBrush = new SolidBrush(ChartControlProperties.Chart_PriceStyle_DownColor);
-                        ((FormulaArea)curArea).ColorWickAsCandle = ChartControlProperties.Chart_ColorWickAsCandle;
-                        ((FormulaArea)curArea).StockColoringStyle = ChartControlProperties.Chart_StockColoring_Type;
+                        curArea.DownBarSettings.BorderColor = ChartControlProperties.Chart_PriceStyle_DownColor;
+                        curArea.DownBarSettings.StickColor = ChartControlProperties.ChartPriceStyleDownWickColor;
+                        curArea.DownBarSettings.FillBrush = new SolidBrush(ChartControlProperties.Chart_PriceStyle_DownColor);
+                        curArea.ColorWickAsCandle = ChartControlProperties.Chart_ColorWickAsCandle;
+                        curArea.StockColoringStyle = ChartControlProperties.Chart_StockColoring_Type;
                         // Only the main area has its close button disabled and its pen widths
                         // fixed at 1.
-                        if (((FormulaArea)curArea).IsMain)
+                        if (curArea.IsMain)
                         {
-                            ((FormulaArea)curArea).AreaToolBarDrawer.IsCloseDisabled = true;
-                            ((FormulaArea)curArea).LinePen.Width = 1f;
-                            ((FormulaArea)curArea).UpBarSettings.DrawPen.Width = 1f;
-                            ((FormulaArea)curArea).DownBarSettings.DrawPen.Width = 1f;
+                            curArea.AreaToolBarDrawer.IsCloseDisabled = true;
+                            curArea.LinePen.Width = 1f;
+                            curArea.UpBarSettings.DrawPen.Width = 1f;
+                            curArea.DownBarSettings.DrawPen.Width = 1f;
                         }
                         else
                         {
-                            ((FormulaArea)curArea).AreaToolBarDrawer.IsCloseDisabled = false;
+                            curArea.AreaToolBarDrawer.IsCloseDisabled = false;
                         }
                         var areaIndex = ChartWinControl1.Chart.Areas.IndexOf(curArea);
-                        ((FormulaArea)curArea).AreaToolBarDrawer.IsAllowedToMoveUp = areaIndex != 0 && !((FormulaArea)curArea).AreaToolBarDrawer.IsMaximized;
-                        ((FormulaArea)curArea).AreaToolBarDrawer.IsAllowedToMoveDown = areaIndex + 1 < ChartWinControl1.Chart.Areas.Count && !((FormulaArea)curArea).AreaToolBarDrawer.IsMaximized;
-                        ((FormulaArea)curArea).ShowSessionBreaksLines = ChartControlProperties.Show_Session_Breaks;
+                        curArea.AreaToolBarDrawer.IsAllowedToMoveUp = areaIndex != 0 && !curArea.AreaToolBarDrawer.IsMaximized;
+                        curArea.AreaToolBarDrawer.IsAllowedToMoveDown = areaIndex + 1 < ChartWinControl1.Chart.Areas.Count && !curArea.AreaToolBarDrawer.IsMaximized;
+                        curArea.ShowSessionBreaksLines = ChartControlProperties.Show_Session_Breaks;
 
-                        ((FormulaArea)curArea).SessionBreaks_LinePen.Color = ChartControlProperties.Session_Breaks_Color;
+                        curArea.SessionBreaks_LinePen.Color = ChartControlProperties.Session_Breaks_Color;
                         var thickness = ChartControlProperties.Session_Breaks_Weight;
                         // LineThickness One to Five maps straight to a pen width of 1 to 5 pixels.
                         // Any other value leaves the width unchanged.
                         switch (thickness)
                         {
                             case TickerChartLive_Properties.LineThickness.One:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.Width = 1;
+                                curArea.SessionBreaks_LinePen.Width = 1;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Two:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.Width = 2;
+                                curArea.SessionBreaks_LinePen.Width = 2;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Three:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.Width = 3;
+                                curArea.SessionBreaks_LinePen.Width = 3;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Four:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.Width = 4;
+                                curArea.SessionBreaks_LinePen.Width = 4;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Five:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.Width = 5;
+                                curArea.SessionBreaks_LinePen.Width = 5;
                                 break;
                         }
                         var lineStyle = ChartControlProperties.Session_Breaks_Style;
                         switch (lineStyle)
                         {
                             case TickerChartLive_Properties.LineStyle.Solid:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                                curArea.SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dash:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                                curArea.SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dot:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+                                curArea.SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDot:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
+                                curArea.SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDotDot:
-                                ((FormulaArea)curArea).SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
+                                curArea.SessionBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
                                 break;
                         }
-                        ((FormulaArea)curArea).ShowYearBreaksLines = ChartControlProperties.Show_Year_Breaks;
-                        ((FormulaArea)curArea).YearBreaks_LinePen.Color = ChartControlProperties.Year_Breaks_Color;
-                        ((FormulaArea)curArea).ShowYearText = ChartControlProperties.Show_Year_Breaks_Text;
+                        curArea.ShowYearBreaksLines = ChartControlProperties.Show_Year_Breaks;
+                        curArea.YearBreaks_LinePen.Color = ChartControlProperties.Year_Breaks_Color;
+                        curArea.ShowYearText = ChartControlProperties.Show_Year_Breaks_Text;
                         thickness = ChartControlProperties.Year_Breaks_Weight;
                         switch (thickness)
                         {
                             case TickerChartLive_Properties.LineThickness.One:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.Width = 1;
+                                curArea.YearBreaks_LinePen.Width = 1;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Two:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.Width = 2;
+                                curArea.YearBreaks_LinePen.Width = 2;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Three:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.Width = 3;
+                                curArea.YearBreaks_LinePen.Width = 3;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Four:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.Width = 4;
+                                curArea.YearBreaks_LinePen.Width = 4;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Five:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.Width = 5;
+                                curArea.YearBreaks_LinePen.Width = 5;
                                 break;
                         }
                         lineStyle = ChartControlProperties.Year_Breaks_Style;
                         switch (lineStyle)
                         {
                             case TickerChartLive_Properties.LineStyle.Solid:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                                curArea.YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dash:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                                curArea.YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dot:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+                                curArea.YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDot:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
+                                curArea.YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDotDot:
-                                ((FormulaArea)curArea).YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
+                                curArea.YearBreaks_LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
                                 break;
                         }
-                        foreach (FormulaAxisX axisx in ((FormulaArea)curArea).AxisXs)
+                        foreach (FormulaAxisX axisx in curArea.AxisXs)
                         {
                             if (ChartWinControl1.Chart.CursorPen != null)
                                 axisx.Back.FrameColor = ChartWinControl1.Chart.CursorPen.Color;
@@ -2948,7 +2948,7 @@ namespace ChartControl4
                             }
                             axisx.MajorTick.ShowText = ChartControlProperties.X_Axis_Options_ShowLabels;
                         }
-                        foreach (FormulaAxisY axisy in ((FormulaArea)curArea).AxisYs)
+                        foreach (FormulaAxisY axisy in curArea.AxisYs)
                         {
                             axisy.Decimals = TickerChartLive_Properties.clsChartGlobaleProperties.NumberOfDigitsInChart;
                             axisy.Back.BackGround.Color = ChartControlProperties.Y_Axis_Area_Background;
@@ -2969,21 +2969,21 @@ namespace ChartControl4
                         // lines, is added at most once. Turning the option off removes it.
                         if (ChartControlProperties.X_Axis_Options_ShowTwo_X_Axes)
                         {
-                            if (((FormulaArea)curArea).AxisXs.Count == 1)
+                            if (curArea.AxisXs.Count == 1)
                             {
                                 var newXAxis = new FormulaAxisX();
-                                newXAxis.CopyFrom(((FormulaArea)curArea).AxisXs[0]);
+                                newXAxis.CopyFrom(curArea.AxisXs[0]);
                                 newXAxis.DataCycle = DataCycle.Year;
                                 newXAxis.Format = "Y";
                                 newXAxis.MajorTick.ShowLine = false;
-                                ((FormulaArea)curArea).AxisXs.Add(newXAxis);
+                                curArea.AxisXs.Add(newXAxis);
                             }
                         }
                         else
                         {
-                            if (((FormulaArea)curArea).AxisXs.Count > 1)
+                            if (curArea.AxisXs.Count > 1)
                             {
-                                ((FormulaArea)curArea).AxisXs.RemoveAt(1);
+                                curArea.AxisXs.RemoveAt(1);
                             }
                         }
                         // These chart-wide settings are written once per area. The value is the
@@ -2992,44 +2992,44 @@ namespace ChartControl4
                         ChartWinControl1.Chart.ShowXAxis = ChartControlProperties.Chart_Options_Show_X_Axis;
                         ChartWinControl1.Chart.ShowYAxisPlusSign = TickerChartLive_Properties.clsChartGlobaleProperties.ShowPlusSign;
 
-                        ((FormulaArea)curArea).AxisYs[0].MajorTick.ShowLine = ChartControlProperties.Y_Axis_Grid_ShowGrid;
-                        ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Color = ChartControlProperties.Y_Axis_Grid_Color;
+                        curArea.AxisYs[0].MajorTick.ShowLine = ChartControlProperties.Y_Axis_Grid_ShowGrid;
+                        curArea.AxisYs[0].MajorTick.LinePen.Color = ChartControlProperties.Y_Axis_Grid_Color;
                         thickness = ChartControlProperties.Y_Axis_Grid_Weight;
                         switch (thickness)
                         {
                             case TickerChartLive_Properties.LineThickness.One:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Width = 1;
+                                curArea.AxisYs[0].MajorTick.LinePen.Width = 1;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Two:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Width = 2;
+                                curArea.AxisYs[0].MajorTick.LinePen.Width = 2;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Three:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Width = 3;
+                                curArea.AxisYs[0].MajorTick.LinePen.Width = 3;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Four:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Width = 4;
+                                curArea.AxisYs[0].MajorTick.LinePen.Width = 4;
                                 break;
                             case TickerChartLive_Properties.LineThickness.Five:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.Width = 5;
+                                curArea.AxisYs[0].MajorTick.LinePen.Width = 5;
                                 break;
                         }
                         lineStyle = ChartControlProperties.Y_Axis_Grid_Style;
                         switch (lineStyle)
                         {
                             case TickerChartLive_Properties.LineStyle.Solid:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                                curArea.AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dash:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                                curArea.AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                                 break;
                             case TickerChartLive_Properties.LineStyle.Dot:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+                                curArea.AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDot:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
+                                curArea.AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
                                 break;
                             case TickerChartLive_Properties.LineStyle.DashDotDot:
-                                ((FormulaArea)curArea).AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
+                                curArea.AxisYs[0].MajorTick.LinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
                                 break;
                         }
                         if (ChartControlProperties.Y_Axis_Options_ShowLatestValue)
@@ -3045,20 +3045,20 @@ namespace ChartControl4
                         ChartWinControl1.ShowPrePostLastPrice = ChartControlProperties.Y_Axis_Options_ShowPrePostLastPrice;
                         // With two Y axes, the second one is placed on the side opposite the
                         // first.
-                        if (((FormulaArea)curArea).AxisYs.Count >= 2)
+                        if (curArea.AxisYs.Count >= 2)
                         {
-                            switch (((FormulaArea)curArea).AxisYs[0].AxisPos)
+                            switch (curArea.AxisYs[0].AxisPos)
                             {
                                 case AxisPos.Left:
-                                    ((FormulaArea)curArea).AxisYs[1].AxisPos = AxisPos.Right;
+                                    curArea.AxisYs[1].AxisPos = AxisPos.Right;
                                     break;
                                 case AxisPos.Right:
-                                    ((FormulaArea)curArea).AxisYs[1].AxisPos = AxisPos.Left;
+                                    curArea.AxisYs[1].AxisPos = AxisPos.Left;
                                     break;
                             }
 
                         }
-                        SetupAreaFrame((FormulaArea)curArea);
+                        SetupAreaFrame(curArea);
                     }
                 }
                 // All X formats are reset to the default collection after the areas are styled.

@@ -37,7 +37,7 @@ namespace ChartControl4
             // 100 empty bars is created so the panes can be built before real data arrives.
             if (this.tickerChartChartControl.ChartWinControl1.DataProvider == null)
             {
-                this.tickerChartChartControl.ChartWinControl1.DataProvider = (CommonDataProvider)ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.Candle, null);
+                this.tickerChartChartControl.ChartWinControl1.DataProvider = ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.Candle, null);
                 this.tickerChartChartControl.ChartWinControl1.DataProvider.LoadNullBinary(100);
                 this.tickerChartChartControl.ChartWinControl1.BindData();
             }

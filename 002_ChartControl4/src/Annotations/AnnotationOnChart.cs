@@ -110,7 +110,7 @@ namespace ChartControl4.Annotations
             if (area.AxisX.Visible)
             {
                 // Lifts the baseline above the X axis labels when the axis is shown.
-                point.Y -= (float)area.AxisX.Height;
+                point.Y -= area.AxisX.Height;
             }
             if (this.AddShift)
             {

@@ -401,8 +401,8 @@ namespace ChartControl4.GaldaTix
             { 
                 if ( Image != null)
                 {
-                    w = Math.Max((float)Image.Width, w);
-                    h = Math.Max((float)Image.Height, h);
+                    w = Math.Max(Image.Width, w);
+                    h = Math.Max(Image.Height, h);
                 }
             }
 

@@ -177,7 +177,7 @@ namespace ChartControl4.Indicators
 				return (object)new object[] { -999999, "", 0, "", System.Drawing.Color.Red};
 
 			// Row layout: raw value, value as text, value truncated to int, region name, color.
-			return (object)new object[] { this.Value, 
+			return new object[] { this.Value, 
 				Common.ConversionUtils.ToString(this.Value),
 				(int)this.Value,
 				this.Region.ToString(),
@@ -246,7 +246,7 @@ namespace ChartControl4.Indicators
 			{
 				for (int i = 0; i < HLines.Count; i++)
 				{
-					HLinesStr.Add((String)(Common.ConversionUtils.ToString(HLines[i])));
+					HLinesStr.Add(Common.ConversionUtils.ToString(HLines[i]));
 				}
 			}
 

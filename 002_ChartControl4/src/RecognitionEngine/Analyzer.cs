@@ -67,7 +67,7 @@ namespace ChartControl4.RecognitionEngine
                         // ones, while the index only advances for visible ones. With 10 patterns
                         // of which 5 are visible, the ring reaches at most 0.4 before being forced
                         // to 1.
-                        _analyzer.progressBar.Progress = ( float )index / ( float )_analyzer.Patterns.Count;
+                        _analyzer.progressBar.Progress = index / ( float )_analyzer.Patterns.Count;
                         // Each pattern scans only candles start..end, using the full open, close,
                         // high and low series from the provider.
                         pattern.Execute( start, end,
@@ -467,7 +467,7 @@ namespace ChartControl4.RecognitionEngine
             try
             {
                 g.SmoothingMode = SmoothingMode.HighQuality;
-                CommonDataProvider cdp = area.DataProvider as CommonDataProvider;
+                CommonDataProvider cdp = area.DataProvider;
                 // Clipping excludes the Y axis strip, so badges and outlines never paint over the
                 // price labels.
                 g.SetClip( new RectangleF( area.Rect.X, area.Rect.Y, area.Rect.Width - area.AxisY.Width, area.Rect.Height ) );

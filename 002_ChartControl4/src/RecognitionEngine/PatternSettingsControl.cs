@@ -134,7 +134,7 @@ namespace ChartControl4.RecognitionEngine
             btnColor = new ChooseColorIconControl();
             // btnImage is never added to Controls; it is only used as a drawing helper inside
             // Painter, so it gets no chart control.
-            btnImage = new CircularButton((ChartWinControl)null);
+            btnImage = new CircularButton(null);
             btnImageContainer = new ImagedButton();
 
             this.SuspendLayout();

@@ -352,7 +352,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 				// e.X and e.Y are relative to pnlAll, which moves with the form, so the offset
 				// from mouseDownPoint is the drag step since the last move. For example, a press
 				// at (4, 10) and a move to (9, 12) shift the form by (+5, +2).
-				base.Location = new Point(base.Location.X + (int)((double)e.X - (double)mouseDownPoint.X), (int)((double)base.Location.Y + (double)e.Y - (double)mouseDownPoint.Y));
+				base.Location = new Point(base.Location.X + (int)(e.X - (double)mouseDownPoint.X), (int)(base.Location.Y + (double)e.Y - mouseDownPoint.Y));
 			}
 		}
 
@@ -416,7 +416,7 @@ namespace ChartControl4.GaldaTix.CustomControls
 			// One row of dots is drawn for every 4 pixels of panel height. The panel is 26 high,
 			// which gives 6 rows of two 2x2 dots at y = 2, 6, 10, 14, 18 and 22. This forms the
 			// drag grip.
-			int rowCount = (int)((double)this.pnlAll.Height / 4.0);
+			int rowCount = (int)(this.pnlAll.Height / 4.0);
 			int dotY = 2;
 			for (int i = 1; i <= rowCount; i++)
 			{

@@ -152,16 +152,16 @@ namespace ChartControl4.RecognitionEngine.Animation
 				float progressAngle = 360f * this.Progress;
 				// Integer division: with 7 splits each slot is 51 degrees, not 51.43, so the ring
 				// never quite closes.
-				float slotAngle = (float)(360 / this.TotalSplits);
+				float slotAngle = 360 / this.TotalSplits;
 				// The arc is 51 - 51/7 ≈ 43.71 degrees, leaving a 7.29 degree gap split evenly
 				// before and after each segment.
-				float segmentSweep = slotAngle - slotAngle / (float)this.TotalSplits;
+				float segmentSweep = slotAngle - slotAngle / this.TotalSplits;
 				float segmentStart = 0f;
 				for (int i = 0; i < this.TotalSplits; i++)
 				{
 					segmentStart = segmentStart + (slotAngle - segmentSweep) / 2f;
 					bool lastSegment = false;
-					float segmentEnd = slotAngle * (float)(i + 1);
+					float segmentEnd = slotAngle * (i + 1);
 					// The segment that crosses the progress angle is shortened. At Progress 0.5
 					// (180 degrees), the fourth segment ends at 204, so its arc loses 24 degrees
 					// and the loop stops after it.
@@ -179,7 +179,7 @@ namespace ChartControl4.RecognitionEngine.Animation
 						graphicsPath.Reverse();
 						graphicsPath.AddArc(this.InnerRect, this.StartAngle + segmentStart, segmentSweep);
 						graphicsPath.CloseAllFigures();
-						using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((int)(byte)(255.0 * this.Alpha), this.BackColor)))
+						using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((byte)(255.0 * this.Alpha), this.BackColor)))
 						{
 							g.FillPath(solidBrush, graphicsPath);
 						}

@@ -27,7 +27,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			this.initShadowVeryShort(0.1);
 			this.initEqual(0.05);
 			// Sized to the full input, so the library output always fits.
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this._executionResult.Result = Core.CdlSeperatingLines(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
 			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}

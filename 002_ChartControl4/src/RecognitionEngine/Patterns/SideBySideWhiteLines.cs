@@ -24,7 +24,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			// Near and equal tolerances are set before the scan, which reads them during the call.
 			this.initNear(0.05);
 			this.initEqual(0.05);
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this._executionResult.Result = Core.CdlGapSideSideWhite(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
 			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}

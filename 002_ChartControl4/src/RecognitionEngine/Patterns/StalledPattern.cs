@@ -21,7 +21,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
 		{
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			// Four tolerances are set before the scan: long body, near, short body and very short
 			// shadow. All are read during the call.
 			this.initBodyLong(0.7);

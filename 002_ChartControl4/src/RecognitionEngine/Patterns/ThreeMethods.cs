@@ -23,7 +23,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		{
 			// Sized to the whole input, so the output always fits whatever range the library
 			// reports from pattern_start.
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this.initBodyShort(0.6);
 			this.initBodyLong(0.7);
 			// Tolerances are set before the call because the library reads them while scanning;

@@ -21,7 +21,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
 		{
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			// The output array covers every input bar, so the flags written from pattern_start
 			// through pattern_count always fit.
 			this._executionResult.Result = Core.Cdl3Outside(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);

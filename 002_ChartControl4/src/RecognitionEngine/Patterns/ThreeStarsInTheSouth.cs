@@ -28,7 +28,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			this.initBodyShort(0.4);
 			this.initShadowVeryLong(0.2);
 			// Sized to the full input, so the library output always fits.
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this._executionResult.Result = Core.Cdl3StarsInSouth(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
 			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}

@@ -31,7 +31,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 		{
 			// The doji tolerance must be set before the scan, which reads it during the call.
 			this.initBodyDoji(0.005);
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this._executionResult.Result = Core.CdlTristar(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
 			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}

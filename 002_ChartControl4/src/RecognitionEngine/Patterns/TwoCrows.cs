@@ -24,7 +24,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 			// The long body tolerance is set before the scan, which reads it during the call.
 			this.initBodyLong(0.7);
 			// Sized to the full input, so the library output always fits.
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			this._executionResult.Result = Core.Cdl2Crows(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);
 			return new Pattern.TALibResult(pattern_start, pattern_count, matchedCandles);
 		}

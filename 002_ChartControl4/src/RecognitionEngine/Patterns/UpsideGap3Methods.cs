@@ -21,7 +21,7 @@ namespace ChartControl4.RecognitionEngine.Patterns
 
 		protected override Pattern.TALibResult _DO_Execute(int start, int end, double[] open, double[] close, double[] high, double[] low, out int pattern_start, out int pattern_count)
 		{
-			int[] matchedCandles = new int[(int)open.Length];
+			int[] matchedCandles = new int[open.Length];
 			// No tolerances are set here, so the scan uses whatever settings are already in
 			// effect.
 			this._executionResult.Result = Core.CdlXSideGap3Methods(start, end, open, high, low, close, out pattern_start, out pattern_count, matchedCandles);

@@ -130,7 +130,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
   
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Common.DrawingUtils.paintMe(this as IPainter, e);
+			Common.DrawingUtils.paintMe(this, e);
 		}
 		
     	public void DoPaintMe(PaintEventArgs e)

@@ -73,7 +73,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
-			DrawingUtils.paintMe(this as IPainter, e);
+			DrawingUtils.paintMe(this, e);
         }
 		
 		public void DoPaintMe(System.Windows.Forms.PaintEventArgs e)

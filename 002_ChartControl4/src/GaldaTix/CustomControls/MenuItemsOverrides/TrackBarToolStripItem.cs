@@ -119,7 +119,7 @@ namespace ChartControl4.GaldaTix.CustomControls.MenuItemsOverrides
 
         protected override void OnPaint(PaintEventArgs e)
         {
-			DrawingUtils.paintMe(this as IPainter, e);
+			DrawingUtils.paintMe(this, e);
         }
 		
 		public void DoPaintMe(PaintEventArgs e)

@@ -258,7 +258,7 @@ namespace ChartControl4.Views.Controls.TechnicalDrawings
                 // value read above is discarded for this type.
                 if (type == typeof(GhostFeedObject))
                 {
-                    value = (decimal)((GhostFeedObject)_baseObject).GetNumValueWithoutFactor(numericRow.PropertyName);
+                    value = ((GhostFeedObject)_baseObject).GetNumValueWithoutFactor(numericRow.PropertyName);
                 }
 
                 NumericsSettingsControl numericsControl = new NumericsSettingsControl();

@@ -498,7 +498,7 @@ namespace ChartControl4.Views.Controls.CustomControls.MultiSplitsSettings
                 pPenMappersList.SetValue(splitControl.Tag, newPensList, null);
 
                 // Redraw the list
-                pnlSplits.Controls.Remove((Control)splitControl);
+                pnlSplits.Controls.Remove(splitControl);
                 pnlSplits.VerticalScroll.Value = 0;
 
                 if (checkIfLineExists() == false)

@@ -254,7 +254,7 @@ namespace ChartControl4.Views.Controls.CustomControls.SplitSettings
                 {
                     // On a parse failure the text reverts to the last accepted value; for example
                     // it shows 0 after Clear.
-                    this.txtValue.Text = Common.ConversionUtils.ToString((double)this.txtValueValue);
+                    this.txtValue.Text = Common.ConversionUtils.ToString(this.txtValueValue);
                 }
             }
         }

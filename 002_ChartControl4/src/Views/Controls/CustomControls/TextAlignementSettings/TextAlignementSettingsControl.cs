@@ -95,7 +95,7 @@ namespace ChartControl4.Views.Controls.CustomControls.TextAlignementSettings
             label.NonResizableFont = true;
             label.LabelForeColor = ObtaRia.Main.CurrentTheme.TextAlignementSettingsControl_Label_ForeColor;
 
-            this.comboBox = new FenvoVo.CustomControls.ComboBox.CustomComboBox((System.Drawing.Font)null);
+            this.comboBox = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
             comboBox.Size = new System.Drawing.Size(85, 24);
             // The combo starts a quarter of its width left of the control's centre; with Width 272
             // and combo width 85 the left is 136 - 21 = 115.
