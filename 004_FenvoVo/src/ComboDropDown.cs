@@ -170,7 +170,7 @@ namespace FenvoVo
                     return null;
                 }
                 // Returns the caller's object (Tag), not the wrapper item.
-                return ((CustomListBoxItem)base.SelectedItem).Tag;
+                return base.SelectedItem.Tag;
             }
             set 
             {

@@ -160,7 +160,7 @@ namespace FenvoVo.AutoHideToolbar
           break;
       }
       using (SolidBrush solidBrush = new SolidBrush(color))
-        graphics.FillRectangle((Brush) solidBrush, this.ClientRectangle);
+        graphics.FillRectangle(solidBrush, this.ClientRectangle);
       if ( !this.NeedToReCompute && !CustomAutoHideToolbar.EnforceSizeRecalculation)
         return;
       // Cleared before the layout runs, so a size change raised while children are moved marks it
@@ -205,7 +205,7 @@ namespace FenvoVo.AutoHideToolbar
     protected void RepositionMenuItems(Graphics g)
     {
       float numLeft = 5f;
-      float locationY = (float) (this.Height - CustomAutoHideToolbar.MenuItemHeight) / 2f;
+      float locationY = (this.Height - CustomAutoHideToolbar.MenuItemHeight) / 2f;
       for (int index = 0; index < this.Controls.Count; ++index)
       {
         Control control = this.Controls[index];
@@ -228,11 +228,11 @@ namespace FenvoVo.AutoHideToolbar
               imageWidth = menuItem.ItemImage.Width;
             // An item with neither image nor text keeps width 0 and only adds the spacing gap.
             if (imageWidth > 0 && textWidth > 0)
-              itemWidth = this.spacing + (float) imageWidth + this.spacing / 2f + (float) textWidth + this.spacing;
+              itemWidth = this.spacing + imageWidth + this.spacing / 2f + textWidth + this.spacing;
             else if (imageWidth > 0 && textWidth < 1)
-              itemWidth = this.spacing + (float) imageWidth + this.spacing;
+              itemWidth = this.spacing + imageWidth + this.spacing;
             else if (imageWidth < 1 && textWidth > 0)
-              itemWidth = this.spacing + (float) textWidth + this.spacing;
+              itemWidth = this.spacing + textWidth + this.spacing;
             
             // The lock icon adds its width plus one more spacing to whatever width was computed.
             if (menuItem.ShowLockIcon)
@@ -240,7 +240,7 @@ namespace FenvoVo.AutoHideToolbar
 
           }
           else if (control is FlatAutoHideToolbarSeprator)
-            itemWidth = (float) ((FlatAutoHideToolbarSeprator) control).SeparatorImage.Width;
+            itemWidth = ((FlatAutoHideToolbarSeprator) control).SeparatorImage.Width;
 			 else if (control is FenvoVo.CustomControls.AutoCompleteTextBox.CustomAutoCompleteTextBoxControl)
 			 {
 				 // A stretched search box fills what is left of the row, keeping a 5 px margin at
@@ -263,7 +263,7 @@ namespace FenvoVo.AutoHideToolbar
 			 }
 		 
           else
-            itemWidth = (float) control.Width;
+            itemWidth = control.Width;
           Rectangle rect = new Rectangle((int) numLeft, (int) locationY, (int) itemWidth, CustomAutoHideToolbar.MenuItemHeight);
           // Mirrors the x offset: a 68 px item at offset 5 in a 300 px toolbar lands at x = 300 -
           // 5 - 68 = 227.
@@ -271,7 +271,7 @@ namespace FenvoVo.AutoHideToolbar
             rect.X = this.ClientRectangle.Width - rect.X - rect.Width;
           control.Location = rect.Location;
           control.Size = new Size(rect.Width, rect.Height);
-          numLeft += (float) rect.Width + this.SpacingBetweenItems;
+          numLeft += rect.Width + this.SpacingBetweenItems;
         }
       }
     }
@@ -306,7 +306,7 @@ namespace FenvoVo.AutoHideToolbar
           toolbarItem.Tag = pTag;
         if (eventH != null)
           toolbarItem.Click += eventH;
-        this.Controls.Add((Control) toolbarItem);
+        this.Controls.Add(toolbarItem);
         return toolbarItem;
       }
       catch ( Exception exc )

@@ -575,7 +575,7 @@ namespace FenvoVo.AutoHideToolbar
 					return;
 				}
 				if (this.ItemBeforePopUpShow != null)
-					this.ItemBeforePopUpShow((object)this, (EventArgs)null);
+					this.ItemBeforePopUpShow(this, null);
 				this._MenuItems.EnforecComputeSize();
 				this._MenuItems.Show(GetPopupMenuScreenLocation());
 			}

@@ -53,7 +53,7 @@ namespace FenvoVo.AutoHideToolbar
     {
 		 // Centres the image vertically: a 27 px control and a 15 px image give y = 6. An image
 		 // taller than the control gives a negative y and is clipped.
-		 float y = (float) (this.ClientRectangle.Height - this._SeperatorImage.Height) / 2f;
+		 float y = (this.ClientRectangle.Height - this._SeperatorImage.Height) / 2f;
       g.DrawImage(this._SeperatorImage, new Rectangle(0, (int) y, this._SeperatorImage.Width,
                                                       this._SeperatorImage.Height));
     }

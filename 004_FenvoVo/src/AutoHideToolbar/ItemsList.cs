@@ -47,16 +47,16 @@ namespace FenvoVo.AutoHideToolbar
 		public Control GetAt(int index)
 		{
 			if (index < 0 || index >= this.MainArrayList.Count)
-				return (Control)null;
+				return null;
 			else
 				return this.MainArrayList[index] as Control;
 		}
 
 		public void Remove(Control item)
 		{
-			if (!this.MainArrayList.Contains((object)item))
+			if (!this.MainArrayList.Contains(item))
 				return;
-			this.MainArrayList.Remove((object)item);
+			this.MainArrayList.Remove(item);
 		}
 
 		public void RemoveAt(int index)
@@ -68,7 +68,7 @@ namespace FenvoVo.AutoHideToolbar
 
 		public bool ContainsItem(Control item)
 		{
-			return this.MainArrayList.Contains((object)item);
+			return this.MainArrayList.Contains(item);
 		}
 
 		public ItemsList()

@@ -243,7 +243,7 @@ namespace FenvoVo.CustomControls
 
             // 2/1 vertical gradianted titlebar
 
-            Rectangle r = new Rectangle(rtTitle.X, rtTitle.Y, rtTitle.Width, (int)(((double)rtTitle.Height / (double)(2.0))));
+            Rectangle r = new Rectangle(rtTitle.X, rtTitle.Y, rtTitle.Width, (int)((rtTitle.Height / (double)(2.0))));
 
             using (Brush b = new LinearGradientBrush(r,
                 ObtaRia.Main.CurrentTheme.MainForm_Title_TopHalf_BackColor1,

@@ -268,7 +268,7 @@ namespace FenvoVo.CustomControls
                 e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 // One pixel is taken off the width and height so the right and bottom border
                 // stroke stays inside the client area.
-                using (GraphicsPath refBorder = Common.DrawingUtils.RoundedRectangle(new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 5, (int)0))
+                using (GraphicsPath refBorder = Common.DrawingUtils.RoundedRectangle(new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1), 5, 0))
                 {
                     using (SolidBrush brush = new SolidBrush(this._backColor))
                     {

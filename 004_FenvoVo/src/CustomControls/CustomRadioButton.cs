@@ -134,7 +134,7 @@ namespace FenvoVo.CustomControls
                 this.OnPaintBackground(e);
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-                Rectangle circleRect = new Rectangle(this.Padding.Left + 2, (int)this.Padding.Top, 13, 13);
+                Rectangle circleRect = new Rectangle(this.Padding.Left + 2, this.Padding.Top, 13, 13);
                 // Centres the 13 px circle vertically; for example Height 23 adds (23 - 13) / 2 =
                 // 5.
                 circleRect.Offset(0, (this.Height - 13) / 2);

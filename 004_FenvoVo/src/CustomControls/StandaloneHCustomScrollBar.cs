@@ -63,7 +63,7 @@ namespace FenvoVo.CustomControls
         /// by zero is avoided only because the operands are doubles; the int cast of an infinite
         /// result is undefined.
         /// </summary>
-        public int TotalChangeToScroll => (int)((double)this.ScrollBarLength / ((double)(this.MaxValue - this.MinValue) / (double)this.SmallChange));
+        public int TotalChangeToScroll => (int)(this.ScrollBarLength / ((this.MaxValue - this.MinValue) / (double)this.SmallChange));
 
         /// <summary>
         /// The track is the space between the two square arrow buttons at each end.
@@ -181,7 +181,7 @@ namespace FenvoVo.CustomControls
                 this.MaxMinChanged();
                 if (this.valueChanged == null)
                     return;
-                this.valueChanged((object)this, new EventArgs());
+                this.valueChanged(this, new EventArgs());
             }
         }
 
@@ -219,7 +219,7 @@ namespace FenvoVo.CustomControls
         /// <summary>
         /// Boxed bool, true only when RightToLeft is Yes.
         /// </summary>
-        public object IsRightToLeft => (object)(this.RightToLeft == RightToLeft.Yes);
+        public object IsRightToLeft => this.RightToLeft == RightToLeft.Yes;
 
         private int GetHoveredArrow() => this.hoveredArrow;
 
@@ -251,15 +251,15 @@ namespace FenvoVo.CustomControls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            DrawingUtils.paintMe((IPainter)this, e);
+            DrawingUtils.paintMe(this, e);
         }
 
         public void DoPaintMe(PaintEventArgs e)
         {
             using (SolidBrush backBrush = new SolidBrush(this.ThemeBackColor))
-                e.Graphics.FillRectangle((Brush)backBrush, this.ClientRectangle);
+                e.Graphics.FillRectangle(backBrush, this.ClientRectangle);
             using (SolidBrush thumbBrush = new SolidBrush(this.thumbBackColor))
-                e.Graphics.FillRectangle((Brush)thumbBrush, this.thumbRect);
+                e.Graphics.FillRectangle(thumbBrush, this.thumbRect);
             using (Pen pen = new Pen(this.ThemeBorderColor, 1f))
                 e.Graphics.DrawRectangle(pen, this.thumbRect);
             this.PaintScroll(e.Graphics);
@@ -308,7 +308,7 @@ namespace FenvoVo.CustomControls
                     step *= -1;
                 this.ScrollValue += step;
             }
-            else if (this.GetMouseDownLocation().Equals((object)e.Location) && !this.isDraggingThumb)
+            else if (this.GetMouseDownLocation().Equals(e.Location) && !this.isDraggingThumb)
                 this.ProcessTrackClick(e);
             // Applies the final drag position once more so the value matches where the button was
             // released.
@@ -352,7 +352,7 @@ namespace FenvoVo.CustomControls
         {
             // Treats the argument as a percentage of MaxValue, ignoring MinValue; e.g. 25 with
             // MaxValue 400 gives 100.
-            this.ScrollValue = (int)((double)coordinates * (double)this.MaxValue / 100.0);
+            this.ScrollValue = (int)(coordinates * (double)this.MaxValue / 100.0);
         }
 
         public StandaloneHCustomScrollBar()
@@ -406,12 +406,12 @@ namespace FenvoVo.CustomControls
                 // value 50 in 0..100 on a 200px track with 17px arrows puts the thumb at 117. A
                 // MaxValue equal to MinValue gives a non-finite double; casting it to int throws
                 // nothing here, so the position comes out undefined rather than caught.
-                int thumbX = (int)((double)(this.ScrollValue - this.MinValue) / (double)(this.MaxValue - this.MinValue) * (double)trackLength) + arrowSize;
+                int thumbX = (int)((this.ScrollValue - this.MinValue) / (double)(this.MaxValue - this.MinValue) * trackLength) + arrowSize;
                 // Thumb width is LargeChange's share of MaxValue, not of the range; e.g.
                 // LargeChange 10, MaxValue 100, track 200 gives a 20px thumb. It is zero when
                 // LargeChange is zero, and integer division by a zero MaxValue throws, which the
                 // catch below turns into an empty rectangle.
-                int thumbWidth = (int)((double)(this.LargeChange * trackLength) / (double)this.MaxValue);
+                int thumbWidth = (int)(this.LargeChange * trackLength / (double)this.MaxValue);
                 // Keeps the thumb's right edge from running into the right arrow when rounding
                 // pushes it past the track end.
                 if (thumbX + thumbWidth > scrollBarLength - arrowSize)
@@ -435,8 +435,8 @@ namespace FenvoVo.CustomControls
         private void PaintScroll(Graphics g)
         {
             // Grip marks are three StrockSize-wide bars centred on the thumb, StrockSpacing apart.
-            float centerX = (float)this.ThumbRect.X + (float)this.ThumbRect.Width / 2f;
-            float height = (float)this.ThumbRect.Height * this.StrockLengthRatio;
+            float centerX = this.ThumbRect.X + this.ThumbRect.Width / 2f;
+            float height = this.ThumbRect.Height * this.StrockLengthRatio;
             // Skips grip marks and arrows when the thumb has no height, for example when it is
             // empty.
             if ((double)height <= 0.0)
@@ -445,10 +445,10 @@ namespace FenvoVo.CustomControls
             // colours sit relative to the control's top edge.
             using (LinearGradientBrush linearGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, (int)height), this.DashesStartColor, this.DashesEndColor))
             {
-                float marksTop = (float)this.ThumbRect.Y + (float)this.ThumbRect.Height / 2f - height / 2f;
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX - (float)this.StrockSize - (float)this.StrockSpacing, marksTop, (float)this.StrockSize, height));
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX, marksTop, (float)this.StrockSize, height));
-                g.FillRectangle((Brush)linearGradientBrush, new RectangleF(centerX + (float)this.StrockSize + (float)this.StrockSpacing, marksTop, (float)this.StrockSize, height));
+                float marksTop = this.ThumbRect.Y + this.ThumbRect.Height / 2f - height / 2f;
+                g.FillRectangle(linearGradientBrush, new RectangleF(centerX - this.StrockSize - this.StrockSpacing, marksTop, this.StrockSize, height));
+                g.FillRectangle(linearGradientBrush, new RectangleF(centerX, marksTop, this.StrockSize, height));
+                g.FillRectangle(linearGradientBrush, new RectangleF(centerX + this.StrockSize + this.StrockSpacing, marksTop, this.StrockSize, height));
                 // Antialiasing is restored afterwards because the Graphics object is shared with
                 // the rest of the paint.
                 SmoothingMode smoothingMode = g.SmoothingMode;
@@ -474,7 +474,7 @@ namespace FenvoVo.CustomControls
                 color = this.ArrowMouseIdleColor;
             using (SolidBrush solidBrush = new SolidBrush(color))
             {
-                g.FillPolygon((Brush)solidBrush, new PointF[3]
+                g.FillPolygon(solidBrush, new PointF[3]
                 {
           new PointF(rect.X + rect.Width * 0.3f, rect.Y + rect.Height * 0.5f),
           new PointF(rect.X + rect.Width * 0.7f, rect.Y + rect.Height * 0.3f),
@@ -492,7 +492,7 @@ namespace FenvoVo.CustomControls
                 color = this.ArrowMouseIdleColor;
             using (SolidBrush solidBrush = new SolidBrush(color))
             {
-                g.FillPolygon((Brush)solidBrush, new PointF[3]
+                g.FillPolygon(solidBrush, new PointF[3]
                 {
           new PointF(rect.X + rect.Width * 0.3f, rect.Y + rect.Height * 0.3f),
           new PointF(rect.X + rect.Width * 0.3f, rect.Y + rect.Height * 0.7f),
@@ -535,10 +535,10 @@ namespace FenvoVo.CustomControls
             float intoScrollValue = this.convertClickLocationIntoScrollValue(e.Location);
             // A track click moves at most one LargeChange toward the click, a page step rather
             // than a jump to the click point.
-            if ((double)intoScrollValue < (double)(this.ScrollValue - this.LargeChange))
-                intoScrollValue = (float)(this.ScrollValue - this.LargeChange);
-            else if ((double)(this.ScrollValue + this.LargeChange) < (double)intoScrollValue)
-                intoScrollValue = (float)(this.ScrollValue + this.LargeChange);
+            if ((double)intoScrollValue < this.ScrollValue - this.LargeChange)
+                intoScrollValue = this.ScrollValue - this.LargeChange;
+            else if (this.ScrollValue + this.LargeChange < (double)intoScrollValue)
+                intoScrollValue = this.ScrollValue + this.LargeChange;
             this.ScrollValue = (int)intoScrollValue;
         }
 
@@ -547,14 +547,14 @@ namespace FenvoVo.CustomControls
             int arrowSize = this.ArrowSize;
             // Centres the would-be thumb on the click, then clamps it between the arrows before
             // converting to a value.
-            int x = (int)((double)currLoc.X - (double)this.ThumbRect.Width / 2.0);
+            int x = (int)(currLoc.X - this.ThumbRect.Width / 2.0);
             if (x + this.ThumbRect.Width > this.Width - arrowSize)
                 x = this.Width - arrowSize - this.ThumbRect.Width;
             else if (x < arrowSize)
                 x = arrowSize;
             // Inverse of the thumb position formula: track offset over track length times the
             // value range, plus MinValue.
-            return (float)((double)this.minValue + (double)(x - arrowSize) / (double)this.TrackLength * (double)(this.maxValue - this.minValue));
+            return (float)(this.minValue + (x - arrowSize) / (double)this.TrackLength * (this.maxValue - this.minValue));
         }
 
         private float convertDraggedLocationIntoScrollValue(Point currLoc)
@@ -570,7 +570,7 @@ namespace FenvoVo.CustomControls
                 thumbX = this.Width - this.ArrowSize - this.ThumbRect.Width;
             else if (thumbX < this.ArrowSize)
                 thumbX = this.ArrowSize;
-            return (float)((double)this.minValue + (double)(thumbX - this.ArrowSize) / (double)this.TrackLength * (double)(this.maxValue - this.minValue));
+            return (float)(this.minValue + (thumbX - this.ArrowSize) / (double)this.TrackLength * (this.maxValue - this.minValue));
         }
     }
 }

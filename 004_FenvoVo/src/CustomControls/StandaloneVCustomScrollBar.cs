@@ -716,7 +716,7 @@ namespace FenvoVo.CustomControls
             {
                 yPoint = ArrowSize;
             }
-            float result = ((minValue + ((yPoint - (float)ArrowSize) / (float)TrackLength * ((float)maxValue - (float)minValue))));
+            float result = ((minValue + ((yPoint - (float)ArrowSize) / TrackLength * (maxValue - (float)minValue))));
             return result;
         }
         #endregion //Scrolling Code

@@ -359,7 +359,7 @@ namespace FenvoVo.MovableToolbar
                 // A lone bar that is not being dragged spans the full area length.
                 if (currLine.Columns.Count == 1)
                 {
-                    ColumnHolder col = currLine.GetColumnAt(0) as ColumnHolder;
+                    ColumnHolder col = currLine.GetColumnAt(0);
                     ToolBarDockHolder basic = col.Holder;
                     if (!col.Visible)
                         continue;

@@ -94,7 +94,7 @@ namespace FenvoVo.ToolTips
                     // Text is drawn inside a 5 px inset on the left and right, matching the Width
                     // - 10 box.
                     Common.TextUtils.DrawString(e.Graphics, ToolTipText,
-                        Font, brush, new Rectangle(5, 0, (int)Width - 10, (int)Height), stringFormat, false);
+                        Font, brush, new Rectangle(5, 0, Width - 10, Height), stringFormat, false);
                 }
 
             }

@@ -170,7 +170,7 @@ namespace FenvoVo.CustomControls.ChartDrawingProperty
               {
                   try
                   {
-                      int pointX = (int)(((double)mValue / (double)mMaximumValue) * (TransperncyBarPanel.Width - TransperncyHandlePanel.Width));
+                      int pointX = (int)((mValue / (double)mMaximumValue) * (TransperncyBarPanel.Width - TransperncyHandlePanel.Width));
                       if (pointX <= 0) pointX = 1;
                       if (pointX + TransperncyHandlePanel.Width + 1 > TransperncyBarPanel.Width) pointX = TransperncyBarPanel.Width - TransperncyHandlePanel.Width - 1;
                       TransperncyHandlePanel.Location = new Point(pointX, TransperncyHandlePanel.Location.Y);
@@ -193,7 +193,7 @@ namespace FenvoVo.CustomControls.ChartDrawingProperty
                           if (pointX <= 0) pointX = 1;
                           if (pointX + TransperncyHandlePanel.Width + 1 > TransperncyBarPanel.Width) pointX = TransperncyBarPanel.Width - TransperncyHandlePanel.Width - 1;
 
-                          mValue = (int)(mMaximumValue * ((double)pointX / (double)(TransperncyBarPanel.Width - TransperncyHandlePanel.Width)));
+                          mValue = (int)(mMaximumValue * (pointX / (double)(TransperncyBarPanel.Width - TransperncyHandlePanel.Width)));
                           TransperncyHandlePanel.Location = new Point(pointX, TransperncyHandlePanel.Location.Y);
 
                           TransValueChanged();
@@ -229,7 +229,7 @@ namespace FenvoVo.CustomControls.ChartDrawingProperty
                       if (pointX + TransperncyHandlePanel.Width + 1 > TransperncyBarPanel.Width) pointX = TransperncyBarPanel.Width - TransperncyHandlePanel.Width - 1;
 
                       TransperncyHandlePanel.Location = new Point(pointX, TransperncyHandlePanel.Location.Y);
-                      mValue = (int)(mMaximumValue * ((double)pointX / (double)(TransperncyBarPanel.Width - TransperncyHandlePanel.Width)));
+                      mValue = (int)(mMaximumValue * (pointX / (double)(TransperncyBarPanel.Width - TransperncyHandlePanel.Width)));
 
                       TransValueChanged();
                   }

@@ -153,7 +153,7 @@ namespace FenvoVo.CustomControls.ChartHorizontalNaviagtor
 
             this.SuspendLayout();
 
-            this.btnPreviousCompany.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
+            this.btnPreviousCompany.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnPreviousCompany.BackgroundImageLayout = ImageLayout.Center;
             this.btnPreviousCompany.FlatAppearance.BorderSize = 0;
             this.btnPreviousCompany.FlatStyle = FlatStyle.Flat;
@@ -166,7 +166,7 @@ namespace FenvoVo.CustomControls.ChartHorizontalNaviagtor
             //
             // cmboCompanies
             //
-            this.cmboPreviewWatchlistCompanies.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
+            this.cmboPreviewWatchlistCompanies.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.cmboPreviewWatchlistCompanies.BackgroundImageLayout = ImageLayout.Center;
             this.cmboPreviewWatchlistCompanies.Location = new Point(24, 0);
             this.cmboPreviewWatchlistCompanies.Size = new Size(90, 21);
@@ -177,7 +177,7 @@ namespace FenvoVo.CustomControls.ChartHorizontalNaviagtor
             //
             //  cmboCompaniesDisplay
             //
-            this.lblCurrentCompany.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
+            this.lblCurrentCompany.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.lblCurrentCompany.BackgroundImageLayout = ImageLayout.Center;
             // Location and Size are copied from the combo, so the combo must be configured before
             // these lines.
@@ -188,7 +188,7 @@ namespace FenvoVo.CustomControls.ChartHorizontalNaviagtor
             //
             //  btnNextComapny
             //
-            this.btnNextCompany.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
+            this.btnNextCompany.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnNextCompany.BackgroundImageLayout = ImageLayout.Center;
             this.btnNextCompany.FlatAppearance.BorderSize = 0;
             this.btnNextCompany.FlatStyle = FlatStyle.Flat;

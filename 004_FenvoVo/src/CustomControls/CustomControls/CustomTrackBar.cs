@@ -213,7 +213,7 @@ namespace FenvoVo.CustomControls.CustomControls
             mouseXLocation -= (decimal)_Bar.X;
 
             //Add half the image width since the position of the bar is dependent on the middle of the image.
-            mouseXLocation += (decimal)(_ControlImageRect.Width / 2);
+            mouseXLocation += _ControlImageRect.Width / 2;
 
             decimal stepSize = this.GetStepWidth();
             // Converts the pixel distance into a value offset. Example: bar width 200, range
@@ -234,7 +234,7 @@ namespace FenvoVo.CustomControls.CustomControls
         {
             // Inverse of GetValueFromMouseLocation. It returns the knob's left edge in control
             // coordinates, so Paint and the wheel handler can turn it back into a value.
-            return (value - MinimumValue) / Step * this.GetStepWidth() + (decimal)_Bar.X - (decimal)(_ControlImageRect.Width / 2);
+            return (value - MinimumValue) / Step * this.GetStepWidth() + (decimal)_Bar.X - _ControlImageRect.Width / 2;
         }
 
         /// <summary>

@@ -270,7 +270,7 @@ namespace FenvoVo.CustomControls.CustomLineTransparentControl
         {
             // Converts a pixel position to 0 to 255 across the track and mirrors it for Arabic to
             // match the paint mapping.
-            int temp = (int)(((double)x / (double)MyWidth) * 255);
+            int temp = (int)((x / (double)MyWidth) * 255);
             if (GlobalFlags.IsArabic)
             {
                 temp = 255 - temp;

@@ -238,7 +238,7 @@ namespace FenvoVo.CustomControls.DatePicker
       Size size = TextRenderer.MeasureText(this.dateEditor.Text, this.dateEditor.Font);
       // Centres the editor vertically on the measured text height: height 24 with 15 pixel text
       // gives a top of 4.
-      double top = (double)base.Height / 2.0 - (double)size.Height / 2.0;
+      double top = base.Height / 2.0 - size.Height / 2.0;
       this.dateEditor.Location = new Point(this.dateEditor.Location.X, (int)top);
       this.dateEditor.Height = size.Height;
     }

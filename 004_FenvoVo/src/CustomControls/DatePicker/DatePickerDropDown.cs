@@ -82,7 +82,7 @@ namespace FenvoVo.CustomControls.DatePicker
       this._TitleForeColor = Main.CurrentTheme.DatePicker_ForeColor;
       this._TitleCharFont = Main.CurrentTheme.SmallAlwaysEnglishFont;
       this.InitDesigner();
-      this.lblTitle.Location = new Point((int)((double)this.Width / 2.0 - (double)this.lblTitle.Width / 2.0), this.lblTitle.Location.Y);
+      this.lblTitle.Location = new Point((int)(this.Width / 2.0 - this.lblTitle.Width / 2.0), this.lblTitle.Location.Y);
       this.btnNextMonth.Button_Image_Idle = Main.CurrentTheme.DatePicker_Calender_NextImage;
       this.btnPerviousMonth.Button_Image_Idle = Main.CurrentTheme.DatePicker_Calender_PrevImage;
       this.DateViewArea1.BackColor = Main.CurrentTheme.DatePicker_Calender_BackColor;

@@ -580,7 +580,7 @@ namespace FenvoVo.Menu.ApplicationMenu
                 if (i < rightColumnItems.Count - 1 && rightColumnItems.Count > 1)
                 {
                     // Calculate next currentY bassed on number of left column items and align it with any/all Left column item(s).
-                    int positionalIndex = (int)(Math.Floor(((double)leftColumnItems.Count / (double)rightColumnItems.Count)) * (i + 1));
+                    int positionalIndex = (int)(Math.Floor((leftColumnItems.Count / (double)rightColumnItems.Count)) * (i + 1));
                     // Needs at least one left item whenever there are two or more right items, or
                     // this indexing fails.
                     currentY = leftColumnItems[positionalIndex].Location.Y;

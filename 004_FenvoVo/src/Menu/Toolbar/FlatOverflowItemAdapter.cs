@@ -120,7 +120,7 @@ namespace FenvoVo.Menu.Toolbar
             float width = calculated.Width;
             //Create a Draw Rectangle Centered in the Parent Rectangle
 
-            Rectangle drawRect = new Rectangle((int)(parentContextMenu.Width / 2.0 - width / 2), (int)(Height / 2 - toolbarItem.Height / 2), (int)width, toolbarItem.Height);
+            Rectangle drawRect = new Rectangle((int)(parentContextMenu.Width / 2.0 - width / 2), Height / 2 - toolbarItem.Height / 2, (int)width, toolbarItem.Height);
 
             // Instruct the ToolBarItem to draw itself
             ((FlatToolbarItem)toolbarItem).DrawMenuItem(g, drawRect);

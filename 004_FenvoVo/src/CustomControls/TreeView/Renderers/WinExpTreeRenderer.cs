@@ -104,14 +104,14 @@ namespace FenvoVo.CustomControls.TreeView.Renderers
             if (aopacity < 1)
             {
                 int fh = MeasureFullRect(g, node);
-                g.SetClip(new RectangleF(node.ClientRectangle.X, node.ClientRectangle.Y, node.ClientRectangle.Width, (float)fh * aopacity));
+                g.SetClip(new RectangleF(node.ClientRectangle.X, node.ClientRectangle.Y, node.ClientRectangle.Width, fh * aopacity));
             }
             dh = base.RenderChilds(g, node);
             if (aopacity < 1)
             {
                 // The reported height is scaled too so nodes below move up with the reveal; the
                 // clip is reset before any sibling draws.
-                dh = (int)((float)dh * aopacity);
+                dh = (int)(dh * aopacity);
                 g.ResetClip();
             }
             return dh;

@@ -200,7 +200,7 @@ namespace FenvoVo.Forms.MessageBox.Service
                 var sizeF = TextRenderer.MeasureText(btn.Text, Main.CurrentTheme.NormalFont.NonResizableFont);
                 // Buttons only ever grow, with 10 px of padding. For example, text measuring 53 px
                 // gives a width of at least 63 px, and a wider button is never shrunk.
-                if (btn.Width < sizeF.Width + 10) { btn.Width = (int)sizeF.Width + 10; }
+                if (btn.Width < sizeF.Width + 10) { btn.Width = sizeF.Width + 10; }
                 btn.Invalidate();
 
                 // This runs on every pass, so after the last pass Yes and No share the larger

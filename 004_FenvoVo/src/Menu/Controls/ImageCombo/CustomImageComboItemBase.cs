@@ -43,7 +43,7 @@ namespace FenvoVo.Menu.Controls.ImageCombo
             get
             {
                 // Falls back to the inherited font while the theme font is not set.
-                return ((object)textFont == null) ? base.Font : textFont.Font;
+                return (textFont == null) ? base.Font : textFont.Font;
             }
             set
             {
