@@ -86,7 +86,7 @@ namespace RalreVel.TickerDrawing
 					{
 						// Transparent style forces alpha 0; otherwise the brush alpha, 50 by
 						// default, gives a faint fill in the brush color.
-						using(SolidBrush fillBrush = new SolidBrush(Color.FromArgb(this.Brush.BrushStyle == BrushMapperStyle.Transparent?0:(int)this.Brush.Alpha, (int)this.Brush.Color.R, (int)this.Brush.Color.G, (int)this.Brush.Color.B)))
+						using(SolidBrush fillBrush = new SolidBrush(Color.FromArgb(this.Brush.BrushStyle == BrushMapperStyle.Transparent?0:this.Brush.Alpha, this.Brush.Color.R, this.Brush.Color.G, this.Brush.Color.B)))
 							g.FillPolygon(fillBrush, new PointF[]{pointA,pointB,pointD,pointC});
 					}
 					

@@ -765,7 +765,7 @@ namespace RalreVel.TickerDrawing
             int tb = tCandle - cCandle;
             // If D sits on the same candle as the fourth point, tb is 0. The double division then
             // gives infinity or NaN instead of throwing, and both fail the ratio test.
-            double ratio = ((double)xa / (double)tb);
+            double ratio = (xa / (double)tb);
 
             // this is to eliminate too thin patters.
             if (ratio < 0.2 || ratio > 5.0)

@@ -417,7 +417,7 @@ namespace RalreVel.TickerDrawing
 				if (Brush.BrushStyle == BrushMapperStyle.Transparent)
 					return;
 
-				Color fillColor = Color.FromArgb((int)this.Brush.Alpha, (int)this.Brush.Color.R, (int)this.Brush.Color.G, (int)this.Brush.Color.B);
+				Color fillColor = Color.FromArgb(this.Brush.Alpha, this.Brush.Color.R, this.Brush.Color.G, this.Brush.Color.B);
 
 				bool filled = false;
 

@@ -217,14 +217,14 @@ namespace RalreVel.TickerDrawing
 						PointF zoneTopLeft = ToPointF(new ObjectPoint(detected.Points[3].X, harmonicChannel.HigherPrice));
 						// Zones begin at C's x and run to the right edge of the plot area, between
 						// the channel's higher and lower prices.
-						PointF zoneTopRight = new PointF((float)base.Area.Rect.Right, zoneTopLeft.Y);
+						PointF zoneTopRight = new PointF(base.Area.Rect.Right, zoneTopLeft.Y);
 						PointF zoneBottomLeft = ToPointF(new ObjectPoint(detected.Points[3].X, harmonicChannel.LowerPrice));
-						PointF zoneBottomRight = new PointF((float)base.Area.Rect.Right, zoneBottomLeft.Y);
+						PointF zoneBottomRight = new PointF(base.Area.Rect.Right, zoneBottomLeft.Y);
 						RectangleF zone = GraphicsUtil.CalcualteRectangle(zoneTopLeft, zoneTopRight, zoneBottomLeft, zoneBottomRight);
 						Color color = (string.Equals(detected.MatchName, harmonicChannel.HarmonicName) ? bodyColor : directionColor);
 						using (SolidBrush zoneBrush = new SolidBrush(Color.FromArgb(20, color)))
 						{
-							g.FillRectangle((Brush)zoneBrush, zone);
+							g.FillRectangle(zoneBrush, zone);
 						}
 						using (Pen zonePen = new Pen(color))
 						{
@@ -303,7 +303,7 @@ namespace RalreVel.TickerDrawing
 			XABCDDetectionObject objB = (XABCDDetectionObject)obj;
 			// The same instance is equal even before any pattern has been found; otherwise an
 			// object with no Harmonic equals nothing else.
-			if ((object)this == objB)
+			if (this == objB)
 			{
 				return true;
 			}

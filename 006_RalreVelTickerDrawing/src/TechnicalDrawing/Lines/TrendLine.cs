@@ -230,11 +230,11 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Lines
 						PointF pfTemp5 = pfArray[1];
                         // Flips the stored angle when its sign disagrees with the side of point 0
                         // that point 1 lies on vertically.
-                        bool signDisagrees = ((double)_lineAngle < 0.0 && (double)pfTemp5.Y > (double)pfTemp4.Y) || ((double)_lineAngle > 0.0 && (double)pfTemp5.Y < (double)pfTemp4.Y);
+                        bool signDisagrees = (_lineAngle < 0.0 && (double)pfTemp5.Y > (double)pfTemp4.Y) || (_lineAngle > 0.0 && (double)pfTemp5.Y < (double)pfTemp4.Y);
 						bool invertScale = Area.AxisY.InvertScale;
                         if (invertScale & signDisagrees || !invertScale & signDisagrees)
                         {
-                            _lineAngle = (float)((double)_lineAngle * -1.0);
+                            _lineAngle = (float)(_lineAngle * -1.0);
                         }
 
 					    double length = GraphicsUtil.Distance(pfTemp4, pfTemp5);

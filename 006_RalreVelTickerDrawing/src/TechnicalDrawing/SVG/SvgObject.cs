@@ -146,8 +146,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 
 		protected internal override void OnMouseDown(MouseEventArgs e)
 		{
-			this.resizing = this.resizeHandleRect.Contains((float)e.X, (float)e.Y);
-			this.rotating = this.rotateHandleRect.Contains((float)e.X, (float)e.Y);
+			this.resizing = this.resizeHandleRect.Contains(e.X, e.Y);
+			this.rotating = this.rotateHandleRect.Contains(e.X, e.Y);
 		}
 
 		protected internal override void OnMouseUp(MouseEventArgs e)
@@ -161,7 +161,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 			bool result = false;
 			if (this.resizing)
 			{
-				float halfWidth = (float)GraphicsUtil.Distance(this.ToPointF(this.ControlPoints[0]), new PointF((float)e.X, (float)e.Y));
+				float halfWidth = (float)GraphicsUtil.Distance(this.ToPointF(this.ControlPoints[0]), new PointF(e.X, e.Y));
 				// The mouse distance is a half-width, since the icon is centred on the control
 				// point.
 				this.SvgWidth = halfWidth * 2f;
@@ -169,7 +169,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 			}
 			if (this.rotating)
 			{
-				PointF mouse = new PointF((float)e.X, (float)e.Y);
+				PointF mouse = new PointF(e.X, e.Y);
 				PointF centre = new PointF((this.svgRect.Left + this.svgRect.Right) / 2f, (this.svgRect.Top + this.svgRect.Bottom) / 2f);
 				// The angle is measured from the centre; subtracting 90 puts the rotate handle, at
 				// the top edge, under the cursor.
@@ -190,13 +190,13 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 				}
 				if (this.svgDocument != null)
 				{
-					if (this.SvgWidth < (float)this.minSvgWidth)
+					if (this.SvgWidth < this.minSvgWidth)
 					{
-						this.SvgWidth = (float)this.minSvgWidth;
+						this.SvgWidth = this.minSvgWidth;
 					}
-					if (this.SvgWidth > (float)this.maxSvgWidth)
+					if (this.SvgWidth > this.maxSvgWidth)
 					{
-						this.SvgWidth = (float)this.maxSvgWidth;
+						this.SvgWidth = this.maxSvgWidth;
 					}
 					// Height follows from the width and aspect ratio: a width of 44 with ratio 2
 					// gives a height of 22.
@@ -222,8 +222,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.SVG
 								}
 								// The document is resized to the bitmap so the SVG renders at the
 								// current width.
-								this.svgDocument.Width = (float)bitmap.Width;
-								this.svgDocument.Height = (float)bitmap.Height;
+								this.svgDocument.Width = bitmap.Width;
+								this.svgDocument.Height = bitmap.Height;
 								this.svgDocument.Draw(svgRenderer);
 							}
 							using (Bitmap bitmap2 = new Bitmap((int)this.svgRect.Width, (int)this.svgRect.Height))

@@ -131,7 +131,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Channels
             this.MiddleLinePen.DashStyle = DashStyle.Dash;
             this.Brush = new BrushMapper(this.LinePen.Color);
             this.Brush.BrushStyle = BrushMapperStyle.Color;
-            this.Brush.Alpha = (byte)50;
+            this.Brush.Alpha = 50;
             this.levels = new float[] { 0f, 1f };
             this.ControlPoints = new ObjectPoint[this.ControlPointNum];
         }

@@ -97,7 +97,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                         // the second visible level.
                         if (!fp.IsEmpty)
                         {
-                            SolidBrush bru = new SolidBrush(System.Drawing.Color.FromArgb(Transparet, (int)pens[i].Color.R, (int)pens[i].Color.G, (int)pens[i].Color.B));
+                            SolidBrush bru = new SolidBrush(System.Drawing.Color.FromArgb(Transparet, pens[i].Color.R, pens[i].Color.G, pens[i].Color.B));
                             using (bru)
                             {
                                 g.FillPolygon(bru, new PointF[] { pt1, fp, fp1 });

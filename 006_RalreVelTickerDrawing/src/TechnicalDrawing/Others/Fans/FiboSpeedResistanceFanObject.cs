@@ -190,7 +190,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 // A band needs the previous ray, so the first level only draws its line.
                 if (i > 0)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)TimePens[i].Color.R, (int)TimePens[i].Color.G, (int)TimePens[i].Color.B)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, TimePens[i].Color.R, TimePens[i].Color.G, TimePens[i].Color.B)))
                     {
                         g.FillPolygon(brush, new PointF[] { p1, prev, p5 });
                     }
@@ -209,7 +209,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 // the last time ray.
                 prev = p5;
                 intersection.Add(new KeyValuePair<PointF, PointF>(p3, p4));
-                using (SolidBrush textbrush = new SolidBrush(Color.FromArgb((int)ObjectFont.TextBrush.Alpha, (int)TimePens[i].Color.R, (int)TimePens[i].Color.G, (int)TimePens[i].Color.B)))
+                using (SolidBrush textbrush = new SolidBrush(Color.FromArgb(ObjectFont.TextBrush.Alpha, TimePens[i].Color.R, TimePens[i].Color.G, TimePens[i].Color.B)))
                 {
                     if (TopLable)
                         TextUtils.DrawString(g, Manager.FormatDouble("IIII", _timeSplit[i]), ObjectFont.TextFont, textbrush, p3.X - size.Width / 2, Math.Min(p3.Y, p4.Y) - size.Height - 2, false);
@@ -232,7 +232,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
 
                 if (i > 0)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)pens[i].Color.R, (int)pens[i].Color.G, (int)pens[i].Color.B)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, pens[i].Color.R, pens[i].Color.G, pens[i].Color.B)))
                     {
                         g.FillPolygon(brush, new PointF[] { p1, prev, p5 });
                     }
@@ -248,7 +248,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
 
                 prev = p5;
                 intersection.Add(new KeyValuePair<PointF, PointF>(p3, p4));
-                using (SolidBrush textBrush = new SolidBrush(Color.FromArgb((int)ObjectFont.TextBrush.Alpha, (int)pens[i].Color.R, (int)pens[i].Color.G, (int)pens[i].Color.B)))
+                using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(ObjectFont.TextBrush.Alpha, pens[i].Color.R, pens[i].Color.G, pens[i].Color.B)))
                 {
                     if (LeftLable)
                         TextUtils.DrawString(g, Manager.FormatDouble("IIII", split[i]), ObjectFont.TextFont, textBrush, Math.Min(p1.X, p2.X) - size.Width - 2, p3.Y - size.Height / 2, false);

@@ -182,7 +182,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 // The first line has no predecessor, so no band is filled for it.
                 if (i > 0)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)TimePens[i].Color.R, (int)TimePens[i].Color.G, (int)TimePens[i].Color.B)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, TimePens[i].Color.R, TimePens[i].Color.G, TimePens[i].Color.B)))
                     {
                         g.FillPolygon(brush, new PointF[] { prev1, p3, p4, prev2 });
                     }
@@ -193,7 +193,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 {
                     g.DrawLine(pen, p3, p4);
                 }
-                using (SolidBrush textbrush = new SolidBrush(Color.FromArgb((int)ObjectFont.TextBrush.Alpha, TimePens[i].Color)))
+                using (SolidBrush textbrush = new SolidBrush(Color.FromArgb(ObjectFont.TextBrush.Alpha, TimePens[i].Color)))
                 {
                     if (TopLable)
                         TextUtils.DrawString(g, Manager.FormatDouble("IIII", _timeSplit[i]), ObjectFont.TextFont, textbrush, p3.X - size.Width / 2, Math.Min(p3.Y, p4.Y) - size.Height - 2, false);
@@ -217,7 +217,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 // band is a quadrilateral spanning from that line to the bottom price level.
                 if (i > 0)
                 {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)pens[i].Color.R, (int)pens[i].Color.G, (int)pens[i].Color.B)))
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, pens[i].Color.R, pens[i].Color.G, pens[i].Color.B)))
                     {
                         g.FillPolygon(brush, new PointF[] { prev1, p3, p4, prev2 });
                     }
@@ -227,7 +227,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 {
                     g.DrawLine(pen, p3, p4);
                 }
-                using (SolidBrush textBrush = new SolidBrush(Color.FromArgb((int)ObjectFont.TextBrush.Alpha, pens[i].Color)))
+                using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(ObjectFont.TextBrush.Alpha, pens[i].Color)))
                 {
                     if (LeftLable)
                         TextUtils.DrawString(g, Manager.FormatDouble("IIII", split[i]), ObjectFont.TextFont, textBrush, Math.Min(p1.X, p2.X) - size.Width - 2, p3.Y - size.Height / 2, false);

@@ -144,7 +144,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                         if (!prev.IsEmpty)
                         {
                             using (SolidBrush brush = new SolidBrush
-                                (Color.FromArgb(Transparet, (int)Pens[i].Color.R, (int)Pens[i].Color.G, (int)Pens[i].Color.B)))
+                                (Color.FromArgb(Transparet, Pens[i].Color.R, Pens[i].Color.G, Pens[i].Color.B)))
                             {
                                 g.FillPolygon(brush, new PointF[] { p1, prev, p4 });
                             }
@@ -178,7 +178,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                         // but gets no label, is not clickable and does not start a band.
                         if (!float.IsNaN(p5.X) && !float.IsNaN(p5.Y))
                         {
-                            using (SolidBrush textbrush = new SolidBrush(Color.FromArgb((int)ObjectFont.TextBrush.Alpha, (int)Pens[i].Color.R, (int)Pens[i].Color.G, (int)Pens[i].Color.B)))
+                            using (SolidBrush textbrush = new SolidBrush(Color.FromArgb(ObjectFont.TextBrush.Alpha, Pens[i].Color.R, Pens[i].Color.G, Pens[i].Color.B)))
                             {
                                 // The label's top-left corner sits at the computed intersection.
                                 TextUtils.DrawString(g, _strings[i], ObjectFont.TextFont, textbrush, new RectangleF(p5, ObjectFont.Measure(g, _strings[i])), false);

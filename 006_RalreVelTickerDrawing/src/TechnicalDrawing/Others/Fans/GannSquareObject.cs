@@ -302,7 +302,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 if (ArcPens[i].Width == 0 || ArcPens[i].HidePen) continue;
                 ArcF currentArc = arcs[i];
 
-                SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)ArcPens[i].Color.R, (int)ArcPens[i].Color.G, (int)ArcPens[i].Color.B));
+                SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, ArcPens[i].Color.R, ArcPens[i].Color.G, ArcPens[i].Color.B));
                 using (brush)
                 {
                     if (previousArc != null)

@@ -62,7 +62,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans
                 PointF anotherPoint2 = new PointF(RayCrossPoint.X + (bottomPoint.X - RayCrossPoint.X) * -split[i], RayCrossPoint.Y + distanceY * split[i]);
                 PointF forkPoint2 = GraphicsUtil.GetRayAcrossPoints(startPoint, anotherPoint2, 100000);
 
-                SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, (int)pens[i].Color.R, (int)pens[i].Color.G, (int)pens[i].Color.B));
+                SolidBrush brush = new SolidBrush(Color.FromArgb(Transparet, pens[i].Color.R, pens[i].Color.G, pens[i].Color.B));
                 using (brush)
                 {
                     // Each step fills the wedge between this ray and the previous one on each

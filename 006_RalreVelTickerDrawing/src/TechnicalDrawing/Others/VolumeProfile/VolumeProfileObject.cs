@@ -72,15 +72,15 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
 
       // Up and down colours are shared with the value-area brushes, which differ only in being
       // more opaque.
-      this.UpVolumeBrush = new BrushMapper(Color.FromArgb(unchecked ((int) byte.MaxValue), 30, 144, (int) byte.MaxValue));
+      this.UpVolumeBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
       this.UpVolumeBrush.Alpha = 60;
-      this.DownVolumeBrush = new BrushMapper(Color.FromArgb(unchecked ((int) byte.MaxValue), 240, 190, 50));
+      this.DownVolumeBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 240, 190, 50));
       this.DownVolumeBrush.Alpha = 60;
-      this.ValueAreaUpBrush = new BrushMapper(Color.FromArgb(unchecked ((int) byte.MaxValue), 30, 144, (int) byte.MaxValue));
+      this.ValueAreaUpBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
       this.ValueAreaUpBrush.Alpha = 140;
-      this.ValueAreaDownBrush = new BrushMapper(Color.FromArgb(unchecked ((int) byte.MaxValue), 240, 190, 50));
+      this.ValueAreaDownBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 240, 190, 50));
       this.ValueAreaDownBrush.Alpha = 140;
-      this.HistorgramBoxBrush = new BrushMapper(Color.FromArgb(unchecked ((int) byte.MaxValue), 30, 144, (int) byte.MaxValue));
+      this.HistorgramBoxBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
       this.HistorgramBoxBrush.Alpha = 25;
     }
 
@@ -161,12 +161,12 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
           PointF firstBottom = firstTop;
           // Each control point gets a full-height vertical line marking one end of the date range.
           firstTop = new PointF(firstTop.X, 0.0f);
-          firstBottom = new PointF(firstBottom.X, (float) this.Area.Rect.Height);
+          firstBottom = new PointF(firstBottom.X, this.Area.Rect.Height);
           g.DrawLine(pen, firstTop, firstBottom);
           PointF secondTop = this.ToPointF(controlPoint2);
           PointF secondBottom = secondTop;
           secondTop = new PointF(secondTop.X, 0.0f);
-          secondBottom = new PointF(secondBottom.X, (float) this.Area.Rect.Height);
+          secondBottom = new PointF(secondBottom.X, this.Area.Rect.Height);
           g.DrawLine(pen, secondTop, secondBottom);
           g.DrawLine(pen, this.ToPointF(controlPoint1), this.ToPointF(controlPoint2));
         }
@@ -281,8 +281,8 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
       float lowY = this.Area.AxisY.CalcY(MinY);
       float highY = this.Area.AxisY.CalcY(MaxY);
       this.HistogramObjectRectangle = new RectangleF(Math.Min(firstPoint.X, secondPoint.X), Math.Min(lowY, highY), Math.Abs(secondPoint.X - firstPoint.X), Math.Abs(highY - lowY));
-      using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb((int) this.HistorgramBoxBrush.Alpha, this.HistorgramBoxBrush.Color)))
-        g.FillRectangle((Brush) solidBrush, this.HistogramObjectRectangle.X, this.HistogramObjectRectangle.Y, this.HistogramObjectRectangle.Width, this.HistogramObjectRectangle.Height);
+      using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb( this.HistorgramBoxBrush.Alpha, this.HistorgramBoxBrush.Color)))
+        g.FillRectangle(solidBrush, this.HistogramObjectRectangle.X, this.HistogramObjectRectangle.Y, this.HistogramObjectRectangle.Width, this.HistogramObjectRectangle.Height);
       // Longest bar allowed, as a share of the box width. With the default 30 and a 200 px box
       // this is 60 px.
       double maxBarWidth = this.HistogramObjectRectangle.Width * this.WidthPercentOfBox / 100f;
@@ -319,10 +319,10 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
         // shares meet or overlap in the middle instead of starting together.
         rect2.Offset(baseRectangle.Width - rect2.Width, 0f);
         rect2 = DrawingUtils.rtl(this.Placement == VolumeProfilePlacement.Right, rect2, baseRectangle);
-        using (SolidBrush solidBrush = new SolidBrush(bar.ValueArea ? Color.FromArgb((int) this.ValueAreaUpBrush.Alpha, this.ValueAreaUpBrush.Color) : Color.FromArgb((int) this.UpVolumeBrush.Alpha, this.UpVolumeBrush.Color)))
-          g.FillRectangle((Brush) solidBrush, rectangleF);
-        using (SolidBrush solidBrush = new SolidBrush(bar.ValueArea ? Color.FromArgb((int) this.ValueAreaDownBrush.Alpha, this.ValueAreaDownBrush.Color) : Color.FromArgb((int) this.DownVolumeBrush.Alpha, this.DownVolumeBrush.Color)))
-          g.FillRectangle((Brush) solidBrush, rect2);
+        using (SolidBrush solidBrush = new SolidBrush(bar.ValueArea ? Color.FromArgb( this.ValueAreaUpBrush.Alpha, this.ValueAreaUpBrush.Color) : Color.FromArgb( this.UpVolumeBrush.Alpha, this.UpVolumeBrush.Color)))
+          g.FillRectangle(solidBrush, rectangleF);
+        using (SolidBrush solidBrush = new SolidBrush(bar.ValueArea ? Color.FromArgb( this.ValueAreaDownBrush.Alpha, this.ValueAreaDownBrush.Color) : Color.FromArgb( this.DownVolumeBrush.Alpha, this.DownVolumeBrush.Color)))
+          g.FillRectangle(solidBrush, rect2);
       }
       float y = this.Area.AxisY.CalcY(volumeProfilerData.PointOfControl);
       using (Pen pen = this.LinePen.GetPen())
