@@ -148,7 +148,7 @@ namespace FormulaTesting
 			stringBuilder.AppendLine();
 			// Percentage of formulas that reached Valid. For example, 45 successes out of 60 gives
 			// 75.
-			stringBuilder.AppendLine($"Conversion rate {(double)successCount / (double)totalCount * 100.0}%");
+			stringBuilder.AppendLine($"Conversion rate {successCount / (double)totalCount * 100.0}%");
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine();
 			stringBuilder.AppendLine("------");
@@ -402,7 +402,7 @@ namespace FormulaTesting
 		{
 			// Progress is the fraction of formulas processed so far. For example, 25 of 100 gives
 			// 0.25.
-			loadingAnimation.Progress = (float)totalCount / (float)formulas.Count;
+			loadingAnimation.Progress = totalCount / (float)formulas.Count;
 			// Refresh touches the window, so it is marshalled to the UI thread with Invoke. Invoke
 			// also blocks the worker until the repaint finishes, so each formula's counts are
 			// drawn before the next formula starts.
@@ -530,7 +530,7 @@ namespace FormulaTesting
 				}
 				// The top 40 percent holds the animation and the rest holds the counters. At 600
 				// px height, the top area is 240 px and the lower area is 360 px.
-				Rectangle rectangle = new Rectangle(1, 1, base.Width - 2, (int)((float)base.Height * 0.4f));
+				Rectangle rectangle = new Rectangle(1, 1, base.Width - 2, (int)(base.Height * 0.4f));
 				Rectangle rectangle2 = new Rectangle(1, rectangle.Bottom, rectangle.Width, base.Height - rectangle.Height);
 				// The animation is a square, half the smaller side of the top area, and centred in
 				// it. At 398 by 240 px its side is 120 px.
@@ -548,9 +548,9 @@ namespace FormulaTesting
 				Rectangle[] bands = new Rectangle[3];
 				// Each counter band takes 33 percent of the lower area. At 360 px that is 118 px
 				// per band, stacked from the top.
-				bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-				bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-				bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+				bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
+				bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
+				bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
 				string[] labels = new string[3]
 				{
 					"Total formulas: " + totalCount,
@@ -587,7 +587,7 @@ namespace FormulaTesting
 					// Bar width is proportional to the count over all formulas. With a 400 px
 					// form, 50 of 200 gives (395 * 50) / 200, about 98 px. A bar at the full count
 					// spans nearly the whole width.
-					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)((double)((base.Width - 5) * count) / (double)formulas.Count), 40), 4, 0))
+					using (GraphicsPath path = DrawingUtils.RoundedRectangle(new Rectangle(layoutRectangle.X + 5, layoutRectangle.Bottom + 10, (int)(((base.Width - 5) * count) / (double)formulas.Count), 40), 4, 0))
 					{
 						using (SolidBrush brush4 = new SolidBrush(barColors[bandIndex]))
 						{

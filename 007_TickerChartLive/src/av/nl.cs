@@ -75,12 +75,12 @@ namespace av
 			}
 			// The top area takes 40% of the height. For a 600 px height it is 240 px tall, and the
 			// bottom area starts at y 241.
-			Rectangle rectangle = new Rectangle(1, 1, base.Width - 2, (int)((float)base.Height * 0.4f));
+			Rectangle rectangle = new Rectangle(1, 1, base.Width - 2, (int)(base.Height * 0.4f));
 			Rectangle rectangle2 = new Rectangle(1, rectangle.Bottom, rectangle.Width, base.Height - rectangle.Height);
 			// The spinner is a square half the size of the shorter side. For a 398x240 area that
 			// is 120 px, centred in the area.
 			int animationSide = Math.Min(rectangle.Width / 2, rectangle.Height / 2);
-			this.loadingAnimation.ClientRect = new RectangleF((float)(rectangle.X + rectangle.Width / 2 - animationSide / 2), (float)(rectangle.Y + rectangle.Height / 2 - animationSide / 2), (float)animationSide, (float)animationSide);
+			this.loadingAnimation.ClientRect = new RectangleF(rectangle.X + rectangle.Width / 2 - animationSide / 2, rectangle.Y + rectangle.Height / 2 - animationSide / 2, animationSide, animationSide);
 			this.loadingAnimation.Draw(graphics);
 			StringFormat stringFormat = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
 			stringFormat.LineAlignment = StringAlignment.Center;
@@ -96,9 +96,9 @@ namespace av
 			Rectangle[] bands = new Rectangle[3];
 			// Each bar band takes 33% of the bottom area. The three bands together fill about 99%
 			// of it.
-			bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-			bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
-			bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)((float)rectangle2.Height * 0.33f));
+			bands[0] = new Rectangle(rectangle2.X, rectangle2.Y, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
+			bands[1] = new Rectangle(rectangle2.X, bands[0].Y + bands[0].Height, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
+			bands[2] = new Rectangle(rectangle2.X, bands[1].Y + bands[1].Height, rectangle2.Width, (int)(rectangle2.Height * 0.33f));
 			string[] labels = new string[3];
 			// The label count comes from multiplying the fraction back by the total, floored. For
 			// example, 0.25 of 40 files gives 10.
@@ -217,9 +217,9 @@ namespace av
 				}
 				// The processed fraction uses i before the increment, so the first bar tops out at
 				// (n-1)/n.
-				this.progressValues[0] = (double)i / (double)this.totalFilesCount;
-				this.progressValues[1] = (double)this.succeededFilesCount / (double)this.totalFilesCount;
-				this.progressValues[2] = (double)this.failedFilesCount / (double)this.totalFilesCount;
+				this.progressValues[0] = i / (double)this.totalFilesCount;
+				this.progressValues[1] = this.succeededFilesCount / (double)this.totalFilesCount;
+				this.progressValues[2] = this.failedFilesCount / (double)this.totalFilesCount;
 				this.loadingAnimation.Progress = (float)this.progressValues[0];
 				// Invoke blocks this worker until the repaint ends. If the window is closed
 				// mid-run, Invoke throws and the worker stops.

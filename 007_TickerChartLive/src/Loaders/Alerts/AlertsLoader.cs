@@ -42,13 +42,13 @@ namespace TickerChartLive.Loaders.Alerts
                 // resume and delete requests leave the default result type.
                 dataRequest.SuccessResultType = DataRequestSuccessResultType.IS_ARRAY_RESPONSE;
                 dataRequest.MethodName = httpRequests.LoadAlertsHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken jToken = dataRequest.Perform();
                 // On failure the value is null and the second flag carries IsSessionExpired, so
                 // callers can tell an expired session from other failures.
                 if (!dataRequest.IsSuccess)
                 {
-                    return new LoaderResponse<AlertsService.AlertsHolder>(false, dataRequest.IsSessionExpired, (AlertsService.AlertsHolder)null);
+                    return new LoaderResponse<AlertsService.AlertsHolder>(false, dataRequest.IsSessionExpired, null);
                 }
 
                 // Parsing runs inside the try, so malformed JSON is logged and ends in the generic
@@ -62,7 +62,7 @@ namespace TickerChartLive.Loaders.Alerts
 
             // Reached only after an exception: failure, with session-expired always false and a
             // null value.
-            return new LoaderResponse<AlertsService.AlertsHolder>(false, false, (AlertsService.AlertsHolder)null);
+            return new LoaderResponse<AlertsService.AlertsHolder>(false, false, null);
         }
 
         public LoaderResponse<AlertsService.AlertsHistoryHolder> LoadAlertsHistory()
@@ -79,11 +79,11 @@ namespace TickerChartLive.Loaders.Alerts
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.SuccessResultType = DataRequestSuccessResultType.IS_ARRAY_RESPONSE;
                 dataRequest.MethodName = httpRequests.LoadAlertsHistoryHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
                 JToken jToken = dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
-                    return new LoaderResponse<AlertsService.AlertsHistoryHolder>(false, dataRequest.IsSessionExpired, (AlertsService.AlertsHistoryHolder)null);
+                    return new LoaderResponse<AlertsService.AlertsHistoryHolder>(false, dataRequest.IsSessionExpired, null);
                 }
 
                 return new LoaderResponse<AlertsService.AlertsHistoryHolder>(true, false, alertsParser.ReadAlertsHistoryFromJson(jToken));
@@ -93,7 +93,7 @@ namespace TickerChartLive.Loaders.Alerts
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex);
             }
 
-            return new LoaderResponse<AlertsService.AlertsHistoryHolder>(false, false, (AlertsService.AlertsHistoryHolder)null);
+            return new LoaderResponse<AlertsService.AlertsHistoryHolder>(false, false, null);
         }
 
         /// <summary>
@@ -109,14 +109,14 @@ namespace TickerChartLive.Loaders.Alerts
                 string alertInfoAsJson = AlertsParser.GetAlertInfoAsJson(alertInfo);
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.SaveAlertHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, (object)alertInfoAsJson);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, alertInfoAsJson);
                 JToken jToken = dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
                     Exception ex = new Exception("Unable to save alert. CompiledValue = " + alertInfoAsJson + ".");
                     Common.ServerLogger.ServerLogger.Instance.LogError(ex);
-                    return new LoaderResponse<string>(false, dataRequest.IsSessionExpired, (string)null);
+                    return new LoaderResponse<string>(false, dataRequest.IsSessionExpired, null);
                 }
 
                 // The returned string is whatever ParseSaveAlertResponse reads from the reply; a
@@ -128,7 +128,7 @@ namespace TickerChartLive.Loaders.Alerts
                 Common.ServerLogger.ServerLogger.Instance.LogError(ex2);
             }
 
-            return new LoaderResponse<string>(false, false, (string)null);
+            return new LoaderResponse<string>(false, false, null);
         }
 
         /// <summary>
@@ -141,9 +141,9 @@ namespace TickerChartLive.Loaders.Alerts
                 string alertInfoAsJson = AlertsParser.GetAlertInfoAsJson(alertInfo);
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.UpdateAlertHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)alertInfo.ID);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, (object)alertInfoAsJson);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, alertInfo.ID);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.REQUEST_DATA, alertInfoAsJson);
                 // The reply body is ignored; only IsSuccess and IsSessionExpired decide the
                 // result.
                 dataRequest.Perform();
@@ -174,8 +174,8 @@ namespace TickerChartLive.Loaders.Alerts
             {
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.PauseAlertHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
@@ -201,8 +201,8 @@ namespace TickerChartLive.Loaders.Alerts
             {
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.ResumeAlertHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {
@@ -229,8 +229,8 @@ namespace TickerChartLive.Loaders.Alerts
             {
                 DataRequest dataRequest = new DataRequest();
                 dataRequest.MethodName = httpRequests.DeleteAlertHttpRequest;
-                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, (object)AuthorizationSessionService.Instance.AuthorizationToken);
-                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, (object)id);
+                dataRequest.Parameters.Add(AuthorizationSessionService.PARAMETER_AUTHORIZATION_TOKEN, AuthorizationSessionService.Instance.AuthorizationToken);
+                dataRequest.Parameters.Add(OldServicesConstants.RequestParameter.CRITERIA_ID, id);
                 dataRequest.Perform();
                 if (!dataRequest.IsSuccess)
                 {

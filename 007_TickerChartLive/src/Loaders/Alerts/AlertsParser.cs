@@ -252,21 +252,21 @@ namespace TickerChartLive.Loaders.Alerts
                 if (alertInfo.AlertMethods.SendToApplication())
                 {
                     var dic1 = new Dictionary<string, string>();
-                    dic1.Add("value", ((clsAlertMethodParam_APP)alertInfo.AlertMethods.Application_Method).ToString());
+                    dic1.Add("value", alertInfo.AlertMethods.Application_Method.ToString());
                     dic1.Add("method_id", alertInfo.AlertMethods.Application_Method.MethodType.ToString());
                     dicMthodTypes.Add(dic1);
                 }
                 if (alertInfo.AlertMethods.SendToEmail())
                 {
                     var dic2 = new Dictionary<string, string>();
-                    dic2.Add("value", ((clsAlertMethodParam_EMAIL)alertInfo.AlertMethods.Email_Method).ToString());
+                    dic2.Add("value", alertInfo.AlertMethods.Email_Method.ToString());
                     dic2.Add("method_id", alertInfo.AlertMethods.Email_Method.MethodType.ToString());
                     dicMthodTypes.Add(dic2);
                 }
                 if (alertInfo.AlertMethods.SendToSMS())
                 {
                     var dic3 = new Dictionary<string, string>();
-                    dic3.Add("value", ((clsAlertMethodParam_SMS)alertInfo.AlertMethods.SMS_Method).ToString());
+                    dic3.Add("value", alertInfo.AlertMethods.SMS_Method.ToString());
                     dic3.Add("method_id", alertInfo.AlertMethods.SMS_Method.MethodType.ToString());
                     dicMthodTypes.Add(dic3);
                 }

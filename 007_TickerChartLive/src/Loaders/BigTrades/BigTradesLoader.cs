@@ -54,7 +54,7 @@ namespace TickerChartLive.Loaders.BigTrades
 
 				// Because the success type is a string response, a successful reply arrives as a
 				// string JToken and not as a parsed array.
-				JToken response = request.Perform() as JToken;
+				JToken response = request.Perform();
 				if (request.IsSuccess == false)
 				{
 					marketVisibleBigTradesRecv = new LoaderResponse<List<BigTradeRecordInfo>>(false, request.IsSessionExpired, null);

@@ -35,7 +35,7 @@ namespace TickerChartLive.Loaders.MarketScope
 
                 // Leading and trailing whitespace is trimmed off the configured URL before it is
                 // used.
-                url = (string)Microsoft.VisualBasic.Strings.Trim(AppConfiguration.GetInstance.Links.ht_Links_HistoricalMaAndBT[ConversionUtils.ToString(args["market"])]);
+                url = Microsoft.VisualBasic.Strings.Trim(AppConfiguration.GetInstance.Links.ht_Links_HistoricalMaAndBT[ConversionUtils.ToString(args["market"])]);
 
                 if (string.IsNullOrEmpty(url))
                 {

@@ -165,7 +165,7 @@ namespace TickerChartLive.Services.ApplicationUpdater
 				{
 					existingLength = new System.IO.FileInfo(winRosPath).Length;
 				}
-				if (existingLength != (long)this.Resources_WinRos.Length)
+				if (existingLength != this.Resources_WinRos.Length)
 				{
 					System.IO.File.WriteAllBytes(winRosPath, this.Resources_WinRos);
 					Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.UpdatingWinrosVersion, "", "");

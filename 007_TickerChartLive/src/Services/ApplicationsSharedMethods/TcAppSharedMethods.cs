@@ -283,7 +283,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
 
                     // Only an OK from the first-run dialog stores settings. Cancelling closes the
                     // mutex and exits the process.
-                    if (((Form)applicationMainSettingsDialog.ApplicationMainSettings.LastInstance).DialogResult == DialogResult.OK)
+                    if (applicationMainSettingsDialog.ApplicationMainSettings.LastInstance.DialogResult == DialogResult.OK)
                     {
                         ApplicationStateService.Instance.ApplicationProperties = TickerChartLive_Properties.clsPropertiesReadWrite.ReadApplicationProperties();
 
@@ -444,7 +444,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                 GlobalFlags.ApplicationLanguage = ApplicationStateService.Instance.ApplicationProperties.MainFormSettings.ApplicationLanguage;
 
                 // setting the font of the application.
-                clsFontController.Instance().FontSize = (clsFontController.FontSizeType)ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize;
+                clsFontController.Instance().FontSize = ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize;
                 // Font type 0 is default, 1 is bold and 2 is a custom family, style and size
                 // adjustment.
                 if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontType == 0)
@@ -2203,7 +2203,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
         {
             try
             {
-                clsFontController.Instance().FontSize = (clsFontController.FontSizeType)ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize;
+                clsFontController.Instance().FontSize = ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontSize;
 
                 if (ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentFontType == 0)
                 {

@@ -221,7 +221,7 @@ namespace TickerChartLive.Services.BackTesting
                     cls_StrategyBackTesting_Stop stopInfo = new cls_StrategyBackTesting_Stop();
                     JToken _stopInfo = jsonStrategyInfo["exit_settings"][i];
 
-                    stopInfo.stop_type = (TickerChartDocking.Docking.BackTesting_ExitSettings)cls_StrategyBackTesting_Operation.StringExitSettingToEnum(ConversionUtils.ToString(_stopInfo["stop_type"]));
+                    stopInfo.stop_type = cls_StrategyBackTesting_Operation.StringExitSettingToEnum(ConversionUtils.ToString(_stopInfo["stop_type"]));
                     stopInfo.stop_value = ConversionUtils.ToString(_stopInfo["stop_value"]);
 
                     newStrategy.stops.Add(stopInfo);

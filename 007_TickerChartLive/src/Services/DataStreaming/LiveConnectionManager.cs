@@ -266,7 +266,7 @@ namespace TickerChartLive.Services.DataStreaming
                     SubscribedQuoteTopicsCountLogging.Instance.ShowWarningMessage = false;
 
                     // The message box must be shown on the UI thread.
-                    TcAppSharedMethods.MainForm.Invoke((Action)(() =>
+                    TcAppSharedMethods.MainForm.Invoke((() =>
                     {
                         string warningMessage = string.Format(
                             TcTextTranslation.ArabizingFormText(
@@ -294,7 +294,7 @@ namespace TickerChartLive.Services.DataStreaming
                 {
                     SubscribedIndicatorsCountLogging.GetInstance.NeedShowWarningMessageToUser = false;
 
-                    TcAppSharedMethods.MainForm.Invoke((Action)(() =>
+                    TcAppSharedMethods.MainForm.Invoke((() =>
                     {
                         string warningMessage = string.Format(
                                       TcTextTranslation.ArabizingFormText(
@@ -432,7 +432,7 @@ namespace TickerChartLive.Services.DataStreaming
                     {
                         SubscribedQuoteTopicsCountLogging.Instance.ShowWarningMessage = false;
 
-                        TcAppSharedMethods.MainForm.Invoke((Action)(() =>
+                        TcAppSharedMethods.MainForm.Invoke((() =>
                         {
                             string warningMessage = string.Format(
                                 TcTextTranslation.ArabizingFormText(
@@ -458,7 +458,7 @@ namespace TickerChartLive.Services.DataStreaming
                     {
                         SubscribedIndicatorsCountLogging.GetInstance.NeedShowWarningMessageToUser = false;
 
-                        TcAppSharedMethods.MainForm.Invoke((Action)(() =>
+                        TcAppSharedMethods.MainForm.Invoke((() =>
                         {
                             string warningMessage = string.Format(
                                           TcTextTranslation.ArabizingFormText(

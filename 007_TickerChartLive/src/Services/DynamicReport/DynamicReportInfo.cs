@@ -101,7 +101,7 @@ namespace TickerChartLive.Services.DynamicReport
             {
                 return FormatResult.Satisfied;
             }
-            return textValue == 0 ? FormatResult.NotSatisfied : (FormatResult?)null;
+            return textValue == 0 ? FormatResult.NotSatisfied : null;
         }
     }
 

@@ -211,7 +211,7 @@ namespace TickerChartLive.Services.FreeColumns
 
                 // iterate over all free columns and take the corresponding field value
                 foreach (FreeColumnInfo curFreeColumn in ImportedFreeColumns)
-                    curRow.FreeColumnsValues.Add(curFreeColumn.Fields.ContainsKey(curSymbolId) ? Common.ConversionUtils.ToString((object)curFreeColumn.Fields[curSymbolId].Value) : "");
+                    curRow.FreeColumnsValues.Add(curFreeColumn.Fields.ContainsKey(curSymbolId) ? Common.ConversionUtils.ToString(curFreeColumn.Fields[curSymbolId].Value) : "");
 
                 // add current row
                 Records.Add(curRow);

@@ -98,16 +98,16 @@ namespace TickerChartLive.Services.HistoricalLiquidity
             }
             string symbol = this.totals.Company.Symbol;
             HistoricalLiquidity_Interval interval = this.totals.Interval;
-            double inflowValue = this.totals.InflowValue / (double)count;
-            double inflowVolume = this.totals.InflowVolume / (double)count;
-            double outflowValue = this.totals.OutflowValue / (double)count;
-            double outflowVolume = this.totals.OutflowVolume / (double)count;
+            double inflowValue = this.totals.InflowValue / count;
+            double inflowVolume = this.totals.InflowVolume / count;
+            double outflowValue = this.totals.OutflowValue / count;
+            double outflowVolume = this.totals.OutflowVolume / count;
             // The percent is inflow over total value for the whole list, not the mean of the
             // per-record percents; for example, totals of 300 inflow and 100 outflow give 75. A
             // zero TotalValue yields NaN.
             double inflowPercent = this.totals.InflowValue / this.totals.TotalValue * 100d;
-            double netValue = this.totals.NetValue / (double)count;
-            double netVolume = this.totals.NetVolume / (double)count;
+            double netValue = this.totals.NetValue / count;
+            double netVolume = this.totals.NetVolume / count;
             return new ChartHistoricalLiquidityRecordInfo(symbol, interval, default(DateTime), inflowValue, inflowVolume, outflowValue, outflowVolume, inflowPercent, netValue, netVolume);
         }
 

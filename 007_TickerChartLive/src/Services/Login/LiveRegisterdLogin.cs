@@ -42,7 +42,7 @@ namespace TickerChartLive.Services.Login
             /// Process Flat Files Maintenance
             Dictionary<string, FlatFileResponseInfo> dic_FlatFiles =
                 JsonConvert.DeserializeObject<Dictionary<string, FlatFileResponseInfo>>(
-                loaderResponseLoginInfo.Data[(object)"FlatFilesMaintenanceNoticationInfo"]["FilesInfo"].ToString());
+                loaderResponseLoginInfo.Data["FlatFilesMaintenanceNoticationInfo"]["FilesInfo"].ToString());
             List<MarketFlatFileUpdateObject> list_MarketFlatFileUpdateObject = new List<MarketFlatFileUpdateObject>();
             foreach (var key in dic_FlatFiles.Keys)
             {

@@ -257,7 +257,7 @@ namespace TickerChartLive.Services.Recorder
             // The frame's index is the list count before the add, so frames[i] always describes
             // the i-th captured frame. GetFrame and the cursor lookup in Produce rely on that
             // order.
-            frames.Add(new SingleFrame((long)1, (long)frames.Count, cursorPoint));
+            frames.Add(new SingleFrame(1, frames.Count, cursorPoint));
             VideoPlayer.VideoComposer.Instance.AddImage(e.Frame);
             m_framesWrittedToVideoCount++;
             if (m_LastFrameRecievedTick == -1)

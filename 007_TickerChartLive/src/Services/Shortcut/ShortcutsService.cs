@@ -190,7 +190,7 @@ namespace TickerChartLive.Services.Shortcut
                 // their normal key handling.
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_Ctrl_Z_Shortcut();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -212,7 +212,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_Ctrl_Y_Shortcut();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -263,7 +263,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.SaveChartCenterPage();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -303,7 +303,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_Ctrl_I_Shortcut();
             }
         }
@@ -530,7 +530,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_Alt_G_Shortcut();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -891,7 +891,7 @@ namespace TickerChartLive.Services.Shortcut
                 {
                     eventArgs.IsHandled = true;
 
-                    ((Control)ChartCenterScreen.Instance).BringToFront();
+                    ChartCenterScreen.Instance.BringToFront();
                     ChartCenterScreen.Instance.Receive_OemPeriod_Shortcut();
                 }
                 else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -915,7 +915,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_Oemcomma_Shortcut();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -934,7 +934,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Receive_OemQuestion_Shortcut();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))
@@ -956,7 +956,7 @@ namespace TickerChartLive.Services.Shortcut
             {
                 eventArgs.IsHandled = true;
 
-                ((Control)ChartCenterScreen.Instance).BringToFront();
+                ChartCenterScreen.Instance.BringToFront();
                 ChartCenterScreen.Instance.Oem5_Pressed();
             }
             else if (eventArgs.ActiveForm.GetType() == typeof(ChartLiveScreen))

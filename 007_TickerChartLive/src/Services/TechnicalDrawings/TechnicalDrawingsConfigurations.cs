@@ -340,7 +340,7 @@ namespace TickerChartLive.Services.TechnicalDrawings
 					// of 30 and IconSize 22, x = 90 + 15 - 11 = 94. Width and height stay equal to
 					// the full column width.
 					HasToolTip = false, 
-					Bounds = new RectangleF((float)(x + columnWidth / 2 - groupInfo.IconSize / 2), (float)(y + columnWidth / 2 - groupInfo.IconSize / 2), (float)columnWidth, (float)columnWidth), 
+					Bounds = new RectangleF(x + columnWidth / 2 - groupInfo.IconSize / 2, y + columnWidth / 2 - groupInfo.IconSize / 2, columnWidth, columnWidth), 
 					Row = row, 
 					Col = column, 
 					Name = ConversionUtils.ToString(dictionaryEntry.Key)

@@ -168,7 +168,7 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn
 				}
 				// Only ETF property and technical field columns that belong to the custom column
 				// dialog are listed.
-				AvailableColumnInfo[] allColumnsInfo = AvailableColumnsService.Instance.GetAllColumnsInfo(ColumnOwner.CustomColumnDialog, (AvailableColumnCategory)(AvailableColumnCategory.ETF_property | AvailableColumnCategory.TechnicalField));
+				AvailableColumnInfo[] allColumnsInfo = AvailableColumnsService.Instance.GetAllColumnsInfo(ColumnOwner.CustomColumnDialog, AvailableColumnCategory.ETF_property | AvailableColumnCategory.TechnicalField);
 				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				// Names excluded from the formula field list.
 				string[] excludedNames = new string[]

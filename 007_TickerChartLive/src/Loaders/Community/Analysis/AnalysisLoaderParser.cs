@@ -506,7 +506,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             CompanyRowInfo companyinfo = Services.Markets.MarketsInfoService.Instance.GetCompanyInfoById(companyID);
             // The cast to object makes this a plain reference check that skips any overloaded ==
             // operator on CompanyRowInfo.
-            if ((object)companyinfo == null)
+            if (companyinfo == null)
                 return null;
 
             PublishedIdeaCompanyInfo companyInfo = new PublishedIdeaCompanyInfo();

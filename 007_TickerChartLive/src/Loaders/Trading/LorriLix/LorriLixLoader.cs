@@ -1327,7 +1327,7 @@ namespace TickerChartLive.Loaders.Trading.LorriLix
 
                 // The server's reply data is returned as a string payload through
                 // ConversionUtils.ToString.
-                return new LorriLixResponse(true, ConversionUtils.ToString((object)lorriLixBaseResponse.Data), LorriLixErrorCode.Sucessful);
+                return new LorriLixResponse(true, ConversionUtils.ToString(lorriLixBaseResponse.Data), LorriLixErrorCode.Sucessful);
             }
             catch (Exception ex)
             {

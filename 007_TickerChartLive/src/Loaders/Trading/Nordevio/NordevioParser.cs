@@ -225,7 +225,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
             {
                 // Creates the record a second time; the one from above is used when data is null.
                 quantityPurchaseInfo = new cls_NordevioQuantityCanPurchaseInfo();
-                quantityPurchaseInfo.EstimatedOrderQty = (decimal)response.data.estimatedOrderQty;
+                quantityPurchaseInfo.EstimatedOrderQty = response.data.estimatedOrderQty;
             }
             return quantityPurchaseInfo;
         }

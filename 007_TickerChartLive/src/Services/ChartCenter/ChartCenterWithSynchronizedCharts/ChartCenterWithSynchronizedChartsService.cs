@@ -208,7 +208,7 @@ namespace TickerChartLive.Services.ChartCenter.ChartCenterWithSynchronizedCharts
             existedObject = null;
             foreach (var curObjectInChart in curChart.ChartView.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
             {
-                var curBaseObject = (BaseObject)curObjectInChart;
+                var curBaseObject = curObjectInChart;
                 if (curBaseObject.Area != null
                     && curBaseObject.Area.IsMain
                     && curBaseObject.SynchronizeID == updatedObjectSyncID)

@@ -455,12 +455,12 @@ namespace TickerChartLive.Services.Community.Analysis
                                 writer.WriteElementString("NumberOfLikes", ConversionUtils.ToString(data.NumberOfLikes));
                                 writer.WriteElementString("Nickname", data.AuthorNickName);
                                 writer.WriteElementString("NameDetails", data.AuthorName);
-                                writer.WriteElementString("ResultType", ConversionUtils.ToString((object) data.ResultType));
+                                writer.WriteElementString("ResultType", ConversionUtils.ToString(data.ResultType));
                                 writer.WriteElementString("ThumbnailURL", data.ThumbnailURL);
                                 writer.WriteElementString("Title", data.Title);
                                 writer.WriteElementString("UpdateText", data.UpdateText);
                                 writer.WriteElementString("URL", data.URL);
-                                writer.WriteElementString("UserType", ConversionUtils.ToString((object) data.UserType));
+                                writer.WriteElementString("UserType", ConversionUtils.ToString(data.UserType));
                                 writer.WriteElementString("VideoURL", data.VideoURL);
                                 writer.WriteElementString("NumberOfViews", ConversionUtils.ToString(data.NumberOfViews));
                                 writer.WriteElementString("ShowOnMarketWatch", ConversionUtils.ToString(data.ShowOnMarketWatch));

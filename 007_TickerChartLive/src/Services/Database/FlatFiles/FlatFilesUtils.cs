@@ -290,8 +290,8 @@ namespace TickerChartLive.Services.Database.FlatFiles
                     dHigh[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.High, 4);
                     dLow[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.Low, 4);
                     dClose[i] = Markets.MarketRoundingManagementService.Instance.RoundAccordingToMarket(symbol, recordInfo.Close, 4);
-                    dVolume[i] = (double)recordInfo.Volume;
-                    dAmount[i] = (double)recordInfo.Amount;
+                    dVolume[i] = recordInfo.Volume;
+                    dAmount[i] = recordInfo.Amount;
 
                     prev_Date = recordInfo.Date;
                     prev_Volume = recordInfo.Volume;

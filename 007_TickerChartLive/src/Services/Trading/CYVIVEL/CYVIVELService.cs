@@ -303,7 +303,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
         {
             get
             {
-                return (decimal)m_Loader.OTPResendTimeout;
+                return m_Loader.OTPResendTimeout;
             }
         }
 

@@ -1102,8 +1102,8 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         public void ShowBuySellTape()
         {
             ApplicationStateService.Instance.ApplicationProperties.PaperTradingInfo.ShowBuySellFloatingToolbar = true;
-            ((GenericMenuItem)MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem).ItemImage = Main.CurrentTheme.PaperTrading_MainMenu_Checked;
-            ((GenericMenuItem)MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem).ItemHoverImage = Main.CurrentTheme.PaperTrading_MainMenu_Checked_MouseEnter;
+            MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem.ItemImage = Main.CurrentTheme.PaperTrading_MainMenu_Checked;
+            MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem.ItemHoverImage = Main.CurrentTheme.PaperTrading_MainMenu_Checked_MouseEnter;
 
             if (PaperTradingFloatingBuySellDialog.Instance == null)
             {
@@ -1114,8 +1114,8 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         public void HideBuySellTape()
         {
             ApplicationStateService.Instance.ApplicationProperties.PaperTradingInfo.ShowBuySellFloatingToolbar = false;
-            ((GenericMenuItem)MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem).ItemImage = null;
-            ((GenericMenuItem)MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem).ItemHoverImage = null;
+            MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem.ItemImage = null;
+            MDI.Instance.MainMenu._PaperTradingShowBuySellTapeMenuItem.ItemHoverImage = null;
 
             if (PaperTradingFloatingBuySellDialog.Instance != null)
             {

@@ -39,7 +39,7 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 	{
 		#region Members
 
-		public const decimal MINIMUM_COMMISSION = (decimal)75;
+		public const decimal MINIMUM_COMMISSION = 75;
 		public const decimal MINIMUM_VAT = (decimal)3.5;
 		public const decimal EXCHANGE_RATE = (decimal)3.6530002;
 

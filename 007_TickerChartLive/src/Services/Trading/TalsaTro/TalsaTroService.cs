@@ -742,7 +742,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 			order.Quantity = quantity;
 			// The price starts at zero so the screen can fill it from the suggested or real-time
 			// price.
-			order.Price = (double)0;
+			order.Price = 0;
 			order.TimeParameterType = TickerChartLive_Properties.TalsaTroTimeParameterType.DAY;
 			return order;
 		}
@@ -1860,7 +1860,7 @@ namespace TickerChartLive.Services.Trading.TalsaTro
 		{
 			if (orderInfo == null || realTime == null)
 			{
-				return (double)0;
+				return 0;
 			}
 			string priceString = "0";
 			// A sell defaults to the bid and a buy to the ask, the price the order would meet on

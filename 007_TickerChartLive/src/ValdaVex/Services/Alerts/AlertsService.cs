@@ -875,8 +875,8 @@ namespace TickerChartLive.Services.Alerts
                 price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 // Both LineObject and ArrowLineObject are cast to TrendLine for the open start and
                 // open end flags, so both types must derive from it.
-                openStart = ((TrendLine)tmpLine).OpenStart;
-                extendRight = ((TrendLine)tmpLine).OpenEnd;
+                openStart = tmpLine.OpenStart;
+                extendRight = tmpLine.OpenEnd;
             }
             else if (baseObject is SingleLineObject sLine)
             {
@@ -1080,8 +1080,8 @@ namespace TickerChartLive.Services.Alerts
                 price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 time1 = tmpLine.ControlPoints[0].X;
                 time2 = tmpLine.ControlPoints[1].X;
-                extendLeft = ((TrendLine)tmpLine).OpenStart;
-                extendRight = ((TrendLine)tmpLine).OpenEnd;
+                extendLeft = tmpLine.OpenStart;
+                extendRight = tmpLine.OpenEnd;
                 ObjectPoint drawingPoint1 = new ObjectPoint(time1, price1);
                 ObjectPoint drawingPoint2 = new ObjectPoint(time2, price2);
 
@@ -2610,7 +2610,7 @@ namespace TickerChartLive.Services.Alerts
                 {
                     string tmpString = GetAlertEquation(lstAlerts[i]);
                     clsSmartOrderInfo tmpSmartOrderInfo = SmartOrdersService.Instance.GetSmartOrderByAlertId(lstAlerts[i].ID);
-                    if ((object)tmpSmartOrderInfo != null)
+                    if (tmpSmartOrderInfo != null)
                     {
                         string smartOrderText = string.Format(TcTextTranslation.ArabizingFormText("{0} {1}", 19), SmartOrdersService.TranslateSmartOrderSide(tmpSmartOrderInfo.OrderSide), tmpSmartOrderInfo.Quantity);
                         tmpString = string.Format(TcTextTranslation.ArabizingFormText("{0}, {1}", 187), tmpString, smartOrderText);

@@ -438,7 +438,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             Image img = CurrentTheme.SmartOrder_12;
             // The icon sits 5 pixels in from the right edge and 5 pixels above the first line.
             // This needs at least one line in linesY.
-            this.SmartOrderImageRect = new Rectangle(rectArea.X + rectArea.Width - 5 - img.Width, (int)linesY[0] - 5 - img.Height, (int)img.Width, (int)img.Height);
+            this.SmartOrderImageRect = new Rectangle(rectArea.X + rectArea.Width - 5 - img.Width, (int)linesY[0] - 5 - img.Height, img.Width, img.Height);
 
             g.DrawImageUnscaledAndClipped(img, SmartOrderImageRect);
         }

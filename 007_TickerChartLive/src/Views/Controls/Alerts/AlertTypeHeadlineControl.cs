@@ -167,7 +167,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 			{
 				// The line is drawn at Bottom - width/2 because a pen is centred on its path. With
 				// width 6 and Bottom 40 it sits at y=37 and covers 34..40.
-				graphics.DrawLine(pen, new PointF(base.ClientRectangle.Left, (float)base.ClientRectangle.Bottom - lineWidth / 2f), new PointF(base.ClientRectangle.Right, (float)base.ClientRectangle.Bottom - lineWidth / 2f));
+				graphics.DrawLine(pen, new PointF(base.ClientRectangle.Left, base.ClientRectangle.Bottom - lineWidth / 2f), new PointF(base.ClientRectangle.Right, base.ClientRectangle.Bottom - lineWidth / 2f));
 							  
 			}
 			// This is the area above the band, so icon and caption centre within it and not on the
@@ -177,16 +177,16 @@ namespace TickerChartLive.Views.Controls.Alerts
 			float margin = 10f;
 			// This is the total content width, gap + image + caption. With a 16px image and a
 			// 100px caption it is 126.
-			float contentWidth = (float)this.AlertImage.Width + margin + sizeF.Width;
+			float contentWidth = this.AlertImage.Width + margin + sizeF.Width;
 			RectangleF rectangleF2;
-			rectangleF2 = new RectangleF(margin, rectangleF.Height / 2f - (float)(this.AlertImage.Height / 2), (float)this.AlertImage.Width, (float)this.AlertImage.Height);
+			rectangleF2 = new RectangleF(margin, rectangleF.Height / 2f - (this.AlertImage.Height / 2), this.AlertImage.Width, this.AlertImage.Height);
 			RectangleF rectangleF3 = new RectangleF(rectangleF2.Right + margin, rectangleF.Height / 2f - sizeF.Height / 2f, sizeF.Width, sizeF.Height);
 			if (this.TextAlignment == HorizontalAlignment.Center)
 			{
 				// Shifts both rectangles so the whole block is centred. With a client width of 300
 				// and content of 126, dx = 150 - 63 - 10 = 77, because the 10px left gap is
 				// already in the rectangles.
-				float dx = (float)(base.ClientRectangle.Width / 2) - contentWidth / 2f - margin;
+				float dx = base.ClientRectangle.Width / 2 - contentWidth / 2f - margin;
 				rectangleF2.Offset(dx, 0f);
 				rectangleF3.Offset(dx, 0f);
 			}

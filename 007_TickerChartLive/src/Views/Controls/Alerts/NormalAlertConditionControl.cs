@@ -145,10 +145,10 @@ namespace TickerChartLive.Views.Controls.Alerts
             this.CtrlTxtSymbol.ItemSelected += new CustomAutoCompleteTextBoxControl.ItemSelectedEventHandler(txtSymbol_ItemSelected);
 
 			this.lblField = new CustomLabel();
-			this.CmboField = new CustomComboBox((System.Drawing.Font)null);
+			this.CmboField = new CustomComboBox(null);
 			this.CmboField.ComboBox_SelectedIndexChanged += cmboField_SelectedIndexChanged;
 
-			this.CmboOperation = new CustomComboBox((System.Drawing.Font)null);
+			this.CmboOperation = new CustomComboBox(null);
 			this.CmboOperation.ComboBox_SelectedIndexChanged += cmboOperation_SelectedIndexChanged;
 			this.lblValue = new CustomLabel();
 			this.lblEventName = new CustomLabel();
@@ -482,8 +482,8 @@ namespace TickerChartLive.Views.Controls.Alerts
             // a selection.
             alertInfo.EquationDescriptionInfo = new clsEquationDescriptionInfo();
             alertInfo.EquationDescriptionInfo.Operands.Clear();
-            alertInfo.EquationDescriptionInfo.Operands.Add(((ExtendedComboBoxItem)(object)this.CmboField.SelectedItem).ItemValue);
-            alertInfo.EquationDescriptionInfo.Operation = ((ExtendedComboBoxItem)(object)this.CmboOperation.SelectedItem).ItemValue;
+            alertInfo.EquationDescriptionInfo.Operands.Add(((ExtendedComboBoxItem)this.CmboField.SelectedItem).ItemValue);
+            alertInfo.EquationDescriptionInfo.Operation = ((ExtendedComboBoxItem)this.CmboOperation.SelectedItem).ItemValue;
             alertInfo.EquationDescriptionInfo.Operands.Add(ConversionUtils.ToString(this.NumValue.NumValue));
 		}
 

@@ -140,7 +140,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
                 btnSelectAllSelectedColumns.ButtonClicked += btnSelectAllSelectedColumns_ButtonClicked;
                 // The combo box is built with a null font, so any font applied to it comes from
                 // elsewhere.
-                cmboColumnsCategories = new CustomComboBox((Font)null);
+                cmboColumnsCategories = new CustomComboBox(null);
                 cmboColumnsCategories.ComboBox_SelectedIndexChanged += cmboColumnsCategories_OnComboBoxSelectedIndexChanged;
                 CustomHorizentalSeparator1 = new CustomHorizentalSeparator();
                 txtNumberOfColumns = new CustomNumericUpDown();

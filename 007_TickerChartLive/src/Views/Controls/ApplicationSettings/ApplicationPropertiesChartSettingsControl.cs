@@ -65,7 +65,7 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
         LstSettings.ShowVerticalScroll = true;
         LstSettings.Size = new( 130, 400 );
         LstSettings.TickDisplayMode = TickDisplayMode.Transparent_Bkcolor;
-        LstSettings.TickImage = ( System.Drawing.Image ) default;
+        LstSettings.TickImage = default;
         LstSettings.NonResizableFont = true;
         LstSettings.ItemSelected +=LstSettings_ItemSelected;
 
@@ -104,7 +104,7 @@ public partial class ApplicationPropertiesChartSettingsControl : UserControl
         var item = new CustomListBoxItem();
         item.Name = settingKey;
         item.Text = settingName;
-        item.Image = ( System.Drawing.Image ) default;
+        item.Image = default;
         this.LstSettings.Items.Add( item );
     }
 

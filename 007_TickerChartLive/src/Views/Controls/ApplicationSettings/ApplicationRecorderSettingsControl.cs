@@ -102,8 +102,8 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
             chk_UploadPublic = new FenvoVo.CustomControls.CustomCheckBox();
             lbl_UploadSpeed = new FenvoVo.CustomControls.CustomLabel();
             lbl_VideoQuailty = new FenvoVo.CustomControls.CustomLabel();
-            cmb_VideoQuailty = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
-            cmb_UploadSpeed = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
+            cmb_VideoQuailty = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
+            cmb_UploadSpeed = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
             // Layout is suspended on both the panel and this control while children are added and
             // positioned, so layout runs once on resume instead of after every property change.
             pnl_Main.SuspendLayout();

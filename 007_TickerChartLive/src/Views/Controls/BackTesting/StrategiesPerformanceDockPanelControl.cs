@@ -32,7 +32,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
         private DeserializeDockContent deserializeDockContent;
         internal BackTestingDockPanelToolBarControl toolBar;
 
-        public StrategiesPerformanceDockPanelControl(DockPanelType dockPanelType) : base((DockPanelType)dockPanelType)
+        public StrategiesPerformanceDockPanelControl(DockPanelType dockPanelType) : base(dockPanelType)
         {
             try
             {

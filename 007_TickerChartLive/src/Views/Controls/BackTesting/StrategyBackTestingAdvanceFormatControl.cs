@@ -87,7 +87,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
             try
             {
                 lbl_PriceType = new FenvoVo.CustomControls.CustomLabel();
-                cb_CandleType = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
+                cb_CandleType = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
                 lbl_MovingAvgPeriod = new FenvoVo.CustomControls.CustomLabel();
                 nud_MovingAvgPeriod = new FenvoVo.CustomControls.CustomNumericUpDown();
                 separator1 = new FenvoVo.CustomControls.CustomHorizentalSeparator();
@@ -100,7 +100,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 separator2 = new FenvoVo.CustomControls.CustomHorizentalSeparator();
                 chb_HollowCandles = new FenvoVo.CustomControls.CustomCheckBox();
                 btn_Reset = new FenvoVo.CustomControls.CustomButton.CustomButton();
-                cboRowMode = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
+                cboRowMode = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
                 chkShowAlertsColumn = new FenvoVo.CustomControls.CustomCheckBox();
                 numRowHeight = new FenvoVo.CustomControls.CustomNumericUpDown();
                 clrHeaderBackColor1 = new FenvoVo.CustomControls.CustomColorPicker();

@@ -154,7 +154,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 this.cmboStrategy.SelectedItem = null;
                 this.cmboStrategy.Size = new System.Drawing.Size(340, 22);
                 this.cmboStrategy.TabIndex = 12;
-                this.cmboStrategy.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
+                this.cmboStrategy.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 this.cmboStrategy.NonResizableFont = true;
                 // 
                 // StrategyBackTestingAlertsCenterControl
@@ -193,11 +193,11 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 return;
             }
 
-            lblStrategy.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
-            cmboStrategy.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
-            btnApplyFilter.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
-            btnCancelFilter.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
-            btnCloseFilter.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            lblStrategy.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            cmboStrategy.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btnApplyFilter.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btnCancelFilter.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btnCloseFilter.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 
             lblStrategy.Location = new Point(Width - lblStrategy.Size.Width - lblStrategy.Location.X, lblStrategy.Location.Y);
 
@@ -280,7 +280,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
         {
             if (cmboStrategy.SelectedItem != null)
             {
-                _selectedStrategyId = ((ExtendedComboBoxItem)cmboStrategy.SelectedItem).ItemValue as string;
+                _selectedStrategyId = ((ExtendedComboBoxItem)cmboStrategy.SelectedItem).ItemValue;
             }
 
             if (ApplyFilter != null)
@@ -326,7 +326,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
         {
             try
             {
-                _selectedStrategyId = ((ExtendedComboBoxItem)cmboStrategy.SelectedItem).ItemValue as string;
+                _selectedStrategyId = ((ExtendedComboBoxItem)cmboStrategy.SelectedItem).ItemValue;
             }
             catch (Exception ex)
             {

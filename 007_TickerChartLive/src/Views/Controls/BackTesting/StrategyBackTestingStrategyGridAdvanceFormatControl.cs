@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                         ctrl.Location = new System.Drawing.Point(this.Width - ctrl.Size.Width - ctrl.Location.X, ctrl.Location.Y);
                         // Right-anchored so the mirrored position holds when the parent is
                         // resized.
-                        ctrl.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+                        ctrl.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
                     }
                 }
             }

@@ -475,7 +475,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case RenkoSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_RenkoATR_Length;
+							numATRLength.NumValue = cc.Chart_RenkoATR_Length;
 							break;
 					}
 
@@ -501,7 +501,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case PointAndFigureSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_PointAndFigure_ATR_Length;
+							numATRLength.NumValue = cc.Chart_PointAndFigure_ATR_Length;
 							numReversalAmount.NumValue = (decimal)cc.Chart_PointAndFigure_ReversalAmount;
 							break;
 					}
@@ -519,7 +519,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case KagiSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_KagiATR_Length;
+							numATRLength.NumValue = cc.Chart_KagiATR_Length;
 							break;
 					}
 
@@ -527,7 +527,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 				case StockRenderType.LineBreak:
 					CmboPriceStyle.SelectedIndexWithoutEvetns = 9;
 					// Line break's line count lives in the ATR length box.
-					numATRLength.NumValue = (decimal)cc.Chart_LineBreak_NumberOfLines;
+					numATRLength.NumValue = cc.Chart_LineBreak_NumberOfLines;
 					break;
 			}
 
@@ -808,7 +808,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case RenkoSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_RenkoATR_Length;
+							numATRLength.NumValue = cc.Chart_RenkoATR_Length;
 							break;
 					}
 
@@ -834,7 +834,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case PointAndFigureSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_PointAndFigure_ATR_Length;
+							numATRLength.NumValue = cc.Chart_PointAndFigure_ATR_Length;
 							numReversalAmount.NumValue = (decimal)cc.Chart_PointAndFigure_ReversalAmount;
 							break;
 					}
@@ -850,14 +850,14 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 							break;
 						case KagiSourceType.ATR:
 							cmboMethod.SelectedIndexWithoutEvetns = 0;
-							numATRLength.NumValue = (decimal)cc.Chart_KagiATR_Length;
+							numATRLength.NumValue = cc.Chart_KagiATR_Length;
 							break;
 					}
 
 					break;
 				case 9:
 					cc.Chart_PriceStyle_Type = StockRenderType.LineBreak;
-					numATRLength.NumValue = (decimal)cc.Chart_LineBreak_NumberOfLines;
+					numATRLength.NumValue = cc.Chart_LineBreak_NumberOfLines;
 					break;
 			}
 
@@ -892,7 +892,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 				{
 					case 0:
 						cc.Chart_Renko_Method = RenkoSourceType.ATR;
-						numATRLength.NumValue = (decimal)cc.Chart_RenkoATR_Length;
+						numATRLength.NumValue = cc.Chart_RenkoATR_Length;
 						break;
 					case 1:
 						cc.Chart_Renko_Method = RenkoSourceType.BoxSize;
@@ -906,7 +906,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 				{
 					case 0:
 						cc.Chart_PointAndFigure_Method = PointAndFigureSourceType.ATR;
-						numATRLength.NumValue = (decimal)cc.Chart_PointAndFigure_ATR_Length;
+						numATRLength.NumValue = cc.Chart_PointAndFigure_ATR_Length;
 						numReversalAmount.NumValue = (decimal)cc.Chart_PointAndFigure_ReversalAmount;
 						break;
 					case 1:
@@ -922,7 +922,7 @@ namespace TickerChartLive.Views.Controls.ChartProperties
 				{
 					case 0:
 						cc.Chart_Kagi_Method = KagiSourceType.ATR;
-						numATRLength.NumValue = (decimal)cc.Chart_KagiATR_Length;
+						numATRLength.NumValue = cc.Chart_KagiATR_Length;
 						break;
 					case 1:
 						cc.Chart_Kagi_Method = KagiSourceType.ReversalAmount;

@@ -652,11 +652,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 			if (chartScreen.CompanyInterval == intervalInfo.Interval && chartScreen.CompanyIntervalRepeat == intervalInfo.IntervalRepeat)
 			{
 				chartScreen.UpdateChartData();
-				((GenericDropDownButton)chartCenterToolbar.TBFBTN_ChartSetting).ItemText = IntervalPeriodMapper.MapIntervalToText(chartScreen.CompanyInterval, chartScreen.CompanyIntervalRepeat);
+				chartCenterToolbar.TBFBTN_ChartSetting.ItemText = IntervalPeriodMapper.MapIntervalToText(chartScreen.CompanyInterval, chartScreen.CompanyIntervalRepeat);
 			}
 
 			// remove from menu items
-			foreach (object item in ((GenericDropDownButton)chartCenterToolbar.TBFBTN_ChartSetting).MenuItems.getDropDownItems())
+			foreach (object item in chartCenterToolbar.TBFBTN_ChartSetting.MenuItems.getDropDownItems())
 			{
 				if (item.GetType() != typeof(FlatToolBarItemWithRemoveOption)) continue;
 				var barItemWithRemoveOption = (FlatToolBarItemWithRemoveOption)item;

@@ -251,7 +251,7 @@ private void DrawGridViewRect(Graphics g)
 		PointF pt = new PointF(left, top);
 		PointF pt2 = new PointF(pt.X + 4f, top);
 		PointF pt3 = new PointF(pt.X + 6f, top);
-		PointF pt4 = new PointF(pt.X + (float)width - 4f, top);
+		PointF pt4 = new PointF(pt.X + width - 4f, top);
 		using (Pen pen = new Pen(iconColor, lineWidth))
 		{
 			g.DrawLine(pen, pt, pt2);

@@ -27,7 +27,7 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 			{
 				// Casts SelectedItem directly. FillAvailableCountryCodes always selects index 0,
 				// so this has a value after construction.
-				return ((ExtendedComboBoxItem)((object)this.cmbCountryCode.SelectedItem)).ItemValue;
+				return ((ExtendedComboBoxItem)this.cmbCountryCode.SelectedItem).ItemValue;
 			}
 		}
 		public string MobileNumber
@@ -41,7 +41,7 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 		{
 			get
 			{
-				string countryCode = ((ExtendedComboBoxItem)((object)this.cmbCountryCode.SelectedItem)).ItemValue;
+				string countryCode = ((ExtendedComboBoxItem)this.cmbCountryCode.SelectedItem).ItemValue;
 				string mobileNumber = this.MobileNumber;
 				// For one country code value the number is returned bare. Every other code is
 				// combined with the number through a format string, '+' included.
@@ -158,7 +158,7 @@ namespace TickerChartLive.Views.Controls.CountryCodeAndMobileNumber
 		}
 		public bool IsValidMobileNumber()
 		{
-			string countryCode = ((ExtendedComboBoxItem)((object)this.cmbCountryCode.SelectedItem)).ItemValue;
+			string countryCode = ((ExtendedComboBoxItem)this.cmbCountryCode.SelectedItem).ItemValue;
 			string mobileNumber = this.txtMobileNumber.Text.Trim();
 			string fullNumber = mobileNumber;
 			// Same bare-number rule as MobileNumberWithCountryCode, but here leading '+'

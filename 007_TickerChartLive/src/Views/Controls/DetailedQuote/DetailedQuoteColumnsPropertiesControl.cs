@@ -101,7 +101,7 @@ namespace TickerChartLive.Views.Controls.DetailedQuote
         private void InitDesigner()
         {
             this.shlbl_QuoteColumnsOptions = new FenvoVo.CustomControls.CustomLabel();
-            this.shdrp_DetailedQuoteColumnsOptions = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
+            this.shdrp_DetailedQuoteColumnsOptions = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
             this.ucl_DetailedQuoteColumns = new TickerChartLive.Views.Controls.PropertiesControls.EditColumnsControl(true);
 
             this.SuspendLayout();

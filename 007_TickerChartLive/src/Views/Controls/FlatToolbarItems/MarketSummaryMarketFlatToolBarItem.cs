@@ -110,7 +110,7 @@ namespace TickerChartLive.Views.Controls.FlatToolBarItems {
                     var item = this;
                     TickerChartLive.Views.ToolTips.Annotations.DelayedMarketAnnotationToolTip.Instance.MarketAbrv = marketRow.Abrv;
                     FenvoVo.ToolTips.ToolTipService.Instance.Show(TickerChartLive.Views.ToolTips.Annotations.DelayedMarketAnnotationToolTip.Instance
-                        , ItemParent, ItemParent.RectangleToScreen(((System.Windows.Forms.ToolStripDropDownItem)item).Bounds));
+                        , ItemParent, ItemParent.RectangleToScreen(item.Bounds));
                     return;
                 }
 

@@ -49,7 +49,7 @@ namespace TickerChartLive.Views.Controls.FreeColumns
         {
             // Init user controls
             lblFreeColumnType = new CustomLabel();
-            comboFreeColumnDataType = new CustomComboBox((Font)null);
+            comboFreeColumnDataType = new CustomComboBox(null);
             picFreeColumnType = new PictureBox();
 
             SuspendLayout();

@@ -192,7 +192,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
             // fields, rowsNeeded is ceil(7 / 3) = 3. GetHeight uses the same formula, so the two
             // must change together.
             int columnsNeeded = ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.NumberOfColumns * 2;
-            int rowsNeeded = (int)Math.Ceiling((double)ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.VisibleColumns.Length / (double)(columnsNeeded / 2));
+            int rowsNeeded = (int)Math.Ceiling(ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.VisibleColumns.Length / (double)(columnsNeeded / 2));
 
             string[] visibleColumns = ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.VisibleColumns;
 
@@ -749,7 +749,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote
             }
 
             int columnsNeeded = ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.NumberOfColumns * 2;
-            int rowsNeeded = (int)Math.Ceiling((double)ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.VisibleColumns.Length / (double)(columnsNeeded / 2));
+            int rowsNeeded = (int)Math.Ceiling(ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.VisibleColumns.Length / (double)(columnsNeeded / 2));
             return rowsNeeded * maxHeight;
         }
 

@@ -157,7 +157,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote {
 			// Rows are filled left to right, one caption/value pair per slot. For example, with 3
 			// pairs per row and 10 keys, Ceiling(10 / 3) gives 4 rows. Keys whose column is
 			// missing still count here, so trailing rows can stay empty.
-			int numRows		= (int)Math.Ceiling((double)financialColumnsKeys.Count / (double)(numColumns / 2));
+			int numRows		= (int)Math.Ceiling(financialColumnsKeys.Count / (double)(numColumns / 2));
 
 
 			// Keys of the width map must run from 0 to Count-1, and there must be at least
@@ -239,7 +239,7 @@ namespace TickerChartLive.Views.Controls.InstantDetailedQuote {
 			int numColumns	= ApplicationStateService.Instance.ApplicationProperties.MarketWatchInstantDetailedQuote.NumberOfColumns*2;
 			// This must use the same row formula as SetColumns, or the reserved height won't match
 			// the rows created.
-			int numRows		= (int)Math.Ceiling((double)financialColumnsKeys.Count / (double)(numColumns / 2));
+			int numRows		= (int)Math.Ceiling(financialColumnsKeys.Count / (double)(numColumns / 2));
 
 			// The 34 pixels are for the link below the grid. SizeChanged subtracts the same amount
 			// from the grid height.

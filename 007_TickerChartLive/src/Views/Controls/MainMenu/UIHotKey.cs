@@ -83,7 +83,7 @@ namespace TickerChartLive.Views.Controls.MainMenu
             }
             if (key >= Keys.D0 && key <= Keys.D9)
             {
-                return ((int)(key - Keys.D0)).ToString();
+                return (key - Keys.D0).ToString();
             }
             return key.ToString();
         }

@@ -55,7 +55,7 @@ namespace TickerChartLive.Views.Controls.MarketReports
             try
             {
                 this.CustomLabel1 = new FenvoVo.CustomControls.CustomLabel();
-                this.CustomComboBox1 = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font)null);
+                this.CustomComboBox1 = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
                 this.SuspendLayout();
                 //
                 //CustomLabel1

@@ -396,9 +396,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
             try
             {
                 CustomTreeNodeControl temp = (CustomTreeNodeControl)sender;
-                var symbol = ConversionUtils.ToString(((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[0]);
-                var tempObjectManager = (ObjectManager)((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[1];
-                var obj = (BaseObject)((CustomTreeNode)temp.Parent).Tag;
+                var symbol = ConversionUtils.ToString(((object[])temp.Parent.Parent.Tag)[0]);
+                var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
+                var obj = (BaseObject)temp.Parent.Tag;
 
                 var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
                 ChartWinControl newChart = isCurrent ? this.ChartScreen.duc.ChartWinControl1 : null;
@@ -424,9 +424,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
         private void RemoveDrawingRequested(object sender, MouseEventArgs e)
         {
             CustomTreeNodeControl temp = (CustomTreeNodeControl)sender;
-            var symbol = ConversionUtils.ToString(((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[0]);
-            var tempObjectManager = (ObjectManager)((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[1];
-            var obj = (BaseObject)((CustomTreeNode)temp.Parent).Tag;
+            var symbol = ConversionUtils.ToString(((object[])temp.Parent.Parent.Tag)[0]);
+            var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
+            var obj = (BaseObject)temp.Parent.Tag;
 
             // On the chart's symbol the drawing is removed through the chart, which also raises
             // InformTechnicalDrawingRemoved. For any other symbol it is deleted by making it the
@@ -451,16 +451,16 @@ namespace TickerChartLive.Views.Controls.ObjectTree
             if (temp.Parent.Parent.ChildNodes.Count <= 1)
                 treeView.Nodes.Remove(temp.Parent.Parent);
             else
-                ((CustomTreeNode)temp.Parent.Parent).ChildNodes.Remove(((CustomTreeNode)temp.Parent));
+                temp.Parent.Parent.ChildNodes.Remove(temp.Parent);
             treeView.Refresh();
         }
 
         private void LockDrawingRequested(object sender, MouseEventArgs e)
         {
             CustomTreeNodeControl temp = (CustomTreeNodeControl)sender;
-            var symbol = ConversionUtils.ToString(((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[0]);
-            var tempObjectManager = (ObjectManager)((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[1];
-            var obj = (BaseObject)((CustomTreeNode)temp.Parent).Tag;
+            var symbol = ConversionUtils.ToString(((object[])temp.Parent.Parent.Tag)[0]);
+            var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
+            var obj = (BaseObject)temp.Parent.Tag;
 
             var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
 
@@ -489,9 +489,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
         private void HideDrawingRequested(object sender, MouseEventArgs e)
         {
             CustomTreeNodeControl temp = (CustomTreeNodeControl)sender;
-            var symbol = ConversionUtils.ToString(((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[0]);
-            var tempObjectManager = (ObjectManager)((object[])((CustomTreeNode)temp.Parent.Parent).Tag)[1];
-            var obj = (BaseObject)((CustomTreeNode)temp.Parent).Tag;
+            var symbol = ConversionUtils.ToString(((object[])temp.Parent.Parent.Tag)[0]);
+            var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
+            var obj = (BaseObject)temp.Parent.Tag;
             var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
 
             // Same pattern as locking: the object is toggled directly, then the chart is redrawn

@@ -218,7 +218,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblAvailableColumns.Location = new Point(16, 20);
 			lblAvailableColumns.Name = "lblAvailableColumns";
 			lblAvailableColumns.Size = new Size(95, 18);
-			lblAvailableColumns.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblAvailableColumns.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblAvailableColumns.TabIndex = 0;
 			lblAvailableColumns.Text = "Available Columns:";
 			lblAvailableColumns.NonResizableFont = true;
@@ -240,7 +240,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lstAvailableColumns.ShowVerticalScroll = true;
 			lstAvailableColumns.Size = new Size(174, 443);
 			lstAvailableColumns.TabIndex = 1;
-			lstAvailableColumns.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lstAvailableColumns.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lstAvailableColumns.TickDisplayMode = TickDisplayMode.TickAndText;
 			lstAvailableColumns.TickImage = null;
 			lstAvailableColumns.NonResizableFont = true;
@@ -250,7 +250,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			CustomVerticalSeparator1.Location = new Point(209, 50);
 			CustomVerticalSeparator1.Name = "CustomVerticalSeparator1";
 			CustomVerticalSeparator1.Size = new Size(2, 443);
-			CustomVerticalSeparator1.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			CustomVerticalSeparator1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			CustomVerticalSeparator1.TabIndex = 14;
 			// 
 			// CustomHorizentalSeparator2
@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			CustomHorizentalSeparator2.Location = new Point(223, 322);
 			CustomHorizentalSeparator2.Name = "CustomHorizentalSeparator2";
 			CustomHorizentalSeparator2.Size = new Size(270, 2);
-			CustomHorizentalSeparator2.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			CustomHorizentalSeparator2.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			CustomHorizentalSeparator2.TabIndex = 14;
 			// 
 			// lblColumnColors
@@ -270,7 +270,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblColumnColors.AutoSize = false;
 			lblColumnColors.TabIndex = 3;
 			lblColumnColors.Text = "The grid's column colors:";
-			lblColumnColors.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblColumnColors.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblColumnColors.NonResizableFont = true;
 			// 
 			// cmboDblClickDefaultScreen
@@ -282,7 +282,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			cmboDblClickDefaultScreen.SelectedItem = null;
 			cmboDblClickDefaultScreen.Size = new Size(200, 23);
 			cmboDblClickDefaultScreen.TabIndex = 27;
-			cmboDblClickDefaultScreen.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			cmboDblClickDefaultScreen.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			cmboDblClickDefaultScreen.NonResizableFont = true;
 			// 
 			// ctlHelpButton1
@@ -299,7 +299,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 				ctlHelpButton1.Location = new Point(475, 336);
 			}
 			ctlHelpButton1.Name = "ctlHelpButton1";
-			ctlHelpButton1.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			ctlHelpButton1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			// 
 			// lblDblClickDefaultScreen
 			// 
@@ -309,7 +309,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblDblClickDefaultScreen.Size = new Size(250, 18);
 			lblDblClickDefaultScreen.TabIndex = 3;
 			lblDblClickDefaultScreen.Text = "Double click default screen:";
-			lblDblClickDefaultScreen.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblDblClickDefaultScreen.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblDblClickDefaultScreen.NonResizableFont = true;
 			// 
 			// cmboColumnConditionalForamt
@@ -321,7 +321,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			cmboColumnConditionalForamt.SelectedItem = null;
 			cmboColumnConditionalForamt.Size = new Size(200, 23);
 			cmboColumnConditionalForamt.TabIndex = 27;
-			cmboColumnConditionalForamt.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			cmboColumnConditionalForamt.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			cmboColumnConditionalForamt.NonResizableFont = true;
 			// 
 			// CustomHorizentalSeparator1
@@ -329,7 +329,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			CustomHorizentalSeparator1.Location = new Point(223, 397);
 			CustomHorizentalSeparator1.Name = "CustomHorizentalSeparator1";
 			CustomHorizentalSeparator1.Size = new Size(270, 2);
-			CustomHorizentalSeparator1.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			CustomHorizentalSeparator1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			CustomHorizentalSeparator1.TabIndex = 14;
 			// 
 			// lblTitle
@@ -340,7 +340,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblTitle.Size = new Size(269, 18);
 			lblTitle.TabIndex = 3;
 			lblTitle.Text = "Set color properties for column: <Column Name>";
-			lblTitle.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblTitle.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblTitle.NonResizableFont = true;
 			// 
 			// chkTakenFromGridSettings
@@ -352,7 +352,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			chkTakenFromGridSettings.TabIndex = 4;
 			chkTakenFromGridSettings.Text = "Taken from Market Watch colors settings";
 			chkTakenFromGridSettings.UseVisualStyleBackColor = false;
-			chkTakenFromGridSettings.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			chkTakenFromGridSettings.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			chkTakenFromGridSettings.NonResizableFont = true;
 			// 
 			// lblFirstRowBackColor
@@ -364,7 +364,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblFirstRowBackColor.Size = new Size(136, 18);
 			lblFirstRowBackColor.TabIndex = 5;
 			lblFirstRowBackColor.Text = "First Row Back Color:";
-			lblFirstRowBackColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblFirstRowBackColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblFirstRowBackColor.NonResizableFont = true;
 			// 
 			// clrFirstRowBackColor
@@ -375,7 +375,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			clrFirstRowBackColor.MouseOverImage = null;
 			clrFirstRowBackColor.Name = "clrFirstRowBackColor";
 			clrFirstRowBackColor.Size = new Size(80, 22);
-			clrFirstRowBackColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			clrFirstRowBackColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			clrFirstRowBackColor.TabIndex = 11;
 			// 
 			// lblFirstRowFontColor
@@ -387,7 +387,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblFirstRowFontColor.Size = new Size(134, 18);
 			lblFirstRowFontColor.TabIndex = 6;
 			lblFirstRowFontColor.Text = "First Row Font Color:";
-			lblFirstRowFontColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblFirstRowFontColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblFirstRowFontColor.NonResizableFont = true;
 			// 
 			// clrFirstRowFontColor
@@ -398,7 +398,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			clrFirstRowFontColor.MouseOverImage = null;
 			clrFirstRowFontColor.Name = "clrFirstRowFontColor";
 			clrFirstRowFontColor.Size = new Size(80, 22);
-			clrFirstRowFontColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			clrFirstRowFontColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			clrFirstRowFontColor.TabIndex = 10;
 			// 
 			// lblSecondRowBackColor
@@ -410,7 +410,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblSecondRowBackColor.Size = new Size(158, 18);
 			lblSecondRowBackColor.TabIndex = 7;
 			lblSecondRowBackColor.Text = "Second Row Back Color:";
-			lblSecondRowBackColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblSecondRowBackColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblSecondRowBackColor.NonResizableFont = true;
 			// 
 			// clrSecondRowBackColor
@@ -421,7 +421,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			clrSecondRowBackColor.MouseOverImage = null;
 			clrSecondRowBackColor.Name = "clrSecondRowBackColor";
 			clrSecondRowBackColor.Size = new Size(80, 22);
-			clrSecondRowBackColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			clrSecondRowBackColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			clrSecondRowBackColor.TabIndex = 9;
 			// 
 			// lblSecondRowFontColor
@@ -433,7 +433,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			lblSecondRowFontColor.Size = new Size(156, 18);
 			lblSecondRowFontColor.TabIndex = 8;
 			lblSecondRowFontColor.Text = "Second Row Font Color:";
-			lblSecondRowFontColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			lblSecondRowFontColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			lblSecondRowFontColor.NonResizableFont = true;
 			// 
 			// clrSecondRowFontColor
@@ -444,7 +444,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			clrSecondRowFontColor.MouseOverImage = null;
 			clrSecondRowFontColor.Name = "clrSecondRowFontColor";
 			clrSecondRowFontColor.Size = new Size(80, 22);
-			clrSecondRowFontColor.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			clrSecondRowFontColor.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			clrSecondRowFontColor.TabIndex = 12;
 			// 
 			// grdExample
@@ -478,7 +478,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 			grdExample.ShowVerticalGridlines = true;
 			grdExample.SingleClickEdit = true;
 			grdExample.Size = new Size(264, 86);
-			grdExample.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+			grdExample.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			grdExample.TabIndex = 15;
 			grdExample.NonResizableFont = true;
 			// The order in which controls are added sets the Controls order. UpdateLayout walks
@@ -662,7 +662,7 @@ namespace TickerChartLive.Views.Controls.PropertiesControls
 				control.Location = new Point(Width - control.Width - control.Location.X, control.Location.Y);
 				// Anchoring to the right keeps the mirrored positions measured from the right
 				// edge.
-				control.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right);
+				control.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			}
 		}
 

@@ -92,9 +92,9 @@ namespace TickerChartLive.Views.Controls.SelectSymbols
         {
             _cstmHlndChooseSymbols = new CustomHeadline();
             _lblAvailableMarkets = new CustomLabel();
-            _cmboAvailableMarkets = new CustomComboBox((Font)null);
+            _cmboAvailableMarkets = new CustomComboBox(null);
             _lblMarketSectors = new CustomLabel();
-            _cmboMarketSectors = new CustomComboBox((Font)null);
+            _cmboMarketSectors = new CustomComboBox(null);
             _lblSearch = new CustomLabel();
             _txtSearch = new CustomTextBox();
             _cstmHlndAvailableSymbols = new CustomHeadline();

@@ -172,7 +172,7 @@ namespace TickerChartLive.Views.Controls.ShortcutsHelp
          finally
          {
             if (textBrush != null)
-               ((System.IDisposable)(textBrush)).Dispose();
+               textBrush.Dispose();
          }
       }
    }

@@ -67,7 +67,7 @@ namespace TickerChartLive.Views.Controls.ShortcutsHelp
          finally
          {
             if (brush != null)
-               ((System.IDisposable)(brush)).Dispose();
+               brush.Dispose();
          }
       }
 

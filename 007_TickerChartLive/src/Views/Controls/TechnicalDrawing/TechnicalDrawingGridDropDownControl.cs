@@ -269,8 +269,8 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 		private void UpdateItemImage(ref clsGridDrawingInfo drawableItem)
 		{
 			RectangleF bounds = drawableItem.Bounds;
-			RectangleF dstRect = new RectangleF(0f, 0f, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
-			RectangleF rectangleF = new RectangleF(bounds.X, bounds.Y, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
+			RectangleF dstRect = new RectangleF(0f, 0f, groupInfo.IconSize, groupInfo.IconSize);
+			RectangleF rectangleF = new RectangleF(bounds.X, bounds.Y, groupInfo.IconSize, groupInfo.IconSize);
 			Bitmap bitmap = new Bitmap(groupInfo.IconSize, groupInfo.IconSize);
 			Graphics graphics = Graphics.FromImage(bitmap);
 			graphics.DrawImage(groupInfo.IconsBitmap, dstRect, rectangleF, GraphicsUnit.Pixel);
@@ -284,7 +284,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			base.OnMouseMove(e);
 			// Keep the current hover while the mouse stays inside it, so the control does not
 			// rescan and repaint on every move.
-			if (hoverItem != null && hoverItemBounds.Contains((float)e.X, (float)e.Y))
+			if (hoverItem != null && hoverItemBounds.Contains(e.X, e.Y))
 			{
 				return;
 			}
@@ -292,7 +292,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			hoverItemBounds = RectangleF.Empty;
 			// The favorites strip is hit-tested by slot position, not by sheet position. Slot n
 			// starts at n * itemAreaSize with Y fixed at 3, matching DrawMostUsedItems.
-			if ((float)e.Y < MostUsedItemAreaHeight && EnableFavoritesBar)
+			if (e.Y < MostUsedItemAreaHeight && EnableFavoritesBar)
 			{
 				int slotIndex = 0;
 				for (int i = 0; i < mostUsedItems.Length; i++)
@@ -305,8 +305,8 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 						clsGridDrawingInfo clsGridDrawingInfo = items[itemIndex];
 						RectangleF bounds = GetBounds(clsGridDrawingInfo);
 						bounds.Y = 3f;
-						bounds.X = (float)(slotIndex * itemAreaSize);
-						if (bounds.Contains((float)e.X, (float)e.Y))
+						bounds.X = slotIndex * itemAreaSize;
+						if (bounds.Contains(e.X, e.Y))
 						{
 							hoverItemBounds = bounds;
 							hoverItem = clsGridDrawingInfo;
@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 				{
 					clsGridDrawingInfo clsGridDrawingInfo2 = items[i];
 					RectangleF bounds2 = GetBounds(clsGridDrawingInfo2);
-					if (bounds2.Contains((float)e.X, (float)e.Y))
+					if (bounds2.Contains(e.X, e.Y))
 					{
 						hoverItemBounds = GetBounds(clsGridDrawingInfo2);
 						hoverItem = clsGridDrawingInfo2;
@@ -337,7 +337,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
-			if (hoverItem != null && hoverItemBounds.Contains((float)e.X, (float)e.Y))
+			if (hoverItem != null && hoverItemBounds.Contains(e.X, e.Y))
 			{
 				int clickedIndex = Array.IndexOf<clsGridDrawingInfo>(items, hoverItem);
 				// This writes the field directly, so SelectedItemChanged is not raised for mouse
@@ -387,10 +387,10 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 				clsGridDrawingInfo clsGridDrawingInfo = items[i];
 				RectangleF bounds = clsGridDrawingInfo.Bounds;
 				RectangleF bounds2 = GetBounds(clsGridDrawingInfo);
-				RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
+				RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, groupInfo.IconSize, groupInfo.IconSize);
 				// Centers the icon inside its cell, truncating to whole pixels so the icons stay
 				// sharp.
-				RectangleF destRect = new RectangleF((float)((int)(bounds2.X + bounds2.Width / 2f - (float)(groupInfo.IconSize / 2))), (float)((int)(bounds2.Y + bounds2.Height / 2f - (float)(groupInfo.IconSize / 2))), (float)groupInfo.IconSize, (float)groupInfo.IconSize);
+				RectangleF destRect = new RectangleF((int)(bounds2.X + bounds2.Width / 2f - groupInfo.IconSize / 2), (int)(bounds2.Y + bounds2.Height / 2f - groupInfo.IconSize / 2), groupInfo.IconSize, groupInfo.IconSize);
 				g.DrawImage(groupInfo.IconsBitmap, destRect, srcRect, GraphicsUnit.Pixel);
 			}
 		}
@@ -412,9 +412,9 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 					RectangleF bounds2 = GetBounds(clsGridDrawingInfo);
 					// Favorites are placed by slot, left to right, inside the fixed strip, and
 					// ignore the scroll offset.
-					bounds2 = new RectangleF((float)(slotIndex * itemAreaSize), 3f, bounds2.Width, bounds2.Height);
-					RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, (float)groupInfo.IconSize, (float)groupInfo.IconSize);
-					RectangleF destRect = new RectangleF((float)((int)(bounds2.X + bounds2.Width / 2f - (float)(groupInfo.IconSize / 2))), (float)((int)(bounds2.Y + bounds2.Height / 2f - (float)(groupInfo.IconSize / 2))), (float)groupInfo.IconSize, (float)groupInfo.IconSize);
+					bounds2 = new RectangleF(slotIndex * itemAreaSize, 3f, bounds2.Width, bounds2.Height);
+					RectangleF srcRect = new RectangleF(bounds.X, bounds.Y, groupInfo.IconSize, groupInfo.IconSize);
+					RectangleF destRect = new RectangleF((int)(bounds2.X + bounds2.Width / 2f - groupInfo.IconSize / 2), (int)(bounds2.Y + bounds2.Height / 2f - groupInfo.IconSize / 2), groupInfo.IconSize, groupInfo.IconSize);
 					g.DrawImage(groupInfo.IconsBitmap, destRect, srcRect, GraphicsUnit.Pixel);
 					slotIndex++;
 				}
@@ -440,7 +440,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			{
 				// When the favorites bar is off, MostUsedItemAreaHeight is -1, so this fill has
 				// negative height and covers nothing.
-				e.Graphics.FillRectangle(solidBrush, new RectangleF(0f, 0f, (float)Width, MostUsedItemAreaHeight));
+				e.Graphics.FillRectangle(solidBrush, new RectangleF(0f, 0f, Width, MostUsedItemAreaHeight));
 			}
 			if (hoverInFavoritesStrip)
 			{
@@ -449,7 +449,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			DrawMostUsedItems(e.Graphics);
 			using (Pen pen = new Pen(Color.White))
 			{
-				e.Graphics.DrawLine(pen, 1f, MostUsedItemAreaHeight - 3f, (float)(Width - 2), MostUsedItemAreaHeight - 3f);
+				e.Graphics.DrawLine(pen, 1f, MostUsedItemAreaHeight - 3f, Width - 2, MostUsedItemAreaHeight - 3f);
 			}
 		}
 
@@ -537,7 +537,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
 			}
 			else
 			{
-				standaloneVCustomScrollBar.SetScrollValues(0, (int)scrollRange, 0, technicalDrawingGridDropDownControl.ItemAreaSize * 2, technicalDrawingGridDropDownControl.ItemAreaSize);
+				standaloneVCustomScrollBar.SetScrollValues(0, scrollRange, 0, technicalDrawingGridDropDownControl.ItemAreaSize * 2, technicalDrawingGridDropDownControl.ItemAreaSize);
 			}
 			standaloneVCustomScrollBar.ValueChanged += delegate(object sender, EventArgs e)
 			{

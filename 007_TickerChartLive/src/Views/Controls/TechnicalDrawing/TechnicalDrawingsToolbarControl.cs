@@ -136,18 +136,18 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
                 if (_IsFavoriteToolbarShown)
                 {
                     FavoriteToolbarToolsDialog.Instance.ShowFavoriteToolbar(ChartCenterScreen.Instance);
-                    ((ToolStripItem) toggleFavoriteToolbar).Image =
+                    toggleFavoriteToolbar.Image =
                         ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Favorite_Selected;
                 }
                 else
                 {
                     FavoriteToolbarToolsDialog.Instance.HideFavoriteToolbar();
-                    ((ToolStripItem) toggleFavoriteToolbar).Image =
+                    toggleFavoriteToolbar.Image =
                         ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Favorite_UnSelected;
                 }
 
                 this.Invalidate();
-                ((ToolStripItem) toggleFavoriteToolbar).Invalidate();
+                toggleFavoriteToolbar.Invalidate();
             }
         }
 
@@ -737,8 +737,8 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
             ((FlatToolbarWideItem) grid.OwnerMenuItem).ItemImage = img;
             if (TechnicalDrawings_Click != null)
             {
-                TechnicalDrawings_Click(((clsDrawingInfo) grid.SelectedItem).Params.ObjectType,
-                    ((clsDrawingInfo) grid.SelectedItem).Params.InitMethod, img,
+                TechnicalDrawings_Click(grid.SelectedItem.Params.ObjectType,
+                    grid.SelectedItem.Params.InitMethod, img,
                     tag: grid.SelectedItem.Name);
             }
         }
@@ -911,7 +911,7 @@ namespace TickerChartLive.Views.Controls.TechnicalDrawing
             grid.OwnerMenuItem = item;
             grid.SvgItemClicked += TDT_GridTechnicalDrawings_Click;
             grid.SelectedItemChanged += TDT_GridTechnicalDrawings_IndexChanged;
-            ((FlatToolbarWideItem) item).DropDown = dd;
+            item.DropDown = dd;
             // Set only after the handlers are attached, so any selection change it raises already
             // reaches them.
             grid.SelectedIndex = 0;

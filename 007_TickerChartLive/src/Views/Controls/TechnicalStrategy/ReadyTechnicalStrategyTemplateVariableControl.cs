@@ -95,7 +95,7 @@ namespace TickerChartLive.Views.Controls.TechnicalStrategy
             {
                 this.lblDescription = new CustomLabel();
                 this.numValue = new CustomNumericUpDown();
-                this.cmboVariableValues = new CustomComboBox((Font) null);
+                this.cmboVariableValues = new CustomComboBox(null);
                 base.SuspendLayout();
                 this.lblDescription.Location = new Point(0, 3);
                 this.lblDescription.NonResizableFont = true;

@@ -123,7 +123,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
 
         public void AddMenuItem(FlatToolbarSubItem item)
         {
-            MenuItems.Add(item as ToolStripItem);
+            MenuItems.Add(item);
         }
 
         public void FireMarketSelected(string marketAbrv)

@@ -111,7 +111,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
 
         public void AddMenuItem(FlatToolbarSubItem item)
         {
-            MenuItems.Add(item as ToolStripItem);
+            MenuItems.Add(item);
         }
 
         public void FireWatchlistSelected(string watchlistId)

@@ -488,7 +488,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 this.grpEquationBody.Size = new Size(494, this.Height - 58 - 6);
                 this.grpEquationBody.Text = "Equation Body";
                 this.grpEquationBody.Anchor =
-                    (AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) |
+                    (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) |
                                    AnchorStyles.Right);
                 this.grpEquationBody.RoundedUpSharpBottomRectangle = true;
 
@@ -502,7 +502,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 this.lblEditorTitle.Text = "Editor Title";
                 this.lblEditorTitle.NonResizableFont = true;
                 this.lblEditorTitle.TextAlign = ContentAlignment.BottomLeft;
-                this.lblEditorTitle.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+                this.lblEditorTitle.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
                 //txtEquationBody
                 this.txtEquationHighlighter.RightToLeft = RightToLeft.No;
@@ -513,7 +513,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 this.txtEquationHighlighter.Size = new Size(this.grpEquationBody.Width - this.txtEquationHighlighter.Left * 2,
                                                   this.grpEquationBody.Height - this.txtEquationHighlighter.Top - 26);
                 this.txtEquationHighlighter.Anchor =
-                    (AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) |
+                    (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) |
                                    AnchorStyles.Right);
                 this.txtEquationBody.BackBrush = null;
                 this.txtEquationBody.BackColor = ObtaRia.Main.CurrentTheme.IndicatorBuilder_Editor_BackColor;
@@ -543,7 +543,7 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                 this.pnlDisplayErrorMessage.Refresh();
                 this.pnlDisplayErrorMessage.Paint += PnlDisplayErrorMessageOnPaint;
                 this.pnlDisplayErrorMessage.Anchor =
-                    (AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)
+                    ((AnchorStyles.Bottom | AnchorStyles.Left)
                                    | AnchorStyles.Right);
 
                 //

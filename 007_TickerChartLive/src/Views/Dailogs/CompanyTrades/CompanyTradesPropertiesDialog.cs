@@ -146,7 +146,7 @@ namespace TickerChartLive.Views.Dailogs.CompanyTrades
             // already builds and shows the first page.
             lstVisibleSetting.ItemSelected += LstSettings_CurCellChanged;
             groupBox = new CustomGroupBox();
-            cmboApplyPropertiesTo = new CustomComboBox((Font)null);
+            cmboApplyPropertiesTo = new CustomComboBox(null);
             btnOk = new CustomButton();
             btnOk.Click += this.btnOK_Click;
             btnCancel = new CustomButton();

@@ -218,7 +218,7 @@ namespace TickerChartLive.Views.Dialogs.Alerts
             this.CustomGrid1.Header.Height = 25;
             this.CustomGrid1.HotTracking = false;
             this.CustomGrid1.LayoutObject.Flags =
-                ((EvteRio.Windows.iGridLib.iGLayoutFlags)
+                (
                  (((((((EvteRio.Windows.iGridLib.iGLayoutFlags.Sizing | EvteRio.Windows.iGridLib.iGLayoutFlags.Dragging)
                        | EvteRio.Windows.iGridLib.iGLayoutFlags.Moving)
                       | EvteRio.Windows.iGridLib.iGLayoutFlags.ColHdrSpanning)
@@ -667,10 +667,10 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 image.Height);
 
                             var rect = new RectangleF(
-                                (float) (e.Bounds.X),
-                                (float) (e.Bounds.Y),
-                                (float) (e.Bounds.Width - 10 - image.Width),
-                                (float) (e.Bounds.Height)
+                                e.Bounds.X,
+                                e.Bounds.Y,
+                                e.Bounds.Width - 10 - image.Width,
+                                e.Bounds.Height
                             );
 
                             e.Graphics.DrawString(strValue,
@@ -692,10 +692,10 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 image.Height);
 
                             var rect = new RectangleF(
-                                (float) (e.Bounds.X + 10 + image.Width),
-                                (float) (e.Bounds.Y),
-                                (float) (e.Bounds.Width - 5 - image.Width),
-                                (float) (e.Bounds.Height)
+                                e.Bounds.X + 10 + image.Width,
+                                e.Bounds.Y,
+                                e.Bounds.Width - 5 - image.Width,
+                                e.Bounds.Height
                             );
 
                             e.Graphics.DrawString(strValue,
@@ -743,10 +743,10 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 image.Height);
 
                             var rect = new RectangleF(
-                                (float) (e.Bounds.X),
-                                (float) (e.Bounds.Y),
-                                (float) (e.Bounds.Width - 10 - image.Width),
-                                (float) (e.Bounds.Height)
+                                e.Bounds.X,
+                                e.Bounds.Y,
+                                e.Bounds.Width - 10 - image.Width,
+                                e.Bounds.Height
                             );
 
                             e.Graphics.DrawString(strValue,
@@ -768,10 +768,10 @@ namespace TickerChartLive.Views.Dialogs.Alerts
                                 image.Height);
 
                             var rect = new RectangleF(
-                                (float) (e.Bounds.X + 10 + image.Width),
-                                (float) (e.Bounds.Y),
-                                (float) (e.Bounds.Width - 5 - image.Width),
-                                (float) (e.Bounds.Height)
+                                e.Bounds.X + 10 + image.Width,
+                                e.Bounds.Y,
+                                e.Bounds.Width - 5 - image.Width,
+                                e.Bounds.Height
                             );
 
                             e.Graphics.DrawString(strValue,

@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Dialogs.Announcements
             this.hContentViewer.Location = new System.Drawing.Point(5, 32);
             // Anchored on all four sides so the viewer stretches with the form while the Close
             // button stays below it.
-            this.hContentViewer.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right));
+            this.hContentViewer.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
 
             // btnClose
             this.btnClose.Location = new System.Drawing.Point(409, 273);

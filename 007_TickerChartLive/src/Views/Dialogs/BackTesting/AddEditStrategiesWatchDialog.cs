@@ -88,13 +88,13 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
                 _grpWatchlist = new CustomGroupBox();
                 _HeadlineWatchLists = new CustomHeadline();
                 _lblInterval = new CustomLabel();
-                _cmboInterval = new CustomComboBox((Font)null);
+                _cmboInterval = new CustomComboBox(null);
                 _cmboInterval.ComboBox_SelectedIndexChanged += cmboInterval_SelectedIndexChanged;
                 _lblStrategyWatchlist = new CustomLabel();
-                _cmboStrategyWatchList = new CustomComboBox((Font)null);
+                _cmboStrategyWatchList = new CustomComboBox(null);
                 _cmboStrategyWatchList.ComboBox_SelectedIndexChanged += cmboStrategiesWatchlist_SelectedIndexChanged;
                 _lblIndicators = new CustomLabel();
-                _cmboIndicator = new CustomComboBox((Font)null);
+                _cmboIndicator = new CustomComboBox(null);
                 _cmboIndicator.ComboBox_SelectedIndexChanged += cmboIndicator_SelectedIndexChanged;
                 _HeadlineStrategies = new CustomHeadline();
                 _lstAvailableStrategies = new CustomListBox();

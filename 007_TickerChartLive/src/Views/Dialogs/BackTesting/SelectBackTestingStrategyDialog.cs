@@ -118,8 +118,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
             this.lblOptional = new FenvoVo.CustomControls.CustomHeadline();
             this.IGrid1 = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
             this.IGrid1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.IGrid1_MouseDoubleClick);
-            ((EvteRio.Windows.iGridLib.iGrid)(this.IGrid1)).CellDynamicFormatting += new EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventHandler(this.CustomIGrid_CellDynamicFormatting);
-            ((EvteRio.Windows.iGridLib.iGrid)(this.IGrid1)).CurRowChanged += new System.EventHandler(this.CustomIGridOnCurRowChanged);
+            this.IGrid1.CellDynamicFormatting += new EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventHandler(this.CustomIGrid_CellDynamicFormatting);
+            this.IGrid1.CurRowChanged += new System.EventHandler(this.CustomIGridOnCurRowChanged);
             this.btnOk = new FenvoVo.CustomControls.CustomButton.CustomButton();
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             ((System.ComponentModel.ISupportInitialize)(this.IGrid1)).BeginInit();

@@ -112,7 +112,7 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     this.btnOK = new FenvoVo.CustomControls.CustomButton.CustomButton();
     this.btnOK.Click += new EventHandler(this.btnOK_Click);
     this.lblApplyTo = new FenvoVo.CustomControls.CustomLabel();
-    this.comboApplyTo = new FenvoVo.CustomControls.ComboBox.CustomComboBox((Font) null);
+    this.comboApplyTo = new FenvoVo.CustomControls.ComboBox.CustomComboBox(null);
     this.SuspendLayout();
     this.lstSettings.BackColor = ObtaRia.Main.CurrentTheme.ListBox_BackColor;
     this.lstSettings.BorderStyle = BorderStyle.None;
@@ -122,13 +122,13 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     this.lstSettings.Name = "lstSettings";
     this.lstSettings.Padding = new Padding(4);
     this.lstSettings.SelectedIndex = -1;
-    this.lstSettings.SelectedItem = (FenvoVo.CustomControls.CustomListBoxItem) null;
+    this.lstSettings.SelectedItem = null;
     this.lstSettings.ShowTick = false;
     this.lstSettings.ShowVerticalScroll = true;
     this.lstSettings.Size = new Size(175, 530);
     this.lstSettings.TabIndex = 4;
     this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.Always;
-    this.lstSettings.TickImage = (Image) null;
+    this.lstSettings.TickImage = null;
     this.lstSettings.NonResizableFont = true;
     this.grpContent.BackColor = Color.Transparent;
     this.grpContent.FlatStyle = FlatStyle.Flat;
@@ -162,16 +162,16 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     this.comboApplyTo.Location = new Point(141, 584);
     this.comboApplyTo.Name = "comboApplyTo";
     this.comboApplyTo.SelectedIndex = -1;
-    this.comboApplyTo.SelectedItem = (object) null;
+    this.comboApplyTo.SelectedItem = null;
     this.comboApplyTo.Size = new Size(288, 24);
     this.comboApplyTo.TabIndex = 9;
     this.comboApplyTo.NonResizableFont = true;
-    this.Controls.Add((Control) this.comboApplyTo);
-    this.Controls.Add((Control) this.lblApplyTo);
-    this.Controls.Add((Control) this.btnOK);
-    this.Controls.Add((Control) this.btnReset);
-    this.Controls.Add((Control) this.grpContent);
-    this.Controls.Add((Control) this.lstSettings);
+    this.Controls.Add( this.comboApplyTo);
+    this.Controls.Add( this.lblApplyTo);
+    this.Controls.Add( this.btnOK);
+    this.Controls.Add( this.btnReset);
+    this.Controls.Add( this.grpContent);
+    this.Controls.Add( this.lstSettings);
     this.ResumeLayout(false);
     this.PerformLayout();
   }
@@ -199,8 +199,8 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     this.AddNewWatchListToAvailableWatchlist("تنسيق متقدم", TcTextTranslation.ArabizingFormText("تنسيق متقدم", 35), ObtaRia.Main.CurrentTheme.MarketWatch_Properties_Image_Advanced_Setting);
     // The items must already be in the list before an index can be selected.
     this.lstSettings.SelectedIndex = 0;
-    this.comboApplyTo.Items.Add((object) new ExtendedComboBoxItem(TickerChartLive_Properties.ApplyPropertiesTo.All.ToString(), TcTextTranslation.ArabizingFormText("كل", 39)));
-    this.comboApplyTo.Items.Add((object) new ExtendedComboBoxItem(TickerChartLive_Properties.ApplyPropertiesTo.CurrentTab.ToString(), TcTextTranslation.ArabizingFormText("الحالية", 40)));
+    this.comboApplyTo.Items.Add(new ExtendedComboBoxItem(TickerChartLive_Properties.ApplyPropertiesTo.All.ToString(), TcTextTranslation.ArabizingFormText("كل", 39)));
+    this.comboApplyTo.Items.Add(new ExtendedComboBoxItem(TickerChartLive_Properties.ApplyPropertiesTo.CurrentTab.ToString(), TcTextTranslation.ArabizingFormText("الحالية", 40)));
     // Index 0 is All, the first item added above.
     this.comboApplyTo.SelectedIndex = 0;
   }
@@ -261,15 +261,15 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     // Each factory returns the cached control when it exists, so every page is built only once and
     // later calls reuse the same instance.
     this.m_ucEditColumns = this.Init_UC_Design_Columns();
-    ((Control) this.grpContent).Controls.Add((Control) this.m_ucEditColumns);
+    ( this.grpContent).Controls.Add( this.m_ucEditColumns);
     this.m_ucEditColumns.ReloadProperties();
     this.m_ucEditColumnsColorsControl = this.getControls_uc_EditColumn();
-    ((Control) this.grpContent).Controls.Add((Control) this.m_ucEditColumnsColorsControl);
+    ( this.grpContent).Controls.Add( this.m_ucEditColumnsColorsControl);
     // The colours page is given the VisibleColumns just read from the columns page, so its list
     // follows columns added or removed there.
     this.m_ucEditColumnsColorsControl.SetProperties(this.m_Properties.VisibleColumns);
     this.ucAdvanceFormatControl = this.getControlsucAdvancedFormat();
-    ((Control) this.grpContent).Controls.Add((Control) this.ucAdvanceFormatControl);
+    ( this.grpContent).Controls.Add( this.ucAdvanceFormatControl);
     this.ucAdvanceFormatControl.SetProperties();
     // All pages are hidden first, and then only the selected one is shown again.
     this.m_ucEditColumns.Visible = false;
@@ -308,11 +308,11 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     // and current visible sets, so it can reset to the defaults.
     StrategyBackTesting_EditSelectedColumns editSelectedColumns = new StrategyBackTesting_EditSelectedColumns(AvailableColumnsService.Instance.GetAllColumnsInfo(ColumnOwner.StrategyBackTestingStrategy, AvailableColumnCategory.None), this.m_defaultProperties.VisibleColumns, this.m_Properties.VisibleColumns);
     this.m_ucEditColumns = editSelectedColumns;
-    ((Control) this.m_ucEditColumns).Padding = new Padding(0);
-    ((Control) this.m_ucEditColumns).Margin = new Padding(0);
-    ((Control) this.m_ucEditColumns).Location = new Point(0, 0);
-    ((Control) this.m_ucEditColumns).Size = ((Control) this.grpContent).Size;
-    ((Control) this.m_ucEditColumns).BackColor = Color.Transparent;
+    ( this.m_ucEditColumns).Padding = new Padding(0);
+    ( this.m_ucEditColumns).Margin = new Padding(0);
+    ( this.m_ucEditColumns).Location = new Point(0, 0);
+    ( this.m_ucEditColumns).Size = ( this.grpContent).Size;
+    ( this.m_ucEditColumns).BackColor = Color.Transparent;
     return this.m_ucEditColumns;
   }
 
@@ -324,11 +324,11 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     // colours available for reset.
     StrategyBackTestingEditColumnsColorsControl columnsColorsControl = new StrategyBackTestingEditColumnsColorsControl(this.m_Properties.VisibleColumns, this.m_Properties.ColumnsColors, this.m_defaultProperties.ColumnsColors);
     this.m_ucEditColumnsColorsControl = columnsColorsControl;
-    ((Control) this.m_ucEditColumnsColorsControl).Padding = new Padding(0);
-    ((Control) this.m_ucEditColumnsColorsControl).Margin = new Padding(0);
-    ((Control) this.m_ucEditColumnsColorsControl).Location = new Point(0, 0);
-    ((Control) this.m_ucEditColumnsColorsControl).Size = ((Control) this.grpContent).Size;
-    ((Control) this.m_ucEditColumnsColorsControl).BackColor = Color.Transparent;
+    ( this.m_ucEditColumnsColorsControl).Padding = new Padding(0);
+    ( this.m_ucEditColumnsColorsControl).Margin = new Padding(0);
+    ( this.m_ucEditColumnsColorsControl).Location = new Point(0, 0);
+    ( this.m_ucEditColumnsColorsControl).Size = ( this.grpContent).Size;
+    ( this.m_ucEditColumnsColorsControl).BackColor = Color.Transparent;
     return this.m_ucEditColumnsColorsControl;
   }
 
@@ -340,11 +340,11 @@ public class frm_Properties_StrategyBackTesting_Strategy : CustomDialogBox
     // result is not assigned back here.
     StrategyBackTestingStrategyGridAdvanceFormatControl advanceFormatControl = new StrategyBackTestingStrategyGridAdvanceFormatControl(this.Properties);
     this.ucAdvanceFormatControl = advanceFormatControl;
-    ((Control) this.ucAdvanceFormatControl).Padding = new Padding(0);
-    ((Control) this.ucAdvanceFormatControl).Margin = new Padding(0);
-    ((Control) this.ucAdvanceFormatControl).Location = new Point(0, 0);
-    ((Control) this.ucAdvanceFormatControl).Size = ((Control) this.grpContent).Size;
-    ((Control) this.ucAdvanceFormatControl).BackColor = Color.Transparent;
+    ( this.ucAdvanceFormatControl).Padding = new Padding(0);
+    ( this.ucAdvanceFormatControl).Margin = new Padding(0);
+    ( this.ucAdvanceFormatControl).Location = new Point(0, 0);
+    ( this.ucAdvanceFormatControl).Size = ( this.grpContent).Size;
+    ( this.ucAdvanceFormatControl).BackColor = Color.Transparent;
     return this.ucAdvanceFormatControl;
   }
 

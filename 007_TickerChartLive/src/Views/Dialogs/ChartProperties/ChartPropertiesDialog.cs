@@ -146,7 +146,7 @@ using TickerChartLive.Services.TextTranslation;
         btnOK.Click += new System.EventHandler(btnOK_Click);
         lstSettings = new CustomListBox();
         lstSettings.ItemSelected += new CustomListBox.ItemActionEventHandler(LstSettings_ItemSelected);
-        cmboApplyPropertiesTo = new CustomComboBox((Font)null);
+        cmboApplyPropertiesTo = new CustomComboBox(null);
         this.SuspendLayout();
 
         // lstSettings

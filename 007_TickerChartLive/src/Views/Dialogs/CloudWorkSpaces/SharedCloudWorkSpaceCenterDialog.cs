@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Dialogs.CloudWorkSpaces
                     // throws.
                     if (mainBrush != null)
                     {
-                        ((IDisposable) mainBrush).Dispose();
+                        mainBrush.Dispose();
                     }
                 }
             } 

@@ -230,7 +230,7 @@ namespace TickerChartLive.Views.Dialogs.ConditionalFormatting
 				{
 					// The loop does not stop at a match, so if IDs were duplicated the last
 					// matching item would be selected.
-					if (object.Equals(customListBoxItem.Tag, (object) this.ID))
+					if (object.Equals(customListBoxItem.Tag, this.ID))
 					{
 						this.lst_ConditionsList.SelectedItem = customListBoxItem;
 					}

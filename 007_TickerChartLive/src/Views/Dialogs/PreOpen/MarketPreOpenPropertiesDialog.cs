@@ -83,7 +83,7 @@ namespace TickerChartLive.Views.Dialogs.PreOpen
 
             _grpSettings = new CustomGroupBox();
 
-            _cmboApplyPropertiesTo = new CustomComboBox((Font)null);
+            _cmboApplyPropertiesTo = new CustomComboBox(null);
             _btnOK = new CustomButton();
             _btnOK.Click += BtnOK_Click;
 

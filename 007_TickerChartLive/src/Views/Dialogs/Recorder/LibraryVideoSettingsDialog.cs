@@ -152,7 +152,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             {
                 if (borderPen != null)
                 {
-                    ((IDisposable)borderPen).Dispose();
+                    borderPen.Dispose();
                 }
             }
         }

@@ -445,7 +445,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 // The on-screen copy subtracts StartX and StartY; painting in count, window
                 // selection, preview and recording modes uses this copy, while the drag mode
                 // paints SelectedRect directly.
-                m_onScreenRectangle = new Rectangle(m_rectangle.X - (int)this.StartX, m_rectangle.Y - (int)this.StartY, m_rectangle.Width, m_rectangle.Height);
+                m_onScreenRectangle = new Rectangle(m_rectangle.X - this.StartX, m_rectangle.Y - this.StartY, m_rectangle.Width, m_rectangle.Height);
             }
         }
 
@@ -524,7 +524,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                     var dashX = 8;
                     var dashY = 8;
                     // horizontal   
-                    int startDashX = (int)regionRect.X;
+                    int startDashX = regionRect.X;
                     for (int si = 0; si < dash; si++)
                     {
                         int endXDash = Math.Min(startDashX + dashX, regionRect.X + regionRect.Width);
@@ -548,7 +548,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                         startDashX += dashX;
                     }
 
-                    int startDashY = (int)regionRect.Y;
+                    int startDashY = regionRect.Y;
                     // vertical
                     for (int si = 0; si < dashVertical; si++)
                     {
@@ -573,8 +573,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
 
             #region Resize spots
 
-            int startX = (int)regionRect.X;
-            int startY = (int)regionRect.Y;
+            int startX = regionRect.X;
+            int startY = regionRect.Y;
             // Each corner mark is an L shape 15 pixels long and spotSize (6) thick, drawn only for
             // looks; these shapes are not used for hit testing.
             Point[] pts1 = new Point[]
@@ -588,8 +588,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 new Point(startX, startY)
             };
 
-            int startX2 = (int)(regionRect.X + regionRect.Width - 1) - 15;
-            int startY2 = (int)regionRect.Y;
+            int startX2 = regionRect.X + regionRect.Width - 1 - 15;
+            int startY2 = regionRect.Y;
             Point[] pts2 = new Point[]
             {
                 new Point(startX2, startY2),
@@ -601,8 +601,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 new Point(startX2, startY2)
             };
 
-            int startX3 = (int)regionRect.X;
-            int startY3 = (int)(regionRect.Y + regionRect.Height - 1) - 15;
+            int startX3 = regionRect.X;
+            int startY3 = regionRect.Y + regionRect.Height - 1 - 15;
             Point[] pts3 = new Point[]
             {
                 new Point(startX3, startY3),
@@ -614,10 +614,10 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 new Point(startX3 , startY3)
             };
 
-            int startX4 = (int)(regionRect.X + regionRect.Width - 1) - 15;
+            int startX4 = regionRect.X + regionRect.Width - 1 - 15;
             // The bottom-right corner starts spotSize above the bottom edge and its points then
             // reach 15 upward, unlike the other corners that start 15 away.
-            int startY4 = (int)(regionRect.Y + regionRect.Height - 1) - spotSize;
+            int startY4 = regionRect.Y + regionRect.Height - 1 - spotSize;
             Point[] pts4 = new Point[]
             {
                 new Point(startX4, startY4),
@@ -648,9 +648,9 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             // From here the handle thickness equals the border dash size, so handles are 5 pixels
             // thick in selection and preview and 2 in recording.
             spotSize = borderDashSize;
-            startX = (int)regionRect.X;
+            startX = regionRect.X;
             // Side handles are 15 pixels long and centered: half the side length minus 7.
-            startY = (int)regionRect.Y + (regionRect.Height / 2 - 7);
+            startY = regionRect.Y + (regionRect.Height / 2 - 7);
             // The handles are rebuilt on every paint, so hit testing always uses the rectangle
             // drawn last; mouse handling before the first paint sees only placeholders.
             this.m_resizeSpots[0] = new ResizeSpot(
@@ -663,8 +663,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                     new Point(startX, startY)
                 }, 0);
 
-            startX = (int)regionRect.X + (regionRect.Width / 2 - 7);
-            startY = (int)regionRect.Y;
+            startX = regionRect.X + (regionRect.Width / 2 - 7);
+            startY = regionRect.Y;
             this.m_resizeSpots[1] = new ResizeSpot(new[]
                 {
                     new Point(startX, startY),
@@ -674,8 +674,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                     new Point(startX, startY)
                 }, 1);
 
-            startX = (int)regionRect.X + regionRect.Width - spotSize - 1;
-            startY = (int)regionRect.Y + (regionRect.Height / 2 - 7);
+            startX = regionRect.X + regionRect.Width - spotSize - 1;
+            startY = regionRect.Y + (regionRect.Height / 2 - 7);
             this.m_resizeSpots[2] = new ResizeSpot(
                       new[]
                 {
@@ -685,8 +685,8 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                     new Point(startX, startY + 15),
                     new Point(startX, startY)
                 }, 2);
-            startX = (int)regionRect.X + (regionRect.Width / 2 - 7);
-            startY = (int)regionRect.Y + regionRect.Height - spotSize - 1;
+            startX = regionRect.X + (regionRect.Width / 2 - 7);
+            startY = regionRect.Y + regionRect.Height - spotSize - 1;
             this.m_resizeSpots[3] = new ResizeSpot(
                        new[]
                 {

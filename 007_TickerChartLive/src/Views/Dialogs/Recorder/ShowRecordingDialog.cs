@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 // keeps a scale of 1.
                 if (w > max_size)
                 {
-                    scale_factor = (float)max_size / w;
+                    scale_factor = max_size / w;
                 }
                 var new_size = new Size((int)(scale_factor * frame_width), (int)(scale_factor * frame_height));
                 m_surfacePlayer.FitToSize = new_size;
@@ -468,7 +468,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             m_surfacePlayer.Visible = true;
             if (m_isMaximized)
             {
-                ((ControlItem)m_headerDrawer.Controls[0]).Image = m_minimizedIcon;
+                m_headerDrawer.Controls[0].Image = m_minimizedIcon;
                 // The form and player geometry is saved so the restore branch can bring it back
                 // exactly.
                 m_previousFormSize = Size;
@@ -486,7 +486,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
             }
             else
             {
-                ((ControlItem)m_headerDrawer.Controls[0]).Image = m_maximizedIcon;
+                m_headerDrawer.Controls[0].Image = m_maximizedIcon;
                 m_surfacePlayer.Dock = DockStyle.None;
                 m_surfacePlayer.Location = m_previousPlayerLocation;
                 m_surfacePlayer.Size = m_previousPlayerSize;

@@ -1133,9 +1133,9 @@ namespace TickerChartLive.Views.Dialogs.Recorder
         {
             foreach (var nd in this.cntrVideos.Nodes)
             {
-                if (((CustomTreeNode) nd).Tag == video)
+                if (nd.Tag == video)
                 {
-                    return (CustomTreeNode) nd;
+                    return nd;
                 }
             }
             return null;
@@ -1236,7 +1236,7 @@ namespace TickerChartLive.Views.Dialogs.Recorder
                 }
                 foreach (var cnt in item.Controls)
                 {
-                    ((CustomTreeNodeControl) cnt).Visible = true;
+                    cnt.Visible = true;
                 }
                 // Control.Invoke needs a created window handle. This loop does not return until
                 // the tree's handle exists.

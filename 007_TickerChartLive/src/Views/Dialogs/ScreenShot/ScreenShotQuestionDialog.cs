@@ -236,7 +236,7 @@ namespace TickerChartLive.Views.Dialogs.ScreenShot
 		/// </summary>
 		protected override void OnPaint(WinForms.PaintEventArgs e)
 		{
-			DrawingUtils.paintMe((IPainter)this, e);
+			DrawingUtils.paintMe(this, e);
 		}
 
 		public override void DoPaintMe(WinForms.PaintEventArgs e)

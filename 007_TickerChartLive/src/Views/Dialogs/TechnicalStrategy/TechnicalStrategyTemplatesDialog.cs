@@ -143,15 +143,15 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 #region Component Designer generated code
 
                 btnDeleteStrategy = new CustomTextButton();
-                ((Control)btnDeleteStrategy).Click += BtnDeleteTemplateClick;
+                btnDeleteStrategy.Click += BtnDeleteTemplateClick;
                 btnAddStrategy = new CustomTextButton();
-                ((Control)btnAddStrategy).Click += BtnAddTemplateClick;
+                btnAddStrategy.Click += BtnAddTemplateClick;
                 lstTemplates = new CustomListBox();
                 lstTemplates.ItemSelected += new CustomListBox.ItemActionEventHandler(lstTemplates_ItemSelected);
                 grpSingleTemplate = new CustomGroupBox();
                 txtExpression = new CustomTextBox();
                 txtName = new CustomTextBox();
-                cmboTemplateCategory = new CustomComboBox((Font)null);
+                cmboTemplateCategory = new CustomComboBox(null);
                 lblName = new CustomLabel();
                 lblCategory = new CustomLabel();
                 lblDescription = new CustomLabel();
@@ -162,87 +162,87 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 grpTemplateImage = new CustomGroupBox();
                 pctSampleImage = new PictureBox();
                 btnChooseImage = new CustomButton();
-                ((Control)btnChooseImage).Click += BtnChooseImage_OnClick;
-                ((Control)grpSingleTemplate).SuspendLayout();
+                btnChooseImage.Click += BtnChooseImage_OnClick;
+                grpSingleTemplate.SuspendLayout();
                 btnOk = new CustomButton();
-                ((Control)btnOk).Click += BtnOk_OnClick;
+                btnOk.Click += BtnOk_OnClick;
                 SuspendLayout();
                 // 
                 // btnDeleteStrategy
                 // 
-                ((Control)btnDeleteStrategy).BackColor = Color.Transparent;
+                btnDeleteStrategy.BackColor = Color.Transparent;
                 btnDeleteStrategy.ButtonImage = null;
                 btnDeleteStrategy.ButtonImageHover = null;
                 btnDeleteStrategy.ButtonText = "";
-                ((Control)btnDeleteStrategy).Location = new Point(93, 36);
-                ((Control)btnDeleteStrategy).Name = "btnDeleteStrategy";
-                ((Control)btnDeleteStrategy).Size = new Size(78, 21);
-                ((Control)btnDeleteStrategy).TabIndex = 1;
+                btnDeleteStrategy.Location = new Point(93, 36);
+                btnDeleteStrategy.Name = "btnDeleteStrategy";
+                btnDeleteStrategy.Size = new Size(78, 21);
+                btnDeleteStrategy.TabIndex = 1;
                 btnDeleteStrategy.NonResizableFont = true;
                 // 
                 // btnAddStrategy
                 // 
-                ((Control)btnAddStrategy).BackColor = Color.Transparent;
+                btnAddStrategy.BackColor = Color.Transparent;
                 btnAddStrategy.ButtonImage = null;
                 btnAddStrategy.ButtonImageHover = null;
                 btnAddStrategy.ButtonText = "";
-                ((Control)btnAddStrategy).Location = new Point(18, 36);
-                ((Control)btnAddStrategy).Name = "btnAddStrategy";
-                ((Control)btnAddStrategy).Size = new Size(70, 21);
-                ((Control)btnAddStrategy).TabIndex = 0;
+                btnAddStrategy.Location = new Point(18, 36);
+                btnAddStrategy.Name = "btnAddStrategy";
+                btnAddStrategy.Size = new Size(70, 21);
+                btnAddStrategy.TabIndex = 0;
                 btnAddStrategy.NonResizableFont = true;
                 // 
                 // lstTemplates
                 // 
-                ((Control)lstTemplates).BackColor = CurrentTheme.ListBox_BackColor;
+                lstTemplates.BackColor = CurrentTheme.ListBox_BackColor;
                 lstTemplates.BorderStyle = BorderStyle.None;
                 lstTemplates.ItemWidth = 0;
-                ((Control)lstTemplates).Location = new Point(18, 62);
+                lstTemplates.Location = new Point(18, 62);
                 lstTemplates.MultiSelect = false;
-                ((Control)lstTemplates).Name = "lstTemplates";
-                ((Control)lstTemplates).Padding = new Padding(4);
+                lstTemplates.Name = "lstTemplates";
+                lstTemplates.Padding = new Padding(4);
                 lstTemplates.SelectedIndex = -1;
                 lstTemplates.SelectedItem = null;
                 lstTemplates.ShowTick = false;
                 lstTemplates.ShowVerticalScroll = true;
-                ((Control)lstTemplates).Size = new Size(200, 450);
-                ((Control)lstTemplates).TabIndex = 2;
+                lstTemplates.Size = new Size(200, 450);
+                lstTemplates.TabIndex = 2;
                 lstTemplates.TickDisplayMode = TickDisplayMode.SelectedOnly;
                 lstTemplates.TickImage = null;
                 lstTemplates.NonResizableFont = true;
                 // 
                 // grpSingleTemplate
                 // 
-                ((GroupBox)grpSingleTemplate).FlatStyle = FlatStyle.Flat;
-                ((Control)grpSingleTemplate).BackColor = Color.Transparent;
-                ((Control)grpSingleTemplate).Location = new Point(224, 40);
-                ((Control)grpSingleTemplate).Name = "grpSingleTemplate";
-                ((Control)grpSingleTemplate).Size = new Size(564, 472);
-                ((Control)grpSingleTemplate).TabIndex = 3;
-                ((GroupBox)grpSingleTemplate).TabStop = false;
-                ((Control)grpSingleTemplate).Text = "";
-                ((Control)grpSingleTemplate).Controls.Add((Control)txtExpression);
-                ((Control)grpSingleTemplate).Controls.Add((Control)txtName);
-                ((Control)grpSingleTemplate).Controls.Add((Control)cmboTemplateCategory);
-                ((Control)grpSingleTemplate).Controls.Add((Control)lblName);
-                ((Control)grpSingleTemplate).Controls.Add((Control)lblCategory);
-                ((Control)grpSingleTemplate).Controls.Add((Control)lbNorConditions);
-                ((Control)grpSingleTemplate).Controls.Add((Control)lblDescription);
-                ((Control)grpSingleTemplate).Controls.Add((Control)txtDescription);
-                ((Control)grpSingleTemplate).Controls.Add((Control)grpTemplateVariables);
-                ((Control)grpSingleTemplate).Controls.Add((Control)grpTemplateImage);
+                grpSingleTemplate.FlatStyle = FlatStyle.Flat;
+                grpSingleTemplate.BackColor = Color.Transparent;
+                grpSingleTemplate.Location = new Point(224, 40);
+                grpSingleTemplate.Name = "grpSingleTemplate";
+                grpSingleTemplate.Size = new Size(564, 472);
+                grpSingleTemplate.TabIndex = 3;
+                grpSingleTemplate.TabStop = false;
+                grpSingleTemplate.Text = "";
+                grpSingleTemplate.Controls.Add(txtExpression);
+                grpSingleTemplate.Controls.Add(txtName);
+                grpSingleTemplate.Controls.Add(cmboTemplateCategory);
+                grpSingleTemplate.Controls.Add(lblName);
+                grpSingleTemplate.Controls.Add(lblCategory);
+                grpSingleTemplate.Controls.Add(lbNorConditions);
+                grpSingleTemplate.Controls.Add(lblDescription);
+                grpSingleTemplate.Controls.Add(txtDescription);
+                grpSingleTemplate.Controls.Add(grpTemplateVariables);
+                grpSingleTemplate.Controls.Add(grpTemplateImage);
                 // 
                 // txtExpression
                 // 
-                ((Control)txtExpression).BackColor = Color.Transparent;
-                ((Control)txtExpression).Location = new Point(7, 10);
-                ((Control)txtExpression).Name = "txtExpression";
-                ((Control)txtExpression).Size = new Size(550, 100);
+                txtExpression.BackColor = Color.Transparent;
+                txtExpression.Location = new Point(7, 10);
+                txtExpression.Name = "txtExpression";
+                txtExpression.Size = new Size(550, 100);
                 txtExpression.InnerTextBox.Multiline = true;
-                ((Control)txtExpression).AutoSize = false;
-                ((UserControl)txtExpression).BorderStyle = BorderStyle.None;
+                txtExpression.AutoSize = false;
+                txtExpression.BorderStyle = BorderStyle.None;
                 txtExpression.Font = CurrentTheme.NormalFont.NonResizableFont;
-                ((Control)txtExpression).TabIndex = 0;
+                txtExpression.TabIndex = 0;
                 // Both the equation box and the name box re-parse the template when they lose
                 // focus. That keeps the variable panel in step with the equation.
                 txtExpression.TextBox_TextLostFocus += new EventHandler(TextBox_TextLeave);
@@ -252,115 +252,115 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 // 
                 txtName.HideSelection = true;
 
-                ((Control)txtName).Location = new Point(112, 119);
-                ((Control)txtName).Name = "txtName";
+                txtName.Location = new Point(112, 119);
+                txtName.Name = "txtName";
                 txtName.SelectedText = "";
                 txtName.SelectionLength = 0;
                 txtName.SelectionStart = 0;
-                ((Control)txtName).Size = new Size(445, 24);
-                ((Control)txtName).TabIndex = 2;
+                txtName.Size = new Size(445, 24);
+                txtName.TabIndex = 2;
                 txtName.NonResizableFont = true;
                 txtName.TextBox_TextLostFocus += new EventHandler(TextBox_TextLeave);
                 // 
                 // cmboTemplateCategory
                 // 
-                ((Control)cmboTemplateCategory).BackColor = Color.Transparent;
+                cmboTemplateCategory.BackColor = Color.Transparent;
                 cmboTemplateCategory.SelectedItem = null;
-                ((Control)cmboTemplateCategory).Location = new Point(111, 149);
-                ((Control)cmboTemplateCategory).Name = "cmboTemplateCategory";
-                ((Control)cmboTemplateCategory).Size = new Size(447, 24);
-                ((Control)cmboTemplateCategory).TabIndex = 4;
+                cmboTemplateCategory.Location = new Point(111, 149);
+                cmboTemplateCategory.Name = "cmboTemplateCategory";
+                cmboTemplateCategory.Size = new Size(447, 24);
+                cmboTemplateCategory.TabIndex = 4;
                 cmboTemplateCategory.NonResizableFont = true;
                 cmboTemplateCategory.ComboBox_SelectedIndexChanged +=
                     new CustomComboBox.ComboBox_SelectedIndexChangedEventHandler(cmboTemplateCategory_ComboBox_SelectedIndexChanged);
                 // 
                 // lblName
                 // 
-                ((Control)lblName).AutoSize = true;
-                ((Control)lblName).BackColor = Color.Transparent;
-                ((Control)lblName).Location = new Point(7, 122);
-                ((Control)lblName).Name = "lblName";
-                ((Control)lblName).Size = new Size(100, 18);
+                lblName.AutoSize = true;
+                lblName.BackColor = Color.Transparent;
+                lblName.Location = new Point(7, 122);
+                lblName.Name = "lblName";
+                lblName.Size = new Size(100, 18);
                 lblName.NonResizableFont = true;
-                ((Control)lblName).TabIndex = 1;
+                lblName.TabIndex = 1;
 
                 // 
                 // lblCategory
                 // 
-                ((Control)lblCategory).AutoSize = true;
-                ((Control)lblCategory).BackColor = Color.Transparent;
-                ((Control)lblCategory).Location = new Point(7, 152);
-                ((Control)lblCategory).Name = "lblCategory";
-                ((Control)lblCategory).Size = new Size(100, 18);
+                lblCategory.AutoSize = true;
+                lblCategory.BackColor = Color.Transparent;
+                lblCategory.Location = new Point(7, 152);
+                lblCategory.Name = "lblCategory";
+                lblCategory.Size = new Size(100, 18);
                 lblCategory.NonResizableFont = true;
-                ((Control)lblCategory).TabIndex = 3;
+                lblCategory.TabIndex = 3;
                 // 
                 // lblDescription
                 // 
-                ((Control)lblDescription).AutoSize = true;
-                ((Control)lblDescription).BackColor = Color.Transparent;
-                ((Control)lblDescription).Location = new Point(7, 182);
-                ((Control)lblDescription).Name = "lblDescription";
-                ((Control)lblDescription).Size = new Size(100, 18);
+                lblDescription.AutoSize = true;
+                lblDescription.BackColor = Color.Transparent;
+                lblDescription.Location = new Point(7, 182);
+                lblDescription.Name = "lblDescription";
+                lblDescription.Size = new Size(100, 18);
                 lblDescription.NonResizableFont = true;
-                ((Control)lblDescription).TabIndex = 5;
+                lblDescription.TabIndex = 5;
                 // 
                 // txtDescription
                 // 
-                ((Control)txtDescription).BackColor = Color.Transparent;
-                ((Control)txtDescription).Location = new Point(112, 180);
-                ((Control)txtDescription).Name = "txtDescription";
-                ((Control)txtDescription).Size = new Size(445, 60);
+                txtDescription.BackColor = Color.Transparent;
+                txtDescription.Location = new Point(112, 180);
+                txtDescription.Name = "txtDescription";
+                txtDescription.Size = new Size(445, 60);
                 txtDescription.InnerTextBox.Multiline = true;
-                ((Control)txtDescription).AutoSize = false;
-                ((UserControl)txtDescription).BorderStyle = BorderStyle.None;
+                txtDescription.AutoSize = false;
+                txtDescription.BorderStyle = BorderStyle.None;
                 txtDescription.Font = CurrentTheme.NormalFont.NonResizableFont;
 
-                ((Control)txtDescription).TabIndex = 6;
+                txtDescription.TabIndex = 6;
                 txtDescription.NonResizableFont = true;
                 // 
                 // grpTemplateVariables
                 // 
-                ((Control)grpTemplateVariables).Location = new Point(7, 249);
-                ((Control)grpTemplateVariables).BackColor = Color.Transparent;
-                ((Control)grpTemplateVariables).Margin = new Padding(4, 5, 4, 5);
-                ((Control)grpTemplateVariables).Name = "grpTemplateVariables";
-                ((Control)grpTemplateVariables).Size = new Size(357, 220);
-                ((Control)grpTemplateVariables).TabIndex = 8;
-                ((Control)grpTemplateVariables).Controls.Add((Control)pnlTemplateVariable);
+                grpTemplateVariables.Location = new Point(7, 249);
+                grpTemplateVariables.BackColor = Color.Transparent;
+                grpTemplateVariables.Margin = new Padding(4, 5, 4, 5);
+                grpTemplateVariables.Name = "grpTemplateVariables";
+                grpTemplateVariables.Size = new Size(357, 220);
+                grpTemplateVariables.TabIndex = 8;
+                grpTemplateVariables.Controls.Add(pnlTemplateVariable);
                 // 
                 // pnlTemplateVariable
                 // 
-                ((Control)pnlTemplateVariable).Location = new Point(2, 25);
-                ((Control)pnlTemplateVariable).Name = "pnlTemplateVariable";
-                ((Control)pnlTemplateVariable).Size = new Size(353, 193);
-                ((Control)pnlTemplateVariable).TabIndex = 0;
-                ((Panel)pnlTemplateVariable).BorderStyle = BorderStyle.FixedSingle;
-                ((Control)pnlTemplateVariable).BackColor = Color.Transparent;
+                pnlTemplateVariable.Location = new Point(2, 25);
+                pnlTemplateVariable.Name = "pnlTemplateVariable";
+                pnlTemplateVariable.Size = new Size(353, 193);
+                pnlTemplateVariable.TabIndex = 0;
+                pnlTemplateVariable.BorderStyle = BorderStyle.FixedSingle;
+                pnlTemplateVariable.BackColor = Color.Transparent;
                 // 
                 // lbNorConditions
                 // 
-                ((Control)lbNorConditions).AutoSize = false;
-                ((Control)lbNorConditions).BackColor = Color.Transparent;
-                ((Control)lbNorConditions).Location = new Point(12, 254);
-                ((Control)lbNorConditions).Name = "lbNorConditions";
-                ((Control)lbNorConditions).Size = new Size(340, 16);
+                lbNorConditions.AutoSize = false;
+                lbNorConditions.BackColor = Color.Transparent;
+                lbNorConditions.Location = new Point(12, 254);
+                lbNorConditions.Name = "lbNorConditions";
+                lbNorConditions.Size = new Size(340, 16);
                 lbNorConditions.NonResizableFont = true;
-                ((Control)lbNorConditions).TabIndex = 7;
+                lbNorConditions.TabIndex = 7;
                 // 
                 // grpTemplateImage
                 // 
-                ((Control)grpTemplateImage).BackColor = Color.Transparent;
-                ((GroupBox)grpTemplateImage).FlatStyle = FlatStyle.Flat;
-                ((Control)grpTemplateImage).Location = new Point(369, 249);
-                ((Control)grpTemplateImage).Name = "grpTemplateImage";
-                ((Control)grpTemplateImage).Size = new Size(188, 220);
-                ((Control)grpTemplateImage).BackColor = CurrentTheme.GroupBox_CustomBackColor;
-                ((Control)grpTemplateImage).TabIndex = 9;
-                ((GroupBox)grpTemplateImage).TabStop = false;
-                ((Control)grpTemplateImage).Text = "";
-                ((Control)grpTemplateImage).Controls.Add((Control)pctSampleImage);
-                ((Control)grpTemplateImage).Controls.Add((Control)btnChooseImage);
+                grpTemplateImage.BackColor = Color.Transparent;
+                grpTemplateImage.FlatStyle = FlatStyle.Flat;
+                grpTemplateImage.Location = new Point(369, 249);
+                grpTemplateImage.Name = "grpTemplateImage";
+                grpTemplateImage.Size = new Size(188, 220);
+                grpTemplateImage.BackColor = CurrentTheme.GroupBox_CustomBackColor;
+                grpTemplateImage.TabIndex = 9;
+                grpTemplateImage.TabStop = false;
+                grpTemplateImage.Text = "";
+                grpTemplateImage.Controls.Add(pctSampleImage);
+                grpTemplateImage.Controls.Add(btnChooseImage);
                 // 
                 // pctSampleImage
                 // 
@@ -377,18 +377,18 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 // 
                 // btnChooseImage
                 // 
-                ((Control)btnChooseImage).Location = new Point(29, 188);
-                ((Control)btnChooseImage).Name = "btnChooseImage";
-                ((Control)btnChooseImage).Size = new Size(130, 22);
-                ((Control)btnChooseImage).TabIndex = 1;
+                btnChooseImage.Location = new Point(29, 188);
+                btnChooseImage.Name = "btnChooseImage";
+                btnChooseImage.Size = new Size(130, 22);
+                btnChooseImage.TabIndex = 1;
                 btnChooseImage.NonResizableFont = true;
                 // 
                 // btnOk
                 // 
-                ((Control)btnOk).Location = new Point(713, 530);
-                ((Control)btnOk).Name = "btnOk";
-                ((Control)btnOk).Size = new Size(75, 22);
-                ((Control)btnOk).TabIndex = 10;
+                btnOk.Location = new Point(713, 530);
+                btnOk.Name = "btnOk";
+                btnOk.Size = new Size(75, 22);
+                btnOk.TabIndex = 10;
                 btnOk.NonResizableFont = true;
                 // 
                 // TechnicalStrategyTemplatesDialog
@@ -427,8 +427,8 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
 
                 // The new item gets a fresh ID from the manager. Nothing is stored until
                 // SaveTemplate runs for it.
-                CustomListBoxItem item = new CustomListBoxItem(createNewName.NewName, (object)TechnicalStrategyTemplateService.Manager.GetNewID());
-                ((CustomListBox)lstTemplates).Items.Add(item);
+                CustomListBoxItem item = new CustomListBoxItem(createNewName.NewName, TechnicalStrategyTemplateService.Manager.GetNewID());
+                lstTemplates.Items.Add(item);
                 _selectedID = ConversionUtils.ToString(item.Tag);
                 // Reset so the selection change below does not save the template that was just
                 // saved at the top of this method.
@@ -464,14 +464,14 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 }
                 TechnicalStrategyTemplateService.Manager.DeleteStrategyTemplate(_selectedID);
 
-                ((CustomListBox)lstTemplates).Items.RemoveAt(this._selectedIndex);
+                lstTemplates.Items.RemoveAt(this._selectedIndex);
 
                 // Deleting a template can drop a category, so the combo is rebuilt.
                 InitComboCategories();
 
-                if (((CustomListBox)lstTemplates).Items.Count > 0)
+                if (lstTemplates.Items.Count > 0)
                 {
-                    _selectedID = ConversionUtils.ToString(((CustomListBox)lstTemplates).Items[0].Tag);
+                    _selectedID = ConversionUtils.ToString(lstTemplates.Items[0].Tag);
                     // Reset so selecting the first item does not try to save the template that was
                     // just deleted.
                     this._selectedIndex = -1;
@@ -504,7 +504,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                     // The whole form is right-to-left, but the formula box stays left-to-right
                     // because equations are written in Latin letters.
                     this.RightToLeft = RightToLeft.Yes;
-                    ((Control)txtExpression).RightToLeft = RightToLeft.No;
+                    txtExpression.RightToLeft = RightToLeft.No;
                 }
             }
             catch (Exception exc)
@@ -518,12 +518,12 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             try
             {
                 base.TitleText = TcTextTranslation.ArabizingFormText("Templates", 0);
-                ((Control)lblName).Text = TcTextTranslation.ArabizingFormText("WatchlistNameTitle", 1);
-                ((Control)lblCategory).Text = TcTextTranslation.ArabizingFormText("CategoryName", 13);
-                ((Control)lblDescription).Text = TcTextTranslation.ArabizingFormText("Description", 2);
+                lblName.Text = TcTextTranslation.ArabizingFormText("WatchlistNameTitle", 1);
+                lblCategory.Text = TcTextTranslation.ArabizingFormText("CategoryName", 13);
+                lblDescription.Text = TcTextTranslation.ArabizingFormText("Description", 2);
                 btnChooseImage.Text = TcTextTranslation.ArabizingFormText("SampleImage", 5);
                 btnOk.Text = TcTextTranslation.ArabizingFormText("Send_BtnOk", 6);
-                ((Control)lbNorConditions).Text = TcTextTranslation.ArabizingFormText("VariableInformation", 3);
+                lbNorConditions.Text = TcTextTranslation.ArabizingFormText("VariableInformation", 3);
                 btnAddStrategy.ButtonText = TcTextTranslation.ArabizingFormText("NBtnNew", 21);
                 btnDeleteStrategy.ButtonText = TcTextTranslation.ArabizingFormText("NBtnDelete", 22);
             }
@@ -544,29 +544,29 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             {
                 if (GlobalFlags.IsArabic)
                 {
-                    ((Control)grpSingleTemplate).Location = new Point(base.Width - grpSingleTemplate.Size.Width - ((Control)grpSingleTemplate).Location.X, ((Control)grpSingleTemplate).Location.Y);
-                    ((Control)lstTemplates).Location = new Point(base.Width - lstTemplates.Size.Width - ((Control)lstTemplates).Location.X,
-                                                ((Control)lstTemplates).Location.Y);
-                    ((Control)txtExpression).Location = new Point(((Control)grpSingleTemplate).Width - txtExpression.Size.Width - ((Control)txtExpression).Location.X,
-                                                      ((Control)txtExpression).Location.Y);
-                    ((Control)lblName).Location = new Point(((Control)grpSingleTemplate).Width - lblName.Size.Width - ((Control)lblName).Location.X,
-                                                      ((Control)lblName).Location.Y);
-                    ((Control)lblCategory).Location = new Point(((Control)grpSingleTemplate).Width - lblCategory.Size.Width - ((Control)lblCategory).Location.X,
-                                                          ((Control)lblCategory).Location.Y);
-                    ((Control)lbNorConditions).Location = new Point(((Control)grpSingleTemplate).Width - lbNorConditions.Size.Width - ((Control)lbNorConditions).Location.X,
-                                                          ((Control)lbNorConditions).Location.Y);
-                    ((Control)txtName).Location = new Point(((Control)grpSingleTemplate).Width - txtName.Size.Width - ((Control)txtName).Location.X, ((Control)txtName).Location.Y);
-                    ((Control)cmboTemplateCategory).Location = new Point(((Control)grpSingleTemplate).Width - cmboTemplateCategory.Size.Width - ((Control)cmboTemplateCategory).Location.X, ((Control)cmboTemplateCategory).Location.Y);
-                    ((Control)lblDescription).Location = new Point(((Control)grpSingleTemplate).Width - lblDescription.Size.Width - ((Control)lblDescription).Location.X, ((Control)lblDescription).Location.Y);
-                    ((Control)txtDescription).Location = new Point(((Control)grpSingleTemplate).Width - txtDescription.Size.Width - ((Control)txtDescription).Location.X, ((Control)txtDescription).Location.Y);
-                    ((Control)grpTemplateVariables).Location = new Point(((Control)grpSingleTemplate).Width - grpTemplateVariables.Size.Width - ((Control)grpTemplateVariables).Location.X, ((Control)grpTemplateVariables).Location.Y);
-                    ((Control)pnlTemplateVariable).Location = new Point(((Control)grpTemplateVariables).Width - pnlTemplateVariable.Size.Width - ((Control)pnlTemplateVariable).Location.X, ((Control)pnlTemplateVariable).Location.Y);
-                    ((Control)grpTemplateImage).Location = new Point(((Control)grpSingleTemplate).Width - grpTemplateImage.Size.Width - ((Control)grpTemplateImage).Location.X, ((Control)grpTemplateImage).Location.Y);
-                    ((Control)pctSampleImage).Location = new Point(((Control)grpTemplateImage).Width - pctSampleImage.Size.Width - pctSampleImage.Location.X, pctSampleImage.Location.Y);
-                    ((Control)btnChooseImage).Location = new Point(((Control)grpTemplateImage).Width - btnChooseImage.Size.Width - ((Control)btnChooseImage).Location.X, ((Control)btnChooseImage).Location.Y);
-                    ((Control)btnOk).Location = new Point(base.Width - btnOk.Size.Width - ((Control)btnOk).Location.X, ((Control)btnOk).Location.Y);
-                    ((Control)btnAddStrategy).Location = new Point(base.Width - btnAddStrategy.Size.Width - ((Control)btnAddStrategy).Location.X, ((Control)btnAddStrategy).Location.Y);
-                    ((Control)btnDeleteStrategy).Location = new Point(base.Width - btnDeleteStrategy.Size.Width - ((Control)btnDeleteStrategy).Location.X, ((Control)btnDeleteStrategy).Location.Y);
+                    grpSingleTemplate.Location = new Point(base.Width - grpSingleTemplate.Size.Width - grpSingleTemplate.Location.X, grpSingleTemplate.Location.Y);
+                    lstTemplates.Location = new Point(base.Width - lstTemplates.Size.Width - lstTemplates.Location.X,
+                                                lstTemplates.Location.Y);
+                    txtExpression.Location = new Point(grpSingleTemplate.Width - txtExpression.Size.Width - txtExpression.Location.X,
+                                                      txtExpression.Location.Y);
+                    lblName.Location = new Point(grpSingleTemplate.Width - lblName.Size.Width - lblName.Location.X,
+                                                      lblName.Location.Y);
+                    lblCategory.Location = new Point(grpSingleTemplate.Width - lblCategory.Size.Width - lblCategory.Location.X,
+                                                          lblCategory.Location.Y);
+                    lbNorConditions.Location = new Point(grpSingleTemplate.Width - lbNorConditions.Size.Width - lbNorConditions.Location.X,
+                                                          lbNorConditions.Location.Y);
+                    txtName.Location = new Point(grpSingleTemplate.Width - txtName.Size.Width - txtName.Location.X, txtName.Location.Y);
+                    cmboTemplateCategory.Location = new Point(grpSingleTemplate.Width - cmboTemplateCategory.Size.Width - cmboTemplateCategory.Location.X, cmboTemplateCategory.Location.Y);
+                    lblDescription.Location = new Point(grpSingleTemplate.Width - lblDescription.Size.Width - lblDescription.Location.X, lblDescription.Location.Y);
+                    txtDescription.Location = new Point(grpSingleTemplate.Width - txtDescription.Size.Width - txtDescription.Location.X, txtDescription.Location.Y);
+                    grpTemplateVariables.Location = new Point(grpSingleTemplate.Width - grpTemplateVariables.Size.Width - grpTemplateVariables.Location.X, grpTemplateVariables.Location.Y);
+                    pnlTemplateVariable.Location = new Point(grpTemplateVariables.Width - pnlTemplateVariable.Size.Width - pnlTemplateVariable.Location.X, pnlTemplateVariable.Location.Y);
+                    grpTemplateImage.Location = new Point(grpSingleTemplate.Width - grpTemplateImage.Size.Width - grpTemplateImage.Location.X, grpTemplateImage.Location.Y);
+                    pctSampleImage.Location = new Point(grpTemplateImage.Width - pctSampleImage.Size.Width - pctSampleImage.Location.X, pctSampleImage.Location.Y);
+                    btnChooseImage.Location = new Point(grpTemplateImage.Width - btnChooseImage.Size.Width - btnChooseImage.Location.X, btnChooseImage.Location.Y);
+                    btnOk.Location = new Point(base.Width - btnOk.Size.Width - btnOk.Location.X, btnOk.Location.Y);
+                    btnAddStrategy.Location = new Point(base.Width - btnAddStrategy.Size.Width - btnAddStrategy.Location.X, btnAddStrategy.Location.Y);
+                    btnDeleteStrategy.Location = new Point(base.Width - btnDeleteStrategy.Size.Width - btnDeleteStrategy.Location.X, btnDeleteStrategy.Location.Y);
                 }
             }
             catch (Exception exc)
@@ -598,14 +598,14 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
         {
             try
             {
-                ((CustomListBox)lstTemplates).Items.Clear();
-                ((CustomListBox)lstTemplates).SuspendLayout();
+                lstTemplates.Items.Clear();
+                lstTemplates.SuspendLayout();
 
                 LoadListTemplates();
 
                 InitComboCategories();
 
-                if (((CustomListBox)lstTemplates).Items.Count > 0)
+                if (lstTemplates.Items.Count > 0)
                     this.lstTemplates.SelectedIndex = 0;
             }
             catch (Exception exc)
@@ -622,7 +622,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
         {
             try
             {
-                if (((CustomListBox)lstTemplates).Items.Count < 1)
+                if (lstTemplates.Items.Count < 1)
                 {
                     this.BtnAddTemplateClick(null, null);
                 }
@@ -716,16 +716,16 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                         return;
                     }
 
-                    String lastItemValue = (String)((ExtendedComboBoxItem)cmboTemplateCategory.Items[(int)(cmboTemplateCategory.Items.Count - 1)]).ItemValue;
-                    String lastItemText = (String)((ExtendedComboBoxItem)cmboTemplateCategory.Items[(int)(cmboTemplateCategory.Items.Count - 1)]).ItemText;
+                    String lastItemValue = ((ExtendedComboBoxItem)cmboTemplateCategory.Items[cmboTemplateCategory.Items.Count - 1]).ItemValue;
+                    String lastItemText = ((ExtendedComboBoxItem)cmboTemplateCategory.Items[cmboTemplateCategory.Items.Count - 1]).ItemText;
 
                     // The last entry is taken off and added again after the new category, so "new"
                     // remains the final item.
-                    cmboTemplateCategory.Items.RemoveAt((int)cmboTemplateCategory.Items.Count - 1);
+                    cmboTemplateCategory.Items.RemoveAt(cmboTemplateCategory.Items.Count - 1);
 
                     ExtendedComboBoxItem newItem = new ExtendedComboBoxItem(newDialog.NewCategoryName, newDialog.NewCategoryName);
-                    cmboTemplateCategory.Items.Add((object)newItem);
-                    cmboTemplateCategory.Items.Add((object)new ExtendedComboBoxItem(lastItemValue, lastItemText));
+                    cmboTemplateCategory.Items.Add(newItem);
+                    cmboTemplateCategory.Items.Add(new ExtendedComboBoxItem(lastItemValue, lastItemText));
                     cmboTemplateCategory.SelectedItem = newItem;
                 }
             }
@@ -839,11 +839,11 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            bool enabled = ((CustomListBox)lstTemplates).Items.Count > 0;
+            bool enabled = lstTemplates.Items.Count > 0;
 
-            ((Control)grpSingleTemplate).Enabled = enabled;
-            ((Control)btnDeleteStrategy).Enabled = enabled;
-            ((Control)btnOk).Enabled = enabled;
+            grpSingleTemplate.Enabled = enabled;
+            btnDeleteStrategy.Enabled = enabled;
+            btnOk.Enabled = enabled;
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             {
                 // With no templates there is nothing to check, so callers such as Add and OK go
                 // ahead.
-                if (((CustomListBox)lstTemplates).Items.Count == 0)
+                if (lstTemplates.Items.Count == 0)
                     return true;
 
                 cls_TechnicalStrategyTemplateInfo info = new cls_TechnicalStrategyTemplateInfo();
@@ -1002,7 +1002,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                 }
                 // Updates the list caption so a renamed template shows its new name without
                 // reloading the list.
-                foreach (CustomListBoxItem item in (List<CustomListBoxItem>)((CustomListBox)lstTemplates).Items)
+                foreach (CustomListBoxItem item in (List<CustomListBoxItem>)lstTemplates.Items)
                 {
                     if (ConversionUtils.ToString(item.Tag) == info.ID)
                     {
@@ -1029,20 +1029,20 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
             try
             {
                 this.cmboTemplateCategory.Items.Clear();
-                ((Control)this.cmboTemplateCategory).SuspendLayout();
+                this.cmboTemplateCategory.SuspendLayout();
                 foreach (string category in TechnicalStrategyTemplateService.Manager.GetAllCategories())
                 {
-                    this.cmboTemplateCategory.Items.Add((object)new ExtendedComboBoxItem(category, category));
+                    this.cmboTemplateCategory.Items.Add(new ExtendedComboBoxItem(category, category));
                 }
                 string categoryText = TcTextTranslation.ArabizingFormText("GeneralNewlabel", 15);
-                this.cmboTemplateCategory.Items.Add((object)new ExtendedComboBoxItem(categoryText, categoryText));
+                this.cmboTemplateCategory.Items.Add(new ExtendedComboBoxItem(categoryText, categoryText));
 
                 if (this.cmboTemplateCategory.Items.Count > 0)
                 {
                     this.cmboTemplateCategory.SelectedIndexWithoutEvetns = 0;
                 }
 
-                ((Control)this.cmboTemplateCategory).ResumeLayout();
+                this.cmboTemplateCategory.ResumeLayout();
             }
             catch (Exception exc)
             {
@@ -1058,7 +1058,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
         {
             try
             {
-                ((CustomListBox)lstTemplates).SuspendLayout();
+                lstTemplates.SuspendLayout();
                 this.lstTemplates.Items.Clear();
                 List<cls_TechnicalStrategyTemplateInfo> templates =
                     TechnicalStrategyTemplateService.Manager.GetAllTechnicalStrategyTemplate();
@@ -1066,11 +1066,11 @@ namespace TickerChartLive.Views.Dialogs.TechnicalStrategy
                     return;
                 foreach (cls_TechnicalStrategyTemplateInfo info in templates)
                 {
-                    CustomListBoxItem item = new CustomListBoxItem(info.Name, (object)info.ID);
+                    CustomListBoxItem item = new CustomListBoxItem(info.Name, info.ID);
                     lstTemplates.Items.Add(item);
                 }
 
-                ((CustomListBox)lstTemplates).ResumeLayout();
+                lstTemplates.ResumeLayout();
             }
             catch (Exception exc)
             {

@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Dialogs.TickerChartSplash
             this.SuspendLayout();
 
             //lblVersion
-            this.lblVersion.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+            this.lblVersion.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.lblVersion.AutoSize = false;
             this.lblVersion.BackColor = System.Drawing.Color.Transparent;
             this.lblVersion.Font = ObtaRia.Main.CurrentTheme.NormalNumberFont.NonResizableFont;

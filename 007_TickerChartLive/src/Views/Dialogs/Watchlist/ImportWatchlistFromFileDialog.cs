@@ -141,7 +141,7 @@ namespace TickerChartLive.Views.Dialogs.Watchlist
             txtOtherDelimiter = new CustomTextBox();
             pnlComboBox = new Panel();
             lbl1 = new CustomLabel();
-            cmboAvaliableColumns = new CustomComboBox((Font)null);
+            cmboAvaliableColumns = new CustomComboBox(null);
             lblAdd = new CustomLabel();
             lblPreviewWatchlist = new CustomLabel();
             btnContinue = new CustomButton();

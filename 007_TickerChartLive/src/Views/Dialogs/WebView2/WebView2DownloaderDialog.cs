@@ -65,7 +65,7 @@ namespace TickerChartLive.Views.Dialogs.WebView2
             this.lblMessage.Text = "Download Progress Message";
 
             this.btnCancel.Size = new Size(98, 22);
-            this.btnCancel.Location = new Point(this.Width / 2 - (int)this.btnCancel.Width / 2, 162);
+            this.btnCancel.Location = new Point(this.Width / 2 - this.btnCancel.Width / 2, 162);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
@@ -127,7 +127,7 @@ namespace TickerChartLive.Views.Dialogs.WebView2
                 item.Location = new Point(Width - item.Size.Width - item.Location.X, item.Location.Y);
             }
 
-            btnCancel.Location = new Point(this.Width / 2 - (int)this.btnCancel.Width / 2, btnCancel.Top);
+            btnCancel.Location = new Point(this.Width / 2 - this.btnCancel.Width / 2, btnCancel.Top);
         }
 
         #endregion

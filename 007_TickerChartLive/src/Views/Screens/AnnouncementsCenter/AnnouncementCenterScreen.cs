@@ -148,7 +148,7 @@ namespace TickerChartLive.Views.Screens.AnnouncementsCenter
 		
 		private clsAnnouncementCenterProperties GetProperties()
 		{
-			((clsProperties)this._properties).WindowGUID = this.WindowGUID;
+			this._properties.WindowGUID = this.WindowGUID;
 			this._properties.Title = this.CustomTitle;
 			base.GetTabProperties(this._properties);
 			this._properties.WatchlistID = this.WatchlistID;
@@ -166,7 +166,7 @@ namespace TickerChartLive.Views.Screens.AnnouncementsCenter
 		private void SetProperties(clsAnnouncementCenterProperties properties)
 		{
 			this._properties = properties;
-			this.WindowGUID = ((clsProperties)this._properties).WindowGUID;
+			this.WindowGUID = this._properties.WindowGUID;
 			this.CustomTitle = this._properties.Title;
 			base.SetTabProperties(this._properties);
 			base.AutoLink = this._properties.AutoLink;

@@ -225,7 +225,7 @@ namespace TickerChartLive.Views.Screens.BigTrades
             UpdateLayout();
 
             InitFlatToolbar();
-            Toolbar = (Panel) PnlAutoHideToolbar;
+            Toolbar = PnlAutoHideToolbar;
 
             InitGrid();
             UpdateVisibleColumns();

@@ -37,7 +37,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				this.Toolbar = CustomAutoHideToolbar1;
 
 				//' Add intervals
-				Toolbar_PublishIdea = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Publish Idea", 0), ObtaRia.Main.CurrentTheme.Chart_Publish_Chart_Pen, null, new EventHandler(MBI_PublishIdea_Click)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_PublishIdea = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Publish Idea", 0), ObtaRia.Main.CurrentTheme.Chart_Publish_Chart_Pen, null, new EventHandler(MBI_PublishIdea_Click));
 
 				// The selected and hover colours come from the current theme, so changing the
 				// theme changes how this button looks.
@@ -55,7 +55,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				// Interval and Period pass a caption and an empty tooltip, unlike the icon-only
 				// buttons, so they show text on the toolbar.
-				Toolbar_Interval = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Interval", 95), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Interval) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_Interval = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Interval", 95), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Interval);
 
 				// The handler runs each time before the interval pop-up opens. FillIntervalsItems
 				// builds the list once here, and the handler can adjust it before it is shown.
@@ -67,7 +67,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				Toolbar_Interval_Seperator = new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarSeprator();
 				this.CustomAutoHideToolbar1.Controls.Add(Toolbar_Interval_Seperator);
 
-				Toolbar_Period = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Period", 104), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Period) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_Period = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Period", 104), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Period);
 
 				Toolbar_Period.ItemBeforePopUpShow += new EventHandler(this.Toolbar_Period_BeforOpening);
 				FillPeriodsItems();
@@ -79,13 +79,13 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				// The drawings button has no drop-down; its click handler shows or hides the
 				// drawings.
-				Toolbar_TechnicalDrawings = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Technical Drawings", 160), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_TechnicalDrawings, null, new EventHandler(MBI_TechnicalDrawingsShowHide_Click)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_TechnicalDrawings = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Technical Drawings", 160), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_TechnicalDrawings, null, new EventHandler(MBI_TechnicalDrawingsShowHide_Click));
 
 				this.CustomAutoHideToolbar1.Controls.Add(new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarSeprator());
 
 				// The Indicators button takes its click handler in the same slot the other items
 				// use for plain clicks, and its sub-items are added under it below.
-				Toolbar_Indicators = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Indicators", 143), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Indicators, null, new EventHandler(MBI_IndicatorsBeforeOpening)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_Indicators = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Indicators", 143), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Indicators, null, new EventHandler(MBI_IndicatorsBeforeOpening));
 
 				// This separator is added before any sub-item, so it sits at the top of the
 				// Indicators list.
@@ -107,7 +107,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				// The moving average entries are added without keeping references, because each
 				// one's own handler is all that tells them apart.
-				Toolbar_MovingAverages = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Moving Averages", 145), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_MovingAverages) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_MovingAverages = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Moving Averages", 145), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_MovingAverages);
 				this.AddMenuSubItemWithoutImage(Toolbar_MovingAverages, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Simple 10", 146), null, new System.EventHandler(this.MBI_Simple10_Activate));
 				this.AddMenuSubItemWithoutImage(Toolbar_MovingAverages, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Simple 20", 147), null, new System.EventHandler(this.MBI_Simple20_Activate));
 				this.AddMenuSubItemWithoutImage(Toolbar_MovingAverages, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Simple 35", 148), null, new System.EventHandler(this.MBI_Simple35_Activate));
@@ -130,7 +130,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				// Volume Profile sub-items are kept in fields, unlike the moving averages, so they
 				// can be reached after the toolbar is built.
-				Toolbar_VolumeProfile = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Volume Profile", 300), ObtaRia.Main.CurrentTheme.VolumeProfile) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_VolumeProfile = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Volume Profile", 300), ObtaRia.Main.CurrentTheme.VolumeProfile);
 				Toolbar_VolumeProfile_FixedRange = this.AddMenuSubItem(Toolbar_VolumeProfile, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Fixed Range", 301), ObtaRia.Main.CurrentTheme.VolumeProfile_FixedRange, null, new EventHandler(this.MBI_VolumeProfileFixedRange_Clicked));
 				Toolbar_VolumeProfile.AddSeparator();
 				Toolbar_VolumeProfile_VisibleRange = this.AddMenuSubItem(Toolbar_VolumeProfile, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Visible Range", 302), ObtaRia.Main.CurrentTheme.VolumeProfile_VisibleRange, null, new EventHandler(this.MBI_VolumeProfileVisibleRange_Clicked));
@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				// separator of its own, so the two buttons sit side by side.
 				this.CustomAutoHideToolbar1.Controls.Add(new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarSeprator());
 
-				Toolbar_PriceStyle = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Price Style", 138), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_PriceStyle) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_PriceStyle = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Price Style", 138), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_PriceStyle);
 				// This uses plain assignment, not +=, so it replaces any handler already set on
 				// this event. The handler runs each time before the price style list opens.
 				Toolbar_PriceStyle.ItemBeforePopUpShow = new EventHandler(MBI_PriceStype_BeforeOpening);
@@ -167,13 +167,13 @@ namespace TickerChartLive.Views.Screens.Chart
 				// and uses it to choose the order in which the undo and redo buttons are added.
 				if (this.CustomAutoHideToolbar1.RightToLeft == RightToLeft.Yes)
 				{
-					Toolbar_Undo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Redo", 255), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Redo, null, new EventHandler(this.MBI_Undo_Activate)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
-					Toolbar_Redo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Undo", 256), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Undo, null, new EventHandler(this.MBI_Redo_Activate)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+					Toolbar_Undo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Redo", 255), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Redo, null, new EventHandler(this.MBI_Undo_Activate));
+					Toolbar_Redo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Undo", 256), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Undo, null, new EventHandler(this.MBI_Redo_Activate));
 				}
 				else
 				{
-					Toolbar_Undo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Undo", 255), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Undo, null, new EventHandler(this.MBI_Undo_Activate)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
-					Toolbar_Redo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Redo", 256), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Redo, null, new EventHandler(this.MBI_Redo_Activate)) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+					Toolbar_Undo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Undo", 255), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Undo, null, new EventHandler(this.MBI_Undo_Activate));
+					Toolbar_Redo = CustomAutoHideToolbar1.AddMenuItem(string.Empty, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Redo", 256), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Redo, null, new EventHandler(this.MBI_Redo_Activate));
 				}
 
 				// SepAutoComplete is an existing field, not built here, so it must already be
@@ -199,7 +199,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				this._AutoCompleteTextBox_Seperator = new FenvoVo.AutoHideToolbar.FlatAutoHideToolbarSeprator();
 				this.CustomAutoHideToolbar1.Controls.Add(this._AutoCompleteTextBox_Seperator);
 
-				Toolbar_AdvanceOptions = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Advanced Options", 217), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions) as FenvoVo.AutoHideToolbar.FlatAutoHideToolbarItem;
+				Toolbar_AdvanceOptions = CustomAutoHideToolbar1.AddMenuItem(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Advanced Options", 217), string.Empty, ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions);
 				// The advanced options pop-up runs the screen's shared ItemBeforePopUpShow handler
 				// each time before it opens.
 				Toolbar_AdvanceOptions.ItemBeforePopUpShow += new EventHandler(this.ItemBeforePopUpShow);
@@ -247,7 +247,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				// Trading Settings has no click handler. Its four entries below are added as
 				// context sub-items, and the drop-down opening handler runs before they are shown.
 				Toolbar_AdvanceOptions_TradingSettings = this.AddMenuSubItem(Toolbar_AdvanceOptions, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Trading Settings...", 295), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_Trading_ChartProperties, null, null);
-				((ToolStripDropDownItem)Toolbar_AdvanceOptions_TradingSettings).DropDownOpening += this.ToolbarTradingSettings_DropDownOpening;
+				Toolbar_AdvanceOptions_TradingSettings.DropDownOpening += this.ToolbarTradingSettings_DropDownOpening;
 				// These four sub-items are added under Trading Settings no matter what the user is
 				// authorized for.
 				Toolbar_AdvanceOptions_ShowHidePositions = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_TradingSettings, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Show/Hide Positions", 297), null, null, new System.EventHandler(this.MBI_ShowHideTradingPositions_Click));
@@ -289,19 +289,19 @@ namespace TickerChartLive.Views.Screens.Chart
 				// Compare with... has both a click handler and a drop-down opening handler. The
 				// opening handler runs each time before its sub-items are shown.
 				Toolbar_AdvanceOptions_CompareWith = this.AddMenuSubItem(Toolbar_AdvanceOptions, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Compare with...", 225), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_CompareWith, null, new System.EventHandler(this.MBI_Period_Click));
-				((ToolStripDropDownItem)Toolbar_AdvanceOptions_CompareWith).DropDownOpening += this.MBI_AdvanceOptions_CompareWith_DropDownOpening;
+				Toolbar_AdvanceOptions_CompareWith.DropDownOpening += this.MBI_AdvanceOptions_CompareWith_DropDownOpening;
 				// Each comparison entry gets a FeatureType after it is created. This cast assumes
 				// AddContextMenuSubItem returns a GenericMenuItem, and a different type would
 				// throw here.
 				Toolbar_AdvanceOptions_CompareWith_GeneralIndex = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_CompareWith, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("General Index", 226), null, null, new System.EventHandler(this.MBI_CompareWithGeneralIndex_Click));
-				((FenvoVo.Menu.GenericMenuItem)Toolbar_AdvanceOptions_CompareWith_GeneralIndex).FeatureType = FeatureType.OverlayGeneralIndex;
+				Toolbar_AdvanceOptions_CompareWith_GeneralIndex.FeatureType = FeatureType.OverlayGeneralIndex;
 				Toolbar_AdvanceOptions_CompareWith_SectorIndex = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_CompareWith, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Sector Index", 227), null, null, new System.EventHandler(this.MBI_CompareWithSectorIndex_Click));
-				((FenvoVo.Menu.GenericMenuItem)Toolbar_AdvanceOptions_CompareWith_SectorIndex).FeatureType = FeatureType.OverlaySectorIndex;
-				((FenvoVo.Menu.GenericMenuItem)Toolbar_AdvanceOptions_CompareWith).AddSeparator();
+				Toolbar_AdvanceOptions_CompareWith_SectorIndex.FeatureType = FeatureType.OverlaySectorIndex;
+				Toolbar_AdvanceOptions_CompareWith.AddSeparator();
 				// Other ... sits after the separator, apart from the general and sector index
 				// entries.
 				Toolbar_AdvanceOptions_CompareWith_CompanyIndex = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_CompareWith, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Other ...", 239), null, null, new System.EventHandler(this.MBI_CompareWithCompanyIndex_Click));
-				((FenvoVo.Menu.GenericMenuItem)Toolbar_AdvanceOptions_CompareWith_CompanyIndex).FeatureType = FeatureType.OverlayAnotherCompany;
+				Toolbar_AdvanceOptions_CompareWith_CompanyIndex.FeatureType = FeatureType.OverlayAnotherCompany;
 			}
 			catch (Exception ex)
 			{

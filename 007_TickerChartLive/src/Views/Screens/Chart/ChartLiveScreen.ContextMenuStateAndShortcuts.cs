@@ -204,7 +204,7 @@ namespace TickerChartLive.Views.Screens.Chart
                     // Tag; the cast fails otherwise.
                     if (((IntervalInfo)(flatToolBarItemWithRemoveOption).Tag).Equals(intervalInfo))
                     {
-                        Toolbar_Interval.MenuItems.Remove(((ToolStripItem)flatToolBarItemWithRemoveOption));
+                        Toolbar_Interval.MenuItems.Remove(flatToolBarItemWithRemoveOption);
                         break;
                     }
                 }

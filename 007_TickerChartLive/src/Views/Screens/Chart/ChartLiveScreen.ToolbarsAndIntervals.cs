@@ -32,18 +32,18 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             var inPausedMode = duc.ReplayBarsPanelControl.InPausedMode;
             duc.ChartWinControl1.IsCurrentlyReplayingBars = !inPausedMode;
-            ((Control)Toolbar_TechnicalDrawings).Enabled = inPausedMode;
-            ((Control)Toolbar_VolumeProfile).Enabled = inPausedMode;
-            ((Control)Toolbar_Redo).Enabled = inPausedMode;
-            ((Control)Toolbar_Undo).Enabled = inPausedMode;
-            ((Control)AutoCompleteTextBox).Enabled = inPausedMode;
-            ((Control)Toolbar_MovingAverages).Enabled = inPausedMode;
+            Toolbar_TechnicalDrawings.Enabled = inPausedMode;
+            Toolbar_VolumeProfile.Enabled = inPausedMode;
+            Toolbar_Redo.Enabled = inPausedMode;
+            Toolbar_Undo.Enabled = inPausedMode;
+            AutoCompleteTextBox.Enabled = inPausedMode;
+            Toolbar_MovingAverages.Enabled = inPausedMode;
 
             // The floating drawings toolbar is only toggled while it is shown. A hidden holder
             // keeps whatever enabled state it had.
             if (_ToolBarManager.GetHolder(_TechnicalDrawingsToolbarControl).Visible)
             {
-                ((Control)_ToolBarManager.GetHolder(_TechnicalDrawingsToolbarControl)).Enabled =
+                _ToolBarManager.GetHolder(_TechnicalDrawingsToolbarControl).Enabled =
                     inPausedMode;
             }
         }
@@ -68,7 +68,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // This flips the menu check first, and the branch below reads the new value. If the
             // two calls were swapped, entering and exiting replay mode would be inverted.
             HandleReplayBarsCheckedValueChanged();
-            if (((ToolStripMenuItem)Toolbar_AdvanceOptions_ReplayBars).Checked)
+            if (Toolbar_AdvanceOptions_ReplayBars.Checked)
             {
                 duc.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
             }
@@ -90,22 +90,22 @@ namespace TickerChartLive.Views.Screens.Chart
         private void HandleReplayBarsCheckedValueChanged()
         {
             var newReplayBarsState =
-                !((ToolStripMenuItem)Toolbar_AdvanceOptions_ReplayBars).Checked;
+                !Toolbar_AdvanceOptions_ReplayBars.Checked;
 
-            ((ToolStripMenuItem)Toolbar_AdvanceOptions_ReplayBars).Checked = newReplayBarsState;
+            Toolbar_AdvanceOptions_ReplayBars.Checked = newReplayBarsState;
             // StopReplayBars is logged when the new state is off, and StartReplayBars when it is
             // on.
             ServerLogger.Instance.LogAction(
                 !newReplayBarsState
                     ? ServerLogMessageType.StopReplayBars
                     : ServerLogMessageType.StartReplayBars, "", "");
-            ((Control)duc.ReplayBarsPanelControl).Visible = newReplayBarsState;
-            ((Control)Toolbar_PublishIdea).Enabled = !newReplayBarsState;
-            ((Control)Toolbar_Interval).Enabled = !newReplayBarsState;
-            ((Control)Toolbar_Period).Enabled = !newReplayBarsState;
-            ((Control)Toolbar_Indicators).Enabled = !newReplayBarsState;
-            ((Control)Toolbar_AdvanceOptions).Enabled = !newReplayBarsState;
-            ((Control)Toolbar_PriceStyle).Enabled = !newReplayBarsState;
+            duc.ReplayBarsPanelControl.Visible = newReplayBarsState;
+            Toolbar_PublishIdea.Enabled = !newReplayBarsState;
+            Toolbar_Interval.Enabled = !newReplayBarsState;
+            Toolbar_Period.Enabled = !newReplayBarsState;
+            Toolbar_Indicators.Enabled = !newReplayBarsState;
+            Toolbar_AdvanceOptions.Enabled = !newReplayBarsState;
+            Toolbar_PriceStyle.Enabled = !newReplayBarsState;
 
             duc.BtnRemoveSpace.Enabled = !newReplayBarsState;
             duc.BtnAddSpace.Enabled = !newReplayBarsState;
@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Screens.Chart
             Toolbar_AdvanceOptions_TradingSettings.Visible =
                 BrokersController.IsConnectedWithBroker() &&
                 BrokersController.ShowPositionsAndOrdersOnChart();
-            ((ToolStripItem)Toolbar_AdvanceOptions_ExtendedSession).Enabled =
+            Toolbar_AdvanceOptions_ExtendedSession.Enabled =
                 IsExtendedSessionAllowed();
         }
 
@@ -321,11 +321,11 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                ((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowCompanyAnnouncement).Checked =
+                Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked =
                     ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
-                ((ToolStripMenuItem)Toolbar_AdvanceOptions_SessionBreaks).Checked =
+                Toolbar_AdvanceOptions_SessionBreaks.Checked =
                     ChartControlProperties.Show_Session_Breaks;
-                ((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =
+                Toolbar_AdvanceOptions_ExtendedSession.Checked =
                     (ChartControlProperties.TradingSessionType ==
                      Common.SessionTradingHours.MarketTradingSessionType.Extended);
             }
@@ -337,8 +337,8 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void TickerChartChartControl1_UndoRedoStateChanged(object sender, EventArgs e)
         {
-            ((Control)Toolbar_Redo).Enabled = duc.CanRedo();
-            ((Control)Toolbar_Undo).Enabled = duc.CanUndo();
+            Toolbar_Redo.Enabled = duc.CanRedo();
+            Toolbar_Undo.Enabled = duc.CanUndo();
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace TickerChartLive.Views.Screens.Chart
         private void OverlayVolumeRemoved(object sender, EventArgs eventArgs)
         {
             duc.ShowOverlayVolume = !duc.ShowOverlayVolume;
-            ((ToolStripMenuItem)Toolbar_AdvanceOptions_OverlayVolume).Checked =
+            Toolbar_AdvanceOptions_OverlayVolume.Checked =
                 duc.ShowOverlayVolume;
         }
 
@@ -471,13 +471,13 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void MBI_AdvanceOptions_CompareWith_DropDownOpening(object sender, EventArgs e)
         {
-            ((ToolStripDropDownItem)Toolbar_AdvanceOptions_CompareWith).DropDownItems.Clear();
-            ((ToolStripDropDownItem)Toolbar_AdvanceOptions_CompareWith).DropDownItems.Add(
+            Toolbar_AdvanceOptions_CompareWith.DropDownItems.Clear();
+            Toolbar_AdvanceOptions_CompareWith.DropDownItems.Add(
                 Toolbar_AdvanceOptions_CompareWith_GeneralIndex);
-            ((ToolStripDropDownItem)Toolbar_AdvanceOptions_CompareWith).DropDownItems.Add(
+            Toolbar_AdvanceOptions_CompareWith.DropDownItems.Add(
                 Toolbar_AdvanceOptions_CompareWith_SectorIndex);
             Toolbar_AdvanceOptions_CompareWith.AddSeparator();
-            ((ToolStripDropDownItem)Toolbar_AdvanceOptions_CompareWith).DropDownItems.Add(
+            Toolbar_AdvanceOptions_CompareWith.DropDownItems.Add(
                 Toolbar_AdvanceOptions_CompareWith_CompanyIndex);
         }
 
@@ -562,7 +562,7 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             customIntervalRemoved = true;
-            var valueTuple = (IntervalInfo)((ToolStripItem)(FlatMenuSubItem)sender).Tag;
+            var valueTuple = (IntervalInfo)((FlatMenuSubItem)sender).Tag;
             ChartIntervalsService.Instance.RemoveCustomInterval(valueTuple);
         }
 

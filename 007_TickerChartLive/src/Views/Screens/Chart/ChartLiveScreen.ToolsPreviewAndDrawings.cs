@@ -56,9 +56,9 @@ namespace TickerChartLive.Views.Screens.Chart
 		{
 			try
 			{
-				    ((ToolStripMenuItem)Toolbar_AdvanceOptions_MoveChart).Checked = ! ((ToolStripMenuItem)Toolbar_AdvanceOptions_MoveChart).Checked;
+				    Toolbar_AdvanceOptions_MoveChart.Checked = ! Toolbar_AdvanceOptions_MoveChart.Checked;
 				    // The item was toggled above, so Checked is the new state.
-				    if (((ToolStripMenuItem)Toolbar_AdvanceOptions_MoveChart).Checked)
+				    if (Toolbar_AdvanceOptions_MoveChart.Checked)
 				    {
 					    ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableMoveChart,"","");
 				    }
@@ -69,7 +69,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
 				    // The chart's drag setting always follows the menu item. The properties are
 				    // reloaded so the chart picks up the change.
-				    duc.AllowChartDrag = ((ToolStripMenuItem)Toolbar_AdvanceOptions_MoveChart).Checked;
+				    duc.AllowChartDrag = Toolbar_AdvanceOptions_MoveChart.Checked;
 				    duc.ReloadChartProperties();
 
                 // The drag cursor is applied whether dragging was switched on or off.
@@ -92,8 +92,8 @@ namespace TickerChartLive.Views.Screens.Chart
 				// the redraw request.
 				duc.ShowPriceLine = ! duc.ShowPriceLine;
 				duc.ChartWinControl1.NeedRedraw();
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_PriceLine).Checked = duc.ShowPriceLine;
-				if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_PriceLine).Checked)
+				Toolbar_AdvanceOptions_PriceLine.Checked = duc.ShowPriceLine;
+				if ( Toolbar_AdvanceOptions_PriceLine.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnablePriceLine,"","");
 				}
@@ -114,8 +114,8 @@ namespace TickerChartLive.Views.Screens.Chart
 				duc.ChartControlProperties.Show_Session_Breaks = ! duc.ChartControlProperties.Show_Session_Breaks;
 				duc.ReloadChartProperties();
 				duc.ChartWinControl1.NeedRedraw();
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_SessionBreaks).Checked = duc.ChartControlProperties.Show_Session_Breaks;
-				if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_SessionBreaks).Checked)
+				Toolbar_AdvanceOptions_SessionBreaks.Checked = duc.ChartControlProperties.Show_Session_Breaks;
+				if ( Toolbar_AdvanceOptions_SessionBreaks.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableSessionBreaks,"","");
 				}
@@ -138,8 +138,8 @@ namespace TickerChartLive.Views.Screens.Chart
 			// The data is reloaded after the properties so it is fetched under the new session
 			// type.
 			UpdateChartData();
-			((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked =(duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Extended);
-			if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_ExtendedSession).Checked)
+			Toolbar_AdvanceOptions_ExtendedSession.Checked =(duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Extended);
+			if ( Toolbar_AdvanceOptions_ExtendedSession.Checked)
 			{
 			    	ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableExtendedSession,"","");
 			    }
@@ -158,8 +158,8 @@ namespace TickerChartLive.Views.Screens.Chart
 				duc.ChartControlProperties.Show_Year_Breaks = ! duc.ChartControlProperties.Show_Year_Breaks;
 				duc.ReloadChartProperties();
 				duc.ChartWinControl1.NeedRedraw();
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_YearBreaks).Checked = duc.ChartControlProperties.Show_Year_Breaks;
-				if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_YearBreaks).Checked)
+				Toolbar_AdvanceOptions_YearBreaks.Checked = duc.ChartControlProperties.Show_Year_Breaks;
+				if ( Toolbar_AdvanceOptions_YearBreaks.Checked)
 				{
 					    ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableYearBreaks,"","");
 				}
@@ -178,9 +178,9 @@ namespace TickerChartLive.Views.Screens.Chart
 				if(IsDisposed)
 					return;
 					
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowCompanyAnnouncement).Checked = ! ((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowCompanyAnnouncement).Checked;
-				duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = ((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowCompanyAnnouncement).Checked;
-				if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowCompanyAnnouncement).Checked)
+				Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked = ! Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked;
+				duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked;
+				if ( Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked)
 				{
 					// When enabled, announcements are requested for the current symbol with this
 					// screen passed along.
@@ -234,9 +234,9 @@ namespace TickerChartLive.Views.Screens.Chart
 					HideMarketDepthAnnotation();
 				}
 
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowHideMarketDepth).Checked = IsMarketDepthAnnotationShown;
+				Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked = IsMarketDepthAnnotationShown;
 
-				if (((ToolStripMenuItem)Toolbar_AdvanceOptions_ShowHideMarketDepth).Checked)
+				if (Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableMarketDepthToolTip, "", "");
 				}
@@ -278,7 +278,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				// Checked still holds the state from before this click, so a checked item means
 				// the user is turning the overlay volume off.
-				if ( ((ToolStripMenuItem)Toolbar_AdvanceOptions_OverlayVolume).Checked)
+				if ( Toolbar_AdvanceOptions_OverlayVolume.Checked)
 				{
 					    ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityDisableOverlayVolume,"","");
 				}
@@ -289,7 +289,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				// This toggle runs after logging, so the log above reads the state from before the
 				// click.
 				duc.ShowOverlayVolume = ! duc.ShowOverlayVolume;
-				((ToolStripMenuItem)Toolbar_AdvanceOptions_OverlayVolume).Checked = duc.ShowOverlayVolume;
+				Toolbar_AdvanceOptions_OverlayVolume.Checked = duc.ShowOverlayVolume;
 			}
 			catch( Exception ex)
 			{
@@ -308,7 +308,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				// Checked means the values box is showing, so an unchecked item leads to showing
 				// it.
-				if(!((ToolStripMenuItem)Toolbar_ValuesScreen).Checked)
+				if(!Toolbar_ValuesScreen.Checked)
 				{
 					//Create Chart Values Form for the first time
 					if(_ChartValuesScreen == null || _ChartValuesScreen.IsDisposed)
@@ -343,7 +343,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 
 					_ChartValuesScreen.BringToFront();
-					((ToolStripMenuItem)Toolbar_ValuesScreen).Checked = true;
+					Toolbar_ValuesScreen.Checked = true;
 				}
 				else
 				{
@@ -353,11 +353,11 @@ namespace TickerChartLive.Views.Screens.Chart
 						// its position stay alive for the next show.
 						_ChartValuesScreen.SendToBack();
 					}
-					((ToolStripMenuItem)Toolbar_ValuesScreen).Checked = false;
+					Toolbar_ValuesScreen.Checked = false;
 				}
 
 				// The saved visibility always follows the menu item, whichever branch ran.
-				dvx.ChartValuesScreenVisible = ((ToolStripMenuItem)Toolbar_ValuesScreen).Checked;
+				dvx.ChartValuesScreenVisible = Toolbar_ValuesScreen.Checked;
 			}
 			catch( Exception ex)
 			{
@@ -374,7 +374,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			try
 			{
 				_ChartValuesScreen.SendToBack();
-				((ToolStripMenuItem)Toolbar_ValuesScreen).Checked = false;
+				Toolbar_ValuesScreen.Checked = false;
 				dvx.ChartValuesScreenVisible = false;
 			}
 			catch( Exception ex)
@@ -388,7 +388,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			ServerLogger.Instance.LogAction(ServerLogMessageType.WindowsMenuDataBos,"","");
 			try
 			{
-				if(! ((ToolStripMenuItem)Toolbar_DataBoxScreen).Checked )
+				if(! Toolbar_DataBoxScreen.Checked )
 				{
 					//Create DataBoxForm for the first time
 					if(_DataBoxScreen == null || _DataBoxScreen.IsDisposed)
@@ -420,7 +420,7 @@ namespace TickerChartLive.Views.Screens.Chart
 					// The data is refreshed on every show so the box matches the chart as it is
 					// now, not as it was when last hidden.
 					_DataBoxScreen.RefreshData();
-					((ToolStripMenuItem)Toolbar_DataBoxScreen).Checked = true;
+					Toolbar_DataBoxScreen.Checked = true;
 				}
 				else
 				{
@@ -428,10 +428,10 @@ namespace TickerChartLive.Views.Screens.Chart
 					{
 						_DataBoxScreen.SendToBack();
 					}
-					((ToolStripMenuItem)Toolbar_DataBoxScreen).Checked = false;
+					Toolbar_DataBoxScreen.Checked = false;
 				}
 
-				dvx.DataBoxScreenVisible = ((ToolStripMenuItem)Toolbar_DataBoxScreen).Checked;
+				dvx.DataBoxScreenVisible = Toolbar_DataBoxScreen.Checked;
 			}
 			catch( Exception ex)
 			{
@@ -448,7 +448,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			try
 			{
 				_DataBoxScreen.SendToBack();
-				((ToolStripMenuItem)Toolbar_DataBoxScreen).Checked = false;
+				Toolbar_DataBoxScreen.Checked = false;
 				dvx.DataBoxScreenVisible = false;
 			}
 			catch( Exception ex)

@@ -136,7 +136,7 @@ namespace TickerChartLive.Views.Screens.Chart
 		{
 			try
 			{
-				BeforeDrawAlertIconOnChartEventArgs currentEventArgs = e as BeforeDrawAlertIconOnChartEventArgs;
+				BeforeDrawAlertIconOnChartEventArgs currentEventArgs = e;
 				// Without Alerts authorization the count is forced to 0, so no alert icon is shown
 				// even if alerts exist for this window. Exceptions are logged so that drawing goes
 				// on.

@@ -582,7 +582,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 					return;
 				}
 				var frmDeleteAlerts = new DeleteSeveralAlertsDialog(AlertsService.Instance.Alerts.GetAllChartAlerts(WindowGUID));
-				((Form)frmDeleteAlerts).ShowDialog();
+				frmDeleteAlerts.ShowDialog();
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}

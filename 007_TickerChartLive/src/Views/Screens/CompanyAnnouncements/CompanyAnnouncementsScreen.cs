@@ -156,7 +156,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnnouncements
         /// </summary>
         private clsAnnouncementCompanyProperties GetProperties()
         {
-            ((clsProperties)(this._properities)).WindowGUID = this.WindowGUID;
+            this._properities.WindowGUID = this.WindowGUID;
             this._properities.Title = this.CustomTitle;
             this.GetTabProperties(this._properities);
             this._properities.Symbol = this.Symbol;
@@ -177,7 +177,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnnouncements
         private void SetProperties(clsAnnouncementCompanyProperties properties)
         {
             this._properities = properties;
-            this.WindowGUID = ((clsProperties)(this._properities)).WindowGUID;
+            this.WindowGUID = this._properities.WindowGUID;
             this.CustomTitle = this._properities.Title;
             this.SetTabProperties(this._properities);
             this.AutoLink = this._properities.AutoLink;

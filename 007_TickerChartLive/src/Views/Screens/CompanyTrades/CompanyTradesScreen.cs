@@ -1100,7 +1100,7 @@ namespace TickerChartLive.Views.Screens.CompanyTrades
 			{
 				return;
 			}
-			int columnWidth = (int)System.Math.Floor((decimal)((decimal)availableWidth / (decimal)visibleColumns));
+			int columnWidth = (int)System.Math.Floor(availableWidth / (decimal)visibleColumns);
 			int width = columnWidth + availableWidth - columnWidth * visibleColumns;
 			foreach (iGCol iGCol2 in CustomIGrid1.Cols)
 			{

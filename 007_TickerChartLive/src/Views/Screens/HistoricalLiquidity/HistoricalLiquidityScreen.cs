@@ -397,7 +397,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             this.CustomIGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             this.CustomIGrid1.Header.Height = 25;
             this.CustomIGrid1.HotTracking = false;
-            this.CustomIGrid1.LayoutObject.Flags = ((EvteRio.Windows.iGridLib.iGLayoutFlags)((EvteRio.Windows.iGridLib.iGLayoutFlags.MemberLayouts | EvteRio.Windows.iGridLib.iGLayoutFlags.HeaderBehavior)
+            this.CustomIGrid1.LayoutObject.Flags = (((EvteRio.Windows.iGridLib.iGLayoutFlags.MemberLayouts | EvteRio.Windows.iGridLib.iGLayoutFlags.HeaderBehavior)
                         | EvteRio.Windows.iGridLib.iGLayoutFlags.FreezingBehavior));
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 0);
             this.CustomIGrid1.Name = "_IGrid1";
@@ -1801,7 +1801,7 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
 
         private void BuildContextMenuSymbol()
         {
-            _ContextMenu = new ContextMenuSymbolControl(175, (IContextMenuInfo)this);
+            _ContextMenu = new ContextMenuSymbolControl(175, this);
             this._CustomGridContainer.MainGrid.ContextMenuStrip = _ContextMenu;
             _ContextMenu.AddItem_CompanyNameItem();
             _ContextMenu.AddItem_OpenInScreenItem();

@@ -1051,7 +1051,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                }
 	                
 	                // An alpha of 90 keeps the text readable over the bar.
-	                SolidBrush brush = new SolidBrush(Color.FromArgb(90, (int) transparent.R, (int) transparent.G, (int) transparent.B));
+	                SolidBrush brush = new SolidBrush(Color.FromArgb(90, transparent.R, transparent.G, transparent.B));
 	                try
 	                {
 	                    e.Graphics.FillRectangle(brush, rectf);
@@ -1060,7 +1060,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                {
 	                    if (brush != null)
 	                    {
-	                        ((IDisposable) brush).Dispose();
+	                        brush.Dispose();
 	                    }
 	                }
 
@@ -1083,7 +1083,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                {
 	                    if (brush2 != null)
 	                    {
-	                        ((IDisposable) brush2).Dispose();
+	                        brush2.Dispose();
 	                    }
 	                }
 	            }
@@ -1248,8 +1248,8 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 		protected void LoadReport(clsIndexAnalysisProperties properties)
 		{
 			_BarChart.InitChart(X_AxisValueType.Text, LegendStyle.Row, System.Windows.Forms.DataVisualization.Charting.Docking.Top);
-			((ChartArea) _BarChart.ChartAreas[0]).AxisX.LabelStyle.ForeColor = Color.Transparent;
-			((ChartArea) _BarChart.ChartAreas[0]).AxisX.LabelStyle.Enabled = false;
+			 _BarChart.ChartAreas[0].AxisX.LabelStyle.ForeColor = Color.Transparent;
+			 _BarChart.ChartAreas[0].AxisX.LabelStyle.Enabled = false;
 			_BarChart.AddSeries("BarChart", "", Color.Transparent, X_AxisValueType.Text);
 			_BarChart.Legends.Clear();
 			_BarChart.ShowCursor();
@@ -1762,13 +1762,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush = new SolidBrush(_IndexName_FontColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush, (float) textX, (float) textY);
+	                    TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush, textX, textY);
 	                }
 	                finally
 	                {
 	                    if (brush != null)
 	                    {
-	                        ((IDisposable) brush).Dispose();
+	                        brush.Dispose();
 	                    }
 	                }
 	                
@@ -1778,13 +1778,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush2 = new SolidBrush(_Spliter_FontColor2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush2, (float) textX, (float) textY);
+	                    TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush2, textX, textY);
 	                }
 	                finally
 	                {
 	                    if (brush2 != null)
 	                    {
-	                        ((IDisposable) brush2).Dispose();
+	                        brush2.Dispose();
 	                    }
 	                }
 
@@ -1792,14 +1792,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush3 = new SolidBrush(priceColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush3, (float) textX, (float) textY);
+	                    TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush3, textX, textY);
 	                    return;
 	                }
 	                finally
 	                {
 	                    if (brush3 != null)
 	                    {
-	                        ((IDisposable) brush3).Dispose();
+	                        brush3.Dispose();
 	                    }
 	                }
 	            }
@@ -1810,13 +1810,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	            SolidBrush brush4 = new SolidBrush(_IndexName_FontColor);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush4, (float) textX, (float) textY, format);
+	                TextUtils.DrawString(e.Graphics, _IndexChangeValueMessage, _NormalFont.NonResizableFont, brush4, textX, textY, format);
 	            }
 	            finally
 	            {
 	                if (brush4 != null)
 	                {
-	                    ((IDisposable) brush4).Dispose();
+	                    brush4.Dispose();
 	                }
 	            }
 	            
@@ -1826,28 +1826,28 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	            SolidBrush brush5 = new SolidBrush(priceColor);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush5, (float) textX, (float) textY, format);
+	                TextUtils.DrawString(e.Graphics, strValue, _NormalFont.NonResizableFont, brush5, textX, textY, format);
 	            }
 	            finally
 	            {
 	                if (brush5 != null)
 	                {
-	                    ((IDisposable) brush5).Dispose();
+	                    brush5.Dispose();
 	                }
 	            }
 	            
-	            textX = (int) (textX + ((int) (TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f)));
+	            textX = textX + ((int) (TextUtils.MeasureString(e.Graphics, strValue, _NormalFont.NonResizableFont).Width + 10f));
 	            
 	            SolidBrush brush6 = new SolidBrush(_Spliter_FontColor2);
 	            try
 	            {
-	                TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush6, (float) textX, (float) textY, format);
+	                TextUtils.DrawString(e.Graphics, strTitle, _NormalFont.NonResizableFont, brush6, textX, textY, format);
 	            }
 	            finally
 	            {
 	                if (brush6 != null)
 	                {
-	                    ((IDisposable) brush6).Dispose();
+	                    brush6.Dispose();
 	                }
 	            }
             }
@@ -1899,7 +1899,7 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                {
 	                    if (brush != null)
 	                    {
-	                        ((IDisposable) brush).Dispose();
+	                        brush.Dispose();
 	                    }
 	                }
 	                int x;
@@ -1913,13 +1913,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    SolidBrush brush2 = new SolidBrush(_IndexName_FontColor);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush2, (float) textX, 10f);
+	                        TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush2, textX, 10f);
 	                    }
 	                    finally
 	                    {
 	                        if (brush2 != null)
 	                        {
-	                            ((IDisposable) brush2).Dispose();
+	                            brush2.Dispose();
 	                        }
 	                    }
 	                    
@@ -1945,13 +1945,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    SolidBrush brush3 = new SolidBrush(color);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, impactText, _NormalFont.Font, brush3, (float) textX, 10f);
+	                        TextUtils.DrawString(e.Graphics, impactText, _NormalFont.Font, brush3, textX, 10f);
 	                    }
 	                    finally
 	                    {
 	                        if (brush3 != null)
 	                        {
-	                            ((IDisposable) brush3).Dispose();
+	                            brush3.Dispose();
 	                        }
 	                    }
 	                    textX -= x;	
@@ -1961,14 +1961,14 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                    SolidBrush brush4 = new SolidBrush(_Spliter_FontColor2);
 	                    try
 	                    {
-	                        TextUtils.DrawString(e.Graphics, s, _NormalFont.Font, brush4, (float) textX, 10f);
+	                        TextUtils.DrawString(e.Graphics, s, _NormalFont.Font, brush4, textX, 10f);
 	                        return;
 	                    }
 	                    finally
 	                    {
 	                        if (brush4 != null)
 	                        {
-	                            ((IDisposable) brush4).Dispose();
+	                            brush4.Dispose();
 	                        }
 	                    }
 	                }
@@ -1984,13 +1984,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush5 = new SolidBrush(_IndexName_FontColor);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush5, (float) textX, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, _SymbolArabicName, _NormalFont.Font, brush5, textX, 10f, format);
 	                }
 	                finally
 	                {
 	                    if (brush5 != null)
 	                    {
-	                        ((IDisposable) brush5).Dispose();
+	                        brush5.Dispose();
 	                    }
 	                }
 	                
@@ -2011,13 +2011,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush6 = new SolidBrush(color2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, rtlImpactText, _NormalFont.Font, brush6, (float) textX, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, rtlImpactText, _NormalFont.Font, brush6, textX, 10f, format);
 	                }
 	                finally
 	                {
 	                    if (brush6 != null)
 	                    {
-	                        ((IDisposable) brush6).Dispose();
+	                        brush6.Dispose();
 	                    }
 	                }
 	                
@@ -2027,13 +2027,13 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 	                SolidBrush brush7 = new SolidBrush(_Spliter_FontColor2);
 	                try
 	                {
-	                    TextUtils.DrawString(e.Graphics, pointsText, _NormalFont.Font, brush7, (float) textX, 10f, format);
+	                    TextUtils.DrawString(e.Graphics, pointsText, _NormalFont.Font, brush7, textX, 10f, format);
 	                }
 	                finally
 	                {
 	                    if (brush7 != null)
 	                    {
-	                        ((IDisposable) brush7).Dispose();
+	                        brush7.Dispose();
 	                    }
 	                }
 	            }
@@ -2107,8 +2107,8 @@ namespace TickerChartLive.Views.Screens.IndexAnalysis
 		{
 			// Create symbol context menu
 			_ContextMenuSymbol = new ContextMenuSymbolControl(175, this);
-			((ContextMenuStrip)_ContextMenuSymbol).Opening += new CancelEventHandler(ContextMenuSymbolOpening);
-			this.CustomIGrid1.ContextMenuStrip = (ContextMenuStrip)_ContextMenuSymbol;
+			_ContextMenuSymbol.Opening += new CancelEventHandler(ContextMenuSymbolOpening);
+			this.CustomIGrid1.ContextMenuStrip = _ContextMenuSymbol;
 
 			_ContextMenuSymbol.AddItem_CompanyNameItem();
 			_ContextMenuSymbol.AddItem_OpenInScreenItem();

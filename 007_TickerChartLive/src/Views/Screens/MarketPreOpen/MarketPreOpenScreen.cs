@@ -1578,11 +1578,11 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
                 // Only visible rows count, so symbols hidden by the filter are never returned.
                 foreach (var cell in CustomIGrid.SelectedCells)
                 {
-                    if (!((iGCell)cell).Row.Visible)
+                    if (!cell.Row.Visible)
                     {
                         continue;
                     }
-                    var symbol = ((iGCell)cell).RowKey;
+                    var symbol = cell.RowKey;
                     if (!string.IsNullOrEmpty(symbol))
                     {
 

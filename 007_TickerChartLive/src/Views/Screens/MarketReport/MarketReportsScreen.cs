@@ -391,29 +391,29 @@ namespace TickerChartLive.Views.Screens.MarketReport
             // 
             // CustomIGrid1
             // 
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).ColDividerDoubleClick += new iGColDividerDoubleClickEventHandler(this.CustomIGrid1_ColDividerDoubleClick);
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).ColWidthChanging += new iGColWidthEventHandler(this.CustomIGrid1_ColWidthChanging);
+            this.CustomIGrid1.ColDividerDoubleClick += new iGColDividerDoubleClickEventHandler(this.CustomIGrid1_ColDividerDoubleClick);
+            this.CustomIGrid1.ColWidthChanging += new iGColWidthEventHandler(this.CustomIGrid1_ColWidthChanging);
             this.CustomIGrid1.Resize += new System.EventHandler(this.CustomIGrid1_Resize);
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).CellDynamicFormatting += new EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventHandler(this.IGrid1_CellDynamicFormatting);
+            this.CustomIGrid1.CellDynamicFormatting += new EvteRio.Windows.iGridLib.iGCellDynamicFormattingEventHandler(this.IGrid1_CellDynamicFormatting);
             this.CustomIGrid1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.CustomIGrid1_KeyUp);
             this.CustomIGrid1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.CustomIGrid1_MouseDown);
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).BorderStyle = EvteRio.Windows.iGridLib.iGBorderStyle.DefaultSolid;
+            this.CustomIGrid1.BorderStyle = EvteRio.Windows.iGridLib.iGBorderStyle.DefaultSolid;
             this.CustomIGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.CustomIGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).Header.Height = 25;
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).HotTracking = false;
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).LayoutObject.Flags = ((EvteRio.Windows.iGridLib.iGLayoutFlags)((((EvteRio.Windows.iGridLib.iGLayoutFlags.TextVisible | EvteRio.Windows.iGridLib.iGLayoutFlags.LayoutBorderVisible)
+            this.CustomIGrid1.Header.Height = 25;
+            this.CustomIGrid1.HotTracking = false;
+            ((this.CustomIGrid1)).LayoutObject.Flags = (((((EvteRio.Windows.iGridLib.iGLayoutFlags.TextVisible | EvteRio.Windows.iGridLib.iGLayoutFlags.LayoutBorderVisible)
                         | EvteRio.Windows.iGridLib.iGLayoutFlags.ResizeEnabled)
                         | EvteRio.Windows.iGridLib.iGLayoutFlags.MenuEnabled)));
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 30);
             this.CustomIGrid1.Name = "CustomIGrid1";
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).PageCapacity = 300; //needed to load more data in column summary
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).SelCellsForeColor = System.Drawing.Color.Empty; //not draw text insdie cell with selected color font
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).SelCellsForeColorNoFocus = System.Drawing.Color.Empty; //not draw text insdie cell with selected color font
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).SelectionMode = EvteRio.Windows.iGridLib.iGSelectionMode.MultiExtended;
+            this.CustomIGrid1.PageCapacity = 300; //needed to load more data in column summary
+            this.CustomIGrid1.SelCellsForeColor = System.Drawing.Color.Empty; //not draw text insdie cell with selected color font
+            this.CustomIGrid1.SelCellsForeColorNoFocus = System.Drawing.Color.Empty; //not draw text insdie cell with selected color font
+            this.CustomIGrid1.SelectionMode = EvteRio.Windows.iGridLib.iGSelectionMode.MultiExtended;
             this.CustomIGrid1.ShowHorizontalGridlines = true;
             this.CustomIGrid1.ShowVerticalGridlines = true;
-            ((EvteRio.Windows.iGridLib.iGrid)(this.CustomIGrid1)).SingleClickEdit = true;
+            this.CustomIGrid1.SingleClickEdit = true;
             this.CustomIGrid1.Size = new System.Drawing.Size(576, 279);
             // 
             // MarketReportsScreen
@@ -1509,7 +1509,7 @@ namespace TickerChartLive.Views.Screens.MarketReport
             e.BackColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1;
             e.ForeColor = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor;
 
-            clsMarketWatchColumnColor customColor = (clsMarketWatchColumnColor)_Properties.ColumnsSettings.ColumnDefaults(cell.ColKey);
+            clsMarketWatchColumnColor customColor = _Properties.ColumnsSettings.ColumnDefaults(cell.ColKey);
 
 			//Get Color from AvailableColumnsService
 			if (customColor == null)

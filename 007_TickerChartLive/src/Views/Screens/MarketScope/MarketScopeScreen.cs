@@ -124,15 +124,15 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         protected override string GetPersistString()
         {
-            Type type = ((object)this).GetType();
+            Type type = this.GetType();
             string typeName;
             if ((object)type == null)
             {
-                typeName = (string)null;
+                typeName = null;
             }
             else
             {
-                typeName = ((object)type).ToString();
+                typeName = type.ToString();
             }
             return typeName + "," + WindowGUID;
         }
@@ -142,7 +142,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         private string GetWatchlistName()
         {
-            if ((object)this._watchlistsToolbarItem != null)
+            if (this._watchlistsToolbarItem != null)
                 return TcTextTranslation.ArabizingFormText("MarketScope", 32) + ": " + _watchlistsToolbarItem.ItemText;
             else
                 return "";
@@ -158,14 +158,14 @@ namespace TickerChartLive.Views.Screens.MarketScope
             windowTitleInfo.Title = new WindowTitleTextItem(base.CustomTitle);
             if (string.IsNullOrEmpty(windowTitleInfo.Title.Text))
                 windowTitleInfo.Title = new WindowTitleTextItem(GetWatchlistName());
-            return (IWindowTitleInfo)windowTitleInfo;
+            return windowTitleInfo;
         }
 
         public clsProperties Properties
         {
             get
             {
-                return (clsProperties)GetProperties();
+                return GetProperties();
             }
             set
             {
@@ -251,15 +251,15 @@ namespace TickerChartLive.Views.Screens.MarketScope
             InitializeComponent();
             InitDesigner();
             _Properties = ((clsMarketScopeProperties)clsPropertiesReadWrite.ReadDefaultProperties(typeof(clsMarketScopeProperties)));
-            TickerChartLive.Services.Watchlist.WatchlistsService.Instance.RegisterSubscriber((IWatchlistSubscriber)this);
-            MarketScopeTopicService.Instance.RegisterSubscriber((IMarketScopeSubscriber)this);
+            TickerChartLive.Services.Watchlist.WatchlistsService.Instance.RegisterSubscriber(this);
+            MarketScopeTopicService.Instance.RegisterSubscriber(this);
             _helper = new MarketScopeCommonFilter(this);
 
             SetControlsDirection();
             SetControlsText();
             SetControlsProperties();
             InitFlatToolbar();
-            base.Toolbar = (Panel)_autoHideToolbar;
+            base.Toolbar = _autoHideToolbar;
             InitGrid();
             BuildContextMenuSymbol();
             LoadFlatToolbarDefaults();
@@ -287,33 +287,33 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.ucMarketFilter.CancelFilter += new EventHandler(this.Btn_CancelFilter_Click);
             ((System.ComponentModel.ISupportInitialize)(this.CustomIGrid1)).BeginInit();
             this.SuspendLayout();
-            ((Control)this._autoHideToolbar).Dock = DockStyle.Top;
-            ((Control)this._autoHideToolbar).Location = new Point(0, 0);
-            ((Control)this._autoHideToolbar).Name = "CustomAutoHideToolbar1";
-            ((Control)this._autoHideToolbar).Padding = new Padding(5);
-            ((Control)this._autoHideToolbar).Size = new Size(674, 30);
-            ((Control)this._autoHideToolbar).TabIndex = 27;
-            ((Panel)this._autoHideToolbar).TabStop = true;
+            this._autoHideToolbar.Dock = DockStyle.Top;
+            this._autoHideToolbar.Location = new Point(0, 0);
+            this._autoHideToolbar.Name = "CustomAutoHideToolbar1";
+            this._autoHideToolbar.Padding = new Padding(5);
+            this._autoHideToolbar.Size = new Size(674, 30);
+            this._autoHideToolbar.TabIndex = 27;
+            this._autoHideToolbar.TabStop = true;
             this._gridContainer.Dock = DockStyle.Fill;
             this.CustomIGrid1.ColDividerDoubleClick += new iGColDividerDoubleClickEventHandler(this.CustomIGrid1_ColDividerDoubleClick);
             this.CustomIGrid1.ColWidthChanging += new iGColWidthEventHandler(this.CustomIGrid1_ColWidthChanging);
-            ((Control)this.CustomIGrid1).Resize += new EventHandler(this.CustomIGrid1_Resize);
+            this.CustomIGrid1.Resize += new EventHandler(this.CustomIGrid1_Resize);
             this.CustomIGrid1.CellDynamicFormatting += new iGCellDynamicFormattingEventHandler(this.IGrid1_CellDynamicFormatting);
-            ((Control)this.CustomIGrid1).MouseMove += new MouseEventHandler(this.CustomIGrid1_MouseMove);
+            this.CustomIGrid1.MouseMove += new MouseEventHandler(this.CustomIGrid1_MouseMove);
             this.CustomIGrid1.CustomDrawCellForeground += new iGCustomDrawCellEventHandler(this.CustomIGrid1_CustomDrawCellForeground);
             this.CustomIGrid1.CellMouseUp += new iGCellMouseUpEventHandler(this.CustomIGrid1_CellMouseUp);
-            ((Control)this.CustomIGrid1).KeyUp += new KeyEventHandler(this.IGrid1_KeyUp);
-            ((Control)this.CustomIGrid1).MouseDown += new MouseEventHandler(this.IGrid1_MouseDown);
+            this.CustomIGrid1.KeyUp += new KeyEventHandler(this.IGrid1_KeyUp);
+            this.CustomIGrid1.MouseDown += new MouseEventHandler(this.IGrid1_MouseDown);
             this.CustomIGrid1.BorderStyle = iGBorderStyle.Fixed3D;
-            ((Control)this.CustomIGrid1).Dock = DockStyle.Fill;
+            this.CustomIGrid1.Dock = DockStyle.Fill;
             this.CustomIGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             this.CustomIGrid1.Header.Height = 25;
             this.CustomIGrid1.HotTracking = false;
             // With these flags the saved layout also brings back the column keys.
-            this.CustomIGrid1.LayoutObject.Flags = ((EvteRio.Windows.iGridLib.iGLayoutFlags)(((EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetTreeCol | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetRowHeaderCol)
+            this.CustomIGrid1.LayoutObject.Flags = ((((EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetTreeCol | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetRowHeaderCol)
             | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoLoadKeys)));
-            ((Control)this.CustomIGrid1).Location = new Point(0, 30);
-            ((Control)this.CustomIGrid1).Name = "CustomIGrid1";
+            this.CustomIGrid1.Location = new Point(0, 30);
+            this.CustomIGrid1.Name = "CustomIGrid1";
             // This caps how many rows the grid loads at a time.
             this.CustomIGrid1.PageCapacity = 300;
             this.CustomIGrid1.SelCellsForeColor = System.Drawing.Color.Empty;
@@ -322,21 +322,21 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.CustomIGrid1.ShowHorizontalGridlines = true;
             this.CustomIGrid1.ShowVerticalGridlines = true;
             this.CustomIGrid1.SingleClickEdit = true;
-            ((Control)this.CustomIGrid1).Size = new Size(674, 395);
-            ((Control)this.CustomIGrid1).TabIndex = 26;
-            ((Control)this._labelLoadingData).BackColor = Color.Transparent;
-            ((Control)this._labelLoadingData).Dock = DockStyle.Bottom;
-            ((Control)this._labelLoadingData).Font = Main.CurrentTheme.NormalFont.NonResizableFont;
-            ((Control)this._labelLoadingData).Name = "labelLoadingData";
-            ((Control)this._labelLoadingData).Size = new Size(674, 18);
-            ((Control)this._labelLoadingData).TabIndex = 25;
-            ((Control)this._labelLoadingData).Text = "CustomLabel1";
+            this.CustomIGrid1.Size = new Size(674, 395);
+            this.CustomIGrid1.TabIndex = 26;
+            this._labelLoadingData.BackColor = Color.Transparent;
+            this._labelLoadingData.Dock = DockStyle.Bottom;
+            this._labelLoadingData.Font = Main.CurrentTheme.NormalFont.NonResizableFont;
+            this._labelLoadingData.Name = "labelLoadingData";
+            this._labelLoadingData.Size = new Size(674, 18);
+            this._labelLoadingData.TabIndex = 25;
+            this._labelLoadingData.Text = "CustomLabel1";
             this._labelLoadingData.NonResizableFont = true;
-            ((Control)this.noteFilter).Dock = DockStyle.Bottom;
-            ((Control)this.noteFilter).Location = new Point(0, 425);
-            ((Control)this.noteFilter).Name = "noteFilter";
-            ((Control)this.noteFilter).Size = new Size(674, 20);
-            ((Control)this.noteFilter).TabIndex = 30;
+            this.noteFilter.Dock = DockStyle.Bottom;
+            this.noteFilter.Location = new Point(0, 425);
+            this.noteFilter.Name = "noteFilter";
+            this.noteFilter.Size = new Size(674, 20);
+            this.noteFilter.TabIndex = 30;
             this.ucMarketFilter.Location = new Point(20, 30);
             this.ucMarketFilter.Name = "ucMarketFilter";
             // The filter panel is 30 pixels narrower than the form, and its anchor keeps it at
@@ -345,11 +345,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.ucMarketFilter.TabIndex = 22;
             // The controls are added with the filter panel first, so it sits on top of the grid
             // when it is shown.
-            this.Controls.Add((Control)this.ucMarketFilter);
-            this.Controls.Add((Control)this._gridContainer);
-            this.Controls.Add((Control)this.noteFilter);
-            this.Controls.Add((Control)this._autoHideToolbar);
-            this.Controls.Add((Control)this._labelLoadingData);
+            this.Controls.Add(this.ucMarketFilter);
+            this.Controls.Add(this._gridContainer);
+            this.Controls.Add(this.noteFilter);
+            this.Controls.Add(this._autoHideToolbar);
+            this.Controls.Add(this._labelLoadingData);
             ((System.ComponentModel.ISupportInitialize)(this.CustomIGrid1)).EndInit();
             this.ResumeLayout(false);
         }
@@ -364,8 +364,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
         private void SetControlsText()
 
         {
-            Text = TcTextTranslation.ArabizingFormText("MarketScope", (int)32);
-            ((Control)this._labelLoadingData).Text = TcTextTranslation.ArabizingFormText("Loading Data", 7);
+            Text = TcTextTranslation.ArabizingFormText("MarketScope", 32);
+            this._labelLoadingData.Text = TcTextTranslation.ArabizingFormText("Loading Data", 7);
             this.noteFilter.NoteMessage = TcTextTranslation.ArabizingFormText("MarketScope", 39);
             this.noteFilter.ActionMessage = TcTextTranslation.ArabizingFormText("MarketScope", 40);
         }
@@ -376,10 +376,10 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         protected void SetControlsProperties()
         {
-            ((Control)this._labelLoadingData).BackColor = Main.CurrentTheme.Others_LoadingData_BackColor;
+            this._labelLoadingData.BackColor = Main.CurrentTheme.Others_LoadingData_BackColor;
             this._labelLoadingData.LabelForeColor = Main.CurrentTheme.Others_LoadingData_TextColor;
-            ((Control)this.noteFilter).Visible = false;
-            ((Control)this._labelLoadingData).Visible = false;
+            this.noteFilter.Visible = false;
+            this._labelLoadingData.Visible = false;
             this.ucMarketFilter.Visible = false;
             this.ucMarketFilter.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.ucMarketFilter.ShowOnlyCompaniesMeetAllFilters = this._Properties.ShowOnlyCompaniesMeetAllFilters;
@@ -394,33 +394,33 @@ namespace TickerChartLive.Views.Screens.MarketScope
         private void InitFlatToolbar()
         {
             if (GlobalFlags.IsArabic)
-                ((Control)this._autoHideToolbar).RightToLeft = RightToLeft.Yes;
+                this._autoHideToolbar.RightToLeft = RightToLeft.Yes;
             this._watchlistsToolbarItem = new WatchlistsFlatAutoHideToolbarItemControl(this);
             this._watchlistsToolbarItem.WatchlistSelected += new WatchlistsFlatAutoHideToolbarItemControl.DelegateMarketClicked(this.HandleWatchlistSelected);
-            ((Control)this._autoHideToolbar).Controls.Add((Control)this._watchlistsToolbarItem);
+            this._autoHideToolbar.Controls.Add(this._watchlistsToolbarItem);
             FlatAutoHideToolbarSeprator autoHideToolbarSeprator1 = new FlatAutoHideToolbarSeprator();
-            ((Control)this._autoHideToolbar).Controls.Add((Control)autoHideToolbarSeprator1);
+            this._autoHideToolbar.Controls.Add(autoHideToolbarSeprator1);
             this._filterToolbarItem = new FlatAutoHideToolbarItem();
             // The filter item's text comes from the "Loading Data" translation group.
             this._filterToolbarItem.ItemText = TcTextTranslation.ArabizingFormText("Loading Data", 8);
             this._filterToolbarItem.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
             this._filterToolbarItem.ItemFont = Main.CurrentTheme.NormalFont;
             this._filterToolbarItem.ItemImage = Main.CurrentTheme.CompanyTrades_Filter_Unselected;
-            ((Control)this._filterToolbarItem).Click += new EventHandler(this.AutoHideToolBar_Filter_Click);
+            this._filterToolbarItem.Click += new EventHandler(this.AutoHideToolBar_Filter_Click);
             if (GlobalFlags.IsArabic)
-                ((Control)this._filterToolbarItem).RightToLeft = RightToLeft.Yes;
+                this._filterToolbarItem.RightToLeft = RightToLeft.Yes;
 
-            ((Control)this._autoHideToolbar).Controls.Add((Control)this._filterToolbarItem);
+            this._autoHideToolbar.Controls.Add(this._filterToolbarItem);
             FlatAutoHideToolbarSeprator autoHideToolbarSeprator2 = new FlatAutoHideToolbarSeprator();
-            ((Control)this._autoHideToolbar).Controls.Add((Control)autoHideToolbarSeprator2);
+            this._autoHideToolbar.Controls.Add(autoHideToolbarSeprator2);
             // The search box excludes action entries from its suggestions.
             this.AutoCompleteTextBox = new CustomAutoCompleteTextBoxControl(ExcludedCompanies.ExcludeActions);
             if (GlobalFlags.IsArabic)
-                ((Control)this.AutoCompleteTextBox).RightToLeft = RightToLeft.Yes;
-            ((Control)this.AutoCompleteTextBox).Width = 290;
+                this.AutoCompleteTextBox.RightToLeft = RightToLeft.Yes;
+            this.AutoCompleteTextBox.Width = 290;
             this.AutoCompleteTextBox.DefaultText = TcTextTranslation.ArabizingFormText("Properties", 46);
             this.AutoCompleteTextBox.ItemSelected += new CustomAutoCompleteTextBoxControl.ItemSelectedEventHandler(this.TBI_Item_selected);
-            ((Control)this._autoHideToolbar).Controls.Add((Control)this.AutoCompleteTextBox);
+            this._autoHideToolbar.Controls.Add(this.AutoCompleteTextBox);
         }
 
         private void LoadFlatToolbarDefaults()
@@ -463,11 +463,11 @@ namespace TickerChartLive.Views.Screens.MarketScope
 
         private void InitGrid()
         {
-            ((iGrid)this.CustomIGrid1).RowHeader.Visible = false;
+            this.CustomIGrid1.RowHeader.Visible = false;
 
             AvailableColumnInfo columnDefinition = AvailableColumnsService.Instance.GetColumnInfo("MarketAlarm_DateTime", true);
 
-            ((iGStyleBase)this.CustomIGrid1.AddDefaultColumn("MarketAlarm_DateTime", "", columnDefinition.Width, columnDefinition.NeedNumbersFont, false, false).CellStyle).CustomDrawFlags = iGCustomDrawFlags.Foreground;
+            (this.CustomIGrid1.AddDefaultColumn("MarketAlarm_DateTime", "", columnDefinition.Width, columnDefinition.NeedNumbersFont, false, false).CellStyle).CustomDrawFlags = iGCustomDrawFlags.Foreground;
 
             columnDefinition = AvailableColumnsService.Instance.GetColumnInfo("MarketAlarm_LongTrunRawSymbol", true);
 
@@ -475,13 +475,13 @@ namespace TickerChartLive.Views.Screens.MarketScope
 
             columnDefinition = AvailableColumnsService.Instance.GetColumnInfo("MarketAlarm_LongTurnSymbol", true);
             // here column icon type is default company
-            this.CustomIGrid1.AddColumnWithIcons("MarketAlarm_LongTurnSymbol", columnDefinition.Caption, columnDefinition.Width, columnDefinition.NeedNumbersFont, (List<ColumIconDetails>)new List<ColumIconDetails>()
+            this.CustomIGrid1.AddColumnWithIcons("MarketAlarm_LongTurnSymbol", columnDefinition.Caption, columnDefinition.Width, columnDefinition.NeedNumbersFont, new List<ColumIconDetails>()
     {
       new ColumIconDetails(GridIconType.Company, 1)
     }, false, false);
 
             columnDefinition = AvailableColumnsService.Instance.GetColumnInfo("MarketAlarm_Company", true);
-            this.CustomIGrid1.AddColumnWithIcons("MarketAlarm_Company", columnDefinition.Caption, columnDefinition.Width, columnDefinition.NeedNumbersFont, (List<ColumIconDetails>)new List<ColumIconDetails>()
+            this.CustomIGrid1.AddColumnWithIcons("MarketAlarm_Company", columnDefinition.Caption, columnDefinition.Width, columnDefinition.NeedNumbersFont, new List<ColumIconDetails>()
     {
       new ColumIconDetails(GridIconType.Company, 2)
     }, false, false);
@@ -491,9 +491,9 @@ namespace TickerChartLive.Views.Screens.MarketScope
             // which draws the colour dot and the text itself.
             iGCol col = this.CustomIGrid1.AddDefaultColumn("MarketAlarm_Action", columnDefinition.Caption, columnDefinition.Width, columnDefinition.NeedNumbersFont, false, false);
 
-            ((iGStyleBase)col.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-            ((iGStyleBase)col.ColHdrStyle).TextAlign = iGContentAlignment.MiddleLeft;
-            ((iGStyleBase)col.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Foreground;
+            col.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+            col.ColHdrStyle.TextAlign = iGContentAlignment.MiddleLeft;
+            col.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Foreground;
             // Gridline and selection colours come from the application settings, and they override
             // the values set in InitDesigner.
             this.CustomIGrid1.ShowVerticalGridlines = ApplicationStateService.Instance.ApplicationProperties.GridColors.ShowVerticalGridlines;
@@ -518,15 +518,15 @@ namespace TickerChartLive.Views.Screens.MarketScope
             if (this.CustomIGrid1.Cols.Count < 1)
                 return;
             int availableWidth = base.Width;
-            if (((iGrid)this.CustomIGrid1).VScrollBar.Visible)
-                availableWidth = availableWidth - ((iGrid)this.CustomIGrid1).VScrollBar.Width;
+            if (this.CustomIGrid1.VScrollBar.Visible)
+                availableWidth = availableWidth - this.CustomIGrid1.VScrollBar.Width;
             // Each column gets a whole number of twelfths of the usable width, and the action
             // column takes whatever is left, so rounding never leaves a gap on the right. For a
             // width of 730 with no vertical scroll bar, one unit is 60: the date column gets 60,
             // the three symbol and company columns get 120 each, and the action column gets 730 -
             // 420 = 310. When the scroll bar is visible its width comes off first, so the columns
             // never run underneath it.
-            int unitWidth = (int)Math.Floor((Decimal)availableWidth / new Decimal(12));
+            int unitWidth = (int)Math.Floor(availableWidth / new Decimal(12));
             int startWidth = 0;
             int usedAfterDate = startWidth + (this.CustomIGrid1.Cols["MarketAlarm_DateTime"].Width = unitWidth);
             int usedAfterRawSymbol = usedAfterDate + (this.CustomIGrid1.Cols["MarketAlarm_LongTrunRawSymbol"].Width = 2 * unitWidth);
@@ -582,10 +582,10 @@ namespace TickerChartLive.Views.Screens.MarketScope
             string requestIndex = WindowGUID + "MarketScope_LoadHistoricalData";
             this._historicalDataRequest = new clsRequestInfo(requestIndex);
             this._historicalDataRequest.MethodName = new clsRequestInfo.DelegateMethodName(this.LoadHistoricalData);
-            this._historicalDataRequest.Parameters = (object)new object[2]
+            this._historicalDataRequest.Parameters = new object[2]
             {
-        (object) this,
-        (object) null
+        this,
+        null
             };
             AsyncWorker.GetInstance.AddRequest(requestIndex, _historicalDataRequest);
             // The loading label stays visible until FillHistoricalData hides it.
@@ -732,18 +732,18 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 // The symbol column shows the symbol without its market abbreviation but keeps the
                 // full symbol as its aux value. GetActiveSymbol, GetCompanySymbol and the context
                 // menu read that aux value, not the text.
-                this.CustomIGrid1.SetCellAuxValueInternal(index, this.CustomIGrid1.Cols["MarketAlarm_LongTurnSymbol"].Index + 1, (object)newRecord.Company.Symbol);
+                this.CustomIGrid1.SetCellAuxValueInternal(index, this.CustomIGrid1.Cols["MarketAlarm_LongTurnSymbol"].Index + 1, newRecord.Company.Symbol);
                 this.CustomIGrid1.SetCellValueCore(index, this.CustomIGrid1.Cols["MarketAlarm_Company"].Index + 1, (object)CustomGridSharedMethods.CreateCellWithIconInfo(newRecord.Company, newRecord.Company.Name, GridIconType.Company));
-                this.CustomIGrid1.SetCellValueCore(index, this.CustomIGrid1.Cols["MarketAlarm_LongTrunRawSymbol"].Index + 1, (object)newRecord.Time);
+                this.CustomIGrid1.SetCellValueCore(index, this.CustomIGrid1.Cols["MarketAlarm_LongTrunRawSymbol"].Index + 1, newRecord.Time);
                 // Double quotes in the achieved value are replaced by two single quotes in the
                 // displayed text.
-                this.CustomIGrid1.SetCellValueCore(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, (object)(AvailableActions.Instance.GetActionCaption(newRecord.Type) + ": " + newRecord.AchievedValue.Replace("\"", "''")));
-                this.CustomIGrid1.SetCellAuxValueInternal(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, (object)upper);
+                this.CustomIGrid1.SetCellValueCore(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, AvailableActions.Instance.GetActionCaption(newRecord.Type) + ": " + newRecord.AchievedValue.Replace("\"", "''"));
+                this.CustomIGrid1.SetCellAuxValueInternal(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, upper);
                 // The second aux value holds the achieved value with percent signs and markup tags
                 // removed. For example, "<b>5.2%</b>" becomes "5.2".
                 string s = newRecord.AchievedValue.Replace("%", "");
                 string aux2Value = this._htmlTagsRegex.Replace(s, "");
-                this.CustomIGrid1.SetCellAuxValue2Internal(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, (object)aux2Value);
+                this.CustomIGrid1.SetCellAuxValue2Internal(index, this.CustomIGrid1.Cols["MarketAlarm_Action"].Index + 1, aux2Value);
                 // Runs the current filters and the show or hide lists on the new row, so an alarm
                 // streamed in while a filter is active starts out hidden if it does not qualify.
                 this._helper.EvaluateConditions(this.CustomIGrid1.Rows[index], newRecord.Company.Symbol, upper);
@@ -769,8 +769,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         public void MDI_Child_MarketAlarm_Disposed(object sender, EventArgs e)
         {
-            WatchlistsService.Instance.RemoverSubscriber((IWatchlistSubscriber)this);
-            MarketScopeTopicService.Instance.UnRegisterSubscriber((IMarketScopeSubscriber)this);
+            WatchlistsService.Instance.RemoverSubscriber(this);
+            MarketScopeTopicService.Instance.UnRegisterSubscriber(this);
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         private void Btn_CloseFilter_Click(object sender, EventArgs eventArgs)
         {
             // Close simply toggles the panel, which is open at this point.
-            this.AutoHideToolBar_Filter_Click((object)null, (EventArgs)null);
+            this.AutoHideToolBar_Filter_Click(null, null);
         }
 
         private void Btn_ApplyFilter_Click(object sender, EventArgs eventArgs)
@@ -838,7 +838,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this._Properties.IsAutoHideToolbarFilterUsed = (!string.IsNullOrEmpty(this._Properties.FilterValues1) | !string.IsNullOrEmpty(this._Properties.FilterValues2) || !string.IsNullOrEmpty(this._Properties.FilterValues3) || !string.IsNullOrEmpty(this._Properties.FilterValues4) || !string.IsNullOrEmpty(this._Properties.FilterValues5));
             // The panel was open when Apply was clicked, so toggling here closes it and redraws
             // the toolbar item from the new state.
-            this.AutoHideToolBar_Filter_Click((object)null, (EventArgs)null);
+            this.AutoHideToolBar_Filter_Click(null, null);
             this._helper.ApplyFilter();
         }
 
@@ -850,12 +850,12 @@ namespace TickerChartLive.Views.Screens.MarketScope
         {
             if (this._filterToolbarItem.Checked == false)
                 return;
-            this.AutoHideToolBar_Filter_Click((object)null, (EventArgs)null);
+            this.AutoHideToolBar_Filter_Click(null, null);
         }
 
         private void NoteFilter_PerformAction(object sender, EventArgs e)
         {
-            this.ContextMenuSymbol_ShowAllData_Click((object)null, (EventArgs)null);
+            this.ContextMenuSymbol_ShowAllData_Click(null, null);
         }
 
         /// <summary>
@@ -962,7 +962,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
             if (iGrow == null)
                 return;
             this._hoveredRowIndex = iGrow.Index;
-            ((Control)this.CustomIGrid1).Refresh();
+            this.CustomIGrid1.Refresh();
         }
 
         private void CustomIGrid1_CustomDrawCellForeground(
@@ -980,12 +980,12 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 // The edit image is centred in the date cell. For example, with a cell at X 0 and
                 // width 40 and an image 16 wide, the image is drawn at X 12. The image drawn
                 // depends on whether the mouse is over this cell of the hovered row.
-                Rectangle rect = new Rectangle((int)((double)e.Bounds.X + (double)e.Bounds.Width / 2.0 - (double)this._actionImage.Width / 2.0), (int)((double)e.Bounds.Y + (double)e.Bounds.Height / 2.0 - (double)this._actionImage.Height / 2.0), this._actionImage.Width, this._actionImage.Height);
+                Rectangle rect = new Rectangle((int)(e.Bounds.X + e.Bounds.Width / 2.0 - this._actionImage.Width / 2.0), (int)(e.Bounds.Y + e.Bounds.Height / 2.0 - this._actionImage.Height / 2.0), this._actionImage.Width, this._actionImage.Height);
                 if (this._hoveredRowIndex == e.RowIndex && e.Bounds.Contains(this._mouseLocation))
                     this._actionImage = Main.CurrentTheme.MarketAlarms_ActionsEdit_Hover_Image;
                 else
                     this._actionImage = Main.CurrentTheme.MarketAlarms_ActionsEdit_Image;
-                e.Graphics.DrawImageUnscaledAndClipped((System.Drawing.Image)this._actionImage, rect);
+                e.Graphics.DrawImageUnscaledAndClipped(this._actionImage, rect);
             }
             else if (iGcell.ColKey == "MarketAlarm_Action")
             {
@@ -998,12 +998,12 @@ namespace TickerChartLive.Views.Screens.MarketScope
                     System.Drawing.Rectangle rectangle1 = e.Bounds;
                     int x = rectangle1.X + left;
                     rectangle1 = e.Bounds;
-                    double y1 = (double)rectangle1.Y;
+                    double y1 = rectangle1.Y;
                     rectangle1 = e.Bounds;
-                    System.Drawing.Rectangle rectangle2 = new System.Drawing.Rectangle(x, (int)(y1 + (double)(rectangle1.Height - 15) / 2.0), 15, 15);
+                    System.Drawing.Rectangle rectangle2 = new System.Drawing.Rectangle(x, (int)(y1 + (rectangle1.Height - 15) / 2.0), 15, 15);
                     System.Drawing.Rectangle ellipseRect = DrawingUtils.rtl(this.RightToLeft == RightToLeft.Yes, rectangle2, e.Bounds);
                     using (System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(this._Properties.ActionsColor.GetColor(ConversionUtils.ToString(iGcell.AuxValue))))
-                        e.Graphics.FillEllipse((System.Drawing.Brush)solidBrush, ellipseRect);
+                        e.Graphics.FillEllipse(solidBrush, ellipseRect);
                     left = 25;
                 }
                 clsMarketWatchColumnColor watchColumnColor = this._Properties.ColumnsSettings.ColumnDefaults(iGcell.ColKey);
@@ -1044,7 +1044,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
                 System.Drawing.StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.Center, Alignment, LineAlignment, StringFormatFlags);
                 System.Drawing.Rectangle rect = DrawingUtils.rtl(this.RightToLeft == RightToLeft.Yes, new System.Drawing.Rectangle(bounds1.X + left, bounds1.Y, bounds1.Width - left, bounds1.Height), e.Bounds);
                 using (System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(color))
-                    TextUtils.DrawString(e.Graphics, ConversionUtils.ToString(iGcell.Value), this._normalFont.Font, (System.Drawing.Brush)solidBrush, rect, stringFormat, false);
+                    TextUtils.DrawString(e.Graphics, ConversionUtils.ToString(iGcell.Value), this._normalFont.Font, solidBrush, rect, stringFormat, false);
             }
             e.Graphics.SmoothingMode = smoothingMode;
         }
@@ -1057,7 +1057,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         {
             if (e.ColIndex != 0 || e.Button != MouseButtons.Left)
                 return;
-            ((FlatContextMenu)this._contextMenuSymbol).Show((Control)this.CustomIGrid1, e.MousePos);
+            this._contextMenuSymbol.Show(this.CustomIGrid1, e.MousePos);
         }
 
         /// <summary>
@@ -1088,7 +1088,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         {
             clsProperties properties = this.GetProperties();
             clsPropertiesReadWrite.WriteDefaultProperties(ref properties);
-            ((clsProperties)this._Properties).SetNeedSerializeDefaultProperties(true);
+            this._Properties.SetNeedSerializeDefaultProperties(true);
         }
 
         public void UpdateAutoLinkScreen(string symbol)
@@ -1152,26 +1152,26 @@ namespace TickerChartLive.Views.Screens.MarketScope
             // The menu is attached as the grid's context menu, so right clicks open it. The items
             // appear in the order they are added here.
             this._contextMenuSymbol = new ContextMenuSymbolControl(175, this);
-            ((ToolStripDropDown)this._contextMenuSymbol).Opening += new CancelEventHandler(this.ContextMenuSymbol_Opening);
-            ((Control)this.CustomIGrid1).ContextMenuStrip = (ContextMenuStrip)this._contextMenuSymbol;
+            this._contextMenuSymbol.Opening += new CancelEventHandler(this.ContextMenuSymbol_Opening);
+            this.CustomIGrid1.ContextMenuStrip = this._contextMenuSymbol;
             this._contextMenuSymbol.AddItem_CompanyNameItem();
             this._contextMenuSymbol.AddItem_OpenInScreenItem();
             this._contextMenuSymbol.AddItem_AddCompanyToWatchlist(true, this);
             this._contextMenuSymbol.AddItem_BrokerBuyAndSellItem();
-            this._menuShowThisCompany = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 33), Main.CurrentTheme.MarketAlarms_ActionsEdit_Image, (object)null, new EventHandler(this.ContextMenuSymbol_ShowThisCompany_Click));
-            this._menuHideThisCompany = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 34), Main.CurrentTheme.MarketAlarms_ActionsDelete_Image, (object)null, new EventHandler(this.ContextMenuSymbol_HideThisCompany_Click));
-            this._menuShowAllCompanies = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 41), (Image)null, (object)null, new EventHandler(this.ContextMenuSymbol_ShowAllCompanies_Click));
-            this._separatorCompanies = ((FlatContextMenu)this._contextMenuSymbol).AddSeparator();
-            this._menuShowThisAction = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 35), Main.CurrentTheme.MarketAlarms_ActionsEdit_Image, (object)null, new EventHandler(this.ContextMenuSymbol_ShowThisAction_Click));
-            this._menuHideThisAction = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 36), Main.CurrentTheme.MarketAlarms_ActionsDelete_Image, (object)null, new EventHandler(this.ContextMenuSymbol_HideThisAction_Click));
-            this._menuShowAllActions = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 42), (Image)null, (object)null, new EventHandler(this.ContextMenuSymbol_ShowAllActions_Click));
-            this._separatorActions = ((FlatContextMenu)this._contextMenuSymbol).AddSeparator();
-            this._menuShowAllData = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 37), (Image)null, (object)null, new EventHandler(this.ContextMenuSymbol_ShowAllData_Click));
-            this._separatorShowAll = ((FlatContextMenu)this._contextMenuSymbol).AddSeparator();
+            this._menuShowThisCompany = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 33), Main.CurrentTheme.MarketAlarms_ActionsEdit_Image, null, new EventHandler(this.ContextMenuSymbol_ShowThisCompany_Click));
+            this._menuHideThisCompany = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 34), Main.CurrentTheme.MarketAlarms_ActionsDelete_Image, null, new EventHandler(this.ContextMenuSymbol_HideThisCompany_Click));
+            this._menuShowAllCompanies = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 41), null, null, new EventHandler(this.ContextMenuSymbol_ShowAllCompanies_Click));
+            this._separatorCompanies = this._contextMenuSymbol.AddSeparator();
+            this._menuShowThisAction = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 35), Main.CurrentTheme.MarketAlarms_ActionsEdit_Image, null, new EventHandler(this.ContextMenuSymbol_ShowThisAction_Click));
+            this._menuHideThisAction = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 36), Main.CurrentTheme.MarketAlarms_ActionsDelete_Image, null, new EventHandler(this.ContextMenuSymbol_HideThisAction_Click));
+            this._menuShowAllActions = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 42), null, null, new EventHandler(this.ContextMenuSymbol_ShowAllActions_Click));
+            this._separatorActions = this._contextMenuSymbol.AddSeparator();
+            this._menuShowAllData = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("MarketScope", 37), null, null, new EventHandler(this.ContextMenuSymbol_ShowAllData_Click));
+            this._separatorShowAll = this._contextMenuSymbol.AddSeparator();
             this._contextMenuSymbol.AddItem_ExportTo(false, true);
-            this._menuColumnsAutoFill = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("Properties", 67), Main.CurrentTheme.ColumnAutoFill, (object)null, new EventHandler(this.ContextMenuSymbol_ColumnsAutoFill_Click));
-            this._separatorAutoFill = ((FlatContextMenu)this._contextMenuSymbol).AddSeparator();
-            this._menuProperties = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("Properties", 12), Main.CurrentTheme.MarketWatch_ContextMenu_PropertiesImage, (object)null, new EventHandler(this.ContextMenuSymbol_Properties_Click));
+            this._menuColumnsAutoFill = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("Properties", 67), Main.CurrentTheme.ColumnAutoFill, null, new EventHandler(this.ContextMenuSymbol_ColumnsAutoFill_Click));
+            this._separatorAutoFill = this._contextMenuSymbol.AddSeparator();
+            this._menuProperties = this._contextMenuSymbol.AddMenuItem(TcTextTranslation.ArabizingFormText("Properties", 12), Main.CurrentTheme.MarketWatch_ContextMenu_PropertiesImage, null, new EventHandler(this.ContextMenuSymbol_Properties_Click));
         }
 
         /// <summary>
@@ -1183,7 +1183,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
         {
             iGCell iGcell = this.CustomIGrid1.Cells.FromPoint(this._mouseLocation.X, this._mouseLocation.Y);
             if (iGcell == null)
-                return (string)null;
+                return null;
             this._selectedAction = ConversionUtils.ToString(this.CustomIGrid1.Rows[iGcell.RowIndex].Cells["MarketAlarm_Action"].AuxValue);
             this._selectedSymbol = ConversionUtils.ToString(this.CustomIGrid1.Rows[iGcell.RowIndex].Cells["MarketAlarm_LongTurnSymbol"].AuxValue);
             return this._selectedSymbol;
@@ -1196,7 +1196,7 @@ namespace TickerChartLive.Views.Screens.MarketScope
 
         public string GetCompanyPrice()
         {
-            return (string)null;
+            return null;
         }
 
         public string GetWatchListID()
@@ -1271,16 +1271,16 @@ namespace TickerChartLive.Views.Screens.MarketScope
                     ++visibleRowCount;
             }
             bool hasVisibleRows = visibleRowCount > 0;
-            ((ToolStripItem)this._menuShowThisCompany).Visible = hasVisibleRows;
-            ((ToolStripItem)this._menuHideThisCompany).Visible = hasVisibleRows;
-            ((ToolStripItem)this._menuShowAllCompanies).Visible = hasVisibleRows;
-            ((ToolStripItem)this._menuShowThisAction).Visible = hasVisibleRows;
-            ((ToolStripItem)this._menuHideThisAction).Visible = hasVisibleRows;
-            ((ToolStripItem)this._menuShowAllActions).Visible = hasVisibleRows;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = hasVisibleRows;
-            ((ToolStripItem)this._separatorCompanies).Visible = hasVisibleRows;
-            ((ToolStripItem)this._separatorActions).Visible = hasVisibleRows;
-            ((ToolStripItem)this._separatorShowAll).Visible = hasVisibleRows;
+            this._menuShowThisCompany.Visible = hasVisibleRows;
+            this._menuHideThisCompany.Visible = hasVisibleRows;
+            this._menuShowAllCompanies.Visible = hasVisibleRows;
+            this._menuShowThisAction.Visible = hasVisibleRows;
+            this._menuHideThisAction.Visible = hasVisibleRows;
+            this._menuShowAllActions.Visible = hasVisibleRows;
+            this._contextMenuSymbol.ContextMenuSymbol_ExportTo.Visible = hasVisibleRows;
+            this._separatorCompanies.Visible = hasVisibleRows;
+            this._separatorActions.Visible = hasVisibleRows;
+            this._separatorShowAll.Visible = hasVisibleRows;
             if (visibleRowCount <= 0)
                 return;
             // The show and hide actions work on the symbol and alarm type of the current row,
@@ -1292,28 +1292,28 @@ namespace TickerChartLive.Views.Screens.MarketScope
             if (iGcol == null)
                 return;
             bool isDateColumn = iGcol.Key == "MarketAlarm_DateTime";
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo).Visible = !isDateColumn;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_ExportTo_Separator).Visible = !isDateColumn;
-            ((ToolStripItem)this._menuProperties).Visible = !isDateColumn;
-            ((ToolStripItem)this._menuColumnsAutoFill).Visible = !isDateColumn;
-            ((ToolStripItem)this._separatorShowAll).Visible = !isDateColumn;
-            ((ToolStripItem)this._separatorAutoFill).Visible = !isDateColumn;
+            this._contextMenuSymbol.ContextMenuSymbol_ExportTo.Visible = !isDateColumn;
+            this._contextMenuSymbol.ContextMenuSymbol_ExportTo_Separator.Visible = !isDateColumn;
+            this._menuProperties.Visible = !isDateColumn;
+            this._menuColumnsAutoFill.Visible = !isDateColumn;
+            this._separatorShowAll.Visible = !isDateColumn;
+            this._separatorAutoFill.Visible = !isDateColumn;
             bool multiSelection = this.GetGrid().IsGridInMultiSelectionMode();
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_CompanyNameItem).Visible = !multiSelection;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen).Visible = !multiSelection;
-            ((ToolStripItem)this._contextMenuSymbol.ContextMenuSymbol_OpenScreen_Separator).Visible = !multiSelection;
-            ((ToolStripItem)this._menuShowThisCompany).Visible = !multiSelection;
-            ((ToolStripItem)this._menuHideThisCompany).Visible = !multiSelection;
-            ((ToolStripItem)this._menuShowAllCompanies).Visible = !multiSelection;
-            ((ToolStripItem)this._separatorCompanies).Visible = !multiSelection;
-            ((ToolStripItem)this._menuShowThisAction).Visible = !multiSelection;
-            ((ToolStripItem)this._menuHideThisAction).Visible = !multiSelection;
-            ((ToolStripItem)this._menuShowAllActions).Visible = !multiSelection;
-            ((ToolStripItem)this._separatorActions).Visible = !multiSelection;
-            ((ToolStripItem)this._menuShowAllData).Visible = !multiSelection;
-            ((ToolStripItem)this._separatorShowAll).Visible = !multiSelection;
-            ((ToolStripItem)this._separatorAutoFill).Visible = !multiSelection;
-            ((ToolStripItem)this._menuProperties).Visible = !multiSelection;
+            this._contextMenuSymbol.ContextMenuSymbol_CompanyNameItem.Visible = !multiSelection;
+            this._contextMenuSymbol.ContextMenuSymbol_OpenScreen.Visible = !multiSelection;
+            this._contextMenuSymbol.ContextMenuSymbol_OpenScreen_Separator.Visible = !multiSelection;
+            this._menuShowThisCompany.Visible = !multiSelection;
+            this._menuHideThisCompany.Visible = !multiSelection;
+            this._menuShowAllCompanies.Visible = !multiSelection;
+            this._separatorCompanies.Visible = !multiSelection;
+            this._menuShowThisAction.Visible = !multiSelection;
+            this._menuHideThisAction.Visible = !multiSelection;
+            this._menuShowAllActions.Visible = !multiSelection;
+            this._separatorActions.Visible = !multiSelection;
+            this._menuShowAllData.Visible = !multiSelection;
+            this._separatorShowAll.Visible = !multiSelection;
+            this._separatorAutoFill.Visible = !multiSelection;
+            this._menuProperties.Visible = !multiSelection;
             _contextMenuSymbol.LoadAvailableWatchlists();
         }
 
@@ -1382,9 +1382,9 @@ namespace TickerChartLive.Views.Screens.MarketScope
         /// </summary>
         private void ContextMenuSymbol_Properties_Click(object sender, EventArgs e)
         {
-            MarketScopePropertiesDialog lDialog = new MarketScopePropertiesDialog((clsMarketScopeProperties)clsPropertiesReadWrite.CloneProperties((clsProperties)this._Properties));
-            ((Form)lDialog).StartPosition = FormStartPosition.CenterParent;
-            if (((Form)lDialog).ShowDialog((IWin32Window)this) != DialogResult.OK)
+            MarketScopePropertiesDialog lDialog = new MarketScopePropertiesDialog((clsMarketScopeProperties)clsPropertiesReadWrite.CloneProperties(this._Properties));
+            lDialog.StartPosition = FormStartPosition.CenterParent;
+            if (lDialog.ShowDialog(this) != DialogResult.OK)
                 return;
             this.LoadDefault(lDialog.Properties);
             this.DoResize();

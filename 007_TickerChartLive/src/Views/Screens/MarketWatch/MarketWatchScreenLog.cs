@@ -369,7 +369,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                     Rectangle rect = new Rectangle(e.Bounds.X + columnIndent, e.Bounds.Y, e.Bounds.Width - columnIndent, e.Bounds.Height);
                     rect = Common.DrawingUtils.rtl(RightToLeft == RightToLeft.Yes, rect, e.Bounds);
-                    StringFormat stringFormat = (StringFormat)null;
+                    StringFormat stringFormat = null;
                     stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NoFormatMeasure_Fit, StringAlignment.Near,
                         StringAlignment.Center, RightToLeft == RightToLeft.Yes ? StringFormatFlags.DirectionRightToLeft | StringFormatFlags.NoWrap
                         : StringFormatFlags.NoWrap);
@@ -536,7 +536,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
                 // The content frame starts 2px below the top padding and is inset 4px from the
                 // left, matching the grid area.
-                Rectangle contentRectangle = new Rectangle(ClientRectangle.X + 4, (ClientRectangle.Y + (int)this.Padding.Top) + 2, ClientRectangle.Width - 9, ClientRectangle.Height - (int)this.Padding.Bottom - ((int)this.Padding.Top) - 2);
+                Rectangle contentRectangle = new Rectangle(ClientRectangle.X + 4, (ClientRectangle.Y + this.Padding.Top) + 2, ClientRectangle.Width - 9, ClientRectangle.Height - this.Padding.Bottom - (this.Padding.Top) - 2);
                 using (Pen borderPen = new Pen(this.borderContentColor))
                 {
                     g.DrawRectangle(borderPen, contentRectangle);
@@ -566,7 +566,7 @@ namespace TickerChartLive.Views.Screens.MarketWatch
 
 
                 int indent = 10;
-                StringFormat stringFormat = (StringFormat)null;
+                StringFormat stringFormat = null;
                 if (IsRightToLeft)
                 {
                     stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.NoFormatMeasure_Fit, StringAlignment.Near, StringAlignment.Center, StringFormatFlags.DirectionRightToLeft);

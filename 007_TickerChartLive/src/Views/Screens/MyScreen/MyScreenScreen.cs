@@ -175,7 +175,7 @@ namespace TickerChartLive.Views.Screens.MyScreen
 		{
 			try
 			{
-				((clsProperties)this._clsMyScreenProperties).WindowGUID = this.WindowGUID;
+				this._clsMyScreenProperties.WindowGUID = this.WindowGUID;
 				this._clsMyScreenProperties.Title = this.CustomTitle;
 				this.GetTabProperties(this._clsMyScreenProperties);
 				this._clsMyScreenProperties.Symbol = this.CompanySymbol;

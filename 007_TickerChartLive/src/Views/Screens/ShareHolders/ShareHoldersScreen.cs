@@ -186,7 +186,7 @@ namespace TickerChartLive.Views.Screens.ShareHolders
                 if (base.IsFloat)
                     this.Parent.Parent.Size = _properties.ScreenSize;
 
-                base.SetTabProperties((clsTabProperties)_properties);
+                base.SetTabProperties(_properties);
 
                 // Setting SplitterDistance outside the allowed range for the current width throws.
                 // The exception is caught and logged, and the previous splitter position is kept.
@@ -211,7 +211,7 @@ namespace TickerChartLive.Views.Screens.ShareHolders
                 if (base.IsFloat)
                     _properties.ScreenSize = this.Parent.Parent.Size;
 
-                base.GetTabProperties((clsTabProperties)_properties);
+                base.GetTabProperties(_properties);
                 _properties.SplitterDistance = splitContainer1.SplitterDistance;   
 
             }
@@ -493,7 +493,7 @@ namespace TickerChartLive.Views.Screens.ShareHolders
                 companySearchTextBox.Width = 220;
                 companySearchTextBox.DefaultText = TcTextTranslation.ArabizingFormText("اكتب اسم شركة أو اختصارها", 46);
                 companySearchTextBox.ItemSelected += new CustomAutoCompleteTextBoxControl.ItemSelectedEventHandler(TBI_Item_selected);
-                ((System.Windows.Forms.Control)customAutoHideToolbar1).Controls.Add((System.Windows.Forms.Control)companySearchTextBox);
+                customAutoHideToolbar1.Controls.Add(companySearchTextBox);
 
                 // This restores the saved mode by selecting its toolbar item. Any other enum value
                 // leaves no item selected and loads nothing.

@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 // theme differs from the current theme, before they are stored and copied to the
                 // chart.
                 if (Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.ScreenTheme != ApplicationStateService.Instance.ApplicationProperties.GeneralFormat.CurrentTheme)
-                    ((clsTabProperties)((clsBackTesting_Screen_ChartHistoricalData_Properties)lProperties)).SetThemeColors();
+                    ((clsBackTesting_Screen_ChartHistoricalData_Properties)lProperties).SetThemeColors();
                 _screenProperties = (clsBackTesting_Screen_ChartHistoricalData_Properties)lProperties;
 
 

@@ -706,17 +706,17 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 case 2:
                     // The cast truncates the result. For example, 85 × 1.2 = 102.0 gives 102, and
                     // 83 × 1.2 = 99.6 gives 99.
-                    columnWidth = (int)((double)columnWidth * 1.2);
+                    columnWidth = (int)(columnWidth * 1.2);
                     break;
                 case 3:
                     break;
                 case 4:
-                    columnWidth = (int)((double)columnWidth * 1.4);
+                    columnWidth = (int)(columnWidth * 1.4);
                     break;
                 case 5:
                     break;
                 case 6:
-                    columnWidth = (int)((double)columnWidth * 1.6);
+                    columnWidth = (int)(columnWidth * 1.6);
                     break;
             }
 

@@ -199,7 +199,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             ServerLogger.Instance.LogAction(ServerLogMessageType.OpenColumnsPropertiesMenu);
             try
             {
-                ((TickerChartLive_Properties.clsBackTesting_Screen_Strategy_Properties)_Properties).VisibleColumns = base.GetPropertiesVisibleColumns();
+                _Properties.VisibleColumns = base.GetPropertiesVisibleColumns();
                 // Visible columns were copied from the grid just above, so the clone shows the
                 // current layout.
                 var cloneSymbolProperties = (TickerChartLive_Properties.clsBackTesting_Screen_StrategyBySymbol_Properties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties(_Properties);
@@ -240,7 +240,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             ServerLogger.Instance.LogAction(ServerLogMessageType.OpenPropertiesMenu);
             try
             {
-               ((TickerChartLive_Properties.clsBackTesting_Screen_Strategy_Properties)_Properties).VisibleColumns = base.GetPropertiesVisibleColumns();
+               _Properties.VisibleColumns = base.GetPropertiesVisibleColumns();
                 var cloneSymbolProperties = (TickerChartLive_Properties.clsBackTesting_Screen_StrategyBySymbol_Properties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties(_Properties);
                   var defaultSymbolProperties = new TickerChartLive_Properties.clsBackTesting_Screen_StrategyBySymbol_Properties();
                 var f = new frm_Properties_StrategyBackTesting_Strategy(cloneSymbolProperties, defaultSymbolProperties);

@@ -1439,7 +1439,7 @@ namespace TickerChartLive.Views.Screens.TechnicalSignals
 
             // Later assignments override the visibility set above, so the order of these blocks
             // decides the final state.
-            bool b2 = (string)col.Key == "Actions";
+            bool b2 = col.Key == "Actions";
             ContextMenuSymbol.ContextMenuSymbol_ExportTo.Visible = b && !b2;
             ContextMenuSymbol.ContextMenuSymbol_ExportTo_Separator.Visible = b && !b2;
 

@@ -203,7 +203,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			foreach (iGRow item in this.m_technicalStrategyReports.CustomIGrid1.Rows) {
 				// Rows without a string key are left in place. Only keyed rows are removed.
 				if ((item.Key != null)) {
-					var symbol = (string)item.Key;
+					var symbol = item.Key;
 					if (!string.IsNullOrEmpty(symbol)) {
 						symbols.Add(symbol);
 					}
@@ -849,7 +849,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
 			var columnInfo = TechnicalStrategyReportsService.Instance.GetColumnInfo(cell.ColKey);
 			if (columnInfo == null)
 				return;
-			var symbol = (string)cell.RowKey;
+			var symbol = cell.RowKey;
 			var companyInfo = MarketsInfoService.Instance.GetCompanyInfo(cell.RowKey);
 			if ((companyInfo == null))
 				return;

@@ -135,7 +135,7 @@ namespace TickerChartLive.Views.ToolTips.Announcements
             finally
             {
                 if (pen != null)
-                    ((IDisposable)pen).Dispose();
+                    pen.Dispose();
             }
         }
 

@@ -465,7 +465,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         {
             ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ShowBuySellFloatingToolbar = true;
 
-            GenericMenuItem mainMenuItem = (GenericMenuItem)MDI.Instance.MainMenu._ShowHideLorriLixBuySellFloatingToolbarMenuItem;
+            GenericMenuItem mainMenuItem = MDI.Instance.MainMenu._ShowHideLorriLixBuySellFloatingToolbarMenuItem;
 
             mainMenuItem.ItemImage = Main.CurrentTheme.LorriLix_MainMenu_Checked;
 
@@ -481,7 +481,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
         {
             ApplicationStateService.Instance.ApplicationProperties.LorriLixInfo.ShowBuySellFloatingToolbar = false;
 
-            GenericMenuItem mainMenuItem = (GenericMenuItem)MDI.Instance.MainMenu._ShowHideLorriLixBuySellFloatingToolbarMenuItem;
+            GenericMenuItem mainMenuItem = MDI.Instance.MainMenu._ShowHideLorriLixBuySellFloatingToolbarMenuItem;
 
             mainMenuItem.ItemImage = null;
 

@@ -151,7 +151,7 @@ namespace TickerChartLive.Views.Controls.MarketWatch
                     chkColorEntireRow.CheckedChanged += chkColorEntireRow_CheckedChanged;
                 }
                 // The null is cast to Font to pick which constructor overload is called.
-                cmbRowUpDown = new CustomComboBox((System.Drawing.Font)null);
+                cmbRowUpDown = new CustomComboBox(null);
                 lblRowUpDown = new CustomLabel();
                 nudRowHeight = new CustomNumericUpDown();
                 hrSeparator2 = new CustomHorizentalSeparator();

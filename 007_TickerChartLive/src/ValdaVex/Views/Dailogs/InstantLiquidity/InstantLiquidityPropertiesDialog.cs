@@ -126,7 +126,7 @@ private void InitDesigner() {
 	this.lstCategories.ItemSelected += new CustomListBox.ItemActionEventHandler(this.LstSettings_CurCellChanged);
 			
     this.grpParameters = new CustomGroupBox();
-    this.cboApplyPropertiesTo = new CustomComboBox((Font)null);
+    this.cboApplyPropertiesTo = new CustomComboBox(null);
     this.btnOK = new CustomButton();
     this.btnOK.Click += new EventHandler(this.BtnOK_Click);
     this.btnCancel = new CustomButton();

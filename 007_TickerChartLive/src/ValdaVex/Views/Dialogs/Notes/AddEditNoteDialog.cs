@@ -227,17 +227,17 @@ namespace TickerChartLive.Views.Dialogs.Notes
                 txtNoteText.Font = CurrentTheme.NormalFont.NonResizableFont;
 
                 clrForeColor.Color = Color.White;
-                clrForeColor.Image = (Bitmap) null;
+                clrForeColor.Image = null;
                 clrForeColor.Location = new Point(130, 190);
-                clrForeColor.MouseOverImage = (Bitmap) null;
+                clrForeColor.MouseOverImage = null;
                 clrForeColor.Name =
                     bv.ajj.tE1kD1vbB(368756450 >> 3 ^ 46109064);
                 clrForeColor.Size = new Size(90, 23);
 
                 clrBackColor.Color = Color.White;
-                clrBackColor.Image = (Bitmap) null;
+                clrBackColor.Image = null;
                 clrBackColor.Location = new Point(130, 230);
-                clrBackColor.MouseOverImage = (Bitmap) null;
+                clrBackColor.MouseOverImage = null;
                 clrBackColor.Name =
                     bv.ajj.tE1kD1vbB(1810330776 << 5 ^ 2095995504);
                 clrBackColor.Size = new Size(90, 23);

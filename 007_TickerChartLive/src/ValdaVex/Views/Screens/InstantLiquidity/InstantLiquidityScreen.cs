@@ -631,7 +631,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             finally
             {
                 if (greenBrush != null)
-                    ((System.IDisposable)greenBrush).Dispose();
+                    greenBrush.Dispose();
             }
             SolidBrush redbrush = new SolidBrush(ObtaRia.Main.CurrentTheme.Grid_LiquidityBar_BackColor_DownColor);
             try
@@ -641,7 +641,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             finally
             {
                 if (redbrush != null)
-                    ((System.IDisposable)redbrush).Dispose();
+                    redbrush.Dispose();
             }
         }
 
@@ -936,7 +936,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
             TickerChartLive.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog PropertiesForm = null;
 
             // The dialog edits a clone, so cancelling leaves the live properties untouched.
-            PropertiesForm = (new TickerChartLive.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog((TickerChartLive_Properties.clsInstantLiquidityProperties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties((TickerChartLive_Properties.clsProperties)this.screenProperties)));
+            PropertiesForm = (new TickerChartLive.Views.Dailogs.InstantLiquidity.InstantLiquidityPropertiesDialog((TickerChartLive_Properties.clsInstantLiquidityProperties)TickerChartLive_Properties.clsPropertiesReadWrite.CloneProperties(this.screenProperties)));
 
             if ((currentTab != null))
             {
@@ -954,7 +954,7 @@ namespace TickerChartLive.Views.Screens.InstantLiquidity
                 this.LoadReport(w_Properties);
                 if ((PropertiesForm.ApplyProperties == TickerChartLive_Properties.ApplyPropertiesTo.ApplyPropertiesTo_Default))
                 {
-                    TickerChartLive_Properties.clsProperties defaultProperties = ((TickerChartLive_Properties.clsProperties)w_Properties);
+                    TickerChartLive_Properties.clsProperties defaultProperties = w_Properties;
                     TickerChartLive_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref defaultProperties);
                 }
             }            

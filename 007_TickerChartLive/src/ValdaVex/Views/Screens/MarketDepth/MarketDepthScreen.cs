@@ -248,7 +248,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
 
             // The cast is needed because CustomAutoHideToolbar2 is assigned to the base Toolbar
             // property as a Panel.
-            this.Toolbar = (Panel)this.CustomAutoHideToolbar2;
+            this.Toolbar = this.CustomAutoHideToolbar2;
 
             this.BuildContextMenuSymbol();
 
@@ -1688,7 +1688,7 @@ namespace TickerChartLive.Views.Screens.MarketDepth
                 // of 1000 gives 0.25, so a 120 px cell gets a 30 px bar. Values above the total
                 // give a bar wider than the cell.
                 double percentageRatio = Common.ConversionUtils.ToDouble(cellValue) / totalValue;
-                int volumeWidth = (int)(((double)cellRect.Width) * (percentageRatio));
+                int volumeWidth = (int)(cellRect.Width * (percentageRatio));
 
                 // The bar is anchored to the right edge of the cell. The rtl helper mirrors it
                 // within cellRect when the grid is right-to-left.

@@ -321,7 +321,7 @@ namespace TickerChartLive.Views.Screens.TechnicalStrategyReports
             this.CustomIGrid1.RowHeader.Width = 20;
             this.CustomIGrid1.HorizontalGridlinesColor = System.Drawing.SystemColors.ControlDark;
             this.CustomIGrid1.HotTracking = false;
-            this.CustomIGrid1.LayoutObject.Flags = (EvteRio.Windows.iGridLib.iGLayoutFlags)(EvteRio.Windows.iGridLib.iGLayoutFlags.Columns | EvteRio.Windows.iGridLib.iGLayoutFlags.Rows);
+            this.CustomIGrid1.LayoutObject.Flags = EvteRio.Windows.iGridLib.iGLayoutFlags.Columns | EvteRio.Windows.iGridLib.iGLayoutFlags.Rows;
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 30);
             this.CustomIGrid1.Name = "CustomIGrid1";
             this.CustomIGrid1.PageCapacity = 300;

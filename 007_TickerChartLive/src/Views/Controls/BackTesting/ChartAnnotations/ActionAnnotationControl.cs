@@ -138,7 +138,7 @@ namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
             var smoothingMode = g.SmoothingMode;
             g.SmoothingMode = SmoothingMode.None;
 
-            var dp = (CommonDataProvider)area.DataProvider;
+            var dp = area.DataProvider;
             // Clipping stops the boxes and markers from drawing over the price axis on the right
             // side of the main area.
             g.SetClip(new RectangleF(area.Rect.X, area.Rect.Y, area.Rect.Width - area.AxisY.Width, area.Rect.Height));

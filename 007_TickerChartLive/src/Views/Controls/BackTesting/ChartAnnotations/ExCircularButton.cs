@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
                     }
                     finally
                     {
-                        if (p != null) ((IDisposable)(p)).Dispose();
+                        if (p != null) p.Dispose();
                     }
                     if (!string.IsNullOrEmpty(Text))
                     {
@@ -130,7 +130,7 @@ namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
                         }
                         finally
                         {
-                            if (textBrush != null) ((IDisposable)(textBrush)).Dispose();
+                            if (textBrush != null) textBrush.Dispose();
                         }
                     }
                     else if (Image != null)
@@ -142,12 +142,12 @@ namespace TickerChartLive.Views.Controls.BackTesting.ChartAnnotations
                 }
                 finally
                 {
-                    if (brush != null) ((IDisposable)(brush)).Dispose();
+                    if (brush != null) brush.Dispose();
                 }
             }
             finally
             {
-                if (path != null) ((IDisposable)(path)).Dispose();
+                if (path != null) path.Dispose();
             }
         }
     }

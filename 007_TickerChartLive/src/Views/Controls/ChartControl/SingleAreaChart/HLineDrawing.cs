@@ -93,9 +93,9 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
 
                 // Keeps the label inside the area. At the top it is clamped to the top edge; at
                 // the bottom it is moved up by the overflow plus 4px.
-                if (top < (int)Area.Rect.Top)
+                if (top < Area.Rect.Top)
                     top = Area.Rect.Top;
-                if (bottom > (int)Area.Rect.Bottom)
+                if (bottom > Area.Rect.Bottom)
                     top = top - (bottom - Area.Rect.Bottom + 4);
 
                 Rectangle drawRect = new Rectangle(area.Rect.X + 5, top, (int)(szStr.Width + 4), (int)szStr.Height);

@@ -122,27 +122,27 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
             try
             {
                 ChartWinControlChart = new ChartWinControl();
-                ((Control)ChartWinControlChart).MouseDoubleClick += new MouseEventHandler(ChartDoubleClicked);
+                ChartWinControlChart.MouseDoubleClick += new MouseEventHandler(ChartDoubleClicked);
                 ChartWinControlChart.AfterBindData += new System.EventHandler(this.ChartWinControl1_AfterBindData);
                 this.SuspendLayout();
                 //
                 // ChartWinControl1
                 //
-                ((Control)ChartWinControlChart).CausesValidation = false;
+                ChartWinControlChart.CausesValidation = false;
                 ChartWinControlChart.Designing = false;
-                ((Control)ChartWinControlChart).Dock = DockStyle.Fill;
+                ChartWinControlChart.Dock = DockStyle.Fill;
                 ChartWinControlChart.EndTime = new DateTime(0L);
                 ChartWinControlChart.FavoriteFormulas = "1 2 3 4 5 6 7 8 9 10 11 12 13 14 27 28 30 27 28 30";
-                ((Control)ChartWinControlChart).Location = new Point(0, 0);
+                ChartWinControlChart.Location = new Point(0, 0);
                 ChartWinControlChart.MaxPrice = 0.0;
                 ChartWinControlChart.MinPrice = 0.0;
-                ((Control)ChartWinControlChart).Name = "ChartWinControl1";
-                ((Control)ChartWinControlChart).Size = new Size(391, 337);
+                ChartWinControlChart.Name = "ChartWinControl1";
+                ChartWinControlChart.Size = new Size(391, 337);
                 ChartWinControlChart.StartTime = new DateTime(0L);
-                ((Control)ChartWinControlChart).TabIndex = 0;
-                ((Control)ChartWinControlChart).MouseMove += new MouseEventHandler(this.ChartWinControl1_MouseMove);
-                ((Control)ChartWinControlChart).MouseLeave += new System.EventHandler(this.ChartWinControl1_MouseLeave);
-                this.Controls.Add((Control)ChartWinControlChart);
+                ChartWinControlChart.TabIndex = 0;
+                ChartWinControlChart.MouseMove += new MouseEventHandler(this.ChartWinControl1_MouseMove);
+                ChartWinControlChart.MouseLeave += new System.EventHandler(this.ChartWinControl1_MouseLeave);
+                this.Controls.Add(ChartWinControlChart);
                 this.ResumeLayout(false);
             }
             catch (Exception ex)
@@ -243,7 +243,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
                 _area.AxisX.StaticHeight = 1;
                 _area.AxisY.ShowCursor = false;
                 _area.ShowAreaAxisLabel = false;
-                ((Control)ChartWinControlChart).Padding = Padding.Empty;
+                ChartWinControlChart.Padding = Padding.Empty;
                 // Stretches the plot over the whole control with zero axis sizes and margins, so
                 // no space is left for labels.
                 _area.Rect = new Rectangle(0, 0, Width, Height);
@@ -283,7 +283,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
                     _hline2.AreaID = _area.AreaID;
                     _hline2.AreaName = _area.Name;
                 }
-                ((Control)ChartWinControlChart).Padding = Padding.Empty;
+                ChartWinControlChart.Padding = Padding.Empty;
                 ChartWinControlChart.Chart.MarginWidth = 0;
 
             }
@@ -495,7 +495,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
                 // single-line render sees close = open = high = low. The date array is passed in
                 // the sixth slot.
                 this.ChartWinControlChart.DataProvider =
-                    (CommonDataProvider)ChartDataProvider.CreateDataProvider(StockRenderType.PointStockNoVolume, null);
+                    ChartDataProvider.CreateDataProvider(StockRenderType.PointStockNoVolume, null);
                 this.ChartWinControlChart.DataProvider.LoadBinary(new double[][]{this._arrValue, this._arrValue, this._arrValue,
                     this._arrValue, this._arrValue, this._arrDateTime,this._arrValue});
                 this.ChartWinControlChart.BindData();
@@ -572,7 +572,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.SingleAreaChart
 
 
                         this.ChartWinControlChart.DataProvider =
-                                    (CommonDataProvider)ChartDataProvider.CreateDataProvider(StockRenderType.PointStockNoVolume, null);
+                                    ChartDataProvider.CreateDataProvider(StockRenderType.PointStockNoVolume, null);
                         this.ChartWinControlChart.DataProvider.LoadBinary(new double[][]{this._arrValue, this._arrValue, this._arrValue,
                     this._arrValue, this._arrValue, this._arrDateTime,this._arrValue});
                         this.ChartWinControlChart.BindData();

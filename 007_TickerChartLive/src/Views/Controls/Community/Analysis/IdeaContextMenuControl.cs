@@ -259,7 +259,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 TextFont = Main.CurrentTheme.NormalFont
             };
             _OpenChartItem.Click += OpenChartItem_Click;
-            parent.MenuItems.Add((ToolStripItem)_OpenChartItem);
+            parent.MenuItems.Add(_OpenChartItem);
         }
 
         private void OpenChartItem_Click(object sender, EventArgs e)
@@ -282,7 +282,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
                 TextFont = Main.CurrentTheme.NormalFont
             };
             _OpenChartInNewTabItem.Click += OpenChartInNewTabItem_Click;
-            parent.MenuItems.Add((ToolStripItem)_OpenChartInNewTabItem);
+            parent.MenuItems.Add(_OpenChartInNewTabItem);
         }
 
         private void OpenChartInNewTabItem_Click(object sender, EventArgs e)

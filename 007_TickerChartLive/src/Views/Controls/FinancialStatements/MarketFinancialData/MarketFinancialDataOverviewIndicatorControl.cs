@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             _label.Size = new Size(Width - 10, 21);
             _label.SetFont(ObtaRia.Main.CurrentTheme.NormalFont.NonResizableFont);
             _label.NonResizableFont = true;
-            _label.Anchor = (AnchorStyles) (AnchorStyles.Top | AnchorStyles.Left);
+            _label.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
             //grid
             _grid.ForeColor = ObtaRia.Main.CurrentTheme.OverviewSemiActiveForeColor;
@@ -182,7 +182,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             _grid.Size = new Size(Width - 10, 210);
             _grid.VScrollBar.Visibility = EvteRio.Windows.iGridLib.ScrollBar.iGScrollBarVisibility.Never;
             _grid.HScrollBar.Visibility = EvteRio.Windows.iGridLib.ScrollBar.iGScrollBarVisibility.Never;
-            _grid.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+            _grid.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             _grid.NonResizableFont = true;
             _grid.DefaultRow.Height = 21;
             _grid.CellDynamicFormatting += GridData_CellDynamicFormatting;
@@ -199,7 +199,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
             _linkMore.TabStop = true;
             _linkMore.NonResizableFont = true;
             _linkMore.LinkClicked += LnkMore_LinkClicked;
-            _linkMore.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left);
+            _linkMore.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             // The link starts 5 pixels below the grid, so it depends on the grid's height being
             // set first.
             _linkMore.Text = "MORE...".ArabizingFormText(128);

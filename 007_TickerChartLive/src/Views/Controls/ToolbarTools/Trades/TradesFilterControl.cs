@@ -182,7 +182,7 @@ namespace TickerChartLive.Views.Controls.ToolbarTools.Trades
                     // With the anchor set to the right, each child keeps its distance from the
                     // right edge when the panel is resized, the mirror image of the usual left
                     // anchor.
-                    item.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right) )));
+                    item.Anchor = ((AnchorStyles.Top | AnchorStyles.Right) );
                     // Mirrors the X position across the panel width: new X = Width - child width -
                     // old X. For Close, 416 - 90 - 285 gives 41, so Close moves to the left-hand
                     // side and OK moves to the right.

@@ -102,9 +102,9 @@ namespace TickerChartLive.Views.Controls.ToolbarTools.Trades
                 // InitializeComponent.
                 if (Common.GlobalFlags.IsArabic) // RTL Text
                 {
-                    chkWatchHistoricalTrades.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
-                    lblHistoricalTradesDate.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
-                    txtHistoricalTradesDate.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
+                    chkWatchHistoricalTrades.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+                    lblHistoricalTradesDate.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+                    txtHistoricalTradesDate.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
                     ucHelpButton.Anchor = (((AnchorStyles.Top | AnchorStyles.Right)));
                     btnFilterApply.Anchor = (((AnchorStyles.Top | AnchorStyles.Right)));
                     btnFilterClose.Anchor = (((AnchorStyles.Top | AnchorStyles.Right)));

@@ -360,10 +360,10 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             }
 
             string valueStr = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_chartControl.CompanySymbol, price);
-            RectangleF rect = new RectangleF((float)_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X,
+            RectangleF rect = new RectangleF(_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X,
                 _chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - _chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height / 2,
-                (float)(_chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2),
-                (float)_chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);
+                _chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2,
+                _chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);
 
             FormulaAlign formulaAlign;
             if (_chartControl.ChartWinControl1.Chart.MainArea.AxisY.AxisPos != AxisPos.Left)

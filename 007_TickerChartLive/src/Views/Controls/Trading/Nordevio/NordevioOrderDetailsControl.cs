@@ -856,7 +856,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
         private void OrderQuantitySelectorControl_CalculatorClicked(Rectangle bounds)
         {
             if (CalculatorClicked != null)
-                CalculatorClicked((decimal)quantitySelector.NumValue, quantitySelector, bounds);
+                CalculatorClicked(quantitySelector.NumValue, quantitySelector, bounds);
         }
         private void OrderPriceSelectorControl_PriceToolTipRequested(Rectangle bounds)
         {

@@ -679,7 +679,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.StopLossPrice);
 			this.stopLossPriceSelectorControl.Step = (decimal)tickSize;
 			int decimalPlaces = 2;
-			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
+			if (tickSize * 100.0 > (int)(tickSize * 100.0))
 			{
 				decimalPlaces = 3;
 			}
@@ -700,7 +700,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.OrderPrice);
 			this.orderPriceSelectorControl.Step = (decimal)tickSize;
 			int decimalPlaces = 2;
-			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
+			if (tickSize * 100.0 > (int)(tickSize * 100.0))
 			{
 				decimalPlaces = 3;
 			}
@@ -718,7 +718,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			double tickSize = MarketTickSize.Instance.GetTickSize(marketAbrv, (double)this.TakeProfitPrice);
 			this.takeProfitPriceSelectorControl.Step = (decimal)tickSize;
 			int decimalPlaces = 2;
-			if (tickSize * 100.0 > (double)((int)(tickSize * 100.0)))
+			if (tickSize * 100.0 > (int)(tickSize * 100.0))
 			{
 				decimalPlaces = 3;
 			}
@@ -804,14 +804,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				string valueText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this._parentForm.GetActiveSymbol(), (double)this.PowerValue, "N1");
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblPurchasePower.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, this.PowerCurrency, this.lblPurchasePower.Font);
-				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblPurchasePower.Height);
-				RectangleF rectangleF2 = new RectangleF((float)(this.lblPurchasePower.Width - 185), 0f, 150f, (float)this.lblPurchasePower.Height);
-				RectangleF rectangleF3 = new RectangleF(this.lblPurchasePower.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, (float)this.lblPurchasePower.Height);
+				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblPurchasePower.Height);
+				RectangleF rectangleF2 = new RectangleF((this.lblPurchasePower.Width - 185), 0f, 150f, this.lblPurchasePower.Height);
+				RectangleF rectangleF3 = new RectangleF(this.lblPurchasePower.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblPurchasePower.Height);
 				if (GlobalFlags.IsArabic)
 				{
-	                rectangleF = new RectangleF(this.lblPurchasePower.Width - (5f + sizeF.Width), 0f, sizeF.Width, (float)this.lblPurchasePower.Height);
-	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, (float)this.lblPurchasePower.Height);
-	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, (float)this.lblPurchasePower.Height);
+	                rectangleF = new RectangleF(this.lblPurchasePower.Width - (5f + sizeF.Width), 0f, sizeF.Width, this.lblPurchasePower.Height);
+	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, this.lblPurchasePower.Height);
+	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, this.lblPurchasePower.Height);
 				}
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblPurchasePower.LabelForeColor))
@@ -846,14 +846,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				string unitText = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblFreeQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblFreeQuantity.Font);
-				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblFreeQuantity.Height);
-				RectangleF rectangleF2 = new RectangleF((float)(this.lblFreeQuantity.Width - 185), 0f, 150f, (float)this.lblFreeQuantity.Height);
-				RectangleF rectangleF3 = new RectangleF(this.lblFreeQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, (float)this.lblFreeQuantity.Height);
+				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblFreeQuantity.Height);
+				RectangleF rectangleF2 = new RectangleF((this.lblFreeQuantity.Width - 185), 0f, 150f, this.lblFreeQuantity.Height);
+				RectangleF rectangleF3 = new RectangleF(this.lblFreeQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblFreeQuantity.Height);
 				if (GlobalFlags.IsArabic)
 				{
-	                rectangleF = new RectangleF(this.lblFreeQuantity.Width - (sizeF.Width + 5f), 0f, sizeF.Width, (float)this.lblFreeQuantity.Height);
-	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, (float)this.lblFreeQuantity.Height);
-	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, (float)this.lblFreeQuantity.Height);
+	                rectangleF = new RectangleF(this.lblFreeQuantity.Width - (sizeF.Width + 5f), 0f, sizeF.Width, this.lblFreeQuantity.Height);
+	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, this.lblFreeQuantity.Height);
+	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, this.lblFreeQuantity.Height);
 				}
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblFreeQuantity.LabelForeColor))
@@ -888,14 +888,14 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				string unitText = TcTextTranslation.ArabizingFormText("Share", 52);
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblOrderQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblOrderQuantity.Font);
-				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, (float)this.lblOrderQuantity.Height);
-				RectangleF rectangleF2 = new RectangleF((float)(this.lblOrderQuantity.Width - 185), 0f, 150f, (float)this.lblOrderQuantity.Height);
-				RectangleF rectangleF3 = new RectangleF(this.lblOrderQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, (float)this.lblOrderQuantity.Height);
+				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblOrderQuantity.Height);
+				RectangleF rectangleF2 = new RectangleF((this.lblOrderQuantity.Width - 185), 0f, 150f, this.lblOrderQuantity.Height);
+				RectangleF rectangleF3 = new RectangleF(this.lblOrderQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblOrderQuantity.Height);
 				if (GlobalFlags.IsArabic)
 				{
-	                rectangleF = new RectangleF(this.lblOrderQuantity.Width - (sizeF.Width + 5f), 0f, sizeF.Width, (float)this.lblOrderQuantity.Height);
-	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, (float)this.lblOrderQuantity.Height);
-	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, (float)this.lblOrderQuantity.Height);
+	                rectangleF = new RectangleF(this.lblOrderQuantity.Width - (sizeF.Width + 5f), 0f, sizeF.Width, this.lblOrderQuantity.Height);
+	                rectangleF3 = new RectangleF(5f, 0f, sizeF2.Width, this.lblOrderQuantity.Height);
+	                rectangleF2 = new RectangleF(rectangleF3.Right, 0f, 150f, this.lblOrderQuantity.Height);
 				}
 				StringFormat stringFormat = StringFormatUtil.GetStringFormat(StringFormatUtil.StringFormatType.CenterAligned, StringAlignment.Center, StringAlignment.Center, GlobalFlags.IsArabic ? (StringFormatFlags.NoWrap | StringFormatFlags.DirectionRightToLeft) : StringFormatFlags.NoWrap);
 				using (SolidBrush solidBrush = new SolidBrush(this.lblOrderQuantity.LabelForeColor))

@@ -270,7 +270,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 				{
 					pen.DashPattern = new float[] {1f, 2f};
 				}
-				pen.Width = (float) this.parent.OrderOnChartSettings.ExtendLinesLeftWidth;
+				pen.Width = this.parent.OrderOnChartSettings.ExtendLinesLeftWidth;
 				g.DrawLine(pen, points[0], points[1]);
 				if (this.parent.OrderOnChartSettings.ExtendLinesLeft || IsMouseHover)
 				{
@@ -291,7 +291,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
 			string contents = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(this.chartControl.CompanySymbol, price, StringDecryptor.Decrypt(603723631 << 2 ^ -1880039562));
 			// Label height follows the axis font and is centred on the price's y coordinate; width
 			// is the axis width less 2.
-			RectangleF inRect = new RectangleF((float)this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X, this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height/2), (float) (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2), (float) this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);
+			RectangleF inRect = new RectangleF(this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.X, this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.CalcY(price) - (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height/2), (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.Rect.Width - 2), this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont.Height);
 			label.DrawString(g, contents, this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.LabelFont, textBrush, (this.chartControl.ChartWinControl1.Chart.MainArea.AxisY.AxisPos != AxisPos.Left) ? FormulaAlign.Right : FormulaAlign.Left, inRect, false);
 		}
 

@@ -540,8 +540,8 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
         public void SetOrderInfo(clsTalsaTroBuySellProperties properties)
         {
             SelectedPortfolio = ValidatePortfolioId(properties);
-            txtQuantity.NumValue = (decimal)properties.OrderInfo.Quantity;
-            txtDisclosedQuantity.NumValue = (decimal)properties.OrderInfo.DisclosedQuantity;
+            txtQuantity.NumValue = properties.OrderInfo.Quantity;
+            txtDisclosedQuantity.NumValue = properties.OrderInfo.DisclosedQuantity;
             txtPrice.NumValue = (decimal)properties.OrderInfo.Price;
             SetOrderTypeItems(properties.OrderInfo.PriceType);
             SetExpirationTypes(properties.OrderInfo.PriceType, properties.OrderInfo.TimeParameterType, properties.OrderInfo.ExpiryDate);

@@ -287,7 +287,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
                 finally
                 {
                     if (mypen != null)
-                        ((IDisposable)mypen).Dispose();
+                        mypen.Dispose();
                 }
             }
             catch (Exception ex)

@@ -218,7 +218,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation
         {
             _numQuantity.ValueChanged -= numQuantity_ValueChanged;
             _numQuantity.TextChanged -= numQuantity_TextChanged;
-            _numQuantity.NumValue = (decimal)orderInfo.Quantity;
+            _numQuantity.NumValue = orderInfo.Quantity;
             _numQuantity.ValueChanged += numQuantity_ValueChanged;
             _numQuantity.TextChanged += numQuantity_TextChanged;
             _numLimitPrice.numPriceSelector.ValueChanged -= limitPriceSelector_ValueChanged;

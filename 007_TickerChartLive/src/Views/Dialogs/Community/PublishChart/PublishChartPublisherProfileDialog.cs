@@ -884,7 +884,7 @@ namespace TickerChartLive.Views.Dialogs.Community.PublishChart
                     float r = 1f;
                     if (w > 120)
                     {
-                        r = (float)120 / w;
+                        r = 120 / w;
 
                     }
 

@@ -214,7 +214,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 // The panel stays visible while the main form is not minimized, or while the chart
                 // center screen exists and is not minimized. Both checks must fail before it
                 // hides.
-                bool isMainFormVisible = (TcAppSharedMethods.MainForm.WindowState != FormWindowState.Minimized) || (TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.IsInitialized && ((Form)ChartCenterScreen.Instance).WindowState != FormWindowState.Minimized);
+                bool isMainFormVisible = (TcAppSharedMethods.MainForm.WindowState != FormWindowState.Minimized) || (TickerChartLive.Views.Screens.ChartCenter.ChartCenterScreen.IsInitialized && ChartCenterScreen.Instance.WindowState != FormWindowState.Minimized);
 
                 // This runs every 250 ms, so the panel follows application activation and
                 // minimizing within a quarter second. Any Hide or Show done elsewhere is

@@ -140,8 +140,8 @@ using TickerChartLive.Services.TextTranslation;
                 this.lblGrid1.TabIndex = 26;
                 this.lblGrid1.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum._Order_details), 37);
                 this.lblGrid1.NonResizableFont = true;
-                ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
-                ((Label)this.lblGrid1).TextAlign = ContentAlignment.MiddleCenter;
+                this.lblGrid1.TextAlign = ContentAlignment.MiddleCenter;
+                this.lblGrid1.TextAlign = ContentAlignment.MiddleCenter;
                 this.lblGrid1.LabelForeColor = Main.CurrentTheme.CYVIVEL_OrderDetails_Label_ForeColor;
                 this.lblGrid1.FontMapper = Main.CurrentTheme.Header2BoldFont;
 
@@ -166,7 +166,7 @@ using TickerChartLive.Services.TextTranslation;
                 this.lblGrid2.TabIndex = 26;
                 this.lblGrid2.Text = TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Executed_order_summary), 38);
                 this.lblGrid2.NonResizableFont = true;
-                ((Label)this.lblGrid2).TextAlign = ContentAlignment.MiddleCenter;
+                this.lblGrid2.TextAlign = ContentAlignment.MiddleCenter;
 
                 this.lblGrid2.LabelForeColor = Main.CurrentTheme.CYVIVEL_OrderDetails_Label_ForeColor;
                 this.lblGrid2.FontMapper = Main.CurrentTheme.Header2BoldFont;
@@ -190,7 +190,7 @@ using TickerChartLive.Services.TextTranslation;
                 this.lblGrid3.TabIndex = 26;
                 this.lblGrid3.Text =  TcTextTranslation.ArabizingFormText(nameof(TranslationEnum.Trade_details), 39);
                 this.lblGrid3.NonResizableFont = true;
-                ((Label)this.lblGrid3).TextAlign = ContentAlignment.MiddleCenter;
+                this.lblGrid3.TextAlign = ContentAlignment.MiddleCenter;
 
                 this.lblGrid3.LabelForeColor = Main.CurrentTheme.CYVIVEL_OrderDetails_Label_ForeColor;
                 this.lblGrid3.FontMapper = Main.CurrentTheme.Header2BoldFont;
@@ -215,7 +215,7 @@ using TickerChartLive.Services.TextTranslation;
                 // The height leaves room for the title strip above (Y = 31) and the OK button
                 // below. The anchor makes the panel follow the form's edges.
                 this.panelMain.Size = new Size(this.Width - 2, this.Height - 78);
-                this.panelMain.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)| AnchorStyles.Left)|AnchorStyles.Right));
+                this.panelMain.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)| AnchorStyles.Left)|AnchorStyles.Right;
                 this.panelMain.Controls.Add(this.lblGrid1);
                 this.panelMain.Controls.Add(this.gridOrderDetails);
                 this.panelMain.Controls.Add(this.lblGrid2);

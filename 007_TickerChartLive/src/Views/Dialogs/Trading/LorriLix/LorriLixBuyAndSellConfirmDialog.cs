@@ -419,7 +419,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
       // The order grid is split into quarters of its inner width, which is the width minus 2 for
       // the flat border. The name column takes the remaining two quarters. Example: a width of 390
       // gives w = 97, so the name column is 388 - 194 = 194 and quantity and price are 97 each.
-      int w = (int)(this._gridOrderDetails.Width -2) / 4;
+      int w = (this._gridOrderDetails.Width -2) / 4;
 
       iGCol col = this.AddColumnToGrid(this._gridOrderDetails, "col_Name"
               , TcTextTranslation.ArabizingFormText("grid05 col_Name HeaderText")
@@ -466,7 +466,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
 
       // The first column of the values grid is sized from the width of the order grid, not its
       // own. This holds only while both grids share the title label's width.
-      int w = (int)(this._gridValuesDetails.Width - 2) / 4;
+      int w = (this._gridValuesDetails.Width - 2) / 4;
 
       iGCol col = this.AddColumnToGrid(this._gridValuesDetails, "col_NetCommissionVal"
               , TcTextTranslation.ArabizingFormText("grid06 col_NetCommissionVal HeaderText")

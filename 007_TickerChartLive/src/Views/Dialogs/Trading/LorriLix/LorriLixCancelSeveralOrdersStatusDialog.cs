@@ -266,7 +266,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                 {
                     // A new brush is made on each paint and disposed here, so drawing many cells
                     // does not leak GDI handles.
-                    if (brush != null) ((IDisposable)brush).Dispose();
+                    if (brush != null) brush.Dispose();
                 }
             }
             catch (Exception ex)

@@ -88,7 +88,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             //
             // cmboFromAccount
             //
-            cmboFromAccount = new CustomComboBox((Font)null)
+            cmboFromAccount = new CustomComboBox(null)
             {
                 BackColor = Color.Transparent,
                 Location = new Point(lblFromAccount.Right, lblFromAccount.Top - 2),
@@ -121,7 +121,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
             //
             // cmboToAccount
             //
-            cmboToAccount = new CustomComboBox((Font)null)
+            cmboToAccount = new CustomComboBox(null)
             {
                 BackColor = Color.Transparent,
                 Location = new Point(lblToAccount.Right, lblToAccount.Top - 2),

@@ -252,13 +252,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
         {
             this.lblWarningMessage.Text = this.orderPreConfirmInfo.WarningMessage;
             string orderTypeTranslation = NordevioService.TranslateNordevioOrderType(this.buySellProperties.OrderInfo.Type);
-            this.lblOrderTitle.Text = string.Format(TcTextTranslation.ArabizingFormText("Order Will be Send (%type%) : ", 86), (object)orderTypeTranslation);
-            string quantityText = ConversionUtils.ToString(this.buySellProperties.OrderInfo.Quantity, (string)null);
+            this.lblOrderTitle.Text = string.Format(TcTextTranslation.ArabizingFormText("Order Will be Send (%type%) : ", 86), orderTypeTranslation);
+            string quantityText = ConversionUtils.ToString(this.buySellProperties.OrderInfo.Quantity, null);
             // Market-aware lookups key the symbol as "symbol#market", using the trader's
             // authorised market.
             string symbolKey = this.buySellProperties.OrderInfo.Symbol + "#" + BrokersController.TraderAuthorizedMarketAbrv;
             string companyName = MarketsInfoService.Instance.GetCompanyName(symbolKey);
-            string priceText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.buySellProperties.OrderInfo.Price, (string)null);
+            string priceText = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.buySellProperties.OrderInfo.Price, null);
             iGRow orderRow = this.grdOrderDetails.Rows.Add();
             orderRow.Cells["OrderDetailsHeaderQuantity"].Value = quantityText;
             orderRow.Cells["OrderDetailsHeaderTitle"].Value = companyName;
@@ -269,11 +269,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             this.grdOrderDetails.Header.Rows[0].Height = 25;
             this.lblValueTitle.Text = TcTextTranslation.ArabizingFormText("Order Value will be", 84);
             iGRow valueRow = this.grdValueDetails.Rows.Add();
-            valueRow.Cells["OrderDetailsHeadeVAT"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.Fees, (string)null);
-            valueRow.Cells["OrderDetailsHeadeTotalValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.VATAmount, (string)null);
-            valueRow.Cells["OrderDetailsHeadeFees"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.TotalValue, (string)null);
+            valueRow.Cells["OrderDetailsHeadeVAT"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.Fees, null);
+            valueRow.Cells["OrderDetailsHeadeTotalValue"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.VATAmount, null);
+            valueRow.Cells["OrderDetailsHeadeFees"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(symbolKey, this.orderPreConfirmInfo.TotalValue, null);
             this.grdValueDetails.Header.Rows[0].Height = 25;
-            this.lblLicense.Text = string.Format(TcTextTranslation.ArabizingFormText("Financial Adviser License (%FAL%)", 59), (object)this.orderPreConfirmInfo.VATidno);
+            this.lblLicense.Text = string.Format(TcTextTranslation.ArabizingFormText("Financial Adviser License (%FAL%)", 59), this.orderPreConfirmInfo.VATidno);
             if (this.buySellProperties.OrderInfo.Type == NordevioOrderType.Buy)
             {
                 this.btnSend.Button_BackColor_Idle = this.buySendButtonBackColor;

@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
                 _ucPaperTradingCreateAccountControl = new PaperTradingCreateAccountControl(true);
                 _ucPaperTradingCreateAccountControl.Dock = DockStyle.None;
                 _ucPaperTradingCreateAccountControl.Location = new Point(0, 0);
-                ((Control)_ucPaperTradingCreateAccountControl.lblHeader).Visible = false;
+                _ucPaperTradingCreateAccountControl.lblHeader.Visible = false;
 
                 return _ucPaperTradingCreateAccountControl;
             }

@@ -545,8 +545,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    g.FillRectangle(dotBrush, new RectangleF((float)left, (float)top, 2, 2));
-                    g.FillRectangle(dotBrush, new RectangleF((float)(left + 4), (float)top, 2, 2));
+                    g.FillRectangle(dotBrush, new RectangleF((float)left, top, 2, 2));
+                    g.FillRectangle(dotBrush, new RectangleF((float)(left + 4), top, 2, 2));
                     top = top + 4;
                 }
             }

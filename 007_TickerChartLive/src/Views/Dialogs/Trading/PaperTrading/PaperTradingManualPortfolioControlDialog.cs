@@ -183,7 +183,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				// 
 				// _CmboOperation
 				// 
-			this._CmboOperation = new CustomComboBox((Font)null);
+			this._CmboOperation = new CustomComboBox(null);
           this._CmboOperation.ComboBox_SelectedIndexChanged += new FenvoVo.CustomControls.ComboBox.CustomComboBox.ComboBox_SelectedIndexChangedEventHandler(cmboOperation_SelectedIndexChanged);
 				this._CmboOperation.BackColor = Color.Transparent;
 				// The inputs are taller (about 26) than the 18-high labels, so they are raised by
@@ -753,7 +753,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
 				// Inputs are reset for the next entry while the selected operation is kept. The
 				// date goes back to today.
-				this._TxtCompany.SetSelectedItem((string)null);
+				this._TxtCompany.SetSelectedItem(null);
 				this._NumPrice.NumValue = 0;
 				this._NumQuantity.NumValue = 0;
 				this._NumAmount.NumValue = 0;

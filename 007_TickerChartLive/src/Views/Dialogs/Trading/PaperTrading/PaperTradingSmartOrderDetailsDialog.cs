@@ -350,7 +350,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			try
 			{
-				clsMarketWatchColumnColor columnColorsCurrentScheme = new clsMarketWatchColumnColor((Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+				clsMarketWatchColumnColor columnColorsCurrentScheme = new clsMarketWatchColumnColor(ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 				iGCellDynamicFormattingEventArgs iGCellDynamicFormattingEventArg = e;
 				Color odd_BackColor;
 				// Even column indexes (the label column) take the odd scheme background. The
@@ -386,7 +386,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 		{
 			try
 			{
-				clsMarketWatchColumnColor columnColorsCurrentScheme = new clsMarketWatchColumnColor((Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
+				clsMarketWatchColumnColor columnColorsCurrentScheme = new clsMarketWatchColumnColor(ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor1, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnColor2, ApplicationStateService.Instance.ApplicationProperties.GridColors.DefaultColumnFontColor);
 				iGCellDynamicFormattingEventArgs iGCellDynamicFormattingEventArg = e;
 				Color odd_BackColor;
 				if (e.ColIndex % 2 != 1)
@@ -415,11 +415,11 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				{
 					if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.Achieved)
 					{
-						e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
+						e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceUpColor;
 					}
 					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED)
 					{
-						e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+						e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 					}
 					else if (this.smartOrderInfo.OrderStatus == SmartOrderStatus.PENDING)
 					{
@@ -428,7 +428,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				}
 				else if (e.RowIndex == 1 && e.ColIndex == 1 && this.smartOrderInfo.OrderStatus == SmartOrderStatus.FAILED && this.smartOrderInfo.FailedReasonType == SmartOrderFailedReasonType.PriceConditionNotMeet)
 				{
-					e.ForeColor = (Color)ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
+					e.ForeColor = ApplicationStateService.Instance.ApplicationProperties.GridColors.PriceDownColor;
 				}
 			}
 			catch (Exception exception)

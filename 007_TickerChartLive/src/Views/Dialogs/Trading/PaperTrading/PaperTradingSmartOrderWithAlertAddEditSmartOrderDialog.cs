@@ -185,7 +185,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             if (SmartOrderInfo != null)
             {
-                pnlOrderDetails.ctrlOrderQuantity.NumValue = (decimal)SmartOrderInfo.Quantity;
+                pnlOrderDetails.ctrlOrderQuantity.NumValue = SmartOrderInfo.Quantity;
                 pnlBuySell.OrderSide = SmartOrderInfo.OrderSide == SmartOrderSide.BUY ? PaperTradingOrderSide.BUY : PaperTradingOrderSide.SELL;
                 pnlOrderDetails.ctrlOrderType.OrderType = SmartOrderInfo.OrderType;
                 if (pnlOrderDetails.ctrlOrderType.OrderType == SmartOrderType.All_Market)

@@ -61,7 +61,7 @@ namespace TickerChartLive.Views.Screens.Trading.CYVIVEL
         #region Constructor
 
         public CYVIVELBuyAndSellScreen()
-            : this((string)null)
+            : this(null)
         {
         }
 

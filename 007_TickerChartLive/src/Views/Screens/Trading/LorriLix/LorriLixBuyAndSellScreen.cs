@@ -1633,7 +1633,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 
             if (positionInfo != null)
             {
-                ucrlOrderDetails.FreeQuantity = (decimal)positionInfo.AvailableQuantity;
+                ucrlOrderDetails.FreeQuantity = positionInfo.AvailableQuantity;
             }
 
             ucrlOrderDetails.UpdatePurchasePower();

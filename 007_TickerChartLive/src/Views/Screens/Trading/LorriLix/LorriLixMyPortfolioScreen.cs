@@ -231,7 +231,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 		/// </summary>
 		private TickerChartLive_Properties.clsLorriLixMyPortfolioProperties GetProperties()
 		{
-			((TickerChartLive_Properties.clsProperties)this.properties).WindowGUID = base.WindowGUID;
+			this.properties.WindowGUID = base.WindowGUID;
 			this.properties.Title = base.CustomTitle;
 			base.GetTabProperties(this.properties);
 			this.properties.CustomGridLayout = this.gridLayoutInfo.Layout;
@@ -1245,7 +1245,7 @@ namespace TickerChartLive.Views.Screens.Trading.LorriLix
 			// Saved as the default properties, so the next new instance opens with this layout.
 			TickerChartLive_Properties.clsProperties properties = this.GetProperties();
 			TickerChartLive_Properties.clsPropertiesReadWrite.WriteDefaultProperties(ref properties);
-			((TickerChartLive_Properties.clsProperties)this.properties).SetNeedSerializeDefaultProperties(true);
+			this.properties.SetNeedSerializeDefaultProperties(true);
 		}
 
 		private void LorriLixMyPortfolioScreen_Disposed(object sender, EventArgs e)

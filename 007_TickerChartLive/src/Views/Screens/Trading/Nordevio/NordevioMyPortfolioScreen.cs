@@ -294,7 +294,7 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             {
                 _Instance = new NordevioMyPortfolioScreen();
             }
-            return (NordevioMyPortfolioScreen)_Instance;
+            return _Instance;
         }
 
         #endregion Methods
@@ -1225,8 +1225,8 @@ namespace TickerChartLive.Views.Screens.Trading.Nordevio
             switch (valueType)
             {
                 case ColumnValueType.NumberValue:
-                    string strValue1 = ConversionUtils.ToString((object)e.Value1);
-                    string strValue2 = ConversionUtils.ToString((object)e.Value2);
+                    string strValue1 = ConversionUtils.ToString(e.Value1);
+                    string strValue2 = ConversionUtils.ToString(e.Value2);
                     // Percent signs are stripped so that percentage columns compare as numbers.
                     strValue1 = strValue1.Replace(GridColumnsKeys.PercentSign, "");
                     strValue2 = strValue2.Replace(GridColumnsKeys.PercentSign, "");

@@ -1125,7 +1125,7 @@ namespace TickerChartLive.Views.Screens.Trading.PaperTrading
 		private void SetOrderInfo()
 		{
 			if (_Header_PaperTradingBuyAndSellOrderDetails.SelectedQuantity != _Properties.OrderInfo.Quantity)
-				_Header_PaperTradingBuyAndSellOrderDetails.UpdateOrderQuantity((int)_Properties.OrderInfo.Quantity, false);
+				_Header_PaperTradingBuyAndSellOrderDetails.UpdateOrderQuantity(_Properties.OrderInfo.Quantity, false);
 
 			if (_Header_PaperTradingBuyAndSellOrderDetails.OrderPrice != (decimal)_Properties.OrderInfo.Price)
 				_Header_PaperTradingBuyAndSellOrderDetails.UpdateOrderPrice((decimal)_Properties.OrderInfo.Price, false);

@@ -1511,12 +1511,12 @@ namespace TickerChartLive.Views.Screens.Trading.SeldaBex
                 }
             }
 
-            this.pnlOrderDetails.numOverallQuantity.NumValue = (decimal)mProperties.OrderInfo.OverallQuantity;
+            this.pnlOrderDetails.numOverallQuantity.NumValue = mProperties.OrderInfo.OverallQuantity;
             // Setting the price raises numPrice_ValueChanged, which snaps it to the step and
             // refreshes totals.
             this.pnlOrderDetails.numPrice.NumValue = (decimal)mProperties.OrderInfo.Price;
-            this.pnlOrderDetails.numVisibleQuantity.NumValue = (decimal)mProperties.OrderInfo.VisibleQuantity;
-            this.pnlOrderDetails.numMinQuantity.NumValue = (decimal)mProperties.OrderInfo.MinQuantity;
+            this.pnlOrderDetails.numVisibleQuantity.NumValue = mProperties.OrderInfo.VisibleQuantity;
+            this.pnlOrderDetails.numMinQuantity.NumValue = mProperties.OrderInfo.MinQuantity;
             UpdateTotalValue();
         }
 

@@ -1406,7 +1406,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
 
             if (positionInfo != null)
             {
-                pnlOrderDetails.FreeQuantity = (decimal)positionInfo.Quantity;
+                pnlOrderDetails.FreeQuantity = positionInfo.Quantity;
             }
 
             pnlOrderDetails.UpdatePurchasePower();

@@ -377,7 +377,7 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.CustomIGrid1.HotTracking = false;
             // Layout restore matches columns by key and keeps columns missing from the saved
             // layout, so newly added columns survive older layouts.
-            this.CustomIGrid1.LayoutObject.Flags = ((iGLayoutFlags)(((iGLayoutFlags.ConversionRestoreMatchingKeys | iGLayoutFlags.ConversionKeepCols)
+            this.CustomIGrid1.LayoutObject.Flags = ((((iGLayoutFlags.ConversionRestoreMatchingKeys | iGLayoutFlags.ConversionKeepCols)
                         | (iGLayoutFlags.ConversionRestoreTags | iGLayoutFlags.ConversionRestoreFrozenCount))));
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 30);
             this.CustomIGrid1.PageCapacity = 300;

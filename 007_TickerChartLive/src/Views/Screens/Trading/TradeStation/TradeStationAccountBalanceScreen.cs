@@ -271,76 +271,76 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// final ResumeLayout skips an immediate pass. Sizes are corrected later by
 			// UpdateControlsLocation on Load and on resize.
 			SuspendLayout();
-			((Control)AutoHideToolbar_MyAccount).Dock = DockStyle.Top;
-			((Control)AutoHideToolbar_MyAccount).Location = new Point(0, 0);
+			AutoHideToolbar_MyAccount.Dock = DockStyle.Top;
+			AutoHideToolbar_MyAccount.Location = new Point(0, 0);
 			((Control)AutoHideToolbar_MyAccount).Name = StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998054338);
-			((Control)AutoHideToolbar_MyAccount).Padding = new Padding(5);
-			((Control)AutoHideToolbar_MyAccount).Size = new Size(794, 30);
-			((Control)AutoHideToolbar_MyAccount).TabIndex = 16;
-			((Panel)AutoHideToolbar_MyAccount).TabStop = true;
+			AutoHideToolbar_MyAccount.Padding = new Padding(5);
+			AutoHideToolbar_MyAccount.Size = new Size(794, 30);
+			AutoHideToolbar_MyAccount.TabIndex = 16;
+			AutoHideToolbar_MyAccount.TabStop = true;
 			CustomLabel_Account.BackColor = Color.Transparent;
 			CustomLabel_Account.LabelForeColor = Main.CurrentTheme.LabelForeColor;
-			((Control)CustomLabel_Account).Location = new Point(10, 7);
-			((Control)CustomLabel_Account).Size = new Size(Width - 20, 25);
-			((Label)CustomLabel_Account).TextAlign = ContentAlignment.MiddleLeft;
+			CustomLabel_Account.Location = new Point(10, 7);
+			CustomLabel_Account.Size = new Size(Width - 20, 25);
+			CustomLabel_Account.TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_Account.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_Account.NonResizableFont = true;
 			((Control)CustomLabel_Account).Text = string.Format(TcTextTranslation.ArabizingFormText(StringTable.Get(-1321574585 << 4 ^ 329610122), 0), "");
-			((Control)CustomHorizentalSeparator_Account).Location = new Point(10, ((Control)CustomLabel_Account).Bottom);
-			((Control)CustomHorizentalSeparator_Account).Size = new Size(Width - 20, 1);
-			((Control)IGrid1).Location = new Point(25, ((Control)CustomHorizentalSeparator_Account).Bottom);
+			CustomHorizentalSeparator_Account.Location = new Point(10, CustomLabel_Account.Bottom);
+			CustomHorizentalSeparator_Account.Size = new Size(Width - 20, 1);
+			IGrid1.Location = new Point(25, CustomHorizentalSeparator_Account.Bottom);
 			((Control)IGrid1).Name = StringTable.Get(unchecked(-(525581976)) ^ -525547262);
-			((Control)IGrid1).Size = new Size(380, 8 * RowHeight);
-			((Control)IGrid1).TabIndex = 1;
-			((iGrid)IGrid1).VScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid1).HScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid1).Header.Height = 25;
-			((Control)IGrid1).Resize += IGrid1_Resize;
-			((iGrid)IGrid1).CellDynamicFormatting += IGrid1_CellDynamicFormatting;
-			((iGrid)IGrid1).CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
+			IGrid1.Size = new Size(380, 8 * RowHeight);
+			IGrid1.TabIndex = 1;
+			IGrid1.VScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid1.HScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid1.Header.Height = 25;
+			IGrid1.Resize += IGrid1_Resize;
+			IGrid1.CellDynamicFormatting += IGrid1_CellDynamicFormatting;
+			IGrid1.CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
 			CustomLabel_UpdatesAsOfLastClose.BackColor = Color.Transparent;
 			CustomLabel_UpdatesAsOfLastClose.LabelForeColor = Main.CurrentTheme.LabelForeColor;
-			((Control)CustomLabel_UpdatesAsOfLastClose).Location = new Point(10, ((Control)IGrid1).Bottom + 15);
-			((Control)CustomLabel_UpdatesAsOfLastClose).Size = new Size(Width - 20, 25);
-			((Label)CustomLabel_UpdatesAsOfLastClose).TextAlign = ContentAlignment.MiddleLeft;
+			CustomLabel_UpdatesAsOfLastClose.Location = new Point(10, IGrid1.Bottom + 15);
+			CustomLabel_UpdatesAsOfLastClose.Size = new Size(Width - 20, 25);
+			CustomLabel_UpdatesAsOfLastClose.TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_UpdatesAsOfLastClose.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_UpdatesAsOfLastClose.NonResizableFont = true;
 			((Control)CustomLabel_UpdatesAsOfLastClose).Text = TcTextTranslation.ArabizingFormText(StringTable.Get(-1485152368 ^ -1485121430), 7);
-			((Control)CustomHorizentalSeparator_BeginningOfDay).Location = new Point(10, ((Control)CustomLabel_UpdatesAsOfLastClose).Bottom);
-			((Control)CustomHorizentalSeparator_BeginningOfDay).Size = new Size(Width - 20, 1);
-			((Control)IGrid2).Location = new Point(25, ((Control)CustomHorizentalSeparator_BeginningOfDay).Bottom);
+			CustomHorizentalSeparator_BeginningOfDay.Location = new Point(10, CustomLabel_UpdatesAsOfLastClose.Bottom);
+			CustomHorizentalSeparator_BeginningOfDay.Size = new Size(Width - 20, 1);
+			IGrid2.Location = new Point(25, CustomHorizentalSeparator_BeginningOfDay.Bottom);
 			((Control)IGrid2).Name = StringTable.Get(-1127559149 ^ -1111617199 ^ 24398120);
-			((Control)IGrid2).Size = new Size(380, 5 * RowHeight);
-			((Control)IGrid2).TabIndex = 1;
-			((iGrid)IGrid2).VScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid2).HScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid2).Header.Height = 25;
-			((Control)IGrid2).Resize += IGrid1_Resize;
-			((iGrid)IGrid2).CellDynamicFormatting += IGrid1_CellDynamicFormatting;
-			((iGrid)IGrid2).CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
+			IGrid2.Size = new Size(380, 5 * RowHeight);
+			IGrid2.TabIndex = 1;
+			IGrid2.VScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid2.HScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid2.Header.Height = 25;
+			IGrid2.Resize += IGrid1_Resize;
+			IGrid2.CellDynamicFormatting += IGrid1_CellDynamicFormatting;
+			IGrid2.CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
 			CustomLabel_AccountDetails.BackColor = Color.Transparent;
 			CustomLabel_AccountDetails.LabelForeColor = Main.CurrentTheme.LabelForeColor;
-			((Control)CustomLabel_AccountDetails).Location = new Point(10, ((Control)IGrid2).Bottom + 15);
-			((Control)CustomLabel_AccountDetails).Size = new Size(Width - 20, 25);
-			((Label)CustomLabel_AccountDetails).TextAlign = ContentAlignment.MiddleLeft;
+			CustomLabel_AccountDetails.Location = new Point(10, IGrid2.Bottom + 15);
+			CustomLabel_AccountDetails.Size = new Size(Width - 20, 25);
+			CustomLabel_AccountDetails.TextAlign = ContentAlignment.MiddleLeft;
 			CustomLabel_AccountDetails.SetFont(Main.CurrentTheme.LargeBoldFont.Font);
 			CustomLabel_AccountDetails.NonResizableFont = true;
 			((Control)CustomLabel_AccountDetails).Text = TcTextTranslation.ArabizingFormText(StringTable.Get(1970562279 ^ 1970594589), 16);
-			((Control)CustomHorizentalSeparator_AccountDetails).Location = new Point(10, ((Control)CustomLabel_AccountDetails).Bottom);
-			((Control)CustomHorizentalSeparator_AccountDetails).Size = new Size(Width - 20, 1);
-			((Control)IGrid3).Location = new Point(25, ((Control)CustomHorizentalSeparator_AccountDetails).Bottom);
+			CustomHorizentalSeparator_AccountDetails.Location = new Point(10, CustomLabel_AccountDetails.Bottom);
+			CustomHorizentalSeparator_AccountDetails.Size = new Size(Width - 20, 1);
+			IGrid3.Location = new Point(25, CustomHorizentalSeparator_AccountDetails.Bottom);
 			((Control)IGrid3).Name = StringTable.Get(1138168209 >> 6 ^ 17814572);
-			((Control)IGrid3).Size = new Size(380, 5 * RowHeight);
-			((Control)IGrid3).TabIndex = 1;
-			((iGrid)IGrid3).VScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid3).HScrollBar.Visibility = iGScrollBarVisibility.Hide;
-			((iGrid)IGrid3).Header.Height = 25;
-			((Control)IGrid3).Resize += IGrid1_Resize;
-			((iGrid)IGrid3).CellDynamicFormatting += IGrid1_CellDynamicFormatting;
-			((iGrid)IGrid3).CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
-			((Control)MainPanel).Dock = DockStyle.Fill;
+			IGrid3.Size = new Size(380, 5 * RowHeight);
+			IGrid3.TabIndex = 1;
+			IGrid3.VScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid3.HScrollBar.Visibility = iGScrollBarVisibility.Hide;
+			IGrid3.Header.Height = 25;
+			IGrid3.Resize += IGrid1_Resize;
+			IGrid3.CellDynamicFormatting += IGrid1_CellDynamicFormatting;
+			IGrid3.CustomDrawCellBackground += IGrid1_CustomDrawCellBackground;
+			MainPanel.Dock = DockStyle.Fill;
 			((Control)MainPanel).Name = StringTable.Get(1415024523 ^ 1414989593);
-			((Control)MainPanel).TabIndex = 22;
+			MainPanel.TabIndex = 22;
 			// The labels, separators and grids are stacked by absolute Y positions that are
 			// computed from each previous control's Bottom. Moving one control means recomputing
 			// the ones below it.
@@ -353,9 +353,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			MainPanel.Controls.Add(CustomLabel_AccountDetails);
 			MainPanel.Controls.Add(CustomHorizentalSeparator_AccountDetails);
 			MainPanel.Controls.Add(IGrid3);
-			((Control)MainPanel).Resize += MainPanelOnResize;
-			((Control)MainPanel.VerticalScroll).VisibleChanged += MainPanelOnResize;
-			((Control)AccountBalanceLoadingPanel).Location = new Point(0, 0);
+			MainPanel.Resize += MainPanelOnResize;
+			MainPanel.VerticalScroll.VisibleChanged += MainPanelOnResize;
+			AccountBalanceLoadingPanel.Location = new Point(0, 0);
 			AccountBalanceLoadingPanel.Dock = DockStyle.Fill;
 			Controls.Add(MainPanel);
 			Controls.Add(AccountBalanceLoadingPanel);
@@ -390,7 +390,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// applied to every item as well as to the bar.
 			if (GlobalFlags.IsArabic)
 			{
-				((Control)AutoHideToolbar_MyAccount).RightToLeft = RightToLeft.Yes;
+				AutoHideToolbar_MyAccount.RightToLeft = RightToLeft.Yes;
 			}
 			AutoHideToolBar_Account = new FlatAutoHideToolbarItem();
 			AutoHideToolBar_Account.ItemText = "";
@@ -399,29 +399,29 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			AutoHideToolBar_Account.ItemImage = Main.CurrentTheme.AutoHideToolbar_MarketWatch_Market_Image;
 			if (GlobalFlags.IsArabic)
 			{
-				((Control)AutoHideToolBar_Account).RightToLeft = RightToLeft.Yes;
+				AutoHideToolBar_Account.RightToLeft = RightToLeft.Yes;
 			}
-			((Control)AutoHideToolbar_MyAccount).Controls.Add(AutoHideToolBar_Account);
+			AutoHideToolbar_MyAccount.Controls.Add(AutoHideToolBar_Account);
 			_AutoHideToolBar_Account_Separator = new FlatAutoHideToolbarSeprator();
-			((Control)AutoHideToolbar_MyAccount).Controls.Add(_AutoHideToolBar_Account_Separator);
+			AutoHideToolbar_MyAccount.Controls.Add(_AutoHideToolBar_Account_Separator);
 			AutoHideToolBar_AccountTransactions = new FlatAutoHideToolbarItem();
 			AutoHideToolBar_AccountTransactions.ItemText = TcTextTranslation.ArabizingFormText(StringTable.Get(638094120 << 3 ^ 809816546), 1);
 			AutoHideToolBar_AccountTransactions.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBar_AccountTransactions.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBar_AccountTransactions.ItemImage = Main.CurrentTheme.TradeStation_MyPortfolio_AccountBalance;
-			((Control)AutoHideToolBar_AccountTransactions).RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
-			((Control)AutoHideToolBar_AccountTransactions).Click += accountTransactionsClicked;
-			((Control)AutoHideToolbar_MyAccount).Controls.Add(AutoHideToolBar_AccountTransactions);
+			AutoHideToolBar_AccountTransactions.RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
+			AutoHideToolBar_AccountTransactions.Click += accountTransactionsClicked;
+			AutoHideToolbar_MyAccount.Controls.Add(AutoHideToolBar_AccountTransactions);
 			_AutoHideToolBarRefresh_Seperator = new FlatAutoHideToolbarSeprator();
-			((Control)AutoHideToolbar_MyAccount).Controls.Add(_AutoHideToolBarRefresh_Seperator);
+			AutoHideToolbar_MyAccount.Controls.Add(_AutoHideToolBarRefresh_Seperator);
 			AutoHideToolBarRefresh = new FlatAutoHideToolbarItem();
 			AutoHideToolBarRefresh.ItemText = TcTextTranslation.ArabizingFormText(StringTable.Get(-673881063 << 4 ^ 2102839676), 2);
 			AutoHideToolBarRefresh.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 			AutoHideToolBarRefresh.ItemFont = Main.CurrentTheme.NormalFont;
 			AutoHideToolBarRefresh.ItemImage = Main.CurrentTheme.AlertsCenter_Refresh;
-			((Control)AutoHideToolBarRefresh).Click += refreshClicked;
-			((Control)AutoHideToolBarRefresh).RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
-			((Control)AutoHideToolbar_MyAccount).Controls.Add(AutoHideToolBarRefresh);
+			AutoHideToolBarRefresh.Click += refreshClicked;
+			AutoHideToolBarRefresh.RightToLeft = (GlobalFlags.IsArabic ? RightToLeft.Yes : RightToLeft.No);
+			AutoHideToolbar_MyAccount.Controls.Add(AutoHideToolBarRefresh);
 		}
 
 		/// <summary>
@@ -438,34 +438,34 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			foreach (TradeStationAccountInfo listAccount in TradeStationService.Instance.Accounts.ListAccounts)
 			{
 				FlatToolbarSubItem flatToolbarSubItem = new FlatToolbarSubItem();
-				((ToolStripItem)flatToolbarSubItem).RightToLeft = ((Control)AutoHideToolBar_Account).RightToLeft;
+				flatToolbarSubItem.RightToLeft = AutoHideToolBar_Account.RightToLeft;
 				flatToolbarSubItem.ItemText = TradeStationService.Instance.Accounts.GetName(listAccount.Name);
-				((ToolStripItem)flatToolbarSubItem).Tag = listAccount.Name;
+				flatToolbarSubItem.Tag = listAccount.Name;
 				flatToolbarSubItem.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
 				flatToolbarSubItem.TextFont = Main.CurrentTheme.NormalFont;
 				flatToolbarSubItem.ItemImage = null;
-				((ToolStripItem)flatToolbarSubItem).Click += Account_MBI_SelectedValueChanged;
+				flatToolbarSubItem.Click += Account_MBI_SelectedValueChanged;
 				AutoHideToolBar_Account.MenuItems.Add(flatToolbarSubItem);
 			}
 			// The account selector and its separator are only shown when there are at least two
 			// accounts. With zero or one account there is nothing to choose.
 			if (TradeStationService.Instance.Accounts.Count < 2)
 			{
-				((Control)AutoHideToolBar_Account).Visible = false;
-				((Control)_AutoHideToolBar_Account_Separator).Visible = false;
+				AutoHideToolBar_Account.Visible = false;
+				_AutoHideToolBar_Account_Separator.Visible = false;
 			}
 			else
 			{
-				((Control)AutoHideToolBar_Account).Visible = true;
-				((Control)_AutoHideToolBar_Account_Separator).Visible = true;
+				AutoHideToolBar_Account.Visible = true;
+				_AutoHideToolBar_Account_Separator.Visible = true;
 			}
 		}
 
 		private void Account_MBI_SelectedValueChanged(object sender, EventArgs e)
 		{
 			// The account is identified by the Tag set in FillAccounts, not by the displayed text.
-			string account_Name = ConversionUtils.ToString(((ToolStripItem)(FlatToolbarSubItem)sender).Tag);
-			AutoHideToolBar_Account.ItemText = ((GenericMenuItem)(FlatToolbarSubItem)sender).ItemText;
+			string account_Name = ConversionUtils.ToString(((FlatToolbarSubItem)sender).Tag);
+			AutoHideToolBar_Account.ItemText = ((FlatToolbarSubItem)sender).ItemText;
 			// Storing the choice in the properties makes it persist with the window and be used by
 			// FillAccountBalanceInfo and the transactions dialog.
 			TradeStationAccountBalanceProperties.AccountName = account_Name;
@@ -493,22 +493,22 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 				// layout pass. The grids re-size their columns through their own Resize events.
 				SuspendLayout();
 				int scrollBarWidth = 0;
-				if (((Control)MainPanel.VerticalScroll).Visible)
+				if (MainPanel.VerticalScroll.Visible)
 				{
 					// When MainPanel's vertical scroll bar is showing, its width is taken off so
 					// the controls don't sit under it. Example: Width 465 with no scroll bar gives
 					// labels and separators 445 px and grids 415 px.
-					scrollBarWidth = ((Control)MainPanel.VerticalScroll).Width;
+					scrollBarWidth = MainPanel.VerticalScroll.Width;
 				}
-				((Control)CustomLabel_Account).Width = Width - scrollBarWidth - 20;
-				((Control)CustomLabel_UpdatesAsOfLastClose).Width = ((Control)CustomLabel_Account).Width;
-				((Control)CustomLabel_AccountDetails).Width = ((Control)CustomLabel_Account).Width;
-				((Control)CustomHorizentalSeparator_Account).Width = ((Control)CustomLabel_Account).Width;
-				((Control)CustomHorizentalSeparator_BeginningOfDay).Width = ((Control)CustomLabel_Account).Width;
-				((Control)CustomHorizentalSeparator_AccountDetails).Width = ((Control)CustomLabel_Account).Width;
-				((Control)IGrid1).Width = ((Control)CustomLabel_Account).Width - 30;
-				((Control)IGrid2).Width = ((Control)CustomLabel_Account).Width - 30;
-				((Control)IGrid3).Width = ((Control)CustomLabel_Account).Width - 30;
+				CustomLabel_Account.Width = Width - scrollBarWidth - 20;
+				CustomLabel_UpdatesAsOfLastClose.Width = CustomLabel_Account.Width;
+				CustomLabel_AccountDetails.Width = CustomLabel_Account.Width;
+				CustomHorizentalSeparator_Account.Width = CustomLabel_Account.Width;
+				CustomHorizentalSeparator_BeginningOfDay.Width = CustomLabel_Account.Width;
+				CustomHorizentalSeparator_AccountDetails.Width = CustomLabel_Account.Width;
+				IGrid1.Width = CustomLabel_Account.Width - 30;
+				IGrid2.Width = CustomLabel_Account.Width - 30;
+				IGrid3.Width = CustomLabel_Account.Width - 30;
 			}
 			catch (Exception ex)
 			{
@@ -549,9 +549,9 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 		private void InitGridAccount()
 		{
-			((iGrid)IGrid1).Header.Visible = false;
-			((iGrid)IGrid1).RowHeader.Visible = false;
-			((iGrid)IGrid1).BorderStyle = iGBorderStyle.Fixed3D;
+			IGrid1.Header.Visible = false;
+			IGrid1.RowHeader.Visible = false;
+			IGrid1.BorderStyle = iGBorderStyle.Fixed3D;
 			IGrid1.FollowGlobalSettings = false;
 			// Columns are created with width 200. IGrid1_Resize later changes them to the label
 			// width and the remaining width.
@@ -562,206 +562,206 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			// display-only even though ReadOnly is false.
 			iGCol.CellStyle.ReadOnly = iGBool.False;
 			iGCol.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol.CellStyle).TextTrimming = iGStringTrimming.None;
+			iGCol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol.CellStyle.TextTrimming = iGStringTrimming.None;
 			iGCol iGCol2 = IGrid1.AddDefaultColumn(StringTable.Get(-825697843 >> 3 ^ -103207821), "", 200, false, false, false);
 			iGCol2.CellStyle.Type = iGCellType.Text;
 			iGCol2.SortType = iGSortType.None;
 			iGCol2.CellStyle.ReadOnly = iGBool.False;
 			iGCol2.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol2.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol2.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol2.CellStyle).TextTrimming = iGStringTrimming.None;
-			((iGrid)IGrid1).GridLines.Vertical.Width = 0;
-			((iGrid)IGrid1).GridLines.Horizontal.Width = 0;
-			((iGrid)IGrid1).GridLines.HorizontalLastRow.Width = 0;
-			((iGrid)IGrid1).GridLines.VerticalLastCol.Width = 0;
-			((iGrid)IGrid1).ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
-			((iGrid)IGrid1).ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
-			((iGrid)IGrid1).ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
-			((iGrid)IGrid1).ScrollBarSettings.UseXPStyles = false;
-			((iGrid)IGrid1).SelectionMode = iGSelectionMode.None;
-			((iGrid)IGrid1).FocusRect = false;
-			((iGrid)IGrid1).Rows.Count = 8;
+			iGCol2.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol2.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol2.CellStyle.TextTrimming = iGStringTrimming.None;
+			IGrid1.GridLines.Vertical.Width = 0;
+			IGrid1.GridLines.Horizontal.Width = 0;
+			IGrid1.GridLines.HorizontalLastRow.Width = 0;
+			IGrid1.GridLines.VerticalLastCol.Width = 0;
+			IGrid1.ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
+			IGrid1.ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
+			IGrid1.ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
+			IGrid1.ScrollBarSettings.UseXPStyles = false;
+			IGrid1.SelectionMode = iGSelectionMode.None;
+			IGrid1.FocusRect = false;
+			IGrid1.Rows.Count = 8;
 			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1755728575 ^ -1755759511)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1866453575 ^ 1866421693), 1);
 			((iGrid)IGrid1).Rows[0].Cells[StringTable.Get(-1361941312 ^ -1361945718)].Value = StringTable.Get(-340941255 ^ -340936935);
-			((iGrid)IGrid1).Rows[0].Height = RowHeight;
+			IGrid1.Rows[0].Height = RowHeight;
 			((iGrid)IGrid1).Rows[0].Key = StringTable.Get(-1409005705 ^ -1408999457);
-			((iGrid)IGrid1).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(784771252 ^ 784736668)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 26);
 			((iGrid)IGrid1).Rows[1].Cells[StringTable.Get(20027011 ^ -45226763 ^ -58964676)].Value = StringTable.Get(-1361941312 ^ -1361936928);
-			((iGrid)IGrid1).Rows[1].Height = RowHeight;
+			IGrid1.Rows[1].Height = RowHeight;
 			((iGrid)IGrid1).Rows[1].Key = StringTable.Get(1214245027 << 2 ^ 562008800);
-			((iGrid)IGrid1).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(-2119370360 ^ -2119405408)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913035243), 6);
 			((iGrid)IGrid1).Rows[2].Cells[StringTable.Get(107471329 ^ 2002015426 ^ 1899201129)].Value = StringTable.Get(2001257685 ^ 2001262069);
-			((iGrid)IGrid1).Rows[2].Height = RowHeight;
+			IGrid1.Rows[2].Height = RowHeight;
 			((iGrid)IGrid1).Rows[2].Key = StringTable.Get(473488126 ^ 473453514);
-			((iGrid)IGrid1).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[3].Cells[StringTable.Get(-850146419 ^ -850181467)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-340941255 ^ -340975165), 8);
 			((iGrid)IGrid1).Rows[3].Cells[StringTable.Get(301951573 << 5 ^ 1072528874)].Value = StringTable.Get(1826026672 ^ 1826022800);
-			((iGrid)IGrid1).Rows[3].Height = RowHeight;
+			IGrid1.Rows[3].Height = RowHeight;
 			((iGrid)IGrid1).Rows[3].Key = StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457624314);
-			((iGrid)IGrid1).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[4].Cells[StringTable.Get(unchecked(-1173338027 + 2086338492) ^ 913031481)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1621883889 ^ 581786426 ^ -1107699505), 9);
 			((iGrid)IGrid1).Rows[4].Cells[StringTable.Get(unchecked(1899725736 - -630254132) ^ -1764992362)].Value = StringTable.Get(-1290911907 ^ -1290916227);
-			((iGrid)IGrid1).Rows[4].Height = RowHeight;
+			IGrid1.Rows[4].Height = RowHeight;
 			((iGrid)IGrid1).Rows[4].Key = StringTable.Get(unchecked(1217789448 - -864873158) ^ 2082637906);
-			((iGrid)IGrid1).Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[5].Cells[StringTable.Get(~1263060976 ^ -1263029977)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-(-169260964)) ^ 169226334), 10);
 			((iGrid)IGrid1).Rows[5].Cells[StringTable.Get(592191197 ^ 592193943)].Value = StringTable.Get(-390272926 ^ -390268606);
-			((iGrid)IGrid1).Rows[5].Height = RowHeight;
+			IGrid1.Rows[5].Height = RowHeight;
 			((iGrid)IGrid1).Rows[5].Key = StringTable.Get(unchecked(1584190542 + -2041780242) ^ -457624196);
-			((iGrid)IGrid1).Cells[5, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[5, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[5, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[5, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[6].Cells[StringTable.Get(unchecked(-(1097170182)) ^ -1097200686)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(849007752 ^ 848974706), 11);
 			((iGrid)IGrid1).Rows[6].Cells[StringTable.Get(1714229692 ^ 1714235126)].Value = StringTable.Get(-1603629743 >> 3 ^ -200458102);
-			((iGrid)IGrid1).Rows[6].Height = RowHeight;
+			IGrid1.Rows[6].Height = RowHeight;
 			((iGrid)IGrid1).Rows[6].Key = StringTable.Get(~-688718323 ^ 688752820);
-			((iGrid)IGrid1).Cells[6, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[6, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[6, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[6, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid1).Rows[7].Cells[StringTable.Get(2102383723 ^ 2102353219)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-92476199 ^ -92509405), 13);
 			((iGrid)IGrid1).Rows[7].Cells[StringTable.Get(-825697843 >> 3 ^ -103207821)].Value = StringTable.Get(603723631 << 2 ^ -1880077156);
-			((iGrid)IGrid1).Rows[7].Height = RowHeight;
+			IGrid1.Rows[7].Height = RowHeight;
 			((iGrid)IGrid1).Rows[7].Key = StringTable.Get(-1409005705 ^ -1408971205);
-			((iGrid)IGrid1).Cells[7, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid1).Cells[7, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid1.Cells[7, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid1.Cells[7, 1].TextAlign = iGContentAlignment.MiddleRight;
 		}
 
 		private void InitGridBeginingOfDay()
 		{
-			((iGrid)IGrid2).Header.Visible = false;
-			((iGrid)IGrid2).RowHeader.Visible = false;
-			((iGrid)IGrid2).BorderStyle = iGBorderStyle.Fixed3D;
+			IGrid2.Header.Visible = false;
+			IGrid2.RowHeader.Visible = false;
+			IGrid2.BorderStyle = iGBorderStyle.Fixed3D;
 			IGrid2.FollowGlobalSettings = false;
 			iGCol iGCol = IGrid2.AddDefaultColumn(StringTable.Get(592191197 ^ 592222197), "", 200, false, false, false);
 			iGCol.CellStyle.Type = iGCellType.Text;
 			iGCol.SortType = iGSortType.None;
 			iGCol.CellStyle.ReadOnly = iGBool.False;
 			iGCol.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol.CellStyle).TextTrimming = iGStringTrimming.None;
+			iGCol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol.CellStyle.TextTrimming = iGStringTrimming.None;
 			iGCol iGCol2 = IGrid2.AddDefaultColumn(StringTable.Get(1866453575 ^ 1866458381), "", 200, false, false, false);
 			iGCol2.CellStyle.Type = iGCellType.Text;
 			iGCol2.SortType = iGSortType.None;
 			iGCol2.CellStyle.ReadOnly = iGBool.False;
 			iGCol2.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol2.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol2.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol2.CellStyle).TextTrimming = iGStringTrimming.None;
-			((iGrid)IGrid2).GridLines.Vertical.Width = 0;
-			((iGrid)IGrid2).GridLines.Horizontal.Width = 0;
-			((iGrid)IGrid2).GridLines.HorizontalLastRow.Width = 0;
-			((iGrid)IGrid2).GridLines.VerticalLastCol.Width = 0;
-			((iGrid)IGrid2).ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
-			((iGrid)IGrid2).ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
-			((iGrid)IGrid2).ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
-			((iGrid)IGrid2).ScrollBarSettings.UseXPStyles = false;
-			((iGrid)IGrid2).SelectionMode = iGSelectionMode.None;
-			((iGrid)IGrid2).FocusRect = false;
-			((iGrid)IGrid2).Rows.Count = 5;
+			iGCol2.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol2.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol2.CellStyle.TextTrimming = iGStringTrimming.None;
+			IGrid2.GridLines.Vertical.Width = 0;
+			IGrid2.GridLines.Horizontal.Width = 0;
+			IGrid2.GridLines.HorizontalLastRow.Width = 0;
+			IGrid2.GridLines.VerticalLastCol.Width = 0;
+			IGrid2.ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
+			IGrid2.ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
+			IGrid2.ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
+			IGrid2.ScrollBarSettings.UseXPStyles = false;
+			IGrid2.SelectionMode = iGSelectionMode.None;
+			IGrid2.FocusRect = false;
+			IGrid2.Rows.Count = 5;
 			((iGrid)IGrid2).Rows[0].Cells[StringTable.Get(-1732173153 << 3 ^ -972448304)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1826026672 ^ 1825993546), 9);
 			((iGrid)IGrid2).Rows[0].Cells[StringTable.Get(-1621883889 ^ 581786426 ^ -1107728257)].Value = StringTable.Get(368756450 >> 3 ^ 46090748);
-			((iGrid)IGrid2).Rows[0].Height = RowHeight;
+			IGrid2.Rows[0].Height = RowHeight;
 			((iGrid)IGrid2).Rows[0].Key = StringTable.Get(-1361941312 ^ -1361939352);
-			((iGrid)IGrid2).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid2).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid2.Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid2.Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid2).Rows[1].Cells[StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998054102)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1882896407 + -1672498266) ^ 739540085), 26);
 			((iGrid)IGrid2).Rows[1].Cells[StringTable.Get(~92743403 ^ -92737954)].Value = StringTable.Get(-480441820 ^ -480437500);
-			((iGrid)IGrid2).Rows[1].Height = RowHeight;
+			IGrid2.Rows[1].Height = RowHeight;
 			((iGrid)IGrid2).Rows[1].Key = StringTable.Get(unchecked(1799940252 - 291367419) ^ 1508560589);
-			((iGrid)IGrid2).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid2).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid2.Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid2.Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid2).Rows[2].Cells[StringTable.Get(unchecked(-2113494886 + 1348156814) ^ -765372672)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1065419940 << 5 ^ -266333318), 11);
 			((iGrid)IGrid2).Rows[2].Cells[StringTable.Get(1078490029 << 6 ^ 303881226)].Value = StringTable.Get(unchecked(-(525581976)) ^ -525578168);
-			((iGrid)IGrid2).Rows[2].Height = RowHeight;
+			IGrid2.Rows[2].Height = RowHeight;
 			((iGrid)IGrid2).Rows[2].Key = StringTable.Get(unchecked(-(473256990)) ^ -473292074);
-			((iGrid)IGrid2).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid2).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid2.Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid2.Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid2).Rows[3].Cells[StringTable.Get(368756450 >> 3 ^ 46125556)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-(-72006433)) ^ 71974107), 13);
 			((iGrid)IGrid2).Rows[3].Cells[StringTable.Get(2086189940 ^ 2086177854)].Value = StringTable.Get(unchecked(-(-1494326397)) ^ 1494322525);
-			((iGrid)IGrid2).Rows[3].Height = RowHeight;
+			IGrid2.Rows[3].Height = RowHeight;
 			((iGrid)IGrid2).Rows[3].Key = StringTable.Get(-2119370360 ^ -2119405390);
-			((iGrid)IGrid2).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid2).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid2.Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid2.Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid2).Rows[4].Cells[StringTable.Get(-1409005705 ^ -1408971169)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1755728575 ^ -1755761989), 15);
 			((iGrid)IGrid2).Rows[4].Cells[StringTable.Get(1334791235 ^ 1334803209)].Value = StringTable.Get(-100347620 << 5 ^ 1083847328);
-			((iGrid)IGrid2).Rows[4].Height = RowHeight;
+			IGrid2.Rows[4].Height = RowHeight;
 			((iGrid)IGrid2).Rows[4].Key = StringTable.Get(unchecked(2055481476 - 60918629) ^ 1994587523);
-			((iGrid)IGrid2).Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid2).Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid2.Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid2.Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
 		}
 
 		private void InitGridAccountDetails()
 		{
-			((iGrid)IGrid3).Header.Visible = false;
-			((iGrid)IGrid3).RowHeader.Visible = false;
-			((iGrid)IGrid3).BorderStyle = iGBorderStyle.Fixed3D;
+			IGrid3.Header.Visible = false;
+			IGrid3.RowHeader.Visible = false;
+			IGrid3.BorderStyle = iGBorderStyle.Fixed3D;
 			IGrid3.FollowGlobalSettings = false;
 			iGCol iGCol = IGrid3.AddDefaultColumn(StringTable.Get(unchecked(1799940252 - 291367419) ^ 1508538249), "", 200, false, false, false);
 			iGCol.CellStyle.Type = iGCellType.Text;
 			iGCol.SortType = iGSortType.None;
 			iGCol.CellStyle.ReadOnly = iGBool.False;
 			iGCol.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol.CellStyle).TextTrimming = iGStringTrimming.None;
+			iGCol.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol.CellStyle.TextTrimming = iGStringTrimming.None;
 			iGCol iGCol2 = IGrid3.AddDefaultColumn(StringTable.Get(unchecked(1099869542 + 1906971231) ^ -1288140657), "", 200, false, false, false);
 			iGCol2.CellStyle.Type = iGCellType.Text;
 			iGCol2.SortType = iGSortType.None;
 			iGCol2.CellStyle.ReadOnly = iGBool.False;
 			iGCol2.CellStyle.Selectable = iGBool.False;
-			((iGStyleBase)iGCol2.CellStyle).TextAlign = iGContentAlignment.MiddleLeft;
-			((iGStyleBase)iGCol2.CellStyle).CustomDrawFlags = iGCustomDrawFlags.Background;
-			((iGStyleBase)iGCol2.CellStyle).TextTrimming = iGStringTrimming.None;
-			((iGrid)IGrid3).GridLines.Vertical.Width = 0;
-			((iGrid)IGrid3).GridLines.Horizontal.Width = 0;
-			((iGrid)IGrid3).GridLines.HorizontalLastRow.Width = 0;
-			((iGrid)IGrid3).GridLines.VerticalLastCol.Width = 0;
-			((iGrid)IGrid3).ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
-			((iGrid)IGrid3).ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
-			((iGrid)IGrid3).ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
-			((iGrid)IGrid3).ScrollBarSettings.UseXPStyles = false;
-			((iGrid)IGrid3).SelectionMode = iGSelectionMode.None;
-			((iGrid)IGrid3).FocusRect = false;
-			((iGrid)IGrid3).Rows.Count = 5;
+			iGCol2.CellStyle.TextAlign = iGContentAlignment.MiddleLeft;
+			iGCol2.CellStyle.CustomDrawFlags = iGCustomDrawFlags.Background;
+			iGCol2.CellStyle.TextTrimming = iGStringTrimming.None;
+			IGrid3.GridLines.Vertical.Width = 0;
+			IGrid3.GridLines.Horizontal.Width = 0;
+			IGrid3.GridLines.HorizontalLastRow.Width = 0;
+			IGrid3.GridLines.VerticalLastCol.Width = 0;
+			IGrid3.ScrollBarSettings.Appearance = iGControlPaintAppearance.Platform;
+			IGrid3.ScrollBarSettings.BackColor = Main.CurrentTheme.Grid_Scrollbar_BackColor;
+			IGrid3.ScrollBarSettings.ForeColor = Main.CurrentTheme.Grid_scrollbar_ForeColor;
+			IGrid3.ScrollBarSettings.UseXPStyles = false;
+			IGrid3.SelectionMode = iGSelectionMode.None;
+			IGrid3.FocusRect = false;
+			IGrid3.Rows.Count = 5;
 			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(1714443969 ^ -1988125224 ^ -280018383)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(unchecked(-1130630810 + -867392868) ^ -1998056456), 14);
 			((iGrid)IGrid3).Rows[0].Cells[StringTable.Get(1216118423 >> 6 ^ 18990768)].Value = StringTable.Get(unchecked(-(-1574807925)) ^ 1574811733);
-			((iGrid)IGrid3).Rows[0].Height = RowHeight;
+			IGrid3.Rows[0].Height = RowHeight;
 			((iGrid)IGrid3).Rows[0].Key = StringTable.Get(1216118423 >> 6 ^ 18999634);
-			((iGrid)IGrid3).Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid3).Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid3.Cells[0, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid3.Cells[0, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(-1639008251 << 6 ^ -1817278360)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(1078490029 << 6 ^ 303852730), 17);
 			((iGrid)IGrid3).Rows[1].Cells[StringTable.Get(766298353 ^ 766312379)].Value = StringTable.Get(1138168209 >> 6 ^ 17780070);
-			((iGrid)IGrid3).Rows[1].Height = RowHeight;
+			IGrid3.Rows[1].Height = RowHeight;
 			((iGrid)IGrid3).Rows[1].Key = StringTable.Get(unchecked(1903431640 + 1395131897) ^ -996399683);
-			((iGrid)IGrid3).Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid3).Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid3.Cells[1, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid3.Cells[1, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-685306186 ^ -2068419792 ^ 1402069628), 18);
 			((iGrid)IGrid3).Rows[2].Cells[StringTable.Get(351238485 ^ 351227423)].Value = StringTable.Get(368756450 >> 3 ^ 46090748);
-			((iGrid)IGrid3).Rows[2].Height = RowHeight;
+			IGrid3.Rows[2].Height = RowHeight;
 			((iGrid)IGrid3).Rows[2].Key = StringTable.Get(unchecked(-2113494886 + 1348156814) ^ -765372644);
-			((iGrid)IGrid3).Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid3).Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid3.Cells[2, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid3.Cells[2, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(2107136034 ^ 2107166986)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(~1263060976 ^ -1263026187), 19);
 			((iGrid)IGrid3).Rows[3].Cells[StringTable.Get(1515596595 ^ 129796115 ^ 1575654506)].Value = StringTable.Get(~92743403 ^ -92747724);
-			((iGrid)IGrid3).Rows[3].Height = RowHeight;
+			IGrid3.Rows[3].Height = RowHeight;
 			((iGrid)IGrid3).Rows[3].Key = StringTable.Get(unchecked(470801473 + 1990329690) ^ -1833867103);
-			((iGrid)IGrid3).Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid3).Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid3.Cells[3, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid3.Cells[3, 1].TextAlign = iGContentAlignment.MiddleRight;
 			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(-1522168350 ^ -1522203446)].Value = TcTextTranslation.ArabizingFormText(StringTable.Get(-1549677808 ^ -1549710102), 20);
 			((iGrid)IGrid3).Rows[4].Cells[StringTable.Get(1216118423 >> 6 ^ 18990768)].Value = StringTable.Get(50855004 ^ 50851196);
-			((iGrid)IGrid3).Rows[4].Height = RowHeight;
+			IGrid3.Rows[4].Height = RowHeight;
 			((iGrid)IGrid3).Rows[4].Key = StringTable.Get(-1290911907 ^ -1290903615);
-			((iGrid)IGrid3).Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
-			((iGrid)IGrid3).Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
+			IGrid3.Cells[4, 0].TextAlign = iGContentAlignment.MiddleLeft;
+			IGrid3.Cells[4, 1].TextAlign = iGContentAlignment.MiddleRight;
 		}
 
 		private void IGrid1_CellDynamicFormatting(object sender, iGCellDynamicFormattingEventArgs e)
@@ -825,7 +825,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			{
 				return;
 			}
-			int width = ((Control)customGrid).Width;
+			int width = customGrid.Width;
 			// The constructor calls InitDesigner before TradeStationAccountBalanceProperties is
 			// assigned, and Resize can fire during that layout. This check skips column sizing
 			// until the properties exist and both columns have been added.

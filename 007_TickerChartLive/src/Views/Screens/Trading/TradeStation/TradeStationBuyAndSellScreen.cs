@@ -1494,7 +1494,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 				// Clamped at 0 so text wider than the window starts at the left edge instead of
 				// off-screen.
-				float xWhereToStart = Math.Max(0, ((float)this.Width - totalWidthOfAll) / 2.0f);
+				float xWhereToStart = Math.Max(0, (this.Width - totalWidthOfAll) / 2.0f);
 
 				RectangleF leftRect = new RectangleF(xWhereToStart, 0, leftSizeF.Width, this.lblFreeQuantity.Height);
 				RectangleF middleRect = new RectangleF(leftRect.Right + 5, 0, middleSizeF.Width, this.lblFreeQuantity.Height);
@@ -1549,7 +1549,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 
 				float totalWidthOfAll = leftSizeF.Width + 5 + middleSizeF.Width + 5 + rightSizeF.Width;
 
-				float xWhereToStart = Math.Max(0, ((float)this.Width - totalWidthOfAll) / 2.0f);
+				float xWhereToStart = Math.Max(0, (this.Width - totalWidthOfAll) / 2.0f);
 
 				RectangleF leftRect = new RectangleF(xWhereToStart, 0, leftSizeF.Width, this.lblOrderQuantity.Height);
 				RectangleF middleRect = new RectangleF(leftRect.Right + 5, 0, middleSizeF.Width, this.lblOrderQuantity.Height);

@@ -225,7 +225,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
         {
             get
             {
-                return ((object)_Instance != null) && (!_Instance.IsDisposed);
+                return (_Instance != null) && (!_Instance.IsDisposed);
             }
         }
 
@@ -2530,7 +2530,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
             if (tmpdlg.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            var tmpData = (TradeStationMyPortfolioProperties)tmpdlg.Properties;
+            var tmpData = tmpdlg.Properties;
 
             LoadDefault(tmpData);
         }

@@ -288,7 +288,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             if (timer1.Interval > 10)
             {
-                timer1.Interval = (int)((timer1.Interval) / 2);
+                timer1.Interval = (timer1.Interval) / 2;
             }
 
             // Stops at 0, but the interval has already been halved, so holding minus at 0 still
@@ -305,7 +305,7 @@ namespace TickerChartLive.Views.ToolTips.Trading.Common
         {
             if (timer1.Interval > 10)
             {
-                timer1.Interval = (int)((timer1.Interval) / 2);
+                timer1.Interval = (timer1.Interval) / 2;
             }
 
             Quantity += 1;

@@ -38,10 +38,10 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             var themeInfo = JToken.Parse(ThemeTemplate);
             // The line colour goes out as RGBA so that pen alpha is kept. A zero alpha
             // additionally disables the line.
-            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb((int)((HarmonicsBase)(ABCDPatternObject)_BaseObject).LinePen.Alpha, ((HarmonicsBase) (ABCDPatternObject) _BaseObject).LinePen.Color));
-            themeInfo["lineStyle"]["lineWidth"] = ((HarmonicsBase)(ABCDPatternObject)_BaseObject).LinePen.Width;
-            themeInfo["lineStyle"]["enabled"] = ((HarmonicsBase)(ABCDPatternObject)_BaseObject).LinePen.Alpha != 0;
-            themeInfo["lineStyle"]["lineType"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((HarmonicsBase)(ABCDPatternObject)_BaseObject).LinePen.DashStyle);
+            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb(((ABCDPatternObject)_BaseObject).LinePen.Alpha, ( (ABCDPatternObject) _BaseObject).LinePen.Color));
+            themeInfo["lineStyle"]["lineWidth"] = ((ABCDPatternObject)_BaseObject).LinePen.Width;
+            themeInfo["lineStyle"]["enabled"] = ((ABCDPatternObject)_BaseObject).LinePen.Alpha != 0;
+            themeInfo["lineStyle"]["lineType"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((ABCDPatternObject)_BaseObject).LinePen.DashStyle);
 
             // Head and tail share the single brush and are both switched off when the brush style
             // is NoBrush.
@@ -50,7 +50,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
 
             // The fill colour is written to extents regardless of brush style. The head and tail
             // background colours remain the template defaults.
-            themeInfo["extents"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb((int)((ABCDPatternObject)_BaseObject).Brush.Alpha, ((ABCDPatternObject)_BaseObject).Brush.Color));
+            themeInfo["extents"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb(((ABCDPatternObject)_BaseObject).Brush.Alpha, ((ABCDPatternObject)_BaseObject).Brush.Color));
 
             return themeInfo;
         }

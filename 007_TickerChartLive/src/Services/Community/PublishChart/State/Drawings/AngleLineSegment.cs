@@ -39,9 +39,9 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             var themeInfo = JToken.Parse(ThemeTemplate);
             // The line has no "enabled" flag, and pen alpha is dropped because the colour goes out
             // as hex.
-            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToHex(((RalreVel.TickerDrawing.TechnicalDrawing.Lines.TrendLine)(AngleLineObject)_BaseObject).LinePen.Color);
-            themeInfo["lineStyle"]["lineWidth"] = ((RalreVel.TickerDrawing.TechnicalDrawing.Lines.TrendLine)(AngleLineObject)_BaseObject).LinePen.Width;
-            themeInfo["lineStyle"]["lineType"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((RalreVel.TickerDrawing.TechnicalDrawing.Lines.TrendLine)(AngleLineObject)_BaseObject).LinePen.DashStyle);
+            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToHex(((AngleLineObject)_BaseObject).LinePen.Color);
+            themeInfo["lineStyle"]["lineWidth"] = ((AngleLineObject)_BaseObject).LinePen.Width;
+            themeInfo["lineStyle"]["lineType"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((AngleLineObject)_BaseObject).LinePen.DashStyle);
 
             return themeInfo;
         }

@@ -74,7 +74,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             // separately, in the RGBA colour below.
             themeInfo["extents"]["enabled"] = !(((EquidistantChannelObject)_BaseObject).Brush.BrushStyle == RalreVel.TickerDrawing.TechnicalDrawing.BrushMapperStyle.NoBrush);
 
-            var color = Color.FromArgb((int)((EquidistantChannelObject)_BaseObject).Brush.Alpha, ((EquidistantChannelObject)_BaseObject).Brush.Color);
+            var color = Color.FromArgb(((EquidistantChannelObject)_BaseObject).Brush.Alpha, ((EquidistantChannelObject)_BaseObject).Brush.Color);
             themeInfo["extents"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(color);
 
             return themeInfo;

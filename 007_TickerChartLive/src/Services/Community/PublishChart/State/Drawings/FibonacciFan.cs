@@ -45,7 +45,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings {
         /// </summary>
         protected override void FillObjectSpecificParams(JToken jsonData) {
             JArray pens = new JArray();
-            for (int i = 0; i < ((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject)).Split.Length; i++) {
+            for (int i = 0; i < ((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject).Split.Length; i++) {
                 // The template is parsed again on every pass. Each array entry is then a separate
                 // token, and changing one pen never changes another.
                 JToken drawingPen = JToken.Parse(ObjectSpecificPen);
@@ -59,7 +59,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings {
                 // Color.FromArgb throws ArgumentException unless Transparet is between 0 and 255.
                 // The pen's RGB is kept and only its alpha is replaced. For example, alpha 64 on
                 // opaque red gives a colour with A=64, R=255, G=0, B=0.
-                Color c = Color.FromArgb(((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject).Transparet, ((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject)).Pens[i].Color);
+                Color c = Color.FromArgb(((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject).Transparet, ((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject).Pens[i].Color);
                 drawingPen[bv.ajj.tE1kD1vbB(-618471139 ^ -617063647)][bv.ajj.tE1kD1vbB(-1753100291 ^ -1751419899)][bv.ajj.tE1kD1vbB(-1998023678 ^ -1997393964)] = PublishChartService.Instance.ConvertToRGBA(c);
                 drawingPen[bv.ajj.tE1kD1vbB(-1755728575 ^ -1757212803)][bv.ajj.tE1kD1vbB(-805057894 ^ -803638874)][bv.ajj.tE1kD1vbB(-2089833703 ^ -2089479985)] = PublishChartService.Instance.ConvertToHex(((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboFanObject)_BaseObject)).Pens[i].Color);
                 pens.Add(drawingPen);

@@ -45,7 +45,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings {
             Color transparentColor;
             // The loop count comes from Split, and Pens is read at the same index. Pens needs at
             // least Split.Length entries, or Pens[i] throws.
-            for (int i = 0; i < ((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject)).Split.Length; i++) {
+            for (int i = 0; i < ((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject).Split.Length; i++) {
                 // The template is parsed again for each level, so the entries in the array never
                 // share child tokens.
                 drawingPen = JToken.Parse(ObjectSpecificPen);
@@ -56,7 +56,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings {
                 drawingPen[bv.ajj.tE1kD1vbB(-685306186 ^ -2068419792 ^ 1401675706)][bv.ajj.tE1kD1vbB(~1006863667 ^ -1008287456)][bv.ajj.tE1kD1vbB(72006433 ^ 72352203)] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject)).Pens[i].DashStyle);
                 // Color.FromArgb throws ArgumentException if Transparet is outside 0 to 255. The
                 // pen's RGB is kept and only the alpha is replaced.
-                transparentColor = Color.FromArgb(((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject).Transparet, ((RalreVel.TickerDrawing.TechnicalDrawing.Bases.MultiLevelObjectsBase)((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject)).Pens[i].Color);
+                transparentColor = Color.FromArgb(((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject).Transparet, ((RalreVel.TickerDrawing.TechnicalDrawing.Others.Fans.FiboSpeedResistanceFanObject)_BaseObject).Pens[i].Color);
 
                 drawingPen[bv.ajj.tE1kD1vbB(-525581976 ^ -524879020)][bv.ajj.tE1kD1vbB(-1998023678 ^ -1997393926)][bv.ajj.tE1kD1vbB(-407308164 ^ -408796246)] = PublishChartService.Instance.ConvertToRGBA(transparentColor);
                 // Every level gets the same font size, taken from the object's single font and not

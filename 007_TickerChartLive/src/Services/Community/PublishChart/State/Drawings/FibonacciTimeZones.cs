@@ -43,22 +43,22 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             JArray _levels = new JArray();
             // Split and Pens are read by the same index, so Pens must have at least as many
             // entries as Split or this throws.
-            for (int i = 0; i < ((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Split.Length; i++)
+            for (int i = 0; i < ((FibonacciIntervalsObject)_BaseObject).Split.Length; i++)
             {
                 JToken _levelObject = JToken.Parse(LevelObjectJSON);
                 _levelObject["enabled"] = true;
                 // Splits are stored as fractions and the web side expects percent, so 0.618
                 // becomes 61.8.
-                _levelObject["level"] = ((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Split[i] * 100;
-                _levelObject["lineInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Pens[i].Color);
-                _levelObject["lineInfo"]["width"] = ((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Pens[i].Width;
-                _levelObject["lineInfo"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Pens[i].DashStyle);
-                var targetColor = ((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Pens[i].Color;
+                _levelObject["level"] = ((FibonacciIntervalsObject)_BaseObject).Split[i] * 100;
+                _levelObject["lineInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((FibonacciIntervalsObject)_BaseObject).Pens[i].Color);
+                _levelObject["lineInfo"]["width"] = ((FibonacciIntervalsObject)_BaseObject).Pens[i].Width;
+                _levelObject["lineInfo"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((FibonacciIntervalsObject)_BaseObject).Pens[i].DashStyle);
+                var targetColor = ((FibonacciIntervalsObject)_BaseObject).Pens[i].Color;
                 // The fill colour keeps the pen's own alpha, unlike GannBox, which overrides it
                 // with Transparet.
                 _levelObject["lineInfo"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(targetColor);
-                _levelObject["textInfo"]["size"] = ((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).ObjectFont.TextFont.Size;              
-                _levelObject["textInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((MultiLevelObjectsBase)(FibonacciIntervalsObject)_BaseObject).Pens[i].Color);
+                _levelObject["textInfo"]["size"] = ((FibonacciIntervalsObject)_BaseObject).ObjectFont.TextFont.Size;              
+                _levelObject["textInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((FibonacciIntervalsObject)_BaseObject).Pens[i].Color);
                 _levels.Add(_levelObject);
             }
             // Replaces any options already present, so an empty Split array publishes an empty
@@ -69,24 +69,24 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         public override JToken GetTheme()
         {
             JToken json = JToken.Parse(ThemeTemplate);
-            json["lineStyle"]["color"] = PublishChartService.Instance.ConvertToHex(((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).LinePen.Color);
-            json["lineStyle"]["width"] = ((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).LinePen.Width;
-            json["lineStyle"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).LinePen.DashStyle);
+            json["lineStyle"]["color"] = PublishChartService.Instance.ConvertToHex(((FibonacciIntervalsObject)_BaseObject).LinePen.Color);
+            json["lineStyle"]["width"] = ((FibonacciIntervalsObject)_BaseObject).LinePen.Width;
+            json["lineStyle"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((FibonacciIntervalsObject)_BaseObject).LinePen.DashStyle);
             // A fully transparent line pen is read as not extended; any nonzero alpha, even 1,
             // counts as extended.
-            json["lineStyle"]["extended"] = ((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).LinePen.Alpha != 0;
-            json["css"]["showEdgeText"] = ((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).ObjectFont.TextBrush.Alpha != 0;
+            json["lineStyle"]["extended"] = ((FibonacciIntervalsObject)_BaseObject).LinePen.Alpha != 0;
+            json["css"]["showEdgeText"] = ((FibonacciIntervalsObject)_BaseObject).ObjectFont.TextBrush.Alpha != 0;
             // Stays empty if LineAlignment holds a value outside the three cases, and the empty
             // string is then written as is.
             String _align = "";
-            switch (((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).ObjectFont.LineAlignment)
+            switch (((FibonacciIntervalsObject)_BaseObject).ObjectFont.LineAlignment)
             {
                 case StringAlignment.Near: _align = "top"; break;
                 case StringAlignment.Center: _align = "middle"; break;
                 case StringAlignment.Far: _align = "bottom"; break;
             }
             json["css"]["verticalAlignment"] = _align;
-            json["css"]["horizontalAlignment"] = PublishChartService.Instance.ConvertHorizontalStringAlignmentToWebFormat(((FibonacciIntervalsObject)(FibonacciIntervalsObject)_BaseObject).ObjectFont.Alignment);
+            json["css"]["horizontalAlignment"] = PublishChartService.Instance.ConvertHorizontalStringAlignmentToWebFormat(((FibonacciIntervalsObject)_BaseObject).ObjectFont.Alignment);
 
             return json;
         }

@@ -42,21 +42,21 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             JArray _priceLevels = new JArray(), _timeLevels; 
             // Price levels index Pens by Split and time levels index TimePens by TimeSplit; each
             // pair must stay the same length.
-            for (int i = 0; i < ((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Split.Length; i++)
+            for (int i = 0; i < ((GannBoxObject)_BaseObject).Split.Length; i++)
             {
                 JToken _levelObject = JToken.Parse(LevelObjectJSON);
                 _levelObject["enabled"] = true;
                 // Unlike Fibonacci time zones, levels are sent unscaled, with no multiply by 100.
-                _levelObject["level"]= ((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Split[i];
-                _levelObject["lineInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Pens[i].Color);
-                _levelObject["lineInfo"]["width"] = ((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Pens[i].Width;
-                _levelObject["lineInfo"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Pens[i].DashStyle);
+                _levelObject["level"]= ((GannBoxObject)_BaseObject).Split[i];
+                _levelObject["lineInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((GannBoxObject)_BaseObject).Pens[i].Color);
+                _levelObject["lineInfo"]["width"] = ((GannBoxObject)_BaseObject).Pens[i].Width;
+                _levelObject["lineInfo"]["dash"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((GannBoxObject)_BaseObject).Pens[i].DashStyle);
                 // The box's Transparet value replaces the pen's alpha, so every level shares one
                 // fill opacity, e.g. Transparet 64 with a red pen gives red at alpha 64.
-                Color targetColor = Color.FromArgb(((GannBoxObject)_BaseObject).Transparet, ((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Pens[i].Color);
+                Color targetColor = Color.FromArgb(((GannBoxObject)_BaseObject).Transparet, ((GannBoxObject)_BaseObject).Pens[i].Color);
                 _levelObject["lineInfo"]["backgroundColor"] = PublishChartService.Instance.ConvertToRGBA(targetColor);
                 _levelObject["textInfo"]["size"] = ((GannBoxObject)_BaseObject).ObjectFont.TextFont.Size;
-                _levelObject["textInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((MultiLevelObjectsBase)(GannBoxObject)_BaseObject).Pens[i].Color);
+                _levelObject["textInfo"]["color"] = PublishChartService.Instance.ConvertToHex(((GannBoxObject)_BaseObject).Pens[i].Color);
                 // Price labels are fixed at vertical centre and left side, whatever the object's
                 // font alignment.
                 _levelObject["textInfo"]["verticalAlignment"] = PublishChartService.Instance.ConvertVerticalStringAlignmentToWebFormat(StringAlignment.Center);

@@ -58,21 +58,21 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             JToken theme = JToken.Parse(ThemeTemplate);
             // The cast through SingleLineObject to LineGroupObject assumes the base object derives
             // from both; a different type throws InvalidCastException here.
-            theme["default"]["color"]= PublishChartService.Instance.ConvertToHex(((LineGroupObject)(SingleLineObject)(_BaseObject)).LinePen.Color);
-            theme["default"]["thickness"]= ((LineGroupObject)(SingleLineObject)(_BaseObject)).LinePen.Width;
-            theme["default"]["dashStyle"]= PublishChartService.Instance.ConvertDashStyleToWebFormat(((LineGroupObject)(SingleLineObject)(_BaseObject)).LinePen.DashStyle);
+            theme["default"]["color"]= PublishChartService.Instance.ConvertToHex(((SingleLineObject)(_BaseObject)).LinePen.Color);
+            theme["default"]["thickness"]= ((SingleLineObject)(_BaseObject)).LinePen.Width;
+            theme["default"]["dashStyle"]= PublishChartService.Instance.ConvertDashStyleToWebFormat(((SingleLineObject)(_BaseObject)).LinePen.DashStyle);
 
             // Font data needs the object to also be a LineGroupTextObject; the size is sent in the
             // font's own units.
-            theme["default"]["fontSize"] = ((LineGroupTextObject)(SingleLineObject)(_BaseObject)).ObjectFont.TextFont.Size;
+            theme["default"]["fontSize"] = ((SingleLineObject)(_BaseObject)).ObjectFont.TextFont.Size;
             // Only the brush RGB is sent as hex, so any transparency of the text brush is not
             // carried.
-            theme["default"]["fontColor"] = PublishChartService.Instance.ConvertToHex(((LineGroupTextObject)(SingleLineObject)(_BaseObject)).ObjectFont.TextBrush.Color);
+            theme["default"]["fontColor"] = PublishChartService.Instance.ConvertToHex(((SingleLineObject)(_BaseObject)).ObjectFont.TextBrush.Color);
 
             // The same Alignment value is split into separate horizontal and vertical settings by
             // the two converters.
-            theme["default"]["fontAlignmentHorizontal"] = PublishChartService.Instance.ConvertHorizontalStringAlignmentToWebFormat(((LineGroupTextObject)(SingleLineObject)(_BaseObject)).ObjectFont.Alignment);
-            theme["default"]["fontAlignmentVertical"] = PublishChartService.Instance.ConvertVerticalStringAlignmentToWebFormat(((LineGroupTextObject)(SingleLineObject)(_BaseObject)).ObjectFont.Alignment);
+            theme["default"]["fontAlignmentHorizontal"] = PublishChartService.Instance.ConvertHorizontalStringAlignmentToWebFormat(((SingleLineObject)(_BaseObject)).ObjectFont.Alignment);
+            theme["default"]["fontAlignmentVertical"] = PublishChartService.Instance.ConvertVerticalStringAlignmentToWebFormat(((SingleLineObject)(_BaseObject)).ObjectFont.Alignment);
 
       
             return theme;

@@ -58,7 +58,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Indicators
             formulaInputs["period"] = formula.PERIOD;
             // R2SCALE is treated as a percentage and divided by 100, then rounded to 2 decimals
             // with no market given (null). For example, 65 becomes 0.65 and 33.333 becomes 0.33.
-            formulaInputs["r2_multiplier"] = FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket((string)null, ConversionUtils.ToDouble(formula.R2SCALE) / 100.0, 2);
+            formulaInputs["r2_multiplier"] = FormattingValuesUtilsForLive.Instance.RoundAccordingToMarket(null, ConversionUtils.ToDouble(formula.R2SCALE) / 100.0, 2);
         }
         #endregion
 

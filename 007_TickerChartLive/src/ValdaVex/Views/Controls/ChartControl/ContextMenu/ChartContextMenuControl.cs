@@ -241,13 +241,13 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 
             // The interval list is filled as soon as its item exists and is filled again on every
             // opening.
-            _MBI_Interval = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_Interval = CreateMenuItem(this, TcTextTranslation.
                                            ArabizingFormText("المدة الزمنية", 4)
                                            , ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Interval);
             FillIntervalsItems();
             menuItemCollection.Add(_MBI_Interval);
 
-            _MBI_Period = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_Period = CreateMenuItem(this, TcTextTranslation.
                                          ArabizingFormText("الفترة", 3)
                                          , ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Period);
             FillPeriodsItems();
@@ -276,7 +276,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 
             // The current Text of this menu is appended to the caption when the item is built. A
             // later change to Text does not update it.
-            _MBI_Add_Alert = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_Add_Alert = CreateMenuItem(this, TcTextTranslation.
                                             ArabizingFormText("إنشاء تنبيه", 237)
                                             +" "+Text
                                             , ObtaRia.Main.CurrentTheme.ChartAlert_16,null, MBI_AddAlert_Click);
@@ -288,7 +288,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
                 menuItemCollection.Add(_MBI_Add_Alert);
             }
 
-            _MBI_Add_TrendAlert = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_Add_TrendAlert = CreateMenuItem(this, TcTextTranslation.
                                                  ArabizingFormText("إنشاء تنبيه اتجاه", 282)
                                                  , ObtaRia.Main.CurrentTheme.TrendAlert_16,null,MBI_AddTrendAlert_Click);
             _MBI_Add_TrendAlert.FeatureType = FeatureType.Alerts;
@@ -297,7 +297,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
                 menuItemCollection.Add(_MBI_Add_TrendAlert);
             }
 
-            _MBI_PublishIdea = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_PublishIdea = CreateMenuItem(this, TcTextTranslation.
                                               ArabizingFormText("نشر فكرة", 308),
                                               ObtaRia.Main.CurrentTheme.Chart_Publish_Chart_ContextMenu, null, MBI_PublishIdea_Click);
             _MBI_PublishIdea.FeatureType = FeatureType.PublishIdea;
@@ -316,7 +316,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
             }
             #endregion
 
-            _MBI_ObjectTree = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_ObjectTree = CreateMenuItem(this, TcTextTranslation.
                                              ArabizingFormText("الرسومات المستخدمة", 243),
                                              ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_ObjectTree);
             _MBI_ObjectTree.Click += MBI_ObjectTree_Click;
@@ -324,7 +324,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 
 
            // The summary bar item has no image and is only added with CompanySummary rights.
-           _MBI_ShowCompanySummaryBar = CreateMenuItem((InternalFlatContextMenu)this
+           _MBI_ShowCompanySummaryBar = CreateMenuItem(this
                 , TcTextTranslation.ArabizingFormText("إظهار شريط الملخص", 259), null);
            _MBI_ShowCompanySummaryBar.Click +=MBI_ShowCompanySummaryBar_Click;
             if (AuthorizationService.Instance.IsAuthorized(FeatureType.CompanySummary))
@@ -335,25 +335,25 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
             menuItemCollection.Add(new FlatMenuStripSeparator());
 
 
-            _MBI_TechnicalDrawingsTools = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_TechnicalDrawingsTools = CreateMenuItem(this, TcTextTranslation.
                                                          ArabizingFormText("رسومات فنية", 160),
                                                          ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_TechnicalDrawings);
             menuItemCollection.Add(_MBI_TechnicalDrawingsTools);
 
-            _MBI_Indicators = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_Indicators = CreateMenuItem(this
                 , TcTextTranslation.ArabizingFormText("المؤشرات", 143), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_Indicators);
             _MBI_Indicators.DropDownOpening += ContextMenuChart_Indicators_Opening;
             menuItemCollection.Add(_MBI_Indicators);
 
-            _MBI_MovingAverages = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_MovingAverages = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("المتوسطات المتحركة", 145), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_MovingAverages);
             menuItemCollection.Add(_MBI_MovingAverages);
 
-            _MBI_VolumeProfile = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.ArabizingFormText("حجم التداول", 300)
+            _MBI_VolumeProfile = CreateMenuItem(this, TcTextTranslation.ArabizingFormText("حجم التداول", 300)
                        , ObtaRia.Main.CurrentTheme.VolumeProfile);
             menuItemCollection.Add(_MBI_VolumeProfile);
 
-            _MBI_RemoveDrawingsAndIndicators = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_RemoveDrawingsAndIndicators = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("رسومات فنية/مؤشرات", 113), ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_RemoveDrawingsAndIndicators);
             menuItemCollection.Add(_MBI_RemoveDrawingsAndIndicators);
             _MBI_RemoveDrawingsAndIndicators.MenuItems.AddRange(new ToolStripItem[]{
@@ -365,15 +365,15 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 
             menuItemCollection.Add(new FlatMenuStripSeparator());
 
-            _MBI_PriceStyle = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_PriceStyle = CreateMenuItem(this, TcTextTranslation.
                                              ArabizingFormText("طريقة العرض", 138), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Chart_PriceStyle);
             menuItemCollection.Add(_MBI_PriceStyle);
 
-            _MBI_SmartTools = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_SmartTools = CreateMenuItem(this, TcTextTranslation.
                                              ArabizingFormText("ادوات المنهج الذكي", 263), ObtaRia.Main.CurrentTheme.Chart_AdvancedTools_Image);
             menuItemCollection.Add(_MBI_SmartTools);
 
-            _MBI_IndicatorsBuilder = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_IndicatorsBuilder = CreateMenuItem(this, TcTextTranslation.
                                                     ArabizingFormText("المحلل الفني", 274)
                                                     , ObtaRia.Main.CurrentTheme.IndicatorBuilder_Icon, null, MBI_IndicatorBuilder_Activate);
             menuItemCollection.Add(_MBI_IndicatorsBuilder);
@@ -382,7 +382,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
             // stays null, so any access must check for that first.
             if(GlobalFlags.IsTrendPlus)
             {
-                _MBI_AnalysisCenter = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+                _MBI_AnalysisCenter = CreateMenuItem(this, TcTextTranslation.
                                                      ArabizingFormText("مركز التحليل", 278)
                                                      , ObtaRia.Main.CurrentTheme.MainMenu_Toolbar_Tools_AnalysisCenter
                                                      , null, MBI_AnalysisCenter_Click);
@@ -393,20 +393,20 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
             menuItemCollection.Add(new FlatMenuStripSeparator());
 
 
-            _MBI_ChartTemplates = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.
+            _MBI_ChartTemplates = CreateMenuItem(this, TcTextTranslation.
                                                  ArabizingFormText("نماذج الشارت", 181)
                                                  , ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_ChartTemplate);
             menuItemCollection.Add(_MBI_ChartTemplates);
 
 
-            _MBI_MyDrawings = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_MyDrawings = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("الرسومات", 238), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_MyDrawings, null,MBI_MyDrawings_Click);
             _MBI_MyDrawings.FeatureType = FeatureType.MyDrawings;
             menuItemCollection.Add(_MBI_MyDrawings);
 
             menuItemCollection.Add(new FlatMenuStripSeparator());
 
-            _MBI_AdvanceOptions = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_AdvanceOptions = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("الخيارت الخاصة", 217), ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_AutoHide_AdvanceOptions);
             menuItemCollection.Add(_MBI_AdvanceOptions);
 
@@ -414,23 +414,23 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
 
             #region Y Axis
 
-            _MBI_YAxisScale = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_YAxisScale = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("مقياس المحور الصادي", 87), ObtaRia.Main.CurrentTheme.Chart_ContextMenu_YaxisScale);
             menuItemCollection.Add(_MBI_YAxisScale);
 
-            _MBI_InvertScale = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_InvertScale = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("عكس المحور الصادي", 319), ObtaRia.Main.CurrentTheme.InvertScaleIcon
             , null,MBI_InvertScale_Click);
             menuItemCollection.Add(_MBI_InvertScale);
 
-            _MBI_Reset_X_Y_axes = CreateMenuItem((InternalFlatContextMenu)this, TcTextTranslation.ArabizingFormText("إعادة ضبط المحاور", 231)
-            , ObtaRia.Main.CurrentTheme.Chart_ContextMenu_ResetAxes, (object)null, MBI_RescaleYAxis_Click);
+            _MBI_Reset_X_Y_axes = CreateMenuItem(this, TcTextTranslation.ArabizingFormText("إعادة ضبط المحاور", 231)
+            , ObtaRia.Main.CurrentTheme.Chart_ContextMenu_ResetAxes, null, MBI_RescaleYAxis_Click);
             menuItemCollection.Add(_MBI_Reset_X_Y_axes);
             #endregion
 
             menuItemCollection.Add(new FlatMenuStripSeparator());
 
-            _MBI_Properties  = CreateMenuItem((InternalFlatContextMenu)this
+            _MBI_Properties  = CreateMenuItem(this
             , TcTextTranslation.ArabizingFormText("خصائص الشارت", 91), ObtaRia.Main.CurrentTheme.Chart_ContextMenu_Properties, null, MBI_Properties_Click);
             menuItemCollection.Add(_MBI_Properties);
 
@@ -1479,7 +1479,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
         private void MBI_GridTechnicalDrawings_IndexChanged(object sender, EventArgs e)
         {
             var gridDropDown = (TechnicalDrawingGridDropDownControl)sender;
-            gridDropDown.OwnerMenuItem.Tag = ((clsDrawingInfo)gridDropDown.SelectedItem).Params;
+            gridDropDown.OwnerMenuItem.Tag = gridDropDown.SelectedItem.Params;
         }
 
         /// <summary>
@@ -1490,7 +1490,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.ContextMenu
         private void MBI_GridTechnicalDrawings_Click(object sender, EventArgs e)
         {
             var gridDropDown = (TechnicalDrawingGridDropDownControl)sender;
-            gridDropDown.OwnerMenuItem.Tag = ((clsDrawingInfo)gridDropDown.SelectedItem).Params;
+            gridDropDown.OwnerMenuItem.Tag = gridDropDown.SelectedItem.Params;
 
             MBI_TechnicalDrawingsClick?.Invoke(gridDropDown.OwnerMenuItem, e);
         }

@@ -261,7 +261,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis
             // Chooses the text by comparing against the date bounds; any other rectangle gets the
             // popularity text.
             CustomTextToolTip.Instance.ToolTipText = ((this._rectangleToPaintToolTip == this._picSortByDate.Bounds) ? this._strToolTipSortByDate : this._strToolTipSortByPopularity);
-            ToolTipService.Instance.Show(CustomTextToolTip.Instance as CustomToolTipBase, this, this.GetToolTipLocation());
+            ToolTipService.Instance.Show(CustomTextToolTip.Instance, this, this.GetToolTipLocation());
         }
 
         private Point GetToolTipLocation()

@@ -486,8 +486,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
             {
                 for (int i = 0; i <= 5; i++)
                 {
-                    g.FillRectangle(dotsBrush, new System.Drawing.RectangleF((float)x, (float)y, 2, 2));
-                    g.FillRectangle(dotsBrush, new System.Drawing.RectangleF((float)x + 4, (float)y, 2, 2));
+                    g.FillRectangle(dotsBrush, new System.Drawing.RectangleF((float)x, y, 2, 2));
+                    g.FillRectangle(dotsBrush, new System.Drawing.RectangleF((float)x + 4, y, 2, 2));
 
                     y += 4;
                 }

@@ -65,17 +65,17 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // Built once per control; later calls reuse the same menu, so items are never added twice.
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       this._contextMenu.Opening += new CancelEventHandler(this.ContextMenu_Opening);
       this.AddCompanyNameItem(this._contextMenu);
       this.AddOpenChartInNewTabItem(this._contextMenu);
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddUpdateIdeaItem(this._contextMenu);
       this.AddDeleteIdeaItem(this._contextMenu);
       // Kept so the separator can be hidden together with the update and delete items for analyses
       // by other authors.
-      this._authorActionsSeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._authorActionsSeparator = ( this._contextMenu).AddSeparator();
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenCompanyInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -86,7 +86,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     public override void ShowContextMenu(Control parent, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(parent, location);
+      ( this._contextMenu).Show(parent, location);
     }
 
     /// <summary>
@@ -99,14 +99,14 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // hidden.
       if (PublishChartService.IsUserHavePublisherProfile && PublishChartService.PublisherProfileNickName.Equals(this.AnalysisInfo.AuthorNickName, StringComparison.InvariantCultureIgnoreCase))
       {
-        ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
+        ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
         this._ContextMenuSymbol_UpdateIdea.Visible = true;
         this._ContextMenuSymbol_DeleteIdea.Visible = true;
         this._authorActionsSeparator.Visible = true;
       }
       else
       {
-        ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), (object) this.AnalysisInfo.AuthorName);
+        ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), this.AnalysisInfo.AuthorName);
         this._ContextMenuSymbol_UpdateIdea.Visible = false;
         this._ContextMenuSymbol_DeleteIdea.Visible = false;
         this._authorActionsSeparator.Visible = false;

@@ -48,16 +48,16 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // Built once; repeated calls return without adding items again.
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       this._contextMenu.Opening += new CancelEventHandler(this.ContextMenu_Opening);
       this.AddCompanyNameItem(this._contextMenu);
       this.AddOpenChartItem(this._contextMenu);
       this.AddOpenChartInNewTabItem(this._contextMenu);
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddUpdateIdeaItem(this._contextMenu);
       this.AddDeleteIdeaItem(this._contextMenu);
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      ( this._contextMenu).AddSeparator();
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenCompanyInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -68,7 +68,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     public override void ShowContextMenu(Control parent, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(parent, location);
+      ( this._contextMenu).Show(parent, location);
     }
 
     /// <summary>
@@ -77,7 +77,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     private void ContextMenu_Opening(object sender, CancelEventArgs e)
     {
-      ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
+      ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
       // Reloaded on every opening to pick up watchlist changes.
       this._contextMenu.LoadAvailableWatchlists();
     }

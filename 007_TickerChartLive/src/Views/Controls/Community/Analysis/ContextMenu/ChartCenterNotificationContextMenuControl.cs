@@ -22,7 +22,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       {
         // A follow notification has no company, so null is returned without reading AnalysisInfo,
         // which could be absent.
-        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? (PublishedIdeaCompanyInfo) null : this.NotificationInfo.AnalysisInfo.CompanyInfo;
+        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? null : this.NotificationInfo.AnalysisInfo.CompanyInfo;
       }
     }
 
@@ -31,7 +31,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       get
       {
         // Same rule as the company: no analysis name for a follow notification.
-        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? (string) null : this.NotificationInfo.AnalysisInfo.Name;
+        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? null : this.NotificationInfo.AnalysisInfo.Name;
       }
     }
 
@@ -50,13 +50,13 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     {
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       this._contextMenu.Opening += new CancelEventHandler(this.ContextMenu_Opening);
       this.AddCompanyNameItem(this._contextMenu);
       this.AddOpenChartItem(this._contextMenu);
       this.AddOpenChartInNewTabItem(this._contextMenu);
       // Kept so it can be hidden with the company entries for follow notifications.
-      this._companySeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._companySeparator = ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -77,7 +77,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       this._contextMenu.ContextMenuSymbol_AddCompanyToWatchList_Separator.Visible = false;
       this._ContextMenuSymbol_OpenIdeaInTickerChartCommunity.Visible = false;
       this._ContextMenuSymbol_OpenCompanyInTickerChartCommunity.Visible = false;
-      ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), (object) this.NotificationInfo.AuthorName);
+      ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), this.NotificationInfo.AuthorName);
       // Follow notifications stop here with only the profile entry visible and without loading
       // watchlists.
       if (this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow)
@@ -99,7 +99,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     public override void ShowContextMenu(Control control, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(control, location);
+      ( this._contextMenu).Show(control, location);
     }
   }
 }

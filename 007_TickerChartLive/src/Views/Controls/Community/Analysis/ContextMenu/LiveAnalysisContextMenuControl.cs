@@ -49,7 +49,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // Built once per control instance.
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       // Uses Opened, not Opening, so visibility and texts change after the menu is already on
       // screen, unlike the other variants.
       this._contextMenu.Opened += new System.EventHandler(this.ContextMenuOnOpened);
@@ -57,12 +57,12 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       this.AddOpenInScreenItem(this._contextMenu);
       this.AddBrokerBuyAndSellItem(this._contextMenu);
       this.AddNormalAlertItem(this._contextMenu);
-      this._actionsSeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._actionsSeparator = ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddUpdateIdeaItem(this._contextMenu);
       this.AddDeleteIdeaItem(this._contextMenu);
       // Kept so it can be hidden with the update and delete items.
-      this._authorActionsSeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._authorActionsSeparator = ( this._contextMenu).AddSeparator();
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenCompanyInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -74,14 +74,14 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // hidden.
       if (PublishChartService.IsUserHavePublisherProfile && PublishChartService.PublisherProfileNickName.Equals(this.AnalysisInfo.AuthorNickName, StringComparison.InvariantCultureIgnoreCase))
       {
-        ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
+        ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
         this._ContextMenuSymbol_UpdateIdea.Visible = true;
         this._ContextMenuSymbol_DeleteIdea.Visible = true;
         this._authorActionsSeparator.Visible = true;
       }
       else
       {
-        ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), (object) this.AnalysisInfo.AuthorName);
+        ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), this.AnalysisInfo.AuthorName);
         this._ContextMenuSymbol_UpdateIdea.Visible = false;
         this._ContextMenuSymbol_DeleteIdea.Visible = false;
         this._authorActionsSeparator.Visible = false;
@@ -95,7 +95,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     public override void ShowContextMenu(Control control, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(control, location);
+      ( this._contextMenu).Show(control, location);
     }
   }
 }

@@ -47,18 +47,18 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       // Built once per control instance.
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       this._contextMenu.Opening += new CancelEventHandler(this.ContextMenu_Opening);
       this.AddCompanyNameItem(this._contextMenu);
       this.AddOpenInScreenItem(this._contextMenu);
       this.AddBrokerBuyAndSellItem(this._contextMenu);
       this.AddNormalAlertItem(this._contextMenu);
       // Kept in a field but never toggled in this class.
-      this._actionsSeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._actionsSeparator = ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddUpdateIdeaItem(this._contextMenu);
       this.AddDeleteIdeaItem(this._contextMenu);
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      ( this._contextMenu).AddSeparator();
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenCompanyInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -70,7 +70,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     private void ContextMenu_Opening(object sender, CancelEventArgs e)
     {
-      ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
+      ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = TcTextTranslation.ArabizingFormText("OpenYourProfileInTickerChartCommunity", 125);
       this._contextMenu.LoadAvailableWatchlists();
     }
 
@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     /// </summary>
     public override void ShowContextMenu(Control control, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(control, location);
+      ( this._contextMenu).Show(control, location);
     }
   }
 }

@@ -21,9 +21,9 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       {
         // Null when no notification is set, so it can be read before NotificationInfo is assigned.
         if (this.NotificationInfo == null)
-          return (PublishedIdeaCompanyInfo) null;
+          return null;
         // A follow notification has no company; AnalysisInfo is not read in that case.
-        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? (PublishedIdeaCompanyInfo) null : this.NotificationInfo.AnalysisInfo.CompanyInfo;
+        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? null : this.NotificationInfo.AnalysisInfo.CompanyInfo;
       }
     }
 
@@ -32,9 +32,9 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       get
       {
         if (this.NotificationInfo == null)
-          return (string) null;
+          return null;
         // Same rule as the company: no analysis name without a notification or for a follow.
-        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? (string) null : this.NotificationInfo.AnalysisInfo.Name;
+        return this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow ? null : this.NotificationInfo.AnalysisInfo.Name;
       }
     }
 
@@ -53,13 +53,13 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     {
       if (this._contextMenu != null)
         return;
-      this._contextMenu = new ContextMenuSymbolControl(175, (IdeaContextMenuControl) this);
+      this._contextMenu = new ContextMenuSymbolControl(175, this);
       this._contextMenu.Opening += new CancelEventHandler(this.ContextMenu_Opening);
       this.AddCompanyNameItem(this._contextMenu);
       this.AddOpenInScreenItem(this._contextMenu);
       this.AddBrokerBuyAndSellItem(this._contextMenu);
       this.AddNormalAlertItem(this._contextMenu);
-      this._companySeparator = ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).AddSeparator();
+      this._companySeparator = ( this._contextMenu).AddSeparator();
       this.AddCompanyToWatchListItem(this._contextMenu);
       this.AddOpenIdeaInTickerChartCommunityItem(this._contextMenu);
       this.AddOpenAuthorProfileInTickerChartCommunityItem(this._contextMenu);
@@ -79,7 +79,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
       this._contextMenu.ContextMenuSymbol_AddCompanyToWatchList_Separator.Visible = false;
       this._ContextMenuSymbol_OpenIdeaInTickerChartCommunity.Visible = false;
       this._ContextMenuSymbol_OpenCompanyInTickerChartCommunity.Visible = false;
-      ((FenvoVo.Menu.GenericMenuItem) this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), (object) this.NotificationInfo.AuthorName);
+      ( this._ContextMenuSymbol_OpenAuthorProfileInTickerChartCommunity).ItemText = string.Format(TcTextTranslation.ArabizingFormText("OpenXProfileInTickerChartCommunity", 14), this.NotificationInfo.AuthorName);
       // Follow notifications stop here without loading watchlists.
       if (this.NotificationInfo.AnalysisNotificationType == AnalysisNotificationType.UserFollow)
         return;
@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
 
     public override void ShowContextMenu(Control control, Point location)
     {
-      ((FenvoVo.Menu.ContextMenu.FlatContextMenu) this._contextMenu).Show(control, location);
+      ( this._contextMenu).Show(control, location);
     }
   }
 }

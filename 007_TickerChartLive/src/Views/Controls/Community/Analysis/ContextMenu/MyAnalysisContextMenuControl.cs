@@ -28,8 +28,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     public static MyAnalysisContextMenuControl CreateContextMenu(bool isChartCenter)
     {
       if (isChartCenter)
-        return (MyAnalysisContextMenuControl) new ChartCenterMyAnalysisContextMenuControl();
-      return (MyAnalysisContextMenuControl) new LiveMyAnalysisContextMenuControl();
+        return new ChartCenterMyAnalysisContextMenuControl();
+      return new LiveMyAnalysisContextMenuControl();
     }
   }
 }

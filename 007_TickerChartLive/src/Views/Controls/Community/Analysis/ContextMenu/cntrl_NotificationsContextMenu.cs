@@ -30,8 +30,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     public static cntrl_NotificationsContextMenu CreateContextMenu(bool isChartCenter)
     {
       if (isChartCenter)
-        return (cntrl_NotificationsContextMenu) new ChartCenterNotificationContextMenuControl();
-      return (cntrl_NotificationsContextMenu) new LiveNotificationContextMenuControl();
+        return new ChartCenterNotificationContextMenuControl();
+      return new LiveNotificationContextMenuControl();
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
 
     private void InitializeComponent()
     {
-      this.components = (IContainer) new Container();
+      this.components = new Container();
       this.AutoScaleMode = AutoScaleMode.Font;
     }
   }

@@ -27,8 +27,8 @@ namespace TickerChartLive.Views.Controls.Community.Analysis.ContextMenu
     public static ctrl_AnalysisContextMenu CreateContextMenu(bool isChartCenter)
     {
       if (isChartCenter)
-        return (ctrl_AnalysisContextMenu) new ChartCenterAnalysisContextMenuControl();
-      return (ctrl_AnalysisContextMenu) new LiveAnalysisContextMenuControl();
+        return new ChartCenterAnalysisContextMenuControl();
+      return new LiveAnalysisContextMenuControl();
     }
   }
 }

@@ -296,7 +296,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             int xCenter = (int)(mainOrderRect.Right + Math.Abs(chartOrderDrawer.ChartControl.ChartWinControl1.Chart.MainArea.Canvas.ClipRect.Right - mainOrderRect.Right) / 2);
 
             int offset = xCenter - radius;
-            var circleRect = new Rectangle((int)(offset), (int)(chartOrderDrawer.MainRect.Y + chartOrderDrawer.MainRect.Height / 2) - radius, circleSize, circleSize);
+            var circleRect = new Rectangle(offset, (int)(chartOrderDrawer.MainRect.Y + chartOrderDrawer.MainRect.Height / 2) - radius, circleSize, circleSize);
 
             SmoothingMode lastSmoothingMode = g.SmoothingMode;
 

@@ -127,7 +127,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL.Properties_Window
         #region Designer Methods
         private void InitDesigner()
         {
-            this.cmboApplyPropertiesTo = new CustomComboBox((Font)null);
+            this.cmboApplyPropertiesTo = new CustomComboBox(null);
             this.btnOK = new CustomButton();
             this.btnOK.Click += new EventHandler(this.BtnOK_Click);
             this.btnCancel = new CustomButton();

@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix.Properties_Window
                 // Unknown tab names are ignored, and the current selection stays as it is.
                 if (lstSettings.Items.ContainsName(value))
                 {
-                    lstSettings.SelectedItem = (CustomListBoxItem) lstSettings.Items[value];
+                    lstSettings.SelectedItem = lstSettings.Items[value];
                 }
             }
         }

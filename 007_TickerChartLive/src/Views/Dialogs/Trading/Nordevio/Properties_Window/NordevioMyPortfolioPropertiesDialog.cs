@@ -115,7 +115,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
 
         private void InitDesigner()
         {
-            this.CmboApplyPropertiesTo = new CustomComboBox((Font)null);
+            this.CmboApplyPropertiesTo = new CustomComboBox(null);
             this.btnOk = new CustomButton();
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             this.btnCancel = new CustomButton();
@@ -178,13 +178,13 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
             this.lstSettings.Name = "lstSettings";
             this.lstSettings.Padding = new Padding(4);
             this.lstSettings.SelectedIndex = -1;
-            this.lstSettings.SelectedItem = (CustomListBoxItem)null;
+            this.lstSettings.SelectedItem = null;
             this.lstSettings.ShowTick = false;
             this.lstSettings.ShowVerticalScroll = true;
             this.lstSettings.Size = new Size(175, 530);
             this.lstSettings.TabIndex = 10;
             this.lstSettings.TickDisplayMode = FenvoVo.CustomControls.TickDisplayMode.SelectedOnly;
-            this.lstSettings.TickImage = (Image)null;
+            this.lstSettings.TickImage = null;
             this.lstSettings.NonResizableFont = true;
             // 
             // NordevioMyPortfolioPropertiesWindow
@@ -232,8 +232,8 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
             // the constructor.
             lstSettings.SelectedIndex = 0;
 
-            this.CmboApplyPropertiesTo.Items.Add((object)new ExtendedComboBoxItem(ConversionUtils.ToString((object)ApplyPropertiesTo.CurrentView), TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("q|gj|+xaT", 87)));
-            this.CmboApplyPropertiesTo.Items.Add((object)new ExtendedComboBoxItem("Hj|+Oru", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("t5bj|+[H*", 88)));
+            this.CmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem(ConversionUtils.ToString(ApplyPropertiesTo.CurrentView), TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("q|gj|+xaT", 87)));
+            this.CmboApplyPropertiesTo.Items.Add(new ExtendedComboBoxItem("Hj|+Oru", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("t5bj|+[H*", 88)));
             // Setting index 0 here may raise the selection handler, whose first branch sets
             // CurrentView, so no reset prompt can appear while the dialog is being built.
             this.CmboApplyPropertiesTo.SelectedIndex = 0;
@@ -336,7 +336,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio.Properties_Window
             // Choosing any entry other than the first asks for confirmation before a reset. Any
             // answer but Yes puts the selection back to the first entry without raising this
             // handler again.
-            if (MessageBoxService.ShowMessageBox((MessageBoxParams)new YesNoQuestionMessageBoxParams(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("?Aj|+61", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("4o>j|+?z,", 85)), (object)this, false) != DialogResult.Yes)
+            if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("?Aj|+61", 0), "", TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("4o>j|+?z,", 85)), this, false) != DialogResult.Yes)
             {
                 this.CmboApplyPropertiesTo.SelectedIndexWithoutEvetns = 0;
                 this.CmboApplyPropertiesTo.Refresh();

@@ -125,7 +125,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex.Properties_Window
         private void InitDesigner()
         {
             // Passing a null Font selects the CustomComboBox overload that takes a Font.
-            this.cmbApplyPropertiesTo = new CustomComboBox((Font)null);
+            this.cmbApplyPropertiesTo = new CustomComboBox(null);
             lblApplyPropertiesTo = new CustomLabel();
             btnOK = new CustomButton();
             btnOK.Click += BtnOK_Click;
