@@ -792,7 +792,7 @@ namespace Common
 			int scrollBarLength = this.ScrollBarLength;
 			try
 			{
-				int thumbPosition = (int)((float)(this.Value - this.MinValue) / (float)(this.MaxValue + this.LargeChange - 1 - this.MinValue) * trackLength);
+				int thumbPosition = (int)((this.Value - this.MinValue) / (float)(this.MaxValue + this.LargeChange - 1 - this.MinValue) * trackLength);
 				thumbPosition += arrowSize;
 				int thumbLength = this.LargeChange * trackLength / (this.MaxValue + this.LargeChange - 1);
 				// Keeps the thumb end from passing the far arrow.
@@ -802,7 +802,7 @@ namespace Common
 				}
 				// Length grows to at least MinThumSize after the end check, so a raised minimum
 				// may overlap the far arrow.
-				thumbLength = (int)Math.Max((float)thumbLength, this._minThumSize);
+				thumbLength = (int)Math.Max(thumbLength, this._minThumSize);
 				return this.CreateRect(thumbPosition, thumbLength);
 			}
 			catch (ArithmeticException)

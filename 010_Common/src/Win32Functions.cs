@@ -351,7 +351,7 @@ namespace Common
 
                 }
                 // Physical over logical height, e.g. 1350 / 1080 = 1.25 at 125% scaling.
-                return (float) PhysicalScreenHeight / (float) LogicalScreenHeight;
+                return PhysicalScreenHeight / (float) LogicalScreenHeight;
             }
 
 

@@ -23,7 +23,7 @@ namespace Common.Animation
             {
                 // Slide offset. Introp runs from 0 to 1, so at 1 the offset equals the full bitmap
                 // width.
-                float diff = (float)((float)FirstBitmap.Width * Introp);
+                float diff = (float)(FirstBitmap.Width * Introp);
 
                 RectangleF firstRect, secondRect;
                 // Next: the first image slides off to the left and the second comes in from the
@@ -31,7 +31,7 @@ namespace Common.Animation
                 if (_next)
                 {
                     firstRect = new RectangleF((float)-diff, 0, FirstBitmap.Width, FirstBitmap.Height);
-                    secondRect = new RectangleF((float)SecondBitmap.Width-diff, 0, SecondBitmap.Width, SecondBitmap.Height);
+                    secondRect = new RectangleF(SecondBitmap.Width-diff, 0, SecondBitmap.Width, SecondBitmap.Height);
                     e.Graphics.DrawImage(FirstBitmap, firstRect);
                     e.Graphics.DrawImage(SecondBitmap, secondRect);
                     return;

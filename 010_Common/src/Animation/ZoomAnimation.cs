@@ -24,14 +24,14 @@ namespace Common.Animation
             {
                 // The first image shrinks by the Introp fraction and stays centered. Example: width 200
                 // and Introp 0.5 gives 100. This scale treats Introp as running from 0 to 1.
-                float firstWidthMultiplied = ((float)FirstBitmap.Width * Introp);
-                float firstHeightMultiplied = ((float)FirstBitmap.Height * Introp);
-                float widthResult = (float)FirstBitmap.Width - firstWidthMultiplied;
-                float heightResult = (float)FirstBitmap.Height - firstHeightMultiplied;
+                float firstWidthMultiplied = (FirstBitmap.Width * Introp);
+                float firstHeightMultiplied = (FirstBitmap.Height * Introp);
+                float widthResult = FirstBitmap.Width - firstWidthMultiplied;
+                float heightResult = FirstBitmap.Height - firstHeightMultiplied;
                 // The second image scales directly by Introp and grows from the center. Example:
                 // width 200 and Introp 0.5 gives 100.
-                float secondWidthMultiplied = ((float)SecondBitmap.Width * Introp);
-                float secondHeightMultiplied = ((float)SecondBitmap.Height * Introp);
+                float secondWidthMultiplied = (SecondBitmap.Width * Introp);
+                float secondHeightMultiplied = (SecondBitmap.Height * Introp);
                 
      
 

@@ -372,7 +372,7 @@ namespace Common.Controls
             var diffY = currLoc.Y - this._downLoc.Y;
             this._downLoc = currLoc;
             this._thumbDownY += diffY;
-            var ensuredLocalThumbDownY = (int)this._thumbDownY;
+            var ensuredLocalThumbDownY = this._thumbDownY;
             if (ensuredLocalThumbDownY + this.ThumbRect.Height > this.Height - this.ArrowSize)
                 ensuredLocalThumbDownY = this.Height - this.ThumbRect.Height;
             else if (ensuredLocalThumbDownY < this.ArrowSize)
@@ -398,7 +398,7 @@ namespace Common.Controls
                 val = _maxVal;
             if (val < _minVal)
                 val = _minVal;
-            Value = (int)val;
+            Value = val;
         }
 
         private float convertClickLocationIntoScrollValue(Point currLoc)
