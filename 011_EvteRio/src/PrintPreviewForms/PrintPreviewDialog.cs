@@ -381,7 +381,7 @@ namespace PrintPreviewForms
 			// 
 			// labelSlash
 			// 
-			this.labelSlash.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+			this.labelSlash.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			this.labelSlash.Location = new System.Drawing.Point(96, 0);
 			this.labelSlash.Name = "labelSlash";
 			this.labelSlash.Size = new System.Drawing.Size(21, 20);
@@ -457,14 +457,14 @@ namespace PrintPreviewForms
 
 			// The value is reset to 1 before the Maximum changes, so the current value never lies
 			// above a smaller new Maximum.
-			this.numericUpDownPage.Value = (decimal)(1);
+			this.numericUpDownPage.Value = 1;
 
 			// The Minimum is 1, so a count of zero or less still leaves Maximum at 1. The count
 			// box shows the raw value, for example 0.
 			if (pageCount > 0)
-				this.numericUpDownPage.Maximum = (decimal)pageCount;
+				this.numericUpDownPage.Maximum = pageCount;
 			else
-				this.numericUpDownPage.Maximum = (decimal)(1);
+				this.numericUpDownPage.Maximum = 1;
 
 			this.textBoxPageCount.Text = pageCount.ToString();
 
@@ -532,7 +532,7 @@ namespace PrintPreviewForms
 		/// </summary>
 		private void fDocument_EndPrint(object sender, PrintEventArgs e)
 		{
-			this.numericUpDownPage.Maximum = (decimal)this.pgCount;
+			this.numericUpDownPage.Maximum = this.pgCount;
 			pd.EndPrint -= new PrintEventHandler(this.fDocument_EndPrint);
 			pd.PrintPage -= new PrintPageEventHandler(this.fDocument_PrintPage);
 		}
@@ -692,7 +692,7 @@ namespace PrintPreviewForms
 				{
 					// Clearing the document makes the next paint start the timer again, so the
 					// pages are regenerated with the new setup and counted afresh.
-					this.previewControl.Document = (PrintDocument)null;
+					this.previewControl.Document = null;
 					AdjustPageNumberAndCountAndPrintRanges();
 
 					this.previewControl.Invalidate();

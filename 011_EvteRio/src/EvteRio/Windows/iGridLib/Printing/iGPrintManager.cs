@@ -377,7 +377,7 @@ public partial class iGPrintManager : Component
 	/// Gets or sets the grid to be printed by the manager.
 	/// </summary>
 	[Description("Determines the grid to be printed by the manager. You can either set up this property or each time pass the grid to the manager’s methods when needed.")]
-	[DefaultValue((string)null)]
+	[DefaultValue(null)]
 	public iGrid Grid
 	{
 		get {
@@ -890,7 +890,7 @@ public partial class iGPrintManager : Component
 	private bool DoRequestPageBreak(int rowIndex)
 	{
 		// Reports the row about to be placed, before its height has been committed to the page.
-		iGRequestPageBreakEventArgs e = new iGRequestPageBreakEventArgs(currentGrid, (int)rowIndex);
+		iGRequestPageBreakEventArgs e = new iGRequestPageBreakEventArgs(currentGrid, rowIndex);
 		this.OnRequestPageBreak(e);
 		return e.PrintRowOnNextPage;
 	}
