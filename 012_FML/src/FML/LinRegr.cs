@@ -19,7 +19,7 @@ namespace FML {
             // M is the larger of MAXVALUE and the absolute MINVALUE of Dist, scaled by Power_Value
             // percent. Example: a maximum of 2 and a minimum of -3 with Power_Value 50 give 3 * 50
             // / 100 = 1.5. Power_Value 0 gives M = 0, so both bands lie on the line.
-            TickerChartLib.FormulaData teri2 = (TickerChartLib.FormulaData)(TickerChartLib.FormulaBase.MAX(MAXVALUE(teri1), ABS(MINVALUE(teri1))) * POWER_VALUE / 100d);
+            TickerChartLib.FormulaData teri2 = TickerChartLib.FormulaBase.MAX(MAXVALUE(teri1), ABS(MINVALUE(teri1))) * POWER_VALUE / 100d;
             teri2.Name = "M";
             TickerChartLib.FormulaData teri3 = (teri + teri2);
             teri3.Name = "Upper";

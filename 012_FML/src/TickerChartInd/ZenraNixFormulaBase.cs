@@ -1720,7 +1720,7 @@ namespace TickerChartInd
 
             // A scalar built from the fixed inputs and cast to a series so that it can multiply
             // the per-bar terms.
-            TickerChartLib.FormulaData adl = (TickerChartLib.FormulaData)((VALUE / SQRT(MARGIN)) * (1d / (150.0 + COMMISSION)));
+            TickerChartLib.FormulaData adl = (VALUE / SQRT(MARGIN)) * (1d / (150.0 + COMMISSION));
 
             return (MA(ADX, 2 * PERIODS) * ATR(PERIODS) * adl);
         }

@@ -32,7 +32,7 @@ namespace TickerChartInd.FormulaCreator
             // Statement numbers come from this split. A ';' inside a quoted string would still
             // split the statement here.
             string[] formulas = metaCode.Split(';');
-            CodeNode rootNode = new CodeNode((CodeNode)null, metaCode, 0, metaCode.Length);
+            CodeNode rootNode = new CodeNode(null, metaCode, 0, metaCode.Length);
             this._ContextParsing.TreeRoot = rootNode;
             bool fountError = false;
             string code = string.Empty;
