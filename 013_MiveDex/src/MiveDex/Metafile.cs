@@ -244,7 +244,7 @@ namespace MiveDex
             byte[] countBytes = new byte[2];
             long fileNumber = Convert.ToInt16(LastRecNum);
             // The entry count is rebuilt from its low and high bytes, e.g. 0x2C and 0x01 give 300.
-            long count = Convert.ToInt16(masterData[(int)layout.RecordCountOffset] + masterData[(int)layout.RecordCountHighOffset] * Math.Pow(2d, 8d));
+            long count = Convert.ToInt16(masterData[layout.RecordCountOffset] + masterData[layout.RecordCountHighOffset] * Math.Pow(2d, 8d));
             xHeader.FirstDate = -1;
             xHeader.LastDate = -1;
             xHeader.Name = Desc;
@@ -328,7 +328,7 @@ namespace MiveDex
                 FormatLayout layout = FormatLayout.Instance();
                 if (masterData != null && masterData.Length != 0)
                 {
-                    int recordCount = (int)((double)masterData.Length / (double)layout.RecordSize - 1d);
+                    int recordCount = (int)(masterData.Length / (double)layout.RecordSize - 1d);
                     for (; found < 0 && index < recordCount; index++)
                     {
                         if (Symbol == CvsReader.readXString(masterData, (index + 1) * layout.RecordSize + layout.SymbolOffset, layout.SymbolLength))
@@ -346,7 +346,7 @@ namespace MiveDex
                 LegacyLayout layout = LegacyLayout.Instance();
                 if (masterData != null && masterData.Length != 0)
                 {
-                    int recordCount = (int)((double)masterData.Length / (double)layout.RecordSize - 1d);
+                    int recordCount = (int)(masterData.Length / (double)layout.RecordSize - 1d);
                     for (; found < 0 && index < recordCount; index++)
                     {
                         if (Symbol == CvsReader.readString(masterData, Convert.ToInt32((index + 1) * layout.RecordSize + layout.SymbolOffset), 14))
@@ -885,7 +885,7 @@ namespace MiveDex
             {
                 short fileNumber = Convert.ToInt16(FileSystem.FreeFile());
                 FileSystem.FileOpen(fileNumber, File, OpenMode.Binary, OpenAccess.Read, OpenShare.Default, -1);
-                int count = (int)((double)Convert.ToInt32(FileSystem.LOF(fileNumber)) / (double)_metaFileSize);
+                int count = (int)(Convert.ToInt32(FileSystem.LOF(fileNumber)) / (double)_metaFileSize);
                 count--;
                 if (count < 0)
                 {
