@@ -228,7 +228,7 @@ namespace TickerChartLib
                 bool own = brush == null;
                 if (own)
                     brush = gradient
-                        ? (Brush)new LinearGradientBrush(new RectangleF(area.Canvas.Rect.Left, area.Canvas.Rect.Top - 1, Math.Max(1, area.Canvas.Rect.Width), area.Canvas.Rect.Height + 2),
+                        ? new LinearGradientBrush(new RectangleF(area.Canvas.Rect.Left, area.Canvas.Rect.Top - 1, Math.Max(1, area.Canvas.Rect.Width), area.Canvas.Rect.Height + 2),
                             Color.FromArgb(area.GradientAreaSettings.Alpha, area.GradientAreaSettings.Color1),
                             Color.FromArgb(area.GradientAreaSettings.Alpha, area.GradientAreaSettings.Color2), LinearGradientMode.Vertical)
                         : new SolidBrush(Color.FromArgb(Math.Min(data.Transparent, 96), color));
