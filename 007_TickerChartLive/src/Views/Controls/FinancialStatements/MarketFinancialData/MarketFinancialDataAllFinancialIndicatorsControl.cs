@@ -32,12 +32,8 @@ using format = Common.FormattingValuesUtilsForLive;
 
 namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 {
-	// Token: 0x02000350 RID: 848
 	public partial class MarketFinancialDataAllFinancialIndicatorsControl : UserControl, TickerChartLive.Services.Quotes.IQuotesSubscriber, TickerChartLive.Views.Controls.ContextMenu.IContextMenuInfo
 	{
-		// Token: 0x1700061E RID: 1566
-		// (get) Token: 0x06001906 RID: 6406 RVA: 0x00150C08 File Offset: 0x0014DA08
-		// (set) Token: 0x06001907 RID: 6407 RVA: 0x00150C5C File Offset: 0x0014DA5C
 		public FinancialIndicatorsGroupedCategory FinancialIndicatorsGroupedCategory
 		{
 			get
@@ -73,8 +69,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x1700061F RID: 1567
-		// (set) Token: 0x0600190B RID: 6411 RVA: 0x00150DE9 File Offset: 0x0014DBE9
 		public string SelectedCompany
 		{
 			set
@@ -90,7 +84,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600190E RID: 6414 RVA: 0x00150F40 File Offset: 0x0014DD40
 		public MarketFinancialDataAllFinancialIndicatorsControl()
 		{
 			// Runs before InitializeComponent so that xSortingType matches the default group
@@ -107,7 +100,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.Disposed += this.FinancialReportAllFinancialIndicatorsControl_Disposed;
 		}
 
-		// Token: 0x0600190F RID: 6415 RVA: 0x00150F84 File Offset: 0x0014DD84
 		private void InitDesign()
 		{
 			this.xGridFinancialIndicators = new CustomGrid();
@@ -158,7 +150,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			base.ResumeLayout(false);
 		}
 
-		// Token: 0x06001910 RID: 6416 RVA: 0x0015130C File Offset: 0x0014E10C
 		public string GetActiveSymbol()
 		{
 			if (this.xGridFinancialIndicators.Rows.Count > 0)
@@ -184,7 +175,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			return null;
 		}
 
-		// Token: 0x06001911 RID: 6417 RVA: 0x001513E4 File Offset: 0x0014E1E4
 		public void SetWatchList(string watchlistID)
 		{
 			try
@@ -250,7 +240,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001912 RID: 6418 RVA: 0x00151578 File Offset: 0x0014E378
 		private List<string> GetColumns(FinancialIndicatorsGroupedCategory category)
 		{
 			switch (category)
@@ -324,7 +313,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001913 RID: 6419 RVA: 0x0015169C File Offset: 0x0014E49C
 		private void InitGridColumns()
 		{
 			this.xGridFinancialIndicators.Cols.Clear();
@@ -388,7 +376,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.nsortExecutive.FinancialReportSortingType = this.xSortingType;
 		}
 
-		// Token: 0x06001914 RID: 6420 RVA: 0x00151924 File Offset: 0x0014E724
 		private void AddCompany(string symbol)
 		{
 			try
@@ -425,7 +412,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001915 RID: 6421 RVA: 0x00151A60 File Offset: 0x0014E860
 		private void UpdatePriceHighlightColor(iGCell curCell, string rowKey, string colKey, bool isUpTrade)
 		{
 			try
@@ -452,7 +438,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001916 RID: 6422 RVA: 0x00151B38 File Offset: 0x0014E938
 		private void OnFadeCell(iGCell curCell, string rowKey, string colKey, Color backColor, Color foreColor)
 		{
 			curCell.BackColor = backColor;
@@ -468,7 +453,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.nisHighlightedColumn.Add(key, true);
 		}
 
-		// Token: 0x06001917 RID: 6423 RVA: 0x00151B8C File Offset: 0x0014E98C
 		private void OnFinishFadeCell(List<HighlightInfo> highlights)
 		{
 			using (List<HighlightInfo>.Enumerator enumerator = highlights.GetEnumerator())
@@ -488,14 +472,12 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.xGridFinancialIndicators.Invalidate();
 		}
 
-		// Token: 0x06001918 RID: 6424 RVA: 0x00151C20 File Offset: 0x0014EA20
 		private bool IsHighlighted(string rowKey, string colKey)
 		{
 			string key = rowKey + colKey;
 			return this.nisHighlightedColumn.ContainsKey(key) && this.nisHighlightedColumn[key];
 		}
 
-		// Token: 0x06001919 RID: 6425 RVA: 0x00151C58 File Offset: 0x0014EA58
 		private void DoResize()
 		{
 			// Before the first watchlist is loaded there are no columns, and a group with no
@@ -555,7 +537,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600191A RID: 6426 RVA: 0x00151E60 File Offset: 0x0014EC60
 		private int GetGridMinimumWidth()
 		{
 			int minimumWidth = 0;
@@ -573,13 +554,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			return minimumWidth;
 		}
 
-		// Token: 0x0600191B RID: 6427 RVA: 0x00151F1C File Offset: 0x0014ED1C
 		private void GridFinancialIndicators_SizeChanged(object sender, EventArgs e)
 		{
 			this.DoResize();
 		}
 
-		// Token: 0x0600191C RID: 6428 RVA: 0x00151F24 File Offset: 0x0014ED24
 		private void GridFinancialIndicators_KeyUp(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
@@ -588,7 +567,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600191D RID: 6429 RVA: 0x00151F38 File Offset: 0x0014ED38
 		private void GridFinancialIndicators_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (this.xGridFinancialIndicators.Cells.FromPoint(e.X, e.Y) == null)
@@ -601,7 +579,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600191E RID: 6430 RVA: 0x00151F67 File Offset: 0x0014ED67
 		private void GridFinancialIndicators_CellMouseLeave(object sender, iGCellMouseEnterLeaveEventArgs e)
 		{
 			iGCell igcell = this.xGridFinancialIndicators.Cells[e.RowIndex, e.ColIndex];
@@ -621,7 +598,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600191F RID: 6431 RVA: 0x00152008 File Offset: 0x0014EE08
 		private void GridFinancialIndicators_CellMouseMove(object sender, iGCellMouseMoveEventArgs e)
 		{
 			iGCell igcell = this.xGridFinancialIndicators.Cells[e.RowIndex, e.ColIndex];
@@ -639,7 +615,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001920 RID: 6432 RVA: 0x001520B8 File Offset: 0x0014EEB8
 		private void GridFinancialIndicators_CellMouseDown(object sender, iGCellMouseDownEventArgs e)
 		{
 			iGCell igcell = this.xGridFinancialIndicators.Cells[e.RowIndex, e.ColIndex];
@@ -660,7 +635,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001921 RID: 6433 RVA: 0x00152164 File Offset: 0x0014EF64
 		private void GridFinancialIndicators_CellDynamicFormatting(object sender, iGCellDynamicFormattingEventArgs e)
 		{
 			try
@@ -734,7 +708,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001922 RID: 6434 RVA: 0x00152540 File Offset: 0x0014F340
 		private void IGrid_CellDynamicContents(object sender, iGCellDynamicContentsEventArgs e)
 		{
 			try
@@ -768,7 +741,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001923 RID: 6435 RVA: 0x0015260C File Offset: 0x0014F40C
 		private void IGrid1_CellMouseLeave(object sender, iGCellMouseEnterLeaveEventArgs e)
 		{
 			try
@@ -785,7 +757,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001924 RID: 6436 RVA: 0x00152660 File Offset: 0x0014F460
 		private void IGrid1_CustomDrawCellForeground(object snder, iGCustomDrawCellEventArgs e)
 		{
 			try
@@ -808,13 +779,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x06001925 RID: 6437 RVA: 0x00152758 File Offset: 0x0014F558
 		private void FinancialReportAllFinancialIndicatorsControl_Disposed(object sender, EventArgs e)
 		{
 			QuotesTopicService.Instance.UnRegisterSubscriber(this);
 		}
 
-		// Token: 0x06001927 RID: 6439 RVA: 0x0015277B File Offset: 0x0014F57B
 		public HashSet<string> QuoteSymbols()
 		{
 			if (this.nsymbolsHash == null)
@@ -824,7 +793,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			return new HashSet<string>(this.nsymbolsHash);
 		}
 
-		// Token: 0x06001928 RID: 6440 RVA: 0x00152798 File Offset: 0x0014F598
 		public HashSet<string> QuoteRealTimeColumns()
 		{
 			// "SE" is added to the displayed columns, and the copy leaves nCols untouched. SE has
@@ -835,13 +803,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			};
 		}
 
-		// Token: 0x06001929 RID: 6441 RVA: 0x001527A5 File Offset: 0x0014F5A5
 		public string QuoteFilterID()
 		{
 			return "financial_report_all_financial_indecators";
 		}
 
-		// Token: 0x0600192A RID: 6442 RVA: 0x001527AC File Offset: 0x0014F5AC
 		public void PushQuoteUpdates(List<QuoteMessage> updates)
 		{
 			// Updates that arrive before the handle exists or after disposal are dropped, without
@@ -907,7 +873,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			}
 		}
 
-		// Token: 0x0600192B RID: 6443 RVA: 0x00152A34 File Offset: 0x0014F834
 		private void BuildSymbolContextMenu()
 		{
 			this.xNormalContextMenu = new ContextMenuSymbolControl(175, this);
@@ -919,7 +884,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.xNormalContextMenu.AddItem_AddCompanyToWatchlist(true, this);
 		}
 
-		// Token: 0x0600192C RID: 6444 RVA: 0x00152AB0 File Offset: 0x0014F8B0
 		private void ContextMenuSymbol_Opening(object sender, CancelEventArgs e)
 		{
 			iGHdrRowCollection rows = this.xGridFinancialIndicators.Header.Rows;
@@ -942,13 +906,11 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			this.xNormalContextMenu.LoadAvailableWatchlists();
 		}
 
-		// Token: 0x0600192E RID: 6446 RVA: 0x00111E01 File Offset: 0x0010EC01
 		public AutoLinkColor GetAutoLinkColor()
 		{
 			return AutoLinkColor.No;
 		}
 
-		// Token: 0x0600192F RID: 6447 RVA: 0x00152B58 File Offset: 0x0014F958
 		/// <summary>
 		/// The current row changed: its company goes to the screens linked to the screen that
 		/// holds this control.
@@ -976,31 +938,26 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			return this.xGridFinancialIndicators.Rows[this.xGridFinancialIndicators.CurRowIndex].Key;
 		}
 
-		// Token: 0x06001930 RID: 6448 RVA: 0x00037CF8 File Offset: 0x00035EF8
 		public string GetCompanyPrice()
 		{
 			return null;
 		}
 
-		// Token: 0x06001931 RID: 6449 RVA: 0x00037CF8 File Offset: 0x00035EF8
 		public string GetWatchListID()
 		{
 			return null;
 		}
 
-		// Token: 0x06001932 RID: 6450 RVA: 0x00152BD1 File Offset: 0x0014F9D1
 		public CustomGrid GetGrid()
 		{
 			return this.xGridFinancialIndicators;
 		}
 
-		// Token: 0x06001933 RID: 6451 RVA: 0x00152BD9 File Offset: 0x0014F9D9
 		public void SelectWatchlist(string watchlistID)
 		{
 			this.SetWatchList(watchlistID);
 		}
 
-		// Token: 0x06001934 RID: 6452 RVA: 0x00152BE4 File Offset: 0x0014F9E4
 		public List<string> GetSelectedSymbols()
 		{
 			List<string> list = new List<string>();
@@ -1046,7 +1003,6 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			return list;
 		}
 
-		// Token: 0x06001936 RID: 6454 RVA: 0x00152D20 File Offset: 0x0014FB20
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -1056,56 +1012,40 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.MarketFinancialData
 			base.Dispose(disposing);
 		}
 
-		// Token: 0x04000F9E RID: 3998
 		private readonly List<string> nHeaderColumns = new List<string>
 		{
 			"SymbolAndAbbr",
 			"CompanyName"
 		};
 
-		// Token: 0x04000F9F RID: 3999
 		private List<string> nCols = new List<string>();
 
-		// Token: 0x04000FA0 RID: 4000
 		private FinancialReportSortingType xSortingType = FinancialReportSortingType.Descending;
 
-		// Token: 0x04000FA1 RID: 4001
 		private FinancialIndicatorsGroupedCategory xGroupedCategory;
 
-		// Token: 0x04000FA2 RID: 4002
 		private string xInstanceID = string.Empty;
 
-		// Token: 0x04000FA3 RID: 4003
 		private FinancialReportAllIndicatorsDynamicReport nconditionalFormattingExecutive = new FinancialReportAllIndicatorsDynamicReport();
 
-		// Token: 0x04000FA4 RID: 4004
 		private FinancialReportAllIndicatorsGridSorter nsortExecutive;
 
-		// Token: 0x04000FA5 RID: 4005
 		private string xClickHereMessage = TcTextTranslation.ArabizingFormText("Click Here", 10);
 
-		// Token: 0x04000FA6 RID: 4006
 		private Dictionary<string, CustomGridButton> xRowsDynamicButtons = new Dictionary<string, CustomGridButton>();
 
-		// Token: 0x04000FA7 RID: 4007
 		private CustomGrid xGridFinancialIndicators;
 
-		// Token: 0x04000FA8 RID: 4008
 		private WarningMessageControl xWarningMassage;
 
-		// Token: 0x04000FA9 RID: 4009
 		private Common.AsyncWorker.clsRequestInfo xDetailsMessageAsyncWorkerRequestInfo;
 
-		// Token: 0x04000FAA RID: 4010
 		private HashSet<string> nsymbolsHash = new HashSet<string>();
 
-		// Token: 0x04000FAB RID: 4011
 		private Dictionary<string, bool> nisHighlightedColumn = new Dictionary<string, bool>();
 
-		// Token: 0x04000FAC RID: 4012
 		private bool xMouseInCell;
 
-		// Token: 0x04000FAD RID: 4013
 		private ContextMenuSymbolControl xNormalContextMenu;
 	}
 }
