@@ -23,31 +23,31 @@ namespace TickerChartLive
                     double roundPrice = RoundAccordingToTickSize(e.Price);
                     string strFormattedPrice = ToStringFormattedAccordingToDecimalPlaces(roundPrice, 5, 2);
                     bool isAlertAuthorized = IsAuthorizedAlert();
-                    duf.Visible = isAlertAuthorized;
-                    dug.Visible = isAlertAuthorized && Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.OrderSmartOrders);
-                    duf.ItemText = Services.TextTranslation.TcTextTranslation.ArabizingFormText("إضافة تنبيه عند ال", 237) + " : " + strFormattedPrice + "  ";
-                    duj.ItemText = string.Format("{0}: {1} ({2})", Services.TextTranslation.TcTextTranslation.ArabizingFormText("إضافة أمر للسوق", 306), compInfo.Name, strFormattedPrice);
-                    duh.Price = strFormattedPrice;
-                    duh.Symbol = CompanySymbol;
-                    System.Drawing.Point mousePosOnScreen = PointToClient(((System.Windows.Forms.Control)this.duc.ChartWinControl1).PointToScreen(e.Location));
+                    addAlertMenuItem.Visible = isAlertAuthorized;
+                    tradingSeparator.Visible = isAlertAuthorized && Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.OrderSmartOrders);
+                    addAlertMenuItem.ItemText = Services.TextTranslation.TcTextTranslation.ArabizingFormText("إضافة تنبيه عند ال", 237) + " : " + strFormattedPrice + "  ";
+                    addSmartOrderMenuItem.ItemText = string.Format("{0}: {1} ({2})", Services.TextTranslation.TcTextTranslation.ArabizingFormText("إضافة أمر للسوق", 306), compInfo.Name, strFormattedPrice);
+                    tradingContextMenuItems.Price = strFormattedPrice;
+                    tradingContextMenuItems.Symbol = CompanySymbol;
+                    System.Drawing.Point mousePosOnScreen = PointToClient(((System.Windows.Forms.Control)this.tickerChartControl.ChartWinControl1).PointToScreen(e.Location));
                     this.CurrentPrice = roundPrice;
                     this.FormattedPrice = strFormattedPrice;
 
-                    due.Tag = e.Area;
-                    bool isMainArea = (due.Tag == (object)duc.ChartWinControl1.Chart.MainArea);
+                    plusSignContextMenu.Tag = e.Area;
+                    bool isMainArea = (plusSignContextMenu.Tag == (object)tickerChartControl.ChartWinControl1.Chart.MainArea);
 
                     if (Services.Trading.BrokersController.IsConnectedWithBroker() == false ||
                         Services.Trading.BrokersController.IsSmartOrderSupported() == false ||
                         Services.Trading.BrokersController.IsCompanyIsAllowedToTrade(CompanySymbol) == false ||
                         isMainArea == false)
                     {
-                        dui.Visible = false;
-                        duj.Visible = false;
+                        smartOrderSeparator.Visible = false;
+                        addSmartOrderMenuItem.Visible = false;
                     }
                     else
                     {
-                        this.dui.Visible = true;
-                        this.duj.Visible = true;
+                        this.smartOrderSeparator.Visible = true;
+                        this.addSmartOrderMenuItem.Visible = true;
                     }
 
 
@@ -55,24 +55,24 @@ namespace TickerChartLive
                         Services.Trading.BrokersController.IsCompanyIsAllowedToTrade(CompanySymbol) == false || 
                         isMainArea == false)
                     {
-                        duh.BuyItem.Visible = false;
-                        duh.SellItem.Visible = false;
-                        duh.StopItem.Visible = false;
-                        this.dug.Visible = false;
+                        tradingContextMenuItems.BuyItem.Visible = false;
+                        tradingContextMenuItems.SellItem.Visible = false;
+                        tradingContextMenuItems.StopItem.Visible = false;
+                        this.tradingSeparator.Visible = false;
                     }
                     else
                     {
-                        duh.HandleItemsShowing();
-                        duh.BuyItem.Visible = true;
-                        duh.SellItem.Visible = true;
+                        tradingContextMenuItems.HandleItemsShowing();
+                        tradingContextMenuItems.BuyItem.Visible = true;
+                        tradingContextMenuItems.SellItem.Visible = true;
                         if (Services.Trading.BrokersController.IsAddStopSupported())
                         {
-                            duh.StopItem.Visible = true;
+                            tradingContextMenuItems.StopItem.Visible = true;
                         }
 
-                        this.dug.Visible = true;
+                        this.tradingSeparator.Visible = true;
                     }
-                    due.Show(this, mousePosOnScreen);
+                    plusSignContextMenu.Show(this, mousePosOnScreen);
                 }
 
                 // More Options context menu
@@ -80,23 +80,23 @@ namespace TickerChartLive
 
                 private void BuildMoreOptionsContextMenu()
                 {
-                    duk = new Views.Controls.ChartControl.MoreOptionsContextMenu.MoreOptionsContextMenuControl(175);
-                    duk.MoreOptionsContextMenu_AddAlertClick += MoreOptionsContextMenu_AddAlertClick;
-                    duk.MoreOptionsContextMenu_MovingAverageActivate += MoreOptionsContextMenu_MovingAverageActivate;
-                    duk.MoreOptionsContextMenu_RemoveAreaClick += MoreOptionsContextMenu_RemoveAreaClick;
-                    duk.MoreOptionsContextMenu_ObjectTreeClick += MoreOptionsContextMenu_ObjectTreeClick;
-                    duk.MoreOptionsContextMenu_EditFormulaClick += MoreOptionsContextMenu_EditFormulaClick;
-                    duk.MoreOptionsContextMenu_SettingsClick += MoreOptionsContextMenu_SettingsClick;
+                    moreOptionsContextMenu = new Views.Controls.ChartControl.MoreOptionsContextMenu.MoreOptionsContextMenuControl(175);
+                    moreOptionsContextMenu.MoreOptionsContextMenu_AddAlertClick += MoreOptionsContextMenu_AddAlertClick;
+                    moreOptionsContextMenu.MoreOptionsContextMenu_MovingAverageActivate += MoreOptionsContextMenu_MovingAverageActivate;
+                    moreOptionsContextMenu.MoreOptionsContextMenu_RemoveAreaClick += MoreOptionsContextMenu_RemoveAreaClick;
+                    moreOptionsContextMenu.MoreOptionsContextMenu_ObjectTreeClick += MoreOptionsContextMenu_ObjectTreeClick;
+                    moreOptionsContextMenu.MoreOptionsContextMenu_EditFormulaClick += MoreOptionsContextMenu_EditFormulaClick;
+                    moreOptionsContextMenu.MoreOptionsContextMenu_SettingsClick += MoreOptionsContextMenu_SettingsClick;
                 }
 
                 private void ShowMoreOptionsContextMenu(object sender, TickerChartLib.MoreOptionsContextMenuArgs e)
                 {
-                    bool chartInReplayingMode = duc.ChartWinControl1.InReplayingMode;
-                    duk.tsmiAddAlert.Enabled = (!chartInReplayingMode);
-                    duk.tsmiNewIndicator.Enabled = (!chartInReplayingMode);
+                    bool chartInReplayingMode = tickerChartControl.ChartWinControl1.InReplayingMode;
+                    moreOptionsContextMenu.tsmiAddAlert.Enabled = (!chartInReplayingMode);
+                    moreOptionsContextMenu.tsmiNewIndicator.Enabled = (!chartInReplayingMode);
 
-                    System.Drawing.Point mousePosOnScreen = PointToClient(((System.Windows.Forms.Control)this.duc.ChartWinControl1).PointToScreen(e.Location));
-                    duk.ShowContextMenu(e.Area, this, mousePosOnScreen);
+                    System.Drawing.Point mousePosOnScreen = PointToClient(((System.Windows.Forms.Control)this.tickerChartControl.ChartWinControl1).PointToScreen(e.Location));
+                    moreOptionsContextMenu.ShowContextMenu(e.Area, this, mousePosOnScreen);
                 }
 
                 private void MoreOptionsContextMenu_AddAlertClick(object sender, TickerChartLib.MoreOptionsContextMenuItemArgs e)
@@ -128,19 +128,19 @@ namespace TickerChartLive
                 {
                     Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.ChartScreenMoreOptionsContextMenuMovingAverage, "", "");
                     var strIndicatorName = Common.ConversionUtils.ToString(((FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem)sender).Tag);
-                    var validSource = duc.TickerChartControl_Indicators.ChangeIndicatorSource(strIndicatorName, e.Area.AreaID);
+                    var validSource = tickerChartControl.TickerChartControl_Indicators.ChangeIndicatorSource(strIndicatorName, e.Area.AreaID);
                     //if there is no source, we build this indicator directly
                     if (string.IsNullOrEmpty(validSource))
                         validSource = strIndicatorName;
 
-                    duc.TickerChartControl_Indicators.AddIndicatorOnSelectedArea(validSource, e.Area, -1d, false);
+                    tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnSelectedArea(validSource, e.Area, -1d, false);
                 }
 
                 private void MoreOptionsContextMenu_RemoveAreaClick(object sender, TickerChartLib.MoreOptionsContextMenuItemArgs e)
                 {
                     Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.ChartScreenMoreOptionsContextMenuRemoveArea, "", "");
-                    duc.ChartWinControl1.Chart.SelectedArea = e.Area;
-                    duc.TickerChartControl_Indicators.RemoveSelectedArea();
+                    tickerChartControl.ChartWinControl1.Chart.SelectedArea = e.Area;
+                    tickerChartControl.TickerChartControl_Indicators.RemoveSelectedArea();
                 }
 
                 private void MoreOptionsContextMenu_ObjectTreeClick(object sender, TickerChartLib.MoreOptionsContextMenuItemArgs e)
@@ -161,7 +161,7 @@ namespace TickerChartLive
                 private void MoreOptionsContextMenu_SettingsClick(object sender, TickerChartLib.MoreOptionsContextMenuItemArgs e)
                 {
                     Common.ServerLogger.ServerLogger.Instance.LogAction(Common.ServerLogger.ServerLogMessageType.ChartScreenMoreOptionsContextMenuIndicatorSettings, "", "");
-                    duc.TickerChartControl_Indicators.ShowSeriesProperties();
+                    tickerChartControl.TickerChartControl_Indicators.ShowSeriesProperties();
                 }
 
                 public bool IsMarketDepthAnnotationShown
@@ -172,27 +172,27 @@ namespace TickerChartLive
 
                 public void ShowMarketDepthAnnotation()
                 {
-                    if (dun == null)
+                    if (marketDepthAnnotationControl == null)
                     {
                         if (Common.GlobalFlags.IsTrendPlus)
                         {
-                            dun = new Views.Controls.MarketDepthAnnotation.MarketDepthAnnotationOneLevelControl(this);
+                            marketDepthAnnotationControl = new Views.Controls.MarketDepthAnnotation.MarketDepthAnnotationOneLevelControl(this);
                         }
                         else if (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ChartMarketDepthAnnotation))
                         {
-                            dun = new Views.Controls.MarketDepthAnnotation.MarketDepthAnnotationControl(this);
+                            marketDepthAnnotationControl = new Views.Controls.MarketDepthAnnotation.MarketDepthAnnotationControl(this);
                         }
                     }
                 }
 
                 public void HideMarketDepthAnnotation()
                 {
-                    if (dun != null)
+                    if (marketDepthAnnotationControl != null)
                     {
-                        dun.Dispose();
+                        marketDepthAnnotationControl.Dispose();
                     }
-                    duc.ChartWinControl1.NeedRedraw();
-                    dun = null;
+                    tickerChartControl.ChartWinControl1.NeedRedraw();
+                    marketDepthAnnotationControl = null;
                 }
 
                 //alerts
@@ -202,8 +202,8 @@ namespace TickerChartLive
                     set
                     {
                         ChartControlProperties.AlertsOnChartInfo.ShowAlertsOnChart = value;
-                        if (dtx != null)
-                            dtx(this, false);
+                        if (AlertsOnChartPropertiesChangedEvent != null)
+                            AlertsOnChartPropertiesChangedEvent(this, false);
                     }
                 }
 
@@ -213,8 +213,8 @@ namespace TickerChartLive
                     set
                     {
                         ChartControlProperties.DrawingsInfo.ShowSmartOrdersOnChart = value;
-                        if (dty != null)
-                            dty(this, false);
+                        if (SmartOrdersOnChartPropertiesChangedEvent != null)
+                            SmartOrdersOnChartPropertiesChangedEvent(this, false);
                     }
                 }
 
@@ -224,8 +224,8 @@ namespace TickerChartLive
                     set
                     {
                         ChartControlProperties.DrawingsInfo.ShowPositionsOnChart = value;
-                        if (dtw != null)
-                            dtw(this, false);
+                        if (DrawingsPropertiesChanged != null)
+                            DrawingsPropertiesChanged(this, false);
                     }
                 }
 
@@ -235,8 +235,8 @@ namespace TickerChartLive
                     set
                     {
                         ChartControlProperties.DrawingsInfo.ShowOrdersOnChart = value;
-                        if (dtw != null)
-                            dtw(this, false);
+                        if (DrawingsPropertiesChanged != null)
+                            DrawingsPropertiesChanged(this, false);
                     }
                 }
 
@@ -246,8 +246,8 @@ namespace TickerChartLive
                     set
                     {
                         ChartControlProperties.DrawingsInfo.ShowTransactionsOnChart = value;
-                        if (dtw != null)
-                            dtw(this, false);
+                        if (DrawingsPropertiesChanged != null)
+                            DrawingsPropertiesChanged(this, false);
                     }
                 }
 
@@ -256,18 +256,18 @@ namespace TickerChartLive
                     try
                     {
                         //WaitingData Component------------------------------------------------------------
-                        dul = new Views.Controls.ChartControl.ChartWaitingData.ChartWaitingDataControl();
-                        dul.Paint += picWaitingData_Paint;
-                        ((global::System.ComponentModel.ISupportInitialize)(this.dul)).BeginInit();
+                        picWaitingData = new Views.Controls.ChartControl.ChartWaitingData.ChartWaitingDataControl();
+                        picWaitingData.Paint += picWaitingData_Paint;
+                        ((global::System.ComponentModel.ISupportInitialize)(this.picWaitingData)).BeginInit();
 
-                        dum = new Views.Controls.CompanySummary.CompanySummaryBarControl(Width);
-                        dum.Dock = System.Windows.Forms.DockStyle.Top;
-                        dum.Location = new System.Drawing.Point(0, 0);
-                        dum.Name = "csbCompanySummary";
-                        dum.Size = new System.Drawing.Size(this.Size.Width, 30);
-                        dum.TabIndex = 20;
-                        dum.TabStop = true;
-                        dum.Visible = true;
+                        companySummaryBarControl = new Views.Controls.CompanySummary.CompanySummaryBarControl(Width);
+                        companySummaryBarControl.Dock = System.Windows.Forms.DockStyle.Top;
+                        companySummaryBarControl.Location = new System.Drawing.Point(0, 0);
+                        companySummaryBarControl.Name = "csbCompanySummary";
+                        companySummaryBarControl.Size = new System.Drawing.Size(this.Size.Width, 30);
+                        companySummaryBarControl.TabIndex = 20;
+                        companySummaryBarControl.TabStop = true;
+                        companySummaryBarControl.Visible = true;
 
 
                         //ChartScreen-----------------------------------------------------------------------
@@ -275,18 +275,18 @@ namespace TickerChartLive
                         SuspendLayout();
 
                         //picWaitingData----------------------------------------------------------------
-                        dul.Size = new System.Drawing.Size(225, 70);
-                        dul.Name = "picWaitingData";
-                        dul.Padding = new System.Windows.Forms.Padding(2, 30, 2, 2);
-                        dul.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-                        dul.TabIndex = 33;
-                        dul.TabStop = false;
+                        picWaitingData.Size = new System.Drawing.Size(225, 70);
+                        picWaitingData.Name = "picWaitingData";
+                        picWaitingData.Padding = new System.Windows.Forms.Padding(2, 30, 2, 2);
+                        picWaitingData.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+                        picWaitingData.TabIndex = 33;
+                        picWaitingData.TabStop = false;
 
 
                         BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
 
-                        Controls.Add(dul);
-                        ((global::System.ComponentModel.ISupportInitialize)(this.dul)).EndInit();
+                        Controls.Add(picWaitingData);
+                        ((global::System.ComponentModel.ISupportInitialize)(this.picWaitingData)).EndInit();
 
                         ResumeLayout(false);
                     }
@@ -302,8 +302,8 @@ namespace TickerChartLive
                     {
                         if (Common.GlobalFlags.IsArabic == true)
                         {
-                            dud.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-                            dul.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+                            chartPanel.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+                            picWaitingData.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                         }
                     }
                     catch (System.Exception ex)
@@ -316,21 +316,21 @@ namespace TickerChartLive
                 {
                     set
                     {
-                        duo = value;
+                        _companySymbol = value;
                         string marketAbrv = Common.StringSearchUtil.GetMarketAbrvFromSymbol(value);
-                        duc.ChartWinControl1.HasExtendedTradingSession = (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ChartExtendedMinutesPeriod, Common.StringSearchUtil.GetMarketAbrvFromSymbol(duo))
+                        tickerChartControl.ChartWinControl1.HasExtendedTradingSession = (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ChartExtendedMinutesPeriod, Common.StringSearchUtil.GetMarketAbrvFromSymbol(_companySymbol))
                             && Services.Markets.MarketsInfoService.Instance.GetMarketByAbrv(marketAbrv).TradingSessions.HasExtendedSession)
                             && !Services.Markets.MarketsInfoService.Instance.IsIndex(CompanySymbol);
-                        this.duc.ChartHorizontalNaviagtor.CompanySymbol = CompanySymbol;
-                        this.duc.ChartCompanyName = Services.Markets.MarketsInfoService.Instance.GetCompanyName(CompanySymbol);
+                        this.tickerChartControl.ChartHorizontalNaviagtor.CompanySymbol = CompanySymbol;
+                        this.tickerChartControl.ChartCompanyName = Services.Markets.MarketsInfoService.Instance.GetCompanyName(CompanySymbol);
                     }
 
-                    get { return duo; }
+                    get { return _companySymbol; }
                 }
 
                 public Common.SessionTradingHours.MarketTradingSessionType GetTradingSessionType()
                 {
-                    if (duc.ChartWinControl1.HasExtendedTradingSession == true)
+                    if (tickerChartControl.ChartWinControl1.HasExtendedTradingSession == true)
                     {
                         if (ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Regular)
                             return Common.SessionTradingHours.MarketTradingSessionType.Regular;
@@ -345,20 +345,20 @@ namespace TickerChartLive
 
                 public TickerChartLive_Properties.EnumIntervals CompanyInterval
                 {
-                    set { dup = value; }
-                    get { return dup; }
+                    set { _companyInterval = value; }
+                    get { return _companyInterval; }
                 }
 
                 public int CompanyIntervalRepeat
                 {
-                    set { duq = value; }
-                    get { return duq; }
+                    set { _companyIntervalRepeat = value; }
+                    get { return _companyIntervalRepeat; }
                 }
 
                 public Services.ChartPeriods.PeriodInfo PeriodInfo
                 {
-                    set { dur = value; }
-                    get { return dur; }
+                    set { _periodInfo = value; }
+                    get { return _periodInfo; }
                 }
 
                 public virtual void UpdateAutoLinkScreen(string symbol)
@@ -376,29 +376,29 @@ namespace TickerChartLive
                     }
 
                     UpdateWindowTitle();
-                    UpdateChartData(duo);
+                    UpdateChartData(_companySymbol);
                 }
 
                 private void UpdateChartData(string newSymbol)
                 {
                     try
                     {
-                        if (dtu != null)
-                            dtu(this, EventArgs.Empty);
+                        if (BeforeUpdateData != null)
+                            BeforeUpdateData(this, EventArgs.Empty);
 
                         BeforeUpdateChartData(newSymbol);
 
-                        if (dut != null)
+                        if (_historicalDataRequest != null)
                         {
-                            dut.Completed -= PushHistoricalData;
+                            _historicalDataRequest.Completed -= PushHistoricalData;
                         }
                         var reqId = WindowGUID + "_Data";
-                        dut = new  Common.AsyncWorker.clsRequestInfo(reqId);
-                        dut.Completed -= PushHistoricalData;
-                        dut.MethodName = SubscribeAndGetHistoricalData;
-                        dut.Parameters = new string[0];
-                        dut.Completed += PushHistoricalData;
-                        Common.AsyncWorker.AsyncWorker.GetInstance.AddRequest(reqId, dut);
+                        _historicalDataRequest = new  Common.AsyncWorker.clsRequestInfo(reqId);
+                        _historicalDataRequest.Completed -= PushHistoricalData;
+                        _historicalDataRequest.MethodName = SubscribeAndGetHistoricalData;
+                        _historicalDataRequest.Parameters = new string[0];
+                        _historicalDataRequest.Completed += PushHistoricalData;
+                        Common.AsyncWorker.AsyncWorker.GetInstance.AddRequest(reqId, _historicalDataRequest);
                     }
                     catch(System.Exception ex)
                     {
@@ -419,20 +419,20 @@ namespace TickerChartLive
                     {
                         if (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Extended)
                         {
-                            dus = Services.CurrentMinuteDay.CurrentMinuteDayMode.ExtendedMinute;
+                            _currentMinuteDayMode = Services.CurrentMinuteDay.CurrentMinuteDayMode.ExtendedMinute;
                         }
                         else
                         {
-                            dus = Services.CurrentMinuteDay.CurrentMinuteDayMode.Minute;
+                            _currentMinuteDayMode = Services.CurrentMinuteDay.CurrentMinuteDayMode.Minute;
                         }
                     }
                     else
                     {
-                        dus = Services.CurrentMinuteDay.CurrentMinuteDayMode.Day;
+                        _currentMinuteDayMode = Services.CurrentMinuteDay.CurrentMinuteDayMode.Day;
                     }
 
-                    duo = newSymbol;
-                    dum.CompanySymbol = duo;
+                    _companySymbol = newSymbol;
+                    companySummaryBarControl.CompanySymbol = _companySymbol;
 
                     onShowWaitingDataImage();
                 }
@@ -462,7 +462,7 @@ namespace TickerChartLive
 
                 public void Print()
                 {
-                    duc.TickerChartChartControlPrint.Print();
+                    tickerChartControl.TickerChartChartControlPrint.Print();
                 }
 
                 void Services.Screens.IScreen.PrintPreviewScreen()
@@ -472,13 +472,13 @@ namespace TickerChartLive
 
                 public void PrintPreview()
                 {
-                    duc.TickerChartChartControlPrint.PrintPreview();
+                    tickerChartControl.TickerChartChartControlPrint.PrintPreview();
                 }
 
 
                 void Services.Screens.IScreen.Reset()
                 {
-                    if (string.IsNullOrEmpty(duo))
+                    if (string.IsNullOrEmpty(_companySymbol))
                     {
                         var marketAbrv = Services.Watchlist.WatchlistsService.Instance.GetAllMarkets().FirstOrDefault().Abrv;
                         CompanySymbol = Services.Markets.MarketsInfoService.Instance.GetMarketGeneralIndexSymbol(marketAbrv);
@@ -486,7 +486,7 @@ namespace TickerChartLive
                     else
                     {
                         string marketAbrv = Common.StringSearchUtil.GetMarketAbrvFromSymbol(CompanySymbol);
-                        duc.ChartWinControl1.HasExtendedTradingSession = Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ChartExtendedMinutesPeriod, Common.StringSearchUtil.GetMarketAbrvFromSymbol(CompanySymbol))
+                        tickerChartControl.ChartWinControl1.HasExtendedTradingSession = Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ChartExtendedMinutesPeriod, Common.StringSearchUtil.GetMarketAbrvFromSymbol(CompanySymbol))
                             && Services.Markets.MarketsInfoService.Instance.GetMarketByAbrv(marketAbrv).TradingSessions.HasExtendedSession
                             && !Services.Markets.MarketsInfoService.Instance.IsIndex(CompanySymbol);
                     }
@@ -565,7 +565,7 @@ namespace TickerChartLive
                         requestInfo.ValueAreaVolume = valueAreaVolume;
                         requestInfo.RowsLayout = rowsLayout;
                         requestInfo.RowSize = rowSize;
-                        result = duu.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
+                        result = _volumeProfilerCalculator.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
                     }
                     catch (System.Exception ex)
                     {
@@ -589,7 +589,7 @@ namespace TickerChartLive
                         requestInfo.ValueAreaVolume = valueAreaVolume;
                         requestInfo.RowsLayout = rowsLayout;
                         requestInfo.RowSize = rowSize;
-                        result = duu.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
+                        result = _volumeProfilerCalculator.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
                     }
                     catch (System.Exception ex)
                     {
@@ -608,11 +608,11 @@ namespace TickerChartLive
                         var fromDate = DateTime.MinValue;
                         var toDate = DateTime.MaxValue;
 
-                        if (duc.ChartWinControl1.Chart.DataProvider != null
-                            && duc.ChartWinControl1.Chart.DataProvider["DATE"] != null
-                            && duc.ChartWinControl1.Chart.DataProvider["DATE"].Length > 0)
+                        if (tickerChartControl.ChartWinControl1.Chart.DataProvider != null
+                            && tickerChartControl.ChartWinControl1.Chart.DataProvider["DATE"] != null
+                            && tickerChartControl.ChartWinControl1.Chart.DataProvider["DATE"].Length > 0)
                         {
-                            double[] arrRefDate = (double[])this.duc.ChartWinControl1.Chart.DataProvider["DATE"];
+                            double[] arrRefDate = (double[])this.tickerChartControl.ChartWinControl1.Chart.DataProvider["DATE"];
 
                             fromDate = DateTime.FromOADate((double)arrRefDate[0]);
                             toDate = DateTime.FromOADate((double)arrRefDate[arrRefDate.Length - 1]);
@@ -626,7 +626,7 @@ namespace TickerChartLive
                         requestInfo.ValueAreaVolume = valueAreaVolume;
                         requestInfo.RowsLayout = rowsLayout;
                         requestInfo.RowSize = rowSize;
-                        result = duu.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
+                        result = _volumeProfilerCalculator.GetVolumeProfileData(callerUniqueID, CompanySymbol, requestInfo);
                     }
                     catch (System.Exception ex)
                     {
@@ -644,7 +644,7 @@ namespace TickerChartLive
                 {
                     try
                     {
-                        this.duc.TickerChartControl_Data.SetADLineData(arrResult, formulaArea);
+                        this.tickerChartControl.TickerChartControl_Data.SetADLineData(arrResult, formulaArea);
                     }
                     catch (System.Exception ex)
                     {

@@ -405,10 +405,10 @@ namespace TickerChartLive.Services.IndicatorBuilder
             foreach (ChartScreen frm in ChartScreen.ActiveInstances)
             {
                 //establish a reference to the template active container object (with chart reference)
-                if (frm != null && frm.duc != null && frm.duc.ChartWinControl1 != null && frm.duc.ChartWinControl1.Chart != null && frm.duc.ChartWinControl1.Chart.Areas != null)
+                if (frm != null && frm.tickerChartControl != null && frm.tickerChartControl.ChartWinControl1 != null && frm.tickerChartControl.ChartWinControl1.Chart != null && frm.tickerChartControl.ChartWinControl1.Chart.Areas != null)
                 {
                     //itrate in to every area
-                    foreach (FormulaArea area in frm.duc.ChartWinControl1.Chart.Areas)
+                    foreach (FormulaArea area in frm.tickerChartControl.ChartWinControl1.Chart.Areas)
                     {
                         foreach (FormulaBase form in area.Formulas)
                         {

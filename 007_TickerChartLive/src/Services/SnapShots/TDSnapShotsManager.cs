@@ -57,31 +57,31 @@ namespace TickerChartLive.Services.SnapShots
             {
 
                 clsChartProperties lChartProperties = (clsChartProperties)lProperties;
-                duc.ExtendRatio = lChartProperties.ExtendRatio;
-                duc.ShowPriceLine = lChartProperties.PriceLine;
+                tickerChartControl.ExtendRatio = lChartProperties.ExtendRatio;
+                tickerChartControl.ShowPriceLine = lChartProperties.PriceLine;
                 if (_Properties.MarketDepthShown)
                     ShowMarketDepthAnnotation();
                 else
                     HideMarketDepthAnnotation();
-                duc.MagnetActive = lChartProperties.MagnetActive;
-                duc.SyncTechnicalDrawingsAndCrossHair = lChartProperties.SyncTechnicalDrawingsAndCrossHair;
-                duc.Chart_CrossHair = lChartProperties.CrossHair;
+                tickerChartControl.MagnetActive = lChartProperties.MagnetActive;
+                tickerChartControl.SyncTechnicalDrawingsAndCrossHair = lChartProperties.SyncTechnicalDrawingsAndCrossHair;
+                tickerChartControl.Chart_CrossHair = lChartProperties.CrossHair;
                 CompanySymbol = lChartProperties.Symbol;
                 PeriodInfo = new PeriodInfo(lChartProperties.Period, lChartProperties.CustomPeriodStartDate, lChartProperties.CustomPeriodEndDate);
                 CompanyInterval = lChartProperties.Interval;
                 CompanyIntervalRepeat = lChartProperties.IntervalRepeat;
 
-                duc.ChartPersistor =  lChartProperties.ChartPersistor;
+                tickerChartControl.ChartPersistor =  lChartProperties.ChartPersistor;
 
                 // The X axis is hidden so the plot gets the full height of the small thumbnail.
-                duc.ChartWinControl1.Chart.ShowXAxis = false;
-                duc.ChartWinControl1.Chart.ShowXAxisInLastArea = false;
-                dum.Visible = lChartProperties.ChartPersistor.ChartControlProperties.ShowCompanySummaryBar;
-                duc.ChartWinControl1.Chart.NeedRedraw = true;
-                duc.ChartWinControl1.Chart.ExtraNeedRedraw = true;
+                tickerChartControl.ChartWinControl1.Chart.ShowXAxis = false;
+                tickerChartControl.ChartWinControl1.Chart.ShowXAxisInLastArea = false;
+                companySummaryBarControl.Visible = lChartProperties.ChartPersistor.ChartControlProperties.ShowCompanySummaryBar;
+                tickerChartControl.ChartWinControl1.Chart.NeedRedraw = true;
+                tickerChartControl.ChartWinControl1.Chart.ExtraNeedRedraw = true;
 
                 // Forces a first render into the memory bitmap after the redraw flags are set.
-                duc.ChartWinControl1.Chart.GetMemBitmap();
+                tickerChartControl.ChartWinControl1.Chart.GetMemBitmap();
             }
         }
 
@@ -93,7 +93,7 @@ namespace TickerChartLive.Services.SnapShots
         {
             try
             {
-                ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.duc, chartScreen.CompanySymbol);
+                ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.tickerChartControl, chartScreen.CompanySymbol);
 
                 // Only main-area drawings count, so a chart whose drawings are all in other areas
                 // is treated as empty.
@@ -106,7 +106,7 @@ namespace TickerChartLive.Services.SnapShots
                 // The identifier is built from the drawing objects and the main area ID, so the
                 // same drawings on the same symbol give the same key and are not saved twice.
                 Dictionary<string, string> identifiers = TDSnapShotUtils.GetSnapShotsIdentifiersOnly(chartScreen.CompanySymbol);
-                string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.duc.ChartWinControl1.Chart.MainArea.AreaID);
+                string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID);
 
                 if (identifiers.ContainsKey(identifier))
                 {
@@ -133,13 +133,13 @@ namespace TickerChartLive.Services.SnapShots
         /// </summary>
         public static string GetCompanyNamesAsString(ChartScreen chartScreen)
         {
-            List<clsChartTechnicalDrawing> allCharDrawings = chartScreen.duc.TickerChartControl_TechnicalDrawings.GetAllDrawings();
+            List<clsChartTechnicalDrawing> allCharDrawings = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.GetAllDrawings();
             Dictionary<string, Dictionary<string, string>> dicIdentifiers = new Dictionary<string, Dictionary<string, string>>();
             List<string> noSavedCompanyNames = new List<string>();
 
             foreach (clsChartTechnicalDrawing technicalDrawing in allCharDrawings)
             {
-                ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.duc, technicalDrawing.Symbol);
+                ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.tickerChartControl, technicalDrawing.Symbol);
                 if (objectManager.Objects.Count != 0)
                 {
                     // Identifiers are read from disk once per symbol and cached, because many
@@ -148,7 +148,7 @@ namespace TickerChartLive.Services.SnapShots
                     {
                         dicIdentifiers.Add(technicalDrawing.Symbol, TDSnapShotUtils.GetSnapShotsIdentifiersOnly(technicalDrawing.Symbol));
                     }
-                    string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.duc.ChartWinControl1.Chart.MainArea.AreaID);
+                    string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID);
                     if (!dicIdentifiers[technicalDrawing.Symbol].ContainsKey(identifier))
                     {
                         noSavedCompanyNames.Add(technicalDrawing.Name);
@@ -171,7 +171,7 @@ namespace TickerChartLive.Services.SnapShots
         /// </summary>
         public static void SaveAllTechnicalDrawingsAfterClosingChart(ChartScreen chartScreen)
         {
-            List<clsChartTechnicalDrawing> allCharDrawings = chartScreen.duc.TickerChartControl_TechnicalDrawings.GetAllDrawings();
+            List<clsChartTechnicalDrawing> allCharDrawings = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.GetAllDrawings();
             Dictionary<string, Dictionary<string, string>> dicIdentifiers = new Dictionary<string, Dictionary<string, string>>();
 
             if (ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.ShowMyDrawingsAutoSaveDialog)
@@ -179,7 +179,7 @@ namespace TickerChartLive.Services.SnapShots
                 List<string> saveTechnicalDrawingNames = new List<string>();
                 foreach (clsChartTechnicalDrawing technicalDrawing in allCharDrawings)
                 {
-                    ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.duc, technicalDrawing.Symbol);
+                    ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(chartScreen.tickerChartControl, technicalDrawing.Symbol);
                     if (objectManager.Objects.Count != 0)
                     {
                         if (!dicIdentifiers.ContainsKey(technicalDrawing.Symbol))
@@ -187,7 +187,7 @@ namespace TickerChartLive.Services.SnapShots
                             dicIdentifiers.Add(technicalDrawing.Symbol, TDSnapShotUtils.GetSnapShotsIdentifiersOnly(technicalDrawing.Symbol));
                         }
 
-                        string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.duc.ChartWinControl1.Chart.MainArea.AreaID);
+                        string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID);
                         if (!dicIdentifiers[technicalDrawing.Symbol].ContainsKey(identifier))
                         {
                             saveTechnicalDrawingNames.Add(technicalDrawing.Name);
@@ -220,7 +220,7 @@ namespace TickerChartLive.Services.SnapShots
                                        // Drawings are read from the snapshot chart's own control,
                                        // not the closing chart, so the state saved is the one the
                                        // snapshot screen holds.
-                                       ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(drawingsSnapShotChartScreen.duc, technicalDrawing.Symbol);
+                                       ObjectManager objectManager = TDSnapShotUtils.GetObjectManagerWithMainAreaDrawingsOnly(drawingsSnapShotChartScreen.tickerChartControl, technicalDrawing.Symbol);
                                        if (objectManager.Objects.Count != 0)
                                        {
                                            if (!dicIdentifiers.ContainsKey(technicalDrawing.Symbol))
@@ -228,7 +228,7 @@ namespace TickerChartLive.Services.SnapShots
                                                dicIdentifiers.Add(technicalDrawing.Symbol, TDSnapShotUtils.GetSnapShotsIdentifiersOnly(technicalDrawing.Symbol));
                                            }
 
-                                           string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.MainArea.AreaID);
+                                           string identifier = ObjectManager.GenerateUniqeStateIdentifer(objectManager.Objects, drawingsSnapShotChartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID);
                                            if (!dicIdentifiers[technicalDrawing.Symbol].ContainsKey(identifier))
                                            {
                                                HandleSavingSnapShot(chartScreen, drawingsSnapShotChartScreen, technicalDrawing.Symbol, objectManager, identifier);
@@ -253,7 +253,7 @@ namespace TickerChartLive.Services.SnapShots
             //to avoid saving myDrawings again when SaveSnapShot method calls HandleOpen of ChartScreen
             var prevValue = clsChartGlobaleProperties.ShowMyDrawingsButton;
             clsChartGlobaleProperties.ShowMyDrawingsButton = false;
-            SaveSnapShot(drawingsSnapShotChartScreen.duc, symbol, ChartTechnicalDrawings.ObjectManagerToXml(objectManager), identifier);
+            SaveSnapShot(drawingsSnapShotChartScreen.tickerChartControl, symbol, ChartTechnicalDrawings.ObjectManagerToXml(objectManager), identifier);
             clsChartGlobaleProperties.ShowMyDrawingsButton = prevValue;
         }
 
@@ -263,16 +263,16 @@ namespace TickerChartLive.Services.SnapShots
         /// </summary>
         private static void UpdateChartData(ChartScreen mainChartScreen, DrawingsSnapShotChartScreen drawingsSnapshotChartScreen, string symbol)
         {
-            DateTime chartStartTime = mainChartScreen.duc.ChartWinControl1.Chart.StartTime;
-            DateTime chartEndTime = mainChartScreen.duc.ChartWinControl1.Chart.EndTime;
+            DateTime chartStartTime = mainChartScreen.tickerChartControl.ChartWinControl1.Chart.StartTime;
+            DateTime chartEndTime = mainChartScreen.tickerChartControl.ChartWinControl1.Chart.EndTime;
 
             drawingsSnapshotChartScreen.CompanySymbol = symbol;
             drawingsSnapshotChartScreen.UpdateChartDataOnThisThread();
 
-            drawingsSnapshotChartScreen.duc.ChartWinControl1.Chart.NeedRedraw = true;
-            drawingsSnapshotChartScreen.duc.ChartWinControl1.Chart.ExtraNeedRedraw = true;
-            drawingsSnapshotChartScreen.duc.ChartWinControl1.Chart.StartTime = chartStartTime;
-            drawingsSnapshotChartScreen.duc.ChartWinControl1.Chart.EndTime = chartEndTime;
+            drawingsSnapshotChartScreen.tickerChartControl.ChartWinControl1.Chart.NeedRedraw = true;
+            drawingsSnapshotChartScreen.tickerChartControl.ChartWinControl1.Chart.ExtraNeedRedraw = true;
+            drawingsSnapshotChartScreen.tickerChartControl.ChartWinControl1.Chart.StartTime = chartStartTime;
+            drawingsSnapshotChartScreen.tickerChartControl.ChartWinControl1.Chart.EndTime = chartEndTime;
         }
 
         /// <summary>
@@ -305,14 +305,14 @@ namespace TickerChartLive.Services.SnapShots
             drawingsSnapShotChartScreen.Size = new Size(366, 213);
             drawingsSnapShotChartScreen.RightToLeft = chartScreen.RightToLeft; 
             drawingsSnapShotChartScreen.Properties = chartProperties;
-            drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.MainArea.AreaToolBarDrawer.Visible = false;
+            drawingsSnapShotChartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaToolBarDrawer.Visible = false;
 
             //remove all areas except main area
-            FormulaAreaCollection areas = drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.Areas;
+            FormulaAreaCollection areas = drawingsSnapShotChartScreen.tickerChartControl.ChartWinControl1.Chart.Areas;
             // The IDs are collected first and removed afterwards, because removing areas while
             // enumerating the collection would invalidate the enumerator.
             List<string> indeicisToBeDeleted = new List<string>();
-            string currentAreaID = drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.MainArea.AreaID;
+            string currentAreaID = drawingsSnapShotChartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID;
             foreach (FormulaArea area in areas)
             {
                 if (area.AreaID != currentAreaID)
@@ -322,7 +322,7 @@ namespace TickerChartLive.Services.SnapShots
             }
             for (int i = 0; i < indeicisToBeDeleted.Count; i++)
             {
-                drawingsSnapShotChartScreen.duc.ChartWinControl1.Chart.RemoveArea(indeicisToBeDeleted[i]);
+                drawingsSnapShotChartScreen.tickerChartControl.ChartWinControl1.Chart.RemoveArea(indeicisToBeDeleted[i]);
             }
 
             return drawingsSnapShotChartScreen;

@@ -140,7 +140,7 @@ namespace TickerChartLive.Services.VolumeProfiler
                         _volumeProfilesData.Add(hashKey, new VolumeProfileData { HashKey = hashKey, Data = newVolumeProfileData });
                     }
 
-                    _chartScreen.duc.ChartWinControl1.NeedRedraw();
+                    _chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
                     _chartScreen.Invalidate();
                 });
             }

@@ -1053,7 +1053,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
                     control.OrderOnChartSettings = chart.ChartControlProperties.DrawingsInfo;
                     _PositionsAndOrdersOnChartController.Add(chart.WindowGUID, control);
                 }
-                chart.duc.ChartWinControl1.NeedRedraw();
+                chart.tickerChartControl.ChartWinControl1.NeedRedraw();
             }
         }
 

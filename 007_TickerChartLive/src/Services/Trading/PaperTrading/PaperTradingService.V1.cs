@@ -587,7 +587,7 @@ namespace TickerChartLive.Services.Trading.PaperTrading
                     // which the dispose-and-recreate above avoids.
                     _PositionsAndOrdersOnChartControl.Add(chart.WindowGUID, pAndO);
                 }
-                chart.duc.ChartWinControl1.NeedRedraw();
+                chart.tickerChartControl.ChartWinControl1.NeedRedraw();
             }
         }
         public void RefreshOrdersOnChart(ChartScreen chartScreen)

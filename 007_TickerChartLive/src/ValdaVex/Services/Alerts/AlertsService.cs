@@ -788,7 +788,7 @@ namespace TickerChartLive.Services.Alerts
                 return;
             }
 
-            string symbol = chartScreen.duc.CompanySymbol;
+            string symbol = chartScreen.tickerChartControl.CompanySymbol;
             string interval = IntervalPeriodMapper.MapIntervalToString(chartScreen.CompanyInterval, chartScreen.CompanyIntervalRepeat);
 
             clsAlertInfo alertInfo = new clsAlertInfo();
@@ -813,7 +813,7 @@ namespace TickerChartLive.Services.Alerts
             bool extendRight = false;
             bool isPointFliped = false;
 
-            bool isLogarithmic = chartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic;
+            bool isLogarithmic = chartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic;
 
             Dictionary<float, double> retracementExtensionSplitAndPrices = null;
 
@@ -855,14 +855,14 @@ namespace TickerChartLive.Services.Alerts
                 // values through the drawing's area.
                 GraphicsUtil.Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
-                ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
-                ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
+                ObjectPoint op1 = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
+                ObjectPoint op2 = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
                 date1 = DateTime.FromOADate(op1.X);
                 // Prices are rounded to the symbol's tick size only on the main price area.
                 // Indicator panes keep the raw value because tick size does not apply there.
-                price1 = !area.IsMain ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
+                price1 = !area.IsMain ? op1.Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
                 date2 = DateTime.FromOADate(op2.X);
-                price2 = !area.IsMain ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
+                price2 = !area.IsMain ? op2.Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
             }
             else if (baseObject.GetType() == typeof(LineObject) || baseObject.GetType() == typeof(ArrowLineObject))
             {
@@ -870,9 +870,9 @@ namespace TickerChartLive.Services.Alerts
                 drawingType = tmpLine.GetType().ToString();
                 drawingInitMethod = tmpLine.InitMethod;
                 date1 = DateTime.FromOADate(baseObject.ControlPoints[0].X);
-                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
                 date2 = DateTime.FromOADate(baseObject.ControlPoints[1].X);
-                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
+                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 // Both LineObject and ArrowLineObject are cast to TrendLine for the open start and
                 // open end flags, so both types must derive from it.
                 openStart = tmpLine.OpenStart;
@@ -883,7 +883,7 @@ namespace TickerChartLive.Services.Alerts
                 drawingType = sLine.GetType().ToString();
                 drawingInitMethod = sLine.InitMethod;
                 date1 = DateTime.FromOADate(sLine.ControlPoints[0].X);
-                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
 
                 // A horizontal line has a single point. The second point is taken one bar later at
                 // the same price, with the line always extended to the right.
@@ -952,8 +952,8 @@ namespace TickerChartLive.Services.Alerts
             endDate = default(DateTime);
             try
             {
-                int startIndex = chartScreen.duc.ChartWinControl1.Chart.DateToIndex(startDate);
-                double[] dates = chartScreen.duc.ChartWinControl1.Chart.DataProvider["Date"];
+                int startIndex = chartScreen.tickerChartControl.ChartWinControl1.Chart.DateToIndex(startDate);
+                double[] dates = chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider["Date"];
 
                 if (dates.Length < startIndex + 2)
                 {
@@ -1005,7 +1005,7 @@ namespace TickerChartLive.Services.Alerts
             ObjectPoint alertPoint2 = new ObjectPoint(alertEquationInfo.Date2.ToOADate(), alertEquationInfo.Price2);
             // The scale flag is written to the cached alert even when the match test below finds
             // no change and the method returns early.
-            alertEquationInfo.Logarithmic = chartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic;
+            alertEquationInfo.Logarithmic = chartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic;
 
             // Comparisons are made in screen pixels, so small value rounding differences do not
             // count as a move.
@@ -1055,12 +1055,12 @@ namespace TickerChartLive.Services.Alerts
                 HeadShoulderObject HSLine = (HeadShoulderObject)baseObject;
                 GraphicsUtil.Line line = HSLine.GetIntersectLine();
                 FormulaArea area = HSLine.Area;
-                ObjectPoint op1 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
-                ObjectPoint op2 = chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
+                ObjectPoint op1 = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point1.X, line.Point1.Y, ref area);
+                ObjectPoint op2 = chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetValueFromPos(line.Point2.X, line.Point2.Y, ref area);
                 time1 = op1.X;
-                price1 = !area.IsMain ? op1.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
+                price1 = !area.IsMain ? op1.Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op1.Y);
                 time2 = op2.X;
-                price2 = !area.IsMain ? op2.Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
+                price2 = !area.IsMain ? op2.Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(op2.Y);
                 // Head and shoulders necklines are never extended.
                 extendLeft = false;
                 extendRight = false;
@@ -1076,8 +1076,8 @@ namespace TickerChartLive.Services.Alerts
             else if (baseObject.GetType() == typeof(LineObject) || baseObject.GetType() == typeof(ArrowLineObject))
             {
                 LineObject tmpLine = (LineObject)baseObject;
-                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
-                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
+                price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
+                price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
                 time1 = tmpLine.ControlPoints[0].X;
                 time2 = tmpLine.ControlPoints[1].X;
                 extendLeft = tmpLine.OpenStart;
@@ -1094,7 +1094,7 @@ namespace TickerChartLive.Services.Alerts
             }
             else if (baseObject is SingleLineObject sLine)
             {
-                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
+                price1 = !baseObject.Area.IsMain ? sLine.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(sLine.ControlPoints[0].Y);
                 price2 = price1;
                 time1 = sLine.ControlPoints[0].X;
                 if (!TryGetSingleLineAlertEndDate(chartScreen, DateTime.FromOADate(time1), out DateTime endDate))
@@ -1311,8 +1311,8 @@ namespace TickerChartLive.Services.Alerts
                 LineObject tmpDrawing = (LineObject)baseObject;
                 tmpDrawing.Image = null;
                 tmpDrawing.Tag = null;
-                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
-                double price2 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[1].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[1].Y);
+                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
+                double price2 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[1].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[1].Y);
                 double time1 = tmpDrawing.ControlPoints[0].X;
                 double time2 = tmpDrawing.ControlPoints[1].X;
 
@@ -1386,7 +1386,7 @@ namespace TickerChartLive.Services.Alerts
                 SingleLineObject tmpDrawing = (SingleLineObject)baseObject;
                 tmpDrawing.Image = null;
 
-                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.duc.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
+                double price1 = !baseObject.Area.IsMain ? tmpDrawing.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpDrawing.ControlPoints[0].Y);
                 double price2 = price1;
                 double time1 = tmpDrawing.ControlPoints[0].X;
                 // When no next bar exists, the method returns with the icon already cleared and
@@ -1466,12 +1466,12 @@ namespace TickerChartLive.Services.Alerts
         /// </summary>
         private static PointF GetPointAt(ChartScreen chartScreen, string areaID, ObjectPoint obPoint)
         {
-            if (areaID == null || chartScreen.duc.ChartWinControl1.Chart.Areas[areaID] == null)
+            if (areaID == null || chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas[areaID] == null)
             {
                 return PointF.Empty;
             }
 
-            return chartScreen.duc.ChartWinControl1.Chart.GetPointAt(chartScreen.duc.ChartWinControl1.Chart.Areas[areaID], DateTime.FromOADate(obPoint.X), null, obPoint.Y);
+            return chartScreen.tickerChartControl.ChartWinControl1.Chart.GetPointAt(chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas[areaID], DateTime.FromOADate(obPoint.X), null, obPoint.Y);
         }
 
         /// <summary>
@@ -2257,11 +2257,11 @@ namespace TickerChartLive.Services.Alerts
 
                     if (trendAlert.Logarithmic)
                     {
-                        chartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Logarithmic;
+                        chartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Logarithmic;
                     }
                     else
                     {
-                        chartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Normal;
+                        chartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Normal;
                     }
                 }
 
@@ -2285,7 +2285,7 @@ namespace TickerChartLive.Services.Alerts
                 }
 
                 chartScreen.FocusSingleInstanceWindow();
-                chartScreen.duc.TickerChartControl_Zoom.ResetZoom();
+                chartScreen.tickerChartControl.TickerChartControl_Zoom.ResetZoom();
                 chartScreen.UpdateChartData();
 
                 return true;
@@ -2736,7 +2736,7 @@ namespace TickerChartLive.Services.Alerts
                     AddSmartOrdersManagerForChart(tmpChartScreen);
                 }
 
-                tmpChartScreen.duc.ChartWinControl1.NeedRedraw();
+                tmpChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
             }
         }
 

@@ -47,7 +47,7 @@ namespace TickerChartLive.Views.Controls.Alerts
 
             //Initialize required semi static members
             _chartScreen = chartScreen;
-            _chartControl = chartScreen.duc;
+            _chartControl = chartScreen.tickerChartControl;
             //Events Handlers
             _chartControl.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
             _chartControl.ChartWinControl1.MouseUp += ChartWinControl1_MouseUp;
@@ -108,7 +108,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             // Clearing the controls and redrawing removes the lines from the chart once the
             // handlers are detached.
             _alertOnChart.Clear();
-            _chartScreen.duc.ChartWinControl1.NeedRedraw();
+            _chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
         }
 
         private void IndicatorAdd(object sender, FormulaArea indicatorArea)

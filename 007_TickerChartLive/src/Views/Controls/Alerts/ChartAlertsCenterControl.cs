@@ -352,9 +352,9 @@ namespace TickerChartLive.Views.Controls.Alerts
 
             // Clears the chart's selected drawing and forces a redraw before the row is marked
             // selected, so the chart and the tree don't both show a selection.
-            ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
-            ChartScreen.duc.ChartWinControl1.NeedRedraw();
-            ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+            ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
+            ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
+            ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 
             // Only one alert per symbol group stays selected.
             foreach (CustomTreeNode childNode in node.Parent.ChildNodes)
@@ -363,7 +363,7 @@ namespace TickerChartLive.Views.Controls.Alerts
             }
 
             node.Selected = true;
-            ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+            ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
         }
 
         public void OnLoad()

@@ -440,7 +440,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                         chart.CompanyIntervalRepeat = tmpIntervalInfo.IntervalRepeat;
 						chart.PeriodInfo = new PeriodInfo(CustomToolbar1.Period);
 						chart.UpdateChartData();
-						chart.duc.TickerChartControl_Zoom.ResetZoom();
+						chart.tickerChartControl.TickerChartControl_Zoom.ResetZoom();
 					}
 
 				}
@@ -464,7 +464,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
 				{
                     chart.PeriodInfo = new PeriodInfo(enumPeriods);
 					chart.UpdateChartData();
-					chart.duc.TickerChartControl_Zoom.ResetZoom();
+					chart.tickerChartControl.TickerChartControl_Zoom.ResetZoom();
 					chart.LoadReport();
 				}
 

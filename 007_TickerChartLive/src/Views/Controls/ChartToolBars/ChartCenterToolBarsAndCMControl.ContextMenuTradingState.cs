@@ -107,9 +107,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // The hit test needs chart-client coordinates, so the screen mouse position is
             // converted first.
-            Point o_PointMouse = this.ovz.ActiveChartScreen.duc.ChartWinControl1.PointToClient(this.ovz.CurrentMousePosition);
+            Point o_PointMouse = this.ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.PointToClient(this.ovz.CurrentMousePosition);
             bool b_IsTick = false; RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject o_LastObject =
-                this.ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
+                this.ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
                 o_PointMouse.Y, out b_IsTick);
 
 
@@ -153,7 +153,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         void HandleContextMenuTradingSessionItemState()
         {
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = this.ovz.ActiveChartScreen.duc.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = this.ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
             // Checked shows whether the chart is in extended session, and Enabled follows
             // IsExtendedSessionAllowed on its own, so the item can be checked yet disabled.
             this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();

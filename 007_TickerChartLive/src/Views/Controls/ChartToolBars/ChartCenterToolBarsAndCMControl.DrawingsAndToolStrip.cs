@@ -52,7 +52,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 {
                     // Adding the indicator also opens its properties window. Any exception is
                     // logged and swallowed so that a failing click does not crash the UI.
-                    ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
+                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
                         (int)IndicatorTypes.indCompareToCompanyIndex);
                 }
             }
@@ -81,7 +81,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 if (ovz.ActiveChartScreen != null &&
                     !ovz.ActiveChartScreen.IsDisposed)
                 {
-                    ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
+                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
                         (int)IndicatorTypes.indCompareToSectorIndex);
                 }
             }
@@ -155,11 +155,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // The lock state lives on the chart control. The toolbar button is then set from it,
             // so the button mirrors the chart instead of the other way round.
-            ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingsLocked =
-                !ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+            ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked =
+                !ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
 
             ovx._Toolbar.LockDrawings =
-                ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
         }
 
         public void MBI_HideDrawing_Click(object sender, EventArgs e)
@@ -178,7 +178,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // Nothing is asked when there are no drawings, so the user never sees a confirmation
             // that would do nothing.
-            if (ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
             {
                 return;
             }
@@ -211,7 +211,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
 
             // The prompt is skipped when the chart has no indicators.
-            if (ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
+            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
             {
                 return;
             }
@@ -245,8 +245,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // A sum of zero means both collections are empty. In that case no confirmation is
             // shown and nothing is removed.
-            if (ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.GetIndicatorsCount() +
-                ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() +
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
             {
                 return;
             }
@@ -290,7 +290,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // The toolbar state is the source and is copied to the active chart. Other chart
             // screens keep their own magnet setting.
             ovx._Toolbar.MagnetActive = !ovx._Toolbar.MagnetActive;
-            ovz.ActiveChartScreen.duc.MagnetActive = ovx._Toolbar.MagnetActive;
+            ovz.ActiveChartScreen.tickerChartControl.MagnetActive = ovx._Toolbar.MagnetActive;
             if (ovx._Toolbar.MagnetActive)
             {
                 ServerLogger.Instance.LogAction(
@@ -365,7 +365,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
                 var cs = (ChartScreen)ch;
 
-                cs.duc.Chart_CrossHair = state;
+                cs.tickerChartControl.Chart_CrossHair = state;
             }
         }
 
@@ -566,7 +566,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         !ovz.ActiveChartScreen.IsDisposed)
                     {
                         ovu.ChartControl =
-                            ovz.ActiveChartScreen.duc.ChartWinControl1;
+                            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1;
                     }
 
                     ovu.Show(ovz);
@@ -641,7 +641,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         !ovz.ActiveChartScreen.IsDisposed)
                     {
                         ovt.ChartControl =
-                            ovz.ActiveChartScreen.duc.ChartWinControl1;
+                            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1;
                     }
 
                     ovt.Show(ovz);
@@ -717,9 +717,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // While paused, the toolbar and the template, settings, drawing-page, compare and
             // indicator menus are usable. While playing, they are disabled and the chart is
             // flagged as replaying.
-            var shouldActivateFeature = ovz.ActiveChartScreen.duc.ReplayBarsPanelControl.InPausedMode;
+            var shouldActivateFeature = ovz.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.InPausedMode;
 
-            ovz.ActiveChartScreen.duc.ChartWinControl1.IsCurrentlyReplayingBars = !shouldActivateFeature;
+            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.IsCurrentlyReplayingBars = !shouldActivateFeature;
 
             ovx._Toolbar.Enabled = shouldActivateFeature;
             ovx.MBI_ChartTemplates.Enabled = shouldActivateFeature;
@@ -756,11 +756,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 HandleReplayBarsCheckedValueChanged();
                 if (ovx._CbReplayBars.Checked)
                 {
-                    ovz.ActiveChartScreen.duc.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
+                    ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
                 }
                 else
                 {
-                    ovz.ActiveChartScreen.duc.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+                    ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
                     // After leaving replay, the chart data is reloaded so the chart again shows
                     // the full, current series instead of the replayed subset.
                     ovz.ActiveChartScreen.UpdateChartData();
@@ -779,7 +779,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                                                 ? ServerLogMessageType.Tool_Adv_Tec_Enter_Replay_Bars_Mode
                                                 : ServerLogMessageType.Tool_Adv_Tec_Exit_Replay_Bars_Mode, "", "");
 
-            ovz.ActiveChartScreen.duc.ReplayBarsPanelControl.Visible = replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.Visible = replayBarsMode;
             ovx._CbDrawPage.Enabled = !replayBarsMode;
             ovx._ExportToExcelMenuItem.Enabled = !replayBarsMode;
             ovx._ISSuggestIndicator.Enabled = !replayBarsMode;
@@ -818,13 +818,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ovx._CbLayout.Enabled = !replayBarsMode;
             ovx._CbTheme.Enabled = !replayBarsMode;
             ovx._CbSaveTemplate.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnRemoveSpace.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnAddSpace.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnZoom.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnZoomReset.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnZoomOut.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.BtnZoomIn.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.duc.ChartWinControl1.ShowYAxisPlusSign = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnRemoveSpace.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnAddSpace.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnZoom.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnZoomReset.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnZoomOut.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.BtnZoomIn.Enabled = !replayBarsMode;
+            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.ShowYAxisPlusSign = !replayBarsMode;
         }
 
         #endregion ReplayBars Actions
@@ -844,7 +844,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // When erase-on-click mode is on, it is re-entered after the drawing tool is chosen.
             if (ovz.ActiveChartScreen != null &&
-                ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
                 EraseDrawings();
             }

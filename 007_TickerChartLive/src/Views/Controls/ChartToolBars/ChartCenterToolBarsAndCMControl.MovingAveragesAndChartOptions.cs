@@ -53,7 +53,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 // A preset period goes straight onto the main price area, and no properties window
                 // is opened.
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 50");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 50");
             }
         }
 
@@ -74,7 +74,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 100");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 100");
             }
         }
 
@@ -95,7 +95,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 200");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 200");
             }
         }
 
@@ -118,7 +118,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 // The custom variant lets the chart pick the area and then opens the properties
                 // window, so the user can set the period before the indicator is used.
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Simple Custom");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Simple Custom");
             }
         }
 
@@ -143,7 +143,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 10");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 10");
             }
         }
 
@@ -164,7 +164,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 20");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 20");
             }
         }
 
@@ -185,7 +185,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 35");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 35");
             }
         }
 
@@ -206,7 +206,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 50");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 50");
             }
         }
 
@@ -227,7 +227,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 100");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 100");
             }
         }
 
@@ -248,7 +248,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 200");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 200");
             }
         }
 
@@ -273,7 +273,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 // The custom exponential average starts from the "Exponential 10" definition and
                 // opens its properties window for the user to edit.
-                ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Exponential 10");
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Exponential 10");
             }
         }
 
@@ -629,9 +629,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 // Setting the scale property alone is not enough. ReloadChartProperties has to run
                 // afterwards so the change spreads to the parts that draw the chart.
-                ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Linear;
+                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Linear;
                 // set property in the other classes
-                ovz.ActiveChartScreen.duc.ReloadChartProperties();
+                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -648,10 +648,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Log;
+                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Log;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.duc.ReloadChartProperties();
+                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -668,10 +668,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             if (ovz.ActiveChartScreen != null && !
             ovz.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.SquareRoot;
+                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.SquareRoot;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.duc.ReloadChartProperties();
+                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -689,7 +689,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ovz.ActiveChartScreen.IsDisposed)
             {
                 // Rescaling resets the zoom, which brings the Y axis back to its automatic range.
-                ovz.ActiveChartScreen.duc.TickerChartControl_Zoom.Chart_ZoomReset();
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
             }
         }
 
@@ -708,13 +708,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 // This flips the stored flag. Each click toggles the inversion and does not force
                 // a fixed state.
-                ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Invert_Scale = !ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Invert_Scale;
+                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale = !ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.duc.TickerChartControl_Data.InvertScale();
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Data.InvertScale();
                 // The reload runs after both the flag change and InvertScale, so the properties it
                 // reads already show the new state.
-                ovz.ActiveChartScreen.duc.ReloadChartProperties();
+                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -791,7 +791,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // Like the alert handlers, this checks only for null and not for disposal.
             if (ovz.ActiveChartScreen != null)
             {
-                ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
+                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
             }
         }
 
@@ -812,7 +812,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 {
                     // Passing false is one mode of ShowPropertiesForm. Any exception from the
                     // properties form is logged rather than passed up to the UI event loop.
-                    ovz.ActiveChartScreen.duc.TickerChartControl_Indicators.ShowPropertiesForm(false);
+                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
                 }
             }
             catch (Exception exc)
@@ -862,7 +862,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ovz.ActiveChartScreen.IsDisposed)
                 {
                     // The sender and args are passed on unchanged to the chart's expand logic.
-                    ovz.ActiveChartScreen.duc.ExpandChart(sender, e);
+                    ovz.ActiveChartScreen.tickerChartControl.ExpandChart(sender, e);
                 }
             }
             catch (Exception exc)
@@ -893,7 +893,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ovz.ActiveChartScreen.IsDisposed)
                 {
                     // ShrinkChart mirrors ExpandChart and gets the same sender and args.
-                    ovz.ActiveChartScreen.duc.ShrinkChart(sender, e);
+                    ovz.ActiveChartScreen.tickerChartControl.ShrinkChart(sender, e);
                 }
             }
             catch (Exception exc)

@@ -37,13 +37,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		public void MBI_CancelDrawingOperation_Click(object sender, EventArgs e) {
 			if(ovz.ActiveChartScreen!=null){
-				if(ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
+				if(ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
 					this.EraseDrawings();
 				}
-				if(ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing) {
+				if(ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing) {
 					this.KeepDrawing();
 				}
-				ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
+				ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
 			}
 		}
 
@@ -116,9 +116,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		public void MBI_UndoChanges_Click(object sender, EventArgs e) {
 			if(ovz.ActiveChartScreen!=null) {
-				ovz.ActiveChartScreen.duc.Undo();
-				ovx.otd.Enabled = ovz.ActiveChartScreen.duc.CanRedo();
-				ovx.otc.Enabled = ovz.ActiveChartScreen.duc.CanUndo();
+				ovz.ActiveChartScreen.tickerChartControl.Undo();
+				ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
+				ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
 			}
 		}
 		/// <summary>
@@ -127,9 +127,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		public void MBI_RedoChanges_Click(object sender, EventArgs e) {
 			if(ovz.ActiveChartScreen!=null) {
-				ovz.ActiveChartScreen.duc.Redo();
-				ovx.otd.Enabled = ovz.ActiveChartScreen.duc.CanRedo();
-				ovx.otc.Enabled = ovz.ActiveChartScreen.duc.CanUndo();
+				ovz.ActiveChartScreen.tickerChartControl.Redo();
+				ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
+				ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
 			}
 		}
 
@@ -163,8 +163,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 
 			// With no open documents, the dialog gets a null image and an empty rectangle.
 			if (chartsCount > 0) {
-				chartImage = this.ovz.ActiveChartScreen.duc.TickerChartChartControlPrint.GetChartBitmapWithTitle(companyName, this.ovz.ActiveChartScreen.CompanySymbol, chartInterval, changePercent);
-				chartAxisRect = this.ovz.ActiveChartScreen.duc.TickerChartChartControlPrint.GetChartNoAxisRect(0f, 35f);
+				chartImage = this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartBitmapWithTitle(companyName, this.ovz.ActiveChartScreen.CompanySymbol, chartInterval, changePercent);
+				chartAxisRect = this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartNoAxisRect(0f, 35f);
 			}
 
 			#endregion
@@ -221,7 +221,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			ValidateExtendedSessionToolBarItem();
 
 			// Session toolbar
-			ovx.otm.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+			ovx.otm.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
 
 			ovx.otp.Checked = ovz.ActiveChartScreen.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
 			ovx.otn.Checked = ovz.ActiveChartScreen.ChartControlProperties.Show_Session_Breaks;
@@ -274,8 +274,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		}
 
 		public void DrawingsLoaded(Object sender, EventArgs e) {
-			ovx.ovq.HideDrawings = !ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
-			ovx.ovq.LockDrawings = ovz.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+			ovx.ovq.HideDrawings = !ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
+			ovx.ovq.LockDrawings = ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
 		}
 
 		/// <summary>
@@ -284,10 +284,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		private void ChartScreen_BeforeUpdateData(Object sender, EventArgs e) {
 			try {
-				if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.duc.ChartWinControl1.InReplayingMode) {
+				if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.InReplayingMode) {
 					HandleReplayBarsCheckedValueChanged();
 					// Reset replaying mode.
-					this.ovz.ActiveChartScreen.duc.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+					this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
 				}
 			} catch (Exception exception) {
 				ServerLogger.Instance.LogError(exception);
@@ -315,22 +315,22 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// holds.
 		/// </summary>
 		public void OverlayVolumeRemoved(Object sender, EventArgs eventArgs) {
-			ovz.ActiveChartScreen.duc.ShowOverlayVolume = false;
-			ovx.ots.Checked = ovz.ActiveChartScreen.duc.ShowOverlayVolume;
+			ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume = false;
+			ovx.ots.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
 		}
 
 		public void TickerChartChartControl1_UndoRedoStateChanged(Object sender, EventArgs e) {
 			if (ovz.ActiveChartScreen == null) return;
-			ovx.otd.Enabled = ovz.ActiveChartScreen.duc.CanRedo();
-			ovx.otc.Enabled = ovz.ActiveChartScreen.duc.CanUndo();
+			ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
+			ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
 		}
 
 		public void TickerChartChartControl1_UpdateChartRequested(Object sender, EventArgs e) {
 			// Interval, repeat and period are copied from the control to the screen first. The
 			// menu texts and the reload that follow read the screen's values.
-			ovz.ActiveChartScreen.CompanyInterval = ovz.ActiveChartScreen.duc.CompanyInterval;
-			ovz.ActiveChartScreen.CompanyIntervalRepeat = ovz.ActiveChartScreen.duc.CompanyIntervalRepeat;
-			ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.duc.CompanyPeriod, ovz.ActiveChartScreen.duc.CustomPeriodStartDate, ovz.ActiveChartScreen.duc.CustomPeriodEndDate);
+			ovz.ActiveChartScreen.CompanyInterval = ovz.ActiveChartScreen.tickerChartControl.CompanyInterval;
+			ovz.ActiveChartScreen.CompanyIntervalRepeat = ovz.ActiveChartScreen.tickerChartControl.CompanyIntervalRepeat;
+			ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.tickerChartControl.CompanyPeriod, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
 
 			UpdateValueInMenuItemText(ovx.oun, IntervalPeriodMapper.MapIntervalToText(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat));
 			UpdateValueInMenuItemText(ovx.ouo, ovz.ActiveChartScreen.PeriodInfo.PeriodCaption);
@@ -343,7 +343,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		public void TickerChartChartControl1_UpdateChartPeriodInfoRequested(Object sender, EventArgs e) {
 			if (ovz.ActiveChartScreen != null) {
-				ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.duc.CompanyPeriod, ovz.ActiveChartScreen.duc.CustomPeriodStartDate, ovz.ActiveChartScreen.duc.CustomPeriodEndDate);
+				ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.tickerChartControl.CompanyPeriod, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
 			}
 		}
 
@@ -358,15 +358,15 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			ovy.ContextMenuChart._MBI_DataBoxScreen.Checked = this.ovz._Properties.DataBoxScreenVisible;
 			ovy.ContextMenuChart._MBI_ChartValuesScreen.Checked = this.ovz._Properties.ChartValuesScreenVisible;
 
-			ovy.ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = ovz.ActiveChartScreen.duc.ShowPriceLine;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.Show_Session_Breaks;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.Show_Year_Breaks;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowPriceLine;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Session_Breaks;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Year_Breaks;
 			ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideMarketDepth.Checked = ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = ovz.ActiveChartScreen.duc.ShowOverlayVolume;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = ovz.ActiveChartScreen.duc.AllowChartDrag;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
+			ovy.ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = ovz.ActiveChartScreen.tickerChartControl.AllowChartDrag;
 			ovy.ContextMenuChart._MBI_ChartTemplates_Save.Enabled = !string.IsNullOrEmpty(ovz.ActiveChartScreen.CurrentChartTemplatePath);
-			ovy.ContextMenuChart._MBI_InvertScale.Checked = ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Invert_Scale;
+			ovy.ContextMenuChart._MBI_InvertScale.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
 
 			// Recent templates are enabled only when at least one template has been used.
 			ovy.ContextMenuChart._MBI_ChartTemplates_Recent.Enabled = ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0;
@@ -484,7 +484,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 					if (op.Tag != null) {
 						ScaleType opInfo = (ScaleType)op.Tag;
 						if (this.ovz.ActiveChartScreen != null) {
-							if (opInfo == this.ovz.ActiveChartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale) {
+							if (opInfo == this.ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale) {
 								op.Checked = true;
 							}
 						}

@@ -114,11 +114,11 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                 if (ChartScreen != null)
                 {
                     //Load Symbols
-                    var symbols = new List<string>(ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.GetAllSymbols());
-                    if (!symbols.Contains(ChartScreen.duc.CompanySymbol) &&
-                        !string.IsNullOrEmpty(ChartScreen.duc.CompanySymbol))
+                    var symbols = new List<string>(ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.GetAllSymbols());
+                    if (!symbols.Contains(ChartScreen.tickerChartControl.CompanySymbol) &&
+                        !string.IsNullOrEmpty(ChartScreen.tickerChartControl.CompanySymbol))
                     {
-                        symbols.Add(ChartScreen.duc.CompanySymbol);
+                        symbols.Add(ChartScreen.tickerChartControl.CompanySymbol);
                     }
 
                     foreach (var symbol in symbols)
@@ -148,16 +148,16 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                             // For the symbol shown on the chart, the live ObjectManager of the
                             // chart is used, so edits act on what is drawn right now. Other
                             // symbols get their manager from the TechnicalDrawingManager instead.
-                            drawings = ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects;
-                            tupleVar[1] = ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager;
-                            selectedObject = ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject;
+                            drawings = ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects;
+                            tupleVar[1] = ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
+                            selectedObject = ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject;
                         }
                         else
                         {
                             // For a symbol that is not on the chart, the handlers that change one
                             // of its drawings afterwards call SetObjectManager with the manager
                             // stored in the Tag.
-                            var objectManager = ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.GetObjectManager(symbol);
+                            var objectManager = ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.GetObjectManager(symbol);
                             drawings = objectManager.Objects;
                             tupleVar[1] = objectManager;
                         }
@@ -238,7 +238,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                             treeView.Nodes.Add(mainNode);
                     }
 
-                    foreach (FormulaArea area in this.ChartScreen.duc.ChartWinControl1.Chart.Areas)
+                    foreach (FormulaArea area in this.ChartScreen.tickerChartControl.ChartWinControl1.Chart.Areas)
                     {
                         ArrayList drawings = (ArrayList)this._collectedDrawings[area];
                     }
@@ -284,24 +284,24 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                 var tempObjectManager = (ObjectManager)((object[])((CustomTreeNode)sender).Parent.Tag)[1];
                 var obj = (BaseObject)((CustomTreeNode)sender).Tag;
 
-                // Compared with duc.CompanySymbol, while drawingNodeClicked and MainNodeClicked
+                // Compared with tickerChartControl.CompanySymbol, while drawingNodeClicked and MainNodeClicked
                 // compare with ChartScreen.CompanySymbol.
-                var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
+                var isCurrent = symbol.Equals(this.ChartScreen.tickerChartControl.CompanySymbol);
                 // The dialog gets the live chart only for the current symbol. For any other symbol
                 // it gets null, so the change is written back through SetObjectManager after OK.
-                ChartWinControl newChart = isCurrent ? this.ChartScreen.duc.ChartWinControl1 : null;
+                ChartWinControl newChart = isCurrent ? this.ChartScreen.tickerChartControl.ChartWinControl1 : null;
 
                 var test = new TechnicalDrawingPropertiesDialog(ref obj, newChart);
-                test.ShowAddEditTrendAlertRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditTrendAlertEventHandler(this.ChartScreen.duc.ShowAddEditTrendAlert);
-                test.ShowAddEditSmartOrderRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditSmartOrderEventHandler(this.ChartScreen.duc.ShowAddEditSmartOrder);
-                test.TechnicalDrawingSmartOrderRequested += new TechnicalDrawingSmartOrderEventHandler(this.ChartScreen.duc.TechnicalDrawingSmartOrder);
-                test.TechnicalDrawingPropertiesUpdated += new TechnicalDrawingPropertiesDialog.TechnicalDrawingPropertiesUpdatedEventHandler(this.ChartScreen.duc.TechnicalDrawingPropertiesUpdated);
+                test.ShowAddEditTrendAlertRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditTrendAlertEventHandler(this.ChartScreen.tickerChartControl.ShowAddEditTrendAlert);
+                test.ShowAddEditSmartOrderRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditSmartOrderEventHandler(this.ChartScreen.tickerChartControl.ShowAddEditSmartOrder);
+                test.TechnicalDrawingSmartOrderRequested += new TechnicalDrawingSmartOrderEventHandler(this.ChartScreen.tickerChartControl.TechnicalDrawingSmartOrder);
+                test.TechnicalDrawingPropertiesUpdated += new TechnicalDrawingPropertiesDialog.TechnicalDrawingPropertiesUpdatedEventHandler(this.ChartScreen.tickerChartControl.TechnicalDrawingPropertiesUpdated);
 
                 // The drawing's manager is saved back only after OK and only for a symbol that is
                 // not on the chart. The current chart's manager is live and needs no saving.
                 if (test.ShowDialog() == DialogResult.OK && !isCurrent)
                 {
-                    this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
+                    this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
                 }
             }
             catch (System.Exception exc)
@@ -329,16 +329,16 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                 // and in the tree.
                 if (temp.Selected)
                 {
-                    this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
+                    this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
                     temp.Selected = false;
-                    this.ChartScreen.duc.ChartWinControl1.NeedRedraw();
-                    ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+                    this.ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
+                    ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 
                 }
                 else
                 {
-                    this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = clickedObj;
-                    this.ChartScreen.duc.ChartWinControl1.NeedRedraw();
+                    this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = clickedObj;
+                    this.ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
                     // Only one drawing per company is marked selected, so every sibling is cleared
                     // before the clicked node is marked.
@@ -348,7 +348,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                     }
 
                     temp.Selected = true;
-                    ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+                    ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 
                 }
             }
@@ -400,19 +400,19 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                 var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
                 var obj = (BaseObject)temp.Parent.Tag;
 
-                var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
-                ChartWinControl newChart = isCurrent ? this.ChartScreen.duc.ChartWinControl1 : null;
+                var isCurrent = symbol.Equals(this.ChartScreen.tickerChartControl.CompanySymbol);
+                ChartWinControl newChart = isCurrent ? this.ChartScreen.tickerChartControl.ChartWinControl1 : null;
 
 
                 var test = new TechnicalDrawingPropertiesDialog(ref obj, newChart);
-                test.ShowAddEditTrendAlertRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditTrendAlertEventHandler(this.ChartScreen.duc.ShowAddEditTrendAlert);
-                test.ShowAddEditSmartOrderRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditSmartOrderEventHandler(this.ChartScreen.duc.ShowAddEditSmartOrder);
-                test.TechnicalDrawingSmartOrderRequested += new TechnicalDrawingSmartOrderEventHandler(this.ChartScreen.duc.TechnicalDrawingSmartOrder);
-                test.TechnicalDrawingPropertiesUpdated += new TechnicalDrawingPropertiesDialog.TechnicalDrawingPropertiesUpdatedEventHandler(this.ChartScreen.duc.TechnicalDrawingPropertiesUpdated);
+                test.ShowAddEditTrendAlertRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditTrendAlertEventHandler(this.ChartScreen.tickerChartControl.ShowAddEditTrendAlert);
+                test.ShowAddEditSmartOrderRequested += new TechnicalDrawingPropertiesDialog.ShowAddEditSmartOrderEventHandler(this.ChartScreen.tickerChartControl.ShowAddEditSmartOrder);
+                test.TechnicalDrawingSmartOrderRequested += new TechnicalDrawingSmartOrderEventHandler(this.ChartScreen.tickerChartControl.TechnicalDrawingSmartOrder);
+                test.TechnicalDrawingPropertiesUpdated += new TechnicalDrawingPropertiesDialog.TechnicalDrawingPropertiesUpdatedEventHandler(this.ChartScreen.tickerChartControl.TechnicalDrawingPropertiesUpdated);
 
                 if (test.ShowDialog() == DialogResult.OK && !isCurrent)
                 {
-                    this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
+                    this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
                 }
             }
             catch (System.Exception exc)
@@ -431,10 +431,10 @@ namespace TickerChartLive.Views.Controls.ObjectTree
             // On the chart's symbol the drawing is removed through the chart, which also raises
             // InformTechnicalDrawingRemoved. For any other symbol it is deleted by making it the
             // manager's selected object and calling Delete, then the manager is saved back.
-            if (symbol.Equals(this.ChartScreen.duc.CompanySymbol))
+            if (symbol.Equals(this.ChartScreen.tickerChartControl.CompanySymbol))
             {
-                this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.RemoveTechnicalDrawingObject(obj);
-                ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+                this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveTechnicalDrawingObject(obj);
+                ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 
                 if (this.InformTechnicalDrawingRemoved != null)
                     this.InformTechnicalDrawingRemoved(obj, this);
@@ -444,7 +444,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
                 // Delete acts on the selected object, so the selection has to be set first.
                 tempObjectManager.SelectedObject = obj;
                 tempObjectManager.Delete();
-                this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
+                this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
             }
             // If this was the company's last drawing, the whole company node is dropped, so no
             // empty company stays in the tree.
@@ -462,7 +462,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
             var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
             var obj = (BaseObject)temp.Parent.Tag;
 
-            var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
+            var isCurrent = symbol.Equals(this.ChartScreen.tickerChartControl.CompanySymbol);
 
             // Toggled on the object itself, whichever symbol it belongs to. Only the follow-up
             // step depends on whether the symbol is on the chart: redraw it, or save the manager
@@ -471,19 +471,19 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
             if (isCurrent)
             {
-                this.ChartScreen.duc.ChartNeedRedraw();
+                this.ChartScreen.tickerChartControl.ChartNeedRedraw();
             }
             else
             {
-                this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
+                this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
             }
             // If the quick properties editor is open for this same drawing, its Drawing is
             // assigned again with the same object.
             if (ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.IsShown && ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing == obj)
                 ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing = obj;
 
-            ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
-            ChartScreen.duc.TechnicalDrawingPropertiesUpdated(obj);
+            ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+            ChartScreen.tickerChartControl.TechnicalDrawingPropertiesUpdated(obj);
         }
 
         private void HideDrawingRequested(object sender, MouseEventArgs e)
@@ -492,7 +492,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
             var symbol = ConversionUtils.ToString(((object[])temp.Parent.Parent.Tag)[0]);
             var tempObjectManager = (ObjectManager)((object[])temp.Parent.Parent.Tag)[1];
             var obj = (BaseObject)temp.Parent.Tag;
-            var isCurrent = symbol.Equals(this.ChartScreen.duc.CompanySymbol);
+            var isCurrent = symbol.Equals(this.ChartScreen.tickerChartControl.CompanySymbol);
 
             // Same pattern as locking: the object is toggled directly, then the chart is redrawn
             // or the manager is saved back, depending on the symbol.
@@ -500,17 +500,17 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
             if (isCurrent)
             {
-                this.ChartScreen.duc.ChartNeedRedraw();
+                this.ChartScreen.tickerChartControl.ChartNeedRedraw();
             }
             else
             {
-                this.ChartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
+                this.ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingManager.SetObjectManager(symbol, tempObjectManager);
             }
             if (ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.IsShown && ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing == obj)
                 ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing = obj;
 
-            ChartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
-            ChartScreen.duc.TechnicalDrawingPropertiesUpdated(obj);
+            ChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+            ChartScreen.tickerChartControl.TechnicalDrawingPropertiesUpdated(obj);
         }
 
         #region Base Class Methods

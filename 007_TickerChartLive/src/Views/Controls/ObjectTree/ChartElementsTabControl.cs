@@ -84,9 +84,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			this.treeView.Nodes.Clear();
 
 			ArrayList ar = new ArrayList();
-			for (int i = 0; i < this.chartScreen.duc.ChartWinControl1.Chart.Areas.Count; i++)
+			for (int i = 0; i < this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.Count; i++)
 			{
-				FormulaArea area = this.chartScreen.duc.ChartWinControl1.Chart.Areas[i];
+				FormulaArea area = this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas[i];
 				CustomTreeNode node = new CustomTreeNode();
 				node.Text = area.FormulaDataArray[0].ParentFormula.DisplayNameWithParams;
 				node.Tag = area;
@@ -123,7 +123,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 					node.Controls[1].Enabled = false;
 				}
 
-				if ((i + 1) == this.chartScreen.duc.ChartWinControl1.Chart.Areas.Count)
+				if ((i + 1) == this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.Count)
 				{
 					node.Controls[2].HideContent = true;
 					node.Controls[2].Enabled = false;
@@ -131,7 +131,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
 				// While the chart is replaying, the settings button (slot 0) is hidden on panes
 				// and indicator rows.
-				bool InReplayingMode = this.chartScreen.duc.ChartWinControl1.InReplayingMode;
+				bool InReplayingMode = this.chartScreen.tickerChartControl.ChartWinControl1.InReplayingMode;
 				if (InReplayingMode)
 				{
 					node.Controls[0].Enabled = false;
@@ -187,7 +187,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			}
 
 			//adding technical drawings 
-			foreach (BaseObject drawingProperties in this.chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
+			foreach (BaseObject drawingProperties in this.chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
 			{
 				if (drawingProperties.GetType() == typeof(CountCandlesObject))
 					continue;
@@ -310,7 +310,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			obj.Visible = !obj.Visible;
 			Refresh();
 
-			chartScreen.duc.ChartNeedRedraw();
+			chartScreen.tickerChartControl.ChartNeedRedraw();
 
 			if (obj.Visible)
 			{
@@ -322,7 +322,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			}
 
 
-			chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+			chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 			// Setting the same drawing again makes an open quick-properties dialog pick up the new
 			// state.
 			if (QuickDrawingsPropertiesEditorDialog.IsShown && QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing == obj)
@@ -345,19 +345,19 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				(sender as CustomTreeNodeControl).Image = Main.CurrentTheme.Chart_ObjectTree_UnLockObject;
 			}
 
-			chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+			chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 			if (QuickDrawingsPropertiesEditorDialog.IsShown && QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing == obj)
 				QuickDrawingsPropertiesEditorDialog.GlobalForm.Drawing = obj;
 		}
 		private void cnt_VisibleLockChangedRequested(object sender, EventArgs e)
 		{
-			chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+			chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 		}
 
 		private void DeselectCurrentData()
 		{
-			chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
-			foreach (FormulaArea area in chartScreen.duc.ChartWinControl1.Chart.Areas)
+			chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
+			foreach (FormulaArea area in chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas)
 			{
 				area.SelectedData = null;
 				area.SelectedFormula = null;
@@ -383,7 +383,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 
 				if (node.Tag is BaseObject)
 				{
-					this.chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = node.Tag as BaseObject;
+					this.chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = node.Tag as BaseObject;
 				}
 				else if (node.Tag is FormulaData)
 				{
@@ -399,8 +399,8 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 						info.Area = selectedArea;
 						info.Data = data;
 						info.Formula = data.ParentFormula;
-						this.chartScreen.duc.ChartWinControl1.Chart.SetSelectedDataWhereFormulaPackageIsKnown(info, selectedArea.Packages[(int)node.EqualityObject]);
-						this.chartScreen.duc.ChartWinControl1.Chart.SelectedArea = selectedArea;
+						this.chartScreen.tickerChartControl.ChartWinControl1.Chart.SetSelectedDataWhereFormulaPackageIsKnown(info, selectedArea.Packages[(int)node.EqualityObject]);
+						this.chartScreen.tickerChartControl.ChartWinControl1.Chart.SelectedArea = selectedArea;
 					}
 				}
 				else if (node.Tag is FormulaArea)
@@ -414,8 +414,8 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 						info.Data = data;
 						info.Formula = data.ParentFormula;
 						// Selecting a pane selects its own formula, which is package 0.
-						this.chartScreen.duc.ChartWinControl1.Chart.SetSelectedDataWhereFormulaPackageIsKnown(info, formula.Packages[0]);
-						this.chartScreen.duc.ChartWinControl1.Chart.SelectedArea = formula;
+						this.chartScreen.tickerChartControl.ChartWinControl1.Chart.SetSelectedDataWhereFormulaPackageIsKnown(info, formula.Packages[0]);
+						this.chartScreen.tickerChartControl.ChartWinControl1.Chart.SelectedArea = formula;
 					}
 				}
 
@@ -425,9 +425,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				node.Selected = true;
 				this.SelectedNode = node;
 
-				chartScreen.duc.ChartNeedRedraw();
+				chartScreen.tickerChartControl.ChartNeedRedraw();
 				this.treeView.TreeView.Refresh();
-				chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
+				chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChangedFire(sender, e);
 			}
 		}
 		void HandleSettingsClick(object sender, EventArgs e)
@@ -443,7 +443,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 					HandleClick(node, e);
 					if (node.Tag is BaseObject)
 					{
-						chartScreen.duc.TickerChartControl_Indicators.ShowPropertiesForm(false);
+						chartScreen.tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
 					}
 					else
 					{
@@ -451,7 +451,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 						// under the guard so that events raised by the dialog do not trigger a
 						// second rebuild.
 						this._IsWorking = true;
-						chartScreen.duc.TickerChartControl_Indicators.ShowPropertiesForm(false);
+						chartScreen.tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
 						LoadData();
 						this.treeView.TreeView.Refresh();
 						this._IsWorking = false;
@@ -488,13 +488,13 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 				{
 				if (node.Tag is BaseObject)
 				{
-					chartScreen.duc.TickerChartControl_TechnicalDrawings.DeleteCurrentTechnicalDrawing();
+					chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DeleteCurrentTechnicalDrawing();
 					if (InformTechnicalDrawingRemoved != null)
 						InformTechnicalDrawingRemoved(node.Tag as BaseObject, this);
 				}
 				else if (node.Tag is FormulaData || node.Tag is FormulaArea)
 				{
-					chartScreen.duc.TickerChartControl_Indicators.RemoveSelectedSeries();
+					chartScreen.tickerChartControl.TickerChartControl_Indicators.RemoveSelectedSeries();
 				}
 				LoadData();
 
@@ -522,7 +522,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			CustomTreeNode node = (sender as CustomTreeNodeControl).Parent;
 			int selectedIndex = this.treeView.Nodes.IndexOf(node);
 			FormulaArea area = node.Tag as FormulaArea;
-			int areaIndex = this.chartScreen.duc.ChartWinControl1.Chart.Areas.IndexOf(area);
+			int areaIndex = this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.IndexOf(area);
 
 			// Index 0 is the top pane and cannot move up. Move down likewise stops at Count - 1.
 			if (areaIndex == 0)
@@ -534,9 +534,9 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			int oldPos = node.Controls[1].ClientRectangle.Y;
 
 			DrawingUtils.beginUpdate(treeView.TreeView);
-			this.chartScreen.duc.TickerChartControl_Indicators.MoveArea(area, areaIndex - 1);
+			this.chartScreen.tickerChartControl.TickerChartControl_Indicators.MoveArea(area, areaIndex - 1);
 			this.LoadData();
-			areaIndex = this.chartScreen.duc.ChartWinControl1.Chart.Areas.IndexOf(area);
+			areaIndex = this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.IndexOf(area);
 
 			// LoadData made new nodes, so the old reference is stale and the pane row is found
 			// again by AreaID.
@@ -565,7 +565,7 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 		}
 		void InvalidateRequested(object sender, EventArgs e)
 		{
-			chartScreen.duc.ChartNeedRedraw();
+			chartScreen.tickerChartControl.ChartNeedRedraw();
 		}
 		void HandleAreaMoveDownClick(object sender, EventArgs e)
 		{
@@ -576,17 +576,17 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 			node.Selected = false;
 			int selectedIndex = this.treeView.Nodes.IndexOf(node);
 			FormulaArea area = node.Tag as FormulaArea;
-			int areaIndex = this.chartScreen.duc.ChartWinControl1.Chart.Areas.IndexOf(area);
+			int areaIndex = this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.IndexOf(area);
 
-			if (areaIndex + 1 >= this.chartScreen.duc.ChartWinControl1.Chart.Areas.Count)
+			if (areaIndex + 1 >= this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.Count)
 				return;
 
 			this._IsWorking = true;
 			int oldPos = node.Controls[1].ClientRectangle.Y;
 			DrawingUtils.beginUpdate(treeView.TreeView);
-			this.chartScreen.duc.TickerChartControl_Indicators.MoveArea(area, areaIndex + 1);
+			this.chartScreen.tickerChartControl.TickerChartControl_Indicators.MoveArea(area, areaIndex + 1);
 			this.LoadData();
-			areaIndex = this.chartScreen.duc.ChartWinControl1.Chart.Areas.IndexOf(area);
+			areaIndex = this.chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.IndexOf(area);
 
 			node = this.treeView.Nodes[area.AreaID];
 			if (this.SelectedNode != null)
@@ -649,11 +649,11 @@ namespace TickerChartLive.Views.Controls.ObjectTree
 		{
 			// OnLoad and OnClosed must be called in pairs. OnClosed removes the handler, and
 			// without it the drawings control keeps this tab alive and keeps rebuilding it.
-			this.chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated += UpdateNeeded;
+			this.chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated += UpdateNeeded;
 		}
 		public void OnClosed()
 		{
-			this.chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated -= UpdateNeeded;
+			this.chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated -= UpdateNeeded;
 		}
 
 		public void OnRemoveTechnicalDrawing(BaseObject obj)

@@ -189,8 +189,8 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 						tCDockContent.UpdateWindowTitle();
 						if (tCDockContent is ChartScreen)
 						{
-							((ChartScreen)tCDockContent).duc.ChartControlProperties.SetThemeColors();
-							((ChartScreen)tCDockContent).duc.ApplyChartColors();
+							((ChartScreen)tCDockContent).tickerChartControl.ChartControlProperties.SetThemeColors();
+							((ChartScreen)tCDockContent).tickerChartControl.ApplyChartColors();
 						}
 					}
 				}
@@ -854,7 +854,7 @@ namespace TickerChartLive.Views.Dialogs.BackTesting
 					chartLiveBackTestingStrategyChartScreen.CompanyIntervalRepeat = intervalInfo.IntervalRepeat;
 					chartLiveBackTestingStrategyChartScreen.PeriodInfo = new PeriodInfo(periods);
 					chartLiveBackTestingStrategyChartScreen.EmptyScreen(string.Empty);
-					chartLiveBackTestingStrategyChartScreen.duc.TickerChartControl_Zoom.ResetZoom();
+					chartLiveBackTestingStrategyChartScreen.tickerChartControl.TickerChartControl_Zoom.ResetZoom();
 				}
 				// The current screen is always emptied and reloaded with the selected strategy's
 				// indicators, even when its interval already matched.

@@ -564,7 +564,7 @@ namespace TickerChartLive.Views.Dialogs.Chart
                 return;
 
             var param = (clsTechnicalDrawingParams)(sender as ImagedButton).Tag;
-            ChartCenterScreen.Instance.ActiveChartScreen.duc.TickerChartControl_TechnicalDrawings.AddTechnicalDrawing(
+            ChartCenterScreen.Instance.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.AddTechnicalDrawing(
                     param.ObjectType,
                     param.InitMethod,
                     new Bitmap((sender as ImagedButton).BackgroundImage_Idle),

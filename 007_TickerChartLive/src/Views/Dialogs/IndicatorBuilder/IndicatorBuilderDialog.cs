@@ -1374,13 +1374,13 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
                             this._indicatorBuilderDetails.OwnerChart.BeforeAddingIndicatorFromIndicatorBuilder();
                             // The indicator is added by the expression "Formula_" + ClassName +
                             // "()". For a ClassName of IBabc12, that gives "Formula_IBabc12()".
-                            this._indicatorBuilderDetails.OwnerChart.duc.TickerChartControl_Indicators.AddIndicatorOnNewArea("Formula_" + zenraNixFormula.ClassName + "()",
+                            this._indicatorBuilderDetails.OwnerChart.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea("Formula_" + zenraNixFormula.ClassName + "()",
                                 -1, zenraNixFormula.IsOnMainArea);
                             this._indicatorBuilderDetails.OwnerChart.AfterAddingIndicatorFromIndicatorBuilder();
                         }
 
-                        this._indicatorBuilderDetails.OwnerChart.duc.ChartWinControl1.BindData();
-                        this._indicatorBuilderDetails.OwnerChart.duc.ChartNeedRedraw();
+                        this._indicatorBuilderDetails.OwnerChart.tickerChartControl.ChartWinControl1.BindData();
+                        this._indicatorBuilderDetails.OwnerChart.tickerChartControl.ChartNeedRedraw();
                     }
 
                     // When the formula is not newly applied, charts already using it get a reset
@@ -1441,8 +1441,8 @@ namespace TickerChartLive.Views.Dialogs.IndicatorBuilder
             ChartIndicatorsService.Instance.RefreshCustomIndicators();
             if (this._indicatorBuilderDetails.OwnerChart != null)
             {
-                this._indicatorBuilderDetails.OwnerChart.duc.ChartWinControl1.BindData();
-                this._indicatorBuilderDetails.OwnerChart.duc.ChartNeedRedraw();
+                this._indicatorBuilderDetails.OwnerChart.tickerChartControl.ChartWinControl1.BindData();
+                this._indicatorBuilderDetails.OwnerChart.tickerChartControl.ChartNeedRedraw();
             }
         }
 

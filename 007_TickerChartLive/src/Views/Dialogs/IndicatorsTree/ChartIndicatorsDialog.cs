@@ -660,7 +660,7 @@ namespace TickerChartLive.Views.Dialogs.IndicatorsTree
             {
                 indicatorNameWithParams = e.IndicatorTagInfo.NameWithParam;
             }
-            this.myChart.duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(indicatorNameWithParams);
+            this.myChart.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(indicatorNameWithParams);
         }
 
         void ChartIndicatorsIndicatorControl_FavoriteIndicatorsChanged(object sender, ChartIndicatorClickedEventArgs e)

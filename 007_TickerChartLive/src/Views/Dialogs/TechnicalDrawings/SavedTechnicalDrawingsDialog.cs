@@ -131,7 +131,7 @@ namespace TickerChartLive.Views.Dialogs.TechnicalDrawings
 
         private void SetsControlsText()
         {
-            this.TitleText = string.Format(TcTextTranslation.ArabizingFormText("SavedTechnicalDrawings", 0), _chartScreen.duc.ChartCompanyName);
+            this.TitleText = string.Format(TcTextTranslation.ArabizingFormText("SavedTechnicalDrawings", 0), _chartScreen.tickerChartControl.ChartCompanyName);
             this.btnSaveCurrentDrawings.Text = TcTextTranslation.ArabizingFormText("SavedTechnicalDrawings", 2);
             this.btnClose.Text = TcTextTranslation.ArabizingFormText("SavedTechnicalDrawings", 3);
         }
@@ -283,22 +283,22 @@ namespace TickerChartLive.Views.Dialogs.TechnicalDrawings
             TextReader reader = new StringReader(snapShot.ObjectManagerXml);
             // Drawings are loaded before period and interval are set, so the refresh below redraws
             // them on the restored timeframe.
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.ReadXml(reader, false);
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.ReadXml(reader, false);
 
             // Period and interval are stored as enum names; a name that no longer parses throws
             // here after the drawings are already loaded.
-            _chartScreen.duc.CompanyPeriod = (EnumPeriods)Enum.Parse(typeof(EnumPeriods), snapShot.Period);
+            _chartScreen.tickerChartControl.CompanyPeriod = (EnumPeriods)Enum.Parse(typeof(EnumPeriods), snapShot.Period);
 
-            _chartScreen.duc.CustomPeriodStartDate = snapShot.CustomPeriodStartDate;
-            _chartScreen.duc.CustomPeriodEndDate = snapShot.CustomPeriodEndDate;
+            _chartScreen.tickerChartControl.CustomPeriodStartDate = snapShot.CustomPeriodStartDate;
+            _chartScreen.tickerChartControl.CustomPeriodEndDate = snapShot.CustomPeriodEndDate;
 
-            _chartScreen.duc.CompanyInterval = (EnumIntervals)Enum.Parse(typeof(EnumIntervals), snapShot.Interval);
-            _chartScreen.duc.CompanyIntervalRepeat = snapShot.IntervalRepeat;
+            _chartScreen.tickerChartControl.CompanyInterval = (EnumIntervals)Enum.Parse(typeof(EnumIntervals), snapShot.Interval);
+            _chartScreen.tickerChartControl.CompanyIntervalRepeat = snapShot.IntervalRepeat;
 
             // Status update and zoom reset come after all settings, so the chart reloads once with
             // the full restored state.
-            _chartScreen.duc.TickerChartControl_Data.UpdateChartStatus();
-            _chartScreen.duc.TickerChartControl_Zoom.ResetZoom();
+            _chartScreen.tickerChartControl.TickerChartControl_Data.UpdateChartStatus();
+            _chartScreen.tickerChartControl.TickerChartControl_Zoom.ResetZoom();
 
             DialogResult = DialogResult.OK;
             this.Close();

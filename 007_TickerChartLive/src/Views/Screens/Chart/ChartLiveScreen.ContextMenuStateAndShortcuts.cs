@@ -40,7 +40,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
                         // The null check must come first, because unboxing a null Tag to ScaleType
                         // would throw.
-                        if (subItem.Tag != null && (TickerChartLib.ScaleType)subItem.Tag == duc.ChartControlProperties.Y_Axis_Options_Scale)
+                        if (subItem.Tag != null && (TickerChartLib.ScaleType)subItem.Tag == tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale)
                         {
                             subItem.Checked = true;
                         }
@@ -123,9 +123,9 @@ namespace TickerChartLive.Views.Screens.Chart
 
                 // The mouse position is converted to chart-control coordinates because the object
                 // hit test expects client coordinates.
-                Point mouseControlLocation = duc.ChartWinControl1.PointToClient(Control.MousePosition);
+                Point mouseControlLocation = tickerChartControl.ChartWinControl1.PointToClient(Control.MousePosition);
                 bool isOverlapped = false;
-                var baseTechnicalDrawing = duc.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(mouseControlLocation.X, mouseControlLocation.Y, out isOverlapped);
+                var baseTechnicalDrawing = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(mouseControlLocation.X, mouseControlLocation.Y, out isOverlapped);
                 // Resets the trend alert and its Tag on every pass so a drawing found last time is
                 // not reused.
                 withBlock._MBI_Add_TrendAlert.Visible = false;
@@ -150,7 +150,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void HandleContextMenuTradingSessionItemState()
         {
-            _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = duc.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+            _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = tickerChartControl.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
              _ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();
         }
 

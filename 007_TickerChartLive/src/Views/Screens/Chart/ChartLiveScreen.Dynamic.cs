@@ -169,12 +169,12 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void KeepDrawing()
         {
-            if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
                 EraseDrawings();
             }
-            duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing = !duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
-            _TechnicalDrawingsToolbarControl.KeepDrawings = duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
+            tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing = !tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
+            _TechnicalDrawingsToolbarControl.KeepDrawings = tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
 
         }
 
@@ -185,21 +185,21 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void HideDrawing()
         {
-            if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
                 EraseDrawings();
             }
             // Keep is switched off only when both the control and the toolbar report it as on, so
             // KeepDrawing acts as an "off" toggle here and never turns it on.
-            if (duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
             {
                 KeepDrawing();
             }
-            duc.TickerChartControl_TechnicalDrawings.DrawingsVisibility = !duc.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
+            tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility = !tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
             // Derived from the new visibility, not toggled separately. This keeps the eye button
             // the exact inverse of DrawingsVisibility.
-            duc.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked = !duc.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
-            _TechnicalDrawingsToolbarControl.HideDrawings = duc.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
+            tickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked = !tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
+            _TechnicalDrawingsToolbarControl.HideDrawings = tickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
 
         }
 
@@ -213,36 +213,36 @@ namespace TickerChartLive.Views.Screens.Chart
             // The recursion is bounded. HideDrawing and KeepDrawing call back here only while
             // RemoveOnClick is true. That happens only when erase is active, and then hide and
             // keep are already off, so their guards fail.
-            if (duc.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked && _TechnicalDrawingsToolbarControl.HideDrawings)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked && _TechnicalDrawingsToolbarControl.HideDrawings)
             {
                 HideDrawing();
             }
-            if (duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
             {
                 KeepDrawing();
             }
             // Turning erase mode off restores the hand cursor. Turning it on installs the eraser
             // cursor and cancels any drawing in progress, so a half-drawn object is not left
             // behind when clicks start deleting.
-            if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
-                duc.TickerChartControl_TechnicalDrawings.RemoveOnClick = false;
-                duc.TickerChartControl_TechnicalDrawings.ObjectManagerCursor = Cursors.Hand;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick = false;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManagerCursor = Cursors.Hand;
                 _TechnicalDrawingsToolbarControl.EraseDrawings = false;
             }
             else
             {
                 _TechnicalDrawingsToolbarControl.EraseDrawings = true;
-                duc.TickerChartControl_TechnicalDrawings.RemoveOnClick = true;
-                duc.TickerChartControl_TechnicalDrawings.ObjectManagerCursor = duc.EraserHoverCursor;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick = true;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManagerCursor = tickerChartControl.EraserHoverCursor;
                 // Focus moves to the chart control before the current drawing operation is
                 // cancelled.
-                duc.Focus();
-                duc.TickerChartControl_TechnicalDrawings.ObjectManager.CancelCurrentDrawingOperation();
+                tickerChartControl.Focus();
+                tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.CancelCurrentDrawingOperation();
             }
             // Runs for both branches, so the chart re-applies its default cursor after the object
             // manager cursor has changed.
-            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
+            tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
         }
 
         /// <summary>
@@ -298,16 +298,16 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // The base undo runs first, so CanUndo and CanRedo reflect the state after the undo.
             base.PostUndo();
-            Toolbar_Redo.Enabled = duc.CanRedo();
-            Toolbar_Undo.Enabled = duc.CanUndo();
+            Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+            Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
         }
 
         public override void PostRedo()
         {
             // The base redo runs first, so the button states reflect the state after the redo.
             base.PostRedo();
-            Toolbar_Redo.Enabled = duc.CanRedo();
-            Toolbar_Undo.Enabled = duc.CanUndo();
+            Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+            Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
         }
 
         /// <summary>
@@ -404,25 +404,25 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void RemoveAllDrawings()
         {
-            if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
                 EraseDrawings();
             }
-            if (duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing && _TechnicalDrawingsToolbarControl.KeepDrawings)
             {
                 KeepDrawing();
             }
-            if (duc.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked && _TechnicalDrawingsToolbarControl.HideDrawings)
+            if (tickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked && _TechnicalDrawingsToolbarControl.HideDrawings)
             {
                 HideDrawing();
             }
             // Deletes only the technical drawings of the current company.
-            duc.TickerChartControl_TechnicalDrawings.DeleteThisCompanyTechnicalDrawings();
+            tickerChartControl.TickerChartControl_TechnicalDrawings.DeleteThisCompanyTechnicalDrawings();
         }
 
         private void RemoveAllIndicators()
         {
-            duc.TickerChartControl_Indicators.RemoveAllIndicators();
+            tickerChartControl.TickerChartControl_Indicators.RemoveAllIndicators();
         }
 
         private void HandleContextMenuItemsState()
@@ -434,14 +434,14 @@ namespace TickerChartLive.Views.Screens.Chart
             _ContextMenuChart._MBI_ChartTemplates_Recent.Enabled = (ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0);
             _ContextMenuChart._MBI_ChartValuesScreen.Checked = dvx.ChartValuesScreenVisible;
             _ContextMenuChart._MBI_DataBoxScreen.Checked = dvx.DataBoxScreenVisible;
-            _ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = duc.ShowOverlayVolume;
-            _ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = duc.AllowChartDrag;
-            _ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = duc.ShowPriceLine;
-            _ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = duc.ChartControlProperties.Show_Session_Breaks;
-            _ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = duc.ChartControlProperties.Show_Year_Breaks;
-            _ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
+            _ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = tickerChartControl.ShowOverlayVolume;
+            _ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = tickerChartControl.AllowChartDrag;
+            _ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = tickerChartControl.ShowPriceLine;
+            _ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = tickerChartControl.ChartControlProperties.Show_Session_Breaks;
+            _ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = tickerChartControl.ChartControlProperties.Show_Year_Breaks;
+            _ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
             _ContextMenuChart._MBI_AdvanceOptions_ShowHideMarketDepth.Checked = IsMarketDepthAnnotationShown;
-            _ContextMenuChart._MBI_InvertScale.Checked = duc.ChartControlProperties.Y_Axis_Invert_Scale;
+            _ContextMenuChart._MBI_InvertScale.Checked = tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
             // The summary bar shows its state with a tick image rather than Checked. Both the
             // normal and hover images are set, so the tick does not flicker on hover.
             var _IsCompanySummaryBarShown = ChartControlProperties.ShowCompanySummaryBar;
@@ -524,7 +524,7 @@ namespace TickerChartLive.Views.Screens.Chart
                     FlatContextMenuSubItem ib = (FlatContextMenuSubItem)item;
                     ib.Checked = false;
                     // Tags here are unboxed as StockRenderType, so a tag of any other type throws.
-                    if (ib.Tag != null && (StockRenderType)ib.Tag == duc.ChartControlProperties.Chart_PriceStyle_Type)
+                    if (ib.Tag != null && (StockRenderType)ib.Tag == tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type)
                     {
                         ib.Checked = true;
                     }

@@ -114,7 +114,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // The indicator name comes from the item's Tag, and the control picks the area the
             // indicator is placed in.
-            duc.TickerChartControl_Indicators.AddIndicatorDetectArea(IndicatorName);
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectArea(IndicatorName);
 
 
             // Logging happens only after the indicator has been added, and it records the sender's
@@ -178,37 +178,37 @@ namespace TickerChartLive.Views.Screens.Chart
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_10");
             // The preset moving averages always go on the main area under a fixed indicator name,
             // so the name must match a registered indicator exactly.
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving10");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving10");
         }
 
         private void MBI_Simple20_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_20");
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving20");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving20");
         }
 
         private void MBI_Simple35_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_35");
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving35");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving35");
         }
 
         private void MBI_Simple50_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_50");
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving50");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving50");
         }
 
         private void MBI_Simple100_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_100");
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving100");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving100");
         }
 
         private void MBI_Simple200_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Simple_200");
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving200");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("SimpleMoving200");
         }
 
         private void MBI_SimpleCustom_Activate(object sender, EventArgs e)
@@ -217,49 +217,49 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // The custom entry adds the base indicator to a detected area and opens its properties
             // window, so the user sets its parameters there.
-            duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("SimpleMoving");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("SimpleMoving");
         }
 
         private void MBI_Exponential10_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_10");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving10");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving10");
         }
 
         private void MBI_Exponential20_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_20");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving20");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving20");
         }
 
         private void MBI_Exponential35_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_35");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving35");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving35");
         }
 
         private void MBI_Exponential50_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_50");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving50");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving50");
         }
 
         private void MBI_Exponential100_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_100");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving100");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving100");
         }
 
         private void MBI_Exponential200_Activate(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.IndicatorToolbar_MovingAverage, "Exponential_200");
 
-            duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving200");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("ExponetialMoving200");
         }
 
         private void MBI_ExponentialCustom_Activate(object sender, EventArgs e)
@@ -268,7 +268,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // The exponential names keep the spelling "ExponetialMoving", which must match the
             // registered indicator names.
-            duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("ExponetialMoving");
+            tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("ExponetialMoving");
         }
 
         public void MBI_VolumeProfileFixedRange_Clicked(System.Object sender, System.EventArgs e)
@@ -300,25 +300,25 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void MBI_Undo_Activate(object sender, EventArgs e)
         {
-            if (duc != null)
+            if (tickerChartControl != null)
             {
-                duc.Undo();
+                tickerChartControl.Undo();
                 // Both flags are refreshed after every undo. One undo can make redo possible and,
                 // when the history runs out, make undo impossible.
-                Toolbar_Redo.Enabled = duc.CanRedo();
-                Toolbar_Undo.Enabled = duc.CanUndo();
+                Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+                Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
             }
         }
 
         private void MBI_Redo_Activate(object sender, EventArgs e)
         {
-            if (duc != null)
+            if (tickerChartControl != null)
             {
-                duc.Redo();
+                tickerChartControl.Redo();
                 // As with undo, both buttons are recomputed, because a redo can empty the redo
                 // side and re-enable undo.
-                Toolbar_Redo.Enabled = duc.CanRedo();
-                Toolbar_Undo.Enabled = duc.CanUndo();
+                Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+                Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
             }
         }
 
@@ -552,8 +552,8 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // The scale only takes effect through ReloadChartProperties, so the assignment and
                 // the reload must stay together.
-                duc.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.Linear;
-                duc.ReloadChartProperties();
+                tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.Linear;
+                tickerChartControl.ReloadChartProperties();
             }
             catch (Exception ex)
             {
@@ -565,8 +565,8 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                duc.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.Log;
-                duc.ReloadChartProperties();
+                tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.Log;
+                tickerChartControl.ReloadChartProperties();
             }
             catch (Exception ex)
             {
@@ -578,8 +578,8 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                duc.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.SquareRoot;
-                duc.ReloadChartProperties();
+                tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = TickerChartLib.ScaleType.SquareRoot;
+                tickerChartControl.ReloadChartProperties();
             }
             catch (Exception ex)
             {
@@ -592,7 +592,7 @@ namespace TickerChartLive.Views.Screens.Chart
             try
             {
                 // Rescaling is a zoom reset on the chart and leaves the scale type untouched.
-                duc.TickerChartControl_Zoom.Chart_ZoomReset();
+                tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
             }
             catch (Exception ex)
             {
@@ -606,8 +606,8 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // Each click flips the current inversion, so two clicks return the axis to its
                 // prior state.
-                duc.ChartControlProperties.Y_Axis_Invert_Scale = !duc.ChartControlProperties.Y_Axis_Invert_Scale;
-                duc.ReloadChartProperties();
+                tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale = !tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
+                tickerChartControl.ReloadChartProperties();
             }
             catch (Exception ex)
             {
@@ -624,7 +624,7 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // Passing false to ShowPropertiesForm selects one of its two modes, which is
                 // defined there.
-                duc.TickerChartControl_Indicators.ShowPropertiesForm(false);
+                tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
             }
             catch (Exception ex)
             {
@@ -703,7 +703,7 @@ namespace TickerChartLive.Views.Screens.Chart
             ServerLogger.Instance.LogAction(ServerLogMessageType.UnselectStatic_Clicked);
             try
             {
-                duc.ExpandChart(sender, e);
+                tickerChartControl.ExpandChart(sender, e);
             }
             catch (Exception ex)
             {
@@ -717,7 +717,7 @@ namespace TickerChartLive.Views.Screens.Chart
             ServerLogger.Instance.LogAction(ServerLogMessageType.SelectStatic_Clicked);
             try
             {
-                duc.ShrinkChart(sender, e);
+                tickerChartControl.ShrinkChart(sender, e);
             }
             catch (Exception ex)
             {

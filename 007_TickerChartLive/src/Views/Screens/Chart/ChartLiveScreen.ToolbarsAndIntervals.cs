@@ -30,8 +30,8 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void PlayPauseReplayBarsStateChanged(object sender, EventArgs e)
         {
-            var inPausedMode = duc.ReplayBarsPanelControl.InPausedMode;
-            duc.ChartWinControl1.IsCurrentlyReplayingBars = !inPausedMode;
+            var inPausedMode = tickerChartControl.ReplayBarsPanelControl.InPausedMode;
+            tickerChartControl.ChartWinControl1.IsCurrentlyReplayingBars = !inPausedMode;
             Toolbar_TechnicalDrawings.Enabled = inPausedMode;
             Toolbar_VolumeProfile.Enabled = inPausedMode;
             Toolbar_Redo.Enabled = inPausedMode;
@@ -70,11 +70,11 @@ namespace TickerChartLive.Views.Screens.Chart
             HandleReplayBarsCheckedValueChanged();
             if (Toolbar_AdvanceOptions_ReplayBars.Checked)
             {
-                duc.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
+                tickerChartControl.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
             }
             else
             {
-                duc.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+                tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
                 // After leaving replay the chart holds only the bars replayed so far. Reloading
                 // brings back the full live data.
                 UpdateChartData();
@@ -99,7 +99,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 !newReplayBarsState
                     ? ServerLogMessageType.StopReplayBars
                     : ServerLogMessageType.StartReplayBars, "", "");
-            duc.ReplayBarsPanelControl.Visible = newReplayBarsState;
+            tickerChartControl.ReplayBarsPanelControl.Visible = newReplayBarsState;
             Toolbar_PublishIdea.Enabled = !newReplayBarsState;
             Toolbar_Interval.Enabled = !newReplayBarsState;
             Toolbar_Period.Enabled = !newReplayBarsState;
@@ -107,13 +107,13 @@ namespace TickerChartLive.Views.Screens.Chart
             Toolbar_AdvanceOptions.Enabled = !newReplayBarsState;
             Toolbar_PriceStyle.Enabled = !newReplayBarsState;
 
-            duc.BtnRemoveSpace.Enabled = !newReplayBarsState;
-            duc.BtnAddSpace.Enabled = !newReplayBarsState;
-            duc.BtnZoom.Enabled = !newReplayBarsState;
-            duc.BtnZoomReset.Enabled = !newReplayBarsState;
-            duc.BtnZoomOut.Enabled = !newReplayBarsState;
-            duc.BtnZoomIn.Enabled = !newReplayBarsState;
-            duc.ChartWinControl1.ShowYAxisPlusSign = !newReplayBarsState;
+            tickerChartControl.BtnRemoveSpace.Enabled = !newReplayBarsState;
+            tickerChartControl.BtnAddSpace.Enabled = !newReplayBarsState;
+            tickerChartControl.BtnZoom.Enabled = !newReplayBarsState;
+            tickerChartControl.BtnZoomReset.Enabled = !newReplayBarsState;
+            tickerChartControl.BtnZoomOut.Enabled = !newReplayBarsState;
+            tickerChartControl.BtnZoomIn.Enabled = !newReplayBarsState;
+            tickerChartControl.ChartWinControl1.ShowYAxisPlusSign = !newReplayBarsState;
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                _ToolBarManager = new ToolBarManager(dud, this, RightToLeft);
+                _ToolBarManager = new ToolBarManager(chartPanel, this, RightToLeft);
                 BuildToolbarTechnicalDrawings();
                 _ToolBarManager.InvalidateDockAreas();
             }
@@ -294,10 +294,10 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void TickerChartChartControl1_UpdateChartRequisted(object sender, EventArgs e)
         {
-            CompanyInterval = duc.CompanyInterval;
-            CompanyIntervalRepeat = duc.CompanyIntervalRepeat;
-            PeriodInfo = new PeriodInfo(duc.CompanyPeriod, duc.CustomPeriodStartDate,
-                duc.CustomPeriodEndDate);
+            CompanyInterval = tickerChartControl.CompanyInterval;
+            CompanyIntervalRepeat = tickerChartControl.CompanyIntervalRepeat;
+            PeriodInfo = new PeriodInfo(tickerChartControl.CompanyPeriod, tickerChartControl.CustomPeriodStartDate,
+                tickerChartControl.CustomPeriodEndDate);
             Toolbar_Period.ItemText = PeriodInfo.PeriodCaption;
             Toolbar_Interval.ItemText =
                 IntervalPeriodMapper.MapIntervalToText(CompanyInterval, CompanyIntervalRepeat);
@@ -309,8 +309,8 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         public void TickerChartChartControl1_UpdateChartPeriodInfoRequested(object sender, EventArgs e)
         {
-            PeriodInfo = new PeriodInfo(duc.CompanyPeriod, duc.CustomPeriodStartDate,
-                duc.CustomPeriodEndDate);
+            PeriodInfo = new PeriodInfo(tickerChartControl.CompanyPeriod, tickerChartControl.CustomPeriodStartDate,
+                tickerChartControl.CustomPeriodEndDate);
         }
 
         /// <summary>
@@ -337,8 +337,8 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void TickerChartChartControl1_UndoRedoStateChanged(object sender, EventArgs e)
         {
-            Toolbar_Redo.Enabled = duc.CanRedo();
-            Toolbar_Undo.Enabled = duc.CanUndo();
+            Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+            Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
         }
 
         /// <summary>
@@ -347,9 +347,9 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         private void OverlayVolumeRemoved(object sender, EventArgs eventArgs)
         {
-            duc.ShowOverlayVolume = !duc.ShowOverlayVolume;
+            tickerChartControl.ShowOverlayVolume = !tickerChartControl.ShowOverlayVolume;
             Toolbar_AdvanceOptions_OverlayVolume.Checked =
-                duc.ShowOverlayVolume;
+                tickerChartControl.ShowOverlayVolume;
         }
 
         /// <summary>
@@ -373,9 +373,9 @@ namespace TickerChartLive.Views.Screens.Chart
         private void DrawingsLoaded(object sender, EventArgs e)
         {
             _TechnicalDrawingsToolbarControl.HideDrawings =
-                !duc.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
+                !tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
             _TechnicalDrawingsToolbarControl.LockDrawings =
-                duc.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
         }
 
         /// <summary>
@@ -386,10 +386,10 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                if (duc.ChartWinControl1.InReplayingMode)
+                if (tickerChartControl.ChartWinControl1.InReplayingMode)
                 {
                     HandleReplayBarsCheckedValueChanged();
-                    duc.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+                    tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
                 }
             }
             catch (Exception exception)
@@ -427,7 +427,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             if (!_ContextMenuChartLazy.IsValueCreated)
             {
-                duc.ContextMenuStrip = _ContextMenuChart;
+                tickerChartControl.ContextMenuStrip = _ContextMenuChart;
             }
         }
 
@@ -443,19 +443,19 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             _ContextMenuChart.KeepDrawing =
-                duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
             _ContextMenuChart.HideDrawing =
-                duc.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
             _ContextMenuChart.EraseDrawing =
-                duc.TickerChartControl_TechnicalDrawings.RemoveOnClick;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick;
             _ContextMenuChart.LockDrawing =
-                duc.TickerChartControl_TechnicalDrawings.DrawingsLocked;
-            _ContextMenuChart.MagnetActive = duc.MagnetActive;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+            _ContextMenuChart.MagnetActive = tickerChartControl.MagnetActive;
             _ContextMenuChart.SyncTechnicalDrawingsAndCrossHair =
-                duc.SyncTechnicalDrawingsAndCrossHair;
+                tickerChartControl.SyncTechnicalDrawingsAndCrossHair;
             // The cursor price is rounded to the tick size before formatting, so the menu shows a
             // price that can actually trade.
-            CurrentPrice = RoundAccordingToTickSize(duc.GetPriceAtCursor());
+            CurrentPrice = RoundAccordingToTickSize(tickerChartControl.GetPriceAtCursor());
             FormattedPrice = ToStringFormattedAccordingToDecimalPlaces(CurrentPrice, 5, 2);
             HandleContextMenuItemsState();
         }
@@ -542,7 +542,7 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             UpdateChartData();
-            duc.TickerChartControl_Zoom.ResetZoom();
+            tickerChartControl.TickerChartControl_Zoom.ResetZoom();
         }
 
         /// <summary>
@@ -665,7 +665,7 @@ namespace TickerChartLive.Views.Screens.Chart
         /// </summary>
         public void HandleUpdatingChartPeriod()
         {
-            duc.TickerChartControl_Zoom.ResetZoom();
+            tickerChartControl.TickerChartControl_Zoom.ResetZoom();
             UpdateChartData();
             Toolbar_Period.ItemText = PeriodInfo.PeriodCaption;
         }
@@ -705,7 +705,7 @@ namespace TickerChartLive.Views.Screens.Chart
             UpdateChartInterval();
             UpdateChartData();
             Toolbar_Period.Invalidate();
-            duc.TickerChartControl_Zoom.ResetZoom();
+            tickerChartControl.TickerChartControl_Zoom.ResetZoom();
         }
 
         /// <summary>

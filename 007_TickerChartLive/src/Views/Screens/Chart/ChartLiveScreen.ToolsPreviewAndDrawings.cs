@@ -69,11 +69,11 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
 				    // The chart's drag setting always follows the menu item. The properties are
 				    // reloaded so the chart picks up the change.
-				    duc.AllowChartDrag = Toolbar_AdvanceOptions_MoveChart.Checked;
-				    duc.ReloadChartProperties();
+				    tickerChartControl.AllowChartDrag = Toolbar_AdvanceOptions_MoveChart.Checked;
+				    tickerChartControl.ReloadChartProperties();
 
                 // The drag cursor is applied whether dragging was switched on or off.
-                duc.ApplyCurrentCursor(ChartCursor.Drag);
+                tickerChartControl.ApplyCurrentCursor(ChartCursor.Drag);
 			    
 			}
 			catch( Exception ex)
@@ -90,9 +90,9 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				// The chart flag is the source of truth. The menu check is copied from it after
 				// the redraw request.
-				duc.ShowPriceLine = ! duc.ShowPriceLine;
-				duc.ChartWinControl1.NeedRedraw();
-				Toolbar_AdvanceOptions_PriceLine.Checked = duc.ShowPriceLine;
+				tickerChartControl.ShowPriceLine = ! tickerChartControl.ShowPriceLine;
+				tickerChartControl.ChartWinControl1.NeedRedraw();
+				Toolbar_AdvanceOptions_PriceLine.Checked = tickerChartControl.ShowPriceLine;
 				if ( Toolbar_AdvanceOptions_PriceLine.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnablePriceLine,"","");
@@ -111,10 +111,10 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				// The property is flipped, then reloaded into the chart, and only then is a redraw
 				// requested.
-				duc.ChartControlProperties.Show_Session_Breaks = ! duc.ChartControlProperties.Show_Session_Breaks;
-				duc.ReloadChartProperties();
-				duc.ChartWinControl1.NeedRedraw();
-				Toolbar_AdvanceOptions_SessionBreaks.Checked = duc.ChartControlProperties.Show_Session_Breaks;
+				tickerChartControl.ChartControlProperties.Show_Session_Breaks = ! tickerChartControl.ChartControlProperties.Show_Session_Breaks;
+				tickerChartControl.ReloadChartProperties();
+				tickerChartControl.ChartWinControl1.NeedRedraw();
+				Toolbar_AdvanceOptions_SessionBreaks.Checked = tickerChartControl.ChartControlProperties.Show_Session_Breaks;
 				if ( Toolbar_AdvanceOptions_SessionBreaks.Checked)
 				{
 					ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableSessionBreaks,"","");
@@ -133,12 +133,12 @@ namespace TickerChartLive.Views.Screens.Chart
 				return;
 			
 			// The type only flips between Normal and Ext; any other value becomes Normal.
-			duc.ChartControlProperties.TradingSessionType = (duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Normal ? MarketTradingSessionType.Extended: MarketTradingSessionType.Normal);
-			duc.ReloadChartProperties();
+			tickerChartControl.ChartControlProperties.TradingSessionType = (tickerChartControl.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Normal ? MarketTradingSessionType.Extended: MarketTradingSessionType.Normal);
+			tickerChartControl.ReloadChartProperties();
 			// The data is reloaded after the properties so it is fetched under the new session
 			// type.
 			UpdateChartData();
-			Toolbar_AdvanceOptions_ExtendedSession.Checked =(duc.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Extended);
+			Toolbar_AdvanceOptions_ExtendedSession.Checked =(tickerChartControl.ChartControlProperties.TradingSessionType == MarketTradingSessionType.Extended);
 			if ( Toolbar_AdvanceOptions_ExtendedSession.Checked)
 			{
 			    	ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableExtendedSession,"","");
@@ -155,10 +155,10 @@ namespace TickerChartLive.Views.Screens.Chart
 			if(!IsDisposed)
 			{
 				// Same order as session breaks: flip, reload, redraw, then sync the menu.
-				duc.ChartControlProperties.Show_Year_Breaks = ! duc.ChartControlProperties.Show_Year_Breaks;
-				duc.ReloadChartProperties();
-				duc.ChartWinControl1.NeedRedraw();
-				Toolbar_AdvanceOptions_YearBreaks.Checked = duc.ChartControlProperties.Show_Year_Breaks;
+				tickerChartControl.ChartControlProperties.Show_Year_Breaks = ! tickerChartControl.ChartControlProperties.Show_Year_Breaks;
+				tickerChartControl.ReloadChartProperties();
+				tickerChartControl.ChartWinControl1.NeedRedraw();
+				Toolbar_AdvanceOptions_YearBreaks.Checked = tickerChartControl.ChartControlProperties.Show_Year_Breaks;
 				if ( Toolbar_AdvanceOptions_YearBreaks.Checked)
 				{
 					    ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityEnableYearBreaks,"","");
@@ -179,7 +179,7 @@ namespace TickerChartLive.Views.Screens.Chart
 					return;
 					
 				Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked = ! Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked;
-				duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked;
+				tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked;
 				if ( Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked)
 				{
 					// When enabled, announcements are requested for the current symbol with this
@@ -191,8 +191,8 @@ namespace TickerChartLive.Views.Screens.Chart
 				{
 					// When disabled, the annotations are plotted again with the option off and a
 					// redraw is requested.
-					duc.Annotations.PlotAnnotationToChart();
-					duc.ChartWinControl1.NeedRedraw();
+					tickerChartControl.Annotations.PlotAnnotationToChart();
+					tickerChartControl.ChartWinControl1.NeedRedraw();
 					        ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsVisibilityDisableCompanyAnnouncement, "", "");
 				}
 			}
@@ -288,8 +288,8 @@ namespace TickerChartLive.Views.Screens.Chart
 				}
 				// This toggle runs after logging, so the log above reads the state from before the
 				// click.
-				duc.ShowOverlayVolume = ! duc.ShowOverlayVolume;
-				Toolbar_AdvanceOptions_OverlayVolume.Checked = duc.ShowOverlayVolume;
+				tickerChartControl.ShowOverlayVolume = ! tickerChartControl.ShowOverlayVolume;
+				Toolbar_AdvanceOptions_OverlayVolume.Checked = tickerChartControl.ShowOverlayVolume;
 			}
 			catch( Exception ex)
 			{
@@ -317,7 +317,7 @@ namespace TickerChartLive.Views.Screens.Chart
 						{
 							_ChartValuesScreen = new ChartControl4.ChartValuesForm();
 							_ChartValuesScreen.ChartValuesScreenHide +=new ChartControl4.ChartValuesForm.ChartValuesScreenHideEventHandler(this.MBI_ChartValuesScreen_Hide);
-							_ChartValuesScreen.ChartControl = duc.ChartWinControl1;
+							_ChartValuesScreen.ChartControl = tickerChartControl.ChartWinControl1;
 							_ChartValuesScreen.Show();
 							// A Form must have TopLevel set to false before it can be added to a
 							// Controls collection; WinForms throws otherwise. This keeps the box
@@ -398,7 +398,7 @@ namespace TickerChartLive.Views.Screens.Chart
 							_DataBoxScreen = new ChartControl4.DataBoxForm();
 							_DataBoxScreen.CopyDataRequested += DataBoxScreen_CopyDataReuested;
 							_DataBoxScreen.DataBoxScreenHide +=new ChartControl4.DataBoxForm.DataBoxScreenHideEventHandler(this.MBI_DataBoxScreen_Hide);
-							_DataBoxScreen.ChartControl = duc.ChartWinControl1;
+							_DataBoxScreen.ChartControl = tickerChartControl.ChartWinControl1;
 							_DataBoxScreen.Show();
 							_DataBoxScreen.TopLevel=false;
 							Controls.Add(_DataBoxScreen);
@@ -523,7 +523,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsIndicatorComparisonGeneral,"","");
 				// All three comparison items add the same indicator; only the feature checked and
 				// the logged action differ.
-				duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
+				tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
 			}
 			catch( Exception ex)
 			{
@@ -545,7 +545,7 @@ namespace TickerChartLive.Views.Screens.Chart
             try
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsIndicatorComparisonCompanyIndex,"","");
-                duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
+                tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
             }
             catch( Exception ex)
 			{
@@ -567,7 +567,7 @@ namespace TickerChartLive.Views.Screens.Chart
             try
 			{
 				ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsIndicatorComparisonSectorIndex,"","");
-                duc.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
+                tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("TickCompare".Decode());
 			}
 			catch( Exception ex)
 			{
@@ -601,8 +601,8 @@ namespace TickerChartLive.Views.Screens.Chart
                 // The bar's visibility always follows the property. ResetChart runs after every
                 // toggle.
                 ChartControlProperties.ShowCompanySummaryBar = !ChartControlProperties.ShowCompanySummaryBar;
-                dum.Visible = ChartControlProperties.ShowCompanySummaryBar;
-                if (dum.Visible)
+                companySummaryBarControl.Visible = ChartControlProperties.ShowCompanySummaryBar;
+                if (companySummaryBarControl.Visible)
                 {
                     // The handler name is passed with this log entry, unlike the other actions.
                     ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsSummaryDisplayShow, nameof(MBI_ShowCompanySummaryBar_Click), "");
@@ -636,7 +636,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
                 AddTechnicalDrawing(obj, initMethod, drawingBitmap, tag);
                 // Starting a new drawing while erase mode is active ends erase mode.
-                if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
+                if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
                     EraseDrawings();
                 }
             } catch (Exception ex) {
@@ -664,7 +664,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 // The toolbar's lock state is the source and is copied to the chart. This toggle
                 // is not logged.
                 _TechnicalDrawingsToolbarControl.LockDrawings = !_TechnicalDrawingsToolbarControl.LockDrawings;
-                duc.TickerChartControl_TechnicalDrawings.DrawingsLocked =  _TechnicalDrawingsToolbarControl.LockDrawings;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked =  _TechnicalDrawingsToolbarControl.LockDrawings;
             }
             catch( Exception ex)
             {
@@ -684,18 +684,18 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // When erase mode is active it is ended the same way the erase button would end
                 // it.
-                if (duc.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+                if (tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
                 {
                     EraseDrawings();
                 }
-                if (duc.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing)
+                if (tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing)
                 {
                     KeepDrawing();
                 }
 
                 // Erase mode and keep-drawing mode are left first, and only then is the current
                 // operation cancelled, so cancelling never leaves either mode switched on.
-                duc.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
+                tickerChartControl.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
             }
             catch( Exception ex)
             {
@@ -708,7 +708,7 @@ namespace TickerChartLive.Views.Screens.Chart
             ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsTechDrawingsDrawingsRemove,"","");
             // With no drawings the method returns before asking, but the action has already been
             // logged.
-            if(duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if(tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
                 return;
 
             // Only a Yes answer goes on; any other dialog result cancels.
@@ -721,7 +721,7 @@ namespace TickerChartLive.Views.Screens.Chart
         private void MBI_RemoveIndicators_Click( System.Object sender,  System.EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsTechDrawingsDrawingsRemoveAllIndicator,"","");
-            if(duc.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
+            if(tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
                 return;
 
             if( FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("TechincalDrawingSubToolBarReallyWantToDeleteTechDoudrit".Decode(), 0), "", TcTextTranslation.ArabizingFormText("TechincalDrawingSubToolBarRibbonShowIndicator".Decode(), 103)), this) != DialogResult.Yes)
@@ -734,7 +734,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsTechDrawingsDrawingsRemoveAll,"","");
             // Nothing to remove only when both counts are zero.
-            if(duc.TickerChartControl_Indicators.GetIndicatorsCount() + duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if(tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() + tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
                 return;
 
             if( FenvoVo.Forms.MessageBox.Service.MessageBoxService.ShowMessageBox(new FenvoVo.Forms.MessageBox.Service.YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("TechnicalDrawingsSubLanguageDeleteAllTech".Decode(), 0), "", TcTextTranslation.ArabizingFormText("TechincalDrawingSubToolBarRibbonShowIndicator".Decode(), 104)), this) != DialogResult.Yes)
@@ -763,7 +763,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // The toolbar's magnet state is the source and is copied to the chart before logging.
             _TechnicalDrawingsToolbarControl.MagnetActive = ! _TechnicalDrawingsToolbarControl.MagnetActive;
-            duc.MagnetActive = _TechnicalDrawingsToolbarControl.MagnetActive;
+            tickerChartControl.MagnetActive = _TechnicalDrawingsToolbarControl.MagnetActive;
             if(_TechnicalDrawingsToolbarControl.MagnetActive)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsTechDrawingsDrawingsMagnetActive,"","");
@@ -779,7 +779,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // The toolbar's crosshair state is the source and is copied to the chart before
             // logging.
             _TechnicalDrawingsToolbarControl.CrossHair = ! _TechnicalDrawingsToolbarControl.CrossHair;
-            duc.Chart_CrossHair = _TechnicalDrawingsToolbarControl.CrossHair;
+            tickerChartControl.Chart_CrossHair = _TechnicalDrawingsToolbarControl.CrossHair;
             if(_TechnicalDrawingsToolbarControl.CrossHair)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ToolsTechDrawingsDrawingsCrossHairActive,"","");

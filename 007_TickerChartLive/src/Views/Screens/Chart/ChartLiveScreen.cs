@@ -135,7 +135,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             get
             {
-                return duc.ChartControlProperties;
+                return tickerChartControl.ChartControlProperties;
             }
 
             set
@@ -144,8 +144,8 @@ namespace TickerChartLive.Views.Screens.Chart
                 // to fill even if properties were assigned before any load.
                 if(_ChartLiveProperties== null)
                     _ChartLiveProperties = new clsChartLiveProperties();
-                duc.ChartControlProperties = value;
-                dum.Visible = value.ShowCompanySummaryBar;
+                tickerChartControl.ChartControlProperties = value;
+                companySummaryBarControl.Visible = value.ShowCompanySummaryBar;
             }
         }
 
@@ -225,7 +225,7 @@ namespace TickerChartLive.Views.Screens.Chart
             MaintainLastLoadedChartTemplatesProperty();
             
             Toolbar_AdvanceOptions_MoveChart.Checked = _ChartLiveProperties.MoveChart;
-            duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Drag);
+            tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Drag);
             Toolbar_AdvanceOptions_PriceLine.Checked = _ChartLiveProperties.PriceLine;
             Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked = _ChartLiveProperties.MarketDepthShown;
             Toolbar_Period.ItemText = IntervalPeriodMapper.MapPeriodToText(_ChartLiveProperties.Period);
@@ -242,14 +242,14 @@ namespace TickerChartLive.Views.Screens.Chart
             }
 
             Toolbar_Interval.ItemText = IntervalPeriodMapper.MapIntervalToText(_ChartLiveProperties.Interval, _ChartLiveProperties.IntervalRepeat);
-            Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked = this.duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
-            Toolbar_AdvanceOptions_SessionBreaks.Checked = this.duc.ChartControlProperties.Show_Session_Breaks;
+            Toolbar_AdvanceOptions_ShowCompanyAnnouncement.Checked = this.tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
+            Toolbar_AdvanceOptions_SessionBreaks.Checked = this.tickerChartControl.ChartControlProperties.Show_Session_Breaks;
             // Ticked only for the Extended session type; any other session type leaves it
             // unticked.
             Toolbar_AdvanceOptions_ExtendedSession.Checked = this.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
             // The summary bar's visibility follows the chart control properties, as the
             // ChartControlProperties setter also does.
-            dum.Visible = this.ChartControlProperties.ShowCompanySummaryBar;
+            companySummaryBarControl.Visible = this.ChartControlProperties.ShowCompanySummaryBar;
 
             _TechnicalDrawingsToolbarControl.MagnetActive = _ChartLiveProperties.MagnetActive;
             _TechnicalDrawingsToolbarControl.SyncTechnicalDrawingsAndCrossHair = _ChartLiveProperties.SyncTechnicalDrawingsAndCrossHair;
@@ -263,8 +263,8 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // Undo and redo are read back from the chart after everything above may have changed
             // its state.
-            Toolbar_Redo.Enabled = duc.CanRedo();
-            Toolbar_Undo.Enabled = duc.CanUndo();
+            Toolbar_Redo.Enabled = tickerChartControl.CanRedo();
+            Toolbar_Undo.Enabled = tickerChartControl.CanUndo();
         }
 
         /// <summary>
@@ -325,19 +325,19 @@ namespace TickerChartLive.Views.Screens.Chart
                 // load. Nothing above runs with these handlers attached.
                 BeforeUpdateData += new BeforeUpdateDataEventHandler(ChartScreen_BeforeUpdateData);
                 AfterUpdateData += new AfterUpdateDataEventHandler(ChartScreen_AfterUpdateData);
-                duc.TickerChartControl_TechnicalDrawings.DrawingsLoaded += DrawingsLoaded;
+                tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLoaded += DrawingsLoaded;
                 
                 // These are single delegate assignments, not event subscriptions. Assigning them
                 // again replaces the handler.
-                duc.UpdateChartStateRequested = TickerChartChartControl1_UpdateChartRequisted;
-                duc.UpdateChartPeriodInfoRequested = TickerChartChartControl1_UpdateChartPeriodInfoRequested;
-                duc.CreateUndoRedoStateChanged += TickerChartChartControl1_UndoRedoStateChanged;
-                duc.OverlayVolumeRemoved += OverlayVolumeRemoved;
-                duc.RightMouseButtonClicked += RightMouseButtonClicked;
-                duc.ReplayBarsPanelControl.PlayPauseReplayBarsStateChanged += PlayPauseReplayBarsStateChanged;
+                tickerChartControl.UpdateChartStateRequested = TickerChartChartControl1_UpdateChartRequisted;
+                tickerChartControl.UpdateChartPeriodInfoRequested = TickerChartChartControl1_UpdateChartPeriodInfoRequested;
+                tickerChartControl.CreateUndoRedoStateChanged += TickerChartChartControl1_UndoRedoStateChanged;
+                tickerChartControl.OverlayVolumeRemoved += OverlayVolumeRemoved;
+                tickerChartControl.RightMouseButtonClicked += RightMouseButtonClicked;
+                tickerChartControl.ReplayBarsPanelControl.PlayPauseReplayBarsStateChanged += PlayPauseReplayBarsStateChanged;
                 // Closing from the replay panel goes through the same handler as the menu item, so
                 // both paths toggle replay the same way.
-                duc.ReplayBarsPanelControl.CloseReplayBarsRequested += MBI_ReplayBars_Click;
+                tickerChartControl.ReplayBarsPanelControl.CloseReplayBarsRequested += MBI_ReplayBars_Click;
                 
                 _TechnicalDrawingsToolbarControl.ToolbarBackColor = ObtaRia.Main.CurrentTheme.Chart_Toolbar_Live_TechnicalDrawings_BackColor;
             }
@@ -469,9 +469,9 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             try
             {
-                // The chart control is hosted inside dud; it must be parented before the toolbars
+                // The chart control is hosted inside chartPanel; it must be parented before the toolbars
                 // are built around it.
-                this.duc.Parent = this.dud;
+                this.tickerChartControl.Parent = this.chartPanel;
                 this.BackColor = ObtaRia.Main.CurrentTheme.MainForm_BackColor;
 
                 // Arabic mode switches the whole screen to right-to-left before the toolbars are

@@ -82,9 +82,9 @@ namespace TickerChartLive.Views.Screens.Chart
 
 		private void ShowChartAnnouncementToolTipRequested(AnnotationOnChart annotationOnChart)
 		{
-			List<DateTime> announcementDates = duc.Annotations.GetNewsDatesInAPlotDate(annotationOnChart.PlotDate);
+			List<DateTime> announcementDates = tickerChartControl.Annotations.GetNewsDatesInAPlotDate(annotationOnChart.PlotDate);
 			Views.Controls.Announcement.ChartAnnouncementsToolTip.Instance.TickAnnouncementNodes = ChartAnnouncementsService.Instance.GetCompanyAnnouncementsByDate(this.CompanySymbol, announcementDates);
-			ToolTipService.Instance.Show(Views.Controls.Announcement.ChartAnnouncementsToolTip.Instance, this.duc.ChartWinControl1, this.duc.RectangleToScreen(annotationOnChart.Rect));
+			ToolTipService.Instance.Show(Views.Controls.Announcement.ChartAnnouncementsToolTip.Instance, this.tickerChartControl.ChartWinControl1, this.tickerChartControl.RectangleToScreen(annotationOnChart.Rect));
 		}
 
 		private void OpenAnnouncementDetailsDialog(string announcementId)
@@ -176,7 +176,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				// Take a snapshot before the dialog opens. The dialog can apply changes live, so
 				// on Cancel the chart is put back to this snapshot if anything differs.
-				clsChartControlProperties curChartProperties = (clsChartControlProperties)clsPropertiesReadWrite.CloneProperties(duc.ChartControlProperties);
+				clsChartControlProperties curChartProperties = (clsChartControlProperties)clsPropertiesReadWrite.CloneProperties(tickerChartControl.ChartControlProperties);
 				ChartPropertiesDialog dlg = new ChartPropertiesDialog(this);
 				dlg.CurrentTab = currentTab;
 				bool dialogResult = dlg.ShowDialog(this) == DialogResult.OK;
@@ -194,7 +194,7 @@ namespace TickerChartLive.Views.Screens.Chart
 					// is write default
 					if (dlg.ApplyProperties == ApplyPropertiesTo.Default)
 					{
-						clsProperties writeProp = duc.ChartControlProperties;
+						clsProperties writeProp = tickerChartControl.ChartControlProperties;
 						// Saves the properties now applied to the chart as defaults for new
 						// charts. When nothing changed, these are still the current ones.
 						clsPropertiesReadWrite.WriteDefaultProperties(ref writeProp);
@@ -216,22 +216,22 @@ namespace TickerChartLive.Views.Screens.Chart
 
 		private void HandlePropertiesChanged(clsChartControlProperties properties)
 		{
-			duc.ChartControlProperties = properties;
+			tickerChartControl.ChartControlProperties = properties;
 			// The company summary bar follows the new properties at once. After that the
 			// annotations, the three handlers and the chart data are refreshed in that order.
-			dum.Visible = properties.ShowCompanySummaryBar;
+			companySummaryBarControl.Visible = properties.ShowCompanySummaryBar;
 			
 			OnChartPropertiesUpdated(EventArgs.Empty);
-			duc.Annotations.PlotAnnotationToChart();
+			tickerChartControl.Annotations.PlotAnnotationToChart();
 
-			if (dtw != null)
-				dtw(this, false);
+			if (DrawingsPropertiesChanged != null)
+				DrawingsPropertiesChanged(this, false);
 
-			if (dtx != null)
-				dtx(this, false);
+			if (AlertsOnChartPropertiesChangedEvent != null)
+				AlertsOnChartPropertiesChangedEvent(this, false);
 
-			if (dty != null)
-				dty(this, false);
+			if (SmartOrdersOnChartPropertiesChangedEvent != null)
+				SmartOrdersOnChartPropertiesChangedEvent(this, false);
 
 			UpdateChartData();
 		}
@@ -356,13 +356,13 @@ namespace TickerChartLive.Views.Screens.Chart
 		/// </summary>
 		public event EventHandler ChartPropertiesUpdated
 		{
-			add { dvo += value; }
-			remove { dvo -= value; }
+			add { _chartPropertiesUpdated += value; }
+			remove { _chartPropertiesUpdated -= value; }
 		}
 
 		protected internal virtual void OnChartPropertiesUpdated(EventArgs args)
 		{
-			if (dvo != null) dvo(this, args);
+			if (_chartPropertiesUpdated != null) _chartPropertiesUpdated(this, args);
 		}
 		#endregion
 
@@ -370,26 +370,26 @@ namespace TickerChartLive.Views.Screens.Chart
 		
 		public virtual void PostUndo()
 		{
-			if (duc != null)
-				duc.Undo();
+			if (tickerChartControl != null)
+				tickerChartControl.Undo();
 		}
 		
 		public virtual void PostRedo()
 		{
-			if (duc != null)
-				duc.Redo();
+			if (tickerChartControl != null)
+				tickerChartControl.Redo();
 		}
 
 		public virtual void PostCopy()
 		{
-			if (duc != null)
-				duc.Copy();
+			if (tickerChartControl != null)
+				tickerChartControl.Copy();
 		}
 
 		public virtual void PostPaste()
 		{
-			if (duc != null)
-				duc.Paste();
+			if (tickerChartControl != null)
+				tickerChartControl.Paste();
 		}
 		#endregion
 		
@@ -418,64 +418,64 @@ namespace TickerChartLive.Views.Screens.Chart
 			// Set to false while the history is rebuilt and back to true in the finally block.
 			// Real-time updates that arrive in between are held and only pushed after the reload,
 			// even if the reload throws.
-			duv = false;
+			_isHistoricalDataPushed = false;
 
 			int startDate = GetStartDateOnMarketOpen(curCompanyInfo.Market);
 			// Keep the old bars from the computed start date onward, so history from before the
 			// market opened is not requested again. If that date is not among the stored dates,
 			// all six series are cleared and then rebuilt from scratch.
-			int startIndex = Array.FindIndex(dvd, x => x == startDate); //find exists date on copy old data
+			int startIndex = Array.FindIndex(_dates, x => x == startDate); //find exists date on copy old data
 			if (startIndex != -1)
 			{
-				// The six arrays are assumed to be parallel and of equal length with dvd. A
+				// The six arrays are assumed to be parallel and of equal length with _dates. A
 				// shorter array makes its segment or its copy throw.
-				ArraySegment<double> segment = new ArraySegment<double>(duy, startIndex, duy.Length - startIndex);
-				ArraySegment<double> segment2 = new ArraySegment<double>(duz, startIndex, duz.Length - startIndex);
-				ArraySegment<double> segment3 = new ArraySegment<double>(dva, startIndex, dva.Length - startIndex);
-				ArraySegment<double> segment4 = new ArraySegment<double>(dvb, startIndex, dvb.Length - startIndex);
-				ArraySegment<double> segment5 = new ArraySegment<double>(dvc, startIndex, dvc.Length - startIndex);
-				ArraySegment<double> segment6 = new ArraySegment<double>(dvd, startIndex, dvd.Length - startIndex);
+				ArraySegment<double> segment = new ArraySegment<double>(_opens, startIndex, _opens.Length - startIndex);
+				ArraySegment<double> segment2 = new ArraySegment<double>(_highs, startIndex, _highs.Length - startIndex);
+				ArraySegment<double> segment3 = new ArraySegment<double>(_lows, startIndex, _lows.Length - startIndex);
+				ArraySegment<double> segment4 = new ArraySegment<double>(_closes, startIndex, _closes.Length - startIndex);
+				ArraySegment<double> segment5 = new ArraySegment<double>(_volumes, startIndex, _volumes.Length - startIndex);
+				ArraySegment<double> segment6 = new ArraySegment<double>(_dates, startIndex, _dates.Length - startIndex);
 
 				// Each series is shifted to the front of its own array, and the array is then
 				// trimmed to segment.Count. Example: with length 10 and startIndex 4, entries
 				// 0..5 get the old 4..9 and the length becomes 6.
-				Array.Copy(segment.Array, segment.Offset, duy, 0, segment.Count);
-				Array.Copy(segment2.Array, segment2.Offset, duz, 0, segment2.Count);
-				Array.Copy(segment3.Array, segment3.Offset, dva, 0, segment3.Count);
-				Array.Copy(segment4.Array, segment4.Offset, dvb, 0, segment4.Count);
-				Array.Copy(segment5.Array, segment5.Offset, dvc, 0, segment5.Count);
-				Array.Copy(segment6.Array, segment6.Offset, dvd, 0, segment6.Count);
-				Array.Resize(ref duy, segment.Count);
-				Array.Resize(ref duz, segment2.Count);
-				Array.Resize(ref dva, segment3.Count);
-				Array.Resize(ref dvb, segment4.Count);
-				Array.Resize(ref dvc, segment5.Count);
-				Array.Resize(ref dvd, segment6.Count);
+				Array.Copy(segment.Array, segment.Offset, _opens, 0, segment.Count);
+				Array.Copy(segment2.Array, segment2.Offset, _highs, 0, segment2.Count);
+				Array.Copy(segment3.Array, segment3.Offset, _lows, 0, segment3.Count);
+				Array.Copy(segment4.Array, segment4.Offset, _closes, 0, segment4.Count);
+				Array.Copy(segment5.Array, segment5.Offset, _volumes, 0, segment5.Count);
+				Array.Copy(segment6.Array, segment6.Offset, _dates, 0, segment6.Count);
+				Array.Resize(ref _opens, segment.Count);
+				Array.Resize(ref _highs, segment2.Count);
+				Array.Resize(ref _lows, segment3.Count);
+				Array.Resize(ref _closes, segment4.Count);
+				Array.Resize(ref _volumes, segment5.Count);
+				Array.Resize(ref _dates, segment6.Count);
 				
 				// These values are read from the last slot of each trimmed array, which holds the
 				// old last bar. On an empty array, Length - 1 is -1, so this line would throw.
-				this.dvm = dvc[dvc.Length - 1];
-				this.dvl = dvb[dvb.Length - 1];
-				dvh = dvd[dvd.Length - 1];
-				this.dvj = duz[duz.Length - 1];
-				this.dvi = duy[duy.Length - 1];
-				this.dvk = dva[dva.Length - 1];
+				this._lastVolume = _volumes[_volumes.Length - 1];
+				this._lastClose = _closes[_closes.Length - 1];
+				_lastDate = _dates[_dates.Length - 1];
+				this._lastHigh = _highs[_highs.Length - 1];
+				this._lastOpen = _opens[_opens.Length - 1];
+				this._lastLow = _lows[_lows.Length - 1];
 			}
 			else
 			{
-				duy = new double[0];
-				duz = new double[0];
-				dva = new double[0];
-				dvb = new double[0];
-				dvc = new double[0];
-				dvd = new double[0];
+				_opens = new double[0];
+				_highs = new double[0];
+				_lows = new double[0];
+				_closes = new double[0];
+				_volumes = new double[0];
+				_dates = new double[0];
 
-				this.dvm = 0;
-				this.dvl = 0;
-				dvh = 0;
-				this.dvj = 0;
-				this.dvi = 0;
-				this.dvk = 0;
+				this._lastVolume = 0;
+				this._lastClose = 0;
+				_lastDate = 0;
+				this._lastHigh = 0;
+				this._lastOpen = 0;
+				this._lastLow = 0;
 			}
 
 			try
@@ -484,23 +484,23 @@ namespace TickerChartLive.Views.Screens.Chart
 			}
 			finally
 			{
-				duv = true;
-				// Queued live updates are pushed only after duv is true again, so they land on top
+				_isHistoricalDataPushed = true;
+				// Queued live updates are pushed only after _isHistoricalDataPushed is true again, so they land on top
 				// of the reloaded history rather than before it.
 				PushPendingRealTimeUpdates();
 
-				if (duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
-					ChartAnnouncementsService.Instance.GetCompanyAnnouncements(this.duo, this);
+				if (tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
+					ChartAnnouncementsService.Instance.GetCompanyAnnouncements(this._companySymbol, this);
 
-				if (clsChartGlobaleProperties.AdjustData && duc.ChartControlProperties.Chart_Options_ShowAdjustmentMarks)
-					ChartCorporateActionsService.Instance.GetCompanyCorporateActions(this.duo, this);
+				if (clsChartGlobaleProperties.AdjustData && tickerChartControl.ChartControlProperties.Chart_Options_ShowAdjustmentMarks)
+					ChartCorporateActionsService.Instance.GetCompanyCorporateActions(this._companySymbol, this);
 			}
 		}
 		
 		private int GetStartDateOnMarketOpen(MarketRowInfo curMarketInfo)
 		{
 			// change current open date:
-			PeriodInfo pInfo = new PeriodInfo(duc.TickerChartControl_Data.FixPeriodForNotTradingDays(PeriodInfo.Period), PeriodInfo.StartDate, PeriodInfo.EndDate); //for not trading day on weekly 5 == 8 etc.
+			PeriodInfo pInfo = new PeriodInfo(tickerChartControl.TickerChartControl_Data.FixPeriodForNotTradingDays(PeriodInfo.Period), PeriodInfo.StartDate, PeriodInfo.EndDate); //for not trading day on weekly 5 == 8 etc.
 			pInfo.UpdatePeriod(IntervalPeriodMapper.GetServerPeriod(pInfo, CompanyInterval, CompanyIntervalRepeat));
 		    
 			// For daily and longer intervals, and for any period other than five years, the
@@ -539,28 +539,28 @@ namespace TickerChartLive.Views.Screens.Chart
             bool curTypeIsThreeLineBreakStatus = newStockRenderType == StockRenderType.ThreeLines;
             bool curTypeIsRangeCandlestickStatus = newStockRenderType == StockRenderType.RangeCandlestick;
 
-            bool oldLineStatus = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.Line;
-            bool oldRangeStatus = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.Range;
-            bool oldPfStatus = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.PF;
-            bool oldThreeLineBreakStatus    = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.ThreeLines;
-            bool oldRangeCandlestickStatus = duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.RangeCandlestick;
+            bool oldLineStatus = tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.Line;
+            bool oldRangeStatus = tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.Range;
+            bool oldPfStatus = tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.PF;
+            bool oldThreeLineBreakStatus    = tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.ThreeLines;
+            bool oldRangeCandlestickStatus = tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.RangeCandlestick;
             
             // Line, range, point-and-figure, three-line-break, range-candlestick and Heikin-Ashi
             // styles change how the bars are built. Switching to or from any of them needs a full data refresh.
             // Other style changes only re-render from properties.
             if (curTypeIsLineStatus | curTypeIsRangeStatus | oldLineStatus | oldRangeStatus | oldPfStatus | curTypeIsPointFigureStatus | 
                 oldThreeLineBreakStatus| curTypeIsThreeLineBreakStatus | oldRangeCandlestickStatus | curTypeIsRangeCandlestickStatus |
-                newStockRenderType == StockRenderType.HeikinAshi | duc.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.HeikinAshi)
+                newStockRenderType == StockRenderType.HeikinAshi | tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type == StockRenderType.HeikinAshi)
             {
                 // On this path the type is set on the data object and not in
                 // ChartControlProperties. The refresh reads it from there.
-                duc.TickerChartControl_Data.Chart_PriceStyle_Type = newStockRenderType;
+                tickerChartControl.TickerChartControl_Data.Chart_PriceStyle_Type = newStockRenderType;
                 UpdateChartData();
                 return;
             }
 
-            duc.ChartControlProperties.Chart_PriceStyle_Type = newStockRenderType;
-            duc.ReloadChartProperties();
+            tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type = newStockRenderType;
+            tickerChartControl.ReloadChartProperties();
         }
         #endregion
 
@@ -609,12 +609,12 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             string curFormulaName = "VOLUME";
 
-            if (duc.ChartWinControl1.MouseDownInfo.Area != null &&  duc.ChartWinControl1.MouseDownInfo.Area.Selectable &&
-                  duc.ChartWinControl1.MouseDownInfo.Area != duc.ChartWinControl1.Chart.MainArea)
+            if (tickerChartControl.ChartWinControl1.MouseDownInfo.Area != null &&  tickerChartControl.ChartWinControl1.MouseDownInfo.Area.Selectable &&
+                  tickerChartControl.ChartWinControl1.MouseDownInfo.Area != tickerChartControl.ChartWinControl1.Chart.MainArea)
             {
                 // Uses the indicator under the last mouse-down when it is a selectable non-main
                 // area, upper-cased and without any "CUSTOM " prefix. Otherwise "VOLUME" is used.
-                curFormulaName = duc.ChartWinControl1.MouseDownInfo.Area.MainFormula.ParentFormula.FormulaName.ToUpper();
+                curFormulaName = tickerChartControl.ChartWinControl1.MouseDownInfo.Area.MainFormula.ParentFormula.FormulaName.ToUpper();
                 if (curFormulaName.StartsWith("CUSTOM "))
                 {
                     curFormulaName = curFormulaName.Replace("CUSTOM ", "");
@@ -630,7 +630,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // Loop the areas the same way that ChartRenderer.RenderNames draws the indicator titles 
             // This should ensure the keys match the dictionary that this chart is using
             // i.e. The user would be able to select which indicator in the InstrumentView menu to apply to the instrument
-            foreach (FormulaArea curArea in duc.ChartWinControl1.Chart.Areas)
+            foreach (FormulaArea curArea in tickerChartControl.ChartWinControl1.Chart.Areas)
             {
                 for (int pkgIdx = 0; pkgIdx < curArea.Packages.Count; pkgIdx++)
                 {
@@ -761,7 +761,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             BaseObjectImageToolTip.Instance.ToolTipText = toolTipText;
 
-            ToolTipService.Instance.Show(BaseObjectImageToolTip.Instance, this.duc.ChartWinControl1, this.duc.PointToScreen(this.duc.ChartContextMenuPosition));
+            ToolTipService.Instance.Show(BaseObjectImageToolTip.Instance, this.tickerChartControl.ChartWinControl1, this.tickerChartControl.PointToScreen(this.tickerChartControl.ChartContextMenuPosition));
         }
 
         public void ChartTechnicalDrawing_HideObjectToolTipRequested()

@@ -21,68 +21,68 @@ namespace TickerChartLive.Views.Screens.Chart
 
             this.MinimumSize = new Size(10, 150);
 
-            this.dul.Visible = false;
+            this.picWaitingData.Visible = false;
 
-            this.dud = new Panel { BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor, Dock = DockStyle.Fill };
+            this.chartPanel = new Panel { BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor, Dock = DockStyle.Fill };
 
-            this.Controls.Add(this.dud);
-            this.dud.SendToBack();
+            this.Controls.Add(this.chartPanel);
+            this.chartPanel.SendToBack();
 
-            this.duc = new ChartControl4.TickerChartChartControl("XP");
+            this.tickerChartControl = new ChartControl4.TickerChartChartControl("XP");
 
-            this.duc.OpenTradingPropertiesRequested += TickerChartChartControl1_OpenTradingProperties;
-            this.duc.MainSeriesDoubleClicked += TickerChartChartControl1_MainSeriesDoubleClicked;
-            this.duc.TickerChartControl_Drawings.ChartControlDrawingClicked += ChartControlDrawingClicked;
-            this.duc.ShowAnnouncementCompanyRequested += OpenAnnouncementDetailsDialog;
-            this.duc.OpenCorporateActionsRequested += OpenCorporateActionsInFinancialScreen;
-            this.duc.ShowIndicatorBuilderRequested += OpenIndicatorBuilderScreen;
-            this.duc.TickerChartControl_Drawings.BeforeDrawAlertIconEvent += BeforeDrawAlertIconEvent;
-            this.duc.TickerChartControl_Drawings.BeforeDrawMyTradesButtonEvent += BeforeDrawMyTradesButtonEvent;
-            this.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete += TechnicalDrawing_AfterDelete;
-            this.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_BeforeAllDrawingsDeleted += TechnicalDrawing_BeforeAllDrawingsDeleted;
-            this.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingAddEditAlertRequested += TechnicalDrawingAddEditAlertRequested;
-            this.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated += TechnicalDrawingsPropertiesUpdated;
-            this.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingObject_Changed += TechnicalDrawingsPropertiesUpdatedRequested;
-            this.duc.ChartWinControl1.PlusSignClicked += PlusSignClicked;
-            this.duc.TickerChartControl_TechnicalDrawings.MyDrawingsRectClicked += SavingDrawingsFormShown;
+            this.tickerChartControl.OpenTradingPropertiesRequested += TickerChartChartControl1_OpenTradingProperties;
+            this.tickerChartControl.MainSeriesDoubleClicked += TickerChartChartControl1_MainSeriesDoubleClicked;
+            this.tickerChartControl.TickerChartControl_Drawings.ChartControlDrawingClicked += ChartControlDrawingClicked;
+            this.tickerChartControl.ShowAnnouncementCompanyRequested += OpenAnnouncementDetailsDialog;
+            this.tickerChartControl.OpenCorporateActionsRequested += OpenCorporateActionsInFinancialScreen;
+            this.tickerChartControl.ShowIndicatorBuilderRequested += OpenIndicatorBuilderScreen;
+            this.tickerChartControl.TickerChartControl_Drawings.BeforeDrawAlertIconEvent += BeforeDrawAlertIconEvent;
+            this.tickerChartControl.TickerChartControl_Drawings.BeforeDrawMyTradesButtonEvent += BeforeDrawMyTradesButtonEvent;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete += TechnicalDrawing_AfterDelete;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_BeforeAllDrawingsDeleted += TechnicalDrawing_BeforeAllDrawingsDeleted;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingAddEditAlertRequested += TechnicalDrawingAddEditAlertRequested;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingUpdated += TechnicalDrawingsPropertiesUpdated;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingObject_Changed += TechnicalDrawingsPropertiesUpdatedRequested;
+            this.tickerChartControl.ChartWinControl1.PlusSignClicked += PlusSignClicked;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.MyDrawingsRectClicked += SavingDrawingsFormShown;
 
-            this.duc.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
-            this.duc.Dock = DockStyle.Fill;
-            this.duc.ChartWinControl1.BackColor = ObtaRia.Main.CurrentTheme.Chart_BackColor;
+            this.tickerChartControl.BackColor = ObtaRia.Main.CurrentTheme.ChildForm_BackColor;
+            this.tickerChartControl.Dock = DockStyle.Fill;
+            this.tickerChartControl.ChartWinControl1.BackColor = ObtaRia.Main.CurrentTheme.Chart_BackColor;
 
-            this.dud.Controls.Add(this.dum);
-            this.dud.Controls.Add(this.duc);
+            this.chartPanel.Controls.Add(this.companySummaryBarControl);
+            this.chartPanel.Controls.Add(this.tickerChartControl);
 
-            this.duc.Font = this.Font;
+            this.tickerChartControl.Font = this.Font;
 
-            this.duc.BringToFront();
+            this.tickerChartControl.BringToFront();
 
-            this.duc.TickerChartControl_Data.DataSourceManager = this;
+            this.tickerChartControl.TickerChartControl_Data.DataSourceManager = this;
 
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectImageDoubleClicked += ObjectImageDoubleClickHandle;
-            this.duc.ShowAddEditTrendAlertRequested += AddEditAlert;
-            this.duc.ShowAddEditSmartOrderRequested += ShowAddEditSmartOrder;
-            this.duc.TechnicalDrawingSmartOrderRequested += TechnicalDrawingSmartOrder;
-            this.duc.ShowMoreOptionsContextMenu += ShowMoreOptionsContextMenu;
-            this.duc.EditCustomIndicatorConditionFormatRequested += EditCustomIndicatorConditionFormatRequested;
-            this.duc.TechnicalDrawingsPropertiesUpdatedRequested += TechnicalDrawingsPropertiesUpdated;
-            this.duc.ChartWinControl1.CrossHairPositionChanged += ChartCrossHair_PositionChanged;
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectCreated += this.ChartTechnicalDrawing_ObjectCreated;
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectPropertiesUpdated += this.ChartTechnicalDrawing_ObjectPropertiesUpdated;
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.ShowObjectToolTipRequested += this.ChartTechnicalDrawing_ShowObjectToolTipRequested;
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.HideObjectToolTipRequested += this.ChartTechnicalDrawing_HideObjectToolTipRequested;
-            this.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterCreateFinished += TickerChartObjectManagerAfterCreateFinished;
-            this.duc.ChartWinControl1.PrePostLabelClicked += YAxisPrePostLabel_Click;
-            this.duc.ShowChartAnnouncementToolTipRequested += ShowChartAnnouncementToolTipRequested;
-            this.duc.TickerChartControl_Drawings.CompanyDelayedToolTipRequested += CompanyDelayedToolTipRequested;
-            this.duu = new Services.VolumeProfiler.VolumeProfilerCalculator(this);
-            this.dul.Anchor = AnchorStyles.None;
-            this.dul.Location = new Point(this.duc.Width / 2 - this.dul.Width / 2, this.duc.Height / 2 - this.dul.Height / 2);
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectImageDoubleClicked += ObjectImageDoubleClickHandle;
+            this.tickerChartControl.ShowAddEditTrendAlertRequested += AddEditAlert;
+            this.tickerChartControl.ShowAddEditSmartOrderRequested += ShowAddEditSmartOrder;
+            this.tickerChartControl.TechnicalDrawingSmartOrderRequested += TechnicalDrawingSmartOrder;
+            this.tickerChartControl.ShowMoreOptionsContextMenu += ShowMoreOptionsContextMenu;
+            this.tickerChartControl.EditCustomIndicatorConditionFormatRequested += EditCustomIndicatorConditionFormatRequested;
+            this.tickerChartControl.TechnicalDrawingsPropertiesUpdatedRequested += TechnicalDrawingsPropertiesUpdated;
+            this.tickerChartControl.ChartWinControl1.CrossHairPositionChanged += ChartCrossHair_PositionChanged;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectCreated += this.ChartTechnicalDrawing_ObjectCreated;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.ObjectPropertiesUpdated += this.ChartTechnicalDrawing_ObjectPropertiesUpdated;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.ShowObjectToolTipRequested += this.ChartTechnicalDrawing_ShowObjectToolTipRequested;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.HideObjectToolTipRequested += this.ChartTechnicalDrawing_HideObjectToolTipRequested;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterCreateFinished += TickerChartObjectManagerAfterCreateFinished;
+            this.tickerChartControl.ChartWinControl1.PrePostLabelClicked += YAxisPrePostLabel_Click;
+            this.tickerChartControl.ShowChartAnnouncementToolTipRequested += ShowChartAnnouncementToolTipRequested;
+            this.tickerChartControl.TickerChartControl_Drawings.CompanyDelayedToolTipRequested += CompanyDelayedToolTipRequested;
+            this._volumeProfilerCalculator = new Services.VolumeProfiler.VolumeProfilerCalculator(this);
+            this.picWaitingData.Anchor = AnchorStyles.None;
+            this.picWaitingData.Location = new Point(this.tickerChartControl.Width / 2 - this.picWaitingData.Width / 2, this.tickerChartControl.Height / 2 - this.picWaitingData.Height / 2);
             this.SetControlsDirection();
             this._Properties = new TickerChartLive_Properties.clsChartProperties();
             this._Properties.ChartPersistor.ChartControlProperties = (TickerChartLive_Properties.clsChartControlProperties)TickerChartLive_Properties.clsPropertiesReadWrite.ReadDefaultProperties(typeof(TickerChartLive_Properties.clsChartControlProperties));
             this.ChartControlProperties = this._Properties.ChartPersistor.ChartControlProperties;
-            this.duc.ChartWinControl1.HasExtendedTradingSession = Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ExtendedTradingSession, Common.StringSearchUtil.GetMarketAbrvFromSymbol(this.CompanySymbol));
+            this.tickerChartControl.ChartWinControl1.HasExtendedTradingSession = Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.ExtendedTradingSession, Common.StringSearchUtil.GetMarketAbrvFromSymbol(this.CompanySymbol));
             RegisterChart();
             this.BuildPlusSignContextMenu();
             this.BuildMoreOptionsContextMenu();
@@ -159,21 +159,21 @@ namespace TickerChartLive.Views.Screens.Chart
                 return;
             }
 
-            this.duc.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
-            this.duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
+            this.tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
         }
         private void HandleMyTradesIconClicked()
         {
             this.ChartControlProperties.DrawingsInfo.ShowAllTradesOnChart = !this.ChartControlProperties.DrawingsInfo.ShowAllTradesOnChart;
 
-            if (dtw is object)
+            if (DrawingsPropertiesChanged is object)
             {
-                dtw(this, false);
+                DrawingsPropertiesChanged(this, false);
             }
 
-            if (dty is object)
+            if (SmartOrdersOnChartPropertiesChangedEvent is object)
             {
-                dty(this, false);
+                SmartOrdersOnChartPropertiesChangedEvent(this, false);
             }
         }
 
@@ -185,7 +185,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 var frm = new Views.Dialogs.ObjectTree.ObjectTreePropertiesDialog(this);
                 frm.CurrentTab = Dialogs.ObjectTree.ObjectTreeTabs.AlertsTab;
                 frm.ShowDialog(this);
-                this.duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
+                this.tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
             }
             catch (Exception ex)
             {
@@ -214,14 +214,14 @@ namespace TickerChartLive.Views.Screens.Chart
                 return;
             }
 
-            if (this.duc.ChartWinControl1.DataProvider.Count == 0)
+            if (this.tickerChartControl.ChartWinControl1.DataProvider.Count == 0)
             {
                 return;
             }
 
             Services.Community.PublishChart.PublishChartService.Instance.PrePublish(this, out List<string> lstChartPredefinedTags, out List<string> lstIndicatorNamesOnPanels, out List<string> lstStudyNamesOnChart, out bool chartIsWithdrawn);
-            var pricescale = this.duc.ChartControlProperties.Y_Axis_Options_Scale;
-            var renderType = this.duc.ChartControlProperties.Chart_PriceStyle_Type;
+            var pricescale = this.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale;
+            var renderType = this.tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type;
             bool intervalRepeatNotAllowed = this.CompanyInterval == TickerChartLive_Properties.EnumIntervals.Minute && !Services.Community.PublishChart.PublishChartService.Instance.LstAllowedIntradayIntervalRepeatForPublishChart.Contains(this.CompanyIntervalRepeat);
             bool periodNotAllowed = !Services.Community.PublishChart.PublishChartService.Instance.LstAllowedPeriodsForPublishChart.Contains(this.PeriodInfo.Period);
             bool PriceInPanelIndicatorExists = lstIndicatorNamesOnPanels.Count > 0;
@@ -272,43 +272,43 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
             }
 
-            this.duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
+            this.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
 
             if (ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.IsShown)
             {
-                this.duc.ChartElementsSyncronizer.Hide(ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm);
+                this.tickerChartControl.ChartElementsSyncronizer.Hide(ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm);
             }
 
             TickerChartLive.Views.ToolTips.Documentation.DocumentationDisplayer.Instance.RegisterForm(this);
             var frm = new Views.Dialogs.Community.PublishChart.PublishChartDialog(this, lstChartPredefinedTags, unavailableParameterExists, chartIsWithdrawn);
             frm.ShowDialog(this);
-            this.duc.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
+            this.tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Arrow);
         }
 
         private void BuildPlusSignContextMenu()
         {
-            this.due = new FenvoVo.Menu.ContextMenu.InternalFlatContextMenu();
+            this.plusSignContextMenu = new FenvoVo.Menu.ContextMenu.InternalFlatContextMenu();
 
-            this.duf = this.due.AddMenuItem("", ObtaRia.Main.CurrentTheme.ChartAlert_16, null, AddAlert_Click);
-            this.dug = new FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator();
-
-            if (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingProperties))
-            {
-                this.due.MenuItems.Add(this.dug);
-            }
-
-            this.duh = new Controls.Trading.ContextMenu.TradingContextMenuItems();
+            this.addAlertMenuItem = this.plusSignContextMenu.AddMenuItem("", ObtaRia.Main.CurrentTheme.ChartAlert_16, null, AddAlert_Click);
+            this.tradingSeparator = new FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator();
 
             if (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingProperties))
             {
-                this.due.MenuItems.Add(this.duh.BuyItem);
-                this.due.MenuItems.Add(this.duh.SellItem);
-                this.due.MenuItems.Add(this.duh.StopItem);
+                this.plusSignContextMenu.MenuItems.Add(this.tradingSeparator);
             }
-            this.dui = new FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator();
 
-            this.due.MenuItems.Add(this.dui);
-            this.duj = this.due.AddMenuItem("", ObtaRia.Main.CurrentTheme.SmartOrder_16, null, AddSmartOrderWithAlert_Click);
+            this.tradingContextMenuItems = new Controls.Trading.ContextMenu.TradingContextMenuItems();
+
+            if (Common.AuthorizationService.Instance.IsAuthorized(Common.FeatureType.TradingProperties))
+            {
+                this.plusSignContextMenu.MenuItems.Add(this.tradingContextMenuItems.BuyItem);
+                this.plusSignContextMenu.MenuItems.Add(this.tradingContextMenuItems.SellItem);
+                this.plusSignContextMenu.MenuItems.Add(this.tradingContextMenuItems.StopItem);
+            }
+            this.smartOrderSeparator = new FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator();
+
+            this.plusSignContextMenu.MenuItems.Add(this.smartOrderSeparator);
+            this.addSmartOrderMenuItem = this.plusSignContextMenu.AddMenuItem("", ObtaRia.Main.CurrentTheme.SmartOrder_16, null, AddSmartOrderWithAlert_Click);
         }
     }
 }

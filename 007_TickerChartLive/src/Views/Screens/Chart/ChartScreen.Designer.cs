@@ -46,50 +46,49 @@ namespace TickerChartLive.Views.Screens.Chart
         private string _currentChartTemplatePath;
         protected TickerChartLive_Properties.clsChartProperties _Properties;
         internal ChartControl4.TickerChartChartControl tickerChartControl;
-        internal System.Windows.Forms.Panel dud;
-        private InternalFlatContextMenu due;
-        private FlatContextMenuSubItem duf;
-        private FlatMenuStripSeparator dug;
-        private TradingContextMenuItems duh;
-        private FlatMenuStripSeparator dui;
-        private FlatContextMenuSubItem duj;
-        private MoreOptionsContextMenuControl duk;
-        internal ChartWaitingDataControl dul;
+        internal System.Windows.Forms.Panel chartPanel;
+        private InternalFlatContextMenu plusSignContextMenu;
+        private FlatContextMenuSubItem addAlertMenuItem;
+        private FlatMenuStripSeparator tradingSeparator;
+        private TradingContextMenuItems tradingContextMenuItems;
+        private FlatMenuStripSeparator smartOrderSeparator;
+        private FlatContextMenuSubItem addSmartOrderMenuItem;
+        private MoreOptionsContextMenuControl moreOptionsContextMenu;
+        internal ChartWaitingDataControl picWaitingData;
         internal CompanySummaryBarControl companySummaryBarControl;
-        internal MarketDepthAnnotationControl dun;
+        internal MarketDepthAnnotationControl marketDepthAnnotationControl;
         private string _companySymbol;
-        private TickerChartLive_Properties.EnumIntervals dup;
+        private TickerChartLive_Properties.EnumIntervals _companyInterval;
         private int _companyIntervalRepeat;
-        private PeriodInfo dur;
-        private CurrentMinuteDayMode dus;
-        private clsRequestInfo dut;
-        private VolumeProfilerCalculator duu;
+        private PeriodInfo _periodInfo;
+        private CurrentMinuteDayMode _currentMinuteDayMode;
+        private clsRequestInfo _historicalDataRequest;
+        private VolumeProfilerCalculator _volumeProfilerCalculator;
         protected List<DataPacket> _DataPackets = new List<DataPacket>();
-        private bool duv;
-        private bool duw;
-        private object dux = new object();
-        private double[] duy;
-        private double[] duz;
-        private double[] dva;
-        private double[] dvb;
-        private double[] dvc;
-        private double[] dvd;
-        private SortedList<double, TickerChartLive_Properties.SplitInfo> dve;
-        private string dvf;
-        private object dvg = new object();
-        private double dvh;
-        private double dvi;
-        private double dvj;
-        private double dvk;
-        private double dvl;
-        private double dvm;
-        private bool dvn;
-        private EventHandler dvo;
-        private List<string> dvp;
-        private TickerChartLive_Properties.clsChartPersistor dvq;
-        private string dvr;
-        private static bool dvs;
-        internal ChartControl4.TickerChartChartControl duc { get => tickerChartControl; set => tickerChartControl = value; }
+        private bool _isHistoricalDataPushed;
+        private bool _isSnapshotReceived;
+        private object _currentMinuteDayLock = new object();
+        private double[] _opens;
+        private double[] _highs;
+        private double[] _lows;
+        private double[] _closes;
+        private double[] _volumes;
+        private double[] _dates;
+        private SortedList<double, TickerChartLive_Properties.SplitInfo> _splits;
+        private string _waitingDataText;
+        private object _realTimePacketLock = new object();
+        private double _lastDate;
+        private double _lastOpen;
+        private double _lastHigh;
+        private double _lastLow;
+        private double _lastClose;
+        private double _lastVolume;
+        private bool _isInternalClose;
+        private EventHandler _chartPropertiesUpdated;
+        private List<string> _indicatorsToAdd;
+        private TickerChartLive_Properties.clsChartPersistor _indicatorBuilderPersistor;
+        private string _copiedFormulaName;
+        private static bool _showChartClosingConfirmatioMessage;
         public ChartControl4.TickerChartChartControl TickerChartChartControl1 => tickerChartControl;
         public ChartControl4.TickerChartChartControl TickerChartControl => tickerChartControl;
         public ChartControl4.TickerChartChartControl TickerChartControl1 => tickerChartControl;
@@ -111,9 +110,6 @@ namespace TickerChartLive.Views.Screens.Chart
         public ChartControl4.TickerChartChartControl ChartSpecific => tickerChartControl;
         public TickerChartLib.TickerForm.ChartWinControl ChartWinControl1 => tickerChartControl.ChartWinControl1;
         public CompanySummaryBarControl CompanySummaryBar => companySummaryBarControl;
-        internal CompanySummaryBarControl dum { get => companySummaryBarControl; set => companySummaryBarControl = value; }
-        private string duo { get => _companySymbol; set => _companySymbol = value; }
-        private int duq { get => _companyIntervalRepeat; set => _companyIntervalRepeat = value; }
 
 		[DebuggerNonUserCode()]
 		protected override void Dispose(bool disposing)
@@ -219,11 +215,6 @@ namespace TickerChartLive.Views.Screens.Chart
         public event PaperTradingDrawingsPropertiesChanged DrawingsPropertiesChanged;
         public event AlertsOnChartPropertiesChanged AlertsOnChartPropertiesChangedEvent;
         public event SmartOrdersOnChartPropertiesChanged SmartOrdersOnChartPropertiesChangedEvent;
-        private BeforeUpdateDataEventHandler dtu => BeforeUpdateData;
-        private AfterUpdateDataEventHandler dtv => AfterUpdateData;
-        private PaperTradingDrawingsPropertiesChanged dtw => DrawingsPropertiesChanged;
-        private AlertsOnChartPropertiesChanged dtx => AlertsOnChartPropertiesChangedEvent;
-        private SmartOrdersOnChartPropertiesChanged dty => SmartOrdersOnChartPropertiesChangedEvent;
         #endregion
 
         #region Information of the company / chart

@@ -93,7 +93,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // The pre/post label applies only when the chart has an extended session and it is not
             // a full-day minute chart. In every other case the handler falls through to the reset
             // at the bottom.
-            if (duc.ChartWinControl1.HasExtendedTradingSession && (GetTradingSessionType() != MarketTradingSessionType.Extended || CompanyInterval!= EnumIntervals.Minutes))
+            if (tickerChartControl.ChartWinControl1.HasExtendedTradingSession && (GetTradingSessionType() != MarketTradingSessionType.Extended || CompanyInterval!= EnumIntervals.Minutes))
             {
 
                 var currentMinuteDay = CurrentMinuteDayTopicService.Instance.GetFullSnapshot("cmd." + CompanySymbol);
@@ -160,7 +160,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // Alert lines are refused on a logarithmic Y axis, as the message shown to the user
             // states.
-            if(duc.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic)
+            if(tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale == ScaleType.Logarithmic)
             {
                 MessageBoxService.ShowMessageBox(
                         new ErrorMessageBoxParams(
@@ -213,8 +213,8 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public List<string> IndicatorsToAdd
         {
-            get { return dvp; }
-            set { dvp = value; }
+            get { return _indicatorsToAdd; }
+            set { _indicatorsToAdd = value; }
         }
 
         /// <summary>
@@ -236,18 +236,18 @@ namespace TickerChartLive.Views.Screens.Chart
                 //we have to check if the owner area is the main area or a child area, because the indicator will be created accroding to the owner properties area
                 if (IsMainTheDefaultArea(mainIndicatorToCreate))
                 {
-                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, duc.ChartWinControl1.Chart.MainArea.AreaID, mainIndicatorToCreate, -1, userSettings: null);
+                    createdIndicatorHostingArea = tickerChartControl.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, tickerChartControl.ChartWinControl1.Chart.MainArea.AreaID, mainIndicatorToCreate, -1, userSettings: null);
                 }
                 else
                 {
-                    createdIndicatorHostingArea = duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, "SecondryArea", mainIndicatorToCreate, -1, userSettings: null);
+                    createdIndicatorHostingArea = tickerChartControl.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, true, "SecondryArea", mainIndicatorToCreate, -1, userSettings: null);
                 }
 
                 // The sub-indicator is added to the same area that received the main indicator. It
                 // is skipped if the main one could not be created.
                 if (indicatorAndSubIndicators.Count != 1 && createdIndicatorHostingArea != null)
                 {
-                    duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, false, createdIndicatorHostingArea.AreaID, indicatorAndSubIndicators[1].ToUpper(), -1, userSettings: null);
+                    tickerChartControl.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.DefaultWithNoReset, false, createdIndicatorHostingArea.AreaID, indicatorAndSubIndicators[1].ToUpper(), -1, userSettings: null);
                 }
             }
 
@@ -267,7 +267,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 foreach (string s in lstIndicators)
                 {
                     bool found = false;
-                    foreach (FormulaArea area in duc.ChartWinControl1.Chart.Areas)
+                    foreach (FormulaArea area in tickerChartControl.ChartWinControl1.Chart.Areas)
                     {
                         foreach (FormulaBase indicator in area.Formulas)
                         {
@@ -520,17 +520,17 @@ namespace TickerChartLive.Views.Screens.Chart
         public DateTime GetChartFirstVisibleCandleDateTime()
         {
             // The index is stepped back by one when it is positive, and index 0 is kept as it is.
-            int lastCandleIndex = this.duc.ChartWinControl1.Chart.DateToIndex(this.duc.ChartWinControl1.StartTime);
+            int lastCandleIndex = this.tickerChartControl.ChartWinControl1.Chart.DateToIndex(this.tickerChartControl.ChartWinControl1.StartTime);
             if (lastCandleIndex > 0)
                 lastCandleIndex--;
-            return this.duc.ChartWinControl1.Chart.IndexToDate(lastCandleIndex);
+            return this.tickerChartControl.ChartWinControl1.Chart.IndexToDate(lastCandleIndex);
         }
         public DateTime GetChartEndVisibleCandleDateTime()
         {
-            int lastCandleIndex = this.duc.ChartWinControl1.Chart.DateToIndex(this.duc.ChartWinControl1.EndTime);
+            int lastCandleIndex = this.tickerChartControl.ChartWinControl1.Chart.DateToIndex(this.tickerChartControl.ChartWinControl1.EndTime);
             if (lastCandleIndex > 0)
                 lastCandleIndex--;
-            return this.duc.ChartWinControl1.Chart.IndexToDate(lastCandleIndex);
+            return this.tickerChartControl.ChartWinControl1.Chart.IndexToDate(lastCandleIndex);
         }
         #endregion
 
@@ -555,7 +555,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 return;
             }
 
-            string companySymbol = duc.CompanySymbol;
+            string companySymbol = tickerChartControl.CompanySymbol;
             // The symbol and price are taken before the login check, and the smart order is built
             // from these captured values.
             double currentPrice = CurrentPrice;
@@ -603,7 +603,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 defaultIndicatorName = GetDefaultIndicatorName();
             }
 
-            string companySymbol = duc.CompanySymbol;
+            string companySymbol = tickerChartControl.CompanySymbol;
             double currentPrice = CurrentPrice;
             string intervalPeriodString = IntervalPeriodMapper.MapIntervalToString(this.CompanyInterval, this.CompanyIntervalRepeat);
 
@@ -627,7 +627,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void VolumeProfileVisibleRange_Clicked(object sender, EventArgs e)
         {
-            this.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("VolumeProfileVisibleRange");
+            this.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("VolumeProfileVisibleRange");
         }
 
         public void VolumeProfileIntradaySession_Clicked(object sender, EventArgs e)
@@ -643,7 +643,7 @@ namespace TickerChartLive.Views.Screens.Chart
                      false);
                 return;
             }
-            this.duc.TickerChartControl_Indicators.AddIndicatorOnMainArea("VolumeProfileIntradaySession");
+            this.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("VolumeProfileIntradaySession");
         }
         #endregion
 
@@ -664,44 +664,44 @@ namespace TickerChartLive.Views.Screens.Chart
         #region ICustomIndicators Members
 
         /// <summary>
-        /// dvq holds a persistor snapshot taken while the indicator builder is open. Each Before
+        /// _indicatorBuilderPersistor holds a persistor snapshot taken while the indicator builder is open. Each Before
         /// call restores it into the chart, and each After call captures the result. The builder
         /// must therefore open before these pairs run, and closing clears the snapshot.
         /// </summary>
         public void BeforeIndicatorBuilderOpened()
         {
-            dvq = duc.ChartPersistor;
+            _indicatorBuilderPersistor = tickerChartControl.ChartPersistor;
         }
 
         public void AfterIndicatorBuilderClosed()
         {
-            duc.ChartPersistor = dvq;
-            dvq = null;
+            tickerChartControl.ChartPersistor = _indicatorBuilderPersistor;
+            _indicatorBuilderPersistor = null;
         }
 
         public void BeforeAddingIndicatorFromIndicatorBuilder()
         {
-            duc.ChartPersistor = dvq;
+            tickerChartControl.ChartPersistor = _indicatorBuilderPersistor;
         }
 
         public void AfterAddingIndicatorFromIndicatorBuilder()
         {
-            dvq = duc.ChartPersistor;
+            _indicatorBuilderPersistor = tickerChartControl.ChartPersistor;
         }
 
         public void BeforeSavingCustomIndicatorChanges()
         {
-            duc.ChartPersistor = dvq;
+            tickerChartControl.ChartPersistor = _indicatorBuilderPersistor;
         }
 
         public void AfterSavingCustomIndicatorChanges()
         {
-            dvq = duc.ChartPersistor;
+            _indicatorBuilderPersistor = tickerChartControl.ChartPersistor;
         }
 
         public void ResetCustomIndicatorSettings(string indicatorName)
         {
-            foreach (FormulaArea fa in duc.ChartWinControl1.Chart.Areas)
+            foreach (FormulaArea fa in tickerChartControl.ChartWinControl1.Chart.Areas)
             {
                 // Every formula in every area whose CreateName matches is reset, so duplicate
                 // instances are all restored.
@@ -709,7 +709,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 {
                     if (fa.Formulas[j].CreateName == indicatorName)
                     {
-                        duc.RestoreIndicatorToDefaultSettings(fa, j, indicatorName);
+                        tickerChartControl.RestoreIndicatorToDefaultSettings(fa, j, indicatorName);
                     }
 
                 }
@@ -725,22 +725,22 @@ namespace TickerChartLive.Views.Screens.Chart
             // ones are removed and the annotations are redrawn without them.
             if (this.CompanyInterval != TickerChartLive_Properties.EnumIntervals.Days || this.CompanyIntervalRepeat != 1)//other that end of day intervals
             {
-                this.duc.Annotations.DeleteAllAnnoucements();
-                this.duc.Annotations.PlotAnnotationToChart();
+                this.tickerChartControl.Annotations.DeleteAllAnnoucements();
+                this.tickerChartControl.Annotations.PlotAnnotationToChart();
             }
             else
             {
-                this.duc.Annotations.AddBulkAnnouncements(chartAnnouncements);
+                this.tickerChartControl.Annotations.AddBulkAnnouncements(chartAnnouncements);
             }
 
-            this.duc.ChartNeedRedraw();
+            this.tickerChartControl.ChartNeedRedraw();
         }
 
         public void PlotCorporateActions(Dictionary<string, ChartCorporateActionToolTipDataObject> chartCorporateActions)
         {
-            this.duc.Annotations.AddBulkCorporateActions(chartCorporateActions);
+            this.tickerChartControl.Annotations.AddBulkCorporateActions(chartCorporateActions);
            
-            this.duc.ChartNeedRedraw();
+            this.tickerChartControl.ChartNeedRedraw();
         }
 
         #endregion
@@ -751,7 +751,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // hitInfo.Area is null once the cross-hair leaves the chart, and such positions are
             // not sent to linked charts.
-            if (duc.SyncTechnicalDrawingsAndCrossHair && hitInfo.Area != null) // if crosshair leaved the chart area, hitInfo.Area will be null
+            if (tickerChartControl.SyncTechnicalDrawingsAndCrossHair && hitInfo.Area != null) // if crosshair leaved the chart area, hitInfo.Area will be null
             {
                 ChartCenterWithSynchronizedChartsService.ChartCrossHairPositionChanged(this, curObjectPoint, hitInfo);
             }
@@ -759,7 +759,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void ChartTechnicalDrawing_ObjectCreated(BaseObject createdObject)
         {
-            if (duc.SyncTechnicalDrawingsAndCrossHair)
+            if (tickerChartControl.SyncTechnicalDrawingsAndCrossHair)
             {
                 ChartCenterWithSynchronizedChartsService.TechnicalDrawingAdded(this, createdObject);
             }

@@ -62,11 +62,11 @@ namespace TickerChartLive.Views.Screens.Chart
         public delegate void SmartOrdersOnChartPropertiesChanged(ChartScreen chartScreen, bool isApplyToAllChart = false);
 
         /// <summary>
-        /// dvs starts as true, so the closing confirmation is shown until this is changed.
+        /// _showChartClosingConfirmatioMessage starts as true, so the closing confirmation is shown until this is changed.
         /// </summary>
         static ChartScreen()
         {
-            dvs = true;
+            _showChartClosingConfirmatioMessage = true;
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // Finished drawings are shared only when drawing and crosshair sync is on and the
             // object has an ID.
-            if (duc.SyncTechnicalDrawingsAndCrossHair && !string.IsNullOrEmpty(baseObject.SynchronizeID))
+            if (tickerChartControl.SyncTechnicalDrawingsAndCrossHair && !string.IsNullOrEmpty(baseObject.SynchronizeID))
                 ChartCenterWithSynchronizedChartsService.TechnicalDrawingCreationFinished(this, baseObject);
         }
         public void MPI_OpenChartTemplate_Activate(object sender, EventArgs e)
@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // CurrentChartTemplatePath is set only after the template has been opened, so a plain
             // Save later writes back to this same file.
-            duc.OpenChartTemplate(openedFileName);
+            tickerChartControl.OpenChartTemplate(openedFileName);
             CurrentChartTemplatePath = openedFileName;
             // A path is added only when it is not already in the list, so a template that is
             // already listed keeps its current position instead of moving to the top.
@@ -137,7 +137,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // Otherwise the flow falls through to Save As.
             if (!string.IsNullOrEmpty(CurrentChartTemplatePath))
             {
-                duc.SaveChartTemplate(CurrentChartTemplatePath);
+                tickerChartControl.SaveChartTemplate(CurrentChartTemplatePath);
                 return;
             }
             MBI_SaveChartTemplateAs_Activate(sender, e);
@@ -178,7 +178,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // The path is assigned before saving, so the save and the recent-list update both use
             // the path the user chose.
             CurrentChartTemplatePath = targetFileName;
-            duc.SaveChartTemplate(CurrentChartTemplatePath);
+            tickerChartControl.SaveChartTemplate(CurrentChartTemplatePath);
 
             if (ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Contains(CurrentChartTemplatePath) == false)
             {
@@ -202,7 +202,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 if (((FlatMenuSubItem)sender).Tag != null)
                 {
                     string templateName = ConversionUtils.ToString(((FlatMenuSubItem)sender).Tag);
-                    duc.OpenChartTemplate(templateName);
+                    tickerChartControl.OpenChartTemplate(templateName);
                     CurrentChartTemplatePath = templateName;
                 }
             }
@@ -236,7 +236,7 @@ namespace TickerChartLive.Views.Screens.Chart
             string chartTitle = MarketsInfoService.Instance.GetCompanyName(CompanySymbol);
             string chartPeriodTitle = IntervalPeriodMapper.MapIntervalToScreenShotText(CompanyInterval, CompanyIntervalRepeat);
             double currentChange = QuotesTopicService.Instance.GetCompanyDailyChangePercent(CompanySymbol);
-            Bitmap screenshot = duc.TickerChartChartControlPrint.GetChartBitmapWithTitle(chartTitle, CompanySymbol, chartPeriodTitle, currentChange);
+            Bitmap screenshot = tickerChartControl.TickerChartChartControlPrint.GetChartBitmapWithTitle(chartTitle, CompanySymbol, chartPeriodTitle, currentChange);
 
             if (AuthorizationService.Instance.IsAuthorized(FeatureType.ChartSignature))
             {
@@ -272,7 +272,7 @@ namespace TickerChartLive.Views.Screens.Chart
             {
                 // This is the chart rectangle without the axes, passed as the area the signature
                 // is placed in.
-                RectangleF chartBoundries = duc.TickerChartChartControlPrint.GetChartNoAxisRect(0, 35);
+                RectangleF chartBoundries = tickerChartControl.TickerChartChartControlPrint.GetChartNoAxisRect(0, 35);
                 var signature = new ChartSignature();
                 // A saved format is applied silently. Without one, the dialog lets the user design
                 // a signature, and that format is saved for next time.
@@ -297,7 +297,7 @@ namespace TickerChartLive.Views.Screens.Chart
                 }
             }
             // The dialog that comes next is always shown, signed or not.
-            var screenShotForm = new ScreenShotQuestionDialog(duc, screenshot, CompanySymbol, chartTitle);
+            var screenShotForm = new ScreenShotQuestionDialog(tickerChartControl, screenshot, CompanySymbol, chartTitle);
             screenShotForm.ShowDialog(this);
         }
 
@@ -314,9 +314,9 @@ namespace TickerChartLive.Views.Screens.Chart
                 return;
 
             // The announcement is placed on its calendar date; the time of day is dropped.
-            duc.Annotations.AddAnnouncement(announcementInfo.ID, announcementInfo.DateTime.Date);
+            tickerChartControl.Annotations.AddAnnouncement(announcementInfo.ID, announcementInfo.DateTime.Date);
 
-            duc.ChartNeedRedraw();
+            tickerChartControl.ChartNeedRedraw();
         }
 
         public void AnnouncementDeleted(AnnouncementInfo announcementInfo)
@@ -329,8 +329,8 @@ namespace TickerChartLive.Views.Screens.Chart
             if (CompanyInterval != TickerChartLive_Properties.EnumIntervals.Days || CompanyIntervalRepeat != 1)
                 return;
 
-            duc.Annotations.DeleteAnnouncement(announcementInfo.ID);
-            duc.ChartNeedRedraw();
+            tickerChartControl.Annotations.DeleteAnnouncement(announcementInfo.ID);
+            tickerChartControl.ChartNeedRedraw();
         }
 
         public override bool ShowCloneScreenOption()
@@ -374,37 +374,37 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void Receive_Ctrl_RightArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
+            tickerChartControl.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_Ctrl_LeftArrow_Shortcut()
         {
-            duc.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
+            tickerChartControl.TickerChartControl_Zoom.ScrollChart(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_RightArrow_Shortcut()
         {
             // During replay, the arrow keys move the chart only in candle-by-candle mouse mode.
             // Right scrolls by -1 and left by +1 candle.
-            if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
+            if (!tickerChartControl.ChartWinControl1.InReplayingMode || tickerChartControl.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
+                tickerChartControl.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollLeft);
         }
 
         public void Receive_LeftArrow_Shortcut()
         {
-            if (!duc.ChartWinControl1.InReplayingMode || duc.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
-                duc.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
+            if (!tickerChartControl.ChartWinControl1.InReplayingMode || tickerChartControl.ChartWinControl1.MouseReplayingMode == MouseReplayingMode.SchrollCandleByCandle)
+                tickerChartControl.TickerChartControl_Zoom.ScrollOnCandle(TickerChartLive_Properties.clsChartGlobaleProperties.ScrollRight);
         }
 
         public void Receive_UpArrow_Shortcut()
         {
             // Up and Down change the chart scale by 0.1 in opposite directions.
-            duc.ChartWinControl1.ScaleChart(0.1);
+            tickerChartControl.ChartWinControl1.ScaleChart(0.1);
         }
 
         public void Receive_DownArrow_Shortcut()
         {
-            duc.ChartWinControl1.ScaleChart(-0.1);
+            tickerChartControl.ChartWinControl1.ScaleChart(-0.1);
         }
 
         public void Receive_Ctrl_S_Shortcut()
@@ -416,8 +416,8 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // Escape clears the drawing selection and every area's formula selection. The index -1
             // means no formula is selected.
-            duc.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
-            foreach (FormulaArea formulaArea in duc.ChartWinControl1.Chart.Areas)
+            tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.SelectedObject = null;
+            foreach (FormulaArea formulaArea in tickerChartControl.ChartWinControl1.Chart.Areas)
             {
                 formulaArea.SelectedData = null;
                 formulaArea.SelectedFormula = null;
@@ -427,9 +427,9 @@ namespace TickerChartLive.Views.Screens.Chart
 			// that is no longer selected.
 			if (QuickDrawingsPropertiesEditorDialog.IsShown)
 			{
-				duc.ChartElementsSyncronizer.Hide(QuickDrawingsPropertiesEditorDialog.GlobalForm);
+				tickerChartControl.ChartElementsSyncronizer.Hide(QuickDrawingsPropertiesEditorDialog.GlobalForm);
 			}
-            duc.ChartNeedRedraw();
+            tickerChartControl.ChartNeedRedraw();
         }
 
         public void Receive_OemSemicolon_Shortcut()
@@ -440,26 +440,26 @@ namespace TickerChartLive.Views.Screens.Chart
         public void Receive_Ctrl_C_Shortcut()
         {
             // With no selected data, Ctrl+C falls back to the general copy. Otherwise it stores
-            // the selected indicator's name in dvr for Ctrl+V.
-            if (duc.ChartWinControl1.Chart.SelectedArea == null ||
-                duc.ChartWinControl1.Chart.SelectedArea.SelectedFormula == null ||
-                object.Equals(duc.ChartWinControl1.Chart.SelectedArea.SelectedData, null))
+            // the selected indicator's name in _copiedFormulaName for Ctrl+V.
+            if (tickerChartControl.ChartWinControl1.Chart.SelectedArea == null ||
+                tickerChartControl.ChartWinControl1.Chart.SelectedArea.SelectedFormula == null ||
+                object.Equals(tickerChartControl.ChartWinControl1.Chart.SelectedArea.SelectedData, null))
             {
                 PostCopy();
             }
             else
             {
-                string formulaName = duc.ChartWinControl1.Chart.SelectedArea.SelectedFormula.FormulaName;
+                string formulaName = tickerChartControl.ChartWinControl1.Chart.SelectedArea.SelectedFormula.FormulaName;
                 // The current-company placeholder is replaced by the formula's created name, so
                 // the real series is copied.
                 if (formulaName.ToUpper() == "{CURRENTCOMPANY}")
-                    formulaName = duc.ChartWinControl1.Chart.SelectedArea.SelectedFormula.CreateName;
+                    formulaName = tickerChartControl.ChartWinControl1.Chart.SelectedArea.SelectedFormula.CreateName;
 
                 // Volume and the candle series cannot be copied as indicators.
                 if (formulaName.ToUpper() == "VOLUME" || formulaName.ToUpper() == "CANDLE_STICK")
                     return;
 
-                dvr = formulaName;
+                _copiedFormulaName = formulaName;
             }
         }
 
@@ -467,7 +467,7 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // Without a stored indicator or a selected area, Ctrl+V falls back to the general
             // paste.
-            if (string.IsNullOrEmpty(dvr) || duc.ChartWinControl1.Chart.SelectedArea == null)
+            if (string.IsNullOrEmpty(_copiedFormulaName) || tickerChartControl.ChartWinControl1.Chart.SelectedArea == null)
             {
                 PostPaste();
                 return;
@@ -475,11 +475,11 @@ namespace TickerChartLive.Views.Screens.Chart
 
             string result;
             // A null result means the indicator could not be re-sourced to this area. In that case
-            // nothing is added and dvr is kept for another try.
-            if ((result = duc.TickerChartControl_Indicators.ChangeIndicatorSource(dvr, duc.ChartWinControl1.Chart.SelectedArea.AreaID)) != null)
+            // nothing is added and _copiedFormulaName is kept for another try.
+            if ((result = tickerChartControl.TickerChartControl_Indicators.ChangeIndicatorSource(_copiedFormulaName, tickerChartControl.ChartWinControl1.Chart.SelectedArea.AreaID)) != null)
             {
-                duc.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.SettingShow, false, duc.ChartWinControl1.Chart.SelectedArea.AreaID, result);
-                dvr = null;
+                tickerChartControl.TickerChartControl_Indicators.AddIndicator(IndicatorSettings.SettingShow, false, tickerChartControl.ChartWinControl1.Chart.SelectedArea.AreaID, result);
+                _copiedFormulaName = null;
             }
         }
 
@@ -490,13 +490,13 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void Receive_Alt_C_Shortcut()
         {
-            var hitInfo = duc.GetHitInfo;
+            var hitInfo = tickerChartControl.GetHitInfo;
             if (hitInfo.Area == null) return;
             // Shortcuts that place a line at the cursor do nothing when the cursor is outside any
             // area or at negative coordinates.
             if (hitInfo.Y < 0 || hitInfo.X < 0) return;
 
-            var objectManager = duc.TickerChartControl_TechnicalDrawings.ObjectManager;
+            var objectManager = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
             var area = hitInfo.Area;
             // The pixel position is converted to chart values through the object manager, so the
             // line is anchored to the data and not to the screen.
@@ -513,16 +513,16 @@ namespace TickerChartLive.Views.Screens.Chart
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
             // The cursor changes to show that drawing placement has started.
-            duc.ApplyCurrentCursor(ChartCursor.Drawing);
+            tickerChartControl.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_H_Shortcut()
         {
-            var hitInfo = duc.GetHitInfo;
+            var hitInfo = tickerChartControl.GetHitInfo;
             if (hitInfo.Area == null) return;
             if (hitInfo.Y < 0 || hitInfo.X < 0) return;
 
-            var objectManager = duc.TickerChartControl_TechnicalDrawings.ObjectManager;
+            var objectManager = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
             var area = hitInfo.Area;
             var objectPoint = objectManager.GetValueFromPos(hitInfo.X, hitInfo.Y, ref area);
 
@@ -533,9 +533,9 @@ namespace TickerChartLive.Views.Screens.Chart
         {
             // The flag is toggled before the data is inverted and the properties are reloaded, so
             // the reload sees the new state.
-            duc.ChartControlProperties.Y_Axis_Invert_Scale = !duc.ChartControlProperties.Y_Axis_Invert_Scale;
-            duc.TickerChartControl_Data.InvertScale();
-            duc.ReloadChartProperties();
+            tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale = !tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
+            tickerChartControl.TickerChartControl_Data.InvertScale();
+            tickerChartControl.ReloadChartProperties();
         }
 
         public void Receive_Alt_P_Shortcut()
@@ -545,7 +545,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
         public void Receive_Alt_R_Shortcut()
         {
-            duc.TickerChartControl_Zoom.Chart_ZoomReset();
+            tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
         }
 
         public void Receive_Alt_S_Shortcut()
@@ -559,16 +559,16 @@ namespace TickerChartLive.Views.Screens.Chart
             clsDrawingInfo drawingInfo = TechnicalDrawingsConfigurations.Instance.GetDrawingInfo(parameters);
 
             AddTechnicalDrawing(drawingInfo.Params.ObjectType, drawingInfo.Params.InitMethod, (Bitmap)drawingInfo.Image);
-            duc.ApplyCurrentCursor(ChartCursor.Drawing);
+            tickerChartControl.ApplyCurrentCursor(ChartCursor.Drawing);
         }
 
         public void Receive_Alt_V_Shortcut()
         {
-            var hitInfo = duc.GetHitInfo;
+            var hitInfo = tickerChartControl.GetHitInfo;
             if (hitInfo.Area == null) return;
             if (hitInfo.Y < 0 || hitInfo.X < 0) return;
 
-            var objectManager = duc.TickerChartControl_TechnicalDrawings.ObjectManager;
+            var objectManager = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
             var area = hitInfo.Area;
             var objectPoint = objectManager.GetValueFromPos(hitInfo.X, hitInfo.Y, ref area);
 
@@ -577,10 +577,10 @@ namespace TickerChartLive.Views.Screens.Chart
 
         private void AddVerticalLine(FormulaArea area, ObjectPoint objectPoint)
         {
-            var objectManager = duc.TickerChartControl_TechnicalDrawings.ObjectManager;
+            var objectManager = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
             var baseObject = new ObjectInit("SINGLELINE", typeof(SingleLineObject), "LINES").Invoke();
             // The creation-start hook runs before the object is set up and added to the chart.
-            duc.TickerChartControl_TechnicalDrawings.Object_Manager_AfterCreateStart(this, baseObject);
+            tickerChartControl.TickerChartControl_TechnicalDrawings.Object_Manager_AfterCreateStart(this, baseObject);
 
             // The line is anchored to a single control point at the cursor position.
             baseObject.ControlPoints = new ObjectPoint[] { new ObjectPoint(objectPoint.X, objectPoint.Y) };
@@ -590,29 +590,29 @@ namespace TickerChartLive.Views.Screens.Chart
 
             // An undo state is recorded after the object is added, so one undo removes the whole
             // line.
-            duc.CreateUndoRedoState();
-            duc.ChartWinControl1.NeedRedraw();
+            tickerChartControl.CreateUndoRedoState();
+            tickerChartControl.ChartWinControl1.NeedRedraw();
         }
 
         private void AddHorizontalLine(FormulaArea area, ObjectPoint objectPoint)
         {
-            var objectManager = duc.TickerChartControl_TechnicalDrawings.ObjectManager;
+            var objectManager = tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager;
             var baseObject = new ObjectInit("SINGLELINE", typeof(SingleLineObject), "LINES").Invoke();
-            duc.TickerChartControl_TechnicalDrawings.Object_Manager_AfterCreateStart(this, baseObject);
+            tickerChartControl.TickerChartControl_TechnicalDrawings.Object_Manager_AfterCreateStart(this, baseObject);
 
             baseObject.ControlPoints = new ObjectPoint[] { new ObjectPoint(objectPoint.X, objectPoint.Y) };
             baseObject.AreaID = area.AreaID;
             baseObject.SetObjectManager(objectManager);
             objectManager.Objects.Add(baseObject);
 
-            duc.CreateUndoRedoState();
-            duc.ChartWinControl1.NeedRedraw();
+            tickerChartControl.CreateUndoRedoState();
+            tickerChartControl.ChartWinControl1.NeedRedraw();
         }
 
         public static bool ShowChartClosingConfirmatioMessage
         {
-            get { return dvs; }
-            set { dvs = value; }
+            get { return _showChartClosingConfirmatioMessage; }
+            set { _showChartClosingConfirmatioMessage = value; }
         }
 
         /// <summary>
@@ -631,28 +631,28 @@ namespace TickerChartLive.Views.Screens.Chart
             }
             finally
             {
-                // duv is set in the finally block, so it is set whether or not pushing the
+                // _isHistoricalDataPushed is set in the finally block, so it is set whether or not pushing the
                 // historical data threw, and the steps after it run on both paths.
-                duv = true;
+                _isHistoricalDataPushed = true;
 
                 OnHideWaitingDataImage();
                 // Real-time packets queued while the history was loading are replayed only after
                 // the history is in place, so they land after the historical bars. Nothing is
-                // pushed when the queue is empty or duw is false.
-                if (duw && _DataPackets.Count > 0)
+                // pushed when the queue is empty or _isSnapshotReceived is false.
+                if (_isSnapshotReceived && _DataPackets.Count > 0)
                 {
                     PushPendingRealTimeUpdates();
                 }
                 // Announcements and corporate actions are requested only after the history load
                 // has finished, and only when the matching chart options are on. Adjustment marks
                 // also need globally adjusted data.
-                if (duc.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
+                if (tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
                 {
-                    ChartAnnouncementsService.Instance.GetCompanyAnnouncements(duo, this);
+                    ChartAnnouncementsService.Instance.GetCompanyAnnouncements(_companySymbol, this);
                 }
-                if (TickerChartLive_Properties.clsChartGlobaleProperties.AdjustData && duc.ChartControlProperties.Chart_Options_ShowAdjustmentMarks)
+                if (TickerChartLive_Properties.clsChartGlobaleProperties.AdjustData && tickerChartControl.ChartControlProperties.Chart_Options_ShowAdjustmentMarks)
                 {
-                    ChartCorporateActionsService.Instance.GetCompanyCorporateActions(duo, this);
+                    ChartCorporateActionsService.Instance.GetCompanyCorporateActions(_companySymbol, this);
                 }
             }
         }

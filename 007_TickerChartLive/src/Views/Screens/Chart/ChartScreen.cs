@@ -71,7 +71,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 				return new List<CurrentMinuteDayDetails>();
 			}
 			List<CurrentMinuteDayDetails> Result = new List<CurrentMinuteDayDetails>();
-			Result.Add(new CurrentMinuteDayDetails(CompanySymbol, dus));
+			Result.Add(new CurrentMinuteDayDetails(CompanySymbol, _currentMinuteDayMode));
 			if (IsChartNeedExtendedMinutesUpdates()) {
 				Result.Add(new CurrentMinuteDayDetails(CompanySymbol, CurrentMinuteDayMode.ExtendedMinute));
 			}
@@ -83,22 +83,22 @@ namespace TickerChartLive.Views.Screens.Chart {
 		/// is not already in that mode, which avoids a duplicate subscription.
 		/// </summary>
 		private bool IsChartNeedExtendedMinutesUpdates() {
-			if (duc.ChartWinControl1.HasExtendedTradingSession) {
-				return (dus != CurrentMinuteDayMode.ExtendedMinute);
+			if (tickerChartControl.ChartWinControl1.HasExtendedTradingSession) {
+				return (_currentMinuteDayMode != CurrentMinuteDayMode.ExtendedMinute);
 			}
 			return false;
 		}
 		
 		public void PushCurrentMinuteDayUpdates(CurrentMinuteDayMessage message) {
-			// All streaming updates for this chart go through dux, so calls arriving on other
+			// All streaming updates for this chart go through _currentMinuteDayLock, so calls arriving on other
 			// threads are serialised.
-			lock (dux) {
+			lock (_currentMinuteDayLock) {
 				// Updates can arrive after the form is closed or before it has a handle, so they
 				// are dropped.
 				if (IsDisposed || !IsHandleCreated) {
 					return;
 				}
-				if (duc.ChartWinControl1.InReplayingMode) {
+				if (tickerChartControl.ChartWinControl1.InReplayingMode) {
 					return;
 				}
 				try {
@@ -112,9 +112,9 @@ namespace TickerChartLive.Views.Screens.Chart {
 					}
 					// An extended-minute update is ignored when this chart is in day mode or uses
 					// only the core session. The chart is redrawn instead and no bars are added.
-					if (message.ModeType != dus) {
-						if ((message.ModeType == CurrentMinuteDayMode.ExtendedMinute) && ((dus == CurrentMinuteDayMode.Day) || (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Regular))) {
-							duc.ChartWinControl1.NeedRedraw();
+					if (message.ModeType != _currentMinuteDayMode) {
+						if ((message.ModeType == CurrentMinuteDayMode.ExtendedMinute) && ((_currentMinuteDayMode == CurrentMinuteDayMode.Day) || (GetTradingSessionType() == Common.SessionTradingHours.MarketTradingSessionType.Regular))) {
+							tickerChartControl.ChartWinControl1.NeedRedraw();
 							return;
 						}
 					}
@@ -157,21 +157,21 @@ namespace TickerChartLive.Views.Screens.Chart {
 							// stays zero, so AddNewRealTimePacket keeps the previous bar's date.
 							if (DoubleDate > 0) {
 								DoubleDate = HistoricalDataService.CorrectDateCycle(StringSearchUtil.GetMarketAbrvFromSymbol(MessageSymbol), DoubleDate, 
-																			CompanyInterval, duq, true, 
+																			CompanyInterval, _companyIntervalRepeat, true, 
 																			message.Company.Market.TradingSessions, GetTradingSessionType());
 							}
 							DataPacket dPacket = new DataPacket(MessageSymbol, DoubleDate, Open, High, Low, Close, Vol, 0);
-							// Once duv and duw are both set, packets go straight to the chart;
+							// Once _isHistoricalDataPushed and _isSnapshotReceived are both set, packets go straight to the chart;
 							// until then they are queued in _DataPackets so that live updates
 							// never reach the chart ahead of the history.
-							if (duv && duw) {
+							if (_isHistoricalDataPushed && _isSnapshotReceived) {
 								AddNewRealTimePacket(dPacket);
 							} else {
 								// A snapshot or a dated packet goes to the front of the queue and
-								// sets duw, which allows the queued packets to be pushed.
+								// sets _isSnapshotReceived, which allows the queued packets to be pushed.
 								if ((message.IsSnapshot || (MessageInfo.DateTime != null))) {
 									_DataPackets.Insert(0, dPacket);
-									duw = true;
+									_isSnapshotReceived = true;
 								} else {
 									//--May be it comes after the historical data. So it should be added to the end (most updated timestamp)
 									_DataPackets.Add(dPacket);
@@ -179,7 +179,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 								// Flush the queue as soon as both flags are set, so that queued
 								// packets are applied in their list order before any later direct
 								// pushes.
-								if (duv && duw) {
+								if (_isHistoricalDataPushed && _isSnapshotReceived) {
 									PushPendingRealTimeUpdates();
 								}
 							}
@@ -203,25 +203,25 @@ namespace TickerChartLive.Views.Screens.Chart {
 				}
 				// Clearing both flags makes incoming live updates queue until the history has been
 				// pushed.
-				duv = false;
-				duw = false;
+				_isHistoricalDataPushed = false;
+				_isSnapshotReceived = false;
 				_DataPackets.Clear();
-				duy = new double[0];
-				duz = new double[0];
-				dva = new double[0];
-				dvb = new double[0];
-				dvc = new double[0];
-				dvd = new double[0];
-				dve = new SortedList<double, SplitInfo>();
-				dvm = 0;
-				dvl = 0;
-				dvh = 0;
-				dvj = 0;
-				dvi = 0;
-				dvk = 0;
+				_opens = new double[0];
+				_highs = new double[0];
+				_lows = new double[0];
+				_closes = new double[0];
+				_volumes = new double[0];
+				_dates = new double[0];
+				_splits = new SortedList<double, SplitInfo>();
+				_lastVolume = 0;
+				_lastClose = 0;
+				_lastDate = 0;
+				_lastHigh = 0;
+				_lastOpen = 0;
+				_lastLow = 0;
 				CurrentMinuteDayTopicService.Instance.SubscribedTopicsUpdated(this);
-				var PeriodInfoForEvents = new TickerChartLive.Services.ChartPeriods.PeriodInfo(duc.TickerChartControl_Data.FixPeriodForNotTradingDays(PeriodInfo.Period), PeriodInfo.StartDate, PeriodInfo.EndDate);
-				ChartHistoricalData HistoricalData = HistoricalDataService.Instance.GetHistoricalData(this, duo, CompanyInterval, duq, 
+				var PeriodInfoForEvents = new TickerChartLive.Services.ChartPeriods.PeriodInfo(tickerChartControl.TickerChartControl_Data.FixPeriodForNotTradingDays(PeriodInfo.Period), PeriodInfo.StartDate, PeriodInfo.EndDate);
+				ChartHistoricalData HistoricalData = HistoricalDataService.Instance.GetHistoricalData(this, _companySymbol, CompanyInterval, _companyIntervalRepeat, 
 																					PeriodInfoForEvents, clsChartGlobaleProperties.AdjustData, GetTradingSessionType());
 				// Missing history leaves the arrays empty rather than null, so
 				// PushHistoricalDataOnThisThread can still pass them to the chart.
@@ -230,19 +230,19 @@ namespace TickerChartLive.Views.Screens.Chart {
 				}
 				int iLen = HistoricalData.Dates.Length;
 				if (iLen > 0) {
-					Array.Resize(ref duy, iLen);
-					Array.Resize(ref duz, iLen);
-					Array.Resize(ref dva, iLen);
-					Array.Resize(ref dvb, iLen);
-					Array.Resize(ref dvc, iLen);
-					Array.Resize(ref dvd, iLen);
-					Array.Copy(HistoricalData.Opens, duy, iLen);
-					Array.Copy(HistoricalData.Highs, duz, iLen);
-					Array.Copy(HistoricalData.Lows, dva, iLen);
-					Array.Copy(HistoricalData.Closes, dvb, iLen);
-					Array.Copy(HistoricalData.Volumes, dvc, iLen);
-					Array.Copy(HistoricalData.Dates, dvd, iLen);
-					dve = HistoricalData.Splits;
+					Array.Resize(ref _opens, iLen);
+					Array.Resize(ref _highs, iLen);
+					Array.Resize(ref _lows, iLen);
+					Array.Resize(ref _closes, iLen);
+					Array.Resize(ref _volumes, iLen);
+					Array.Resize(ref _dates, iLen);
+					Array.Copy(HistoricalData.Opens, _opens, iLen);
+					Array.Copy(HistoricalData.Highs, _highs, iLen);
+					Array.Copy(HistoricalData.Lows, _lows, iLen);
+					Array.Copy(HistoricalData.Closes, _closes, iLen);
+					Array.Copy(HistoricalData.Volumes, _volumes, iLen);
+					Array.Copy(HistoricalData.Dates, _dates, iLen);
+					_splits = HistoricalData.Splits;
 				}
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
@@ -251,8 +251,8 @@ namespace TickerChartLive.Views.Screens.Chart {
 
 		
 		public void PushHistoricalDataOnThisThread() {
-			duc.Annotations.RemoveAllAnnotation();
-			duc.TickerChartControl_Data.HistoricalData(CompanySymbol, CompanyInterval, CompanyIntervalRepeat, PeriodInfo.Period, PeriodInfo.StartDate, PeriodInfo.EndDate, dvd, duy, duz, dva, dvb, dvc, dve);
+			tickerChartControl.Annotations.RemoveAllAnnotation();
+			tickerChartControl.TickerChartControl_Data.HistoricalData(CompanySymbol, CompanyInterval, CompanyIntervalRepeat, PeriodInfo.Period, PeriodInfo.StartDate, PeriodInfo.EndDate, _dates, _opens, _highs, _lows, _closes, _volumes, _splits);
 		}
 		
 		public void PushHistoricalData() {
@@ -274,17 +274,17 @@ namespace TickerChartLive.Views.Screens.Chart {
 		
 		private void onShowWaitingDataImage() {
 			if (HistoricalDataService.Instance.IsCompanyDataFromServer(this, GetTradingSessionType(), CompanySymbol)) {
-				dvf = TcTextTranslation.ArabizingFormText("Fetching the data from the Server", 193);
+				_waitingDataText = TcTextTranslation.ArabizingFormText("Fetching the data from the Server", 193);
 			} else {
-				dvf = TcTextTranslation.ArabizingFormText("Preparing the chart data", 179);
+				_waitingDataText = TcTextTranslation.ArabizingFormText("Preparing the chart data", 179);
 			}
-			dul.Visible = true;
+			picWaitingData.Visible = true;
 		}
 		
 		protected virtual void OnAfterDataUpdated(EventArgs e) {
 			HandleIndicatorToAdd();
-			if (dtv != null) {
-				dtv(this, e);
+			if (AfterUpdateData != null) {
+				AfterUpdateData(this, e);
 			}
 		}
 		
@@ -294,7 +294,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		/// </summary>
 		private void OnHideWaitingDataImage() {
 			try {
-				dul.Visible = false;
+				picWaitingData.Visible = false;
 				OnAfterDataUpdated(EventArgs.Empty);
 				UpdateTrendLineStatusOnChart();
 			} catch (Exception ex) {
@@ -311,10 +311,10 @@ namespace TickerChartLive.Views.Screens.Chart {
 				return;
 			}
 			List<clsAlertInfo> PriceAlerts = AlertsService.Instance.Alerts.GetAllActiveTechnicalAndTrendAlertsForSymbol(CompanySymbol);
-			foreach (RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject drawing in duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects) {
+			foreach (RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject drawing in tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects) {
 				AlertsService.DetectDrawingAlertStatus(this, drawing, PriceAlerts);
 			}
-			duc.ChartWinControl1.NeedRedraw();
+			tickerChartControl.ChartWinControl1.NeedRedraw();
 		}
 
 		private void picWaitingData_Paint(object sender, PaintEventArgs e) {
@@ -329,14 +329,14 @@ namespace TickerChartLive.Views.Screens.Chart {
 													StringAlignment.Near);
 				}
 				// In right-to-left layout the 5-pixel margin is measured from the right edge.
-				if (dul.RightToLeft == RightToLeft.Yes) {
-					X = dul.Width - X;
+				if (picWaitingData.RightToLeft == RightToLeft.Yes) {
+					X = picWaitingData.Width - X;
 				}
 				// The text is drawn above the top padding, at a height equal to the measured text
 				// height.
-				float Y = dul.Padding.Top - TextUtils.MeasureString(e.Graphics, dvf, ObtaRia.Main.CurrentTheme.NormalFont.Font).ToSize().Height;
+				float Y = picWaitingData.Padding.Top - TextUtils.MeasureString(e.Graphics, _waitingDataText, ObtaRia.Main.CurrentTheme.NormalFont.Font).ToSize().Height;
 				using (var b = new SolidBrush(ObtaRia.Main.CurrentTheme.ChartWaiting_FontColor)) {
-					TextUtils.DrawString(e.Graphics, dvf, ObtaRia.Main.CurrentTheme.NormalFont.Font, b, X, Y, SF, false);
+					TextUtils.DrawString(e.Graphics, _waitingDataText, ObtaRia.Main.CurrentTheme.NormalFont.Font, b, X, Y, SF, false);
 				}
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
@@ -350,29 +350,29 @@ namespace TickerChartLive.Views.Screens.Chart {
 		/// when every field passes IsValidDataPacket.
 		/// </summary>
 		private void AddNewRealTimePacket(DataPacket dPacket) {
-			lock (dvg) {
+			lock (_realTimePacketLock) {
 				try {
 					if (!double.IsNaN(dPacket.Open)) {
-						dvi = dPacket.Open;
+						_lastOpen = dPacket.Open;
 					}
 					if (!double.IsNaN(dPacket.High)) {
-						dvj = dPacket.High;
+						_lastHigh = dPacket.High;
 					}
 					if (!double.IsNaN(dPacket.Low)) {
-						dvk = dPacket.Low;
+						_lastLow = dPacket.Low;
 					}
 					if (!double.IsNaN(dPacket.Close)) {
-						dvl = dPacket.Close;
+						_lastClose = dPacket.Close;
 					}
 					if (!double.IsNaN(dPacket.Volume)) {
-						dvm = dPacket.Volume;
+						_lastVolume = dPacket.Volume;
 					}
 					if (dPacket.DoubleDate > 0) {
-						dvh = dPacket.DoubleDate;
+						_lastDate = dPacket.DoubleDate;
 					}
-					var d = new DataPacket(dPacket.Symbol, dvh, dvi, dvj, dvk, dvl, dvm, 0);
+					var d = new DataPacket(dPacket.Symbol, _lastDate, _lastOpen, _lastHigh, _lastLow, _lastClose, _lastVolume, 0);
 					if (IsValidDataPacket(d)) {
-						duc.TickerChartControl_Data.AddNewRealTimePacket(d);
+						tickerChartControl.TickerChartControl_Data.AddNewRealTimePacket(d);
 					}
 				} catch (Exception ex) {
 					ServerLogger.Instance.LogError(ex);
@@ -413,11 +413,11 @@ namespace TickerChartLive.Views.Screens.Chart {
 		/// </summary>
 		public void ChartScreen_Disposed(object sender, EventArgs e) {
 			try {
-				if (dut != null) {
-					dut.Completed -= PushHistoricalData;
+				if (_historicalDataRequest != null) {
+					_historicalDataRequest.Completed -= PushHistoricalData;
 				}
 				if (ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.IsShown) {
-					duc.ChartElementsSyncronizer.Hide(ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm);
+					tickerChartControl.ChartElementsSyncronizer.Hide(ChartControl4.GaldaTix.CustomControls.QuickDrawingsPropertiesEditorDialog.GlobalForm);
 				}
 				CurrentMinuteDayTopicService.Instance.UnRegisterSubscriber(this);
 				UnRegisterChart();
@@ -477,13 +477,13 @@ namespace TickerChartLive.Views.Screens.Chart {
 		}
 		
 		/// <summary>
-		/// dvn marks a close started by code, so FormClosing skips the confirmation, the alert
+		/// _isInternalClose marks a close started by code, so FormClosing skips the confirmation, the alert
 		/// deletion and the drawing snapshot. It is reset after Close returns.
 		/// </summary>
 		public void InternalClose() {
-			dvn = true;
+			_isInternalClose = true;
 			Close();
-			dvn = false;
+			_isInternalClose = false;
 		}
 		
 		public void ChartScreen_FormClosing(object sender, FormClosingEventArgs e) {
@@ -501,7 +501,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 				}
 				// The prompt is shown when the user has not turned it off, or whenever unexpired
 				// alerts exist. In the alert case the "do not show again" option is not offered.
-				if (!dvn && !WorkSpaceService.IsSwitchingBetweenWorkSpaces && (ShowChartClosingConfirmatioMessage || RemoveAllAlerts)) {
+				if (!_isInternalClose && !WorkSpaceService.IsSwitchingBetweenWorkSpaces && (ShowChartClosingConfirmatioMessage || RemoveAllAlerts)) {
 					string MessageText = PrepareClosingMessageBoxText();
 					var ClosingOption = new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Close Chart?", 0), "", MessageText, !RemoveAllAlerts);
 					if (MessageBoxService.ShowMessageBox(ClosingOption, this) != System.Windows.Forms.DialogResult.Yes) {
@@ -516,7 +516,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 						}
 					}
 				}
-				if ((AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts) && (!WorkSpaceService.IsSwitchingBetweenWorkSpaces && (!dvn && AlertsService.Instance.Alerts.DoesChartTechnicalOrTrendAlertsWithExpiryDateDidNotComeYet(WindowGUID))))) {
+				if ((AuthorizationService.Instance.IsAuthorized(FeatureType.Alerts) && (!WorkSpaceService.IsSwitchingBetweenWorkSpaces && (!_isInternalClose && AlertsService.Instance.Alerts.DoesChartTechnicalOrTrendAlertsWithExpiryDateDidNotComeYet(WindowGUID))))) {
 					ServerLogger.Instance.LogAction(ServerLogMessageType.Chart_RemoveAllAlerts, "", "");
 					// Alert deletion needs a connection. When offline, the alerts are left as they
 					// are.
@@ -524,30 +524,30 @@ namespace TickerChartLive.Views.Screens.Chart {
 						DeleteChartAlerts();
 					}
 				}
-				duc.AnimatedMinimize();
-				duc.ChartNeedRedraw();
+				tickerChartControl.AnimatedMinimize();
+				tickerChartControl.ChartNeedRedraw();
 				Refresh();
 
-				if (duc.ContextMenuStrip != null) {
-					duc.ContextMenuStrip.Opening -= duc.ChartContextMenuOpened;
-					duc.ContextMenuStrip = null;
+				if (tickerChartControl.ContextMenuStrip != null) {
+					tickerChartControl.ContextMenuStrip.Opening -= tickerChartControl.ChartContextMenuOpened;
+					tickerChartControl.ContextMenuStrip = null;
 				}
-				// due is set to null after disposal, so any later use of it fails instead of
+				// plusSignContextMenu is set to null after disposal, so any later use of it fails instead of
 				// touching a disposed object.
-				due.Dispose();
-				due = null;
+				plusSignContextMenu.Dispose();
+				plusSignContextMenu = null;
 				//inform the tdsnapshots service that the chart is disposed
 				if (TickerChartLive.Services.WorkSpace.WorkSpaceService.IsSwitchingBetweenWorkSpaces == false) {
 					// When switching workspaces the drawings are kept by the workspace, so no
 					// closing snapshot is taken.
-					if (!dvn && duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingsCount() > 0) {
+					if (!_isInternalClose && tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingsCount() > 0) {
 						TickerChartLive.Services.SnapShots.TDSnapShotsManager.SaveAllTechnicalDrawingsAfterClosingChart(this);
 					}
 				}
-				if (dun != null) {
-					dun.Dispose();
+				if (marketDepthAnnotationControl != null) {
+					marketDepthAnnotationControl.Dispose();
 				}
-				dun = null;
+				marketDepthAnnotationControl = null;
 				Dispose();
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
@@ -590,7 +590,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		
 		public void AddTechnicalDrawing(Type obj, string initMethod, Bitmap drawingBitmap, string tag = null) {
 			try {
-				duc.TickerChartControl_TechnicalDrawings.AddTechnicalDrawing(obj, initMethod, drawingBitmap, tag);
+				tickerChartControl.TickerChartControl_TechnicalDrawings.AddTechnicalDrawing(obj, initMethod, drawingBitmap, tag);
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}
@@ -598,7 +598,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		
 		public void AddIndicatorOnMainArea(string indicatorName) {
 			try {
-				duc.TickerChartControl_Indicators.AddIndicatorOnMainArea(indicatorName);
+				tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea(indicatorName);
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}
@@ -606,7 +606,7 @@ namespace TickerChartLive.Views.Screens.Chart {
 		
 		public void AddIndicatorOnNewArea(string indicatorName) {
 			try {
-				duc.TickerChartControl_Indicators.AddIndicatorOnNewArea(indicatorName, -1, false);
+				tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnNewArea(indicatorName, -1, false);
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}

@@ -263,7 +263,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 	        {
                 if (Form is ChartScreen)
                 {
-                    HockChartHorizontalNaviagatorEvents(((ChartScreen) Form).duc);
+                    HockChartHorizontalNaviagatorEvents(((ChartScreen) Form).tickerChartControl);
                 }
             }
 	    }
@@ -312,7 +312,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 			{
 				if (m_ActiveChartScreen != null)
 				{
-					if (m_ActiveChartScreen.duc.ChartWinControl1.InReplayingMode)
+					if (m_ActiveChartScreen.tickerChartControl.ChartWinControl1.InReplayingMode)
 					{
 						m_ActiveChartScreen.UpdateChartData();
 					}
@@ -324,10 +324,10 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 					m_ChartToolBarsAndCMControl.CloseHarmonicsAndPatternsForms();
 					return;
 				}
-				Analyzer.Instance.SetChart(m_ActiveChartScreen.duc);
+				Analyzer.Instance.SetChart(m_ActiveChartScreen.tickerChartControl);
 				m_ChartToolBarsAndCMControl.HandleNewActiveChart();
 				m_ChartDockedScreensContainer.HandleNewActiveChart();
-				m_ActiveChartScreen.duc.ApplyCurrentCursor(ChartCursor.Default);
+				m_ActiveChartScreen.tickerChartControl.ApplyCurrentCursor(ChartCursor.Default);
 			}
 		}
 
@@ -620,7 +620,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
             {
                 if (Content.GetType() == typeof(ChartScreen))
                 {
-                    return ((ChartScreen)Content).duc.Chart_CrossHair;
+                    return ((ChartScreen)Content).tickerChartControl.Chart_CrossHair;
                 }
             }
             return false;
@@ -922,9 +922,9 @@ namespace TickerChartLive.Views.Screens.ChartCenter
             chart.DockAreas = DockAreas.Document;
             chart.AutoLink = newChartCenterTabParams.AutoLink;
 
-            chart.duc.Chart_CrossHair = GetCrossHairState();
-            chart.duc.SyncTechnicalDrawingsAndCrossHair = ChartCenterWithSynchronizedChartsService.GetSynchronizeTechnicalDrawingsAndCrossHairState();
-            HockChartHorizontalNaviagatorEvents(chart.duc);
+            chart.tickerChartControl.Chart_CrossHair = GetCrossHairState();
+            chart.tickerChartControl.SyncTechnicalDrawingsAndCrossHair = ChartCenterWithSynchronizedChartsService.GetSynchronizeTechnicalDrawingsAndCrossHairState();
+            HockChartHorizontalNaviagatorEvents(chart.tickerChartControl);
 
             if (newChartCenterTabParams.DockingParams != null)
             {
@@ -1036,7 +1036,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
                 {
                     if (chartCenterPageTabPropertie.Type == ScreenType.Chart)
                     {
-                        HockChartHorizontalNaviagatorEvents(((ChartScreen) chartCenterPageTabPropertie).duc);
+                        HockChartHorizontalNaviagatorEvents(((ChartScreen) chartCenterPageTabPropertie).tickerChartControl);
                     }
                 }
                 CloseTradingScreenThatDoesNotBelongToCurrentBroker();
@@ -1120,8 +1120,8 @@ namespace TickerChartLive.Views.Screens.ChartCenter
 
                     var newChartCenterTabParams = new NewChartCenterTabParams(ichrFiletoRead.Symbol, ichrFiletoRead.Interval, ichrFiletoRead.IntervalRepeat, PeriodInfo);
                     ChartScreen tickerChartScreen = ShowChartInNewTab(newChartCenterTabParams);
-                    tickerChartScreen.duc.ChartPersistor = ichrFiletoRead.ChartPersistor;
-                    tickerChartScreen.duc.ExtendRatio = ichrFiletoRead.ExtendRatio;
+                    tickerChartScreen.tickerChartControl.ChartPersistor = ichrFiletoRead.ChartPersistor;
+                    tickerChartScreen.tickerChartControl.ExtendRatio = ichrFiletoRead.ExtendRatio;
                     m_ChartToolBarsAndCMControl.ValidatePriceLineText();
                 }
             }
@@ -1198,7 +1198,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
         {
             if (QuickDrawingsPropertiesEditorDialog.IsShown)
             {
-                ActiveChartScreen.duc.ChartElementsSyncronizer.Hide(QuickDrawingsPropertiesEditorDialog.GlobalForm);
+                ActiveChartScreen.tickerChartControl.ChartElementsSyncronizer.Hide(QuickDrawingsPropertiesEditorDialog.GlobalForm);
             }
             m_ChartToolBarsAndCMControl.CloseHarmonicsAndPatternsForms();
             if (m_UnLoad)

@@ -177,13 +177,13 @@ namespace TickerChartLive.Views.Screens.ObjectTree
             ChartScreenDockedScreenService.Instance.UnRegisterListener(this);
             if (_chartScreen != null)
             {
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= objectTree_AfterCreateFinished;
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= ObjectManager_AfterSelect;
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.LockAllChecked -= TickerChartChartControl1OnLockAllChecked;
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.HideAllChecked -= TickerChartChartControl1OnHideAllChecked;
-                _chartScreen.duc.UndoRedoClicked -= TickerChartChartControl1_UndoRedoClicked;
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
-                _chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= objectTree_AddTechnicalDrawing;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= objectTree_AfterCreateFinished;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= ObjectManager_AfterSelect;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.LockAllChecked -= TickerChartChartControl1OnLockAllChecked;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.HideAllChecked -= TickerChartChartControl1OnHideAllChecked;
+                _chartScreen.tickerChartControl.UndoRedoClicked -= TickerChartChartControl1_UndoRedoClicked;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
+                _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= objectTree_AddTechnicalDrawing;
                 _chartScreen.Disposed -= ChartScreenOnDisposed;
             }
             _chartAlertsTabControl.OnClosed();
@@ -218,21 +218,21 @@ namespace TickerChartLive.Views.Screens.ObjectTree
         /// </summary>
         public void LoadData()
         {
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= objectTree_AfterCreateFinished;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= ObjectManager_AfterSelect;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.LockAllChecked -= TickerChartChartControl1OnLockAllChecked;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.HideAllChecked -= TickerChartChartControl1OnHideAllChecked;
-            _chartScreen.duc.UndoRedoClicked -= TickerChartChartControl1_UndoRedoClicked;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= objectTree_AddTechnicalDrawing;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete -= objectTree_AfterCreateFinished;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished -= ObjectManager_AfterSelect;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.LockAllChecked -= TickerChartChartControl1OnLockAllChecked;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.HideAllChecked -= TickerChartChartControl1OnHideAllChecked;
+            _chartScreen.tickerChartControl.UndoRedoClicked -= TickerChartChartControl1_UndoRedoClicked;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged -= DrawingSettingsChangedEvent;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded -= objectTree_AddTechnicalDrawing;
 
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete += objectTree_AfterCreateFinished;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished += ObjectManager_AfterSelect;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.LockAllChecked += TickerChartChartControl1OnLockAllChecked;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.HideAllChecked += TickerChartChartControl1OnHideAllChecked;
-            _chartScreen.duc.UndoRedoClicked += TickerChartChartControl1_UndoRedoClicked;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged += DrawingSettingsChangedEvent;
-            _chartScreen.duc.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded += objectTree_AddTechnicalDrawing;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TickerChart_Object_Manager_AfterDelete += objectTree_AfterCreateFinished;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.AfterCreateFinished += ObjectManager_AfterSelect;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.LockAllChecked += TickerChartChartControl1OnLockAllChecked;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.HideAllChecked += TickerChartChartControl1OnHideAllChecked;
+            _chartScreen.tickerChartControl.UndoRedoClicked += TickerChartChartControl1_UndoRedoClicked;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingSettingsChanged += DrawingSettingsChangedEvent;
+            _chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawingAdded += objectTree_AddTechnicalDrawing;
 
             // Unlike the handlers above, this one is added on every call without removal, so it
             // gains one extra subscription per reload.

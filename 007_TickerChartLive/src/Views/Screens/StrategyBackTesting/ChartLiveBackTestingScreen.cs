@@ -38,7 +38,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
                 DockAreas = DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom | DockAreas.Document;
 
-                _ActionAnnotation = new ActionAnnotationControl(duc);
+                _ActionAnnotation = new ActionAnnotationControl(tickerChartControl);
 
                 AfterUpdateData += MDI_Child_Chart_Live_BackTesting_AfterUpdateData;
 
@@ -192,8 +192,8 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             // The data packets and the chart's data provider are both emptied, and BindData is
             // called after, so no old bars stay on screen.
             _DataPackets.Clear();
-            duc.ChartWinControl1.DataProvider = TickerChartLib.DataProvider.CommonDataProvider.Empty;
-            duc.ChartWinControl1.BindData();
+            tickerChartControl.ChartWinControl1.DataProvider = TickerChartLib.DataProvider.CommonDataProvider.Empty;
+            tickerChartControl.ChartWinControl1.BindData();
 
             ///delete all HighLows, MultiLines, PriceLines and Emoticons
             UpdateChartData();
@@ -202,7 +202,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         protected void RemoveAllAreasExceptTheMainArea()
         {
             List<TickerChartLib.FormulaArea> areas = new List<TickerChartLib.FormulaArea>();
-            foreach (TickerChartLib.FormulaArea area in duc.ChartWinControl1.Chart.Areas)
+            foreach (TickerChartLib.FormulaArea area in tickerChartControl.ChartWinControl1.Chart.Areas)
                 areas.Add(area);
 
 
@@ -222,15 +222,15 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                             area.Packages.RemoveAt(i);
                             area.Formulas.RemoveAt(i);
                             area.SelectedData = null;
-                            duc.ChartWinControl1.NeedRedraw();
+                            tickerChartControl.ChartWinControl1.NeedRedraw();
                         }
                 }
                 else
                 {
                     // RemoveSelectedArea works on the selected area, so the area has to be
                     // selected first.
-                    duc.ChartWinControl1.Chart.SelectedArea = area;
-                    duc.TickerChartControl_Indicators.RemoveSelectedArea();
+                    tickerChartControl.ChartWinControl1.Chart.SelectedArea = area;
+                    tickerChartControl.TickerChartControl_Indicators.RemoveSelectedArea();
                 }
             }
         }
@@ -292,7 +292,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             if (PeriodInfo.Period != period)
             {
                 PeriodInfo = new PeriodInfo(period);
-                duc.TickerChartControl_Zoom.ResetZoom();
+                tickerChartControl.TickerChartControl_Zoom.ResetZoom();
             }
             // The symbol is set after the interval and period, so the load started next uses all
             // three new values.

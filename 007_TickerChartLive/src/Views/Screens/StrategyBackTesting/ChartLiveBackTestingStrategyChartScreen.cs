@@ -323,7 +323,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
             _ActionAnnotation.SetActions(_CurrentActions);
             _DataPackets.Clear();
-            duc.ChartWinControl1.BindData();
+            tickerChartControl.ChartWinControl1.BindData();
             UpdateChartData();
         }
 
@@ -350,7 +350,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
 
                     _ActionAnnotation.SetActions(_CurrentActions);
                     _DataPackets.Clear();
-                    duc.ChartWinControl1.BindData();
+                    tickerChartControl.ChartWinControl1.BindData();
                     UpdateChartData();
                 }
                 else

@@ -214,22 +214,22 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             try
             {
                 this.ChartControlProperties.X_Axis_Grid_ShowGrid = false;
-                this.duc.ChartControlProperties.SetThemeColors();
-                duc.ReloadChartProperties();
+                this.tickerChartControl.ChartControlProperties.SetThemeColors();
+                tickerChartControl.ReloadChartProperties();
                 // Walk backwards so RemoveAt does not shift the indexes still to be visited; only
                 // the main area survives.
-                for (int i = duc.ChartWinControl1.Chart.Areas.Count - 1; i >= 0; i--)
+                for (int i = tickerChartControl.ChartWinControl1.Chart.Areas.Count - 1; i >= 0; i--)
                 {
-                    if (!duc.ChartWinControl1.Chart.Areas[i].IsMain)
-                        duc.ChartWinControl1.Chart.Areas.RemoveAt(i);
+                    if (!tickerChartControl.ChartWinControl1.Chart.Areas[i].IsMain)
+                        tickerChartControl.ChartWinControl1.Chart.Areas.RemoveAt(i);
                 }
                 this.AddIndicatorOnNewArea(bv.ajz.hNl6cQS06("˸̄ͿΛ˸̄ͿͧΛ̂˾̄˿", 5));
                 // The area just added is the last one in the list, so it is taken as the
                 // performance area; this depends on AddIndicatorOnNewArea appending at the end.
-                this._performanceArea = duc.ChartWinControl1.Chart.Areas[duc.ChartWinControl1.Chart.Areas.Count - 1];
+                this._performanceArea = tickerChartControl.ChartWinControl1.Chart.Areas[tickerChartControl.ChartWinControl1.Chart.Areas.Count - 1];
                 this._performanceArea.AreaID = bv.ajz.hNl6cQS06("Â¾æüŧÏѥ", 6);
                 this._performanceArea.Selectable = false;
-                duc.ResizeAreaClicked(this._performanceArea);
+                tickerChartControl.ResizeAreaClicked(this._performanceArea);
                 this._performanceArea.AreaToolBarDrawer.Visible = false;
             }
             catch (System.Exception ex)
@@ -306,28 +306,28 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                 else
                     this.PeriodInfo = new PeriodInfo(EnumPeriods.MaxPeriod);
 
-                this.duc.CompanySymbol = bv.ajz.hNl6cQS06("ÂæÌΣʶ˹ͽɶϤŢĦĜŤş", 7);
-                this.duc.CompanyInterval = this.CompanyInterval;
-                this.duc.CompanyIntervalRepeat = this.CompanyIntervalRepeat;
+                this.tickerChartControl.CompanySymbol = bv.ajz.hNl6cQS06("ÂæÌΣʶ˹ͽɶϤŢĦĜŤş", 7);
+                this.tickerChartControl.CompanyInterval = this.CompanyInterval;
+                this.tickerChartControl.CompanyIntervalRepeat = this.CompanyIntervalRepeat;
 
-                this.duc.CompanyPeriod = this.PeriodInfo.Period;
-                this.duc.CustomPeriodStartDate = this.PeriodInfo.StartDate;
-                this.duc.CustomPeriodEndDate = this.PeriodInfo.EndDate;
+                this.tickerChartControl.CompanyPeriod = this.PeriodInfo.Period;
+                this.tickerChartControl.CustomPeriodStartDate = this.PeriodInfo.StartDate;
+                this.tickerChartControl.CustomPeriodEndDate = this.PeriodInfo.EndDate;
 
                 // The data cycle is updated after the symbol, interval and period are copied to
                 // the control and before the data provider is replaced.
-                this.duc.TickerChartControl_Data.UpdateDataCycle();
+                this.tickerChartControl.TickerChartControl_Data.UpdateDataCycle();
 
-                this.duc.ChartWinControl1.DataProvider = ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.HistoricalData);
+                this.tickerChartControl.ChartWinControl1.DataProvider = ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.HistoricalData);
                 // The chart expects seven parallel series with dates in the sixth slot; the market
                 // change series fills every price and volume slot so the main area spans the same
                 // dates and range as the performance lines. Every array must have the same length
                 // as _dates.
-                this.duc.ChartWinControl1.DataProvider.LoadBinary(new double[][] { _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _dates, _marketChangePct });
-                this.duc.ChartWinControl1.BindData();
+                this.tickerChartControl.ChartWinControl1.DataProvider.LoadBinary(new double[][] { _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _dates, _marketChangePct });
+                this.tickerChartControl.ChartWinControl1.BindData();
                 // Zoom is reset after binding so the view covers the new dates instead of the
                 // previous strategy's range.
-                this.duc.TickerChartControl_Zoom.Chart_ZoomReset();
+                this.tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
                 SetIndicatorData();
 
                 // The title depends on _strategyId, which is set above, so it is refreshed last.
@@ -419,7 +419,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
                         // from that array, not from the package itself.
                         this._performanceArea.FormulaDataArray.Clear();
                         this._performanceArea.FormulaDataArray.AddRange(myPackage);
-                        this.duc.ChartWinControl1.NeedRedraw();
+                        this.tickerChartControl.ChartWinControl1.NeedRedraw();
                     }
                 }
             }
@@ -440,9 +440,9 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
             _strategyChangePct = new double[0];
             _differencePct = new double[0];
 
-            duc.ChartWinControl1.DataProvider = ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.HistoricalData);
-            duc.ChartWinControl1.DataProvider.LoadBinary(new double[][] { _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _dates, _marketChangePct });
-            duc.ChartWinControl1.BindData();
+            tickerChartControl.ChartWinControl1.DataProvider = ChartControl4.DataProvider.ChartDataProvider.CreateDataProvider(StockRenderType.HistoricalData);
+            tickerChartControl.ChartWinControl1.DataProvider.LoadBinary(new double[][] { _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _marketChangePct, _dates, _marketChangePct });
+            tickerChartControl.ChartWinControl1.BindData();
         }
 
         protected override void Dispose(bool disposing)

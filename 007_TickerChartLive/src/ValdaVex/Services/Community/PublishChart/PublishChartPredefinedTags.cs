@@ -217,7 +217,7 @@ namespace TickerChartLive.Services.Community.PublishChart
         private void GetChartStockPredefinedTag()
         {
             // stock
-            var stockChartType = chartScreen.duc.ChartControlProperties.Chart_PriceStyle_Type;
+            var stockChartType = chartScreen.tickerChartControl.ChartControlProperties.Chart_PriceStyle_Type;
 
             switch (stockChartType)
             {
@@ -242,7 +242,7 @@ namespace TickerChartLive.Services.Community.PublishChart
         private void GetChartYAxisScalePredefinedTag()
         {
             // Y-Axis
-            var yAxisScale = chartScreen.duc.ChartControlProperties.Y_Axis_Options_Scale;
+            var yAxisScale = chartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale;
 
             switch (yAxisScale)
             {
@@ -373,9 +373,9 @@ namespace TickerChartLive.Services.Community.PublishChart
         /// </summary>
         private void GetChartIndicatorsPredefinedTags()
         {
-            for (int a = 0; a < chartScreen.duc.ChartWinControl1.Chart.Areas.Count; a++)
+            for (int a = 0; a < chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas.Count; a++)
             {
-                FormulaArea area = chartScreen.duc.ChartWinControl1.Chart.Areas[a];
+                FormulaArea area = chartScreen.tickerChartControl.ChartWinControl1.Chart.Areas[a];
 
                 // The main area's first entry is the price series itself and is not an indicator,
                 // so it gets no tag.
@@ -650,7 +650,7 @@ namespace TickerChartLive.Services.Community.PublishChart
         /// </summary>
         private void GetChartDrawingsPredefinedTags()
         {
-            foreach (BaseObject baseObject in chartScreen.duc.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
+            foreach (BaseObject baseObject in chartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects)
             {
                 SetDrawingPredefinedTag(baseObject);
             }

@@ -1005,7 +1005,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
                     dicChartIDToPositionsAndOrdersOnChartControl.Add(chartScreen.WindowGUID, positionsAndOrdersOnChartControl);
                 }
 
-                chartScreen.duc.ChartWinControl1.NeedRedraw();
+                chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
             }
         }
 

@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Controls.ChartControl.MoreOptionsContextMenu
             // The formula editor is offered only when the parent formula is not a secured
             // ZenraNix formula for its legend name and its create name starts with "TC_". Both
             // conditions must hold.
-            bool visible = (!chartScreen.duc.TickerChartControl_Data.DataSourceManager.IsSecuredZenraNixFormula
+            bool visible = (!chartScreen.tickerChartControl.TickerChartControl_Data.DataSourceManager.IsSecuredZenraNixFormula
                 (Area.MainFormula.ParentFormula.LegendName)
                 && Area.MainFormula.ParentFormula.CreateName.StartsWith(@"TC_"));
 

@@ -112,7 +112,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 
             _ChartScreen = chartScreen;
 
-            _Chart = chartScreen.duc;
+            _Chart = chartScreen.tickerChartControl;
             _Chart.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
             _Chart.ChartWinControl1.MouseUp += ChartWinControl1_MouseUp;
             _Chart.ChartWinControl1.MouseMove += ChartWinControl1_MouseMove;
@@ -179,7 +179,7 @@ namespace TickerChartLive.Views.Controls.Trading.CYVIVEL
 
             _Orders.Clear();
 
-            _ChartScreen.duc.ChartWinControl1.NeedRedraw();
+            _ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
             if (_OrderContextMenu != null)
             {

@@ -130,7 +130,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
             // references
             _chartScreen = chartScreen;
-            _tickerChartChartControl = chartScreen.duc;
+            _tickerChartChartControl = chartScreen.tickerChartControl;
 
             // events of the ChartWinControl
             _tickerChartChartControl.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
@@ -196,7 +196,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
             _chartScreen.AfterUpdateData -= _ChartScreen_AfterUpdateData;
             _tickerChartChartControl.ChartWinControl1.Chart.GetHitInfoEvent -= ChartOnGetHitInfoEvent;
             _chartOrders.Clear();
-            _chartScreen.duc.ChartWinControl1.NeedRedraw();
+            _chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
             // context menus
             if (_orderContextMenu != null)

@@ -127,7 +127,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             _Orders = new List<ChartOrderControl>();
             _ToolTipMouseLocation = Point.Empty;
             _ChartScreen = chartScreen;
-            _Chart = chartScreen.duc;
+            _Chart = chartScreen.tickerChartControl;
             _Chart.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
             _Chart.ChartWinControl1.MouseUp += ChartWinControl1_MouseUp;
             _Chart.ChartWinControl1.MouseMove += ChartWinControl1_MouseMove;
@@ -186,7 +186,7 @@ namespace TickerChartLive.Views.Controls.Trading.Nordevio
             _ChartScreen.AfterUpdateData -= ChartScreenOnAfterUpdateData;
             _Chart.ChartWinControl1.Chart.GetHitInfoEvent -= ChartOnGetHitInfoEvent;
             _Orders.Clear();
-            _ChartScreen.duc.ChartWinControl1.NeedRedraw();
+            _ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
             if (_OrderContextMenu != null)
             {

@@ -105,7 +105,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             _mouseLocationForToolTip = Point.Empty;
 
             _chartScreen = chartScreen;
-            _tickerChartChartControl = chartScreen.duc;
+            _tickerChartChartControl = chartScreen.tickerChartControl;
 
             #region Attach To the Events
 
@@ -162,7 +162,7 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
             _chartScreen.AfterUpdateData -= ChartScreenOnAfterUpdateData;
             _tickerChartChartControl.ChartWinControl1.Chart.GetHitInfoEvent -= ChartOnGetHitInfoEvent;
             _chartOrderList.Clear();
-            _chartScreen.duc.ChartWinControl1.NeedRedraw();
+            _chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
             if (_priceContextMenuStrip != null)
             {

@@ -171,11 +171,11 @@ namespace TickerChartLive.Views.Controls.Trading.Common.ContextMenu
         private void ContextMenu_Settings_Click(object sender, EventArgs e)
         {
             // No area selected, select the main area
-            if (this.m_chartScreen.duc.ChartWinControl1.Chart.SelectedArea == null)
+            if (this.m_chartScreen.tickerChartControl.ChartWinControl1.Chart.SelectedArea == null)
             {
                 // ShowSeriesProperties needs a selected area, so the main area is used when none
                 // is chosen.
-                this.m_chartScreen.duc.ChartWinControl1.Chart.SelectedArea = this.m_chartScreen.duc.ChartWinControl1.Chart.MainArea;
+                this.m_chartScreen.tickerChartControl.ChartWinControl1.Chart.SelectedArea = this.m_chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea;
             }
             
             this.m_chartControl.TickerChartControl_Indicators.ShowSeriesProperties();

@@ -95,7 +95,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             _listChartOrders = new List<ChartOrderControl>();
 
             _chartScreen = chartScreen;
-            _chartControl = chartScreen.duc;
+            _chartControl = chartScreen.tickerChartControl;
             _chartControl.ChartWinControl1.ExtraPaint += ChartWinControl1_NativePaint;
             _chartControl.ChartWinControl1.MouseUp += ChartWinControl1_MouseUp;
             _chartControl.ChartWinControl1.MouseMove += ChartWinControl1_MouseMove;
@@ -172,7 +172,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             _chartScreen.AfterUpdateData -= ChartScreenOnAfterUpdateData;
             _chartControl.ChartWinControl1.Chart.GetHitInfoEvent -= ChartOnGetHitInfoEvent;
             _listChartOrders.Clear();
-            _chartScreen.duc.ChartWinControl1.NeedRedraw();
+            _chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
             if (_orderContextMenu != null)
             {
                 _orderContextMenu.OrderContextMenuOpening -= OrderOrPositionContextMenuOnOpening;
@@ -783,10 +783,10 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading.CustomControl
             // axes. The clip is then restored, so order lines may span the whole control.
             var oldClip = g.Clip;
 
-            if (_chartScreen.duc.ChartWinControl1.Chart.MainArea.Canvas != null && _listChartTransactions.Count > 0)
+            if (_chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.Canvas != null && _listChartTransactions.Count > 0)
             {
                 //calculate intersected rect
-                g.SetClip(_chartScreen.duc.ChartWinControl1.Chart.MainArea.Canvas.Rect, CombineMode.Intersect);
+                g.SetClip(_chartScreen.tickerChartControl.ChartWinControl1.Chart.MainArea.Canvas.Rect, CombineMode.Intersect);
             }
 
             for (var i = 0; i < _listChartTransactions.Count; i++)

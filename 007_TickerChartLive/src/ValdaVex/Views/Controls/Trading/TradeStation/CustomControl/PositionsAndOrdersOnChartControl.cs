@@ -316,7 +316,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
             this.lastMouseLocationForMovingOrder = Point.Empty;
 
             this.m_ChartScreen = chartScreen;
-            this.m_ChartControl = chartScreen.duc;
+            this.m_ChartControl = chartScreen.tickerChartControl;
 
             this.m_ChartControl.ChartWinControl1.ExtraPaint += this.ChartWinControl1_NativePaint;
             this.m_ChartControl.ChartWinControl1.MouseUp += this.ChartWinControl1_MouseUp;
@@ -386,7 +386,7 @@ namespace TickerChartLive.Views.Controls.Trading.TradeStation.CustomControl
 
 
             this.chartOrders.Clear();
-            this.m_ChartScreen.duc.ChartWinControl1.NeedRedraw();
+            this.m_ChartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
 
             // Dispose The Context Menus
             if (this.m_OrderContextMenu != null)
