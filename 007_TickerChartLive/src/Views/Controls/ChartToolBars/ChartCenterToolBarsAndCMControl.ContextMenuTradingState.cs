@@ -21,57 +21,57 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The price is set before the visibility checks, so the item carries the active
             // chart's current formatted price whether or not it ends up shown.
-            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Price
-                = this.ovz.ActiveChartScreen.FormattedPrice;
+            this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Price
+                = this.chartCenter.ActiveChartScreen.FormattedPrice;
 
             // Both items are hidden before the checks so a menu opened earlier on a tradable chart
             // never leaves buy/sell showing for a chart that fails them.
-            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = false;
-            this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = false;
+            this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = false;
+            this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = false;
 
             // Buy/sell appears only when all four hold: the symbol resolves to company info, the
             // user is authorized for trading, a broker is connected, and the broker allows this
             // symbol. Any failed check leaves both items hidden.
-            if (MarketsInfoService.Instance.GetCompanyInfo(this.ovz.ActiveChartScreen.CompanySymbol) != null
+            if (MarketsInfoService.Instance.GetCompanyInfo(this.chartCenter.ActiveChartScreen.CompanySymbol) != null
                 && AuthorizationService.Instance.IsAuthorized(FeatureType.Trading)
                 && BrokersController.IsConnectedWithBroker()
-                && BrokersController.IsCompanyIsAllowedToTrade(this.ovz.ActiveChartScreen.CompanySymbol))
+                && BrokersController.IsCompanyIsAllowedToTrade(this.chartCenter.ActiveChartScreen.CompanySymbol))
             {
                 // The symbol is assigned only inside the guard, so while the item is hidden it may
                 // still hold the previous tradable symbol.
-                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Symbol
-                  = this.ovz.ActiveChartScreen.CompanySymbol;
+                this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Symbol
+                  = this.chartCenter.ActiveChartScreen.CompanySymbol;
 
-                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = true;
-                this.ovy.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = true;             
+                this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell.Visible = true;
+                this.chartCenterContextMenu.ContextMenuChart.ContextMenuSymbol_BrokerBuyAndSell_Separator.Visible = true;             
             }
 
             #region Advance Options
             // Each overlay item shows the theme's tick image when its overlay is on and no image
             // when it is off. Normal and hover images are set together so hovering never shows a
             // stale tick.
-            bool isTradingPositionsShown = this.ovz.ActiveChartScreen.IsPositionsShown;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
+            bool isTradingPositionsShown = this.chartCenter.ActiveChartScreen.IsPositionsShown;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
                 .ItemImage = isTradingPositionsShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingPositions
                 .ItemHoverImage = isTradingPositionsShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
 
-            bool isTradingOrdersShown = this.ovz.ActiveChartScreen.IsOrdersShown;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
+            bool isTradingOrdersShown = this.chartCenter.ActiveChartScreen.IsOrdersShown;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
                 .ItemImage = isTradingOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingOrders
                 .ItemHoverImage = isTradingOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
 
-            bool isTradingTransactionShown = this.ovz.ActiveChartScreen.IsTransactionShown;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
+            bool isTradingTransactionShown = this.chartCenter.ActiveChartScreen.IsTransactionShown;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
                 .ItemImage = isTradingTransactionShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideTradingTransactions
                 .ItemHoverImage = isTradingTransactionShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
 
-            bool isTradingSmartOrdersShown = this.ovz.ActiveChartScreen.IsSmartOrdersOnChartShown;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
+            bool isTradingSmartOrdersShown = this.chartCenter.ActiveChartScreen.IsSmartOrdersOnChartShown;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
                 .ItemImage = isTradingSmartOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideSmartOrders
                 .ItemHoverImage = isTradingSmartOrdersShown ? ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage : null;
             #endregion Advance Options
         }
@@ -80,54 +80,54 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // Checked mirrors the magnet flag, and the normal and hover icons switch together
             // between the very-strong and without images.
-            this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Checked
-                = this.ovx.ovq.MagnetActive;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Checked
+                = this.chartCenterToolbar.TechnicalDrawingsToolbarCtr.MagnetActive;
 
-            if (this.ovx.ovq.MagnetActive)
+            if (this.chartCenterToolbar.TechnicalDrawingsToolbarCtr.MagnetActive)
             {
-                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
+                this.chartCenterContextMenu.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
                     = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_VeryStrong;
-                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
+                this.chartCenterContextMenu.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
                     = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_VeryStrong;
             }
             else
             {
-                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
+                this.chartCenterContextMenu.ContextMenuChart._MBI_TechnicalDrawings_Magnet.Image
                     = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_Without;
-                this.ovy.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
+                this.chartCenterContextMenu.ContextMenuChart._MBI_TechnicalDrawings_Magnet.ItemHoverImage
                     = ObtaRia.Main.CurrentTheme.Chart_Toolbar_TechnicalDrawings_Magnet_Without;
             }
         }
 
         void HandleContextMenuAlertItemsState()
         {
-            this.ovy.ContextMenuChart._MBI_Add_Alert.ItemText =
+            this.chartCenterContextMenu.ContextMenuChart._MBI_Add_Alert.ItemText =
                 TcTextTranslation.ArabizingFormText(Resources.of("Add "), 237) +
-                    Resources.of("Alert for") + " " + this.ovz.ActiveChartScreen.FormattedPrice + Resources.of("...");
+                    Resources.of("Alert for") + " " + this.chartCenter.ActiveChartScreen.FormattedPrice + Resources.of("...");
 
             // The hit test needs chart-client coordinates, so the screen mouse position is
             // converted first.
-            Point o_PointMouse = this.ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.PointToClient(this.ovz.CurrentMousePosition);
+            Point o_PointMouse = this.chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1.PointToClient(this.chartCenter.CurrentMousePosition);
             bool b_IsTick = false; RalreVel.TickerDrawing.TechnicalDrawing.Bases.BaseObject o_LastObject =
-                this.ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
+                this.chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.GetObjectAt(o_PointMouse.X,
                 o_PointMouse.Y, out b_IsTick);
 
 
-            this.ovy.ContextMenuChart._MBI_Add_Alert.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.Alert);
+            this.chartCenterContextMenu.ContextMenuChart._MBI_Add_Alert.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.Alert);
             // The drawing alert is hidden and its tag cleared first, so an object picked on an
             // earlier open is never carried into this one.
-            this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Visible = false;
-            this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Tag = null;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_Add_TrendAlert.Visible = false;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_Add_TrendAlert.Tag = null;
 
             // A drawing under the cursor that accepts alerts replaces the price alert with a
             // drawing alert. A tick hit, an empty spot or a drawing that rejects alerts keeps the
             // price alert, subject to authorization.
             if (o_LastObject != null && !b_IsTick && o_LastObject.IsAllowedToHaveAlert)
             {
-                this.ovy.ContextMenuChart._MBI_Add_Alert.Visible = false;
-                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Visible = true;
+                this.chartCenterContextMenu.ContextMenuChart._MBI_Add_Alert.Visible = false;
+                this.chartCenterContextMenu.ContextMenuChart._MBI_Add_TrendAlert.Visible = true;
                 // The tag holds the drawing the alert item acts on when clicked.
-                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.Tag = o_LastObject;
+                this.chartCenterContextMenu.ContextMenuChart._MBI_Add_TrendAlert.Tag = o_LastObject;
 
                 // An alert info already in the drawing's tag means it has an alert, so the item
                 // reads "Edit" instead of "Add".
@@ -135,7 +135,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 string TrendDrawingName = Services.Alerts.AlertsService.GetTrendDrawingName(
                     o_LastObject.GetType().ToString(), o_LastObject.InitMethod);
 
-                this.ovy.ContextMenuChart._MBI_Add_TrendAlert.ItemText =
+                this.chartCenterContextMenu.ContextMenuChart._MBI_Add_TrendAlert.ItemText =
                     string.Format(TcTextTranslation.ArabizingFormText("{0} {1}...", IsEditMode ? 287 : 286), Resources.of(IsEditMode ? "Edit " : "Add "), Resources.of(TrendDrawingName + " Alert"));
             }
         }
@@ -144,7 +144,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The recent list is cleared before being rebuilt so reopening the menu never
             // duplicates entries.
-            this.ovy.ContextMenuChart._MBI_ChartTemplates_Recent.MenuItems.Clear();
+            this.chartCenterContextMenu.ContextMenuChart._MBI_ChartTemplates_Recent.MenuItems.Clear();
             // The last-loaded templates property is maintained before the items are added, so the
             // rebuild reads the maintained list.
             Views.Screens.Chart.ChartScreen.MaintainLastLoadedChartTemplatesProperty();
@@ -153,10 +153,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         void HandleContextMenuTradingSessionItemState()
         {
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = this.ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Checked = this.chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
             // Checked shows whether the chart is in extended session, and Enabled follows
             // IsExtendedSessionAllowed on its own, so the item can be checked yet disabled.
-            this.ovy.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();
+            this.chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ExtendedTradingSession.Enabled = IsExtendedSessionAllowed();
         }
     }
 }

@@ -47,12 +47,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         "");
                 }
 
-                if (ovz.ActiveChartScreen != null
-                    && !ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null
+                    && !chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     // Adding the indicator also opens its properties window. Any exception is
                     // logged and swallowed so that a failing click does not crash the UI.
-                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
+                    chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
                         (int)IndicatorTypes.indCompareToCompanyIndex);
                 }
             }
@@ -78,10 +78,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         "");
                 }
 
-                if (ovz.ActiveChartScreen != null &&
-                    !ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null &&
+                    !chartCenter.ActiveChartScreen.IsDisposed)
                 {
-                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
+                    chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows(
                         (int)IndicatorTypes.indCompareToSectorIndex);
                 }
             }
@@ -102,24 +102,24 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_Save, "", "");
             }
 
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
-            if (ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
 
             // A chart with no company symbol has nothing to save, so the click is silently
             // ignored.
-            if (string.IsNullOrEmpty(ovz.ActiveChartScreen.CompanySymbol))
+            if (string.IsNullOrEmpty(chartCenter.ActiveChartScreen.CompanySymbol))
             {
                 return;
             }
 
-            ovz.ActiveChartScreen.SaveChartAsPicture();
+            chartCenter.ActiveChartScreen.SaveChartAsPicture();
         }
 
         public void MBI_PrintChart_Click(object sender, EventArgs e)
@@ -133,10 +133,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_Print, "", "");
             }
 
-            if (ovz.ActiveChartScreen != null &&
-                !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null &&
+                !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.Print();
+                chartCenter.ActiveChartScreen.Print();
             }
         }
 
@@ -148,18 +148,18 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_LockDrawing_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // The lock state lives on the chart control. The toolbar button is then set from it,
             // so the button mirrors the chart instead of the other way round.
-            ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked =
-                !ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+            chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked =
+                !chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
 
-            ovx._Toolbar.LockDrawings =
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+            chartCenterToolbar._Toolbar.LockDrawings =
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
         }
 
         public void MBI_HideDrawing_Click(object sender, EventArgs e)
@@ -171,14 +171,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void MBI_RemoveDrawings_Click(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_RemoveDrawings, "", "");
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // Nothing is asked when there are no drawings, so the user never sees a confirmation
             // that would do nothing.
-            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if (chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
             {
                 return;
             }
@@ -191,7 +191,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         TcTextTranslation.ArabizingFormText(
                             "_Message_Confirm_Remove_All_Drawings_Click_Yes_To_Delete_All_Drawings_Or_Click_No_To_Cancel",
                             30)),
-                    ovz,
+                    chartCenter,
                     false);
 
             if (answer != DialogResult.Yes)
@@ -205,13 +205,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void MBI_RemoveIndicators_Click(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_RemoveIndicators, "", "");
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // The prompt is skipped when the chart has no indicators.
-            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
+            if (chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() == 0)
             {
                 return;
             }
@@ -224,7 +224,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         TcTextTranslation.ArabizingFormText(
                             "_Message_Confirm_Remove_all_Indicators_Click_Yes_To_Delete_All_Indicators_Or_Click_No_To_Cancel",
                             103)),
-                    ovz,
+                    chartCenter,
                     false);
 
             if (answer != DialogResult.Yes)
@@ -238,15 +238,15 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void MBI_RemoveDrawingsAndIndicators_Click(object sender, EventArgs e)
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_RemoveIndicatorsDrawings, "", "");
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // A sum of zero means both collections are empty. In that case no confirmation is
             // shown and nothing is removed.
-            if (ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() +
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
+            if (chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.GetIndicatorsCount() +
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ObjectManager.Objects.Count == 0)
             {
                 return;
             }
@@ -261,7 +261,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         TcTextTranslation.ArabizingFormText(
                             "_Message_Confirm_Remove_All_Indicators_And_Drawings_Click_Yes_To_Delete_All_Indicators_And_Drawings_Or_Click_No_To_Cancel",
                             104)),
-                    ovz,
+                    chartCenter,
                     false);
 
             if (answer != DialogResult.Yes)
@@ -282,16 +282,16 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_Magnet_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // The toolbar state is the source and is copied to the active chart. Other chart
             // screens keep their own magnet setting.
-            ovx._Toolbar.MagnetActive = !ovx._Toolbar.MagnetActive;
-            ovz.ActiveChartScreen.tickerChartControl.MagnetActive = ovx._Toolbar.MagnetActive;
-            if (ovx._Toolbar.MagnetActive)
+            chartCenterToolbar._Toolbar.MagnetActive = !chartCenterToolbar._Toolbar.MagnetActive;
+            chartCenter.ActiveChartScreen.tickerChartControl.MagnetActive = chartCenterToolbar._Toolbar.MagnetActive;
+            if (chartCenterToolbar._Toolbar.MagnetActive)
             {
                 ServerLogger.Instance.LogAction(
                     ServerLogMessageType.Tool_Adv_Tec_Drawing_Magnet_Add_Button_Down,
@@ -306,15 +306,15 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_SyncTechnicalDrawingsAndCrossHair_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
-            ovx._Toolbar.SyncTechnicalDrawingsAndCrossHair =
-                !ovx._Toolbar.SyncTechnicalDrawingsAndCrossHair;
+            chartCenterToolbar._Toolbar.SyncTechnicalDrawingsAndCrossHair =
+                !chartCenterToolbar._Toolbar.SyncTechnicalDrawingsAndCrossHair;
 
-            if (ovx._Toolbar.SyncTechnicalDrawingsAndCrossHair)
+            if (chartCenterToolbar._Toolbar.SyncTechnicalDrawingsAndCrossHair)
             {
                 ServerLogger.Instance.LogAction(
                     ServerLogMessageType.LikeSyncButnToolStripMenuItem_Click_SyncTechnical,
@@ -331,7 +331,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // Other synchronized charts are told the new state after the toggle. The guard above
             // means nothing changes when no chart is active.
             ChartCenterWithSynchronizedChartsService.SynchronizeTechnicalDrawingsAndCrossHairStateChanged(
-                ovx._Toolbar.SyncTechnicalDrawingsAndCrossHair
+                chartCenterToolbar._Toolbar.SyncTechnicalDrawingsAndCrossHair
                 );
         }
 
@@ -339,8 +339,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // Unlike the toggles above, this needs no active chart, since the new state is pushed
             // to every chart screen.
-            ovx._Toolbar.CrossHair = !ovx._Toolbar.CrossHair;
-            if (ovx._Toolbar.CrossHair)
+            chartCenterToolbar._Toolbar.CrossHair = !chartCenterToolbar._Toolbar.CrossHair;
+            if (chartCenterToolbar._Toolbar.CrossHair)
             {
                 ServerLogger.Instance.LogAction(ServerLogMessageType.LikeCrossHairToolStripMenuItem_Click_Checked, "", "");
             }
@@ -349,12 +349,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MI_Show_Cross_Hair_Chart_Screen_Off, "", "");
             }
 
-            CrossHairStateChanged(ovx._Toolbar.CrossHair);
+            CrossHairStateChanged(chartCenterToolbar._Toolbar.CrossHair);
         }
 
         private void CrossHairStateChanged(bool state)
         {
-            foreach (IDockContent ch in ovz.dxz.Contents)
+            foreach (IDockContent ch in chartCenter.dxz.Contents)
             {
                 // An exact type comparison skips any subclass of ChartScreen, as well as non-chart
                 // dock contents.
@@ -373,7 +373,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_IndicatorsBeforeOpening(object sender, EventArgs e)
         {
-            ovx.ReloadFavouriteIndicators();
+            chartCenterToolbar.ReloadFavouriteIndicators();
         }
 
         #region Chart Toolbar
@@ -406,7 +406,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // release builds, where the menu is left cleared.
             ValidatorUtils.TcAssert(ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.RecentPages != null, "Recently Used is NULL!");
 
-            ovx._ImportExportPages.MenuItems.Clear();
+            chartCenterToolbar._ImportExportPages.MenuItems.Clear();
 
             List<string> removeList = new List<string>();
 
@@ -425,7 +425,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
                 else
                 {
-                    AddFlatMenuSubItem(ovx._ImportExportPages,
+                    AddFlatMenuSubItem(chartCenterToolbar._ImportExportPages,
                         GetShortPath(template),
                         template,
                         LatestDrawingPage_Click);
@@ -439,7 +439,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // The menu is enabled from the pruned list, so a list with only missing files leaves
             // it disabled.
-            ovx._ImportExportPages.Enabled =  ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.RecentPages.Count > 0;
+            chartCenterToolbar._ImportExportPages.Enabled =  ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.RecentPages.Count > 0;
         }
 
         public void MBI_DrawingPagesNew_HelpImage_Click(object sender, EventArgs eventArgs)
@@ -462,18 +462,18 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_ChartTemplate_DropDownOpening(object sender, EventArgs e)
         {
-            ovx._ChartTemplatesMenu.MenuItems.Clear();
+            chartCenterToolbar._ChartTemplatesMenu.MenuItems.Clear();
             // This is reset first, so an early return with no active chart leaves both the
             // template list empty and "add as standard" disabled.
-            ovx._AddAsStandardChartTemplate.Enabled = false;
+            chartCenterToolbar._AddAsStandardChartTemplate.Enabled = false;
 
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
 
-            ovx._AddAsStandardChartTemplate.Enabled =
-                !string.IsNullOrEmpty(ovz.ActiveChartScreen.CurrentChartTemplatePath);
+            chartCenterToolbar._AddAsStandardChartTemplate.Enabled =
+                !string.IsNullOrEmpty(chartCenter.ActiveChartScreen.CurrentChartTemplatePath);
 
             // This runs before the items are built, so the menu reflects the maintained
             // LastUsedTemplates list.
@@ -483,7 +483,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // Enabled state is computed after AddChartTemplatesItems has pruned missing files, so
             // a list of only missing templates leaves the menu disabled.
-            ovx._ChartTemplatesMenu.Enabled =
+            chartCenterToolbar._ChartTemplatesMenu.Enabled =
                 ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0;
         }
 
@@ -515,7 +515,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     if (!isParentContextMenu)
                     {
                         AddMenuSubItem(
-                            ovx._ChartTemplatesMenu,
+                            chartCenterToolbar._ChartTemplatesMenu,
                             info.Name,
                             null,
                             template,
@@ -523,12 +523,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     }
                     else
                     {
-                        var menuItem = ovy.ContextMenuChart.CreateMenuSubItemWithoutImage(
+                        var menuItem = chartCenterContextMenu.ContextMenuChart.CreateMenuSubItemWithoutImage(
                             info.Name,
                             template,
                             MBI_ChartTemplateLastLoaded_Click);
                         menuItem.FeatureType = FeatureType.CHART_TEMPLATES;
-                        ovy.ContextMenuChart._MBI_ChartTemplates_Recent.MenuItems.Add(menuItem);
+                        chartCenterContextMenu.ContextMenuChart._MBI_ChartTemplates_Recent.MenuItems.Add(menuItem);
                     }
                 }
             }
@@ -551,60 +551,60 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_ChartValues, "", "");
             }
 
-            if (ovu == null || ovu.IsDisposed)
+            if (chartValuesForm == null || chartValuesForm.IsDisposed)
             {
-                // A form that was created and then disposed is not recreated, since ovu is never
+                // A form that was created and then disposed is not recreated, since chartValuesForm is never
                 // reset to null. It only gets its location and size restored before being shown
                 // again.
-                if (ovu == null)
+                if (chartValuesForm == null)
                 {
-                    ovu = new ChartValuesForm();
+                    chartValuesForm = new ChartValuesForm();
 
-                    ovu.ChartValuesScreenHide += MBI_ChartValuesScreen_Hide;
+                    chartValuesForm.ChartValuesScreenHide += MBI_ChartValuesScreen_Hide;
 
-                    if (ovz.ActiveChartScreen != null &&
-                        !ovz.ActiveChartScreen.IsDisposed)
+                    if (chartCenter.ActiveChartScreen != null &&
+                        !chartCenter.ActiveChartScreen.IsDisposed)
                     {
-                        ovu.ChartControl =
-                            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1;
+                        chartValuesForm.ChartControl =
+                            chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1;
                     }
 
-                    ovu.Show(ovz);
+                    chartValuesForm.Show(chartCenter);
                 }
 
                 // A saved location with both X and Y below 1 counts as never saved, and the window
                 // falls back to (5, 40). A saved location of (0, 300) is kept, because only one
                 // coordinate is below 1.
-                ovu.Location = (ovz._Properties.ChartValuesScreenLocation.X < 1 &&
-                                ovz._Properties.ChartValuesScreenLocation.Y < 1)
+                chartValuesForm.Location = (chartCenter._Properties.ChartValuesScreenLocation.X < 1 &&
+                                chartCenter._Properties.ChartValuesScreenLocation.Y < 1)
                     ? new Point(5, 40)
-                    : ovz._Properties.ChartValuesScreenLocation;
+                    : chartCenter._Properties.ChartValuesScreenLocation;
 
                 // The saved size is applied only when both dimensions are positive, so a zero or
                 // empty persisted size leaves the form's designer size.
-                if (ovz._Properties.ChartValuesScreenSize.Width > 0 &&
-                    ovz._Properties.ChartValuesScreenSize.Height > 0)
+                if (chartCenter._Properties.ChartValuesScreenSize.Width > 0 &&
+                    chartCenter._Properties.ChartValuesScreenSize.Height > 0)
                 {
-                    ovu.Size = ovz._Properties.ChartValuesScreenSize;
+                    chartValuesForm.Size = chartCenter._Properties.ChartValuesScreenSize;
                 }
             }
 
-            ovu.BringToFront();
-            ovu.Visible = true;
+            chartValuesForm.BringToFront();
+            chartValuesForm.Visible = true;
 
             // The flag is saved so the window's visibility can be restored. Hiding the window
             // clears it again.
-            ovz._Properties.ChartValuesScreenVisible = true;
+            chartCenter._Properties.ChartValuesScreenVisible = true;
         }
 
         public void MBI_ChartValuesScreen_Hide(object sender, EventArgs e)
         {
-            ovu.Visible = false;
+            chartValuesForm.Visible = false;
             // The toolbar checkbox is cleared when the form hides itself, so the button stays in
             // step with the window.
-            ovx._CbChartValues.Checked = false;
+            chartCenterToolbar._CbChartValues.Checked = false;
 
-            ovz._Properties.ChartValuesScreenVisible = false;
+            chartCenter._Properties.ChartValuesScreenVisible = false;
         }
 
         public void MBI_DataBox_Click(object sender, EventArgs e)
@@ -618,62 +618,62 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_Databox, "", "");
             }
 
-            if (ovt == null || ovt.IsDisposed)
+            if (dataBoxForm == null || dataBoxForm.IsDisposed)
             {
-                // A disposed form is not recreated here either, because ovt stays non-null. Only a
+                // A disposed form is not recreated here either, because dataBoxForm stays non-null. Only a
                 // first-time open builds the form and wires its events.
-                if (ovt == null)
+                if (dataBoxForm == null)
                 {
-                    ovt = new DataBoxForm();
+                    dataBoxForm = new DataBoxForm();
                     // Copy requests are forwarded to whichever chart screen is active when the
                     // request is raised, and are ignored while no chart screen is active.
-                    ovt.CopyDataRequested += grid =>
+                    dataBoxForm.CopyDataRequested += grid =>
                     {
-                        if (ovz.ActiveChartScreen != null &&
-                            !ovz.ActiveChartScreen.IsDisposed)
+                        if (chartCenter.ActiveChartScreen != null &&
+                            !chartCenter.ActiveChartScreen.IsDisposed)
                         {
-                            ovz.ActiveChartScreen.DataBoxScreen_CopyDataReuested(grid);
+                            chartCenter.ActiveChartScreen.DataBoxScreen_CopyDataReuested(grid);
                         }
                     };
-                    ovt.DataBoxScreenHide += MBI_DataBoxScreen_Hide;
+                    dataBoxForm.DataBoxScreenHide += MBI_DataBoxScreen_Hide;
 
-                    if (ovz.ActiveChartScreen != null &&
-                        !ovz.ActiveChartScreen.IsDisposed)
+                    if (chartCenter.ActiveChartScreen != null &&
+                        !chartCenter.ActiveChartScreen.IsDisposed)
                     {
-                        ovt.ChartControl =
-                            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1;
+                        dataBoxForm.ChartControl =
+                            chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1;
                     }
 
-                    ovt.Show(ovz);
+                    dataBoxForm.Show(chartCenter);
                 }
 
-                ovt.Location = (ovz._Properties.DataBoxScreenLocation.X < 1 &&
-                                ovz._Properties.DataBoxScreenLocation.Y < 1)
+                dataBoxForm.Location = (chartCenter._Properties.DataBoxScreenLocation.X < 1 &&
+                                chartCenter._Properties.DataBoxScreenLocation.Y < 1)
                     ? new Point(5, 40)
-                    : ovz._Properties.DataBoxScreenLocation;
+                    : chartCenter._Properties.DataBoxScreenLocation;
 
-                if (ovz._Properties.DataBoxScreenSize.Width > 0 &&
-                    ovz._Properties.DataBoxScreenSize.Height > 0)
+                if (chartCenter._Properties.DataBoxScreenSize.Width > 0 &&
+                    chartCenter._Properties.DataBoxScreenSize.Height > 0)
                 {
-                    ovt.Size = ovz._Properties.DataBoxScreenSize;
+                    dataBoxForm.Size = chartCenter._Properties.DataBoxScreenSize;
                 }
             }
 
             // Visibility is saved before the form is shown, and the data box is refreshed only
             // once it is visible.
-            ovz._Properties.DataBoxScreenVisible = true;
+            chartCenter._Properties.DataBoxScreenVisible = true;
 
-            ovt.BringToFront();
-            ovt.Visible = true;
-            ovt.RefreshData();
+            dataBoxForm.BringToFront();
+            dataBoxForm.Visible = true;
+            dataBoxForm.RefreshData();
         }
 
         public void MBI_DataBoxScreen_Hide(object sender, EventArgs e)
         {
-            ovt.Visible = false;
-            ovx._CbDataBox.Checked = false;
+            dataBoxForm.Visible = false;
+            chartCenterToolbar._CbDataBox.Checked = false;
 
-            ovz._Properties.DataBoxScreenVisible = false;
+            chartCenter._Properties.DataBoxScreenVisible = false;
         }
 
         #endregion Chart Values/Databox
@@ -689,10 +689,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ControlShortcuts_Adv_Refresh, "", "");
             }
 
-            if (ovz.ActiveChartScreen != null &&
-                !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null &&
+                !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.ResetChart(false);
+                chartCenter.ActiveChartScreen.ResetChart(false);
             }
         }
 
@@ -700,7 +700,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         public void MBI_AutoComplete_ItemSelected(CompanyRowInfo company)
         {
-            ovz.ShowChart(company.Symbol);
+            chartCenter.ShowChart(company.Symbol);
         }
 
         #endregion Chart Toolbar
@@ -709,7 +709,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         private void PlayPauseReplayBarsStateChanged(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
@@ -717,23 +717,23 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // While paused, the toolbar and the template, settings, drawing-page, compare and
             // indicator menus are usable. While playing, they are disabled and the chart is
             // flagged as replaying.
-            var shouldActivateFeature = ovz.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.InPausedMode;
+            var shouldActivateFeature = chartCenter.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.InPausedMode;
 
-            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.IsCurrentlyReplayingBars = !shouldActivateFeature;
+            chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1.IsCurrentlyReplayingBars = !shouldActivateFeature;
 
-            ovx._Toolbar.Enabled = shouldActivateFeature;
-            ovx.MBI_ChartTemplates.Enabled = shouldActivateFeature;
-            ovx.MBI_ChartSettingsValues.Enabled = shouldActivateFeature;
-            ovx.MBI_DrawingPage.Enabled = shouldActivateFeature;
-            ovx.MBI_CompareWithGeneralIndex.Enabled = shouldActivateFeature;
-            ovx.MBI_Indicators.Enabled = shouldActivateFeature;
+            chartCenterToolbar._Toolbar.Enabled = shouldActivateFeature;
+            chartCenterToolbar.MBI_ChartTemplates.Enabled = shouldActivateFeature;
+            chartCenterToolbar.MBI_ChartSettingsValues.Enabled = shouldActivateFeature;
+            chartCenterToolbar.MBI_DrawingPage.Enabled = shouldActivateFeature;
+            chartCenterToolbar.MBI_CompareWithGeneralIndex.Enabled = shouldActivateFeature;
+            chartCenterToolbar.MBI_Indicators.Enabled = shouldActivateFeature;
         }
 
         #region ReplayBars Actions
 
         public void MBI_ReplayBars_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
@@ -746,7 +746,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             {
                 FeatureReleatedMessages.ShowUnAuthorizedMessage(
                 FeatureType.CHART_REPLAY_WATCH,
-                ovz.ActiveChartScreen,
+                chartCenter.ActiveChartScreen,
                 reason);
             }
             else
@@ -754,16 +754,16 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 // This must run before the Checked test below, because it flips the checkbox.
                 // Entry or exit then follows the new state.
                 HandleReplayBarsCheckedValueChanged();
-                if (ovx._CbReplayBars.Checked)
+                if (chartCenterToolbar._CbReplayBars.Checked)
                 {
-                    ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
+                    chartCenter.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.EnterReplayBarsMode();
                 }
                 else
                 {
-                    ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+                    chartCenter.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
                     // After leaving replay, the chart data is reloaded so the chart again shows
                     // the full, current series instead of the replayed subset.
-                    ovz.ActiveChartScreen.UpdateChartData();
+                    chartCenter.ActiveChartScreen.UpdateChartData();
                 }
             }
         }
@@ -772,59 +772,59 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The checkbox is toggled here rather than by the click itself, so the caller must
             // read _CbReplayBars.Checked only after this call to learn the new mode.
-            var replayBarsMode = !ovx._CbReplayBars.Checked;
-            ovx._CbReplayBars.Checked = replayBarsMode;
+            var replayBarsMode = !chartCenterToolbar._CbReplayBars.Checked;
+            chartCenterToolbar._CbReplayBars.Checked = replayBarsMode;
 
             ServerLogger.Instance.LogAction(replayBarsMode
                                                 ? ServerLogMessageType.Tool_Adv_Tec_Enter_Replay_Bars_Mode
                                                 : ServerLogMessageType.Tool_Adv_Tec_Exit_Replay_Bars_Mode, "", "");
 
-            ovz.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.Visible = replayBarsMode;
-            ovx._CbDrawPage.Enabled = !replayBarsMode;
-            ovx._ExportToExcelMenuItem.Enabled = !replayBarsMode;
-            ovx._ISSuggestIndicator.Enabled = !replayBarsMode;
-            ovx._CbTools.Enabled = !replayBarsMode;
-            ovx._CbChartType.Enabled = !replayBarsMode;
-            ovx._CbIndicators.Enabled = !replayBarsMode;
-            ovx._CbCompare.Enabled = !replayBarsMode;
-            ovx._CbSymbolsViewer.Enabled = !replayBarsMode;
-            ovx._CbSession.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.ReplayBarsPanelControl.Visible = replayBarsMode;
+            chartCenterToolbar._CbDrawPage.Enabled = !replayBarsMode;
+            chartCenterToolbar._ExportToExcelMenuItem.Enabled = !replayBarsMode;
+            chartCenterToolbar._ISSuggestIndicator.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbTools.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbChartType.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbIndicators.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbCompare.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbSymbolsViewer.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbSession.Enabled = !replayBarsMode;
             // The extended-session control is touched only when the feature is allowed, so replay
             // never enables a control that should stay off.
             if (IsExtendedSessionAllowed())
             {
-                ovx._CbExtendedSession.Enabled = !replayBarsMode;
+                chartCenterToolbar._CbExtendedSession.Enabled = !replayBarsMode;
             }
-            ovx._CbPeriod.Enabled = !replayBarsMode;
-            ovx._CbInterval.Enabled = !replayBarsMode;
-            ovx._CbZoomPeriod.Enabled = !replayBarsMode;
-            ovx._CbAdjustment.Enabled = !replayBarsMode;
-            ovx._CbScale.Enabled = !replayBarsMode;
-            ovx._CbChartStyle.Enabled = !replayBarsMode;
-            ovx._CbTradingSystems.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbPeriod.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbInterval.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbZoomPeriod.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbAdjustment.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbScale.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbChartStyle.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbTradingSystems.Enabled = !replayBarsMode;
             // A hidden strategies control keeps its own enabled state, so replay does not change
             // it.
-            if (ovx._CbStrategies.Visible)
+            if (chartCenterToolbar._CbStrategies.Visible)
             {
-                ovx._CbStrategies.Enabled = !replayBarsMode;
+                chartCenterToolbar._CbStrategies.Enabled = !replayBarsMode;
             }
-            ovx._CbScanner.Enabled = !replayBarsMode;
-            ovx._CbChartValues.Enabled = !replayBarsMode;
-            ovx._CbDataBox.Enabled = !replayBarsMode;
-            ovx._CbVolume.Enabled = !replayBarsMode;
-            ovx._CbGrid.Enabled = !replayBarsMode;
-            ovx._CbLegend.Enabled = !replayBarsMode;
-            ovx._CbTimeAndSales.Enabled = !replayBarsMode;
-            ovx._CbLayout.Enabled = !replayBarsMode;
-            ovx._CbTheme.Enabled = !replayBarsMode;
-            ovx._CbSaveTemplate.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnRemoveSpace.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnAddSpace.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnZoom.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnZoomReset.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnZoomOut.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.BtnZoomIn.Enabled = !replayBarsMode;
-            ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.ShowYAxisPlusSign = !replayBarsMode;
+            chartCenterToolbar._CbScanner.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbChartValues.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbDataBox.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbVolume.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbGrid.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbLegend.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbTimeAndSales.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbLayout.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbTheme.Enabled = !replayBarsMode;
+            chartCenterToolbar._CbSaveTemplate.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnRemoveSpace.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnAddSpace.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnZoom.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnZoomReset.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnZoomOut.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.BtnZoomIn.Enabled = !replayBarsMode;
+            chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1.ShowYAxisPlusSign = !replayBarsMode;
         }
 
         #endregion ReplayBars Actions
@@ -843,8 +843,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             AddTechnicalDrawing(obj, initMethod, drawingBitmap, tag);
 
             // When erase-on-click mode is on, it is re-entered after the drawing tool is chosen.
-            if (ovz.ActiveChartScreen != null &&
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (chartCenter.ActiveChartScreen != null &&
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
             {
                 EraseDrawings();
             }

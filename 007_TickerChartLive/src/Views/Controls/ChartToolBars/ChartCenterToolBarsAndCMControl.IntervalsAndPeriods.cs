@@ -35,26 +35,26 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // Each active drawing mode is switched off through its own handler before the final
             // delete. The delete at the end runs whatever the state.
-            if (ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
+            if (chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick)
                 this.EraseDrawings();
             // KeepDrawing runs only when locking is on and the toolbar allows keeping drawings.
-            if (ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing &&
-                ovx.iToolBar.KeepDrawings)
+            if (chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing &&
+                chartCenterToolbar.iToolBar.KeepDrawings)
                 this.KeepDrawing();
             // HideDrawing runs only when the eye toggle is checked and the toolbar allows hiding.
-            if (ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked &&
-                ovx.iToolBar.HideDrawings)
+            if (chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked &&
+                chartCenterToolbar.iToolBar.HideDrawings)
                 this.HideDrawing();
 
             // Erase any drawing under any state
-            ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.DeleteThisCompanyTechnicalDrawings();
+            chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.DeleteThisCompanyTechnicalDrawings();
         }
 
         /// <summary> Removes all the indicators </summary>
         private void RemoveAllIndicators()
         {
             // This removes indicators only from the active chart screen.
-            ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.RemoveAllIndicators();
+            chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.RemoveAllIndicators();
         }
 
         #endregion --- Private Methods ---
@@ -66,11 +66,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void ToolBar_Periods_DropDownOpening(object sender, EventArgs eventArgs)
         {
             // With no active chart screen the menu is left as it is.
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
                 return;
 
             // Non sub items, such as separators, are skipped by the type test.
-            foreach (object ddim in ovx.Button_CompanyPeriods.MenuItems.getDropDownItems())
+            foreach (object ddim in chartCenterToolbar.Button_CompanyPeriods.MenuItems.getDropDownItems())
             {
                 // Only FlatToolbarSubItem entries are considered.
                 if (ddim is FlatToolbarSubItem)
@@ -85,7 +85,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                         // A tagged item's Tag must be a PeriodInfo. Only the item whose Period
                         // equals the screen's current period ends up checked, because every item
                         // is cleared first.
-                        if (((PeriodInfo) ddmi.Tag).Period == ovz.ActiveChartScreen.PeriodInfo.Period)
+                        if (((PeriodInfo) ddmi.Tag).Period == chartCenter.ActiveChartScreen.PeriodInfo.Period)
                             ddmi.Checked = true;
                     }
                 }
@@ -100,15 +100,15 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void ToolBar_Intervals_DropDownOpening(object sender, EventArgs e)
         {
             // With no screen, the interval menu is neither rebuilt nor synced.
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
                 return;
 
             // The items are rebuilt first so that custom intervals that were added or removed
             // appear before the check marks are synced.
-            ovx.FillIntervalsItems();
+            chartCenterToolbar.FillIntervalsItems();
 
             // The list is read after it has been rebuilt.
-            foreach (object ddim in ovx.Button_CompanyIntervals.MenuItems.getDropDownItems())
+            foreach (object ddim in chartCenterToolbar.Button_CompanyIntervals.MenuItems.getDropDownItems())
             {
                 // Only separators are skipped. Every other drop-down item must be a
                 // FlatToolbarSubItem for the cast below.
@@ -129,8 +129,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     // Both the interval and its repeat count must match. Entries that share an
                     // Interval but differ in IntervalRepeat are separate menu items, and only the
                     // one matching both gets checked.
-                    if (intervalInfo.Interval == ovz.ActiveChartScreen.CompanyInterval &&
-                        intervalInfo.IntervalRepeat == ovz.ActiveChartScreen.CompanyIntervalRepeat)
+                    if (intervalInfo.Interval == chartCenter.ActiveChartScreen.CompanyInterval &&
+                        intervalInfo.IntervalRepeat == chartCenter.ActiveChartScreen.CompanyIntervalRepeat)
                         ddmi.Checked = true;
                 }
             }
@@ -141,65 +141,65 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void PriceStyles_DropDownOpening(object sender, EventArgs e)
         {
             // With no active chart screen the check marks are left as they are.
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
                 return;
 
             // Every style is cleared first. A price style with no case below leaves nothing
             // checked.
-            ovx.ToolbarMenu_PriceStyles_Bar.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_Candle.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_Equivolume.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_HeikenAshi.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_Kagi.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_Line.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_MacleodCandle.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_MacleodEquivolume.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_PointFigure.Checked = false;
-            ovx.ToolbarMenu_PriceStyles_RenkoBox.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_Bar.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_Candle.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_Equivolume.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_HeikenAshi.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_Kagi.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_Line.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_MacleodCandle.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_MacleodEquivolume.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_PointFigure.Checked = false;
+            chartCenterToolbar.ToolbarMenu_PriceStyles_RenkoBox.Checked = false;
 
             // The check mark follows the chart's actual render type, not the last item clicked.
-            TickerChartLib.StockRenderType selectedPriceStyle = ovz.ActiveChartScreen.TickerChartControl.ChartControlProperties.Chart_PriceStyle_Type;
+            TickerChartLib.StockRenderType selectedPriceStyle = chartCenter.ActiveChartScreen.TickerChartControl.ChartControlProperties.Chart_PriceStyle_Type;
             // Each render type maps to exactly one menu item.
             switch (selectedPriceStyle)
             {
                 case TickerChartLib.StockRenderType.Bar:
-                    ovx.ToolbarMenu_PriceStyles_Bar.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_Bar.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.Candle:
-                    ovx.ToolbarMenu_PriceStyles_Candle.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_Candle.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.Equivolume:
-                    ovx.ToolbarMenu_PriceStyles_Equivolume.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_Equivolume.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.HeikenAshi:
-                    ovx.ToolbarMenu_PriceStyles_HeikenAshi.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_HeikenAshi.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.Kagi:
-                    ovx.ToolbarMenu_PriceStyles_Kagi.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_Kagi.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.Line:
-                    ovx.ToolbarMenu_PriceStyles_Line.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_Line.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.MacleodCandle:
-                    ovx.ToolbarMenu_PriceStyles_MacleodCandle.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_MacleodCandle.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.MacleodEquivolume:
-                    ovx.ToolbarMenu_PriceStyles_MacleodEquivolume.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_MacleodEquivolume.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.PointFigure:
-                    ovx.ToolbarMenu_PriceStyles_PointFigure.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_PointFigure.Checked = true;
                     break;
 
                 case TickerChartLib.StockRenderType.Renko:
-                    ovx.ToolbarMenu_PriceStyles_RenkoBox.Checked = true;
+                    chartCenterToolbar.ToolbarMenu_PriceStyles_RenkoBox.Checked = true;
                     break;
             }
         }
@@ -212,13 +212,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         private void RightMouseButtonClicked(object sender, EventArgs eventArgs)
         {
             // Attach the chart context menu if it has not been created or attached yet
-            if (!ovy.LazyContextMenuChart.IsValueCreated ||
-                ovz.ActiveChartScreen.TickerChartControl.ContextMenuStrip == null)
+            if (!chartCenterContextMenu.LazyContextMenuChart.IsValueCreated ||
+                chartCenter.ActiveChartScreen.TickerChartControl.ContextMenuStrip == null)
             {
                 // This reads ContextMenuChart, which creates the lazy menu on first use. The
                 // IsValueCreated test must come before that access, or it would always be true.
                 // The menu is attached again whenever the chart has no ContextMenuStrip.
-                ovz.ActiveChartScreen.TickerChartControl.ContextMenuStrip = ovy.ContextMenuChart;
+                chartCenter.ActiveChartScreen.TickerChartControl.ContextMenuStrip = chartCenterContextMenu.ContextMenuChart;
             }
         }
 
@@ -226,22 +226,22 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void ContextMenuChart_Opening(object sender, EventArgs e)
         {
             // Extract the price at the current cursor
-            ovz.ActiveChartScreen.CurrentPrice =
-                ovz.ActiveChartScreen.RoundAccordingToTickSize(ovz.ActiveChartScreen.TickerChartControl.GetPriceAtCursor());
+            chartCenter.ActiveChartScreen.CurrentPrice =
+                chartCenter.ActiveChartScreen.RoundAccordingToTickSize(chartCenter.ActiveChartScreen.TickerChartControl.GetPriceAtCursor());
 
             // This formats CurrentPrice after it has been rounded to the tick size. The rounding
             // step above must therefore run first.
-            ovz.ActiveChartScreen.FormattedPrice =
-                ovz.ActiveChartScreen.TickerChartControl.ChartWinControl1.Chart.DataProvider.ToStringFormattedAccordingToDecimalPlaces(ovz.ActiveChartScreen.CurrentPrice, 5, 2);
+            chartCenter.ActiveChartScreen.FormattedPrice =
+                chartCenter.ActiveChartScreen.TickerChartControl.ChartWinControl1.Chart.DataProvider.ToStringFormattedAccordingToDecimalPlaces(chartCenter.ActiveChartScreen.CurrentPrice, 5, 2);
 
             // The menu's toggle items mirror the live drawing state each time the menu opens. This
             // way a change made from the toolbar is reflected in the menu.
-            ovy.ContextMenuChart.KeepDrawing = ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
-            ovy.ContextMenuChart.HideDrawing = ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
-            ovy.ContextMenuChart.EraseDrawing = ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick;
-            ovy.ContextMenuChart.LockDrawing = ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
-            ovy.ContextMenuChart.MagnetActive = ovz.ActiveChartScreen.TickerChartControl.MagnetActive;
-            ovy.ContextMenuChart.SyncTechnicalDrawingsAndCrossHair = ovz.ActiveChartScreen.TickerChartControl.SyncTechnicalDrawingsAndCrossHair;
+            chartCenterContextMenu.ContextMenuChart.KeepDrawing = chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing;
+            chartCenterContextMenu.ContextMenuChart.HideDrawing = chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.ToolBarEyeChecked;
+            chartCenterContextMenu.ContextMenuChart.EraseDrawing = chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick;
+            chartCenterContextMenu.ContextMenuChart.LockDrawing = chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+            chartCenterContextMenu.ContextMenuChart.MagnetActive = chartCenter.ActiveChartScreen.TickerChartControl.MagnetActive;
+            chartCenterContextMenu.ContextMenuChart.SyncTechnicalDrawingsAndCrossHair = chartCenter.ActiveChartScreen.TickerChartControl.SyncTechnicalDrawingsAndCrossHair;
 
             // This runs after all toggle properties are copied, so item states are computed from
             // the current values.
@@ -267,7 +267,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // Nothing is drawn if the screen is missing or disposed. The click has already been
             // logged by this point.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             Bitmap theBitMap = (Bitmap)ObtaRia.Main.CurrentTheme.VolumeProfile_FixedRange;
@@ -288,12 +288,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.DrawToolVolumeProfileVisibleRange_Context_Clicked);
 
             // Nothing happens on a missing or disposed screen.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             // The visible range profile is handled by the chart screen itself, not through the
             // drawing path.
-            ovz.ActiveChartScreen.VolumeProfileVisibleRange_Clicked(sender, e);
+            chartCenter.ActiveChartScreen.VolumeProfileVisibleRange_Clicked(sender, e);
         }
 
         /// <summary> Handles the event, in which the Volume Profile Intraday Session is clicked </summary>
@@ -308,11 +308,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.DrawToolVolumeProfileIntradaySession_Context_Clicked);
 
             // Nothing happens on a missing or disposed screen.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             // The intraday session profile is delegated to the chart screen.
-            ovz.ActiveChartScreen.VolumeProfileIntradaySession_Clicked(sender, e);
+            chartCenter.ActiveChartScreen.VolumeProfileIntradaySession_Clicked(sender, e);
         }
 
         /// <summary> Handles the event, in which the Publish Idea is clicked </summary>
@@ -327,24 +327,24 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.PublishIdea_Context_Clicked);
 
             // Nothing happens on a missing or disposed screen.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             // Publishing is handled by the chart screen.
-            ovz.ActiveChartScreen.HandlePublishChartIconClicked();
+            chartCenter.ActiveChartScreen.HandlePublishChartIconClicked();
         }
 
         /// <summary> Triggered when an interval button is cliked </summary>
         public void MBI_Interval_Click(object sender, EventArgs e)
         {
             // In case we already handled remove action for custom interval
-            if (owa)
+            if (isStockInfoExpanded)
             {
                 // The flag is raised by MBI_RemoveCustomIntervalClick just before this handler
                 // runs for the same click. It is cleared here so that only that one click is
                 // swallowed. Without this, removing a custom interval would also switch the chart
                 // to the interval being removed.
-                owa = false;
+                isStockInfoExpanded = false;
                 return;
             }
 
@@ -380,7 +380,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 return;
 
             // Logging and the update happen only for a live chart screen.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             // Logging
@@ -390,10 +390,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.Intervals_Context_Clicked, ConversionUtils.ToString(newIntervalInfo.Interval) + "_" + ConversionUtils.ToString(newIntervalInfo.IntervalRepeat), "");
 
             // Update the Chart Interval
-            ovz.ActiveChartScreen.CompanyInterval = newIntervalInfo.Interval;
+            chartCenter.ActiveChartScreen.CompanyInterval = newIntervalInfo.Interval;
             // Both values are set before HandleIntervalChanged, which reads them to build the
             // caption and choose the period.
-            ovz.ActiveChartScreen.CompanyIntervalRepeat = newIntervalInfo.IntervalRepeat;
+            chartCenter.ActiveChartScreen.CompanyIntervalRepeat = newIntervalInfo.IntervalRepeat;
 
             // The caption, the period adjustment, the data reload and the zoom reset all run in
             // that order. The reload must follow any period change.
@@ -404,37 +404,37 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void HandleIntervalChanged()
         {
             // Update the Interval drop down text
-            UpdateValueInMenuItemText(ovx.Button_CompanyIntervals, IntervalPeriodMapper.MapIntervalToText(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat));
+            UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyIntervals, IntervalPeriodMapper.MapIntervalToText(chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat));
 
             // Since the period depends on the interval, then we need to update the PERIOD according to the INTERVAL
-            PeriodInfo appropriatePeriod = IntervalPeriodMapper.GetAppropriatePeriod(ovz.ActiveChartScreen.PeriodInfo, ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat);
+            PeriodInfo appropriatePeriod = IntervalPeriodMapper.GetAppropriatePeriod(chartCenter.ActiveChartScreen.PeriodInfo, chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
 
             // Update the state of the PERIOD items
             ValidatePeriodItemsEnableState();
 
             // The period is replaced only when the mapper returns one that differs by Equals.
             // Otherwise the user's period and its caption stay unchanged.
-            if (!appropriatePeriod.Equals(ovz.ActiveChartScreen.PeriodInfo))
+            if (!appropriatePeriod.Equals(chartCenter.ActiveChartScreen.PeriodInfo))
             {
                 // Change the chart PERIOD value
-                ovz.ActiveChartScreen.PeriodInfo = appropriatePeriod;
+                chartCenter.ActiveChartScreen.PeriodInfo = appropriatePeriod;
 
                 // Update the PERIOD drop down text
-                UpdateValueInMenuItemText(ovx.Button_CompanyPeriods, IntervalPeriodMapper.MapPeriodToText(appropriatePeriod.Period));
+                UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyPeriods, IntervalPeriodMapper.MapPeriodToText(appropriatePeriod.Period));
             }
 
             // Update the chart data
-            ovz.ActiveChartScreen.UpdateChartData();
+            chartCenter.ActiveChartScreen.UpdateChartData();
 
             // Reset zoom
-            ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
+            chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
         }
 
         /// <summary> Remove custom item clicked </summary>
         public void MBI_RemoveCustomIntervalClick(object sender, EventArgs e)
         {
             // Skip menu item click handling
-            owa = true;
+            isStockInfoExpanded = true;
 
             // The flag must be set before the removal so that the interval click which follows
             // sees it and returns at once. The Tag is expected to be an IntervalInfo.
@@ -448,11 +448,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ChartCustomIntervalDialog form = new ChartCustomIntervalDialog();
             // Nothing changes unless the dialog returns OK. The chart screen is checked again
             // after the dialog closes, since it may have been closed meanwhile.
-            if (form.ShowDialog(ovz) == DialogResult.OK)
+            if (form.ShowDialog(chartCenter) == DialogResult.OK)
             {
                 // The dialog result is dropped if the screen closed while the dialog was open. The
                 // button is still repainted.
-                if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     ChartCustomIntervals customInterval = form.CustomInterval;
                     // This is the raw repeat from the dialog. It is converted by the service
@@ -460,47 +460,47 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     int customIntervalRepeat = form.CustomIntervalRepeat;
 
                     // Update the Chart Interval
-                    ovz.ActiveChartScreen.CompanyInterval = ChartIntervalsService.Instance.MapCustomIntervalIntoGeneralChartInterval(customInterval);
+                    chartCenter.ActiveChartScreen.CompanyInterval = ChartIntervalsService.Instance.MapCustomIntervalIntoGeneralChartInterval(customInterval);
                     // The stored repeat comes from the service rather than straight from the
                     // dialog. The caption below is built from this stored value, so it must be
                     // computed after it.
-                    ovz.ActiveChartScreen.CompanyIntervalRepeat = ChartIntervalsService.Instance.GetChartIntervalRepeat(customInterval, customIntervalRepeat);
+                    chartCenter.ActiveChartScreen.CompanyIntervalRepeat = ChartIntervalsService.Instance.GetChartIntervalRepeat(customInterval, customIntervalRepeat);
 
                     // This caption is used both for the drop-down text and as the logged value.
-                    string customIntervalCaption = ChartIntervalsService.Instance.GetCustomIntervalCaption(customInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat);
+                    string customIntervalCaption = ChartIntervalsService.Instance.GetCustomIntervalCaption(customInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
 
                     // Update the Interval drop down text
-                    UpdateValueInMenuItemText(ovx.Button_CompanyIntervals, customIntervalCaption);
+                    UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyIntervals, customIntervalCaption);
 
                     // Logging
                     ServerLogger.Instance.LogAction(ServerLogMessageType.Intervals_Toolbar_Clicked, customIntervalCaption, "");
 
                     // Since the period depends on the interval, then we need to update the PERIOD according to the INTERVAL
-                    PeriodInfo intervalAppropriatePeriod = IntervalPeriodMapper.GetAppropriatePeriod(ovz.ActiveChartScreen.PeriodInfo, ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat);
+                    PeriodInfo intervalAppropriatePeriod = IntervalPeriodMapper.GetAppropriatePeriod(chartCenter.ActiveChartScreen.PeriodInfo, chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
 
                     // Update the state of the PERIOD items
                     ValidatePeriodItemsEnableState();
 
                     // This mirrors HandleIntervalChanged: the period is swapped only when it no
                     // longer fits the new interval.
-                    if (!intervalAppropriatePeriod.Equals(ovz.ActiveChartScreen.PeriodInfo))
+                    if (!intervalAppropriatePeriod.Equals(chartCenter.ActiveChartScreen.PeriodInfo))
                     {
                         // Change the chart PERIOD value
-                        ovz.ActiveChartScreen.PeriodInfo = intervalAppropriatePeriod;
+                        chartCenter.ActiveChartScreen.PeriodInfo = intervalAppropriatePeriod;
 
                         // Update the PERIOD drop down text
-                        UpdateValueInMenuItemText(ovx.Button_CompanyPeriods, IntervalPeriodMapper.MapPeriodToText(intervalAppropriatePeriod.Period));
+                        UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyPeriods, IntervalPeriodMapper.MapPeriodToText(intervalAppropriatePeriod.Period));
                     }
 
                     // Add a new custom interval
-                    ChartIntervalsService.Instance.AddCustomInterval(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat);
+                    ChartIntervalsService.Instance.AddCustomInterval(chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
 
                     // Update the chart data
-                    ovz.ActiveChartScreen.UpdateChartData();
+                    chartCenter.ActiveChartScreen.UpdateChartData();
                 }
 
                 // Make sure to update the view
-                ovx.Button_CompanyIntervals.Invalidate();
+                chartCenterToolbar.Button_CompanyIntervals.Invalidate();
             }
         }
 
@@ -509,18 +509,18 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // This flips the stored setting and then copies it to the bar, so the two always
             // agree. There is no null check here, so an active chart screen is required.
-            ovz.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar = !ovz.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
+            chartCenter.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar = !chartCenter.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
             // The bar's visibility always follows the stored flag.
-            ovz.ActiveChartScreen.CompanySummaryBar.Visible = ovz.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
+            chartCenter.ActiveChartScreen.CompanySummaryBar.Visible = chartCenter.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
 
             // Handle logging
-            if (ovz.ActiveChartScreen.CompanySummaryBar.Visible)
+            if (chartCenter.ActiveChartScreen.CompanySummaryBar.Visible)
                 ServerLogger.Instance.LogAction(ServerLogMessageType.CompanySummaryBar_Shown, "Context");
             else
                 ServerLogger.Instance.LogAction(ServerLogMessageType.CompanySummaryBar_Hidden, "Context");
 
             // Always reset the chart
-            ovz.ActiveChartScreen.ResetChart(false);
+            chartCenter.ActiveChartScreen.ResetChart(false);
         }
 
         /// <summary> Triggered when a period button is cliked </summary>
@@ -545,7 +545,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // The screen is checked after the Tag checks. The Tag must be a PeriodInfo, and it is
             // used both for logging and as the new period.
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // Retrive the selected period information
                 PeriodInfo appropriatePeriod = null;
@@ -562,7 +562,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     ServerLogger.Instance.LogAction(ServerLogMessageType.Periods_Context_Clicked, appropriatePeriod.Period.ToString(), "");
 
                 // Update the chart PERIOD value
-                ovz.ActiveChartScreen.PeriodInfo = appropriatePeriod;
+                chartCenter.ActiveChartScreen.PeriodInfo = appropriatePeriod;
 
                 // Update the chart's drop down text and data according to the new changes
                 this.HandleUpdatingChartPeriod();
@@ -573,51 +573,51 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void HandleUpdatingChartPeriod()
         {
             // Update the Period drop down text
-            UpdateValueInMenuItemText(ovx.Button_CompanyPeriods, ovz.ActiveChartScreen.PeriodInfo.PeriodCaption);
+            UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyPeriods, chartCenter.ActiveChartScreen.PeriodInfo.PeriodCaption);
 
             // Update the chart data
-            ovz.ActiveChartScreen.UpdateChartData();
+            chartCenter.ActiveChartScreen.UpdateChartData();
 
             // Reset zoom
-            ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
+            chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
         }
 
         /// <summary> Triggered when a period button is cliked </summary>
         public void MBI_CustomPeriod_Click(object sender, EventArgs e)
         {
             // Show a period dialog
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
                 return;
 
             // A disposed screen cannot host the dialog's result.
-            if (ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen.IsDisposed)
                 return;
 
             // The dialog is seeded with the current period's start and end dates.
-            ChartCustomPeriodDialog form = new ChartCustomPeriodDialog(ovz.ActiveChartScreen.PeriodInfo.StartDate, ovz.ActiveChartScreen.PeriodInfo.EndDate);
+            ChartCustomPeriodDialog form = new ChartCustomPeriodDialog(chartCenter.ActiveChartScreen.PeriodInfo.StartDate, chartCenter.ActiveChartScreen.PeriodInfo.EndDate);
             // A cancelled dialog leaves the period untouched. An unchanged result also returns
             // before any reload.
-            if (form.ShowDialog(ovz) != DialogResult.OK)
+            if (form.ShowDialog(chartCenter) != DialogResult.OK)
                 return;
             
             // Update the chart data only it refrences different data
-            if (ovz.ActiveChartScreen.PeriodInfo.Equals(form.PeriodInfo))
+            if (chartCenter.ActiveChartScreen.PeriodInfo.Equals(form.PeriodInfo))
                 return;
 
             // Update the chart PERIOD value
-            ovz.ActiveChartScreen.PeriodInfo = form.PeriodInfo;
+            chartCenter.ActiveChartScreen.PeriodInfo = form.PeriodInfo;
 
             // Update the Chart PERIOD in the GUI
-            UpdateValueInMenuItemText(ovx.Button_CompanyPeriods, ovz.ActiveChartScreen.PeriodInfo.PeriodCaption);
+            UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyPeriods, chartCenter.ActiveChartScreen.PeriodInfo.PeriodCaption);
 
             // PERIOD and INTERVAL always entwine, and depend on each other
             this.ValidateChartInterval();
 
             // Update the chart data
-            ovz.ActiveChartScreen.UpdateChartData();
+            chartCenter.ActiveChartScreen.UpdateChartData();
 
             // Reset zoom
-            ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
+            chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Zoom.ResetZoom();
         }
 
         /// <summary> The chart INTERVAL depends on the selected PERIOD, so
@@ -627,23 +627,23 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The current interval and repeat are wrapped so the mapper can keep them if they suit
             // the new period.
-            IntervalInfo intervalInfo = new IntervalInfo(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat, false);
+            IntervalInfo intervalInfo = new IntervalInfo(chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat, false);
             // The mapper picks an interval that fits the new period.
-            IntervalInfo appropriateInterval = IntervalPeriodMapper.GetAppropriateInterval(ovz.ActiveChartScreen.PeriodInfo, intervalInfo);
+            IntervalInfo appropriateInterval = IntervalPeriodMapper.GetAppropriateInterval(chartCenter.ActiveChartScreen.PeriodInfo, intervalInfo);
 
             // Only Interval is compared. If the mapper returns the same Interval with a different
             // repeat, the current repeat is kept and nothing is updated.
-            if (appropriateInterval.Interval.Equals(ovz.ActiveChartScreen.CompanyInterval))
+            if (appropriateInterval.Interval.Equals(chartCenter.ActiveChartScreen.CompanyInterval))
                 return;
 
             // Update the chart INTERVAL value
-            ovz.ActiveChartScreen.CompanyInterval = appropriateInterval.Interval;
+            chartCenter.ActiveChartScreen.CompanyInterval = appropriateInterval.Interval;
             // Interval and repeat are always assigned together so that the text and the data load
             // see a consistent pair.
-            ovz.ActiveChartScreen.CompanyIntervalRepeat = appropriateInterval.IntervalRepeat;
+            chartCenter.ActiveChartScreen.CompanyIntervalRepeat = appropriateInterval.IntervalRepeat;
 
             // Update the Interval drop down text
-            UpdateValueInMenuItemText(ovx.Button_CompanyIntervals, IntervalPeriodMapper.MapIntervalToText(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat));
+            UpdateValueInMenuItemText(chartCenterToolbar.Button_CompanyIntervals, IntervalPeriodMapper.MapIntervalToText(chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat));
 
             // Update the state of the PERIOD items
             ValidatePeriodItemsEnableState();
@@ -697,16 +697,16 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // string shorter than 13 characters throws ArgumentOutOfRangeException. A toolbar
             // sender uses the FlatToolbarSubItem Tag, and any other sender is cast to
             // FlatContextMenuSubItem.
-            if (ovz.ActiveChartScreen != null)
+            if (chartCenter.ActiveChartScreen != null)
             {
                 // Logging
                 ServerLogger.Instance.LogAction(ServerLogMessageType.DefaultIndicator_Clicked, ConversionUtils.ToString(sender).Substring(13));
 
                 // Add an indicator
                 if (sender is FlatToolbarSubItem)
-                    ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectArea(ConversionUtils.ToString(((FlatToolbarSubItem)sender).Tag));
+                    chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectArea(ConversionUtils.ToString(((FlatToolbarSubItem)sender).Tag));
                 else
-                    ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectArea(ConversionUtils.ToString(((FlatContextMenuSubItem)sender).Tag));
+                    chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectArea(ConversionUtils.ToString(((FlatContextMenuSubItem)sender).Tag));
             }
         }
 
@@ -716,8 +716,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         public void MBI_IndicatorsBuilder_Activate(object sender, EventArgs e)
         {
             // The builder opens with an empty name against the active screen only.
-            if (ovz.ActiveChartScreen != null)
-                ovz.ActiveChartScreen.OpenIndicatorBuilderScreen(ovz, string.Empty, true);
+            if (chartCenter.ActiveChartScreen != null)
+                chartCenter.ActiveChartScreen.OpenIndicatorBuilderScreen(chartCenter, string.Empty, true);
         }
 
         /// <summary> Triggered when a simple10 button is cliked </summary>
@@ -730,8 +730,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.SimpleMovingAverage_Context_Clicked, "Context");
 
             // The indicator is added to the main area by its fixed name.
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
-                ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple10");
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
+                chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple10");
         }
 
         /// <summary> Triggered when a simple20 button is cliked </summary>
@@ -745,8 +745,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.SimpleMovingAverage_Context_Clicked, "Context");
 
             // The indicator is added only for a live chart screen.
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
-                ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple20");
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
+                chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple20");
         }
 
         /// <summary> Triggered when a simple35 button is cliked </summary>
@@ -760,8 +760,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.SimpleMovingAverage_Context_Clicked, "Context");
 
             // The indicator is added only for a live chart screen.
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
-                ovz.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple35");
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
+                chartCenter.ActiveChartScreen.TickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple35");
         }
         #endregion --- Event Handlers ---
 

@@ -48,12 +48,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // The action is logged before this check, so a click with no open chart, or with a
             // disposed chart, is still recorded. The indicator itself is only added when a live
             // chart screen exists.
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // A preset period goes straight onto the main price area, and no properties window
                 // is opened.
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 50");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 50");
             }
         }
 
@@ -71,10 +71,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Simple 100", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 100");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 100");
             }
         }
 
@@ -92,10 +92,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Simple 200", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 200");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Simple 200");
             }
         }
 
@@ -113,12 +113,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Simple Custom", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The custom variant lets the chart pick the area and then opens the properties
                 // window, so the user can set the period before the indicator is used.
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Simple Custom");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Simple Custom");
             }
         }
 
@@ -140,10 +140,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 10", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 10");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 10");
             }
         }
 
@@ -161,10 +161,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 20", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 20");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 20");
             }
         }
 
@@ -182,10 +182,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 35", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 35");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 35");
             }
         }
 
@@ -203,10 +203,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 50", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 50");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 50");
             }
         }
 
@@ -224,10 +224,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 100", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 100");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 100");
             }
         }
 
@@ -245,10 +245,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "Exponential 200", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 200");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorOnMainArea("Exponential 200");
             }
         }
 
@@ -268,12 +268,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddIndicator, "", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The custom exponential average starts from the "Exponential 10" definition and
                 // opens its properties window for the user to edit.
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Exponential 10");
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows("Exponential 10");
             }
         }
 
@@ -307,16 +307,16 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             // The drop-down caption is updated even when no chart is active, so the button can
             // show a style that no chart is using yet. The number passed with the text is the
             // translation key for that caption.
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line", 142);
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line", 142);
             // Changing the text can change the button's width, so the size has to be recalculated
             // after the caption is set.
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                // Only the active chart screen changes its price style. Other open charts keep
                // theirs.
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.L);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.L);
             }
         }
 
@@ -339,12 +339,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line Bar", 141);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line Bar", 141);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.StockBar);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.StockBar);
             }
         }
 
@@ -364,12 +364,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Price Bar (OHLC)", 140);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Price Bar (OHLC)", 140);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.Bar);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.Bar);
             }
         }
 
@@ -391,12 +391,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Candle Stick", 139);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Candle Stick", 139);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.HighLowBar);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.HighLowBar);
             }
         }
 
@@ -416,12 +416,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Renko", 99);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Renko", 99);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.RK);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.RK);
             }
         }
 
@@ -441,12 +441,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("P&F Chart", 129);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("P&F Chart", 129);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-               ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.PF);
+               chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.PF);
             }
         }
 
@@ -466,12 +466,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Kagi Chart", 132);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Kagi Chart", 132);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.KGKW);
+                chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.KGKW);
             }
         }
 
@@ -491,12 +491,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line Break", 136);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Line Break", 136);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.LB);
+                chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.LB);
             }
         }
         
@@ -516,12 +516,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Hollow Candle", 76);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Hollow Candle", 76);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.HC);
+                chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.HC);
             }
         }
 
@@ -543,12 +543,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_LineStick, sl, "");
             }
 
-            ovx.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Heikin-Ashi", 75);
-            ovx.dropDownButton_AddStick.RequestCalcaulteSize();
-            if (ovz.ActiveChartScreen != null
-                && !ovz.ActiveChartScreen.IsDisposed)
+            chartCenterToolbar.dropDownButton_AddStick.Text = TcTextTranslation.ArabizingFormText("Heikin-Ashi", 75);
+            chartCenterToolbar.dropDownButton_AddStick.RequestCalcaulteSize();
+            if (chartCenter.ActiveChartScreen != null
+                && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.UpdatePriceLineType(StockRenderType.OhlcBarWithUpDownHighlights);
+                chartCenter.ActiveChartScreen.UpdatePriceLineType(StockRenderType.OhlcBarWithUpDownHighlights);
             }
         }
 
@@ -566,14 +566,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // The template actions go to the active chart screen, which handles them itself.
             // Without an open, undisposed chart nothing happens, and no log entry is written.
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
 
             // The original sender and event args are passed through, so the screen's handler sees
             // the same source as the click.
-            ovz.ActiveChartScreen.MPI_OpenChartTemplate_Activate(sender, e);
+            chartCenter.ActiveChartScreen.MPI_OpenChartTemplate_Activate(sender, e);
         }
 
 
@@ -587,12 +587,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed)
             {
                 return;
             }
 
-            ovz.ActiveChartScreen.MBI_SaveChartTemplate_Activate(sender, e);
+            chartCenter.ActiveChartScreen.MBI_SaveChartTemplate_Activate(sender, e);
         }
 
         /// <summary>
@@ -605,9 +605,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.MBI_SaveChartTemplateAs_Activate(sender, e);
+                chartCenter.ActiveChartScreen.MBI_SaveChartTemplateAs_Activate(sender, e);
             }
         }
 
@@ -624,14 +624,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // Setting the scale property alone is not enough. ReloadChartProperties has to run
                 // afterwards so the change spreads to the parts that draw the chart.
-                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Linear;
+                chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Linear;
                 // set property in the other classes
-                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -645,13 +645,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Log;
+                chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.Log;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -665,13 +665,13 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.SquareRoot;
+                chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale = ScaleType.SquareRoot;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -685,11 +685,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // Rescaling resets the zoom, which brings the Y axis back to its automatic range.
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Zoom.Chart_ZoomReset();
             }
         }
 
@@ -703,18 +703,18 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             EventArgs e
             )
         {
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // This flips the stored flag. Each click toggles the inversion and does not force
                 // a fixed state.
-                ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale = !ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
+                chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale = !chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
 
                 // set property in the other classes
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Data.InvertScale();
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Data.InvertScale();
                 // The reload runs after both the flag change and InvertScale, so the properties it
                 // reads already show the new state.
-                ovz.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.tickerChartControl.ReloadChartProperties();
             }
         }
 
@@ -728,7 +728,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 var info = ((FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem)sender).Tag;
                 // Unlike the other handlers, this one does not check whether the active chart is
                 // null or disposed. A failure here ends in the catch block and is only logged.
-                ovz.ActiveChartScreen.AddEditAlert(info);
+                chartCenter.ActiveChartScreen.AddEditAlert(info);
             }
             catch (Exception exc)
             {
@@ -753,11 +753,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             ServerLogger.Instance.LogAction(ServerLogMessageType.ToolbarClick_AddAlert, "", "");
             // Only null is checked here, not IsDisposed, so a disposed active chart screen still
             // receives the call.
-            if (ovz.ActiveChartScreen != null)
+            if (chartCenter.ActiveChartScreen != null)
             {
                 // The toolbar passes its own handler name as the source, while the main-menu
                 // version passes null. AddAlert can use this to tell the two entry points apart.
-                ovz.ActiveChartScreen.AddAlert("Toolbar_AddAlert_Click");
+                chartCenter.ActiveChartScreen.AddAlert("Toolbar_AddAlert_Click");
             }
         }
 
@@ -772,9 +772,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             )
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.MainMenu_AddAlert, "", "");
-            if (ovz.ActiveChartScreen != null)
+            if (chartCenter.ActiveChartScreen != null)
             {
-                ovz.ActiveChartScreen.AddAlert(null);
+                chartCenter.ActiveChartScreen.AddAlert(null);
             }
         }
 
@@ -789,9 +789,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             )
         {
             // Like the alert handlers, this checks only for null and not for disposal.
-            if (ovz.ActiveChartScreen != null)
+            if (chartCenter.ActiveChartScreen != null)
             {
-                ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
+                chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.ShowMyDrawingsDialog();
             }
         }
 
@@ -807,12 +807,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             try
             {
-                if (ovz.ActiveChartScreen != null && !
-                ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null && !
+                chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     // Passing false is one mode of ShowPropertiesForm. Any exception from the
                     // properties form is logged rather than passed up to the UI event loop.
-                    ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
+                    chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_Indicators.ShowPropertiesForm(false);
                 }
             }
             catch (Exception exc)
@@ -837,7 +837,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // Paper-trading settings are not tied to a chart, so they open with the main window as
             // owner even when no chart is active.
-            PaperTradingService.Instance.OpenSettings(ovz, "PaperTradingMenuItem");
+            PaperTradingService.Instance.OpenSettings(chartCenter, "PaperTradingMenuItem");
         }
 
         public void MBI_AddExtraSpace_Click(
@@ -858,11 +858,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             try
             {
-                if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     // The sender and args are passed on unchanged to the chart's expand logic.
-                    ovz.ActiveChartScreen.tickerChartControl.ExpandChart(sender, e);
+                    chartCenter.ActiveChartScreen.tickerChartControl.ExpandChart(sender, e);
                 }
             }
             catch (Exception exc)
@@ -889,11 +889,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             try
             {
-                if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     // ShrinkChart mirrors ExpandChart and gets the same sender and args.
-                    ovz.ActiveChartScreen.tickerChartControl.ShrinkChart(sender, e);
+                    chartCenter.ActiveChartScreen.tickerChartControl.ShrinkChart(sender, e);
                 }
             }
             catch (Exception exc)
@@ -916,18 +916,18 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ContextMenu_ObjectTreeProperties, "", "");
             }
 
-            if (ovz.ActiveChartScreen != null && !
-            ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !
+            chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The dialog is built for the active chart screen at this moment, so it shows that
                 // one chart's objects.
                 ObjectTreePropertiesDialog objectTreeProperties = new ObjectTreePropertiesDialog(
-                    ovz.ActiveChartScreen
+                    chartCenter.ActiveChartScreen
                     );
 
                 // ShowDialog is modal with the main window as owner, so input to the main window
                 // is blocked until the dialog closes.
-                objectTreeProperties.ShowDialog(ovz);
+                objectTreeProperties.ShowDialog(chartCenter);
             }
         }
 
@@ -963,7 +963,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // The alerts center is a single shared instance shown modally over the main window. It
             // opens whether or not a chart is active.
-            AlertsCenterDialog.Instance.ShowDialog(ovz);
+            AlertsCenterDialog.Instance.ShowDialog(chartCenter);
         }
 
         #endregion

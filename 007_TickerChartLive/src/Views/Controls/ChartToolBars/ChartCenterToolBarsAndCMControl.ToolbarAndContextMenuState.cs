@@ -36,14 +36,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// so each still sees the operation that is in progress.
 		/// </summary>
 		public void MBI_CancelDrawingOperation_Click(object sender, EventArgs e) {
-			if(ovz.ActiveChartScreen!=null){
-				if(ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
+			if(chartCenter.ActiveChartScreen!=null){
+				if(chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.RemoveOnClick) {
 					this.EraseDrawings();
 				}
-				if(ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing) {
+				if(chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.TechnicalDrawing_LockDrawing) {
 					this.KeepDrawing();
 				}
-				ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
+				chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.CancelCurrentDrawingOperation();
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			string strFilterPreString = string.Format(TextResourceKeys.Text_OPenFileDialogFilter_ICHRFile, FilesPaths.ICHR_EXTENSION);
 			string strStartPath = AppConfiguration.GetInstance.MdiChartDir;
 			if (string.IsNullOrEmpty(strStartPath)) strStartPath = FilesPaths.UserDeskTopPath;
-			if (!FileUtils.TryOpenFileUsingOpenFileDialog(ovz, strName, strStartPath, strFilterPreString, out oldPath)) return;
+			if (!FileUtils.TryOpenFileUsingOpenFileDialog(chartCenter, strName, strStartPath, strFilterPreString, out oldPath)) return;
 			FileInfo _nFI = new FileInfo(oldPath);
 			if (!_nFI.Exists) return;
 			// This is an exact string comparison, so an extension that differs only in letter case
@@ -66,22 +66,22 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			if (_nFI.Extension != (FilesPaths.ICHR_EXTENSION)) return;
 			// The drop-down is hidden before the file is opened, so it does not stay on screen
 			// while the chart loads.
-			ovx.oso.HideDropDown();
+			chartCenterToolbar.mbiToolbarChartExtra.HideDropDown();
 			// The folder is stored before the open call, so the next dialog starts there even if
 			// opening the file fails.
 			AppConfiguration.GetInstance.MdiChartDir = Path.GetDirectoryName(oldPath);
-			ovz.OpenICHRFile(oldPath);
+			chartCenter.OpenICHRFile(oldPath);
 		}
 
 		public void MBI_NewDrawingPage_Click(object sender, EventArgs e) {
 			ServerLogger.Instance.LogAction(ServerLogMessageType.NEW_CHART_CENTER,String.Empty,String.Empty);
-			ovz.NewChartCenterPage();
+			chartCenter.NewChartCenterPage();
 		}
 
 		public void MBI_OpenDrawingPage_Click(object sender, EventArgs e) {
 			// A failure to open a page is logged and swallowed, so the toolbar stays usable.
 			try {
-				ovz.OpenChartCenterPage();
+				chartCenter.OpenChartCenterPage();
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}
@@ -89,12 +89,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 
 		public void MBI_SaveDrawingPage_Click(object sender, EventArgs e) {
 			ServerLogger.Instance.LogAction(ServerLogMessageType.SAVE_CHART_CENTER,String.Empty,String.Empty);
-			ovz.SaveChartCenterPage();
+			chartCenter.SaveChartCenterPage();
 		}
 
 		public void MBI_SaveAsDrawingsPage_Click(object sender, EventArgs e) {
 			ServerLogger.Instance.LogAction(ServerLogMessageType.SAVE_AS_CHART_CENTER,String.Empty,String.Empty);
-			ovz.SaveAsChartCenterPage();
+			chartCenter.SaveAsChartCenterPage();
 		}
 
 		#endregion	// File
@@ -102,8 +102,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		#region *** Template	***
 
 		public void MBI_ChartTemplateLastLoaded_Click(object sender, EventArgs e) {
-			if (ovz.ActiveChartScreen == null || ovz.ActiveChartScreen.IsDisposed) return;
-			ovz.ActiveChartScreen.MBI_ChartTemplateLastLoaded_Click(sender, e);
+			if (chartCenter.ActiveChartScreen == null || chartCenter.ActiveChartScreen.IsDisposed) return;
+			chartCenter.ActiveChartScreen.MBI_ChartTemplateLastLoaded_Click(sender, e);
 		}
 
 		#endregion	// Template
@@ -115,10 +115,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// can change either of them.
 		/// </summary>
 		public void MBI_UndoChanges_Click(object sender, EventArgs e) {
-			if(ovz.ActiveChartScreen!=null) {
-				ovz.ActiveChartScreen.tickerChartControl.Undo();
-				ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
-				ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
+			if(chartCenter.ActiveChartScreen!=null) {
+				chartCenter.ActiveChartScreen.tickerChartControl.Undo();
+				chartCenterToolbar.mbiToolbarChartExtra_Redo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanRedo();
+				chartCenterToolbar.mbiToolbarChartExtra_Undo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanUndo();
 			}
 		}
 		/// <summary>
@@ -126,10 +126,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// step.
 		/// </summary>
 		public void MBI_RedoChanges_Click(object sender, EventArgs e) {
-			if(ovz.ActiveChartScreen!=null) {
-				ovz.ActiveChartScreen.tickerChartControl.Redo();
-				ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
-				ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
+			if(chartCenter.ActiveChartScreen!=null) {
+				chartCenter.ActiveChartScreen.tickerChartControl.Redo();
+				chartCenterToolbar.mbiToolbarChartExtra_Redo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanRedo();
+				chartCenterToolbar.mbiToolbarChartExtra_Undo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanUndo();
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		public void MBI_SignSettings_Click(object sender, EventArgs e) {
 
-			if (this.ovz.ActiveChartScreen == null || this.ovz.ActiveChartScreen.IsDisposed || string.IsNullOrEmpty(this.ovz.ActiveChartScreen.CompanySymbol)) return;
+			if (this.chartCenter.ActiveChartScreen == null || this.chartCenter.ActiveChartScreen.IsDisposed || string.IsNullOrEmpty(this.chartCenter.ActiveChartScreen.CompanySymbol)) return;
 
 			ChartSignature signature = new ChartSignature();
 			// With no stored format, the dialog starts from a default-constructed signature.
@@ -147,9 +147,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 				signature.FromFormat(ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.SignatureFormat);
 			}
 
-			string companyName = MarketsInfoService.Instance.GetCompanyName(this.ovz.ActiveChartScreen.CompanySymbol);
-			string chartInterval = IntervalPeriodMapper.MapIntervalToScreenShotText(this.ovz.ActiveChartScreen.CompanyInterval, this.ovz.ActiveChartScreen.CompanyIntervalRepeat);
-			double changePercent = QuotesTopicService.Instance.GetCompanyDailyChangePercent(this.ovz.ActiveChartScreen.CompanySymbol);
+			string companyName = MarketsInfoService.Instance.GetCompanyName(this.chartCenter.ActiveChartScreen.CompanySymbol);
+			string chartInterval = IntervalPeriodMapper.MapIntervalToScreenShotText(this.chartCenter.ActiveChartScreen.CompanyInterval, this.chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
+			double changePercent = QuotesTopicService.Instance.GetCompanyDailyChangePercent(this.chartCenter.ActiveChartScreen.CompanySymbol);
 
 			#region screenshot image
 
@@ -159,19 +159,19 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			int chartsCount = 0;
 			// The document collection is only enumerated here, so counting is done by iterating
 			// it.
-			foreach (var c in this.ovz.dxz.Documents) chartsCount++;
+			foreach (var c in this.chartCenter.dxz.Documents) chartsCount++;
 
 			// With no open documents, the dialog gets a null image and an empty rectangle.
 			if (chartsCount > 0) {
-				chartImage = this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartBitmapWithTitle(companyName, this.ovz.ActiveChartScreen.CompanySymbol, chartInterval, changePercent);
-				chartAxisRect = this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartNoAxisRect(0f, 35f);
+				chartImage = this.chartCenter.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartBitmapWithTitle(companyName, this.chartCenter.ActiveChartScreen.CompanySymbol, chartInterval, changePercent);
+				chartAxisRect = this.chartCenter.ActiveChartScreen.tickerChartControl.TickerChartChartControlPrint.GetChartNoAxisRect(0f, 35f);
 			}
 
 			#endregion
 
 			// The format is saved, and showing the signature is forced on, only when the dialog
 			// returns OK. On Cancel the stored format is left as it was.
-			if (new ChartSignatureDialog(signature, chartImage, chartAxisRect).ShowDialog(this.ovz) == System.Windows.Forms.DialogResult.OK) {
+			if (new ChartSignatureDialog(signature, chartImage, chartAxisRect).ShowDialog(this.chartCenter) == System.Windows.Forms.DialogResult.OK) {
 				ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.SignatureFormat = signature.ToFormat();
 				ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.ShowSignature = true;
 			}
@@ -182,7 +182,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		#region *** Favorite	***
 
 		public void MBI_FavoriteToolbar_Close(object sender, System.EventArgs eventArgs) {
-			ovx.ovq.IsFavoriteToolbarShown = false;
+			chartCenterToolbar.TechnicalDrawingsToolbarCtr.IsFavoriteToolbarShown = false;
 		}
 
 		#endregion	// Favorite
@@ -190,19 +190,19 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		#region *** Indicators	***
 
 		public void MBI_TechnicalIndicators_Activate(Object sender, EventArgs e) {
-			ovz.OpenOtherIndicators(ChartIndicatorCategory.Technicals);
+			chartCenter.OpenOtherIndicators(ChartIndicatorCategory.Technicals);
 		}
 
 		public void MBI_FinancialIndicators_Activate(Object sender, EventArgs e) {
-			ovz.OpenOtherIndicators(ChartIndicatorCategory.Financials);
+			chartCenter.OpenOtherIndicators(ChartIndicatorCategory.Financials);
 		}
 
 		public void MBI_ComparisonIndicators_Activate(Object sender, EventArgs e) {
-			ovz.OpenOtherIndicators(ChartIndicatorCategory.Comparisons);
+			chartCenter.OpenOtherIndicators(ChartIndicatorCategory.Comparisons);
 		}
 
 		public void MBI_OtherIndicators_Activate(Object sender, EventArgs e) {
-			ovz.OpenOtherIndicators(ChartIndicatorCategory.Favourite);
+			chartCenter.OpenOtherIndicators(ChartIndicatorCategory.Favourite);
 		}
 
 		#endregion	// Indicators
@@ -221,40 +221,40 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			ValidateExtendedSessionToolBarItem();
 
 			// Session toolbar
-			ovx.otm.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
+			chartCenterToolbar.mbiToolbarChartExtra_ExtendedSession.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.TradingSessionType == Common.SessionTradingHours.MarketTradingSessionType.Extended;
 
-			ovx.otp.Checked = ovz.ActiveChartScreen.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
-			ovx.otn.Checked = ovz.ActiveChartScreen.ChartControlProperties.Show_Session_Breaks;
-			ovx.oto.Checked = ovz.ActiveChartScreen.ChartControlProperties.Show_Year_Breaks;
+			chartCenterToolbar.mbiToolbarChartExtra_ShowCompanyAnnouncement.Checked = chartCenter.ActiveChartScreen.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
+			chartCenterToolbar.mbiToolbarChartExtra_SessionBreaks.Checked = chartCenter.ActiveChartScreen.ChartControlProperties.Show_Session_Breaks;
+			chartCenterToolbar.mbiToolbarChartExtra_YearBreaks.Checked = chartCenter.ActiveChartScreen.ChartControlProperties.Show_Year_Breaks;
 
 			// Toolbar
-			ovx.ova.Checked = false;
-			ovx.ouz.Checked = false;
-			ovx.ovc.Checked = false;
-			ovx.ovd.Checked = false;
-			ovx.ove.Checked = false;
+			chartCenterToolbar.mbiToolbarChart_PS_OHLC.Checked = false;
+			chartCenterToolbar.mbiToolbarChart_PS_HLC.Checked = false;
+			chartCenterToolbar.mbiToolbarChart_PS_HollowCandle.Checked = false;
+			chartCenterToolbar.mbiToolbarChart_PS_Renko.Checked = false;
+			chartCenterToolbar.mbiToolbarChart_PS_PointAndFigure.Checked = false;
 
-			StockRenderType type = ovz.ActiveChartScreen.ChartControlProperties.Chart_PriceStyle_Type;
+			StockRenderType type = chartCenter.ActiveChartScreen.ChartControlProperties.Chart_PriceStyle_Type;
 
 			switch (type) {
 				case StockRenderType.BarPriceStyleOHLC:
-					ovx.ova.Checked = true;
+					chartCenterToolbar.mbiToolbarChart_PS_OHLC.Checked = true;
 					break;
 
 				case StockRenderType.BarPriceStyle_CTLC:
-					ovx.ouz.Checked = true;
+					chartCenterToolbar.mbiToolbarChart_PS_HLC.Checked = true;
 					break;
 
 				case StockRenderType.CandlestickReversal:
-					ovx.ovc.Checked = true;
+					chartCenterToolbar.mbiToolbarChart_PS_HollowCandle.Checked = true;
 					break;
 
 				case StockRenderType.CandlestickRenko:
-					ovx.ovd.Checked = true;
+					chartCenterToolbar.mbiToolbarChart_PS_Renko.Checked = true;
 					break;
 
 				case StockRenderType.PointAndFigure:
-					ovx.ove.Checked = true;
+					chartCenterToolbar.mbiToolbarChart_PS_PointAndFigure.Checked = true;
 					break;
 			}
 
@@ -267,15 +267,15 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 				// The sender is cast to a flat menu sub-item whose Tag holds the page's full name.
 				// A wrong sender type or a failed open is logged rather than thrown.
 				var pageFullName = Common.ConversionUtils.ToString(((FenvoVo.Menu.FlatMenu.FlatMenuSubItem)sender).Tag);
-				ovz.OpenRecentChartCenterPage(pageFullName);
+				chartCenter.OpenRecentChartCenterPage(pageFullName);
 			} catch (Exception ex) {
 				ServerLogger.Instance.LogError(ex);
 			}
 		}
 
 		public void DrawingsLoaded(Object sender, EventArgs e) {
-			ovx.ovq.HideDrawings = !ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
-			ovx.ovq.LockDrawings = ovz.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
+			chartCenterToolbar.TechnicalDrawingsToolbarCtr.HideDrawings = !chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsVisibility;
+			chartCenterToolbar.TechnicalDrawingsToolbarCtr.LockDrawings = chartCenter.ActiveChartScreen.tickerChartControl.TickerChartControl_TechnicalDrawings.DrawingsLocked;
 		}
 
 		/// <summary>
@@ -284,10 +284,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// </summary>
 		private void ChartScreen_BeforeUpdateData(Object sender, EventArgs e) {
 			try {
-				if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.tickerChartControl.ChartWinControl1.InReplayingMode) {
+				if (chartCenter.ActiveChartScreen != null && chartCenter.ActiveChartScreen.tickerChartControl.ChartWinControl1.InReplayingMode) {
 					HandleReplayBarsCheckedValueChanged();
 					// Reset replaying mode.
-					this.ovz.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
+					this.chartCenter.ActiveChartScreen.tickerChartControl.TickerChartChartControl_ReplayBars.ExitReplayBarsMode();
 				}
 			} catch (Exception exception) {
 				ServerLogger.Instance.LogError(exception);
@@ -299,14 +299,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// only when visible.
 		/// </summary>
 		public void ChartScreen_AfterUpdateData(Object sender, EventArgs e) {
-			if (ovt != null && !ovt.IsDisposed) {
-				ovt.RefreshData();
+			if (dataBoxForm != null && !dataBoxForm.IsDisposed) {
+				dataBoxForm.RefreshData();
 			}
-			if (ovw != null && !ovw.IsDisposed && ovw.Visible) {
-				ovw.SearchChart();
+			if (searchChartForm != null && !searchChartForm.IsDisposed && searchChartForm.Visible) {
+				searchChartForm.SearchChart();
 			}
-			if (ovv != null && !ovv.IsDisposed && ovv.Visible) {
-				ovv.SearchChart();
+			if (collectHarmonicsForm != null && !collectHarmonicsForm.IsDisposed && collectHarmonicsForm.Visible) {
+				collectHarmonicsForm.SearchChart();
 			}
 		}
 
@@ -315,35 +315,35 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// holds.
 		/// </summary>
 		public void OverlayVolumeRemoved(Object sender, EventArgs eventArgs) {
-			ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume = false;
-			ovx.ots.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
+			chartCenter.ActiveChartScreen.tickerChartControl.ShowOverlayVolume = false;
+			chartCenterToolbar.mbiToolbarChartExtra_Volume.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
 		}
 
 		public void TickerChartChartControl1_UndoRedoStateChanged(Object sender, EventArgs e) {
-			if (ovz.ActiveChartScreen == null) return;
-			ovx.otd.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanRedo();
-			ovx.otc.Enabled = ovz.ActiveChartScreen.tickerChartControl.CanUndo();
+			if (chartCenter.ActiveChartScreen == null) return;
+			chartCenterToolbar.mbiToolbarChartExtra_Redo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanRedo();
+			chartCenterToolbar.mbiToolbarChartExtra_Undo.Enabled = chartCenter.ActiveChartScreen.tickerChartControl.CanUndo();
 		}
 
 		public void TickerChartChartControl1_UpdateChartRequested(Object sender, EventArgs e) {
 			// Interval, repeat and period are copied from the control to the screen first. The
 			// menu texts and the reload that follow read the screen's values.
-			ovz.ActiveChartScreen.CompanyInterval = ovz.ActiveChartScreen.tickerChartControl.CompanyInterval;
-			ovz.ActiveChartScreen.CompanyIntervalRepeat = ovz.ActiveChartScreen.tickerChartControl.CompanyIntervalRepeat;
-			ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.tickerChartControl.CompanyPeriod, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
+			chartCenter.ActiveChartScreen.CompanyInterval = chartCenter.ActiveChartScreen.tickerChartControl.CompanyInterval;
+			chartCenter.ActiveChartScreen.CompanyIntervalRepeat = chartCenter.ActiveChartScreen.tickerChartControl.CompanyIntervalRepeat;
+			chartCenter.ActiveChartScreen.PeriodInfo = new PeriodInfo(chartCenter.ActiveChartScreen.tickerChartControl.CompanyPeriod, chartCenter.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, chartCenter.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
 
-			UpdateValueInMenuItemText(ovx.oun, IntervalPeriodMapper.MapIntervalToText(ovz.ActiveChartScreen.CompanyInterval, ovz.ActiveChartScreen.CompanyIntervalRepeat));
-			UpdateValueInMenuItemText(ovx.ouo, ovz.ActiveChartScreen.PeriodInfo.PeriodCaption);
+			UpdateValueInMenuItemText(chartCenterToolbar.mbiToolbarChart_Interval, IntervalPeriodMapper.MapIntervalToText(chartCenter.ActiveChartScreen.CompanyInterval, chartCenter.ActiveChartScreen.CompanyIntervalRepeat));
+			UpdateValueInMenuItemText(chartCenterToolbar.mbiToolbarChart_Period, chartCenter.ActiveChartScreen.PeriodInfo.PeriodCaption);
 
-			ovz.ActiveChartScreen.UpdateChartData();
+			chartCenter.ActiveChartScreen.UpdateChartData();
 		}
 
 		/// <summary>
 		/// Only the period is synced here. No menu text is updated and no data is reloaded.
 		/// </summary>
 		public void TickerChartChartControl1_UpdateChartPeriodInfoRequested(Object sender, EventArgs e) {
-			if (ovz.ActiveChartScreen != null) {
-				ovz.ActiveChartScreen.PeriodInfo = new PeriodInfo(ovz.ActiveChartScreen.tickerChartControl.CompanyPeriod, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, ovz.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
+			if (chartCenter.ActiveChartScreen != null) {
+				chartCenter.ActiveChartScreen.PeriodInfo = new PeriodInfo(chartCenter.ActiveChartScreen.tickerChartControl.CompanyPeriod, chartCenter.ActiveChartScreen.tickerChartControl.CustomPeriodStartDate, chartCenter.ActiveChartScreen.tickerChartControl.CustomPeriodEndDate);
 			}
 		}
 
@@ -355,29 +355,29 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// Sets the simple checks and visibility first, then hands each submenu to its own handler.
 		/// </summary>
 		private void HandleContextMenuItemsState() {
-			ovy.ContextMenuChart._MBI_DataBoxScreen.Checked = this.ovz._Properties.DataBoxScreenVisible;
-			ovy.ContextMenuChart._MBI_ChartValuesScreen.Checked = this.ovz._Properties.ChartValuesScreenVisible;
+			chartCenterContextMenu.ContextMenuChart._MBI_DataBoxScreen.Checked = this.chartCenter._Properties.DataBoxScreenVisible;
+			chartCenterContextMenu.ContextMenuChart._MBI_ChartValuesScreen.Checked = this.chartCenter._Properties.ChartValuesScreenVisible;
 
-			ovy.ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowPriceLine;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Session_Breaks;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Year_Breaks;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_ShowHideMarketDepth.Checked = ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = ovz.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
-			ovy.ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = ovz.ActiveChartScreen.tickerChartControl.AllowChartDrag;
-			ovy.ContextMenuChart._MBI_ChartTemplates_Save.Enabled = !string.IsNullOrEmpty(ovz.ActiveChartScreen.CurrentChartTemplatePath);
-			ovy.ContextMenuChart._MBI_InvertScale.Checked = ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ShowPriceLine;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_SessionBreaks.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Session_Breaks;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_YearBreaks.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Show_Year_Breaks;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowHideMarketDepth.Checked = chartCenter.ActiveChartScreen.IsMarketDepthAnnotationShown;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ShowOverlayVolume;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_ShowCompanyAnnouncement.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation;
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = chartCenter.ActiveChartScreen.tickerChartControl.AllowChartDrag;
+			chartCenterContextMenu.ContextMenuChart._MBI_ChartTemplates_Save.Enabled = !string.IsNullOrEmpty(chartCenter.ActiveChartScreen.CurrentChartTemplatePath);
+			chartCenterContextMenu.ContextMenuChart._MBI_InvertScale.Checked = chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Invert_Scale;
 
 			// Recent templates are enabled only when at least one template has been used.
-			ovy.ContextMenuChart._MBI_ChartTemplates_Recent.Enabled = ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0;
-			ovy.ContextMenuChart._MBI_AlertAndPublishIdea_Separator.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.SoundAlert) || AuthorizationService.Instance.IsAuthorized(FeatureType.MsgBox);
-			ovy.ContextMenuChart._MBI_SmartTools.Visible = true;
-			ovy.ContextMenuChart._MBI_IndicatorsBuilder.Visible = true;
-			bool visible = ovz.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
+			chartCenterContextMenu.ContextMenuChart._MBI_ChartTemplates_Recent.Enabled = ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0;
+			chartCenterContextMenu.ContextMenuChart._MBI_AlertAndPublishIdea_Separator.Visible = AuthorizationService.Instance.IsAuthorized(FeatureType.SoundAlert) || AuthorizationService.Instance.IsAuthorized(FeatureType.MsgBox);
+			chartCenterContextMenu.ContextMenuChart._MBI_SmartTools.Visible = true;
+			chartCenterContextMenu.ContextMenuChart._MBI_IndicatorsBuilder.Visible = true;
+			bool visible = chartCenter.ActiveChartScreen.ChartControlProperties.ShowCompanySummaryBar;
 			// The tick image stands in for a check mark: it is set when the bar is shown and
 			// cleared otherwise.
-			ovy.ContextMenuChart._MBI_ShowCompanySummaryBar.ItemImage = !visible ? null : ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
-			ovy.ContextMenuChart._MBI_ShowCompanySummaryBar.ItemHoverImage = !visible ? null : ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+			chartCenterContextMenu.ContextMenuChart._MBI_ShowCompanySummaryBar.ItemImage = !visible ? null : ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+			chartCenterContextMenu.ContextMenuChart._MBI_ShowCompanySummaryBar.ItemHoverImage = !visible ? null : ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
 
 			HandleContextMenuIntervalItemsState();
 			HandleContextMenuPeriodItemState();
@@ -394,12 +394,12 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		private void HandleContextMenuCompareWithItemsState() {
 			// The submenu is cleared and rebuilt on every call, so repeated openings do not pile
 			// up duplicate entries.
-			ovy.ContextMenuChart._MBI_AdvanceOptions_CompareWith.DropDownItems.Clear();
-			ovy.ContextMenuChart._MBI_AdvanceOptions_CompareWith.MenuItems.AddRange(new ToolStripItem[] {
-				ovy.ContextMenuChart._MBI_AdvanceOptions_CompareWith_GeneralIndex,
-				ovy.ContextMenuChart._MBI_AdvanceOptions_CompareWith_SectorIndex,
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_CompareWith.DropDownItems.Clear();
+			chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_CompareWith.MenuItems.AddRange(new ToolStripItem[] {
+				chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_CompareWith_GeneralIndex,
+				chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_CompareWith_SectorIndex,
 				new FenvoVo.Menu.FlatMenu.FlatMenuStripSeparator(),
-				ovy.ContextMenuChart._MBI_AdvanceOptions_CompareWith_CompanyIndex
+				chartCenterContextMenu.ContextMenuChart._MBI_AdvanceOptions_CompareWith_CompanyIndex
 			});
 		}
 
@@ -408,7 +408,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// tag matches both the interval and the repeat count of the active screen.
 		/// </summary>
 		private void HandleContextMenuIntervalItemsState() {
-			foreach (object item in ovy.ContextMenuChart._MBI_Interval.DropDownItems) {
+			foreach (object item in chartCenterContextMenu.ContextMenuChart._MBI_Interval.DropDownItems) {
 				// Separators and other item types are skipped. A sub-item with a null Tag is left
 				// unchecked.
 				if (item is FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem) {
@@ -417,8 +417,8 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 					if (op.Tag != null) {
 						// The Tag must be an IntervalInfo; any other type throws on this cast.
 						IntervalInfo opInfo = (IntervalInfo)op.Tag;
-						if (this.ovz.ActiveChartScreen != null && !this.ovz.ActiveChartScreen.IsDisposed) {
-							if(opInfo.Interval == this.ovz.ActiveChartScreen.CompanyInterval && opInfo.IntervalRepeat == this.ovz.ActiveChartScreen.CompanyIntervalRepeat) {
+						if (this.chartCenter.ActiveChartScreen != null && !this.chartCenter.ActiveChartScreen.IsDisposed) {
+							if(opInfo.Interval == this.chartCenter.ActiveChartScreen.CompanyInterval && opInfo.IntervalRepeat == this.chartCenter.ActiveChartScreen.CompanyIntervalRepeat) {
 								op.Checked = true;
 							}
 						}
@@ -432,17 +432,17 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// only while a live screen is active.
 		/// </summary>
 		private void HandleContextMenuPeriodItemState() {
-			foreach (object item in ovy.ContextMenuChart._MBI_Period.DropDownItems) {
+			foreach (object item in chartCenterContextMenu.ContextMenuChart._MBI_Period.DropDownItems) {
 				if (item is FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem) {
 					FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem op = (FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem)item;
 					op.Checked = false;
 					if (op.Tag != null) {
 						PeriodInfo opInfo = (PeriodInfo)op.Tag;
-						if (this.ovz.ActiveChartScreen != null && !this.ovz.ActiveChartScreen.IsDisposed) {
-							op.Enabled = IntervalPeriodMapper.IsValidPeriodForCurrentInterval(opInfo, this.ovz.ActiveChartScreen.CompanyInterval, this.ovz.ActiveChartScreen.CompanyIntervalRepeat);
+						if (this.chartCenter.ActiveChartScreen != null && !this.chartCenter.ActiveChartScreen.IsDisposed) {
+							op.Enabled = IntervalPeriodMapper.IsValidPeriodForCurrentInterval(opInfo, this.chartCenter.ActiveChartScreen.CompanyInterval, this.chartCenter.ActiveChartScreen.CompanyIntervalRepeat);
 							// Only the Period field is compared, so custom start and end dates do
 							// not affect which item is checked.
-							if (opInfo.Period == this.ovz.ActiveChartScreen.PeriodInfo.Period) {
+							if (opInfo.Period == this.chartCenter.ActiveChartScreen.PeriodInfo.Period) {
 								op.Checked = true;
 							}
 						}
@@ -456,14 +456,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// others stay unchecked.
 		/// </summary>
 		private void HandleContextMenuPriceStylesItemsState() {
-			foreach (object item in ovy.ContextMenuChart._MBI_PriceStyle.DropDownItems) {
+			foreach (object item in chartCenterContextMenu.ContextMenuChart._MBI_PriceStyle.DropDownItems) {
 				if (item is FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem) {
 					FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem op = (FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem)item;
 					op.Checked = false;
 					if (op.Tag != null) {
 						StockRenderType opInfo = (StockRenderType)op.Tag;
-						if (this.ovz.ActiveChartScreen != null && !this.ovz.ActiveChartScreen.IsDisposed) {
-							if (opInfo == this.ovz.ActiveChartScreen.ChartControlProperties.Chart_PriceStyle_Type) {
+						if (this.chartCenter.ActiveChartScreen != null && !this.chartCenter.ActiveChartScreen.IsDisposed) {
+							if (opInfo == this.chartCenter.ActiveChartScreen.ChartControlProperties.Chart_PriceStyle_Type) {
 								op.Checked = true;
 							}
 						}
@@ -477,14 +477,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 		/// is tested only for null.
 		/// </summary>
 		private void HandleContextMenuYAxisScalesItemsState() {
-			foreach (object item in ovy.ContextMenuChart._MBI_YAxisScale.DropDownItems) {
+			foreach (object item in chartCenterContextMenu.ContextMenuChart._MBI_YAxisScale.DropDownItems) {
 				if (item is FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem) {
 					FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem op = (FenvoVo.Menu.ContextMenu.FlatContextMenuSubItem)item;
 					op.Checked = false;
 					if (op.Tag != null) {
 						ScaleType opInfo = (ScaleType)op.Tag;
-						if (this.ovz.ActiveChartScreen != null) {
-							if (opInfo == this.ovz.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale) {
+						if (this.chartCenter.ActiveChartScreen != null) {
+							if (opInfo == this.chartCenter.ActiveChartScreen.tickerChartControl.ChartControlProperties.Y_Axis_Options_Scale) {
 								op.Checked = true;
 							}
 						}

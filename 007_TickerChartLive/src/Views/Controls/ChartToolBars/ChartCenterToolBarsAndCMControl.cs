@@ -37,14 +37,6 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 		private ChartCenterContextMenu chartCenterContextMenu;
 		private ChartCenterScreen chartCenter;
 		private bool isStockInfoExpanded;
-		private DataBoxForm ovt { get => dataBoxForm; set => dataBoxForm = value; }
-		private ChartValuesForm ovu { get => chartValuesForm; set => chartValuesForm = value; }
-		private CollectHarmonicsForm ovv { get => collectHarmonicsForm; set => collectHarmonicsForm = value; }
-		private SearchChartForm ovw { get => searchChartForm; set => searchChartForm = value; }
-		private ChartCenterToolbar ovx => chartCenterToolbar;
-		private ChartCenterContextMenu ovy => chartCenterContextMenu;
-		private ChartCenterScreen ovz => chartCenter;
-		private bool owa { get => isStockInfoExpanded; set => isStockInfoExpanded = value; }
 
 		public ChartCenterToolBarsAndCMControl(ChartCenterScreen chartCenter)
 		{

@@ -45,10 +45,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 ServerLogger.Instance.LogAction(ServerLogMessageType.ALERT_LOG_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
             }
 
-            // This dialog is modal and owned by ovz, so the chart window stays blocked until the
+            // This dialog is modal and owned by chartCenter, so the chart window stays blocked until the
             // log dialog is closed.
             AlertsLogDialog alertsLogDialog = new AlertsLogDialog();
-            alertsLogDialog.ShowDialog(ovz);
+            alertsLogDialog.ShowDialog(chartCenter);
         }
 
         #endregion [Alerts]
@@ -75,7 +75,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             AnalysisCenterDialog analysisCenterDialog = new AnalysisCenterDialog();
 
-            // This dialog is owned by the application's main form rather than by ovz, unlike the
+            // This dialog is owned by the application's main form rather than by chartCenter, unlike the
             // alerts log.
             analysisCenterDialog.ShowDialog(TcAppSharedMethods.MainForm);
         }
@@ -113,7 +113,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MoveChartToolBarButton.Checked)
+                if (chartCenterToolbar.MoveChartToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -124,7 +124,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MoveChartToolBarButton.Checked)
+                if (chartCenterToolbar.MoveChartToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.MOVE_CHART_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -134,25 +134,25 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The button is the source of truth here. It is flipped first and then copied into
                 // the chart, which is the reverse of the price line handler.
-                ovx.MoveChartToolBarButton.Checked = !ovx.MoveChartToolBarButton.Checked;
-                ovz.ActiveChartScreen.calsaNorControlMain.AllowChartDrag = ovx.MoveChartToolBarButton.Checked;
+                chartCenterToolbar.MoveChartToolBarButton.Checked = !chartCenterToolbar.MoveChartToolBarButton.Checked;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.AllowChartDrag = chartCenterToolbar.MoveChartToolBarButton.Checked;
                 // AllowChartDrag only takes effect once the chart properties are reloaded.
-                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
 
                 // Scroll mode is switched to Move so that a drag pans the chart. Any other zoom
                 // mode is left untouched.
-                if (ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode == MouseZoomMode.Scroll)
+                if (chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode == MouseZoomMode.Scroll)
                 {
-                    ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode = MouseZoomMode.Move;
+                    chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.MouseZoomMode = MouseZoomMode.Move;
                 }
 
                 // The cursor is reset whichever way the toggle went, so no tool cursor left over
                 // from earlier stays on the chart.
-                ovz.ActiveChartScreen.calsaNorControlMain.ApplyCurrentCursor(ChartCursor.Default);
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ApplyCurrentCursor(ChartCursor.Default);
             }
         }
 
@@ -167,7 +167,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MenuItemShowPriceLine.Checked)
+                if (chartCenterToolbar.MenuItemShowPriceLine.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -178,7 +178,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MenuItemShowPriceLine.Checked)
+                if (chartCenterToolbar.MenuItemShowPriceLine.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.PRICE_LINE_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -188,14 +188,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The chart's own flag is toggled first, and the menu item is then set from it.
                 // That keeps the item in step with the chart even if the two had drifted apart.
-                ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine = !ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ShowPriceLine = !chartCenter.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
                 // A redraw is enough here. No property reload is needed for the price line.
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
-                ovx.MenuItemShowPriceLine.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                chartCenterToolbar.MenuItemShowPriceLine.Checked = chartCenter.ActiveChartScreen.calsaNorControlMain.ShowPriceLine;
             }
         }
 
@@ -207,7 +207,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MenuItemSessionBreaks.Checked)
+                if (chartCenterToolbar.MenuItemSessionBreaks.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -218,7 +218,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MenuItemSessionBreaks.Checked)
+                if (chartCenterToolbar.MenuItemSessionBreaks.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.SESSION_BREAKS_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -228,14 +228,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The flag lives in ChartControlProperties, so ReloadChartProperties must run
                 // before the redraw or the change would not be drawn.
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks = !ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
-                ovx.MenuItemSessionBreaks.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
-                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks = !chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
+                chartCenterToolbar.MenuItemSessionBreaks.Checked = chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Session_Breaks;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
             }
         }
 
@@ -247,7 +247,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MenuItemExtendedSession.Checked)
+                if (chartCenterToolbar.MenuItemExtendedSession.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -258,7 +258,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MenuItemExtendedSession.Checked)
+                if (chartCenterToolbar.MenuItemExtendedSession.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.EXTENDED_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -268,17 +268,17 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // This flips between MainSession and ExtendedHours. Any other session type becomes
                 // MainSession on the first click.
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession ? MarketTradingSessionType.ExtendedHours : MarketTradingSessionType.MainSession;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType = chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.MainSession ? MarketTradingSessionType.ExtendedHours : MarketTradingSessionType.MainSession;
                 // The item is checked when extended hours are on.
-                ovx.MenuItemExtendedSession.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.ExtendedHours;
-                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                chartCenterToolbar.MenuItemExtendedSession.Checked = chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.TradingSessionType == MarketTradingSessionType.ExtendedHours;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
                 // Changing the session type refreshes the chart data rather than only redrawing,
                 // since the bars shown depend on the session.
-                ovz.ActiveChartScreen.UpdateChartData();
+                chartCenter.ActiveChartScreen.UpdateChartData();
             }
         }
 
@@ -290,7 +290,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MenuItemYearBreaks.Checked)
+                if (chartCenterToolbar.MenuItemYearBreaks.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -301,7 +301,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MenuItemYearBreaks.Checked)
+                if (chartCenterToolbar.MenuItemYearBreaks.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.YEAR_BRAKES_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -311,14 +311,14 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // This follows the same order as session breaks: toggle the property, sync the
                 // menu item, reload, then redraw.
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks = !ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
-                ovx.MenuItemYearBreaks.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
-                ovz.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks = !chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
+                chartCenterToolbar.MenuItemYearBreaks.Checked = chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Show_Year_Breaks;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ReloadChartProperties();
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
             }
         }
 
@@ -350,7 +350,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.MarketDepthToolBarButton.Checked)
+                if (chartCenterToolbar.MarketDepthToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -361,7 +361,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.MarketDepthToolBarButton.Checked)
+                if (chartCenterToolbar.MarketDepthToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.MARKET_DEPTH_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -371,21 +371,21 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The flag is flipped first, then the annotation is shown or hidden to match it,
                 // and the button is set last from the resulting flag.
-                ovz.ActiveChartScreen.IsMarketDepthAnnotationShown = !ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
+                chartCenter.ActiveChartScreen.IsMarketDepthAnnotationShown = !chartCenter.ActiveChartScreen.IsMarketDepthAnnotationShown;
 
-                if (ovz.ActiveChartScreen.IsMarketDepthAnnotationShown)
+                if (chartCenter.ActiveChartScreen.IsMarketDepthAnnotationShown)
                 {
-                    ovz.ActiveChartScreen.ShowMarketDepthAnnotation();
+                    chartCenter.ActiveChartScreen.ShowMarketDepthAnnotation();
                 }
                 else
                 {
-                    ovz.ActiveChartScreen.HideMarketDepthAnnotation();
+                    chartCenter.ActiveChartScreen.HideMarketDepthAnnotation();
                 }
-                ovx.MarketDepthToolBarButton.Checked = ovz.ActiveChartScreen.IsMarketDepthAnnotationShown;
+                chartCenterToolbar.MarketDepthToolBarButton.Checked = chartCenter.ActiveChartScreen.IsMarketDepthAnnotationShown;
             }
         }
         #endregion [MarketDepth]
@@ -398,9 +398,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         /// </summary>
         public void MBI_ShowHideTradingPositions_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.IsPositionsShown = !ovz.ActiveChartScreen.IsPositionsShown;
+                chartCenter.ActiveChartScreen.IsPositionsShown = !chartCenter.ActiveChartScreen.IsPositionsShown;
             }
         }
 
@@ -409,9 +409,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         #region [Trading Orders]
         public void MBI_ShowHideTradingOrders_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.IsOrdersShown = !ovz.ActiveChartScreen.IsOrdersShown;
+                chartCenter.ActiveChartScreen.IsOrdersShown = !chartCenter.ActiveChartScreen.IsOrdersShown;
             }
         }
         #endregion [Trading Orders]
@@ -419,9 +419,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         #region [Trading Transactions]
         public void MBI_ShowHideTradingTransactions_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.IsTransactionShown = !ovz.ActiveChartScreen.IsTransactionShown;
+                chartCenter.ActiveChartScreen.IsTransactionShown = !chartCenter.ActiveChartScreen.IsTransactionShown;
             }
         }
         #endregion [Trading Transactions]
@@ -429,9 +429,9 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         #region [SmartOrders]
         public void MBI_ShowHideSmartOrders_Click(object sender, EventArgs e)
         {
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.IsSmartOrdersOnChartShown = !ovz.ActiveChartScreen.IsSmartOrdersOnChartShown;
+                chartCenter.ActiveChartScreen.IsSmartOrdersOnChartShown = !chartCenter.ActiveChartScreen.IsSmartOrdersOnChartShown;
             }
         }
         #endregion [SmartOrders]
@@ -442,7 +442,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.VolumeToolBarButton.Checked)
+                if (chartCenterToolbar.VolumeToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -453,7 +453,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.VolumeToolBarButton.Checked)
+                if (chartCenterToolbar.VolumeToolBarButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.OVERLAY_VOLUME_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -463,10 +463,10 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
-                ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume = !ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
-                ovx.VolumeToolBarButton.Checked = ovz.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume = !chartCenter.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
+                chartCenterToolbar.VolumeToolBarButton.Checked = chartCenter.ActiveChartScreen.calsaNorControlMain.ShowOverlayVolume;
             }
         }
 
@@ -478,7 +478,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             if (sender is FlatToolbarItem)
             {
-                if (ovx.AnnouncementdropDownButton.Checked)
+                if (chartCenterToolbar.AnnouncementdropDownButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_TOOLBAR_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -489,7 +489,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
             }
             else if (sender is FlatContextMenuSubItem)
             {
-                if (ovx.AnnouncementdropDownButton.Checked)
+                if (chartCenterToolbar.AnnouncementdropDownButton.Checked)
                 {
                     ServerLogger.Instance.LogAction(ServerLogMessageType.COMPANY_ANNOUNCEMENT_CONTEXT_ITEM_CHECKED, string.Empty, string.Empty);
                 }
@@ -499,26 +499,26 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                 }
             }
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The button is flipped first and the chart option is copied from it, as with Move
                 // Chart.
-                ovx.AnnouncementdropDownButton.Checked =
-                !ovx.AnnouncementdropDownButton.Checked;
-                ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = ovx.AnnouncementdropDownButton.Checked;
+                chartCenterToolbar.AnnouncementdropDownButton.Checked =
+                !chartCenterToolbar.AnnouncementdropDownButton.Checked;
+                chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = chartCenterToolbar.AnnouncementdropDownButton.Checked;
 
-                if (ovz.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
+                if (chartCenter.ActiveChartScreen.calsaNorControlMain.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation)
                 {
                     // Turning announcements on starts a fetch for the active chart's symbol. The
                     // service is handed the chart screen itself.
-                    Services.Announcements.ChartAnnouncementsService.Instance.GetCompanyAnnouncements(ovz.ActiveChartScreen.CompanySymbol, ovz.ActiveChartScreen);
+                    Services.Announcements.ChartAnnouncementsService.Instance.GetCompanyAnnouncements(chartCenter.ActiveChartScreen.CompanySymbol, chartCenter.ActiveChartScreen);
                 }
                 else
                 {
                     // Turning them off re-plots the remaining annotations and redraws, so markers
                     // already drawn are cleared from the chart.
-                    ovz.ActiveChartScreen.calsaNorControlMain.Annotations.PlotAnnotationToChart();
-                    ovz.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
+                    chartCenter.ActiveChartScreen.calsaNorControlMain.Annotations.PlotAnnotationToChart();
+                    chartCenter.ActiveChartScreen.calsaNorControlMain.ChartWinControl1.NeedRedraw();
                 }
             }
         }
@@ -554,32 +554,32 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             ServerLogger.Instance.LogAction(ServerLogMessageType.HARMONIC_RECOGNITION_CONTEXT_ITEM_CLICKED, string.Empty, string.Empty);
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // Only one harmonics form exists at a time. A visible one is brought forward
                 // instead of being reconfigured, so it keeps the chart it was opened for.
-                if (ovv != null && !ovv.IsDisposed && ovv.Visible)
+                if (collectHarmonicsForm != null && !collectHarmonicsForm.IsDisposed && collectHarmonicsForm.Visible)
                 {
-                    ovv.BringToFront();
+                    collectHarmonicsForm.BringToFront();
                     return;
                 }
 
                 // A hidden but undisposed form is reused. A disposed one, for example after the
                 // user closed it, is replaced with a new instance.
-                if (ovv == null || ovv.IsDisposed)
+                if (collectHarmonicsForm == null || collectHarmonicsForm.IsDisposed)
                 {
-                    ovv = new CollectHarmonicsForm();
+                    collectHarmonicsForm = new CollectHarmonicsForm();
                 }
 
                 // The chart is bound before Show, so the form is already attached to the current
                 // chart when it first appears.
-                ovv.SetChart(ovz.ActiveChartScreen.calsaNorControlMain);
-                ovv.Show(ovz);
+                collectHarmonicsForm.SetChart(chartCenter.ActiveChartScreen.calsaNorControlMain);
+                collectHarmonicsForm.Show(chartCenter);
                 // The location is set after Show, which places the form 50 px from the right edge
-                // of ovz's screen and centres it vertically. For example, with screen bounds X
+                // of chartCenter's screen and centres it vertically. For example, with screen bounds X
                 // 0..1920 and Y 0..1080 and a 400x300 form, the position is (1920-400-50,
                 // 0+540-150) = (1470, 390).
-                ovv.Location = new Point(Screen.FromControl(ovz).Bounds.Right - ovv.Width - 50, Screen.FromControl(ovz).Bounds.Y + Screen.FromControl(ovz).Bounds.Height / 2 - ovv.Height / 2);
+                collectHarmonicsForm.Location = new Point(Screen.FromControl(chartCenter).Bounds.Right - collectHarmonicsForm.Width - 50, Screen.FromControl(chartCenter).Bounds.Y + Screen.FromControl(chartCenter).Bounds.Height / 2 - collectHarmonicsForm.Height / 2);
             }
         }
         #endregion [Harmonics]
@@ -591,29 +591,29 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
             // This handler returns when there is no active chart. Unlike the harmonics handler, it
             // does not check whether that chart is disposed.
-            if (ovz.ActiveChartScreen == null)
+            if (chartCenter.ActiveChartScreen == null)
             {
                 return;
             }
 
             // This follows the same single-instance rule as the harmonics form: a visible form is
             // raised, and a disposed one is recreated.
-            if (ovw != null && !ovw.IsDisposed && ovw.Visible)
+            if (searchChartForm != null && !searchChartForm.IsDisposed && searchChartForm.Visible)
             {
-                ovw.BringToFront();
+                searchChartForm.BringToFront();
                 return;
             }
 
-            if (ovw == null || ovw.IsDisposed)
+            if (searchChartForm == null || searchChartForm.IsDisposed)
             {
-                ovw = new SearchChartForm();
+                searchChartForm = new SearchChartForm();
             }
 
-            ovw.SetChart(ovz.ActiveChartScreen.calsaNorControlMain);
-            ovw.Show(ovz);
+            searchChartForm.SetChart(chartCenter.ActiveChartScreen.calsaNorControlMain);
+            searchChartForm.Show(chartCenter);
             // The placement is the same as the harmonics form: 50 px in from the screen's right
             // edge and vertically centred on that screen.
-            ovw.Location = new Point(Screen.FromControl(ovz).Bounds.Right - ovw.Width - 50, Screen.FromControl(ovz).Bounds.Y + Screen.FromControl(ovz).Bounds.Height / 2 - ovw.Height / 2);
+            searchChartForm.Location = new Point(Screen.FromControl(chartCenter).Bounds.Right - searchChartForm.Width - 50, Screen.FromControl(chartCenter).Bounds.Y + Screen.FromControl(chartCenter).Bounds.Height / 2 - searchChartForm.Height / 2);
         }
         #endregion [Patterns]
         #endregion [AutoTools]
@@ -627,42 +627,42 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // Both images are cleared first, so a tick left over from a previously active chart is
             // removed when there is no chart now.
-            ovx.MenuItemShowPositions.ItemImage = null;
-            ovx.MenuItemShowPositions.ItemHoverImage = null;
-            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsPositionsShown)
+            chartCenterToolbar.MenuItemShowPositions.ItemImage = null;
+            chartCenterToolbar.MenuItemShowPositions.ItemHoverImage = null;
+            if (chartCenter.ActiveChartScreen != null && chartCenter.ActiveChartScreen.IsPositionsShown)
             {
-                ovx.MenuItemShowPositions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
-                ovx.MenuItemShowPositions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowPositions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowPositions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
             }
 
-            ovx.MenuItemShowOrders.ItemImage = null;
-            ovx.MenuItemShowOrders.ItemHoverImage = null;
-            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsOrdersShown)
+            chartCenterToolbar.MenuItemShowOrders.ItemImage = null;
+            chartCenterToolbar.MenuItemShowOrders.ItemHoverImage = null;
+            if (chartCenter.ActiveChartScreen != null && chartCenter.ActiveChartScreen.IsOrdersShown)
             {
-                ovx.MenuItemShowOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
-                ovx.MenuItemShowOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
             }
 
-            ovx.MenuItemShowTransactions.ItemImage = null;
-            ovx.MenuItemShowTransactions.ItemHoverImage = null;
-            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsTransactionShown)
+            chartCenterToolbar.MenuItemShowTransactions.ItemImage = null;
+            chartCenterToolbar.MenuItemShowTransactions.ItemHoverImage = null;
+            if (chartCenter.ActiveChartScreen != null && chartCenter.ActiveChartScreen.IsTransactionShown)
             {
-                ovx.MenuItemShowTransactions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
-                ovx.MenuItemShowTransactions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowTransactions.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowTransactions.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
             }
             // Visibility depends only on the broker setting, not on whether a chart is active.
-            ovx.MenuItemShowTransactions.Visible = BrokersController.ShowTransactionsOnChart();
+            chartCenterToolbar.MenuItemShowTransactions.Visible = BrokersController.ShowTransactionsOnChart();
 
-            ovx.MenuItemShowSmartOrders.ItemImage = null;
-            ovx.MenuItemShowSmartOrders.ItemHoverImage = null;
-            if (ovz.ActiveChartScreen != null && ovz.ActiveChartScreen.IsSmartOrdersOnChartShown)
+            chartCenterToolbar.MenuItemShowSmartOrders.ItemImage = null;
+            chartCenterToolbar.MenuItemShowSmartOrders.ItemHoverImage = null;
+            if (chartCenter.ActiveChartScreen != null && chartCenter.ActiveChartScreen.IsSmartOrdersOnChartShown)
             {
-                ovx.MenuItemShowSmartOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
-                ovx.MenuItemShowSmartOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowSmartOrders.ItemImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
+                chartCenterToolbar.MenuItemShowSmartOrders.ItemHoverImage = ObtaRia.Main.CurrentTheme.MainForm_AutoHideContextMenu_TickImage;
             }
             // Smart orders are visible only when the broker supports them and also has them
             // enabled for the chart.
-            ovx.MenuItemShowSmartOrders.Visible = BrokersController.IsSmartOrderSupported() ? BrokersController.ShowSmartOrdersOnChart() : false;
+            chartCenterToolbar.MenuItemShowSmartOrders.Visible = BrokersController.IsSmartOrderSupported() ? BrokersController.ShowSmartOrdersOnChart() : false;
         }
         #endregion
 
@@ -671,30 +671,30 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
         {
             // A new CustomPurposeImage is created on every opening, so the help icon follows the
             // current theme.
-            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage = new CustomPurposeImage();
-            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage.InactiveImage = Main.CurrentTheme.Help_Media_Icon;
-            ovx.MenuItemCompareWithGeneralIndices.CustomPurposeImage.HighlightedImage = Main.CurrentTheme.Help_Highlighted_Media_Icon;
+            chartCenterToolbar.MenuItemCompareWithGeneralIndices.CustomPurposeImage = new CustomPurposeImage();
+            chartCenterToolbar.MenuItemCompareWithGeneralIndices.CustomPurposeImage.InactiveImage = Main.CurrentTheme.Help_Media_Icon;
+            chartCenterToolbar.MenuItemCompareWithGeneralIndices.CustomPurposeImage.HighlightedImage = Main.CurrentTheme.Help_Highlighted_Media_Icon;
             // This subscription is paired with the unsubscription in DropDownClosed. Every opening
             // must be matched by a closing, or the help handler would fire more than once per
             // click.
-            ovx.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent += MBI_CompareWithGeneralIndex_HelpImage_Click;
+            chartCenterToolbar.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent += MBI_CompareWithGeneralIndex_HelpImage_Click;
 
-            if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+            if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
             {
                 // The items are cleared before being re-added, so opening the menu repeatedly
                 // never duplicates entries. With no active chart, the previous item list is left
                 // as it was.
-                ovx.AddComparisonChartButton.DropDownItems.Clear();
-                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithGeneralIndices);
-                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithOtherSymbols);
-                ovx.AddComparisonChartButton.AddSeparator();
-                ovx.AddComparisonChartButton.DropDownItems.Add(this.ovx.MenuItemCompareWithStockCashIndex);
+                chartCenterToolbar.AddComparisonChartButton.DropDownItems.Clear();
+                chartCenterToolbar.AddComparisonChartButton.DropDownItems.Add(this.chartCenterToolbar.MenuItemCompareWithGeneralIndices);
+                chartCenterToolbar.AddComparisonChartButton.DropDownItems.Add(this.chartCenterToolbar.MenuItemCompareWithOtherSymbols);
+                chartCenterToolbar.AddComparisonChartButton.AddSeparator();
+                chartCenterToolbar.AddComparisonChartButton.DropDownItems.Add(this.chartCenterToolbar.MenuItemCompareWithStockCashIndex);
             }
         }
 
         public void MBI_CompareWith_DropDownClosed(object sender, EventArgs e)
         {
-            ovx.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent -= MBI_CompareWithGeneralIndex_HelpImage_Click;
+            chartCenterToolbar.MenuItemCompareWithGeneralIndices.OnCustomPurposeImageClickEvent -= MBI_CompareWithGeneralIndex_HelpImage_Click;
         }
 
         /// <summary>
@@ -714,11 +714,11 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
                     ServerLogger.Instance.LogAction(ServerLogMessageType.COMPARE_WITH_GENERAL_INDICES_CONTEXT_MENU_CLICKED, string.Empty, string.Empty);
                 }
 
-                if (ovz.ActiveChartScreen != null && !ovz.ActiveChartScreen.IsDisposed)
+                if (chartCenter.ActiveChartScreen != null && !chartCenter.ActiveChartScreen.IsDisposed)
                 {
                     // The general index is added as an indicator, which then places itself on a
                     // chart area and opens its properties window.
-                    ovz.ActiveChartScreen.calsaNorControlMain.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows((int)IndTools.EIndType.GeneralIndex);
+                    chartCenter.ActiveChartScreen.calsaNorControlMain.TickerChartControl_Indicators.AddIndicatorDetectAreaAndShowPropertiesWindows((int)IndTools.EIndType.GeneralIndex);
                 }
             }
             catch (Exception ex)
