@@ -432,8 +432,8 @@ namespace TickerChartLive.Views.Screens.Chart
             // prunes missing files, so it reflects the list as it stood before pruning.
             _ContextMenuChart._MBI_ChartTemplates_Save.Enabled = !string.IsNullOrEmpty(CurrentChartTemplatePath);
             _ContextMenuChart._MBI_ChartTemplates_Recent.Enabled = (ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.LastUsedTemplates.Count > 0);
-            _ContextMenuChart._MBI_ChartValuesScreen.Checked = dvx.ChartValuesScreenVisible;
-            _ContextMenuChart._MBI_DataBoxScreen.Checked = dvx.DataBoxScreenVisible;
+            _ContextMenuChart._MBI_ChartValuesScreen.Checked = _ChartLiveProperties.ChartValuesScreenVisible;
+            _ContextMenuChart._MBI_DataBoxScreen.Checked = _ChartLiveProperties.DataBoxScreenVisible;
             _ContextMenuChart._MBI_AdvanceOptions_OverlayVolume.Checked = tickerChartControl.ShowOverlayVolume;
             _ContextMenuChart._MBI_AdvanceOptions_MoveChart.Checked = tickerChartControl.AllowChartDrag;
             _ContextMenuChart._MBI_AdvanceOptions_PriceLine.Checked = tickerChartControl.ShowPriceLine;

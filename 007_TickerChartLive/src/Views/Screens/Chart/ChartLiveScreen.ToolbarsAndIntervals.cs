@@ -271,7 +271,7 @@ namespace TickerChartLive.Views.Screens.Chart
             // area.
             var lineHolder = new LineHolder(0);
             var toolbarDockHolder = _ToolBarManager.AddControl(_TechnicalDrawingsToolbarControl,
-                dvx.TechnicalDrawingsToolBarDockStyle);
+                _ChartLiveProperties.TechnicalDrawingsToolBarDockStyle);
             toolbarDockHolder.IsMouseDoubleClickAllowed = false;
             toolbarDockHolder.ToolbarTitle = TcTextTranslation.ArabizingFormText("Technical Drawings", 222);
             toolbarDockHolder.AllowedBorders =

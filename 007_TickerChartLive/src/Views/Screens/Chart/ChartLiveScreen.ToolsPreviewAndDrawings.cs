@@ -328,15 +328,15 @@ namespace TickerChartLive.Views.Screens.Chart
 						// A saved location is used only when both coordinates are at least 1.
 						// Otherwise the box opens at (5,40), so a saved (0,120) still falls back
 						// to (5,40).
-						if(dvx.ChartValuesScreenLocation.X>=1 && dvx.ChartValuesScreenLocation.Y>=1)
-							_ChartValuesScreen.Location = dvx.ChartValuesScreenLocation;
+						if(_ChartLiveProperties.ChartValuesScreenLocation.X>=1 && _ChartLiveProperties.ChartValuesScreenLocation.Y>=1)
+							_ChartValuesScreen.Location = _ChartLiveProperties.ChartValuesScreenLocation;
 						else
 							_ChartValuesScreen.Location = new Point(5,40);
 
 						// A saved size is applied only when both sides are positive; otherwise the
 						// form keeps its own size.
-						if( dvx.ChartValuesScreenSize.Width>0 && dvx.ChartValuesScreenSize.Height>0)
-							_ChartValuesScreen.Size = dvx.ChartValuesScreenSize;
+						if( _ChartLiveProperties.ChartValuesScreenSize.Width>0 && _ChartLiveProperties.ChartValuesScreenSize.Height>0)
+							_ChartValuesScreen.Size = _ChartLiveProperties.ChartValuesScreenSize;
 					}
 
 					//show the chart values
@@ -357,7 +357,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				}
 
 				// The saved visibility always follows the menu item, whichever branch ran.
-				dvx.ChartValuesScreenVisible = Toolbar_ValuesScreen.Checked;
+				_ChartLiveProperties.ChartValuesScreenVisible = Toolbar_ValuesScreen.Checked;
 			}
 			catch( Exception ex)
 			{
@@ -375,7 +375,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				_ChartValuesScreen.SendToBack();
 				Toolbar_ValuesScreen.Checked = false;
-				dvx.ChartValuesScreenVisible = false;
+				_ChartLiveProperties.ChartValuesScreenVisible = false;
 			}
 			catch( Exception ex)
 			{
@@ -405,14 +405,14 @@ namespace TickerChartLive.Views.Screens.Chart
 						}
 						// Same placement rules as the values box: the saved location needs both
 						// coordinates at least 1, otherwise (5,40) is used.
-						if(dvx.DataBoxScreenLocation.X>=1 && dvx.DataBoxScreenLocation.Y>=1)
-							_DataBoxScreen.Location = dvx.DataBoxScreenLocation;
+						if(_ChartLiveProperties.DataBoxScreenLocation.X>=1 && _ChartLiveProperties.DataBoxScreenLocation.Y>=1)
+							_DataBoxScreen.Location = _ChartLiveProperties.DataBoxScreenLocation;
 						else
 							_DataBoxScreen.Location = new Point(5,40);
 
 
-						if( dvx.DataBoxScreenSize.Width>0 && dvx.DataBoxScreenSize.Height>0)
-							_DataBoxScreen.Size = dvx.DataBoxScreenSize;
+						if( _ChartLiveProperties.DataBoxScreenSize.Width>0 && _ChartLiveProperties.DataBoxScreenSize.Height>0)
+							_DataBoxScreen.Size = _ChartLiveProperties.DataBoxScreenSize;
 					}
 
 
@@ -431,7 +431,7 @@ namespace TickerChartLive.Views.Screens.Chart
 					Toolbar_DataBoxScreen.Checked = false;
 				}
 
-				dvx.DataBoxScreenVisible = Toolbar_DataBoxScreen.Checked;
+				_ChartLiveProperties.DataBoxScreenVisible = Toolbar_DataBoxScreen.Checked;
 			}
 			catch( Exception ex)
 			{
@@ -449,7 +449,7 @@ namespace TickerChartLive.Views.Screens.Chart
 			{
 				_DataBoxScreen.SendToBack();
 				Toolbar_DataBoxScreen.Checked = false;
-				dvx.DataBoxScreenVisible = false;
+				_ChartLiveProperties.DataBoxScreenVisible = false;
 			}
 			catch( Exception ex)
 			{

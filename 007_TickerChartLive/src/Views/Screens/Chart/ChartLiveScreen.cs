@@ -51,7 +51,6 @@ namespace TickerChartLive.Views.Screens.Chart
         protected ChartValuesForm _ChartValuesScreen;
         protected DataBoxForm _DataBoxScreen;
         private clsChartLiveProperties _ChartLiveProperties;
-        private clsChartLiveProperties dvx => _ChartLiveProperties;
         private Lazy<ChartContextMenuControl> _ContextMenuChartLazy;
         private bool customIntervalRemoved;
 
