@@ -1508,7 +1508,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             DockPanel dockPanel;
             if (LastParent(parent)  is ChartCenterScreen)
             {
-                dockPanel = ChartCenterScreen.Instance.dxz;
+                dockPanel = ChartCenterScreen.Instance.DockPanel1;
             }
             else
             {

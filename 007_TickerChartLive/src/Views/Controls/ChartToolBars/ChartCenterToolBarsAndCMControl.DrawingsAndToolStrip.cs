@@ -354,7 +354,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars
 
         private void CrossHairStateChanged(bool state)
         {
-            foreach (IDockContent ch in chartCenter.dxz.Contents)
+            foreach (IDockContent ch in chartCenter.DockPanel1.Contents)
             {
                 // An exact type comparison skips any subclass of ChartScreen, as well as non-chart
                 // dock contents.

@@ -159,7 +159,7 @@ namespace TickerChartLive.Views.Controls.ChartToolBars {
 			int chartsCount = 0;
 			// The document collection is only enumerated here, so counting is done by iterating
 			// it.
-			foreach (var c in this.chartCenter.dxz.Documents) chartsCount++;
+			foreach (var c in this.chartCenter.DockPanel1.Documents) chartsCount++;
 
 			// With no open documents, the dialog gets a null image and an empty rectangle.
 			if (chartsCount > 0) {

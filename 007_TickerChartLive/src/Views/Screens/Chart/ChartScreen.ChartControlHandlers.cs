@@ -340,7 +340,7 @@ namespace TickerChartLive.Views.Screens.Chart
 
 				if (ChartCenterScreen.IsInitialized)
 				{
-					foreach (IDockContent dockContent in ChartCenterScreen.Instance.dxz.Contents)
+					foreach (IDockContent dockContent in ChartCenterScreen.Instance.DockPanel1.Contents)
 					{
 						if (dockContent is ChartScreen)
 							ret.Add((ChartScreen)dockContent);
@@ -584,14 +584,14 @@ namespace TickerChartLive.Views.Screens.Chart
                 if (!isChartCenterActive)
                 {
                     curChart = TcAppSharedMethods.MainForm_DockPanel.ActiveContent as ChartScreen;
-                    if (curChart == null && isChartCenterInitialized && (ChartCenterScreen.Instance.dxz.ActiveContent as ChartScreen) != null)
+                    if (curChart == null && isChartCenterInitialized && (ChartCenterScreen.Instance.DockPanel1.ActiveContent as ChartScreen) != null)
                     {
-                        curChart = ChartCenterScreen.Instance.dxz.ActiveContent as ChartScreen;
+                        curChart = ChartCenterScreen.Instance.DockPanel1.ActiveContent as ChartScreen;
                     }
                 }
-                else if (ChartCenterScreen.Instance.dxz.ActiveContent != null && ChartCenterScreen.Instance.dxz.ActiveContent is ChartScreen)
+                else if (ChartCenterScreen.Instance.DockPanel1.ActiveContent != null && ChartCenterScreen.Instance.DockPanel1.ActiveContent is ChartScreen)
                 {
-                    curChart = ChartCenterScreen.Instance.dxz.ActiveContent as ChartScreen;
+                    curChart = ChartCenterScreen.Instance.DockPanel1.ActiveContent as ChartScreen;
                 }
 
                 return curChart;

@@ -124,7 +124,6 @@ namespace TickerChartLive.Views.Screens.ChartCenter
         internal DockPanel DockPanel => DockPanel1;
         internal DockPanel dockPanel => DockPanel1;
         internal DockPanel _DockPanel => DockPanel1;
-        internal DockPanel dxz => DockPanel1;
         internal DockPanel ChartCenterDockPanel => DockPanel1;
         internal DockPanel ChartsDockPanel => DockPanel1;
         internal DockPanel TrendPlusDockPanel => DockPanel1;
