@@ -1471,7 +1471,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
         {
             try
             {
-                MDI.Instance.MainMenu.mhe.Items.Clear();
+                MDI.Instance.MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Clear();
 
                 // Iterates over a copy because missing files are removed from the live list inside
                 // the loop. Removing from the list being enumerated would throw.
@@ -1530,7 +1530,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
                         mbi.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_SaveWorkSpace;
                         mbi.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_SaveWorkSpace_MouseEnter;
                         mbi.Click += new EventHandler(MBI_OpenRecentWorkSpace_Activate);
-                        MDI.Instance.MainMenu.mhe.Items.Add(mbi);
+                        MDI.Instance.MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Add(mbi);
                     }
                 }
             }

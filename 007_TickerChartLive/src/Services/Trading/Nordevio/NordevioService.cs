@@ -911,8 +911,8 @@ namespace TickerChartLive.Services.Trading.Nordevio
         public void ShowBuySellTape()
         {
             ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ShowBuySellFloatingToolbar = true;
-            MDI.Instance.MainMenu.mhg.ItemImage = ObtaRia.Main.CurrentTheme.Nordevio_MainMenu_Checked;
-            MDI.Instance.MainMenu.mhg.ItemHoverImage = ObtaRia.Main.CurrentTheme.Nordevio_MainMenu_Checked_MouseEnter;
+            MDI.Instance.MainMenu._MainMenuTadawul_ShowBuySellTape.ItemImage = ObtaRia.Main.CurrentTheme.Nordevio_MainMenu_Checked;
+            MDI.Instance.MainMenu._MainMenuTadawul_ShowBuySellTape.ItemHoverImage = ObtaRia.Main.CurrentTheme.Nordevio_MainMenu_Checked_MouseEnter;
             if (NordevioFloatingBuySellDialog.Instance == null)
             {
                 NordevioFloatingBuySellDialog.GetInstance.Show();
@@ -922,8 +922,8 @@ namespace TickerChartLive.Services.Trading.Nordevio
         public void HideBuySellTape()
         {
             ApplicationStateService.Instance.ApplicationProperties.NordevioInfo.ShowBuySellFloatingToolbar = false;
-            MDI.Instance.MainMenu.mhg.ItemImage = null;
-            MDI.Instance.MainMenu.mhg.ItemHoverImage = null;
+            MDI.Instance.MainMenu._MainMenuTadawul_ShowBuySellTape.ItemImage = null;
+            MDI.Instance.MainMenu._MainMenuTadawul_ShowBuySellTape.ItemHoverImage = null;
             if (NordevioFloatingBuySellDialog.Instance != null)
             {
                 NordevioFloatingBuySellDialog.Instance.Close();

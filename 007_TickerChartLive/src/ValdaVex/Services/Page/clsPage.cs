@@ -535,14 +535,14 @@ namespace TickerChartLive.Services.Page
                 // The menu is rebuilt from scratch. All items are first collected and then
                 // removed, so the Items collection is not changed while it is enumerated.
                 List<ApplicationMenuHeaderFlatMenuSubItem> lstObjs = new List<ApplicationMenuHeaderFlatMenuSubItem>();
-                foreach (ApplicationMenuHeaderFlatMenuSubItem flat in this.mdiForm.MainMenu.mhe.Items)
+                foreach (ApplicationMenuHeaderFlatMenuSubItem flat in this.mdiForm.MainMenu._MainMenuApplicationItem_ApplicationHeader.Items)
                 {
                     ApplicationMenuHeaderFlatMenuSubItem item = flat;
                     lstObjs.Add(item);
                 }
                 foreach (ApplicationMenuHeaderFlatMenuSubItem mitem in lstObjs)
                 {
-                    this.mdiForm.MainMenu.mhe.Items.Remove(mitem);
+                    this.mdiForm.MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Remove(mitem);
                 }
                 // Paths whose files no longer exist are collected here and removed after the loop.
                 // Removing them inside it would break the enumerator.
@@ -583,7 +583,7 @@ namespace TickerChartLive.Services.Page
                                 };
                                 mi.OnCustomPurposeImageClickEvent += new EventHandler(this.RemoveRecentPage);
                             }
-                            this.mdiForm.MainMenu.mhe.Items.Add(mi);
+                            this.mdiForm.MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Add(mi);
                         }
                     }
                 }

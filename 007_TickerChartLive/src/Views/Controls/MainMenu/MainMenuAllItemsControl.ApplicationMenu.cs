@@ -269,28 +269,28 @@ namespace TickerChartLive.Views.Controls.MainMenu {
 
             // Header entry with the Application caption, centred at the top. Its hover colour
             // equals its normal colour, and Selectable is false, so it never reacts to the mouse.
-            mhe = new FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem();
-            mhe.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Application", 10);
-            mhe.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
+            _MainMenuApplicationItem_ApplicationHeader = new FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem();
+            _MainMenuApplicationItem_ApplicationHeader.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Application", 10);
+            _MainMenuApplicationItem_ApplicationHeader.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
             // Same colour for hover and normal, so the header shows no hover effect.
-            mhe.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
-            mhe.TextFont = ObtaRia.Main.CurrentTheme.LargeFont;
-            mhe.ItemImage = null;
-            mhe.ItemHoverImage = null;
-            mhe.ItemPositioning = FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem.EnumItemPositioning.Centered_Top;
-            mhe.Selectable = false;
+            _MainMenuApplicationItem_ApplicationHeader.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
+            _MainMenuApplicationItem_ApplicationHeader.TextFont = ObtaRia.Main.CurrentTheme.LargeFont;
+            _MainMenuApplicationItem_ApplicationHeader.ItemImage = null;
+            _MainMenuApplicationItem_ApplicationHeader.ItemHoverImage = null;
+            _MainMenuApplicationItem_ApplicationHeader.ItemPositioning = FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem.EnumItemPositioning.Centered_Top;
+            _MainMenuApplicationItem_ApplicationHeader.Selectable = false;
 
             // Second top header, with the Page caption. It is styled exactly like the one above,
             // and both must change together to keep the headers matching.
-            mhf = new FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem();
-            mhf.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Page", 103);
-            mhf.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
-            mhf.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
-            mhf.TextFont = ObtaRia.Main.CurrentTheme.LargeFont;
-            mhf.ItemImage = null;
-            mhf.ItemHoverImage = null;
-            mhf.ItemPositioning = FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem.EnumItemPositioning.Centered_Top;
-            mhf.Selectable = false;
+            _MainMenuApplicationItem_PageHeader = new FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem();
+            _MainMenuApplicationItem_PageHeader.ItemText = TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Page", 103);
+            _MainMenuApplicationItem_PageHeader.TextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
+            _MainMenuApplicationItem_PageHeader.HoverTextColor = ObtaRia.Main.CurrentTheme.MainMenu_FlatMenuSubItemHeader_ForeColor;
+            _MainMenuApplicationItem_PageHeader.TextFont = ObtaRia.Main.CurrentTheme.LargeFont;
+            _MainMenuApplicationItem_PageHeader.ItemImage = null;
+            _MainMenuApplicationItem_PageHeader.ItemHoverImage = null;
+            _MainMenuApplicationItem_PageHeader.ItemPositioning = FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem.EnumItemPositioning.Centered_Top;
+            _MainMenuApplicationItem_PageHeader.Selectable = false;
 
             // Built with the true constructor argument, like Settings, and placed Centered_Bottom.
             // Close and Settings share the same paddings and are the bottom pair of entries.

@@ -53,8 +53,8 @@ namespace TickerChartLive.Views.Controls.MainMenu
         /// These internal fields can be read from outside the class hierarchy anywhere in the
         /// assembly, unlike the protected fields around them.
         /// </summary>
-        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem mhe = null;
-        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem mhf = null;
+        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem _MainMenuApplicationItem_ApplicationHeader = null;
+        internal FenvoVo.Menu.ApplicationMenu.ApplicationMenuHeaderFlatMenuSubItem _MainMenuApplicationItem_PageHeader = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_Close = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_Settings = null;
         protected FenvoVo.Menu.ApplicationMenu.ApplicationMenuSubItem _MainMenuApplicationItem_SperatorItem_2 = null;
@@ -145,7 +145,6 @@ namespace TickerChartLive.Views.Controls.MainMenu
         /// </summary>
         internal FlatMenuSubItem _MainMenuTadawul_ShowBuySellTape = null;
         // The broker services name the same show-buy-sell-tape entry each in its own way.
-        internal FlatMenuSubItem mhg => _MainMenuTadawul_ShowBuySellTape;
         internal FlatMenuSubItem evterioMenu_TalsaTro_MainMenu => _MainMenuTadawul_ShowBuySellTape;
         internal FlatMenuSubItem mCYVIVEL_ShowBuySaleTape => _MainMenuTadawul_ShowBuySellTape;
         internal FlatMenuSubItem miTapeTradeStation => _MainMenuTadawul_ShowBuySellTape;

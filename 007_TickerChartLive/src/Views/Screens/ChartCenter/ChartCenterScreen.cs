@@ -862,13 +862,13 @@ namespace TickerChartLive.Views.Screens.ChartCenter
                 }
             }
             ArrayList itemArrayList = new ArrayList();
-            foreach (ApplicationMenuSubItem item in MainMenu.mhe.Items)
+            foreach (ApplicationMenuSubItem item in MainMenu._MainMenuApplicationItem_ApplicationHeader.Items)
             {
                 itemArrayList.Add(item);
             }
             foreach (GenericMenuItem itemtoremove in itemArrayList)
             {
-                MainMenu.mhe.Items.Remove(itemtoremove as ApplicationMenuSubItem);
+                MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Remove(itemtoremove as ApplicationMenuSubItem);
             }
             List<string> toRemoveList = new List<string>();
             foreach (string path in ApplicationStateService.Instance.ApplicationProperties.ChartGlobaleProperties.RecentPages)
@@ -888,7 +888,7 @@ namespace TickerChartLive.Views.Screens.ChartCenter
                 des_CenterPageRecent.ItemImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_Page;
                 des_CenterPageRecent.ItemHoverImage = Main.CurrentTheme.MainMenu_FlatMenuSubItem_Image_Application_Page_MouseEnter;
                 des_CenterPageRecent.Click += MainMenu.MBI_OpenRecentPage_Activate;
-                MainMenu.mhe.Items.Add(des_CenterPageRecent);
+                MainMenu._MainMenuApplicationItem_ApplicationHeader.Items.Add(des_CenterPageRecent);
 
             }
             foreach (var itemToRemove in toRemoveList)
