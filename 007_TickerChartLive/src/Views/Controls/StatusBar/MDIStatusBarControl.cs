@@ -51,22 +51,22 @@ namespace TickerChartLive.Views.Controls.StatusBar
 
             // Autosave label timer: it runs only after StartAutoSaveTimer and hides the label 3
             // seconds later.
-            mfx = new System.Windows.Forms.Timer();
-            mfx.Tick += TimerAutoSaveRemoveStatusBarLabel;
-            mfx.Interval = 3000;
+            autoSaveTimer = new System.Windows.Forms.Timer();
+            autoSaveTimer.Tick += TimerAutoSaveRemoveStatusBarLabel;
+            autoSaveTimer.Interval = 3000;
 
             // Clock timer: enabled for the lifetime of the control and ticks every second.
-            mfy = new System.Windows.Forms.Timer();
-            mfy.Interval = 1000;
-            mfy.Tick += TimerStatusBarDateTime_Tick;
-            mfy.Enabled = true;
+            statusBarDateTimeTimer = new System.Windows.Forms.Timer();
+            statusBarDateTimeTimer.Interval = 1000;
+            statusBarDateTimeTimer.Tick += TimerStatusBarDateTime_Tick;
+            statusBarDateTimeTimer.Enabled = true;
 
             // Update-failure timer: it hides the failure notice 5 seconds after the last
             // StartFailedUpdatingDatabaseTimer call.
-            mfz = new System.Windows.Forms.Timer();
-            mfz.Interval = 5000;
-            mfz.Tick += FailedUpdatingDatabaseTimer_Tick;
-            mfz.Enabled = true;
+            failedUpdatingDatabaseTimer = new System.Windows.Forms.Timer();
+            failedUpdatingDatabaseTimer.Interval = 5000;
+            failedUpdatingDatabaseTimer.Tick += FailedUpdatingDatabaseTimer_Tick;
+            failedUpdatingDatabaseTimer.Enabled = true;
             
         }
 
@@ -1137,7 +1137,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
             Refresh();
             // Stopping inside the handler makes the timer one-shot: the label hides once and stays
             // hidden until StartAutoSaveTimer runs again.
-            mfx.Stop();
+            autoSaveTimer.Stop();
 
         }
 
@@ -1149,7 +1149,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
             Refresh();
             // One-shot again: the notice stays hidden until the next
             // StartFailedUpdatingDatabaseTimer call.
-            mfz.Stop();
+            failedUpdatingDatabaseTimer.Stop();
         }
 
 
@@ -1241,7 +1241,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
 
             // Stopping first restarts the 3 second countdown. A message that arrives while one is
             // shown stays for a full 3 seconds from its own arrival.
-            mfx.Stop();
+            autoSaveTimer.Stop();
             lblStatusAutoSaving.ItemText = msg;
 
             if (lblStatusAutoSaving_Separator != null)
@@ -1249,7 +1249,7 @@ namespace TickerChartLive.Views.Controls.StatusBar
 
             lblStatusAutoSaving.Visible = true;
             Refresh();
-            mfx.Start();
+            autoSaveTimer.Start();
         }
 
         /// <summary>
@@ -1259,10 +1259,10 @@ namespace TickerChartLive.Views.Controls.StatusBar
         {
            // Same restart pattern as autosave: each failure keeps the notice up for a full 5
            // seconds from the latest call.
-           mfz.Stop();
+           failedUpdatingDatabaseTimer.Stop();
            lblFailedUpdatingDatabase.Visible = SepFailedUpdatingDatabase.Visible = true;
            Refresh();
-           mfz.Start();
+           failedUpdatingDatabaseTimer.Start();
         }
 
         /// <summary>
@@ -1552,9 +1552,9 @@ namespace TickerChartLive.Views.Controls.StatusBar
 
         #endregion
 
-        private System.Windows.Forms.Timer mfx;
-        private System.Windows.Forms.Timer mfy;
-        private System.Windows.Forms.Timer mfz;
+        private System.Windows.Forms.Timer autoSaveTimer;
+        private System.Windows.Forms.Timer statusBarDateTimeTimer;
+        private System.Windows.Forms.Timer failedUpdatingDatabaseTimer;
 
     }
 }
