@@ -4,7 +4,6 @@ using System.Collections.Generic;
 namespace ChartControl4 {
   internal partial class FormTextLocalizer {
     internal static Dictionary<string, string> FormTexts;
-    private static Dictionary<string, string> kl { get { return FormTexts; } set { FormTexts = value; } }
 
     /// <summary>
     /// Key is language, form name and text number joined by underscores; a missing key, or
