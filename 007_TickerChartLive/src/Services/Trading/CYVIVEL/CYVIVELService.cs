@@ -1219,7 +1219,7 @@ namespace TickerChartLive.Services.Trading.CYVIVEL
                     ordersOnChartControl.OrderOnChartSettings = chartScreen.ChartControlProperties.DrawingsInfo;
                     m_PositionsAndOrdersOnChartControls.Add(chartScreen.WindowGUID, ordersOnChartControl);
                 }
-                chartScreen.ic.ChartWinControl1.NeedRedraw();
+                chartScreen.tickerChartControl.ChartWinControl1.NeedRedraw();
             }
         }
 

@@ -106,7 +106,6 @@ namespace TickerChartLive.Views.Screens.Chart
         public ChartControl4.TickerChartChartControl calsaNorControlMain => tickerChartControl;
         public ChartControl4.TickerChartChartControl tckchrtLive => tickerChartControl;
         public ChartControl4.TickerChartChartControl chartScreen_CustomControl_ChartScreen_Chart_MainArea => tickerChartControl;
-        public ChartControl4.TickerChartChartControl ic => tickerChartControl;
         public ChartControl4.TickerChartChartControl ChartSpecific => tickerChartControl;
         public TickerChartLib.TickerForm.ChartWinControl ChartWinControl1 => tickerChartControl.ChartWinControl1;
         public CompanySummaryBarControl CompanySummaryBar => companySummaryBarControl;
