@@ -72,15 +72,15 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.VolumeProfile
 
       // Up and down colours are shared with the value-area brushes, which differ only in being
       // more opaque.
-      this.UpVolumeBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
+      this.UpVolumeBrush = new BrushMapper(Color.FromArgb(byte.MaxValue, 30, 144, byte.MaxValue));
       this.UpVolumeBrush.Alpha = 60;
-      this.DownVolumeBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 240, 190, 50));
+      this.DownVolumeBrush = new BrushMapper(Color.FromArgb(byte.MaxValue, 240, 190, 50));
       this.DownVolumeBrush.Alpha = 60;
-      this.ValueAreaUpBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
+      this.ValueAreaUpBrush = new BrushMapper(Color.FromArgb(byte.MaxValue, 30, 144, byte.MaxValue));
       this.ValueAreaUpBrush.Alpha = 140;
-      this.ValueAreaDownBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 240, 190, 50));
+      this.ValueAreaDownBrush = new BrushMapper(Color.FromArgb(byte.MaxValue, 240, 190, 50));
       this.ValueAreaDownBrush.Alpha = 140;
-      this.HistorgramBoxBrush = new BrushMapper(Color.FromArgb(unchecked (byte.MaxValue), 30, 144, byte.MaxValue));
+      this.HistorgramBoxBrush = new BrushMapper(Color.FromArgb(byte.MaxValue, 30, 144, byte.MaxValue));
       this.HistorgramBoxBrush.Alpha = 25;
     }
 
