@@ -266,7 +266,7 @@ namespace TickerChartLive.Services.DataStreaming
                     SubscribedQuoteTopicsCountLogging.Instance.ShowWarningMessage = false;
 
                     // The message box must be shown on the UI thread.
-                    TcAppSharedMethods.MainForm.Invoke((() =>
+                    TcAppSharedMethods.MainForm.Invoke(() =>
                     {
                         string warningMessage = string.Format(
                             TcTextTranslation.ArabizingFormText(
@@ -282,7 +282,7 @@ namespace TickerChartLive.Services.DataStreaming
                                         note: string.Empty,
                                         message: warningMessage),
                                         TcAppSharedMethods.MainForm);
-                    }));
+                    });
                 }
             }
 
@@ -294,7 +294,7 @@ namespace TickerChartLive.Services.DataStreaming
                 {
                     SubscribedIndicatorsCountLogging.GetInstance.NeedShowWarningMessageToUser = false;
 
-                    TcAppSharedMethods.MainForm.Invoke((() =>
+                    TcAppSharedMethods.MainForm.Invoke(() =>
                     {
                         string warningMessage = string.Format(
                                       TcTextTranslation.ArabizingFormText(
@@ -309,7 +309,7 @@ namespace TickerChartLive.Services.DataStreaming
                                                note: string.Empty,
                                                message: warningMessage),
                                                TcAppSharedMethods.MainForm);
-                    }));
+                    });
                 }
             }
         }
@@ -432,7 +432,7 @@ namespace TickerChartLive.Services.DataStreaming
                     {
                         SubscribedQuoteTopicsCountLogging.Instance.ShowWarningMessage = false;
 
-                        TcAppSharedMethods.MainForm.Invoke((() =>
+                        TcAppSharedMethods.MainForm.Invoke(() =>
                         {
                             string warningMessage = string.Format(
                                 TcTextTranslation.ArabizingFormText(
@@ -448,7 +448,7 @@ namespace TickerChartLive.Services.DataStreaming
                                             note: string.Empty,
                                             message: warningMessage),
                                             TcAppSharedMethods.MainForm);
-                        }));
+                        });
                     }
                 }
 
@@ -458,7 +458,7 @@ namespace TickerChartLive.Services.DataStreaming
                     {
                         SubscribedIndicatorsCountLogging.GetInstance.NeedShowWarningMessageToUser = false;
 
-                        TcAppSharedMethods.MainForm.Invoke((() =>
+                        TcAppSharedMethods.MainForm.Invoke(() =>
                         {
                             string warningMessage = string.Format(
                                           TcTextTranslation.ArabizingFormText(
@@ -473,7 +473,7 @@ namespace TickerChartLive.Services.DataStreaming
                                                    note: string.Empty,
                                                    message: warningMessage),
                                                    TcAppSharedMethods.MainForm);
-                        }));
+                        });
                     }
                 }
             }
