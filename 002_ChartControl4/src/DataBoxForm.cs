@@ -169,9 +169,9 @@ namespace ChartControl4
 			this.iGrid1.Header.DrawSystem = false;
 			this.iGrid1.Header.Height = 15;
 			this.iGrid1.HotTracking = false;
-			this.iGrid1.LayoutObject.Flags = (((((EvteRio.Windows.iGridLib.iGLayoutFlags.AllowCellsLayout | EvteRio.Windows.iGridLib.iGLayoutFlags.AllowColsLayout) 
+			this.iGrid1.LayoutObject.Flags = (((EvteRio.Windows.iGridLib.iGLayoutFlags.AllowCellsLayout | EvteRio.Windows.iGridLib.iGLayoutFlags.AllowColsLayout) 
             | EvteRio.Windows.iGridLib.iGLayoutFlags.AllowRowsLayout) 
-            | EvteRio.Windows.iGridLib.iGLayoutFlags.AllowColHdrsLayout)));
+            | EvteRio.Windows.iGridLib.iGLayoutFlags.AllowColHdrsLayout);
 			this.iGrid1.Location = new System.Drawing.Point(5, 33);
 			this.iGrid1.Name = "DataBoxgrid";
 			this.iGrid1.PageCapacity = 300;

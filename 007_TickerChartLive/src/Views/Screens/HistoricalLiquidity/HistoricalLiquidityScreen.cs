@@ -397,8 +397,8 @@ namespace TickerChartLive.Views.Screens.HistoricalLiquidity
             this.CustomIGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             this.CustomIGrid1.Header.Height = 25;
             this.CustomIGrid1.HotTracking = false;
-            this.CustomIGrid1.LayoutObject.Flags = (((EvteRio.Windows.iGridLib.iGLayoutFlags.MemberLayouts | EvteRio.Windows.iGridLib.iGLayoutFlags.HeaderBehavior)
-                        | EvteRio.Windows.iGridLib.iGLayoutFlags.FreezingBehavior));
+            this.CustomIGrid1.LayoutObject.Flags = (EvteRio.Windows.iGridLib.iGLayoutFlags.MemberLayouts | EvteRio.Windows.iGridLib.iGLayoutFlags.HeaderBehavior)
+                        | EvteRio.Windows.iGridLib.iGLayoutFlags.FreezingBehavior;
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 0);
             this.CustomIGrid1.Name = "_IGrid1";
             this.CustomIGrid1.PageCapacity = 300;

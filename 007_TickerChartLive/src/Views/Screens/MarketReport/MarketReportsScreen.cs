@@ -402,9 +402,9 @@ namespace TickerChartLive.Views.Screens.MarketReport
             this.CustomIGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             this.CustomIGrid1.Header.Height = 25;
             this.CustomIGrid1.HotTracking = false;
-            ((this.CustomIGrid1)).LayoutObject.Flags = (((((EvteRio.Windows.iGridLib.iGLayoutFlags.TextVisible | EvteRio.Windows.iGridLib.iGLayoutFlags.LayoutBorderVisible)
+            this.CustomIGrid1.LayoutObject.Flags = (((EvteRio.Windows.iGridLib.iGLayoutFlags.TextVisible | EvteRio.Windows.iGridLib.iGLayoutFlags.LayoutBorderVisible)
                         | EvteRio.Windows.iGridLib.iGLayoutFlags.ResizeEnabled)
-                        | EvteRio.Windows.iGridLib.iGLayoutFlags.MenuEnabled)));
+                        | EvteRio.Windows.iGridLib.iGLayoutFlags.MenuEnabled);
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 30);
             this.CustomIGrid1.Name = "CustomIGrid1";
             this.CustomIGrid1.PageCapacity = 300; //needed to load more data in column summary

@@ -310,8 +310,8 @@ namespace TickerChartLive.Views.Screens.MarketScope
             this.CustomIGrid1.Header.Height = 25;
             this.CustomIGrid1.HotTracking = false;
             // With these flags the saved layout also brings back the column keys.
-            this.CustomIGrid1.LayoutObject.Flags = ((((EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetTreeCol | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetRowHeaderCol)
-            | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoLoadKeys)));
+            this.CustomIGrid1.LayoutObject.Flags = ((EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetTreeCol | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoSetRowHeaderCol)
+            | EvteRio.Windows.iGridLib.iGLayoutFlags.AutoLoadKeys);
             this.CustomIGrid1.Location = new Point(0, 30);
             this.CustomIGrid1.Name = "CustomIGrid1";
             // This caps how many rows the grid loads at a time.

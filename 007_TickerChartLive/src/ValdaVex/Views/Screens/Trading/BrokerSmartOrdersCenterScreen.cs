@@ -359,9 +359,9 @@ namespace TickerChartLive.Views.Screens.Trading {
             CustomGrid1.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             CustomGrid1.Header.Height = 25;
             CustomGrid1.HotTracking = false;
-            CustomGrid1.LayoutObject.Flags = (((((EvteRio.Windows.iGridLib.iGLayoutFlags.FlatInPlaceControls | EvteRio.Windows.iGridLib.iGLayoutFlags.DisableDragColumns)
+            CustomGrid1.LayoutObject.Flags = (((EvteRio.Windows.iGridLib.iGLayoutFlags.FlatInPlaceControls | EvteRio.Windows.iGridLib.iGLayoutFlags.DisableDragColumns)
                         | EvteRio.Windows.iGridLib.iGLayoutFlags.DisableArrowsOnActiveCell)
-                        | EvteRio.Windows.iGridLib.iGLayoutFlags.AnimatedSorting)));
+                        | EvteRio.Windows.iGridLib.iGLayoutFlags.AnimatedSorting);
             CustomGrid1.Location = new System.Drawing.Point(0, 30);
             CustomGrid1.Name = "CustomGrid1";
             CustomGrid1.PageCapacity = 300;

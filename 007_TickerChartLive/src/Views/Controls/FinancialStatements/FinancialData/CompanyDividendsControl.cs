@@ -76,8 +76,8 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
             this.m_gridDividends.BorderStyle = EvteRio.Windows.iGridLib.iGBorderStyle.Flat;
             this.m_gridDividends.Grid_Selection_ForeColor = System.Drawing.Color.Empty;
             this.m_gridDividends.HotTracking = false;
-            this.m_gridDividends.LayoutObject.Flags = ((((EvteRio.Windows.iGridLib.iGLayoutFlags.ContinuousRendering | EvteRio.Windows.iGridLib.iGLayoutFlags.FirstVisibleRowTopAligned)
-                    | EvteRio.Windows.iGridLib.iGLayoutFlags.HotRowNoBorder)));
+            this.m_gridDividends.LayoutObject.Flags = ((EvteRio.Windows.iGridLib.iGLayoutFlags.ContinuousRendering | EvteRio.Windows.iGridLib.iGLayoutFlags.FirstVisibleRowTopAligned)
+                    | EvteRio.Windows.iGridLib.iGLayoutFlags.HotRowNoBorder);
 
             this.m_gridDividends.PageCapacity = 300;
             this.m_gridDividends.SelCellsForeColor = System.Drawing.Color.Empty;

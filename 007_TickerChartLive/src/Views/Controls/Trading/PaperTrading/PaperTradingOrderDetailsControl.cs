@@ -805,7 +805,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblPurchasePower.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, this.PowerCurrency, this.lblPurchasePower.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblPurchasePower.Height);
-				RectangleF rectangleF2 = new RectangleF((this.lblPurchasePower.Width - 185), 0f, 150f, this.lblPurchasePower.Height);
+				RectangleF rectangleF2 = new RectangleF(this.lblPurchasePower.Width - 185, 0f, 150f, this.lblPurchasePower.Height);
 				RectangleF rectangleF3 = new RectangleF(this.lblPurchasePower.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblPurchasePower.Height);
 				if (GlobalFlags.IsArabic)
 				{
@@ -847,7 +847,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblFreeQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblFreeQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblFreeQuantity.Height);
-				RectangleF rectangleF2 = new RectangleF((this.lblFreeQuantity.Width - 185), 0f, 150f, this.lblFreeQuantity.Height);
+				RectangleF rectangleF2 = new RectangleF(this.lblFreeQuantity.Width - 185, 0f, 150f, this.lblFreeQuantity.Height);
 				RectangleF rectangleF3 = new RectangleF(this.lblFreeQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblFreeQuantity.Height);
 				if (GlobalFlags.IsArabic)
 				{
@@ -889,7 +889,7 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 				SizeF sizeF = TextUtils.MeasureString(e.Graphics, caption, this.lblOrderQuantity.Font);
 				SizeF sizeF2 = TextUtils.MeasureString(e.Graphics, unitText, this.lblOrderQuantity.Font);
 				RectangleF rectangleF = new RectangleF(5f, 0f, sizeF.Width, this.lblOrderQuantity.Height);
-				RectangleF rectangleF2 = new RectangleF((this.lblOrderQuantity.Width - 185), 0f, 150f, this.lblOrderQuantity.Height);
+				RectangleF rectangleF2 = new RectangleF(this.lblOrderQuantity.Width - 185, 0f, 150f, this.lblOrderQuantity.Height);
 				RectangleF rectangleF3 = new RectangleF(this.lblOrderQuantity.Width - (sizeF2.Width + 5f), 0f, sizeF2.Width, this.lblOrderQuantity.Height);
 				if (GlobalFlags.IsArabic)
 				{

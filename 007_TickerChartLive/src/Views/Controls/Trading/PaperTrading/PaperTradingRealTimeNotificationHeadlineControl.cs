@@ -121,11 +121,11 @@ namespace TickerChartLive.Views.Controls.Trading.PaperTrading
 			// bottom 6 px of the client area.
 			using (Pen pen = new Pen(this.LineColor, 6f))
 			{
-				graphics.DrawLine(pen, new PointF(base.ClientRectangle.Left, (base.ClientRectangle.Bottom - 3)), new PointF(base.ClientRectangle.Right, (base.ClientRectangle.Bottom - 3)));
+				graphics.DrawLine(pen, new PointF(base.ClientRectangle.Left, base.ClientRectangle.Bottom - 3), new PointF(base.ClientRectangle.Right, base.ClientRectangle.Bottom - 3));
 			}
 			// The text area leaves out the bottom 6 px so the caption is centred above the rule
 			// rather than over it.
-			RectangleF layoutRectangle = new RectangleF(base.ClientRectangle.X, base.ClientRectangle.Y, base.ClientRectangle.Width, (base.ClientRectangle.Height - 6));
+			RectangleF layoutRectangle = new RectangleF(base.ClientRectangle.X, base.ClientRectangle.Y, base.ClientRectangle.Width, base.ClientRectangle.Height - 6);
 			graphics.MeasureString(this.Caption, this.TextFont);
 			Color color;
 			// Any side other than Buy uses the sell colour.

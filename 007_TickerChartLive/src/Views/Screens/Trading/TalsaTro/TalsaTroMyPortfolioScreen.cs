@@ -377,8 +377,8 @@ namespace TickerChartLive.Views.Screens.Trading.TalsaTro
             this.CustomIGrid1.HotTracking = false;
             // Layout restore matches columns by key and keeps columns missing from the saved
             // layout, so newly added columns survive older layouts.
-            this.CustomIGrid1.LayoutObject.Flags = ((((iGLayoutFlags.ConversionRestoreMatchingKeys | iGLayoutFlags.ConversionKeepCols)
-                        | (iGLayoutFlags.ConversionRestoreTags | iGLayoutFlags.ConversionRestoreFrozenCount))));
+            this.CustomIGrid1.LayoutObject.Flags = ((iGLayoutFlags.ConversionRestoreMatchingKeys | iGLayoutFlags.ConversionKeepCols)
+                        | (iGLayoutFlags.ConversionRestoreTags | iGLayoutFlags.ConversionRestoreFrozenCount));
             this.CustomIGrid1.Location = new System.Drawing.Point(0, 30);
             this.CustomIGrid1.PageCapacity = 300;
             this.CustomIGrid1.SelCellsForeColor = System.Drawing.Color.Empty;
