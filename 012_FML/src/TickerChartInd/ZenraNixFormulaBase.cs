@@ -1718,7 +1718,7 @@ namespace TickerChartInd
             // both are equal and undefined when both are zero.
             TickerChartLib.FormulaData ADX = (plus_di - minus_di) / (plus_di + minus_di) * 100d;
 
-            // A scalar built from the fixed inputs and cast to a series so that it can multiply
+            // A scalar built from the fixed inputs as a series so that it can multiply
             // the per-bar terms.
             TickerChartLib.FormulaData adl = (VALUE / SQRT(MARGIN)) * (1d / (150.0 + COMMISSION));
 

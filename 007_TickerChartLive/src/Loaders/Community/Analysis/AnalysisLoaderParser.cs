@@ -504,8 +504,7 @@ namespace TickerChartLive.Loaders.Community.Analysis
             // Company lookup goes through the shared market service; a null result means the
             // company is not listed, and the caller treats that as a reason to drop the idea.
             CompanyRowInfo companyinfo = Services.Markets.MarketsInfoService.Instance.GetCompanyInfoById(companyID);
-            // The cast to object makes this a plain reference check that skips any overloaded ==
-            // operator on CompanyRowInfo.
+            // A plain reference check: CompanyRowInfo has no overloaded == operator.
             if (companyinfo == null)
                 return null;
 

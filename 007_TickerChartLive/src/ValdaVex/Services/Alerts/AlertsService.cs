@@ -873,8 +873,8 @@ namespace TickerChartLive.Services.Alerts
                 price1 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[0].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[0].Y);
                 date2 = DateTime.FromOADate(baseObject.ControlPoints[1].X);
                 price2 = !baseObject.Area.IsMain ? tmpLine.ControlPoints[1].Y : chartScreen.tickerChartControl.ChartWinControl1.Chart.DataProvider.RoundAccordingToTickSize(tmpLine.ControlPoints[1].Y);
-                // Both LineObject and ArrowLineObject are cast to TrendLine for the open start and
-                // open end flags, so both types must derive from it.
+                // Both LineObject and ArrowLineObject take the open start and open end flags from
+                // TrendLine, so both types must derive from it.
                 openStart = tmpLine.OpenStart;
                 extendRight = tmpLine.OpenEnd;
             }

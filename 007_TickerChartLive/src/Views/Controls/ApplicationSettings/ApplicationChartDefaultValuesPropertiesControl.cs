@@ -319,7 +319,7 @@ namespace TickerChartLive.Views.Controls.ApplicationSettings
 			}
 
 			this.ckboxUseValueOfSharesInCalculatingVolume.Checked = TickerChartLive_Properties.clsChartGlobaleProperties.UseValueOfSharesInCalculatingVolume;
-			// Cast to decimal to feed the numeric box. The box's range is 0 to 5.
+			// Converted to decimal to feed the numeric box. The box's range is 0 to 5.
 			this.nudRoundValue.NumValue = this.chartGlobalSettings.NumberOfDigitsInChart;
 		}
 

@@ -290,9 +290,7 @@ namespace TickerChartLive.Views.Screens.Chart
 				// opening handler runs each time before its sub-items are shown.
 				Toolbar_AdvanceOptions_CompareWith = this.AddMenuSubItem(Toolbar_AdvanceOptions, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Compare with...", 225), ObtaRia.Main.CurrentTheme.Chart_Toolbar_ChartExtra_CompareWith, null, new System.EventHandler(this.MBI_Period_Click));
 				Toolbar_AdvanceOptions_CompareWith.DropDownOpening += this.MBI_AdvanceOptions_CompareWith_DropDownOpening;
-				// Each comparison entry gets a FeatureType after it is created. This cast assumes
-				// AddContextMenuSubItem returns a GenericMenuItem, and a different type would
-				// throw here.
+				// Each comparison entry gets a FeatureType after it is created.
 				Toolbar_AdvanceOptions_CompareWith_GeneralIndex = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_CompareWith, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("General Index", 226), null, null, new System.EventHandler(this.MBI_CompareWithGeneralIndex_Click));
 				Toolbar_AdvanceOptions_CompareWith_GeneralIndex.FeatureType = FeatureType.OverlayGeneralIndex;
 				Toolbar_AdvanceOptions_CompareWith_SectorIndex = this.AddContextMenuSubItem(Toolbar_AdvanceOptions_CompareWith, TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Sector Index", 227), null, null, new System.EventHandler(this.MBI_CompareWithSectorIndex_Click));

@@ -150,7 +150,7 @@ namespace TickerChartLive.Views.Controls.MarketWatch
                     // Enabled state follows this box.
                     chkColorEntireRow.CheckedChanged += chkColorEntireRow_CheckedChanged;
                 }
-                // The null is cast to Font to pick which constructor overload is called.
+                // The null is the constructor's Font argument, the same as its default.
                 cmbRowUpDown = new CustomComboBox(null);
                 lblRowUpDown = new CustomLabel();
                 nudRowHeight = new CustomNumericUpDown();

@@ -246,8 +246,8 @@ namespace TickerChartLive.Views.Screens.MarketDepth
             this.SetControlsDirection();
             this.InitFlatToolbar();
 
-            // The cast is needed because CustomAutoHideToolbar2 is assigned to the base Toolbar
-            // property as a Panel.
+            // CustomAutoHideToolbar2 is assigned to the base Toolbar property, which holds a
+            // Panel.
             this.Toolbar = this.CustomAutoHideToolbar2;
 
             this.BuildContextMenuSymbol();

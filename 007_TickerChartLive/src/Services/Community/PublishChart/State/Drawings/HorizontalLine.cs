@@ -56,8 +56,8 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
         public override JToken GetTheme()
         {
             JToken theme = JToken.Parse(ThemeTemplate);
-            // The cast through SingleLineObject to LineGroupObject assumes the base object derives
-            // from both; a different type throws InvalidCastException here.
+            // The cast to SingleLineObject assumes the base object derives from it; a different
+            // type throws InvalidCastException here.
             theme["default"]["color"]= PublishChartService.Instance.ConvertToHex(((SingleLineObject)(_BaseObject)).LinePen.Color);
             theme["default"]["thickness"]= ((SingleLineObject)(_BaseObject)).LinePen.Width;
             theme["default"]["dashStyle"]= PublishChartService.Instance.ConvertDashStyleToWebFormat(((SingleLineObject)(_BaseObject)).LinePen.DashStyle);
