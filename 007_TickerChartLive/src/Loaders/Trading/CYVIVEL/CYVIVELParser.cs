@@ -20,7 +20,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
             loginInfo.NeedTheVerifyStep = loginResponse.ExecuteSecondStep;
             // Stays null when the response carries no expiration date, and IsTILAExpired is then
             // left as it was.
-            loginInfo.TILAExpirationDate = null;
+            loginInfo.TILAExpirationDate = (System.DateTime?)null;
             if (!string.IsNullOrEmpty(loginResponse.TILAExpirationDate))
             {
                 loginInfo.TILAExpirationDate = global::Common.ConversionUtils.ParseExactToDateTime(loginResponse.TILAExpirationDate, "yyyyMMdd");
@@ -35,7 +35,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL
         public TickerChartLive.Services.Trading.CYVIVEL.CYVIVELVerifyInfo ParseVerifyResponse(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELVerifyResponse verifyResponse)
         {
             TickerChartLive.Services.Trading.CYVIVEL.CYVIVELVerifyInfo verifyInfo = new TickerChartLive.Services.Trading.CYVIVEL.CYVIVELVerifyInfo();
-            verifyInfo.TILAExpirationDate = null;
+            verifyInfo.TILAExpirationDate = (System.DateTime?)null;
             // PagLoginOK must be non-null here; there is no check before it is dereferenced.
             if (!string.IsNullOrEmpty(verifyResponse.PagLoginOK.TILAExpirationDate))
             {
