@@ -38,7 +38,7 @@ namespace TickerChartLive.Services.Community.PublishChart.State.Drawings
             var themeInfo = JToken.Parse(ThemeTemplate);
             // The line colour goes out as RGBA so that pen alpha is kept. A zero alpha
             // additionally disables the line.
-            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb(((ABCDPatternObject)_BaseObject).LinePen.Alpha, ( (ABCDPatternObject) _BaseObject).LinePen.Color));
+            themeInfo["lineStyle"]["color"] = PublishChartService.Instance.ConvertToRGBA(Color.FromArgb(((ABCDPatternObject)_BaseObject).LinePen.Alpha, ((ABCDPatternObject)_BaseObject).LinePen.Color));
             themeInfo["lineStyle"]["lineWidth"] = ((ABCDPatternObject)_BaseObject).LinePen.Width;
             themeInfo["lineStyle"]["enabled"] = ((ABCDPatternObject)_BaseObject).LinePen.Alpha != 0;
             themeInfo["lineStyle"]["lineType"] = PublishChartService.Instance.ConvertDashStyleToWebFormat(((ABCDPatternObject)_BaseObject).LinePen.DashStyle);
