@@ -1133,8 +1133,7 @@ namespace ObtaRia
         #region BigChart
 
         /// <summary>
-        /// The report option images are held in their own fields, except the MA type image, which
-        /// shares the technicalStrategyReportsMAType field as noted on that property.
+        /// The report option images are held in their own fields.
         /// </summary>
         public override Image TechnicalStrategyReports_ReportType
         {
