@@ -104,8 +104,6 @@ namespace TickerChartLive_Properties
         public clsAlertsLogProperties()
         {
             WindowGUID = "";
-            // The link color is set by casting its numeric value. Renumbering AutoLinkColor would
-            // silently change this default.
             AutoLink = TickerChartDocking.Docking.AutoLinkColor.Green;
             Title = "";
             ScreenSize = new Size(773, 380);
