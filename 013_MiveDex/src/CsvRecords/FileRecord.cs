@@ -11,7 +11,7 @@ internal class FileRecord
 
     public short FileNumber;
 
-    public string Label;
+    public string FileType;
 
     public short FieldCount;
 

@@ -147,7 +147,7 @@ namespace MiveDex
                 header.Name = Desc;
                 record.Name = header.Name;
                 header.FileType = 25856;
-                record.Label = Convert.ToString(25856);
+                record.FileType = Convert.ToString(25856);
 
                 if (interval == StringDecoder.Decode(834744009 ^ 834744257))
                 {
