@@ -12,7 +12,6 @@ using TickerChartLive.Services.ScreenShot;
 using TickerChartLive.Services.TextTranslation;
 using TickerChartLive.Views.Controls.ScreenShot;
 using ObtaRia;
-using WinForms = System.Windows.Forms;
 
 namespace TickerChartLive.Views.Dialogs.ScreenShot
 {
@@ -66,7 +65,7 @@ namespace TickerChartLive.Views.Dialogs.ScreenShot
 			Closing += new System.ComponentModel.CancelEventHandler(this.OnClosing);
 			// KeyPreview lets Escape close the dialog even while a child panel has focus.
 			base.KeyPreview = true;
-			KeyDown += new WinForms::KeyEventHandler(this.Form_KeyDown);
+			KeyDown += new KeyEventHandler(this.Form_KeyDown);
 		}
 
 		private void InitDesigner()
@@ -234,12 +233,12 @@ namespace TickerChartLive.Views.Dialogs.ScreenShot
 		/// Painting goes through DrawingUtils, which calls DoPaintMe. The gradient body is drawn
 		/// after the base frame.
 		/// </summary>
-		protected override void OnPaint(WinForms.PaintEventArgs e)
+		protected override void OnPaint(PaintEventArgs e)
 		{
 			DrawingUtils.paintMe(this, e);
 		}
 
-		public override void DoPaintMe(WinForms.PaintEventArgs e)
+		public override void DoPaintMe(PaintEventArgs e)
 		{
 			try
 			{
