@@ -968,7 +968,7 @@ namespace TickerChartLive.Views.Screens.StrategyBackTesting
         {
             try
             {
-                if ((String.IsNullOrEmpty(symbol) == false) && (this.CustomIGrid.Rows.KeyExists(symbol)))
+                if ((String.IsNullOrEmpty(symbol) == false) && this.CustomIGrid.Rows.KeyExists(symbol))
                 {
                     this.CustomIGrid.PerformAction(iGActions.GoRight);
                     this.CustomIGrid.PerformAction(iGActions.GoFirst);

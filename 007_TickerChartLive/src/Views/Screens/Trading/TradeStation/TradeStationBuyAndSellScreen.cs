@@ -1832,7 +1832,7 @@ namespace TickerChartLive.Views.Screens.Trading.TradeStation
 			this.fcsi_withNoConfirmation.ItemImage = (this.m_tsBuySellProperties.WithNoConfirmationOrder || IsFloat == false) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
 			this.fcsi_withNoConfirmation.ItemHoverImage = this.fcsi_withNoConfirmation.ItemImage;
 
-			this.fcsi_showAdvancedOptions.ItemImage = (this.m_tsBuySellProperties.ShowAdvancedOptions) ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
+			this.fcsi_showAdvancedOptions.ItemImage = this.m_tsBuySellProperties.ShowAdvancedOptions ? Main.CurrentTheme.MainMenu_FlatMenuItem_Image_Settings_Toolbars : null;
 			this.fcsi_showAdvancedOptions.ItemHoverImage = this.fcsi_showAdvancedOptions.ItemImage;
 		}
 
