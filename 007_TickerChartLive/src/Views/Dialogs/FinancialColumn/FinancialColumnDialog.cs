@@ -388,12 +388,12 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            bool usedInCustomColumn, usedInTechnicalStrategy, usedInConditionalFormat;
+            bool usedInMarketWatch, usedInCustomColumns, usedInFilter;
             // The out arguments come in the order custom column, conditional format, technical
-            // strategy. That is why usedInConditionalFormat is the conditional format and usedInTechnicalStrategy the technical
+            // strategy. That is why usedInFilter is the conditional format and usedInCustomColumns the technical
             // strategy below.
-            FinancialColumnService.Instance.IsFinancialColumnUsed(this.SelectedID, out usedInCustomColumn, out usedInConditionalFormat, out usedInTechnicalStrategy);
-            if (usedInCustomColumn | usedInTechnicalStrategy | usedInConditionalFormat)
+            FinancialColumnService.Instance.IsFinancialColumnUsed(this.SelectedID, out usedInMarketWatch, out usedInFilter, out usedInCustomColumns);
+            if (usedInMarketWatch | usedInCustomColumns | usedInFilter)
             {
                 string message = TcTextTranslation.ArabizingFormText("Attention, the selected Financial Column is used in:", 0x10);
                 string inCustomColumn = TcTextTranslation.ArabizingFormText("a custom column", 0x11);
@@ -405,7 +405,7 @@ namespace TickerChartLive.Views.Dialogs.FinancialColumn
                 // least one entry comes before the conditional format. For example, custom column
                 // and conditional format gives "...:\r\na custom column,\r\n<contentEnding> a
                 // conditional format".
-                message = (message + (usedInCustomColumn ? ("\r\n" + inCustomColumn) : "")) + (usedInTechnicalStrategy ? ((usedInCustomColumn ? ",\r\n" : "\r\n") + inTechnicalStrategy) : "") + (usedInConditionalFormat ? ((usedInTechnicalStrategy | usedInCustomColumn) ? (",\r\n" + contentEnding + " " + inConditionalFormat) : ("\r\n" + inConditionalFormat)) : "");
+                message = (message + (usedInMarketWatch ? ("\r\n" + inCustomColumn) : "")) + (usedInCustomColumns ? ((usedInMarketWatch ? ",\r\n" : "\r\n") + inTechnicalStrategy) : "") + (usedInFilter ? ((usedInCustomColumns | usedInMarketWatch) ? (",\r\n" + contentEnding + " " + inConditionalFormat) : ("\r\n" + inConditionalFormat)) : "");
                 MessageBoxService.ShowMessageBox(new ErrorMessageBoxParams(TcTextTranslation.ArabizingFormText("Error", 0), "", message), this, false);
             }
             else if (MessageBoxService.ShowMessageBox(new YesNoQuestionMessageBoxParams(TcTextTranslation.ArabizingFormText("Financial Column", 0), "", TcTextTranslation.ArabizingFormText("Are you sure you want to delete this Financial Column?", 0x15)), this, false) == DialogResult.Yes)
