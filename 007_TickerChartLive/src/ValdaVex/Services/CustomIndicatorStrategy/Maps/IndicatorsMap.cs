@@ -71,17 +71,17 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                   // The expression text is compiled only so that its Function node can be taken
                   // apart. Only the argument list of that COUNT node is kept, not the COUNT name
                   // itself.
-                  var fii = Expression.Compile(String.Format("COUNT({0}, DATETIME)", Utils.GetExpressionsValue(e.Arguments[0])), true);
+                  var compiled = Expression.Compile(String.Format("COUNT({0}, DATETIME)", Utils.GetExpressionsValue(e.Arguments[0])), true);
                   e.Arguments.Clear();
-                  e.Arguments.AddRange(((Function)fii).Expressions);
+                  e.Arguments.AddRange(((Function)compiled).Expressions);
                   
                   e.HasChanged = true;
                }
                else if (e.Arguments.Count == 2)
                {
-                  var fii = Expression.Compile(String.Format("COUNT({0}, {1})", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var compiled = Expression.Compile(String.Format("COUNT({0}, {1})", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
-                  e.Arguments.AddRange(((Function)fii).Expressions);
+                  e.Arguments.AddRange(((Function)compiled).Expressions);
                   e.HasChanged = true;
                }
 
@@ -124,10 +124,10 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                }
                else
                {
-                  var fqq = Expression.Compile(String.Format("{0}({1}, {2})", Utils.GetExpressionsValue(e.Arguments[0]), mappedFunction, Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var compiled = Expression.Compile(String.Format("{0}({1}, {2})", Utils.GetExpressionsValue(e.Arguments[0]), mappedFunction, Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = ""; 
-                  e.Arguments.Add(fqq);
+                  e.Arguments.Add(compiled);
                   e.HasChanged = true;
                }
                break;
@@ -175,11 +175,11 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                {
                   // Worked example: for x = 2.46 and n = 1, ROUNDDOWN gives 2.4. Then INT(2*10 *
                   // 0.06) = INT(1.2) = 1. The result is 2.4 + 0.1 - 1e-10, which is about 2.5.
-                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var compiled = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = "";
                   
-                  e.Arguments.Add(fii);
+                  e.Arguments.Add(compiled);
                   e.HasChanged = true;
                }
               else if (e.Arguments.Count == 4)
@@ -191,11 +191,11 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
                   var type = Utils.GetExpressionsValue(e.Arguments[3]).ToUpper();
                   if (type == "0" || type == "ROUNDTYPE.ROUNDHALFUPTOEVEN")
                   {
-                  var fii = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
+                  var compiled = Expression.Compile(String.Format("ROUNDDOWN({0},{1}) + SIGN({0})*INT(2*10^{1}*SIGN({0})*({0} - ROUNDDOWN({0},{1})))*(1/10^{1} - 0.0000000001)", Utils.GetExpressionsValue(e.Arguments[0]), Utils.GetExpressionsValue(e.Arguments[1])), true);
                   e.Arguments.Clear();
                   e.FunctionName = "";
 
-                  e.Arguments.Add(fii);
+                  e.Arguments.Add(compiled);
                   e.HasChanged = true;
                }
                   else
@@ -217,9 +217,9 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
             case "BARSLAST":
                if (e.Arguments.Count == 1)
                {
-                  var fii = Expression.Compile(String.Format("COUNT({0}, BLOCK)-1", Utils.GetExpressionsValue(e.Arguments[0])), true);
+                  var compiled = Expression.Compile(String.Format("COUNT({0}, BLOCK)-1", Utils.GetExpressionsValue(e.Arguments[0])), true);
                   e.Arguments.Clear();
-                  e.Arguments.Add(fii);
+                  e.Arguments.Add(compiled);
                   e.HasChanged = true;
                }
 
@@ -227,9 +227,9 @@ namespace TickerChartLive.Services.CustomIndicatorStrategy.Maps
             case "BARSLASTCOUNT":
                if (e.Arguments.Count == 1)
                {
-                  var fii = Expression.Compile(String.Format("COUNT({0}, BLOCK)",Utils.GetExpressionsValue(e.Arguments[0])), true);
+                  var compiled = Expression.Compile(String.Format("COUNT({0}, BLOCK)",Utils.GetExpressionsValue(e.Arguments[0])), true);
                   e.Arguments.Clear();
-                  e.Arguments.AddRange(((Function)fii).Expressions);
+                  e.Arguments.AddRange(((Function)compiled).Expressions);
                   e.HasChanged = true;
                }
 
