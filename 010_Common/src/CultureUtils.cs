@@ -19,15 +19,15 @@ namespace Common
         {
             get
             {
-                if (dt == null)
+                if (appInvariantCulture == null)
                 {
-                    dt = CultureInfo.InvariantCulture;
+                    appInvariantCulture = CultureInfo.InvariantCulture;
                 }
-                return dt;
+                return appInvariantCulture;
             }
         }
 
-        static CultureInfo dt;
+        static CultureInfo appInvariantCulture;
     }
 }
 
