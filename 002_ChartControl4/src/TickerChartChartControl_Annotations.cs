@@ -328,12 +328,10 @@ namespace ChartControl4
                 if (_chartControl.ChartWinControl1 == null) return false;
                 if (_chartControl.ChartWinControl1.Chart == null) return false;
                 if (_chartControl.ChartWinControl1.Chart.DataProvider == null) return false;
-                // The values of this series are compared with and converted back from OLE
-                // Automation dates, so they are treated as candle dates here.
                 if (_chartControl.ChartWinControl1.Chart.DataProvider[@"OpenPrice"] == null) return false;
                 if (_chartControl.ChartWinControl1.Chart.DataProvider[@"OpenPrice"].Length == 0) return false;
 
-                if (annDate.ToOADate() < _chartControl.ChartWinControl1.Chart.DataProvider[@"OpenPrice"][0])
+                if (annDate.ToOADate() < _chartControl.ChartWinControl1.Chart.DataProvider[@"Date"][0])
                     return false;
 
                 return true;
@@ -366,7 +364,7 @@ namespace ChartControl4
             while (index >= 1 && Double.IsNaN(_chartControl.ChartWinControl1.Chart.DataProvider[@"OpenPrice"][index]))
                 index--;
 
-            return ConversionUtils.ParseOADate(_chartControl.ChartWinControl1.Chart.DataProvider[@"OpenPrice"][index]);
+            return ConversionUtils.ParseOADate(_chartControl.ChartWinControl1.Chart.DataProvider[@"Date"][index]);
         }
         #endregion
 

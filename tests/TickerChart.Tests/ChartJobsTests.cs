@@ -658,6 +658,20 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void AnAnnouncementIsPlottedOnItsCandlesDateAndNotBeforeTheFirstCandle()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            screen.ChartControlProperties.Chart_Options_ShowAnnouncementsAnnoutation = true;
+            var annotations = screen.TickerChartControl.Annotations;
+            double[] dates = screen.TickerChartControl.ChartWinControl1.Chart.DataProvider["DateTime"];
+            DateTime candle = DateTime.FromOADate(dates[5]), last = DateTime.FromOADate(dates[Closes(screen).Length - 1]);
+            annotations.AddAnnouncement("on a candle", candle);
+            annotations.AddAnnouncement("before the first candle", DateTime.FromOADate(dates[0]).AddDays(-10));
+            Assert.Equal(new[] { candle }, annotations.GetNewsDatesInAPlotDate(candle));
+            Assert.Empty(annotations.GetNewsDatesInAPlotDate(last));
+        }
+
+        [Fact]
         public void PatternRecognitionFindsTheEngulfingBarsAndListsThem()
         {
             ChartLiveScreen screen = Open("1010.SMP");
