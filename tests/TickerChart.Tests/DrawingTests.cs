@@ -171,5 +171,36 @@ namespace TickerChart.Tests
             using (Graphics g = Graphics.FromImage(bitmap))
                 position.Draw(g);
         }
+
+        public enum RiskRatioKind { PERCENT, MONEY }
+
+        // A drawing with the properties that the drawing settings' risk ratio rows read and write:
+        // a risk of 5 percent of a 1000 account.
+        public class RiskRatioLine : LineObject
+        {
+            public double AccountSize { get; set; } = 1000;
+            public double RiskRatioValue { get; set; } = 5;
+            public RiskRatioKind RiskRatioType { get; set; }
+            public double RiskRatioTypeMoneyValue { get { return AccountSize; } }
+        }
+
+        [Fact]
+        public void TheRiskRatioSettingsShowAPercentRiskInPercentAndTurnItIntoMoney()
+        {
+            UseTheLightTheme();
+            RiskRatioLine drawing = new RiskRatioLine();
+            var settings = new ChartControl4.Views.Controls.CustomControls.RiskRatioNumericsSettings.RiskRatioNumericsSettingsControl(drawing);
+            settings.SetProperties();
+            Func<string, object> field = name => settings.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settings);
+            var combo = (FenvoVo.CustomControls.ComboBox.CustomComboBox)field("cmboRiskRatioValueType");
+            Assert.Equal("%", combo.Items[combo.SelectedIndex]);
+            Assert.Equal(100, ((ChartControl4.Views.Controls.CustomControls.NumericsSettings.NumericsSettingsControl)field("numRiskRatio")).MaxValue);
+
+            // The user picks the money unit: 5 percent of 1000 is 50.
+            combo.SelectedIndex = 1;
+            ChartJobsTests.Call(settings, "CmboRisk_ComboBox_SelectedIndexChanged", combo, EventArgs.Empty);
+            Assert.Equal(RiskRatioKind.MONEY, drawing.RiskRatioType);
+            Assert.Equal(50, drawing.RiskRatioValue);
+        }
     }
 }

@@ -127,14 +127,14 @@ namespace ChartControl4.Views.Controls.CustomControls.RiskRatioNumericsSettings
       string riskRatioType = ObjectUtils.GetPropertyValue(localRiskRatioObject, "RiskRatioType").ToString();
       if (riskRatioType == RiskRatioTypes.PERCENT)
       {
-        cmboRiskRatioValueType.SelectedIndex = 1;
-        comboLastSelectedIndex = 0;
+        cmboRiskRatioValueType.SelectedIndex = 0;
+        comboLastSelectedIndex = 1;
       }
 
       if (riskRatioType == RiskRatioTypes.MONEY)
       {
-        cmboRiskRatioValueType.SelectedIndex = 0;
-        comboLastSelectedIndex = 1;
+        cmboRiskRatioValueType.SelectedIndex = 1;
+        comboLastSelectedIndex = 0;
       }
 
       this.cmboRiskRatioValueType.ComboBox_SelectedIndexChanged += this.CmboRisk_ComboBox_SelectedIndexChanged;
