@@ -1,5 +1,9 @@
+using System;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using FenvoVo.TickerChartTextBox;
 using Xunit;
 
@@ -42,6 +46,25 @@ namespace TickerChart.Tests
 
             box.Text = "x";
             Assert.Empty(box.GetStyles(0));
+        }
+
+        [Fact]
+        public void TheFormulaEditorsHorizontalBarStaysAtTheBottomWhenBothBarsShowAndItIsResized()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            var box = new ChartControl4.FormulaBuilder.MetaScriptingTextBox(null) { Size = new Size(200, 120) };
+            box.Text = string.Join("\n", Enumerable.Repeat(new string('x', 200), 40));
+            using (var form = new Form { Size = new Size(600, 500) })
+            {
+                var wrapper = box.CreateScrollWrapper(form);
+                Func<string, Control> bar = name => (Control)wrapper.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wrapper);
+                form.Show();
+                wrapper.EnforcePanelValidation();
+                Assert.True(bar("vScroller").Visible && bar("hScroller").Visible);
+
+                wrapper.Size = new Size(300, 250);
+                Assert.Equal(box.Height, bar("hScroller").Bottom);
+            }
         }
     }
 }

@@ -189,8 +189,8 @@ namespace ChartControl4.GaldaTix.Coding
             else
             {
                 this.hScroller.Width = sourceTextBox.Width;
-                this.hScroller.Location = new Point(this.sourceTextBox.Location.X, this.sourceTextBox.Height - this.hScroller.Height);
             }
+            this.hScroller.Location = new Point(this.sourceTextBox.Location.X, this.sourceTextBox.Height - this.hScroller.Height);
 
             // HeightPadding is split evenly, so a padding of 10 shortens the bar by 10 and moves
             // it down by 5.
