@@ -146,6 +146,26 @@ namespace TickerChart.Tests
             });
         }
 
+        // The smart orders list as the server sends it: an order not updated yet has the all-zero
+        // update date, as its other dates; one updated gives its date. The list took the all-zero
+        // text for a date and failed whole, and skipped one fixed real date instead.
+        [Fact]
+        public void SmartOrdersListTakesTheAllZeroUpdateDateAsNone()
+        {
+            BehindTheCheck(() =>
+            {
+                clsAlertInfo first = Saved(PriceAlert("1000")), second = Saved(PriceAlert("2000"));
+                Func<clsAlertInfo, string, Newtonsoft.Json.Linq.JObject> order = (alert, updateDate) => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["alertId"] = alert.ID, ["id"] = "S" + alert.ID, ["orderStatus"] = "PENDING", ["traderType"] = "PaperTrading", ["accountId"] = "P1", ["orderSide"] = "BUY", ["orderType"] = "LIMIT",
+                    ["orderPrice"] = "25.5", ["quantity"] = "10", ["achievedDate"] = "0000-00-00 00:00:00.0", ["createDate"] = "2016-01-04 14:00:00.0", ["updateDate"] = updateDate
+                };
+                var parsed = new TickerChartLive.Loaders.SmartOrder.SmartOrderParser().ParseLoadSmartOrdersResponse(new Newtonsoft.Json.Linq.JArray(order(first, "0000-00-00 00:00:00.0"), order(second, "2016-01-04 14:23:59.0")));
+                Assert.Null(parsed.DicSmartOrdersByAlertId[first.ID].UpdateDate);
+                Assert.Equal(new DateTime(2016, 1, 4, 14, 23, 59), parsed.DicSmartOrdersByAlertId[second.ID].UpdateDate);
+            });
+        }
+
         // A smart order's alert as the paper trading dialog makes it (ORDER, "LastPrice EQUAL
         // price"): the smart orders centre (its "All" filter) shows its condition and status.
         [Fact]

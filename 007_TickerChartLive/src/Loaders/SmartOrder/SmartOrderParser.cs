@@ -87,9 +87,7 @@ namespace TickerChartLive.Loaders.SmartOrder
                 }
 
                 string updateDateText = ConversionUtils.ToString(item["updateDate"]);
-                // This one fixed text is skipped and left unset, the same way the all-zero text is
-                // for the other dates.
-                if (updateDateText != "2016-01-04 14:23:59.0")
+                if (updateDateText != "0000-00-00 00:00:00.0")
                 {
                     loSmartOrderInfo.UpdateDate = ConversionUtils.ParseExactToDateTime(updateDateText, "yyyy-MM-dd HH:mm:ss.f");
                 }
