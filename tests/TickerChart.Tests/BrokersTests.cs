@@ -661,6 +661,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // CYVIVEL's issue currency (dvsEmi) as its replies give it, its description under
+        // "descrizione" as the trading currency's: every reply's issue currency keeps it. They read
+        // it from a "dvsEmi" key inside, so it stayed empty.
+        [Fact]
+        public void CYVIVELsIssueCurrencyKeepsItsDescription()
+        {
+            foreach (Type type in new[] { typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELHoldingPostionStrumDvsEmiResponse), typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELNewOrderValidationOrderStrumDvsEmiResponse),
+                typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELOrderDetailsOrderStrumDvsEmiResponse), typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELOrderModifyOrderStrumDvsEmiResponse),
+                typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELOrderStrumDvsEmiResponse), typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELOrderToModifyInfoOrderStrumDvsEmiResponse),
+                typeof(TickerChartLive.Loaders.Trading.CYVIVEL.Responses.CYVIVELCancelOrderConfirmationOrderStrumDvsEmiResponse) })
+            {
+                object currency = Newtonsoft.Json.JsonConvert.DeserializeObject("{\"codDvs\":\"EUR\",\"descrizione\":{\"text\":\"Euro\"},\"numDec\":2}", type);
+                object description = type.GetProperty("Description").GetValue(currency);
+                Assert.True(description != null, type.Name);
+                Assert.Equal("Euro", description.GetType().GetProperty("Text").GetValue(description));
+            }
+        }
+
         // SeldaBex's login dialog on settings that hold a stored user name and password but no
         // "remember" choice yet: the stored ones are taken, the password as stored (the broker's
         // passwords tell case). The dialog hid them, or showed the password lower-cased.

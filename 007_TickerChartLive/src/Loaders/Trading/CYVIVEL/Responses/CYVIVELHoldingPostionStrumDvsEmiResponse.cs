@@ -11,7 +11,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 
         [JsonProperty("codDvs")] public string Code { get; set; }
 
-        [JsonProperty("dvsEmi")] public CYVIVELHoldingPostionStrumDvsEmiDescrizioneResponse Description { get; set; }
+        [JsonProperty("descrizione")] public CYVIVELHoldingPostionStrumDvsEmiDescrizioneResponse Description { get; set; }
 
         /// <summary>
         /// A missing key leaves DecimalNumbers at 0, which would mean formatting with no decimals.

@@ -25,10 +25,9 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         }
 
         /// <summary>
-        /// This binds from "dvsEmi", the same key as the parent property, whereas the trading
-        /// currency block uses "descrizione" for the same role.
+        /// This binds from "descrizione", as the trading currency block does for the same role.
         /// </summary>
-        [JsonProperty("dvsEmi")]
+        [JsonProperty("descrizione")]
         public CYVIVELNewOrderValidationOrderStrumDvsEmiDescrizioneResponse Description
         {
             get

@@ -25,8 +25,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         }
 
         /// <summary>
-        /// Binds from "descrizione", unlike the issue currency block, which uses "dvsEmi" for its
-        /// description.
+        /// Binds from "descrizione", as the issue currency block does for its description.
         /// </summary>
         [JsonProperty("descrizione")]
         public CYVIVELNewOrderValidationOrderStrumDvsTratDescrizioneResponse Description

@@ -53,8 +53,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         private string codInfoProv8;
         private string codInfoProv9;
         /// <summary>
-        /// Issue currency block; its description binds from the key "dvsEmi", while the trading
-        /// currency block binds its description from "descrizione".
+        /// Issue currency block; its description binds from the key "descrizione", as the trading
+        /// currency block's does.
         /// </summary>
         private CYVIVELNewOrderValidationOrderStrumDvsEmiResponse dvsEmi;
         private CYVIVELNewOrderValidationOrderStrumTipoIntestatarioResponse tipoIntestatario;

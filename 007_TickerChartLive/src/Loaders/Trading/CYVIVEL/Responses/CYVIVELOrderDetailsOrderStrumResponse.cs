@@ -716,11 +716,10 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         private CYVIVELOrderDetailsOrderStrumDvsEmiDescrizioneResponse description;
         
         /// <summary>
-        /// The description object is read from a key named "dvsEmi", the same name the parent uses
-        /// for this whole object, while the matching currency class below reads it from
-        /// "descrizione". Renaming either attribute changes which JSON member fills the property.
+        /// The description object is read from "descrizione", as the matching currency class below
+        /// reads it. Renaming either attribute changes which JSON member fills the property.
         /// </summary>
-        [JsonProperty(PropertyName = "dvsEmi")]
+        [JsonProperty(PropertyName = "descrizione")]
         public CYVIVELOrderDetailsOrderStrumDvsEmiDescrizioneResponse Description
         {
             get
@@ -996,8 +995,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
     }
 
     /// <summary>
-    /// This is the currency object under "dvsTrat". It has the same shape as the "dvsEmi" currency
-    /// except for the JSON key of its description.
+    /// This is the currency object under "dvsTrat". It has the same shape as the "dvsEmi" currency.
     /// </summary>
     public class CYVIVELOrderDetailsOrderStrumDvsTratResponse
     {
@@ -1020,9 +1018,8 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         private CYVIVELOrderDetailsOrderStrumDvsTratDescrizioneResponse description;
         
         /// <summary>
-        /// This currency class reads its description from "descrizione", unlike the other currency
-        /// class, which reads it from "dvsEmi". Keep each attribute as it is, because the two
-        /// payloads differ.
+        /// This currency class reads its description from "descrizione", as the other currency
+        /// class does.
         /// </summary>
         [JsonProperty(PropertyName = "descrizione")]
         public CYVIVELOrderDetailsOrderStrumDvsTratDescrizioneResponse Description

@@ -11,9 +11,9 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         public string Code { get; set; }
 
         /// <summary>
-        /// Maps the nested "dvsEmi" key, same name as the parent's key.
+        /// Maps the nested "descrizione" key, as the trading currency does.
         /// </summary>
-        [JsonProperty("dvsEmi")]
+        [JsonProperty("descrizione")]
         public CYVIVELOrderModifyOrderStrumDvsEmiDescrizioneResponse Description { get; set; }
 
         [JsonProperty("numDec")]

@@ -11,7 +11,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         public string Code { get; set; }
 
         /// <summary>
-        /// Maps "descrizione", unlike the issue currency's "dvsEmi" key.
+        /// Maps "descrizione", as the issue currency does.
         /// </summary>
         [JsonProperty("descrizione")]
         public CYVIVELOrderModifyOrderStrumDvsTratDescrizioneResponse Description { get; set; }

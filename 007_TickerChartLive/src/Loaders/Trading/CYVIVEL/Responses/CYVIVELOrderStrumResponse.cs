@@ -250,11 +250,9 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses {
         public string Code { get => code; set => code = value; }
 
         /// <summary>
-        /// The nested description uses the key "dvsEmi" here, while the trading currency class uses
-        /// "descrizione"; the two shapes differ in this one key, so they cannot share a class
-        /// without a custom mapping.
+        /// The nested description uses the key "descrizione", as the trading currency class does.
         /// </summary>
-        [Newtonsoft.Json.JsonPropertyAttribute("dvsEmi")]
+        [Newtonsoft.Json.JsonPropertyAttribute("descrizione")]
         public CYVIVELOrderStrumDvsEmiDescrizioneResponse Description { get => description; set => description = value; }
 
         [Newtonsoft.Json.JsonPropertyAttribute("numDec")]
@@ -342,7 +340,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses {
     }
 
     /// <summary>
-    /// Trading currency, same layout as the issue currency apart from the description key.
+    /// Trading currency, same layout as the issue currency.
     /// </summary>
     public class CYVIVELOrderStrumDvsTratResponse {
         private string code;

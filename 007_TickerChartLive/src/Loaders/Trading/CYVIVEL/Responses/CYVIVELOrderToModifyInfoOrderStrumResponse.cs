@@ -334,11 +334,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
             set;
         }
 
-        /// <summary>
-        /// The nested field reuses the parent's name "dvsEmi"; it binds to this inner class, not to
-        /// the outer property.
-        /// </summary>
-        [JsonProperty("dvsEmi")]
+        [JsonProperty("descrizione")]
         public CYVIVELOrderToModifyInfoOrderStrumDvsEmiDescrizioneResponse Description
         {
             get;
@@ -459,8 +455,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
     }
 
     /// <summary>
-    /// Same layout as the DvsEmi class, except the description field is read from "descrizione"
-    /// rather than "dvsEmi".
+    /// Same layout as the DvsEmi class, the description field also read from "descrizione".
     /// </summary>
     public class CYVIVELOrderToModifyInfoOrderStrumDvsTratResponse
     {

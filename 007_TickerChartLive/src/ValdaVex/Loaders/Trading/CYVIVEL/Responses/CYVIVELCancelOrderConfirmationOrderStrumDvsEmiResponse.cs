@@ -9,7 +9,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         [Newtonsoft.Json.JsonProperty("codDvs")]
         public string Code { get; set; }
 
-        [Newtonsoft.Json.JsonProperty("dvsEmi")]
+        [Newtonsoft.Json.JsonProperty("descrizione")]
         public CYVIVELCancelOrderConfirmationOrderStrumDvsEmiDescrizioneResponse Description { get; set; }
 
         /// <summary>

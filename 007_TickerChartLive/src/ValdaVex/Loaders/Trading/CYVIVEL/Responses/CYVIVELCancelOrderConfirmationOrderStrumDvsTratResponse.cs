@@ -1,7 +1,7 @@
 namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
 {
     /// <summary>
-    /// Trading currency. Same layout as DvsEmi except for the description key.
+    /// Trading currency. Same layout as DvsEmi.
     /// </summary>
     public class CYVIVELCancelOrderConfirmationOrderStrumDvsTratResponse
     {

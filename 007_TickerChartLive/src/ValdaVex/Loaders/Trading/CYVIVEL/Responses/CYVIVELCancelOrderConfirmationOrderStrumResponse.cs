@@ -85,8 +85,7 @@ namespace TickerChartLive.Loaders.Trading.CYVIVEL.Responses
         public string CodInfoProv9 { get; set; }
 
         /// <summary>
-        /// This object's inner description sits under the key "dvsEmi", while DvsTrat reads its
-        /// description from "descrizione".
+        /// This object's inner description sits under the key "descrizione", as DvsTrat's does.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("dvsEmi")]
         public CYVIVELCancelOrderConfirmationOrderStrumDvsEmiResponse DvsEmi { get; set; }
