@@ -661,6 +661,16 @@ namespace TickerChart.Tests
             }
         }
 
+        // An order's details as Nordevio's reply gives them: an action's side ("orderside") in the
+        // side names the order list reads its "side" by. The action read it as an execution type,
+        // which has no such name, so the whole reply failed.
+        [Fact]
+        public void NordevioOrderDetailsActionsReadTheirSide()
+        {
+            var action = Newtonsoft.Json.JsonConvert.DeserializeObject<TickerChartLive.Loaders.Trading.Nordevio.Responses.OrderDetailsActionsResponseModel>("{\"orderside\":\"Sell\"}");
+            Assert.Equal("Sell", action.Orderside.ToString());
+        }
+
         // CYVIVEL's issue currency (dvsEmi) as its replies give it, its description under
         // "descrizione" as the trading currency's: every reply's issue currency keeps it. They read
         // it from a "dvsEmi" key inside, so it stayed empty.

@@ -105,7 +105,7 @@ namespace SignInServer
                         {
                             ["sequencenumber"] = (i + 1).ToString(), ["actiondate"] = h.Item2.ToString("yyyyMMdd"), ["validtill"] = order.TimeInForce.ToString(), ["actiontype"] = h.Item1 == "Filled" ? 6 : h.Item1 == "Cancelled" ? 4 : h.Item1 == "Modified" ? 2 : 1,
                             ["dealquantity"] = h.Item1 == "Filled" ? h.Item3 : 0, ["price"] = (double)h.Item4, ["netdealamount"] = h.Item1 == "Filled" ? (double)(h.Item3 * h.Item4) : 0,
-                            ["actionstatus"] = "A", ["lastupdated"] = h.Item2.ToString("yyyyMMdd"), ["orderside"] = order.AtMarket ? 7 : 5
+                            ["actionstatus"] = "A", ["lastupdated"] = h.Item2.ToString("yyyyMMdd"), ["orderside"] = order.Buy ? 1 : 2
                         }))
                     });
             }

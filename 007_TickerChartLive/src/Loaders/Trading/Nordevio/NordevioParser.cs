@@ -159,7 +159,7 @@ namespace TickerChartLive.Loaders.Trading.Nordevio
                 double fees = orderDetailsActions[i].Fees;
                 DateTime lastUpdated = ConversionUtils.ParseExactToDateTime(orderDetailsActions[i].Lastupdated, "yyyyMMdd");
                 double netDealAmount = orderDetailsActions[i].Netdealamount;
-                NordevioOrderExecutionType orderSideType = orderDetailsActions[i].Orderside;
+                NordevioOrderType orderSideType = orderDetailsActions[i].Orderside;
                 double price = orderDetailsActions[i].Price;
                 string rejectionCode = orderDetailsActions[i].Rejectioncode;
                 string sequenceNumber = orderDetailsActions[i].Sequencenumber;

@@ -16,7 +16,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
         private double feesValue;
         private DateTime lastUpdateValue;
         private double netDealAmountValue;
-        private NordevioOrderExecutionType orderExecutionTypeValue;
+        private NordevioOrderType orderExecutionTypeValue;
         private double priceValue;
         /// <summary>
         /// Passed in as a string and stored unchanged; the class attaches no meaning to its
@@ -36,7 +36,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
         /// an entry cannot be created empty and filled in later. Arguments are stored as given,
         /// with no checks, so null strings and negative amounts pass through unchanged.
         /// </summary>
-        public cls_NordevioOrderDetailsActionInfo(DateTime actionDate, NordevioOrderLastActionStatusType actionStatus, NordevioOrderDetailsActionTypeType actionType, int dealQuantity, double fees, DateTime lastUpdate, double netDealAmount, NordevioOrderExecutionType orderExecutionType, double price, string rejectionCode, string sequenceNumber, NordevioOrderExpirationType validTill, double vatEqu)
+        public cls_NordevioOrderDetailsActionInfo(DateTime actionDate, NordevioOrderLastActionStatusType actionStatus, NordevioOrderDetailsActionTypeType actionType, int dealQuantity, double fees, DateTime lastUpdate, double netDealAmount, NordevioOrderType orderExecutionType, double price, string rejectionCode, string sequenceNumber, NordevioOrderExpirationType validTill, double vatEqu)
         {
             // Assigns through the public setters rather than the fields, so any logic later added
             // to a setter also runs during construction.
@@ -104,7 +104,7 @@ namespace TickerChartLive.Services.Trading.Nordevio
             set => this.netDealAmountValue = value;
         }
 
-        public NordevioOrderExecutionType OrderExecutionType
+        public NordevioOrderType OrderExecutionType
         {
             get => this.orderExecutionTypeValue;
 

@@ -56,11 +56,11 @@ namespace TickerChartLive.Loaders.Trading.Nordevio.Responses
         public string Lastupdated { get; set; }
 
         /// <summary>
-        /// Uses the execution-type enum, not the side enum that the order list uses for "side".
+        /// Uses the side enum that the order list uses for "side".
         /// </summary>
         [JsonProperty("orderside")]
         [JsonConverter(typeof(StringEnumConverter))]
-        public NordevioOrderExecutionType Orderside { get; set; }
+        public NordevioOrderType Orderside { get; set; }
 
         [JsonProperty("rejectioncode")]
         public string Rejectioncode { get; set; }
