@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Common;
 using Common.Authorizations;
+using HarmonyLib;
+using TickerChartLive.Services.DataStreaming;
+using TickerChartLive.Services.DataStreaming.Streamers;
 using TickerChartLive.Services.Screens;
 using TickerChartLive.Views.Screens.BigTrades;
 using TickerChartLive.Views.Screens.CompanyAnalysis;
@@ -151,6 +157,55 @@ namespace TickerChart.Tests
             GlobalFlags.SetAppType(AppType.Quant);
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.LiveTrader_MainScreens));
             GlobalFlags.SetAppType(AppType.Live);
+        }
+
+        static readonly List<FeatureType> granted = new List<FeatureType>();
+        static List<string> sent;
+
+        static bool GrantedOnly(FeatureType featureType, ref bool __result)
+        {
+            __result = granted.Contains(featureType);
+            return false;
+        }
+
+        static bool Sent(Dictionary<string, ITopicService> symbols)
+        {
+            sent = symbols.Keys.ToList();
+            return false;
+        }
+
+        // The general purpose stream's filter passes the global alerts to a user granted the
+        // sector alerts (and global analysis, which its "/GLOBAL" topics ask for) and the user's
+        // announcements to one granted the announcement stream, the features the stream adds them
+        // for; each was held back by the other's feature. The features are granted through
+        // Harmony (the rules grant neither) and what the filter hands the market stream is kept.
+        [Fact]
+        public void TheGeneralStreamPassesAlertsAndAnnouncementsForTheFeaturesItAddsThemFor()
+        {
+            AuthorizationService.CreateInstance(new NoRealTimeMarkets());
+            var harmony = new Harmony("tests.general-stream-features");
+            BindingFlags own = BindingFlags.Static | BindingFlags.NonPublic;
+            harmony.Patch(typeof(AuthorizationService).GetMethod("IsAuthorized", new[] { typeof(FeatureType), typeof(UnAuthorizedFeatureReason).MakeByRefType() }), prefix: new HarmonyMethod(typeof(ScreenFeaturesTests).GetMethod(nameof(GrantedOnly), own)));
+            harmony.Patch(typeof(MarketStreamer).GetMethod("AddSubscription", new[] { typeof(Dictionary<string, ITopicService>) }), prefix: new HarmonyMethod(typeof(ScreenFeaturesTests).GetMethod(nameof(Sent), own)));
+            try
+            {
+                var stream = new GeneralPurposeStreamer("", null, null, null);
+                var topics = new Dictionary<string, ITopicService> { { AlertsTopicService.GLOBAL_ALERTS_TOPIC, null }, { AnnouncementTopicService.ANNOUNCEMENT_TOPIC + "/DEMO", null } };
+
+                granted.AddRange(new[] { FeatureType.SectorAlert, FeatureType.GlobalAnalysis });
+                stream.AddSubscription(topics);
+                Assert.Equal(new[] { AlertsTopicService.GLOBAL_ALERTS_TOPIC }, sent);
+
+                granted.Clear();
+                granted.Add(FeatureType.MyAnnouncementStream);
+                stream.AddSubscription(topics);
+                Assert.Equal(new[] { AnnouncementTopicService.ANNOUNCEMENT_TOPIC + "/DEMO" }, sent);
+            }
+            finally
+            {
+                harmony.UnpatchAll("tests.general-stream-features");
+                granted.Clear();
+            }
         }
     }
 }

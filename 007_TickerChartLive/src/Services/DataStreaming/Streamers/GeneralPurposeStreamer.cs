@@ -217,7 +217,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
                 }
                 if (key.StartsWith(AlertsTopicService.GLOBAL_ALERTS_TOPIC))
                 {
-                    if (AuthorizationService.Instance.IsAuthorized(FeatureType.MyAnnouncementStream) == false)
+                    if (AuthorizationService.Instance.IsAuthorized(FeatureType.SectorAlert) == false)
                     {
                         continue;
                     }
@@ -238,7 +238,7 @@ namespace TickerChartLive.Services.DataStreaming.Streamers
                 }
                 if (key.StartsWith(AnnouncementTopicService.ANNOUNCEMENT_TOPIC))
                 {
-                    if (AuthorizationService.Instance.IsAuthorized(FeatureType.SectorAlert) == false)
+                    if (AuthorizationService.Instance.IsAuthorized(FeatureType.MyAnnouncementStream) == false)
                     {
                         continue;
                     }
