@@ -166,6 +166,40 @@ namespace TickerChart.Tests
             });
         }
 
+        // A smart orders screen that fails as the list reloads after an update (hiding its loading
+        // image): the dialog still hears back, with a failure (its callback was handed a bool,
+        // which it cannot take, and the dialog never heard back).
+        class FailingScreen : ISmartOrdersListeners
+        {
+            public void PopulateSmartOrders() { }
+            public void ShowLoadingImage() { }
+            public void HideLoadingImage() { throw new InvalidOperationException(); }
+            public void HandleSmartOrdersDisposed() { }
+        }
+
+        [Fact]
+        public void ASmartOrderUpdateThatFailsOnTheWayAnswersWithAFailure()
+        {
+            BehindTheCheck(() =>
+            {
+                clsAlertInfo alert = Saved(PriceAlert("100"));
+                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
+                LoaderResponse<bool> added = null;
+                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
+                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                var screen = new FailingScreen();
+                SmartOrdersService.Instance.RegisterSmartOrdersListenerScreen(screen);
+                try
+                {
+                    LoaderResponse<bool> updated = null;
+                    SmartOrdersService.Instance.UpdateSmartOrder(SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID), response => updated = response);
+                    Until(() => updated != null);
+                    Assert.False(updated.IsSuccess);
+                }
+                finally { SmartOrdersService.Instance.UnRegisterSmartOrdersListenerScreen(screen); }
+            });
+        }
+
         // A smart order's alert as the paper trading dialog makes it (ORDER, "LastPrice EQUAL
         // price"): the smart orders centre (its "All" filter) shows its condition and status.
         [Fact]

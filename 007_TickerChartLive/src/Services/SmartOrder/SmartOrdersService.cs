@@ -99,8 +99,7 @@ namespace TickerChartLive.Services.SmartOrder
                 ServerLogger.Instance.LogError(ex);
                 if (callBack != null)
                 {
-                    // This passes a bool where the delegate expects a LoaderResponse<bool>.
-                    TcAppSharedMethods.MainForm.BeginInvoke(callBack, false);
+                    TcAppSharedMethods.MainForm.BeginInvoke(callBack, new LoaderResponse<bool>(false, false, false));
                 }
             }
         }
