@@ -615,6 +615,53 @@ namespace TickerChart.Tests
                 Assert.False(TickerChartLive.Services.Recorder.ScreenRecorder.MicConnected);
         }
 
+        // A recording with sound (a machine with a microphone, its input not opened here) makes its
+        // video once both the screen capture and the microphone have stopped (the capture
+        // stopping first made it at once, closing the sound file while sound still came).
+        static int videosMade;
+        static bool MadeAVideo() { videosMade++; return false; }
+        static bool OneDevice(ref int __result) { __result = 1; return false; }
+        static bool Skip() { return false; }
+
+        [Fact]
+        public void ARecordingWithSoundIsMadeOnceBothItsCaptureAndMicrophoneStopped()
+        {
+            var harmony = new HarmonyLib.Harmony("tests.video-recorder");
+            Func<string, HarmonyLib.HarmonyMethod> prefix = name => new HarmonyLib.HarmonyMethod(typeof(ShellOtherTests).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic));
+            Type recorderType = typeof(TickerChartLive.Services.Recorder.VideoRecorder), input = typeof(NAudio.Wave.WaveInEvent);
+            harmony.Patch(input.GetProperty("DeviceCount").GetGetMethod(), prefix(nameof(OneDevice)));
+            harmony.Patch(input.GetMethod("GetCapabilities"), prefix(nameof(Skip)));
+            harmony.Patch(input.GetMethod("StartRecording"), prefix(nameof(Skip)));
+            harmony.Patch(recorderType.GetMethod("ProduceTheVideo", Private), prefix(nameof(MadeAVideo)));
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            try
+            {
+                var recorder = TickerChartLive.Services.Recorder.VideoRecorder.Create();
+                recorder.recordingBaseDir = Directory.CreateDirectory(Path.Combine(folder, "r")).FullName;
+                recorder.RecordArea = new System.Drawing.Rectangle(0, 0, 8, 8);
+                object audio = recorderType.GetField("_audio", Private).GetValue(recorder);
+                Action microphoneStops = () => ((EventHandler<NAudio.Wave.StoppedEventArgs>)input.GetField("RecordingStopped", Private).GetValue(audio))(audio, new NAudio.Wave.StoppedEventArgs());
+                Action captureStops = () =>
+                {
+                    recorder.StopRecording();
+                    var capture = (TickerChartMedia.Video.ScreenCaptureStream)recorderType.GetField("_frameSelector", Private).GetValue(recorder);
+                    while (capture.IsRunning) Thread.Sleep(10);
+                };
+
+                videosMade = 0;
+                recorder.StartRecording();
+                captureStops();
+                Assert.Equal(0, videosMade);
+                microphoneStops();
+                Assert.Equal(1, videosMade);
+            }
+            finally
+            {
+                harmony.UnpatchAll("tests.video-recorder");
+                Directory.Delete(folder, true);
+            }
+        }
+
         // A cloud workspace's author card lists the author's mobile number among the contact rows,
         // as entered (the card filled it only in Arabic, so its row stayed hidden).
         [Fact]

@@ -224,7 +224,7 @@ namespace TickerChartLive.Services.Recorder
 				_audio.StartRecording();
 				// This handler is added on every start, so after several recordings AudioFinished
 				// runs several times per stop.
-				_audioFinished = true;
+				_audioFinished = false;
 				_audio.RecordingStopped += AudioFinished;
 			}
 			else
