@@ -616,8 +616,9 @@ namespace TickerChart.Tests
         }
 
         // A recording with sound (a machine with a microphone, its input not opened here) makes its
-        // video once both the screen capture and the microphone have stopped (the capture
-        // stopping first made it at once, closing the sound file while sound still came).
+        // video once both the screen capture and the microphone have stopped, whichever stops
+        // first (the capture stopping first made it at once, closing the sound file while sound
+        // still came; the microphone stopping first made it while frames still came).
         static int videosMade;
         static bool MadeAVideo() { videosMade++; return false; }
         static bool OneDevice(ref int __result) { __result = 1; return false; }
@@ -653,6 +654,15 @@ namespace TickerChart.Tests
                 captureStops();
                 Assert.Equal(0, videosMade);
                 microphoneStops();
+                Assert.Equal(1, videosMade);
+
+                // The sound file is closed, as the production (not run here) does.
+                ((IDisposable)recorderType.GetField("_waveWriter", Private).GetValue(recorder)).Dispose();
+                videosMade = 0;
+                recorder.StartRecording();
+                microphoneStops();
+                Assert.Equal(0, videosMade);
+                captureStops();
                 Assert.Equal(1, videosMade);
             }
             finally

@@ -203,7 +203,7 @@ namespace TickerChartLive.Services.Recorder
 			_frameCounter = 0;
 			_recordTimer.Start();
 			_frameSelector.Start();
-			_recordingStarted = true;
+			_recordingStarted = false;
 			if (CanAudioRecord)
 			{
 				// OpenWrite keeps the old file length, so a shorter new recording can leave
@@ -390,8 +390,7 @@ namespace TickerChartLive.Services.Recorder
 		}
 
 		/// <summary>
-		/// Whichever of video stop and audio stop fires last starts production, depending on how
-		/// _audioFinished is set.
+		/// Whichever of video stop and audio stop fires last starts production.
 		/// </summary>
 		private void _frameSelector_PlayingFinished(object sender, ReasonToFinishPlaying reason)
 		{
