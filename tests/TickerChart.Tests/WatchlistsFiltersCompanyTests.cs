@@ -152,6 +152,33 @@ namespace TickerChart.Tests
             Assert.Equal(CustomFilterInfo.MarketWatchFilterCalculatedValue.Negative, apply("9.5", "300"));
         }
 
+        // The market watch's money-flow columns (SImbalance, ASize, BSImpact) follow the sizes of
+        // the last tick, C and CV: an update of CV alone works them out with the quote's C (it
+        // changed nothing), and one of neither leaves them (a CP set them to their neutral values).
+        [Fact]
+        public void MoneyFlowColumnsFollowAnUpdateOfEitherSizeOfTheLastTick()
+        {
+            var service = TickerChartLive.Services.Quotes.QuotesTopicService.Instance;
+            service.Start();
+            TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm = new Form();
+            Assert.NotEqual(IntPtr.Zero, TickerChartLive.Services.ApplicationsSharedMethods.TcAppSharedMethods.MainForm.Handle);
+            ((HashSet<string>)service.GetType().GetField("_topicFields", Private).GetValue(service)).Add("MF1:SMP");
+            var quote = new System.Collections.Concurrent.ConcurrentDictionary<string, FieldInfo>();
+            quote["C"] = new FieldInfo(FieldType.Double, "C", "30");
+            object snapshots = service.GetType().GetField("_snapshotManager", Private).GetValue(service);
+            snapshots.GetType().GetMethod("Add").Invoke(snapshots, new object[] { "/MF1:SMP", quote });
+            Func<string, Dictionary<string, FieldInfo>> update = field =>
+            {
+                var fields = new Dictionary<string, FieldInfo> { [field] = new FieldInfo(FieldType.Double, field, "10") };
+                service.PushRealTimeDataRecievedFromDispatcher(new Dictionary<string, Dictionary<string, FieldInfo>> { ["Q.MF1.SMP"] = fields }, null);
+                return fields;
+            };
+            Dictionary<string, FieldInfo> sizes = update("CV");
+            Assert.Equal(new[] { 20.0, 3.0, 75.0 }, new[] { "SImbalance", "ASize", "BSImpact" }.Select(k => sizes[k].DoubleValue));
+            Assert.False(update("CP").ContainsKey("SImbalance"));
+            Assert.Equal(20.0, quote["SImbalance"].DoubleValue);
+        }
+
         // The company analysis screen's load (AnalysisService, as the screen calls it with the
         // company's ID): the ideas on the company from the stand-in.
         [Fact]

@@ -425,8 +425,8 @@ namespace TickerChartLive.Services.Quotes
                     if (fullSnapShot != null)
                     {
                         // Money-flow values are recomputed only when the update carries "C" or
-                        // "CP". Any other update leaves them unchanged.
-                        if (fieldsMap.ContainsKey("C") || fieldsMap.ContainsKey("CP"))
+                        // "CV". Any other update leaves them unchanged.
+                        if (fieldsMap.ContainsKey("C") || fieldsMap.ContainsKey("CV"))
                         {
                             CalculateAndAddMoneyFlowFields(symbol, fieldsMap, fullSnapShot);
                         }
