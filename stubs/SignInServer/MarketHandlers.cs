@@ -215,7 +215,7 @@ namespace SignInServer
         /// A market's technical signals (TechnicalSignalsHttpRequest; LINK_HISTORICAL_NUMERICAL_ALERTS).
         /// GET nif, lang, studie (the interval: "1", "5", "15", "30", "60", "240" minutes, "D", "W",
         /// "M"), market. A signal where a company's 5-bar average of closes crosses its 20-bar one
-        /// (CROSS_MA_EMA_5_20__UP / __DOWN), in its last 20 bars. TechnicalSignalsParser reads a JSON
+        /// (CROSS_MA_EMA_5_20__UP / __DOWN), in its bars from the 21st on. TechnicalSignalsParser reads a JSON
         /// array of "interval,yyyyMMddHHmmss,ticker,signal,value".
         /// </summary>
         [Path("/HistoricalNumericalAlerts")]
@@ -227,7 +227,7 @@ namespace SignInServer
             foreach (Company company in MarketTape.Companies().Where(c => c.Market == Query(request, "market")))
             {
                 List<Trade> closes = MarketTape.Bars(company, length, DateTime.Today, 45).Select(b => b.Last()).ToList();
-                for (int i = Math.Max(20, closes.Count - 20); i < closes.Count; i++)
+                for (int i = 20; i < closes.Count; i++)
                 {
                     double fast = Average(closes, i, 5) - Average(closes, i, 20), before = Average(closes, i - 1, 5) - Average(closes, i - 1, 20);
                     if (fast > 0 != before > 0)

@@ -238,7 +238,7 @@ namespace TickerChart.Tests
             Assert.NotEmpty(signals);
             Assert.All(signals, s => Assert.Equal("60", s.Interval));
             Assert.All(signals, s => Assert.Equal(s.Signal + (s.Signal.EndsWith("UP") ? "_TOP" : "_BOTTOM"), s.AchievedValue));
-            Assert.Contains(signals, s => s.Company.Symbol == "2010.SMP");
+            Assert.All(signals, s => Assert.EndsWith(".SMP", s.Company.Symbol));
         }
 
         // Time and sales of a day as the screen asks it (CompanyTradesLoader): all the day's trades
