@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Common.Interfaces;
 using Common.Market;
 using FenvoVo.AutoCompleteMenu;
+using FenvoVo.CustomControls;
 using FenvoVo.CustomControls.AutoCompleteTextBox;
 using FenvoVo.ToolTips;
 using ObtaRia;
@@ -87,6 +88,28 @@ namespace TickerChart.Tests
                 SearchByCompanyInfoToolTip picker = SearchByCompanyInfoToolTip.Instance(ExcludedCompanies.None);
                 Assert.Equal("SAB", picker.SelectedSymbol);
                 picker.Dispose();
+            }
+        }
+
+        // The tool-strip host passes on the company its box picks and the box's clear request.
+        [Fact]
+        public void ToolStripHostPassesOnThePickedCompanyAndTheClearRequest()
+        {
+            using (var host = new CustomAutoCompleteTextBoxHost())
+            {
+                CompanyRowInfo picked = null;
+                bool cleared = false;
+                host.ItemSelected += company => picked = company;
+                host.ClearRequested += () => cleared = true;
+                var aramco = new CompanyRowInfo("2222.SMP", "0", null, null, "Saudi Aramco", "Saudi Aramco", "2222", "", "");
+                MethodInfo selected = typeof(CustomAutoCompleteTextBoxControl).GetMethod("SearchByCompanyInfoToolTip_CompanySelected", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo clear = typeof(CustomAutoCompleteTextBoxControl).GetMethod("SearchByCompanyInfoToolTip_ClearRequested", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                selected.Invoke(host.Control, new object[] { aramco });
+                clear.Invoke(host.Control, null);
+
+                Assert.Same(aramco, picked);
+                Assert.True(cleared);
             }
         }
     }

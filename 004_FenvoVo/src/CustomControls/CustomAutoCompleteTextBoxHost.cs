@@ -33,6 +33,8 @@ namespace FenvoVo.CustomControls
             : base(new CustomAutoCompleteTextBoxControl())
         {
             InitializeComponent();
+            ((CustomAutoCompleteTextBoxControl)Control).ItemSelected += AutoCompleteControl_Selected;
+            ((CustomAutoCompleteTextBoxControl)Control).ClearRequested += AutoCompleteControl_ClearRequested;
         }
 
         /// <summary>
@@ -90,8 +92,8 @@ namespace FenvoVo.CustomControls
         }
 
         /// <summary>
-        /// These forwarders re-raise the inner control's events. Nothing here subscribes them to
-        /// the inner control, so they fire only if that is done elsewhere.
+        /// These forwarders re-raise the inner control's events; the constructor subscribes them to
+        /// the inner control.
         /// </summary>
         private void AutoCompleteControl_Selected(CompanyRowInfo company)
         {
