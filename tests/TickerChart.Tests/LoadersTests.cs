@@ -2,11 +2,12 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 using Common;
+using TickerChartLive.Loaders.Http;
 using Xunit;
 
 namespace TickerChart.Tests
 {
-    // What the brokers' loaders send with their requests.
+    // What the loaders send with their requests.
     public class LoadersTests
     {
         // A broker sends the password RSA-encrypted with the public key (modulus and exponent in
@@ -36,6 +37,16 @@ namespace TickerChart.Tests
         {
             Assert.Equal("4131", CryptographyUtils.GetHexFromAsciiFromString("A1"));
             Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", CryptographyUtils.Sha1Hash("abc").ToLower());
+        }
+
+        // A query written already encoded in a request's address is rebuilt with the same values,
+        // not encoded a second time.
+        [Fact]
+        public void AnEncodedQueryIsRebuiltWithTheSameValues()
+        {
+            var url = new HttpURL("http://localhost/Keys.dll/list?name=Saudi%20Aramco&q=a+b");
+            url.AppendExtraQueryStringParameters(new clsHttpRequestParamsInfo("page", "2"));
+            Assert.Equal("http://localhost/Keys.dll/list?name=Saudi%20Aramco&q=a%20b&page=2", url.ToString());
         }
     }
 }

@@ -70,11 +70,11 @@ namespace TickerChartLive.Loaders.Http
                     {
                         if (keyValue.Length == 2)
                         {
-                            odQueryString[keyValue[0]] = keyValue[1];
+                            odQueryString[HttpUtility.UrlDecode(keyValue[0])] = HttpUtility.UrlDecode(keyValue[1]);
                         }
                         else
                         {
-                            odQueryString[keyValue[0]] = String.Empty;
+                            odQueryString[HttpUtility.UrlDecode(keyValue[0])] = String.Empty;
                         }
                     }
                 }
@@ -108,9 +108,9 @@ namespace TickerChartLive.Loaders.Http
         }
 
         /// <summary>
-        /// Always includes '?', even when there are no parameters. Keys and values are escaped
-        /// again here, so input that was already percent-encoded gets double-encoded, e.g. "%20"
-        /// becomes "%2520". The base is decoded first and then re-escaped.
+        /// Always includes '?', even when there are no parameters. Keys and values are held decoded
+        /// and escaped here, so a "%20" or "+" read from the URL goes out as "%20". The base is
+        /// decoded first and then re-escaped.
         /// </summary>
         public override string ToString()
         {
