@@ -737,7 +737,7 @@ namespace RalreVel.TickerDrawing
         {
             double a = CalcualteAngle(p1, p2);
             double r = Distance(p1, p2) / 2;
-            return r * Math.Sin(a);
+            return r * Math.Sin(DegreesToRadians(a));
         }
 
         public static PointF FindCenterPointOfCircle(PointF p1, PointF p2)

@@ -202,5 +202,14 @@ namespace TickerChart.Tests
             Assert.Equal(RiskRatioKind.MONEY, drawing.RiskRatioType);
             Assert.Equal(50, drawing.RiskRatioValue);
         }
+
+        // The radius takes the sine of the angle between the two points in degrees: 45 degrees
+        // over a 10 by 10 diagonal gives 5, and a vertical pair 10 apart has its center midway.
+        [Fact]
+        public void CircleRadiusAndCenterTakeTheAngleInDegrees()
+        {
+            Assert.Equal(5, GraphicsUtil.CalculateRadius(new PointF(0, 0), new PointF(10, 10)), 4);
+            Assert.Equal(new PointF(0, 5), GraphicsUtil.FindCenterPointOfCircle(new PointF(0, 0), new PointF(0, 10)));
+        }
     }
 }
