@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using Common;
+using HarmonyLib;
+using Newtonsoft.Json.Linq;
+using TickerChartLive.Loaders.Community.PublishChart;
 using TickerChartLive.Loaders.Http;
+using TickerChartLive.Services.Community.PublishChart;
+using TickerChartLive_Properties;
 using Xunit;
 
 namespace TickerChart.Tests
@@ -47,6 +54,35 @@ namespace TickerChart.Tests
             var url = new HttpURL("http://localhost/Keys.dll/list?name=Saudi%20Aramco&q=a+b");
             url.AppendExtraQueryStringParameters(new clsHttpRequestParamsInfo("page", "2"));
             Assert.Equal("http://localhost/Keys.dll/list?name=Saudi%20Aramco&q=a%20b&page=2", url.ToString());
+        }
+
+        static Dictionary<string, object> published;
+
+        // Stands in for the publish request: keeps what the loader hands it and sends nothing.
+        static bool KeepPublished(Dictionary<string, object> args, ref JToken __result)
+        {
+            published = args;
+            __result = null;
+            return false;
+        }
+
+        // A Renko chart is published with its own repeat, as every other interval is.
+        [Fact]
+        public void ARenkoChartIsPublishedWithItsOwnRepeat()
+        {
+            StandIn.SignIn();
+            var harmony = new Harmony("tests.publish-chart-args");
+            harmony.Patch(typeof(PublishChartLoaderHttpRequests).GetMethod("PublishChartHttpRequest"), prefix: new HarmonyMethod(typeof(LoadersTests).GetMethod(nameof(KeepPublished), BindingFlags.Static | BindingFlags.NonPublic)));
+            try
+            {
+                new PublishChartLoader().PublishChart(new PublishChartInfo { Intervals = EnumIntervals.kRenko, IntervalRepeat = 5 });
+                Assert.Equal("renko", published["intervalType"]);
+                Assert.Equal("5", published["intervalRepeat"]);
+            }
+            finally
+            {
+                harmony.UnpatchAll("tests.publish-chart-args");
+            }
         }
     }
 }

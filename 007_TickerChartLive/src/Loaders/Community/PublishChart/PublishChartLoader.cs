@@ -89,10 +89,7 @@ namespace TickerChartLive.Loaders.Community.PublishChart
                         break;
                     case EnumIntervals.kRenko:
                         intervalType = "renko";
-                        // Renko is the only interval whose repeat is sent multiplied, so a repeat
-                        // of 5 goes out as "15". Every other interval type sends its repeat
-                        // unchanged.
-                        intervalRepeat = ConversionUtils.ToString(publishChartInfo.IntervalRepeat * 3);
+                        intervalRepeat = ConversionUtils.ToString(publishChartInfo.IntervalRepeat);
                         break;
                     case EnumIntervals.kKagi:
                         intervalType = "kagi";
