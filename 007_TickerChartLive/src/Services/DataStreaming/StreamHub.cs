@@ -76,8 +76,8 @@ namespace TickerChartLive.Services.DataStreaming
                         connection.SetProxy(ConversionUtils.ToString(proxy.Address), ((NetworkCredential)proxy.Credentials).UserName, ((NetworkCredential)proxy.Credentials).Password);
                 }
 
-                // Connect finishes only after the receive loop started inside it has ended, so
-                // this await can outlast the session.
+                // Connect returns once the receive loop started inside it first waits for a
+                // message, not when the loop ends.
                 await connection.Connect(serverAddress, this, this);
                 // The connection is stored only after Connect returns, so IsConnected reads false
                 // while Connect is still running.
