@@ -66,6 +66,15 @@ namespace TickerChart.Tests
             return alert;
         }
 
+        // A paper trading smart order of 10 at 25.5 on an alert, as the dialog adds it.
+        static void AddOrder(clsAlertInfo alert)
+        {
+            var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
+            LoaderResponse<bool> added = null;
+            SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
+            Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+        }
+
         static clsAlertInfo Saved(clsAlertInfo alert)
         {
             LoaderResponse<string> saved = null;
@@ -127,10 +136,7 @@ namespace TickerChart.Tests
             BehindTheCheck(() =>
             {
                 clsAlertInfo alert = Saved(PriceAlert("100"));
-                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
-                LoaderResponse<bool> added = null;
-                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
-                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                AddOrder(alert);
                 clsSmartOrderInfo listed = SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID);
                 Assert.Equal(new object[] { 10, SmartOrderSide.BUY, 25.5, SmartOrderStatus.PENDING }, new object[] { listed.Quantity, listed.OrderSide, listed.OrderPrice, listed.OrderStatus });
 
@@ -183,10 +189,7 @@ namespace TickerChart.Tests
             BehindTheCheck(() =>
             {
                 clsAlertInfo alert = Saved(PriceAlert("100"));
-                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
-                LoaderResponse<bool> added = null;
-                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
-                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                AddOrder(alert);
                 var screen = new FailingScreen();
                 SmartOrdersService.Instance.RegisterSmartOrdersListenerScreen(screen);
                 try
@@ -213,10 +216,7 @@ namespace TickerChart.Tests
                 alert = Saved(alert);
                 var center = BrokerSmartOrdersCenterScreen.InternalInstance();
                 Assert.NotEqual(IntPtr.Zero, center.Handle);
-                var order = new clsSmartOrderInfo { AlertId = alert.ID, AccountId = "P1", TraderType = SmartOrderTraderType.PaperTrading, Quantity = 10, OrderSide = SmartOrderSide.BUY, OrderType = SmartOrderType.LIMIT, OrderPrice = 25.5, OrderStatus = SmartOrderStatus.PENDING };
-                LoaderResponse<bool> added = null;
-                SmartOrdersService.Instance.AddSmartOrder(order, response => added = response);
-                Until(() => added != null && SmartOrdersService.Instance.GetSmartOrderByAlertId(alert.ID) != null);
+                AddOrder(alert);
                 center.FilterSmartOrderStatus = "ALL";
                 center.PopulateSmartOrders();
                 iGRow row = Grid(center).Rows.Cast<iGRow>().Single(r => r.Key == alert.ID);
