@@ -196,6 +196,24 @@ namespace TickerChart.Tests
             templates.DeleteStrategyTemplate(info.ID);
         }
 
+        // A saved template's parameters are written in the form its file is read back with, so
+        // reading the file again gives the template its variable and the value kept for it.
+        [Fact]
+        public void ASavedTemplateKeepsItsParametersInItsFile()
+        {
+            SignIn();
+            var templates = TickerChartLive.Services.TechnicalStrategyTemplate.TechnicalStrategyTemplateService.Manager;
+            var info = new TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplateInfo { ID = templates.GetNewID(), Name = "Close over level", Equation = "[CLOSE] gt 10", Category = "Trend" };
+            info.Parameters = new List<TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplatesVariablesInfo> { new TickerChartLive.Services.TechnicalStrategyTemplate.cls_TechnicalStrategyTemplatesVariablesInfo("Level", "Lowest close", false, "", "10") };
+            templates.AddNewTechnicalStrategyTemplate(info, out bool existing);
+            string saved = System.IO.File.ReadAllText(templates.PathTechnicalStrategyTemplatesFile);
+            templates.DeleteStrategyTemplate(info.ID);
+            templates.ReadFromFile(saved);
+            var read = templates.GetTechnicalStrategyTemplate(info.ID).Parameters.Single();
+            templates.DeleteStrategyTemplate(info.ID);
+            Assert.Equal(new[] { "Level", "Lowest close", "10" }, new[] { read.Name, read.Description, read.DefaultValue });
+        }
+
         // A ready template's number variable, bound to MA's period (2 to 300), keeps the value
         // stored for it as its number box takes the period's limits.
         [Fact]

@@ -268,10 +268,9 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                             xmlWriter.WriteElementString("id", templateInfo.ID);
                             xmlWriter.WriteElementString("name", templateInfo.Name);
                             xmlWriter.WriteElementString("equation", templateInfo.Equation);
-                            // This serialises the whole template, not just its Parameters list.
-                            // StringVariablesToList reads the value back by splitting on '|' and
-                            // "<or>".
-                            xmlWriter.WriteElementString("parameters", ConversionUtils.ToString(templateInfo));
+                            // Parameters are joined with '|' and their five fields with "<or>",
+                            // the form StringVariablesToList reads back.
+                            xmlWriter.WriteElementString("parameters", string.Join("|", templateInfo.Parameters.Select(p => string.Join("<or>", p.Name, p.Description, p.IsBoundedToIndicatorValidValues, p.SourceIndicator_ParameterName, p.DefaultValue))));
                             xmlWriter.WriteElementString("description", templateInfo.Description);
                             if (templateInfo.SampleImage != null)
                             {
