@@ -32,6 +32,16 @@ namespace TickerChart.Tests
             Assert.StartsWith("[Live_API_LorriLix]", log);
         }
 
+        // A symbol with no quote snapshot yet (as a TradeStation order's, bounded by its own max
+        // and min) still gets its stepped prices, with no reference price appended.
+        [Fact]
+        public void PricesAreListedForASymbolWithoutASnapshot()
+        {
+            var prices = TickerChartLive.Services.Trading.PriceSelectorService.GetAvailablePrices("NOQUOTE.SMP", 10.05, 10);
+            Assert.NotEmpty(prices);
+            Assert.All(prices, p => Assert.False(string.IsNullOrEmpty(p.ItemValue)));
+        }
+
         // The buy quantity pad's "1" and "-1" buttons move the quantity by one, as they read.
         [Fact]
         public void BuyQuantityPadsOneButtonsAddAndTakeOne()

@@ -48,8 +48,8 @@ namespace TickerChartLive.Services.Trading
 
             double curHighPrice = definedMax;
 
-            // Indexed without a check: a missing snapshot or a missing "21" key throws here.
-            string originalFormattedPrevClose = snapShot["21"].FormattedValue;
+            // Null when the snapshot or its "21" key is missing; then no price is marked or appended.
+            string originalFormattedPrevClose = snapShot != null && snapShot.ContainsKey("21") ? snapShot["21"].FormattedValue : null;
 
             List<ExtendedComboBoxItem> availablePrices = new List<ExtendedComboBoxItem>();
 
@@ -74,13 +74,16 @@ namespace TickerChartLive.Services.Trading
                 curHighPrice = curHighPrice - tickSize;
             }
 
-            string formattedAllowedMaxDifferencePrice = snapShot["21"].FormattedValue;
+            string formattedAllowedMaxDifferencePrice = originalFormattedPrevClose;
             string formattedPrevClose = formattedAllowedMaxDifferencePrice;
             formattedPrevClose = string.Format("{0}\r {1}", formattedPrevClose, TcTextTranslation.ArabizingFormText("قبلي", 111));
 
-            // The "21" reference price is always appended last, even when it already appeared in
-            // the stepped range.
-            availablePrices.Add(new ExtendedComboBoxItem(formattedAllowedMaxDifferencePrice, formattedPrevClose));
+            // The "21" reference price, when known, is appended last, even when it already
+            // appeared in the stepped range.
+            if (formattedAllowedMaxDifferencePrice != null)
+            {
+                availablePrices.Add(new ExtendedComboBoxItem(formattedAllowedMaxDifferencePrice, formattedPrevClose));
+            }
 
             // Thins long lists to about 100 entries. For example, 350 items gives step 3, keeping
             // indexes 0, 3, 6 and so on, about 117 items. Step 1 (100–199 items) is left
@@ -93,7 +96,7 @@ namespace TickerChartLive.Services.Trading
                         availablePrices.Where((x, i) => i % stepToBeIgnored == 0).ToList();
 
                 // Index 0 always passes i % step == 0, so only the last item, the appended
-                // reference price, can actually be missing and need re-adding.
+                // reference price when there is one, can actually be missing and need re-adding.
                 if (!filteredList.Contains(availablePrices[0]))
                 {
                     filteredList.Insert(0, availablePrices[0]);
