@@ -1591,11 +1591,11 @@ namespace TickerChartLive.Services.Trading.PaperTrading
         {
             if (side == PaperTradingOrderSide.BUY)
             {
-                return TextTranslation.TcTextTranslation.ArabizingFormText("Expired", 14);
+                return TextTranslation.TcTextTranslation.ArabizingFormText("Buy", 14);
             }
             if (side == PaperTradingOrderSide.SELL)
             {
-                return TextTranslation.TcTextTranslation.ArabizingFormText("Bought", 13);
+                return TextTranslation.TcTextTranslation.ArabizingFormText("Sell", 13);
             }
             return null;
         }
