@@ -374,6 +374,23 @@ namespace TickerChart.Tests
             }
         }
 
+        // SeldaBex: an order the server accepts ("NULL" error) is a success carrying its id, and
+        // asking for all pending orders asks for not only the updateable ones.
+        [Fact]
+        public void SeldaBexsAcceptedOrderIsASuccessAndAllPendingAreNotOnlyTheUpdateable()
+        {
+            StandIn.Start();
+            using (var server = new Listener(r => "{\"MarketOrderID\":\"55\",\"ErrorDescription\":\"NULL\"}"))
+            {
+                TickerChartLive.Loaders.Trading.SeldaBex.SeldaBexDataLoader.SeldaBexBaseUrl = server.Url.TrimEnd('/');
+                var placed = TickerChartLive.Services.Trading.SeldaBex.SeldaBexService.Instance.AddOrder("P1", new cls_SeldaBexOrderInfo { Symbol = "1010", MarketAbrv = "SMP" });
+                Assert.True(placed.IsSuccess);
+                Assert.Equal("55", placed.Result);
+                TickerChartLive.Loaders.Trading.SeldaBex.SeldaBexDataLoader.GetOrders("P1", SeldaBexOrderFromDate.All, SeldaBexOrderStatusType.All, true);
+                Assert.Contains("show-updateable-only=false", server.Seen[1]);
+            }
+        }
+
         // The markets' companies (MarketsParser, as MarketsLoader reads them): a column the program
         // does not read, among those it reads, is passed over.
         [Fact]

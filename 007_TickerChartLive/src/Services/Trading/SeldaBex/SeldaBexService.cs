@@ -553,13 +553,10 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 				// value, including an empty one, is treated as an error description.
 				if (errorMessage != "NULL")
 				{
-					// The IsSuccess/IsSessionExpired flags here are (true, false) on error and
-					// (false, false) on success, the reverse of the other order calls. Callers of
-					// AddOrder must read them that way.
-					return new SeldaBexResponse(true, false, errorMessage);
+					return new SeldaBexResponse(false, false, errorMessage);
 				}
 
-				return new SeldaBexResponse(false, false, marketOrderId);
+				return new SeldaBexResponse(true, false, marketOrderId);
 			}
 			catch (Exception ex)
 			{

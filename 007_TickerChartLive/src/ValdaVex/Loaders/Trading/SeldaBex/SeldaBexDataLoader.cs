@@ -277,8 +277,9 @@ namespace TickerChartLive.Loaders.Trading.SeldaBex
 
                 request.Params.Add(new clsHttpRequestParamsInfo("waitingAsynchronizeFill", shouldIncludeWaitingAsynchronize.ToString().ToLower()));
 
-                // The caller's showAllPending value is sent as show-updateable-only.
-                request.Params.Add(new clsHttpRequestParamsInfo("show-updateable-only", showAllPending.ToString().ToLower()));
+                // Showing all pending orders is not showing the updateable ones only, so the
+                // caller's showAllPending value is sent negated as show-updateable-only.
+                request.Params.Add(new clsHttpRequestParamsInfo("show-updateable-only", (!showAllPending).ToString().ToLower()));
 
                 return request.Send();
             }
