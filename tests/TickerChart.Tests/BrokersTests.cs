@@ -689,6 +689,16 @@ namespace TickerChart.Tests
             }
         }
 
+        // LorriLix's order statuses in its own: a new order is NEW, a cancelled one Cancelled and a
+        // rejected one REJECTED (they were Cancelled, NEW and Suspended).
+        [Fact]
+        public void LorriLixsNewCancelledAndRejectedOrdersKeepTheirStatus()
+        {
+            Func<LorriLixOrderStatus, LorriLixMyOrderStatus> mine = s => LorriLixService.Instance.ConvertOrderStatusToMyOrderStatus(new LorriLixOrderInfo { Status = s });
+            Assert.Equal(new[] { LorriLixMyOrderStatus.NEW, LorriLixMyOrderStatus.Cancelled, LorriLixMyOrderStatus.REJECTED },
+                new[] { mine(LorriLixOrderStatus.New), mine(LorriLixOrderStatus.CANCELLED), mine(LorriLixOrderStatus.Rejected) });
+        }
+
         // SeldaBex's login dialog on settings that hold a stored user name and password but no
         // "remember" choice yet: the stored ones are taken, the password as stored (the broker's
         // passwords tell case). The dialog hid them, or showed the password lower-cased.

@@ -1610,6 +1610,7 @@ namespace TickerChartLive.Services.Trading.LorriLix
             switch (orderInfo.Status)
             {
                 case LorriLixOrderStatus.CANCELLED:
+                    return LorriLixMyOrderStatus.Cancelled;
                 case LorriLixOrderStatus.TraderSuspended:
                 case LorriLixOrderStatus.PendingReplace:
                 case LorriLixOrderStatus.EXECUTED:
@@ -1618,12 +1619,12 @@ namespace TickerChartLive.Services.Trading.LorriLix
                 case LorriLixOrderStatus.PendingNew:
                     return LorriLixMyOrderStatus.Unknown;
                 case LorriLixOrderStatus.New:
-                    return LorriLixMyOrderStatus.Cancelled;
+                    return LorriLixMyOrderStatus.NEW;
                 case LorriLixOrderStatus.Rejected:
                 case LorriLixOrderStatus.Expired:
                 case LorriLixOrderStatus.QUOTE_NOT_AVAILABLE:
                 case LorriLixOrderStatus.RE_REJECTED:
-                    return LorriLixMyOrderStatus.Suspended;
+                    return LorriLixMyOrderStatus.REJECTED;
 
 
                 default:
