@@ -661,6 +661,26 @@ namespace TickerChart.Tests
             }
         }
 
+        // A partly executed CYVIVEL order's details: the executed quantity (30 of 100) under the
+        // "Executed Quantity" caption, the remaining 70 under "Remaining Quantity", and the
+        // executed amount under "Total Amount Executed" beside the average price's caption. Each
+        // pair stood under the other's caption.
+        [Fact]
+        public void CYVIVELOrderDetailsShowEachFigureUnderItsCaption()
+        {
+            SignIn();
+            var order = new CYVIVELOrderInfo { PortfolioId = "9001", Symbol = "7010.TDWL", PriceType = CYVIVELOrderPriceType.MARKET, Quantity = 100, ExecutedQuantity = 30, RemainingQuantity = 70 };
+            var details = new CYVIVELOrderDetailsInfo { Order = order, ExecutedAmount = 1230, EstimatedCommissions = new CYVIVELOrderEsitimatedCommissionsInfo(), ChargedCommissions = new CYVIVELOrderChargedCommissionsInfo(),
+                Executions = new System.Collections.Generic.List<CYVIVELSingleOrderExecutionInfo> { new CYVIVELSingleOrderExecutionInfo { Price = 40 }, new CYVIVELSingleOrderExecutionInfo { Price = 42 } } };
+            using (var dialog = new TickerChartLive.Views.Dialogs.Trading.CYVIVEL.CYVIVELOrderDetailsDialog(order))
+            {
+                Type type = dialog.GetType();
+                type.GetMethod("FillData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { details });
+                var rows = ((EvteRio.Windows.iGridLib.iGrid)type.GetField("gridExecutedOrdersSummary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Rows;
+                Assert.Equal(new object[] { "30", "70", "1230.00", "41" }, new[] { rows[0].Cells["Col4"].Value, rows[0].Cells["Col6"].Value, rows[1].Cells["Col2"].Value, rows[1].Cells["Col4"].Value });
+            }
+        }
+
         // An order's details as Nordevio's reply gives them: an action's side ("orderside") in the
         // side names the order list reads its "side" by. The action read it as an execution type,
         // which has no such name, so the whole reply failed.

@@ -535,8 +535,8 @@ using TickerChartLive.Services.TextTranslation;
                         this.gridOrderDetails.Rows[4].Cells["Col6"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.Amount, 2);
 
                         this.gridExecutedOrdersSummary.Rows[0].Cells["Col2"].Value = CYVIVELService.TranslateOrderStatus(orderDetailsInfo.Order.OrderStatus);
-                        this.gridExecutedOrdersSummary.Rows[0].Cells["Col4"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.RemainingQuantity, "N0");
-                        this.gridExecutedOrdersSummary.Rows[0].Cells["Col6"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.ExecutedQuantity, "N0");
+                        this.gridExecutedOrdersSummary.Rows[0].Cells["Col4"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.ExecutedQuantity, "N0");
+                        this.gridExecutedOrdersSummary.Rows[0].Cells["Col6"].Value = ConversionUtils.ToString(orderDetailsInfo.Order.RemainingQuantity, "N0");
                         // Counts the executions and sums their prices. The quantity of each
                         // execution is not used.
                         int totalExecutionQuintoity = 0;
@@ -556,8 +556,8 @@ using TickerChartLive.Services.TextTranslation;
                             averagePriceOfExecution = totalPriceOfExeExution / totalExecutionQuintoity;
                         }
 
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = (averagePriceOfExecution != 0) ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, averagePriceOfExecution) : "-";
-                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = orderDetailsInfo.ExecutedAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 2) : "-";
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col4"].Value = (averagePriceOfExecution != 0) ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, averagePriceOfExecution) : "-";
+                        this.gridExecutedOrdersSummary.Rows[1].Cells["Col2"].Value = orderDetailsInfo.ExecutedAmount != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ExecutedAmount.Value, 2) : "-";
                         this.gridExecutedOrdersSummary.Rows[1].Cells["Col6"].Value = orderDetailsInfo.VATamtCharged != null ? FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.VATamtCharged.Value, 4) : "-";
                         this.gridExecutedOrdersSummary.Rows[2].Cells["Col2"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.ChargedCommissions.Commission);
                         this.gridExecutedOrdersSummary.Rows[2].Cells["Col4"].Value = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(companyRowInfo.Symbol, orderDetailsInfo.TotalAmountOfExecutions);
