@@ -391,10 +391,10 @@ namespace TickerChartLive.Views.Controls.BackTesting
                 lbl_MovingAvgPeriod.Text =
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Period :", 4);
                 lbl_BarUpFillColor.Text =
-                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Chart Type :", 46) +
+                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Up Candle Fill Color :", 46) +
                     "";
                 lbl_BarDownFillColor.Text =
-                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Chart Type :", 46) +
+                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Down Candle Fill Color :", 46) +
                     "";
                 lbl_BarOutlineColor.Text =
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Period :", 47);
