@@ -260,7 +260,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
             lblAmount.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblAmount", 3);
             lblBaseAccount.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_lblBaseAccount", 4);
             btnOK.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_btnOK", 5);
-            btnCancel.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_Title", 6);
+            btnCancel.Text = TcTextTranslation.ArabizingFormText("CashTransferFromPortfolioDialog_btnCancel", 6);
         }
 
         private void UpdateLayout()
