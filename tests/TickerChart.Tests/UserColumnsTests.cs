@@ -97,6 +97,17 @@ namespace TickerChart.Tests
             Assert.Equal(FieldInfo.NO_VALUE, CustomColumnService.Instance.GetCustomColumnCalculatedField(id, column, snapshot, null).OriginalValue);
         }
 
+        // A function keyword clicked in the custom column editor that the functions' catalogue
+        // does not know opens nothing (the click threw).
+        [Fact]
+        public void AnUnknownFunctionClickedInTheCustomColumnEditorOpensNothing()
+        {
+            SignInWithColumns();
+            var editor = new NewCustomColumnControl();
+            object control = Field<object>(editor, "customEquationAndOperationsCustomColumnControl");
+            control.GetType().GetMethod("ClickableClick", Internal).Invoke(control, new object[] { new ChartControl4.FormulaBuilder.ClickableEventArgs("NoSuchFunction(1)", 0, "rTICKER_CUSTOM_COLUMN", false), null });
+        }
+
         // The technical strategy dialog's indicator, picked without its source (as a strategy's
         // field is: the strategy names its own source), is a valid server formula; a strategy on it
         // passes the dialog's check and is kept; a formula with a mistake is refused.

@@ -133,10 +133,11 @@ namespace TickerChartLive.Views.Controls.WrappedControls
                     ConversionUtils.ToString(e.Tag), 
                     StringComparison.OrdinalIgnoreCase))
             {
-                // No null check follows, so a keyword without a matching function throws on Clone;
-                // that exception is not caught here.
+                // A keyword that names no function in the catalogue opens nothing.
                 FunctionInfo functionInfo =
                   AvailableTechnicalFunctions.Instance.GetAvailableFunctionByName(e.Keyword);
+                if (functionInfo == null)
+                    return;
 
                 // The function is cloned before its parameters are filled from the keyword, so the
                 // shared entry in the catalogue is not changed.
