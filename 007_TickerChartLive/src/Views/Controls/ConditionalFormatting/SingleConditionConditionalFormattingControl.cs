@@ -331,8 +331,8 @@ namespace TickerChartLive.Views.Controls.ConditionalFormatting
                 this.cmboConditionType.Items.Add(TcTextTranslation.ArabizingFormText ( "Greater_than", 27));
                 this.cmboConditionType.Items.Add(TcTextTranslation.ArabizingFormText ( "Less_than", 28));
 
-                this.cmboApplyWay.Items.Add(TcTextTranslation.ArabizingFormText ( "Text", 29));
                 this.cmboApplyWay.Items.Add(TcTextTranslation.ArabizingFormText ( "Colors", 30));
+                this.cmboApplyWay.Items.Add(TcTextTranslation.ArabizingFormText ( "Text", 29));
                 this.cmboApplyWay.Items.Add(TcTextTranslation.ArabizingFormText ( "Icon", 31));
                 
                 // The condition and apply way lists are indexed by position:
@@ -513,10 +513,10 @@ namespace TickerChartLive.Views.Controls.ConditionalFormatting
                     
                     // Index 0 shows the two colour pickers near the arrow. Their X positions are
                     // left-to-right values that are mirrored below for Arabic.
-                    case 0://text.
+                    case 0://colors.
                         //arabic translation shifts fix by setting type visible before applying translation shifts
                         // in update of locations, and then set them to false.
-                        // setting the locations of the text related elements.
+                        // setting the locations of the colour related elements.
                         this.chooseColorIconControlBackColor.Visible = true;
                         this.chooseColorIconControlCellForeColor.Visible = true;
                         this.chooseColorIconControlBackColor.Location = new Point(450, 10);
@@ -524,7 +524,7 @@ namespace TickerChartLive.Views.Controls.ConditionalFormatting
                         break;
                     // Index 1 also shows the text box at 435, so the colour pickers move right of
                     // it to X 556 and 615.
-                    case 1://colors
+                    case 1://text
                         //arabic translation shifts fix by displaying type visible before applying translation shifts
                         // in update of locations, and then set them to false.
                         this.customTextBoxValueToApply.Visible = true;
