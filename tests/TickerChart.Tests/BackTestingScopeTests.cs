@@ -227,6 +227,35 @@ namespace TickerChart.Tests
             Assert.Equal("14", variable.DefaultValue);
         }
 
+        // An uploaded custom indicator whose parameters end in a Series one (which gets no box)
+        // opens in its field dialog with its stored candle delay, and its OK reads the other
+        // parameters' boxes: the dialog left the parameters' loop before the delay was set, and OK
+        // threw at the Series parameter's missing box.
+        [Fact]
+        public void ACustomIndicatorWithASeriesParameterKeepsItsCandleDelay()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            var info = new TickerChartLive.Services.CustomIndicatorStrategy.CustomIndicatorStrategyInfo { Caption = "Mine", ServerUniqueID = "1", CandleDelay = 3 };
+            info.LstParams.Add(new TickerChartLive.Services.TechnicalStrategy_CustomColumn.IndicatorParameter { Name = "Period", MinValue = "1", MaxValue = "100", Value = "14" });
+            info.LstParams.Add(new TickerChartLive.Services.TechnicalStrategy_CustomColumn.IndicatorParameter { Name = "Series", Value = "CLOSE" });
+            var service = TickerChartLive.Services.CustomIndicatorStrategy.CustomIndicatorAsStrategyService.Instance;
+            var cache = service.GetType().GetField("cachedCustomIndicators", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            cache.SetValue(service, new Dictionary<string, TickerChartLive.Services.CustomIndicatorStrategy.CustomIndicatorStrategyInfo> { { "1", info } });
+            try
+            {
+                using (var dialog = new TickerChartLive.Views.Dailogs.TechnicalStrategy.AddEditCustomIndicatorAsAFieldDialog(info, TickerChartLive.Views.Dailogs.TechnicalStrategy.AddEditCustomIndicatorAsAFieldDialog.IndicatorUIComponent.ShowAll))
+                {
+                    dialog.Show();
+                    Assert.Equal(3, ((FenvoVo.CustomControls.ComboBox.CustomComboBox)dialog.Controls["cmboValue"]).SelectedIndex);
+                    Assert.Equal(new[] { "14.00000", "CLOSE" }, dialog.SelectedCustomIndicatorStrategyInfo.LstParams.Select(p => p.Value));
+                }
+            }
+            finally
+            {
+                service.HandleAfterLogin();
+            }
+        }
+
         // An alert whose strategy is gone (the alerts center still lists it) opens in its edit
         // dialog with its own values: the dialog's load read the missing strategy's name and threw
         // before it filled them.

@@ -43,6 +43,10 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
 
                 for (int i = 0; i < customIndicatorStrategyInfo.LstParams.Count; i++)
                 {
+                    // InitGrpParameters makes no box from the first "Series" parameter on, so those
+                    // keep their stored values.
+                    if (string.Equals(customIndicatorStrategyInfo.LstParams[i].Name, "Series", StringComparison.CurrentCultureIgnoreCase))
+                        break;
                     // Relies on AddNewParameter naming each control "txt" and the parameter's name.
                     string controlName = "txt" + customIndicatorStrategyInfo.LstParams[i].Name;
                     // Values are stored as text with five decimals, so 14 becomes "14.00000".
@@ -163,7 +167,7 @@ namespace TickerChartLive.Views.Dailogs.TechnicalStrategy
                 // Parameter controls stop at the first "Series" parameter; any parameters after it
                 // get no control.
                 if (string.Equals(_customIndicatorStrategyInfo.LstParams[i].Name, "Series", StringComparison.CurrentCultureIgnoreCase))
-                    return;
+                    break;
                 AddNewParameter(y, _customIndicatorStrategyInfo.LstParams[i].Name,
                     _customIndicatorStrategyInfo.LstParams[i].MaxValue,
                     _customIndicatorStrategyInfo.LstParams[i].MinValue,
