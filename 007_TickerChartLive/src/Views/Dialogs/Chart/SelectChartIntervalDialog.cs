@@ -238,19 +238,19 @@ namespace TickerChartLive.Views.Dialogs.Chart
             switch (Interval)
             {
                 case EnumIntervals.Day:
-                    interval += Common.GlobalFlags.IsArabic ? "د" : "m";
-                    break;
-                case EnumIntervals.Week:
                     interval += Common.GlobalFlags.IsArabic ? "ي" : "D";
                     break;
-                case EnumIntervals.Month:
+                case EnumIntervals.Week:
                     interval += Common.GlobalFlags.IsArabic ? "أ" : "W";
+                    break;
+                case EnumIntervals.Month:
+                    interval += Common.GlobalFlags.IsArabic ? "ش" : "M";
                     break;
                 case EnumIntervals.Quarter:
                     interval = Common.GlobalFlags.IsArabic ? "ش" : "M";
                     break;
                 case EnumIntervals.Year:
-                    interval += Common.GlobalFlags.IsArabic ? "ن" : "T";
+                    interval += Common.GlobalFlags.IsArabic ? "ن" : "Y";
                     break;
             }
             return interval;
