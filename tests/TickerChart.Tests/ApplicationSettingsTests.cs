@@ -29,5 +29,33 @@ namespace TickerChart.Tests
             Assert.Equal(1, interval.IntervalRepeat);
             Assert.Equal(EnumPeriods.OneDay, (EnumPeriods)((CustomComboBoxItem)combos[1].SelectedItem).Tag);
         }
+
+        // The first-run settings dialog's font choices: each one stores the size its caption names
+        // (the one captioned XLarge stored Small, and each other caption named another size too).
+        [Fact]
+        public void MainSettingsFontChoiceStoresTheSizeItsCaptionNames()
+        {
+            Main.SetTheme(ApplicationTheme.DarkTheme);
+            var type = typeof(TickerChartLive.Views.Dailogs.ApplicationSettings.ApplicationMainSettingsDialog);
+            using (var dialog = (TickerChartLive.Views.Dailogs.ApplicationSettings.ApplicationMainSettingsDialog)System.Activator.CreateInstance(type, true))
+            {
+                var settings = new TickerChartLive.Views.Dailogs.ApplicationSettings.ApplicationMainSettingsDialog.clsApplicationMainSettings { FormDirection = "LTR", FormTheme = "Classic" };
+                dialog.ApplicationMainSettings = settings;
+                dialog.ReloadSettings();
+                try
+                {
+                    foreach (string size in new[] { "Small", "Normal", "Large", "XLarge" })
+                    {
+                        var choice = dialog.Controls.Cast<System.Windows.Forms.Control>().SelectMany(panel => panel.Controls.OfType<FenvoVo.CustomControls.CustomRadioButton>()).Single(r => r.Text == size);
+                        typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(choice, new object[] { System.EventArgs.Empty });
+                        Assert.Equal(size, settings.FormFont);
+                    }
+                }
+                finally
+                {
+                    dialog.ApplicationMainSettings = null;
+                }
+            }
+        }
     }
 }

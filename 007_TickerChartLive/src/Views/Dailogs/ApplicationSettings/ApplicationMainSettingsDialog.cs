@@ -693,7 +693,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			this.rdoFontSmall.Location = new System.Drawing.Point(423, 63);
 			this.rdoFontSmall.Name = "rdoFontXLarge";
 			this.rdoFontSmall.Size = new System.Drawing.Size(53, 22);
-			this.rdoFontSmall.Text = "XLarge";
+			this.rdoFontSmall.Text = "Small";
 			this.rdoFontSmall.UseVisualStyleBackColor = true;
             // Each font radio button draws its label with the sample font for its own size type,
             // so the user previews the size before choosing it.
@@ -705,7 +705,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			this.rdoFontNormal.Location = new System.Drawing.Point(291, 62);
 			this.rdoFontNormal.Name = "rdoFontLarge";
 			this.rdoFontNormal.Size = new System.Drawing.Size(67, 22);
-			this.rdoFontNormal.Text = "Large";
+			this.rdoFontNormal.Text = "Normal";
 			this.rdoFontNormal.UseVisualStyleBackColor = true;
             this.rdoFontNormal.FontMapper = Common.clsFontController.SampleFontMapper(Common.clsFontController.FontSizeType.Normal);
             //
@@ -715,7 +715,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			this.rdoFontLarge.Location = new System.Drawing.Point(185, 61);
 			this.rdoFontLarge.Name = "rdoSmall";
 			this.rdoFontLarge.Size = new System.Drawing.Size(46, 22);
-            this.rdoFontLarge.Text = "Small";
+            this.rdoFontLarge.Text = "Large";
 			this.rdoFontLarge.UseVisualStyleBackColor = true;
             this.rdoFontLarge.FontMapper = Common.clsFontController.SampleFontMapper(Common.clsFontController.FontSizeType.Large);
 			//
@@ -725,7 +725,7 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			this.rdoFontXLarge.Location = new System.Drawing.Point(59, 58);
 			this.rdoFontXLarge.Name = "rdoNormal";
 			this.rdoFontXLarge.Size = new System.Drawing.Size(66, 22);
-            this.rdoFontXLarge.Text = "Normal";
+            this.rdoFontXLarge.Text = "XLarge";
 			this.rdoFontXLarge.UseVisualStyleBackColor = true;
             this.rdoFontXLarge.FontMapper = Common.clsFontController.SampleFontMapper(Common.clsFontController.FontSizeType.XLarge);
 			//
@@ -795,10 +795,10 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			lblFont.Text = "Ø§ØªØ¬Ø§Ù‡ Ù„ØºØ© Ø§Ù„Ø¨Ø±Ù†Ø§Ù…Ø¬";
 			rdoElementary.Text = "Ø§Ø³Ø§Ø³ÙŠ";
 			lblFontDescription.Text = "Ø§Ø¹Ø¯Ø§Ø¯Ø§Øª Ù†ÙˆØ¹ Ø§Ù„Ø®Ø·";
-			rdoFontSmall.Text = "ÙƒØ¨ÙŠØ± Ø¬Ø¯Ø§";
-			rdoFontNormal.Text = "ÙƒØ¨ÙŠØ±";
-			rdoFontLarge.Text = "ØµØºÙŠØ±";
-			rdoFontXLarge.Text = "Ù…ØªÙˆØ³Ø·";
+			rdoFontSmall.Text = "ØµØºÙŠØ±";
+			rdoFontNormal.Text = "Ù…ØªÙˆØ³Ø·";
+			rdoFontLarge.Text = "ÙƒØ¨ÙŠØ±";
+			rdoFontXLarge.Text = "ÙƒØ¨ÙŠØ± Ø¬Ø¯Ø§";
 			rdoContrast.Text = "Ø¨Ù…Ø§Ø­Ù…";
 			rdoLightGray.Text = "Ø§Ø¨ÙŠØ¶";
 			rdoLightBlue.Text = "Ø²Ø±Ù‚Ø§Ø¡";
@@ -844,10 +844,10 @@ namespace TickerChartLive.Views.Dailogs.ApplicationSettings
 			lblFont.Text = "Language Direction";
 			rdoElementary.Text = "Elementary";
 			lblFontDescription.Text = "Font Setting";
-			rdoFontSmall.Text = "XLarge";
-			rdoFontNormal.Text = "Large";
-			rdoFontLarge.Text = "Small";
-			rdoFontXLarge.Text = "Normal";
+			rdoFontSmall.Text = "Small";
+			rdoFontNormal.Text = "Normal";
+			rdoFontLarge.Text = "Large";
+			rdoFontXLarge.Text = "XLarge";
 			rdoContrast.Text = "Contrast";
 			rdoLightGray.Text = "White";
 			rdoLightBlue.Text = "Blue";
