@@ -352,6 +352,22 @@ namespace TickerChart.Tests
                     TalsaTroOrderInfo open = talsaTro.GetOpenOrders().Single(o => o.Status == TalsaTroOrderStatus.IN_QUEU);
                     Assert.Equal(new object[] { TalsaTroOrderStatus.IN_QUEU, TalsaTroOrderSide.BUY, 12.0 }, new object[] { open.Status, open.Side, open.Price });
                     Assert.Equal(80000 - 1200, talsaTro.GetPurchasePower("5101").BuyingPower);
+                    // The open buy order, drawn on a chart of its company as the program draws it
+                    // there, takes the theme's buy order colours (here a green of the test's own;
+                    // it took the sell orders').
+                    ChartBehindCheck.BuildScreensAroundIt();
+                    ObtaRia.cls_Theme theme = ObtaRia.Main.CurrentTheme;
+                    System.Drawing.Color buyColour = theme.ChartOrder_BuyOrderBackColor;
+                    theme.ChartOrder_BuyOrderBackColor = System.Drawing.Color.Green;
+                    using (var chart = new TickerChartLive.Views.Screens.Chart.ChartLiveScreen())
+                    {
+                        chart.TickerChartControl.CompanySymbol = "2380.TAD";
+                        var onChart = new TickerChartLive.Views.Controls.Trading.TalsaTro.PositionsAndOrdersOnChartControl(chart) { OrderOnChartSettings = chart.ChartControlProperties.DrawingsInfo };
+                        var drawn = (System.Collections.IEnumerable)onChart.GetType().GetField("_chartOrderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(onChart);
+                        Assert.Equal(System.Drawing.Color.Green, drawn.Cast<TickerChartLive.Views.Controls.Trading.TalsaTro.ChartOrderControl>().Single().BackColor);
+                        onChart.Dispose();
+                    }
+                    theme.ChartOrder_BuyOrderBackColor = buyColour;
 
                     buy.OrderRefrenceNumber = open.OrderRefrenceNumber;
                     buy.Price = 13;

@@ -264,14 +264,14 @@ namespace TickerChartLive.Views.Controls.Trading.TalsaTro
                                 {
                                     ChartOrderControl chartOrderControl = CreateChartOrder(talsaTroOrderInfo, ChartOrderType.Order,
                                         talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, TcTextTranslation.ArabizingFormText("شراء", 3), false, isMoevable, showX, isPartiallyExecuted,
-                                        sellOrderBackColor, sellOrderBorderColor, sellOrderTextColor, sellOrderQuantityBackColor, sellOrderQuantityTextColor);
+                                        buyOrderBackColor, buyOrderBorderColor, buyOrderTextColor, buyOrderQuantityBackColor, buyOrderQuantityTextColor);
                                     _chartOrderList.Add(chartOrderControl);
                                 }
                                 else
                                 {
                                     ChartOrderControl chartOrderControl = CreateChartOrder(talsaTroOrderInfo, ChartOrderType.Order,
                                         talsaTroOrderInfo.Price, talsaTroOrderInfo.Quantity, TcTextTranslation.ArabizingFormText("بيع", 4), false, isMoevable, showX, isPartiallyExecuted,
-                                        buyOrderBackColor, buyOrderBorderColor, buyOrderTextColor, buyOrderQuantityBackColor, buyOrderQuantityTextColor);
+                                        sellOrderBackColor, sellOrderBorderColor, sellOrderTextColor, sellOrderQuantityBackColor, sellOrderQuantityTextColor);
                                     _chartOrderList.Add(chartOrderControl);
                                 }
                             }
