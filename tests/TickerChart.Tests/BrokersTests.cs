@@ -359,15 +359,21 @@ namespace TickerChart.Tests
                     ObtaRia.cls_Theme theme = ObtaRia.Main.CurrentTheme;
                     System.Drawing.Color buyColour = theme.ChartOrder_BuyOrderBackColor;
                     theme.ChartOrder_BuyOrderBackColor = System.Drawing.Color.Green;
-                    using (var chart = new TickerChartLive.Views.Screens.Chart.ChartLiveScreen())
+                    try
                     {
-                        chart.TickerChartControl.CompanySymbol = "2380.TAD";
-                        var onChart = new TickerChartLive.Views.Controls.Trading.TalsaTro.PositionsAndOrdersOnChartControl(chart) { OrderOnChartSettings = chart.ChartControlProperties.DrawingsInfo };
-                        var drawn = (System.Collections.IEnumerable)onChart.GetType().GetField("_chartOrderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(onChart);
-                        Assert.Equal(System.Drawing.Color.Green, drawn.Cast<TickerChartLive.Views.Controls.Trading.TalsaTro.ChartOrderControl>().Single().BackColor);
-                        onChart.Dispose();
+                        using (var chart = new TickerChartLive.Views.Screens.Chart.ChartLiveScreen())
+                        {
+                            chart.TickerChartControl.CompanySymbol = "2380.TAD";
+                            var onChart = new TickerChartLive.Views.Controls.Trading.TalsaTro.PositionsAndOrdersOnChartControl(chart) { OrderOnChartSettings = chart.ChartControlProperties.DrawingsInfo };
+                            var drawn = (System.Collections.IEnumerable)onChart.GetType().GetField("_chartOrderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(onChart);
+                            Assert.Equal(System.Drawing.Color.Green, drawn.Cast<TickerChartLive.Views.Controls.Trading.TalsaTro.ChartOrderControl>().Single().BackColor);
+                            onChart.Dispose();
+                        }
                     }
-                    theme.ChartOrder_BuyOrderBackColor = buyColour;
+                    finally
+                    {
+                        theme.ChartOrder_BuyOrderBackColor = buyColour;
+                    }
 
                     buy.OrderRefrenceNumber = open.OrderRefrenceNumber;
                     buy.Price = 13;
