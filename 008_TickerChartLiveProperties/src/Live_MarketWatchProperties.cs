@@ -149,19 +149,18 @@ namespace TickerChartLive_Properties
                     // duplicate entry further along keeps its old name.
                     value[idexOpen] = "PreClosePrice"; // to support legacy code
                 }
-                // The order of these checks matters. "High" becomes "YearLow" and "Low" becomes
-                // "YearHigh", which is crossed on purpose. Each check looks only for its own old
-                // name, so an existing "YearHigh" or "YearLow" is left untouched. For example,
-                // {"High","Low"} becomes {"YearLow","YearHigh"}.
+                // "High" becomes "YearHigh" and "Low" becomes "YearLow". Each check looks only for
+                // its own old name, so an existing "YearHigh" or "YearLow" is left untouched. For
+                // example, {"High","Low"} becomes {"YearHigh","YearLow"}.
                 int idexHigh = Array.IndexOf(value, "High");
                 if (idexHigh != -1)
                 {
-                    value[idexHigh] = "YearLow";  // to support legacy code
+                    value[idexHigh] = "YearHigh";  // to support legacy code
                 }
                 int idexLow = Array.IndexOf(value, "Low");
                 if (idexLow != -1)
                 {
-                    value[idexLow] = "YearHigh";  // to support legacy code
+                    value[idexLow] = "YearLow";  // to support legacy code
                 }
                 // "Date" is renamed to "Time" in the same way, and again only the first occurrence
                 // is changed.
