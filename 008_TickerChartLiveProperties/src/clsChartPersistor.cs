@@ -60,12 +60,11 @@ namespace TickerChartLive_Properties
 		[XmlElement("CreatedDate")]
 		public string CreatedDateString
 		{
-			// CreatedDate is written with "hh", a 12-hour clock with no AM/PM marker, so 3 PM is
-			// stored as "03" and is read back by DateTime.Parse as 3 AM; parsing also uses the
-			// current culture, so a month name written under one culture may not parse under
-			// another.
-			get { return CreatedDate.ToString("dd MMM yyyy hh:mm:ss.fff"); }
-			set { CreatedDate = DateTime.Parse(value); }
+			// CreatedDate is written on a 24-hour clock ("HH"), so 3 PM is stored as "15", and it is
+			// written and read in the invariant culture, so the month name parses whatever the
+			// current culture is. Older files, written with English month names, read as before.
+			get { return CreatedDate.ToString("dd MMM yyyy HH:mm:ss.fff", CultureUtils.AppInvariantCulture); }
+			set { CreatedDate = DateTime.Parse(value, CultureUtils.AppInvariantCulture); }
 		}
 
         /// <summary>
