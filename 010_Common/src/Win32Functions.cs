@@ -272,10 +272,9 @@ namespace Common
                         Math.Abs(workingRect.Left - monitorRect.Left);
                     mmiStruct.ptMaxPosition.Y =
                         Math.Abs(workingRect.Top - monitorRect.Top);
-                    // Maximized width spans the whole monitor, but height is limited to the
-                    // working area.
+                    // Maximized width and height are limited to the working area.
                     mmiStruct.ptMaxSize.X =
-                        Math.Abs(monitorRect.Right - monitorRect.Left);
+                        Math.Abs(workingRect.Right - workingRect.Left);
                     mmiStruct.ptMaxSize.Y =
                         Math.Abs(workingRect.Bottom - workingRect.Top);
                 }
