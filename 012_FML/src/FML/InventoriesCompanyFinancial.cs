@@ -13,7 +13,7 @@ namespace FML
     {
         private string FINANCIAL_RANGE = "";
 
-        public override string FieldID { get { return ("ff_inven_turn"); }}
+        public override string FieldID { get { return ("ff_inven"); }}
         public override string FieldCaption { get { return cls_TextTranslation.ArabizingFormText("FinancialIndicator", "c_inventories", "Inventories"); }}
         public override string FieldRange { get { return (FINANCIAL_RANGE); }}
 

@@ -16,10 +16,10 @@ namespace FML
 
         public override string FieldID { get { return ("ff_mkt_val"); }}
         /// <summary>
-        /// Shares the Enterprise Value caption and translation key with
-        /// EnterpriseValueCompanyFinancial, so both display the same name.
+        /// Captioned by what it plots, apart from the Enterprise Value of
+        /// EnterpriseValueCompanyFinancial.
         /// </summary>
-        public override string FieldCaption { get { return cls_TextTranslation.ArabizingFormText("FinancialIndicator", "c_enterprise_value", "Enterprise Value"); }}
+        public override string FieldCaption { get { return cls_TextTranslation.ArabizingFormText("FinancialIndicator", "c_market_value", "Market Value"); }}
         public override string FieldRange { get { return (FINANCIAL_RANGE); }}
 
         public MarketCapFactSetFixedCompanyFinancial()
