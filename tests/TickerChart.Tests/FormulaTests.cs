@@ -199,6 +199,17 @@ namespace TickerChart.Tests
             Equal(new[] { NaN, 2.0 / 200 }, Run("MarketFacilitationIndex", noVolume)[0]);
         }
 
+        // Company financials: Inventories asks for the inventories field (it asked for inventory
+        // turnover, a ratio), and the reported market value is captioned as such, not as the
+        // Enterprise Value that takes it off.
+        [Fact]
+        public void CompanyFinancialFieldsAndCaptions()
+        {
+            Assert.Equal("ff_inven", new FML.InventoriesCompanyFinancial().FieldID);
+            Assert.Equal("Market Value", new FML.MarketCapFactSetFixedCompanyFinancial().FieldCaption);
+            Assert.NotEqual(new FML.EnterpriseValueCompanyFinancial().FieldCaption, new FML.MarketCapFactSetFixedCompanyFinancial().FieldCaption);
+        }
+
         // The formula builder: a user's script with an input is parsed, turned into a formula
         // class, compiled, and run; Input gives a parameter "k" (default 2) that MA reads.
         [Fact]

@@ -59,6 +59,54 @@ namespace TickerChart.Tests
             }
         }
 
+        // A market watch saved with the legacy High and Low columns (its default list keeps them) is
+        // read back with the 52 week high in High's place and the 52 week low in Low's (they came
+        // back crossed, the year's low under High and its high under Low).
+        [Fact]
+        public void MarketWatchLegacyHighAndLowColumnsAreReadBackAsTheYearHighAndLow()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            clsProperties properties = new clsMarketWatchProperties();
+            int high = Array.IndexOf(((clsMarketWatchProperties)properties).VisibleColumns, "High");
+            int low = Array.IndexOf(((clsMarketWatchProperties)properties).VisibleColumns, "Low");
+            string path = Path.Combine(Path.GetTempPath(), "settings-test-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                clsPropertiesReadWrite.WriteProperties(ref properties, path);
+                clsProperties read;
+                Assert.True(clsPropertiesReadWrite.ReadProperties(typeof(clsMarketWatchProperties), path, out read));
+                Assert.Equal("YearHigh", ((clsMarketWatchProperties)read).VisibleColumns[high]);
+                Assert.Equal("YearLow", ((clsMarketWatchProperties)read).VisibleColumns[low]);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        // A chart's creation time is read back as it was written: an afternoon hour stays in the
+        // afternoon (it came back twelve hours early), and the month written under one culture
+        // reads under another; a date written in the earlier form still reads.
+        [Fact]
+        public void ChartCreationTimeIsReadBackAsWritten()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.LightBlueTheme);
+            var written = new clsChartPersistor { CreatedDate = new DateTime(2026, 3, 5, 15, 30, 45, 250) };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            string text;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+                text = written.CreatedDateString;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(written.CreatedDate, new clsChartPersistor { CreatedDateString = text }.CreatedDate);
+            Assert.Equal(new DateTime(2026, 3, 5, 3, 30, 45, 250), new clsChartPersistor { CreatedDateString = "05 Mar 2026 03:30:45.250" }.CreatedDate);
+        }
+
         // A column's colours chosen in a screen are written with its settings and read back at the
         // next start (each entry is the column key, '|', and the four colours joined by '~').
         [Fact]

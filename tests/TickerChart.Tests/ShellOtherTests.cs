@@ -604,6 +604,37 @@ namespace TickerChart.Tests
             }
         }
 
+        // A form maximized on a monitor whose taskbar stands on its left takes the working area:
+        // placed right of the taskbar and as wide as what is left (it was as wide as the monitor,
+        // so it ran past the right edge by the taskbar's width).
+        static bool ScreenWithLeftTaskbar(ref Screen __result)
+        {
+            __result = (Screen)typeof(Screen).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool), typeof(string), typeof(System.Drawing.Rectangle), typeof(System.Drawing.Rectangle) }, null)
+                .Invoke(new object[] { true, "left-taskbar", new System.Drawing.Rectangle(0, 0, 1920, 1080), new System.Drawing.Rectangle(40, 0, 1880, 1080) });
+            return false;
+        }
+
+        [Fact]
+        public void MaximizedFormFitsTheWorkingAreaBesideALeftTaskbar()
+        {
+            var harmony = new HarmonyLib.Harmony("tests.left-taskbar");
+            harmony.Patch(typeof(Screen).GetMethod("FromHandle"), new HarmonyLib.HarmonyMethod(typeof(ShellOtherTests).GetMethod(nameof(ScreenWithLeftTaskbar), BindingFlags.Static | BindingFlags.NonPublic)));
+            IntPtr info = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(Win32Functions.MINMAXINFO)));
+            try
+            {
+                System.Runtime.InteropServices.Marshal.StructureToPtr(new Win32Functions.MINMAXINFO(), info, false);
+                Win32Functions.Helpers.WmGetMinMaxInfo(IntPtr.Zero, info);
+                var maximized = (Win32Functions.MINMAXINFO)System.Runtime.InteropServices.Marshal.PtrToStructure(info, typeof(Win32Functions.MINMAXINFO));
+                Assert.Equal(new System.Drawing.Point(40, 0), maximized.ptMaxPosition);
+                Assert.Equal(new System.Drawing.Point(1880, 1080), maximized.ptMaxSize);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(info);
+                harmony.UnpatchAll("tests.left-taskbar");
+            }
+        }
+
         // The title bar's record button: the record dialog opens on a machine without the sound
         // input library (winmm), with the microphone off (its constructor threw there).
         [Fact]
