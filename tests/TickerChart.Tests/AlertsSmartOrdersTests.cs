@@ -130,6 +130,36 @@ namespace TickerChart.Tests
             });
         }
 
+        // A log row whose alert is gone (deleted elsewhere, the log not read again yet): a click
+        // on its date cell opens nothing, and its description's tooltip and width are those of a
+        // row without the dot, where reading the missing alert's type threw.
+        [Fact]
+        public void AlertsLogRowWhoseAlertIsGoneOpensNothing()
+        {
+            BehindTheCheck(() =>
+            {
+                var log = (AlertsLogScreen)Activator.CreateInstance(typeof(AlertsLogScreen), true);
+                Assert.NotEqual(IntPtr.Zero, log.Handle);
+                clsAlertInfo met = Saved(PriceAlert("5"));
+                AlertsService.Instance.RefreshAlertsHistoryOnThisThread();
+                Assert.True(AlertsService.Instance.DeleteAlertOnThisThread(met.ID).IsSuccess);
+                AlertsService.Instance.RefreshAlertsWithoutShowingItToUser();
+                iGrid grid = Grid(log);
+                iGRow row = grid.Rows.Cast<iGRow>().Single(r => r.Key.StartsWith(met.ID + "_1010.SMP_"));
+                System.Drawing.Rectangle date = row.Cells["1"].Bounds;
+                Func<string, object[], object> call = (name, args) => typeof(AlertsLogScreen).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(log, args);
+                call("CustomIGrid1_MouseUp", new object[] { grid, new MouseEventArgs(MouseButtons.Left, 1, date.X + 2, date.Y + 2, 0) });
+                call("CustomIGrid1_RequestCellToolTipText", new object[] { grid, new iGRequestCellToolTipTextEventArgs(row.Index, row.Cells["7"].ColIndex) });
+                using (var g = grid.CreateGraphics())
+                {
+                    var width = new iGCustomDrawCellGetWidthEventArgs(g, row.Index, row.Cells["7"].ColIndex, System.Drawing.Rectangle.Empty, 0);
+                    call("CustomIGrid1_CustomDrawCellGetWidth", new object[] { grid, width });
+                    Assert.True(width.Width > 0);
+                }
+                log.Dispose();
+            });
+        }
+
         [Fact]
         public void SmartOrdersAreAddedOnAnAlertListedUpdatedAndRemoved()
         {

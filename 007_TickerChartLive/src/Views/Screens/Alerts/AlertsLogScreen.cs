@@ -670,9 +670,8 @@ namespace TickerChartLive.Views.Screens.Alerts
                         .MeasureString(tmpCell.Text,
                             CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false));
                 requiredWidth = collumnSize.Width;
-                // This reads the alert type without a null check, so the alert must still exist
-                // for column "7" tooltips.
-                if (tmpAlertInfo.AlertType == AlertType.FILTER)
+                // A row whose alert is no longer found draws no dot, so nothing is reserved for it.
+                if (tmpAlertInfo != null && tmpAlertInfo.AlertType == AlertType.FILTER)
                 {
                     requiredWidth = requiredWidth + 26; //including icon and space
                 }
@@ -727,7 +726,7 @@ namespace TickerChartLive.Views.Screens.Alerts
                 SizeF collumnSize = e.G.MeasureString(tmpCell.Text,
                     CustomGrid1.GetColumnFont(e.RowIndex, e.ColIndex, false));
                 requiredWidth = collumnSize.Width;
-                if (tmpAlertInfo.AlertType == AlertType.FILTER)
+                if (tmpAlertInfo != null && tmpAlertInfo.AlertType == AlertType.FILTER)
                 {
                     requiredWidth = requiredWidth + 26; //including icon and space
                 }
@@ -830,13 +829,12 @@ namespace TickerChartLive.Views.Screens.Alerts
             }
 
             string tmpAlertID = tmpCell.RowKey.Split('_')[0];
-            // Part 1 of the key is the symbol. The alert lookup here has no null check, so the
-            // alert must still exist.
+            // Part 1 of the key is the symbol. A row whose alert is no longer found opens nothing.
             string tmpSymbol = tmpCell.RowKey.Split('_')[1];
             clsAlertInfo tmpAlertInfo = AlertsService.Instance.Alerts.GetAlertInfoById(tmpAlertID);
 
             // Only Chart and Trend alerts have a chart to open from the date cell.
-            if (tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.NORMAL)
+            if (tmpAlertInfo == null || tmpAlertInfo.AlertType == AlertType.FILTER || tmpAlertInfo.AlertType == AlertType.NORMAL)
             {
                 return;
             }
