@@ -10,6 +10,7 @@ using TickerChartLive.Services.BackTesting;
 using TickerChartLive.Services.Login;
 using TickerChartLive.Services.Markets;
 using TickerChartLive.Services.Watchlist;
+using TickerChartLive_Properties;
 using Xunit;
 
 namespace TickerChart.Tests
@@ -173,6 +174,21 @@ namespace TickerChart.Tests
             Assert.True(screen.dic_CellsByStrategyId.Count > 10);
             Assert.False(AuthorizationService.Instance.IsAuthorized(FeatureType.CompanyTechnicalStrategyReport, "SMP"));
             Assert.False((bool)typeof(TickerChartLive.Views.Screens.CompanyStrategyReport.CompanyStrategyReportsScreen).GetField("isSubscribed", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen));
+            screen.Close();
+        }
+
+        // The report's summary grid keys each row by the report type it sums up, the row the
+        // double-click takes to that report's section: the Ichimoku row by Ichimoku, the indicators'
+        // status row by the status report (the two rows carried each other's keys).
+        [Fact]
+        public void CompanyStrategyReportsSummaryRowsCarryTheirOwnReportsKeys()
+        {
+            SignIn();
+            var screen = new TickerChartLive.Views.Screens.CompanyStrategyReport.CompanyStrategyReportsScreen();
+            screen.Show();
+            var summary = (EvteRio.Windows.iGridLib.iGrid)typeof(TickerChartLive.Views.Screens.CompanyStrategyReport.CompanyStrategyReportsScreen).GetField("GridAllReports", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
+            Assert.Equal(new[] { TechnicalReportType.MA, TechnicalReportType.Ichemoko, TechnicalReportType.TechnicalSignals, TechnicalReportType.OverBought_OverSell, TechnicalReportType.IndicatorStatus }.Select(type => type.ToString()).Concat(new[] { "Abrand" }),
+                summary.Rows.Cast<EvteRio.Windows.iGridLib.iGRow>().Select(row => row.Key));
             screen.Close();
         }
 

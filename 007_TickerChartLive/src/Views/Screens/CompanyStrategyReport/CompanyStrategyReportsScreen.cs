@@ -542,7 +542,7 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
                 row.Cells["column_caption"].Value = TcTextTranslation.ArabizingFormText("Moving Averages", 1);
 
                 var row_IchemokoCloud = GridAllReports.Rows.Add();
-                type = TechnicalReportType.IndicatorStatus;
+                type = TechnicalReportType.Ichemoko;
                 row_IchemokoCloud.Key = type.ToString();
                 row_IchemokoCloud.Cells["column_caption"].Value = TcTextTranslation.ArabizingFormText("IchimokuCloud", 5);
 
@@ -557,7 +557,7 @@ namespace TickerChartLive.Views.Screens.CompanyStrategyReport
                 row_OverBoughtOverSell.Cells["column_caption"].Value = TcTextTranslation.ArabizingFormText("Over Bought/Over Sell", 4);
 
                 var row_IndicatorStatus = GridAllReports.Rows.Add();
-                type = TechnicalReportType.Ichemoko;
+                type = TechnicalReportType.IndicatorStatus;
                 row_IndicatorStatus.Key = type.ToString();
                 row_IndicatorStatus.Cells["column_caption"].Value = TcTextTranslation.ArabizingFormText("Indicators Status", 2);
 
