@@ -271,6 +271,25 @@ namespace TickerChart.Tests
             Assert.Equal(EnumPeriods.ThreeMonths, screen.PeriodInfo.Period);
         }
 
+        // The chart's cursor follows its move-chart option, loaded with its settings or switched by
+        // its menu item: the arrow while it is off, the move cursor while it is on (the dragging
+        // cursor was put on the chart either way).
+        [Fact]
+        public void TheChartsCursorFollowsItsMoveChartOption()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var chart = screen.TickerChartControl;
+            var properties = (clsChartLiveProperties)screen.GetProperties();
+            properties.MoveChart = false;
+            screen.SetProperties(properties);
+            Assert.Equal(new object[] { false, Cursors.Arrow }, new object[] { chart.AllowChartDrag, chart.ChartWinControl1.Cursor });
+            properties.MoveChart = true;
+            screen.SetProperties(properties);
+            Assert.Equal(new object[] { true, chart.MoveChartCursor }, new object[] { chart.AllowChartDrag, chart.ChartWinControl1.Cursor });
+            Click(screen, "MBI_MoveChart_Click");
+            Assert.Equal(new object[] { false, Cursors.Arrow }, new object[] { chart.AllowChartDrag, chart.ChartWinControl1.Cursor });
+        }
+
         // The toolbar's Interval menu lists the service's intervals (minutes and hours, days, weeks,
         // months); its items reload the bars with their interval and give the toolbar its caption.
         [Fact]

@@ -72,8 +72,9 @@ namespace TickerChartLive.Views.Screens.Chart
 				    tickerChartControl.AllowChartDrag = Toolbar_AdvanceOptions_MoveChart.Checked;
 				    tickerChartControl.ReloadChartProperties();
 
-                // The drag cursor is applied whether dragging was switched on or off.
-                tickerChartControl.ApplyCurrentCursor(ChartCursor.Drag);
+                // The default cursor follows the new state: the move cursor when dragging was
+                // switched on, the arrow when it was switched off.
+                tickerChartControl.ApplyCurrentCursor(ChartCursor.Default);
 			    
 			}
 			catch( Exception ex)

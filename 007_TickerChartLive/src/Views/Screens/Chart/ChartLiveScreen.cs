@@ -224,7 +224,7 @@ namespace TickerChartLive.Views.Screens.Chart
             MaintainLastLoadedChartTemplatesProperty();
             
             Toolbar_AdvanceOptions_MoveChart.Checked = _ChartLiveProperties.MoveChart;
-            tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Drag);
+            tickerChartControl.ApplyCurrentCursor(ChartControl4.ChartCursor.Default);
             Toolbar_AdvanceOptions_PriceLine.Checked = _ChartLiveProperties.PriceLine;
             Toolbar_AdvanceOptions_ShowHideMarketDepth.Checked = _ChartLiveProperties.MarketDepthShown;
             Toolbar_Period.ItemText = IntervalPeriodMapper.MapPeriodToText(_ChartLiveProperties.Period);
