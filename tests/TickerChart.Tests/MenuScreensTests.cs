@@ -491,5 +491,27 @@ namespace TickerChart.Tests
                     All(screen).OfType<TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent>().Select(pane => pane.GetType().Name).OrderBy(name => name));
             }
         }
+
+        // A clone of a linked company analysis or company announcements screen starts unlinked,
+        // the screen it was cloned from keeping its colour (the copied properties gave the clone
+        // the source's link colour back).
+        [Fact]
+        public void ClonesOfLinkedCompanyScreensStartUnlinked()
+        {
+            SignIn();
+            var panel = ChartJobsTests.MainDockPanel();
+            var analysis = new TickerChartLive.Views.Screens.CompanyAnalysis.CompanyAnalysisScreen { AutoLink = TickerChartDocking.Docking.AutoLinkColor.Green };
+            analysis.CloneScreen();
+            var analysisClone = panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyAnalysis.CompanyAnalysisScreen>().Last();
+            var announcements = new TickerChartLive.Views.Screens.CompanyAnnouncements.CompanyAnnouncementsScreen { AutoLink = TickerChartDocking.Docking.AutoLinkColor.Red };
+            announcements.CloneScreen();
+            var announcementsClone = panel.Contents.OfType<TickerChartLive.Views.Screens.CompanyAnnouncements.CompanyAnnouncementsScreen>().Last();
+            Assert.Equal(new[] { TickerChartDocking.Docking.AutoLinkColor.Green, TickerChartDocking.Docking.AutoLinkColor.NoLink, TickerChartDocking.Docking.AutoLinkColor.Red, TickerChartDocking.Docking.AutoLinkColor.NoLink },
+                new[] { analysis.AutoLink, analysisClone.AutoLink, announcements.AutoLink, announcementsClone.AutoLink });
+            Assert.NotSame(analysis, analysisClone);
+            Assert.NotSame(announcements, announcementsClone);
+            foreach (var screen in new Form[] { analysis, analysisClone, announcements, announcementsClone })
+                screen.Dispose();
+        }
     }
 }

@@ -532,7 +532,7 @@ namespace TickerChartLive.Views.Screens.CompanyAnalysis
             clsAnalysisCompanyProperties clonedProperties = (clsAnalysisCompanyProperties)clsPropertiesReadWrite.CloneProperties(this.Properties);
             
             CompanyAnalysisScreen cloneScreen = new CompanyAnalysisScreen();
-            cloneScreen.AutoLink = TickerChartDocking.Docking.AutoLinkColor.Gray;
+            clonedProperties.AutoLink = TickerChartDocking.Docking.AutoLinkColor.Gray;
             cloneScreen.Properties = clonedProperties;
 
             TickerChartLive.Views.Screens.TickerChartDockContent.TCDockContent.OpenDockableWindow(cloneScreen, TickerChartDocking.Docking.DockState.Float);

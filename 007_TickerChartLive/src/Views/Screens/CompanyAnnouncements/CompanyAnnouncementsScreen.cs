@@ -496,9 +496,9 @@ namespace TickerChartLive.Views.Screens.CompanyAnnouncements
                     // keeps writing into.
                     clsAnnouncementCompanyProperties properties = ((clsAnnouncementCompanyProperties)(clsPropertiesReadWrite.CloneProperties(this.Properties)));
                     CompanyAnnouncementsScreen screen = new CompanyAnnouncementsScreen();
-                    // Auto-link is cleared before the copied properties are applied; the setter
-                    // then restores the source's auto-link value from them.
-                    screen.AutoLink = TickerChartDocking.Docking.AutoLinkColor.NO_COLOR;
+                    // Auto-link is cleared in the copied properties, so the setter applies no
+                    // auto-link colour to the clone.
+                    properties.AutoLink = TickerChartDocking.Docking.AutoLinkColor.NO_COLOR;
                     screen.Properties = properties;
                     TCDockContent.OpenDockableWindow(screen, TickerChartDocking.Docking.DockState.FLOAT);
                 }
