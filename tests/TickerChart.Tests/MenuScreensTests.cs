@@ -513,5 +513,23 @@ namespace TickerChart.Tests
             foreach (var screen in new Form[] { analysis, analysisClone, announcements, announcementsClone })
                 screen.Dispose();
         }
+
+        // A reset while the analysis center's market is gone from its markets menu moves it to the
+        // menu's first market, and the analyses reload for that one (the first market went only
+        // into the saved settings, and the reload kept the market that is gone).
+        [Fact]
+        public void AnAnalysisCenterResetLeavesAMarketThatIsGone()
+        {
+            SignIn();
+            using (var screen = new TickerChartLive.Views.Screens.AnalysisCenter.AnalysisCenterScreen())
+            {
+                var markets = (TickerChartLive.Views.Controls.Watchlist.MarketsFlatAutoHideToolbarItemControl)typeof(TickerChartLive.Views.Screens.AnalysisCenter.AnalysisCenterScreen)
+                    .GetField("_marketsToolbarItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
+                screen.WatchListID = "GONE";
+                screen.Reset();
+                Assert.Equal(ConversionUtils.ToString(markets.MenuItems[0].Tag), screen.WatchListID);
+                Assert.True(markets.IsSelectedMarketAlreadyExist(screen.WatchListID));
+            }
+        }
     }
 }

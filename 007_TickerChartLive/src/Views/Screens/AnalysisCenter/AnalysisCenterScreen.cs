@@ -666,8 +666,8 @@ namespace TickerChartLive.Views.Screens.AnalysisCenter
 		/// <summary> Reset. </summary>
 		public void Reset()
 		{
-			if (this._marketsToolbarItem.IsSelectedMarketAlreadyExist(this._properties.WatchlistID) != true)            
-                this._properties.WatchlistID = ((this._marketsToolbarItem.MenuItems.Count > 0) ? Common.ConversionUtils.ToString(this._marketsToolbarItem.MenuItems[0].Tag) : "");
+			if (this._marketsToolbarItem.IsSelectedMarketAlreadyExist(this.WatchListID) != true)            
+                this._watchListID = ((this._marketsToolbarItem.MenuItems.Count > 0) ? Common.ConversionUtils.ToString(this._marketsToolbarItem.MenuItems[0].Tag) : "");
 
 
 			// handle watchlist changed								
