@@ -400,6 +400,34 @@ namespace TickerChart.Tests
             }
         }
 
+        // LorriLix's floating tape: a quote's new bid flashes the sell section, which shows the bid,
+        // and a new offer the buy section, which shows the offer (the buy section reads
+        // _isBidHighlighted, the sell section _isOfferHighlighted).
+        [Fact]
+        public void TheLorriLixTapeFlashesTheSectionWhosePriceChanged()
+        {
+            SignIn();
+            StartQuotes();
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var tape = new TickerChartLive.Views.Dialogs.Trading.LorriLix.LorriLixFloatingBuySellDialog();
+            try
+            {
+                Func<string, bool> lit = name => (bool)tape.GetType().GetField(name, flags).GetValue(tape);
+                Action<string> quote = field => tape.GetType().GetMethod("HandleQuoteMessage", flags).Invoke(tape, new object[] { new TickerChartLive.Services.Quotes.QuoteMessage("1120.TDWL",
+                    new System.Collections.Generic.Dictionary<string, TickerChartLive.Services.DataStreaming.FieldInfo> { [field] = new TickerChartLive.Services.DataStreaming.FieldInfo(TickerChartLive.Services.DataStreaming.FieldType.Double, field, "32.5") }, null) });
+                quote(TickerChartLive.Views.Dialogs.Trading.LorriLix.TcFieldNames.Bid);
+                Assert.Equal(new[] { false, true }, new[] { lit("_isBidHighlighted"), lit("_isOfferHighlighted") });
+                tape.GetType().GetField("_isOfferHighlighted", flags).SetValue(tape, false);
+                quote(TickerChartLive.Views.Dialogs.Trading.LorriLix.TcFieldNames.Offer);
+                Assert.Equal(new[] { true, false }, new[] { lit("_isBidHighlighted"), lit("_isOfferHighlighted") });
+            }
+            finally
+            {
+                tape.Close();
+                tape.Dispose();
+            }
+        }
+
         // TradeStation's order screen on a limit order: 10 typed in its quantity box, key by key, is
         // the quantity the screen holds. Under Mono the box's value stayed one key behind its text
         // once the screen had set back the quantity the box gave it, so 10 typed went as 1.

@@ -307,7 +307,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                         if (!update.ChangedData.ContainsKey(StringTable.Get(-768093315)))
                         {
                             // Update priceHighlight value
-                            UpdatePriceHighlightColor(TcAppConstants.BUY_FLAG);
+                            UpdatePriceHighlightColor(TcAppConstants.SELL_FLAG);
                         }
                     }
 
@@ -318,7 +318,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.LorriLix
                         if (!update.ChangedData.ContainsKey(StringTable.Get(-768093315)))
                         {
                             // Update priceHighlight value
-                            UpdatePriceHighlightColor(TcAppConstants.SELL_FLAG);
+                            UpdatePriceHighlightColor(TcAppConstants.BUY_FLAG);
                         }
                     }
 
