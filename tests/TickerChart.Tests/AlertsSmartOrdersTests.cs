@@ -262,6 +262,25 @@ namespace TickerChart.Tests
             });
         }
 
+        // Nordevio's smart order details: an order's achieved price shows as a price, in the number
+        // format of the dialogs' prices.
+        [Fact]
+        public void NordevioSmartOrderDetailsShowTheAchievedPriceAsAPrice()
+        {
+            StandIn.SignIn();
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            var type = typeof(TickerChartLive.Views.Dialogs.Trading.Nordevio.NordevioSmartOrderDetailsDialog);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var dialog = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+            var grid = new FenvoVo.CustomControls.CustomGridControl.CustomGrid();
+            type.GetField("_smartOrderInfo", flags).SetValue(dialog, new clsSmartOrderInfo { OrderStatus = SmartOrderStatus.SUCCESS, AchievedPrice = "1234.5" });
+            type.GetField("_companyInfo", flags).SetValue(dialog, new Common.Market.CompanyRowInfo("1010.SMP", "0", null, null, "Riyad Bank", "Riyad Bank", "1010", "", ""));
+            type.GetField("grdAlertDetails", flags).SetValue(dialog, grid);
+            type.GetMethod("InitGridAlertDetails", flags).Invoke(dialog, null);
+            Assert.Equal("1,234.50", grid.Rows[2].Cells["Value"].Value);
+            grid.Dispose();
+        }
+
         // The alert methods box: a hidden SMS choice, kept from the chart alerts' settings, does
         // not refuse an alert; a loaded alert keeps its own methods, not the last saved choices.
         [Fact]

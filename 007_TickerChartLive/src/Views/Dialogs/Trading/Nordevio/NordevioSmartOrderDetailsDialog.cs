@@ -290,7 +290,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.Nordevio
             {
                 double price = ConversionUtils.ToDouble(_smartOrderInfo.AchievedPrice);
                 if (price > 0)
-                    achievedPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_companyInfo.Symbol, price, "yyyy/MM/dd  hh:mm tt");
+                    achievedPrice = FormattingValuesUtilsForLive.Instance.ToStringFormattedAccordingToMarket(_companyInfo.Symbol, price, Constants.DotAndCommaSeparatorBlockFormat);
             }
 
             grdAlertDetails.Rows[index].Cells["Key"].Value = TcTextTranslation.ArabizingFormText("Achieved Price", 19);
