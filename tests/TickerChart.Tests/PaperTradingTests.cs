@@ -461,6 +461,38 @@ namespace TickerChart.Tests
             Assert.False(answer.SubscriptionsChanged);
         }
 
+        // With no form reported active (as a chart window sometimes leaves it), the floating
+        // strip follows the window opened last before it: here a floating screen.
+        [Fact]
+        public void TheFloatingStripFollowsTheLastWindowWhenNoFormIsActive()
+        {
+            SignIn();
+            Connect();
+            BrokersTests.StartQuotes();
+            var form = new Form { Size = new System.Drawing.Size(600, 400), ShowInTaskbar = false };
+            var panel = new TickerChartDocking.Docking.DockPanel { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            form.Show();
+            using (form)
+            {
+                var screen = new TickerChartDocking.Docking.DockContent { Text = "Chart" };
+                screen.Show(panel, TickerChartDocking.Docking.DockState.Float);
+                var strip = PaperTradingFloatingBuySellDialog.GetInstance;
+                try
+                {
+                    strip.Show();
+                    Assert.Same(strip, Application.OpenForms[Application.OpenForms.Count - 1]);
+                    Assert.True(Form.ActiveForm == null || Form.ActiveForm == strip, "no other form is active");
+                    strip.GetType().GetMethod("_Timer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(strip, new object[] { null, EventArgs.Empty });
+                    Assert.Same(screen.FloatWindow, strip.Owner);
+                }
+                finally
+                {
+                    strip.Close();
+                }
+            }
+        }
+
         // The create-account dialog's capital box (a numeric box) settles: its text box keeps the
         // width the box gives it (under Mono the base docked it to fill, and the layout and the box
         // set its width in turn without end, which froze the dialog), and lies inside the box (left

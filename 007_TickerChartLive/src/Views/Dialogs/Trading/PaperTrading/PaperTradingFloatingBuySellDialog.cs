@@ -199,7 +199,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 
             // for chart forms, active form sometimes = null
             // so we get the last opened not-this form
-            if (tempActiveForm == null && this == tempActiveForm)
+            if (tempActiveForm == null || this == tempActiveForm)
             {
                 var lastOpenedIndex = Application.OpenForms.Count - 2;
                 if (lastOpenedIndex >= 0)

@@ -156,7 +156,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.SeldaBex
         private void _Timer_Tick(object sender, EventArgs e)
         {
             Form aForm = System.Windows.Forms.Form.ActiveForm;
-            if (aForm == null && this == aForm)
+            if (aForm == null || this == aForm)
             {
                 int lastInd = System.Windows.Forms.Application.OpenForms.Count - 2;
                 if (lastInd >= 0)
