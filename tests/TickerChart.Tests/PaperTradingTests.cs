@@ -461,6 +461,34 @@ namespace TickerChart.Tests
             Assert.False(answer.SubscriptionsChanged);
         }
 
+        // The manual portfolio dialog's Ok is off while its deposit is on its way; a second Return
+        // then (the form's key, which reaches it from any box) sends no second deposit.
+        [Fact]
+        public void ReturnWhileADepositIsOnItsWaySendsNoSecond()
+        {
+            SignIn();
+            Connect();
+            string account = RiyalAccount(10000);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var dialog = new PaperTradingManualPortfolioControlDialog(account))
+            {
+                Func<string, object> field = name => dialog.GetType().GetField(name, flags).GetValue(dialog);
+                var ok = (Control)field("_BtnOk");
+                Assert.NotEqual(IntPtr.Zero, dialog.Handle);
+                ((FenvoVo.CustomControls.ComboBox.CustomComboBox)field("_CmboOperation")).SelectedIndex = 3;
+                ((FenvoVo.CustomControls.CustomNumericUpDown)field("_NumAmount")).NumValue = 1234;
+                var key = dialog.GetType().GetMethod("frm_PaperTradingAddStock_KeyDown", flags);
+                key.Invoke(dialog, new object[] { dialog, new KeyEventArgs(Keys.Return) });
+                Assert.False(ok.Enabled);
+                key.Invoke(dialog, new object[] { dialog, new KeyEventArgs(Keys.Return) });
+                for (int i = 0; i < 1500 && !ok.Enabled; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.True(ok.Enabled);
+                Thread.Sleep(500);
+                Assert.True(Paper.RefreshAccounts(false).IsSuccess);
+                Assert.Single(Paper.Accounts.GetSortedTransactions(account), t => t.TransactionValue == 1234);
+            }
+        }
+
         // With no form reported active (as a chart window sometimes leaves it), the floating
         // strip follows the window opened last before it: here a floating screen.
         [Fact]

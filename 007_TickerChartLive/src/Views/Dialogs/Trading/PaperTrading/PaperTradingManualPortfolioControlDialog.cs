@@ -630,7 +630,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.PaperTrading
 				// Return inside the company box is left to the autocomplete for choosing a match.
 				// It must not submit the form. KeyPreview, set in the constructor, lets the form
 				// see the key before the focused control does.
-				if (this._TxtCompany.ContainsFocus)
+				if (this._TxtCompany.ContainsFocus || !this._BtnOk.Enabled)
 					return;
 
 				btnAddToPortfolioOnClick(sender, e);
