@@ -428,6 +428,24 @@ namespace TickerChart.Tests
             }
         }
 
+        // TalsaTro My Portfolio's properties: the apply-to-all-tabs choice, confirmed, closes the
+        // dialog telling all tabs.
+        [Fact]
+        public void TalsaTroPortfolioPropertiesConfirmedForAllTabsTellAllTabs()
+        {
+            SignIn();
+            TickerChartLive.Services.ConditionalFormatting.ConditionalFormattingService.Instance.Init();
+            using (var dialog = new TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window.TalsaTroMyPortfolioPropertiesDialog(new clsTalsaTroMyPortfolioProperties()))
+            {
+                var applyTo = (FenvoVo.CustomControls.ComboBox.CustomComboBox)dialog.GetType().GetField("cmboApplyPropertiesTo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                applyTo.SelectedIndexWithoutEvetns = 1;
+                ChartJobsTests.WhenShown<FenvoVo.Forms.MessageBox.MessageBoxDialog>(box => box.DialogResult = System.Windows.Forms.DialogResult.Yes,
+                    () => ChartJobsTests.Call(dialog, "CmboApplyPropertiesTo_ComboBox_SelectedIndexChanged", null, EventArgs.Empty));
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(ApplyPropertiesTo.AllTabs, dialog.ApplyProperties);
+            }
+        }
+
         // TradeStation's order screen on a limit order: 10 typed in its quantity box, key by key, is
         // the quantity the screen holds. Under Mono the box's value stayed one key behind its text
         // once the screen had set back the quantity the box gave it, so 10 typed went as 1.

@@ -353,6 +353,7 @@ namespace TickerChartLive.Views.Dialogs.Trading.TalsaTro.Properties_Window
             // Panels built earlier still point at the old object, so edits made in this session
             // are not in what the caller reads.
             _clsTalsaTroMyPortfolioProperties = new clsTalsaTroMyPortfolioProperties();
+            _ApplyTo = ApplyPropertiesTo.AllTabs;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
