@@ -428,6 +428,22 @@ namespace TickerChart.Tests
             }
         }
 
+        // TalsaTro's order details: the symbol row shows the company's symbol under Symbol and the
+        // order's side and price type beside the side's label.
+        [Fact]
+        public void TalsaTroOrderDetailsShowTheSymbolAndTheSideUnderTheirLabels()
+        {
+            SignIn();
+            using (var dialog = new TickerChartLive.Views.Dialogs.Trading.TalsaTro.TalsaTroOrderDetailsDialog(new TalsaTroOrderInfo()))
+            {
+                var details = new TalsaTroOrderDetailsInfo { Symbol = "2380.TAD", Side = TalsaTroOrderSide.BUY, PriceType = TalsaTroOrderPriceType.LIMIT, Price = 12, ExecutionDetails = new System.Collections.Generic.List<TalsaTroOrderExecutionDetails>() };
+                dialog.GetType().GetMethod("FillData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { details });
+                var grid = (FenvoVo.CustomControls.CustomGridControl.CustomGrid)dialog.GetType().GetField("tcelsOrderDetailsGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                string side = TalsaTroService.TranslateOrderSide(TalsaTroOrderSide.BUY) + " " + TalsaTroService.TranslateOrderPriceType(TalsaTroOrderPriceType.LIMIT);
+                Assert.Equal(new object[] { "2380", side }, new[] { grid.Rows[1].Cells["GridOrderDetails_Value1"].Value, grid.Rows[1].Cells["GridOrderDetails_Value2"].Value });
+            }
+        }
+
         // TalsaTro My Portfolio's properties: the apply-to-all-tabs choice, confirmed, closes the
         // dialog telling all tabs.
         [Fact]

@@ -449,10 +449,10 @@ using TickerChartLive.Services.TextTranslation;
                 if (companyInfo == null)
                     return;
                 //else
-                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value1"].Value = TcTextTranslation.ArabizingFormText("Side", 41);
-                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value2"].Value = companyInfo.SymbolWithoutAbrv;
+                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Key2"].Value = TcTextTranslation.ArabizingFormText("Side", 41);
+                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value1"].Value = companyInfo.SymbolWithoutAbrv;
 
-                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value3"].Value = TalsaTroService.TranslateOrderSide(orderDetailsInfo.Side) + (Common.GlobalFlags.IsArabic == false ? " " : " ية") + TalsaTroService.TranslateOrderPriceType(orderDetailsInfo.PriceType);
+                this.tcelsOrderDetailsGrid.Rows[1].Cells["GridOrderDetails_Value2"].Value = TalsaTroService.TranslateOrderSide(orderDetailsInfo.Side) + (Common.GlobalFlags.IsArabic == false ? " " : " ية") + TalsaTroService.TranslateOrderPriceType(orderDetailsInfo.PriceType);
 
                 this.tcelsOrderDetailsGrid.Rows[2].Cells["GridOrderDetails_Value1"].Value = TalsaTroService.TranslateTimeParameterType(orderDetailsInfo.TimeParameterType);
 
