@@ -426,6 +426,14 @@ namespace TickerChart.Tests
                 tape.Close();
                 tape.Dispose();
             }
+            // CYVIVEL's bar (and the brokers' bars built on it): its "Buy" cell shows the ask and its
+            // "Buy_" cell the bid, so a new bid lights "Buy_" (mIsSellHighlighted).
+            using (var bar = new TickerChartLive.Views.Dialogs.Trading.CYVIVEL.CYVIVELFloatingBuySellDialog())
+            {
+                bar.GetType().GetMethod("HandleQuoteMessage", flags).Invoke(bar, new object[] { new TickerChartLive.Services.Quotes.QuoteMessage("1120.TDWL",
+                    new System.Collections.Generic.Dictionary<string, TickerChartLive.Services.DataStreaming.FieldInfo> { ["BID"] = new TickerChartLive.Services.DataStreaming.FieldInfo(TickerChartLive.Services.DataStreaming.FieldType.Double, "BID", "32.5") }, null) });
+                Assert.Equal(new[] { false, true }, new[] { (bool)bar.GetType().GetField("mIsBuyHighlighted", flags).GetValue(bar), (bool)bar.GetType().GetField("mIsSellHighlighted", flags).GetValue(bar) });
+            }
         }
 
         // TalsaTro's order details: the symbol row shows the company's symbol under Symbol and the

@@ -301,18 +301,19 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
 
                     if (update.ChangedData.ContainsKey(QuotesCollection.BID))
                     {
-                        // BID updates fill mBuyPrice and flash the "Buy" key. The flash is skipped
-                        // when the same message also carries CHANGE_PERCENT, so a BID arriving
-                        // together with CHANGE_PERCENT updates the text without flashing.
+                        // BID updates fill mBuyPrice and flash the "Buy_" key, the cell that shows
+                        // it. The flash is skipped when the same message also carries
+                        // CHANGE_PERCENT, so a BID arriving together with CHANGE_PERCENT updates the
+                        // text without flashing.
                         mBuyPrice = update.ChangedData[QuotesCollection.BID].FormattedValue;
                         if (!update.ChangedData.ContainsKey(QuotesCollection.CHANGE_PERCENT))
-                            UpdatePriceHighlightColor("Buy");
+                            UpdatePriceHighlightColor("Buy_");
                     }
                     if (update.ChangedData.ContainsKey(QuotesCollection.ASK))
                     {
                         mSellPrice = update.ChangedData[QuotesCollection.ASK].FormattedValue;
                         if (!update.ChangedData.ContainsKey(QuotesCollection.CHANGE_PERCENT))
-                            UpdatePriceHighlightColor("Buy_");
+                            UpdatePriceHighlightColor("Buy");
                     }
                     Invalidate();
                 }
@@ -468,9 +469,9 @@ namespace TickerChartLive.Views.Dialogs.Trading.CYVIVEL
                 mBuyRect = DrawingUtils.rtl(GlobalFlags.IsArabic, new Rectangle(x, y, w, rect.Height), rect);
                 // The "Buy" cell shows mSellPrice and the "Buy_" cell below shows mBuyPrice, so
                 // the left cell carries the ASK and the right cell the BID. The highlight keys
-                // follow the quote field instead: a BID change lights "Buy", an ASK change lights
-                // "Buy_". Swap a price argument here without swapping the highlight keys in
-                // HandleQuoteMessage and the flash moves to the other cell.
+                // follow the cells: an ASK change lights "Buy", a BID change lights "Buy_". Swap a
+                // price argument here without swapping the highlight keys in HandleQuoteMessage
+                // and the flash moves to the other cell.
                 DarwString(e.Graphics, mBuyRect, "Buy", arabizingFormText2, mSellPrice);
                 x = x + mBuyRect.Width;
 
