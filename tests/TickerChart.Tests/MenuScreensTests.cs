@@ -302,6 +302,37 @@ namespace TickerChart.Tests
             }
         }
 
+        // The gainers, losers and unchanged filters show the rows whose % change is above, below or
+        // at zero (they read the volume, which is never below zero), and its bars are scaled to the
+        // largest % change.
+        [Fact]
+        public void PreOpenFiltersGainersLosersAndUnchangedByTheChange()
+        {
+            SignIn();
+            using (var screen = new MarketPreOpenScreen())
+            {
+                iGRow[] rows = Rows(screen, "CompanySymbol");
+                string[] changes = { "1.5", "-2", "0", "3", "-0.5" };
+                for (int i = 0; i < rows.Length; i++)
+                {
+                    rows[i].Cells["ChangePercent"].Value = changes[i];
+                    rows[i].Cells["Volume"].Value = "1000";
+                }
+                var filter = typeof(MarketPreOpenScreen).GetProperty("CompaniesFilterType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Func<CompaniesFilterType, string[]> shown = type =>
+                {
+                    filter.SetValue(screen, type);
+                    ChartJobsTests.Call(screen, "UpdateVisibleRows");
+                    return rows.Where(r => r.Visible).Select(r => r.Key).ToArray();
+                };
+                Assert.Equal(new[] { Market[0], Market[3] }, shown(CompaniesFilterType.GainerCompanies));
+                Assert.Equal(new[] { Market[1], Market[4] }, shown(CompaniesFilterType.LoserCompanies));
+                Assert.Equal(new[] { Market[2] }, shown(CompaniesFilterType.UnChangedCompanies));
+                ChartJobsTests.Call(screen, "GetMaxValue");
+                Assert.Equal(3.0, (double)typeof(MarketPreOpenScreen).GetField("_mMaxValue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen));
+            }
+        }
+
         // Pre-open's name column is built with ListingType, an icon this version does not draw: its
         // cells hold none of the icons the cell code builds from the flags (a simple annotation's
         // among them), even for a company that has one.

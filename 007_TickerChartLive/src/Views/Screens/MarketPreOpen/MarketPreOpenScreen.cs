@@ -692,9 +692,9 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
                     _mIGridSorter.CellValueChanged(cell, oldCellValue);
                 }
 
-                // Row visibility is checked again only when Volume changes, because
-                // IsPassCondition reads only the Volume cell.
-                if (update.ChangedData.ContainsKey(GridColumnKey.Volume))
+                // Row visibility is checked again only when % Change changes, because
+                // IsPassCondition reads only the % Change cell.
+                if (update.ChangedData.ContainsKey(GridColumnKey.ChangePercent))
                 {
                     CheckRowVisibility(symbol);
                 }
@@ -742,8 +742,8 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
             string value = null;
             double doubleValue = 0;
 
-            value = ConversionUtils.ToString(row.Cells[GridColumnKey.Volume].Value);
-            // In the filtered views, rows with no numeric Volume value yet stay hidden.
+            value = ConversionUtils.ToString(row.Cells[GridColumnKey.ChangePercent].Value);
+            // In the filtered views, rows with no numeric % Change value yet stay hidden.
             if (!value.IsNumeric())
             {
                 return false;
@@ -773,7 +773,7 @@ namespace TickerChartLive.Views.Screens.MarketPreOpen
             _mMaxValue = 0;
             foreach (iGRow row in CustomIGrid.Rows)
             {
-                _mMaxValue = Math.Max(_mMaxValue, Math.Abs(ConversionUtils.ToString(row.Cells[GridColumnKey.Volume].Value).ToDouble_WithHandlingSpecificValues()));
+                _mMaxValue = Math.Max(_mMaxValue, Math.Abs(ConversionUtils.ToString(row.Cells[GridColumnKey.ChangePercent].Value).ToDouble_WithHandlingSpecificValues()));
             }
         }
 
