@@ -475,6 +475,31 @@ namespace TickerChart.Tests
             }
         }
 
+        // The quotes-only tip that a technical strategy cell shows closes once the mouse moves on to
+        // an ordinary column (its flag was cleared before it was read, and its hide named no tip).
+        [Fact]
+        public void AMarketWatchQuotesOnlyTipClosesWhenTheMouseMovesToAnOrdinaryColumn()
+        {
+            SignIn();
+            using (var screen = new TickerChartLive.Views.Screens.MarketWatch.MarketWatchScreen())
+            {
+                screen.MarketWatch_Watchlist.SetWatchList(WatchlistsService.Instance.GetDefaultWatchlistID());
+                var cell = Rows(screen, "symbol").First(r => r.Key == "1010.SMP").Cells["symbol"];
+                var tip = TickerChartLive.Views.ToolTips.MarketWatch.CompanySupportQuotesOnlyToolTip.Instance;
+                FenvoVo.ToolTips.ToolTipService.Instance.Show(tip, screen.CustomIGrid1, screen.CustomIGrid1.RectangleToScreen(cell.Bounds));
+                for (int i = 0; !tip.Visible && i < 300; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.True(tip.Visible);
+                // As the technical strategy cell of a quotes-only company leaves the grid's state.
+                var grid = screen.MarketWatch_Grid;
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                grid.GetType().GetField("_MarketWatch_Grid_CM_IsQuotesOnly_Column_IsActive", flags).SetValue(grid, true);
+                grid.GetType().GetField("_CM_CurrentSrceen", flags).SetValue(grid, 7);
+                Point at = new Point(cell.Bounds.X + 2, cell.Bounds.Y + 2);
+                ChartJobsTests.Call(grid, "IGrid1_CellMouseMove", screen.CustomIGrid1, new iGCellMouseMoveEventArgs(cell.RowIndex, cell.ColIndex, cell.Bounds, at, MouseButtons.None));
+                Assert.True(tip.IsDisposed || !tip.Visible);
+            }
+        }
+
         // A double-click on a market watch cell opens the screen that its column names: the symbol
         // column's (the first commit's DetailedQuote) opens the company's detailed quote.
         [Fact]

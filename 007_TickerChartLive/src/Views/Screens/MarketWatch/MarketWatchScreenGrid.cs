@@ -347,9 +347,6 @@ namespace TickerChartLive.Views.Screens.MarketWatch
                     // tooltip.
                     if (_CM_CurrentSrceen > 0)
                     {
-                        _MarketWatch_Grid_CM_Symbol_Column_IsActive = false;
-                        _MarketWatch_Grid_CM_IsDelayed_Column_IsActive = false;
-                        _MarketWatch_Grid_CM_IsQuotesOnly_Column_IsActive = false;
                         _CM_CurrentSrceen = 0;
                         ToolTipService.Instance.Hide(ToolTipType.DetailedQuote);
                     }
