@@ -535,6 +535,31 @@ namespace TickerChart.Tests
             }
         }
 
+        // TradeStation's account balance shows an unrealized loss with its sign, as it shows a
+        // realized one (it showed the loss as a profit).
+        [Fact]
+        public void TradeStationsAccountBalanceShowsAnUnrealizedLossAsALoss()
+        {
+            SignIn();
+            TradeStationService tradeStation = TradeStationService.Instance;
+            TradeStationAccounts accounts = tradeStation.Accounts;
+            tradeStation.Accounts = new TradeStationAccounts();
+            try
+            {
+                tradeStation.Accounts.LoadAccounts(new System.Collections.Generic.Dictionary<string, TradeStationAccountInfo> { ["SIM9"] = new TradeStationAccountInfo { Key = "SIM9", Name = "SIM9" } });
+                tradeStation.Accounts.LoadBalances(new System.Collections.Generic.Dictionary<string, TradeStationAccountBalanceInfo> { ["SIM9"] = new TradeStationAccountBalanceInfo { Key = "SIM9", Name = "SIM9", RealTimeRealizedProfitLoss = -250, RealTimeUnrealizedProfitLoss = -250 } });
+                using (var screen = TickerChartLive.Views.Screens.Trading.TradeStation.TradeStationAccountBalanceScreen.InternalInstance())
+                {
+                    screen.GetType().GetMethod("FillAccountBalanceInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
+                    var grid = (EvteRio.Windows.iGridLib.iGrid)screen.GetType().GetField("IGrid1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+                    Assert.StartsWith("-", (string)grid.Cells[2, 1].Value);
+                    Assert.Equal(grid.Cells[2, 1].Value, grid.Cells[3, 1].Value);
+                    tradeStation.UnRegisterBuyAndSellScreen(screen);
+                }
+            }
+            finally { tradeStation.Accounts = accounts; }
+        }
+
         [Fact]
         public void TradeStationSignsInThroughTheBrowserAndTradesOnARealTimeMarket()
         {
