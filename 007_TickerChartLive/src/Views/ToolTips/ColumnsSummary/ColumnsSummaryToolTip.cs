@@ -62,9 +62,9 @@ namespace TickerChartLive.Views.ToolTips.ColumnsSummary
             // GetGridWidth depend on this order.
             _grid_DefaultColumnCaptions = new string[]
             {
-                TcTextTranslation.ArabizingFormText("Summary",8), 
                 TcTextTranslation.ArabizingFormText("Count", 1),
                 TcTextTranslation.ArabizingFormText("Sum", 2),
+                TcTextTranslation.ArabizingFormText("Average", 3),
             };
 
             _mainGrid = mainGrid;
@@ -164,7 +164,7 @@ namespace TickerChartLive.Views.ToolTips.ColumnsSummary
         }
 
         /// <summary>
-        /// The grid is two columns, each sized to the "Sum" caption plus 8%, but never narrower
+        /// The grid is two columns, each sized to the "Average" caption plus 8%, but never narrower
         /// than the title label. For example, a caption 40 px wide gives ceil(43.2) = 44 and a
         /// width of 88 unless the label is wider.
         /// </summary>
