@@ -231,5 +231,24 @@ namespace TickerChart.Tests
                 Assert.Equal(21, value(1));
             }
         }
+
+        // A grid's text tip closed while it is being shown (as the grid hides it when the tip's
+        // window comes up under the mouse) ends its show timer's tick without bringing the
+        // program down.
+        [Fact]
+        public void AGridTextTipClosedWhileItShowsEndsItsTickQuietly()
+        {
+            ObtaRia.Main.SetTheme(ObtaRia.ApplicationTheme.DarkTheme);
+            using (var grid = new Form())
+            {
+                grid.Show();
+                var tip = FenvoVo.ToolTips.CustomTextToolTip.Instance;
+                tip.ToolTipText = "Sample Market Index";
+                tip.VisibleChanged += (s, e) => FenvoVo.ToolTips.ToolTipService.Instance.Hide(FenvoVo.ToolTips.ToolTipType.CustomTextToolTip);
+                FenvoVo.ToolTips.ToolTipService.Instance.Show(tip, grid, grid.PointToScreen(Point.Empty));
+                typeof(FenvoVo.ToolTips.CustomToolTipBase).GetMethod("ShowToolTipTimer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tip, new object[] { null, EventArgs.Empty });
+                Assert.True(tip.IsDisposed);
+            }
+        }
     }
 }

@@ -224,7 +224,7 @@ namespace FenvoVo.ToolTips
         private void ShowToolTipTimer_Tick(object sender, EventArgs e)
         {
             PerformShow();
-            _showToolTipTimer.Stop();
+            if (_showToolTipTimer != null) _showToolTipTimer.Stop();
         }
         private void PerformShow()
         {
