@@ -37,6 +37,7 @@ namespace TickerChart.Tests
         [Fact]
         public void PricesAreListedForASymbolWithoutASnapshot()
         {
+            TickerChartLive.Services.Quotes.QuotesTopicService.Instance.Start();
             var prices = TickerChartLive.Services.Trading.PriceSelectorService.GetAvailablePrices("NOQUOTE.SMP", 10.05, 10);
             Assert.NotEmpty(prices);
             Assert.All(prices, p => Assert.False(string.IsNullOrEmpty(p.ItemValue)));
