@@ -436,6 +436,25 @@ namespace TickerChart.Tests
             }
         }
 
+        // LorriLix's orders on a chart, disposed as the chart closes, leave the quotes service (their
+        // dispose registered them again, so the service kept them and pushed quotes to them).
+        [Fact]
+        public void LorriLixOrdersOnAChartLeaveTheQuotesWhenDisposed()
+        {
+            SignIn();
+            StartQuotes();
+            ChartBehindCheck.BuildScreensAroundIt();
+            var registered = (System.Collections.IDictionary)typeof(TickerChartLive.Services.Quotes.QuotesTopicService).GetField("_registeredSubscribers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TickerChartLive.Services.Quotes.QuotesTopicService.Instance);
+            using (var chart = new TickerChartLive.Views.Screens.Chart.ChartLiveScreen())
+            {
+                chart.TickerChartControl.CompanySymbol = "1120.TDWL";
+                var onChart = new TickerChartLive.Views.Controls.Trading.LorriLix.PositionsAndOrdersOnChartControl(chart);
+                Assert.True(registered.Contains(onChart));
+                onChart.Dispose();
+                Assert.False(registered.Contains(onChart));
+            }
+        }
+
         // TalsaTro's order details: the symbol row shows the company's symbol under Symbol and the
         // order's side and price type beside the side's label.
         [Fact]

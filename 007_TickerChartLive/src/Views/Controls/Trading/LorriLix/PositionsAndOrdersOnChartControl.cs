@@ -188,7 +188,7 @@ namespace TickerChartLive.Views.Controls.Trading.LorriLix
 
         public void Dispose()
         {
-            QuotesTopicService.Instance.RegisterSubscriber(this);
+            QuotesTopicService.Instance.UnRegisterSubscriber(this);
             _tickerChartChartControl.ChartWinControl1.ExtraPaint -= ChartWinControl1_NativePaint;
             _tickerChartChartControl.ChartWinControl1.MouseUp -= ChartWinControl1_MouseUp;
             _tickerChartChartControl.ChartWinControl1.MouseMove -= ChartWinControl1_MouseMove;
