@@ -81,6 +81,38 @@ namespace TickerChart.Tests
             Assert.True(opening.Cancel);
         }
 
+        // The company overview's corporate actions box: the row captioned as the date shows the
+        // action's date, and the row captioned as the event category its category.
+        [Fact]
+        public void CompanyOverviewCorporateActionsShowTheDateAndTheCategoryBesideTheirCaptions()
+        {
+            SignIn();
+            var table = (Dictionary<string, string>)typeof(TickerChartLive.Services.TextTranslation.TcTextTranslation).GetField("formsText", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Func<string, int, string> key = (text, id) => GlobalFlags.ApplicationLanguageString + bv.ajj.tE1kD1vbB(4378) + text + bv.ajj.tE1kD1vbB(4378) + ConversionUtils.ToString(id);
+            table[key("بتاريخ", 55)] = "Date";
+            table[key("فئة الحدث", 58)] = "Category";
+            try
+            {
+                var control = new TickerChartLive.Views.Controls.FinancialStatements.FinancialData.CompanyOveriewCorporateActionsControl();
+                var date = new DateTime(2024, 3, 5);
+                control.LoadData(new List<TickerChartLive.Loaders.FinancialStatements.Responses.CompanyCorporateActionInfoResponse>
+                {
+                    new TickerChartLive.Loaders.FinancialStatements.Responses.CompanyCorporateActionInfoResponse
+                    {
+                        Date = date, Amount = "1", EnglishCategory = "Cash Dividend", ArabicCategory = "Cash Dividend"
+                    }
+                });
+                var rows = All(control).OfType<iGrid>().Single().Rows.Cast<iGRow>().ToList();
+                Assert.Equal(TickerChartLive.Services.FinancialStatements.FinancialDataService.Instance.FormatFinancialFieldDate(date), rows.Single(r => (string)r.Cells["Name"].Value == "Date").Cells["Value"].Value);
+                Assert.Equal("Cash Dividend", rows.Single(r => (string)r.Cells["Name"].Value == "Category").Cells["Value"].Value);
+            }
+            finally
+            {
+                table.Remove(key("بتاريخ", 55));
+                table.Remove(key("فئة الحدث", 58));
+            }
+        }
+
         // The company financial data's ratios: the price over the earnings per share is P/E, and the
         // price over the sales per share P/S.
         [Fact]

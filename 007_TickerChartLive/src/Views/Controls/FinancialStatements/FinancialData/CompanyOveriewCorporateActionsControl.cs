@@ -185,7 +185,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                                     switch (i)
                                     {
                                     case 0:
-                                           iGRow.Cells["Name"].Value = TcTextTranslation.ArabizingFormText("بتاريخ", 55);
+                                           iGRow.Cells["Name"].Value = TcTextTranslation.ArabizingFormText("فئة الحدث", 58);
                                            iGRow.Cells["Value"].Value = companyCorporateActionInfoResponse.CategoryTranslation;
                                            break;
                                     case 1:
@@ -193,7 +193,7 @@ namespace TickerChartLive.Views.Controls.FinancialStatements.FinancialData
                                            iGRow.Cells["Value"].Value = FinancialDataService.Instance.GetFinancailFieldFormattedValue(companyCorporateActionInfoResponse.Amount, false);
                                            break;
                                     case 2:
-                                           iGRow.Cells["Name"].Value = TcTextTranslation.ArabizingFormText("فئة الحدث", 58);
+                                           iGRow.Cells["Name"].Value = TcTextTranslation.ArabizingFormText("بتاريخ", 55);
                                            iGRow.Cells["Value"].Value = FinancialDataService.Instance.FormatFinancialFieldDate(companyCorporateActionInfoResponse.Date);
                                            break;
                                     }
