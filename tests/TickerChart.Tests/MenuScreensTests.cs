@@ -619,5 +619,24 @@ namespace TickerChart.Tests
                 Assert.True(markets.IsSelectedMarketAlreadyExist(screen.WatchListID));
             }
         }
+
+        // A closed analysis center's markets menu, and a closed market trades screen's watchlists
+        // menu, leave the watchlists service, which kept them (and rebuilt the disposed menus at each
+        // change of the lists).
+        [Fact]
+        public void AClosedAnalysisCentersMarketsMenuLeavesTheWatchlistsService()
+        {
+            SignIn();
+            var subscribers = (System.Collections.IList)typeof(WatchlistsService).GetField("watchlistToolBarControlsubscribers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(WatchlistsService.Instance);
+            int before = subscribers.Count;
+            var screen = new TickerChartLive.Views.Screens.AnalysisCenter.AnalysisCenterScreen();
+            Assert.Equal(before + 1, subscribers.Count);
+            screen.Dispose();
+            Assert.Equal(before, subscribers.Count);
+            var trades = new MarketTradesScreen();
+            Assert.Equal(before + 1, subscribers.Count);
+            trades.Dispose();
+            Assert.Equal(before, subscribers.Count);
+        }
     }
 }

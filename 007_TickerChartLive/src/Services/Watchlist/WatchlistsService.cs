@@ -1731,6 +1731,11 @@ namespace TickerChartLive.Services.Watchlist
             }
         }
 
+        public void RemoveWatchlistToolBarControlSubscriber(IWatchlistToolBarControlSubscriber subscriber)
+        {
+            watchlistToolBarControlsubscribers.Remove(subscriber);
+        }
+
         public void NotifyWatchlistToolBarControlSubscribers()
         {
             foreach (IWatchlistToolBarControlSubscriber t in watchlistToolBarControlsubscribers)

@@ -90,6 +90,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
                 this.RightToLeft = RightToLeft.Yes;
 
             marketsToolbarControlHandler = new MarketsToolbarControlHandler(this);
+            this.Disposed += (sender, e) => WatchlistsService.Instance.RemoveWatchlistToolBarControlSubscriber(marketsToolbarControlHandler);
 
             this.ItemText = "";
             this.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;

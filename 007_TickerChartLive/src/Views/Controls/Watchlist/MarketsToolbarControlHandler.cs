@@ -26,7 +26,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
         {
             _watchlistToolbarControl = watchlistToolbarControl;
             // Registering with the singleton service keeps this handler, and through it the
-            // control, referenced by the service.
+            // control, referenced by the service until the control is disposed.
             WatchlistsService.Instance.RegisterWatchlistToolBarControlSubscriber(this);
         }
         #endregion

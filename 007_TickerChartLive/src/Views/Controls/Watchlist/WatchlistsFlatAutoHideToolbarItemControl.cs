@@ -77,6 +77,7 @@ namespace TickerChartLive.Views.Controls.Watchlist
                 this.RightToLeft = RightToLeft.Yes;
 
             watchlistsToolbarControlHandler = new WatchlistsToolbarControlHandler(this);
+            this.Disposed += (sender, e) => WatchlistsService.Instance.RemoveWatchlistToolBarControlSubscriber(watchlistsToolbarControlHandler);
 
             this.ItemText = "";
             this.TextColor = Main.CurrentTheme.MainMenu_FlatMenuSubItem_ForeColor;
