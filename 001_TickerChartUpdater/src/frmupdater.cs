@@ -206,16 +206,16 @@ namespace TickerChartUpdater
 
         private void InstallNewDlls(string directoryPath)
         {
-            // Only top-level files are moved; subfolders are left behind and then deleted by
-            // DeleteAllFolders.
-            var _Files = System.IO.Directory.GetFiles(directoryPath);
+            // Files in subfolders go to the same subfolders of the startup folder, made when
+            // missing; the emptied folders are then deleted by DeleteAllFolders.
+            var _Files = System.IO.Directory.GetFiles(directoryPath, "*", System.IO.SearchOption.AllDirectories);
             foreach (var _File in _Files)
             {
-                System.IO.FileInfo _FileInfo = new System.IO.FileInfo(_File);
                 string _SourceFilePath = _File;
-                string _DestinationFilePath = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + _FileInfo.Name;
+                string _DestinationFilePath = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + _File.Substring(directoryPath.Length + 1);
                 try
                 {
+                    System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(_DestinationFilePath));
                     if (System.IO.File.Exists(_DestinationFilePath))
                         System.IO.File.Delete(_DestinationFilePath);
                     clsUtilities.MoveFileWithRetry(_SourceFilePath, _DestinationFilePath);

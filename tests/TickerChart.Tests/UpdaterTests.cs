@@ -65,6 +65,24 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void InstallsAFileThatTheUpdatePutsInASubfolder()
+        {
+            string dir = NewProgramFolder();
+            WriteProgram(Path.Combine(dir, "TickerChartLive.exe"), "old");
+            Directory.CreateDirectory(Path.Combine(dir, "newupdates", "ar"));
+            File.WriteAllText(Path.Combine(dir, "newupdates", "ar", "Texts.dll"), "new");
+            WriteProgram(Path.Combine(dir, "newupdates", "TickerChartLive.exe"), "new");
+            WriteActions(dir, "CCOPY_FILE|Dar/Texts.dll|H" + Md5(Path.Combine(dir, "newupdates", "ar", "Texts.dll")),
+                "CCOPY_FILE|DTickerChartLive.exe|H" + Md5(Path.Combine(dir, "newupdates", "TickerChartLive.exe")));
+
+            RunUpdater(dir);
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "ar", "Texts.dll")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "started.txt")).Trim());
+            Assert.False(Directory.Exists(Path.Combine(dir, "workingdlls")));
+        }
+
+        [Fact]
         public void WrongHashKeepsProgramFilesAndLogsIt()
         {
             string dir = NewProgramFolder();
