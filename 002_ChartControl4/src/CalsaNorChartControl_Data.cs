@@ -282,9 +282,9 @@ namespace ChartControl4
                 // For a custom period that ends past the last bar, one extra bar is added per
                 // calendar day of the gap, so the empty area reaches the requested end date. With
                 // a 10 day gap and the default 4, that makes 14.
-                if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.CustomPeriod && _tickerChartChartControl.CustomPeriodEndDate > GetLastBarDate(false))
+                if (_tickerChartChartControl.CompanyPeriod == EnumPeriods.CustomPeriod && _tickerChartChartControl.CustomPeriodEndDate > GetLastBarDate(true))
                 {
-                    int daysDifference = (_tickerChartChartControl.CustomPeriodEndDate - GetLastBarDate(false)).Days;
+                    int daysDifference = (_tickerChartChartControl.CustomPeriodEndDate - GetLastBarDate(true)).Days;
                     minimumFutureBars += daysDifference;
                 }
                 if(_tickerChartChartControl.ExtendRatio>0)

@@ -676,6 +676,21 @@ namespace TickerChart.Tests
             Assert.False(SamePicture(zoomed, Picture(screen)));
         }
 
+        // A custom period ending 30 days after the last bar gets an empty slot a day of the gap past
+        // the default 4, and keeps them when the empty area is widened and narrowed back.
+        [Fact]
+        public void ACustomPeriodsEmptyAreaReachesItsEndAndStaysWhenTheAreaIsRebuilt()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            DateTime last = DateTime.FromOADate(FileBars("1010").Last()[0]);
+            Reload(screen, () => Click(screen, "MBI_Period_Click", new PeriodInfo(EnumPeriods.Custom, last.AddMonths(-3), last.AddDays(30))));
+            Func<int> empty = () => screen.TickerChartControl.ChartWinControl1.DataProvider["CLOSE"].Count(double.IsNaN);
+            Assert.Equal(4 + 30, empty());
+            screen.TickerChartControl.ExpandChart(null, EventArgs.Empty);
+            screen.TickerChartControl.ShrinkChart(null, EventArgs.Empty);
+            Assert.Equal(4 + 30, empty());
+        }
+
         [Fact]
         public void AnAnnouncementIsPlottedOnItsCandlesDateAndNotBeforeTheFirstCandle()
         {
