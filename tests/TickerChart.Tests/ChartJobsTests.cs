@@ -974,5 +974,21 @@ namespace TickerChart.Tests
             Assert.Equal(service.ConvertToHex(props.Chart_PriceStyle_UpColor), (string)renko["BodyRainbowColor"]["up"]);
             Assert.Equal(service.ConvertToHex(props.ChartPriceStyleUpWickColor), (string)renko["BE"]["WickRainbowColor"]["up"]);
         }
+
+        // The published chart's time scale starts at the first bar the chart shows (its left
+        // offset took the visible end, and the start went to the right offset, which the last bar
+        // with a close then replaced).
+        [Fact]
+        public void APublishedChartStartsAtTheFirstBarItShows()
+        {
+            ChartLiveScreen screen = Open("1010.SMP");
+            var chart = screen.TickerChartControl.ChartWinControl1.Chart;
+            Picture(screen).Dispose();
+            System.Collections.Generic.List<string> tags, indicators, drawings;
+            bool custom;
+            TickerChartLive.Services.Community.PublishChart.PublishChartService.Instance.PrePublish(screen, out tags, out indicators, out drawings, out custom);
+            var timeScale = Newtonsoft.Json.Linq.JToken.Parse(File.ReadAllText(FilesPaths.PATH_TMP_PUBLISH_CHART_ChartJsonFilePath))["content"]["panes"][0]["timeScale"];
+            Assert.Equal(ConversionUtils.ToString(chart.StartTime, ConversionUtils.AdvConvertDateFormat), (string)timeScale["leftOffset"]);
+        }
     }
 }

@@ -39,8 +39,8 @@ namespace TickerChartLive.Services.Community.PublishChart.State
             var result = JToken.Parse(StateTemplate);
             SetTheme(_chartScreen, result);
             SetSymbol(_chartScreen, result);
-            // StartTime is written here and then overwritten at the end of this method with the
-            // last bar that has a real close. Only that final value reaches the output.
+            // The visible end is written here and then overwritten at the end of this method with
+            // the last bar that has a real close. Only that final value reaches the output.
             SetDataZomeAndLastDate(_chartScreen, result);
             SetInterval(_chartScreen, result);
             SetPeriod(_chartScreen, result);
@@ -113,11 +113,11 @@ namespace TickerChartLive.Services.Community.PublishChart.State
         /// </summary>
         private static void SetDataZomeAndLastDate(ChartScreen chartScreen, JToken data)
         {
-            data["content"]["panes"][0]["timeScale"]["rightOffset"] =
+            data["content"]["panes"][0]["timeScale"]["leftOffset"] =
                 ConversionUtils.ToString(chartScreen.ChartWinControl1.Chart.StartTime, ConversionUtils.AdvConvertDateFormat);
 
             var endTime = chartScreen.ChartWinControl1.Chart.EndTime;
-            data["content"]["panes"][0]["timeScale"]["leftOffset"] = ConversionUtils.ToString(endTime,ConversionUtils.AdvConvertDateFormat);
+            data["content"]["panes"][0]["timeScale"]["rightOffset"] = ConversionUtils.ToString(endTime,ConversionUtils.AdvConvertDateFormat);
 
             // The index is clamped to the last slot of the Close series and then to zero. For
             // example, 500 closes and an end index of 520 give 499; a negative index gives 0.
