@@ -117,6 +117,26 @@ namespace TickerChart.Tests
             Assert.Equal(8, loadedFibonacci.Pens.Length);
         }
 
+        // A drawing kind's defaults, written and read back as the defaults manager does, keep a
+        // pen's dash style, whose type is System.Drawing's.
+        [Fact]
+        public void DrawingDefaultsSavedAsXmlLoadBackWithThePensDashStyle()
+        {
+            var pen = new ChartControl4.TechnicalDrawings.XmlDictionary { { "Width", 2 }, { "DashStyle", System.Drawing.Drawing2D.DashStyle.Dash } };
+            var defaults = new ChartControl4.TechnicalDrawings.XmlDictionary { { "LineObject", new ChartControl4.TechnicalDrawings.XmlDictionary { { "Pen", pen } } } };
+            var xml = new System.Text.StringBuilder();
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(xml))
+            {
+                System.Xml.XmlWriter w = writer;
+                w.WriteStartElement("CTDrawingProperties");
+                defaults.ToXml(ref w);
+                w.WriteEndElement();
+            }
+            var loaded = (ChartControl4.TechnicalDrawings.XmlDictionary)((ChartControl4.TechnicalDrawings.XmlDictionary)ChartControl4.TechnicalDrawings.XmlDictionary.FromXml(xml.ToString())["LineObject"])["Pen"];
+            Assert.Equal(2, loaded["Width"]);
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Dash, loaded["DashStyle"]);
+        }
+
         // An SVG drawing picked from the toolbar grid finds its picture by the grid cell's name
         // and takes its proportions from it.
         [Fact]

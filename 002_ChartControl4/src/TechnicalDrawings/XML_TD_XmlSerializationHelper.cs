@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using System.Drawing;
 using System.IO;
@@ -127,9 +128,10 @@ namespace ChartControl4.TechnicalDrawings
         }
 
         /// <summary>
-        /// Rebuilds a value from its text and type name. Bare names are also tried under the
-        /// System.Drawing, Imaging and TechnicalDrawings namespaces. Returns null when the type
-        /// cannot be resolved or the text does not convert.
+        /// Rebuilds a value from its text and type name. A full name is also looked up in every
+        /// loaded assembly, as a pen's DashStyle is in System.Drawing. Bare names are also tried
+        /// under the System.Drawing, Imaging and TechnicalDrawings namespaces. Returns null when
+        /// the type cannot be resolved or the text does not convert.
         /// </summary>
         public static object CreateValue(string value, string type)
         {
@@ -140,6 +142,8 @@ namespace ChartControl4.TechnicalDrawings
                 Type tmptype = null;
 
                 tmptype = Type.GetType(type);
+                if (tmptype == null)
+                    tmptype = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(type)).FirstOrDefault(t => t != null);
                 if (tmptype == null)
                     tmptype = Type.GetType(string.Format("System.Drawing.{0}", type));
                 if (tmptype == null)
