@@ -223,6 +223,14 @@ namespace TickerChart.Tests
             Assert.Equal(50, drawing.RiskRatioValue);
         }
 
+        // The Fibonacci circles' ninth ring lies at 4.236 times the distance between the two points.
+        [Fact]
+        public void TheFibonacciCirclesNinthRingIsAt4236()
+        {
+            UseTheLightTheme();
+            Assert.Equal(4.236f, new RalreVel.TickerDrawing.TechnicalDrawing.Others.Circles.FibonacciCircleObject().Split[8]);
+        }
+
         // The radius takes the sine of the angle between the two points in degrees: 45 degrees
         // over a 10 by 10 diagonal gives 5, and a vertical pair 10 apart has its center midway.
         [Fact]

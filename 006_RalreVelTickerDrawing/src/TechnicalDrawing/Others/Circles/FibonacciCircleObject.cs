@@ -34,7 +34,7 @@ namespace RalreVel.TickerDrawing.TechnicalDrawing.Others.Circles
             this.Transparet = 50;
 
             // pens must keep one entry per level, since Draw indexes pens by level.
-            split = new float[] { 0.382f, 0.618f, 1.000f, 1.382f, 1.618f, 2.000f, 2.382f, 2.618f, 4.216f, 6.618f, 8.618f };
+            split = new float[] { 0.382f, 0.618f, 1.000f, 1.382f, 1.618f, 2.000f, 2.382f, 2.618f, 4.236f, 6.618f, 8.618f };
             pens = new TickerDrawing.TechnicalDrawing.PenMapper[11];
             pens[0] = new TickerDrawing.TechnicalDrawing.PenMapper(ObtaRia.Main.CurrentTheme.ChartDrawings_Color48, 1);
             pens[1] = new TickerDrawing.TechnicalDrawing.PenMapper(ObtaRia.Main.CurrentTheme.ChartDrawings_Color40, 1);
