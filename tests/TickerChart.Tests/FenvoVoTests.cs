@@ -292,6 +292,23 @@ namespace TickerChart.Tests
         }
 
         [Fact]
+        public void FlatButtonShownRepaintsWhenItsTextChanges()
+        {
+            using (Form form = new Form())
+            using (FenvoVo.CustomControls.CustomFlatButton.CustomFlatButton button = new FenvoVo.CustomControls.CustomFlatButton.CustomFlatButton())
+            {
+                button.Text = "OK";
+                form.Controls.Add(button);
+                form.Show();
+                bool invalidated = false;
+                button.Invalidated += (s, e) => invalidated = true;
+
+                button.Text = "Close";
+                Assert.True(invalidated);
+            }
+        }
+
+        [Fact]
         public void ListBoxKeepsItsSelectionInStepWhenItemsAreRemoved()
         {
             using (FenvoVo.CustomControls.CustomListBox list = new FenvoVo.CustomControls.CustomListBox())

@@ -283,12 +283,12 @@ namespace FenvoVo.CustomControls.CustomFlatButton
 
         /// <summary>
         /// Hides Control.Text with its own field, so text set through a Control or Button reference
-        /// is not the text this class paints or measures.
+        /// is not the text this class paints or measures. Setting it repaints the button.
         /// </summary>
         public string Text
         {
             get { return text; }
-            set { text = value; }
+            set { text = value; this.Invalidate(); }
         }
         /// <summary>
         /// Read-only, and the field is never assigned here, so it stays null; painting uses
