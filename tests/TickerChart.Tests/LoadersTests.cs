@@ -84,5 +84,44 @@ namespace TickerChart.Tests
                 harmony.UnpatchAll("tests.publish-chart-args");
             }
         }
+
+        // A proxy set in the settings after the web clients were made carries their next requests
+        // (each client kept the proxy it was made with).
+        [Fact]
+        public void AProxySetAfterTheClientsWereMadeCarriesTheirNextRequests()
+        {
+            StandIn.SignIn();
+            var proxy = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            proxy.Start();
+            var answer = new System.Threading.Thread(() =>
+            {
+                using (var client = proxy.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var reader = new System.IO.StreamReader(stream);
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 7\r\nConnection: close\r\n\r\nproxied");
+                    stream.Write(reply, 0, reply.Length);
+                }
+            }) { IsBackground = true };
+            answer.Start();
+            var internet = TickerChartLive.Services.ApplicationProperties.ApplicationStateService.Instance.ApplicationProperties.InternetSettings;
+            var rest = TickerChartLive.Loaders.Http.TCRestSharp.RestSharpService.Instance;
+            try
+            {
+                rest.Execute(new HttpDataRequest { BaseURL = "http://proxied.invalid/a", IgnoreExtraFields = true });
+                internet.IUseProxy = true;
+                internet.ProxyName = "127.0.0.1";
+                internet.ProxyPort = ((System.Net.IPEndPoint)proxy.LocalEndpoint).Port.ToString();
+                rest.HandleProxySettingsChanged();
+                Assert.Equal("proxied", rest.Execute(new HttpDataRequest { BaseURL = "http://proxied.invalid/a", IgnoreExtraFields = true }).Content);
+            }
+            finally
+            {
+                internet.IUseProxy = false;
+                rest.HandleProxySettingsChanged();
+                proxy.Stop();
+            }
+        }
     }
 }

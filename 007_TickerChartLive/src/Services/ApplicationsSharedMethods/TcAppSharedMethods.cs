@@ -1227,7 +1227,7 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             }
 
             // Any change to proxy use, host, port, username or password makes the HTTP client pick
-            // up the new proxy before the properties are replaced.
+            // up the new proxy once the properties are replaced.
             bool isProxyChanged =
             ApplicationStateService.Instance.ApplicationProperties.InternetSettings.IUseProxy != appSettingsDialog.Properties.InternetSettings.IUseProxy ||
             ApplicationStateService.Instance.ApplicationProperties.InternetSettings.ProxyName != appSettingsDialog.Properties.InternetSettings.ProxyName ||
@@ -1235,15 +1235,14 @@ namespace TickerChartLive.Services.ApplicationsSharedMethods
             ApplicationStateService.Instance.ApplicationProperties.InternetSettings.Username != appSettingsDialog.Properties.InternetSettings.Username ||
             ApplicationStateService.Instance.ApplicationProperties.InternetSettings.Password != appSettingsDialog.Properties.InternetSettings.Password;
 
-            if (isProxyChanged)
-            {
-                RestSharpService.Instance.HandleProxySettingsChanged();
-            }
-
             // Order matters: the properties are replaced, then applied, then written.
             // ApplyApplicationProperties compares against the stored copy to detect font changes,
             // so writing first would hide the change.
             ApplicationStateService.Instance.ApplicationProperties = appSettingsDialog.Properties;
+            if (isProxyChanged)
+            {
+                RestSharpService.Instance.HandleProxySettingsChanged();
+            }
             ApplyApplicationProperties();
             TickerChartLive_Properties.clsPropertiesReadWrite.WriteApplicationProperties(ref ApplicationStateService.Instance.ApplicationProperties);
         }

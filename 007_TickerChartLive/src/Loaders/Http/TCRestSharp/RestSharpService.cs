@@ -408,11 +408,14 @@ namespace TickerChartLive.Loaders.Http.TCRestSharp
 
         public void HandleProxySettingsChanged()
         {
-            // Existing clients take the new proxy setting in place instead of being rebuilt, so
-            // their cookies are kept.
-            foreach (var pRestClient in _HT_RestClient.Values)
+            // A client takes its proxy only when it is built, so each one is built again on its
+            // options with the new proxy setting and its own cookies, which are kept.
+            foreach (var pKeyValue in _HT_RestClient)
             {
+                RestClient pRestClient = pKeyValue.Value;
                 pRestClient.Options.Proxy = BaseHttp.GetProxyInfo();
+                pRestClient.Options.CookieContainer = pRestClient.CookieContainer;
+                _HT_RestClient[pKeyValue.Key] = new RestClient(pRestClient.Options);
             }
         }
 
