@@ -583,6 +583,33 @@ namespace TickerChart.Tests
             Assert.Equal(quote["Last"].FormattedValue, System.Text.Encoding.ASCII.GetString(answer));
         }
 
+        // A DDE client's advise of a second column of a symbol it already advises asks the quotes
+        // service for that column too (the server told the service only of a new symbol).
+        [Fact]
+        public void ADdeAdviseOfAnotherColumnOfTheSameSymbolAsksForThatColumn()
+        {
+            MarketHistoryTests.SignIn();
+            var server = (nDdeServer)FormatterServices.GetUninitializedObject(typeof(nDdeServer));
+            foreach (string set in new[] { "repository", "quoteColumns" })
+                typeof(nDdeServer).GetField(set, Private).SetValue(server, new System.Collections.Generic.HashSet<string>());
+            typeof(nDdeServer).GetField("adviseCounts", Private).SetValue(server, new System.Collections.Generic.Dictionary<string, int>());
+            typeof(nDdeServer).GetField("syncLock", Private).SetValue(server, new object());
+            typeof(nDdeServer).GetField("pendingUpdates", Private).SetValue(server, new System.Collections.Queue());
+            QuotesTopicService.Instance.RegisterSubscriber(server);
+            try
+            {
+                Assert.True((bool)Call(server, "OnStartAdvise", null, "RS.1120.TDWL$Last", (int)NDde.Server.NDdeFormats.CF_TEXT));
+                Assert.True((bool)Call(server, "OnStartAdvise", null, "RS.1120.TDWL$Bid", (int)NDde.Server.NDdeFormats.CF_TEXT));
+                var registered = (System.Collections.IDictionary)typeof(QuotesTopicService).GetField("_registeredSubscribers", Private).GetValue(QuotesTopicService.Instance);
+                object info = registered[server];
+                Assert.True(((System.Collections.IDictionary)info.GetType().GetProperty("Columns").GetValue(info)).Contains("Bid"));
+            }
+            finally
+            {
+                QuotesTopicService.Instance.UnRegisterSubscriber(server);
+            }
+        }
+
         // Ctrl+S (saving the workspace) and the other keys find their form through the focused
         // control; without a window manager Mono knows no active form, so the form holding the
         // keyboard focus stands for it (none was found, and every key did nothing).

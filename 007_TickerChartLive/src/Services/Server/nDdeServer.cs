@@ -74,12 +74,19 @@ namespace TickerChartLive.Services.Server
                     return false;
 
                 // Update quote info
-                if (!quoteColumns.Contains(itemparts[1]))
+                bool newColumn = false;
+                lock (quoteColumns)
                 {
-                    // Columns are added but never removed, so quoteColumns only grows over the
-                    // server's lifetime.
-                    quoteColumns.Add(itemparts[1]);
+                    if (!quoteColumns.Contains(itemparts[1]))
+                    {
+                        // Columns are added but never removed, so quoteColumns only grows over the
+                        // server's lifetime.
+                        quoteColumns.Add(itemparts[1]);
+                        newColumn = true;
+                    }
                 }
+                if (newColumn)
+                    QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
 
                 // Parts 1 and 2 of the topic are joined with '.', so parts "X" and "Y" give symbol
                 // "X.Y".
@@ -94,9 +101,12 @@ namespace TickerChartLive.Services.Server
                     {
                         return false;
                     }
-                    repository.Add(symbol);
-                    // The quotes service is told only when the symbol set actually changes, not on
-                    // every repeated advise.
+                    lock (repository)
+                    {
+                        repository.Add(symbol);
+                    }
+                    // The quotes service is told only when the symbol or column set actually
+                    // changes, not on every repeated advise.
                     QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
                 }
 
@@ -151,7 +161,10 @@ namespace TickerChartLive.Services.Server
                     }
                     adviseCounts.Remove(symbol);
 
-                    repository.Remove(symbol);
+                    lock (repository)
+                    {
+                        repository.Remove(symbol);
+                    }
                     QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
                 }
                 catch (Exception ex)
@@ -177,11 +190,17 @@ namespace TickerChartLive.Services.Server
                         return RequestResult.NotProcessed;
 
                     //Update quote columns
-                    if (!quoteColumns.Contains(retailItemparts[1]))
+                    bool newColumn = false;
+                    lock (quoteColumns)
                     {
-                        quoteColumns.Add(retailItemparts[1]);
-                        QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
+                        if (!quoteColumns.Contains(retailItemparts[1]))
+                        {
+                            quoteColumns.Add(retailItemparts[1]);
+                            newColumn = true;
+                        }
                     }
+                    if (newColumn)
+                        QuotesTopicService.Instance.SubscribedTopicsUpdated(this);
 
                     var itemPartData = StringSearchUtil.GetTopicSplittedParts(retailItemparts[0]);
                     if (itemPartData == null)
@@ -286,12 +305,13 @@ namespace TickerChartLive.Services.Server
                         QuoteMessage quoteMessage = DequeueItem();
 
                         var colsOfIntrest = quoteMessage.ChangedData.Keys;
+                        HashSet<string> columns = QuoteRealTimeColumns();
 
                         foreach (var col in colsOfIntrest)
                         {
                             // Only columns some client has asked for are cached and advised; other
                             // changed fields are dropped.
-                            if (quoteColumns.Contains(col))
+                            if (columns.Contains(col))
                             {
                                 var val = quoteMessage.ChangedData[col].FormattedValue;
 
@@ -328,17 +348,23 @@ namespace TickerChartLive.Services.Server
         }
 
         /// <summary>
-        /// Returns the live set itself, so callers see later adds and removes made by the DDE
-        /// callbacks.
+        /// Returns a copy, taken under the set's lock, since the DDE callbacks change the set while
+        /// other threads read it; they tell the quotes service after a change, which asks again.
         /// </summary>
         public HashSet<string> QuoteSymbols()
         {
-            return repository;
+            lock (repository)
+            {
+                return new HashSet<string>(repository);
+            }
         }
 
         public HashSet<string> QuoteRealTimeColumns()
         {
-            return quoteColumns;
+            lock (quoteColumns)
+            {
+                return new HashSet<string>(quoteColumns);
+            }
         }
 
         public string QuoteFilterID()
