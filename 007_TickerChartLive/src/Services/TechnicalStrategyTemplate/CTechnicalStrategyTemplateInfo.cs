@@ -187,10 +187,9 @@ namespace TickerChartLive.Services.TechnicalStrategyTemplate
                             if (strSubStr.StartsWith("{Symbol_", StringComparison.CurrentCultureIgnoreCase))
                             {
                                 string[] strArray = strSubStr.Split(new char[] { '_' });
-                                // "{Symbol_x}" splits into "{Symbol" and "x}". Trimming one
-                                // character from each end of the first part gives "Symbo", so this
-                                // name drops the final letter.
-                                objVariableInfo.Name = strArray[0].Substring(1, strArray[0].Length - 2);
+                                // "{Symbol_x}" splits into "{Symbol" and "x}". Trimming the
+                                // opening brace from the first part gives the name "Symbol".
+                                objVariableInfo.Name = strArray[0].Substring(1, strArray[0].Length - 1);
                                 objVariableInfo.IsBoundedToIndicatorValidValues = true;
                                 objVariableInfo.SourceIndicator_ParameterName = string.Join(";", "TickerChart", "Symbol", "Field_Symbol", "Exchange_Symbol");
                             }
