@@ -121,6 +121,8 @@ namespace TickerChart.Tests
             Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat(field));
             // MACD with its own defaults (fast 12 below slow 26) is a valid field too.
             Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat("MACD_12_26_9"));
+            // Parabolic SAR with its own defaults (step 0.02, maximum 0.2) is a valid field too.
+            Assert.True(AvailableTechnicalIndicators.Instance.IsValidServerIndicatorFormat(AvailableTechnicalIndicators.Instance.CreateIndicatorFromText("SAR").GetFormulaString(true)));
 
             var strategy = new TechnicalStrategyInfo { Id = TechnicalStrategyService.Instance.GetStrategy_NewID(), Caption = "Above average", OriginalFormula = field + " > 10", StrategyInterval = TickerChartLive_Properties.Properties.TechnicalStrategyInterval.Instance.OneDay };
             strategy.StrategyEquation = FormulaUtilities.ConvertFormulaToServerFormat(strategy.OriginalFormula);

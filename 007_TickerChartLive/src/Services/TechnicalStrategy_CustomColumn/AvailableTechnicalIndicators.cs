@@ -1501,27 +1501,24 @@ namespace TickerChartLive.Services.TechnicalStrategy_CustomColumn {
                 ParentIndicator = indicatorInfo
             });
 
-            // Both parameters are declared Integer but have fractional bounds.
-            // IsValidParameterValue rejects any non-whole value for Integer, so under that check
-            // only 1 can pass the 0.01 to 1 range.
+            // Both parameters are fractions in the 0.01 to 1 range.
             var indicatorParameter1 = new IndicatorParameter
             {
                 Name = "STEP",
-                DataType = IndicatorParameter.ParameterType.Integer,
+                DataType = IndicatorParameter.ParameterType.Decimal,
                 MaxValue = "1",
                 MinValue = "0.01",
                 Value = "0.02"
             };
             indicatorInfo.Parameters.Add(indicatorParameter1);
 
-            // The default of 22 lies outside the declared 0.01 to 1 range.
             var indicatorParameter2 = new IndicatorParameter
             {
                 Name = "MAXIMUM",
-                DataType = IndicatorParameter.ParameterType.Integer,
+                DataType = IndicatorParameter.ParameterType.Decimal,
                 MaxValue = "1",
                 MinValue = "0.01",
-                Value = "22"
+                Value = "0.2"
             };
             indicatorInfo.Parameters.Add(indicatorParameter2);
 
