@@ -391,6 +391,22 @@ namespace TickerChart.Tests
             }
         }
 
+        // SeldaBex: the orders list reads a limit order (type L) as a limit order with its price,
+        // and a market order as a market order.
+        [Fact]
+        public void SeldaBexsOrdersListReadsLimitOrdersAsLimitOrders()
+        {
+            StandIn.Start();
+            using (var server = new Listener(r => "<orders><orders-list oMkt_cOrderType=\"L\" oMkt_dPrice=\"12.5\" oMkt_nQty=\"10\" oMkt_nUnexecQty=\"10\" oMkt_lExpId=\"0\" oMkt_lExpDate=\"0\"/>"
+                + "<orders-list oMkt_cOrderType=\"M\" oMkt_dPrice=\"0\" oMkt_nQty=\"10\" oMkt_nUnexecQty=\"10\" oMkt_lExpId=\"0\" oMkt_lExpDate=\"0\"/></orders>"))
+            {
+                TickerChartLive.Loaders.Trading.SeldaBex.SeldaBexDataLoader.SeldaBexBaseUrl = server.Url.TrimEnd('/');
+                var orders = (System.Collections.Generic.List<cls_SeldaBexOrderInfo>)TickerChartLive.Services.Trading.SeldaBex.SeldaBexService.Instance.GetOrders("P1", SeldaBexOrderFromDate.All, SeldaBexOrderStatusType.All, true).Result;
+                Assert.Equal(new[] { SeldaBexOrderExecutionType.Limit, SeldaBexOrderExecutionType.Market }, orders.ConvertAll(o => o.ExecutionType).ToArray());
+                Assert.Equal(12.5, orders[0].Price);
+            }
+        }
+
         // The markets' companies (MarketsParser, as MarketsLoader reads them): a column the program
         // does not read, among those it reads, is passed over.
         [Fact]

@@ -677,10 +677,10 @@ namespace TickerChartLive.Services.Trading.SeldaBex
 							order.MarketOrderId = xmlReader.GetAttribute("oMkt_cOrderId");
 							order.MarketTicketId = xmlReader.GetAttribute("oMkt_nTicketId");
 							var execType = xmlReader.GetAttribute("oMkt_cOrderType");
-							// An order type code of "L" maps to Market and every other code maps
-							// to Limit. Only Limit orders read a price, so Market orders keep the
+							// An order type code of "L" maps to Limit and every other code maps
+							// to Market. Only Limit orders read a price, so Market orders keep the
 							// default price.
-							order.ExecutionType = string.Equals(execType, "L", StringComparison.CurrentCultureIgnoreCase) ? TickerChartLive_Properties.SeldaBexOrderExecutionType.Market : TickerChartLive_Properties.SeldaBexOrderExecutionType.Limit;
+							order.ExecutionType = string.Equals(execType, "L", StringComparison.CurrentCultureIgnoreCase) ? TickerChartLive_Properties.SeldaBexOrderExecutionType.Limit : TickerChartLive_Properties.SeldaBexOrderExecutionType.Market;
 							if (order.ExecutionType == TickerChartLive_Properties.SeldaBexOrderExecutionType.Limit)
 							{
 								order.Price = ConversionUtils.ToDouble(xmlReader.GetAttribute("oMkt_dPrice"));
