@@ -397,7 +397,7 @@ namespace TickerChartLive.Views.Controls.BackTesting
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Down Candle Fill Color :", 46) +
                     "";
                 lbl_BarOutlineColor.Text =
-                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Period :", 47);
+                    TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Candle Outline Color :", 47);
                 btn_Reset.Text =
                     TickerChartLive.Services.TextTranslation.TcTextTranslation.ArabizingFormText("Restore", 48);
             }
